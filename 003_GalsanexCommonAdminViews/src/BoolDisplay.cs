@@ -1,0 +1,25 @@
+using Galsanex.Common.Lib.Application;
+
+namespace Galsanex.Common.Admin.Views
+{
+    /// <summary>
+    /// Allowed only on properties, and only once per property.
+    /// </summary>
+    [System.AttributeUsage(System.AttributeTargets.Property, AllowMultiple = false)]
+    public class BoolDisplay : FieldConfigurationAttribute
+    {
+        /// <summary>
+        /// The three strings are the display texts for true, false and null values.
+        /// </summary>
+        public BoolDisplay(string True, string False, string Null)
+        {
+            this.True = True;
+            this.False = False;
+            this.Null = Null;
+        }
+
+        public string True { get; set; }
+        public string False { get; set; }
+        public string Null { get; set; }
+    }
+}

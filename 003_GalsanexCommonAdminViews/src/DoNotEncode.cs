@@ -1,0 +1,14 @@
+using Galsanex.Common.Lib.Application;
+
+namespace Galsanex.Common.Admin.Views
+{
+    public class DoNotEncode : FieldConfigurationAttribute
+    {
+        /// <summary>
+        /// Marker with no settings; only its presence on a field matters.
+        /// </summary>
+        public DoNotEncode()
+        {
+        }
+    }
+}

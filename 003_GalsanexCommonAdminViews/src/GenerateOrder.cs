@@ -1,0 +1,21 @@
+using System;
+
+namespace Galsanex.Common.Admin.Views
+{
+    public class GenerateOrder : Attribute
+    {
+        private string[] _property_names = null;
+        public GenerateOrder(params string[] PropertyNames)
+        {
+            _property_names = PropertyNames;
+        }
+
+        /// <summary>
+        /// Returns the names in the order they were given, or null if no array was stored.
+        /// </summary>
+        public string[] GetPropertyOrder()
+        {
+            return _property_names;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Galsanex.Common.Lib.Application;
+
+namespace Galsanex.Common.Admin.Views
+{
+    public class Hidden : FieldConfigurationAttribute
+    {
+        /// <summary>
+        /// Defaults to true, so applying the attribute alone hides the field.
+        /// </summary>
+        public bool Hide
+        {
+            get
+            {
+                return _hide;
+            }
+            set
+            {
+                _hide = value;
+            }
+        }
+        private bool _hide = true;
+
+        public Hidden()
+        {
+        }
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Web;
+using Galsanex.Common.Expressions;
+using Galsanex.Common.Lib;
+using System.Web.Script.Serialization;
+using System.Xml.Serialization;
+
+namespace Galsanex.Common.Admin.Views
+{
+    public class LabelConfiguration
+    {
+        public String Text { get; set; }
+        public String IconClass { get; set; }
+        public String QuickTip { get; set; }
+        public String HtmlOverride { get; set; }
+
+        public static LabelConfiguration TextOnly(string text)
+        {
+            LabelConfiguration result = new LabelConfiguration();
+            result.Text = text;
+            return result;
+        }
+
+        public static LabelConfiguration TextAndIcon(string text, string icon_class)
+        {
+            return new LabelConfiguration()
+            {
+                Text = text,
+                IconClass = icon_class
+            };
+        }
+
+        /// <summary>
+        /// The text is an explicit empty string rather than null, so the label is present and shows
+        /// only the icon.
+        /// </summary>
+        public static LabelConfiguration IconOnly(string icon_class)
+        {
+            return new LabelConfiguration()
+            {
+                Text = "",
+                IconClass = icon_class
+            };
+
+        }
+
+        public static LabelConfiguration TextAndIconAndQtip(string text, string icon_class, string qtip)
+        {
+            return new LabelConfiguration()
+            {
+                Text = text,
+                IconClass = icon_class,
+                QuickTip = qtip
+            };
+        }
+
+        /// <summary>
+        /// The text stays null here, unlike IconOnly, which sets it to an empty string.
+        /// </summary>
+        public static LabelConfiguration IconAndQtip(string icon_class, string qtip)
+        {
+            return new LabelConfiguration()
+            {
+                IconClass = icon_class,
+                QuickTip = qtip
+            };
+        }
+
+        /// <summary>
+        /// This creates a label with empty text. Use it when a label object is needed but no text
+        /// should show.
+        /// </summary>
+        public static LabelConfiguration EmptyLabel()
+        {
+            return new LabelConfiguration()
+            {
+                Text = "",
+            };
+        }
+
+        /// <summary>
+        /// This sets only HtmlOverride. Text, icon and quick tip all stay null.
+        /// </summary>
+        public static LabelConfiguration Html(string html)
+        {
+            return new LabelConfiguration()
+            {
+                HtmlOverride = html
+            };
+        }
+
+        public LabelConfiguration WithQuicktip(string quicktip)
+        {
+            this.QuickTip = quicktip;
+            return this;
+        }
+
+        /// <summary>
+        /// This sets IconClass, despite the method name.
+        /// </summary>
+        public LabelConfiguration WithIconUrl(string iconcls)
+        {
+            this.IconClass = iconcls;
+            return this;
+        }
+    }
+}

@@ -1,0 +1,567 @@
+namespace Galsanex.Common.Admin.Views
+{
+	using System;
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Linq;
+	using System.Linq.Expressions;
+	using System.Runtime.InteropServices;
+	using System.Web;
+	using System.Xml.Serialization;
+	using Galsanex.Common.Lib;
+
+
+	#region ICrudViewBase
+	/// <summary>
+	/// Members a CRUD view provides so its records can show as tree nodes with subfolders and a
+	/// root menu.
+	/// </summary>
+	public interface ICrudViewBase
+	{
+		#region Properties
+		string IconUrlForTrees { get; }
+		#endregion
+
+		#region Methods
+		List<TreeNode> TreeItemSubFolders(ParameterDictionary Parameters);
+		/// <summary>
+		/// Gets the root item's menu and returns the menu to use, so it can be changed per view and
+		/// layout.
+		/// </summary>
+		List<ContextMenuConfiguration> AdjustTreeRootItemMenu(List<ContextMenuConfiguration> Menu, Type ViewName, LayoutConfiguration Layout);
+		#endregion
+
+		#region Defaults
+		/// <summary>
+		/// Defaults for the view, commands and parameter map used when sub-items of a tree node are
+		/// opened.
+		/// </summary>
+		Type TreeSubItemsViewName {	get; }
+		string TreeSubItemsStateCommand { get; }
+		string TreeSubItemsLayoutCommand { get; }
+		ParameterMap TreeSubItemsMap { get; }
+		#endregion
+	}
+	#endregion
+
+	#region Misc
+	public enum MethodType { MethodInvoke, Lambda, WebService }
+
+	/// <summary>
+	/// The field kinds a form can render; Auto lets the field kind be chosen automatically.
+	/// </summary>
+	public enum FieldType
+	{
+		Auto,
+		Hidden,			CheckBox,		CheckboxGroup,
+		ColorPicker,	FileUpload,		PieChart,
+		LineChart,		BarChart,		RadioGroup,
+		TextBox,		Password,		TextArea,		HtmlEditor,
+		Picklist,		Select,			ComboBox,
+
+		Button,			Upload,			Template,
+
+		DatePicker,		DateTimePicker,	TimePicker,
+		NumberField,	MoneyField,		TimeField,
+
+		Logout,			Login,			UIType,
+		ReportViewer,   Menu, SimpleButton, Timeline, Captcha
+
+	}
+
+	/// <summary>
+	/// How a new screen is opened; the order matters if values are stored as numbers.
+	/// </summary>
+	public enum LaunchType
+	{
+		Window					//Create new window for screen
+		, None					//No special provisions (default, usually modal in window)
+		, Inline				//Remove innards of current container and replace with new screen
+		, Signal				//Prepare to do soemthing later, possibly timed event and/or notification
+		, ModalWindow
+		, InlineSlide
+	}
+	public enum LaunchStyleEnum
+	{
+		None
+		, Inline				//Remove innards of current container and replace with new screen
+		, Window				//Change method of opening to window
+		, Signal				//Prepare to do soemthing later, possibly timed event and/or notification
+	}
+	#endregion
+
+	#region Layout
+	/// <summary>
+	/// How many items may be selected in a track; OneOrTwo is set by code only, per its
+	/// description.
+	/// </summary>
+	public enum SelectionType
+	{
+		[Description("Unable to identify the selection type.")]
+		Unknown,
+		[Description("No items can be selected.")]
+		None,
+		[Description("A single item from this track can be selected. ")]
+		Single,
+		[Description("Any number of items can be selected from this track.")]
+		Multi,
+		[Description("Zero to Two items can be selected from this track. (Set by code only)")]
+		OneOrTwo,
+		[Description("No items can be selected. The properties for this item cannot be edited.")]
+		AbsolutelyNothing,
+	}
+	#endregion
+
+	#region Toolbars
+	/// <summary>
+	/// Toolbar item kinds; XmlEnum gives the serialized name, which differs from some member names.
+	/// </summary>
+	public enum ToolbarItemType
+	{
+		[XmlEnum("None"),					Description("No Special Usage, Null, Undefined")]
+		None,
+
+		/// <summary>
+		/// The serialized name has a trailing space and other spelling, so stored XML must match
+		/// "Seperator " exactly.
+		/// </summary>
+		[XmlEnum("Seperator " ),			Description("Insert a seperator between other items")]
+		Separator,
+		[XmlEnum("Search" ),				Description("Search in current track or view, field in CurrentContext[ \"SearchKeyword\"]")]
+		Search,
+		[XmlEnum("Filters"),				Description("Restrict results in current track or view using filters - rendered as Button")]
+		Filters,
+		/// <summary>
+		/// Serialized as "FiltersStuffed", not by the member name.
+		/// </summary>
+		[XmlEnum("FiltersStuffed"),			Description("Restrict results in current track or view using filters - rendered in place of toolbar")]
+		FiltersInToolbar,
+		[XmlEnum("Sort"),					Description("Rearange results in current track or view using sort preferences")]
+		Sort,
+		[XmlEnum("Launcher"),				Description("Any of the menu items desired")]
+		Launcher,
+
+		[XmlEnum("Button"),					Description("Represents a view to be dispayed, but not in a menu, just in the toolbar.")]
+		Button,
+		/// <summary>
+		/// Serialized as "GroupedSubactions", not by the member name.
+		/// </summary>
+		[XmlEnum("GroupedSubactions"),		Description("A button with a menu connected to it.")]
+		GroupedActions,
+		[XmlEnum("Label"),					Description("Just a label for the user.")]
+		Label,
+		
+		/// <summary>
+		/// Right and Left are fillers, not buttons; Right with AlignLeft gives real right
+		/// alignment.
+		/// </summary>
+		[XmlEnum("Right"),					Description("*FILLER* to the right; use with AlignLeft to do 'actual' right alignment.")]
+		Right,
+		[XmlEnum("Left"),					Description("*FILLER* to the left.")]
+		Left,
+		[XmlEnum("Spacer"),					Description("*FILLER*, take the space needed.")]
+		Spacer,
+		[XmlEnum("Paging"),					Description("Cross-track paging buttons [new button hits, previous, here, next, last]")]
+		Paging,
+		[XmlEnum("Logout"),					Description("Logout button.")]
+		Logout,
+
+		[XmlEnum("Picklist"),				Description("Create a Picklist in the toolbar or on the query for dynamically created pages")]
+		Picklist,
+
+		[XmlEnum("DateRange"),				Description("Create date range picker to adjust scope of the track")]
+		DateRange,
+
+		[XmlEnum("DatePicker"),				Description("Create date picker to view an appropriate picklist")]
+		DatePicker,
+
+		/// <summary>
+		/// Needs a form that inherits IFormSystemFilters, per the description.
+		/// </summary>
+		[XmlEnum("SystemFilters"),			Description("Restrict results in current track or view using filters provided by the system, the form must inherit IFormSystemFilters")]
+		SystemFilters,
+
+		[XmlEnum("SystemFiltersCategorized"),	Description("System filters, but categorized")]
+		SystemFiltersCategorized,
+
+		[XmlEnum("LaunchSystemFilter"),		Description("A singular system filter button")]
+		LaunchSystemFilter,
+
+	}
+	#endregion
+
+	#region Validation
+	public enum ValidationPositionEnum { Top, Bottom, AboveCaller }
+	#endregion
+
+	#region Grid
+	public enum GridColumnType
+	{
+		Value,
+		Button,
+		Template,
+		Checkbox,
+	}
+	public enum HideShowOption { None, Show, Hide }
+	public enum SecurityBehaviorType { Hide, Disable }
+
+	public enum ReturnActionConditionEnum { Equal, NotEqual }
+	public enum LocalBehavior
+	{
+		None, RemoveRow, AddRow, DisableRow, ChangeRow //change, disable
+	}
+	#endregion
+
+	#region Fields
+	public enum HtmlEditorModeEnum
+	{
+		[Description("Some minor tool buttons")]
+		SuperSimple,
+		[Description("Basic state functions: Bold, Italic, Underline, Insert URL, Insert Image, Create Bullet List, Create Numbered List")]
+		Simple,
+		[Description("More than Basics")]
+		Intermediate,
+		[Description("Super Tool Buttons, Nothing Feels Left Out. The Full HTML Editor enabled")]
+		Advanced,
+		[Description("Html For Reports feature, the landscape is ready for working with HMTL Tables.")]
+		Html_For_Reports,
+	}
+
+	public enum ConfirmationType
+	{
+		OkCancel,
+		YesNo,
+		Ok,
+		Confirm
+	}
+	public enum LayoutType { Form, List, Fit, Accordion }
+	public enum FieldSetLayout { Form, Fit, Column }
+
+	public enum LabelAlign
+	{
+		Left,			Top,			Right,			Inner,
+		LeftAndInner,	TopAndInner,	RightAndInner
+	}
+
+	public enum PicklistMode
+	{
+		/// <remarks/>
+		Static,
+		/// <remarks/>
+		Dynamic,
+		/// <remarks/>
+		JIT,
+		/// <remarks/>
+		Finder,
+	}
+
+	/// <summary>
+	/// The change a data-aware rule applies to a field or container when a property matches a
+	/// value.
+	/// </summary>
+	public enum DataAwareChangeTypeEnum
+	{
+		/// <remarks/>
+		Hide,
+		/// <remarks/>
+		Show,
+		/// <remarks/>
+		Disable,
+		/// <remarks/>
+		Enable,
+		/// <remarks/>
+		RefreshSubview,
+		ChangeTitle,
+		DisableAndChangeTitle,
+		RefreshField
+	}
+
+
+	public enum PrimitiveType
+	{
+		String,
+		Boolean,
+		Integer,
+		Float,
+		Money,
+		Date,
+		DateTime,
+		Time,
+		Guid
+	}
+
+
+#endregion
+
+	#region ContainerTypes
+	/// <summary>
+	/// Kinds of container a layout can nest; Horizontal is the one used for rows above.
+	/// </summary>
+	public enum ContainerType
+	{
+		Container,			Horizontal,			Tabs,		TabItem,
+		Fieldset,			Calendar,			Accordion,	Menu,		BoxForm,
+		Chat,
+	}
+
+	/// <summary>
+	/// Kinds of item in a layout; the template class above reports itself as Container.
+	/// </summary>
+	public enum LayoutFieldType
+	{
+		Container,			Field,				View,		Grid,		Tree,
+		MenuTree,			Map,				List,		Viewport,	IFrame,
+		HtmlLayout
+	}
+	#endregion
+
+	#region Maps
+	public enum MapToolbarItemType
+	{
+		/// <remarks/>
+		BackToPreviousState,
+	}
+	public enum MapMarkerClickBehavior
+	{
+		/// <remarks/>
+		ShowPopup,
+		/// <remarks/>
+		ChangeCommand,
+	}
+
+	public enum MapDisplayType
+	{
+		/// <remarks/>
+		Normal,
+		/// <remarks/>
+		Satellite,
+		/// <remarks/>
+		Hybrid,
+	}
+	#endregion
+
+	#region Icons
+	/// <summary>
+	/// CSS class names for icons and button styles, used by labels and buttons.
+	/// </summary>
+	public static class IconSet
+	{
+		#region Actions: Undos
+		public const string Save = "tw-icon-save";
+		public const string SaveAndClose = "tw-icon-saveandclose";
+		public const string SaveAndContinue = "tw-icon-saveandcontinue";
+		public const string BigSave = "tw-icon-bigsave";
+		public const string SaveAndAddNew = "tw-icon-saveandnew";
+		public const string SaveAndNewPerson = "tw-icon-saveandnewperson";
+		public const string SaveAndNext = "tw-icon-saveandnext";
+		public const string Advanced = "tw-icon-advanced";
+		public const string SaveFile = "tw-icon-save-file";
+		public const string SaveDisk = "tw-icon-save-disk";
+		public const string Download = "tw-icon-download";
+		public const string SaveAndUseDefaultTimes = "tw-icon-saveanddefaulttimes";
+		public const string SaveAndChangeTimes = "tw-icon-saveandchangetimes";
+		public const string Edit = "tw-icon-edit";
+		public const string EditRelation = "tw-icon-edit-relation";
+		public const string Delete = "tw-icon-delete";
+		public const string Undelete = "tw-icon-undelete";
+		public const string Copy = "tw-icon-copy";
+		public const string Apply = "tw-icon-apply";
+		public const string Help = "tw-icon-help";
+		public const string Open = "tw-icon-open";
+		public const string OpenAlt = "tw-icon-open-alt";
+		public const string Close = "tw-icon-close";
+		public const string Cancel = "tw-icon-cancel";
+		public const string AddNew = "tw-icon-addnew";
+		public const string AttachResource = "tw-icon-attachresource";
+		public const string AddToBatch = "tw-icon-addtobatch";
+		public const string AddFromTemplate = "tw-icon-addfromtemplate";
+		public const string AddPerson = "tw-icon-addperson";
+		public const string AttachExistingProduct = "tw-icon-addexistingproduct";
+		public const string AttachNewProduct = "tw-icon-addnewproduct";
+		public const string Logout = "tw-icon-logout";
+		public const string Login = "tw-icon-login";
+		public const string SendNewEmail = "tw-icon-sendnewemail";
+		public const string SendNewEmailAlternate = "tw-icon-sendnewemail-alternate";
+		public const string SendNewEmailSquare = "tw-icon-sendnewemail-square";
+		public const string SendNow = "tw-icon-sendnow";
+		public const string CloudUpload = "tw-icon-cloudupload";
+		public const string CloudDownload = "tw-icon-clouddownload";
+		public const string SendNowAlternate = "tw-icon-sendnow-alternate";
+		public const string Attach = "tw-icon-attach";
+		public const string Activate = "tw-icon-activate";
+		public const string Deactivate = "tw-icon-deactivate";
+		public const string Search = "tw-icon-search";
+		public const string Query = "tw-icon-query";
+		public const string Go = "tw-icon-go";
+		public const string Clear = "tw-icon-clear";
+		public const string Remove = "tw-icon-remove";
+		/// <summary>
+		/// Shares its class with Remove, so both show the same icon.
+		/// </summary>
+		public const string RemoveFromBatch = "tw-icon-remove";
+		public const string Minus = "tw-icon-minus";
+		public const string MinusSquare = "tw-icon-minus-square";
+		public const string MinusSquareAlternate = "tw-icon-minus-square-alternate";
+		public const string ToggleOff = "tw-icon-toggle-off";
+		public const string ToggleOn = "tw-icon-toggle-on";
+		public const string Payment = "tw-icon-payment";
+		public const string Merge = "tw-icon-merge";
+		public const string Split = "tw-icon-split";
+		public const string Transfer = "tw-icon-transfer";
+
+		public const string AutomaticInstallments = "tw-icon-automatic";
+		public const string ManualInstallments = "tw-icon-manual";
+		public const string EditPerson = "tw-icon-editperson";
+		public const string EditPersonRelationship = "tw-icon-editrelationship";
+		public const string ViewLatest = "tw-icon-viewlatest";
+		public const string ViewNotes = "tw-icon-viewnote";
+		public const string Refresh = "tw-icon-refresh";
+		public const string MoveToNextWorkflowState = "tw-icon-movetonextstate";
+		public const string Export = "tw-icon-export";
+		public const string ExportSquare = "tw-icon-export-square";
+		public const string ExportToYahoo = "tw-icon-export-yahoo";
+		public const string ExportToGoogle = "tw-icon-export-google";
+		public const string ExportToICS = "tw-icon-export-ics";
+		public const string Cancellation = "tw-icon-cancellation";
+
+		public const string First = "tw-icon-first";
+		public const string Last = "tw-icon-last";
+		public const string Previous = "tw-icon-prev";
+		public const string Next = "tw-icon-next";
+
+		public const string Print = "tw-icon-print";
+
+		public const string MarkComplete = "tw-icon-mark-complete";
+		public const string MarkCompleteAuto = "tw-icon-mark-complete-auto";
+		public const string MarkCompleteBulk = "tw-icon-mark-complete-bulk";
+
+		public const string Created = "tw-icon-creation";
+		public const string Ownership = "tw-icon-ownership";
+
+		/// <summary>
+		/// Not an icon: this is the button style pair used for the Save and Cancel buttons in
+		/// editable rows.
+		/// </summary>
+		public const string NiceButton = "tw-nice-button btn-minier";
+
+		public const string Map = "tw-icon-map";
+		public const string Default = "tw-icon-default";
+		public const string Tree = "tw-icon-tree";
+		public const string Grid = "tw-icon-grid";
+
+		//Help System
+		public const string Feature = "tw-icon-help-feature";
+		public const string FeatureProcedure = "tw-icon-help-feature-procedure";
+		public const string FeatureContent = "tw-icon-help-feature-content";
+		public const string FeatureModule = "tw-icon-help-feature-module";
+		public const string HelpVideo = "tw-icon-help-video";
+		public const string HelpButton = "tw-icon-help-button";
+
+		//Reports
+		public const string PrintReport = "tw-print-report";
+		public const string MailingLabels = "tw-icon-mailing-labels";
+		public const string HouseholdMailingLabels = "tw-icon-household-mailing-labels";
+		public const string SalutationMailingLabels = "tw-icon-salutation-mailing-labels";
+
+		//Other
+		public const string Checklist = "tw-icon-checklist";
+		public const string Tag = "tw-icon-tag";
+		public const string MassTag = "tw-icon-mass-tag";
+		public const string QuickAdd = "tw-icon-quick-add";
+		public const string QuickView = "tw-icon-quick-view";
+
+		//People
+		public const string Person = "tw-icon-person";
+		public const string People = "tw-icon-people";
+		public const string Alumnus = "tw-icon-alumnus";
+		public const string Child = "tw-icon-child";
+		public const string School = "tw-icon-school";
+		public const string Teacher = "tw-icon-teacher";
+		public const string Folder = "tw-icon-folder";
+		public const string FolderOpen = "tw-icon-folder-open";
+		public const string Inquiries = "tw-icon-inquiries";
+		public const string Filters = "tw-icon-filters";
+
+		//Large Objects
+		public const string Donation = "tw-icon-donation";
+		public const string Check = "tw-icon-check";
+		public const string OrderEdit = "tw-icon-order-edit";
+		public const string Calculator = "tw-icon-calculator";
+
+		//Extras
+		public const string Select = "tw-icon-select";
+		public const string Globe = "tw-icon-globe";
+		public const string Book = "tw-icon-book";
+		public const string Bullhorn = "tw-icon-bullhorn";
+		public const string Impersonate = "tw-icon-impersonate";
+		public const string Chain = "tw-icon-chain";
+		
+		public const string Launch = "tw-icon-launch";
+		public const string Proceed = "tw-icon-proceed";
+		public const string ChevronLeft = "tw-icon-chevron-left";
+		public const string ChevronRight = "tw-icon-chevron-right";
+
+		public const string Comment = "tw-icon-comment";
+		public const string CommentAlternate = "tw-icon-comment-o";
+		public const string Comments = "tw-icon-comments";
+		public const string CommentsAlternate = "tw-icon-comments-o";
+		public const string Commenting = "tw-icon-commenting";
+		public const string CommentingAlternate = "tw-icon-commenting-o";
+
+		public const string User = "tw-icon-user";
+		public const string UserCircle = "tw-icon-user-circle";
+		public const string UserCircleAlternative = "tw-icon-user-circle-o";
+		public const string UserPlus = "tw-icon-user-plus";
+		public const string ThumbsUp = "tw-icon-thumbs-up";
+		public const string UserSecret = "tw-icon-user-secret";
+		public const string UserTimes = "tw-icon-user-times";
+
+		public const string Truck = "tw-icon-truck";
+		public const string Ambulance = "tw-icon-ambulance";
+		public const string HeartBeat = "tw-icon-heartbeat";
+		public const string Hospital = "tw-icon-hospital";
+		public const string Medkit = "tw-icon-medkit";
+		public const string Heart = "tw-icon-heart";
+		public const string HeartAlternative = "tw-icon-heart-o";
+		public const string Stethoscope = "tw-icon-stethoscope";
+
+		public const string AddressCard = "tw-icon-address-card";
+		public const string AddressCardAlternative = "tw-icon-address-card-o";
+		public const string AddressBook = "tw-icon-address-book";
+		public const string AddressBookAlternative = "tw-icon-address-book-o";
+		public const string IDcard = "tw-icon-id-card";
+		public const string IDcardAlternative = "tw-icon-id-card-o";
+
+		public const string Futbol = "tw-icon-futbol-o";
+		public const string SoccerBall = "tw-icon-soccer-ball-o";
+		public const string ShoppingBasket = "tw-icon-shopping-basket";
+		public const string ShoppingCart = "tw-icon-shopping-cart";
+		public const string ShoppingBag = "tw-icon-shopping-bag";
+		public const string Archive = "tw-icon-archive";
+		public const string HandShake = "tw-icon-hand-shake-o";
+		public const string Diamond = "tw-icon-diamond";
+		public const string CreditCard = "tw-icon-credit-card";
+		public const string CreditCardAlternative = "tw-icon-credit-card-alt";
+		public const string Star = "tw-icon-star";
+		public const string StarAlternative = "tw-icon-star-o";
+		public const string StarHalf = "tw-icon-star-half";
+		public const string StarHalfEmpty = "tw-icon-star-half-empty";
+		public const string USD = "tw-icon-usd";
+		public const string Dollar = "tw-icon-dollar";
+		public const string Money = "tw-icon-money";
+		public const string FortAwesome = "tw-icon-fort-awesome";
+
+
+		public const string Wrench = "tw-icon-wrench";
+		public const string Calendar = "tw-icon-calendar";
+		public const string CalendarCheck = "tw-icon-calendar-check";
+		public const string Household = "tw-icon-household";
+		public const string Bullseye = "tw-icon-bullseye";
+		public const string Eraser = "tw-icon-eraser";
+		public const string Database = "tw-icon-database";
+
+		#endregion
+	}
+	#endregion
+}

@@ -1,0 +1,27 @@
+using Galsanex.Common.Lib.Application;
+
+namespace Galsanex.Common.Admin.Views
+{
+    public class Searchable : FieldConfigurationAttribute
+    {
+        /// <summary>
+        /// Defaults to true, so applying the attribute alone makes the field searchable.
+        /// </summary>
+        public bool Allow
+        {
+            get
+            {
+                return _searchable;
+            }
+            set
+            {
+                _searchable = value;
+            }
+        }
+        private bool _searchable = true;
+
+        public Searchable()
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.ComponentModel.DataAnnotations;
+using System.Linq.Expressions;
+using System.Web;
+using Galsanex.Common.Lib.Application;
+
+namespace Galsanex.Common.Admin.Views
+{
+	/// <summary>
+	/// Attribute for a grid field; Allow defaults to true, so a field stays sortable unless Allow
+	/// is set false.
+	/// </summary>
+	public class Sortable : FieldConfigurationAttribute
+	{
+		public bool Allow
+		{
+			get { return _sortable; }
+			set { _sortable = value; }
+		}
+		private bool _sortable = true;
+	}
+}

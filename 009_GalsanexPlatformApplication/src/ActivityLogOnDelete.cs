@@ -1,0 +1,15 @@
+using System;
+
+namespace Galsanex.Platform.Application
+{
+    /// <summary>
+    /// Marker attribute with no data; only its presence on a member matters.
+    /// </summary>
+    public class ActivityLogOnDelete : System.Attribute
+    {
+        public ActivityLogOnDelete()
+        { 
+        
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using Galsanex.Common.Lib;
+
+namespace Galsanex.Platform.Application
+{
+}

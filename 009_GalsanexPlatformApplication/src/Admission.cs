@@ -1,0 +1,496 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Data.Linq;
+using Galsanex.Platform.Application;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Linq;
+using Galsanex.Common.Admin.Views;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.CodeGeneration;
+using Galsanex.Platform.Application.Views;
+using Galsanex.Platform.Application.Data;
+
+namespace Galsanex.Platform.Application
+{
+    [ NotesTrait ]
+    [ DocumentsTrait(typeof(Admission.App), "GetDocumentMetaData") ]
+    [ GenerateOrder("AdmissionID", "StudentID", "StudentTitle", "AdmittedProgramID", "AdmittedDate", "AdmittedTermID", "MatriculationStatusID", "ClassOfID", "GraduationDate", "IncludeInRankings", "TranscriptNotes") ]
+    [ Admission.CascadingDelete ]
+    public partial class Admission : GalsanexPlatformObject<Admission, tw_Admission>, IFilterable
+    {
+        /// <summary>
+        /// The key is a fresh Guid assigned on creation. It is hidden and disabled, so editors
+        /// never set it by hand.
+        /// </summary>
+        [ PrimaryKey ]
+        [ NewValue(NewValue.SpecialValue.NewGuid) ]
+        [ IsRequired ]
+        [ NiceName("Admission") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        [ Galsanex.Common.Admin.Views.Hidden ]
+        [ Disabled ]
+        public Guid AdmissionID { get; set; }
+
+        /// <summary>
+        /// Student is the one link marked required with a non-nullable Guid, so every admission
+        /// belongs to exactly one student.
+        /// </summary>
+        [ PicklistField(PicklistName=typeof(Student.StudentPickList), Mode=PicklistMode.Required, EmptyText="Enter a student's name or select from list", Tooltip="List of Inquiry Methods") ]
+        [ ForeignKeyAttribute(typeof(Student), null, "StudentTitle", "Student") ]
+        [ IsRequired ]
+        [ NiceName("Student") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid StudentID { get; set; }
+
+        [ PicklistField(PicklistName=typeof(Inquiry.InquiryPickList), Mode=PicklistMode.Required) ]
+        [ ForeignKeyAttribute(typeof(Inquiry), "InquiryType", "InquiryTitle", "Inquiry") ]
+        [ NiceName("Inquiry") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid? InquiryID { get; set; }
+
+        [ PicklistField(PicklistName=typeof(Program.ProgramPickList), Mode=PicklistMode.Required) ]
+        [ ForeignKeyAttribute(typeof(Program), "Title", "AdmittedProgramTitle", "Admitted Program") ]
+        [ NiceName("Admitted Program") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid? AdmittedProgramID { get; set; }
+
+        /// <summary>
+        /// The date is held as a string, with date-only display. It is required, while
+        /// GraduationDate below is optional.
+        /// </summary>
+        [ DatetimeDisplay(Display=DatetimeDisplayEnum.Date) ]
+        [ ManagedDate ]
+        [ Searchable ]
+        [ NiceName("Admitted Date") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        [ IsRequired ]
+        public string AdmittedDate { get; set; }
+
+        /// <summary>
+        /// The property is a nullable Guid but is marked required, so a null value is left to the
+        /// required-field check to reject.
+        /// </summary>
+        [ PicklistField(PicklistName=typeof(Term.TermPickList), Mode=PicklistMode.Required) ]
+        [ ForeignKeyAttribute(typeof(Term), "Title", "AdmittedTermTitle", "Admitted Term") ]
+        [ IsRequired ]
+        [ NiceName("Admitted Term") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid? AdmittedTermID { get; set; }
+
+        /// <summary>
+        /// IGNORE means no default value is set when a new record is created.
+        /// </summary>
+        [ PicklistField(PicklistName=typeof(CreditType.CreditTypePickList), Mode=PicklistMode.Required) ]
+        [ ForeignKeyAttribute(typeof(CreditType), "Title", "DefaultCreditTypeTitle", "Default Credit Type") ]
+        [ NewValue(NewValue.SpecialValue.IGNORE) ]
+        [ NiceName("Default Credit Type") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid? DefaultCreditTypeID { get; set; }
+
+        /// <summary>
+        /// ClassOfID is a non-nullable Guid and is required, so every admission names a graduating
+        /// class.
+        /// </summary>
+        [ PicklistField(PicklistName=typeof(ClassOf.ClassOfPickList), Mode=PicklistMode.Required) ]
+        [ ForeignKeyAttribute(typeof(ClassOf), "Title", "ClassOfTitle", "Class Of") ]
+        [ IsRequired ]
+        [ NiceName("Class Of") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid ClassOfID { get; set; }
+
+        [ DatetimeDisplay(Display=DatetimeDisplayEnum.Date) ]
+        [ ManagedDate ]
+        [ Searchable ]
+        [ NiceName("Graduation Date") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public string GraduationDate { get; set; }
+
+        /// <summary>
+        /// Notes start as an empty string, not null, and are capped at 1000 characters.
+        /// </summary>
+        [ Searchable ]
+        [ IsTextArea ]
+        [ StringLength(1000) ]
+        [ NewValue("") ]
+        [ NiceName("Transcript Notes") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public string TranscriptNotes { get; set; }
+
+        /// <summary>
+        /// New admissions start outside the rankings until this is turned on.
+        /// </summary>
+        [ BoolDisplay("Yes", "No", "unknown") ]
+        [ NewValue(false) ]
+        [ NiceName("Include In Rankings") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public bool IncludeInRankings { get; set; }
+
+        [ PicklistField(PicklistName=typeof(SchoolDistrict.SchoolDistrictPickList), Mode=PicklistMode.Required) ]
+        [ ForeignKeyAttribute(typeof(SchoolDistrict), "Title", "SchoolDistrictTitle", "School District") ]
+        [ NiceName("School District") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid? SchoolDistrictID { get; set; }
+
+        /// <summary>
+        /// Null means no GPA has been recorded. CumulativeGPALastUpdated holds the time of the last
+        /// change.
+        /// </summary>
+        [ NiceName("CumulativeGPA") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public decimal? CumulativeGPA { get; set; }
+
+        [ ManagedDateTime ]
+        [ NiceName("CumulativeGPA Last Updated") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public DateTime? CumulativeGPALastUpdated { get; set; }
+
+        /// <summary>
+        /// Null means no rank has been recorded. ClassRankLastUpdated holds the time of the last
+        /// change.
+        /// </summary>
+        [ NiceName("Class Rank") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public int? ClassRank { get; set; }
+
+        [ NiceName("Class Rank Last Updated") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public DateTime? ClassRankLastUpdated { get; set; }
+
+        /// <summary>
+        /// Capped at 100 characters and starts as an empty string.
+        /// </summary>
+        [ Searchable ]
+        [ StringLength(100) ]
+        [ NewValue("") ]
+        [ NiceName("Program Title Override") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public string ProgramTitleOverride { get; set; }
+
+        /// <summary>
+        /// Set to the current date when the record is created, and disabled for editing.
+        /// </summary>
+        [ DatetimeDisplay(Display=DatetimeDisplayEnum.Date) ]
+        [ NewValue(NewValue.SpecialValue.NewDate) ]
+        [ IsRequired ]
+        [ NiceName("Created") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        [ Disabled ]
+        public DateTime Created { get; set; }
+
+        [ NiceName("Created By") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        [ Disabled ]
+        public Guid? CreatedBy { get; set; }
+
+        /// <summary>
+        /// Starts at the creation date, and is disabled for editing.
+        /// </summary>
+        [ DatetimeDisplay(Display=DatetimeDisplayEnum.Date) ]
+        [ NewValue(NewValue.SpecialValue.NewDate) ]
+        [ IsRequired ]
+        [ NiceName("Modified") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        [ Disabled ]
+        public DateTime Modified { get; set; }
+
+        [ NiceName("Modified By") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        [ Disabled ]
+        public Guid? ModifiedBy { get; set; }
+
+        /// <summary>
+        /// Capped at 1000 characters and starts as an empty string.
+        /// </summary>
+        [ Searchable ]
+        [ StringLength(1000) ]
+        [ NewValue("") ]
+        [ NiceName("Core Requirement Note") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public string CoreRequirementNote { get; set; }
+
+        [ PicklistField(PicklistName=typeof(DiplomaType.DiplomaTypePickList), Mode=PicklistMode.Required) ]
+        [ ForeignKeyAttribute(typeof(DiplomaType), "Title", "DiplomaTypeTitle", "Diploma Type") ]
+        [ NewValue(NewValue.SpecialValue.IGNORE) ]
+        [ NiceName("Diploma Type") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid? DiplomaTypeID { get; set; }
+
+        [ PicklistField(PicklistName=typeof(GraduationProgramOfStudy.GraduationProgramOfStudyPickList), Mode=PicklistMode.Required) ]
+        [ ForeignKeyAttribute(typeof(GraduationProgramOfStudy), "Title", "GraduationProgramOfStudyTitle", "Graduation Program Of Study") ]
+        [ NewValue(NewValue.SpecialValue.IGNORE) ]
+        [ NiceName("Graduation Program Of Study/Academic Major") ]
+        [ Sortable ]
+        [ DataField ]
+        [ DoNotEncode ]
+        public Guid? GraduationProgramOfStudyID { get; set; }
+        
+        /// <summary>
+        /// The second constructor wraps an existing tw_Admission row instead of starting an empty
+        /// object.
+        /// </summary>
+        public Admission() : base() {}
+        public Admission(tw_Admission obj) : base(obj) {}
+    
+
+        public override DataContext GetDataContext() {
+            PlatformDataContext ctx = new PlatformDataContext(GetConnectionString());
+            // CommandTimeout is in seconds, so 36000 lets one command run for up to 10 hours
+            // (36000 / 3600). Every context from this method gets that limit, including the ones
+            // NewDataContext hands out for filter counts.
+            ctx.CommandTimeout = 36000;
+            return ctx;
+        }
+        
+        protected static PlatformDataContext NewDataContext {
+            get {
+                // A throwaway Admission is built only to reach the instance GetDataContext, so the
+                // static helpers get the same connection string and timeout. The caller owns the
+                // returned context and must dispose it.
+                return (new Admission()).GetDataContext() as PlatformDataContext;
+            }
+        }
+
+        /// <summary>
+        /// AdmissionView is the editor opened for this record.
+        /// </summary>
+        public override Type GetEditorViewType() {
+            return typeof(AdmissionView);
+        }
+
+        // GetTheFilterCount()
+        int IFilterable.GetFilterCount(Guid FilterIDOrFilterConditionID) {
+            var modifier = new QueryModifier();
+            // The one argument may be either a saved filter ID or a filter condition ID. Both go
+            // into FilterID unchanged.
+            modifier.FilterID = FilterIDOrFilterConditionID;
+            using (PlatformDataContext ctx = NewDataContext) {
+            // The base search query comes first, then the modifier's saved filter is applied to it
+            // on the same context.
+            var query = App.search_query(ctx, modifier);
+                // Count() runs the query here, before the using block disposes the context. A
+                // deferred query returned from this block could not be enumerated afterwards.
+                return query.Apply(ctx, modifier).Count();
+            }
+        }        
+        
+    public override int GetSystemClassId() {
+      return 1400;
+    }
+
+    /// <summary>
+    /// Security checks for this class use the name "Admission".
+    /// </summary>
+    public override string SecurableName
+    {
+      get
+      {
+        return "Admission";
+      }
+    }
+
+
+    public partial class App : GalsanexCrudApplicationLogic<Admission, tw_Admission, Admission.Full, Guid, Admission.App>
+    {
+      
+        
+        /* Get an instance of Admission by the forign key idenifier for ClassOf.
+         */         
+        public static PagedResult<Admission.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier) {
+            // A null modifier becomes an empty one. A modifier passed in is changed by this call,
+            // not copied, so the column filter below stays on the caller's object.
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            // The filter carries the type's full name and the value as text. For a Guid the name
+            // is "System.Guid", and ToString() gives the 36-character hyphenated form, so this
+            // matches rows whose ClassOfID equals that value.
+            modifier.AddColumnFilter(new ColumnFilter("ClassOfID", ClassOfID.GetType().FullName, ClassOfID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for ClassOf
+        public static Admission NewWithClassOfID(Guid ClassOfID) {
+            // Only ClassOfID is passed in. Every other field is left to New and its defaults.
+            Admission obj = New(new ParameterDictionary().AddTo("ClassOfID",ClassOfID));
+            return obj;
+        }
+        
+        
+        
+        /* Get an instance of Admission by the forign key idenifier for DiplomaType.
+         */         
+        public static PagedResult<Admission.Full> GetByDiplomaTypeID(Guid DiplomaTypeID, QueryModifier modifier) {
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            modifier.AddColumnFilter(new ColumnFilter("DiplomaTypeID", DiplomaTypeID.GetType().FullName, DiplomaTypeID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for DiplomaType
+        public static Admission NewWithDiplomaTypeID(Guid DiplomaTypeID) {
+            Admission obj = New(new ParameterDictionary().AddTo("DiplomaTypeID",DiplomaTypeID));
+            return obj;
+        }
+        
+        
+        
+        /* Get an instance of Admission by the forign key idenifier for GraduationProgramOfStudy.
+         */         
+        public static PagedResult<Admission.Full> GetByGraduationProgramOfStudyID(Guid GraduationProgramOfStudyID, QueryModifier modifier) {
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            modifier.AddColumnFilter(new ColumnFilter("GraduationProgramOfStudyID", GraduationProgramOfStudyID.GetType().FullName, GraduationProgramOfStudyID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for GraduationProgramOfStudy
+        public static Admission NewWithGraduationProgramOfStudyID(Guid GraduationProgramOfStudyID) {
+            Admission obj = New(new ParameterDictionary().AddTo("GraduationProgramOfStudyID",GraduationProgramOfStudyID));
+            return obj;
+        }
+        
+        
+        
+        /* Get an instance of Admission by the forign key idenifier for SchoolDistrict.
+         */         
+        public static PagedResult<Admission.Full> GetBySchoolDistrictID(Guid SchoolDistrictID, QueryModifier modifier) {
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            modifier.AddColumnFilter(new ColumnFilter("SchoolDistrictID", SchoolDistrictID.GetType().FullName, SchoolDistrictID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for SchoolDistrict
+        public static Admission NewWithSchoolDistrictID(Guid SchoolDistrictID) {
+            Admission obj = New(new ParameterDictionary().AddTo("SchoolDistrictID",SchoolDistrictID));
+            return obj;
+        }
+        
+        
+        
+        /* Get an instance of Admission by the forign key idenifier for Student.
+         */         
+        public static PagedResult<Admission.Full> GetByStudentID(Guid StudentID, QueryModifier modifier) {
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            modifier.AddColumnFilter(new ColumnFilter("StudentID", StudentID.GetType().FullName, StudentID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for Student
+        public static Admission NewWithStudentID(Guid StudentID) {
+            Admission obj = New(new ParameterDictionary().AddTo("StudentID",StudentID));
+            return obj;
+        }
+        
+        
+        
+        /* Get an instance of Admission by the forign key idenifier for Program.
+         */         
+        public static PagedResult<Admission.Full> GetByAdmittedProgramID(Guid AdmittedProgramID, QueryModifier modifier) {
+            // AdmittedProgramID is nullable on the record, so admissions with no admitted program
+            // never match this filter.
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            modifier.AddColumnFilter(new ColumnFilter("AdmittedProgramID", AdmittedProgramID.GetType().FullName, AdmittedProgramID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for Program
+        public static Admission NewWithAdmittedProgramID(Guid AdmittedProgramID) {
+            Admission obj = New(new ParameterDictionary().AddTo("AdmittedProgramID",AdmittedProgramID));
+            return obj;
+        }
+        
+        
+        
+        /* Get an instance of Admission by the forign key idenifier for CreditType.
+         */         
+        public static PagedResult<Admission.Full> GetByDefaultCreditTypeID(Guid DefaultCreditTypeID, QueryModifier modifier) {
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            modifier.AddColumnFilter(new ColumnFilter("DefaultCreditTypeID", DefaultCreditTypeID.GetType().FullName, DefaultCreditTypeID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for CreditType
+        public static Admission NewWithDefaultCreditTypeID(Guid DefaultCreditTypeID) {
+            Admission obj = New(new ParameterDictionary().AddTo("DefaultCreditTypeID",DefaultCreditTypeID));
+            return obj;
+        }
+        
+        /* Get an instance of Admission by the forign key idenifier for Term.
+         */         
+        public static PagedResult<Admission.Full> GetByAdmittedTermID(Guid AdmittedTermID, QueryModifier modifier) {
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            modifier.AddColumnFilter(new ColumnFilter("AdmittedTermID", AdmittedTermID.GetType().FullName, AdmittedTermID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for Term
+        public static Admission NewWithAdmittedTermID(Guid AdmittedTermID) {
+            Admission obj = New(new ParameterDictionary().AddTo("AdmittedTermID",AdmittedTermID));
+            return obj;
+        }
+        
+        
+        
+        /* Get an instance of Admission by the forign key idenifier for Inquiry.
+         */         
+        public static PagedResult<Admission.Full> GetByInquiryID(Guid InquiryID, QueryModifier modifier) {
+            // InquiryID is nullable on the record but the argument is a plain Guid. This lookup
+            // only finds admissions linked to an inquiry and can never select rows with no
+            // inquiry.
+            modifier = (modifier != null) ? modifier : new QueryModifier();
+            modifier.AddColumnFilter(new ColumnFilter("InquiryID", InquiryID.GetType().FullName, InquiryID.ToString()));
+            return Search(modifier);
+        }
+ 
+        // Return a new Admission with a new by the foreign table indentifier for Inquiry
+        public static Admission NewWithInquiryID(Guid InquiryID) {
+            Admission obj = New(new ParameterDictionary().AddTo("InquiryID",InquiryID));
+            return obj;
+        }
+    }
+
+    }
+}

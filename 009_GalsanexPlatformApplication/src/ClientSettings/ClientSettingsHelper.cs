@@ -1,0 +1,39 @@
+using System;
+using Galsanex.Common.Lib;
+using Galsanex.Platform.Application.Data;
+
+namespace Galsanex.Platform.Application.ClientSettings
+{
+    public class ClientSettingsHelper
+    {
+        public static DateTime NormalizeToClientTimezone(DateTime utc_date)
+        {
+            return Galsanex.Common.Lib.ClientSettings.NormalizeToClientTimezone(utc_date);
+        }
+
+        public static DateTime NormalizeFromClientTimezone(DateTime client_date)
+        {
+            return Galsanex.Common.Lib.ClientSettings.NormalizeFromClientTimezone(client_date);
+        }
+
+        /// <summary>
+        /// Starts from UtcNow, not Now, so the result doesn't depend on the server's own time zone.
+        /// </summary>
+        public static DateTime ClientNow()
+        {
+            return NormalizeToClientTimezone(DateTime.UtcNow);
+        }
+
+        public static string ClientNowShortFormatted()
+        {
+            // "d" follows the current culture's short date pattern, so the output varies with the
+            // thread culture.
+            return ClientNow().ToString("d");
+        }
+
+        public static string ClientNowLongFormatted()
+        {
+            return string.Format("{0:MMMM d, yyyy}", ClientNow());
+        }
+    }
+}

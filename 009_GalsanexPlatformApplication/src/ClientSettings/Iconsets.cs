@@ -1,0 +1,17 @@
+using Galsanex.Platform.Application.SchoolDirectory.MetaDataGroups;
+using Galsanex.Platform.DataModels;
+using Galsanex.Common.Lib;
+
+namespace Galsanex.Platform.Application.ClientSettings
+{
+    public class Iconsets : ClientSettingBase<string, Iconsets>
+    {
+        public override string Title => "Iconsets";
+        /// <summary>
+        /// A string setting with no default override; its value comes from what is stored under
+        /// ui.iconset.
+        /// </summary>
+        public override string Key => "ui.iconset";
+        public override string CategoryTitle => "Icons";
+    }
+}

@@ -1,0 +1,18 @@
+using Galsanex.Platform.Application.SchoolDirectory.MetaDataGroups;
+using Galsanex.Platform.DataModels;
+using Galsanex.Common.Lib;
+
+namespace Galsanex.Platform.Application.ClientSettings
+{
+    public class PortalNiceViewShowTags : ClientSettingBase<bool, PortalNiceViewShowTags>
+    {
+        public override string Title => "Show Tags in Portal Nice Views";
+        public override string Key => "niceviews.portal.tags.show";
+        public override string CategoryTitle => "General";
+        /// <summary>
+        /// Defaults to on through "true"; the roles setting is a separate key with the same
+        /// default.
+        /// </summary>
+        public override string DefaultValueForDatabase => "true";
+    }
+}

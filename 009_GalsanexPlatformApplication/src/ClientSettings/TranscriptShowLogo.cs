@@ -1,0 +1,18 @@
+using Galsanex.Platform.Application.SchoolDirectory.MetaDataGroups;
+using Galsanex.Platform.DataModels;
+using Galsanex.Common.Lib;
+
+namespace Galsanex.Platform.Application.ClientSettings
+{
+    /// <summary>
+    /// This class inherits its default from the base class, because it gives no
+    /// DefaultValueForDatabase override.
+    /// </summary>
+    public class TranscriptShowLogo : ClientSettingBase<bool, TranscriptShowLogo>
+    {
+
+        public override string Title => "Transcript Show Admission and Enrollment Notes";
+        public override string Key => "transcript.shownotes";
+        public override string CategoryTitle => "Transcripts";
+    }
+}

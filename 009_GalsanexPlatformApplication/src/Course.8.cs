@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Galsanex.Common.Admin.Views;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Validation;
+using System.Data.Linq;
+using Galsanex.Platform.Application.Data;
+using System.Transactions;
+using Galsanex.Common.Lib.Linq;
+
+namespace Galsanex.Platform.Application
+{
+    public partial class Course : GalsanexPlatformObject<Course, tw_Course>
+    {
+        public partial class App : GalsanexCrudApplicationLogic<Course, tw_Course, Course.Full, Guid, Course.App>
+        {
+            public static PagedResult<Course> GetListOfCoursesForTermProgram(Guid TermID, Guid ProgramID, Guid? TermJoinProgramID, QueryModifier modifier)
+            {
+                // The join ID is only consulted when a term or program ID is missing. If the
+                // lookup finds nothing, the IDs stay as given.
+                if (TermJoinProgramID.HasValue && (TermID == System.Guid.Empty || ProgramID == System.Guid.Empty))
+                {
+                    TermJoinProgram termJoinProgram = TermJoinProgram.App.Get(TermJoinProgramID.Value);
+
+                    if (termJoinProgram != null)
+                    {
+                        TermID = termJoinProgram.TermID;
+                        ProgramID = termJoinProgram.ProgramID;
+                    }
+                }
+
+                using (PlatformDataContext dc = NewDataContext)
+                {
+                    // The join returns one row per matching program link. Only Title is filled in
+                    // on the returned courses.
+                    var query = from c in dc.tw_Courses
+                                join pjc in dc.tw_ProgramJoinCourses on c.CourseID equals pjc.CourseID
+                                where c.TermID == TermID && pjc.ProgramID == ProgramID 
+                                select new Course { Title = c.Title };
+
+                    return query.Apply(dc, modifier);
+                }
+            }
+
+            public static PagedResult<Course.Full> GetForLoggedInForCurrentTerm(QueryModifier modifier)
+            {
+                Person loggedIn = Person.App.GetLoggedInPerson();
+                // Returns null, not an empty page, when nobody is signed in or the person has no
+                // student record.
+                if (loggedIn == null) return null;
+
+                var students = Student.App.GetByPersonID(loggedIn.PersonID, null);
+
+                if(students != null && students.Count > 0)
+                {
+                    // A person with several student records gets only the first one's courses, in
+                    // the order GetByPersonID returns them.
+                    var StudentID = students.Select(x => x.StudentID).FirstOrDefault();
+
+                    return GetCurrentCoursesForStudentForPortal(StudentID, modifier);
+                }
+                return null;
+            }
+
+            public static PagedResult<Course.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier Modifier)
+            {
+                using (PlatformDataContext dc = NewDataContext)
+                {
+                    // A null modifier is replaced with a default one, so Apply always receives a
+                    // modifier.
+                    Modifier = Modifier ?? new QueryModifier();
+
+                    IQueryable<Course.Full> query;
+
+ 
+                        // The filter goes through the course's term, so courses without a term
+                        // never match.
+                        query = from c in dc.tw_Courses
+                                where c.tw_Term.SuperTermID == SuperTermID
+                                select new Course.Full(c);
+
+                     return query.Apply(dc, Modifier);
+                }
+            }
+
+            public static PagedResult<Course.Full> GetBySuperTermIDAndProgramID(Guid SuperTermID, Guid ProgramID, QueryModifier Modifier)
+            {
+                using (PlatformDataContext dc = NewDataContext)
+                {
+                    Modifier = Modifier ?? new QueryModifier();
+
+                    IQueryable<Course.Full> query;
+
+                        query = from c in dc.tw_Courses
+                                join pjc in dc.tw_ProgramJoinCourses on c.CourseID equals pjc.CourseID
+                                where c.tw_Term.SuperTermID == SuperTermID && pjc.ProgramID == ProgramID
+                                select new Course.Full(c);
+
+                    return query.Apply(dc, Modifier);
+                }
+            }
+            public static PagedResult<Course.Full> GetByTermIDAndProgramID(Guid TermID, Guid ProgramID, QueryModifier Modifier)
+            {
+                using (PlatformDataContext dc = NewDataContext)
+                {
+                    Modifier = Modifier ?? new QueryModifier();
+
+                    IQueryable<Course.Full> query;
+
+                    query = from c in dc.tw_Courses
+                            join pjc in dc.tw_ProgramJoinCourses on c.CourseID equals pjc.CourseID
+                            where c.tw_Term.TermID == TermID && pjc.ProgramID == ProgramID
+                            select new Course.Full(c);
+
+                    return query.Apply(dc, Modifier);
+                }
+            }
+
+            public class QuickShape
+            {
+                public Guid CourseID { get; set; }
+                public string Title { get; set; }
+                public string Description { get; set; }
+                public decimal Credits { get; set; }
+                public Guid? DepartmentID { get; set; }
+                public Guid? TermID { get; set; }
+                public Guid? ProgramGroupID { get; set; }
+                public Guid? ProgramID { get; set; }
+                public Guid? DefaultTeacherID { get; set; }
+                public Guid? SecondaryTeacherID { get; set; }
+                public Guid? MasterCourseID { get; set; }
+                public string AssessmentEntryType { get; set; }
+                public string CourseNumber { get; set; }
+                public Guid? CourseProgramOfStudyID { get; set; }
+                public Boolean IsBlock { get; set; }
+                public String BlockBeginDate { get; set; }
+                public String BlockEndDate { get; set; }
+                public List<AssessmentPeriod.Full> AssessmentPeriodsForBlocks { get; set; }
+                public List<Guid> AssessmentPeriodIDsForNonBlocks { get; set; }
+            }
+            public static Course.App.QuickShape GetNewQuickShape()
+            {
+                Course.App.QuickShape Shape = new Course.App.QuickShape();
+
+                Course newCourse = Course.App.New();
+
+                // Copies the defaults of a freshly created Course, including its CourseID, into
+                // the shape. The shape is meant to come back to UpdateNewQuickShape.
+                Extension.CopyProperties(Shape, newCourse);
+
+                return Shape;
+            }
+
+            public static ValidationResultCollection UpdateNewQuickShape(Course.App.QuickShape Shape)
+            {
+                // A null shape is a caller error and throws, rather than returning a failed
+                // validation.
+                if (Shape == null) throw new Exception("A null Shape was provided to UpdateNewquickShape!");
+
+                ValidationResultCollection results = ValidationResultCollection.Success;
+
+                // Course, teacher links and program link commit together. Complete is only called
+                // when every step succeeded, so any failure rolls back the whole scope, including
+                // the course itself.
+                using (TransactionScope txn = TransactionHelper.NewReadCommitted())
+                {
+                    Course.Full course = new Course.Full(Course.App.New());
+
+                    Extension.CopyProperties(course, Shape);
+
+                    ParameterDictionary parms = new ParameterDictionary(course);
+                    // These lists are not Course properties, so they are added to the parameters
+                    // by hand.
+                    parms["AssessmentPeriodsForBlocks"] = Shape.AssessmentPeriodsForBlocks;
+                    parms["AssessmentPeriodIDsForNonBlocks"] = Shape.AssessmentPeriodIDsForNonBlocks;
+                    
+                    results = Course.App.Update(course.CourseID, parms);
+
+                    // Join rows are only attempted once the course itself saved.
+                    if(results.WasSuccessful)
+                    {
+                        if (Shape.DefaultTeacherID.HasValue)
+                        {
+                            CourseJoinTeacher cjt = CourseJoinTeacher.App.NewWithAppRole(null);
+
+                            cjt.CourseID = Shape.CourseID;
+                            cjt.TeacherID = Shape.DefaultTeacherID.Value;
+                            results += CourseJoinTeacher.App.Update(cjt);
+                        }
+
+                        if (Shape.SecondaryTeacherID.HasValue)
+                        {
+                            CourseJoinTeacher cjt = CourseJoinTeacher.App.NewWithAppRole(null);
+
+                            cjt.CourseID = Shape.CourseID;
+                            cjt.TeacherID = Shape.SecondaryTeacherID.Value;
+                            results += CourseJoinTeacher.App.Update(cjt);
+                        }
+
+                        if (Shape.ProgramID.HasValue)
+                        {
+                            ProgramJoinCourse pjc = ProgramJoinCourse.App.New();
+
+                            pjc.CourseID = Shape.CourseID;
+                            pjc.ProgramID = Shape.ProgramID.Value;
+                            results += ProgramJoinCourse.App.Update(pjc);
+                        }
+                    }
+
+
+                    // results accumulates every Update, so one failed join rolls back everything,
+                    // even though the later joins were still attempted.
+                    if (results.WasSuccessful) txn.Complete();
+                }
+
+                return results;
+            }
+
+
+        }
+    }
+}

@@ -1,0 +1,396 @@
+using System;
+using System.Linq;
+
+using System.Linq.Expressions;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib;
+
+using Galsanex.Common.Admin.Views;
+
+namespace Galsanex.Platform.Application {
+    [Validates]
+    [RegistrationsTrait]
+    [EvaluationMatrixTrait]
+    [OccurrencesTrait]
+    [RecursTrait]
+    [TagsTrait]
+    [MetaDataTrait]
+    [AttendanceTakenForTrait(typeof(Attendance.App), "GetAttendeesForOccurrence")]
+    [GenerateOrder(new String[]{"CourseID", "TermID", "Title", "Description", "DepartmentID", "CourseNumber", "Credits", "CourseTemplateID", "ProgramGroupID", "AutoRegister", "OnTranscript", "InGPA", "OnReport"})]
+    [CascadingDelete]
+    public partial class Course : GalsanexPlatformObject<Course,Data.tw_Course> , IFilterable, ITitleAndDescription {
+        
+        // The primary key. New records take their value from the object ID in the cookie or
+        // session, not from a new Guid. It is hidden and disabled, so users never edit it.
+        [PicklistField(PicklistName = typeof(CoursePickList), Mode = PicklistMode.ConfigOverride)]
+        [ForeignKey(typeof(Course), "Title", "CourseTitle", "Course")]
+        [PrimaryKey]
+        [NewValue(NewValue.SpecialValue.ObjectIDCookieOrSession)]
+        [IsRequired]
+        [NiceName("Course")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+		[Hidden]
+		[Disabled]
+		public Guid CourseID {get; set;}
+        
+        [PicklistField(PicklistName = typeof(CourseTemplate.CourseTemplatePickList), Mode = PicklistMode.ConfigOverride)]
+        [ForeignKey(typeof(CourseTemplate), "Title", "CourseTemplateTitle", "CourseTemplate")]
+        [NiceName("Course Template")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public Guid? CourseTemplateID {get; set;}
+        
+        [PicklistField(PicklistName = typeof(Term.TermPickList), Mode = PicklistMode.ConfigOverride)]
+        [ForeignKey(typeof(Term), "Title", "TermTitle", "Term")]
+        [NiceName("Term")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public Guid? TermID {get; set;}
+        
+        [PicklistField(PicklistName = typeof(ProgramGroup.ProgramGroupPickList), Mode = PicklistMode.ConfigOverride)]
+        [ForeignKey(typeof(ProgramGroup), "Title", "ProgramGroupTitle", "ProgramGroup")]
+        [NiceName("Program Group")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public Guid? ProgramGroupID {get; set;}
+        
+        // Starts empty and is capped at 100 characters. It also serves as the display column for
+        // every Course foreign key.
+        [IsRequired]
+        [NiceName("Title")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(100)]
+        [Searchable]
+        [NewValue((object)"")]
+        public String Title {get; set;}
+        
+        [NiceName("Description")]
+        [DataField]
+        [DoNotEncode]
+        [Searchable]
+        [NewValue((object)"")]
+        [IsTextArea]
+        public String Description {get; set;}
+        
+        [PicklistField(PicklistName = typeof(Department.DepartmentPickList), Mode = PicklistMode.ConfigOverride)]
+        [ForeignKey(typeof(Department), "Title", "DepartmentTitle", "Department")]
+        [NiceName("Department")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public Guid? DepartmentID {get; set;}
+        
+        [NiceName("Course Number")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(50)]
+        [Searchable]
+        [NewValue((object)"")]
+        public String CourseNumber {get; set;}
+        
+        // Credits is non-nullable and starts at 0, while HoursOfInstruction below stays null until
+        // it is set.
+        [NiceName("Credits")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [NewValue(0)]
+        public decimal Credits {get; set;}        
+
+        [NiceName("Auto Register")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes","No","unknown")]
+        [NewValue((object)true)]
+        public Boolean AutoRegister { get; set; }
+
+        [NiceName("Show on Transcript")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)true)]
+        public Boolean OnTranscript { get; set; }
+
+        [NiceName("Count Toward GPA")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)true)]
+        public Boolean InGPA { get; set; }
+
+        // Honors only adds a notation on assessment reports. A course counts toward the weighted
+        // GPA only through IsWeighted.
+        [NiceName("Honors Course", "Courses marked as 'Honors' do not alter the calculation of the weighted GPA (i.e., by default, Honors courses will use the same unweighted value for their grades). The 'Honors' option is merely used to add a special notation to the course on assessment reports to denote that the course is an Honors course. If you would like to assign a weighted grading scheme to the course so that it is incldued in the weighted GPA, you must also check the box next to the 'Is Weighted' option in the Course settings.")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)false)]
+        public Boolean IsHonors { get; set; }
+
+        [NiceName("Show on Report")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)true)]
+        public Boolean OnReport { get; set; }
+
+        // Unlike most flags here, this is required and defaults to true, so new courses start
+        // hidden from schedules.
+        [IsRequired]
+        [NiceName("Ignore On Schedules")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)true)]
+        public Boolean IgnoreOnSchedules { get; set; }
+
+        // Required and defaulting to true, so new courses start with the gradebook hidden.
+        [IsRequired]
+        [NiceName("Hide Gradebook")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)true)]
+        public Boolean HideGradebook { get; set; }
+
+        [NiceName("Hours Of Instruction")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public Decimal? HoursOfInstruction {get; set;}
+        
+        // Set to the current time on creation and disabled in the editor. Created and Modified
+        // begin with the same value.
+        [IsRequired]
+        [NiceName("Created")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        [NewValue(NewValue.SpecialValue.GalsanexDateTimeNow)]
+        [DatetimeDisplay(Display=DatetimeDisplayEnum.FullDate)]
+        public DateTime Created {get; set;}
+        
+        [NiceName("Created By")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        public Guid? CreatedBy {get; set;}
+        
+        [IsRequired]
+        [NiceName("Modified")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        [NewValue(NewValue.SpecialValue.GalsanexDateTimeNow)]
+        [DatetimeDisplay(Display=DatetimeDisplayEnum.FullDate)]
+        public DateTime Modified {get; set;}
+        
+        [NiceName("Modified By")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        public Guid? ModifiedBy {get; set;}
+
+        // Defaults to included, so a new course counts toward the college admission GPA unless
+        // someone unchecks it.
+        [IsRequired]
+        [NiceName("Count Toward College Admission GPA", "Items marked for college admission GPA will be included in the tabulation of the college admission GPA. The college admission GPA is an optional alternative GPA that a school may use to calculate student performance on courses that are eligible for evaluation by colleges and universities during the admission process. The college admission GPA is particularly helpful when a student is applying for an in-state or regional public univeristy and the university has a very specific set of course requirements. Many public state institutions (e.g., the UC/CSU schools in California do this) will request a transcript with a GPA that includes only those courses it counts as eligible college preparatory courses and excludes other courses that are ineligible (many non-academic courses, community service, etc.). You may use the College Admission GPA in JalmeVo to generate these kinds of GPAs.")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)true)]
+        public Boolean InCollegeAdmissionGPA { get; set; }
+
+        // Courses sharing one master course are shown on a single transcript line, one grade
+        // column per term. Without it, each term's course gets its own line.
+        [PicklistField(PicklistName = typeof(MasterCourse.MasterCoursePickList), Mode = PicklistMode.ConfigOverride)]
+        [ForeignKey(typeof(MasterCourse), "Title", "MasterCourseTitle", "Master Course")]
+        [NiceName("Master Course", @"This field is used only if you have a year-long course that is split into two or more distinct semester courses (e.g., math fall semester, math spring semester) but which you prefer to represent as one single year-long course on transcripts (e.g., Math 9th grade), with or without their grades averaged together. Master courses allow your year-long courses to be displayed under one single label on transcripts. By default, when you don't use a master course, courses are listed on transcripts one line at a time for each term they are offered, along with the respective grade earned during that term. Here's an example:<br /><br /><table border='1px' cellpadding='2'><tr><th>Title</th><th>Fall<br />Grade</th><th>Spring<br />Grade</th></tr><tr><td>Math</td><td align='center'>A</td><td align='center'>&nbsp;</td></tr><tr><td>Math</td><td align='center'>&nbsp;</td><td align='center'>B</td></tr></table><br /><br />If, instead, you would like to list courses that span mutliple terms on the same line, then you must create a 'Master Course' list the relevant courses for each term under the same master course. For example, you may create a master course titled 'Math 9th Grade' (or perhaps just 'Math') and then list the Fall math course and the Spring math course under the same master course and this will yield the following on the transcript:<br /><br /><table border='1px' cellpadding='2'><tr><th>Title</th><th>Fall<br />Grade</th><th>Spring<br />Grade</th><th>Average</th></tr><tr><td>Math 9th Grade</td><td align='center'>A</td><td align='center'>B</td><td align='center'>A-</td></tr></table>")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public Guid? MasterCourseID {get; set;}
+        
+        // New courses default to "LetterGrade". The allowed values come from the assessment entry
+        // type picklist and are stored in up to 50 characters.
+        [IsRequired]
+        [NiceName("Assessment Entry Type")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Searchable]
+        [StringLength(50)]
+        [NewValue((object)"LetterGrade")]
+        [AssessmentEntryTypePickList]
+        public String AssessmentEntryType {get; set;}
+
+        // IsBlock is required and defaults to false. BlockBeginDate and BlockEndDate below carry
+        // the block's range.
+        [IsRequired]
+        [NiceName("Is Block Course?")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)false)]
+        public Boolean IsBlock { get; set; }
+
+        // The date is kept as a string of at most 20 characters and starts empty. Do not compare
+        // it as a DateTime without parsing it first.
+        [NiceName("Block Begins On")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Searchable]
+        [StringLength(20)]
+        [NewValue((object)"")]
+        [ManagedDate]
+        public String BlockBeginDate { get; set; }
+
+        [NiceName("Block Ends On")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Searchable]
+        [StringLength(20)]
+        [NewValue((object)"")]
+        [ManagedDate]
+        public String BlockEndDate { get; set; }
+
+        [PicklistField(PicklistName = typeof(AssessmentGroup.AssessmentGroupPickList), Mode = PicklistMode.ConfigOverride)]
+        [ForeignKey(typeof(AssessmentGroup), "Title", "AssessmentGroupTitle", "Assessment Group")]
+        [NiceName("Assessment Group")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public Guid? AssessmentGroupID { get; set; }
+
+        // This flag, not IsHonors, decides whether grades use the weighted value in the weighted
+        // GPA. New courses start unweighted.
+        [IsRequired]
+        [NiceName("Is Weighted", "When this option is checked, the course will used the weighted value (usually on a 5.0 scale, but can vary depending on your school's custom settings) for any grades awarded to students taking this course when calculating the student's 'weighted GPA.'")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)false)]
+        public Boolean IsWeighted { get; set; }
+
+        // Per its help text, this only affects the XAP transcript and is unrelated to the college
+        // admission GPA flag.
+        [IsRequired]
+        [NiceName("Is College Prep", "This option is currently used exclusively on the XAP transcript for schools in the state of Georgia. It currently serves no other purpose. If your school is not subimtting a XAP transcript to the state of Georgia, you may ignore the 'Is College Prep' checkbox altogether. Leaving it checked or unchecked will have no effect on anything except the XAP transcript.<br /><br />NOTE: DO NOT USE this option to designate a course as an 'academic course' to distinguish it from non-academic courses like PE. Use the 'Count Toward College Admission GPA' option for purpose of designating a course as an academic course instead.")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue((object)false)]
+        public Boolean IsCollegePrep { get; set; }
+
+        [PicklistField(PicklistName = typeof(CourseProgramOfStudy.CourseProgramOfStudyPickList), Mode = PicklistMode.ConfigOverride)]
+        [ForeignKey(typeof(CourseProgramOfStudy), "Title", "CourseProgramOfStudyTitle", "Course Program Of Study")]
+        [NiceName("Course Program Of Study", "This option is currently used exclusively on the XAP transcript for schools in the state of Georgia. It currently serves no other purpose. If your school is not subimtting a XAP transcript to the state of Georgia, you may ignore this field.")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [NewValue(NewValue.SpecialValue.UseStandardDefaultValueForInteger)]
+        public Guid? CourseProgramOfStudyID { get; set; }
+
+        public Course() : base() {
+        }
+        
+        public Course(Data.tw_Course obj) : base(obj) {
+        }
+        
+        // Each call opens a new LINQ to SQL context that the caller must dispose. CommandTimeout
+        // is in seconds, so 36000 allows a single command to run for up to 10 hours.
+        public override System.Data.Linq.DataContext GetDataContext() {
+            return new Data.PlatformDataContext(this.GetConnectionString()) { CommandTimeout = 36000 };
+        }
+        
+        // Creates a throwaway Course only to reach its connection string, and returns a fresh
+        // context on every read. Always wrap it in a using block. The "as" cast yields null if
+        // GetDataContext ever returns a different context type.
+        protected static Data.PlatformDataContext NewDataContext {
+            get{
+                return new Course().GetDataContext() as Data.PlatformDataContext;
+            }
+        }
+        
+        public override Type GetEditorViewType() {
+            return typeof(Galsanex.Platform.Application.Views.CourseView);
+        }
+
+        #region IFilterable Members
+
+        // Counts the courses matching a saved filter or filter condition. Only FilterID is set on
+        // the modifier, so no search text narrows the count.
+        int IFilterable.GetFilterCount(Guid FilterIDOrFilterConditionID) {
+            QueryModifier modifier = new QueryModifier();
+            modifier.FilterID = FilterIDOrFilterConditionID;
+
+            using (var db = NewDataContext) {
+                var query = App.search_query(db, modifier);
+                // Count runs the query inside the using block, while the context is still open.
+                int count = query.Apply(db,modifier).Count();
+                return count;
+            }
+        }
+
+        #endregion
+
+        public override int GetSystemClassId() {
+            return 100;
+        }
+
+        public override string SecurableName {
+            get {
+                return "Course";
+            }
+        }
+
+        public partial class App : GalsanexCrudApplicationLogic<Course,Data.tw_Course,Full,Guid,App>{
+
+            /// <summary>
+            /// Returns courses passing the search and filter in modifier whose CourseID has no
+            /// ProgramJoinCourse row for ProgramID. If the program has no rows, every matching
+            /// course is returned. Duplicate join rows have no effect.
+            /// </summary>
+            public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier) {
+                using(var db = NewDataContext){
+                    var table = ProgramJoinCourse.App.table(db);
+                    // LINQ to SQL turns the Contains over the subquery into a single SQL
+                    // statement, so the join rows are never loaded into memory.
+                    var query = from a in search_query(db, modifier) where
+                                !(from b in table where
+                                    b.ProgramID == ProgramID
+                                    select b.CourseID).Contains(a.CourseID)
+                                select a;
+                    // Apply must run before the using block disposes db. Returning the bare query
+                    // would defer execution until after the context is gone.
+                    return query.Apply(db, modifier);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Galsanex.Common.Admin.Entities;
+using Galsanex.Common.Admin.Views;
+using System.Web.UI.WebControls;
+using Galsanex.Platform.Application;
+
+namespace Galsanex.Platform.Application
+{
+    /// <summary>
+    /// One item per departure status group, labelled by title and valued by group ID, in the order
+    /// GetDepartures returns them.
+    /// </summary>
+    public class DepartureAttendanceStatusGroupPickList : Galsanex.Common.Admin.Views.PickList
+    {
+
+        public override List<PickListItem> GetItems(object key)
+        {
+
+            List<PickListItem> Ret_Val = new List<PickListItem>();
+
+            var departureGroups = AttendanceStatusGroup.App.GetDepartures();
+
+            foreach (var item in departureGroups)
+            {
+                Ret_Val.Add(new PickListItem(item.Title, item.AttendanceStatusGroupID.ToString()));
+            }
+
+            return Ret_Val;
+        }
+    }
+
+}

@@ -1,0 +1,533 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Transactions;
+
+using Galsanex.Common.Admin.Views;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Common.Lib.Util;
+using Galsanex.Common.Lib.Linq;
+
+using Galsanex.Platform.Application.Data;
+using Galsanex.Platform.Application.Traits;
+#pragma warning disable 612 
+
+
+namespace Galsanex.Platform.Application
+{
+	public partial class Donation : GalsanexPlatformObject<Donation, tw_Donation>, IDonation, IFilterable, IUserAware<Donation.Full>
+	{
+
+		[NiceNameAttribute("Credit Card Last Four"), SortableAttribute, DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, StringLengthAttribute(50)]
+		public string CreditCardLastFour {get; set;}
+
+		[NiceNameAttribute("Value Received"), SortableAttribute, DataFieldAttribute, DoNotEncodeAttribute]
+		public decimal? ValueReceived {get; set;}
+
+		[NiceNameAttribute("Value Received Date"), SortableAttribute, DataFieldAttribute, DoNotEncodeAttribute, DatetimeDisplayAttribute(Display = DatetimeDisplayEnum.DateOnly), ManagedDateAttribute]
+		public DateTime? ValueReceivedDate {get; set;}
+
+		[NiceNameAttribute("Value Received Description"), DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, IsTextAreaAttribute, NewValueAttribute("")]
+		public string ValueReceivedDescription {get; set;}
+
+		[NiceNameAttribute("Tracking Data"), DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, IsTextAreaAttribute, NewValueAttribute("")]
+		public string TrackingData {get; set;}
+
+		public Donation()
+      : base()
+		{
+		}
+
+		public Donation(tw_Donation obj)
+      : base(obj)
+		{
+		}
+
+		public override System.Data.Linq.DataContext GetDataContext()
+		{
+			// CommandTimeout is in seconds, so 36000 allows a single command to run for up to 10
+			// hours.
+			return new PlatformDataContext(this.GetConnectionString())
+			{ CommandTimeout = 36000 };
+		}
+
+		/// <summary>
+		/// Each read returns a new context built from a throwaway Donation's connection string. The
+		/// caller owns it and must dispose it.
+		/// </summary>
+		protected static PlatformDataContext NewDataContext
+		{
+			get
+			{
+				return new Donation().GetDataContext() as PlatformDataContext;
+			}
+		}
+
+		public override Type GetEditorViewType()
+		{
+			return typeof(Galsanex.Platform.Application.Views.DonationView);
+		}		
+
+		#region IUserAware
+		
+		/// <summary>
+		/// With no signed-in user, or a user who has no Person record, the query comes back
+		/// unchanged, so no donor restriction is applied in those cases.
+		/// </summary>
+		IQueryable<Donation.Full> IUserAware<Donation.Full>.ApplyUserAwareExpression(System.Data.Linq.DataContext Context, IQueryable<Donation.Full> Query)
+		{
+			Guid? id = PermissionHelper.CurrentUserID;
+			if (id == null)
+			{
+				return Query;
+			}
+
+			Person.Full p = Person.App.GetByUserID(id.ToString());
+			if (p == null)
+			{
+				return Query;
+			}
+
+			var personid = p.PersonID;
+
+			// Keeps only donations whose DonorProfileID is linked to the current person through
+			// tw_DonorProfileJoin. The subquery is built on the same Context so it can be
+			// translated into the outer query.
+			return Query.Where(x => Context.GetTable<tw_DonorProfileJoin>()
+				.Where(j => j.ParentID == personid)
+				.Select(y => y.DonorProfileID)
+				.Contains(x.DonorProfileID));
+		}
+
+		#endregion //IUserAware
+        
+		int IFilterable.GetFilterCount(Guid FilterIDOrFilterConditionID)
+		{
+			QueryModifier _qm = new QueryModifier();
+			// The Guid may name either a saved filter or one filter condition. Both are passed to
+			// the query through FilterID.
+			_qm.FilterID = FilterIDOrFilterConditionID;
+
+			// Count runs inside the using block because the query is deferred and would fail once
+			// ctx is disposed.
+			using (var ctx = NewDataContext)
+			{
+				// Both search_query and Apply receive the same modifier, so the filter shapes the
+				// count the same way it shapes a search.
+				IQueryable<Full> q = Donation.App.search_query(ctx, _qm);
+				return q.Apply(ctx, _qm).Count();
+			}
+		}
+
+		public override int GetSystemClassId()
+		{
+			return 1500;
+		}
+
+		public override string SecurableName
+		{
+			get
+			{
+				return "Donation";
+			}
+		}
+		
+		#region Generated Application Class
+		
+		public partial class App : GalsanexCrudApplicationLogic<Donation, tw_Donation, Donation.Full, System.Guid, Donation.App>
+		{
+			public static PagedResult<Donation.Full> GetByDonationAppealID(Guid DonationAppealID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				// AddColumnFilter changes the caller's modifier. Reusing one modifier across these
+				// lookups piles up column filters, which are combined on the next Search. The same
+				// applies to every GetBy method here.
+				modifier.AddColumnFilter(new ColumnFilter("DonationAppealID", "System.Guid", DonationAppealID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithDonationAppealID(Guid DonationAppealID)
+			{
+				// The key string must match the column name exactly, because New looks up initial
+				// values by that name. The same holds for the other NewWith methods.
+				Donation newObj = New(new ParameterDictionary().AddTo("DonationAppealID", DonationAppealID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("DonationCampaignID", "System.Guid", DonationCampaignID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithDonationCampaignID(Guid DonationCampaignID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("DonationCampaignID", DonationCampaignID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByDonationTemplateID(Guid DonationTemplateID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("DonationTemplateID", "System.Guid", DonationTemplateID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithDonationTemplateID(Guid DonationTemplateID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("DonationTemplateID", DonationTemplateID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByDonationTemplateGivingLevelID(Guid DonationTemplateGivingLevelID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("DonationTemplateGivingLevelID", "System.Guid", DonationTemplateGivingLevelID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithDonationTemplateGivingLevelID(Guid DonationTemplateGivingLevelID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("DonationTemplateGivingLevelID", DonationTemplateGivingLevelID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("DonorProfileID", "System.Guid", DonorProfileID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithDonorProfileID(Guid DonorProfileID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("DonorProfileID", DonorProfileID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByFundID(Guid FundID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("FundID", "System.Guid", FundID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithFundID(Guid FundID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("FundID", FundID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("MetaDataGroupID", "System.Guid", MetaDataGroupID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithMetaDataGroupID(Guid MetaDataGroupID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("MetaDataGroupID", MetaDataGroupID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetBySolicitorPersonID(Guid SolicitorPersonID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("SolicitorPersonID", "System.Guid", SolicitorPersonID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithSolicitorPersonID(Guid SolicitorPersonID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("SolicitorPersonID", SolicitorPersonID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				// This is the only key filtered as System.Int32. The other keys are Guids.
+				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithParentSystemClassID(int ParentSystemClassID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("ParentSystemClassID", ParentSystemClassID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByInitialThankYouID(Guid InitialThankYouID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("InitialThankYouID", "System.Guid", InitialThankYouID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithInitialThankYouID(Guid InitialThankYouID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("InitialThankYouID", InitialThankYouID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByPledgeCompleteThankYouID(Guid PledgeCompleteThankYouID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("PledgeCompleteThankYouID", "System.Guid", PledgeCompleteThankYouID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithPledgeCompleteThankYouID(Guid PledgeCompleteThankYouID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("PledgeCompleteThankYouID", PledgeCompleteThankYouID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByYearEndThankYouID(Guid YearEndThankYouID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("YearEndThankYouID", "System.Guid", YearEndThankYouID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithYearEndThankYouID(Guid YearEndThankYouID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("YearEndThankYouID", YearEndThankYouID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByRecurringGiftThankYouID(Guid RecurringGiftThankYouID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("RecurringGiftThankYouID", "System.Guid", RecurringGiftThankYouID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithRecurringGiftThankYouID(Guid RecurringGiftThankYouID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("RecurringGiftThankYouID", RecurringGiftThankYouID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByDonationRecurTemplateID(Guid DonationRecurTemplateID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("DonationRecurTemplateID", "System.Guid", DonationRecurTemplateID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithDonationRecurTemplateID(Guid DonationRecurTemplateID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("DonationRecurTemplateID", DonationRecurTemplateID));
+				return newObj;
+			}
+
+			public static PagedResult<Donation.Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("InvoiceID", "System.Guid", InvoiceID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static Donation NewWithInvoiceID(Guid InvoiceID)
+			{
+				Donation newObj = New(new ParameterDictionary().AddTo("InvoiceID", InvoiceID));
+				return newObj;
+			}
+			
+			/// <summary>
+			/// Sets both parts of the parent link. ParentID alone does not say which kind of record
+			/// the parent is.
+			/// </summary>
+			public static Donation New(Guid ParentID, int ParentSystemClassID)
+			{
+				Donation __t = New();
+				__t.ParentID = ParentID;
+				__t.ParentSystemClassID = ParentSystemClassID;
+				return __t;
+			}
+			/// <summary>
+			/// Returns only the page described by a default QueryModifier when the caller passes
+			/// null.
+			/// </summary>
+			public static PagedResult<Donation.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			{
+				if (modifier == null)
+				{
+					modifier = new QueryModifier();
+				}
+
+				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
+
+				return Search(modifier);
+			}
+
+			public static ValidationResultCollection AddTo(Guid DonationID, Guid ParentID, int ParentSystemClassID)
+			{
+				// Duplicates are detected by DonationID among the rows GetByParentID returns for
+				// this parent. A match returns Success and writes nothing.
+				bool IsAlreadyInParent = false;
+				PagedResult<Donation.Full> __pr__ = GetByParentID(ParentID, null);
+				if (__pr__ != null && __pr__.TotalRecords > 0)
+				{
+					foreach (Donation.Full existing in __pr__)
+					{
+						if (existing.DonationID == DonationID)
+						{
+							IsAlreadyInParent = true;
+							break;
+						}
+					}
+				}
+
+				if (!IsAlreadyInParent)
+				{
+					// The record passed to Update carries only the parent link fields and the
+					// given DonationID. Any other fields keep the values New assigns.
+					Donation __t = New(ParentID, ParentSystemClassID);
+					__t.DonationID = DonationID;
+
+					return Update(__t);
+				}
+				else
+				{
+					return ValidationResultCollection.Success;
+				}
+			}
+
+			public static ValidationResultCollection DeleteByParentID(Guid ParentID)
+			{
+				using (TransactionScope __trans = TransactionHelper.NewReadCommitted())
+				{
+					ValidationResultCollection vrc_all = ValidationResultCollection.Success;
+
+					PagedResult<Donation.Full> __pr__ = GetByParentID(ParentID, null);
+					// A null or empty result leaves vrc_all as Success, so the scope completes
+					// with nothing deleted.
+					if (__pr__ != null)
+					{
+						foreach (Donation.Full obj in __pr__)
+						{
+							// Deletion stops at the first failure. Because Complete is then
+							// skipped, disposing the scope rolls back the rows already deleted in
+							// this loop.
+							ValidationResultCollection vrc = Delete(obj, true);
+							vrc_all += vrc;
+							if (!vrc.WasSuccessful)
+							{
+								break;
+							}
+						}
+					}
+
+					if (vrc_all.WasSuccessful)
+						__trans.Complete();
+
+					return vrc_all;
+				}
+			}
+
+			public static ValidationResultCollection Update(Donation.Composite comp)
+			{
+				ValidationResultCollection __ret__ = ValidationResultCollection.Success;
+
+				using (TransactionScope __trans = TransactionHelper.NewReadCommitted())
+				{
+					// Join is written only after Target succeeds. Either failure skips Complete,
+					// so neither write is kept.
+					__ret__ += Update(comp.Target);
+					if (__ret__.WasSuccessful)
+					{
+            __ret__ += Update(comp.Join);
+					}
+
+					if (__ret__.WasSuccessful)
+						__trans.Complete();
+				}
+
+				return __ret__;
+			}
+		}
+		
+		#endregion
+	}
+}

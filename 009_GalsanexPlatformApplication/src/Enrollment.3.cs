@@ -1,0 +1,118 @@
+using System;
+using System.Linq;
+using System.Data.Linq;
+using System.Data;
+using System.Linq.Expressions;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib;
+
+using REL = JalmeVo.Common.Lib.REL;
+using Models = JalmeVo.DataTransferObjects;
+using Galsanex.Platform.Application.Data;
+using Galsanex.Platform.Application.ClientSettings;
+using System.Web;
+using JalmeVo.Common.Lib;
+
+namespace Galsanex.Platform.Application
+{
+    public partial class Enrollment : GalsanexPlatformObject<Enrollment, Data.tw_Enrollment>, IFilterable, ITitleExpression<tw_Enrollment>
+    {
+        public partial class App : GalsanexCrudApplicationLogic<Enrollment, tw_Enrollment, Full, Guid, App>
+        {
+            /// <summary>
+            /// Returns null when the term has no link row for the program. Otherwise returns the
+            /// program's title, its auto-register courses for the term, and the auto-register
+            /// enrollments on that term-program link, each with its student ID.
+            /// </summary>
+            public static AutoRegisterEnrollment GetForAutoRegister(Guid ProgramID, Guid TermID)
+            {
+                // The context is disposed on return, so everything returned must already be
+                // loaded; the ToList calls inside the projection load both lists before
+                // FirstOrDefault returns.
+                using (var ctx = NewDataContext)
+                {
+                    var ClientCurrentDate = ClientSettingsHelper.ClientNow().ToProperString();
+
+
+                    // Builds the set of enrollment IDs allowed through the "By Term" and "By
+                    // Program" filters. It is only applied below, through Contains.
+                    var enrollment_query = CreateSuperTermAndTermLogicForEnrollments(ctx
+                            , "By Term"
+                                , TermID
+                                , null
+                                , null
+                            , "By Program"
+                                , ProgramID
+                                , null
+                                , null
+                                , null
+                            , true
+                            , true
+                            , true
+                            , true
+                            , false
+                            , true
+                            , true
+                            , true
+                            , false
+                            , true)
+                            ;
+
+                    // A course counts only if it is in this term, is flagged AutoRegister, and is
+                    // linked to the program through tw_ProgramJoinCourses. The inner join to
+                    // tw_Admissions drops any enrollment without a matching admission row, because
+                    // StudentID comes from that row.
+                    var result =  ctx.tw_TermJoinPrograms
+                        .Join( ctx.tw_Programs
+                        , tjp => tjp.ProgramID
+                        , p => p.ProgramID
+                        , (tjp, p) => new { tjp = tjp, p = p }
+                        )
+                        .Where(
+                            x => x.tjp.TermID == TermID
+                            && x.tjp.ProgramID == ProgramID
+                        )
+                        .OrderBy(x => x.p.Order)
+                        .Select(x => new AutoRegisterEnrollment
+                        {
+                            ProgramID = x.tjp.ProgramID
+                            , ProgramTitle = x.p.Title
+                            , TermID = x.tjp.TermID
+                            , Courses = ctx.tw_Courses
+                                    .Where(
+                                        c =>
+                                        c.TermID == TermID
+                                        && c.AutoRegister == true
+                                        && ctx.tw_ProgramJoinCourses
+                                            .Where(pjc => pjc.ProgramID == x.tjp.ProgramID)
+                                            .Select(pjc => pjc.CourseID)
+                                            .Contains(c.CourseID)
+                                    )
+                                    .Select(c => new Course(c))
+                                    .ToList()
+                            , Enrollments = ctx.tw_Enrollments
+                                    .Join(
+                                        ctx.tw_Admissions
+                                            , e => e.AdmissionID
+                                            , a => a.AdmissionID
+                                            , (e, a) => new { e, a }
+                                    )
+                                    .Where(ea => 
+                                        ea.e.TermJoinProgramID == x.tjp.TermJoinProgramID 
+                                        && ea.e.AutoRegister 
+                                        && enrollment_query.Contains(ea.e.EnrollmentID)
+                                     )
+                                    .Select(ea => new Full(ea.e){
+                                        StudentID = (Guid?)ea.a.StudentID,
+                                    })
+                                .ToList()
+                        })
+                        .FirstOrDefault()
+                        ;
+
+                    return result;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,412 @@
+using Galsanex.Common.Admin;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Linq;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Common.Lib.Workflow;
+using Galsanex.Platform.Application.Data;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Transactions;
+
+namespace Galsanex.Platform.Application
+{
+    [JoinTrait( typeof( tw_Invoice ), typeof( InvoicesTrait ) )]
+	[IPAddressTrackingTrait]
+	[Galsanex.Common.Admin.Views.GenerateOrder( new string[] { "InvoiceID", "InvoiceNumber", "ExternalInvoiceNumber", "PurchaseOrderNumber", "OwnerID", "OwnerSystemClassID", "OwnerDescription", "Terms", "ShippingAmount", "TaxAmount1", "TaxAmount2", "SubTotal", "Amount", "PaidInFull", "Deleted", "InvoiceDate", "DueDate", "DisplayNote", "DeliveryMethodType", "ToSend", "InvoiceTemplateID", "StatementTemplateID", "AllowOnlinePayments", "BillingFirstName", "BillingLastName", "BillingPhoneNumber", "BillingEmail", "BillingCompany", "BillingAddress1", "BillingAddress2", "BillingCity", "BillingRegion", "BillingPostalCode", "BillingCountry", "ShippingFirstName", "ShippingLastName", "ShippingPhoneNumber", "ShippingEmail", "ShippingCompany", "ShippingAddress1", "ShippingAddress2", "ShippingCity", "ShippingRegion", "ShippingPostalCode", "ShippingCountry" } )]
+	[Invoice.CascadingDelete]
+	public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, ITitleExpression<tw_Invoice>
+    {
+        public partial class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>
+        {
+            public static InvoiceLatestStatus GetLatestStatus(Guid InvoiceID)
+            {
+                var invoice = Invoice.App.GetFull(InvoiceID);
+                if (invoice != null)
+                {
+                    InvoiceLatestStatus status = new InvoiceLatestStatus();
+                    status.Amount = invoice.Amount;
+                    // The PaidInFull flag wins over the applied total. Remaining is reported as
+                    // zero without checking payments.
+                    if (invoice.PaidInFull)
+                    {
+                        status.Status = InvoiceLatestStatusEnum.PaidInFull;
+                        status.AmountPaid = invoice.Amount;
+                        status.AmountRemaining = 0m;
+                    }
+                    else
+                    {
+                        status.Status = InvoiceLatestStatusEnum.RequiresPayment;
+                        // A null TotalPaid counts as zero. Remaining is not clamped and goes
+                        // negative when the invoice is overpaid.
+                        status.AmountPaid = invoice.TotalPaid.GetValueOrDefault();
+                        status.AmountRemaining = invoice.Amount - status.AmountPaid;
+                        // The last payment is looked up only for invoices still requiring payment.
+                        var lastPayment = Payment.App.GetLatestAppliedToInvoice(InvoiceID);
+                        if (lastPayment != null)
+                        {
+                            status.TypeOfPayment = lastPayment.PaymentType;
+                            // Matching is on exact type names. Any other type leaves
+                            // PaymentIdentifier unset.
+                            if (status.TypeOfPayment == "eCheck")
+                            {
+                                var ach = PaymentTypeAch.App.GetByPaymentID(lastPayment.PaymentID).PagedData.FirstOrDefault();
+                                status.PaymentIdentifier = string.Format("{0} {1}", ach.BankName, ach.AccountType);
+                            }
+                            else if (status.TypeOfPayment == "Check")
+                            {
+                                var check = PaymentTypeCheck.App.GetByPaymentID(lastPayment.PaymentID).PagedData.FirstOrDefault();
+                                status.PaymentIdentifier = string.Format("Check number {0}", check.CheckNumber);
+                            }
+                            else if (status.TypeOfPayment == "Cash")
+                            {
+                                var cash = PaymentTypeCash.App.GetByPaymentID(lastPayment.PaymentID).PagedData.FirstOrDefault();
+                                status.PaymentIdentifier = string.Format("Taken by {0}", cash.TakenByName);
+                            }
+                            else if (status.TypeOfPayment == "Credit Card")
+                            {
+                                var cc = PaymentTypeCreditCard.App.GetByPaymentID(lastPayment.PaymentID).PagedData.FirstOrDefault();
+                                status.PaymentIdentifier = string.Format("Last four: {0}", cc.LastFour);
+                            }
+                            else if (status.TypeOfPayment == "Other")
+                            {
+                                var oth = PaymentTypeOther.App.GetByPaymentID(lastPayment.PaymentID).PagedData.FirstOrDefault();
+                                status.PaymentIdentifier = oth.OtherPaymentType;
+                            }
+                            else if (status.TypeOfPayment == "Adjustment")
+                            {
+                                var adj = PaymentTypeAdjustment.App.GetByPaymentID(lastPayment.PaymentID).PagedData.FirstOrDefault();
+                                // C2 formats in the current culture's currency with two decimals.
+                                status.PaymentIdentifier = string.Format("{0:C2}", adj.AdjustmentAmount);
+                            }
+                        }
+                    }
+                    return status;
+                }
+                // Null means no invoice has this ID.
+                return null;
+            }
+
+            public static Invoice.Full GetFullForApplyExternalPayment( Guid InvoiceID )
+            {
+                var invoice = Invoice.App.GetFull( InvoiceID );
+
+                var waitingForAutoPayments = PaymentAutoInformationOther.App.GetWaitingAutoPayments();
+                var firstAutoPaymentForThis = waitingForAutoPayments.PagedData.Where( x => x.InvoiceID == InvoiceID ).FirstOrDefault();
+                if ( firstAutoPaymentForThis != null )
+                {
+                    // NextDueDate is set only when an auto-payment is waiting for this invoice.
+                    // The first one returned is used.
+                    invoice.NextDueDate = firstAutoPaymentForThis.PaymentDue.ToProperString();
+                }
+
+                return invoice;
+            }
+
+
+            public static List<Invoice> GetUnpaid()
+            {
+                using ( var dc = NewDataContext )
+                {
+                    // Summing an empty set in SQL gives null, so ?? 0 makes invoices with no
+                    // payments count as unpaid.
+                    return dc.tw_Invoices.Where( x => ( x.tw_PaymentAppliedToInvoices.Sum( p => p.Amount ) ?? 0 ) < x.Amount ).Select( x => new Invoice( x ) ).ToList();
+                }
+            }
+
+
+            public static ValidationResultCollection MarkAsReminded( Guid InvoiceID, DateTime? RemindedOn )
+            {
+                // An empty InvoiceID is rejected before any lookup.
+                ValidateParameter.EnsureGuidIsNotEmpty<Invoice.App>( InvoiceID, "InvoiceID", "MarkAsReminded", true );
+                var invoice = Invoice.App.Get( InvoiceID );
+                // With no date given, the reminder is stamped with the current UTC time.
+                invoice.LastRemindedDate = ( RemindedOn ?? DateTime.UtcNow ).ToProperString();
+                return Invoice.App.Update( invoice );
+            }
+
+
+            public static ValidationResultCollection CancelAndChangeAmountForPledge( Guid InvoiceID, decimal NewAmount )
+            {
+                // The invoice, line item and schedule changes commit together, and only if every
+                // step succeeds.
+                using ( var scope = Galsanex.Common.Lib.TransactionHelper.NewReadCommitted() )
+                {
+                    var invoice = Invoice.App.Get( InvoiceID );
+                    invoice.Amount = NewAmount;
+                    var results = Invoice.App.Update( invoice );
+
+                    if ( results.WasSuccessful )
+                    {
+                        // update the first line item to the new amount.
+                        var InvoiceLineItems = InvoiceLineItem.App.GetByInvoiceID( InvoiceID ).PagedData;
+                        if ( InvoiceLineItems != null && InvoiceLineItems.Count > 0 )
+                        {
+                            // Only the first line item is changed. Any others keep their amounts.
+                            var invoiceLineItem = InvoiceLineItems.FirstOrDefault();
+                            invoiceLineItem.Rate = NewAmount;
+                            invoiceLineItem.TotalAmount = NewAmount;
+                            results = results + InvoiceLineItem.App.Update( (InvoiceLineItem)invoiceLineItem );
+                        }
+                    }
+
+
+                    if ( results.WasSuccessful )
+                    {
+                        var findCurrent = PaymentSchedule.App.GetByInvoiceIDWithStatusIntact( InvoiceID ).PagedData;
+                        if ( findCurrent != null )
+                        {
+                            foreach ( var item in findCurrent )
+                            {
+                                // Paid schedule entries keep their amounts.
+                                if ( item.Status == "Paid" ) continue;
+                                // An unpaid entry that has money applied is cut down to that
+                                // money. For example, due 100 with 40 applied becomes due 40.
+                                // Entries with nothing applied are deleted.
+                                if ( item.AmountAppliedTo != null && item.AmountAppliedTo > 0M )
+                                {
+                                    item.AmountDue = item.AmountAppliedTo.Value;
+                                    results = results + PaymentSchedule.App.Update( (PaymentSchedule)item );
+                                }
+                                else
+                                {
+                                    results = results + PaymentSchedule.App.Delete( item.PaymentScheduleID, true );
+                                }
+
+                                // Leaving without Complete rolls back the whole scope, including
+                                // the invoice amount and line item changes already made.
+                                if ( !results.WasSuccessful ) return results;
+                            }
+                        }
+                    }
+
+                    if ( results.WasSuccessful )
+                    {
+                        scope.Complete();
+                    }
+
+                    return results;
+                }
+
+            }
+
+
+            public static Invoice.Full GetPaymentInformation( Guid InvoiceID )
+            {
+                var invoice = new Full( Invoice.App.Get( InvoiceID ) );
+                var totalApplied = PaymentAppliedToInvoice.App.GetTotalAppliedToInvoice( InvoiceID );
+                invoice.TotalPaid = totalApplied;
+                // StillDue is not clamped, so an overpaid invoice shows a negative amount.
+                invoice.StillDue = invoice.Amount - totalApplied;
+                return invoice;
+            }
+
+
+            public static decimal GetAmountDueAsOf( Guid InvoiceID, DateTime AsOf )
+            {
+                AsOf = AsOf.MakeEndDate();
+                var totalApplied = PaymentAppliedToInvoice.App.GetTotalAppliedToInvoice( InvoiceID );
+                var assignments = PaymentSchedule.App.GetByInvoiceIDWithStatusIntact( InvoiceID );
+                // Only entries due strictly before the adjusted AsOf count. Everything applied is
+                // subtracted, wherever it was applied. For example, 100 + 100 due with 150 applied
+                // gives 50.
+                var dueAmounts = assignments.Where( x => x.PaymentDueDate.ToDateTime() < AsOf ).Sum( x => x.AmountDue );
+
+                decimal result = dueAmounts - totalApplied;
+                // Overpayment is reported as nothing due, never as a negative amount.
+                if ( result < 0 ) result = 0;
+                return result;
+            }
+
+
+            /// <summary>
+            /// This is the magical way to generate an invoice number.
+            /// This will look at the SettingValue "NextInvoiceNumber" and
+            /// generate the invoice number as on that is next increment.
+            /// </summary>
+            public static string GenerateInvoiceNumber( string PrefixOverride = null )
+            {
+                string invoicenumber = "";
+
+                string prefix = ClientSettings.InvoiceNumberPrefix.GetValue();
+                SettingValue next;
+                using ( var db = NewDataContext )
+                {
+                    // The lock spans reading, probing and storing the counter, so callers in this
+                    // process that share the lock cannot get the same value.
+                    lock ( _invoice_number_lock )
+                    {
+                        next = ( from sv in db.tw_SettingValues
+                                     join s in db.tw_Settings on sv.SettingID equals s.SettingID
+                                     where s.Key == new ClientSettings.NextInvoiceNumber().Key
+                                     select new SettingValue( sv ) ).FirstOrDefault();
+
+                        // Without the NextInvoiceNumber setting no number can be generated.
+                        if ( next == null ) throw new Exception( "Invoices are not configured for this site. Contact Support" );
+
+                        int nv = Convert.ToInt32( next.Value );
+
+                        if ( String.IsNullOrEmpty( prefix ) )
+                        {
+                            prefix = "INV";
+                        }
+
+                        // An override beats both the configured prefix and the "INV" default.
+                        if ( !String.IsNullOrEmpty( PrefixOverride ) ) prefix = PrefixOverride;
+
+                        bool isValid = false;
+                        // Existing invoices can already hold a number, so the loop keeps
+                        // incrementing until the number is unused.
+                        while ( isValid == false )
+                        {
+                            // A stored value of zero or less means the counter is unset. It is
+                            // rebuilt from the highest existing invoice number, compared as text,
+                            // with "INV" or the current prefix removed. Convert.ToInt32 throws if
+                            // what remains is not a whole number.
+                            if ( nv <= 0 )
+                            {
+                                // With no invoices at all the counter starts at 1000, so the first
+                                // number is the prefix followed by "001001".
+                                var invoice = ( from i in db.tw_Invoices orderby i.InvoiceNumber descending select i.InvoiceNumber ).Take( 1 ).FirstOrDefault();
+                                if ( invoice != null )
+                                {
+                                    if ( invoice.Contains( "INV" ) ) nv = Convert.ToInt32( invoice.Replace( "INV", "" ) );
+                                    else nv = Convert.ToInt32( invoice.Replace( prefix, "" ) );
+                                }
+                                else nv = 1000;
+                            }
+
+                            // The counter is incremented before use, so the stored setting always
+                            // holds the last number issued, not the next one.
+                            nv++;
+                            // Prefix "INV" with nv 1042 gives "INV001042". Values above six digits
+                            // are written in full, not cut.
+                            invoicenumber = String.Format( "{0}{1:000000}", prefix,  nv );
+
+                            var itest = ( from i in db.tw_Invoices where i.InvoiceNumber == invoicenumber select i ).FirstOrDefault();
+                            if ( itest == null )
+                            {
+                                isValid = true;
+                            }
+                        }
+
+                        // The stored value becomes the number actually issued, skipping any that
+                        // were found taken.
+                        next.Value = nv.ToString();
+
+                        // Suppress takes the counter update out of any ambient transaction, so it
+                        // commits even if the caller's transaction rolls back. A number once
+                        // issued is never handed out again, and unused ones leave gaps.
+                        using ( TransactionScope clean_room = new TransactionScope( TransactionScopeOption.Suppress ) )
+                        {
+                            SettingValue.App.Update( next );
+                            clean_room.Complete();
+                        }
+                    }
+                }
+                return invoicenumber;
+            }
+
+
+            public static Invoice New( Guid OwnerID, int OwnerSystemClassID, string OwnerDescription )
+            {
+                var retVal = Invoice.App.New();
+                retVal.OwnerID = OwnerID;
+                retVal.OwnerSystemClassID = OwnerSystemClassID;
+                // The number is taken from the counter now, even if this invoice is never saved.
+                retVal.InvoiceNumber = GenerateInvoiceNumber();
+                retVal.OwnerDescription = OwnerDescription;
+
+                return retVal;
+            }
+
+
+            public static Invoice.Full NewAdHoc()
+            {
+                var person = Person.App.GetLoggedInPerson();
+                // Null is returned when nobody is logged in.
+                if ( person != null )
+                {
+                    var retval = new Full( Invoice.App.New() );
+                    retval.OwnerID = person.PersonID;
+                    retval.OwnerSystemClassID = person.GetSystemClassId();
+                    retval.InvoiceNumber = GenerateInvoiceNumber();
+                    // Due date and invoice date are UTC, while the schedule date choice below uses
+                    // local time.
+                    retval.DueDate = DateTime.UtcNow.ToProperString();
+                    retval.InvoiceDate = DateTime.UtcNow.ToProperString();
+                    retval.Terms = "Due on Receipt";
+                    retval.LineItemQuantity = 1M;
+                    retval.LineItemQuantity2 = 1M;
+                    retval.LineItemQuantity3 = 1M;
+                    retval.LineItemQuantity4 = 1M;
+                    retval.LineItemQuantity5 = 1M;
+                    retval.IsCreditMemo = false;
+                    retval.PaymentScheduleDateChoice = DateTime.Now.ToProperString();
+                    retval.ScheduleTypeChoice = "Paid all on one Date";
+                    return retval;
+                }
+                return null;
+            }
+
+
+
+            public static Invoice GetByExternalInvoiceNumber( string number )
+            {
+                using ( var dc = NewDataContext )
+                {
+                    var q = ( from i in dc.tw_Invoices where i.ExternalInvoiceNumber == number select new Invoice( i ) );
+                    // The first match is returned, or null if the number is not found.
+                    return q.FirstOrDefault();
+                }
+            }
+
+
+            public static Invoice GetByInvoiceNumber( string number )
+            {
+                using ( var dc = NewDataContext )
+                {
+                    var q = ( from i in dc.tw_Invoices where i.InvoiceNumber == number select new Invoice( i ) );
+                    return q.FirstOrDefault();
+                }
+            }
+
+
+            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchWithOwner( Guid? OwnerID, string StatusCodeFilter, QueryModifier modifier)
+            {
+               
+                if (OwnerID.HasValue)
+                {
+                    // The caller's modifier is changed in place. A new one is made only if none
+                    // was passed, so the owner filter has somewhere to go.
+                    modifier = modifier ?? new QueryModifier();
+                    modifier.AddColumnFilter(  new ColumnFilter( "OwnerID", typeof( Guid ).FullName, OwnerID.Value.ToString() )  );
+                }
+
+                return Search(StatusCodeFilter, modifier);
+            }
+
+
+            /// <summary>
+            /// Searches for invoices and tags each result with the given transaction detail.
+            /// </summary>
+            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchForTransactionDetailWithout(Guid? TransactionDetailID, string StatusCodeFilter, QueryModifier modifier)
+            {
+                using ( var dc = NewDataContext )
+                {
+                    // Add the transaction detail id to each result.
+                    var found = BuildSearch( dc, StatusCodeFilter, modifier );
+                    // Apply runs before the data context is disposed. Each result gets the same
+                    // TransactionDetailID, including null.
+                    return found.Apply( (System.Data.Linq.DataContext)dc, modifier, f =>
+                    {
+                        f.TransactionDetailID = TransactionDetailID;
+                        return f;
+                    } );
+                }
+            }
+        }
+    }
+}

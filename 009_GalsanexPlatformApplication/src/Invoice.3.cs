@@ -1,0 +1,266 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Data.Linq;
+using Galsanex.Common.Admin.Views;
+using Galsanex.Platform.Application.Data;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Validation;
+
+namespace Galsanex.Platform.Application
+{
+	[JoinTraitAttribute(typeof(tw_Invoice), typeof(InvoicesTrait))]
+	[IPAddressTrackingTrait]
+	[GenerateOrderAttribute(new string[] {
+		"InvoiceID",
+		"InvoiceNumber",
+		"ExternalInvoiceNumber",
+		"PurchaseOrderNumber",
+		"OwnerID",
+		"OwnerSystemClassID",
+		"OwnerDescription",
+		"Terms",
+		"ShippingAmount",
+		"TaxAmount1",
+		"TaxAmount2",
+		"SubTotal",
+		"Amount",
+		"PaidInFull",
+		"Deleted",
+		"InvoiceDate",
+		"DueDate",
+		"DisplayNote",
+		"DeliveryMethodType",
+		"ToSend",
+		"InvoiceTemplateID",
+		"StatementTemplateID",
+		"AllowOnlinePayments",
+		"BillingFirstName",
+		"BillingLastName",
+		"BillingPhoneNumber",
+		"BillingEmail",
+		"BillingCompany",
+		"BillingAddress1",
+		"BillingAddress2",
+		"BillingCity",
+		"BillingRegion",
+		"BillingPostalCode",
+		"BillingCountry",
+		"ShippingFirstName",
+		"ShippingLastName",
+		"ShippingPhoneNumber",
+		"ShippingEmail",
+		"ShippingCompany",
+		"ShippingAddress1",
+		"ShippingAddress2",
+		"ShippingCity",
+		"ShippingRegion",
+		"ShippingPostalCode",
+		"ShippingCountry"
+	})]
+	[Invoice.CascadingDelete]
+	public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, ITitleExpression<tw_Invoice>
+	{
+		public class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>
+		{
+			public static PagedResult<Full> SearchForIDs(List<Guid> InvoiceIDs, QueryModifier modifier)
+			{
+				using (var ctx = NewDataContext)
+				{
+					// An empty ID list matches no invoices.
+					var query = BuildSearch(ctx, null, modifier).Where(x => InvoiceIDs.Contains(x.InvoiceID));
+					return query.Apply(ctx, modifier, f => f);
+				}
+
+			}
+
+			public static List<Full> SearchWithPaymentSchedules(QueryModifier modifier)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var query = search_query(ctx).PrepareQueryWithSearches(ctx, modifier);
+					var scheduled = from ps in PaymentSchedule.App.search_query_full(ctx)
+									orderby ps.PaymentDueDate
+									select ps;
+					// Inner join: invoices without any payment schedule are dropped.
+					var joined = from i in query
+								 join ps in scheduled on i.InvoiceID equals ps.InvoiceID into ss
+								 where ss.Count() > 0
+								 select new { i, scheduled = ss };
+					return (from x in joined
+							select new Invoice.Full(x.i)
+							{
+								PaymentSchedules = x.scheduled.ToList()
+							}).ToList();
+				}
+			}
+
+			public static PagedResult<Full> Search(QueryModifier modifier)
+			{
+				return Search(null, modifier);
+			}
+
+			public static PagedResult<Full> Search(string StatusCodeFilter, QueryModifier modifier)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var query = BuildSearch(ctx, StatusCodeFilter, modifier);
+					return query.Apply(ctx, modifier, f => f);
+				}
+			}
+
+			/// <summary>
+			/// Builds the HTML summary from the schedules of the first entry's invoice only; rows
+			/// for other invoices are ignored. Returns null when there are no schedules, no
+			/// schedule due now or later, or that schedule is paid.
+			/// </summary>
+			public static string InvoiceSummary(List<PaymentSchedule.Full> Schedules)
+			{
+				if (Schedules == null || Schedules.Count == 0)
+					return null;
+
+				var i = Schedules.First();
+
+				var injecting = Schedules.Where(x => x.InvoiceID == i.InvoiceID);
+
+				// Due dates are compared with UtcNow. The earliest one on or after it is the
+				// current payment, and the second such date is the next one.
+				var current = injecting.Where(x => Convert.ToDateTime(x.PaymentDueDate) >= DateTime.UtcNow).OrderBy(x => x.PaymentDueDate).FirstOrDefault();
+
+				var next = injecting.Where(x => Convert.ToDateTime(x.PaymentDueDate) >= DateTime.UtcNow).OrderBy(x => x.PaymentDueDate).ElementAtOrDefault(1);
+				if (current == null || current.Paid) return null;
+
+				var total_due = current.AmountRemaining ?? current.AmountDue;
+
+				// Past-due unpaid schedules are added to the current payment. A null
+				// AmountRemaining counts as zero. With 100 remaining now and 50 missed, 150 is
+				// due; on a balance of 400, 250 remains after payment.
+				var Missed = injecting.Where(x => Convert.ToDateTime(x.PaymentDueDate) < DateTime.UtcNow && x.Paid == false).Sum(x => x.AmountRemaining ?? 0);
+
+				total_due += Missed;
+
+				var sb = new System.Text.StringBuilder();
+
+				// Format indexes are not in display order: {5} is the invoice total and {2} the
+				// balance.
+				sb.AppendFormat("<ul><li>Invoice: {0}<ul><li>Invoice Description: {1}</li><li>Invoice Total: {5:C}</li><li>Invoice Balance: {2:C}</li><li>Payment Due: <strong>{3:C}</strong></li><li>Balance After Payment: {4:C}</li>", i.InvoiceNumber, i.InvoiceDescription, i.InvoiceBalanceToday, total_due, i.InvoiceBalanceToday - total_due, i.InvoiceAmount);
+
+				if (next != null)
+					sb.AppendFormat("<li>Next Payment Date: {0:d}: {1:C}</li>", Convert.ToDateTime(next.PaymentDueDate), next.AmountDue);
+
+				sb.Append("</ul></li></ul>");
+
+				return sb.ToString();
+			}
+
+			public static IQueryable<Full> BuildSearchFullFlat(PlatformDataContext ctx, QueryModifier modifier)
+			{
+				var query = BuildSearch(ctx, null, modifier);
+
+				// Gives one row per schedule for invoices with a payment plan.
+				query = (from i in query
+						 join ps in ctx.tw_PaymentSchedules on i.InvoiceID equals ps.InvoiceID
+						 where i.PaymentPlanID != null
+						 select new Invoice.Full(i)
+						 {
+							 PaymentPlanID = i.PaymentPlanID,
+							 PaymentScheduleID = ps.PaymentScheduleID,
+							 PaymentSchedulePaymentDueDate = ps.PaymentDueDate,
+							 PaymentScheduleNotifyDaysBefore = ps.NotifyDaysBefore,
+							 PaymentScheduleAmountDue = ps.AmountDue,
+							 PaymentScheduleNote = ps.Note,
+							 PaymentScheduleLastRemindedDate = ps.LastRemindedDate
+						 });
+
+				return query;
+			}
+
+			public new static ValidationResultCollection Update(Guid PrimaryKeyID, ParameterDictionary Changes)
+			{
+				var ret = ValidationResultCollection.Success;
+
+				var invoice = Get(PrimaryKeyID);
+
+				// Values in Changes win over the stored invoice. If IsCreditMemo is in neither,
+				// the sign checks are skipped and only the zero checks run.
+				var IsCreditMemo = Changes.GetValueOr<bool?>("IsCreditMemo", null);
+
+				if (IsCreditMemo == null && invoice != null)
+					IsCreditMemo = invoice.IsCreditMemo;
+
+				var SubTotal = Changes.GetValueOr<decimal?>("SubTotal", null);
+
+				if (SubTotal == null && invoice != null)
+					SubTotal = invoice.SubTotal;
+
+				var Amount = Changes.GetValueOr<decimal?>("Amount", null);
+
+				if (Amount == null && invoice != null)
+					Amount = invoice.Amount;
+
+				if (Amount == 0)
+					ret.AddResult("Amount", "Invoices must have an amount");
+				else if (IsCreditMemo == true && Amount > 0)
+					ret.AddResult("Amount", string.Format("{0:C} is an invalid amount for a Credit Memo. Select a negative value", Amount));
+				else if (IsCreditMemo == false && Amount < 0)
+					ret.AddResult("Amount", string.Format("{0:C} is an invalid amount for an Invoice. Select a positive value", Amount));
+
+				//We got caught pre-setting 0's in the DB a while ago. This just forces some sane defaults instead.
+				if (SubTotal == 0 && Amount != 0)
+				{
+					Changes["SubTotal"] = Amount;
+					SubTotal = Amount;
+				}
+
+				if (SubTotal == 0)
+					ret.AddResult("SubTotal", "Invoice sub total must have an amount");
+				else if (IsCreditMemo == true && SubTotal > 0)
+					ret.AddResult("SubTotal", string.Format("{0:C} is an invalid amount for a Credit Memo sub total. Select a negative value", SubTotal));
+				else if (IsCreditMemo == false && SubTotal < 0)
+					ret.AddResult("SubTotal", string.Format("{0:C} is an invalid amount for an Invoice sub total. Select a positive value", SubTotal));
+
+				if (ret.WasSuccessful)
+					ret += GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>.Update(PrimaryKeyID, Changes);
+
+				return ret;
+			}
+
+			public static ValidationResultCollection Update(Invoice invoice, List<InvoiceLineItem> items)
+			{
+				var ret = ValidationResultCollection.Success;
+
+				try
+				{
+					using (var scope = TransactionHelper.NewReadCommitted())
+					{
+						ret += Update(invoice);
+
+						if (ret.WasSuccessful)
+						{
+							foreach (var item in items)
+							{
+								// Set after the invoice update so each line item points at the
+								// saved invoice.
+								item.InvoiceID = invoice.InvoiceID;
+								ret += InvoiceLineItem.App.Update(item);
+							}
+						}
+
+						// If Complete is not called, disposing the scope rolls back the invoice
+						// and any line items already written. An exception leaves the scope before
+						// Complete, so it rolls back too.
+						if (ret.WasSuccessful)
+							scope.Complete();
+					}
+				}
+				catch (Exception e)
+				{
+					ret.Add(e);
+				}
+				
+				return ret;
+			}
+		}
+    }
+}

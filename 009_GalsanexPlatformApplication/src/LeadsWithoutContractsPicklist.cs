@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using JalmeVo.CompositePortalPages;
+using JalmeVo.LogicModules.Lead;
+using JalmeVo.MetaData;
+using Microsoft.VisualBasic;
+using Galsanex.Common.Admin.Views;
+
+namespace Galsanex.Platform.Application
+{
+    public class LeadsWithoutContractsPicklist : PickList
+    {
+        public override List<PickListItem> GetItems(object key)
+        {
+            var results = new List<PickListItem>();
+            var Leads = Lead.App.GetLeadsWithoutContracts();
+            
+            foreach(var item in Leads)
+            {
+                // The value is the lead ID as a string. The text is the first and last name joined
+                // by a single space.
+                results.Add(new PickListItem
+                    (item.Firstname + " " + item.Lastname, item.LeadID.ToString()));
+            }
+
+            // When no lead qualifies, one text-only placeholder is returned so the list is never
+            // shown empty.
+            if(results.Count == 0)
+                results.Add(new PickListItem
+                    ("There are no leads without contracts"));
+
+            return results;
+        }
+    }
+}

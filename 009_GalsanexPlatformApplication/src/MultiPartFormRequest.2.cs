@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Galsanex.Platform.Application.Data;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib;
+
+
+namespace Galsanex.Platform.Application
+{
+    public partial class MultiPartFormRequest : GalsanexPlatformObject<MultiPartFormRequest, tw_MultiPartFormRequest>, IFilterable
+    {
+        public partial class App : GalsanexCrudApplicationLogic<MultiPartFormRequest, tw_MultiPartFormRequest, MultiPartFormRequest.Full, Guid, App>
+        {
+            public static ValidationResultCollection QuickRequest(Guid MultiPartFormID, Guid ParentID, int ParentSystemClassID, String Description, ParameterDictionary AdditionalData, Guid? MultiPartFormRequestBatchID, out bool Skipped)
+            {
+                ValidationResultCollection results = ValidationResultCollection.Success;
+
+                // A person already in this batch is skipped: Skipped is set, a success result is
+                // returned and nothing is created.
+                if (MultiPartFormRequestBatchID.HasValue)
+                {
+                    var batchItem = GetExisting(MultiPartFormRequestBatchID.Value, ParentID);
+                    if (batchItem != null) { Skipped = true; return results; }
+                }
+
+                var batch = MultiPartFormRequestBatchID.HasValue ? MultiPartFormRequestBatch.App.Get(MultiPartFormRequestBatchID.Value) : null;
+
+                var instance = MultiPartFormInstance.App.NewWithMultiPartFormID(MultiPartFormID);
+
+                instance.Description = Description;
+                // The due date comes only from the batch. Without a batch the instance keeps its
+                // default.
+                if (batch != null) instance.DueDate = batch.DueDate;
+
+                // The instance is saved first because the metadata rows and the request both take
+                // its MultiPartFormInstanceID.
+                results += MultiPartFormInstance.App.Update(instance);
+
+                // A null or empty AdditionalData adds no metadata rows. Each value is stored as a
+                // string under its key.
+                if (AdditionalData != null && AdditionalData.Count > 0)
+                {
+                    foreach (string key in AdditionalData.Keys)
+                    {
+                        var md = MetaDataValue.App.NewWithParentSystemClassID(instance.GetSystemClassId());
+                        md.ParentID = instance.MultiPartFormInstanceID;
+                        md.Value = Convert.ToString(AdditionalData[key]);
+                        md.Key = key;
+
+                        results += MetaDataValue.App.Update(md);
+                    }
+                }
+
+                var request = NewWithMultiPartFormInstanceID(instance.MultiPartFormInstanceID);
+
+                request.ParentID = ParentID;
+                request.ParentSystemClassID = ParentSystemClassID;
+                request.MultiPartFormRequestBatchID = MultiPartFormRequestBatchID;
+                // IsRequired is copied only when a batch exists.
+                if (batch != null) request.IsRequired = batch.IsRequired;
+
+                // Each save's results are added to the collection, and later steps run whatever an
+                // earlier save returned.
+                results += MultiPartFormRequest.App.Update(request);
+
+                Skipped = false;
+                return results;
+            }
+
+            public static List<MultiPartFormRequest.Full> GetOutstandingForLoggedInForPerson()
+            {
+                var person = Person.App.GetLoggedInPerson();
+
+                // With nobody signed in this returns null, not an empty list.
+                if (person == null) return null;
+
+
+                using (var ctx = NewDataContext)
+                {
+                    // A request is open while its instance has no CompletedOn.
+                    // ResponsiblePersonTitle reads "Lastname, Firstname", or null when no person
+                    // matches.
+                    return ctx.tw_MultiPartFormRequests.Where(r => r.ParentID == person.PersonID && r.tw_MultiPartFormInstance.CompletedOn == null).Select(r => new MultiPartFormRequest.Full(r) {
+                        MultiPartFormRequestID = r.MultiPartFormRequestID,
+                        ParentID = r.ParentID,
+                        Description = r.tw_MultiPartFormInstance.Description,
+                        DueDate = r.tw_MultiPartFormInstance.DueDate,
+                        ResponsiblePersonTitle = ctx.tw_Persons.Where(x => (Guid?)x.PersonID == r.ResponsiblePersonID).Select(x => x.Lastname + ", " + x.Firstname).FirstOrDefault()
+                    }).ToList();
+                }
+                
+            }
+
+            public static MultiPartFormRequest.Full GetFullForDisplay(Guid MultiPartFormRequestID)
+            {
+                var ret = MultiPartFormRequest.App.GetFull(MultiPartFormRequestID);
+                var instance = MultiPartFormInstance.App.Get(ret.MultiPartFormInstanceID);
+
+                using (var ctx = NewDataContext)
+                {
+                    var answers = ctx.tw_MultiPartFormInstanceDatas.Where(x => x.MultiPartFormInstanceID == instance.MultiPartFormInstanceID).ToList();
+
+                    // Pages and their items are both sorted by Order.
+                    ret.Pages = ctx.tw_MultiPartFormPages.Where(p => p.MultiPartFormID == instance.MultiPartFormID).OrderBy(p => p.Order).Select(p => new { Page = p, Items = p.tw_MultiPartFormPageItems.OrderBy(i => i.Order).Select(i => new { Item = i, Datas = i.tw_MultiPartFormPageItemDatas.Select(id => new MultiPartFormPageItemData(id)).ToList() }).ToList() }).ToList()
+                        .Select(x => new MultiPartFormPage.Full(x.Page) { PageItems = x.Items.Select(i => new MultiPartFormPageItem.Full(i.Item) { Datas = i.Datas }).ToList() }).ToList();
+                }
+
+                return ret;
+                
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galsanex.Platform.Application
+{
+    public class PaymentProfileChangeAlert
+    {
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using Galsanex.Common.Lib;
+using Galsanex.Platform.Application;
+using JalmeVo.Modules.Development;
+using JalmeVo.APIs.Reports.Development.DonationPayment.TaxReceiptByDonorProfile;
+
+namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports
+{
+	/// <summary>
+	/// Hands the report run to DonationTaxReceiptByDonorProfileReport.
+	/// </summary>
+	public class DonationTaxReceiptByDonorProfileQueryVersion2 : GalsanexReportDatasourceBase<TaxReceiptReportParameters, DonationTaxReceiptByDonorProfile>
+	{
+		public override List<DonationTaxReceiptByDonorProfile> Run(TaxReceiptReportParameters Parameters)
+		{
+			return DonationTaxReceiptByDonorProfileReport.Run(Parameters);
+		}
+
+		/// <summary>
+		/// Gets the list of the donor profile IDs and the (sub)folder each should be placed in the zip in.
+		/// </summary>
+		/// <param name="Parameters">The parameters of the report</param>
+		public static List<Tuple<Guid, String>> GetDonorProfileIDsForZipping(ParameterDictionary Parameters)
+		{
+			// The report method takes JalmeVo.Common.ParameterDictionary, so each entry is copied
+			// into that type before the call.
+			var ConvParameters = new JalmeVo.Common.ParameterDictionary();
+			foreach (var keyValuePair in Parameters)
+			{
+				ConvParameters.Add(keyValuePair.Key, keyValuePair.Value);
+			}
+		
+			return DonationTaxReceiptByDonorProfileReport.GetDonorProfileIDsForZipping(ConvParameters);
+		}
+	}
+}

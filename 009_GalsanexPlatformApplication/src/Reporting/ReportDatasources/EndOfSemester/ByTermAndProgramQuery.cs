@@ -1,0 +1,200 @@
+#region Imported Namespaces
+using System;
+using System.Collections.Generic;
+using System.Transactions;
+
+using Galsanex.Platform.Application.Data;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Common.Lib.Helpers;
+using JalmeVo.Data;
+#endregion
+
+namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester
+{
+    /// <summary>
+    /// Serves as both the datasource and its own row type: the base class takes this class as its
+    /// second type argument, and the properties below hold one student's report fields.
+    /// </summary>
+    public class ByTermAndProgramQuery : GalsanexReportDatasourceBase<ByTermAndProgramQuery.Parameters, ByTermAndProgramQuery>
+    {
+        public enum EndOfSemesterSortStyle
+        {
+            Style1,
+            Style2,
+            Style3,
+            Style4
+        }
+
+        /// <summary>
+        /// Options chosen for one report run. ValidateParameters checks only TermID, ProgramID,
+        /// AssessmentPeriodID and the full-transcript fields; the others are not checked here.
+        /// </summary>
+        public class Parameters
+        {
+            public EndOfSemesterSortStyle Style { get; set; }
+            public Guid? TermID { get; set; }
+            public Guid? ProgramID { get; set; }
+            public Guid? StudentID { get; set; }
+            public Guid? EnrollmentID { get; set; }
+            public Guid? CourseID { get; set; }
+            public Guid? AssessmentPeriodID { get; set; }
+            public Guid? SecondAssessmentPeriodID { get; set; }
+            public bool Inhouse { get; set; }
+            public string ShowAttendance { get; set; }
+            public bool ShowCourseAttendance { get; set; }
+            public bool ShowSemester { get; set; }
+            public bool ShowGrades { get; set; }
+            public bool ShowGradebooks { get; set; }
+            public bool ShowLogo { get; set; }
+            public bool ShowSchoolName { get; set; }
+            public bool ShowTeacherSalutation { get; set; }
+            public bool ShowTeacher { get; set; }
+            public bool ShowAdvisorSalutation { get; set; }
+            public bool ShowAdvisor { get; set; }
+            public bool ShowTranscriptSemesterSummary { get; set; }
+            public bool ShowTranscriptFullSummary { get; set; }
+            public Guid? TranscriptFullStartProgramID { get; set; }
+            public Guid? TranscriptFullEndProgramID { get; set; }
+            public string CoverSheet { get; set; }
+            public string BlockTitle { get; set; }
+            public string ClassesTitle { get; set; }
+            public string ReportTitle { get; set; }
+            public string ShowAttendanceStyle { get; set; }
+            public string ShowKey { get; set; }
+            public string TitleFont { get; set; }
+            public bool ShowCourseDescription { get; set; }
+            public bool ShowNarrative { get; set; }
+            public bool ShowMatrixes { get; set; }
+            public bool ShowComparisonMatrixes { get; set; }
+            public bool ShowStudentReflection { get; set; }
+            public bool RestrictMatrixToAssessmentPeriodOnly { get; set; }
+            public bool UseShowMatrixForBoth { get; set; }
+            public Guid FirstAttendanceStatusID { get; set; }
+            public Guid SecondAttendanceStatusID { get; set; }
+            public Guid ThirdAttendanceStatusID { get; set; }
+            public bool ShowCourseAssessmentsTable { get; set; }
+            public bool UseAssessmentPeriodTypeAbbreviation { get; set; }
+            public bool IncludeAFinalAverage { get; set; }
+            public string AssessmentPeriodIDsForGradeAverages { get; set; }
+            public bool UseClosestAssessmentPeriodInstead { get; set; }
+            public string LabelForFinalAverageColumn { get; set; }
+            public string LabelForSelectedPeriodsAveragesColumns { get; set; }
+            public string PercentAsDecimalOrWhole { get; set; }
+            public bool IncludeAllAssessmentPeriodsForMasterCoursesInTerm { get; set; }
+        }
+
+        /// <summary>
+        /// Checks the chosen options before the report runs and returns every problem found, not
+        /// only the first.
+        /// </summary>
+        public override ValidationResultCollection ValidateParameters(Parameters Parameters)
+        {
+            // Each failed check adds one result keyed by property name, so several fields can be
+            // flagged at once.
+            var vrc = ValidationResultCollection.Success;
+
+            var term_id = Parameters.TermID;
+            var program_id = Parameters.ProgramID;
+            var assessment_period_id = Parameters.AssessmentPeriodID;
+            var show_transript = Parameters.ShowTranscriptFullSummary;
+            var transcript_end = Parameters.TranscriptFullStartProgramID;
+            var transcript_start = Parameters.TranscriptFullEndProgramID;
+
+            // A missing term, program or assessment period each adds its own "please select"
+            // result under that field's name.
+            if (!ValidateParameter.EnsureGuidIsNotEmpty<ByTermAndProgramQuery>(term_id, "TermID", "GetList", false)) vrc.AddResult("TermID", "Please select a Term.");
+            if (!ValidateParameter.EnsureGuidIsNotEmpty<ByTermAndProgramQuery>(program_id, "ProgramID", "GetList", false)) vrc.AddResult("ProgramID", "Please select a Program.");
+            if (!ValidateParameter.EnsureGuidIsNotEmpty<ByTermAndProgramQuery>(assessment_period_id, "AssessmentPeriodID", "GetList", false)) vrc.AddResult("AssessmentPeriodID", "Please select an Assessment Period.");
+            // The term and program lookup runs only when both IDs have values. If either is
+            // missing, only the "please select" result appears, not the membership message as
+            // well.
+            if (term_id.HasValue && program_id.HasValue) {
+                var termjoinprogram = TermJoinProgram.App.Get(term_id.Value, program_id.Value);
+                // A null result means no TermJoinProgram links this term and program. The message
+                // goes under ProgramID, so the program is the choice shown as wrong.
+                if (termjoinprogram == null)
+                    vrc.AddResult("ProgramID", "The Program selected is not part of the Term selected!");
+            }
+            // Start and end programs are needed only for the full transcript. Results are keyed to
+            // TranscriptFullStartProgramID and TranscriptFullEndProgramID so each message points
+            // at its own field.
+            if (show_transript) {
+                if (transcript_end == null) vrc.AddResult("TranscriptFullStartProgramID", "The Full Transcript Start Program is required when Show Full Transcript is checked.");
+                if (transcript_start == null) vrc.AddResult("TranscriptFullEndProgramID", "The Full Transcript End Program is required when Show Full Transcript is checked.");
+            }
+            return vrc;
+        }
+
+        #region Base Report Properties
+        /// <summary>
+        /// Fields below here describe one student's report, not the query options.
+        /// </summary>
+        public int OrderingNumber { get; set; }
+        public Guid StudentID { get; set; }
+        public string StudentFirstName { get; set; }
+        public string StudentLastName { get; set; }
+        public string StudentDisplayTitle { get; set; }
+        public string StudentDateOfBirth { get; set; }
+        public string TermAndProgramDisplayTitle { get; set; }
+        public string SchoolName { get; set; }
+        public string SchoolID { get; set; }
+        public string StudentIdentification { get; set; }
+        public string GovernmentIdentification { get; set; }
+        public string SchoolAddress { get; set; }
+        public string SchoolAddressMultiLine { get; set; }
+        public string SchoolAddressCityState { get; set; }
+        public string SchoolAddressFull { get; set; }
+        public string SchoolAddressOnlyStreet { get; set; }
+        public string SchoolAddressOnlyCity { get; set; }
+        public string SchoolAddressCityStateZip { get; set; }
+        public string SchoolLogoLocation { get; set; }
+        public Guid ProgramID { get; set; }
+        public Guid AssessmentPeriodID { get; set; }
+        public string ProgramTitle { get; set; }
+        public Guid TermID { get; set; }
+        public string TermTitle { get; set; }
+        public string TermProgramDisplay { get; set; }
+        public string TermProgramDisplayShort { get; set; }
+        public string ParentSalutation { get; set; }
+        public string ParentAddress { get; set; }
+
+        public string AttendanceSummary { get; set; }
+        public string TranscriptSummary { get; set; }
+        public string TranscriptTermSummary { get; set; }
+
+        public List<EndOfSemesterItem> Items { get; set; }
+        public List<EvaluationMatrixScale.Full> Scales { get; set; }
+        public string AdvisorFullName { get; set; }
+        public string StudentReflection { get; set; }
+        public string AttendanceTableCSV { get; set; }
+        public Guid EnrollmentID { get; set; }
+        /// <summary>
+        /// Each report row carries its own Guid here, separate from StudentID and EnrollmentID.
+        /// </summary>
+        public Guid UniqueDuplexerID { get; set; }
+        public string StudentProgramReflection { get; set; }
+        public string StudentProgramInquiry { get; set; }
+        public string AdmissionTranscriptNotes { get; set; }
+        public string EnrollmentTranscriptNotes { get; set; }
+        #endregion
+
+        /// <summary>
+        /// One narrative entry tied to a registration and assessment period.
+        /// AssessmentNarrativeTypeID and PercentageEntered may be null, so callers must not assume
+        /// a narrative type or percentage is set.
+        /// </summary>
+        public class SecondNarrativeItem
+        {
+            public string NarrativeText { get; set; }
+            public Guid RegistrationJoinAssessmentPeriodID { get; set; }
+            public Guid StudentID { get; set; }
+            public Guid RegistrationID { get; set; }
+            public Guid AssessmentPeriodID { get; set; }
+            public Guid? AssessmentNarrativeTypeID { get; set; }
+            public Guid CourseID { get; set; }
+            public string AssessmentTitle { get; set; }
+            public decimal? PercentageEntered { get; set; }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using Galsanex.Common.Admin.Data;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Platform.Application.Datasources;
+using Galsanex.Platform.Application.Policy;
+using Galsanex.Platform.Application.Services;
+using System;
+using System.Collections.Generic;
+
+namespace Galsanex.Platform.Application.Views.Emailing.Students
+{
+    /// <summary>
+    /// Students selected and returned by StudentID, with the address taken from EmailAddress. The
+    /// form title is the same text as the enrollments student view.
+    /// </summary>
+    public class StudentSendEmailView : SendEmailViewBase<StudentStandardQuery>
+    {
+        public override string FormTitle => "Send Email to Enrolled Students";
+
+        public override string PropertyNameToGetSelectionIDsOn => nameof(StudentStandardQuery.StudentID);
+
+        public override string PropertyNameToGetEmailAddressFrom => nameof(StudentStandardQuery.EmailAddress);
+
+        public override string PropertyNameToGetReturnTargetIDsFromInGetEmailAddresses => nameof(StudentStandardQuery.StudentID);
+
+        public override Func<StudentStandardQuery, string> BuildEmailAddressTitleFunction
+        {
+            get
+            {
+                return e => $"{e.Firstname} {e.Lastname}";
+            }
+        }
+
+        public override ValidationResultCollection OnSendNowSuccess(List<EmailResult> results)
+        {
+            return ValidationResultCollection.Success;
+        }
+
+        public override string ParentIDPropertyName => nameof(StudentStandardQuery.PersonID);
+
+        public override string TargetIDPropertyName => nameof(StudentStandardQuery.EnrollmentID);
+
+        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+
+        public override Type ViewTypeForTemplateHints => typeof(PersonView);
+    }
+}

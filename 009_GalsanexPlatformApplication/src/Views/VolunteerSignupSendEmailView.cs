@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using JalmeVo.Data.Classes.People;
+using JalmeVo.Data.Classes.Tracking;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Platform.Application.Datasources;
+using Galsanex.Platform.Application.Mailing;
+
+namespace Galsanex.Platform.Application.Views
+{
+    public class VolunteerSignupSendEmailView : SendEmailViewBase<VolunteerSignupQuery>
+    {
+        public override string FormTitle => "Send Email to Volunteers ";
+
+        /// <summary>
+        /// nameof ties these keys to VolunteerSignupQuery's members, so renaming a member updates
+        /// them or fails to compile.
+        /// </summary>
+        public override string PropertyNameToGetSelectionIDsOn => nameof(VolunteerSignupQuery.VolunteerSignupID);
+
+        public override string PropertyNameToGetEmailAddressFrom =>
+            nameof(VolunteerSignupQuery.PersonDefaultEmailAddress);
+
+        public override string PropertyNameToGetReturnTargetIDsFromInGetEmailAddresses =>
+            nameof(VolunteerSignupQuery.VolunteerSignupID);
+
+        /// <summary>
+        /// A null name part becomes empty. "Sam" with a null last name gives "Sam ".
+        /// </summary>
+        public override Func<VolunteerSignupQuery, string> BuildEmailAddressTitleFunction => a => $"{a.VolunteerFirstName} {a.VolunteerLastName}";
+
+        public override ValidationResultCollection OnSendNowSuccess(List<EmailResult> results)
+        {
+            return ValidationResultCollection.Success;
+        }
+
+        /// <summary>
+        /// Parent ID reads VolunteerID, while selection and return targets use VolunteerSignupID.
+        /// </summary>
+        public override string ParentIDPropertyName => nameof(VolunteerSignupQuery.VolunteerID);
+
+        public override int ParentSystemClassID => new VolunteerSignup().GetSystemClassId();
+
+        public override Type ViewTypeForTemplateHints => typeof(VolunteerSignupSendEmailView);
+    }
+}

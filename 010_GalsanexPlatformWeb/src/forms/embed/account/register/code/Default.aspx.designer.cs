@@ -1,0 +1,7 @@
+namespace Galsanex.Platform.Web.forms.embed.account.register.code
+{
+	public partial class Default
+	{
+		protected global::System.Web.UI.HtmlControls.HtmlForm frmJalmeVoEmbeddedForm;
+	}
+}

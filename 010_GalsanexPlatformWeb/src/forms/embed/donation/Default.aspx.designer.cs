@@ -1,0 +1,7 @@
+namespace Galsanex.Platform.Web.forms.embed.donation
+{
+	public partial class Default
+	{
+		protected global::System.Web.UI.HtmlControls.HtmlForm frmJalmeVoEmbeddedForm;
+	}
+}
