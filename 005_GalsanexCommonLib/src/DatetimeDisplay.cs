@@ -11,5 +11,6 @@ namespace Galsanex.Common.Lib
         public DatetimeDisplayEnum Display { get; set; }
   
         public DatetimeDisplay() { }
+        public DatetimeDisplay(DatetimeDisplayEnum display) { Display = display; }
     }
 }

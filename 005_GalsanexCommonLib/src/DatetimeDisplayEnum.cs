@@ -12,6 +12,9 @@ namespace Galsanex.Common.Lib
         LongDate,
         ShortDate,
         ShortTime,
-        SortableDateTime
+        SortableDateTime,
+        DateAndTime = ShortDateTime, DateTime = ShortDateTime, Datetime = ShortDateTime, ShortDateAndTime = ShortDateTime, Both = ShortDateTime, Default = ShortDateTime, ShortDateShortTime = ShortDateTime,
+        Date = ShortDate, DateOnly = ShortDate, DATE = ShortDate, Time = ShortTime,
+        Full = FullDateTime, LongDateTime = FullDateTime, LongDateShortTime = FullDateTime
     }
 }

@@ -1,7 +1,7 @@
 namespace Galsanex.Common.Lib
 {
     using System.Collections;
-        public class PagedResult : IPagedResult
+        public class PagedResult<T> : IPagedResult
         {
             public IEnumerable GetData()
             {
@@ -13,6 +13,11 @@ namespace Galsanex.Common.Lib
                 if (this.PagedData == null)
                     return 0;
                 return this.PagedData.GetCount();
+            }
+
+            public int GetTotal()
+            {
+                return this.TotalRecords ?? GetCount();
             }
 
             public System.Type GetDataType()
@@ -27,6 +32,6 @@ namespace Galsanex.Common.Lib
             }
              
             public int? TotalRecords = null;
-            public IEnumerable PagedData = null;
+            public System.Collections.Generic.List<T> PagedData = null;
         }
 }

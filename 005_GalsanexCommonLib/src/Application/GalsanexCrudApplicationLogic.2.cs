@@ -386,7 +386,7 @@ namespace Galsanex.Common.Lib.Application
 						TBackCopy.ProcessDefaults();
                         
                         // Allow any one who wants to modify the produce (dates for example) before persisting the data
-                        HasDefaultTrait HDT = TraitAttribute.CreateOn<HasDefaultTrait, T>(TBackCopy); // running trait logic
+                        HasDefaultTraitAttribute HDT = TraitAttribute.CreateOn<HasDefaultTraitAttribute, T>(TBackCopy); // running trait logic
                         if (HDT != null) HDT.Apply(ctx, false);
 
 						// cancel the update / save if there are failed validations
@@ -465,7 +465,7 @@ namespace Galsanex.Common.Lib.Application
 					// NOTE:  This path updates randomly.  If you absolutely need an order that you can trust, then
 					// you need to have the next post execute inside the part below, right here.  This is every "OtherConnection" and
 					// the MOST optimized path is outside of any transaction.
-					var Tokens = MultipointUpdates.GetAppKeysFor(typeof(T));
+					var Tokens = MultipointUpdatesAttribute.GetAppKeysFor(typeof(T));
 					if (Tokens != null)
 					{
 						T BackCopy = Activator.CreateInstance(typeof(T)) as T;
@@ -666,7 +666,7 @@ namespace Galsanex.Common.Lib.Application
                             }
 
 							// run delete update auto set defaults trait logic
-                            HasDefaultTrait HDT = TraitAttribute.CreateOn<HasDefaultTrait, T>(obj); // running trait logic
+                            HasDefaultTraitAttribute HDT = TraitAttribute.CreateOn<HasDefaultTraitAttribute, T>(obj); // running trait logic
                             if (HDT != null)
 							{
 								HDT.Apply(ctx, true);
@@ -708,7 +708,7 @@ namespace Galsanex.Common.Lib.Application
 					// NOTE:  This path updates randomly.  If you absolutely need an order that you can trust, then
 					// you need to have the next post execute inside the part below, right here.  This is every "OtherConnection" and
 					// the MOST optimized path is outside of any transaction.
-					var Tokens = MultipointUpdates.GetAppKeysFor(typeof(T));
+					var Tokens = MultipointUpdatesAttribute.GetAppKeysFor(typeof(T));
                     if (Tokens != null)                 
                     { 
                         // for each known "other connection"

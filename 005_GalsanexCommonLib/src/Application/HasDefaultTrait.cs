@@ -15,7 +15,7 @@ namespace Galsanex.Common.Lib.Application
     /// Add as a trait to a database object and if you want to enforce that only one row can 
     /// be the default then the pattern used in Galsanex Time Tracker will work for you.
     /// </summary>
-    public class HasDefaultTrait : TraitAttribute
+    public class HasDefaultTraitAttribute : TraitAttribute
     {
 
         /// <summary>
@@ -35,14 +35,14 @@ namespace Galsanex.Common.Lib.Application
         /// </summary>
         public string[] DefaultPerPropertyNames = null;
 
-        public HasDefaultTrait()
+        public HasDefaultTraitAttribute()
         { }
 
         /// <summary>
         /// Create the Default attribute on an object.
         /// </summary>
         /// <param name="DefaultPropertyName">The name of the bool property in the object</param>
-        public HasDefaultTrait(string DefaultPropertyName)
+        public HasDefaultTraitAttribute(string DefaultPropertyName)
         {
             this.DefaultPropertyName = DefaultPropertyName;
         }
@@ -51,7 +51,7 @@ namespace Galsanex.Common.Lib.Application
         /// Create the Default attribute on an object.
         /// </summary>
         /// <param name="DefaultPerPropertyNames">The array set to be used for DefaultPerPropertyNames</param>
-        public HasDefaultTrait(string[] DefaultPerPropertyNames)
+        public HasDefaultTraitAttribute(string[] DefaultPerPropertyNames)
         {
             this.DefaultPerPropertyNames = DefaultPerPropertyNames;
         }
@@ -61,7 +61,7 @@ namespace Galsanex.Common.Lib.Application
         /// </summary>
         /// <param name="DefaultPropertyName">The name of the bool property in the object</param>
         /// <param name="DefaultPerPropertyName">The name of the FK int? property that identifies the "grouping". (eg: (Project) Group By ClientID)</param>
-        public HasDefaultTrait(string DefaultPropertyName, string DefaultPerPropertyName) : this(DefaultPropertyName)
+        public HasDefaultTraitAttribute(string DefaultPropertyName, string DefaultPerPropertyName) : this(DefaultPropertyName)
         {
             this.DefaultPerPropertyName = DefaultPerPropertyName;
         }

@@ -52,11 +52,11 @@ namespace Galsanex.Common.Lib.Application
                         {
                             var fk = fkattrs[0] as ForeignKey;
                             var foreignKeyType = fk.ForeignKeyType;
-                            var defaultTraitAttributes = foreignKeyType.GetCustomAttributes(typeof(HasDefaultTrait), true);
+                            var defaultTraitAttributes = foreignKeyType.GetCustomAttributes(typeof(HasDefaultTraitAttribute), true);
 
                             if (defaultTraitAttributes != null && defaultTraitAttributes.Length > 0)
                             {
-                                var hdt = defaultTraitAttributes[0] as HasDefaultTrait;
+                                var hdt = defaultTraitAttributes[0] as HasDefaultTraitAttribute;
                                 valueToSet = hdt.GetDefaultFor(foreignKeyType);
                                 wasSuccessful = true;
                             }

@@ -43,7 +43,7 @@ namespace Galsanex.Common.Lib.Application
         public PropertyInfo[] GetPrimaryKeyProperties()
         {
             var type = GetTraitTargetType();
-            return type.FindPropertiesWithAttribute(typeof(PrimaryKey)).ToArray();
+            return type.FindPropertiesWithAttribute(typeof(PrimaryKeyAttribute)).ToArray();
         }
 
         private string[] _primarykey_propertynames = null;

@@ -8,6 +8,9 @@ namespace Galsanex.Common.Lib.Application
     /// </summary>
     public class IsRequired : Validator
     {
+        public IsRequired() { }
+        public IsRequired(bool required) { }
+
         /// <summary>
         /// Empty means null, an empty string, DateTime.MinValue, or an empty Guid whether nullable
         /// or not.

@@ -275,6 +275,15 @@ namespace Galsanex.Common.Lib.Application
         public string NiceName = null;
         public bool DontGenerate = false;
 
+        public string LabelField { get { return LocalTitlePropertyName; } set { LocalTitlePropertyName = value; } }
+        public string DisplayPropertyName { get { return LocalTitlePropertyName; } set { LocalTitlePropertyName = value; } }
+        public string ForeignKeyViewName { get { return LocalTitlePropertyName; } set { LocalTitlePropertyName = value; } }
+        public string MatchStringField { get { return ForeignTitlePropertyName; } set { ForeignTitlePropertyName = value; } }
+        public string Name { get { return NiceName; } set { NiceName = value; } }
+        public string ForeignKeyTypeName { get { return NiceName; } set { NiceName = value; } }
+
+        public ForeignKey(Type ForeignKeyType) : this(ForeignKeyType, null, null, null) { }
+
         public ForeignKey(Type ForeignKeyType, string ForeignTitlePropertyName, string LocalTitlePropertyName, string NiceName)
         {
             // Only interfaces of the type are checked, so inherited implementations through base
@@ -435,14 +444,14 @@ namespace Galsanex.Common.Lib.Application
     ///     distant data context.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
-    public class MultipointUpdates : Attribute
+    public class MultipointUpdatesAttribute : Attribute
     {
         /// <summary>
         /// Holds the appSettings keys given to the attribute, in the order they were listed.
         /// </summary>
         private readonly string[] _appsetting_keys;
 
-        public MultipointUpdates(params string[] AppSettingKeyForConnectionString)
+        public MultipointUpdatesAttribute(params string[] AppSettingKeyForConnectionString)
         {
             _appsetting_keys = AppSettingKeyForConnectionString;
         }
@@ -458,10 +467,10 @@ namespace Galsanex.Common.Lib.Application
         {
             if (type != null)
             {
-                object[] attributes = type.GetCustomAttributes(typeof(MultipointUpdates), true);
+                object[] attributes = type.GetCustomAttributes(typeof(MultipointUpdatesAttribute), true);
                 if (attributes != null && attributes.Length > 0)
                 {
-                    MultipointUpdates tta = (MultipointUpdates)attributes[0];
+                    MultipointUpdatesAttribute tta = (MultipointUpdatesAttribute)attributes[0];
                     return tta._appsetting_keys;
                 }
             }

@@ -13,6 +13,15 @@ namespace Galsanex.Common.Lib.Application
             DateTimeUtcNow = -666665,
             GetDefaultFromForeignKey = -666664, // for attributesd like [NewValue(NewValue.SpecialValue.GetDefaultFromForeignKey)] for use in things like ToPay => int IncomeCategoryID; which has many IncomeCategories and only one is the default.
             DateTimeNow = -666663, // better than DateTimeUtcNow due to TimeZone support: could relegate the logic to it's own [Attribute] but it's already written..
+            Today = -666662, // the client's date, no time
+            Empty = -666661, // Guid.Empty: the property keeps its value
+            Zero = -666660,
+            Null = -666659,
+            Now = DateTimeNow, NOW = DateTimeNow, CurrentDateTime = DateTimeNow, NewDateTime = DateTimeNow, DateTime = DateTimeNow, NewDate = DateTimeNow,
+            CurrentTime = DateTimeNow, CurrentDate = DateTimeNow, Created = DateTimeNow, Date = DateTimeNow, CreatedDate = DateTimeNow,
+            UtcNow = DateTimeUtcNow,
+            Guid = NewGuid, NewID = NewGuid, NewId = NewGuid, New = NewGuid, NEW_GUID = NewGuid, PrimaryKey = NewGuid, NewPrimaryKey = NewGuid,
+            EmptyGuid = Empty,
         }
 
         public virtual object Value
@@ -31,6 +40,8 @@ namespace Galsanex.Common.Lib.Application
         /// Creates a new Value Attribute that will be set by HasNewValues.Apply()
         /// </summary>
         /// <param name="val">The value to assign to that property, or use the enum for special values.</param>
+        public NewValue() { }
+
         public NewValue(object val)
         {
             this.Value = val;
@@ -67,6 +78,17 @@ namespace Galsanex.Common.Lib.Application
                     // This 0 is a placeholder; HasNewValues replaces it with the foreign key
                     // type's default primary key.
                     Value = 0;
+                    break;
+                case SpecialValue.Today:
+                    Value = ClientSettings.ClientNow.Date;
+                    break;
+                case SpecialValue.Empty:
+                    Value = Guid.Empty;
+                    break;
+                case SpecialValue.Zero:
+                    Value = 0;
+                    break;
+                case SpecialValue.Null:
                     break;
                 default:
                     Value = (int)value;

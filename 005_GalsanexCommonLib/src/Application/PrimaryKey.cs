@@ -6,7 +6,7 @@ namespace Galsanex.Common.Lib.Application
     /// <summary>
     /// Marker attribute read by HasPrimaryKey to find key properties.
     /// </summary>
-    public class PrimaryKey : Attribute
+    public class PrimaryKeyAttribute : Attribute
     {
     }
 }
