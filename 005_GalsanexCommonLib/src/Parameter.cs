@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Inspection;
 using System.Linq.Expressions;
 
 namespace Galsanex.Common.Lib

@@ -10,7 +10,6 @@ using System.Linq.Dynamic;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.ImportUtilities;
 using System.Collections;
 
 namespace Galsanex.Common.Lib.Application
@@ -60,7 +59,7 @@ namespace Galsanex.Common.Lib.Application
 	public class GalsanexCrudApplicationLogic<T, Tdata, TFull, TPrimaryKey, Tapp> : GalsanexCrudApplicationLogicBase<T, Tdata, TFull, Tapp> 
 		where T : GalsanexLinqObject<T, Tdata> 
 		where Tdata : class 
-		where TFull : class, Helpers.IGalsanexLinqObject 
+		where TFull : class, IGalsanexLinqObject 
 		where Tapp : class
 	{		
 		#region Generic Methods (The INNER state)

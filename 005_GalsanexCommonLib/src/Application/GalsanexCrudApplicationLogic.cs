@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq.Expressions;
 using System.Transactions;
-using Galsanex.Common.Lib.AppPolicies;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Profile;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Common.Lib.Application

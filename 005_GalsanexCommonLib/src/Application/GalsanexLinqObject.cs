@@ -123,7 +123,7 @@ namespace Galsanex.Common.Lib.Application
 
         }
 
-        void IGalsanexLinqObject.RawUpdate(Application.ParameterDictionary Changes)
+        void IGalsanexLinqObject.RawUpdate(ParameterDictionary Changes)
         {
             
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Helpers;
 
 namespace Galsanex.Common.Lib.Explain

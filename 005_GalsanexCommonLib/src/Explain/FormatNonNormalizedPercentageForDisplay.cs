@@ -1,6 +1,5 @@
 using System;
 using System.Web;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Helpers;
 
 namespace Galsanex.Common.Lib.Explain

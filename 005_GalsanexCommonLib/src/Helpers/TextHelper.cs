@@ -395,7 +395,7 @@ namespace Galsanex.Common.Lib.Helpers {
         /// <param name="name">The name.</param>
         /// <returns></returns>
         /// <remarks>http://stackoverflow.com/questions/5796383/insert-spaces-between-words-on-a-camel-cased-token</remarks>
-        public static string ToCapitalizeWords(string name) {
+        public static string ToCapitalizeWords(this string name) {
             string result = "";
             name = name ?? "";
             for (int i = 0; i < name.Length; i++) {

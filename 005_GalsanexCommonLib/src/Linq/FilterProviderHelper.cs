@@ -1,5 +1,4 @@
 using System;
-using Galsanex.Common.Lib.Client;
 using System.Configuration;
 
 namespace Galsanex.Common.Lib.Linq

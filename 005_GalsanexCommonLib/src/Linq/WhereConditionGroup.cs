@@ -5,7 +5,6 @@ using System.Data.Linq.Mapping;
 using System.Collections.Generic;
 using Galsanex.Common.Lib.Application;
 using System.Reflection;
-using Galsanex.Common.Lib.Client;
 using System.Linq.Expressions;
 using System.Linq.Dynamic;
 
