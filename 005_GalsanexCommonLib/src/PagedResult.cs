@@ -15,6 +15,11 @@ namespace Galsanex.Common.Lib
                 return this.PagedData.GetCount();
             }
 
+            public System.Collections.Generic.IEnumerator<T> GetEnumerator()
+            {
+                return this.PagedData.GetEnumerator();
+            }
+
             public int GetTotal()
             {
                 return this.TotalRecords ?? GetCount();

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Web.Script.Serialization;
 using System.Linq.Dynamic;
+using LinqKit;
 using System.Data.Linq;
 using System.Reflection;
 using Galsanex.Common.Lib.Linq;

@@ -120,7 +120,7 @@ namespace Galsanex.Common.Lib.Application
                 Expression invocation = System.Linq.Expressions.Expression.Call(first, firstargs);
                 // Either applies the title expression to the fetched row or, failing that, reads
                 // the named title property from it.
-                var foreignExpression = foreign_title_exp != null ? System.Linq.Expressions.Expression.Invoke(foreign_title_exp, new Expression[] { invocation }) : null;
+                Expression foreignExpression = foreign_title_exp != null ? System.Linq.Expressions.Expression.Invoke(foreign_title_exp, new Expression[] { invocation }) : null;
                 if (foreignExpression == null)
                     foreignExpression = Expression.Property(invocation, i.ForeignTitlePropertyName);
 

@@ -382,7 +382,7 @@ namespace Galsanex.Common.Lib.Application
 						}
 
 						// run autosetdefaults trait logic
-						TBackCopy.ProcessDefaults();
+						DefaultAutoSet.ProcessDefaults(TBackCopy);
                         
                         // Allow any one who wants to modify the produce (dates for example) before persisting the data
                         HasDefaultTraitAttribute HDT = TraitAttribute.CreateOn<HasDefaultTraitAttribute, T>(TBackCopy); // running trait logic

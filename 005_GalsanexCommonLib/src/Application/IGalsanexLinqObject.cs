@@ -11,7 +11,7 @@ namespace Galsanex.Common.Lib.Application
         /// <summary>
         /// Loads a record by its primary key values, given in PrimaryKeyNames order.
         /// </summary>
-        object Get(object[] PrimaryKeys);
+        object Get(params object[] PrimaryKeys);
         /// <summary>
         /// Applies named property changes directly to this object.
         /// </summary>

@@ -61,7 +61,7 @@ namespace Galsanex.Common.Lib.Application
             // Builds an exact-match filter from each property marked SimilarityCheck, trimming its
             // text; a null value is matched as an empty string.
             var ret = new SimilarResult();
-            var candidates = This.GetType().GetProperties().Where(t => t.HasCustomAttribute(typeof(SimilarityCheck))).Select(t => new f<PropertyInfo, object[]>(t, t.GetCustomAttributes(typeof(SimilarityCheck), true)));
+            var candidates = This.GetType().GetProperties().Where(t => t.HasCustomAttribute(typeof(SimilarityCheck))).Select(t => new { PropertyInfo = t, Attributes = t.GetCustomAttributes(typeof(SimilarityCheck), true) });
 
             var obj_dict = new Dictionary<PropertyInfo, SimilarityOption>();
 

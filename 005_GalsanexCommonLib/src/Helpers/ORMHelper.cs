@@ -21,7 +21,7 @@ namespace Galsanex.Common.Lib.Helpers {
         public static string GetPrimaryKeyPropertyName(Type type) {
 
             // validate parameter
-            ValidateParameter.EnsureObjectIsNotNull(type, "type", "GetPrimaryKeyPropertyName", true);
+            ValidateParameter.EnsureObjectIsNotNull<Type>(type, "type", "GetPrimaryKeyPropertyName", true);
 
             // attempt to get it from the HasPrimaryKeyTrait
             var trait = TraitAttribute.CreateOn(typeof(Application.HasPrimaryKey), Activator.CreateInstance(type)) as Application.HasPrimaryKey;
@@ -59,7 +59,7 @@ namespace Galsanex.Common.Lib.Helpers {
         /// <param name="property_name">Name of the property.</param>
         /// <returns>ColumnAttribute.</returns>
         public static ColumnAttribute GetColumnAttribute(Type type, string property_name) {
-            ValidateParameter.EnsureObjectIsNotNull(type, "type", "GetPrimaryKeyPropertyName", true);
+            ValidateParameter.EnsureObjectIsNotNull<Type>(type, "type", "GetPrimaryKeyPropertyName", true);
             PropertyInfo info = type.GetProperty(property_name);
             if (info != null) {
                 // Inherited attributes are included, so a Column attribute on a base property also

@@ -430,11 +430,11 @@ namespace Galsanex.Common.Lib.Helpers {
         /// <param name="name">The name.</param>
         /// <returns>System.String.</returns>
         /// <remarks>http://stackoverflow.com/questions/5796383/insert-spaces-between-words-on-a-camel-cased-token</remarks>
-        public static string GetNicePropertyName(string name) {
+        public static string GetNicePropertyName(this string name) {
             return GetNicePropertyName(name, false);
         }
 
-        public static string GetNicePropertyName(string name, bool IfIDReturnIntact) {
+        public static string GetNicePropertyName(this string name, bool IfIDReturnIntact) {
             string result = "";
 
             if (name.EndsWith("ID")) {
@@ -604,7 +604,7 @@ namespace Galsanex.Common.Lib.Helpers {
         /// </summary>
         /// <param name="value">The value.</param>
         /// <returns>System.String.</returns>
-        public static string CleanupForDatabase(string value) {
+        public static string CleanupForDatabase(this string value) {
             return value;
         }
 

@@ -29,5 +29,20 @@ namespace System.Linq.Dynamic
         {
             return DynamicQueryableExtensions.Where(source, predicate, values);
         }
+
+        public static IQueryable Select(this IQueryable source, string selector, params object[] values)
+        {
+            return DynamicQueryableExtensions.Select(source, selector, values);
+        }
+
+        public static IQueryable<T> OrderBy<T>(this IQueryable<T> source, string ordering, params object[] values)
+        {
+            return DynamicQueryableExtensions.OrderBy(source, ordering, values);
+        }
+
+        public static int Count(this IQueryable source)
+        {
+            return DynamicQueryableExtensions.Count(source);
+        }
     }
 }

@@ -7,6 +7,7 @@ using Galsanex.Common.Lib.Application;
 using System.Reflection;
 using System.Linq.Expressions;
 using System.Linq.Dynamic;
+using LinqKit;
 
 namespace Galsanex.Common.Lib.Linq
 {

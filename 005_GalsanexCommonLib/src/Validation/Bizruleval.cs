@@ -170,6 +170,7 @@ namespace Galsanex.Common.Lib.Validation
         public enum ValidateResultWarningLevelEnum
         {
             Success,
+            Successfull = Success,
             Informational,
             Warning,
             Exception,
