@@ -17,11 +17,60 @@ namespace Galsanex.Common.Lib.Application
             Empty = -666661, // Guid.Empty: the property keeps its value
             Zero = -666660,
             Null = -666659,
+            MinDate = -666658, // DateTime.MinValue
             Now = DateTimeNow, NOW = DateTimeNow, CurrentDateTime = DateTimeNow, NewDateTime = DateTimeNow, DateTime = DateTimeNow, NewDate = DateTimeNow,
             CurrentTime = DateTimeNow, CurrentDate = DateTimeNow, Created = DateTimeNow, Date = DateTimeNow, CreatedDate = DateTimeNow,
             UtcNow = DateTimeUtcNow,
             Guid = NewGuid, NewID = NewGuid, NewId = NewGuid, New = NewGuid, NEW_GUID = NewGuid, PrimaryKey = NewGuid, NewPrimaryKey = NewGuid,
             EmptyGuid = Empty,
+            NowDateTime = DateTimeNow, SystemDate = DateTimeNow, NEW_DateTimeNow = DateTimeNow, NewDateTimeOffset = DateTimeNow,
+            SystemDateTime = DateTimeNow, CurrentTimestamp = DateTimeNow, NewDateTimeNow = DateTimeNow, Timestamp = DateTimeNow,
+            CreateDate = DateTimeNow, ProcedureGetDate = DateTimeNow, TimestampLocal = DateTimeNow, TheDateTime = DateTimeNow,
+            NewDatetimeNow = DateTimeNow, SqlDate = DateTimeNow, DateTime_Now = DateTimeNow, TodayPlusTime = DateTimeNow, SystemNow = DateTimeNow,
+            ServerNow = DateTimeNow, NewTimeStamp = DateTimeNow, UserDate = DateTimeNow, NowTime = DateTimeNow, SpecialValueNow = DateTimeNow,
+            CURRENT_DATETIME = DateTimeNow, DATETIME_NOW = DateTimeNow, CurrentTimeString = DateTimeNow, LocalDateTime = DateTimeNow,
+            ServerDateTimeWhenSaved = DateTimeNow, QueryTimestamp = DateTimeNow, LocalDatetime = DateTimeNow, Now_DB = DateTimeNow,
+            CurrentLocalDateTime = DateTimeNow, DATETIME_OF_NOW = DateTimeNow, GalsanexNow = DateTimeNow, CurrentDatetime = DateTimeNow,
+            TimeStampNow = DateTimeNow, CurDateAndTime = DateTimeNow, NEW_DATE = DateTimeNow, SqlNow = DateTimeNow, DATETIMENOW = DateTimeNow,
+            Date_Created = DateTimeNow, DATETIME = DateTimeNow, DateNow = DateTimeNow, RealTodaysDateTime = DateTimeNow,
+            LocalDateTimeNow = DateTimeNow, GalsanexDateTimeNow = DateTimeNow, NowOnClient = DateTimeNow, CreationDate = DateTimeNow,
+            DateTimeNewValue = DateTimeNow, RecordCreationTime = DateTimeNow, Modified = DateTimeNow, ThisMoment = DateTimeNow,
+            DATE_NOW = DateTimeNow, MagicNow = DateTimeNow, CurrentDateAndTime = DateTimeNow, RightNow = DateTimeNow, TodayDateTime = DateTimeNow,
+            ExecutionDate = DateTimeNow, SetToNow = DateTimeNow, ClientNow = DateTimeNow, NowDate = DateTimeNow, SetToTimestamp = DateTimeNow,
+            TimeOfCallToCurrentViewEdit = DateTimeNow, LocalNow = DateTimeNow, ServerDateTime = DateTimeNow, ValueNow = DateTimeNow,
+            UseCurrentDateTime = DateTimeNow, NewCurrentDateTime = DateTimeNow, NewDateAndTime = DateTimeNow, System_Now = DateTimeNow,
+            LiteralOnUpdateOrInsertUtcNow = DateTimeUtcNow, CurrentUTCDate = DateTimeUtcNow, CurrentDateGreenwich = DateTimeUtcNow,
+            ServerSetDateTimeUTC = DateTimeUtcNow, CurrentDateTimeUtc = DateTimeUtcNow, NEW_UTC_NOW = DateTimeUtcNow, UtcDatetime = DateTimeUtcNow,
+            SqlUTCDate = DateTimeUtcNow, SetWithUTCDateTime = DateTimeUtcNow, NewCreatedDateTimeUTC = DateTimeUtcNow,
+            CurrentDateTimeUTC = DateTimeUtcNow, CurrentUtcDateTime = DateTimeUtcNow, CurrentDatetimeUtc = DateTimeUtcNow,
+            DateTime_UTCNow = DateTimeUtcNow, CreatedModifedUtcNow = DateTimeUtcNow, SystemTimeUtcNow = DateTimeUtcNow, NowUtc = DateTimeUtcNow,
+            UTC_NOW = DateTimeUtcNow, DateTime_UtcNow = DateTimeUtcNow, CurrentUTC = DateTimeUtcNow,
+            NEW_Guid = NewGuid, UniqueID = NewGuid, NewUniqueIdentifier = NewGuid, NewSequentialGuid = NewGuid, NewGuidValue = NewGuid,
+            Guid_NewGuid = NewGuid, NEW_ID = NewGuid, Generate = NewGuid, NewSequentialID = NewGuid, UUID = NewGuid, UniqueIdentifier = NewGuid,
+            NewGuidAtSubmission = NewGuid, NewGUID = NewGuid, NewGuidID = NewGuid, SpecialValueIdVal = NewGuid, CreateNewIDValue = NewGuid,
+            DbKey = NewGuid, NewIdentifier = NewGuid, ClientGenerateNewGuid = NewGuid, NewGuid_ID = NewGuid, NewGuid_StyleA = NewGuid,
+            GenerateUniqueID = NewGuid, GUID_NEW = NewGuid, GalsanexNewGuid = NewGuid, NewSequentialId = NewGuid, NewOrNextCountGuid = NewGuid,
+            Random = NewGuid, ID = NewGuid, JalmeVo_NewGuid = NewGuid, UniqueGuid = NewGuid, PrimaryKeyGenerator = NewGuid, GUID_Value = NewGuid,
+            UNIQUEIDENTIFIER = NewGuid, UniqueInstantiated = NewGuid, RequestedNewGuid = NewGuid, RealNewGuid = NewGuid, MagicGuid = NewGuid,
+            NewGuidId = NewGuid, Guid_New = NewGuid, GuidNewValue = NewGuid, MagicNewRecord = NewGuid, NewPrimaryKeyValue = NewGuid,
+            RandomGuid = NewGuid, NEW = NewGuid, UniqueId = NewGuid, NEW_PRIMARY_KEY = NewGuid, Key = NewGuid, NewIdentifierIfDefined = NewGuid,
+            PrimaryKeyGuid = NewGuid, NuGuid = NewGuid, NewKey = NewGuid, NewValue = NewGuid, NewGuidPrimaryKey = NewGuid, System_NewGuid = NewGuid,
+            NewGuidForDatabase = NewGuid, AutoGuid = NewGuid, NewAutoGuid = NewGuid, AutoUUID = NewGuid, AutoAssignGuid = NewGuid,
+            System_Guid = NewGuid, UniqueTempPrimaryKeyGuid = NewGuid,
+            Guid_Empty = Empty, GuidEmpty = Empty, LiteralGuidEmpty = Empty, NsLight_GuidEmptyValue = Empty, GUIDEMPTY = Empty, GUID_EMPTY = Empty,
+            DateToday = Today,
+            ZeroOrFalse = Zero,
+            AutoNumber = NewGuid, Identity = NewGuid, NewDomainObject = NewGuid, NewTempKey2 = NewGuid, NextInSequence = NewGuid,
+            NextUniqueNo = NewGuid, AUTO = NewGuid, Auto = NewGuid, AutoIncrement = NewGuid, NextID = NewGuid, NextValue = NewGuid,
+            IsNextInSequence = NewGuid, NewIdentity = NewGuid, NewTempID = NewGuid, RowID = NewGuid, SYSTEM_GENERATED = NewGuid,
+            TemporaryPrimaryKeyValue = NewGuid, NextPrimaryKeyValue = NewGuid, UnsavedGuid = NewGuid, YoungGuid = NewGuid, NewGuidIfBlank = NewGuid,
+            Guid_Temporary1 = NewGuid, NextIntOrGuid = NewGuid, NewInstance = NewGuid, ClientAssigned = NewGuid, ClientGuid = NewGuid,
+            CurrentGuid = NewGuid,
+            UseInitialValue = Empty, DatabaseAssigned = Empty, SetByProvider = Empty, IGNORE = Empty, NotUsed = Empty, NoValue = Empty,
+            NOVALUE = Empty, DefaultUnused = Empty, DbNull = Empty, NonNullableDateTime = Empty, AlwaysCallGetValue = Empty,
+            ServerDetermined = Empty, UseDefaultDataContextValue = Empty,
+            AmazingPast = MinDate, BlankDatetime = MinDate, DateMinDate = MinDate, DateTime_Min = MinDate, Light_DateTimeMinValue = MinDate,
+            MinDateTimeString = MinDate, SetToMinDate = MinDate, SmallestDate = MinDate, MIN_DATE = MinDate,
         }
 
         public virtual object Value
@@ -89,6 +138,9 @@ namespace Galsanex.Common.Lib.Application
                     Value = 0;
                     break;
                 case SpecialValue.Null:
+                    break;
+                case SpecialValue.MinDate:
+                    Value = DateTime.MinValue;
                     break;
                 default:
                     Value = (int)value;
