@@ -73,6 +73,10 @@ namespace Galsanex.Common.Lib.Application
             MinDateTimeString = MinDate, SetToMinDate = MinDate, SmallestDate = MinDate, MIN_DATE = MinDate,
         }
 
+        public const SpecialValue NOW = SpecialValue.DateTimeNow, NOW_LOCAL = SpecialValue.DateTimeNow, CURRENT_TIME = SpecialValue.DateTimeNow, DateTimeNow = SpecialValue.DateTimeNow,
+            DateTime_Now_SpecialValue = SpecialValue.DateTimeNow, STANDARD_CREATED_VALUE = SpecialValue.DateTimeNow, STANDARD_MODIFIED_VALUE = SpecialValue.DateTimeNow,
+            AUTO_GUID = SpecialValue.NewGuid, STANDARD_PRIMARY_KEY = SpecialValue.NewGuid;
+
         public virtual object Value
         { get; set; }
 
@@ -85,15 +89,15 @@ namespace Galsanex.Common.Lib.Application
         public SpecialValue Special
         { get; set; }
 
+        public NewValue() { }
+
         /// <summary>
         /// Creates a new Value Attribute that will be set by HasNewValues.Apply()
         /// </summary>
-        /// <param name="val">The value to assign to that property, or use the enum for special values.</param>
-        public NewValue() { }
-
-        public NewValue(object val)
+        /// <param name="value">The value to assign to that property, or use the enum for special values.</param>
+        public NewValue(object value)
         {
-            this.Value = val;
+            this.Value = value;
         }
 
         /// <summary>
