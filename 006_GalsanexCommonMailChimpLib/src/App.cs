@@ -1,5 +1,4 @@
 	using MailChimp;
-using MailChimp.Campaigns;
 using MailChimp.Helper;
 using MailChimp.Lists;
 using System;
@@ -19,7 +18,7 @@ namespace Galsanex.Common.MailChimp.Lib
 		/// those already in it in Already, and puts the ones also missing from the list in
 		/// NotInList. With no SegmentId every target counts as an addition.
 		/// </summary>
-		public static List<ChimpTarget> PrepareAddAll(List<ChimpTarget> Targets, string ListId, int? SegmentId, string SegmentName, out List<ChimpTarget> Already, out List<ChimpTarget> NotInList)
+		public static List<ChimpTarget> PrepareAddAll(List<ChimpTarget> Targets, string ListId, int? SegmentId, string SegmentName, ref List<ChimpTarget> Already, ref List<ChimpTarget> NotInList)
 		{
 			List<ChimpTarget> Additions = new List<ChimpTarget>();
 			List<ChimpTarget> Additions2 = new List<ChimpTarget>();
@@ -64,7 +63,7 @@ namespace Galsanex.Common.MailChimp.Lib
 		/// whose email is not among the targets. Removes stays empty when SegmentId is null.
 		/// </summary>
 		public static List<ChimpTarget> PrepareSync(List<ChimpTarget> Targets, string ListId, int? SegmentId, string SegmentName
-		, out List<ChimpTarget> Already, out List<ChimpTarget> Removes, out List<ChimpTarget> NotInList)
+		, ref List<ChimpTarget> Already, ref List<ChimpTarget> Removes, ref List<ChimpTarget> NotInList)
 		{
 			List<ChimpTarget> Additions = new List<ChimpTarget>();
 			List<ChimpTarget> Alreadys = new List<ChimpTarget>();

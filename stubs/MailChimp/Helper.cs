@@ -1,0 +1,9 @@
+// Stand-in for the MailChimp client library (not served by NuGet): the e-mail address parameter
+// that the calls of 006 pass, written from those calls.
+namespace MailChimp.Helper
+{
+    public class EmailParameter
+    {
+        public string Email { get; set; }
+    }
+}
