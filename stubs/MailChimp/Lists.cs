@@ -13,7 +13,6 @@ namespace MailChimp.Lists
 
     public class ListResult
     {
-        public int Total { get; set; }
         public List<ListInfo> Data { get; set; }
     }
 
@@ -32,7 +31,6 @@ namespace MailChimp.Lists
     public class MemberStaticSegment
     {
         public int Id { get; set; }
-        public string Name { get; set; }
     }
 
     public class MemberInfo
@@ -65,14 +63,12 @@ namespace MailChimp.Lists
 
     public class BatchSubscribeResult
     {
-        public int AddCount { get; set; }
         public int ErrorCount { get; set; }
         public List<EmailError> Errors { get; set; }
     }
 
     public class StaticSegmentMembersAddResult
     {
-        public int SuccessCount { get; set; }
         public List<EmailError> Errors { get; set; }
     }
 }

@@ -49,7 +49,7 @@ namespace MailChimp
         public ListResult GetLists()
         {
             lock (Accounts)
-                return new ListResult { Total = Lists.Count, Data = Lists.Select(x => Copy(x.Info)).ToList() };
+                return new ListResult { Data = Lists.Select(x => Copy(x.Info)).ToList() };
         }
 
         public List<StaticSegmentResult> GetStaticSegmentsForList(string listId)
@@ -89,10 +89,7 @@ namespace MailChimp
                     else if (member != null)
                         member.MergeVars = item.MergeVars;
                     else
-                    {
                         list.Members.Add(new MemberInfo { Email = email, Status = doubleOptIn ? "pending" : "subscribed", MergeVars = item.MergeVars, StaticSegments = new List<MemberStaticSegment>() });
-                        result.AddCount++;
-                    }
                 }
                 result.ErrorCount = result.Errors.Count;
                 return result;
@@ -120,19 +117,15 @@ namespace MailChimp
             lock (Accounts)
             {
                 var list = Find(listId);
-                var segment = Segment(list, segmentId);
+                Segment(list, segmentId);
                 var result = new StaticSegmentMembersAddResult { Errors = new List<EmailError>() };
                 foreach (var email in emails)
                 {
                     var member = Member(list, email.Email);
                     if (member == null || member.Status != "subscribed")
                         result.Errors.Add(new EmailError { Email = email, ErrorMessage = email.Email + " is not subscribed to the list" });
-                    else
-                    {
-                        if (!member.StaticSegments.Any(x => x.Id == segmentId))
-                            member.StaticSegments.Add(new MemberStaticSegment { Id = segmentId, Name = segment.SegmentName });
-                        result.SuccessCount++;
-                    }
+                    else if (!member.StaticSegments.Any(x => x.Id == segmentId))
+                        member.StaticSegments.Add(new MemberStaticSegment { Id = segmentId });
                 }
                 return result;
             }
@@ -181,7 +174,7 @@ namespace MailChimp
 
         private static MemberInfo Copy(MemberInfo x)
         {
-            return new MemberInfo { Email = x.Email, Status = x.Status, MergeVars = x.MergeVars, StaticSegments = x.StaticSegments.Select(s => new MemberStaticSegment { Id = s.Id, Name = s.Name }).ToList() };
+            return new MemberInfo { Email = x.Email, Status = x.Status, MergeVars = x.MergeVars, StaticSegments = x.StaticSegments.Select(s => new MemberStaticSegment { Id = s.Id }).ToList() };
         }
     }
 }
