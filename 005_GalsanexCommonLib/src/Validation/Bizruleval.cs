@@ -174,6 +174,7 @@ namespace Galsanex.Common.Lib.Validation
             Informational,
             Warning,
             Exception,
+            Error = Exception,
             Fatal,
             RequiresConfirmation
         }
