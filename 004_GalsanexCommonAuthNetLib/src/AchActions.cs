@@ -22,8 +22,8 @@ namespace Galsanex.Common.AuthNet.Lib
 	        decimal Amount,
 	        string Description
             , TransactionData Data
-	        , out string TransactionID
-	        , out string ErrorMessage
+	        , ref string TransactionID
+	        , ref string ErrorMessage
         
         )
         {
@@ -115,7 +115,7 @@ namespace Galsanex.Common.AuthNet.Lib
 		    decimal Amount,
 	        string Description
 	        , TransactionData Data
-	        , out string error_message
+	        , ref string error_message
         )
         {
             var request = new PriorAuthCaptureRequest(Amount, TransactionID);
@@ -173,6 +173,7 @@ namespace Galsanex.Common.AuthNet.Lib
 	    {
 		    //	Authorize
 		    string error_message = "";
+		    TransactionID = null;
             // The description and Data are passed on, so the invoice truncation above applies to
             // both steps.
             var result_auth_code = Authorize
@@ -185,8 +186,8 @@ namespace Galsanex.Common.AuthNet.Lib
 			    Amount,
 			    Description,
 			    Data,
-			    out TransactionID,
-			    out error_message
+			    ref TransactionID,
+			    ref error_message
 		    );
 
 		    // The auth error is copied before the capture step, so a decline still reports its
@@ -206,7 +207,7 @@ namespace Galsanex.Common.AuthNet.Lib
 			    ,Amount
 			    ,Description
 			    ,Data
-                , out error_message
+                , ref error_message
 		    );
 
             // Returns true once authorization succeeds, even if the capture then fails. A capture

@@ -27,8 +27,8 @@ namespace Galsanex.Common.AuthNet.Lib
             string Description
             , TransactionData Data
 
-            , out string TransactionID
-            , out string ErrorMessage
+            , ref string TransactionID
+            , ref string ErrorMessage
 
         )
         {
@@ -104,7 +104,7 @@ namespace Galsanex.Common.AuthNet.Lib
             string CVV2,
             string Description
             , TransactionData Data
-            , out string ErrorMessage
+            , ref string ErrorMessage
         )
         {
             // Billing details are sent again on capture, so the capture carries the same address
@@ -190,6 +190,7 @@ namespace Galsanex.Common.AuthNet.Lib
 
             //	Authorize
             string error_message = "";
+            TransactionID = null;
             var result_auth_code = Authorize
             (
                 CardNumber,
@@ -198,8 +199,8 @@ namespace Galsanex.Common.AuthNet.Lib
                 CVV2,
                 Description,
                 Data,
-                out TransactionID,
-                out error_message
+                ref TransactionID,
+                ref error_message
             );
 
             // The auth error is copied before capturing, so the decline reason reaches the caller.
@@ -219,7 +220,7 @@ namespace Galsanex.Common.AuthNet.Lib
                 ,CVV2
                 ,Description
                 ,Data
-                , out error_message
+                , ref error_message
             );
 
             // As with eChecks, this returns true after a successful authorization even when the

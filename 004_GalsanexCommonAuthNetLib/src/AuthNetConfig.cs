@@ -211,7 +211,7 @@ namespace Galsanex.Common.AuthNet.Lib
             }
         }
 
-        public static string BuildDate(int Month, int Year)
+        public static string BuildDate(int? Month, int? Year)
         {
             return string.Format("{0:00}{1:0000}", Month, Year);
         }

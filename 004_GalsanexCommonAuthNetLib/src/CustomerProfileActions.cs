@@ -193,7 +193,7 @@ namespace Galsanex.Common.AuthNet.Lib
             return gw.GetCustomer(CustomerProfileID);
         }
 
-        public static bool UpdateExistingCard(string CustomerProfileID, string PaymentProfileID, string CVV2, string ExpiryMonth, string ExpiryYear, TransactionData Data, bool UseJalmevoAuthnet)
+        public static bool UpdateExistingCard(string CustomerProfileID, string PaymentProfileID, string CVV2, string ExpiryMonth, string ExpiryYear, TransactionData Data = null, bool UseJalmevoAuthnet = false)
         {
             var gw = AuthNetConfig.GetCustomerGateway(UseJalmevoAuthnet);
             var cust = gw.GetCustomer(CustomerProfileID);
@@ -246,7 +246,7 @@ namespace Galsanex.Common.AuthNet.Lib
             return res;
         }
     
-        public static bool UpdateBankAccount(string CustomerProfileID, string PaymentProfileID, string NameOnAccount, string RoutingNumber, string AccountNumber, string AccountType, bool UseJalmeVoAuthnet)
+        public static bool UpdateBankAccount(string CustomerProfileID, string PaymentProfileID, string NameOnAccount, string RoutingNumber, string AccountNumber, string AccountType, bool UseJalmeVoAuthnet = false)
         {
             var gw = AuthNetConfig.GetCustomerGateway(UseJalmeVoAuthnet);
 
@@ -293,7 +293,7 @@ namespace Galsanex.Common.AuthNet.Lib
             return out_str;
         }
 
-        public static string AuthorizePaymentToCustomerProfile(string CustomerProfileID, string PaymentProfileID, decimal Amount, out string TransactionID, out string ErrorMessage, string Description, string InvoiceNumber, bool UseJalmevoAuthnet)
+        public static string AuthorizePaymentToCustomerProfile(string CustomerProfileID, string PaymentProfileID, decimal Amount, ref string TransactionID, ref string ErrorMessage, string Description, string InvoiceNumber, bool UseJalmevoAuthnet)
         {
             var gw = AuthNetConfig.GetCustomerGateway(UseJalmevoAuthnet);
             var order = new Order(CustomerProfileID, PaymentProfileID, "");
@@ -337,7 +337,7 @@ namespace Galsanex.Common.AuthNet.Lib
             }
         }
 
-        public static string Finalize(string TransactionID, decimal Amount, out string ErrorMessage, bool UseJalmevoAuthnet)
+        public static string Finalize(string TransactionID, decimal Amount, ref string ErrorMessage, bool UseJalmevoAuthnet)
         {
             var gw = AuthNetConfig.GetCustomerGateway(UseJalmevoAuthnet);
             var res = gw.PriorAuthCapture(TransactionID, Amount);

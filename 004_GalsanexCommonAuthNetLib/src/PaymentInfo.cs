@@ -192,6 +192,28 @@ namespace Galsanex.Common.AuthNet.Lib
         public string Description { get; set; }
     }
 
+    /// <summary>
+    /// One subscription from the gateway's subscription list.
+    /// </summary>
+    public class SubscriptionStatus
+    {
+        public string SubscriptionId { get; set; }
+        public string Status { get; set; }
+        public decimal Amount { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+    }
+
+    /// <summary>
+    /// One subscription read directly from the gateway.
+    /// </summary>
+    public class SubscriptionInfo
+    {
+        public string SubscriptionId { get; set; }
+        public string Status { get; set; }
+        public int TotalOccurrences { get; set; }
+    }
+
     public class SubscriptionActions
     {
         public const
@@ -284,7 +306,7 @@ namespace Galsanex.Common.AuthNet.Lib
         /// SubscriptionId holds the gateway id and ErrorMessage is "". Any other object type is
         /// rejected without contacting the gateway.
         /// </summary>
-        public static string CreateSubscription(out string SubscriptionId, out string ErrorMessage, string Description, string EmailAddress, RecurInfo recur, AVSInfo avs, object PaymentObject)
+        public static string CreateSubscription(ref string SubscriptionId, ref string ErrorMessage, string Description, string EmailAddress, RecurInfo recur, AVSInfo avs, object PaymentObject)
         {
 
             ErrorMessage = "";
@@ -443,7 +465,7 @@ namespace Galsanex.Common.AuthNet.Lib
         /// Returns the gateway's result. On any other failure it returns false and puts the
         /// exception text in ErrorMessage.
         /// </summary>
-        public static bool CancelSubscription(string SubscriptionId, out string ErrorMessage)
+        public static bool CancelSubscription(string SubscriptionId, ref string ErrorMessage)
         {
 
             var gateway = AuthNetConfig.GetSubscriptionGateway(false);
@@ -639,7 +661,7 @@ namespace Galsanex.Common.AuthNet.Lib
         /// Searches the gateway's default settled-batch range. The refund list is always replaced
         /// by the one the inner call creates.
         /// </summary>
-        public static List<SettledAuthNetTransaction> GetSettled(out List<RefundShape> refund_shape)
+        public static List<SettledAuthNetTransaction> GetSettled(ref List<RefundShape> refund_shape)
         {
             refund_shape = new List<RefundShape>();
             return GetSettled(null, null, out refund_shape);
