@@ -78,14 +78,7 @@ namespace AuthorizeNet
 
         public CustomerGateway(string apiLogin, string transactionKey, ServiceMode mode)
         {
-            ApiLogin = apiLogin;
-            TransactionKey = transactionKey;
-            Mode = mode;
         }
-
-        public string ApiLogin { get; private set; }
-        public string TransactionKey { get; private set; }
-        public ServiceMode Mode { get; private set; }
 
         public string[] GetCustomerIDs()
         {

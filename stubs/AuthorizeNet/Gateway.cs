@@ -115,14 +115,7 @@ namespace AuthorizeNet
 
         public Gateway(string apiLogin, string transactionKey, bool testMode)
         {
-            ApiLogin = apiLogin;
-            TransactionKey = transactionKey;
-            TestMode = testMode;
         }
-
-        public string ApiLogin { get; private set; }
-        public string TransactionKey { get; private set; }
-        public bool TestMode { get; private set; }
 
         public GatewayResponse Send(GatewayRequest request, string description)
         {

@@ -34,14 +34,7 @@ namespace AuthorizeNet
     {
         public ReportingGateway(string apiLogin, string transactionKey, ServiceMode mode)
         {
-            ApiLogin = apiLogin;
-            TransactionKey = transactionKey;
-            Mode = mode;
         }
-
-        public string ApiLogin { get; private set; }
-        public string TransactionKey { get; private set; }
-        public ServiceMode Mode { get; private set; }
 
         public List<ReportedTransaction> GetUnsettledTransactionList()
         {
