@@ -348,6 +348,12 @@ namespace Galsanex.Common.Scripts
         ExtensibleCalendar,
         jTweetsAnywhere,
         TinyMCE,
+        MultiSelect,
+        WebFontOpenSans,
+        JqueryNoConflict,
+        Grid,
+        GalsanexFramework = GalsanexJqueryFrameworkForPublic,
+        GalsanexFrameworkWithJQuery = GalsanexJqueryFrameworkForPublic,
     }
 
     public static class GalsanexScriptManager
