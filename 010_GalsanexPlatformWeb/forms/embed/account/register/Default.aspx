@@ -1,0 +1,8 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Galsanex.Platform.Web.forms.embed.account.register.Default" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+</head>
+<body>
+</body>
+</html>

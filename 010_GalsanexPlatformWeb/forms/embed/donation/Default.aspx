@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Galsanex.Platform.Web.forms.embed.donation.Default" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+</head>
+<body>
+    <form id="frmJalmeVoEmbeddedForm" runat="server">
+        <script type="text/javascript">var DonationTemplateID = <%= DonationTemplateDisplay %>;</script>
+    </form>
+</body>
+</html>

@@ -1,0 +1,10 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Galsanex.Platform.Web.forms.embed.leadinquiry.self._default" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+</head>
+<body>
+    <form id="frmJalmeVoEmbeddedForm" runat="server">
+    </form>
+</body>
+</html>

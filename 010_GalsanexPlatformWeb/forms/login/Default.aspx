@@ -1,0 +1,10 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Galsanex.Platform.Web.forms.login._default" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+</head>
+<body>
+    <form id="JalmeVo_Form" runat="server">
+    </form>
+</body>
+</html>
