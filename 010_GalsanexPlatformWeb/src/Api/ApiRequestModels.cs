@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application;
 using Galsanex.Common.Admin.Views;
 using System.Web;
-using Galsanex.Platform.Application.Integration;
 
 namespace Galsanex.Platform.Web.Api
 {

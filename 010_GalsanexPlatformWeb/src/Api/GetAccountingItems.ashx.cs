@@ -4,7 +4,6 @@ using System.Web;
 using Newtonsoft.Json;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.AccountingItem;
 
 namespace Galsanex.Platform.Web.Api
 {

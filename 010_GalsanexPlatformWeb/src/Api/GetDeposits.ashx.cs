@@ -4,7 +4,7 @@ using System.Web;
 using Newtonsoft.Json;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.ExternalPaymentBatch;
+using static Galsanex.Platform.Application.ExternalPaymentBatch;
 
 namespace Galsanex.Platform.Web.Api
 {

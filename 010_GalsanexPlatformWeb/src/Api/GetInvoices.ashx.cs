@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using Newtonsoft.Json;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Invoice;
 
 namespace Galsanex.Platform.Web.Api
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using Newtonsoft.Json;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Payment;
 
 namespace Galsanex.Platform.Web.Api
 {
@@ -81,7 +80,7 @@ namespace Galsanex.Platform.Web.Api
                 {
                     // The literal true here is the only difference from GetPayments, which passes
                     // false in the same position. Dates are passed as strings.
-                    var results = Payment.Payment.App.SearchApi(parameters.Modifier, parameters.IntegrationCode, parameters.IncludeSynched, parameters.ShowOnlyChanged, parameters.ShowMisc, parameters.IncludeDebris, parameters.OnlyRerun, parameters.InvoiceTypeCode, true, parameters.StartDate, parameters.EndDate);
+                    var results = Payment.App.SearchApi(parameters.Modifier, parameters.IntegrationCode, parameters.IncludeSynched, parameters.ShowOnlyChanged, parameters.ShowMisc, parameters.IncludeDebris, parameters.OnlyRerun, parameters.InvoiceTypeCode, true, parameters.StartDate, parameters.EndDate);
                     ApiHelper.SendResults(response, results);
                 }
             }

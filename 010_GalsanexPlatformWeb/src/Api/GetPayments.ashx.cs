@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using Newtonsoft.Json;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Payment;
 
 namespace Galsanex.Platform.Web.Api
 {
@@ -82,7 +81,7 @@ namespace Galsanex.Platform.Web.Api
                 {
                     // The literal false in this position separates payments from journal entries.
                     // Dates are passed as the original strings.
-                    var results = Payment.Payment.App.SearchApi(parameters.Modifier, parameters.IntegrationCode, parameters.IncludeSynched, parameters.ShowOnlyChanged, parameters.ShowMisc, parameters.IncludeDebris, parameters.OnlyRerun, parameters.InvoiceTypeCode, false, parameters.StartDate, parameters.EndDate);
+                    var results = Payment.App.SearchApi(parameters.Modifier, parameters.IntegrationCode, parameters.IncludeSynched, parameters.ShowOnlyChanged, parameters.ShowMisc, parameters.IncludeDebris, parameters.OnlyRerun, parameters.InvoiceTypeCode, false, parameters.StartDate, parameters.EndDate);
                     ApiHelper.SendResults(response, results);
                 }
             }

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.IntegrationMapping;
+using static Galsanex.Platform.Application.IntegrationMapping;
 
 namespace Galsanex.Platform.Web.Api
 {

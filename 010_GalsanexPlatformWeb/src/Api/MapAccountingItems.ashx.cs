@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using Newtonsoft.Json;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.AccountingItem;
-using Galsanex.Platform.Application.TransactionDetail;
 
 namespace Galsanex.Platform.Web.Api
 {

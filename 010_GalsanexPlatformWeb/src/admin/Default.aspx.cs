@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using Galsanex.Common.Lib;
-using Galsanex.Common.SchoolData;
 using Galsanex.Common.Scripts;
 using Galsanex.Common.Lib.Database;
 using Galsanex.Common.Admin.Views;

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Galsanex.Common.Lib;
-using Galsanex.Common.Scripts.Helpers;
 using Galsanex.Common.Scripts;
 using Galsanex.Platform.Web.Code;
 

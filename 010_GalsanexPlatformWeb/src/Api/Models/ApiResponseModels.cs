@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using System;
 using Intuit.Ipp.Data;
-using Galsanex.Platform.Application.Integration;
 
 namespace Galsanex.Platform.Web.Api.Models
 {

@@ -11,8 +11,6 @@ using Galsanex.Platform.Application;
 using Galsanex.Common.Lib.Tickets;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Charts;
-using Galsanex.Common.Lib.Logging.Tools;
-using Galsanex.Web.Scripts;
 
 
 namespace Galsanex.Platform.Web.admin.reports.charts

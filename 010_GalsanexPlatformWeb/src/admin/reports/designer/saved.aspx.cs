@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Enums;
 
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Web.Utility;
 
 namespace Galsanex.Platform.Web.admin.reports.designer
 {
