@@ -3,13 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Constants;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Exceptions;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Middleware.Http.Factory;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Models.Response;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Serializers.Json.Deserializers;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Serializers.Json.Serializers;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Models.Response.Entitlements;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Database;
@@ -17,7 +10,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application;
 using Galsanex.Common.Admin.Views;
 using System.Web;
-using Galsanex.Platform.Application.Integration;
 
 namespace Galsanex.Platform.Web.Api
 {
