@@ -9,18 +9,9 @@ using System.Net;
 using System.Windows.Forms;
 using JalmeVo.Integrations.Tools.QuickBooks.Win.Code;
 using lib = JalmeVo.Integrations.Tools.QuickBooks.Win.Code;
-using Galsanex.Platform.Web.Api.GetAccountingItems;
-using Galsanex.Platform.Web.Api.GetAccountingClasses;
-using Galsanex.Platform.Web.Api.GetCustomers;
-using Galsanex.Platform.Web.Api.GetInvoices;
-using Galsanex.Platform.Web.Api.GetCreditMemos;
 using Galsanex.Platform.Web.Api;
-using Galsanex.Platform.Web.Api.GetPayments;
 using Newtonsoft.Json;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Web.Api.IndicateSyncResult;
-using Galsanex.Platform.Web.Api.GetJournalEntries;
-using Galsanex.Platform.Web.Api.GetDeposits;
 
 namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
 {

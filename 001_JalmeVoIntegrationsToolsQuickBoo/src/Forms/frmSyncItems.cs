@@ -5,14 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Galsanex.Platform.Web.Api.GetPayments;
 using JalmeVo.Integrations.Tools.QuickBooks.Win.Code;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Web.Api.GetCustomers;
-using Galsanex.Platform.Web.Api.GetCreditMemos;
-using Galsanex.Platform.Web.Api.GetDeposits;
-using Galsanex.Platform.Web.Api.GetInvoices;
-using Galsanex.Platform.Web.Api.GetJournalEntries;
 using Galsanex.Platform.Web.Api;
 
 namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
