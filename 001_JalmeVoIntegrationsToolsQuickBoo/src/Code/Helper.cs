@@ -1523,7 +1523,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
             public List<string> InfoList { get; set; } = new List<string>();
             public bool WasSuccessful { get; private set; } = true;
 
-            public void Add(string Message, int Level)
+            public void Add(string Message, int Level = 1)
             {
                 ExceptionsAndWarnings.Add(new KeyValuePair<string, int>(Message, Level));
                 // Levels below 2 mark the run as failed. Higher levels are warnings only.

@@ -216,7 +216,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     //we need to check what list type this is
                     if (queryType == ObjsearchQueryTypes.ObjsearchQueryTypeInvoice)
                     {
-                        Invoice INV = new nsoftware.InQB.Invoice();
+                        nsoftware.InQB.Invoice INV = new nsoftware.InQB.Invoice();
                         INV.QBResponseAggregate = Global.qbObjSearch.Results[j].Aggregate;
                         myList.Add(new KeyValuePair<string, string>(INV.RefId, INV.RefNumber));
                     }
