@@ -1,7 +1,8 @@
 // Stand-in for nsoftware InQB, not the vendor's library: QuickBooks Desktop is a host program, so the
 // company's lists (accounts, items, classes, terms, customers, transactions) live in memory here, read from
 // the JSON company file named by CompanyFile='...' in QBConnectionString (the tool's QbFilePath setting)
-// and written back to it when a record is added or updated.
+// and written back to it when a record is added or updated. sample-company.json shows the form: one array per
+// list ("Account", "Item", "Class", "StandardTerms", "Customer", "Invoice", ...), each record a set of fields.
 using System;
 using System.IO;
 using System.Linq;
