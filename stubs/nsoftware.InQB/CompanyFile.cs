@@ -21,7 +21,7 @@ namespace nsoftware.InQB
         {
             var m = Regex.Match(connectionString ?? "", @"CompanyFile='([^']*)'", RegexOptions.IgnoreCase);
             if (!m.Success || m.Groups[1].Value == path) return;
-            if (!File.Exists(m.Groups[1].Value)) throw new InQBException(881, "Could not open the company file: a different file open or '" + m.Groups[1].Value + "' not found.");
+            if (!File.Exists(m.Groups[1].Value)) throw new InQBException(881, "Could not open the company file '" + m.Groups[1].Value + "'.");
             data = JObject.Parse(File.ReadAllText(m.Groups[1].Value));
             path = m.Groups[1].Value;
         }
