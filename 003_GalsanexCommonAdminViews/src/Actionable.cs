@@ -336,7 +336,7 @@ namespace Galsanex.Common.Admin.Views
                 var properties = this.ViewName.GetProperties();
                 foreach (var prop in properties)
                 {
-                    if (prop.HasCustomAttribute(typeof(DataField)))
+                    if (prop.HasCustomAttribute(typeof(DataFieldAttribute)))
                     {
                         var fcatts = prop.GetCustomAttributes(typeof(Common.Lib.Application.FieldConfigurationAttribute), true);
                         if (fcatts != null)

@@ -6,12 +6,12 @@ namespace Galsanex.Common.Admin.Views
     /// Allowed only on properties, and only once per property.
     /// </summary>
     [System.AttributeUsage(System.AttributeTargets.Property, AllowMultiple = false)]
-    public class BoolDisplay : FieldConfigurationAttribute
+    public class BoolDisplayAttribute : FieldConfigurationAttribute
     {
         /// <summary>
         /// The three strings are the display texts for true, false and null values.
         /// </summary>
-        public BoolDisplay(string True, string False, string Null)
+        public BoolDisplayAttribute(string True, string False, string Null)
         {
             this.True = True;
             this.False = False;

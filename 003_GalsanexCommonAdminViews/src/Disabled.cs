@@ -2,12 +2,12 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class Disabled : FieldConfigurationAttribute
+    public class DisabledAttribute : FieldConfigurationAttribute
     {
         /// <summary>
         /// Marker with no settings; only its presence on a field matters.
         /// </summary>
-        public Disabled()
+        public DisabledAttribute()
         {
         }
     }

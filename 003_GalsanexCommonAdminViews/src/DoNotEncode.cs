@@ -2,12 +2,12 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class DoNotEncode : FieldConfigurationAttribute
+    public class DoNotEncodeAttribute : FieldConfigurationAttribute
     {
         /// <summary>
         /// Marker with no settings; only its presence on a field matters.
         /// </summary>
-        public DoNotEncode()
+        public DoNotEncodeAttribute()
         {
         }
     }

@@ -2,10 +2,10 @@ using System;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class GenerateOrder : Attribute
+    public class GenerateOrderAttribute : Attribute
     {
         private string[] _property_names = null;
-        public GenerateOrder(params string[] PropertyNames)
+        public GenerateOrderAttribute(params string[] PropertyNames)
         {
             _property_names = PropertyNames;
         }

@@ -2,7 +2,7 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class Hidden : FieldConfigurationAttribute
+    public class HiddenAttribute : FieldConfigurationAttribute
     {
         /// <summary>
         /// Defaults to true, so applying the attribute alone hides the field.
@@ -20,7 +20,7 @@ namespace Galsanex.Common.Admin.Views
         }
         private bool _hide = true;
 
-        public Hidden()
+        public HiddenAttribute()
         {
         }
     }

@@ -2,18 +2,18 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class IsTextArea : FieldConfigurationAttribute
+    public class IsTextAreaAttribute : FieldConfigurationAttribute
     {
         private int _rowcount = 5;
 
-        public IsTextArea()
+        public IsTextAreaAttribute()
         {
         }
 
         /// <summary>
         /// The count goes into Rows, which is the property read from outside.
         /// </summary>
-        public IsTextArea(int rowcount)
+        public IsTextAreaAttribute(int rowcount)
         {
             this.Rows = rowcount;
         }

@@ -12,7 +12,7 @@ namespace Galsanex.Common.Admin.Views
         /// <summary>
         /// The only constructor sets both limits, so Min and Max are never null when it is used.
         /// </summary>
-        public Length(int min, int max, bool can_be_empty)
+        public Length(int min = 0, int max = int.MaxValue, bool can_be_empty = true)
         {
             _min = min;
             _max = max;

@@ -2,7 +2,7 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class NiceName : FieldConfigurationAttribute
+    public class NiceNameAttribute : FieldConfigurationAttribute
     {
         private string _nice_name = null;
         private string _tip = null;
@@ -10,15 +10,15 @@ namespace Galsanex.Common.Admin.Views
         /// <summary>
         /// With only a name given, ToolTip stays null.
         /// </summary>
-        public NiceName(string name)
+        public NiceNameAttribute(string name)
         {
             _nice_name = name;
         }
 
-        public NiceName(string name, string ToolTip)
+        public NiceNameAttribute(string name, string tooltip = null, string tooltipText = null)
         {
             _nice_name = name;
-            _tip = ToolTip;
+            _tip = tooltip ?? tooltipText;
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class Searchable : FieldConfigurationAttribute
+    public class SearchableAttribute : FieldConfigurationAttribute
     {
         /// <summary>
         /// Defaults to true, so applying the attribute alone makes the field searchable.
@@ -20,7 +20,7 @@ namespace Galsanex.Common.Admin.Views
         }
         private bool _searchable = true;
 
-        public Searchable()
+        public SearchableAttribute()
         {
         }
     }

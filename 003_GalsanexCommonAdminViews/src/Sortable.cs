@@ -9,7 +9,7 @@ namespace Galsanex.Common.Admin.Views
 	/// Attribute for a grid field; Allow defaults to true, so a field stays sortable unless Allow
 	/// is set false.
 	/// </summary>
-	public class Sortable : FieldConfigurationAttribute
+	public class SortableAttribute : FieldConfigurationAttribute
 	{
 		public bool Allow
 		{

@@ -7,7 +7,7 @@ namespace Galsanex.Common.Admin.Views
 	/// <summary>
 	/// Marker attribute with no members; only its presence on a field matters.
 	/// </summary>
-	public class TemplateField : FieldConfigurationAttribute
+	public class TemplateFieldAttribute : FieldConfigurationAttribute
 	{
 
 	}

@@ -401,7 +401,7 @@ namespace Galsanex.Common.Admin.Views
                 var property = type.GetProperty(datafield);
                 if (property != null)
                 {
-                    if(property.HasCustomAttribute(typeof(Searchable)))
+                    if(property.HasCustomAttribute(typeof(SearchableAttribute)))
                         ret.AddTo(datafield);                
                 }
             }
@@ -413,7 +413,7 @@ namespace Galsanex.Common.Admin.Views
             Dictionary<string, DataFieldConfiguration> ret = new Dictionary<string, DataFieldConfiguration>();
             foreach (var property in this.GetType().GetProperties())
             {
-                if(property.HasCustomAttribute(typeof(DataField)))
+                if(property.HasCustomAttribute(typeof(DataFieldAttribute)))
                 {
                     DataFieldConfiguration data_field = new DataFieldConfiguration()
                     {
@@ -445,7 +445,7 @@ namespace Galsanex.Common.Admin.Views
             Dictionary<string, PicklistConfiguration> picklists = new Dictionary<string, PicklistConfiguration>();
 
             //Find all the DataFields properties that have an IPicklist assigned to it as the PropertyName in the picklist dictionary.
-            foreach (var property in this.GetType().GetProperties().Where(x => x.HasCustomAttribute(typeof(DataField))))
+            foreach (var property in this.GetType().GetProperties().Where(x => x.HasCustomAttribute(typeof(DataFieldAttribute))))
             {
                 //Construct the basic picklist information.
                 //By default, PicklistMode is Static.
@@ -730,7 +730,7 @@ namespace Galsanex.Common.Admin.Views
             Dictionary<string, string> templates = new Dictionary<string,string>();
             foreach(var property in this.GetType().GetProperties())
             {
-                if(property.HasCustomAttribute(typeof(TemplateField)))
+                if(property.HasCustomAttribute(typeof(TemplateFieldAttribute)))
                 {
                     // A Change<PropertyName> method may replace the template text. A null result
                     // becomes an empty string.
@@ -989,7 +989,8 @@ namespace Galsanex.Common.Admin.Views
                         }
 
 
-                        ret[type.Name] = attribute;
+                        // keyed by the name callers write (NiceName for NiceNameAttribute)
+                        ret[type.Name.EndsWith("Attribute") ? type.Name.Substring(0, type.Name.Length - 9) : type.Name] = attribute;
                     }
                     
 

@@ -103,7 +103,8 @@ namespace Galsanex.Common.Admin
             }
             else if (obj.GetType().IsEnum)
             {
-                var enumname = Enum.GetName(obj.GetType(), obj);
+                // the first written name: PicklistMode holds several names for one value
+                var enumname = obj.GetType().GetFields().FirstOrDefault(f => f.IsLiteral && f.GetValue(null).Equals(obj))?.Name;
                 if (!(obj is DatetimeDisplayEnum))
                 {
                     enumname = enumname.ToLower();

@@ -310,7 +310,7 @@ namespace Galsanex.Common.Admin
                         foreach (string key in propertynames)
                         {
                             PropertyInfo p = viewtype.GetProperty(key);
-                            if (p != null && Extension.HasCustomAttribute(p, typeof(DataField)))
+                            if (p != null && Extension.HasCustomAttribute(p, typeof(DataFieldAttribute)))
                             {
                                 r[propdictionary[key]] = p.GetValue(view, null);
                             }
