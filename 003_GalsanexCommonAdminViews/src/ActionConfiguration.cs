@@ -132,7 +132,7 @@ namespace Galsanex.Common.Admin.Views
                 if (ok)
                 {
                     // On success the ExitMethod result is returned instead of the main result.
-                    var delresult = ExitMethod(parameters);
+                    var delresult = ExitMethod.Invoke(parameters);
 
 
                     

@@ -547,7 +547,7 @@ namespace Galsanex.Common.Admin.Views
         public static SubviewConfiguration WithPortalTab(Guid PortalTabID, String ShowNote, String Label, Type ViewName, String StateCommand)
         {
             // this is dirty! but switchover assembly to get around the recursive dependency problem.
-            var methodInfo = Type.GetType("Galsanex.Platform.Application.PortalTab+App,Galsanex.Platform.Application").GetMethod("GetFromCache");
+            var methodInfo = System.Type.GetType("Galsanex.Platform.Application.PortalTab+App,Galsanex.Platform.Application").GetMethod("GetFromCache");
             var residuals = methodInfo.Invoke(null, new Object[] { PortalTabID });
             var gottenfromportaltab = residuals as IPortalTab;
 

@@ -207,7 +207,7 @@ namespace Galsanex.Common.Admin.Views
                     var templatingMethod = command.DownloadGetAdditionalParametersForTemplating;
                     if (templatingMethod != null)
                     {
-                        var res = templatingMethod(this.Parameters) as ParameterDictionary;
+                        var res = templatingMethod.Invoke(this.Parameters) as ParameterDictionary;
                         if (res != null)
                             templatingParams.ApplyDictionary(res);
                     }
@@ -276,7 +276,7 @@ namespace Galsanex.Common.Admin.Views
                 var templatingMethod = command.DownloadGetAdditionalParametersForTemplating;
                 if (templatingMethod != null)
                 {
-                    var res = templatingMethod(this.Parameters) as ParameterDictionary;
+                    var res = templatingMethod.Invoke(this.Parameters) as ParameterDictionary;
                     if (res != null)
                         templatingParams.ApplyDictionary(res);
                 }

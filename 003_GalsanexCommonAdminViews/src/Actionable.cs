@@ -8,7 +8,6 @@ using Galsanex.Common.Lib.Validation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System.Reflection;
-using Galsanex.Common.Lib.Mail;
 
 namespace Galsanex.Common.Admin.Views
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Applet;
-using Galsanex.Common.Lib.Views;
-using Galsanex.Common.Lib.CompositeFields;
-using Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Common.Admin.Views
 {

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Reflection;
 
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Actions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Json;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
@@ -753,6 +751,15 @@ namespace Galsanex.Common.Admin.Views
 					return this.SaveMethodForwarding(p);
 				});
 			}
+		}
+
+		/// <summary>
+		/// Saves through Tapplogic's Update(PrimaryKeyID, Changes), which inserts the record when
+		/// none has that key and updates it otherwise.
+		/// </summary>
+		protected object SaveMethodForwarding(ParameterDictionary p)
+		{
+			return MethodConfiguration.MethodInvoke(GetAppLogicMethod("Update", new Type[] { typeof(TPrimaryKey), typeof(ParameterDictionary) })).Invoke(p);
 		}
 
 		/// <summary>

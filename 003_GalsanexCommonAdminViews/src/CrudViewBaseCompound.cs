@@ -1,8 +1,6 @@
-using Galsanex.Common.Admin.Models;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.JQuery.Library;
 using System;
 using System.Collections.Generic;
 using System.Web.UI;

@@ -129,9 +129,17 @@ namespace Galsanex.Common.Admin.Views
 		#endregion Fieldsets
 
 		#region H: Horizontal
-		public class Horizontal : ContainerConfiguration
+		public class Horizontal : ContainerConfiguration, IEnumerable<LayoutFieldConfiguration>
 		{
 			#region Constructor
+			/// <summary>
+			/// Empty row, filled by a collection initializer, or a row of the given items.
+			/// </summary>
+			public Horizontal() : this(new List<LayoutFieldConfiguration>()) { }
+			public Horizontal(params LayoutFieldConfiguration[] Items) : this(Items.ToList()) { }
+			public void Add(LayoutFieldConfiguration Item) { this.Items.Add(Item); }
+			public IEnumerator<LayoutFieldConfiguration> GetEnumerator() { return this.Items.GetEnumerator(); }
+			System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
 			#region    1-Item List
 			/// <summary>
 			/// Horizontal row that keeps the caller's list, not a copy, and defaults to the 95

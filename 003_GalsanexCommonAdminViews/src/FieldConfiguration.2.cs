@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Expressions;
 using Galsanex.Common.Lib;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;
-using Galsanex.Web;
-using Galsanex.Common.Lib.Logging;
 
 namespace Galsanex.Common.Admin.Views
 {
@@ -197,7 +194,7 @@ namespace Galsanex.Common.Admin.Views
         /// <summary>
         /// Only the redirect is set here. PropertyName stays null.
         /// </summary>
-        public static FieldConfiguration Logout(string RedirectUrl)
+        public static FieldConfiguration Logout(string RedirectUrl = null)
         {
              return new FieldConfiguration()
             {

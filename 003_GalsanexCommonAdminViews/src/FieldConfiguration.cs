@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using System.Web;
-using System.Web.Mvc;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Validation;

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Linq.Expressions;
 using System.Web;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Extensions;
 
 namespace Galsanex.Common.Admin.Views
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Web;
-using Galsanex.Common.Expressions;
 using Galsanex.Common.Lib;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;

@@ -1,21 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using Galsanex.Common.Expressions;
 using Galsanex.Common.Lib;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;
-using Galsanex.Web;
-using Galsanex.Common.Lib.Logging;
-using Galsanex.Web.Extejs.AST;
-using Galsanex.Common.Expressions.EventModels;
-using Galsanex.Common.Data;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Web.Extejs.ComponentOptions;
-using Galsanex.Web.Extejs.EventModels;
-using Galsanex.Common.Data.SQL;
-using Galsanex.Configuration;
-using Galsanex.Common.Security;
 namespace Galsanex.Common.Admin.Views
 {
     /// <summary>

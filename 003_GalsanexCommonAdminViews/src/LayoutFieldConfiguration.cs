@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Galsanex.Common.Security;
 
 namespace Galsanex.Common.Admin.Views
 {

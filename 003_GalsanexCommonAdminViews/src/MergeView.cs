@@ -1,9 +1,8 @@
-using Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Grids;
 using Galsanex.Common.Lib.Linq;
 
 namespace Galsanex.Common.Admin.Views

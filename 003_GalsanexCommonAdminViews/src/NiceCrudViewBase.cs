@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Cascading;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.WebObjects;
 
 namespace Galsanex.Common.Admin.Views
 {

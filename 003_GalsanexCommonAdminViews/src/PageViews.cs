@@ -47,6 +47,10 @@ namespace Galsanex.Common.Admin.Views
 
 	#region Misc
 	public enum MethodType { MethodInvoke, Lambda, WebService }
+	/// <summary>Commands of states, layouts and actions; callers use their names (ToString()).</summary>
+	public enum StateEnum { VIEW, VIEWFORM, GRID, GRIDFORM, WRAPPER, ADVANCED }
+	public enum LayoutEnum { GRIDFORM, WRAPPERFORM, ADVANCEDFORM }
+	public enum ActionEnum { CLOSE, FORPARENT }
 
 	/// <summary>
 	/// The field kinds a form can render; Auto lets the field kind be chosen automatically.

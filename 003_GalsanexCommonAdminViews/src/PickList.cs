@@ -25,13 +25,13 @@ namespace Galsanex.Common.Admin.Views
         /// appears in the exception text when that type cannot be found.
         /// </summary>
         private const string _database_access_type_key = "Galsanex.Framework.PicklistDatabaseAccessType";
-        public abstract List<PickListItem> GetItems(object key);
+        public abstract List<PickListItem> GetItems(object key = null);
 
         /// <summary>
         /// Returns whatever GetItems yields for the key, unchanged; the serializer created here is
         /// never used on the list.
         /// </summary>
-        public List<PickListItem> GetPickList(object key)
+        public List<PickListItem> GetPickList(object key = null)
         {
             JavaScriptSerializer jss = new JavaScriptSerializer();
             List<PickListItem> list = GetItems(key);

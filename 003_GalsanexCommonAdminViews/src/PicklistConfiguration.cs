@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Galsanex.Common.Attributes;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Common.Admin.Views

@@ -378,7 +378,7 @@ namespace Galsanex.Common.Admin.Views
                 // The type is created through its public parameterless constructor; a type without
                 // one makes this throw, while a type that is not a PickList yields null and leaves
                 // PickListItems unset.
-                Galsanex.Common.Lib.PickList pl = Activator.CreateInstance(picklisttype) as Galsanex.Common.Lib.PickList;
+                PickList pl = Activator.CreateInstance(picklisttype) as PickList;
                 if (pl != null)
                 {
                     // Items are read once here, at configuration time, so a static picklist shows
@@ -442,7 +442,7 @@ namespace Galsanex.Common.Admin.Views
             {
                 // Same rule as the other picklist builder: a type that is not a PickList is
                 // skipped, one without a parameterless constructor throws.
-                Galsanex.Common.Lib.PickList pl = Activator.CreateInstance(picklistype) as Galsanex.Common.Lib.PickList;
+                PickList pl = Activator.CreateInstance(picklistype) as PickList;
                 if (pl != null)
                 {
                     item.PickListItems = pl.GetItems();

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Util;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Galsanex.Common.Lib;
-using Galsanex.Web.UI.Controls;
 using Newtonsoft.Json;
-using Galsanex.JQuery;
-using Galsanex.JQuery.UI;
 using System.Web.UI.WebControls.WebParts;
 
 namespace Galsanex.Common.Admin.Views

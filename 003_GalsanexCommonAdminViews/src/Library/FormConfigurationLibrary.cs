@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 
 using Galsanex.Common.Lib;
-using Galsanex.Classes;
-using Galsanex.Common.Lib.Mail;
 
 namespace Galsanex.Common.Admin.Views.Library
 {

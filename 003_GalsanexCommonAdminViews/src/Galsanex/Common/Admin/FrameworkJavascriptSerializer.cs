@@ -7,7 +7,6 @@ using System.Web.Script.Serialization;
 using Galsanex.Common.Lib;
 using System.Collections;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Items;
 using Galsanex.Common.Admin.Handlers;
 using Galsanex.Common.Lib.Serialization;
 

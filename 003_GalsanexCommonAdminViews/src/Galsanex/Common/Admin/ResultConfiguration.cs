@@ -11,20 +11,10 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Linq.Predicates;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.PickList;
-using Galsanex.Common.Lib.Resource;
-using Galsanex.Common.Lib.PickListStores;
-using Galsanex.Common.Lib.ProviderInterfaces;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.Security.SecurityToken;
-using Galsanex.Common.Lib.Items;
-using Galsanex.Common.Lib.Components;
-using Galsanex.Common.Lib.PickListManager;
-using Galsanex.Common.Admin.Handlers.Commands;
 
 namespace Galsanex.Common.Admin
 {
@@ -210,7 +200,7 @@ namespace Galsanex.Common.Admin
         public static string GetFailureResponse(Exception ex)
         {
             ex = ex.GetActualException();
-            var message = ex.Message.RemoveCarriageReturns();
+            var message = WebHelper.RemoveCarriageReturns(ex.Message);
             var st = ex.StackTrace ?? "";
             st = st.Replace(@"\", @"\\");
             return SimpleJSON.Serialize(new
