@@ -11,7 +11,7 @@ namespace Galsanex.Common.Admin.Views
         /// <summary>
         /// The three strings are the display texts for true, false and null values.
         /// </summary>
-        public BoolDisplayAttribute(string True, string False, string Null)
+        public BoolDisplayAttribute(string True = "Yes", string False = "No", string Null = "unknown")
         {
             this.True = True;
             this.False = False;

@@ -5,9 +5,10 @@ namespace Galsanex.Common.Admin.Views
     public class DisabledAttribute : FieldConfigurationAttribute
     {
         /// <summary>
-        /// Marker with no settings; only its presence on a field matters.
+        /// Marker with no settings; only its presence on a field matters (callers may write
+        /// Disabled(true)).
         /// </summary>
-        public DisabledAttribute()
+        public DisabledAttribute(bool Disabled = true)
         {
         }
     }

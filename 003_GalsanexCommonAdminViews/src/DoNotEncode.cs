@@ -5,9 +5,10 @@ namespace Galsanex.Common.Admin.Views
     public class DoNotEncodeAttribute : FieldConfigurationAttribute
     {
         /// <summary>
-        /// Marker with no settings; only its presence on a field matters.
+        /// Marker with no settings; only its presence on a field matters (callers may write
+        /// DoNotEncode(true)).
         /// </summary>
-        public DoNotEncodeAttribute()
+        public DoNotEncodeAttribute(bool DoNotEncode = true)
         {
         }
     }

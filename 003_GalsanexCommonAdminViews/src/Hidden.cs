@@ -20,8 +20,9 @@ namespace Galsanex.Common.Admin.Views
         }
         private bool _hide = true;
 
-        public HiddenAttribute()
+        public HiddenAttribute(bool Hide = true)
         {
+            _hide = Hide;
         }
     }
 }

@@ -230,6 +230,12 @@ namespace Galsanex.Common.Admin.Views
 		Advanced,
 		[Description("Html For Reports feature, the landscape is ready for working with HMTL Tables.")]
 		Html_For_Reports,
+		// Other names callers give these modes.
+		TextOnly = SuperSimple, None = SuperSimple,
+		Basic = Simple, Inline = Simple, Message = Simple, JustEditor = Simple, Insert = Simple,
+		SimpleButStyling = Intermediate, Toolbar = Intermediate,
+		Full = Advanced, FullCms = Advanced, FullPowerUser = Advanced, All = Advanced, AllDefaults = Advanced, AdvancedWithImageUpload = Advanced,
+		Complex = Advanced, Creator = Advanced, EditMode = Advanced, HtmlSource = Advanced, HtmlHtmlHideHtmlPreview = Advanced,
 	}
 
 	public enum ConfirmationType

@@ -4,6 +4,11 @@ namespace Galsanex.Common.Admin.Views
 {
     public class PicklistField : FieldConfigurationAttribute
     {
+        public PicklistField(System.Type PicklistName = null)
+        {
+            this.PicklistName = PicklistName;
+        }
+
         /// <summary>
         /// Holds a type rather than a string name; the picklist is identified by its type.
         /// </summary>

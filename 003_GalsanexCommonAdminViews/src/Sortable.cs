@@ -11,6 +11,10 @@ namespace Galsanex.Common.Admin.Views
 	/// </summary>
 	public class SortableAttribute : FieldConfigurationAttribute
 	{
+		public SortableAttribute(bool Allow = true)
+		{
+			this.Allow = Allow;
+		}
 		public bool Allow
 		{
 			get { return _sortable; }
