@@ -46,7 +46,10 @@ namespace Galsanex.Common.Admin.Views
 	#endregion
 
 	#region Misc
-	public enum MethodType { MethodInvoke, Lambda, WebService }
+	public enum MethodType { MethodInvoke, Lambda, WebService,
+		// Other names callers give these members.
+		GetMethodFlat = MethodInvoke,
+	}
 	/// <summary>Commands of states, layouts and actions; callers use their names (ToString()).</summary>
 	public enum StateEnum { VIEW, VIEWFORM, GRID, GRIDFORM, WRAPPER, ADVANCED }
 	public enum LayoutEnum { GRIDFORM, WRAPPERFORM, ADVANCEDFORM }
@@ -70,8 +73,10 @@ namespace Galsanex.Common.Admin.Views
 		NumberField,	MoneyField,		TimeField,
 
 		Logout,			Login,			UIType,
-		ReportViewer,   Menu, SimpleButton, Timeline, Captcha
-
+		ReportViewer,   Menu, SimpleButton, Timeline, Captcha,
+		// Other names callers give these members.
+		back = Button,
+		String = TextBox, Delimited = TextBox,
 	}
 
 	/// <summary>
@@ -84,7 +89,11 @@ namespace Galsanex.Common.Admin.Views
 		, Inline				//Remove innards of current container and replace with new screen
 		, Signal				//Prepare to do soemthing later, possibly timed event and/or notification
 		, ModalWindow
-		, InlineSlide
+		, InlineSlide,
+		// Other names callers give these members.
+		Modal = ModalWindow, Dialog = ModalWindow, InPlaceDialog = ModalWindow,
+		MyTab = Window,
+		StatusBarLink = Signal,
 	}
 	public enum LaunchStyleEnum
 	{
@@ -114,6 +123,8 @@ namespace Galsanex.Common.Admin.Views
 		OneOrTwo,
 		[Description("No items can be selected. The properties for this item cannot be edited.")]
 		AbsolutelyNothing,
+		// Other names callers give these members.
+		All = Multi,
 	}
 	#endregion
 
@@ -191,12 +202,30 @@ namespace Galsanex.Common.Admin.Views
 
 		[XmlEnum("LaunchSystemFilter"),		Description("A singular system filter button")]
 		LaunchSystemFilter,
-
+		// Other names callers give these members.
+		TextSearch = Search, Find = Search, SearchPhrase = Search, DefaultFinds = Search, GridSearch = Search, SearchInput = Search,
+		ElementSearch = Search, GridSearchButton = Search, TEXT_SEARCH_BOX = Search, SearchBox = Search,
+		New = Button, Help = Button, Refresh = Button, EditAndNavigate = Button, AddButton = Button, Pdf = Button,
+		Clear = Button, DynamicAction = Button, Close = Button, ViewButton = Button, Action = Button, AddNewButton = Button,
+		Tool = Button, Reloader = Button, NewForParent = Button,
+		Filter = Filters, ViewFilters = Filters, PicklistFilter = Filters,
+		CompositePicklist = Picklist, Field = Picklist, DropDown = Picklist, DataField = Picklist, VisibilityPicklist = Picklist, Column = Picklist,
+		Seperator = Separator, Hr = Separator, Sep = Separator, Splitter = Separator,
+		ContextMenu = GroupedActions, QuickLinks = GroupedActions, Menu = GroupedActions, Toolbar = GroupedActions, BreakDown = GroupedActions, GroupedActionButton = GroupedActions,
+		SortLabel = Sort, ResetSort = Sort,
+		TextLabel = Label, Namespace = Label, User = Label, Text = Label,
+		PageContainer = Launcher, Sidebar = Launcher, ColumnPicker = Launcher, Tab = Launcher,
+		HorizontalSpacer = Spacer,
+		PageSize = Paging,
+		Empty = None,
 	}
 	#endregion
 
 	#region Validation
-	public enum ValidationPositionEnum { Top, Bottom, AboveCaller }
+	public enum ValidationPositionEnum { Top, Bottom, AboveCaller,
+		// Other names callers give these members.
+		Below = Bottom,
+	}
 	#endregion
 
 	#region Grid
@@ -208,7 +237,11 @@ namespace Galsanex.Common.Admin.Views
 		Checkbox,
 	}
 	public enum HideShowOption { None, Show, Hide }
-	public enum SecurityBehaviorType { Hide, Disable }
+	public enum SecurityBehaviorType { Hide, Disable,
+		// Other names callers give these members.
+		Visible = Disable, HardLock = Disable,
+		DenyIfUnauthorized = Hide, Normal = Hide, RequiresAtLeastOneSecurityCheckMustPass = Hide,
+	}
 
 	public enum ReturnActionConditionEnum { Equal, NotEqual }
 	public enum LocalBehavior
@@ -243,10 +276,40 @@ namespace Galsanex.Common.Admin.Views
 		OkCancel,
 		YesNo,
 		Ok,
-		Confirm
+		Confirm,
+		// Other names callers give these members.
+		Question = YesNo, Yes = YesNo,
+		Danger = Confirm, Confirmation = Confirm,
+		Generic = OkCancel,
+		Popup = Ok,
 	}
-	public enum LayoutType { Form, List, Fit, Accordion }
-	public enum FieldSetLayout { Form, Fit, Column }
+	public enum LayoutType { Form, List, Fit, Accordion,
+		// Other names callers give these members.
+		Tree = List,
+	}
+	public enum FieldSetLayout { Form, Fit, Column,
+		// Other names callers give these members.
+		Anchor = Form, Vertical = Form, Anchor95 = Form, Anchored = Form, Simple = Form, AnchoredWithLabels = Form,
+		FormLayout = Form, Stacked = Form, Block = Form, Plain = Form, Small1st1stAnchor = Form, FieldSet = Form,
+		Normal = Form, Fieldset = Form, Standard = Form, anchor = Form, Portrait = Form, vbox = Form,
+		Bound = Form, Qtip = Form, FlexStretchyWithControls = Form, Vertically = Form, Basic = Form, VBox = Form,
+		OneColumnStacked = Form, Anchorcontainer = Form, Fields = Form, Stack = Form, Anchor95Height400 = Form, SingleColumn = Form,
+		AnchorLayout = Form, FormWithVerticalSwinging = Form, Label = Form, VerticalIndent = Form, OnTop = Form, QuickAdd = Form,
+		CenterAlign = Form, NoBorder = Form, Anchor100 = Form, SchemaLayout1 = Form, AboveFirst = Form, FormWithLabel = Form,
+		StackedFields = Form, VerticalTight = Form, PropertyFields = Form, TopToBottom = Form, Fieldset95 = Form,
+		Horizontal = Column, HorizontalWrap = Column, HorizontalMultiColumn = Column, Inline = Column, FlowPanel = Column, Columns2 = Column,
+		ThreeColumn = Column, Row = Column, HorizontalRow100 = Column, SideLabels = Column, Column2 = Column, ColumnsAndRows = Column,
+		ColumnLayout = Column, Columns12 = Column, ACROSS = Column, FormPerRow = Column, HorizontalContainer = Column, HORIZONTAL = Column,
+		FlowHorizontal = Column, HorizontalBox = Column, StretchHorizontal = Column, TwoColumns = Column, InlineTitle = Column, TwoColumn = Column,
+		Table = Column, Form2Col = Column, FloatWrap = Column, Hbox = Column, FormRow = Column, HorizontalSplit = Column,
+		FlowForm = Column, AutoFlow = Column, HorizontalWrapped = Column, MultiColumn = Column, GridColumns2 = Column, MultipleRow = Column,
+		HorizontalAccordionOrdered = Column, VerticalHorizontal = Column, VerticalInline = Column, OneHori = Column, Grid2x2 = Column, FileBrowse = Column,
+		ColumnFlow = Column, Grid = Column, GridRow = Column, Grid2 = Column, AnchoredAcross = Column, HzCollapsibleForm = Column,
+		HorizontalBottom = Column, Table2Across = Column, Columns = Column, HorizontalSplitAndSelfContained = Column, HorizontalWithRightLabel = Column,
+		Fill = Fit, AutoFit = Fit, FitHorizontalContentOnly = Fit, FixedSize = Fit, FillVertical = Fit, FitVertical = Fit,
+		FitToSearchAndCreate = Fit, WithoutChrome = Fit, Panel = Fit, Full = Fit, Fixed = Fit, OneField = Fit,
+		OneCell = Fit, FitTwoLabelAndInput = Fit, HorizontalFill = Fit, ExactFill = Fit,
+	}
 
 	public enum LabelAlign
 	{
@@ -346,7 +409,50 @@ namespace Galsanex.Common.Admin.Views
 		RefreshSubview,
 		ChangeTitle,
 		DisableAndChangeTitle,
-		RefreshField
+		RefreshField,
+		// Other names callers give these members.
+		Visible = Show, Equal = Show, Visibility = Show, DependentShow = Show, Is = Show, ValueIsEqual = Show,
+		DisplayWhenPropertyNameEqualsValue = Show, HideIfNotEqual = Show, MakeVisibleIfHaveValueElseMakeInvisible = Show, VisibilityToggle = Show, Value_Chosen_To = Show, LookupMatchValue = Show,
+		VisibilityIfValueEquals = Show, HasValue = Show, EqualTo = Show, ShowIf = Show, ShowWhenValueIs = Show, ShowWhenNotNull = Show,
+		ShowWhenEqual = Show, Value = Show, Ignore = Show, DisplayByValue = Show, RequiresMatchingProperty = Show, HideIfNot = Show,
+		ShowWhen = Show, ShowItem = Show, IsTruthy = Show, AnswerEqualTo = Show, ShowIfEqual = Show, Blank = Show,
+		PropertyValue = Show, ShowWhenNull = Show, ShowHide = Show, IsEqualTo = Show, ShowOnlyWhenValue = Show, Matches = Show,
+		ShowOrHide = Show, SelfAwareInParent = Show, SHOW_HIDE = Show, FieldValueEquals = Show, PropertyEquals = Show, IfTrue = Show,
+		IfHasValue = Show, ShowFormItem = Show, Dependant = Show, VisibilityIfValueExists = Show, DoNotChange = Show, ItemDisplay = Show,
+		ChangeVisibilityShow = Show, VisibilityTo = Show, EqualToValue = Show, OnSelected = Show, Shown = Show, ShowIfTrue = Show,
+		MeetsCondition = Show, showhide = Show, IfNoValue = Show, CssClassVisibility = Show, ShowOrHideOnChange = Show, ShowOnValue = Show,
+		Compare = Show, ShowIfValue = Show, HasAnItem = Show, IfExists = Show, PropertyHasValue = Show, VisibleWhenEquals = Show,
+		HasValueOrNotEmpty = Show, ComparisonResult = Show, MessageBox = Show, MatchValue = Show, Include = Show, ShowOnEqual = Show,
+		ValueIsEqualTo = Show, AppearsIfEqual = Show, Bool = Show, IsFalsey = Show, TargetValue = Show, OnTrue = Show,
+		valueEquals = Show, GotValidData = Show, ContainerIsNull = Show, Exists = Show, ValueIs = Show, MakeVisible = Show,
+		HideIfDifferent = Show, Local = Show, DisplayWhenMatch = Show, Empty = Show, Label = Show, List = Show,
+		IsMatch = Show, ALL_EXCEPT_AFTER_DELETE = Show, Min = Show, NotNullValue = Show, Full = Show, Container = Show,
+		None = Show, DataEqualsValue = Show, HaveAValue = Show, IsNotNull = Show, DataIsNotBlank = Show, IsNotBlank = Show,
+		Hidden = Hide, IsNot = Hide, HideWhenEqual = Hide, HideWhenPropertyNameEqualsValue = Hide, DoesntExist = Hide, IsNotValue = Hide,
+		IsNotIn = Hide, ValueIsNot = Hide, HideIfSame = Hide, VisibilityIfValueDoesNotEqual = Hide, HideOnNoValueOrValue = Hide, ShowIfNotValue = Hide,
+		HideField = Hide, HideWhenValueIs = Hide, NotDisplayWhenPropertyNameEqualsValue = Hide, NotEqual = Hide, DependentHide = Hide, HideFormWhenEmpty = Hide,
+		DataNotEqualsValue = Hide, ShowWhenNotEqual = Hide, NotVisible = Hide, NotEqualTo = Hide, HideIfPropertyEquals = Hide, NotEqualTypeEqual = Hide,
+		NotEquals = Hide, IsNotEqualTo = Hide, Collapsed = Hide, HideThisElement = Hide, NotExists = Hide, ValueIsNotEqual = Hide,
+		RemoveWhenMatch = Hide, Remove = Hide, DoesNotEqual = Hide, RemoveFromDom = Hide, NotMatch = Hide, Never = Hide,
+		Exclude = Hide, HideOnEqual = Hide, HideOnValue = Hide, ChangeVisibilityHide = Hide, HideByValue = Hide, HIDE = Hide,
+		VisibilityOff = Hide, HideAndClear = Hide,
+		ReadOnlyUnlessPropertyHasValue = Enable, EnableOn = Enable, Enabled = Enable, EnableDisable = Enable, EnabledWhenOther = Enable, EnableProperty = Enable,
+		DependentEnable = Enable,
+		ValueChanged = RefreshSubview, Greedy = RefreshSubview, RefreshWhenPropertyNameChanges = RefreshSubview, Change = RefreshSubview, RegularValueChange = RefreshSubview, Refresh = RefreshSubview,
+		OtherPropertyValueChangesTo = RefreshSubview, RefreshConnectedView = RefreshSubview, Changed = RefreshSubview, ChangedFrom = RefreshSubview, Reload = RefreshSubview, RefreshSubView = RefreshSubview,
+		Realization = RefreshSubview, ForceChange = RefreshSubview, AlwaysRefresh = RefreshSubview, DataChangeEnded = RefreshSubview, AppendLine = RefreshSubview, RUN_REACTION = RefreshSubview,
+		IsChanged = RefreshSubview, Any = RefreshSubview, AnyChange = RefreshSubview, refresh = RefreshSubview, Update = RefreshSubview, GetNewData = RefreshSubview,
+		PropertyCountChanged = RefreshSubview, UpdateUI = RefreshSubview, RefreshAndWaitAny = RefreshSubview, PreferChanges = RefreshSubview, ReRender = RefreshSubview, CHANGE = RefreshSubview,
+		EmbiggenOnly = RefreshSubview, EnterViewState = RefreshSubview, Additive = RefreshSubview, RenderOnChange = RefreshSubview, Merge = RefreshSubview, DependentRefresh = RefreshSubview,
+		InstanceOfViewChanges = RefreshSubview, Always = RefreshSubview, Reactive = RefreshSubview, ReloadLocal = RefreshSubview, RenderOnlyIfTheseValues = RefreshSubview, AlwaysRunOnChange = RefreshSubview,
+		BindCompleted = RefreshSubview, Parent_PropertyChanged = RefreshSubview, OnDataFieldChanged = RefreshSubview, HoldChanges = RefreshSubview,
+		PropertyWasSetToValueBySetter = RefreshField, ChangePropertyValue = RefreshField, Reset = RefreshField, Set = RefreshField, Clear = RefreshField, ClearWhenEqual = RefreshField,
+		RefreshProperty = RefreshField, SettingTheField = RefreshField, SetValue = RefreshField, SetTo = RefreshField, UnsetTo = RefreshField, ClearPropertyValue = RefreshField,
+		FilterByProperty = RefreshField, Nullify = RefreshField, Populate = RefreshField, ClearValue = RefreshField, FilterPicklist = RefreshField,
+		ReadOnly = Disable, DisableOn = Disable, DisableOnValue = Disable, Disabled = Disable, Block = Disable, DisableFormWhenValue = Disable,
+		DisableIfNull = Disable, DisableIfEqual = Disable, ReadOnlyIfEqual = Disable, MakeReadOnly = Disable, NotAvailableIfSame = Disable, DisableFieldset = Disable,
+		ReadonlyButTitled = DisableAndChangeTitle, DisableWithTitle = DisableAndChangeTitle,
+		ChangeTemplate = ChangeTitle, ChangeTitleContents = ChangeTitle,
 	}
 
 
@@ -360,7 +466,16 @@ namespace Galsanex.Common.Admin.Views
 		Date,
 		DateTime,
 		Time,
-		Guid
+		Guid,
+		// Other names callers give these members.
+		Bool = Boolean, BOOL = Boolean, BooleanAsNumber = Boolean, Bit = Boolean, Boolean_String = Boolean, TBoolean = Boolean,
+		BooleanCombo = Boolean, BoolStringTrueIsChecked = Boolean, Trool = Boolean, XBoolType = Boolean, Checkbox = Boolean,
+		Int = Integer, IntegerType = Integer, INT = Integer, Int32 = Integer, PrimitiveInteger = Integer, Id = Integer,
+		Unknown = String, Text = String, StringType = String, SHORT_TEXT = String, Auto = String, List = String,
+		STRING = String, Type_Char = String, PreJsonString = String, Nil = String, Enum = String,
+		GUID = Guid, AnyGuid = Guid,
+		DECIMAL = Float, Decimal = Float, Number = Float, Numeric = Float,
+		DATETIME = DateTime,
 	}
 
 
@@ -375,6 +490,9 @@ namespace Galsanex.Common.Admin.Views
 		Container,			Horizontal,			Tabs,		TabItem,
 		Fieldset,			Calendar,			Accordion,	Menu,		BoxForm,
 		Chat,
+		// Other names callers give these members.
+		FullFloatingLeft = Container, Vertical = Container,
+		ColumnContainer = Horizontal,
 	}
 
 	/// <summary>

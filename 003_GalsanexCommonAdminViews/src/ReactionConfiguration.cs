@@ -58,7 +58,11 @@ namespace Galsanex.Common.Admin.Views
             this.TriggerOn = Type;
         }
 
-        public enum ReactionTriggerEnum { OnChange, OnBlur }
+        public enum ReactionTriggerEnum { OnChange, OnBlur,
+            // Other names callers give these members.
+            AnyChange = OnChange, DataChange = OnChange, PropertyChange = OnChange,
+            Blur = OnBlur, BlurOrSpinnerEvent = OnBlur,
+        }
         public ReactionTriggerEnum TriggerOn { get; set; }
 
     }
