@@ -62,6 +62,8 @@ namespace Galsanex.Tests.Admin
         {
             string json = Request("view=" + HttpUtility.UrlEncode("{\"View\":\"" + typeof(StudentGradeView).AssemblyQualifiedName + "\"}"));
 
+            // attributes reach the client under the names the views write (NiceName, not NiceNameAttribute)
+            Assert.Contains("\"NiceName\":{", json.Replace(" ", ""));
             Assert.Contains("\"Student Name\"", json);
             Assert.Contains("\"As enrolled\"", json);
             Assert.Contains("\"GRIDFORM\"", json);
