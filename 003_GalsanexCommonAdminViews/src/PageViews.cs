@@ -46,7 +46,14 @@ namespace Galsanex.Common.Admin.Views
 	#endregion
 
 	#region Misc
-	public enum MethodType { MethodInvoke, Lambda, WebService }
+	public enum MethodType { MethodInvoke, Lambda, WebService,
+		// Other names callers give these members.
+		GetMethodFlat = MethodInvoke,
+	}
+	/// <summary>Commands of states, layouts and actions; callers use their names (ToString()).</summary>
+	public enum StateEnum { VIEW, VIEWFORM, GRID, GRIDFORM, WRAPPER, ADVANCED }
+	public enum LayoutEnum { GRIDFORM, WRAPPERFORM, ADVANCEDFORM }
+	public enum ActionEnum { CLOSE, FORPARENT }
 
 	/// <summary>
 	/// The field kinds a form can render; Auto lets the field kind be chosen automatically.
@@ -66,8 +73,10 @@ namespace Galsanex.Common.Admin.Views
 		NumberField,	MoneyField,		TimeField,
 
 		Logout,			Login,			UIType,
-		ReportViewer,   Menu, SimpleButton, Timeline, Captcha
-
+		ReportViewer,   Menu, SimpleButton, Timeline, Captcha,
+		// Other names callers give these members.
+		back = Button,
+		String = TextBox, Delimited = TextBox,
 	}
 
 	/// <summary>
@@ -80,7 +89,11 @@ namespace Galsanex.Common.Admin.Views
 		, Inline				//Remove innards of current container and replace with new screen
 		, Signal				//Prepare to do soemthing later, possibly timed event and/or notification
 		, ModalWindow
-		, InlineSlide
+		, InlineSlide,
+		// Other names callers give these members.
+		Modal = ModalWindow, Dialog = ModalWindow, InPlaceDialog = ModalWindow,
+		MyTab = Window,
+		StatusBarLink = Signal,
 	}
 	public enum LaunchStyleEnum
 	{
@@ -110,6 +123,8 @@ namespace Galsanex.Common.Admin.Views
 		OneOrTwo,
 		[Description("No items can be selected. The properties for this item cannot be edited.")]
 		AbsolutelyNothing,
+		// Other names callers give these members.
+		All = Multi,
 	}
 	#endregion
 
@@ -187,12 +202,30 @@ namespace Galsanex.Common.Admin.Views
 
 		[XmlEnum("LaunchSystemFilter"),		Description("A singular system filter button")]
 		LaunchSystemFilter,
-
+		// Other names callers give these members.
+		TextSearch = Search, Find = Search, SearchPhrase = Search, DefaultFinds = Search, GridSearch = Search, SearchInput = Search,
+		ElementSearch = Search, GridSearchButton = Search, TEXT_SEARCH_BOX = Search, SearchBox = Search,
+		New = Button, Help = Button, Refresh = Button, EditAndNavigate = Button, AddButton = Button, Pdf = Button,
+		Clear = Button, DynamicAction = Button, Close = Button, ViewButton = Button, Action = Button, AddNewButton = Button,
+		Tool = Button, Reloader = Button, NewForParent = Button,
+		Filter = Filters, ViewFilters = Filters, PicklistFilter = Filters,
+		CompositePicklist = Picklist, Field = Picklist, DropDown = Picklist, DataField = Picklist, VisibilityPicklist = Picklist, Column = Picklist,
+		Seperator = Separator, Hr = Separator, Sep = Separator, Splitter = Separator,
+		ContextMenu = GroupedActions, QuickLinks = GroupedActions, Menu = GroupedActions, Toolbar = GroupedActions, BreakDown = GroupedActions, GroupedActionButton = GroupedActions,
+		SortLabel = Sort, ResetSort = Sort,
+		TextLabel = Label, Namespace = Label, User = Label, Text = Label,
+		PageContainer = Launcher, Sidebar = Launcher, ColumnPicker = Launcher, Tab = Launcher,
+		HorizontalSpacer = Spacer,
+		PageSize = Paging,
+		Empty = None,
 	}
 	#endregion
 
 	#region Validation
-	public enum ValidationPositionEnum { Top, Bottom, AboveCaller }
+	public enum ValidationPositionEnum { Top, Bottom, AboveCaller,
+		// Other names callers give these members.
+		Below = Bottom,
+	}
 	#endregion
 
 	#region Grid
@@ -204,7 +237,11 @@ namespace Galsanex.Common.Admin.Views
 		Checkbox,
 	}
 	public enum HideShowOption { None, Show, Hide }
-	public enum SecurityBehaviorType { Hide, Disable }
+	public enum SecurityBehaviorType { Hide, Disable,
+		// Other names callers give these members.
+		Visible = Disable, HardLock = Disable,
+		DenyIfUnauthorized = Hide, Normal = Hide, RequiresAtLeastOneSecurityCheckMustPass = Hide,
+	}
 
 	public enum ReturnActionConditionEnum { Equal, NotEqual }
 	public enum LocalBehavior
@@ -226,6 +263,12 @@ namespace Galsanex.Common.Admin.Views
 		Advanced,
 		[Description("Html For Reports feature, the landscape is ready for working with HMTL Tables.")]
 		Html_For_Reports,
+		// Other names callers give these modes.
+		TextOnly = SuperSimple, None = SuperSimple,
+		Basic = Simple, Inline = Simple, Message = Simple, JustEditor = Simple, Insert = Simple,
+		SimpleButStyling = Intermediate, Toolbar = Intermediate,
+		Full = Advanced, FullCms = Advanced, FullPowerUser = Advanced, All = Advanced, AllDefaults = Advanced, AdvancedWithImageUpload = Advanced,
+		Complex = Advanced, Creator = Advanced, EditMode = Advanced, HtmlSource = Advanced, HtmlHtmlHideHtmlPreview = Advanced,
 	}
 
 	public enum ConfirmationType
@@ -233,10 +276,40 @@ namespace Galsanex.Common.Admin.Views
 		OkCancel,
 		YesNo,
 		Ok,
-		Confirm
+		Confirm,
+		// Other names callers give these members.
+		Question = YesNo, Yes = YesNo,
+		Danger = Confirm, Confirmation = Confirm,
+		Generic = OkCancel,
+		Popup = Ok,
 	}
-	public enum LayoutType { Form, List, Fit, Accordion }
-	public enum FieldSetLayout { Form, Fit, Column }
+	public enum LayoutType { Form, List, Fit, Accordion,
+		// Other names callers give these members.
+		Tree = List,
+	}
+	public enum FieldSetLayout { Form, Fit, Column,
+		// Other names callers give these members.
+		Anchor = Form, Vertical = Form, Anchor95 = Form, Anchored = Form, Simple = Form, AnchoredWithLabels = Form,
+		FormLayout = Form, Stacked = Form, Block = Form, Plain = Form, Small1st1stAnchor = Form, FieldSet = Form,
+		Normal = Form, Fieldset = Form, Standard = Form, anchor = Form, Portrait = Form, vbox = Form,
+		Bound = Form, Qtip = Form, FlexStretchyWithControls = Form, Vertically = Form, Basic = Form, VBox = Form,
+		OneColumnStacked = Form, Anchorcontainer = Form, Fields = Form, Stack = Form, Anchor95Height400 = Form, SingleColumn = Form,
+		AnchorLayout = Form, FormWithVerticalSwinging = Form, Label = Form, VerticalIndent = Form, OnTop = Form, QuickAdd = Form,
+		CenterAlign = Form, NoBorder = Form, Anchor100 = Form, SchemaLayout1 = Form, AboveFirst = Form, FormWithLabel = Form,
+		StackedFields = Form, VerticalTight = Form, PropertyFields = Form, TopToBottom = Form, Fieldset95 = Form,
+		Horizontal = Column, HorizontalWrap = Column, HorizontalMultiColumn = Column, Inline = Column, FlowPanel = Column, Columns2 = Column,
+		ThreeColumn = Column, Row = Column, HorizontalRow100 = Column, SideLabels = Column, Column2 = Column, ColumnsAndRows = Column,
+		ColumnLayout = Column, Columns12 = Column, ACROSS = Column, FormPerRow = Column, HorizontalContainer = Column, HORIZONTAL = Column,
+		FlowHorizontal = Column, HorizontalBox = Column, StretchHorizontal = Column, TwoColumns = Column, InlineTitle = Column, TwoColumn = Column,
+		Table = Column, Form2Col = Column, FloatWrap = Column, Hbox = Column, FormRow = Column, HorizontalSplit = Column,
+		FlowForm = Column, AutoFlow = Column, HorizontalWrapped = Column, MultiColumn = Column, GridColumns2 = Column, MultipleRow = Column,
+		HorizontalAccordionOrdered = Column, VerticalHorizontal = Column, VerticalInline = Column, OneHori = Column, Grid2x2 = Column, FileBrowse = Column,
+		ColumnFlow = Column, Grid = Column, GridRow = Column, Grid2 = Column, AnchoredAcross = Column, HzCollapsibleForm = Column,
+		HorizontalBottom = Column, Table2Across = Column, Columns = Column, HorizontalSplitAndSelfContained = Column, HorizontalWithRightLabel = Column,
+		Fill = Fit, AutoFit = Fit, FitHorizontalContentOnly = Fit, FixedSize = Fit, FillVertical = Fit, FitVertical = Fit,
+		FitToSearchAndCreate = Fit, WithoutChrome = Fit, Panel = Fit, Full = Fit, Fixed = Fit, OneField = Fit,
+		OneCell = Fit, FitTwoLabelAndInput = Fit, HorizontalFill = Fit, ExactFill = Fit,
+	}
 
 	public enum LabelAlign
 	{
@@ -254,6 +327,68 @@ namespace Galsanex.Common.Admin.Views
 		JIT,
 		/// <remarks/>
 		Finder,
+		// Other names callers give the Static mode.
+		Dropdown = Static, DropDown = Static, Select = Static, Single = Static, Combo = Static, Local = Static,
+		Required = Static, RecordToPicklist = Static, Editable = Static, Simple = Static, List = Static, Edit = Static,
+		ReadOnly = Static, SelectList = Static, UserPickable = Static, ForeignKey = Static, SelectIdOnly = Static, ListAndEdit = Static,
+		Readonly = Static, Normal = Static, SelectOnly = Static, Strict = Static, ByID = Static, Optional = Static,
+		Selectable = Static, Read = Static, Picklist = Static, PrimaryKey = Static, Override = Static, ForEdit = Static,
+		SingleSelect = Static, Fixed = Static, ConfigOverride = Static, DisplayOnly = Static, Picker = Static, Default = Static,
+		Selector = Static, ListOnly = Static, OfflineSearchFromEmpty = Static, PickOnly = Static, ComboBox = Static, ChangeGridView = Static,
+		NoSearchNotFreeForm = Static, DropDownList = Static, OnlyExisting = Static, SingleSelectEditable = Static, Free = Static, ChangeOnly = Static,
+		Inline = Static, LimitItems = Static, Alter = Static, OpenText = Static, QuickAdd = Static, New = Static,
+		OneClick = Static, ID = Static, E = Static, ReadWrite = Static, DropWithHidden = Static, AddLink = Static,
+		DISPLAY = Static, ForeignKeyIntKey = Static, GetText = Static, SelectOne = Static, ForeignKeyReadOnlyIfNotNew = Static, Linq = Static,
+		Display = Static, ForeignKeyCheck = Static, Admin = Static, Create = Static, ManyToOne = Static, Key = Static,
+		MultiSelect = Static, Fill = Static, OnlyPicklist = Static, Type = Static, OpenTextSelect = Static, View = Static,
+		ViewOnly = Static, AsDropdownButton = Static, UsingPicklistView = Static, Custom = Static, OneWay = Static, SendKey = Static,
+		CanCreateNew = Static, Values = Static, AutoPopulateListOfPicklistOptionsInAutoRenderedField = Static, PopulateOnly = Static, Set = Static, SelectFromPicklist = Static,
+		PicklistOrNew = Static, Combobox = Static, Fastchange = Static, Flat = Static, OneToManyChild = Static, DisplayFromTextBox = Static,
+		ReferenceField = Static, PickListDivWithInputHidden = Static, Name = Static, TextBoxOnEmpty = Static, Unfiltered = Static, Selection = Static,
+		AddOrToggleExisting = Static, Both = Static, OptionsBox = Static, Choose = Static, Partial = Static, Restricted = Static,
+		NiceName = Static, DropDownOnly = Static, HardSelect = Static, SingleSelection = Static, PicklistPlus = Static, NotSortable = Static,
+		Enumeration = Static, HasNoNew = Static, Verbose = Static, MayCreate = Static, Modify = Static, Limit = Static,
+		PrimaryKeyShowKeyValue = Static, Anchored = Static, DescriptionValue = Static, GetDescription = Static, EditList = Static, TitleAndIcon = Static,
+		ChangeNotAppend = Static, PickFromAllDontAdd = Static, Multiple = Static, ModifyOnly = Static, Light = Static, Able = Static,
+		ForeignKeyPicklist = Static, AnchorField = Static, FullStyle = Static, Append = Static, RequiredPKAndNumberOrRequiredPKAndArray = Static, CurrentIfSelectedOrCurrentAs = Static,
+		ForceSelection = Static, PrimaryKeyToText = Static, Full = Static, String = Static, Quick = Static, Content = Static,
+		Fast = Static, SelectOrCreate = Static, DDLOnly = Static, Add = Static, PageEdit = Static, NoSearch = Static,
+		EditableComboBox = Static, Hybrid = Static, Selectonly = Static, Displayed = Static, ForeignKeySingleSelectALL = Static, FrontAndBack = Static,
+		RequireExistingSelection = Static, In = Static, EditInPlaceDropDown = Static, Id = Static, ForeignKeyMode = Static, SistirPicklist = Static,
+		VisibleRequired = Static, StraightList = Static, EditPicklist = Static, PickListItem = Static, AnEditorIsRequirement = Static, UsePicklistExtension = Static,
+		SELECT = Static, Client = Static, ByKey = Static, AsDropDownList = Static, AsReadOnly = Static, KeyAndDisplay = Static,
+		RADIO = Static, BoundValueReadOnly = Static, DROPDOWN = Static, OnlyValue = Static, GalsanexPick = Static, HasANew = Static,
+		CannotAddNew = Static, MemberOfClassShowForeignKeyValue = Static, AlwaysAdd = Static, NoOp = Static, LOCAL = Static, Enforced = Static,
+		OptionGroups = Static, Replace = Static, ViewImmediately = Static, ByField = Static, SelectOnlyOnePickerAndThenClose = Static, NewOnly = Static,
+		Individual = Static, Field = Static, ValueAndNameJson = Static, Options = Static, SelectGuidOnly = Static, IdLookBothField = Static,
+		CannotCreateNew = Static, Update = Static, Insert = Static, Immutable = Static, WithNull = Static, Value = Static,
+		Input = Static, AllowNewValues = Static, DetailStyle = Static, Grid = Static, NoFinder = Static, Sortable = Static,
+		NonSortableNonSearchableNonMultipleGrid = Static, MapToCorrespondingReferenceProperty = Static, ValueIsTextNotID = Static, Named = Static, PickList = Static, Many_To_One = Static,
+		Object = Static, CreateOnRead = Static, DROPDOWNLIST = Static, SingleOption = Static, EditingOnly = Static, ComboDropdown = Static,
+		// Other names callers give the Dynamic mode.
+		DynamicPostback = Dynamic, GridAwareAutoFilter = Dynamic, Master = Dynamic, AjaxWithDynamicProperty = Dynamic, DynamicList = Dynamic, Dependent = Dynamic,
+		Tree = Dynamic, PropertyFilter = Dynamic, DataDependent = Dynamic, FilterResults = Dynamic, Hierarchy = Dynamic, Linked = Dynamic,
+		OnlyShowRelatedItemsMode = Dynamic, LinkedDynamic = Dynamic, PostBack = Dynamic, DynamicProperty = Dynamic, DynamicFilter = Dynamic, Mastered = Dynamic,
+		FilterOnly = Dynamic, Negotiated = Dynamic, HiddenFilterable = Dynamic, Cascade = Dynamic, OnlyShowForeignKeyAfterRetrievingForDisplay = Dynamic, Relational = Dynamic,
+		DataSource = Dynamic, WaterfallableAttachToSibling = Dynamic, FilterableSelect = Dynamic, DataAware = Dynamic, DynamicByAnotherProperty = Dynamic, DynamicLoadTypeDown = Dynamic,
+		// Other names callers give the JIT mode.
+		Remote = JIT, Search = JIT, AutoComplete = JIT, Autocomplete = JIT, SearchAndShow = JIT, Lookup = JIT,
+		Auto = JIT, AlwaysQuery = JIT, TransparentQuery = JIT, AutoCompleteOnly = JIT, TypeAheadAndPick = JIT, QueryList = JIT,
+		Typeahead = JIT, LookUp = JIT, AutocompleteAndDropDown = JIT, TypeAhead = JIT, SearchableWithIdAccessor = JIT, LookupTable = JIT,
+		LookupOnly = JIT, AJAX = JIT, SearchOnFull = JIT, Server = JIT, PicklistAuto = JIT, Automatic = JIT,
+		Query = JIT, FinderJIT = JIT, AutocompleteStrict = JIT, _server = JIT, JustInTime = JIT, AutoSuggestSingle = JIT,
+		REMOTE = JIT, JITService = JIT, LookupText = JIT, TypeAndPick = JIT, LookupField = JIT, AutoSelectAndSearch = JIT,
+		AutocompleteOnly = JIT, DataFetch = JIT, CanSearchNotFreeForm = JIT, OnDemand = JIT, TypeAheadAndCreateNew = JIT, JITDisplay = JIT,
+		OfflimitsSearchPageAndFocusJITOutputOnPrimaryKeyUsingTraitsPickList = JIT, Callback = JIT, AttachToEndOfQuery = JIT, ServerSide = JIT, StartWith = JIT, SearchAndView = JIT,
+		Progressive = JIT, AutoCompleteJQ = JIT, AutoOneMode = JIT, SearchWithinPicklist = JIT, ShowButtonOrDropdownOrTypeAdvanceSearch = JIT, SearchOnCreate = JIT,
+		JITSingle = JIT, Match = JIT, AutocompleteSelect = JIT, HasSearch = JIT, Smart = JIT, EditWithSearch = JIT,
+		TypeDownOnlyAllowSelected = JIT, TermSpecified = JIT, SupplyJITCached = JIT, AutoMapFromText = JIT,
+		// Other names callers give the Finder mode.
+		Find = Finder, FinderOnly = Finder, Popup = Finder, FinderEdit = Finder, Dialog = Finder, AutocompleteWithFinder = Finder,
+		Locate = Finder, NewWindow = Finder, SearchViewOnly = Finder, FinderValueOnly = Finder, TextPickAndFind = Finder, PopupWindow = Finder,
+		PopUpNew = Finder, AjaxModal = Finder, ListEditModal = Finder, ModalPopupAdd = Finder, UseViewFinder = Finder, AllowSearchPageAndPickListSearch = Finder,
+		SelectObjectWithPopup = Finder, AsFinder = Finder, ADDRESSBOOK = Finder, SearchAndCRUD = Finder, ModalPicklist = Finder, ManageLink = Finder,
+		FinderAllowSave = Finder, PickThenManage = Finder, ADVANCED = Finder, SearchableListWithModalEditor = Finder, SelectableMustFindSpecified = Finder,
 	}
 
 	/// <summary>
@@ -274,7 +409,50 @@ namespace Galsanex.Common.Admin.Views
 		RefreshSubview,
 		ChangeTitle,
 		DisableAndChangeTitle,
-		RefreshField
+		RefreshField,
+		// Other names callers give these members.
+		Visible = Show, Equal = Show, Visibility = Show, DependentShow = Show, Is = Show, ValueIsEqual = Show,
+		DisplayWhenPropertyNameEqualsValue = Show, HideIfNotEqual = Show, MakeVisibleIfHaveValueElseMakeInvisible = Show, VisibilityToggle = Show, Value_Chosen_To = Show, LookupMatchValue = Show,
+		VisibilityIfValueEquals = Show, HasValue = Show, EqualTo = Show, ShowIf = Show, ShowWhenValueIs = Show, ShowWhenNotNull = Show,
+		ShowWhenEqual = Show, Value = Show, Ignore = Show, DisplayByValue = Show, RequiresMatchingProperty = Show, HideIfNot = Show,
+		ShowWhen = Show, ShowItem = Show, IsTruthy = Show, AnswerEqualTo = Show, ShowIfEqual = Show, Blank = Show,
+		PropertyValue = Show, ShowWhenNull = Show, ShowHide = Show, IsEqualTo = Show, ShowOnlyWhenValue = Show, Matches = Show,
+		ShowOrHide = Show, SelfAwareInParent = Show, SHOW_HIDE = Show, FieldValueEquals = Show, PropertyEquals = Show, IfTrue = Show,
+		IfHasValue = Show, ShowFormItem = Show, Dependant = Show, VisibilityIfValueExists = Show, DoNotChange = Show, ItemDisplay = Show,
+		ChangeVisibilityShow = Show, VisibilityTo = Show, EqualToValue = Show, OnSelected = Show, Shown = Show, ShowIfTrue = Show,
+		MeetsCondition = Show, showhide = Show, IfNoValue = Show, CssClassVisibility = Show, ShowOrHideOnChange = Show, ShowOnValue = Show,
+		Compare = Show, ShowIfValue = Show, HasAnItem = Show, IfExists = Show, PropertyHasValue = Show, VisibleWhenEquals = Show,
+		HasValueOrNotEmpty = Show, ComparisonResult = Show, MessageBox = Show, MatchValue = Show, Include = Show, ShowOnEqual = Show,
+		ValueIsEqualTo = Show, AppearsIfEqual = Show, Bool = Show, IsFalsey = Show, TargetValue = Show, OnTrue = Show,
+		valueEquals = Show, GotValidData = Show, ContainerIsNull = Show, Exists = Show, ValueIs = Show, MakeVisible = Show,
+		HideIfDifferent = Show, Local = Show, DisplayWhenMatch = Show, Empty = Show, Label = Show, List = Show,
+		IsMatch = Show, ALL_EXCEPT_AFTER_DELETE = Show, Min = Show, NotNullValue = Show, Full = Show, Container = Show,
+		None = Show, DataEqualsValue = Show, HaveAValue = Show, IsNotNull = Show, DataIsNotBlank = Show, IsNotBlank = Show,
+		Hidden = Hide, IsNot = Hide, HideWhenEqual = Hide, HideWhenPropertyNameEqualsValue = Hide, DoesntExist = Hide, IsNotValue = Hide,
+		IsNotIn = Hide, ValueIsNot = Hide, HideIfSame = Hide, VisibilityIfValueDoesNotEqual = Hide, HideOnNoValueOrValue = Hide, ShowIfNotValue = Hide,
+		HideField = Hide, HideWhenValueIs = Hide, NotDisplayWhenPropertyNameEqualsValue = Hide, NotEqual = Hide, DependentHide = Hide, HideFormWhenEmpty = Hide,
+		DataNotEqualsValue = Hide, ShowWhenNotEqual = Hide, NotVisible = Hide, NotEqualTo = Hide, HideIfPropertyEquals = Hide, NotEqualTypeEqual = Hide,
+		NotEquals = Hide, IsNotEqualTo = Hide, Collapsed = Hide, HideThisElement = Hide, NotExists = Hide, ValueIsNotEqual = Hide,
+		RemoveWhenMatch = Hide, Remove = Hide, DoesNotEqual = Hide, RemoveFromDom = Hide, NotMatch = Hide, Never = Hide,
+		Exclude = Hide, HideOnEqual = Hide, HideOnValue = Hide, ChangeVisibilityHide = Hide, HideByValue = Hide, HIDE = Hide,
+		VisibilityOff = Hide, HideAndClear = Hide,
+		ReadOnlyUnlessPropertyHasValue = Enable, EnableOn = Enable, Enabled = Enable, EnableDisable = Enable, EnabledWhenOther = Enable, EnableProperty = Enable,
+		DependentEnable = Enable,
+		ValueChanged = RefreshSubview, Greedy = RefreshSubview, RefreshWhenPropertyNameChanges = RefreshSubview, Change = RefreshSubview, RegularValueChange = RefreshSubview, Refresh = RefreshSubview,
+		OtherPropertyValueChangesTo = RefreshSubview, RefreshConnectedView = RefreshSubview, Changed = RefreshSubview, ChangedFrom = RefreshSubview, Reload = RefreshSubview, RefreshSubView = RefreshSubview,
+		Realization = RefreshSubview, ForceChange = RefreshSubview, AlwaysRefresh = RefreshSubview, DataChangeEnded = RefreshSubview, AppendLine = RefreshSubview, RUN_REACTION = RefreshSubview,
+		IsChanged = RefreshSubview, Any = RefreshSubview, AnyChange = RefreshSubview, refresh = RefreshSubview, Update = RefreshSubview, GetNewData = RefreshSubview,
+		PropertyCountChanged = RefreshSubview, UpdateUI = RefreshSubview, RefreshAndWaitAny = RefreshSubview, PreferChanges = RefreshSubview, ReRender = RefreshSubview, CHANGE = RefreshSubview,
+		EmbiggenOnly = RefreshSubview, EnterViewState = RefreshSubview, Additive = RefreshSubview, RenderOnChange = RefreshSubview, Merge = RefreshSubview, DependentRefresh = RefreshSubview,
+		InstanceOfViewChanges = RefreshSubview, Always = RefreshSubview, Reactive = RefreshSubview, ReloadLocal = RefreshSubview, RenderOnlyIfTheseValues = RefreshSubview, AlwaysRunOnChange = RefreshSubview,
+		BindCompleted = RefreshSubview, Parent_PropertyChanged = RefreshSubview, OnDataFieldChanged = RefreshSubview, HoldChanges = RefreshSubview,
+		PropertyWasSetToValueBySetter = RefreshField, ChangePropertyValue = RefreshField, Reset = RefreshField, Set = RefreshField, Clear = RefreshField, ClearWhenEqual = RefreshField,
+		RefreshProperty = RefreshField, SettingTheField = RefreshField, SetValue = RefreshField, SetTo = RefreshField, UnsetTo = RefreshField, ClearPropertyValue = RefreshField,
+		FilterByProperty = RefreshField, Nullify = RefreshField, Populate = RefreshField, ClearValue = RefreshField, FilterPicklist = RefreshField,
+		ReadOnly = Disable, DisableOn = Disable, DisableOnValue = Disable, Disabled = Disable, Block = Disable, DisableFormWhenValue = Disable,
+		DisableIfNull = Disable, DisableIfEqual = Disable, ReadOnlyIfEqual = Disable, MakeReadOnly = Disable, NotAvailableIfSame = Disable, DisableFieldset = Disable,
+		ReadonlyButTitled = DisableAndChangeTitle, DisableWithTitle = DisableAndChangeTitle,
+		ChangeTemplate = ChangeTitle, ChangeTitleContents = ChangeTitle,
 	}
 
 
@@ -288,7 +466,16 @@ namespace Galsanex.Common.Admin.Views
 		Date,
 		DateTime,
 		Time,
-		Guid
+		Guid,
+		// Other names callers give these members.
+		Bool = Boolean, BOOL = Boolean, BooleanAsNumber = Boolean, Bit = Boolean, Boolean_String = Boolean, TBoolean = Boolean,
+		BooleanCombo = Boolean, BoolStringTrueIsChecked = Boolean, Trool = Boolean, XBoolType = Boolean, Checkbox = Boolean,
+		Int = Integer, IntegerType = Integer, INT = Integer, Int32 = Integer, PrimitiveInteger = Integer, Id = Integer,
+		Unknown = String, Text = String, StringType = String, SHORT_TEXT = String, Auto = String, List = String,
+		STRING = String, Type_Char = String, PreJsonString = String, Nil = String, Enum = String,
+		GUID = Guid, AnyGuid = Guid,
+		DECIMAL = Float, Decimal = Float, Number = Float, Numeric = Float,
+		DATETIME = DateTime,
 	}
 
 
@@ -303,6 +490,9 @@ namespace Galsanex.Common.Admin.Views
 		Container,			Horizontal,			Tabs,		TabItem,
 		Fieldset,			Calendar,			Accordion,	Menu,		BoxForm,
 		Chat,
+		// Other names callers give these members.
+		FullFloatingLeft = Container, Vertical = Container,
+		ColumnContainer = Horizontal,
 	}
 
 	/// <summary>
