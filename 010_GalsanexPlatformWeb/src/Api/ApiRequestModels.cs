@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Web.Api
 
 			if (!string.IsNullOrEmpty(obj.Search))
 			{
-				foreach (var prop in dbProps.Where(x => x.HasCustomAttribute(typeof(Searchable))))
+				foreach (var prop in dbProps.Where(x => x.HasCustomAttribute(typeof(SearchableAttribute))))
 				{
 					Modifier.AddSearch(prop.Name, obj.Search);
 				}
