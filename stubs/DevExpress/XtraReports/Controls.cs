@@ -1,0 +1,287 @@
+// A plain stand-in for the DevExpress renderer: the report controls of DevExpress.XtraReports.UI.
+// Controls keep what the code sets; nothing is laid out or drawn.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Printing;
+using DevExpress.Utils;
+using DevExpress.XtraPrinting;
+
+namespace DevExpress.XtraReports.UI
+{
+    public class StylePriority
+    {
+        public bool UseTextAlignment { get; set; } = true;
+        public bool UseFont { get; set; } = true;
+        public bool UsePadding { get; set; } = true;
+        public bool UseBorders { get; set; } = true;
+        public bool UseBackColor { get; set; } = true;
+        public bool UseForeColor { get; set; } = true;
+        public bool UseBorderColor { get; set; } = true;
+    }
+
+    public enum VerticalAnchorStyles { None, Bottom }
+    public enum HorizontalAnchorStyles { None, Right }
+    public enum ValueSuppressType { Leave, SuppressAndShrink }
+
+    public class XRControl : Component
+    {
+        public XRControl()
+        {
+            Controls = new XRControlCollection(this);
+        }
+
+        public string Name { get; set; }
+        public virtual string Text { get; set; }
+        public bool Visible { get; set; } = true;
+        public object Tag { get; set; }
+        public XRControl Parent { get; internal set; }
+
+        public PointFloat LocationFloat { get; set; }
+        public SizeF SizeF { get; set; }
+        public float WidthF { get { return SizeF.Width; } set { SizeF = new SizeF(value, SizeF.Height); } }
+        public float HeightF { get { return SizeF.Height; } set { SizeF = new SizeF(SizeF.Width, value); } }
+        public int Height { get { return (int)HeightF; } set { HeightF = value; } }
+        public float LeftF { get { return LocationFloat.X; } set { LocationFloat = new PointFloat(value, LocationFloat.Y); } }
+        public float TopF { get { return LocationFloat.Y; } set { LocationFloat = new PointFloat(LocationFloat.X, value); } }
+        public float BottomF { get { return TopF + HeightF; } }
+
+        public PaddingInfo Padding { get; set; }
+        public TextAlignment TextAlignment { get; set; }
+        public Font Font { get; set; }
+        public Color ForeColor { get; set; }
+        public Color BackColor { get; set; }
+        public Color BorderColor { get; set; }
+        public BorderSide Borders { get; set; }
+        public float BorderWidth { get; set; }
+        public string StyleName { get; set; }
+        public string EvenStyleName { get; set; }
+        public string OddStyleName { get; set; }
+        public StylePriority StylePriority { get; } = new StylePriority();
+        public bool CanGrow { get; set; } = true;
+        public bool CanShrink { get; set; }
+        public bool KeepTogether { get; set; }
+        public bool Multiline { get; set; }
+        public bool WordWrap { get; set; } = true;
+        public string TextFormatString { get; set; }
+        public string XlsxFormatString { get; set; }
+        public string NullValueText { get; set; }
+        public ValueSuppressType ProcessNullValues { get; set; }
+        public StringTrimming TextTrimming { get; set; }
+        public VerticalAnchorStyles AnchorVertical { get; set; }
+        public HorizontalAnchorStyles AnchorHorizontal { get; set; }
+        public PaddingInfo SnapLinePadding { get; set; }
+
+        public XRControlCollection Controls { get; }
+        public XRBindingCollection DataBindings { get; } = new XRBindingCollection();
+        public List<ExpressionBinding> ExpressionBindings { get; } = new List<ExpressionBinding>();
+        public List<FormattingRule> FormattingRules { get; } = new List<FormattingRule>();
+
+        public event PrintEventHandler BeforePrint;
+        public event PrintOnPageEventHandler PrintOnPage;
+
+        protected virtual void OnBeforePrint(PrintEventArgs e)
+        {
+            BeforePrint?.Invoke(this, e);
+        }
+
+        /// <summary>The report this control stands in, found through its parents.</summary>
+        public XtraReport RootReport
+        {
+            get
+            {
+                XRControl c = this;
+                while (c.Parent != null) c = c.Parent;
+                return c as XtraReport;
+            }
+        }
+
+        public XtraReportBase Report
+        {
+            get
+            {
+                XRControl c = Parent;
+                while (c != null && !(c is XtraReportBase)) c = c.Parent;
+                return c as XtraReportBase ?? this as XtraReportBase;
+            }
+        }
+
+        /// <summary>Writes this control's own text and that of the controls inside it, one line each, skipping hidden ones.</summary>
+        internal virtual void WriteText(List<string> lines)
+        {
+            if (!Visible) return;
+            if (!string.IsNullOrEmpty(Text))
+                lines.Add(Text);
+            foreach (XRControl c in Controls)
+                c.WriteText(lines);
+        }
+    }
+
+    public class XRControlCollection : List<XRControl>
+    {
+        private readonly XRControl owner;
+
+        public XRControlCollection(XRControl owner) { this.owner = owner; }
+
+        public new void Add(XRControl item) { item.Parent = owner; base.Add(item); }
+
+        public void AddRange(XRControl[] items) { foreach (var i in items) Add(i); }
+    }
+
+    public class XRLabel : XRControl
+    {
+        public XRSummary Summary { get; set; } = new XRSummary();
+    }
+
+    public class XRPanel : XRControl { }
+
+    public class XRLine : XRControl
+    {
+        public LineDirection LineDirection { get; set; }
+    }
+
+    public enum LineDirection { Horizontal, Vertical }
+
+    public class XRPageInfo : XRLabel
+    {
+        public PageInfo PageInfo { get; set; }
+        public string Format { get; set; }
+        public Band RunningBand { get; set; }
+    }
+
+    public class XRPictureBox : XRControl
+    {
+        public Image Image { get; set; }
+        public string ImageUrl { get; set; }
+        public ImageSizeMode Sizing { get; set; }
+        public ImageAlignment ImageAlignment { get; set; }
+    }
+
+    public class XRRichText : XRControl
+    {
+        public string SerializableRtfString { get; set; }
+        public string Html { get; set; }
+    }
+
+    public class XRTable : XRControl
+    {
+        public XRTable() { Rows = new XRTableRowCollection(this); }
+        public XRTableRowCollection Rows { get; }
+        internal override void WriteText(List<string> lines)
+        {
+            if (!Visible) return;
+            foreach (XRTableRow r in Rows) r.WriteText(lines);
+        }
+    }
+
+    public class XRTableRowCollection : List<XRTableRow>
+    {
+        private readonly XRControl owner;
+        public XRTableRowCollection(XRControl owner) { this.owner = owner; }
+        public new void Add(XRTableRow item) { item.Parent = owner; base.Add(item); }
+        public void AddRange(XRTableRow[] items) { foreach (var i in items) Add(i); }
+    }
+
+    public class XRTableRow : XRControl
+    {
+        public XRTableRow() { Cells = new XRTableCellCollection(this); }
+        public double Weight { get; set; }
+        public XRTableCellCollection Cells { get; }
+        internal override void WriteText(List<string> lines)
+        {
+            if (!Visible) return;
+            var texts = new List<string>();
+            foreach (XRTableCell c in Cells)
+                if (c.Visible) texts.Add(c.Text ?? "");
+            lines.Add(string.Join("\t", texts));
+        }
+    }
+
+    public class XRTableCellCollection : List<XRTableCell>
+    {
+        private readonly XRControl owner;
+        public XRTableCellCollection(XRControl owner) { this.owner = owner; }
+        public new void Add(XRTableCell item) { item.Parent = owner; base.Add(item); }
+        public void AddRange(XRTableCell[] items) { foreach (var i in items) Add(i); }
+    }
+
+    public class XRTableCell : XRLabel
+    {
+        public double Weight { get; set; }
+    }
+
+    public class XRSubreport : XRControl
+    {
+        public XtraReport ReportSource { get; set; }
+    }
+
+    public class XRCrossBandControl : XRControl
+    {
+        public Band StartBand { get; set; }
+        public Band EndBand { get; set; }
+        public PointFloat StartPointFloat { get; set; }
+        public PointFloat EndPointFloat { get; set; }
+    }
+
+    public class XRCrossBandBox : XRCrossBandControl { }
+
+    public class XRControlStyle : Component
+    {
+        public string Name { get; set; }
+        public Font Font { get; set; }
+        public PaddingInfo Padding { get; set; }
+        public TextAlignment TextAlignment { get; set; }
+        public Color ForeColor { get; set; }
+        public Color BackColor { get; set; }
+        public Color BorderColor { get; set; }
+        public BorderSide Borders { get; set; }
+    }
+
+    public class XRControlStyleSheet : List<XRControlStyle>
+    {
+        public void AddRange(XRControlStyle[] items) { base.AddRange(items); }
+        public XRControlStyle this[string name] { get { return Find(s => s.Name == name); } }
+    }
+
+    public class FormattingRule : Component
+    {
+        public string Name { get; set; }
+        public string Condition { get; set; }
+        public string DataMember { get; set; }
+        public object DataSource { get; set; }
+        public Formatting Formatting { get; } = new Formatting();
+    }
+
+    public class Formatting
+    {
+        public DefaultBoolean Visible { get; set; } = DefaultBoolean.Default;
+        public Font Font { get; set; }
+    }
+
+    public class FormattingRuleSheet : List<FormattingRule>
+    {
+        public void AddRange(FormattingRule[] items) { base.AddRange(items); }
+    }
+
+    public enum SummaryRunning { None, Group, Report }
+    public enum SummaryFunc { Sum, Avg, RecordNumber }
+
+    public class XRSummary
+    {
+        public SummaryRunning Running { get; set; }
+        public SummaryFunc Func { get; set; }
+        public string FormatString { get; set; }
+        public bool IgnoreNullValues { get; set; }
+    }
+
+    public class PrintOnPageEventArgs : EventArgs
+    {
+        public PrintOnPageEventArgs(int pageIndex, int pageCount) { PageIndex = pageIndex; PageCount = pageCount; }
+        public int PageIndex { get; }
+        public int PageCount { get; }
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void PrintOnPageEventHandler(object sender, PrintOnPageEventArgs e);
+}

@@ -1,0 +1,25 @@
+// A plain stand-in for the DevExpress renderer: report parameters, kept as the code sets them.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace DevExpress.XtraReports.Parameters
+{
+    public class Parameter : Component
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public Type Type { get; set; } = typeof(string);
+        public object Value { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool MultiValue { get; set; }
+    }
+
+    public class ParameterCollection : List<Parameter>
+    {
+        public void AddRange(Parameter[] items) { base.AddRange(items); }
+
+        /// <summary>The parameter of that name, or null.</summary>
+        public Parameter this[string name] { get { return Find(p => p.Name == name); } }
+    }
+}

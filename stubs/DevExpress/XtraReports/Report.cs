@@ -1,0 +1,134 @@
+// A plain stand-in for the DevExpress renderer: XtraReport and its detail reports. A report keeps
+// what the code sets; creating its document asks for its data, raises its own BeforePrint, and
+// writes the text of its visible bands' controls as plain lines, one page. There is no layout engine.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.Parameters;
+
+namespace DevExpress.XtraReports.UI
+{
+    public class XtraReportBase : Band
+    {
+        public XtraReportBase() { Bands = new BandCollection(this); }
+
+        public BandCollection Bands { get; }
+        public object DataSource { get; set; }
+        public string DataMember { get; set; }
+
+        /// <summary>The data row being printed; none while no document is being built.</summary>
+        public object GetCurrentRow() { return CurrentRow; }
+
+        public object GetCurrentColumnValue(string columnName)
+        {
+            var row = CurrentRow;
+            if (row == null) return null;
+            var prop = row.GetType().GetProperty(columnName);
+            return prop == null ? null : prop.GetValue(row);
+        }
+
+        internal object CurrentRow { get; set; }
+
+        internal override void WriteText(List<string> lines)
+        {
+            if (!Visible) return;
+            foreach (Band b in Bands) b.WriteText(lines);
+        }
+    }
+
+    public class DetailReportBand : XtraReportBase { }
+
+    /// <summary>One page of a created document: the lines of text written on it.</summary>
+    public class Page
+    {
+        public List<string> Lines { get; } = new List<string>();
+    }
+
+    public class PageList : List<Page> { }
+
+    public class XtraReport : XtraReportBase, ISupportInitialize
+    {
+        public ParameterCollection Parameters { get; } = new ParameterCollection();
+        public XRControlStyleSheet StyleSheet { get; } = new XRControlStyleSheet();
+        public string StyleSheetPath { get; set; }
+        public FormattingRuleSheet FormattingRuleSheet { get; } = new FormattingRuleSheet();
+        public CalculatedFieldCollection CalculatedFields { get; } = new CalculatedFieldCollection();
+        public List<IComponent> ComponentStorage { get; } = new List<IComponent>();
+        public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
+        public string Version { get; set; }
+        public bool Landscape { get; set; }
+        public PaperKind PaperKind { get; set; }
+        public int PageWidth { get; set; }
+        public int PageHeight { get; set; }
+        public string DisplayName { get; set; }
+        public string FilterString { get; set; }
+        public bool RequestParameters { get; set; } = true;
+        public PageList Pages { get; } = new PageList();
+
+        public event EventHandler DataSourceDemanded;
+
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
+        protected virtual void OnDataSourceDemanded(EventArgs e)
+        {
+            DataSourceDemanded?.Invoke(this, e);
+        }
+
+        protected override void OnBeforePrint(PrintEventArgs e)
+        {
+            base.OnBeforePrint(e);
+        }
+
+        /// <summary>
+        /// Builds the document: asks for the data, raises BeforePrint (a handler may cancel), and
+        /// writes the text of the visible bands' controls on one page.
+        /// </summary>
+        public void CreateDocument()
+        {
+            Pages.Clear();
+            OnDataSourceDemanded(EventArgs.Empty);
+            var e = new PrintEventArgs();
+            OnBeforePrint(e);
+            if (e.Cancel) return;
+            var page = new Page();
+            WriteText(page.Lines);
+            Pages.Add(page);
+        }
+
+        /// <summary>The document's text, pages parted by a form feed; the document is created first if it is not yet.</summary>
+        private string DocumentText()
+        {
+            if (Pages.Count == 0) CreateDocument();
+            return string.Join("\f", Pages.Select(p => string.Join(Environment.NewLine, p.Lines)));
+        }
+
+        /// <summary>Writes the document's text plainly (UTF-8) to the stream; no PDF layout.</summary>
+        public void ExportToPdf(Stream stream)
+        {
+            var bytes = Encoding.UTF8.GetBytes(DocumentText());
+            stream.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>Writes the layout: the report's type, by which FromStream makes it again.</summary>
+        public void SaveLayout(Stream stream)
+        {
+            var bytes = Encoding.UTF8.GetBytes(GetType().AssemblyQualifiedName);
+            stream.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>Makes the report a layout written by SaveLayout names.</summary>
+        public static XtraReport FromStream(Stream stream, bool loadState)
+        {
+            string typeName = new StreamReader(stream, Encoding.UTF8).ReadToEnd().Trim();
+            var type = Type.GetType(typeName, true);
+            return (XtraReport)Activator.CreateInstance(type);
+        }
+    }
+}
