@@ -42,7 +42,12 @@ namespace DevExpress.XtraReports.UI
         public BandCollection(XRControl owner) { this.owner = owner; }
         public new void Add(Band item) { item.Parent = owner; base.Add(item); }
         public void AddRange(Band[] items) { foreach (var i in items) Add(i); }
+
+        /// <summary>The first band of that kind, or null.</summary>
+        public Band this[BandKind kind] { get { return kind == BandKind.Detail ? Find(b => b is DetailBand) : null; } }
     }
+
+    public enum BandKind { Detail }
 
     public class DetailBand : Band
     {
@@ -61,6 +66,7 @@ namespace DevExpress.XtraReports.UI
 
     public class GroupFooterBand : GroupBand
     {
+        public bool PrintAtBottom { get; set; }
         public GroupFooterUnion GroupUnion { get; set; }
     }
 
@@ -68,7 +74,10 @@ namespace DevExpress.XtraReports.UI
     public class TopMarginBand : Band { }
     public class BottomMarginBand : Band { }
     public class ReportHeaderBand : Band { }
-    public class ReportFooterBand : Band { }
+    public class ReportFooterBand : Band
+    {
+        public bool PrintAtBottom { get; set; }
+    }
     public class PageHeaderBand : Band { }
     public class PageFooterBand : Band { }
 }

@@ -46,6 +46,7 @@ namespace DevExpress.XtraReports.UI
         public float LeftF { get { return LocationFloat.X; } set { LocationFloat = new PointFloat(value, LocationFloat.Y); } }
         public float TopF { get { return LocationFloat.Y; } set { LocationFloat = new PointFloat(LocationFloat.X, value); } }
         public float BottomF { get { return TopF + HeightF; } }
+        public PointF LocationF { get { return new PointF(LeftF, TopF); } set { LocationFloat = new PointFloat(value.X, value.Y); } }
 
         public PaddingInfo Padding { get; set; }
         public TextAlignment TextAlignment { get; set; }
@@ -107,6 +108,21 @@ namespace DevExpress.XtraReports.UI
             }
         }
 
+        /// <summary>The control of that name inside this one (and, when deep, inside those), or null.</summary>
+        public XRControl FindControl(string name, bool deep)
+        {
+            foreach (XRControl c in Controls)
+            {
+                if (c.Name == name) return c;
+                if (deep)
+                {
+                    var found = c.FindControl(name, true);
+                    if (found != null) return found;
+                }
+            }
+            return null;
+        }
+
         /// <summary>Writes this control's own text and that of the controls inside it, one line each, skipping hidden ones.</summary>
         internal virtual void WriteText(List<string> lines)
         {
@@ -161,11 +177,14 @@ namespace DevExpress.XtraReports.UI
     public class XRRichText : XRControl
     {
         public string SerializableRtfString { get; set; }
+        public string Rtf { get { return SerializableRtfString; } set { SerializableRtfString = value; } }
         public string Html { get; set; }
     }
 
-    public class XRTable : XRControl
+    public class XRTable : XRControl, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public XRTable() { Rows = new XRTableRowCollection(this); }
         public XRTableRowCollection Rows { get; }
         internal override void WriteText(List<string> lines)
@@ -209,6 +228,7 @@ namespace DevExpress.XtraReports.UI
     public class XRTableCell : XRLabel
     {
         public double Weight { get; set; }
+        public int RowSpan { get; set; } = 1;
     }
 
     public class XRSubreport : XRControl

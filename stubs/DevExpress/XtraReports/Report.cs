@@ -44,14 +44,6 @@ namespace DevExpress.XtraReports.UI
 
     public class DetailReportBand : XtraReportBase { }
 
-    /// <summary>One page of a created document: the lines of text written on it.</summary>
-    public class Page
-    {
-        public List<string> Lines { get; } = new List<string>();
-    }
-
-    public class PageList : List<Page> { }
-
     public class XtraReport : XtraReportBase, ISupportInitialize
     {
         public ParameterCollection Parameters { get; } = new ParameterCollection();
@@ -70,8 +62,14 @@ namespace DevExpress.XtraReports.UI
         public string FilterString { get; set; }
         public bool RequestParameters { get; set; } = true;
         public PageList Pages { get; } = new PageList();
+        public PrintingSystem PrintingSystem { get; }
+        public DevExpress.XtraPrinting.Drawing.Watermark Watermark { get; } = new DevExpress.XtraPrinting.Drawing.Watermark();
+        public ExportOptions ExportOptions { get; } = new ExportOptions();
+
+        public XtraReport() { PrintingSystem = new PrintingSystem(Pages); }
 
         public event EventHandler DataSourceDemanded;
+        public event EventHandler AfterPrint;
 
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
@@ -86,9 +84,14 @@ namespace DevExpress.XtraReports.UI
             base.OnBeforePrint(e);
         }
 
+        protected virtual void OnAfterPrint(EventArgs e)
+        {
+            AfterPrint?.Invoke(this, e);
+        }
+
         /// <summary>
-        /// Builds the document: asks for the data, raises BeforePrint (a handler may cancel), and
-        /// writes the text of the visible bands' controls on one page.
+        /// Builds the document: asks for the data, raises BeforePrint (a handler may cancel),
+        /// writes the text of the visible bands' controls on one page, then raises AfterPrint.
         /// </summary>
         public void CreateDocument()
         {
@@ -100,6 +103,7 @@ namespace DevExpress.XtraReports.UI
             var page = new Page();
             WriteText(page.Lines);
             Pages.Add(page);
+            OnAfterPrint(EventArgs.Empty);
         }
 
         /// <summary>The document's text, pages parted by a form feed; the document is created first if it is not yet.</summary>
