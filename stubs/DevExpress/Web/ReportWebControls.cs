@@ -15,10 +15,6 @@ namespace DevExpress.XtraReports.Web
         public SettingsLoadingPanel SettingsLoadingPanel { get; } = new SettingsLoadingPanel();
         public ImageProperties LoadingPanelImage { get; } = new ImageProperties();
 
-        public event EventHandler<CacheReportDocumentEventArgs> CacheReportDocument;
-        public event EventHandler<RestoreReportDocumentFromCacheEventArgs> RestoreReportDocumentFromCache;
-        public event EventHandler<CustomizeParameterEditorsEventArgs> CustomizeParameterEditors;
-
         /// <summary>Writes the report's document as plain text, one line a row.</summary>
         protected override void RenderContents(HtmlTextWriter writer)
         {
@@ -62,8 +58,6 @@ namespace DevExpress.XtraReports.Web
     public class ASPxReportDesigner : ASPxWebControl
     {
         public XtraReport Report { get; private set; }
-
-        public event EventHandler<SaveReportLayoutEventArgs> SaveReportLayout;
 
         public void OpenReport(XtraReport report) { Report = report; }
     }

@@ -292,15 +292,12 @@ namespace DevExpress.XtraReports.UI
         public SummaryRunning Running { get; set; }
         public SummaryFunc Func { get; set; }
         public string FormatString { get; set; }
-        public bool IgnoreNullValues { get; set; }
     }
 
     public class PrintOnPageEventArgs : EventArgs
     {
-        public PrintOnPageEventArgs(int pageIndex, int pageCount) { PageIndex = pageIndex; PageCount = pageCount; }
+        public PrintOnPageEventArgs(int pageIndex) { PageIndex = pageIndex; }
         public int PageIndex { get; }
-        public int PageCount { get; }
-        public bool Cancel { get; set; }
     }
 
     public delegate void PrintOnPageEventHandler(object sender, PrintOnPageEventArgs e);

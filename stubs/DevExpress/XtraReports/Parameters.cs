@@ -8,11 +8,9 @@ namespace DevExpress.XtraReports.Parameters
     public class Parameter : Component
     {
         public string Name { get; set; }
-        public string Description { get; set; }
         public Type Type { get; set; } = typeof(string);
         public object Value { get; set; }
         public bool Visible { get; set; } = true;
-        public bool MultiValue { get; set; }
     }
 
     public class ParameterCollection : List<Parameter>

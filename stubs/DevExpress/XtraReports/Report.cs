@@ -22,18 +22,8 @@ namespace DevExpress.XtraReports.UI
         public object DataSource { get; set; }
         public string DataMember { get; set; }
 
-        /// <summary>The data row being printed; none while no document is being built.</summary>
-        public object GetCurrentRow() { return CurrentRow; }
-
-        public object GetCurrentColumnValue(string columnName)
-        {
-            var row = CurrentRow;
-            if (row == null) return null;
-            var prop = row.GetType().GetProperty(columnName);
-            return prop == null ? null : prop.GetValue(row);
-        }
-
-        internal object CurrentRow { get; set; }
+        /// <summary>The data row being printed: none, as the stand-in prints no data rows.</summary>
+        public object GetCurrentRow() { return null; }
 
         internal override void WriteText(List<string> lines)
         {
@@ -59,7 +49,6 @@ namespace DevExpress.XtraReports.UI
         public int PageWidth { get; set; }
         public int PageHeight { get; set; }
         public string DisplayName { get; set; }
-        public string FilterString { get; set; }
         public bool RequestParameters { get; set; } = true;
         public PageList Pages { get; } = new PageList();
         public PrintingSystem PrintingSystem { get; }
@@ -68,16 +57,12 @@ namespace DevExpress.XtraReports.UI
 
         public XtraReport() { PrintingSystem = new PrintingSystem(Pages); }
 
-        public event EventHandler DataSourceDemanded;
         public event EventHandler AfterPrint;
 
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
 
-        protected virtual void OnDataSourceDemanded(EventArgs e)
-        {
-            DataSourceDemanded?.Invoke(this, e);
-        }
+        protected virtual void OnDataSourceDemanded(EventArgs e) { }
 
         protected override void OnBeforePrint(PrintEventArgs e)
         {
