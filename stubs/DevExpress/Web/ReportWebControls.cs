@@ -1,5 +1,6 @@
 // A plain stand-in for the DevExpress report viewer and designer (DevExpress.XtraReports.Web): the
 // viewer shows its report's document as plain text; the designer keeps the report it was given.
+// The events are there for the pages' markup to wire; with no client side, nothing raises them.
 using System;
 using System.IO;
 using System.Text;
@@ -14,6 +15,10 @@ namespace DevExpress.XtraReports.Web
         public XtraReport Report { get; set; }
         public SettingsLoadingPanel SettingsLoadingPanel { get; } = new SettingsLoadingPanel();
         public ImageProperties LoadingPanelImage { get; } = new ImageProperties();
+
+        public event EventHandler<CacheReportDocumentEventArgs> CacheReportDocument;
+        public event EventHandler<RestoreReportDocumentFromCacheEventArgs> RestoreReportDocumentFromCache;
+        public event EventHandler<CustomizeParameterEditorsEventArgs> CustomizeParameterEditors;
 
         /// <summary>Writes the report's document as plain text, one line a row.</summary>
         protected override void RenderContents(HtmlTextWriter writer)
@@ -58,6 +63,8 @@ namespace DevExpress.XtraReports.Web
     public class ASPxReportDesigner : ASPxWebControl
     {
         public XtraReport Report { get; private set; }
+
+        public event EventHandler<SaveReportLayoutEventArgs> SaveReportLayout;
 
         public void OpenReport(XtraReport report) { Report = report; }
     }
