@@ -25,7 +25,7 @@ namespace DevExpress.XtraReports.UI
         public Band() { SubBands = new BandCollection(this); }
         public PageBreak PageBreak { get; set; }
         public int Level { get; set; }
-        public bool Expanded { get; set; } = true;
+        public bool Expanded { get; set; }
         public BandCollection SubBands { get; }
 
         internal override void WriteText(List<string> lines)

@@ -12,13 +12,13 @@ namespace DevExpress.XtraReports.UI
 {
     public class StylePriority
     {
-        public bool UseTextAlignment { get; set; } = true;
-        public bool UseFont { get; set; } = true;
-        public bool UsePadding { get; set; } = true;
-        public bool UseBorders { get; set; } = true;
-        public bool UseBackColor { get; set; } = true;
-        public bool UseForeColor { get; set; } = true;
-        public bool UseBorderColor { get; set; } = true;
+        public bool UseTextAlignment { get; set; }
+        public bool UseFont { get; set; }
+        public bool UsePadding { get; set; }
+        public bool UseBorders { get; set; }
+        public bool UseBackColor { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseBorderColor { get; set; }
     }
 
     public enum VerticalAnchorStyles { None, Bottom }
@@ -60,11 +60,11 @@ namespace DevExpress.XtraReports.UI
         public string EvenStyleName { get; set; }
         public string OddStyleName { get; set; }
         public StylePriority StylePriority { get; } = new StylePriority();
-        public bool CanGrow { get; set; } = true;
+        public bool CanGrow { get; set; }
         public bool CanShrink { get; set; }
         public bool KeepTogether { get; set; }
         public bool Multiline { get; set; }
-        public bool WordWrap { get; set; } = true;
+        public bool WordWrap { get; set; }
         public string TextFormatString { get; set; }
         public string XlsxFormatString { get; set; }
         public string NullValueText { get; set; }
@@ -228,7 +228,7 @@ namespace DevExpress.XtraReports.UI
     public class XRTableCell : XRLabel
     {
         public double Weight { get; set; }
-        public int RowSpan { get; set; } = 1;
+        public int RowSpan { get; set; }
     }
 
     public class XRSubreport : XRControl

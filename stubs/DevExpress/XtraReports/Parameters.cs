@@ -8,7 +8,7 @@ namespace DevExpress.XtraReports.Parameters
     public class Parameter : Component
     {
         public string Name { get; set; }
-        public Type Type { get; set; } = typeof(string);
+        public Type Type { get; set; }
         public object Value { get; set; }
         public bool Visible { get; set; } = true;
     }

@@ -42,14 +42,14 @@ namespace DevExpress.XtraReports.UI
         public FormattingRuleSheet FormattingRuleSheet { get; } = new FormattingRuleSheet();
         public CalculatedFieldCollection CalculatedFields { get; } = new CalculatedFieldCollection();
         public List<IComponent> ComponentStorage { get; } = new List<IComponent>();
-        public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
+        public Margins Margins { get; set; }
         public string Version { get; set; }
         public bool Landscape { get; set; }
         public PaperKind PaperKind { get; set; }
         public int PageWidth { get; set; }
         public int PageHeight { get; set; }
         public string DisplayName { get; set; }
-        public bool RequestParameters { get; set; } = true;
+        public bool RequestParameters { get; set; }
         public PageList Pages { get; } = new PageList();
         public PrintingSystem PrintingSystem { get; }
         public DevExpress.XtraPrinting.Drawing.Watermark Watermark { get; } = new DevExpress.XtraPrinting.Drawing.Watermark();
