@@ -4,8 +4,10 @@ using System.ComponentModel;
 
 namespace DevExpress.DataAccess.ObjectBinding
 {
-    public class ObjectDataSource : Component
+    public class ObjectDataSource : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public ObjectDataSource() { }
         public ObjectDataSource(IContainer container) { container?.Add(this); }
         public string Name { get; set; }

@@ -174,8 +174,10 @@ namespace DevExpress.XtraReports.UI
         public ImageAlignment ImageAlignment { get; set; }
     }
 
-    public class XRRichText : XRControl
+    public class XRRichText : XRControl, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public string SerializableRtfString { get; set; }
         public string Rtf { get { return SerializableRtfString; } set { SerializableRtfString = value; } }
         public string Html { get; set; }

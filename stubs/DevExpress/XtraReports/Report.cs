@@ -34,6 +34,11 @@ namespace DevExpress.XtraReports.UI
 
     public class DetailReportBand : XtraReportBase { }
 
+    public class ReportPrintOptions
+    {
+        public int DetailCountOnEmptyDataSource { get; set; }
+    }
+
     public class XtraReport : XtraReportBase, ISupportInitialize
     {
         public ParameterCollection Parameters { get; } = new ParameterCollection();
@@ -51,6 +56,10 @@ namespace DevExpress.XtraReports.UI
         public string DisplayName { get; set; }
         public bool RequestParameters { get; set; }
         public PageList Pages { get; } = new PageList();
+        public List<XRCrossBandControl> CrossBandControls { get; } = new List<XRCrossBandControl>();
+        public string ScriptsSource { get; set; }
+        public bool DrawWatermark { get; set; }
+        public ReportPrintOptions ReportPrintOptions { get; } = new ReportPrintOptions();
         public PrintingSystem PrintingSystem { get; }
         public DevExpress.XtraPrinting.Drawing.Watermark Watermark { get; } = new DevExpress.XtraPrinting.Drawing.Watermark();
         public ExportOptions ExportOptions { get; } = new ExportOptions();
