@@ -2,7 +2,6 @@
 // what the code sets; creating its document asks for its data, raises its own BeforePrint, and
 // writes the text of its visible bands' controls as plain lines, one page. There is no layout engine.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Printing;
@@ -72,11 +71,6 @@ namespace DevExpress.XtraReports.UI
         void ISupportInitialize.EndInit() { }
 
         protected virtual void OnDataSourceDemanded(EventArgs e) { }
-
-        protected override void OnBeforePrint(PrintEventArgs e)
-        {
-            base.OnBeforePrint(e);
-        }
 
         protected virtual void OnAfterPrint(EventArgs e)
         {
