@@ -8,7 +8,7 @@ namespace Galsanex.Common.Admin.Views
         /// Marker with no settings; only its presence on a field matters (callers may write
         /// Disabled(true)).
         /// </summary>
-        public DisabledAttribute(bool Disabled = true)
+        public DisabledAttribute(bool Disabled = true, bool disabledEdit = true, bool disabledModify = true, bool disabledNew = true)
         {
         }
     }

@@ -29,6 +29,11 @@ namespace Galsanex.Common.Admin.Views
             };
         }
 
+        public static LabelConfiguration IconAndText(string text, string icon_class)
+        {
+            return TextAndIcon(text, icon_class);
+        }
+
         /// <summary>
         /// The text is an explicit empty string rather than null, so the label is present and shows
         /// only the icon.

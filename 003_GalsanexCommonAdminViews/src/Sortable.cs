@@ -21,5 +21,9 @@ namespace Galsanex.Common.Admin.Views
 			set { _sortable = value; }
 		}
 		private bool _sortable = true;
+		/// <summary>
+		/// Marks the column a grid sorts by when no sort is asked for.
+		/// </summary>
+		public bool Default { get; set; }
 	}
 }

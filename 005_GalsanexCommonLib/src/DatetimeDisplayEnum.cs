@@ -13,6 +13,7 @@ namespace Galsanex.Common.Lib
         ShortDate,
         ShortTime,
         SortableDateTime,
+        Relative, // how long ago or ahead of now
         DateAndTime = ShortDateTime, DateTime = ShortDateTime, Datetime = ShortDateTime, ShortDateAndTime = ShortDateTime, Both = ShortDateTime, Default = ShortDateTime, ShortDateShortTime = ShortDateTime,
         Date = ShortDate, DateOnly = ShortDate, DATE = ShortDate, Time = ShortTime,
         Full = FullDateTime, LongDateTime = FullDateTime, LongDateShortTime = FullDateTime,
@@ -54,6 +55,13 @@ namespace Galsanex.Common.Lib
         NiceDateOnly = LongDate, DayAndMonthAndYearString = LongDate,
         LocalTime = ShortTime,
         FilenameDate = SortableDateTime, DatetimeMilitaryWithSorting = SortableDateTime,
-        ISO = ISO8601Long
+        ISO = ISO8601Long,
+        None = ShortDateTime, Never = ShortDateTime, Auto = ShortDateTime, BestGuess = ShortDateTime, Display = ShortDateTime, UserDisplay = ShortDateTime,
+        ByFormatting = ShortDateTime, AsAdmin = ShortDateTime, Horizontal = ShortDateTime, SearchResult = ShortDateTime, WeiredFormat = ShortDateTime,
+        NativeFormattingWithTimezone = ShortDateTime, EpochDateAppTimezone = ShortDateTime, Timestamp = ShortDateTime, WithSeconds = ShortDateTime,
+        AndHoursAndMinutes = ShortDateTime, US = ShortDateTime,
+        Long = FullDateTime, Complete = FullDateTime, Detailed = FullDateTime, All = FullDateTime, ShowAll = FullDateTime, SystemFriendly = FullDateTime,
+        Nice = LongDate, Short = ShortDate, Universal = SortableDateTime,
+        RelativeWithFullTime = Relative, FriendlyRelative = Relative, ElapsedTime = Relative
     }
 }

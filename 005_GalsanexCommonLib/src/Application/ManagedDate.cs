@@ -281,11 +281,25 @@ namespace Galsanex.Common.Lib.Application
         public string MatchStringField { get { return ForeignTitlePropertyName; } set { ForeignTitlePropertyName = value; } }
         public string Name { get { return NiceName; } set { NiceName = value; } }
         public string ForeignKeyTypeName { get { return NiceName; } set { NiceName = value; } }
+        public string foreign_key_text_property { get { return LocalTitlePropertyName; } set { LocalTitlePropertyName = value; } }
+        public string friendly_name { get { return NiceName; } set { NiceName = value; } }
 
         public ForeignKey(Type ForeignKeyType) : this(ForeignKeyType, null, null, null) { }
 
-        public ForeignKey(Type ForeignKeyType, string ForeignTitlePropertyName, string LocalTitlePropertyName, string NiceName)
+        /// <summary>
+        /// The named parameters after NiceName are the other names callers give the same three
+        /// strings (the other type's title field, this type's title property, the nice name).
+        /// </summary>
+        public ForeignKey(Type ForeignKeyType = null, string ForeignTitlePropertyName = null, string LocalTitlePropertyName = null, string NiceName = null,
+            Type forModelType = null, string keyObjectPropertyName = null, string displayMember = null, string nameProperty = null, string fieldNameOfOtherTable = null, string nameField = null,
+            string targetDisplayColumn = null, string linkedModelPropertyName = null, string columnName = null, string refPropertyName = null, string shadowProperty = null, string displayPropertyName = null,
+            string tableName = null, string displayName = null, string objectName = null, string title = null, string refPropertyNiceName = null, string alias = null, string niceName = null)
         {
+            ForeignKeyType = ForeignKeyType ?? forModelType;
+            ForeignTitlePropertyName = ForeignTitlePropertyName ?? keyObjectPropertyName ?? displayMember ?? nameProperty ?? fieldNameOfOtherTable ?? nameField;
+            LocalTitlePropertyName = LocalTitlePropertyName ?? targetDisplayColumn ?? linkedModelPropertyName ?? columnName ?? refPropertyName ?? shadowProperty ?? displayPropertyName;
+            NiceName = NiceName ?? tableName ?? displayName ?? objectName ?? title ?? refPropertyNiceName ?? alias ?? niceName;
+
             // Only interfaces of the type are checked, so inherited implementations through base
             // classes also pass.
             var typed_correctly = ForeignKeyType.GetInterfaces().Any(item => item == typeof(IGalsanexLinqObject));

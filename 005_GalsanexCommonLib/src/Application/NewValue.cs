@@ -71,11 +71,29 @@ namespace Galsanex.Common.Lib.Application
             ServerDetermined = Empty, UseDefaultDataContextValue = Empty,
             AmazingPast = MinDate, BlankDatetime = MinDate, DateMinDate = MinDate, DateTime_Min = MinDate, Light_DateTimeMinValue = MinDate,
             MinDateTimeString = MinDate, SetToMinDate = MinDate, SmallestDate = MinDate, MIN_DATE = MinDate,
+            SqlMinDate = -666657, // SqlDateTime.MinValue, 1753-01-01
+            SqlSmallDateTimeMax = -666656, // the largest smalldatetime, 2079-06-06 23:59
+            TomorrowMidnight = -666655, // the start of the client's next day
+            Date2001 = -666654, // 2001-01-01
+            SqlServerMinDate = SqlMinDate, SqlDateTimeMinValue = SqlMinDate, NewMaxSqlSmallDateTime = SqlSmallDateTimeMax, DateTime2001_1_1 = Date2001,
+            NewFutureDate = TomorrowMidnight, NewDateTimeNullIfNull = DateTimeNow, EasternUtcNow = DateTimeUtcNow,
+            MinusSixSixSixSixSixSix = NewGuid, MinusSixSixSixSixSixFive = DateTimeUtcNow, DefaultValue = Zero, DefaultGuid = Empty,
+            Prospective = NewGuid, CAB2 = NewGuid, NewRecordCode = NewGuid, ForeignKeyNewValue = NewGuid, ObjectIDCookieOrSession = NewGuid,
+            MagicWand = NewGuid, NewOrderNumber = NewGuid, CheckForAssignments = NewGuid, CopySource1 = NewGuid, NewMaxStringSqlSmallDateTimeGuid = NewGuid,
+            RequestValue = NewGuid, UseNextOmniKey = NewGuid, Database = NewGuid, System = NewGuid, NewForeignKey = NewGuid, DefaultForType = NewGuid,
+            GUID_OF_ONES = NewGuid, Guid00000001 = NewGuid,
+            SystemDefault = GetDefaultFromForeignKey, DefaultKey = GetDefaultFromForeignKey, Default = GetDefaultFromForeignKey,
+            GetCreditType = GetDefaultFromForeignKey, FirstPickListItem = GetDefaultFromForeignKey, FirstItem = GetDefaultFromForeignKey,
+            AssignEntityIDFromFilter = GetDefaultFromForeignKey, UseStandardDefaultValueForInteger = GetDefaultFromForeignKey,
+            UserPreference = GetDefaultFromForeignKey, ClientEmploymentStructureType = GetDefaultFromForeignKey, FirstRow = GetDefaultFromForeignKey,
+            OperationalContextRecycling = GetDefaultFromForeignKey, FirstDatabaseValue = GetDefaultFromForeignKey, CALLER_ID = GetDefaultFromForeignKey,
+            CleanUp = GetDefaultFromForeignKey, DefaultRecord = GetDefaultFromForeignKey, LookupDefaultValue = GetDefaultFromForeignKey,
+            CurrentUser = GetDefaultFromForeignKey,
         }
 
         public const SpecialValue NOW = SpecialValue.DateTimeNow, NOW_LOCAL = SpecialValue.DateTimeNow, CURRENT_TIME = SpecialValue.DateTimeNow, DateTimeNow = SpecialValue.DateTimeNow,
             DateTime_Now_SpecialValue = SpecialValue.DateTimeNow, STANDARD_CREATED_VALUE = SpecialValue.DateTimeNow, STANDARD_MODIFIED_VALUE = SpecialValue.DateTimeNow,
-            AUTO_GUID = SpecialValue.NewGuid, STANDARD_PRIMARY_KEY = SpecialValue.NewGuid;
+            AUTO_GUID = SpecialValue.NewGuid, STANDARD_PRIMARY_KEY = SpecialValue.NewGuid, NEW_RECORD_ID = SpecialValue.NewGuid, uid_uuid_SpecialValue = SpecialValue.NewGuid;
 
         public virtual object Value
         { get; set; }
@@ -103,9 +121,9 @@ namespace Galsanex.Common.Lib.Application
         /// <summary>
         /// Creates a new Value Attribute that will be set by HasNewValues.Apply()
         /// </summary>
-        /// <param name="val">The value to assign to that property, or use the enum for special values.</param>
+        /// <param name="newValue">The value to assign to that property, or use the enum for special values.</param>
         /// <param name="OnlyIfNull">Indicates that the new value should only be placed if there is a NULL, overwriting otherwise.</param>
-        public NewValue(object val, bool OnlyIfNull) : this(val)
+        public NewValue(object newValue, bool OnlyIfNull = false) : this(newValue)
         {
             this.OnlyIfNull = OnlyIfNull;
         }
@@ -146,13 +164,25 @@ namespace Galsanex.Common.Lib.Application
                 case SpecialValue.MinDate:
                     Value = DateTime.MinValue;
                     break;
+                case SpecialValue.SqlMinDate:
+                    Value = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
+                    break;
+                case SpecialValue.SqlSmallDateTimeMax:
+                    Value = new DateTime(2079, 6, 6, 23, 59, 0);
+                    break;
+                case SpecialValue.TomorrowMidnight:
+                    Value = ClientSettings.ClientNow.Date.AddDays(1);
+                    break;
+                case SpecialValue.Date2001:
+                    Value = new DateTime(2001, 1, 1);
+                    break;
                 default:
                     Value = (int)value;
                     break;
             }
         }
 
-        public NewValue(SpecialValue value, bool OnlyIfNull) : this(value)
+        public NewValue(SpecialValue specialValue, bool OnlyIfNull = false) : this(specialValue)
         {
             this.OnlyIfNull = OnlyIfNull;
         }
