@@ -188,10 +188,13 @@ namespace Galsanex.Common.Admin.Views
         /// </summary>
         public string[] Tokens { get; set; }
 
-        public PickListItem(string text, string value)
+        /// <summary>
+        /// title and description are other names for the text, key for the value.
+        /// </summary>
+        public PickListItem(string text = null, string value = null, string title = null, string key = null, string description = null)
         {
-            Text = text;
-            Value = value;
+            Text = text ?? title ?? description;
+            Value = value ?? key;
         }
         public PickListItem(string text, string value, bool def) : this(text, value)
         {

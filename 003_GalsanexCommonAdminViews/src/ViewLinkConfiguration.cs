@@ -11,5 +11,37 @@ namespace Galsanex.Common.Admin.Views
         public string ViewLinkCommand { get; set; }
         public bool CanAcceptTwoRows { get; set; }
         public Galsanex.Common.Lib.ParameterDictionary Parameters { get; set; }
+
+        /// <summary>
+        /// Opens the view in a modal window with the given command.
+        /// </summary>
+        public static ViewLinkConfiguration ShowModal(System.Type view_name, string command)
+        {
+            return new ViewLinkConfiguration { ViewName = view_name, Command = command, Launch = new LaunchConfiguration { Type = LaunchType.ModalWindow } };
+        }
+
+        public static ViewLinkConfiguration ShowTypedModal<TView>(string text)
+        {
+            return ShowModal(typeof(TView), null).WithText(text);
+        }
+
+        /// <summary>
+        /// The link's own command is the one ViewConfiguration finds it by; command is run on the view.
+        /// </summary>
+        public static ViewLinkConfiguration Simple(LabelConfiguration label, System.Type view_name, string view_link_command, string command)
+        {
+            return new ViewLinkConfiguration { Label = label, ViewName = view_name, ViewLinkCommand = view_link_command, Command = command };
+        }
+
+        public static ViewLinkConfiguration GenerateFile(string text)
+        {
+            return new ViewLinkConfiguration { IsFileDownload = true }.WithText(text);
+        }
+
+        public ViewLinkConfiguration WithText(string text)
+        {
+            this.Label = LabelConfiguration.TextOnly(text);
+            return this;
+        }
     }
 }

@@ -24,6 +24,13 @@ namespace Galsanex.Common.Lib
 
 	public static class Extension
 	{
+		/// <summary>
+		/// The name of the property the expression reads: (Person x) => x.Title gives "Title".
+		/// </summary>
+		public static string PropertyName<T, TProperty>(System.Linq.Expressions.Expression<Func<T, TProperty>> expression)
+		{
+			return ((System.Linq.Expressions.MemberExpression)expression.Body).Member.Name;
+		}
 
 		/// <summary>
 		/// Round a decimal value to the nearest currency value.

@@ -10,6 +10,13 @@ namespace Galsanex.Common.Lib.Linq
         public string PropertyName { get; set; }
         public string Value { get; set; }
         public string Type { get; set; }
+        public string FilterColumn { get { return PropertyName; } set { PropertyName = value; } }
+        public string ColumnName { get { return PropertyName; } set { PropertyName = value; } }
+        public string Column { get { return PropertyName; } set { PropertyName = value; } }
+        public string FilterType { get { return Type; } set { Type = value; } }
+        public string ColumnType { get { return Type; } set { Type = value; } }
+        public string FilterValue { get { return Value; } set { Value = value; } }
+        public string ColumnValue { get { return Value; } set { Value = value; } }
 
         public ColumnFilter() { }
 

@@ -6,5 +6,5 @@ namespace Galsanex.Common.Lib.Linq
     /// <summary>
     /// The AnyLike and Not variants change how the group's conditions are combined.
     /// </summary>
-    public enum WhereGroupOperator { And, Or, AndAnyLike, OrAnyLike, AndNot, OrNot, AndAnyNotLike, OrAnyNotLike }
+    public enum WhereGroupOperator { And, Or, AndAnyLike, OrAnyLike, AndNot, OrNot, AndAnyNotLike, OrAnyNotLike, AnyLike = AndAnyLike, AnyNotLike = AndAnyNotLike }
 }

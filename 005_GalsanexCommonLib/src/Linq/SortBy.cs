@@ -8,6 +8,11 @@ namespace Galsanex.Common.Lib.Linq
         public string PropertyName { get; set; }
         public SortDirection Direction { get; set; }
 
+        public static SortBy DESC(string property_name)
+        {
+            return new SortBy { PropertyName = property_name, Direction = SortDirection.Descending };
+        }
+
         /// <summary>
         /// Builds a Dynamic LINQ ordering string such as "Name DESC"; any direction other than
         /// Ascending sorts descending.
