@@ -91,6 +91,29 @@ namespace Galsanex.Common.Admin.Views
 
         public string AnchorTemplate { get; set; }
 
+        public ActionConfiguration() { }
+
+        public ActionConfiguration(string command)
+        {
+            this.Command = command;
+        }
+
+        /// <summary>
+        /// Refreshes the grid; no command runs on the server.
+        /// </summary>
+        public static ActionConfiguration RefreshGrid()
+        {
+            return new ActionConfiguration { Refresh = true };
+        }
+
+        /// <summary>
+        /// Closes the page; no command runs on the server.
+        /// </summary>
+        public static ActionConfiguration ClosePage()
+        {
+            return new ActionConfiguration { Close = true };
+        }
+
         public override string ActionType
         {
             get

@@ -264,6 +264,10 @@ namespace Galsanex.Common.Admin.Views
         {
             return new SelectionConfiguration() { Type = SelectionType.None};
         }
+        public static SelectionConfiguration IsForbidden()
+        {
+            return None();
+        }
         public static SelectionConfiguration AbsolutelyNothing()
         {
             return new SelectionConfiguration() { Type = SelectionType.AbsolutelyNothing };
@@ -386,6 +390,22 @@ namespace Galsanex.Common.Admin.Views
             // States open in a window unless the launch is replaced after construction.
             this.Launch = new LaunchConfiguration() { Type = LaunchType.Window };
         }
+
+        public StateConfiguration(string command) : this()
+        {
+            this.Command = command;
+        }
+
+        /// <summary>
+        /// A state with this command that opens in a modal window.
+        /// </summary>
+        public static StateConfiguration InModal(string command)
+        {
+            return new StateConfiguration(command) { Launch = new LaunchConfiguration() { Type = LaunchType.ModalWindow } };
+        }
+
+        [System.Web.Script.Serialization.ScriptIgnore]
+        public string StateCommand { get { return Command; } set { Command = value; } }
         public List<Type> OperatingOnTypes {get;set;}
         public String OperatingOnTypeMatchPropertyName { get; set; }
 

@@ -41,13 +41,18 @@ namespace Galsanex.Common.Admin.Views
         /// The given list is stored as is, not copied, so later changes to it show in the
         /// container.
         /// </summary>
-        public static ContainerConfiguration Horizontal(SizeConfiguration size, List<LayoutFieldConfiguration> fields)
+        public static ContainerConfiguration Horizontal(SizeConfiguration size, List<LayoutFieldConfiguration> items)
         {
             return new ContainerConfiguration() { 
-                Items = fields, 
+                Items = items, 
                 ContainerType = ContainerType.Horizontal, 
                 Size = size 
             };
+        }
+
+        public static ContainerConfiguration Horizontal(SizeConfiguration size, params LayoutFieldConfiguration[] items)
+        {
+            return Horizontal(size, new List<LayoutFieldConfiguration>(items));
         }
 
         public static ContainerConfiguration Accordion(SizeConfiguration size, List<LayoutFieldConfiguration> fields)

@@ -125,6 +125,12 @@ namespace Galsanex.Common.Admin.Views
             return this;
         }
 
+        public LayoutConfiguration WithLayoutCommand(string layout_command)
+        {
+            this.LayoutCommand = layout_command;
+            return this;
+        }
+
         public LayoutConfiguration WithUnstyled()
         {
             this.Unstyled = true;

@@ -36,12 +36,19 @@ namespace Galsanex.Common.Admin.Views
         public bool DontShowNoneNode { get; set; }
         /// <summary>A group node left out of the tree when none of its children can be seen.</summary>
         public bool HideIfNoChildren { get; set; }
+        public bool StartExpanded { get; set; }
+        public bool ShowExpandChildrenOptionInContextMenu { get; set; }
         public ViewSecurity SecureWith { get; set; }
         public List<TreeNode> Children { get; set; } = new List<TreeNode>();
 
         public void AddChild(TreeNode Child)
         {
             Children.Add(Child);
+        }
+
+        public void AddChildren(IEnumerable<TreeNode> children)
+        {
+            Children.AddRange(children);
         }
 
         /// <summary>True when the node has no SecureWith or the current user passes it.</summary>

@@ -7,7 +7,9 @@ namespace Galsanex.Common.Admin.Views
 {
     public class ViewSecurity
     {
-        public ViewSecurity(Type securable_type, string permission_code)
+        public const string VIEW = "VIEW";
+
+        public ViewSecurity(Type securable_type, string permission_code = VIEW)
         {
             this.PermissionCode = permission_code;
             if (securable_type != null)

@@ -20,6 +20,8 @@ namespace Galsanex.Common.Lib
                 return this.PagedData.GetEnumerator();
             }
 
+            public int Count { get { return GetCount(); } }
+
             public int GetTotal()
             {
                 return this.TotalRecords ?? GetCount();

@@ -59,6 +59,8 @@ namespace Galsanex.Common.Lib
 
 		/// <summary>Add a simple column filter for queries</summary>
 		/// <param name="filter">The filter to add.</param>
+		public bool HasColumnFilters { get { return ColumnFilters != null && ColumnFilters.Count > 0; } }
+
 		public void AddColumnFilter(ColumnFilter filter)
 		{
 			if (filter == null) return;

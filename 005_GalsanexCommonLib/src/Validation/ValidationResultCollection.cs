@@ -15,6 +15,21 @@ namespace Galsanex.Common.Lib.Validation
         /// Mutates and returns the left operand, so "x += r" adds to x itself rather than producing
         /// a copy.
         /// </summary>
+        public ValidationResultCollection() { }
+
+        /// <summary>
+        /// Holds the message as one exception result, as CreateException does.
+        /// </summary>
+        public ValidationResultCollection(string message)
+        {
+            AddResult(new ValidationResult { Message = message, ResultWarningLevel = ValidationResult.ValidateResultWarningLevelEnum.Exception });
+        }
+
+        public ValidationResultCollection(string InvalidField, string Message)
+        {
+            AddResult(InvalidField, Message);
+        }
+
         public static ValidationResultCollection operator +(ValidationResultCollection target, ValidationResult validation_result)
         {
             target.AddResult(validation_result);
