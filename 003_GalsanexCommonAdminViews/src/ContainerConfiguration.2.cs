@@ -50,9 +50,11 @@ namespace Galsanex.Common.Admin.Views
             };
         }
 
-        public static ContainerConfiguration Horizontal(SizeConfiguration size, params LayoutFieldConfiguration[] items)
+        public static ContainerConfiguration Horizontal(SizeConfiguration size, LayoutFieldConfiguration first, params LayoutFieldConfiguration[] rest)
         {
-            return Horizontal(size, new List<LayoutFieldConfiguration>(items));
+            var items = new List<LayoutFieldConfiguration> { first };
+            items.AddRange(rest);
+            return Horizontal(size, items);
         }
 
         public static ContainerConfiguration Accordion(SizeConfiguration size, List<LayoutFieldConfiguration> fields)
