@@ -67,11 +67,11 @@ namespace Galsanex.Common.Admin.Views
             };
         }
 
-        public static ContainerConfiguration SimpleContainer(SizeConfiguration size, List<LayoutFieldConfiguration> fields)
+        public static ContainerConfiguration SimpleContainer(SizeConfiguration size, List<LayoutFieldConfiguration> items)
         {
             return new ContainerConfiguration()
             {
-                Items = fields,
+                Items = items,
                 ContainerType = ContainerType.Container,
                 Size = size
             };

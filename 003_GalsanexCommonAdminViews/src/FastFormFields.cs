@@ -10,9 +10,9 @@ namespace Galsanex.Common.Admin.Views
     /// </summary>
     public class FastColumnList : List<KeyValuePair<string,int>>
     {
-        public void Add(string Key, int Value)
+        public void Add(string Key, int width)
         {
-            this.Add(new KeyValuePair<string, int>(Key, Value));
+            this.Add(new KeyValuePair<string, int>(Key, width));
         }
 
         /// <summary>

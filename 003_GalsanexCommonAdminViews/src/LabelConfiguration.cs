@@ -20,12 +20,17 @@ namespace Galsanex.Common.Admin.Views
             return result;
         }
 
-        public static LabelConfiguration TextAndIcon(string text, string icon_class)
+        /// <summary>
+        /// label and LabelText are other names for the text; icon, Icon, iconClass, iconCssClass,
+        /// iconCss, ic and iconCommandName for the icon class.
+        /// </summary>
+        public static LabelConfiguration TextAndIcon(string text = null, string icon_class = null, string label = null, string LabelText = null,
+            string icon = null, string Icon = null, string iconClass = null, string iconCssClass = null, string iconCss = null, string ic = null, string iconCommandName = null)
         {
             return new LabelConfiguration()
             {
-                Text = text,
-                IconClass = icon_class
+                Text = text ?? label ?? LabelText,
+                IconClass = icon_class ?? icon ?? Icon ?? iconClass ?? iconCssClass ?? iconCss ?? ic ?? iconCommandName
             };
         }
 
@@ -38,12 +43,12 @@ namespace Galsanex.Common.Admin.Views
         /// The text is an explicit empty string rather than null, so the label is present and shows
         /// only the icon.
         /// </summary>
-        public static LabelConfiguration IconOnly(string icon_class)
+        public static LabelConfiguration IconOnly(string icon_class = null, string icon = null)
         {
             return new LabelConfiguration()
             {
                 Text = "",
-                IconClass = icon_class
+                IconClass = icon_class ?? icon
             };
 
         }
