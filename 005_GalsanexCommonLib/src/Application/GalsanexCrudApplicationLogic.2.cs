@@ -590,9 +590,10 @@ namespace Galsanex.Common.Lib.Application
         /// Deletes the record with the given primary key.
         /// </summary>
         /// <param name="PrimaryKeyID">The primary key value of the record to delete.</param>
-        /// <param name="Confirmed">Indicates if the user has confirmed this delete.</param>
-        public static ValidationResultCollection Delete(TPrimaryKey PrimaryKeyID, bool Confirmed)
+        /// <param name="Confirmed">Indicates if the user has confirmed this delete; deleteChildren and Force are other names for it.</param>
+        public static ValidationResultCollection Delete(TPrimaryKey PrimaryKeyID, bool Confirmed = false, bool deleteChildren = false, bool Force = false)
         {
+            Confirmed = Confirmed || deleteChildren || Force;
             ValidationResultCollection InfoList = ValidationResultCollection.Success;
             Guid? ActivityLogPrimaryKeyValue = null;
 
