@@ -4,11 +4,9 @@ using System.Linq;
 using System.Web.Script.Serialization;
 using System.Dynamic;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Resource;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Linq.Predicates;
 using System.Web;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Admin.Views;
@@ -103,7 +101,8 @@ namespace Galsanex.Common.Admin
             }
             else if (obj.GetType().IsEnum)
             {
-                var enumname = Enum.GetName(obj.GetType(), obj);
+                // the first written name: PicklistMode holds several names for one value
+                var enumname = obj.GetType().GetFields().FirstOrDefault(f => f.IsLiteral && f.GetValue(null).Equals(obj))?.Name;
                 if (!(obj is DatetimeDisplayEnum))
                 {
                     enumname = enumname.ToLower();
