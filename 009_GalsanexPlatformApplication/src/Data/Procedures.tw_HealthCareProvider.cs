@@ -1,5 +1,4 @@
 using System;
-using JalmeVo.Common;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;

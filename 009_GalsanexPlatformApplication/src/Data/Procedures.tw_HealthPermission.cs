@@ -1,5 +1,4 @@
 using System;
-using JalmeVo.Common;
 using System.ComponentModel;
 using System.Data;
 using System.Data.Linq;

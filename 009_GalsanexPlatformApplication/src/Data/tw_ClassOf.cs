@@ -7,7 +7,6 @@ namespace Galsanex.Platform.Application.Data
 	using System.ComponentModel;
 	using System;
 	using Galsanex.Common.Lib.Data;
-	using Galsanex.Common.Admin.Data;
 
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ClassOf")]
 	public class tw_ClassOf : INotifyPropertyChanging, INotifyPropertyChanged

@@ -8,7 +8,6 @@ namespace Galsanex.Platform.Application.Data
 	using System.ComponentModel;
 	using System;
 	using Galsanex.Common.Lib.Data;
-	using Galsanex.Common.Admin.Data;
 
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_DocumentAccessLog")]
 	public class tw_DocumentAccessLog : INotifyPropertyChanging, INotifyPropertyChanged

@@ -1,0 +1,189 @@
+using System;
+
+namespace Galsanex.Platform.Application.Data
+{
+    using System.Data.Linq;
+    using System.Data.Linq.Mapping;
+    using System.Data;
+    using System.Linq.Expressions;
+    using System.ComponentModel;
+    using System;
+
+    /// <summary>
+    /// Maps to dbo.tw_ExtendedCareSessionGroupJoinOccurrence, the row that ExtendedCareSessionGroupJoinOccurrence reads and writes; one column for each
+    /// DataField property of ExtendedCareSessionGroupJoinOccurrence.
+    /// </summary>
+    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ExtendedCareSessionGroupJoinOccurrence")]
+    public partial class tw_ExtendedCareSessionGroupJoinOccurrence : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+        #region PropertyChanged and PropertyChanging events
+
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        protected virtual void SendPropertyChanging()
+        {
+            PropertyChangingEventHandler h = PropertyChanging;
+            if ((h != null))
+                h(this, emptyChangingEventArgs);
+        }
+
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanged(String propertyName)
+        {
+            PropertyChangedEventHandler h = PropertyChanged;
+
+            if ((h != null))
+                h(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        #endregion
+
+        private System.Guid _ExtendedCareSessionGroupJoinOccurrenceID;
+
+        private System.Guid _ExtendedCareSessionGroupID;
+
+        private System.Guid _OccurrenceID;
+
+        private System.DateTime _Created;
+
+        private System.Nullable<System.Guid> _CreatedBy;
+
+        private System.DateTime _Modified;
+
+        private System.Nullable<System.Guid> _ModifiedBy;
+
+        public tw_ExtendedCareSessionGroupJoinOccurrence()
+        {
+        }
+
+        [Column(Storage="_ExtendedCareSessionGroupJoinOccurrenceID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
+        public System.Guid ExtendedCareSessionGroupJoinOccurrenceID
+        {
+            get
+            {
+                return this._ExtendedCareSessionGroupJoinOccurrenceID;
+            }
+            set
+            {
+                if ((this._ExtendedCareSessionGroupJoinOccurrenceID != value))
+                {
+                    this.SendPropertyChanging();
+                    this._ExtendedCareSessionGroupJoinOccurrenceID = value;
+                    this.SendPropertyChanged("ExtendedCareSessionGroupJoinOccurrenceID");
+                }
+            }
+        }
+
+        [Column(Storage="_ExtendedCareSessionGroupID", DbType="UniqueIdentifier NOT NULL")]
+        public System.Guid ExtendedCareSessionGroupID
+        {
+            get
+            {
+                return this._ExtendedCareSessionGroupID;
+            }
+            set
+            {
+                if ((this._ExtendedCareSessionGroupID != value))
+                {
+                    this.SendPropertyChanging();
+                    this._ExtendedCareSessionGroupID = value;
+                    this.SendPropertyChanged("ExtendedCareSessionGroupID");
+                }
+            }
+        }
+
+        [Column(Storage="_OccurrenceID", DbType="UniqueIdentifier NOT NULL")]
+        public System.Guid OccurrenceID
+        {
+            get
+            {
+                return this._OccurrenceID;
+            }
+            set
+            {
+                if ((this._OccurrenceID != value))
+                {
+                    this.SendPropertyChanging();
+                    this._OccurrenceID = value;
+                    this.SendPropertyChanged("OccurrenceID");
+                }
+            }
+        }
+
+        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
+        public System.DateTime Created
+        {
+            get
+            {
+                return this._Created;
+            }
+            set
+            {
+                if ((this._Created != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Created = value;
+                    this.SendPropertyChanged("Created");
+                }
+            }
+        }
+
+        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
+        public System.Nullable<System.Guid> CreatedBy
+        {
+            get
+            {
+                return this._CreatedBy;
+            }
+            set
+            {
+                if ((this._CreatedBy != value))
+                {
+                    this.SendPropertyChanging();
+                    this._CreatedBy = value;
+                    this.SendPropertyChanged("CreatedBy");
+                }
+            }
+        }
+
+        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
+        public System.DateTime Modified
+        {
+            get
+            {
+                return this._Modified;
+            }
+            set
+            {
+                if ((this._Modified != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Modified = value;
+                    this.SendPropertyChanged("Modified");
+                }
+            }
+        }
+
+        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
+        public System.Nullable<System.Guid> ModifiedBy
+        {
+            get
+            {
+                return this._ModifiedBy;
+            }
+            set
+            {
+                if ((this._ModifiedBy != value))
+                {
+                    this.SendPropertyChanging();
+                    this._ModifiedBy = value;
+                    this.SendPropertyChanged("ModifiedBy");
+                }
+            }
+        }
+    }
+}

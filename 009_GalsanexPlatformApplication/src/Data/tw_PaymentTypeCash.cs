@@ -1,0 +1,209 @@
+using System;
+
+namespace Galsanex.Platform.Application.Data
+{
+    using System.Data.Linq;
+    using System.Data.Linq.Mapping;
+    using System.Data;
+    using System.Linq.Expressions;
+    using System.ComponentModel;
+    using System;
+
+    /// <summary>
+    /// Maps to dbo.tw_PaymentTypeCash, the row that PaymentTypeCash reads and writes; one column for each
+    /// DataField property of PaymentTypeCash.
+    /// </summary>
+    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_PaymentTypeCash")]
+    public partial class tw_PaymentTypeCash : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+        #region PropertyChanged and PropertyChanging events
+
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        protected virtual void SendPropertyChanging()
+        {
+            PropertyChangingEventHandler h = PropertyChanging;
+            if ((h != null))
+                h(this, emptyChangingEventArgs);
+        }
+
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanged(String propertyName)
+        {
+            PropertyChangedEventHandler h = PropertyChanged;
+
+            if ((h != null))
+                h(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        #endregion
+
+        private System.Guid _PaymentTypeCashID;
+
+        private System.Guid _PaymentID;
+
+        private string _GivenByName;
+
+        private string _TakenByName;
+
+        private System.DateTime _Created;
+
+        private System.Nullable<System.Guid> _CreatedBy;
+
+        private System.DateTime _Modified;
+
+        private System.Nullable<System.Guid> _ModifiedBy;
+
+        public tw_PaymentTypeCash()
+        {
+        }
+
+        [Column(Storage="_PaymentTypeCashID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
+        public System.Guid PaymentTypeCashID
+        {
+            get
+            {
+                return this._PaymentTypeCashID;
+            }
+            set
+            {
+                if ((this._PaymentTypeCashID != value))
+                {
+                    this.SendPropertyChanging();
+                    this._PaymentTypeCashID = value;
+                    this.SendPropertyChanged("PaymentTypeCashID");
+                }
+            }
+        }
+
+        [Column(Storage="_PaymentID", DbType="UniqueIdentifier NOT NULL")]
+        public System.Guid PaymentID
+        {
+            get
+            {
+                return this._PaymentID;
+            }
+            set
+            {
+                if ((this._PaymentID != value))
+                {
+                    this.SendPropertyChanging();
+                    this._PaymentID = value;
+                    this.SendPropertyChanged("PaymentID");
+                }
+            }
+        }
+
+        [Column(Storage="_GivenByName", DbType="NVarChar(100)")]
+        public string GivenByName
+        {
+            get
+            {
+                return this._GivenByName;
+            }
+            set
+            {
+                if ((this._GivenByName != value))
+                {
+                    this.SendPropertyChanging();
+                    this._GivenByName = value;
+                    this.SendPropertyChanged("GivenByName");
+                }
+            }
+        }
+
+        [Column(Storage="_TakenByName", DbType="NVarChar(100)")]
+        public string TakenByName
+        {
+            get
+            {
+                return this._TakenByName;
+            }
+            set
+            {
+                if ((this._TakenByName != value))
+                {
+                    this.SendPropertyChanging();
+                    this._TakenByName = value;
+                    this.SendPropertyChanged("TakenByName");
+                }
+            }
+        }
+
+        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
+        public System.DateTime Created
+        {
+            get
+            {
+                return this._Created;
+            }
+            set
+            {
+                if ((this._Created != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Created = value;
+                    this.SendPropertyChanged("Created");
+                }
+            }
+        }
+
+        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
+        public System.Nullable<System.Guid> CreatedBy
+        {
+            get
+            {
+                return this._CreatedBy;
+            }
+            set
+            {
+                if ((this._CreatedBy != value))
+                {
+                    this.SendPropertyChanging();
+                    this._CreatedBy = value;
+                    this.SendPropertyChanged("CreatedBy");
+                }
+            }
+        }
+
+        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
+        public System.DateTime Modified
+        {
+            get
+            {
+                return this._Modified;
+            }
+            set
+            {
+                if ((this._Modified != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Modified = value;
+                    this.SendPropertyChanged("Modified");
+                }
+            }
+        }
+
+        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
+        public System.Nullable<System.Guid> ModifiedBy
+        {
+            get
+            {
+                return this._ModifiedBy;
+            }
+            set
+            {
+                if ((this._ModifiedBy != value))
+                {
+                    this.SendPropertyChanging();
+                    this._ModifiedBy = value;
+                    this.SendPropertyChanged("ModifiedBy");
+                }
+            }
+        }
+    }
+}
