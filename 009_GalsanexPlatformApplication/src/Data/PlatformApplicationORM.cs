@@ -455,6 +455,8 @@ namespace Galsanex.Platform.Application.Data
 		private System.Nullable<System.Guid> _ModifiedBy;
 		
 		private System.Nullable<System.Guid> _EmailSignatureID;
+		
+		private bool _IsEnabled;
 
 		private EntitySet<tw_UserJoinEmailAccount> _tw_UserJoinEmailAccounts;
 
@@ -861,6 +863,27 @@ namespace Galsanex.Platform.Application.Data
 					this.SendPropertyChanging();
 					this._EmailSignatureID = value;
 					this.SendPropertyChanged("EmailSignatureID");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Only enabled accounts are offered to users (UserJoinEmailAccount filters on it).
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IsEnabled", DbType="Bit NOT NULL")]
+		public bool IsEnabled
+		{
+			get
+			{
+				return this._IsEnabled;
+			}
+			set
+			{
+				if ((this._IsEnabled != value))
+				{
+					this.SendPropertyChanging();
+					this._IsEnabled = value;
+					this.SendPropertyChanged("IsEnabled");
 				}
 			}
 		}

@@ -1679,6 +1679,15 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 
+		// The same table under the plural the ParentSquare datasources use.
+		public System.Data.Linq.Table<tw_Person> tw_People
+		{
+			get
+			{
+				return this.GetTable<tw_Person>();
+			}
+		}
+
 		public System.Data.Linq.Table<tw_AttritionStatusJoin> tw_AttritionStatusJoins
 		{
 			get

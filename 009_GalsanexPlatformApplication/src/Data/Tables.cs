@@ -531,7 +531,7 @@ namespace Galsanex.Platform.Application.Data
         /// </summary>
         public Type[] GetAllowableChildJoins()
         {
-            if (_allow == null) _allow = new Type[] { typeof(Galsanex.Common.Admin.tw_Person), typeof(Galsanex.Common.Admin.tw_Company) };
+            if (_allow == null) _allow = new Type[] { typeof(tw_Person), typeof(tw_Company) };
             return _allow;
         }
     }

@@ -60,6 +60,22 @@ namespace Galsanex.Platform.Application.Data
 
         private string _County;
 
+        private string _SalutationFirstname;
+
+        private string _SalutationLastname;
+
+        private string _FamilySalutation;
+
+        private string _Greeting;
+
+        private string _SalutationFirstnameOverride;
+
+        private string _SalutationLastnameOverride;
+
+        private string _FamilySalutationOverride;
+
+        private string _GreetingOverride;
+
         private System.Nullable<decimal> _Longitude;
 
         private System.Nullable<decimal> _Latitude;
@@ -244,6 +260,150 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanging();
                     this._County = value;
                     this.SendPropertyChanged("County");
+                }
+            }
+        }
+
+        [Column(Storage="_SalutationFirstname", DbType="NVarChar(MAX)")]
+        public string SalutationFirstname
+        {
+            get
+            {
+                return this._SalutationFirstname;
+            }
+            set
+            {
+                if ((this._SalutationFirstname != value))
+                {
+                    this.SendPropertyChanging();
+                    this._SalutationFirstname = value;
+                    this.SendPropertyChanged("SalutationFirstname");
+                }
+            }
+        }
+
+        [Column(Storage="_SalutationLastname", DbType="NVarChar(MAX)")]
+        public string SalutationLastname
+        {
+            get
+            {
+                return this._SalutationLastname;
+            }
+            set
+            {
+                if ((this._SalutationLastname != value))
+                {
+                    this.SendPropertyChanging();
+                    this._SalutationLastname = value;
+                    this.SendPropertyChanged("SalutationLastname");
+                }
+            }
+        }
+
+        [Column(Storage="_FamilySalutation", DbType="NVarChar(MAX)")]
+        public string FamilySalutation
+        {
+            get
+            {
+                return this._FamilySalutation;
+            }
+            set
+            {
+                if ((this._FamilySalutation != value))
+                {
+                    this.SendPropertyChanging();
+                    this._FamilySalutation = value;
+                    this.SendPropertyChanged("FamilySalutation");
+                }
+            }
+        }
+
+        [Column(Storage="_Greeting", DbType="NVarChar(MAX)")]
+        public string Greeting
+        {
+            get
+            {
+                return this._Greeting;
+            }
+            set
+            {
+                if ((this._Greeting != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Greeting = value;
+                    this.SendPropertyChanged("Greeting");
+                }
+            }
+        }
+
+        [Column(Storage="_SalutationFirstnameOverride", DbType="NVarChar(MAX)")]
+        public string SalutationFirstnameOverride
+        {
+            get
+            {
+                return this._SalutationFirstnameOverride;
+            }
+            set
+            {
+                if ((this._SalutationFirstnameOverride != value))
+                {
+                    this.SendPropertyChanging();
+                    this._SalutationFirstnameOverride = value;
+                    this.SendPropertyChanged("SalutationFirstnameOverride");
+                }
+            }
+        }
+
+        [Column(Storage="_SalutationLastnameOverride", DbType="NVarChar(MAX)")]
+        public string SalutationLastnameOverride
+        {
+            get
+            {
+                return this._SalutationLastnameOverride;
+            }
+            set
+            {
+                if ((this._SalutationLastnameOverride != value))
+                {
+                    this.SendPropertyChanging();
+                    this._SalutationLastnameOverride = value;
+                    this.SendPropertyChanged("SalutationLastnameOverride");
+                }
+            }
+        }
+
+        [Column(Storage="_FamilySalutationOverride", DbType="NVarChar(MAX)")]
+        public string FamilySalutationOverride
+        {
+            get
+            {
+                return this._FamilySalutationOverride;
+            }
+            set
+            {
+                if ((this._FamilySalutationOverride != value))
+                {
+                    this.SendPropertyChanging();
+                    this._FamilySalutationOverride = value;
+                    this.SendPropertyChanged("FamilySalutationOverride");
+                }
+            }
+        }
+
+        [Column(Storage="_GreetingOverride", DbType="NVarChar(MAX)")]
+        public string GreetingOverride
+        {
+            get
+            {
+                return this._GreetingOverride;
+            }
+            set
+            {
+                if ((this._GreetingOverride != value))
+                {
+                    this.SendPropertyChanging();
+                    this._GreetingOverride = value;
+                    this.SendPropertyChanged("GreetingOverride");
                 }
             }
         }

@@ -114,6 +114,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntitySet<tw_Registration> _tw_Registrations;
 
+        private EntitySet<tw_CourseJoinTeacher> _tw_CourseJoinTeachers;
+
+        private EntitySet<tw_ProgramJoinCourse> _tw_ProgramJoinCourses;
+
+        private EntitySet<tw_GradebookStudentProgress> _tw_GradebookStudentProgresses;
+
         private EntityRef<tw_MasterCourse> _tw_MasterCourse;
 
         private EntityRef<tw_CourseTemplate> _tw_CourseTemplate;
@@ -129,6 +135,9 @@ namespace Galsanex.Platform.Application.Data
             this._tw_Gradebooks = new EntitySet<tw_Gradebook>(new Action<tw_Gradebook>(this.attach_tw_Gradebooks), new Action<tw_Gradebook>(this.detach_tw_Gradebooks));
             this._tw_CourseJoinAssessmentPeriods = new EntitySet<tw_CourseJoinAssessmentPeriod>(new Action<tw_CourseJoinAssessmentPeriod>(this.attach_tw_CourseJoinAssessmentPeriods), new Action<tw_CourseJoinAssessmentPeriod>(this.detach_tw_CourseJoinAssessmentPeriods));
             this._tw_Registrations = new EntitySet<tw_Registration>(new Action<tw_Registration>(this.attach_tw_Registrations), new Action<tw_Registration>(this.detach_tw_Registrations));
+            this._tw_CourseJoinTeachers = new EntitySet<tw_CourseJoinTeacher>(new Action<tw_CourseJoinTeacher>(this.attach_tw_CourseJoinTeachers), new Action<tw_CourseJoinTeacher>(this.detach_tw_CourseJoinTeachers));
+            this._tw_ProgramJoinCourses = new EntitySet<tw_ProgramJoinCourse>(new Action<tw_ProgramJoinCourse>(this.attach_tw_ProgramJoinCourses), new Action<tw_ProgramJoinCourse>(this.detach_tw_ProgramJoinCourses));
+            this._tw_GradebookStudentProgresses = new EntitySet<tw_GradebookStudentProgress>(new Action<tw_GradebookStudentProgress>(this.attach_tw_GradebookStudentProgresses), new Action<tw_GradebookStudentProgress>(this.detach_tw_GradebookStudentProgresses));
             this._tw_MasterCourse = default(EntityRef<tw_MasterCourse>);
             this._tw_CourseTemplate = default(EntityRef<tw_CourseTemplate>);
             this._tw_ProgramGroup = default(EntityRef<tw_ProgramGroup>);
@@ -774,6 +783,45 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Course_tw_CourseJoinTeacher", Storage="_tw_CourseJoinTeachers", ThisKey="CourseID", OtherKey="CourseID")]
+        public EntitySet<tw_CourseJoinTeacher> tw_CourseJoinTeachers
+        {
+            get
+            {
+                return this._tw_CourseJoinTeachers;
+            }
+            set
+            {
+                this._tw_CourseJoinTeachers.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Course_tw_ProgramJoinCourse", Storage="_tw_ProgramJoinCourses", ThisKey="CourseID", OtherKey="CourseID")]
+        public EntitySet<tw_ProgramJoinCourse> tw_ProgramJoinCourses
+        {
+            get
+            {
+                return this._tw_ProgramJoinCourses;
+            }
+            set
+            {
+                this._tw_ProgramJoinCourses.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Course_tw_GradebookStudentProgress", Storage="_tw_GradebookStudentProgresses", ThisKey="CourseID", OtherKey="CourseID")]
+        public EntitySet<tw_GradebookStudentProgress> tw_GradebookStudentProgresses
+        {
+            get
+            {
+                return this._tw_GradebookStudentProgresses;
+            }
+            set
+            {
+                this._tw_GradebookStudentProgresses.Assign(value);
+            }
+        }
+
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MasterCourse_tw_Course", Storage="_tw_MasterCourse", ThisKey="MasterCourseID", OtherKey="MasterCourseID", IsForeignKey=true)]
         public tw_MasterCourse tw_MasterCourse
         {
@@ -965,6 +1013,42 @@ namespace Galsanex.Platform.Application.Data
         }
 
         private void detach_tw_Registrations(tw_Registration entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Course = null;
+        }
+
+        private void attach_tw_CourseJoinTeachers(tw_CourseJoinTeacher entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Course = this;
+        }
+
+        private void detach_tw_CourseJoinTeachers(tw_CourseJoinTeacher entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Course = null;
+        }
+
+        private void attach_tw_ProgramJoinCourses(tw_ProgramJoinCourse entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Course = this;
+        }
+
+        private void detach_tw_ProgramJoinCourses(tw_ProgramJoinCourse entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Course = null;
+        }
+
+        private void attach_tw_GradebookStudentProgresses(tw_GradebookStudentProgress entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Course = this;
+        }
+
+        private void detach_tw_GradebookStudentProgresses(tw_GradebookStudentProgress entity)
         {
             this.SendPropertyChanging();
             entity.tw_Course = null;

@@ -62,9 +62,15 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_ApplicationRoleType> _tw_ApplicationRoleType;
 
+        private EntityRef<tw_Teacher> _tw_Teacher;
+
+        private EntityRef<tw_Course> _tw_Course;
+
         public tw_CourseJoinTeacher()
         {
             this._tw_ApplicationRoleType = default(EntityRef<tw_ApplicationRoleType>);
+            this._tw_Teacher = default(EntityRef<tw_Teacher>);
+            this._tw_Course = default(EntityRef<tw_Course>);
         }
 
         [Column(Storage="_CourseJoinTeacherID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -96,6 +102,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._CourseID != value))
                 {
+                    if (this._tw_Course.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._CourseID = value;
                     this.SendPropertyChanged("CourseID");
@@ -114,6 +124,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._TeacherID != value))
                 {
+                    if (this._tw_Teacher.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._TeacherID = value;
                     this.SendPropertyChanged("TeacherID");
@@ -263,6 +277,74 @@ namespace Galsanex.Platform.Application.Data
                         this._ApplicationRoleTypeID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_ApplicationRoleType");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Teacher_tw_CourseJoinTeacher", Storage="_tw_Teacher", ThisKey="TeacherID", OtherKey="TeacherID", IsForeignKey=true)]
+        public tw_Teacher tw_Teacher
+        {
+            get
+            {
+                return this._tw_Teacher.Entity;
+            }
+            set
+            {
+                tw_Teacher previousValue = this._tw_Teacher.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Teacher.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Teacher.Entity = null;
+                        previousValue.tw_CourseJoinTeachers.Remove(this);
+                    }
+                    this._tw_Teacher.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_CourseJoinTeachers.Add(this);
+                        this._TeacherID = value.TeacherID;
+                    }
+                    else
+                    {
+                        this._TeacherID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Teacher");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Course_tw_CourseJoinTeacher", Storage="_tw_Course", ThisKey="CourseID", OtherKey="CourseID", IsForeignKey=true)]
+        public tw_Course tw_Course
+        {
+            get
+            {
+                return this._tw_Course.Entity;
+            }
+            set
+            {
+                tw_Course previousValue = this._tw_Course.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Course.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Course.Entity = null;
+                        previousValue.tw_CourseJoinTeachers.Remove(this);
+                    }
+                    this._tw_Course.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_CourseJoinTeachers.Add(this);
+                        this._CourseID = value.CourseID;
+                    }
+                    else
+                    {
+                        this._CourseID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Course");
                 }
             }
         }

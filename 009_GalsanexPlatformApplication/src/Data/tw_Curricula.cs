@@ -56,10 +56,13 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntitySet<tw_CurriculaJoinCourseTemplate> _tw_CurriculaJoinCourseTemplates;
+
         private EntityRef<tw_Program> _tw_Program;
 
         public tw_Curricula()
         {
+            this._tw_CurriculaJoinCourseTemplates = new EntitySet<tw_CurriculaJoinCourseTemplate>(new Action<tw_CurriculaJoinCourseTemplate>(this.attach_tw_CurriculaJoinCourseTemplates), new Action<tw_CurriculaJoinCourseTemplate>(this.detach_tw_CurriculaJoinCourseTemplates));
             this._tw_Program = default(EntityRef<tw_Program>);
         }
 
@@ -193,6 +196,19 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Curricula_tw_CurriculaJoinCourseTemplate", Storage="_tw_CurriculaJoinCourseTemplates", ThisKey="CurriculaID", OtherKey="CurriculaID")]
+        public EntitySet<tw_CurriculaJoinCourseTemplate> tw_CurriculaJoinCourseTemplates
+        {
+            get
+            {
+                return this._tw_CurriculaJoinCourseTemplates;
+            }
+            set
+            {
+                this._tw_CurriculaJoinCourseTemplates.Assign(value);
+            }
+        }
+
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Program_tw_Curricula", Storage="_tw_Program", ThisKey="ProgramID", OtherKey="ProgramID", IsForeignKey=true)]
         public tw_Program tw_Program
         {
@@ -225,6 +241,18 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("tw_Program");
                 }
             }
+        }
+
+        private void attach_tw_CurriculaJoinCourseTemplates(tw_CurriculaJoinCourseTemplate entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Curricula = this;
+        }
+
+        private void detach_tw_CurriculaJoinCourseTemplates(tw_CurriculaJoinCourseTemplate entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Curricula = null;
         }
     }
 }

@@ -62,10 +62,13 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_CreditType> _tw_CreditType;
 
+        private EntityRef<tw_Curricula> _tw_Curricula;
+
         public tw_CurriculaJoinCourseTemplate()
         {
             this._tw_CourseTemplate = default(EntityRef<tw_CourseTemplate>);
             this._tw_CreditType = default(EntityRef<tw_CreditType>);
+            this._tw_Curricula = default(EntityRef<tw_Curricula>);
         }
 
         [Column(Storage="_CurriculaJoinCourseTemplateID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -97,6 +100,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._CurriculaID != value))
                 {
+                    if (this._tw_Curricula.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._CurriculaID = value;
                     this.SendPropertyChanged("CurriculaID");
@@ -284,6 +291,40 @@ namespace Galsanex.Platform.Application.Data
                         this._CreditTypeID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_CreditType");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Curricula_tw_CurriculaJoinCourseTemplate", Storage="_tw_Curricula", ThisKey="CurriculaID", OtherKey="CurriculaID", IsForeignKey=true)]
+        public tw_Curricula tw_Curricula
+        {
+            get
+            {
+                return this._tw_Curricula.Entity;
+            }
+            set
+            {
+                tw_Curricula previousValue = this._tw_Curricula.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Curricula.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Curricula.Entity = null;
+                        previousValue.tw_CurriculaJoinCourseTemplates.Remove(this);
+                    }
+                    this._tw_Curricula.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_CurriculaJoinCourseTemplates.Add(this);
+                        this._CurriculaID = value.CurriculaID;
+                    }
+                    else
+                    {
+                        this._CurriculaID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Curricula");
                 }
             }
         }

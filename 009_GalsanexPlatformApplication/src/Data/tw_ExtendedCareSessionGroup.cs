@@ -62,11 +62,14 @@ namespace Galsanex.Platform.Application.Data
 
         private EntitySet<tw_ExtendedCareParticipantJoinExtendedCareSession> _tw_ExtendedCareParticipantJoinExtendedCareSessions;
 
+        private EntitySet<tw_ExtendedCareSignup> _tw_ExtendedCareSignups;
+
         private EntityRef<tw_ExtendedCareSession> _tw_ExtendedCareSession;
 
         public tw_ExtendedCareSessionGroup()
         {
             this._tw_ExtendedCareParticipantJoinExtendedCareSessions = new EntitySet<tw_ExtendedCareParticipantJoinExtendedCareSession>(new Action<tw_ExtendedCareParticipantJoinExtendedCareSession>(this.attach_tw_ExtendedCareParticipantJoinExtendedCareSessions), new Action<tw_ExtendedCareParticipantJoinExtendedCareSession>(this.detach_tw_ExtendedCareParticipantJoinExtendedCareSessions));
+            this._tw_ExtendedCareSignups = new EntitySet<tw_ExtendedCareSignup>(new Action<tw_ExtendedCareSignup>(this.attach_tw_ExtendedCareSignups), new Action<tw_ExtendedCareSignup>(this.detach_tw_ExtendedCareSignups));
             this._tw_ExtendedCareSession = default(EntityRef<tw_ExtendedCareSession>);
         }
 
@@ -249,6 +252,19 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_ExtendedCareSessionGroup_tw_ExtendedCareSignup", Storage="_tw_ExtendedCareSignups", ThisKey="ExtendedCareSessionGroupID", OtherKey="ExtendedCareSessionGroupID")]
+        public EntitySet<tw_ExtendedCareSignup> tw_ExtendedCareSignups
+        {
+            get
+            {
+                return this._tw_ExtendedCareSignups;
+            }
+            set
+            {
+                this._tw_ExtendedCareSignups.Assign(value);
+            }
+        }
+
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_ExtendedCareSession_tw_ExtendedCareSessionGroup", Storage="_tw_ExtendedCareSession", ThisKey="ExtendedCareSessionID", OtherKey="ExtendedCareSessionID", IsForeignKey=true)]
         public tw_ExtendedCareSession tw_ExtendedCareSession
         {
@@ -290,6 +306,18 @@ namespace Galsanex.Platform.Application.Data
         }
 
         private void detach_tw_ExtendedCareParticipantJoinExtendedCareSessions(tw_ExtendedCareParticipantJoinExtendedCareSession entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_ExtendedCareSessionGroup = null;
+        }
+
+        private void attach_tw_ExtendedCareSignups(tw_ExtendedCareSignup entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_ExtendedCareSessionGroup = this;
+        }
+
+        private void detach_tw_ExtendedCareSignups(tw_ExtendedCareSignup entity)
         {
             this.SendPropertyChanging();
             entity.tw_ExtendedCareSessionGroup = null;

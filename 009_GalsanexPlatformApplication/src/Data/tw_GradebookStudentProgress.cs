@@ -68,11 +68,14 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_CourseJoinAssessmentPeriod> _tw_CourseJoinAssessmentPeriod;
 
+        private EntityRef<tw_Course> _tw_Course;
+
         public tw_GradebookStudentProgress()
         {
             this._tw_GradebookStudentProgressCategories = new EntitySet<tw_GradebookStudentProgressCategory>(new Action<tw_GradebookStudentProgressCategory>(this.attach_tw_GradebookStudentProgressCategories), new Action<tw_GradebookStudentProgressCategory>(this.detach_tw_GradebookStudentProgressCategories));
             this._tw_GradebookStudentProgressItems = new EntitySet<tw_GradebookStudentProgressItem>(new Action<tw_GradebookStudentProgressItem>(this.attach_tw_GradebookStudentProgressItems), new Action<tw_GradebookStudentProgressItem>(this.detach_tw_GradebookStudentProgressItems));
             this._tw_CourseJoinAssessmentPeriod = default(EntityRef<tw_CourseJoinAssessmentPeriod>);
+            this._tw_Course = default(EntityRef<tw_Course>);
         }
 
         [Column(Storage="_GradebookStudentProgressID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -104,6 +107,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._CourseID != value))
                 {
+                    if (this._tw_Course.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._CourseID = value;
                     this.SendPropertyChanged("CourseID");
@@ -315,6 +322,40 @@ namespace Galsanex.Platform.Application.Data
                         this._CourseJoinAssessmentPeriodID = default(System.Nullable<System.Guid>);
                     }
                     this.SendPropertyChanged("tw_CourseJoinAssessmentPeriod");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Course_tw_GradebookStudentProgress", Storage="_tw_Course", ThisKey="CourseID", OtherKey="CourseID", IsForeignKey=true)]
+        public tw_Course tw_Course
+        {
+            get
+            {
+                return this._tw_Course.Entity;
+            }
+            set
+            {
+                tw_Course previousValue = this._tw_Course.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Course.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Course.Entity = null;
+                        previousValue.tw_GradebookStudentProgresses.Remove(this);
+                    }
+                    this._tw_Course.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_GradebookStudentProgresses.Add(this);
+                        this._CourseID = value.CourseID;
+                    }
+                    else
+                    {
+                        this._CourseID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Course");
                 }
             }
         }

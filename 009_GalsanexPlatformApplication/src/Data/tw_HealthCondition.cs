@@ -58,8 +58,11 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntitySet<tw_HealthConditionJoinHealthInfo> _tw_HealthConditionJoinHealthInfos;
+
         public tw_HealthCondition()
         {
+            this._tw_HealthConditionJoinHealthInfos = new EntitySet<tw_HealthConditionJoinHealthInfo>(new Action<tw_HealthConditionJoinHealthInfo>(this.attach_tw_HealthConditionJoinHealthInfos), new Action<tw_HealthConditionJoinHealthInfo>(this.detach_tw_HealthConditionJoinHealthInfos));
         }
 
         [Column(Storage="_HealthConditionID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -204,6 +207,31 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("ModifiedBy");
                 }
             }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_HealthCondition_tw_HealthConditionJoinHealthInfo", Storage="_tw_HealthConditionJoinHealthInfos", ThisKey="HealthConditionID", OtherKey="HealthConditionID")]
+        public EntitySet<tw_HealthConditionJoinHealthInfo> tw_HealthConditionJoinHealthInfos
+        {
+            get
+            {
+                return this._tw_HealthConditionJoinHealthInfos;
+            }
+            set
+            {
+                this._tw_HealthConditionJoinHealthInfos.Assign(value);
+            }
+        }
+
+        private void attach_tw_HealthConditionJoinHealthInfos(tw_HealthConditionJoinHealthInfo entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_HealthCondition = this;
+        }
+
+        private void detach_tw_HealthConditionJoinHealthInfos(tw_HealthConditionJoinHealthInfo entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_HealthCondition = null;
         }
     }
 }

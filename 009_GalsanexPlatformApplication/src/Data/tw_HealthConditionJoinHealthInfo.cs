@@ -74,9 +74,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_HealthInfo> _tw_HealthInfo;
 
+        private EntityRef<tw_HealthCondition> _tw_HealthCondition;
+
         public tw_HealthConditionJoinHealthInfo()
         {
             this._tw_HealthInfo = default(EntityRef<tw_HealthInfo>);
+            this._tw_HealthCondition = default(EntityRef<tw_HealthCondition>);
         }
 
         [Column(Storage="_HealthConditionJoinHealthInfoID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -108,6 +111,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._HealthConditionID != value))
                 {
+                    if (this._tw_HealthCondition.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._HealthConditionID = value;
                     this.SendPropertyChanged("HealthConditionID");
@@ -383,6 +390,40 @@ namespace Galsanex.Platform.Application.Data
                         this._HealthInfoID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_HealthInfo");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_HealthCondition_tw_HealthConditionJoinHealthInfo", Storage="_tw_HealthCondition", ThisKey="HealthConditionID", OtherKey="HealthConditionID", IsForeignKey=true)]
+        public tw_HealthCondition tw_HealthCondition
+        {
+            get
+            {
+                return this._tw_HealthCondition.Entity;
+            }
+            set
+            {
+                tw_HealthCondition previousValue = this._tw_HealthCondition.Entity;
+                if (((previousValue != value)
+                            || (this._tw_HealthCondition.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_HealthCondition.Entity = null;
+                        previousValue.tw_HealthConditionJoinHealthInfos.Remove(this);
+                    }
+                    this._tw_HealthCondition.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_HealthConditionJoinHealthInfos.Add(this);
+                        this._HealthConditionID = value.HealthConditionID;
+                    }
+                    else
+                    {
+                        this._HealthConditionID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_HealthCondition");
                 }
             }
         }

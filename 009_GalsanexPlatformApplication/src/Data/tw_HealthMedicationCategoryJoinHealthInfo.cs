@@ -84,9 +84,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_HealthInfo> _tw_HealthInfo;
 
+        private EntityRef<tw_HealthMedicationCategory> _tw_HealthMedicationCategory;
+
         public tw_HealthMedicationCategoryJoinHealthInfo()
         {
             this._tw_HealthInfo = default(EntityRef<tw_HealthInfo>);
+            this._tw_HealthMedicationCategory = default(EntityRef<tw_HealthMedicationCategory>);
         }
 
         [Column(Storage="_HealthMedicationCategoryJoinHealthInfoID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -118,6 +121,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._HealthMedicationCategoryID != value))
                 {
+                    if (this._tw_HealthMedicationCategory.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._HealthMedicationCategoryID = value;
                     this.SendPropertyChanged("HealthMedicationCategoryID");
@@ -483,6 +490,40 @@ namespace Galsanex.Platform.Application.Data
                         this._HealthInfoID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_HealthInfo");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_HealthMedicationCategory_tw_HealthMedicationCategoryJoinHealthInfo", Storage="_tw_HealthMedicationCategory", ThisKey="HealthMedicationCategoryID", OtherKey="HealthMedicationCategoryID", IsForeignKey=true)]
+        public tw_HealthMedicationCategory tw_HealthMedicationCategory
+        {
+            get
+            {
+                return this._tw_HealthMedicationCategory.Entity;
+            }
+            set
+            {
+                tw_HealthMedicationCategory previousValue = this._tw_HealthMedicationCategory.Entity;
+                if (((previousValue != value)
+                            || (this._tw_HealthMedicationCategory.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_HealthMedicationCategory.Entity = null;
+                        previousValue.tw_HealthMedicationCategoryJoinHealthInfos.Remove(this);
+                    }
+                    this._tw_HealthMedicationCategory.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_HealthMedicationCategoryJoinHealthInfos.Add(this);
+                        this._HealthMedicationCategoryID = value.HealthMedicationCategoryID;
+                    }
+                    else
+                    {
+                        this._HealthMedicationCategoryID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_HealthMedicationCategory");
                 }
             }
         }

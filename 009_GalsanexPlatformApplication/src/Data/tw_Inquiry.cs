@@ -92,6 +92,8 @@ namespace Galsanex.Platform.Application.Data
 
         private EntitySet<tw_Admission> _tw_Admissions;
 
+        private EntitySet<tw_InquiryJoin> _tw_InquiryJoins;
+
         private EntityRef<tw_MetaDataGroup> _tw_MetaDataGroup;
 
         private EntityRef<tw_Workflow> _tw_Workflow;
@@ -107,6 +109,7 @@ namespace Galsanex.Platform.Application.Data
         public tw_Inquiry()
         {
             this._tw_Admissions = new EntitySet<tw_Admission>(new Action<tw_Admission>(this.attach_tw_Admissions), new Action<tw_Admission>(this.detach_tw_Admissions));
+            this._tw_InquiryJoins = new EntitySet<tw_InquiryJoin>(new Action<tw_InquiryJoin>(this.attach_tw_InquiryJoins), new Action<tw_InquiryJoin>(this.detach_tw_InquiryJoins));
             this._tw_MetaDataGroup = default(EntityRef<tw_MetaDataGroup>);
             this._tw_Workflow = default(EntityRef<tw_Workflow>);
             this._tw_Admission = default(EntityRef<tw_Admission>);
@@ -584,6 +587,19 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Inquiry_tw_InquiryJoin", Storage="_tw_InquiryJoins", ThisKey="InquiryID", OtherKey="InquiryID")]
+        public EntitySet<tw_InquiryJoin> tw_InquiryJoins
+        {
+            get
+            {
+                return this._tw_InquiryJoins;
+            }
+            set
+            {
+                this._tw_InquiryJoins.Assign(value);
+            }
+        }
+
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MetaDataGroup_tw_Inquiry", Storage="_tw_MetaDataGroup", ThisKey="MetaDataGroupID", OtherKey="MetaDataGroupID", IsForeignKey=true)]
         public tw_MetaDataGroup tw_MetaDataGroup
         {
@@ -795,6 +811,18 @@ namespace Galsanex.Platform.Application.Data
         }
 
         private void detach_tw_Admissions(tw_Admission entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Inquiry = null;
+        }
+
+        private void attach_tw_InquiryJoins(tw_InquiryJoin entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Inquiry = this;
+        }
+
+        private void detach_tw_InquiryJoins(tw_InquiryJoin entity)
         {
             this.SendPropertyChanging();
             entity.tw_Inquiry = null;

@@ -62,9 +62,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_Person> _tw_Person;
 
+        private EntityRef<tw_Inquiry> _tw_Inquiry;
+
         public tw_InquiryJoin()
         {
             this._tw_Person = default(EntityRef<tw_Person>);
+            this._tw_Inquiry = default(EntityRef<tw_Inquiry>);
         }
 
         [Column(Storage="_InquiryJoinID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -96,6 +99,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._InquiryID != value))
                 {
+                    if (this._tw_Inquiry.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._InquiryID = value;
                     this.SendPropertyChanged("InquiryID");
@@ -263,6 +270,40 @@ namespace Galsanex.Platform.Application.Data
                         this._PersonID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_Person");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Inquiry_tw_InquiryJoin", Storage="_tw_Inquiry", ThisKey="InquiryID", OtherKey="InquiryID", IsForeignKey=true)]
+        public tw_Inquiry tw_Inquiry
+        {
+            get
+            {
+                return this._tw_Inquiry.Entity;
+            }
+            set
+            {
+                tw_Inquiry previousValue = this._tw_Inquiry.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Inquiry.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Inquiry.Entity = null;
+                        previousValue.tw_InquiryJoins.Remove(this);
+                    }
+                    this._tw_Inquiry.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_InquiryJoins.Add(this);
+                        this._InquiryID = value.InquiryID;
+                    }
+                    else
+                    {
+                        this._InquiryID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Inquiry");
                 }
             }
         }

@@ -76,11 +76,14 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_AccountingItem> _tw_AccountingItem;
 
+        private EntityRef<tw_AccountingClass> _tw_AccountingClass;
+
         public tw_InvoiceLineItem()
         {
             this._tw_InvoiceLineItemJoins = new EntitySet<tw_InvoiceLineItemJoin>(new Action<tw_InvoiceLineItemJoin>(this.attach_tw_InvoiceLineItemJoins), new Action<tw_InvoiceLineItemJoin>(this.detach_tw_InvoiceLineItemJoins));
             this._tw_Invoice = default(EntityRef<tw_Invoice>);
             this._tw_AccountingItem = default(EntityRef<tw_AccountingItem>);
+            this._tw_AccountingClass = default(EntityRef<tw_AccountingClass>);
         }
 
         [Column(Storage="_InvoiceLineItemID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -192,6 +195,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._AccountingClassID != value))
                 {
+                    if (this._tw_AccountingClass.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._AccountingClassID = value;
                     this.SendPropertyChanged("AccountingClassID");
@@ -420,6 +427,40 @@ namespace Galsanex.Platform.Application.Data
                         this._AccountingItemID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_AccountingItem");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_AccountingClass_tw_InvoiceLineItem", Storage="_tw_AccountingClass", ThisKey="AccountingClassID", OtherKey="AccountingClassID", IsForeignKey=true)]
+        public tw_AccountingClass tw_AccountingClass
+        {
+            get
+            {
+                return this._tw_AccountingClass.Entity;
+            }
+            set
+            {
+                tw_AccountingClass previousValue = this._tw_AccountingClass.Entity;
+                if (((previousValue != value)
+                            || (this._tw_AccountingClass.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_AccountingClass.Entity = null;
+                        previousValue.tw_InvoiceLineItems.Remove(this);
+                    }
+                    this._tw_AccountingClass.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_InvoiceLineItems.Add(this);
+                        this._AccountingClassID = value.AccountingClassID;
+                    }
+                    else
+                    {
+                        this._AccountingClassID = default(System.Nullable<System.Guid>);
+                    }
+                    this.SendPropertyChanged("tw_AccountingClass");
                 }
             }
         }

@@ -124,6 +124,8 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_Program> _tw_Program;
 
+        private EntityRef<tw_SuperTerm> _tw_SuperTerm;
+
         public tw_Lead()
         {
             this._tw_LeadJoinPersons = new EntitySet<tw_LeadJoinPerson>(new Action<tw_LeadJoinPerson>(this.attach_tw_LeadJoinPersons), new Action<tw_LeadJoinPerson>(this.detach_tw_LeadJoinPersons));
@@ -135,6 +137,7 @@ namespace Galsanex.Platform.Application.Data
             this._tw_Term = default(EntityRef<tw_Term>);
             this._tw_ClassOf = default(EntityRef<tw_ClassOf>);
             this._tw_Program = default(EntityRef<tw_Program>);
+            this._tw_SuperTerm = default(EntityRef<tw_SuperTerm>);
         }
 
         [Column(Storage="_LeadID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -166,6 +169,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._SuperTermID != value))
                 {
+                    if (this._tw_SuperTerm.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._SuperTermID = value;
                     this.SendPropertyChanged("SuperTermID");
@@ -951,6 +958,40 @@ namespace Galsanex.Platform.Application.Data
                         this._ProgramID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_Program");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_SuperTerm_tw_Lead", Storage="_tw_SuperTerm", ThisKey="SuperTermID", OtherKey="SuperTermID", IsForeignKey=true)]
+        public tw_SuperTerm tw_SuperTerm
+        {
+            get
+            {
+                return this._tw_SuperTerm.Entity;
+            }
+            set
+            {
+                tw_SuperTerm previousValue = this._tw_SuperTerm.Entity;
+                if (((previousValue != value)
+                            || (this._tw_SuperTerm.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_SuperTerm.Entity = null;
+                        previousValue.tw_Leads.Remove(this);
+                    }
+                    this._tw_SuperTerm.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_Leads.Add(this);
+                        this._SuperTermID = value.SuperTermID;
+                    }
+                    else
+                    {
+                        this._SuperTermID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_SuperTerm");
                 }
             }
         }

@@ -16,6 +16,15 @@ namespace Galsanex.Platform.Application.Data
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
+		/// <summary>
+		/// Starting values of a new row, which the view names in its [NewValue(...)] attributes.
+		/// </summary>
+		public const global::Galsanex.Common.Lib.Application.NewValue.SpecialValue LeadEnrollmentConfigurationJoinProgramID_newValue = global::Galsanex.Common.Lib.Application.NewValue.SpecialValue.NewGuid;
+		
+		public const global::Galsanex.Common.Lib.Application.NewValue.SpecialValue Created_newValue = global::Galsanex.Common.Lib.Application.NewValue.SpecialValue.DateTimeNow;
+		
+		public const global::Galsanex.Common.Lib.Application.NewValue.SpecialValue Modified_newValue = global::Galsanex.Common.Lib.Application.NewValue.SpecialValue.DateTimeNow;
+		
 		private System.Guid _LeadEnrollmentConfigurationJoinProgramID;
 		
 		private System.Guid _LeadEnrollmentConfigurationID;

@@ -60,8 +60,14 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhase> _tw_LeadWorkflowConfigurationJoinLeadPhases;
+
+        private EntitySet<tw_LeadStatus> _tw_LeadStatus;
+
         public tw_LeadPhase()
         {
+            this._tw_LeadWorkflowConfigurationJoinLeadPhases = new EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhase>(new Action<tw_LeadWorkflowConfigurationJoinLeadPhase>(this.attach_tw_LeadWorkflowConfigurationJoinLeadPhases), new Action<tw_LeadWorkflowConfigurationJoinLeadPhase>(this.detach_tw_LeadWorkflowConfigurationJoinLeadPhases));
+            this._tw_LeadStatus = new EntitySet<tw_LeadStatus>(new Action<tw_LeadStatus>(this.attach_tw_LeadStatus), new Action<tw_LeadStatus>(this.detach_tw_LeadStatus));
         }
 
         [Column(Storage="_LeadPhaseID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -224,6 +230,56 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("ModifiedBy");
                 }
             }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadPhase_tw_LeadWorkflowConfigurationJoinLeadPhase", Storage="_tw_LeadWorkflowConfigurationJoinLeadPhases", ThisKey="LeadPhaseID", OtherKey="LeadPhaseID")]
+        public EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhase> tw_LeadWorkflowConfigurationJoinLeadPhases
+        {
+            get
+            {
+                return this._tw_LeadWorkflowConfigurationJoinLeadPhases;
+            }
+            set
+            {
+                this._tw_LeadWorkflowConfigurationJoinLeadPhases.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadPhase_tw_LeadStatus", Storage="_tw_LeadStatus", ThisKey="LeadPhaseID", OtherKey="LeadPhaseID")]
+        public EntitySet<tw_LeadStatus> tw_LeadStatus
+        {
+            get
+            {
+                return this._tw_LeadStatus;
+            }
+            set
+            {
+                this._tw_LeadStatus.Assign(value);
+            }
+        }
+
+        private void attach_tw_LeadWorkflowConfigurationJoinLeadPhases(tw_LeadWorkflowConfigurationJoinLeadPhase entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadPhase = this;
+        }
+
+        private void detach_tw_LeadWorkflowConfigurationJoinLeadPhases(tw_LeadWorkflowConfigurationJoinLeadPhase entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadPhase = null;
+        }
+
+        private void attach_tw_LeadStatus(tw_LeadStatus entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadPhase = this;
+        }
+
+        private void detach_tw_LeadStatus(tw_LeadStatus entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadPhase = null;
         }
     }
 }

@@ -70,8 +70,20 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntitySet<tw_LeadStatusLog> _tw_LeadStatusLogs;
+
+        private EntitySet<tw_LeadWorkflowConfigurationJoinLeadStatus> _tw_LeadWorkflowConfigurationJoinLeadStatus;
+
+        private EntityRef<tw_LeadPhase> _tw_LeadPhase;
+
+        private EntityRef<tw_LeadStatusType> _tw_LeadStatusType;
+
         public tw_LeadStatus()
         {
+            this._tw_LeadStatusLogs = new EntitySet<tw_LeadStatusLog>(new Action<tw_LeadStatusLog>(this.attach_tw_LeadStatusLogs), new Action<tw_LeadStatusLog>(this.detach_tw_LeadStatusLogs));
+            this._tw_LeadWorkflowConfigurationJoinLeadStatus = new EntitySet<tw_LeadWorkflowConfigurationJoinLeadStatus>(new Action<tw_LeadWorkflowConfigurationJoinLeadStatus>(this.attach_tw_LeadWorkflowConfigurationJoinLeadStatus), new Action<tw_LeadWorkflowConfigurationJoinLeadStatus>(this.detach_tw_LeadWorkflowConfigurationJoinLeadStatus));
+            this._tw_LeadPhase = default(EntityRef<tw_LeadPhase>);
+            this._tw_LeadStatusType = default(EntityRef<tw_LeadStatusType>);
         }
 
         [Column(Storage="_LeadStatusID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -103,6 +115,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._LeadPhaseID != value))
                 {
+                    if (this._tw_LeadPhase.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._LeadPhaseID = value;
                     this.SendPropertyChanged("LeadPhaseID");
@@ -121,6 +137,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._LeadStatusTypeID != value))
                 {
+                    if (this._tw_LeadStatusType.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._LeadStatusTypeID = value;
                     this.SendPropertyChanged("LeadStatusTypeID");
@@ -324,6 +344,124 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("ModifiedBy");
                 }
             }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadStatus_tw_LeadStatusLog", Storage="_tw_LeadStatusLogs", ThisKey="LeadStatusID", OtherKey="LeadStatusID")]
+        public EntitySet<tw_LeadStatusLog> tw_LeadStatusLogs
+        {
+            get
+            {
+                return this._tw_LeadStatusLogs;
+            }
+            set
+            {
+                this._tw_LeadStatusLogs.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadStatus_tw_LeadWorkflowConfigurationJoinLeadStatus", Storage="_tw_LeadWorkflowConfigurationJoinLeadStatus", ThisKey="LeadStatusID", OtherKey="LeadStatusID")]
+        public EntitySet<tw_LeadWorkflowConfigurationJoinLeadStatus> tw_LeadWorkflowConfigurationJoinLeadStatus
+        {
+            get
+            {
+                return this._tw_LeadWorkflowConfigurationJoinLeadStatus;
+            }
+            set
+            {
+                this._tw_LeadWorkflowConfigurationJoinLeadStatus.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadPhase_tw_LeadStatus", Storage="_tw_LeadPhase", ThisKey="LeadPhaseID", OtherKey="LeadPhaseID", IsForeignKey=true)]
+        public tw_LeadPhase tw_LeadPhase
+        {
+            get
+            {
+                return this._tw_LeadPhase.Entity;
+            }
+            set
+            {
+                tw_LeadPhase previousValue = this._tw_LeadPhase.Entity;
+                if (((previousValue != value)
+                            || (this._tw_LeadPhase.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_LeadPhase.Entity = null;
+                        previousValue.tw_LeadStatus.Remove(this);
+                    }
+                    this._tw_LeadPhase.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_LeadStatus.Add(this);
+                        this._LeadPhaseID = value.LeadPhaseID;
+                    }
+                    else
+                    {
+                        this._LeadPhaseID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_LeadPhase");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadStatusType_tw_LeadStatus", Storage="_tw_LeadStatusType", ThisKey="LeadStatusTypeID", OtherKey="LeadStatusTypeID", IsForeignKey=true)]
+        public tw_LeadStatusType tw_LeadStatusType
+        {
+            get
+            {
+                return this._tw_LeadStatusType.Entity;
+            }
+            set
+            {
+                tw_LeadStatusType previousValue = this._tw_LeadStatusType.Entity;
+                if (((previousValue != value)
+                            || (this._tw_LeadStatusType.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_LeadStatusType.Entity = null;
+                        previousValue.tw_LeadStatus.Remove(this);
+                    }
+                    this._tw_LeadStatusType.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_LeadStatus.Add(this);
+                        this._LeadStatusTypeID = value.LeadStatusTypeID;
+                    }
+                    else
+                    {
+                        this._LeadStatusTypeID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_LeadStatusType");
+                }
+            }
+        }
+
+        private void attach_tw_LeadStatusLogs(tw_LeadStatusLog entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadStatus = this;
+        }
+
+        private void detach_tw_LeadStatusLogs(tw_LeadStatusLog entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadStatus = null;
+        }
+
+        private void attach_tw_LeadWorkflowConfigurationJoinLeadStatus(tw_LeadWorkflowConfigurationJoinLeadStatus entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadStatus = this;
+        }
+
+        private void detach_tw_LeadWorkflowConfigurationJoinLeadStatus(tw_LeadWorkflowConfigurationJoinLeadStatus entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadStatus = null;
         }
     }
 }

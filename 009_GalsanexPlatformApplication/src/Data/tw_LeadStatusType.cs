@@ -54,8 +54,11 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntitySet<tw_LeadStatus> _tw_LeadStatus;
+
         public tw_LeadStatusType()
         {
+            this._tw_LeadStatus = new EntitySet<tw_LeadStatus>(new Action<tw_LeadStatus>(this.attach_tw_LeadStatus), new Action<tw_LeadStatus>(this.detach_tw_LeadStatus));
         }
 
         [Column(Storage="_LeadStatusTypeID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -164,6 +167,31 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("ModifiedBy");
                 }
             }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadStatusType_tw_LeadStatus", Storage="_tw_LeadStatus", ThisKey="LeadStatusTypeID", OtherKey="LeadStatusTypeID")]
+        public EntitySet<tw_LeadStatus> tw_LeadStatus
+        {
+            get
+            {
+                return this._tw_LeadStatus;
+            }
+            set
+            {
+                this._tw_LeadStatus.Assign(value);
+            }
+        }
+
+        private void attach_tw_LeadStatus(tw_LeadStatus entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadStatusType = this;
+        }
+
+        private void detach_tw_LeadStatus(tw_LeadStatus entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadStatusType = null;
         }
     }
 }

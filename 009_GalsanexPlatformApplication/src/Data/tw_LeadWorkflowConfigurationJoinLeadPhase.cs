@@ -58,8 +58,17 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow> _tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows;
+
+        private EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate> _tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates;
+
+        private EntityRef<tw_LeadPhase> _tw_LeadPhase;
+
         public tw_LeadWorkflowConfigurationJoinLeadPhase()
         {
+            this._tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows = new EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow>(new Action<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow>(this.attach_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows), new Action<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow>(this.detach_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows));
+            this._tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates = new EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate>(new Action<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate>(this.attach_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates), new Action<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate>(this.detach_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates));
+            this._tw_LeadPhase = default(EntityRef<tw_LeadPhase>);
         }
 
         [Column(Storage="_LeadWorkflowConfigurationJoinLeadPhaseID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -109,6 +118,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._LeadPhaseID != value))
                 {
+                    if (this._tw_LeadPhase.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._LeadPhaseID = value;
                     this.SendPropertyChanged("LeadPhaseID");
@@ -204,6 +217,90 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("ModifiedBy");
                 }
             }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadWorkflowConfigurationJoinLeadPhase_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow", Storage="_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows", ThisKey="LeadWorkflowConfigurationJoinLeadPhaseID", OtherKey="LeadWorkflowConfigurationJoinLeadPhaseID")]
+        public EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow> tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows
+        {
+            get
+            {
+                return this._tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows;
+            }
+            set
+            {
+                this._tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadWorkflowConfigurationJoinLeadPhase_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate", Storage="_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates", ThisKey="LeadWorkflowConfigurationJoinLeadPhaseID", OtherKey="LeadWorkflowConfigurationJoinLeadPhaseID")]
+        public EntitySet<tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate> tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates
+        {
+            get
+            {
+                return this._tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates;
+            }
+            set
+            {
+                this._tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadPhase_tw_LeadWorkflowConfigurationJoinLeadPhase", Storage="_tw_LeadPhase", ThisKey="LeadPhaseID", OtherKey="LeadPhaseID", IsForeignKey=true)]
+        public tw_LeadPhase tw_LeadPhase
+        {
+            get
+            {
+                return this._tw_LeadPhase.Entity;
+            }
+            set
+            {
+                tw_LeadPhase previousValue = this._tw_LeadPhase.Entity;
+                if (((previousValue != value)
+                            || (this._tw_LeadPhase.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_LeadPhase.Entity = null;
+                        previousValue.tw_LeadWorkflowConfigurationJoinLeadPhases.Remove(this);
+                    }
+                    this._tw_LeadPhase.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_LeadWorkflowConfigurationJoinLeadPhases.Add(this);
+                        this._LeadPhaseID = value.LeadPhaseID;
+                    }
+                    else
+                    {
+                        this._LeadPhaseID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_LeadPhase");
+                }
+            }
+        }
+
+        private void attach_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows(tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadWorkflowConfigurationJoinLeadPhase = this;
+        }
+
+        private void detach_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows(tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadWorkflowConfigurationJoinLeadPhase = null;
+        }
+
+        private void attach_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates(tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadWorkflowConfigurationJoinLeadPhase = this;
+        }
+
+        private void detach_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates(tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_LeadWorkflowConfigurationJoinLeadPhase = null;
         }
     }
 }

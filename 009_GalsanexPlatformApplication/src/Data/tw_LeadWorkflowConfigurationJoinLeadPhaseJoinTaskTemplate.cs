@@ -60,9 +60,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_TaskTemplate> _tw_TaskTemplate;
 
+        private EntityRef<tw_LeadWorkflowConfigurationJoinLeadPhase> _tw_LeadWorkflowConfigurationJoinLeadPhase;
+
         public tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate()
         {
             this._tw_TaskTemplate = default(EntityRef<tw_TaskTemplate>);
+            this._tw_LeadWorkflowConfigurationJoinLeadPhase = default(EntityRef<tw_LeadWorkflowConfigurationJoinLeadPhase>);
         }
 
         [Column(Storage="_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplateID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -94,6 +97,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._LeadWorkflowConfigurationJoinLeadPhaseID != value))
                 {
+                    if (this._tw_LeadWorkflowConfigurationJoinLeadPhase.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._LeadWorkflowConfigurationJoinLeadPhaseID = value;
                     this.SendPropertyChanged("LeadWorkflowConfigurationJoinLeadPhaseID");
@@ -243,6 +250,40 @@ namespace Galsanex.Platform.Application.Data
                         this._TaskTemplateID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_TaskTemplate");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadWorkflowConfigurationJoinLeadPhase_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate", Storage="_tw_LeadWorkflowConfigurationJoinLeadPhase", ThisKey="LeadWorkflowConfigurationJoinLeadPhaseID", OtherKey="LeadWorkflowConfigurationJoinLeadPhaseID", IsForeignKey=true)]
+        public tw_LeadWorkflowConfigurationJoinLeadPhase tw_LeadWorkflowConfigurationJoinLeadPhase
+        {
+            get
+            {
+                return this._tw_LeadWorkflowConfigurationJoinLeadPhase.Entity;
+            }
+            set
+            {
+                tw_LeadWorkflowConfigurationJoinLeadPhase previousValue = this._tw_LeadWorkflowConfigurationJoinLeadPhase.Entity;
+                if (((previousValue != value)
+                            || (this._tw_LeadWorkflowConfigurationJoinLeadPhase.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_LeadWorkflowConfigurationJoinLeadPhase.Entity = null;
+                        previousValue.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates.Remove(this);
+                    }
+                    this._tw_LeadWorkflowConfigurationJoinLeadPhase.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates.Add(this);
+                        this._LeadWorkflowConfigurationJoinLeadPhaseID = value.LeadWorkflowConfigurationJoinLeadPhaseID;
+                    }
+                    else
+                    {
+                        this._LeadWorkflowConfigurationJoinLeadPhaseID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_LeadWorkflowConfigurationJoinLeadPhase");
                 }
             }
         }

@@ -58,9 +58,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_Workflow> _tw_Workflow;
 
+        private EntityRef<tw_LeadWorkflowConfigurationJoinLeadPhase> _tw_LeadWorkflowConfigurationJoinLeadPhase;
+
         public tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow()
         {
             this._tw_Workflow = default(EntityRef<tw_Workflow>);
+            this._tw_LeadWorkflowConfigurationJoinLeadPhase = default(EntityRef<tw_LeadWorkflowConfigurationJoinLeadPhase>);
         }
 
         [Column(Storage="_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflowID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -92,6 +95,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._LeadWorkflowConfigurationJoinLeadPhaseID != value))
                 {
+                    if (this._tw_LeadWorkflowConfigurationJoinLeadPhase.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._LeadWorkflowConfigurationJoinLeadPhaseID = value;
                     this.SendPropertyChanged("LeadWorkflowConfigurationJoinLeadPhaseID");
@@ -223,6 +230,40 @@ namespace Galsanex.Platform.Application.Data
                         this._WorkflowID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_Workflow");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadWorkflowConfigurationJoinLeadPhase_tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow", Storage="_tw_LeadWorkflowConfigurationJoinLeadPhase", ThisKey="LeadWorkflowConfigurationJoinLeadPhaseID", OtherKey="LeadWorkflowConfigurationJoinLeadPhaseID", IsForeignKey=true)]
+        public tw_LeadWorkflowConfigurationJoinLeadPhase tw_LeadWorkflowConfigurationJoinLeadPhase
+        {
+            get
+            {
+                return this._tw_LeadWorkflowConfigurationJoinLeadPhase.Entity;
+            }
+            set
+            {
+                tw_LeadWorkflowConfigurationJoinLeadPhase previousValue = this._tw_LeadWorkflowConfigurationJoinLeadPhase.Entity;
+                if (((previousValue != value)
+                            || (this._tw_LeadWorkflowConfigurationJoinLeadPhase.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_LeadWorkflowConfigurationJoinLeadPhase.Entity = null;
+                        previousValue.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows.Remove(this);
+                    }
+                    this._tw_LeadWorkflowConfigurationJoinLeadPhase.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflows.Add(this);
+                        this._LeadWorkflowConfigurationJoinLeadPhaseID = value.LeadWorkflowConfigurationJoinLeadPhaseID;
+                    }
+                    else
+                    {
+                        this._LeadWorkflowConfigurationJoinLeadPhaseID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_LeadWorkflowConfigurationJoinLeadPhase");
                 }
             }
         }

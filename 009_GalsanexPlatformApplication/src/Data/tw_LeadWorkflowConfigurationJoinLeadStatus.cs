@@ -56,8 +56,11 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntityRef<tw_LeadStatus> _tw_LeadStatus;
+
         public tw_LeadWorkflowConfigurationJoinLeadStatus()
         {
+            this._tw_LeadStatus = default(EntityRef<tw_LeadStatus>);
         }
 
         [Column(Storage="_LeadWorkflowConfigurationJoinLeadStatusID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -107,6 +110,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._LeadStatusID != value))
                 {
+                    if (this._tw_LeadStatus.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._LeadStatusID = value;
                     this.SendPropertyChanged("LeadStatusID");
@@ -182,6 +189,40 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanging();
                     this._ModifiedBy = value;
                     this.SendPropertyChanged("ModifiedBy");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_LeadStatus_tw_LeadWorkflowConfigurationJoinLeadStatus", Storage="_tw_LeadStatus", ThisKey="LeadStatusID", OtherKey="LeadStatusID", IsForeignKey=true)]
+        public tw_LeadStatus tw_LeadStatus
+        {
+            get
+            {
+                return this._tw_LeadStatus.Entity;
+            }
+            set
+            {
+                tw_LeadStatus previousValue = this._tw_LeadStatus.Entity;
+                if (((previousValue != value)
+                            || (this._tw_LeadStatus.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_LeadStatus.Entity = null;
+                        previousValue.tw_LeadWorkflowConfigurationJoinLeadStatus.Remove(this);
+                    }
+                    this._tw_LeadStatus.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_LeadWorkflowConfigurationJoinLeadStatus.Add(this);
+                        this._LeadStatusID = value.LeadStatusID;
+                    }
+                    else
+                    {
+                        this._LeadStatusID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_LeadStatus");
                 }
             }
         }

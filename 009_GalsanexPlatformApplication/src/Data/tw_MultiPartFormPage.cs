@@ -58,10 +58,13 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntitySet<tw_MultiPartFormPageItem> _tw_MultiPartFormPageItems;
+
         private EntityRef<tw_MultiPartForm> _tw_MultiPartForm;
 
         public tw_MultiPartFormPage()
         {
+            this._tw_MultiPartFormPageItems = new EntitySet<tw_MultiPartFormPageItem>(new Action<tw_MultiPartFormPageItem>(this.attach_tw_MultiPartFormPageItems), new Action<tw_MultiPartFormPageItem>(this.detach_tw_MultiPartFormPageItems));
             this._tw_MultiPartForm = default(EntityRef<tw_MultiPartForm>);
         }
 
@@ -213,6 +216,19 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MultiPartFormPage_tw_MultiPartFormPageItem", Storage="_tw_MultiPartFormPageItems", ThisKey="MultiPartFormPageID", OtherKey="MultiPartFormPageID")]
+        public EntitySet<tw_MultiPartFormPageItem> tw_MultiPartFormPageItems
+        {
+            get
+            {
+                return this._tw_MultiPartFormPageItems;
+            }
+            set
+            {
+                this._tw_MultiPartFormPageItems.Assign(value);
+            }
+        }
+
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MultiPartForm_tw_MultiPartFormPage", Storage="_tw_MultiPartForm", ThisKey="MultiPartFormID", OtherKey="MultiPartFormID", IsForeignKey=true)]
         public tw_MultiPartForm tw_MultiPartForm
         {
@@ -245,6 +261,18 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("tw_MultiPartForm");
                 }
             }
+        }
+
+        private void attach_tw_MultiPartFormPageItems(tw_MultiPartFormPageItem entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_MultiPartFormPage = this;
+        }
+
+        private void detach_tw_MultiPartFormPageItems(tw_MultiPartFormPageItem entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_MultiPartFormPage = null;
         }
     }
 }

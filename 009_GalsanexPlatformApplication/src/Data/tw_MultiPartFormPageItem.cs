@@ -64,9 +64,15 @@ namespace Galsanex.Platform.Application.Data
 
         private EntitySet<tw_MultiPartFormInstanceData> _tw_MultiPartFormInstanceDatas;
 
+        private EntitySet<tw_MultiPartFormPageItemData> _tw_MultiPartFormPageItemDatas;
+
+        private EntityRef<tw_MultiPartFormPage> _tw_MultiPartFormPage;
+
         public tw_MultiPartFormPageItem()
         {
             this._tw_MultiPartFormInstanceDatas = new EntitySet<tw_MultiPartFormInstanceData>(new Action<tw_MultiPartFormInstanceData>(this.attach_tw_MultiPartFormInstanceDatas), new Action<tw_MultiPartFormInstanceData>(this.detach_tw_MultiPartFormInstanceDatas));
+            this._tw_MultiPartFormPageItemDatas = new EntitySet<tw_MultiPartFormPageItemData>(new Action<tw_MultiPartFormPageItemData>(this.attach_tw_MultiPartFormPageItemDatas), new Action<tw_MultiPartFormPageItemData>(this.detach_tw_MultiPartFormPageItemDatas));
+            this._tw_MultiPartFormPage = default(EntityRef<tw_MultiPartFormPage>);
         }
 
         [Column(Storage="_MultiPartFormPageItemID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -98,6 +104,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._MultiPartFormPageID != value))
                 {
+                    if (this._tw_MultiPartFormPage.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._MultiPartFormPageID = value;
                     this.SendPropertyChanged("MultiPartFormPageID");
@@ -262,6 +272,53 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MultiPartFormPageItem_tw_MultiPartFormPageItemData", Storage="_tw_MultiPartFormPageItemDatas", ThisKey="MultiPartFormPageItemID", OtherKey="MultiPartFormPageItemID")]
+        public EntitySet<tw_MultiPartFormPageItemData> tw_MultiPartFormPageItemDatas
+        {
+            get
+            {
+                return this._tw_MultiPartFormPageItemDatas;
+            }
+            set
+            {
+                this._tw_MultiPartFormPageItemDatas.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MultiPartFormPage_tw_MultiPartFormPageItem", Storage="_tw_MultiPartFormPage", ThisKey="MultiPartFormPageID", OtherKey="MultiPartFormPageID", IsForeignKey=true)]
+        public tw_MultiPartFormPage tw_MultiPartFormPage
+        {
+            get
+            {
+                return this._tw_MultiPartFormPage.Entity;
+            }
+            set
+            {
+                tw_MultiPartFormPage previousValue = this._tw_MultiPartFormPage.Entity;
+                if (((previousValue != value)
+                            || (this._tw_MultiPartFormPage.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_MultiPartFormPage.Entity = null;
+                        previousValue.tw_MultiPartFormPageItems.Remove(this);
+                    }
+                    this._tw_MultiPartFormPage.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_MultiPartFormPageItems.Add(this);
+                        this._MultiPartFormPageID = value.MultiPartFormPageID;
+                    }
+                    else
+                    {
+                        this._MultiPartFormPageID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_MultiPartFormPage");
+                }
+            }
+        }
+
         private void attach_tw_MultiPartFormInstanceDatas(tw_MultiPartFormInstanceData entity)
         {
             this.SendPropertyChanging();
@@ -269,6 +326,18 @@ namespace Galsanex.Platform.Application.Data
         }
 
         private void detach_tw_MultiPartFormInstanceDatas(tw_MultiPartFormInstanceData entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_MultiPartFormPageItem = null;
+        }
+
+        private void attach_tw_MultiPartFormPageItemDatas(tw_MultiPartFormPageItemData entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_MultiPartFormPageItem = this;
+        }
+
+        private void detach_tw_MultiPartFormPageItemDatas(tw_MultiPartFormPageItemData entity)
         {
             this.SendPropertyChanging();
             entity.tw_MultiPartFormPageItem = null;

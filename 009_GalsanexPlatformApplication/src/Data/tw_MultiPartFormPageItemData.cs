@@ -60,8 +60,11 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntityRef<tw_MultiPartFormPageItem> _tw_MultiPartFormPageItem;
+
         public tw_MultiPartFormPageItemData()
         {
+            this._tw_MultiPartFormPageItem = default(EntityRef<tw_MultiPartFormPageItem>);
         }
 
         [Column(Storage="_MultiPartFormPageItemDataID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -93,6 +96,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._MultiPartFormPageItemID != value))
                 {
+                    if (this._tw_MultiPartFormPageItem.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._MultiPartFormPageItemID = value;
                     this.SendPropertyChanged("MultiPartFormPageItemID");
@@ -222,6 +229,40 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanging();
                     this._ModifiedBy = value;
                     this.SendPropertyChanged("ModifiedBy");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MultiPartFormPageItem_tw_MultiPartFormPageItemData", Storage="_tw_MultiPartFormPageItem", ThisKey="MultiPartFormPageItemID", OtherKey="MultiPartFormPageItemID", IsForeignKey=true)]
+        public tw_MultiPartFormPageItem tw_MultiPartFormPageItem
+        {
+            get
+            {
+                return this._tw_MultiPartFormPageItem.Entity;
+            }
+            set
+            {
+                tw_MultiPartFormPageItem previousValue = this._tw_MultiPartFormPageItem.Entity;
+                if (((previousValue != value)
+                            || (this._tw_MultiPartFormPageItem.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_MultiPartFormPageItem.Entity = null;
+                        previousValue.tw_MultiPartFormPageItemDatas.Remove(this);
+                    }
+                    this._tw_MultiPartFormPageItem.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_MultiPartFormPageItemDatas.Add(this);
+                        this._MultiPartFormPageItemID = value.MultiPartFormPageItemID;
+                    }
+                    else
+                    {
+                        this._MultiPartFormPageItemID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_MultiPartFormPageItem");
                 }
             }
         }

@@ -58,6 +58,8 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private System.Nullable<System.Guid> _TwPersonID;
+
         public tw_NotDuplicate()
         {
         }
@@ -202,6 +204,24 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanging();
                     this._ModifiedBy = value;
                     this.SendPropertyChanged("ModifiedBy");
+                }
+            }
+        }
+
+        [Column(Storage="_TwPersonID", DbType="UniqueIdentifier")]
+        public System.Nullable<System.Guid> TwPersonID
+        {
+            get
+            {
+                return this._TwPersonID;
+            }
+            set
+            {
+                if ((this._TwPersonID != value))
+                {
+                    this.SendPropertyChanging();
+                    this._TwPersonID = value;
+                    this.SendPropertyChanged("TwPersonID");
                 }
             }
         }

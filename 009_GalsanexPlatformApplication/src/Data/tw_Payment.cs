@@ -66,11 +66,32 @@ namespace Galsanex.Platform.Application.Data
 
         private EntitySet<tw_PaymentTypeCreditCard> _tw_PaymentTypeCreditCards;
 
+        private EntitySet<tw_PaymentAppliedToInvoice> _tw_PaymentAppliedToInvoices;
+
+        private EntitySet<tw_PaymentTypeOther> _tw_PaymentTypeOthers;
+
+        private EntitySet<tw_PaymentTypeExternal> _tw_PaymentTypeExternals;
+
+        private EntitySet<tw_PaymentTypeCheck> _tw_PaymentTypeChecks;
+
+        private EntitySet<tw_PaymentTypeCash> _tw_PaymentTypeCashes;
+
+        private EntitySet<tw_PaymentTypeAdjustment> _tw_PaymentTypeAdjustments;
+
+        private EntitySet<tw_PaymentTypeAch> _tw_PaymentTypeAches;
+
         private EntityRef<tw_SystemClass> _tw_SystemClass;
 
         public tw_Payment()
         {
             this._tw_PaymentTypeCreditCards = new EntitySet<tw_PaymentTypeCreditCard>(new Action<tw_PaymentTypeCreditCard>(this.attach_tw_PaymentTypeCreditCards), new Action<tw_PaymentTypeCreditCard>(this.detach_tw_PaymentTypeCreditCards));
+            this._tw_PaymentAppliedToInvoices = new EntitySet<tw_PaymentAppliedToInvoice>(new Action<tw_PaymentAppliedToInvoice>(this.attach_tw_PaymentAppliedToInvoices), new Action<tw_PaymentAppliedToInvoice>(this.detach_tw_PaymentAppliedToInvoices));
+            this._tw_PaymentTypeOthers = new EntitySet<tw_PaymentTypeOther>(new Action<tw_PaymentTypeOther>(this.attach_tw_PaymentTypeOthers), new Action<tw_PaymentTypeOther>(this.detach_tw_PaymentTypeOthers));
+            this._tw_PaymentTypeExternals = new EntitySet<tw_PaymentTypeExternal>(new Action<tw_PaymentTypeExternal>(this.attach_tw_PaymentTypeExternals), new Action<tw_PaymentTypeExternal>(this.detach_tw_PaymentTypeExternals));
+            this._tw_PaymentTypeChecks = new EntitySet<tw_PaymentTypeCheck>(new Action<tw_PaymentTypeCheck>(this.attach_tw_PaymentTypeChecks), new Action<tw_PaymentTypeCheck>(this.detach_tw_PaymentTypeChecks));
+            this._tw_PaymentTypeCashes = new EntitySet<tw_PaymentTypeCash>(new Action<tw_PaymentTypeCash>(this.attach_tw_PaymentTypeCashes), new Action<tw_PaymentTypeCash>(this.detach_tw_PaymentTypeCashes));
+            this._tw_PaymentTypeAdjustments = new EntitySet<tw_PaymentTypeAdjustment>(new Action<tw_PaymentTypeAdjustment>(this.attach_tw_PaymentTypeAdjustments), new Action<tw_PaymentTypeAdjustment>(this.detach_tw_PaymentTypeAdjustments));
+            this._tw_PaymentTypeAches = new EntitySet<tw_PaymentTypeAch>(new Action<tw_PaymentTypeAch>(this.attach_tw_PaymentTypeAches), new Action<tw_PaymentTypeAch>(this.detach_tw_PaymentTypeAches));
             this._tw_SystemClass = default(EntityRef<tw_SystemClass>);
         }
 
@@ -289,6 +310,97 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentAppliedToInvoice", Storage="_tw_PaymentAppliedToInvoices", ThisKey="PaymentID", OtherKey="PaymentID")]
+        public EntitySet<tw_PaymentAppliedToInvoice> tw_PaymentAppliedToInvoices
+        {
+            get
+            {
+                return this._tw_PaymentAppliedToInvoices;
+            }
+            set
+            {
+                this._tw_PaymentAppliedToInvoices.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeOther", Storage="_tw_PaymentTypeOthers", ThisKey="PaymentID", OtherKey="PaymentID")]
+        public EntitySet<tw_PaymentTypeOther> tw_PaymentTypeOthers
+        {
+            get
+            {
+                return this._tw_PaymentTypeOthers;
+            }
+            set
+            {
+                this._tw_PaymentTypeOthers.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeExternal", Storage="_tw_PaymentTypeExternals", ThisKey="PaymentID", OtherKey="PaymentID")]
+        public EntitySet<tw_PaymentTypeExternal> tw_PaymentTypeExternals
+        {
+            get
+            {
+                return this._tw_PaymentTypeExternals;
+            }
+            set
+            {
+                this._tw_PaymentTypeExternals.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeCheck", Storage="_tw_PaymentTypeChecks", ThisKey="PaymentID", OtherKey="PaymentID")]
+        public EntitySet<tw_PaymentTypeCheck> tw_PaymentTypeChecks
+        {
+            get
+            {
+                return this._tw_PaymentTypeChecks;
+            }
+            set
+            {
+                this._tw_PaymentTypeChecks.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeCash", Storage="_tw_PaymentTypeCashes", ThisKey="PaymentID", OtherKey="PaymentID")]
+        public EntitySet<tw_PaymentTypeCash> tw_PaymentTypeCashes
+        {
+            get
+            {
+                return this._tw_PaymentTypeCashes;
+            }
+            set
+            {
+                this._tw_PaymentTypeCashes.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeAdjustment", Storage="_tw_PaymentTypeAdjustments", ThisKey="PaymentID", OtherKey="PaymentID")]
+        public EntitySet<tw_PaymentTypeAdjustment> tw_PaymentTypeAdjustments
+        {
+            get
+            {
+                return this._tw_PaymentTypeAdjustments;
+            }
+            set
+            {
+                this._tw_PaymentTypeAdjustments.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeAch", Storage="_tw_PaymentTypeAches", ThisKey="PaymentID", OtherKey="PaymentID")]
+        public EntitySet<tw_PaymentTypeAch> tw_PaymentTypeAches
+        {
+            get
+            {
+                return this._tw_PaymentTypeAches;
+            }
+            set
+            {
+                this._tw_PaymentTypeAches.Assign(value);
+            }
+        }
+
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_SystemClass_tw_Payment", Storage="_tw_SystemClass", ThisKey="ParentSystemClassID", OtherKey="SystemClassID", IsForeignKey=true)]
         public tw_SystemClass tw_SystemClass
         {
@@ -330,6 +442,90 @@ namespace Galsanex.Platform.Application.Data
         }
 
         private void detach_tw_PaymentTypeCreditCards(tw_PaymentTypeCreditCard entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = null;
+        }
+
+        private void attach_tw_PaymentAppliedToInvoices(tw_PaymentAppliedToInvoice entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = this;
+        }
+
+        private void detach_tw_PaymentAppliedToInvoices(tw_PaymentAppliedToInvoice entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = null;
+        }
+
+        private void attach_tw_PaymentTypeOthers(tw_PaymentTypeOther entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = this;
+        }
+
+        private void detach_tw_PaymentTypeOthers(tw_PaymentTypeOther entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = null;
+        }
+
+        private void attach_tw_PaymentTypeExternals(tw_PaymentTypeExternal entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = this;
+        }
+
+        private void detach_tw_PaymentTypeExternals(tw_PaymentTypeExternal entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = null;
+        }
+
+        private void attach_tw_PaymentTypeChecks(tw_PaymentTypeCheck entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = this;
+        }
+
+        private void detach_tw_PaymentTypeChecks(tw_PaymentTypeCheck entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = null;
+        }
+
+        private void attach_tw_PaymentTypeCashes(tw_PaymentTypeCash entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = this;
+        }
+
+        private void detach_tw_PaymentTypeCashes(tw_PaymentTypeCash entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = null;
+        }
+
+        private void attach_tw_PaymentTypeAdjustments(tw_PaymentTypeAdjustment entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = this;
+        }
+
+        private void detach_tw_PaymentTypeAdjustments(tw_PaymentTypeAdjustment entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = null;
+        }
+
+        private void attach_tw_PaymentTypeAches(tw_PaymentTypeAch entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Payment = this;
+        }
+
+        private void detach_tw_PaymentTypeAches(tw_PaymentTypeAch entity)
         {
             this.SendPropertyChanging();
             entity.tw_Payment = null;

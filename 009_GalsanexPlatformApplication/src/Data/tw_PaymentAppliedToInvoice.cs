@@ -62,9 +62,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_Invoice> _tw_Invoice;
 
+        private EntityRef<tw_Payment> _tw_Payment;
+
         public tw_PaymentAppliedToInvoice()
         {
             this._tw_Invoice = default(EntityRef<tw_Invoice>);
+            this._tw_Payment = default(EntityRef<tw_Payment>);
         }
 
         [Column(Storage="_PaymentAppliedToInvoiceID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -118,6 +121,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._PaymentID != value))
                 {
+                    if (this._tw_Payment.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._PaymentID = value;
                     this.SendPropertyChanged("PaymentID");
@@ -263,6 +270,40 @@ namespace Galsanex.Platform.Application.Data
                         this._InvoiceID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_Invoice");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentAppliedToInvoice", Storage="_tw_Payment", ThisKey="PaymentID", OtherKey="PaymentID", IsForeignKey=true)]
+        public tw_Payment tw_Payment
+        {
+            get
+            {
+                return this._tw_Payment.Entity;
+            }
+            set
+            {
+                tw_Payment previousValue = this._tw_Payment.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Payment.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Payment.Entity = null;
+                        previousValue.tw_PaymentAppliedToInvoices.Remove(this);
+                    }
+                    this._tw_Payment.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_PaymentAppliedToInvoices.Add(this);
+                        this._PaymentID = value.PaymentID;
+                    }
+                    else
+                    {
+                        this._PaymentID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Payment");
                 }
             }
         }

@@ -60,8 +60,11 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntityRef<tw_Payment> _tw_Payment;
+
         public tw_PaymentTypeAch()
         {
+            this._tw_Payment = default(EntityRef<tw_Payment>);
         }
 
         [Column(Storage="_PaymentTypeAchID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -93,6 +96,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._PaymentID != value))
                 {
+                    if (this._tw_Payment.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._PaymentID = value;
                     this.SendPropertyChanged("PaymentID");
@@ -222,6 +229,40 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanging();
                     this._ModifiedBy = value;
                     this.SendPropertyChanged("ModifiedBy");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeAch", Storage="_tw_Payment", ThisKey="PaymentID", OtherKey="PaymentID", IsForeignKey=true)]
+        public tw_Payment tw_Payment
+        {
+            get
+            {
+                return this._tw_Payment.Entity;
+            }
+            set
+            {
+                tw_Payment previousValue = this._tw_Payment.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Payment.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Payment.Entity = null;
+                        previousValue.tw_PaymentTypeAches.Remove(this);
+                    }
+                    this._tw_Payment.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_PaymentTypeAches.Add(this);
+                        this._PaymentID = value.PaymentID;
+                    }
+                    else
+                    {
+                        this._PaymentID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Payment");
                 }
             }
         }

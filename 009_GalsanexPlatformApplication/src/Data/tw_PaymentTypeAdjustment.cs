@@ -66,9 +66,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_Person> _tw_Person;
 
+        private EntityRef<tw_Payment> _tw_Payment;
+
         public tw_PaymentTypeAdjustment()
         {
             this._tw_Person = default(EntityRef<tw_Person>);
+            this._tw_Payment = default(EntityRef<tw_Payment>);
         }
 
         [Column(Storage="_PaymentTypeAdjustmentID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -100,6 +103,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._PaymentID != value))
                 {
+                    if (this._tw_Payment.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._PaymentID = value;
                     this.SendPropertyChanged("PaymentID");
@@ -303,6 +310,40 @@ namespace Galsanex.Platform.Application.Data
                         this._ApprovedByPersonID = default(System.Nullable<System.Guid>);
                     }
                     this.SendPropertyChanged("tw_Person");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeAdjustment", Storage="_tw_Payment", ThisKey="PaymentID", OtherKey="PaymentID", IsForeignKey=true)]
+        public tw_Payment tw_Payment
+        {
+            get
+            {
+                return this._tw_Payment.Entity;
+            }
+            set
+            {
+                tw_Payment previousValue = this._tw_Payment.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Payment.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Payment.Entity = null;
+                        previousValue.tw_PaymentTypeAdjustments.Remove(this);
+                    }
+                    this._tw_Payment.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_PaymentTypeAdjustments.Add(this);
+                        this._PaymentID = value.PaymentID;
+                    }
+                    else
+                    {
+                        this._PaymentID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Payment");
                 }
             }
         }

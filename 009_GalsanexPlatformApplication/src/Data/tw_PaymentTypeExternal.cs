@@ -58,9 +58,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_ExternalPaymentProfile> _tw_ExternalPaymentProfile;
 
+        private EntityRef<tw_Payment> _tw_Payment;
+
         public tw_PaymentTypeExternal()
         {
             this._tw_ExternalPaymentProfile = default(EntityRef<tw_ExternalPaymentProfile>);
+            this._tw_Payment = default(EntityRef<tw_Payment>);
         }
 
         [Column(Storage="_PaymentTypeExternalID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -92,6 +95,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._PaymentID != value))
                 {
+                    if (this._tw_Payment.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._PaymentID = value;
                     this.SendPropertyChanged("PaymentID");
@@ -223,6 +230,40 @@ namespace Galsanex.Platform.Application.Data
                         this._ExternalPaymentProfileID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_ExternalPaymentProfile");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeExternal", Storage="_tw_Payment", ThisKey="PaymentID", OtherKey="PaymentID", IsForeignKey=true)]
+        public tw_Payment tw_Payment
+        {
+            get
+            {
+                return this._tw_Payment.Entity;
+            }
+            set
+            {
+                tw_Payment previousValue = this._tw_Payment.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Payment.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Payment.Entity = null;
+                        previousValue.tw_PaymentTypeExternals.Remove(this);
+                    }
+                    this._tw_Payment.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_PaymentTypeExternals.Add(this);
+                        this._PaymentID = value.PaymentID;
+                    }
+                    else
+                    {
+                        this._PaymentID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Payment");
                 }
             }
         }

@@ -58,9 +58,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_Program> _tw_Program;
 
+        private EntityRef<tw_Course> _tw_Course;
+
         public tw_ProgramJoinCourse()
         {
             this._tw_Program = default(EntityRef<tw_Program>);
+            this._tw_Course = default(EntityRef<tw_Course>);
         }
 
         [Column(Storage="_ProgramJoinCourseID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -114,6 +117,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._CourseID != value))
                 {
+                    if (this._tw_Course.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._CourseID = value;
                     this.SendPropertyChanged("CourseID");
@@ -223,6 +230,40 @@ namespace Galsanex.Platform.Application.Data
                         this._ProgramID = default(System.Guid);
                     }
                     this.SendPropertyChanged("tw_Program");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Course_tw_ProgramJoinCourse", Storage="_tw_Course", ThisKey="CourseID", OtherKey="CourseID", IsForeignKey=true)]
+        public tw_Course tw_Course
+        {
+            get
+            {
+                return this._tw_Course.Entity;
+            }
+            set
+            {
+                tw_Course previousValue = this._tw_Course.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Course.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Course.Entity = null;
+                        previousValue.tw_ProgramJoinCourses.Remove(this);
+                    }
+                    this._tw_Course.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_ProgramJoinCourses.Add(this);
+                        this._CourseID = value.CourseID;
+                    }
+                    else
+                    {
+                        this._CourseID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Course");
                 }
             }
         }

@@ -33,6 +33,8 @@ namespace Galsanex.Platform.Application.Data
 		private System.DateTime _Modified;
 
 		private System.Nullable<System.Guid> _ModifiedBy;
+		
+		private string _SearchName;
 
 		private EntitySet<tw_Alumnus> _tw_Alumnus;
 
@@ -263,6 +265,28 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 
+		/// <summary>
+		/// The student's name as searched and listed (RegistrationExtendedApp selects it as the
+		/// registration title). The database computes it, so it is never written from here.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_SearchName", DbType="NVarChar(MAX)", IsDbGenerated=true, UpdateCheck=UpdateCheck.Never)]
+		public string SearchName
+		{
+			get
+			{
+				return this._SearchName;
+			}
+			set
+			{
+				if ((this._SearchName != value))
+				{
+					this.SendPropertyChanging();
+					this._SearchName = value;
+					this.SendPropertyChanged("SearchName");
+				}
+			}
+		}
+		
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Student_tw_Alumnus", Storage="_tw_Alumnus", ThisKey="StudentID", OtherKey="StudentID")]
 		public EntitySet<tw_Alumnus> tw_Alumnus
 		{

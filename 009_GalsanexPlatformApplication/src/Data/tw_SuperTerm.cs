@@ -78,6 +78,8 @@ namespace Galsanex.Platform.Application.Data
 
         private EntitySet<tw_VolunteerWorkRequirement> _tw_VolunteerWorkRequirements;
 
+        private EntitySet<tw_Lead> _tw_Leads;
+
         public tw_SuperTerm()
         {
             this._tw_ExtendedCareSessions = new EntitySet<tw_ExtendedCareSession>(new Action<tw_ExtendedCareSession>(this.attach_tw_ExtendedCareSessions), new Action<tw_ExtendedCareSession>(this.detach_tw_ExtendedCareSessions));
@@ -86,6 +88,7 @@ namespace Galsanex.Platform.Application.Data
             this._tw_LeadContractPaymentSchedules = new EntitySet<tw_LeadContractPaymentSchedule>(new Action<tw_LeadContractPaymentSchedule>(this.attach_tw_LeadContractPaymentSchedules), new Action<tw_LeadContractPaymentSchedule>(this.detach_tw_LeadContractPaymentSchedules));
             this._tw_Terms = new EntitySet<tw_Term>(new Action<tw_Term>(this.attach_tw_Terms), new Action<tw_Term>(this.detach_tw_Terms));
             this._tw_VolunteerWorkRequirements = new EntitySet<tw_VolunteerWorkRequirement>(new Action<tw_VolunteerWorkRequirement>(this.attach_tw_VolunteerWorkRequirements), new Action<tw_VolunteerWorkRequirement>(this.detach_tw_VolunteerWorkRequirements));
+            this._tw_Leads = new EntitySet<tw_Lead>(new Action<tw_Lead>(this.attach_tw_Leads), new Action<tw_Lead>(this.detach_tw_Leads));
         }
 
         [Column(Storage="_SuperTermID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -382,6 +385,19 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_SuperTerm_tw_Lead", Storage="_tw_Leads", ThisKey="SuperTermID", OtherKey="SuperTermID")]
+        public EntitySet<tw_Lead> tw_Leads
+        {
+            get
+            {
+                return this._tw_Leads;
+            }
+            set
+            {
+                this._tw_Leads.Assign(value);
+            }
+        }
+
         private void attach_tw_ExtendedCareSessions(tw_ExtendedCareSession entity)
         {
             this.SendPropertyChanging();
@@ -449,6 +465,18 @@ namespace Galsanex.Platform.Application.Data
         }
 
         private void detach_tw_VolunteerWorkRequirements(tw_VolunteerWorkRequirement entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_SuperTerm = null;
+        }
+
+        private void attach_tw_Leads(tw_Lead entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_SuperTerm = this;
+        }
+
+        private void detach_tw_Leads(tw_Lead entity)
         {
             this.SendPropertyChanging();
             entity.tw_SuperTerm = null;

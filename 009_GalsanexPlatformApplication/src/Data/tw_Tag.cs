@@ -60,9 +60,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntitySet<tw_TagGroupJoinTag> _tw_TagGroupJoinTags;
 
+        private EntitySet<tw_TagJoin> _tw_TagJoins;
+
         public tw_Tag()
         {
             this._tw_TagGroupJoinTags = new EntitySet<tw_TagGroupJoinTag>(new Action<tw_TagGroupJoinTag>(this.attach_tw_TagGroupJoinTags), new Action<tw_TagGroupJoinTag>(this.detach_tw_TagGroupJoinTags));
+            this._tw_TagJoins = new EntitySet<tw_TagJoin>(new Action<tw_TagJoin>(this.attach_tw_TagJoins), new Action<tw_TagJoin>(this.detach_tw_TagJoins));
         }
 
         [Column(Storage="_TagID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -222,6 +225,19 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Tag_tw_TagJoin", Storage="_tw_TagJoins", ThisKey="TagID", OtherKey="TagID")]
+        public EntitySet<tw_TagJoin> tw_TagJoins
+        {
+            get
+            {
+                return this._tw_TagJoins;
+            }
+            set
+            {
+                this._tw_TagJoins.Assign(value);
+            }
+        }
+
         private void attach_tw_TagGroupJoinTags(tw_TagGroupJoinTag entity)
         {
             this.SendPropertyChanging();
@@ -229,6 +245,18 @@ namespace Galsanex.Platform.Application.Data
         }
 
         private void detach_tw_TagGroupJoinTags(tw_TagGroupJoinTag entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Tag = null;
+        }
+
+        private void attach_tw_TagJoins(tw_TagJoin entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Tag = this;
+        }
+
+        private void detach_tw_TagJoins(tw_TagJoin entity)
         {
             this.SendPropertyChanging();
             entity.tw_Tag = null;

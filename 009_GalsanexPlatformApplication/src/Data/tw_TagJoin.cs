@@ -62,9 +62,12 @@ namespace Galsanex.Platform.Application.Data
 
         private EntityRef<tw_SystemClass> _tw_SystemClass;
 
+        private EntityRef<tw_Tag> _tw_Tag;
+
         public tw_TagJoin()
         {
             this._tw_SystemClass = default(EntityRef<tw_SystemClass>);
+            this._tw_Tag = default(EntityRef<tw_Tag>);
         }
 
         [Column(Storage="_TagJoinID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -96,6 +99,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._TagID != value))
                 {
+                    if (this._tw_Tag.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._TagID = value;
                     this.SendPropertyChanged("TagID");
@@ -263,6 +270,40 @@ namespace Galsanex.Platform.Application.Data
                         this._ParentSystemClassID = default(int);
                     }
                     this.SendPropertyChanged("tw_SystemClass");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Tag_tw_TagJoin", Storage="_tw_Tag", ThisKey="TagID", OtherKey="TagID", IsForeignKey=true)]
+        public tw_Tag tw_Tag
+        {
+            get
+            {
+                return this._tw_Tag.Entity;
+            }
+            set
+            {
+                tw_Tag previousValue = this._tw_Tag.Entity;
+                if (((previousValue != value)
+                            || (this._tw_Tag.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_Tag.Entity = null;
+                        previousValue.tw_TagJoins.Remove(this);
+                    }
+                    this._tw_Tag.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_TagJoins.Add(this);
+                        this._TagID = value.TagID;
+                    }
+                    else
+                    {
+                        this._TagID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_Tag");
                 }
             }
         }

@@ -58,12 +58,18 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntitySet<tw_CourseTemplateJoinTeacher> _tw_CourseTemplateJoinTeachers;
+
+        private EntitySet<tw_CourseJoinTeacher> _tw_CourseJoinTeachers;
+
         private EntityRef<tw_Person> _tw_Person;
 
         private EntityRef<tw_ApplicationRoleType> _tw_ApplicationRoleType;
 
         public tw_Teacher()
         {
+            this._tw_CourseTemplateJoinTeachers = new EntitySet<tw_CourseTemplateJoinTeacher>(new Action<tw_CourseTemplateJoinTeacher>(this.attach_tw_CourseTemplateJoinTeachers), new Action<tw_CourseTemplateJoinTeacher>(this.detach_tw_CourseTemplateJoinTeachers));
+            this._tw_CourseJoinTeachers = new EntitySet<tw_CourseJoinTeacher>(new Action<tw_CourseJoinTeacher>(this.attach_tw_CourseJoinTeachers), new Action<tw_CourseJoinTeacher>(this.detach_tw_CourseJoinTeachers));
             this._tw_Person = default(EntityRef<tw_Person>);
             this._tw_ApplicationRoleType = default(EntityRef<tw_ApplicationRoleType>);
         }
@@ -220,6 +226,32 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Teacher_tw_CourseTemplateJoinTeacher", Storage="_tw_CourseTemplateJoinTeachers", ThisKey="TeacherID", OtherKey="TeacherID")]
+        public EntitySet<tw_CourseTemplateJoinTeacher> tw_CourseTemplateJoinTeachers
+        {
+            get
+            {
+                return this._tw_CourseTemplateJoinTeachers;
+            }
+            set
+            {
+                this._tw_CourseTemplateJoinTeachers.Assign(value);
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Teacher_tw_CourseJoinTeacher", Storage="_tw_CourseJoinTeachers", ThisKey="TeacherID", OtherKey="TeacherID")]
+        public EntitySet<tw_CourseJoinTeacher> tw_CourseJoinTeachers
+        {
+            get
+            {
+                return this._tw_CourseJoinTeachers;
+            }
+            set
+            {
+                this._tw_CourseJoinTeachers.Assign(value);
+            }
+        }
+
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Person_tw_Teacher", Storage="_tw_Person", ThisKey="PersonID", OtherKey="PersonID", IsForeignKey=true)]
         public tw_Person tw_Person
         {
@@ -286,6 +318,30 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("tw_ApplicationRoleType");
                 }
             }
+        }
+
+        private void attach_tw_CourseTemplateJoinTeachers(tw_CourseTemplateJoinTeacher entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Teacher = this;
+        }
+
+        private void detach_tw_CourseTemplateJoinTeachers(tw_CourseTemplateJoinTeacher entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Teacher = null;
+        }
+
+        private void attach_tw_CourseJoinTeachers(tw_CourseJoinTeacher entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Teacher = this;
+        }
+
+        private void detach_tw_CourseJoinTeachers(tw_CourseJoinTeacher entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_Teacher = null;
         }
     }
 }

@@ -96,10 +96,13 @@ namespace Galsanex.Platform.Application.Data
 
         private bool _Debris;
 
+        private EntitySet<tw_TransactionDetailLog> _tw_TransactionDetailLogs;
+
         private EntityRef<tw_ExternalPaymentProfile> _tw_ExternalPaymentProfile;
 
         public tw_TransactionDetail()
         {
+            this._tw_TransactionDetailLogs = new EntitySet<tw_TransactionDetailLog>(new Action<tw_TransactionDetailLog>(this.attach_tw_TransactionDetailLogs), new Action<tw_TransactionDetailLog>(this.detach_tw_TransactionDetailLogs));
             this._tw_ExternalPaymentProfile = default(EntityRef<tw_ExternalPaymentProfile>);
         }
 
@@ -593,6 +596,19 @@ namespace Galsanex.Platform.Application.Data
             }
         }
 
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_TransactionDetail_tw_TransactionDetailLog", Storage="_tw_TransactionDetailLogs", ThisKey="TransactionDetailID", OtherKey="TransactionDetailID")]
+        public EntitySet<tw_TransactionDetailLog> tw_TransactionDetailLogs
+        {
+            get
+            {
+                return this._tw_TransactionDetailLogs;
+            }
+            set
+            {
+                this._tw_TransactionDetailLogs.Assign(value);
+            }
+        }
+
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_ExternalPaymentProfile_tw_TransactionDetail", Storage="_tw_ExternalPaymentProfile", ThisKey="ExternalPaymentProfileID", OtherKey="ExternalPaymentProfileID", IsForeignKey=true)]
         public tw_ExternalPaymentProfile tw_ExternalPaymentProfile
         {
@@ -625,6 +641,18 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanged("tw_ExternalPaymentProfile");
                 }
             }
+        }
+
+        private void attach_tw_TransactionDetailLogs(tw_TransactionDetailLog entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_TransactionDetail = this;
+        }
+
+        private void detach_tw_TransactionDetailLogs(tw_TransactionDetailLog entity)
+        {
+            this.SendPropertyChanging();
+            entity.tw_TransactionDetail = null;
         }
     }
 }

@@ -58,8 +58,11 @@ namespace Galsanex.Platform.Application.Data
 
         private System.Nullable<System.Guid> _ModifiedBy;
 
+        private EntityRef<tw_TransactionDetail> _tw_TransactionDetail;
+
         public tw_TransactionDetailLog()
         {
+            this._tw_TransactionDetail = default(EntityRef<tw_TransactionDetail>);
         }
 
         [Column(Storage="_TransactionDetailLogID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
@@ -91,6 +94,10 @@ namespace Galsanex.Platform.Application.Data
             {
                 if ((this._TransactionDetailID != value))
                 {
+                    if (this._tw_TransactionDetail.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
                     this.SendPropertyChanging();
                     this._TransactionDetailID = value;
                     this.SendPropertyChanged("TransactionDetailID");
@@ -202,6 +209,40 @@ namespace Galsanex.Platform.Application.Data
                     this.SendPropertyChanging();
                     this._ModifiedBy = value;
                     this.SendPropertyChanged("ModifiedBy");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_TransactionDetail_tw_TransactionDetailLog", Storage="_tw_TransactionDetail", ThisKey="TransactionDetailID", OtherKey="TransactionDetailID", IsForeignKey=true)]
+        public tw_TransactionDetail tw_TransactionDetail
+        {
+            get
+            {
+                return this._tw_TransactionDetail.Entity;
+            }
+            set
+            {
+                tw_TransactionDetail previousValue = this._tw_TransactionDetail.Entity;
+                if (((previousValue != value)
+                            || (this._tw_TransactionDetail.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    if ((previousValue != null))
+                    {
+                        this._tw_TransactionDetail.Entity = null;
+                        previousValue.tw_TransactionDetailLogs.Remove(this);
+                    }
+                    this._tw_TransactionDetail.Entity = value;
+                    if ((value != null))
+                    {
+                        value.tw_TransactionDetailLogs.Add(this);
+                        this._TransactionDetailID = value.TransactionDetailID;
+                    }
+                    else
+                    {
+                        this._TransactionDetailID = default(System.Guid);
+                    }
+                    this.SendPropertyChanged("tw_TransactionDetail");
                 }
             }
         }
