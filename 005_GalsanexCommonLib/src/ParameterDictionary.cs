@@ -275,7 +275,7 @@ namespace Galsanex.Common.Lib
 		/// <param name="key">The key to a requested item.</param>
 		/// <param name="or_value">The value to return if the item is not present</param>
 		/// <returns>An item or a value.</returns>
-		public T GetValueOr<T>(string key, T or_value)
+		public T GetValueOr<T>(string key, T or_value = default(T))
 		{
 			if (ContainsKey(key))
 			{
