@@ -8,7 +8,6 @@ using Galsanex.Common.Lib.Validation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System.Reflection;
-using Galsanex.Common.Lib.Mail;
 
 namespace Galsanex.Common.Admin.Views
 {
@@ -336,7 +335,7 @@ namespace Galsanex.Common.Admin.Views
                 var properties = this.ViewName.GetProperties();
                 foreach (var prop in properties)
                 {
-                    if (prop.HasCustomAttribute(typeof(DataField)))
+                    if (prop.HasCustomAttribute(typeof(DataFieldAttribute)))
                     {
                         var fcatts = prop.GetCustomAttributes(typeof(Common.Lib.Application.FieldConfigurationAttribute), true);
                         if (fcatts != null)

@@ -2,12 +2,13 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class Disabled : FieldConfigurationAttribute
+    public class DisabledAttribute : FieldConfigurationAttribute
     {
         /// <summary>
-        /// Marker with no settings; only its presence on a field matters.
+        /// Marker with no settings; only its presence on a field matters (callers may write
+        /// Disabled(true)).
         /// </summary>
-        public Disabled()
+        public DisabledAttribute(bool Disabled = true)
         {
         }
     }
