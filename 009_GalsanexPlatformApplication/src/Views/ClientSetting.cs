@@ -20,7 +20,7 @@ namespace Galsanex.Platform.Application.Views
     /// that are serialization-unsafe, like delegates, Page, etc.
     /// </summary>
     /// <remarks>This class is just a marker class -- required by convention.</remarks>
-    public class ClientSettingView : ViewConfiguration
+    public partial class ClientSettingView : ViewConfiguration
     {
 
     }

@@ -10,7 +10,7 @@ namespace Galsanex.Platform.Application.Views
     /// offered under the GRID command with a FORM layout, so one record shows as both a grid row
     /// and an editable form.
     /// </summary>
-    public class ClientSettingView : ViewConfiguration
+    public partial class ClientSettingView : ViewConfiguration
     {
         /// <summary>
         /// Builds the view's state configuration. Each get creates a new StateConfiguration and a

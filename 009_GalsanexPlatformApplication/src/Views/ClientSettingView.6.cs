@@ -10,7 +10,7 @@ namespace Galsanex.Platform.Application.Views
     /// View configuration for client-wide settings. Its Save action writes every setting from a
     /// single request.
     /// </summary>
-    public class ClientSettingView : ViewConfiguration
+    public partial class ClientSettingView : ViewConfiguration
     {
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Galsanex.Platform.Application.Views
     /// Admin form for client-wide settings. It is built in code on every read of Form, and part of
     /// its layout depends on the current request and on the current user's permissions.
     /// </summary>
-    public class ClientSettingView : ViewConfiguration
+    public partial class ClientSettingView : ViewConfiguration
     {
         /// <summary>
         /// Declared with new, so it hides the base Form rather than overriding it. Only code that

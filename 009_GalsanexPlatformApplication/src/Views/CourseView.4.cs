@@ -11,7 +11,7 @@ using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application.Views
 {
-	public class CourseView : CrudViewBaseSimple<Course, Course.Full, Course.App, tw_Course, Guid>
+	public partial class CourseView : CrudViewBaseSimple<Course, Course.Full, Course.App, tw_Course, Guid>
 	{
         public string ProgramTitle { get; set; }
 

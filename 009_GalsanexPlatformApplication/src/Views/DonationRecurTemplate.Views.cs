@@ -16,7 +16,7 @@ namespace Galsanex.Platform.Application.Views
     /// Admin view for recurring gifts. Each action property builds a new ActionConfiguration on
     /// every read, so nothing is shared between requests through these properties.
     /// </summary>
-    public class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
+    public partial class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
     {
         #region Main Shapes
 

@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application.Views
     /// Admin CRUD view for a recurring gift, keyed by a Guid. It supplies the edit layout and how
     /// new records are built and saved.
     /// </summary>
-    public class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
+    public partial class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
     {
 
         #region Extra

@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application.Views
     /// and actions for matches, renewable pledges, date changes, thank-you batches, and removal
     /// from funds, campaigns and appeals.
     /// </summary>
-    public class DonationView : CrudViewBaseSimple<Donation,
+    public partial class DonationView : CrudViewBaseSimple<Donation,
         Donation.Full, Donation.App, tw_Donation, Guid>
     {
         public virtual Guid DonationID { get; set; }

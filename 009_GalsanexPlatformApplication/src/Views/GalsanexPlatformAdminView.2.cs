@@ -20,7 +20,7 @@ namespace Galsanex.Platform.Application.Views
     /// request could show one user's menu to someone else.
     /// </summary>
     [DoNotCacheView]
-    public class GalsanexPlatformAdminView : AdminViewBase
+    public partial class GalsanexPlatformAdminView : AdminViewBase
     {
         /// <summary>
         /// Builds the whole admin menu from scratch on every call and returns only the top-level

@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application.Views
     /// built copy would show stale widgets or messages.
     /// </summary>
     [DoNotCacheView()]
-    public class GalsanexPlatformAdminView : AdminViewBase
+    public partial class GalsanexPlatformAdminView : AdminViewBase
     {
         /// <summary>
         /// Builds the whole dashboard layout. Every section is always emitted; settings only decide

@@ -3,7 +3,7 @@ using Galsanex.Common.Admin.Views;
 namespace Galsanex.Platform.Application.Views
 {
     [DoNotCacheView]
-    public class GalsanexPlatformAdminView : AdminViewBase
+    public partial class GalsanexPlatformAdminView : AdminViewBase
     {
         [DataField]
         public string Username { get; set; }
