@@ -1,7 +1,5 @@
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Parsers;
-using Galsanex.Common.Lib.Parsers.Api;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;

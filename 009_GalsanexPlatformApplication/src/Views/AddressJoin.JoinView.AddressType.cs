@@ -10,10 +10,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 
-using Galsanex.Common.Lib.Reporting;
 
-using Galsanex.Common.Lib.Release;
-using Galsanex.Common.Lib.Attributes;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -8,9 +8,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 
-using Galsanex.Common.Lib.Release;
-using Galsanex.Common.Lib.Attributes;
-using Galsanex.Platform.Application.Helpers;
 
 namespace Galsanex.Platform.Application.Views
 {

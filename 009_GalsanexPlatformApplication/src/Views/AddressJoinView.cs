@@ -9,9 +9,7 @@ using Galsanex.Platform.Application.Data;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Release;
 
 using Galsanex.Common.Lib.Helpers;
 

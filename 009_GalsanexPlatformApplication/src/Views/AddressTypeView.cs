@@ -4,7 +4,6 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.BusinessObjects;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 

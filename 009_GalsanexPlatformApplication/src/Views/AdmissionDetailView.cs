@@ -6,12 +6,8 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Commands;
-using Galsanex.Common.Admin.Data.Core;
-using Galsanex.Platform.Application.Business;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Pickers;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Views

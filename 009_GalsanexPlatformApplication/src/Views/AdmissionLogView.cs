@@ -7,10 +7,8 @@ using P = Galsanex.Common.Admin.Views.Fast.PageConfigurations;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Admin.Controllers;
 using Fields = Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Reports;
+using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Repositories;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Data;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 
 
 using Galsanex;
-using Galsanex.Common.Admin.Methods;
-using Galsanex.Common.Admin.QueryParameters;
 namespace Galsanex.Platform.Application.Views
 {
     public partial class AdmissionView : CrudViewBaseSimple<Admission, Admission.Full, Admission.App, tw_Admission, Guid> 

@@ -1,4 +1,3 @@
-using Galsanex.Common.Lib.JsonObjects;
 using Galsanex.Common.Admin.Views;
 
 using System;

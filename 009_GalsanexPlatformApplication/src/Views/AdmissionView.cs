@@ -4,10 +4,8 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.Datasources;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Reports;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportNew.Transcripts;
 

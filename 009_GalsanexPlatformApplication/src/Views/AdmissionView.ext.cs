@@ -4,7 +4,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Meta;
 
 
 namespace Galsanex.Platform.Application.Views

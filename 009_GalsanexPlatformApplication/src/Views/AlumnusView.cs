@@ -12,8 +12,6 @@ namespace Galsanex.Platform.Application.Views
   using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Alumnus;
   using System.Linq.Expressions ;
   using ExpressionTree = System.Linq.Expressions.Expression ;
-  using JalmeVo.Data;
-  using Galsanex.Common.Lib.TranslateLinq;
 
   public partial class AlumnusView : CrudViewBaseSimple<Alumnus, Alumnus.Full, Alumnus.App, Galsanex.Platform.Application.Data.tw_Alumnus, Guid>
   {   

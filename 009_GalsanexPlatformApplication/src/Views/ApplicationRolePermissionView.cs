@@ -16,7 +16,6 @@ using Newtonsoft.Json.Linq;
 using System.Reflection;
 using System.Linq.Expressions;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Reporting;
 
 namespace Galsanex.Platform.Application.Views
 {

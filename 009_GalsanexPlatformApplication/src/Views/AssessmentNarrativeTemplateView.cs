@@ -8,7 +8,6 @@ namespace Galsanex.Platform.Application.Views
   using Galsanex.Common.Lib.Application;
   using Galsanex.Common.Lib;
   using Galsanex.Platform.Application.Data;
-  using Galsanex.Common.Lib.Reporting;
   using Galsanex.Common.Excel.Lib;
   using Galsanex.Common.Lib.Linq;
   using A = Galsanex.Platform.Application;

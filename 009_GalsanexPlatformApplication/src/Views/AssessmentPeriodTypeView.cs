@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Admin.Auth;
-using Galsanex.Common.Admin.Data;
-using Galsanex.Common.Admin.Datatypes;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Controllers;
-using Galsanex.Common.Lib.Datatypes;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 

@@ -3,8 +3,6 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Core;
-using Galsanex.Common.Lib.Misc;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.Views

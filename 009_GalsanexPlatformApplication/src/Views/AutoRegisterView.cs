@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Term;
-using Galsanex.Common.Host.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.ParameterDictionaries;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.HostApis;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.Views

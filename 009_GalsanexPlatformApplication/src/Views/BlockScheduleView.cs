@@ -9,7 +9,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Microsoft.VisualBasic;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 namespace Galsanex.Platform.Application.Views
 {

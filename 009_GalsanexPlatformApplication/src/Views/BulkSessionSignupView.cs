@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Platform.Application.Controllers;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Lib;
-using Galsanex.Common.Admin.Models;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Admin.Lib.Helpers;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.Views

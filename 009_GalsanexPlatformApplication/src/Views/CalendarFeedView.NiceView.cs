@@ -4,7 +4,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Content;
 using Galsanex.Platform.Application.Data;
 using System.Linq;
 using Newtonsoft.Json;

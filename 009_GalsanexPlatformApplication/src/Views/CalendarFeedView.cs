@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Web.Script;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Linq.SQLContent;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;

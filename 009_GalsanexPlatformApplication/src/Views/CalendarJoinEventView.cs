@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Picklists;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;

@@ -4,7 +4,6 @@ using System.Data.Linq;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Reporting;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,6 +1,3 @@
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
-using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
-using Canvas;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,3 @@
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
-using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;

@@ -12,7 +12,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Lib;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -4,15 +4,12 @@ using System;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Fields = Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Platform.Application.Data;
 
-using JalmeVo.APIs.Reports;
-using JalmeVo.Modules.Definitions;
-using Galsanex.Common.Admin.Views.Workflow;
 
 
 namespace Galsanex.Platform.Application.Views

@@ -4,7 +4,7 @@ using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Platform.Application.Data;
 using FastFields = Galsanex.Common.Admin.Views.Fast.Fields;
 

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.CRM;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Validation;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -4,10 +4,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
 using System.Linq.Expressions;
-using Galsanex.Platform.Application.Core;
-using Galsanex.Platform.Application.DataModels;
 using Galsanex.Platform.Application.Views;
-using JalmeVo.APIs.Portal.Blackbox.Load;
 
 
 namespace Galsanex.Platform.Application.Views

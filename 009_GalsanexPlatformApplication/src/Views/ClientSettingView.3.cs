@@ -1,22 +1,10 @@
 using System;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Commands;
 using Galsanex.Common.Admin;
 
-using JalmeVo.Common;
 using System.Linq.Expressions;
-using JalmeVo.ADOBase;
-using JalmeVo;
 using System.Data.SqlClient;
-using JalmeVo.DataSummary;
-using JalmeVo.Financial;
-using JalmeVo.General;
-using JalmeVo.PeopleBase;
-using JalmeVo.ApplicationRoles;
-using JalmeVo.MetaData;
-using JalmeVo.General.DailyTasks;
 using Galsanex.Common.Lib;
-using JalmeVo.Financial.Interfaces;
 
 namespace Galsanex.Platform.Application.Views {
 	public partial class ClientSettingView : ViewConfiguration {

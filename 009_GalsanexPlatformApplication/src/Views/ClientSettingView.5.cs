@@ -1,10 +1,5 @@
-using Galsanex.Common.Admin.Models;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Models;
-using JalmeVo.Common.Portal;
-using JalmeVo.Common;
-using Galsanex.Common.Admin.Models.Folio;
 using Galsanex.Common.Admin;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,6 +1,5 @@
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Models;
 
 namespace Galsanex.Platform.Application.Views {
 	public partial class ClientSettingView : ViewConfiguration {

@@ -1,20 +1,11 @@
 using System;
-using Galsanex.Common.Admin.InformationSchema;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
 using System.Data.Linq;
-using Galsanex.Common.Lib.Setup;
-using Galsanex.Common.Lib.DataAccess;
-using Galsanex.Common.Lib.Email;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Debug;
 using System.Web;
-using Galsanex.Common.Lib.Users;
-using Galsanex.Common.Lib.Cache;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Application;
 using System.Linq;
-using Galsanex.Common.Lib.Model;
 
 namespace Galsanex.Platform.Application.Views
 {

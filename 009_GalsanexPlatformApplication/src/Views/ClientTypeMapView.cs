@@ -8,7 +8,6 @@ using System.Data.Linq.Mapping;
 using System.Data.SqlClient;
 
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Models;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;

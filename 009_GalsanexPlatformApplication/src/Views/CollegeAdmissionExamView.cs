@@ -9,7 +9,6 @@ namespace Galsanex.Platform.Application.Views
     using System.Data.Linq;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
-    using Galsanex.Common.Lib.Data.Linq;
     using Galsanex.Common.Lib.Linq;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Platform.Application.Data;

@@ -1,16 +1,7 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Data.Common;
-using JalmeVo.Data.Common.Application;
-using JalmeVo.Data.Common.People;
 using Galsanex.Platform.Application.Datasources;
-using JalmeVo.APIs.Reports.Portal;
-using Galsanex.Common.Lib.Remoting;
-using Galsanex.Common.Lib.PostDatabasePopulation.Mailchimp;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.RecordBrowser;
-using Galsanex.Platform.Application.Support;
-using JalmeVo.Data.Common.EmailTemplates;
 
 namespace Galsanex.Platform.Application.Views
 {

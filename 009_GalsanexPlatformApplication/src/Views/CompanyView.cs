@@ -8,7 +8,6 @@ using Data = Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Companies;
-using Galsanex.Platform.Application.Controllers.Exportation.Profiles;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -5,13 +5,10 @@ namespace Galsanex.Platform.Application.Views
     using System.Linq;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
-    using Galsanex.Common.Lib.Extension;
+    using static Galsanex.Common.Lib.Extension;
     using Galsanex.Common.Lib.Validation;
-    using Galsanex.Common.Lib.Sorting;
     using Galsanex.Common.Lib.Application;
-    using Galsanex.Common.Lib.Format;
     using Galsanex.Platform.Application.Data;
-    using Galsanex.Common.Admin.Data;
     
     /// <summary>
     ///  All generated Code in this file should not be edited.

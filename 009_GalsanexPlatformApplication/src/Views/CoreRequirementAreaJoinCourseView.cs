@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Query;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Linq.Expressions;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Security;
@@ -13,12 +11,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using System.ComponentModel;
 using System.Reflection.Emit;
-using Galsanex.Common.Lib.Xml;
-using Galsanex.Common.Lib.Adaptation;
-using Galsanex.Common.Lib.Metadata;
 using System.Web.Configuration;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Common.Admin.Views.Layouts;
 using Extension = Galsanex.Common.Lib.Extension;
 
 

@@ -1,5 +1,4 @@
 using System;
-using JalmeVo.Common.Licensing;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

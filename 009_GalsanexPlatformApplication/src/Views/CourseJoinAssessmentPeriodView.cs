@@ -6,14 +6,11 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Reporting;
 
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using static Galsanex.Platform.Application.Registration;
 using Galsanex.Common.Lib.Validation;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Galsanex.Common.Admin.Extensions;
 
 
 namespace Galsanex.Platform.Application.Views

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Caching;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;

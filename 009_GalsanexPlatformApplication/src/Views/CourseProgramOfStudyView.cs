@@ -7,7 +7,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Web;
 using Galsanex.Common.Admin;
 using Galsanex.Platform.Application;
 

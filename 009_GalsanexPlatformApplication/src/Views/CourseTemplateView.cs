@@ -6,18 +6,12 @@ using System.Linq.Expressions;
 using System.Reflection;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.AuthNet.Lib.Models;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.ExtendedApp;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.MailChimp.Lib.Models;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.ReportModels;
-using Galsanex.Platform.Application.Utilities;
-using Galsanex.Platform.Application.Utilities.Constants;
 
 namespace Galsanex.Platform.Application.Views
 {

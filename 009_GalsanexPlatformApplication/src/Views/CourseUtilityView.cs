@@ -3,7 +3,6 @@ using Galsanex.Common.Lib.Linq;
 using System.Collections.Generic;
 using System;
 using Galsanex.Common.Lib;
-using Term;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Admin;
 

@@ -5,7 +5,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Security;
 
 namespace Galsanex.Platform.Application.Views
 	{

@@ -7,13 +7,8 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Dynamic;
-using Galsanex.Common.Admin.Security;
 
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.ApplicationRoles;
-using Galsanex.Platform.Application.Admin;
-using static Galsanex.Common.Lib.Dynamic.Common;
 using ms = Galsanex.Common.Lib.Messages;
 
 namespace Galsanex.Platform.Application.Views

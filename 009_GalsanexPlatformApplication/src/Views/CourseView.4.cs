@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web.Configuration;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;

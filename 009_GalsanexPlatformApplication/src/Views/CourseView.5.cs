@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Admin.Server;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Proxy = Galsanex.Platform.Application.Proxy;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Utilities;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,18 +1,13 @@
 using System;
 using System.Web;
 using System.Collections.Generic;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.PickLists;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Page;
 
 using P = Galsanex.Common.Lib.Properties;
 using Galsanex.Common.Lib.Application;
-using DynaApp.MVC.Portal;
 using System.Transactions;
-using Galsanex.Common.Lib.Resource;
 using System.Text.RegularExpressions;
 
 namespace Galsanex.Platform.Application.Views

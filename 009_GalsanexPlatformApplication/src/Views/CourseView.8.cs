@@ -1,18 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Filtering;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Schema;
 using Galsanex.Platform.Application.Data;
-using static Galsanex.Common.Admin.Filtering.ConjunctionOperator;
-using static Galsanex.Common.Admin.Filtering.TermOperator;
 using static Galsanex.Common.Admin.Views.FieldSetLayout;
 using static Galsanex.Common.Admin.Views.FieldConfiguration;
 using static Galsanex.Common.Admin.Views.LabelConfiguration;
 using static Galsanex.Common.Lib.Extension;
-using static Galsanex.Common.Admin.Filtering.FilterConfiguration;
 using static Galsanex.Common.Admin.Views.SizeConfiguration;
 
 #pragma warning disable

@@ -5,13 +5,9 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using System.Reflection;
-using Galsanex.Common.Lib.Resource;
-using Galsanex.Common.Admin.Actions;
-using Galsanex.Common.Admin.Helpers;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Admin.Pickers;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

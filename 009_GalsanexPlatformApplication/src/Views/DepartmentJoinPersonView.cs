@@ -8,10 +8,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.ViewHtml;
-using Galsanex.Common.Admin.TrakkEnum;
-using Galsanex.Common.Auth;
-using Galsanex.Common.Client;
 
 
 namespace Galsanex.Platform.Application.Views

@@ -7,7 +7,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 namespace Galsanex.Platform.Application.Views
 {

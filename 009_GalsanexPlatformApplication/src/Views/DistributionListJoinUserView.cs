@@ -5,16 +5,11 @@ using System.Linq;
 using System.Linq.Expressions;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.CodeLike;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Views.Fast.Structures;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Data;
-using JalmeVo.Modules.Transcripts;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Collections;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;

@@ -6,7 +6,6 @@ namespace Galsanex.Platform.Application.Views {
     using System.Data.Linq;
     using System.Collections.Generic;
     using Newtonsoft.Json;
-    using Galsanex.Data;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Linq;
     using Galsanex.Common.Lib.Application;

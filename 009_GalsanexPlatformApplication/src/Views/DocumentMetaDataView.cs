@@ -6,11 +6,8 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.ViewModels;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.POCO;
-using Galsanex.Platform.Application.Behaviors;
 
 namespace Galsanex.Platform.Application.Views {
 	public class DocumentMetaDataView : CrudViewBaseSimple<DocumentMetaData, DocumentMetaData.Full, 

@@ -4,7 +4,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.Lib;
 using System;
 using System.Collections.Generic;
 using System.Linq;

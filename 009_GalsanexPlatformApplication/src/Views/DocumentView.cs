@@ -7,13 +7,11 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Configuration;
 
-using JalmeVo.Data;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using static Galsanex.Common.Admin.Views.FieldConfiguration;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web;
-using JalmeVo.Common;
 using Galsanex.Common.Lib.Net;
 
 namespace Galsanex.Platform.Application.Views {

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Admin;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application;
-using Galsanex.Common.Lib.Messaging;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.AuthNet.Lib.SubscriptionRequest;
 using static Galsanex.Common.Admin.Views.Extensions;
 using static Galsanex.Common.Lib.Extension;
 using System.Transactions;

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Selections;
 
 namespace Galsanex.Platform.Application.Views
 {

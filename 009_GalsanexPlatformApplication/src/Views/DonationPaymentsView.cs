@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Api;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Api;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Reports;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Datasources;
 using System.Transactions;
-using Galsanex.Common.Lib.Routing;
 
 
 namespace Galsanex.Platform.Application.Views

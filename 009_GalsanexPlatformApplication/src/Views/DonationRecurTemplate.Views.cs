@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Transactions;
-using Galsanex.Common.Lib.Annotations;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Annotations.Form;
-using Galsanex.Common.Admin.Views.Attributes;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;

@@ -1,6 +1,3 @@
-using JalmeVo.APIs.Reports;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.Common;
 using System.Transactions;
 using Galsanex.Common.Excel.Lib;
 using Db = Galsanex.Platform.Application.Data;
@@ -12,13 +9,6 @@ using System.Web.ApplicationServices;
 using System.Web.SessionState;
 using Galsanex.Common.Lib; using Galsanex.Common.Lib.Linq; using Galsanex.Common.Lib.Application; using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin; using Galsanex.Common.Admin.Views; using Galsanex.Platform.Application.Datasources; 
-using JalmeVo.Common;
-using JalmeVo.Modules.Financial;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.Development;
 
 namespace Galsanex.Platform.Application.Views {
 

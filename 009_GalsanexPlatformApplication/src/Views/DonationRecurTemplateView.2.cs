@@ -12,14 +12,9 @@ using System.Web.Configuration;
 using Newtonsoft.Json;
 
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Admin.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Data.WorkFlow;
-using Galsanex.Common.Admin.Data.Validation;
-using Galsanex.Common.Admin.Data.AuthorizeNet;
 
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.ReportPrinting;
 
 // ReSharper disable StringLiteralTypo
 // ReSharper disable RedundantNameQualifier

@@ -7,7 +7,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Views.Fields;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Views

@@ -9,10 +9,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Views;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Web;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 

@@ -4,7 +4,6 @@ namespace Galsanex.Platform.Application.Views
 
     using Galsanex.Common.Admin;
     using Galsanex.Common.Admin.Views;
-    using Galsanex.Common.Admin.Views.CrudViews;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
     using Galsanex.Common.Lib.Linq;

@@ -6,8 +6,6 @@ using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Cryptography;
-using Galsanex.Common.Lib.IO;
 using Galsanex.Common.Lib.Linq;
 
 using Galsanex.Common.Admin.Views;

@@ -6,11 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Mail;
-using Galsanex.Common.Lib.Schedule;
-using Galsanex.Platform.Application.Classes;
-using Galsanex.Common.Admin.Access;
-using Galsanex.Common.Admin.Access.ViewConfiguration;
 
 
 namespace Galsanex.Platform.Application.Views

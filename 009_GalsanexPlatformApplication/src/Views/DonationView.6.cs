@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;

@@ -9,10 +9,6 @@ namespace Galsanex.Platform.Application.Views
     using Galsanex.Common.Lib.Validation;
     using Galsanex.Platform.Application.Data;
 
-    using static Data.PicklistData;
-    using static Data.LookupData;
-    using static Conditions.Evaluators;
-    using static Data.ReportData;
 
     /// <summary>
     /// View for the donation screen. It defines the gift and pledge fields along with the states

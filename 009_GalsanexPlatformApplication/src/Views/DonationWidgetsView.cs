@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo.Common.Lib;
-using JalmeVo.DataAccess;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.ClientSettings;

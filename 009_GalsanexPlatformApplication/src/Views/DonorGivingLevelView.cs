@@ -5,11 +5,8 @@ using System.Web;
 using System.Data.Linq.SqlClient;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Controllers;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Resources;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 

@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.MailChimp;
-using JalmeVo.APIs.Portal;
 using System.Web;
 using Galsanex.Common.Lib;
-using JalmeVo.Data.Classes.People;
 using Galsanex.Platform.Application.Datasources.ReportWrappers;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
-using Galsanex.Platform.Application.Mailing;
-using JalmeVo.APIs.Common;
 using Galsanex.Platform.Application.Datasources;
 
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DevExpress.Data.Linq;
-using DevExpress.Xpo;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
@@ -11,19 +9,14 @@ namespace Galsanex.Platform.Application.Views
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using DevExpress.Xpo;
     using Galsanex.Common.Lib;
     using System.Linq.Expressions;
 
-    using TENTACLES;
     using Galsanex.Common.Lib.Validation;
-    using Finance;
-    using Galsanex.Common.Lib.Attributes;
 
     using Galsanex.Common.Admin.Views;
     using Galsanex.Platform.Application.Datasources;
 
-    using JalmeVo.APIs.App;
 
 
     /// <summary>

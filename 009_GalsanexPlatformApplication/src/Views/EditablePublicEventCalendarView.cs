@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.Dummies;
 
 namespace Galsanex.Platform.Application.Views
 {

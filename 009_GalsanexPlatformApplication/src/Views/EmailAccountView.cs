@@ -6,7 +6,6 @@ using Galsanex.Common;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Resources;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Item = Galsanex.Common.Admin.Views.ToolbarItemConfiguration;

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo.Data.Entities;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Newtonsoft.Json;

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Sql.Extensions;
-using DataField = Galsanex.Common.Admin.Views.DataFieldAttribute;
 using JoinGridField = Galsanex.Common.Admin.Views.JoinGridFieldAttribute;
 using FavoriteField = Galsanex.Common.Admin.Views.FavoriteFieldAttribute;
 using LabelConfiguration = Galsanex.Common.Admin.Views.LabelConfiguration;
 using System.Linq;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Connection;
 using Galsanex.Common.Lib.Charts;
 
-using Galsanex.Platform.Application.Localization;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.People;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;

@@ -1,4 +1,3 @@
-using MetaData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

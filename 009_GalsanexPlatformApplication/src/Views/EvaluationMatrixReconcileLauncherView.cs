@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
 

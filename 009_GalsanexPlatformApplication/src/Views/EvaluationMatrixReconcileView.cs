@@ -2,16 +2,11 @@ using System;
 using System.Collections.Generic;
 
 using System.Web;
-using Galsanex.Platform.Application.Enumeration;
 
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Magellan.ImportExport.Lib.DataSet;
-using Galsanex.Common.Lib.Data.IO;
-using Galsanex.Common.Admin.Html;
-using Galsanex.Platform.Application.Import.Lib.DataSet;
 using Galsanex.Common.Lib.Net;
 
 namespace Galsanex.Platform.Application.Views

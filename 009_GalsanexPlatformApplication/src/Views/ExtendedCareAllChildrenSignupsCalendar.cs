@@ -10,7 +10,6 @@ using Galsanex.Common.Lib;
 using System.Linq.Expressions;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Controls;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 

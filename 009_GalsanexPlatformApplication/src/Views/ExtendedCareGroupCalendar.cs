@@ -7,9 +7,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Views.DataFields;
-using Galsanex.Platform.Application.Views.DataFields.Keys;
-using Galsanex.Platform.Application.Views.Grids;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -9,7 +9,6 @@ using System.Transactions;
 using LC = Galsanex.Common.Lib.Linq.LinqCondition;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Reporting;
 
 
 using Galsanex.Common.Admin;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.Admin.Views;
 using System.Web.UI;
 using Galsanex.Common.Lib;

@@ -6,7 +6,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Controls;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 

@@ -5,7 +5,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
-using Application.Data;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Galsanex.Common.Admin.AdminApp;
-using Galsanex.Common.Admin.AdminApp.Controllers;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
@@ -10,7 +8,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Helpers;
 using System;
 using System.Linq;
-using Galsanex.Common.Exceptions;
 
 namespace Galsanex.Platform.Application.Views
 {

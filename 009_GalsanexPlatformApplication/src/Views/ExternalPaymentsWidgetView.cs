@@ -4,8 +4,6 @@ namespace Galsanex.Platform.Application.Views
     using Common.Admin.Views;
     using Common.Lib;
     using Common.Lib.Charts;
-    using Database;
-    using Demographics;
     using System;
     using System.Collections.Generic;
 

@@ -2,13 +2,11 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.ViewModels;
 using System.Linq;
 using Galsanex.Common.Lib.Linq;
 using System.Web;
 using System;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Restriction;
 
 namespace Galsanex.Platform.Application.Views
 {

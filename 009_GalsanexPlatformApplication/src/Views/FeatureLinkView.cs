@@ -6,7 +6,6 @@ using System.Web.UI;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.App;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application;

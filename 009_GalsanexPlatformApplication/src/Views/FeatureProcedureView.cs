@@ -5,12 +5,10 @@ namespace Galsanex.Platform.Application.Views
     using System.Data.Linq;
     using System.Linq;
     using System.Web;
-    using Galsanex.Common.Admin.Controllers;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
     using Galsanex.Common.Lib.Linq;
-    using Galsanex.Common.Lib.Runtime;
     using Galsanex.Platform.Application.Data;
 
     /// <summary>

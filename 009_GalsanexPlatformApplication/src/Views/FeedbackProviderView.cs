@@ -6,10 +6,8 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 
-using Galsanex.Common.Admin.Views.Linq;
 using Galsanex.Common.Admin.Views;
 
-using Galsanex.Platform.Application.Data.Linq;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

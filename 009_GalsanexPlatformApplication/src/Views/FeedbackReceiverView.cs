@@ -5,11 +5,8 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.JalmeVo.Modules.People.Public;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.JalmeVo.Modules.People.App;
-using Galsanex.Common.Lib.Application.Public;
 using TC = Galsanex.Common.Admin.Views.Extensions;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Common.Application;
-using JalmeVo.Common.Session;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Net;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Scopes;
-using Galsanex.Common.Admin.ModelServices;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 

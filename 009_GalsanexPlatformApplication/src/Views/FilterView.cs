@@ -11,8 +11,8 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Excel.Lib;

@@ -8,7 +8,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.ExceptionHandling;
 using Galsanex.Platform.Application.Data;
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,17 +1,12 @@
 namespace Galsanex.Platform.Application.Views
 {
     using Galsanex.Common.Admin.Views;
-    using Galsanex.Common.Admin.WebService;
     using System.Collections.Generic;
     using System.Data.Linq;
     using System.Linq;
-    using Galsanex.Common.Admin.Security;
     using Galsanex.Common.Lib;
     using System;
-    using Galsanex.Platform.Application.WorkFlow;
     using static CourseView;
-    using Galsanex.Platform.Application.MultiPartFormRequest.MPFSources;
-    using Galsanex.Platform.Application.JalmeVoIntegration;
 
     /// <summary>
     /// GetMenuItems reads the current user through PermissionHelper and reads client settings each

@@ -1,12 +1,9 @@
-using JalmeVo.Data.Classes;
-using JalmeVo.Modules.Development;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;

@@ -1,6 +1,3 @@
-using JalmeVo.DataSets;
-using JalmeVo.Infrastructure.Annotations;
-using JalmeVo.Modules.Roles;
 using System;
 using System.Data.Linq.SqlClient;
 using Galsanex.Common.Admin.Views;

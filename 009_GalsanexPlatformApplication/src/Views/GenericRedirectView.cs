@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 
-using Galsanex.Common.Admin.Filters;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;

@@ -8,14 +8,11 @@ using System.Web;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extension;
+using static Galsanex.Common.Lib.Extension;
 
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using static Galsanex.Common.Lib.AsValue;
-using static Galsanex.Common.Lib.Extension.Char;
 using static Galsanex.Common.Lib.ParameterMap;
-using Galsanex.Data;
 using Galsanex.Platform.Application.Data;
 using static Galsanex.Platform.Application.GradebookEntry;
 

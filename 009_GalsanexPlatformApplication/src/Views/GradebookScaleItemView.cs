@@ -4,8 +4,6 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Logging;
-using Galsanex.Common.Lib.Templating;
 using Galsanex.Common.Lib.Linq;
 using CRUDX = Galsanex.Common.Lib.Application.CRUD;
 

@@ -8,7 +8,6 @@ using System.Web.Security;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Private;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Admin.Views;
 

@@ -7,7 +7,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Platform.Application.Entities;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using Galsanex.Common.Admin;using Galsanex.Common.Admin.Properties;
+using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;using Galsanex.Common.Admin.Views.Fast.Fields;using Galsanex.Common.Admin.Views.Fast.Layouts;using Galsanex.Common.Admin.Views.Fast.Controls;using Galsanex.Common.Admin.Views.Fast.Wizards;
-using Galsanex.Common.Lib;using Galsanex.Common.Lib.Linq;using Galsanex.Common.Tables;
+using static Galsanex.Common.Admin.Views.Fast;using static Galsanex.Common.Admin.Views.Fast.Fields;
+using Galsanex.Common.Lib;using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 
 

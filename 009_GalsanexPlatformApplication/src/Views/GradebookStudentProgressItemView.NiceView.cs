@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib.Linq;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin;using Galsanex.Common.Admin.Properties;
+using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;using Galsanex.Common.Admin.Views.Fast.Fields;using Galsanex.Common.Admin.Views.Fast.Layouts;using Galsanex.Common.Admin.Views.Fast.Controls;using Galsanex.Common.Admin.Views.Fast.Wizards;
+using static Galsanex.Common.Admin.Views.Fast;using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Tables;
 using Horizontal = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 
 namespace Galsanex.Platform.Application.Views

@@ -7,16 +7,10 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Configuration;
 using Galsanex.Common.Lib.Explain;
 using System.ComponentModel;
-using Galsanex.Common.Admin.Security;
 using static Galsanex.Platform.Application.GradebookStudentProgress.App;
-using Galsanex.Common.Admin.Export.Excel;
-using Galsanex.Common.Lib.Export.Excel;
-using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -2,8 +2,6 @@
 
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Descriptors;
-using Galsanex.Common.Admin.Models.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 

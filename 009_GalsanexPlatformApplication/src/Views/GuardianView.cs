@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using System.Dynamic;
 using System.Data.SqlClient;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Datatypes;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;

@@ -5,31 +5,24 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Models;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Attributes;
-using Galsanex.Common.Lib.Extension;
+using static Galsanex.Common.Lib.Extension;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Code.SystemsIntegrations;
-using Galsanex.Platform.Application.Data.Procedures;
 using Galsanex.Platform.Application.Datasources;
 namespace Galsanex.Platform.Application.Views {
     using System.Collections.Generic;
     using Galsanex.Platform.Application.Data;
-    using Galsanex.Common.Admin.Models;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Serialization;
     using Galsanex.Common.Lib.Validation;
     using Galsanex.Common.Lib.Linq;
     using Galsanex.Common.Lib.Application;
-    using Galsanex.Common.Lib.Attributes;
-    using Galsanex.Common.Lib.Extension;
-    using Galsanex.Platform.Application.Data.Procedures;
+    using static Galsanex.Common.Lib.Extension;
     using Galsanex.Platform.Application.Datasources;
 
     /// <summary>

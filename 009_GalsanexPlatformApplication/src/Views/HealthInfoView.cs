@@ -6,14 +6,8 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Portal.Management.Aid;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Enums;
-using Galsanex.Portal.Aid;
-using JalmeVo.Data;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Common;
 using Galsanex.Common.Admin;
 
 namespace Galsanex.Platform.Application.Views

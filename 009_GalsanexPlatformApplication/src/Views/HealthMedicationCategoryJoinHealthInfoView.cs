@@ -3,17 +3,13 @@ using System.Linq;
 using System.Collections.Generic;
 
 using Galsanex.Common;
-using Galsanex.Utilities;
-using Galsanex.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Utilities;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,18 +1,15 @@
-using JalmeVo.APIs.Portal;
 using DevExpress.XtraReports.UI;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Galsanex.Common.Admin.Aspects;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Lib;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Views

@@ -7,8 +7,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.Logics;
-using Galsanex.Platform.Application.Data.Validators;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Transactions;
-using DevExpress.XtraRichEdit.Model;
-using DevExpress.XtraRichEdit.Services;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;

@@ -9,17 +9,9 @@ using Microsoft.VisualBasic.CompilerServices;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Emails;
-using Galsanex.Platform.Application.Logics;
-using Galsanex.Platform.Application.ReportTemplates;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Common.Admin.Views.Helpers;
-using Galsanex.Common.Admin.Views.UIContainers;
-using Galsanex.Common.Admin.Views.UIFields;
 using DevExpress.XtraReports.UI;
 using System.Dynamic;
-using Galsanex.Common.Lib.Enums;
-using Galsanex.Common.Lib.Report.Coms;
 using Galsanex.Platform.Application.Views.Emailing;
 using Galsanex.Platform.Application.Views.Emailing.Students;
 

@@ -4,13 +4,9 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Admin.BusinessRules;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Logging;
 using static Galsanex.Common.Admin.Views.FieldConfiguration;
-using Galsanex.Common.Admin.Security;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Extensions;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,26 +1,12 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Galsanex.Common.Lib.Object.User;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Architecture;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Enum;
-using Galsanex.Common.Lib.Extensions.Task;
-using Galsanex.Common.Lib.Numeric;
-using Galsanex.Common.Lib.String;
-using Galsanex.Common.Lib.Reflection;
-using Galsanex.Common.Lib.URI;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Object.View;
-using Galsanex.Common.Admin.Extensions;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
-using Galsanex.Common.Admin.Audit;
 using static Galsanex.Common.Lib.Application.NewValue;
-using static Galsanex.Common.Lib.Logging.LogMessage;
-using static Galsanex.Common.Lib.Architecture.Result;
 
 namespace Galsanex.Platform.Application.Views
 {
