@@ -12,35 +12,6 @@ namespace Galsanex.Platform.Application.Views
 {
 	public partial class CourseView : CrudViewBaseSimple<Course, Course.Full, Course.App, tw_Course, Guid>
 	{
-        public string ProgramTitle { get; set; }
-
-        public Guid? ProgramID { get; set; }
-
-        public StateConfiguration CoursesWithoutAssessmentPeriods { get { return new StateConfiguration("CoursesWithoutAssessmentPeriods", "Courses Without Assessment Periods", "Courses Without Assessment Periods"); } }
-
-        public StateConfiguration CoursesWithoutMasterCourses { get { return new StateConfiguration("CoursesWithoutMasterCourses", "Courses Without Master Courses", "Courses Without Master Courses"); } }
-
-        public StateConfiguration AddFromTemplate { get { return new StateConfiguration("AddFromTemplate", "Add",  "New from Template"); } }
-
-        public StateConfiguration QuickNew { get { return new StateConfiguration("QuickNew", "New", "Quick New"); } }
-
-        /// <summary>
-        /// The numbered placeholders in the query string are filled in by ViewLinkConfiguration, so
-        /// their indices must stay in step with what it substitutes.
-        /// </summary>
-        public ViewLinkConfiguration ExportCourses { get { return new ViewLinkConfiguration("ExportCourses", "Export Courses", "Export", "Selected Courses", Url.Action("ExportCourses", "Course", new {area="MetaData" }) + "?chkIDs={1}", true); } }
-
-        public ViewLinkConfiguration MassTag { get { return new ViewLinkConfiguration("MassTag", "Mass Tag", "Tag", "Selected Courses", Url.Action("MassTag","Course", new{Area="Data"})+"?type={1}&Identifiers={2}", false); } }
-
-        public virtual Guid? TermID { get; set; }
-
-        public virtual Guid? ProgramGroupID { get; set; }
-        public virtual Guid? DepartmentID { get; set; }
-        public virtual bool InGPA { get; set; }
-        public virtual bool IsHonors { get; set; }
-        public virtual bool InCollegeAdmissionGPA { get; set; }
-        public virtual bool IsBlock { get; set; }
-        public virtual bool IsWeighted { get; set; }
 
 
 

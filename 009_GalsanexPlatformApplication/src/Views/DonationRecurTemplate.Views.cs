@@ -16,30 +16,8 @@ namespace Galsanex.Platform.Application.Views
     public partial class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
     {
         #region Main Shapes
-
-        public PaymentOptionsShape PaymentOptions { get; set; }
-        public String OverrideDonatedOnDate { get; set; }
         #endregion
         #region Actions
-
-        /// <summary>
-        /// Only this class assigns the state configuration, because the setter is private.
-        /// </summary>
-        [ViewState]
-        public StateConfiguration ChangeAmount
-        {
-            get;
-            private set;
-        }
-
-        
-
-        [ViewState]
-        public StateConfiguration ChangeOfflineSchedule
-        {
-            get;
-            private set;
-        }
 
         /// <summary>
         /// The save action forbids a selection, unlike the payment and change actions, which
@@ -61,35 +39,6 @@ namespace Galsanex.Platform.Application.Views
         #region Selectors
         #endregion
         #region Core
-        public virtual Guid DonationRecurTemplateID { get; set; }
-
-        public virtual Guid ParentID { get; set; }
-
-        public virtual Int32 ParentSystemClassID { get; set; }
-
-        public virtual Guid DonorProfileID { get; set; }
-
-        public virtual Guid? DonationCampaignID { get; set; }
-
-        public virtual Guid? FundID { get; set; }
-
-        public virtual Guid? DonationAppealID { get; set; }
-
-        public virtual Decimal Amount { get; set; }
-
-        public virtual String Note { get; set; }
-
-        public virtual String DonorsNote { get; set; }
-
-        public virtual String PersonalizedNote { get; set; }
-
-        public virtual String InHonorOf { get; set; }
-
-        public virtual String InMemoryOf { get; set; }
-
-        public virtual Boolean DonateAnonymously { get; set; }
-
-        public virtual String TrackingData { get; set; }
         #endregion
         #region Group ActionConfiguration
 

@@ -419,20 +419,6 @@ namespace Galsanex.Platform.Application.Views
                 return MethodConfiguration.MethodInvoke(typeof(DonationRecurTemplate.App), "GetFull");
             }
         }
-
-        /// <summary>
-        /// Saving a gift also writes its schedule, so DonationRecurTemplateSchedule is added to the
-        /// affected types. CausesDataChange lets StatusForm, SmallSummaryForm and the grid refresh
-        /// after a save, because they all set ListenForDataChanges.
-        /// </summary>
-        public override ActionConfiguration Save {
-            get {
-                var a = base.Save;
-                a.OperatingOnTypes.Add(typeof(DonationRecurTemplateSchedule));
-                a.CausesDataChange = true;
-                return a;
-            }
-        }
         #endregion
     }
 }

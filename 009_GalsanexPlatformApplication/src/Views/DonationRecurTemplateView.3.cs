@@ -15,51 +15,11 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public partial class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
     {
-
         #region Extra
-        /// <summary>
-        /// Passed to the metadata form and the Custom Form Fields tab as ParentSystemClassID, so it
-        /// must be set for those subviews to find their values.
-        /// </summary>
-        public int SystemClassID { get; set; }
-        /// <summary>
-        /// DonorSearchName, ParentTitle and ParentSystemClassTitle are display-only. They reach the
-        /// form only because they are added to DataFields in AdjustEditForm.
-        /// </summary>
-        public string DonorSearchName { get; set; }
-
-        public string ParentTitle { get; set; }
-        public string ParentSystemClassTitle { get; set; }
         #endregion
         #region Cruds
-        /// <summary>
-        /// Passed as ParentID to the metadata form, Change Log, Donation Subscriptions and Custom
-        /// Form Fields subviews, and used for the modifiable tab.
-        /// </summary>
-        public virtual System.Guid DonationRecurTemplateID { get; set; }
-        public virtual System.Guid ParentID { get; set; }
-        public virtual int ParentSystemClassID { get; set; }
-        public virtual System.Guid DonorProfileID { get; set; }
-        public virtual System.Nullable<System.Guid> DonationCampaignID { get; set; }
-        public virtual System.Nullable<System.Guid> FundID { get; set; }
-        public virtual System.Nullable<System.Guid> DonationAppealID { get; set; }
-        public virtual System.Nullable<System.Guid> SolicitorPersonID { get; set; }
-        public virtual string Note { get; set; }
-        public virtual string DonorsNote { get; set; }
-        public virtual string PersonalizedNote { get; set; }
-        public virtual string GivingName { get; set; }
-        public virtual string InHonorOf { get; set; }
-        public virtual string InMemoryOf { get; set; }
-        public virtual System.Nullable<System.Guid> MetaDataGroupID { get; set; }
-        public virtual string OfflinePaymentInfo { get; set; }
-        public virtual bool DonateAnonymously { get; set; }
         #endregion
         #region AddedByTrackingData
-        /// <summary>
-        /// Filled from query strings on an embedded donation form. It is shown only in a fieldset
-        /// that starts collapsed.
-        /// </summary>
-        public virtual string TrackingData { get; set; }
         #endregion
         #region Layouts
         public override Galsanex.Common.Admin.Views.LayoutConfiguration AdjustEditForm(Galsanex.Common.Admin.Views.LayoutConfiguration layout)

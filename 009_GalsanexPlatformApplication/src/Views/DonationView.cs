@@ -18,11 +18,6 @@ namespace Galsanex.Platform.Application.Views
     public partial class DonationView : CrudViewBaseSimple<Donation,
         Donation.Full, Donation.App, tw_Donation, Guid>
     {
-        public virtual Guid DonationID { get; set; }
-        public virtual string DonationType { get; set; }
-        public virtual decimal Amount { get; set; }
-        public virtual string Note { get; set; }
-        public virtual Guid? MatchingGiftDonationID { get; set; }
 
         [DataField,
          Searchable,

@@ -14,7 +14,6 @@ namespace Galsanex.Platform.Application.Views
     /// The layout reads per-user dashboard messages and current client settings, so a previously
     /// built copy would show stale widgets or messages.
     /// </summary>
-    [DoNotCacheView()]
     public partial class GalsanexPlatformAdminView : AdminViewBase
     {
         /// <summary>

@@ -2,7 +2,6 @@ using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application.Views
 {
-    [DoNotCacheView]
     public partial class GalsanexPlatformAdminView : AdminViewBase
     {
         [DataField]
