@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using SD = System.Data;
-using BigSISORM = JalmeVo.ORM.ActivityManagement;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.AuthNet.Lib;

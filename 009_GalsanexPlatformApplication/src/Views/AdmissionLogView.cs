@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
-using P = Galsanex.Common.Admin.Views.Fast.PageConfigurations;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;

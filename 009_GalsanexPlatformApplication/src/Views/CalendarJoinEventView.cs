@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Serialization;
 using L = Galsanex.Common.Admin.Views.LabelConfiguration;
 using B = Galsanex.Common.Admin.Views.FieldConfiguration;
-using F = Galsanex.Common.Admin.Views.SubFormConfiguration;
 using P = Galsanex.Common.Lib.Parameter;
 using PM = Galsanex.Common.Lib.ParameterMap;
 using app = Galsanex.Platform.Application;

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using IntegrationData = Galsanex.Platform.Application.Logic.IntegrationData;
 
 namespace Galsanex.Platform.Application.Views {
     /// <summary>

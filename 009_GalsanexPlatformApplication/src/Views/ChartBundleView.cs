@@ -6,10 +6,8 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib;
-using Htm = Galsanex.Common.Lib.Tags.Html;
 using A = Galsanex.Common.Lib.Application;
 using C = Galsanex.Common.Admin.Views;
-using M = Galsanex.Common.Lib.Presentation.KendoUI.MarkupFactory;
 
 namespace Galsanex.Platform.Application.Views
 {

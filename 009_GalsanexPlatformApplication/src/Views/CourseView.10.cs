@@ -8,7 +8,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using System.Linq;
 using Galsanex.Common.Lib.Serialization;
-using Classes = Galsanex.Platform.Classes;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -9,7 +9,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 
 using Galsanex.Platform.Application.Datasources;
-using ms = Galsanex.Common.Lib.Messages;
 
 namespace Galsanex.Platform.Application.Views
 {

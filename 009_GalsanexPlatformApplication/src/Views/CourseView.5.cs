@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Proxy = Galsanex.Platform.Application.Proxy;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 

@@ -5,7 +5,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 
-using P = Galsanex.Common.Lib.Properties;
 using Galsanex.Common.Lib.Application;
 using System.Transactions;
 using System.Text.RegularExpressions;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Portal = JalmeVo.APIs.Portal;
 using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application.Views

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using JoinGridField = Galsanex.Common.Admin.Views.JoinGridFieldAttribute;
-using FavoriteField = Galsanex.Common.Admin.Views.FavoriteFieldAttribute;
 using LabelConfiguration = Galsanex.Common.Admin.Views.LabelConfiguration;
 using System.Linq;
 using Galsanex.Platform.Application.ClientSettings;

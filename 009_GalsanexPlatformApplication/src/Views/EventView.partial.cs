@@ -11,7 +11,7 @@ using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application.Views { 
 	using Data = global::Galsanex.Platform.Application.Data;
-    using Static = global::Galsanex.Platform.Application.Static;
+    using Static = global::Galsanex.Common.Admin.Views;
 
     
 	/// <summary>

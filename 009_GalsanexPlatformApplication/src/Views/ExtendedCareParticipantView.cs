@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Web;
 using System.Transactions;
-using LC = Galsanex.Common.Lib.Linq.LinqCondition;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 

@@ -11,7 +11,6 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views
 {
-    using CVB = CrudViewBase<FeatureModule, FeatureModule.Full, FeatureModule.App, tw_FeatureModule>;
     
     /// <summary>
     /// Admin CRUD view for FeatureModule. The ForFeature* members are variants for use inside one

@@ -5,7 +5,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using CRUDX = Galsanex.Common.Lib.Application.CRUD;
 
 namespace Galsanex.Platform.Application.Views
 {

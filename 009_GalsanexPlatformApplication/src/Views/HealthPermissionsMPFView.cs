@@ -6,7 +6,6 @@ using System.Text;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using mpv = JalmeVo.APIs.Portal.Views.MultiPartFormViews;
 
 namespace Galsanex.Platform.Application.Views
 {
