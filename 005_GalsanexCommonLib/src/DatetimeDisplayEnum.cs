@@ -54,6 +54,9 @@ namespace Galsanex.Common.Lib
         NiceDateOnly = LongDate, DayAndMonthAndYearString = LongDate,
         LocalTime = ShortTime,
         FilenameDate = SortableDateTime, DatetimeMilitaryWithSorting = SortableDateTime,
-        ISO = ISO8601Long
+        ISO = ISO8601Long,
+        // forms the views (009 Views A-H) use
+        Relative = ShortDateTime, RelativeWithFullTime = FullDateTime, AsAdmin = ShortDateTime, WeiredFormat = ShortDateTime, Long = FullDateTime,
+        ElapsedTime = ShortDateTime, Universal = ISO8601Long, ByFormatting = ShortDate, Auto = ShortDateTime, AndHoursAndMinutes = ShortDateTime
     }
 }

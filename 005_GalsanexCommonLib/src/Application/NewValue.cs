@@ -71,11 +71,17 @@ namespace Galsanex.Common.Lib.Application
             ServerDetermined = Empty, UseDefaultDataContextValue = Empty,
             AmazingPast = MinDate, BlankDatetime = MinDate, DateMinDate = MinDate, DateTime_Min = MinDate, Light_DateTimeMinValue = MinDate,
             MinDateTimeString = MinDate, SetToMinDate = MinDate, SmallestDate = MinDate, MIN_DATE = MinDate,
+            // forms the views (009 Views A-H) use
+            OperationalContextRecycling = GetDefaultFromForeignKey, UserPreference = GetDefaultFromForeignKey, FirstItem = GetDefaultFromForeignKey,
+            DefaultGuid = GetDefaultFromForeignKey, AssignEntityIDFromFilter = Null, CurrentUser = NewGuid, ForeignKeyNewValue = NewGuid,
+            MagicWand = NewGuid, CopySource1 = NewGuid, UseNextOmniKey = NewGuid, Database = NewGuid, RequestValue = NewGuid,
+            DefaultForType = NewGuid, System = NewGuid, NewFutureDate = DateTimeNow, SqlServerMinDate = MinDate, DefaultValue = Zero,
         }
 
         public const SpecialValue NOW = SpecialValue.DateTimeNow, NOW_LOCAL = SpecialValue.DateTimeNow, CURRENT_TIME = SpecialValue.DateTimeNow, DateTimeNow = SpecialValue.DateTimeNow,
             DateTime_Now_SpecialValue = SpecialValue.DateTimeNow, STANDARD_CREATED_VALUE = SpecialValue.DateTimeNow, STANDARD_MODIFIED_VALUE = SpecialValue.DateTimeNow,
-            AUTO_GUID = SpecialValue.NewGuid, STANDARD_PRIMARY_KEY = SpecialValue.NewGuid;
+            AUTO_GUID = SpecialValue.NewGuid, STANDARD_PRIMARY_KEY = SpecialValue.NewGuid,
+            NewDateValue = SpecialValue.DateTimeNow, NewIdentifierValue = SpecialValue.NewGuid, NEW_RECORD_ID = SpecialValue.NewGuid;
 
         public virtual object Value
         { get; set; }

@@ -71,7 +71,7 @@ namespace Galsanex.Platform.Application.Views
         /// <summary>
         /// Both the grid and the ChangeName state require EDIT on User.
         /// </summary>
-        public override StateConfiguration Grid => new StateConfiguration()
+        public StateConfiguration Grid => new StateConfiguration()
         {
             Command = "GRID",
             LayoutCommand = "GRIDFORM",
@@ -96,7 +96,7 @@ namespace Galsanex.Platform.Application.Views
 
         #region Step Time Actions
 
-        public override ActionConfiguration Close => ActionLibrary.Close();
+        public ActionConfiguration Close => ActionLibrary.Close();
 
         /// <summary>
         /// Close = true closes the rename form once the action finishes.

@@ -6,6 +6,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
+using Constants = Galsanex.Common.Lib.Application.NewValue.SpecialValue;
 
 namespace Galsanex.Platform.Application.Views
 {

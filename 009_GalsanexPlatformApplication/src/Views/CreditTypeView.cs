@@ -4,6 +4,7 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
+using static Galsanex.Common.Lib.Application.NewValue;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 

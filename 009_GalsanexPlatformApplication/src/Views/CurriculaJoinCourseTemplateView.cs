@@ -532,7 +532,7 @@ namespace Galsanex.Platform.Application.Views
 		public virtual Guid CurriculaJoinCourseTemplateID {get;set;}
 
 		[PicklistField(PicklistName = typeof(Curricula.CurriculaPickList), Mode = PicklistMode.Required)]
-		[ForeignKey(typeof(Curricula), nameof(Curricula.Title), nameof(CurriculaTitle), tableName: "Curricula")]
+		[ForeignKey(typeof(Curricula), nameof(Curricula.Title), nameof(CurriculaTitle), "Curricula")]
 		[IsRequired]
 		[NiceName("Curricula")]
 		[Sortable]
@@ -547,7 +547,7 @@ namespace Galsanex.Platform.Application.Views
 		public string CurriculaTitle {get;set;}
 
 		[PicklistField(PicklistName = typeof(CourseTemplatesNotInCurriculaPickList), Mode = PicklistMode.Required)]
-		[ForeignKey(typeof(CourseTemplate), nameof(CourseTemplate.Title), nameof(CourseTemplateTitle), tableName: "CourseTemplate")]
+		[ForeignKey(typeof(CourseTemplate), nameof(CourseTemplate.Title), nameof(CourseTemplateTitle), "CourseTemplate")]
 		[IsRequired]
 		[NiceName("Course Template")]
 		[Sortable]
@@ -563,7 +563,7 @@ namespace Galsanex.Platform.Application.Views
 
 		[PicklistField(PicklistName = typeof(CreditType.CreditTypePickList), Mode = PicklistMode.Required)]
 		[NewValue(NewValue.SpecialValue.CurrentUser)]
-		[ForeignKey(typeof(CreditType), nameof(CreditType.Title), nameof(CreditTypeTitle), tableName: "CreditType")]
+		[ForeignKey(typeof(CreditType), nameof(CreditType.Title), nameof(CreditTypeTitle), "CreditType")]
 		[IsRequired]
 		[NiceName("Credit Type")]
 		[Sortable]

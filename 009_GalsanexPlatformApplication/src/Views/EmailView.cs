@@ -6,7 +6,6 @@ using Galsanex.Common.Admin.Views;
 using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Web;
 using Galsanex.Platform.Application.Data;

@@ -342,7 +342,7 @@ namespace Galsanex.Platform.Application.Views
         public virtual Guid ExtendedCareParticipantJoinExtendedCareSessionID { get; set; }
 
         [PicklistField(PicklistName = typeof(ExtendedCareParticipant.ExtendedCareParticipantPickList), Mode = PicklistMode.DropDownList)]
-        [ForeignKey(typeof(ExtendedCareParticipant), fieldNameOfOtherTable: null, refPropertyName: "ExtendedCareParticipantTitle", refPropertyNiceName: "Extended Care Participant")]
+        [ForeignKey(typeof(ExtendedCareParticipant), null, "ExtendedCareParticipantTitle", "Extended Care Participant")]
         [IsRequired]
         [NiceName("Extended Care Participant")]
         [Sortable]
@@ -361,7 +361,7 @@ namespace Galsanex.Platform.Application.Views
         public string ExtendedCareParticipantTitle { get; set; }
 
         [PicklistField(PicklistName = typeof(ExtendedCareSession.ExtendedCareSessionNewPickList), Mode = PicklistMode.DropDownList)]
-        [ForeignKey(typeof(ExtendedCareSession), fieldNameOfOtherTable: "Title", refPropertyName: "ExtendedCareSessionTitle", refPropertyNiceName: "Extended Care Session")]
+        [ForeignKey(typeof(ExtendedCareSession), "Title", "ExtendedCareSessionTitle", "Extended Care Session")]
         [IsRequired]
         [NiceName("Extended Care Session")]
         [Sortable]
@@ -379,7 +379,7 @@ namespace Galsanex.Platform.Application.Views
         /// follows whichever session is selected on the same form.
         /// </summary>
         [PicklistField(PicklistName = typeof(ExtendedCareSessionGroupInSessionPickList), Mode = PicklistMode.DropDownList, DynamicPropertyName = "ExtendedCareSessionID")]
-        [ForeignKey(typeof(ExtendedCareSessionGroup), fieldNameOfOtherTable: "Title", refPropertyName: "PreferredExtendedCareSessionGroupTitle", refPropertyNiceName: "Preferred Session Group")]
+        [ForeignKey(typeof(ExtendedCareSessionGroup), "Title", "PreferredExtendedCareSessionGroupTitle", "Preferred Session Group")]
         [NiceName("Preferred Session Group")]
         [Sortable]
         [DataField]
@@ -392,7 +392,7 @@ namespace Galsanex.Platform.Application.Views
         public string PreferredExtendedCareSessionGroupTitle { get; set; }
 
         [PicklistField(PicklistName = typeof(MultiPartFormInstance.MultiPartFormInstancePickList), Mode = PicklistMode.DropDownList)]
-        [ForeignKey(typeof(MultiPartFormInstance), fieldNameOfOtherTable: "Description", refPropertyName: "MultiPartFormInstanceTitle", refPropertyNiceName: "Multi Part Form Instance")]
+        [ForeignKey(typeof(MultiPartFormInstance), "Description", "MultiPartFormInstanceTitle", "Multi Part Form Instance")]
         [NiceName("Multi Part Form Instance")]
         [Sortable]
         [DataField]

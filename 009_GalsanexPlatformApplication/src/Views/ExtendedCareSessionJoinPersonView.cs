@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Application.Views {
         /// typed in.
         /// </summary>
         [PrimaryKey]
-        [NewValue(NewValue.Guid)]
+        [NewValue(NewValue.SpecialValue.Guid)]
         [IsRequired]
         [NiceName("Extended Care Session Join Person")]
         [Sortable]

@@ -12,7 +12,7 @@ namespace Galsanex.Platform.Application.Views
 		{ 
 
 		[PrimaryKey]
-		[NewValue(specialValue: NewValue.SpecialValue.NewIdentifierIfDefined)]
+		[NewValue(NewValue.SpecialValue.NewIdentifierIfDefined)]
 		[IsRequired]
 		[NiceName("Family")]
 		[Sortable()]
@@ -51,7 +51,7 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
 		[Searchable]
 		[StringLength(255)]
-		[NewValue(newValue: "")]
+		[NewValue("")]
 		public virtual string FamilyNameOverride { get; set; }
 
 		[NiceName("Family Greeting Primary Override")]
@@ -59,7 +59,7 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
 		[Searchable]
 		[StringLength(255)]
-		[NewValue(newValue: "")]
+		[NewValue("")]
 		public virtual string FamilyGreetingPrimaryOverride { get; set; }
 
 		[NiceName("Family Greeting All Override")]
@@ -67,7 +67,7 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
 		[Searchable]
 		[StringLength(255)]
-		[NewValue(newValue: "")]
+		[NewValue("")]
 		public virtual string FamilyGreetingAllOverride { get; set; }
 
 		[IsRequired]
@@ -75,8 +75,8 @@ namespace Galsanex.Platform.Application.Views
 		[Sortable()]
 		[DataField]
 		[DoNotEncode]
-		[BoolDisplay(true_value: "<span class='tw-active'>Active</span>", false_value: "<span class='tw-inactive'>Inactive</span>", none_value: "unknown")]
-		[NewValue(newValue: true)]
+		[BoolDisplay("<span class='tw-active'>Active</span>", "<span class='tw-inactive'>Inactive</span>", "unknown")]
+		[NewValue(true)]
 		public virtual bool Active { get; set; }
 
 		[IsRequired]
@@ -85,7 +85,7 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
 		[DoNotEncode]
     	[Disabled()]
-		[NewValue(specialValue: Galsanex.Common.Lib.Application.NewValue.SpecialValue.Now)]
+		[NewValue(Galsanex.Common.Lib.Application.NewValue.SpecialValue.Now)]
 		public virtual System.DateTime Created { get; set; }
 
 		[NiceName("Created By")]
@@ -101,7 +101,7 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
 		[DoNotEncode]
     	[Disabled()]
-		[NewValue(specialValue: Galsanex.Common.Lib.Application.NewValue.SpecialValue.Now)]
+		[NewValue(Galsanex.Common.Lib.Application.NewValue.SpecialValue.Now)]
 		public virtual System.DateTime Modified { get; set; }
 
 		[NiceName("Modified By")]
@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application.Views
 		[Sortable()]
 		[DataField]
 		[DoNotEncode]
-		[BoolDisplay(true_value: "Yes", false_value: "No", none_value: "unknown")]
+		[BoolDisplay("Yes", "No", "unknown")]
 		public virtual bool IsClient { get; set; }
 
 

@@ -8,6 +8,7 @@ namespace Galsanex.Platform.Application.Views
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
+    using static Galsanex.Common.Lib.Application.NewValue;
     using Galsanex.Common.Lib.Linq;
     using Galsanex.Platform.Application.Data;
 

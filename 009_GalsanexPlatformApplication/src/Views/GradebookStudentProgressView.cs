@@ -72,7 +72,7 @@ namespace Galsanex.Platform.Application.Views
         [Sortable]
         [DataField]
         [DoNotEncode]
-        [BoolDisplay(trueDisplay: "Yes", falseDisplay: "No", nullDisplay: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public virtual Boolean ReleaseToParents { get; set; }
 
