@@ -11,6 +11,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
+using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 namespace Galsanex.Platform.Application.Views
 {
 	/// <summary>

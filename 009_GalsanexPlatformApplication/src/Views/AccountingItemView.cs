@@ -7,6 +7,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
+using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using Galsanex.Platform.Application.Data;
 using static Galsanex.Platform.Application.AccountingItem.App;
 

@@ -146,8 +146,8 @@ namespace Galsanex.Platform.Application.Views
                 /// <summary>
                 /// ActivityTemplateID
                 /// </summary>
-                [ForeignKey(typeof(Galsanex.Platform.Application.Views.ActivityTemplate), "Title", "ActivityTemplateTitle", "ActivityTemplate")]
-                [PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.ActivityTemplate.ActivityTemplatePickList), Mode = PicklistMode.Search)]
+                [ForeignKey(typeof(Galsanex.Platform.Application.ActivityTemplate), "Title", "ActivityTemplateTitle", "ActivityTemplate")]
+                [PicklistField(PicklistName = typeof(Galsanex.Platform.Application.ActivityTemplate.ActivityTemplatePickList), Mode = PicklistMode.Search)]
                 [IsRequired]
                 [NiceName("Activity Template")]
                 [Galsanex.Common.Admin.Views.Sortable]

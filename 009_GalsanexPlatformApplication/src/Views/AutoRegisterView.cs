@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application.Views
 			set { }
 		}
 
-		[DataField, NiceName("Term"), TermPickList]
+		[DataField, NiceName("Term"), Term.TermPickList]
 		public Guid TermID { get; set; }
 
 		[DataField]

@@ -6,6 +6,8 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 
+using JalmeVo.Integrations.SDKs.Canvas.Lib;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 namespace Galsanex.Platform.Application.Views
 {
     /// <summary>

@@ -68,7 +68,7 @@ namespace Galsanex.Platform.Application.Views
          PicklistField(
              PicklistName = typeof(PersonUserCodesTemplatePickList),
              Mode = PicklistMode.SelectIdOnly,
-             OperatingOnType = typeof(Data.Database.Template),
+             OperatingOnType = typeof(Template),
              FinderEditMapJSON = "{ \"PortalSignupLinkTemplateID\": \"TemplateID\"}",
              FinderNewReturnPropertyName = "TemplateID")]
         public Guid? PortalSignupLinkTemplateID { get; set; }
@@ -77,7 +77,7 @@ namespace Galsanex.Platform.Application.Views
          PicklistField(
              PicklistName = typeof(PersonUserCodesTemplatePickList),
              Mode = PicklistMode.SelectIdOnly,
-             OperatingOnType = typeof(Data.Database.Template),
+             OperatingOnType = typeof(Template),
              FinderEditMapJSON = "{ \"LeadSignupLinkTemplateID\": \"TemplateID\"}",
              FinderNewReturnPropertyName = "TemplateID")]
         public Guid? LeadSignupLinkTemplateID { get; set; }

@@ -440,7 +440,7 @@ namespace Galsanex.Platform.Application.Views
 
         [DataField]
         [NiceName("Inquiry Default Relative Type")]
-        [PicklistField(PicklistName=typeof(Lib.Model.RelativeType.RelativeTypePickList), Mode=PicklistMode.Find)]
+        [PicklistField(PicklistName=typeof(RelativeType.RelativeTypePickList), Mode=PicklistMode.Find)]
         public Guid? InquiryDefaultRelativeTypeID { get; set; }
 
         [DataField]
@@ -579,7 +579,7 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         [DataField]
         [NiceName("Email Account to Use When Sending Volunteer User Alerts")]
-        [PicklistField(PicklistName=typeof(EmailAccount.EmailAccountPickList), AllowNew=false, Mode=PicklistMode.Find, OperatingOnType = typeof(Lib.Model.EmailAccount), AllowBlank = true)]
+        [PicklistField(PicklistName=typeof(EmailAccount.EmailAccountPickList), AllowNew=false, Mode=PicklistMode.Find, OperatingOnType = typeof(EmailAccount), AllowBlank = true)]
         public Guid? VolunteerUserAlertsEmailAccountID { get; set; }
 
         [DataField]

@@ -4,6 +4,7 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Linq;
 using Data = Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Reporting;

@@ -8,6 +8,7 @@ namespace Galsanex.Platform.Application.Views
     using static Galsanex.Common.Lib.Extension;
     using Galsanex.Common.Lib.Validation;
     using Galsanex.Common.Lib.Application;
+    using Galsanex.Common.Lib.Linq;
     using Galsanex.Platform.Application.Data;
     
     /// <summary>

@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class CourseUtilityView : ViewConfiguration
     {
-        [DataField, TermPickList]
+        [DataField, Term.TermPickList]
         public Guid? TermID { get; set; }
 
         /// <summary>

@@ -296,7 +296,7 @@ namespace Galsanex.Platform.Application.Views
             /// The primary key is given its value by the database, so it is hidden and disabled on
             /// forms.
             /// </summary>
-            [PicklistField(PicklistName = typeof(Views.DonationRecurTemplate.DonationRecurTemplatePickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
+            [PicklistField(PicklistName = typeof(DonationRecurTemplate.DonationRecurTemplatePickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
             [ForeignKey(typeof(DonationRecurTemplate), nameof(RecurType), nameof(DonationRecurTemplateTitle), "Donation Recur Template")]
             [PrimaryKey]
             [NewValue(NewValue.SpecialValue.Database)]
@@ -309,7 +309,7 @@ namespace Galsanex.Platform.Application.Views
             [Disabled]
             public virtual Guid DonationRecurTemplateID { get; set; }
 
-            [PicklistField(PicklistName = typeof(Views.DonationTemplate.DonationTemplatePickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
+            [PicklistField(PicklistName = typeof(DonationTemplate.DonationTemplatePickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
             [ForeignKey(typeof(DonationTemplate), nameof(DonationTemplate.Title), nameof(DonationTemplateTitle), "Donation Template")]
             [NiceName("Donation Template")]
             [Sortable]
@@ -337,7 +337,7 @@ namespace Galsanex.Platform.Application.Views
             [DoNotEncode]
             public virtual Guid DonorProfileID { get; set; }
 
-            [PicklistField(PicklistName = typeof(Views.DonationCampaign.DonationCampaignPickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
+            [PicklistField(PicklistName = typeof(DonationCampaign.DonationCampaignPickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
             [ForeignKey(typeof(DonationCampaign), nameof(DonationCampaign.Title), nameof(DonationCampaignTitle), "Donation Campaign")]
             [NiceName("Donation Campaign")]
             [Sortable]
@@ -345,7 +345,7 @@ namespace Galsanex.Platform.Application.Views
             [DoNotEncode]
             public virtual Guid? DonationCampaignID { get; set; }
 
-            [PicklistField(PicklistName = typeof(Views.Fund.FundPickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
+            [PicklistField(PicklistName = typeof(Fund.FundPickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
             [ForeignKey(typeof(Fund), nameof(Fund.Title), nameof(FundTitle), "Fund")]
             [NiceName("Fund")]
             [Sortable]
@@ -353,7 +353,7 @@ namespace Galsanex.Platform.Application.Views
             [DoNotEncode]
             public virtual Guid? FundID { get; set; }
 
-            [PicklistField(PicklistName = typeof(Views.DonationAppeal.DonationAppealPickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
+            [PicklistField(PicklistName = typeof(DonationAppeal.DonationAppealPickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
             [ForeignKey(typeof(DonationAppeal), nameof(DonationAppeal.Title), nameof(DonationAppealTitle), "Donation Appeal")]
             [NiceName("Donation Appeal")]
             [Sortable]
@@ -366,7 +366,7 @@ namespace Galsanex.Platform.Application.Views
             /// ForeignKey names no title column on Person, so the displayed text comes from
             /// SolicitorPersonTitle.
             /// </summary>
-            [PicklistField(TurnOffTypeAhead = true, PicklistName = typeof(Views.Person.PersonPickList), AllowNew = false, Mode = PicklistMode.FinderOnly, JITDisplayPropertyName = nameof(SolicitorPersonTitle))]
+            [PicklistField(TurnOffTypeAhead = true, PicklistName = typeof(Person.PersonPickList), AllowNew = false, Mode = PicklistMode.FinderOnly, JITDisplayPropertyName = nameof(SolicitorPersonTitle))]
             [NiceName("Solicitor Person")]
             [Sortable]
             [DataField]
@@ -513,7 +513,7 @@ namespace Galsanex.Platform.Application.Views
             [StringLength(200)]
             public virtual string InMemoryOf { get; set; }
 
-            [PicklistField(PicklistName = typeof(Views.MetaDataGroup.MetaDataGroupPickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
+            [PicklistField(PicklistName = typeof(MetaDataGroup.MetaDataGroupPickList), Mode = PicklistMode.OfflineSearchFromEmpty)]
             [ForeignKey(typeof(MetaDataGroup), nameof(MetaDataGroup.Title), nameof(MetaDataGroupTitle), "Meta Data Group")]
             [NiceName("Meta Data Group")]
             [Sortable]

@@ -277,7 +277,7 @@ namespace Galsanex.Platform.Application.Views
             /// the chosen parent and class. The result of Update is returned unchanged, so
             /// validation errors reach the caller.
             /// </summary>
-            public override Validation.ValidationResultCollection OnSelect(Guid ParentID, int ParentSystemClassID, ParameterDictionary Parameters)
+            public override Galsanex.Common.Lib.Validation.ValidationResultCollection OnSelect(Guid ParentID, int ParentSystemClassID, ParameterDictionary Parameters)
             {
                 var t = Donation.App.New(Parameters);
                 t.ParentID = ParentID;

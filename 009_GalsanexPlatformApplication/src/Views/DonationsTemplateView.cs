@@ -10,7 +10,7 @@ namespace Galsanex.Platform.Application.Views
     /// <summary>
     /// HTML templates for donations, with an extra state and form pair for a separate success text.
     /// </summary>
-    public class DonationsTemplateView : TemplateViewBase
+    public class DonationsTemplateView : TemplateView
     {
         public override int? TemplateSystemClassID => new Donation().GetSystemClassId();
 

@@ -17,6 +17,7 @@ namespace Galsanex.Platform.Application.Views
     using Galsanex.Common.Admin.Views;
     using Galsanex.Platform.Application.Datasources;
 
+    using JalmeVo.APIs.App;
 
 
     /// <summary>

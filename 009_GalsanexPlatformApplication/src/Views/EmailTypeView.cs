@@ -123,7 +123,7 @@ namespace Galsanex.Platform.Application.Views
 			get { return "Email Types"; }
 		}
 
-		public override Linq.SortBy GridInitialSort
+		public override Galsanex.Common.Lib.Linq.SortBy GridInitialSort
 		{
 			get
 			{

@@ -15,7 +15,7 @@ namespace Galsanex.Platform.Application.Views
     /// Public entry point for paying outstanding invoices by credit card from the account screens.
     /// </summary>
     [PublicView()]
-    public class MyAccountPaymentView : Invoice.PaymentView
+    public class MyAccountPaymentView : PaymentView
     {
         /// <summary>
         /// The permission key comes from the class name, so renaming this class changes which
@@ -153,7 +153,7 @@ namespace Galsanex.Platform.Application.Views
 namespace Galsanex.Platform.Application.Views
 {
     [PublicView()]
-    public class MyAccountPhoneNumberView : PhoneNumber.PhoneNumberView
+    public class MyAccountPhoneNumberView : PhoneNumberView
     {
         /// <summary>
         /// Always true, and the setter ignores assignments, so users cannot search beyond the
@@ -396,7 +396,7 @@ namespace Galsanex.Platform.Application.Views
     /// and point at account-specific views and methods.
     /// </summary>
     [PublicView()]
-    public class MyAccountAddressJoinNiceView : AddressJoin.AddressJoinView.NiceView
+    public class MyAccountAddressJoinNiceView : AddressJoinView.NiceView
     {
         /// <summary>
         /// Overrides the type with the public-address picklist so the list shows only public types.

@@ -10,7 +10,7 @@ namespace Galsanex.Platform.Application.Views
 {
     public class GradebookScaleItemView : CrudViewBaseSimple<GradebookScaleItem, GradebookScaleItem.Full, GradebookScaleItem.App, Galsanex.Platform.Application.Data.tw_GradebookScaleItem, System.Guid>
     {
-        [PrimaryKey, NewValue(Application.NewValue.AutoGuid), IsRequired]
+        [PrimaryKey, NewValue(NewValue.SpecialValue.AutoGuid), IsRequired]
         [NiceName("Gradebook Scale Item"), Sortable, Hidden, Disabled][DataField, DoNotEncode] public virtual System.Guid GradebookScaleItemID { get; set; }
 
         /// <summary>
@@ -36,9 +36,9 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         [IsRequired]
         [NiceName("Assigned Value (%)", "This is the value (usually between 0% and 100%) that the student will earn on an assignment when a teacher enters the grade symbol from the field above. E.g., if the grade symbol is a B and the assigned value is 85%, then the student will earn an 85% when the teacher enters the symbol B for the grade."), Sortable][DataField, DoNotEncode] public virtual decimal WhenEntered { get; set; }
-        [IsRequired, NiceName("Created"), NewValue(Application.NewValue.AutoNow), Sortable][DataField, Disabled, DoNotEncode] public virtual System.DateTime Created { get; set; }
+        [IsRequired, NiceName("Created"), NewValue(NewValue.SpecialValue.Now), Sortable][DataField, Disabled, DoNotEncode] public virtual System.DateTime Created { get; set; }
         [NiceName("Created By"), Sortable][DataField, Disabled, DoNotEncode] public virtual System.Nullable<System.Guid> CreatedBy { get; set; }
-        [IsRequired, NiceName("Modified"), NewValue(Application.NewValue.AutoNow), Sortable][DataField, Disabled, DoNotEncode] public virtual System.DateTime Modified { get; set; }
+        [IsRequired, NiceName("Modified"), NewValue(NewValue.SpecialValue.Now), Sortable][DataField, Disabled, DoNotEncode] public virtual System.DateTime Modified { get; set; }
         [NiceName("Modified By"), Sortable][DataField, Disabled, DoNotEncode] public virtual System.Nullable<System.Guid> ModifiedBy { get; set; }
 
         public virtual StateConfiguration ForGradebook

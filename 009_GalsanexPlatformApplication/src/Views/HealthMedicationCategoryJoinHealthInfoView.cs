@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application.Views
         /// Foreign key to Health Condition Join Health Info.
         /// </summary>
         [ForeignKey(typeof(HealthConditionJoinHealthInfo), null, "HealthConditionJoinHealthInfoTitle", "Taken For")]
-        [PicklistField(PicklistName = typeof(Views.HealthConditionJoinHealthInfoForPersonPickList), Mode = PicklistMode.Remote)]
+        [PicklistField(PicklistName = typeof(HealthConditionJoinHealthInfoForPersonPickList), Mode = PicklistMode.Remote)]
         [NiceName("Taken For")]
         [Sortable()]
         [DataField()]
