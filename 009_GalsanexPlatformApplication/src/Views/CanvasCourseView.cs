@@ -1,6 +1,3 @@
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
-using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
-using Canvas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using IntegrationData = Galsanex.Platform.Application.Logic.IntegrationData;
 
 namespace Galsanex.Platform.Application.Views {
     /// <summary>

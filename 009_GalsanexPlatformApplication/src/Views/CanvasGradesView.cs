@@ -1,5 +1,3 @@
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
-using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
@@ -8,6 +6,8 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 
+using JalmeVo.Integrations.SDKs.Canvas.Lib;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 namespace Galsanex.Platform.Application.Views
 {
     /// <summary>

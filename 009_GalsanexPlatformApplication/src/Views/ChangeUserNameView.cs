@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Picklists;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
@@ -72,7 +71,7 @@ namespace Galsanex.Platform.Application.Views
         /// <summary>
         /// Both the grid and the ChangeName state require EDIT on User.
         /// </summary>
-        public override StateConfiguration Grid => new StateConfiguration()
+        public StateConfiguration Grid => new StateConfiguration()
         {
             Command = "GRID",
             LayoutCommand = "GRIDFORM",
@@ -97,7 +96,7 @@ namespace Galsanex.Platform.Application.Views
 
         #region Step Time Actions
 
-        public override ActionConfiguration Close => ActionLibrary.Close();
+        public ActionConfiguration Close => ActionLibrary.Close();
 
         /// <summary>
         /// Close = true closes the rename form once the action finishes.

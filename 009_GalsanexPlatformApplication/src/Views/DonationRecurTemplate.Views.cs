@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Transactions;
-using Galsanex.Common.Lib.Annotations;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Annotations.Form;
-using Galsanex.Common.Admin.Views.Attributes;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
@@ -16,33 +13,11 @@ namespace Galsanex.Platform.Application.Views
     /// Admin view for recurring gifts. Each action property builds a new ActionConfiguration on
     /// every read, so nothing is shared between requests through these properties.
     /// </summary>
-    public class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
+    public partial class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
     {
         #region Main Shapes
-
-        public PaymentOptionsShape PaymentOptions { get; set; }
-        public String OverrideDonatedOnDate { get; set; }
         #endregion
         #region Actions
-
-        /// <summary>
-        /// Only this class assigns the state configuration, because the setter is private.
-        /// </summary>
-        [ViewState]
-        public StateConfiguration ChangeAmount
-        {
-            get;
-            private set;
-        }
-
-        
-
-        [ViewState]
-        public StateConfiguration ChangeOfflineSchedule
-        {
-            get;
-            private set;
-        }
 
         /// <summary>
         /// The save action forbids a selection, unlike the payment and change actions, which
@@ -64,35 +39,6 @@ namespace Galsanex.Platform.Application.Views
         #region Selectors
         #endregion
         #region Core
-        public virtual Guid DonationRecurTemplateID { get; set; }
-
-        public virtual Guid ParentID { get; set; }
-
-        public virtual Int32 ParentSystemClassID { get; set; }
-
-        public virtual Guid DonorProfileID { get; set; }
-
-        public virtual Guid? DonationCampaignID { get; set; }
-
-        public virtual Guid? FundID { get; set; }
-
-        public virtual Guid? DonationAppealID { get; set; }
-
-        public virtual Decimal Amount { get; set; }
-
-        public virtual String Note { get; set; }
-
-        public virtual String DonorsNote { get; set; }
-
-        public virtual String PersonalizedNote { get; set; }
-
-        public virtual String InHonorOf { get; set; }
-
-        public virtual String InMemoryOf { get; set; }
-
-        public virtual Boolean DonateAnonymously { get; set; }
-
-        public virtual String TrackingData { get; set; }
         #endregion
         #region Group ActionConfiguration
 

@@ -9,24 +9,15 @@ namespace Galsanex.Platform.Application.Views
     using Galsanex.Common.Lib.Validation;
     using Galsanex.Platform.Application.Data;
 
-    using static Data.PicklistData;
-    using static Data.LookupData;
-    using static Conditions.Evaluators;
-    using static Data.ReportData;
 
     /// <summary>
     /// View for the donation screen. It defines the gift and pledge fields along with the states
     /// and actions for matches, renewable pledges, date changes, thank-you batches, and removal
     /// from funds, campaigns and appeals.
     /// </summary>
-    public class DonationView : CrudViewBaseSimple<Donation,
+    public partial class DonationView : CrudViewBaseSimple<Donation,
         Donation.Full, Donation.App, tw_Donation, Guid>
     {
-        public virtual Guid DonationID { get; set; }
-        public virtual string DonationType { get; set; }
-        public virtual decimal Amount { get; set; }
-        public virtual string Note { get; set; }
-        public virtual Guid? MatchingGiftDonationID { get; set; }
 
         [DataField,
          Searchable,

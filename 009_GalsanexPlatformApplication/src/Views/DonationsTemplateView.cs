@@ -4,14 +4,13 @@ namespace Galsanex.Platform.Application.Views
     using Common.Lib;
     using Common.Lib.Application;
     using Common.Lib.Linq;
-    using Fwk.Bases;
     using System;
 
 
     /// <summary>
     /// HTML templates for donations, with an extra state and form pair for a separate success text.
     /// </summary>
-    public class DonationsTemplateView : TemplateViewBase
+    public class DonationsTemplateView : TemplateView
     {
         public override int? TemplateSystemClassID => new Donation().GetSystemClassId();
 

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Admin.Mvc.LayoutFields;
-using Galsanex.Common.Admin.Mvc.LayoutFields.Modifiable;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
@@ -125,7 +123,7 @@ namespace Galsanex.Platform.Application.Views
 			get { return "Email Types"; }
 		}
 
-		public override Linq.SortBy GridInitialSort
+		public override Galsanex.Common.Lib.Linq.SortBy GridInitialSort
 		{
 			get
 			{

@@ -1,12 +1,9 @@
-using JalmeVo.Data.Classes;
-using JalmeVo.Modules.Development;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
@@ -17,8 +14,7 @@ namespace Galsanex.Platform.Application.Views
     /// The layout reads per-user dashboard messages and current client settings, so a previously
     /// built copy would show stale widgets or messages.
     /// </summary>
-    [DoNotCacheView()]
-    public class GalsanexPlatformAdminView : AdminViewBase
+    public partial class GalsanexPlatformAdminView : AdminViewBase
     {
         /// <summary>
         /// Builds the whole dashboard layout. Every section is always emitted; settings only decide
