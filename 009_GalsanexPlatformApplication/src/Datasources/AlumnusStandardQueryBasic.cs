@@ -5,11 +5,9 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.MetaData;
 using Galsanex.Common.Admin.Views;
 using System.Linq.Expressions;
 using System.Data.Linq;
-using Galsanex.Platform.Application.Helpers;
 
 namespace Galsanex.Platform.Application.Datasources
 {

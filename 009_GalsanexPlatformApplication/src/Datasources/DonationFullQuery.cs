@@ -1,10 +1,7 @@
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Datasource;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using System;
-using Galsanex.Platform.Application.Messaging;
-using Galsanex.Common.Admin.Extensions;
 
 namespace Galsanex.Platform.Application.Datasources
 {

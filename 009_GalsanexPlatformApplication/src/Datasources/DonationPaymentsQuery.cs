@@ -4,11 +4,7 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
 using System.Linq.Expressions;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Views;
-using Galsanex.Platform.Application.Interface;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Platform.Application.Querys;
 
 
 namespace Galsanex.Platform.Application.Datasources

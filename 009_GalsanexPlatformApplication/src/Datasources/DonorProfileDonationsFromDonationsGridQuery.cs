@@ -1,14 +1,8 @@
-using JalmeVo.Common;
-using JalmeVo.Data;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Datasources.Common;
-using Galsanex.Platform.Application.PersonImages;
-using Galsanex.Platform.Application.Reflection;
-using Galsanex.Platform.Application.Reflection.Search;
 using Galsanex.Platform.Application.Views;
 using System;
 using System.Collections.Generic;

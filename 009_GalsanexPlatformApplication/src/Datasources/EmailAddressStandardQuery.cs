@@ -9,9 +9,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Helpers;
-using Galsanex.Platform.Application.Models;
-using Galsanex.Platform.Application.MetaData;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Admin.Views;
 

@@ -11,10 +11,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using System.Data;
 using System.ComponentModel.DataAnnotations;
-using JalmeVo.Common.Helpers;
-using JalmeVo.APIs.Reports;
-using JalmeVo.Common;
-using JalmeVo.APIs.Portal;
 
 namespace Galsanex.Platform.Application.Datasources
 {

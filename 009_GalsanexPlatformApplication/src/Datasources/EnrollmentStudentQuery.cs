@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
 using System.Data.Linq;
-using Galsanex.Common.InformationManagement.DataMentoring;
 
 namespace Galsanex.Platform.Application.Datasources
 {

@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using Galsanex.Common.Admin.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Interface;
-using Galsanex.Platform.Application.Models;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;

@@ -1,13 +1,10 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Interface;
-using Galsanex.Platform.Application.Models;
 using Galsanex.Platform.Application.Views;
 using Alert = Galsanex.Platform.Application.Data.Alert;
 using AlertRecipient = Galsanex.Platform.Application.Data.AlertRecipient;

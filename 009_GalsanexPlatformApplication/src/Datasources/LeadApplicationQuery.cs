@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Entities;
-using Galsanex.IO;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Platform.Application.Entities;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Admin.Annotations;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Admin.Entities;
 using System.Linq.Dynamic;
-using Galsanex.IO;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Entities;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Admin.Annotations;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources

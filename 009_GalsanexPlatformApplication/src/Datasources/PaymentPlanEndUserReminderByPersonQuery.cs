@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Admin.Datasource;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.EntityProperties;
 using System.Web;
 using System.Text;
 

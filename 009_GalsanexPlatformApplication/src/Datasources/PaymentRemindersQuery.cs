@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Platform.Application.People;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Datasource;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources

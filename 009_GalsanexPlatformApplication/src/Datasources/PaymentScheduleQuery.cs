@@ -1,19 +1,12 @@
-using JalmeVo.CommonEnumerations;
-using JalmeVo.CommonEnumerations.enumerations;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using Galsanex;
-using Galsanex.IO;
-using Galsanex.Common.Admin.Annotations;
-using Galsanex.Common.Admin.Entities;
-using Galsanex.Common.Admin.Helpers;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Entities;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Data.Abstract;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Datasources.Abstract;
-using Galsanex.Platform.Application.Filters;
 using Galsanex.Platform.Application.Objects.Shapes;
 using Galsanex.Platform.Application.Views;
 

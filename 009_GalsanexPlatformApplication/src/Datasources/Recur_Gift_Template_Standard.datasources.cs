@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Transactions;
-using JalmeVo.Modules.Financial;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;

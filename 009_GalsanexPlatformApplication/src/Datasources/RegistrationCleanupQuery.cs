@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Data.Abstract;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Datasources.Abstract;
-using Galsanex.Platform.Application.Filters;
-using Galsanex.Platform.Application.Points;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources {

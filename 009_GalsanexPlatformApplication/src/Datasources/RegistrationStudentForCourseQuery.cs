@@ -1,10 +1,7 @@
 using System;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Data.Abstract;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Datasources.Abstract;
-using Galsanex.Platform.Application.Filters;
 using Galsanex.Platform.Application.Objects.Shapes;
 using Galsanex.Platform.Application.Views;
 

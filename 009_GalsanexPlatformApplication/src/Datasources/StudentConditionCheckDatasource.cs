@@ -1,10 +1,7 @@
 using System;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Data.Abstract;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Platform.Application.Datasources.Abstract;
-using Galsanex.Platform.Application.Points;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources {

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Web;
-using Galsanex.Common.Admin.Tables;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Platform.Application.Types;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using Galsanex.Common.Admin.Datasources;
-using Galsanex.Common.Admin.Extended;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 

@@ -6,7 +6,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Securables;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Datasources
@@ -360,7 +359,7 @@ namespace Galsanex.Platform.Application.Datasources
                         // TargetName gives an empty header there.
                         if (string.IsNullOrEmpty(theTitle))
                         {
-                            NiceName nice = p.GetCustomAttribute<NiceName>();
+                            NiceNameAttribute nice = p.GetCustomAttribute<NiceNameAttribute>();
                             if (nice != null)
                                 return nice.Text;
 
@@ -554,7 +553,7 @@ namespace Galsanex.Platform.Application.Datasources
                     string theTitle = x.TargetName;
                     if (string.IsNullOrEmpty(theTitle))
                     {
-                        NiceName nice = p.GetCustomAttribute<NiceName>();
+                        NiceNameAttribute nice = p.GetCustomAttribute<NiceNameAttribute>();
                         if (nice != null)
                             return nice.Text;
 
@@ -708,7 +707,7 @@ namespace Galsanex.Platform.Application.Datasources
                     string theTitle = x.TargetName;
                     if (string.IsNullOrEmpty(theTitle))
                     {
-                        NiceName nice = p.GetCustomAttribute<NiceName>();
+                        NiceNameAttribute nice = p.GetCustomAttribute<NiceNameAttribute>();
                         if (nice != null)
                             return nice.Text;
 

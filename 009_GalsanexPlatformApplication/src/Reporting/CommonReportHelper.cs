@@ -1,12 +1,5 @@
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Models;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Common.Lib.Reporting;
-using Galsanex.Platform.Application.Policy;
-using Galsanex.Platform.Application.Services;
-using Galsanex.Platform.Application.Utils;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -1,9 +1,4 @@
-using JalmeVo.HCL.PrivateApis;
-using SchoolManager;
-using SchoolManager.Entities;
-using SchoolManager.Utils;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Transcripts;
 using Galsanex.Platform.Application.Views;
 using System;
 using System.Collections.Generic;

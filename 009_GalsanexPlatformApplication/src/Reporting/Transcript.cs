@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
-using JalmeVo.APIs.Reports;
 
 namespace Galsanex.Platform.Application.Reporting
 {

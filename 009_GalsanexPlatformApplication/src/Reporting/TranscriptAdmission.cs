@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.APIs.Reports;
 
 namespace Galsanex.Platform.Application.Reporting
 {

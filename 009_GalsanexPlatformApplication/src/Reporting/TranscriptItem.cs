@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
-using JalmeVo.APIs.Reports;
 
 namespace Galsanex.Platform.Application.Reporting
 {

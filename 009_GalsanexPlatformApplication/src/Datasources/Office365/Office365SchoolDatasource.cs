@@ -2,13 +2,8 @@ namespace Galsanex.Platform.Application.Datasources.Office365;
 
 using System;
 using System.Collections.Generic;
-using OnTask.UX.Reports;
-using Galsanex.Common.Admin.Datasources;
-using Galsanex.Common.Admin.MetaData;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.OPPs;
-using Galsanex.Common.RDS;
 using Galsanex.Platform.Application.ClientSettings;
 using Views;
 using Student = JalmeVo.BL.Student;

@@ -1,13 +1,8 @@
 namespace Galsanex.Platform.Application.Datasources.Office365;
 
 using System;
-using OnTask.UX.Reports;
-using Galsanex.Common.Admin.Datasources;
-using Galsanex.Common.Admin.MetaData;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.OPPs;
-using Galsanex.Common.RDS;
 using Views;
 using Course = JalmeVo.BL.Courses;
 

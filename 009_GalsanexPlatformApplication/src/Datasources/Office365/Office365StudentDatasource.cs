@@ -6,8 +6,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Datasources.UserManagement;
-using Galsanex.Platform.Application.Datasources.People;
 
 namespace Galsanex.Platform.Application.Datasources.Office365
 {

@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using JalmeVo.IntegrationServices;
-using JalmeVo.PortalServiceLibrary.Filters;
-using JalmeVo.ScriptEngine;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.ScriptEngine.AttributeConstructors;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources.Office365

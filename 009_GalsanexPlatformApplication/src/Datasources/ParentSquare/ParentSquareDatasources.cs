@@ -1,16 +1,13 @@
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Excel.Lib.Rendering;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.ClientSettings;
-using JalmeVo.Modules.General;
 using System;
 using System.IO;
 using System.Web;
 using Enrollment = Galsanex.Platform.Application.Data.Enrollment;
 using System.Data.Linq;
-using JalmeVo.Data.Database.School;
 using System.Collections.Generic;
 
 namespace Galsanex.Platform.Application.Datasources.ParentSquare

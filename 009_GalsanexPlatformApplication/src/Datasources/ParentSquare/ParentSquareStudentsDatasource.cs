@@ -7,8 +7,6 @@ using System.Data.Linq.SqlClient;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Views;
 using System.Data.Linq;
-using Galsanex.Platform.Application.MetaData.MetaCharts.Datasources.Base;
-using Galsanex.Platform.Application.MetaData.MetaCharts.Helpers;
 
 namespace Galsanex.Platform.Application.Datasources.ParentSquare {
 	/// <summary>

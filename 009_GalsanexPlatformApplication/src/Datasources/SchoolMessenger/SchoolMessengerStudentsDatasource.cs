@@ -1,6 +1,5 @@
 using System;
 using System.Web;
-using Galsanex.Common.Admin.Datasources;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 

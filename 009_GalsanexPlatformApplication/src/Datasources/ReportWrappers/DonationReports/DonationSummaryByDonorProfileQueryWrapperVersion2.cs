@@ -1,25 +1,14 @@
-using JalmeVo.APIs.Portal.AcademicRecords;
-using JalmeVo.APIs.Reports.AcademicRecords;
-using JalmeVo.Common.Lib;
-using JalmeVo.Modules.Financial;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.AcademicRecords;
-using JalmeVo.Modules.People;
-using JalmeVo.Data;
 using System.Data.Linq.SqlClient;
 using Galsanex.Platform.Application.ClientSettings;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Data.Development;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 using Galsanex.Platform.Application.Views;
-using JalmeVo.APIs.Reports.Financial;
-using JalmeVo.Data.Portal;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports
 {

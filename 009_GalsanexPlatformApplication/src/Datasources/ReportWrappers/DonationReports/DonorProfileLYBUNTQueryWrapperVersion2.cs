@@ -1,27 +1,15 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.Financial;
 using System.Data.Linq;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.Extensions;
-using JalmeVo.Data;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.Database;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.MetaData;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Views;
 using DevExpress.Data.Access;
 using DevExpress.DataAccess.Sql;
-using Galsanex.Common.Portal.ReportingAPI;
-using JalmeVo.APIs.People;
-using JalmeVo.APIs.General;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web.Services;
 

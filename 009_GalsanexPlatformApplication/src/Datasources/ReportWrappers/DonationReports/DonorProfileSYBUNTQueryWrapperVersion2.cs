@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Library;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Functions;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 using Galsanex.Platform.Application.Views;
 

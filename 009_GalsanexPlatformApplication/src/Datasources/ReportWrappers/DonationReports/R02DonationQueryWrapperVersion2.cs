@@ -3,17 +3,8 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
 using System;
 using System.Collections.Generic;
 using System.Web;
-using JalmeVo.APIs.Reports.Development;
-using Galsanex.Common.Admin.DataLayers;
 using Galsanex.Common.Lib;
 using Platform.Application;
-using Platform.Application.Datasources.Base;
-using Platform.Application.Datasources.ClientDefinition;
-using Platform.Application.Models;
-using Platform.Application.Reporting;
-using Platform.Application.Tools;
-using Platform.Application.Views;
-using Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 using Galsanex.Common.Admin.Views;
 
 /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Galsanex.Common.Lib;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.APIs.Reports.Development.RoleSummary;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

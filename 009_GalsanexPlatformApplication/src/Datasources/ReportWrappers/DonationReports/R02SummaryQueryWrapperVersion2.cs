@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
-using JalmeVo.APIs.Reports.Development.RoleSummary;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

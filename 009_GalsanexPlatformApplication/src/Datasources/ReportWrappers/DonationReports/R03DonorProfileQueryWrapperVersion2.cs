@@ -4,10 +4,8 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
-using JalmeVo.APIs.Reports;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
-using JalmeVo.APIs.Reports.Development;
 using Parameters = JalmeVo.APIs.Reports.Development.RoleSummary.Parameters;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

@@ -2,37 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq.Expressions;
-using JalmeVo.Data;
-using JalmeVo.Utility;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Models;
-using Galsanex.Common.Admin.ModuleManagers;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Datasources.QueryWrappers;
-using Galsanex.Common.Admin.Datasources.TabWrappers;
-using Galsanex.Common.Admin.DataGridViewColumnDefinitions;
-using Galsanex.Common.Admin.Datasources.ReportWrappers;
-using Galsanex.Common.Admin.Datasources.ActionWrappers;
-using Galsanex.Common.Admin.Datasources.ViewTabs;
-using Galsanex.Common.Errors;
 using Galsanex.Platform.Application.Views;
 using Portal = JalmeVo.APIs.Portal;
 using ImportOps = JalmeVo.Utility.ImportOperationsDML;
-using JalmeVo.Utility.Clients;
 using System.Web;
 using Galsanex.Common.Excel.Lib;
-using Galsanex.Platform.Application.Datasources.ActionWrappers.APIs;
 using Newtonsoft.Json.Linq;
-using Galsanex.Platform.Application.Controllers;
 using System.Net.Mail;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Common.Clients;
-using Galsanex.Platform.Application.Email.Clients;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports
 {   

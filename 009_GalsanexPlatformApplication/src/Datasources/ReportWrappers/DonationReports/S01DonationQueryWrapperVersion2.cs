@@ -1,15 +1,9 @@
-using JalmeVo.APIs.Reports.Development;
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Authorization;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Application.Datasources.Wrappers;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
-using Galsanex.Platform.Application.DataSourceContextService;
-using Galsanex.Platform.Application.Utilities;
-using Galsanex.Platform.Loader.Admin;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

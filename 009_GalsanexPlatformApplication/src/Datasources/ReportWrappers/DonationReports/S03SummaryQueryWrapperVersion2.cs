@@ -3,16 +3,11 @@ using System.Web.UI;
 
 using DevExpress.XtraReports.UI;
 using JalmeVo;
-using JalmeVo.Common;
-using JalmeVo.Data;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
 
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Authorization;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.APIs.Reports;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 

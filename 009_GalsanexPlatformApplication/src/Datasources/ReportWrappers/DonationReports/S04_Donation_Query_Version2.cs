@@ -1,16 +1,9 @@
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Datasources.ReportWrappers.RoleSummaries.DonationReportWrappers;
-using Galsanex.Platform.Application.ExcelMacros;
-using Galsanex.Platform.Application.QueryModifications;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
-using Galsanex.Platform.Application.Resources.Strings;
-using Galsanex.Platform.Application.SecurityRoles;
 using Galsanex.Platform.Application.Views;
-using JalmeVo.APIs.Reports.Development;
 using System;
 using System.Collections.Generic;
 

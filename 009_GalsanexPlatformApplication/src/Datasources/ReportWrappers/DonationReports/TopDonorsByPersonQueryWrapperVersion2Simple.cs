@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Datasources.ReportEvents.DonationReports;
-using Galsanex.Platform.Application.ReportChoosers;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportDatasources;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
-using Galsanex.Platform.Application.Reporting.ReportParameters;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

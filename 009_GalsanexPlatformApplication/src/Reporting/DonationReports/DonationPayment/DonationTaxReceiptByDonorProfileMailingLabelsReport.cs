@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.APIs.Reports.Development.DonationPayment.TaxReceiptByDonorProfile;
-using Galsanex.Common.Admin.Models;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.Extensions;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 
 

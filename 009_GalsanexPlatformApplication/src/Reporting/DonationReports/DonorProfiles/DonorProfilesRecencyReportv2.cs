@@ -4,12 +4,10 @@ using System.Web;
 
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using JalmeVo.Common;
 using DevExpress.XtraReports.Parameters;
 using Galsanex.Common.Excel.Lib;
 
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
-using Galsanex.Platform.Application.Reporting.DonationReports.Parameters;
 using Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports;
 
 

@@ -1,10 +1,7 @@
-using JalmeVo.Data.GeneralImports;
 using DevExpress.XtraReports.Parameters;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Excel.Lib.Attributes;
-using Galsanex.Common.Lib.Utilities.Extensions;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 
 namespace Galsanex.Platform.Application.Reporting.DonationReports.DonorProfiles

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using System.Web;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.Core;
 
 namespace Galsanex.Platform.Application.Reporting.Objects.CoreRequirements
 {

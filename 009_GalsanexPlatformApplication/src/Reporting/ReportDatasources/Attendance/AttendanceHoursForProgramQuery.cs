@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.AttendanceHours;
 using System.Web.Script.Serialization;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance

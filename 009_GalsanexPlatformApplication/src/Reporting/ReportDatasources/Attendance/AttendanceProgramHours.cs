@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Logic;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
 {

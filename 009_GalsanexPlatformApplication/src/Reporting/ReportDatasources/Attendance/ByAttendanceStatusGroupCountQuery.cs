@@ -1,8 +1,6 @@
 using System;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.Tuition.GetTuitionCostBySuperTerm;
-using Galsanex.Platform.Application.Repositories.Collections;
 using d = Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance

@@ -4,11 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.DataManagers;
-using Galsanex.Data;
-using Galsanex.Platform.CrossModuleFramework.SystemClasses;
-using Galsanex.Platform.CrossModuleFramework.DisplayDefinition;
-using Galsanex.Platform.CrossModuleFramework.DisplayDefinition.Sample;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 

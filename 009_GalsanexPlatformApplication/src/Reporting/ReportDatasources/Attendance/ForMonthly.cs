@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Lib.DataTypes;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories.ByTermThenProgramQuery;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
 {

@@ -1,23 +1,11 @@
 using System.Data.Linq;
 using System.Linq;
 using System.Transactions;
-using JalmeVo.Common.Utility;
-using Galsanex.Common.Admin.Lib.Providers;
-using Galsanex.Common.AuthNet.Lib.Domain;
-using Galsanex.Common.DropBox;
 using Galsanex.Common.Excel;
-using Galsanex.Common.Exceptions;
-using Galsanex.Common.Extensions;
-using Galsanex.Common.Import;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.MailChimp.Lib;
-using Galsanex.Common.PasswordRequirements;
-using Galsanex.Platform.Application.Concrete;
-using Galsanex.Platform.Application.Core.Authorization;
-using Galsanex.Platform.Application.Core.Repository;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Repositories;
 using System.Drawing;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
 

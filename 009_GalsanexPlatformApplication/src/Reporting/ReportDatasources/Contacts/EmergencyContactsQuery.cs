@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Common.Utility;
-using Galsanex.Common.Extensions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;

@@ -1,22 +1,10 @@
-using JalmeVo.Modules.Academics.CoreRequirements;
-using JalmeVo.Modules.Development.Admissions;
-using JalmeVo.Modules.Development.ProgramGroups;
-using JalmeVo.Modules.Development.Programs;
-using JalmeVo.Modules.Development.Programs.Queries;
-using JalmeVo.Modules.General.Addresses;
-using JalmeVo.Modules.General.SourceCodes;
-using JalmeVo.Modules.People.People;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Business;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Reporting.ObjectConfigs.CoreRequirements;
 using Galsanex.Platform.Application.Reporting.Objects;
 using Galsanex.Platform.Application.Reporting.Objects.CoreRequirements;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.CoreSchedule.Objects;
 using System;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Reporting.Base;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.CoreRequirements
 {

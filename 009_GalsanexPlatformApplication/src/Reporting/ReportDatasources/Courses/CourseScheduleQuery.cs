@@ -1,9 +1,4 @@
 using System;
-using JalmeVo.Modules.Development.Admissions;
-using JalmeVo.Modules.General.SourceCodes;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.Development.Programs;
-using Galsanex.Common.Lib.Business;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Courses

@@ -6,16 +6,9 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Reports.Development;
 using Galsanex.Common.Excel.Lib;
-using JalmeVo.Modules.Development;
-using JalmeVo.Common;
-using Galsanex.Common.Admin.ReportModel;
 using Galsanex.Common.MailChimp.Lib;
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.AuthNet.Lib;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports

@@ -1,16 +1,3 @@
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Common;
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.QBO.Entities;
-using JalmeVo.Modules.Development.Donations;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.General.Addresses;
-using JalmeVo.Modules.General.Config;
-using JalmeVo.Modules.General.Emails;
-using JalmeVo.Modules.General.Phones;
-using JalmeVo.Modules.General.People;
 using MailChimp.Types;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
-using JalmeVo.Modules.Development;
-using JalmeVo.APIs.Reports.Development.DonationPayment.TaxReceiptByDonorProfile;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports
 {

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Modules.Development;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.People;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;

@@ -1,4 +1,3 @@
-using JalmeVo.APIs.Reports.Development;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,14 +1,7 @@
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Common;
-using JalmeVo.Modules.Development.Donations;
-using JalmeVo.Modules.Financial.Payments;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using JalmeVo.Modules.People.Addresses;
-using JalmeVo.Modules.MetaData.MetaDataValues;
-using JalmeVo.Modules.General.Notes;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;

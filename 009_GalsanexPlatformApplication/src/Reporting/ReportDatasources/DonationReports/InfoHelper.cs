@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Modules.Development.Donations;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports
 {

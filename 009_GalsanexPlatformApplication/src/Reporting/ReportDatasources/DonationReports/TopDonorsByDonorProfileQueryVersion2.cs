@@ -1,9 +1,3 @@
-using JalmeVo.APIs.Reports.Administration;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.APIs.Reports.People;
-using JalmeVo.Common;
-using JalmeVo.Modules.Development.Donations;
-using JalmeVo.Modules.People.Enrollments;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Enums;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Notifications.Application;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
 

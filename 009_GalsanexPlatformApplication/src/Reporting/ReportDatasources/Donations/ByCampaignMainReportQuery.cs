@@ -2,7 +2,6 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
 {
     using Galsanex.Common.Lib.Validation;
     using System;
-    using JalmeVo.Common;
     using Galsanex.Common.Lib;
 
     /// <summary>

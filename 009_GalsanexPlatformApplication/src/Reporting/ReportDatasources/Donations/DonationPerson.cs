@@ -3,7 +3,6 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
     using Galsanex.Common.Lib.Validation;
     using System.Linq;
     using System;
-    using JalmeVo.Common;
 	using Galsanex.Common.Lib;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
 {
     using Galsanex.Common.Lib.Validation;
     using System.Collections.Generic;
-    using JalmeVo.Common;
 	using Galsanex.Common.Lib;
 
     /// <summary>

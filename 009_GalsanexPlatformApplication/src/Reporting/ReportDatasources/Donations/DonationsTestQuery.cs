@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Helpers;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;

@@ -1,6 +1,5 @@
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
 {
-    using JalmeVo.Common;
     using System;
     using System.Collections.Generic;
     using Galsanex.Common.Lib.Validation;

@@ -1,10 +1,8 @@
-using JalmeVo.APIs.Reports;
 using System;
 using System.Collections.Generic;
 using System.Web;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Services;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester
 {

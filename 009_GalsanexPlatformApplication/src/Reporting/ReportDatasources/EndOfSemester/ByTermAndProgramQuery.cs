@@ -7,7 +7,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Helpers;
-using JalmeVo.Data;
 #endregion
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester

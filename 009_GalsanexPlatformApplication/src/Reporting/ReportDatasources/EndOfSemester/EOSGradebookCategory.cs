@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Helpers;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Reporting;
 

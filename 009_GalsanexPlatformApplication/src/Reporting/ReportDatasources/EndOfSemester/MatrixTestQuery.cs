@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Galsanex.Common.Lib.Collections;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Platform.Shared;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;

@@ -1,13 +1,7 @@
 using System;
 using System.Data.SqlClient;
 
-using JalmeVo.Common.Lib;
-using JalmeVo.Common.Lib.DataObjectModel;
-using JalmeVo.Common.Lib.EntityModel;
 
-using JalmeVo.Modules.General.JalmeVo.Data;
-using JalmeVo.Modules.MetaData.JalmeVo.Data;
-using JalmeVo.Modules.Development.JalmeVo.Data;
 
 using Galsanex.Platform.Application.Data;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Platform.Application.BLL;
 using Galsanex.Platform.Application.Data;
 using TC = GalsanexCommonApp.Common;
 using JalmeVoModGen = Galsanex.Platform.Application.General;

@@ -1,8 +1,6 @@
 using Galsanex.Common.Lib.Validation;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Service.Shared;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories
 {

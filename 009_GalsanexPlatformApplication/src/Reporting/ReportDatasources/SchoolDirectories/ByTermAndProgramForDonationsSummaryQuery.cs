@@ -1,5 +1,4 @@
 using System.Web;
-using Galsanex.Platform.Application.BLL;
 using Galsanex.Platform.Application.Data;
 using TC = GalsanexCommonApp.Common;
 using JalmeVoModGen = Galsanex.Platform.Application.General;

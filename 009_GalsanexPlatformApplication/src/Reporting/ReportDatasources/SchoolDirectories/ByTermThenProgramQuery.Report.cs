@@ -4,9 +4,7 @@ using System.Linq;
 using System.Web;
 using System.Data.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Service.Shared;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories
 {

@@ -1,6 +1,3 @@
-using JalmeVo.Canvas;
-using JalmeVo.Data;
-using JalmeVo.Data.BusinessRules;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;
@@ -12,15 +9,11 @@ using System.Web;
 using System.Web.Script.Serialization;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Common.Excel.Lib;
-using Galsanex.Common.ExcelLib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.BusinessRules;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.Common;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories.ByAddressQuery;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories {
     /// <summary>

@@ -1,15 +1,8 @@
 using System;
 using System.Web;
-using Galsanex.Platform.Application.BLL;
 using Galsanex.Platform.Application.Data;
 using JalmeVoModGen = Galsanex.Platform.Application.General;
 using System.Data.Linq;
-using GalsanexCommonApp.Common;
-using JalmeVo.Reports.Common.Utilities;
-using JalmeVo.Reports.Data;
-using JalmeVo.Reports.Data.FilterStrings;
-using JalmeVo.Reports.Data.Model;
-using JalmeVo.Reports.Data.Dto;
 using System.Drawing;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.StudentIdentification

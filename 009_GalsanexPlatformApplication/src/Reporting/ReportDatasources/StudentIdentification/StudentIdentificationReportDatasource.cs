@@ -1,10 +1,6 @@
-using JalmeVo.AB.DAL;
-using JalmeVo.DAL;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.BLL;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
-using GalsanexClasses2008;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.StudentIdentification
 {

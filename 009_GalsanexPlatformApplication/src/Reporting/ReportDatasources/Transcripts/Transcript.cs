@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Lib.Reports;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts

@@ -6,20 +6,11 @@ using System.Linq;
 using System.Text;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Attributes;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Reports;
 using Galsanex.Common.Lib.Search;
-using Galsanex.Common.Lib.Select;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.ValueBox;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.GradeSetups;
-using Galsanex.Platform.Application.Reporting.HTML;
-using Galsanex.Platform.Application.Reporting.XtraReports;
-using JalmeVo.APIs.Reports;
-using JalmeVo.ApplicationAPIs.Reports.V1;
 
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts

@@ -6,10 +6,8 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Mvc;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Definitions;
 
 using Galsanex.Common.Lib.Helpers;
 //TW-Using

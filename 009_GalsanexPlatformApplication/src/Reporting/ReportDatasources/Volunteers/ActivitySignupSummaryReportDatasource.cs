@@ -4,14 +4,11 @@ using System.Data.Linq.SqlClient;
 using System.Linq;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.LINQ;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Config;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers.Objects;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers

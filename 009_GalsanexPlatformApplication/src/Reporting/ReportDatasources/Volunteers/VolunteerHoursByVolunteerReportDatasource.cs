@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Application.Common.Reporting;
 using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
 using System.Linq.Expressions;

@@ -12,7 +12,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 using DevExpress.XtraReports.Parameters;
-using Galsanex.Common.Lib.Parameters;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
 {

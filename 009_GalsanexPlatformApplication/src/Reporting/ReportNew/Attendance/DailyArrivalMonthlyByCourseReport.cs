@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
-using JalmeVo.Common.APIs.Data.Types.Reports;
-using JalmeVo.Common.App.Data.Sections.Attendance;
-using JalmeVo.Common.App.Data.Sections.Configurations;
 using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
@@ -15,8 +12,6 @@ using DevExpress.XtraReports.UI;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
-using Galsanex.Platform.Application.Views.Attendance;
-using Galsanex.Storage;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
 {

@@ -1,6 +1,3 @@
-using JalmeVo.Common.Lib.Data;
-using JalmeVo.Common.Lib.Permissions;
-using JalmeVo.PreSIS.DataService.DataContext;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,12 +6,9 @@ using System.Linq.Expressions;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.Grades;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
 using Galsanex.Platform.Application.Reporting.ReportNew;
-using Galsanex.Platform.Application.ReportData.Grades;
 using System.Data;
-using JalmeVo.PreSIS.DataService;
 using Galsanex.Platform.Application.ClientSettings;
 
 

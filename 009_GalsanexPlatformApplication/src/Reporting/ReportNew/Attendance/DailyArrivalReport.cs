@@ -4,7 +4,6 @@ using System.Drawing.Printing;
 using System.Web;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Data.Linq;
 using Galsanex.Platform.Application.Reporting.ReportDatasources;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
 

@@ -7,7 +7,6 @@ using System.Web;
 using DevExpress.XtraReports.UI;
 using Galsanex.Common.Admin.Views;
 using System.Data.Linq;
-using JalmeVo.Data.DbModels;
 using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.XtraPrinting.Drawing;
 using DevExpress.XtraReports.Parameters;

@@ -1,4 +1,3 @@
-using Galsanex.Common.Admin.Reporting;
 using System;
 using System.Collections.Generic;
 using System.Linq;

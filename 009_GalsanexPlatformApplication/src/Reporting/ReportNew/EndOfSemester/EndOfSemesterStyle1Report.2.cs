@@ -2,21 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 
-using JalmeVo.Common;
 using Galsanex.Common;
-using Galsanex.Common.Extensions;
-using Galsanex.Common.Collections.Generic;
-using JalmeVo.Data;
-using JalmeVo.Data.Folders;
-using JalmeVo.Modules.Academics;
-using JalmeVo.Modules.Administration;
-using JalmeVo.Modules.Financial;
-using JalmeVo.Modules.Human_Resources;
-using JalmeVo.Modules.Schedulers_Programs_Calendar_EOes;
-using JalmeVo.Modules.Services.Linq;
-using JalmeVo.Modules.Services.Linq.Calculators;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Services;
 
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;

@@ -21,13 +21,10 @@ using Galsanex.Common.Admin;
 using System.Data.SqlClient;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Collections;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts;
-using Galsanex.Platform.Application.Reporting.ReportTemplates.EndOfSemester;
-using Galsanex.Platform.Application.Reporting.ReportTemplates.Transcripts;
 
 
 

@@ -1,6 +1,3 @@
-using JalmeVo.APIs.Reports.Controllers;
-using JalmeVo.Core.Common.DependencyInjection;
-using JalmeVo.Core.Common.Extension;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
@@ -13,10 +10,6 @@ using System.IO;
 using System.Linq;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew;
-using Galsanex.Platform.Application.Reporting.ReportNew.Request;
-using Galsanex.Platform.Application.Reporting.ReportNew.Report;
-using Galsanex.Platform.Application.Reporting.ReportNew.ReportObject;
-using Galsanex.Platform.Application.Reporting.ReportNew.ReportExtension;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
 {

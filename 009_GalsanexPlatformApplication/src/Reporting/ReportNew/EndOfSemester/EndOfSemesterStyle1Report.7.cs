@@ -1,18 +1,9 @@
-using JalmeVo.Common;
-using JalmeVo.Common.Functions;
-using JalmeVo.Common.Xml;
-using JalmeVo.Common.Xml.DataWarpper;
-using JalmeVo.Data.Model;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.Transcripts;
 using DevExpress.XtraReports.UI;
 using NHunspell;
 using System.Collections.Generic;
 using System.Data.Linq;
 using Newtonsoft.Json;
-using Galsanex.Common.Admin.DataTypes;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Portal;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
 {

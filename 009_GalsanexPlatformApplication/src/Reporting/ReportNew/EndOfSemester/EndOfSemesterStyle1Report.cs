@@ -7,14 +7,11 @@ using System.Linq;
 using System.Text;
 using DevExpress.XtraReports.UI;
 using DevExpress.DataAccess.ObjectBinding;
-using Galsanex.XtraReports.UI;
 using System.Drawing.Printing;
 
 
 using DevExpress.XtraPrinting;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
-using Galsanex.Platform.Application.Web.UI;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.Transcript;
 using System.Drawing.Drawing2D;
 using DevExpress.XtraReports.UI.PivotGrid;
 using System.Web;

@@ -5,11 +5,8 @@ using System.Data;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Text;
-using Galsanex.Common.EvaluationMatrix;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
-using JalmeVo.Common.Localization;
-using Galsanex.Data.Evaluation;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester {
     public partial class EndOfSemesterWithStudentFeedbackReport : DevExpressReportWrapper {

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
-using JalmeVo.APIs.Reports.Models.Interfaces;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Map;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Common;
-using Galsanex.Platform.Reporting.Devexpress.Controls;
-using Galsanex.Platform.Reporting.Devexpress.Controls.ViewModels;
 namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
 {
     public partial class EndOfSemesterWithStudentFeedbackReport : DevExpressReportWrapper

@@ -8,9 +8,7 @@ using System.Web;
 using System.Web.UI;
 using System.Drawing.Printing;
 using DevExpress.XtraPrinting;
-using Galsanex.Platform.Application.Reporting.ReportSupport;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
-using JalmeVo.Common.Extensions;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
 {

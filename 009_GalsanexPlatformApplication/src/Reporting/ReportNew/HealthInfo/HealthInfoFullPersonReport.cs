@@ -2,7 +2,6 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.HealthInfo
 {
     using DevExpress.DataAccess.ObjectBinding;
     using DevExpress.XtraReports.UI;
-    using Galsanex.Common.Admin.Reporting.ReportNew;
 
     public partial class HealthInfoFullPersonReport : DevExpressReportWrapper
     {

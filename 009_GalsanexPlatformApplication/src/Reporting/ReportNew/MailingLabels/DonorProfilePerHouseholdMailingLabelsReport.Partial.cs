@@ -4,9 +4,6 @@ using DevExpress.XtraReports.UI;
 using Galsanex.Common.Lib;
 using Galsanex.Common;
 using Galsanex.Common.Lib.Helpers;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.General;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Security.Principal;
 

@@ -11,8 +11,6 @@ using Galsanex.Common.Lib;
 using DevExpress.XtraReports.UI;
 using System.Linq.Expressions;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.WebXpress;
-using JalmeVo.Data;
 using System.Linq.Dynamic;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UserDesigner;

@@ -1,5 +1,3 @@
-using JalmeVo.APIs.Reports;
-using JalmeVo.Common.Utils;
 using DevExpress.Data.Helpers;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
@@ -13,15 +11,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
-using Galsanex.Common.Utils.Reporting;
 using System.Data.SqlClient;
-using JalmeVo.Common.Reporting;
 using System.Web;
 using System.IO;
 using DevExpress.XtraReports.Serialization;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.MultiPartForms;
 
-using JalmeVo.Common.Reporting.APIs;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
     public class MultiPartFormsReport : DevExpressReportWrapper {

@@ -9,7 +9,6 @@ using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
-using Galsanex.Common.Admin.Extensions;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;

@@ -7,37 +7,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Security;
 using Galsanex.Common;
-using Galsanex.Common.Data;
-using Galsanex.Common.Security;
-using Galsanex.Common.Web;
-using Galsanex.Common.Data.Sql;
 using Galsanex.Common.Excel;
-using JalmeVo.Data;
-using JalmeVo.Data.Portal;
-using Galsanex.Platform.Application.Common.All_Forms.Students;
-using Galsanex.Platform.Application.DataSource;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2.WithTransferCredit;
-using Galsanex.Platform.Application.Email;
-using Galsanex.Platform.Application.Email.Providers;
 using System.Data.SqlClient;
 using DevExpress.XtraReports.UI;
-using Galsanex.Platform.Application.Admissions;
-using Galsanex.Platform.Application.ApplicationRoles;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.SIS.Course.CourseSection;
-using Galsanex.Platform.Application.SIS.Course;
-using Galsanex.Platform.Application.Exception.Logging;
-using Galsanex.Platform.Application.Program;
-using Galsanex.Platform.Application.Reporting.ReportPageMods;
-using Galsanex.Platform.Application.SIS.Student;
-using Galsanex.Platform.Application.Term;
-using Galsanex.Platform.Application.Transcripts;
-using Galsanex.Platform.Application.Voyager;
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Portal;
 using DevExpress.XtraPrinting.Export.Pdf;
 using DevExpress.DataAccess.Sql;
-using JalmeVo.Common.Data;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

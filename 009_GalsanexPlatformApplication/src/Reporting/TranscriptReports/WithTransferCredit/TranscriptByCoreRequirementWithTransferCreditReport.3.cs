@@ -1,4 +1,3 @@
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByCoreRequirement;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;

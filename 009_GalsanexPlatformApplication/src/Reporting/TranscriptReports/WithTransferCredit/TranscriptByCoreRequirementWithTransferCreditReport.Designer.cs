@@ -1,14 +1,7 @@
-using JalmeVo.APIs.Portal.Classes.Reporting;
-using JalmeVo.APIs.Portal.CustomAPI;
-using JalmeVo.APIs.Reports.Classes;
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByCoreRequirement;
-using JalmeVo.Modules.Common.Configuration;
-using JalmeVo.Modules.ModuleBase;
 using DevExpress.XtraPrinting;
 using Newtonsoft.Json;
 using System;
 using System.Web;
-using JalmeVo.Data.Entities.Schools.ConfigurationEntities;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

@@ -4,17 +4,10 @@ using System.ComponentModel;
 using System.Data.Linq;
 using System.Drawing;
 using DevExpress.XtraReports.UI;
-using JalmeVo.APIs.Reports;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2.ByDepartment;
 using System.Web;
-using Galsanex.Common.Lib.IO;
-using Galsanex.Platform.Application.Reporting.TranscriptReports.WithoutTransferCredit;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2.WithoutTransferCredit;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2.WithTransferCredit;
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartment;
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByCoreRequirement;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

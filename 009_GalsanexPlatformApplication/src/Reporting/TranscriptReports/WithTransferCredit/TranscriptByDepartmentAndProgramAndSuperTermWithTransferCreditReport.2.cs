@@ -1,13 +1,3 @@
-using JalmeVo.Common.Caching;
-using JalmeVo.Common.Fal.RMS2.Entities;
-using JalmeVo.Common.Fal.RMS2.Services;
-using JalmeVo.Common.Fal.RMS2.Services.Rows;
-using JalmeVo.Platform.Application.Utils;
-using JalmeVo.Platform.Application.Utils.ClassWrappers;
-using JalmeVo.Platform.Application.Utils.DataModelWrappers;
-using JalmeVo.Platform.Application.Utils.Interfaces;
-using JalmeVo.Platform.Application.Utils.SqlServerUDTFunctions;
-using JalmeVo.Repositories;
 using DevExpress.DataProcessing;
 using DevExpress.XtraPrinting.HtmlExport.Native;
 using DevExpress.XtraReports.UI;
@@ -20,11 +10,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Galsanex.Common.Fal.RMS2.Entities.Services.Filters;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Reporting.MetaData;
-using Galsanex.Platform.Application.Utils.AppConstants;
-using Galsanex.Platform.Application.Utils.AppEnums;
 using TextAlignment = DevExpress.XtraPrinting.TextAlignment;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit

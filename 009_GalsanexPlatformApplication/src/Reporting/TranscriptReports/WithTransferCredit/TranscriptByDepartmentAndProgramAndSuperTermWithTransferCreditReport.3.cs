@@ -1,5 +1,3 @@
-using JalmeVo.APIs.Reports.Transcripts;
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartmentAndProgramAndSuperTerm;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using System;

@@ -1,4 +1,3 @@
-using JalmeVo.Common;
 using Galsanex.Common.Admin.Views;
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

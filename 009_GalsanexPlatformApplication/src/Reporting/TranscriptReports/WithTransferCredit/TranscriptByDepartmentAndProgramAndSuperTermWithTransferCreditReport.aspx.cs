@@ -4,8 +4,6 @@ using DevExpress.DataAccess.Sql;
 using System.Linq;
 using System.Web.UI;
 using Galsanex.Platform.Application.ClientSettings;
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartmentAndProgramAndSuperTerm;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

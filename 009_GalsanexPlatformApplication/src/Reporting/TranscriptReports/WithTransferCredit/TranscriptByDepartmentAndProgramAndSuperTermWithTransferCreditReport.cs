@@ -10,13 +10,11 @@ using DevExpress.XtraReports.UI;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2.WithTransferCredit;
 
 using Galsanex.Platform.Application.Reporting;
 
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartmentAndProgramAndSuperTerm;
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {
     /// <summary>

@@ -10,10 +10,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Security.Principal;
 using Galsanex.Common.Admin;
-using JalmeVo.Data;
-using JalmeVo.APIs.Reports.Transcripts;
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartment;
-using Galsanex.Platform.Application.Repository;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

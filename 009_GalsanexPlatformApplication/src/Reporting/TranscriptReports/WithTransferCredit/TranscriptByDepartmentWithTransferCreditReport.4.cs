@@ -3,33 +3,10 @@ using System.Collections.Generic;
 using System.Security.Policy;
 using System.Security.Principal;
 
-using JalmeVo.Entities;
 
 using DevExpress.Office.Layout;
 
-using Galsanex.Common.Admin.Extensions;
-using Galsanex.Common.Admin.KeyedCollections;
-using Galsanex.Common.Admin.Messages;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.LINQ;
-using Galsanex.Integration.DevExpress;
-using Galsanex.Integration.DevExpress.ReportExtensions;
-using Galsanex.Integration.DevExpress.XtraEditors;
-using Galsanex.Platform.Application.Common.RecordsSelectors.Tables.Entities;
-using Galsanex.Platform.Application.Common.RecordsSelectors.Tables.Views;
-using Galsanex.Platform.Application.Programs;
-using Galsanex.Platform.Application.Reporting.ReportLayouts;
-using Galsanex.Platform.Application.Reporting.ReportLayouts.Components;
-using Galsanex.Platform.Application.Reporting.TranscriptReports.WithGrade;
-using Galsanex.Platform.Application.Security.Authentication;
-using Galsanex.Platform.Application.Security.Authentication.Task.Export;
-using Galsanex.Platform.Application.Security.Authentication.Task.General;
-using Galsanex.Platform.Application.Tables.MetaData.References;
-using Galsanex.Platform.Application.Tables.People.Profile;
-using Galsanex.Platform.Application.Tables.Transcript.Common;
-using Galsanex.Platform.Application.Teaching.TranscriptTemplate;
-using Galsanex.Platform.Application.Teaching.TranscriptTemplate.Photo;
-using Galsanex.UI.Web.Service;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

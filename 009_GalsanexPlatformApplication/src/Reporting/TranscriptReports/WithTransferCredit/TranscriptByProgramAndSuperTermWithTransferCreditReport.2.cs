@@ -1,14 +1,9 @@
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
-using Galsanex.Platform.Reporting.Common.Lib;
-using Galsanex.Platform.Client.Base;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Drawing.Printing;
-using Galsanex.Platform.FrameworkChecks;
 using System.Drawing;
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
 using System.Collections.Generic;
-using JalmeVo.APIs.Reports.Transcripts;
 using System.Linq;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit

@@ -1,15 +1,10 @@
-using Galsanex.Common.Utilities;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
-using JalmeVo.APIs.Portal.Implementations;
-using JalmeVo.APIs.Reports.Implementations;
 using Galsanex.Platform.Application.ClientSettings;
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
-using JalmeVo.APIs.Reports.Implementations.Programs;
 
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit {

@@ -1,6 +1,5 @@
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {
-    using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
     using DevExpress.XtraReports.UI;
     using System;
     using System.Collections.Generic;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance.DailyAndCourseForTerm
 {

@@ -1,16 +1,10 @@
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries
 {
-    using JalmeVo.APIs.Reports.Development;
-    using JalmeVo.APIs.Reports.Development.RoleSummary;
-    using JalmeVo.Common;
     using System;
     using System.Collections.Generic;
     using Galsanex.Common.Lib.Validation;
     using Parameters = JalmeVo.APIs.Reports.Development.RoleSummary.Parameters;
     using Galsanex.Common.Lib;
-    using Galsanex.Common.Lib.MVC.Misc;
-    using Galsanex.Common.BO.Tables;
-    using Galsanex.Common.Lib.Extensions;
     using System.Data.Linq.SqlClient;
 
     /// <summary>

@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.Financial;
-using JalmeVo.Modules.General;
-using JalmeVo.Common;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries

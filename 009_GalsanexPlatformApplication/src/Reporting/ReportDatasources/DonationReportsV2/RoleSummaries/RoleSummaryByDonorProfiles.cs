@@ -1,13 +1,3 @@
-using JalmeVo.Data.Lib;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.Development.Donations;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.MetaData.MetaDataValues;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.People.Addresses;
-using JalmeVo.Modules.People.EmailAddresses;
-using JalmeVo.Modules.People.PhoneNumbers;
-using JalmeVo.Modules.Session;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,3 @@
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Common;
-using JalmeVo.Data.Lib;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.Development.Donations;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,3 @@
-using JalmeVo.APIs.Portal.Models;
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Data.Models;
-using JalmeVo.Modules.Development;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,10 +5,8 @@ using System.Web.Script.Serialization;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.FinancialReports;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Reporting.ReportVersion;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries
 {

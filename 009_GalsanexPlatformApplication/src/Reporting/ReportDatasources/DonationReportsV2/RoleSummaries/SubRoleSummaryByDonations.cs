@@ -1,7 +1,3 @@
-using JalmeVo.APIs.Reports.Development;
-using JalmeVo.Common;
-using JalmeVo.Modules.Development;
-using JalmeVo.Modules.People;
 using Galsanex.Platform.Application.ClientSettings;
 using System;
 using System.Collections.Generic;

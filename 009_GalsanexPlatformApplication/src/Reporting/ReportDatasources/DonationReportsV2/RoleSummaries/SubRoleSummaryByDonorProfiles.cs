@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using JalmeVo.Common;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.Development.Donations;
-using JalmeVo.Modules.People.Addresses;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;

@@ -2,12 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Business;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.People.People.Roles.Donor;
-using JalmeVo.Modules.Financial.Payments;
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Reports.Development;
 using Galsanex.Common.Lib.Helpers;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries

@@ -1,6 +1,3 @@
-using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Reports;
 using System;
 using System.Collections.Generic;
 using System.Linq;

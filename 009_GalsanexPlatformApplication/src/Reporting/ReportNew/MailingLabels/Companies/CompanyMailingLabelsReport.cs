@@ -1,6 +1,3 @@
-using JalmeVo.Reporting;
-using Company;
-using Person;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,10 +1,8 @@
-using Person;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib.Helpers;
-using Inquiry;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Inquiries
 {

@@ -3,7 +3,6 @@ using Galsanex.Platform.Application.ClientSettings;
 using System.Collections.Generic;
 using System;
 using Galsanex.Common.Lib.Helpers;
-using Person;
 using System.Linq;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Leads

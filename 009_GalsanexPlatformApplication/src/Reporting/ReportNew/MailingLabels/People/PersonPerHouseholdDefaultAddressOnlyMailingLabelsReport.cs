@@ -1,4 +1,3 @@
-using Person;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;

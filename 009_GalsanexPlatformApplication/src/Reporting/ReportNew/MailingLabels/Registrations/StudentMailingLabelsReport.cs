@@ -1,5 +1,3 @@
-using Person;
-using Registration;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
