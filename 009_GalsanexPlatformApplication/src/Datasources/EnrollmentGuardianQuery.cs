@@ -5,7 +5,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Attribute = Galsanex.Common.Admin.Attribute;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 

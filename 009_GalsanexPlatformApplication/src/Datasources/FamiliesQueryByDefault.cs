@@ -6,7 +6,6 @@ using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using TData = Galsanex.Platform.Application.Data;
-using dsq = Galsanex.Common.Lib.Data.Querying;
 
 // Query that matches the specified table schema(s) and creates new data transport class
 namespace Galsanex.Platform.Application.Datasources

@@ -5,13 +5,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Attribute = Galsanex.Common.Admin.Attribute;
-using Alert = Galsanex.Platform.Application.Data.Alert;
-using AlertRecipient = Galsanex.Platform.Application.Data.AlertRecipient;
-using AlertSchedule = Galsanex.Platform.Application.Data.AlertSchedule;
-using Person = Galsanex.Platform.Application.Data.Person;
-using NameIDPair = Galsanex.Platform.Application.Data.NameIDPair;
-using NameIDPairSet = Galsanex.Platform.Application.Data.NameIDPairSet;
 using Galsanex.Common.Admin;
 
 namespace Galsanex.Platform.Application.Datasources

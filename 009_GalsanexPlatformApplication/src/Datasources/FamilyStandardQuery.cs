@@ -6,13 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Alert = Galsanex.Platform.Application.Data.Alert;
-using AlertRecipient = Galsanex.Platform.Application.Data.AlertRecipient;
-using AlertSchedule = Galsanex.Platform.Application.Data.AlertSchedule;
-using Attribute = Galsanex.Common.Admin.Attribute;
-using NameIDPair = Galsanex.Platform.Application.Data.NameIDPair;
-using NameIDPairSet = Galsanex.Platform.Application.Data.NameIDPairSet;
-using Person = Galsanex.Platform.Application.Data.Person;
 
 namespace Galsanex.Platform.Application.Datasources
 {

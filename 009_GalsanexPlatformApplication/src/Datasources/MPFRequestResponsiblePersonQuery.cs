@@ -4,7 +4,6 @@ using System.Data.Linq;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
 using TData = Galsanex.Platform.Application.Data;
-using dsq = Galsanex.Common.Lib.Data.Querying;
 
 // Query that matches the specified table schema(s) and creates new data transport class
 namespace Galsanex.Platform.Application.Datasources

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Transactions;
 using System.Web;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using Galsanex.Common.Admin.Views;

@@ -32,6 +32,7 @@ namespace Galsanex.Platform.Application.Reporting
         }
 
         public ParameterCollection AutoParameters { get; set; }
+        public virtual IReportDatasource ReportDatasource { get { return null; } }
         public virtual ParameterDictionary ParameterValueOverride { get { return null; } }
         public QueryModifier Modifiers { get; set; }
         public ParameterDictionary ParametersFromCaller { get; set; }

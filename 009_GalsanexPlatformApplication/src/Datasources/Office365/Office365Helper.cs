@@ -6,7 +6,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Enrollment = Galsanex.Platform.Application.Data.Enrollment;
+using Enrollment = Galsanex.Platform.Application.Enrollment;
 
 namespace Galsanex.Platform.Application.Datasources.Office365
 {
@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application.Datasources.Office365
     /// datasource below.
     /// </summary>
     public class
-        Office365TeacherRosterDatasource : GalsanexDatasourceBase<Galsanex.Platform.Application.Data.Person,
+        Office365TeacherRosterDatasource : GalsanexDatasourceBase<Galsanex.Platform.Application.Person,
             Office365TeacherRosterDatasource, Office365TeacherRosterDatasource>
     {
         public override Type ViewName()

@@ -6,7 +6,6 @@ using Galsanex.Platform.Application.ClientSettings;
 using System;
 using System.IO;
 using System.Web;
-using Enrollment = Galsanex.Platform.Application.Data.Enrollment;
 using System.Data.Linq;
 using System.Collections.Generic;
 

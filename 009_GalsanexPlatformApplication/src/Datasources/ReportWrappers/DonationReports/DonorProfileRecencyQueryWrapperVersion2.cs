@@ -8,10 +8,7 @@ using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Views;
-using DevExpress.Data.Access;
-using DevExpress.DataAccess.Sql;
 using Galsanex.Platform.Application.ClientSettings;
-using System.Web.Services;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports
 {

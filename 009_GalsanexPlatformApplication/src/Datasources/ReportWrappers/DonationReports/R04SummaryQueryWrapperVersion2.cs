@@ -4,8 +4,6 @@ using System.Linq.Expressions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;
-using Portal = JalmeVo.APIs.Portal;
-using ImportOps = JalmeVo.Utility.ImportOperationsDML;
 using System.Web;
 using Galsanex.Common.Excel.Lib;
 using Newtonsoft.Json.Linq;

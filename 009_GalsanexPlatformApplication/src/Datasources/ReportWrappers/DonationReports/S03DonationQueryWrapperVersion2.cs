@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Collections.Generic;
 
 using DevExpress.XtraReports.UI;
-using JalmeVo;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
 

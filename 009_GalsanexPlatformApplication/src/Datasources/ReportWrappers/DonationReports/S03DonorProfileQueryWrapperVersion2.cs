@@ -2,7 +2,6 @@ using System;
 using System.Web.UI;
 
 using DevExpress.XtraReports.UI;
-using JalmeVo;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
 

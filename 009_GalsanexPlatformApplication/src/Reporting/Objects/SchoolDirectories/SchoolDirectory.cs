@@ -4,7 +4,6 @@ using System.Data.Linq;
 using System.Web;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Excel.Lib;
-using DevExpress.XtraRichEdit.Import.OpenXml;
 using Microsoft.VisualBasic;
 using System.Diagnostics.Contracts;
 

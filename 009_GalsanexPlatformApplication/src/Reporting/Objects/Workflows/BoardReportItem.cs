@@ -2,7 +2,6 @@ using System;
 using System.Data.Linq;
 using System.Web;
 using Galsanex.Common.Admin;
-using JalmeVo;
 
 namespace Galsanex.Platform.Application.Reporting.Objects.Workflows
 {

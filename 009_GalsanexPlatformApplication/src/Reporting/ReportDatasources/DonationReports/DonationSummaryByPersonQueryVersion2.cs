@@ -1,4 +1,3 @@
-using MailChimp.Types;
 using System;
 using System.Collections.Generic;
 using System.Linq;

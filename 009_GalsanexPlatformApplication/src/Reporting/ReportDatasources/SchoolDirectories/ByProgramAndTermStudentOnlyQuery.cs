@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Platform.Application.Data;
-using TC = GalsanexCommonApp.Common;
-using JalmeVoModGen = Galsanex.Platform.Application.General;
 using System.Data.Linq;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories

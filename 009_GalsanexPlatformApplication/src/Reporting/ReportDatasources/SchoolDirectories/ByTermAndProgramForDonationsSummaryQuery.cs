@@ -1,7 +1,5 @@
 using System.Web;
 using Galsanex.Platform.Application.Data;
-using TC = GalsanexCommonApp.Common;
-using JalmeVoModGen = Galsanex.Platform.Application.General;
 using System.Data.Linq;
 using Galsanex.Common.Lib.Validation;
 

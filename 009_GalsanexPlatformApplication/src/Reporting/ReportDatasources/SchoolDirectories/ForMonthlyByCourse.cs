@@ -1,4 +1,3 @@
-using Ionic.Zip;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,7 +45,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
             var days = Galsanex.Platform.Application.Data.SchoolDay.App.GetByParentID(term.SuperTermID.Value, null).PagedData;
 
             if (days == null) {
-                days = new List<Galsanex.Platform.Application.Data.SchoolDay.Full>();
+                days = new List<Galsanex.Platform.Application.SchoolDay.Full>();
             }
 
             // Dates are compared as strings, inclusive at both ends. This only orders
@@ -121,7 +120,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
                         var onlyforyear = ocs.Where(x => Convert.ToDateTime(x.BeginDateTime).Year == yearint);
                         var onlyformonth = onlyforyear.Where(x => Convert.ToDateTime(x.BeginDateTime).Month == monthint);
 
-                        List<Galsanex.Platform.Application.Data.SchoolDay.Full> occurrencesforthismonth = new List<Galsanex.Platform.Application.Data.SchoolDay.Full>();
+                        List<Galsanex.Platform.Application.SchoolDay.Full> occurrencesforthismonth = new List<Galsanex.Platform.Application.Data.SchoolDay.Full>();
 
                         foreach (var o in onlyformonth) {
                             // An occurrence counts only if its date, formatted as yyyy-MM-dd,
@@ -156,7 +155,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
 
         #region Properties
         public List<Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories.FlatCourseStudent> Students { get; set; }
-        public List<Galsanex.Platform.Application.Data.SchoolDay.Full> SchoolDays { get; set; }
+        public List<Galsanex.Platform.Application.SchoolDay.Full> SchoolDays { get; set; }
         public string Title { get; set; }
         public string TermTitle { get; set; }
         public string ProgramTitle { get; set; }

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using Galsanex.Platform.Application.Data;
-using JalmeVoModGen = Galsanex.Platform.Application.General;
 using System.Data.Linq;
 using System.Drawing;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
-using System.Web.Services.Protocols;
 using System.Xml.XPath;
 using Galsanex.Common;
 

@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
     /// and then the report itself puts the data into a table the way this structure dictates.
     /// </para>
     /// </summary>
-    public class AttendanceByDistrict : Galsanex.Common.Admin.Views.DevExpressReportWrapper
+    public class AttendanceByDistrict : Galsanex.Platform.Application.Reporting.DevExpressReportWrapper
     {
         private DetailBand Detail;
         private TopMarginBand TopMargin;

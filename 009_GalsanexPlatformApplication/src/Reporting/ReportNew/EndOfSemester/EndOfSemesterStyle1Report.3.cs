@@ -12,7 +12,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using DevExpress.XtraPrinting.Export.Pdf;
 using DevExpress.XtraReports.UI;
 using DevExpress.Utils;
 using DevExpress.XtraRichEdit;

@@ -7,7 +7,6 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
 	using System.Linq;
 	using System.Web;
 	using DevExpress.XtraReports.UI;
-	using DevExpress.XtraReports.Native;
 	using Galsanex.Platform.Application.Reporting;
 	using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
 {
-    public partial class EndOfSemesterStyle1Report : Galsanex.Platform.Application.Reporting.ReportNew.DevExpressReportWrapper
+    public partial class EndOfSemesterStyle1Report : Galsanex.Platform.Application.Reporting.DevExpressReportWrapper
     {
         /// <summary>
         /// Runs before the signature page prints. When PrintSignaturePage is false, null or not a
@@ -79,7 +79,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             if (printWatermark)
             {
                 //to find out what page to put watermark on... preview where we are starting from
-                Galsanex.Platform.Application.Reporting.ReportNew.DevExpressReportWrapper previewDoc = (sender as DevExpress.XtraReports.UI.GroupHeaderBand).Report as Galsanex.Platform.Application.Reporting.ReportNew.DevExpressReportWrapper;
+                Galsanex.Platform.Application.Reporting.DevExpressReportWrapper previewDoc = (sender as DevExpress.XtraReports.UI.GroupHeaderBand).Report as Galsanex.Platform.Application.Reporting.DevExpressReportWrapper;
                 //how many pages are in the preview now
                 int pagesThatWillBeCreated = previewDoc.PrintingSystem.Document.PageCount + 2;
                 //first time creating the page watermark range, because the first time thru here there are no preview pages

@@ -1,5 +1,4 @@
 using DevExpress.XtraReports.UI;
-using NHunspell;
 using System.Collections.Generic;
 using System.Data.Linq;
 using Newtonsoft.Json;

@@ -13,7 +13,6 @@ using System.Drawing.Printing;
 using DevExpress.XtraPrinting;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
 using System.Drawing.Drawing2D;
-using DevExpress.XtraReports.UI.PivotGrid;
 using System.Web;
 
 

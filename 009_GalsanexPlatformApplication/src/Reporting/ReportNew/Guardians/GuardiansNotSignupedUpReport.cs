@@ -9,7 +9,6 @@ using DevExpress.XtraReports.Parameters;
 using DevExpress.DataAccess.ObjectBinding;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Reporting.Objects.Guardians;
-using DevExpress.XtraReports.UI.PivotGrid;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Guardians;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.Guardians

@@ -13,7 +13,6 @@ using System.Linq.Expressions;
 using Galsanex.Common.Lib.Linq;
 using System.Linq.Dynamic;
 using DevExpress.XtraReports.Parameters;
-using DevExpress.XtraReports.UserDesigner;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels
 {

@@ -1,7 +1,5 @@
-using DevExpress.Data.Helpers;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.BarCode;
 using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraReports.UI;
 using System;
@@ -14,7 +12,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Web;
 using System.IO;
-using DevExpress.XtraReports.Serialization;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.MultiPartForms;
 
 

@@ -552,7 +552,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students {
         /// Gets the report datasource.
         /// </summary>
         /// <value>The report datasource.</value>
-        public override Galsanex.Common.Admin.Reporting.Views.IReportDatasource ReportDatasource {
+        public override Galsanex.Platform.Application.Reporting.IReportDatasource ReportDatasource {
             get {
                 return new Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories.ByTermThenProgramQuery();
             }

@@ -20,7 +20,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
     /// group, so numbering restarts for every student. Each transcript holds Programs, and each
     /// program holds ShortFormLineItems.
     /// </summary>
-    public class TranscriptShortFormReport : Galsanex.Common.Admin.Reporting.DevExpressReportWrapper {
+    public class TranscriptShortFormReport : Galsanex.Platform.Application.Reporting.DevExpressReportWrapper {
         private DevExpress.XtraReports.UI.DetailBand Detail;
         private DevExpress.XtraReports.UI.TopMarginBand TopMargin;
         private DevExpress.XtraReports.UI.BottomMarginBand BottomMargin;

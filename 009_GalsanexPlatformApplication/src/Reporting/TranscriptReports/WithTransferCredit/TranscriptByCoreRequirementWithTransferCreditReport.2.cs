@@ -12,8 +12,6 @@ using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersio
 using System.Data.SqlClient;
 using DevExpress.XtraReports.UI;
 using Galsanex.Platform.Application.ClientSettings;
-using DevExpress.XtraPrinting.Export.Pdf;
-using DevExpress.DataAccess.Sql;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

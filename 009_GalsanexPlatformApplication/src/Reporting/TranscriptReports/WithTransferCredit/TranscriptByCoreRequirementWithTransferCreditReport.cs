@@ -11,7 +11,7 @@ using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersio
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {
-    public partial class TranscriptByCoreRequirementWithTransferCreditReport : Galsanex.Common.Lib.DevExpressReportWrapper
+    public partial class TranscriptByCoreRequirementWithTransferCreditReport : Galsanex.Platform.Application.Reporting.DevExpressReportWrapper
     {
         private DevExpress.XtraReports.UI.DetailBand Detail;
         private DevExpress.XtraReports.UI.TopMarginBand TopMargin;

@@ -1,5 +1,3 @@
-using DevExpress.DataProcessing;
-using DevExpress.XtraPrinting.HtmlExport.Native;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using DevExpress.XtraReports.UI;
-using DevExpress.DataAccess.Sql;
 
 using System.Linq;
 using System.Web.UI;

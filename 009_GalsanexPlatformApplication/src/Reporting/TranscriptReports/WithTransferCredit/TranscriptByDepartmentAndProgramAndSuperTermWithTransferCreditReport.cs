@@ -110,7 +110,6 @@ namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransfer
         private XRLabel xrLabel2;
 
         private IOrderedEnumerable<TermColumn> CurrentColumnHeaders = null;
-        private System.ComponentModel.IContainer components = null;
 
         public TranscriptByDepartmentAndProgramAndSuperTermWithTransferCreditReport()
         {

@@ -4,7 +4,6 @@ using System.Security.Policy;
 using System.Security.Principal;
 
 
-using DevExpress.Office.Layout;
 
 using Galsanex.Common.Admin.Views;
 

@@ -174,16 +174,5 @@ namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransfer
 				txtSignatureDate3.Padding = new DevExpress.XtraPrinting.PaddingInfo(0, 0, 40, 0);
 			}
 		}
-
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-		protected override void Dispose(bool disposing) {
-			if (disposing && (components != null)) {
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 	}
 }

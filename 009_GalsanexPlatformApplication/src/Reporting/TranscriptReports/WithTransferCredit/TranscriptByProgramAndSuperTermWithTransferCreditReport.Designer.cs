@@ -101,11 +101,6 @@ namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransfer
         private XRLabel txtWithdrawDate;
         private XRLabel xrLabel2;
 
-        /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
         #region Constructors and Destructors
 
         public TranscriptByProgramAndSuperTermWithTransferCreditReport()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Platform.Application;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Wizard;
 using DevExpress.XtraReports.Parameters;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web.Compilation;
