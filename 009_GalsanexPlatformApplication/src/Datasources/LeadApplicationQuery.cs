@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Galsanex.Common.Admin.Views;
+using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;

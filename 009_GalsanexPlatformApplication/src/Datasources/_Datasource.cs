@@ -112,6 +112,14 @@ namespace Galsanex.Platform.Application.Datasources
         /// <summary>
         /// Applied only when a query modifier exists and has no sorts of its own.
         /// </summary>
+        /// <summary>
+        /// Runs over the mapped rows before Run returns them; by default they pass unchanged.
+        /// </summary>
+        public virtual List<Tthis> PostProcessing(List<Tthis> Datasource)
+        {
+            return Datasource;
+        }
+
         public virtual SortBy SortIfNone()
         {
             return null;
@@ -231,7 +239,7 @@ namespace Galsanex.Platform.Application.Datasources
 
             // The modifier may still be null here.
             var list = GetRawData(Parameters,modifier, guids);
-            return list == null ? null : MapTo(list);
+            return list == null ? null : PostProcessing(MapTo(list));
         }
 
         private QueryModifier FixupForDatasources(QueryModifier modifier, Type ViewName,string LayoutCommand)

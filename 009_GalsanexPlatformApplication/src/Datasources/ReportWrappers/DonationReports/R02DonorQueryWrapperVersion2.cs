@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 
 using Galsanex.Common.Lib;
+using JalmeVo.APIs.Reports.Development;
+using JalmeVo.APIs.Reports.Development.RoleSummary;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

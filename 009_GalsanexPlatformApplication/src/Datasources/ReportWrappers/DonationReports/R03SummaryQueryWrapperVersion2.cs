@@ -7,6 +7,7 @@ using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
+using JalmeVo.APIs.Reports.Development;
 using Parameters = JalmeVo.APIs.Reports.Development.RoleSummary.Parameters;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

@@ -14,6 +14,7 @@ using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin;
+using JalmeVo.APIs.Reports.Development;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports
 {   

@@ -8,6 +8,7 @@ using Galsanex.Common.Lib;
 
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Lib.Validation;
+using JalmeVo.APIs.Reports.Development;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 using Galsanex.Common.Admin.Views;

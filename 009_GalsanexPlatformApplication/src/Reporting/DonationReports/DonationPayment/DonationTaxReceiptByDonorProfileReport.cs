@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.IO;
+using JalmeVo.APIs.Reports.Development.DonationPayment.TaxReceiptByDonorProfile;
 using DevExpress.XtraReports.UI;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
+using Parameters = Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories.ByTermThenProgramQuery.Parameters;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
 {

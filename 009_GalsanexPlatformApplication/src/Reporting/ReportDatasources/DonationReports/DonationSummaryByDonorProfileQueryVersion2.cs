@@ -6,6 +6,7 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
+using JalmeVo.APIs.Reports.Development;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.MailChimp.Lib;
 using Galsanex.Common.AuthNet.Lib;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
+using JalmeVo.APIs.Reports.Development.DonationPayment.TaxReceiptByDonorProfile;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports
 {

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using JalmeVo.APIs.Reports.Development;
+using JalmeVo.Modules.Development.Donations;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports
 {

@@ -1,4 +1,5 @@
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit {
+    using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartment;
     using System.ComponentModel;
     using DevExpress.XtraReports.UI;
     using DevExpress.DataAccess.ObjectBinding;

@@ -1,3 +1,4 @@
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByCoreRequirement;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;

@@ -8,6 +8,8 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
 using System.Web;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2.WithTransferCredit;
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartment;
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByCoreRequirement;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

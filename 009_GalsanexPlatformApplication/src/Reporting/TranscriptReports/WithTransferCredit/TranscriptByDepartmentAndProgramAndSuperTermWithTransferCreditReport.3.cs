@@ -1,3 +1,4 @@
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartmentAndProgramAndSuperTerm;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using System;

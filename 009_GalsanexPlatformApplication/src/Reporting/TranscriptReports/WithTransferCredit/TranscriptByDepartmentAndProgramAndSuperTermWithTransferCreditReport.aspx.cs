@@ -3,6 +3,7 @@ using DevExpress.XtraReports.UI;
 using System.Linq;
 using System.Web.UI;
 using Galsanex.Platform.Application.ClientSettings;
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartmentAndProgramAndSuperTerm;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

@@ -15,6 +15,7 @@ using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersio
 
 using Galsanex.Platform.Application.Reporting;
 
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartmentAndProgramAndSuperTerm;
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {
     /// <summary>

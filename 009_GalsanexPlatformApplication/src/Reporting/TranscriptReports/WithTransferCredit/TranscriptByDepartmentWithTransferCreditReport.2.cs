@@ -10,6 +10,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Security.Principal;
 using Galsanex.Common.Admin;
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartment;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {

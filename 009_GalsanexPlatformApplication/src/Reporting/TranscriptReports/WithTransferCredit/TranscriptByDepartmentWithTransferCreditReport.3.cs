@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartment;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit

@@ -3,6 +3,7 @@ using DevExpress.XtraReports.UI;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Drawing.Printing;
 using System.Drawing;
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using Galsanex.Platform.Application.ClientSettings;
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
 
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit {

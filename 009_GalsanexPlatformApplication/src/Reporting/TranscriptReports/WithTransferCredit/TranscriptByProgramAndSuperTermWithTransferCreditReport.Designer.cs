@@ -1,5 +1,6 @@
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit
 {
+    using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
     using DevExpress.XtraReports.UI;
     using System;
     using System.Collections.Generic;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using JalmeVo.APIs.Reports.Development;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries

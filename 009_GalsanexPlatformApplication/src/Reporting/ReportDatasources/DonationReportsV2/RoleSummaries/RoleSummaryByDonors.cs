@@ -1,3 +1,4 @@
+using JalmeVo.APIs.Reports.Development;
 using System;
 using System.Collections.Generic;
 using System.Linq;

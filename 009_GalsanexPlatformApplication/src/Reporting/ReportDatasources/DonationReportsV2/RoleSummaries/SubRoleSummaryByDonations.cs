@@ -1,3 +1,4 @@
+using JalmeVo.APIs.Reports.Development;
 using Galsanex.Platform.Application.ClientSettings;
 using System;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
+using JalmeVo.APIs.Reports.Development;
 using Galsanex.Common.Lib.Helpers;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries

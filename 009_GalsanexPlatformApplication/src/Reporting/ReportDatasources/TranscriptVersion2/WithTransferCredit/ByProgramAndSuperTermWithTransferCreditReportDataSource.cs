@@ -1,3 +1,4 @@
+using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
 using System;
 using System.Collections.Generic;
 using System.Linq;
