@@ -5,6 +5,7 @@ using DevExpress.XtraReports.UI;
 using System.IO;
 using System.Collections;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using System.Drawing;
 using System.Reflection;
 using Galsanex.Common.Lib.Helpers;

@@ -131,8 +131,8 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
 		/// Read from the client clock on every get, so it is never filled from query results and
 		/// two reads can differ.
 		/// </summary>
-		public string CurrentDate { get { return ClientSettings.ClientSettingsHelper.ClientNowShortFormatted(); } }
-		public string CurrentDateLong { get { return ClientSettings.ClientSettingsHelper.ClientNowLongFormatted(); } }
+		public string CurrentDate { get { return Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNowShortFormatted(); } }
+		public string CurrentDateLong { get { return Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNowLongFormatted(); } }
 		/// <summary>
 		/// Stays 0 until a value is assigned.
 		/// </summary>

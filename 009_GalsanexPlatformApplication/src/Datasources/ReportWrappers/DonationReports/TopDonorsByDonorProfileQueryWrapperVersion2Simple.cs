@@ -95,8 +95,8 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
 		/// <summary>
 		/// Read from the client clock on every get, so two reads can differ.
 		/// </summary>
-		public string CurrentDate { get { return ClientSettings.ClientSettingsHelper.ClientNowShortFormatted(); } }
-		public string CurrentDateLong { get { return ClientSettings.ClientSettingsHelper.ClientNowLongFormatted(); } }
+		public string CurrentDate { get { return Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNowShortFormatted(); } }
+		public string CurrentDateLong { get { return Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNowLongFormatted(); } }
 		public int Rank { get; set; } = 0;
 		public int NumberOfDonationsInDateRange { get; set; } = 0;
 		[Galsanex.Common.Lib.IsMoney()]

@@ -1,5 +1,6 @@
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;

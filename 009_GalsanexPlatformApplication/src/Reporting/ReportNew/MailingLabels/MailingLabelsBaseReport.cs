@@ -13,6 +13,7 @@ using System.Linq.Expressions;
 using Galsanex.Common.Lib.Linq;
 using System.Linq.Dynamic;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels
 {

@@ -17,6 +17,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts
 	using System.Data;
 	using DevExpress.XtraReports.UI;
 	using DevExpress.XtraReports.Parameters;
+	using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 	using DevExpress.XtraPrinting;
 	using DevExpress.Utils;
 

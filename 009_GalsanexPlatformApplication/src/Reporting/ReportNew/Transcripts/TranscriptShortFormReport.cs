@@ -5,6 +5,7 @@ using System.Drawing.Printing;
 using System.Linq;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;

@@ -6,6 +6,7 @@ using System.Reflection;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Excel.Lib;

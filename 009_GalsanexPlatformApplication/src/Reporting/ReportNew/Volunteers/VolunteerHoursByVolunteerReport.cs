@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using Galsanex.Platform.Application.Reporting.ReportNew;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.ClientSettings;
