@@ -6,7 +6,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Securables;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Datasources
@@ -113,6 +112,14 @@ namespace Galsanex.Platform.Application.Datasources
         /// <summary>
         /// Applied only when a query modifier exists and has no sorts of its own.
         /// </summary>
+        /// <summary>
+        /// Runs over the mapped rows before Run returns them; by default they pass unchanged.
+        /// </summary>
+        public virtual List<Tthis> PostProcessing(List<Tthis> Datasource)
+        {
+            return Datasource;
+        }
+
         public virtual SortBy SortIfNone()
         {
             return null;
@@ -232,7 +239,7 @@ namespace Galsanex.Platform.Application.Datasources
 
             // The modifier may still be null here.
             var list = GetRawData(Parameters,modifier, guids);
-            return list == null ? null : MapTo(list);
+            return list == null ? null : PostProcessing(MapTo(list));
         }
 
         private QueryModifier FixupForDatasources(QueryModifier modifier, Type ViewName,string LayoutCommand)
@@ -360,7 +367,7 @@ namespace Galsanex.Platform.Application.Datasources
                         // TargetName gives an empty header there.
                         if (string.IsNullOrEmpty(theTitle))
                         {
-                            NiceName nice = p.GetCustomAttribute<NiceName>();
+                            NiceNameAttribute nice = p.GetCustomAttribute<NiceNameAttribute>();
                             if (nice != null)
                                 return nice.Text;
 
@@ -554,7 +561,7 @@ namespace Galsanex.Platform.Application.Datasources
                     string theTitle = x.TargetName;
                     if (string.IsNullOrEmpty(theTitle))
                     {
-                        NiceName nice = p.GetCustomAttribute<NiceName>();
+                        NiceNameAttribute nice = p.GetCustomAttribute<NiceNameAttribute>();
                         if (nice != null)
                             return nice.Text;
 
@@ -708,7 +715,7 @@ namespace Galsanex.Platform.Application.Datasources
                     string theTitle = x.TargetName;
                     if (string.IsNullOrEmpty(theTitle))
                     {
-                        NiceName nice = p.GetCustomAttribute<NiceName>();
+                        NiceNameAttribute nice = p.GetCustomAttribute<NiceNameAttribute>();
                         if (nice != null)
                             return nice.Text;
 

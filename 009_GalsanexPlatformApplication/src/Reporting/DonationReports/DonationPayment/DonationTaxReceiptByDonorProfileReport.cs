@@ -11,7 +11,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
-using Galsanex.Platform.Application.Reporting.Utilities;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web.UI;

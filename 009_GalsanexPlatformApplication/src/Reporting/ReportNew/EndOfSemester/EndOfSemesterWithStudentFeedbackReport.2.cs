@@ -1,5 +1,6 @@
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;
@@ -569,72 +570,6 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             }
         }
 
-        /// <summary>
-        /// The keys, not the labels, become the value of the ShowAttendance string parameter. That
-        /// is why "Do not show attendance" is stored as the text "false" rather than a bool.
-        /// </summary>
-        public class ShowAttendancePickList : PredefinedPickListFixture<String>
-        {
-            public override List<KeyValuePair<String, String>> InitKeyValuePairs()
-            {
-                return new List<KeyValuePair<string, string>>
-            {
-                new KeyValuePair<string, string>("false", "Do not show attendance"),
-                new KeyValuePair<string, string>("OnReport", "Summarize total tardys, excused absences and unexcused absences on this report."),
-                new KeyValuePair<string, string>("OnOwnPage", "Summarize total daily attendance on separate page."),
-                new KeyValuePair<string, string>("FullDetail", "Show detail of tardys, excused absences and unexcused absences on separate page."),
-            };
-            }
-        }
-
-        /// <summary>
-        /// The keys are the values stored in the CoverSheet parameter, and the labels are only what
-        /// the user sees. "None" is the key for having no cover sheet.
-        /// </summary>
-        public class CoverSheetPickList : PredefinedPickListFixture<String>
-        {
-            public override List<KeyValuePair<String, String>> InitKeyValuePairs()
-            {
-                return new List<KeyValuePair<string, string>>
-            {
-                new KeyValuePair<string, string>("None", "None"),
-                new KeyValuePair<string, string>("BlackAndWhite", "Black and White"),
-                new KeyValuePair<string, string>("Boats", "Boats (Yellow and Blue)"),
-                new KeyValuePair<string, string>("Squares", "Squares"),
-            };
-            }
-        }
-        /// <summary>
-        /// The keys are the values stored in CoverSheetLogoImageSizing.
-        /// </summary>
-        public class CoverSheetLogoImageSizingPickList : PredefinedPickListFixture<String>
-        {
-            public override List<KeyValuePair<String, String>> InitKeyValuePairs()
-            {
-                return new List<KeyValuePair<string, string>>
-            {
-                new KeyValuePair<string, string>("Clip", "Clip"),
-                new KeyValuePair<string, string>("Center", "Center"),
-                new KeyValuePair<string, string>("Stretch", "Stretch"),
-                new KeyValuePair<string, string>("Zoom", "Zoom"),
-            };
-            }
-        }
-
-        /// <summary>
-        /// The keys are the values stored in ShowAttendanceStyle.
-        /// </summary>
-        public class AttendanceStylePickList : PredefinedPickListFixture<String>
-        {
-            public override List<KeyValuePair<String, String>> InitKeyValuePairs()
-            {
-                return new List<KeyValuePair<string, string>>
-            {
-                new KeyValuePair<string, string>("Summary", "Summary"),
-                new KeyValuePair<string, string>("Detail", "Detail"),
-            };
-            }
-        }
 
 
 

@@ -5,10 +5,9 @@ using System.Drawing.Printing;
 using System.Linq;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Reporting;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.ClientSettings;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts;
 using DevExpress.XtraPrinting;
@@ -22,7 +21,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
     /// group, so numbering restarts for every student. Each transcript holds Programs, and each
     /// program holds ShortFormLineItems.
     /// </summary>
-    public class TranscriptShortFormReport : Galsanex.Common.Admin.Reporting.DevExpressReportWrapper {
+    public class TranscriptShortFormReport : Galsanex.Platform.Application.Reporting.DevExpressReportWrapper {
         private DevExpress.XtraReports.UI.DetailBand Detail;
         private DevExpress.XtraReports.UI.TopMarginBand TopMargin;
         private DevExpress.XtraReports.UI.BottomMarginBand BottomMargin;

@@ -1,15 +1,11 @@
-using Galsanex.Common.Utilities;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
-using JalmeVo.APIs.Portal.Implementations;
-using JalmeVo.APIs.Reports.Implementations;
 using Galsanex.Platform.Application.ClientSettings;
 using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByProgramAndSuperTerm;
-using JalmeVo.APIs.Reports.Implementations.Programs;
 
 
 namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransferCredit {
@@ -178,17 +174,6 @@ namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransfer
 			} else {
 				txtSignatureDate3.Padding = new DevExpress.XtraPrinting.PaddingInfo(0, 0, 40, 0);
 			}
-		}
-
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-		protected override void Dispose(bool disposing) {
-			if (disposing && (components != null)) {
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 	}
 }

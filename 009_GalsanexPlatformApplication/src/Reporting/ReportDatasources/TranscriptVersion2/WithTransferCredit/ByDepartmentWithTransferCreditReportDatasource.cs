@@ -1,6 +1,4 @@
 using JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartment;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Reports;
 using System;
 using System.Collections.Generic;
 using System.Linq;
