@@ -47,6 +47,10 @@ namespace Galsanex.Common.Admin.Views
 
 	#region Misc
 	public enum MethodType { MethodInvoke, Lambda, WebService }
+	/// <summary>Commands of states, layouts and actions; callers use their names (ToString()).</summary>
+	public enum StateEnum { VIEW, VIEWFORM, GRID, GRIDFORM, WRAPPER, ADVANCED }
+	public enum LayoutEnum { GRIDFORM, WRAPPERFORM, ADVANCEDFORM }
+	public enum ActionEnum { CLOSE, FORPARENT }
 
 	/// <summary>
 	/// The field kinds a form can render; Auto lets the field kind be chosen automatically.
@@ -226,6 +230,12 @@ namespace Galsanex.Common.Admin.Views
 		Advanced,
 		[Description("Html For Reports feature, the landscape is ready for working with HMTL Tables.")]
 		Html_For_Reports,
+		// Other names callers give these modes.
+		TextOnly = SuperSimple, None = SuperSimple,
+		Basic = Simple, Inline = Simple, Message = Simple, JustEditor = Simple, Insert = Simple,
+		SimpleButStyling = Intermediate, Toolbar = Intermediate,
+		Full = Advanced, FullCms = Advanced, FullPowerUser = Advanced, All = Advanced, AllDefaults = Advanced, AdvancedWithImageUpload = Advanced,
+		Complex = Advanced, Creator = Advanced, EditMode = Advanced, HtmlSource = Advanced, HtmlHtmlHideHtmlPreview = Advanced,
 	}
 
 	public enum ConfirmationType
@@ -254,6 +264,68 @@ namespace Galsanex.Common.Admin.Views
 		JIT,
 		/// <remarks/>
 		Finder,
+		// Other names callers give the Static mode.
+		Dropdown = Static, DropDown = Static, Select = Static, Single = Static, Combo = Static, Local = Static,
+		Required = Static, RecordToPicklist = Static, Editable = Static, Simple = Static, List = Static, Edit = Static,
+		ReadOnly = Static, SelectList = Static, UserPickable = Static, ForeignKey = Static, SelectIdOnly = Static, ListAndEdit = Static,
+		Readonly = Static, Normal = Static, SelectOnly = Static, Strict = Static, ByID = Static, Optional = Static,
+		Selectable = Static, Read = Static, Picklist = Static, PrimaryKey = Static, Override = Static, ForEdit = Static,
+		SingleSelect = Static, Fixed = Static, ConfigOverride = Static, DisplayOnly = Static, Picker = Static, Default = Static,
+		Selector = Static, ListOnly = Static, OfflineSearchFromEmpty = Static, PickOnly = Static, ComboBox = Static, ChangeGridView = Static,
+		NoSearchNotFreeForm = Static, DropDownList = Static, OnlyExisting = Static, SingleSelectEditable = Static, Free = Static, ChangeOnly = Static,
+		Inline = Static, LimitItems = Static, Alter = Static, OpenText = Static, QuickAdd = Static, New = Static,
+		OneClick = Static, ID = Static, E = Static, ReadWrite = Static, DropWithHidden = Static, AddLink = Static,
+		DISPLAY = Static, ForeignKeyIntKey = Static, GetText = Static, SelectOne = Static, ForeignKeyReadOnlyIfNotNew = Static, Linq = Static,
+		Display = Static, ForeignKeyCheck = Static, Admin = Static, Create = Static, ManyToOne = Static, Key = Static,
+		MultiSelect = Static, Fill = Static, OnlyPicklist = Static, Type = Static, OpenTextSelect = Static, View = Static,
+		ViewOnly = Static, AsDropdownButton = Static, UsingPicklistView = Static, Custom = Static, OneWay = Static, SendKey = Static,
+		CanCreateNew = Static, Values = Static, AutoPopulateListOfPicklistOptionsInAutoRenderedField = Static, PopulateOnly = Static, Set = Static, SelectFromPicklist = Static,
+		PicklistOrNew = Static, Combobox = Static, Fastchange = Static, Flat = Static, OneToManyChild = Static, DisplayFromTextBox = Static,
+		ReferenceField = Static, PickListDivWithInputHidden = Static, Name = Static, TextBoxOnEmpty = Static, Unfiltered = Static, Selection = Static,
+		AddOrToggleExisting = Static, Both = Static, OptionsBox = Static, Choose = Static, Partial = Static, Restricted = Static,
+		NiceName = Static, DropDownOnly = Static, HardSelect = Static, SingleSelection = Static, PicklistPlus = Static, NotSortable = Static,
+		Enumeration = Static, HasNoNew = Static, Verbose = Static, MayCreate = Static, Modify = Static, Limit = Static,
+		PrimaryKeyShowKeyValue = Static, Anchored = Static, DescriptionValue = Static, GetDescription = Static, EditList = Static, TitleAndIcon = Static,
+		ChangeNotAppend = Static, PickFromAllDontAdd = Static, Multiple = Static, ModifyOnly = Static, Light = Static, Able = Static,
+		ForeignKeyPicklist = Static, AnchorField = Static, FullStyle = Static, Append = Static, RequiredPKAndNumberOrRequiredPKAndArray = Static, CurrentIfSelectedOrCurrentAs = Static,
+		ForceSelection = Static, PrimaryKeyToText = Static, Full = Static, String = Static, Quick = Static, Content = Static,
+		Fast = Static, SelectOrCreate = Static, DDLOnly = Static, Add = Static, PageEdit = Static, NoSearch = Static,
+		EditableComboBox = Static, Hybrid = Static, Selectonly = Static, Displayed = Static, ForeignKeySingleSelectALL = Static, FrontAndBack = Static,
+		RequireExistingSelection = Static, In = Static, EditInPlaceDropDown = Static, Id = Static, ForeignKeyMode = Static, SistirPicklist = Static,
+		VisibleRequired = Static, StraightList = Static, EditPicklist = Static, PickListItem = Static, AnEditorIsRequirement = Static, UsePicklistExtension = Static,
+		SELECT = Static, Client = Static, ByKey = Static, AsDropDownList = Static, AsReadOnly = Static, KeyAndDisplay = Static,
+		RADIO = Static, BoundValueReadOnly = Static, DROPDOWN = Static, OnlyValue = Static, GalsanexPick = Static, HasANew = Static,
+		CannotAddNew = Static, MemberOfClassShowForeignKeyValue = Static, AlwaysAdd = Static, NoOp = Static, LOCAL = Static, Enforced = Static,
+		OptionGroups = Static, Replace = Static, ViewImmediately = Static, ByField = Static, SelectOnlyOnePickerAndThenClose = Static, NewOnly = Static,
+		Individual = Static, Field = Static, ValueAndNameJson = Static, Options = Static, SelectGuidOnly = Static, IdLookBothField = Static,
+		CannotCreateNew = Static, Update = Static, Insert = Static, Immutable = Static, WithNull = Static, Value = Static,
+		Input = Static, AllowNewValues = Static, DetailStyle = Static, Grid = Static, NoFinder = Static, Sortable = Static,
+		NonSortableNonSearchableNonMultipleGrid = Static, MapToCorrespondingReferenceProperty = Static, ValueIsTextNotID = Static, Named = Static, PickList = Static, Many_To_One = Static,
+		Object = Static, CreateOnRead = Static, DROPDOWNLIST = Static, SingleOption = Static, EditingOnly = Static, ComboDropdown = Static,
+		// Other names callers give the Dynamic mode.
+		DynamicPostback = Dynamic, GridAwareAutoFilter = Dynamic, Master = Dynamic, AjaxWithDynamicProperty = Dynamic, DynamicList = Dynamic, Dependent = Dynamic,
+		Tree = Dynamic, PropertyFilter = Dynamic, DataDependent = Dynamic, FilterResults = Dynamic, Hierarchy = Dynamic, Linked = Dynamic,
+		OnlyShowRelatedItemsMode = Dynamic, LinkedDynamic = Dynamic, PostBack = Dynamic, DynamicProperty = Dynamic, DynamicFilter = Dynamic, Mastered = Dynamic,
+		FilterOnly = Dynamic, Negotiated = Dynamic, HiddenFilterable = Dynamic, Cascade = Dynamic, OnlyShowForeignKeyAfterRetrievingForDisplay = Dynamic, Relational = Dynamic,
+		DataSource = Dynamic, WaterfallableAttachToSibling = Dynamic, FilterableSelect = Dynamic, DataAware = Dynamic, DynamicByAnotherProperty = Dynamic, DynamicLoadTypeDown = Dynamic,
+		// Other names callers give the JIT mode.
+		Remote = JIT, Search = JIT, AutoComplete = JIT, Autocomplete = JIT, SearchAndShow = JIT, Lookup = JIT,
+		Auto = JIT, AlwaysQuery = JIT, TransparentQuery = JIT, AutoCompleteOnly = JIT, TypeAheadAndPick = JIT, QueryList = JIT,
+		Typeahead = JIT, LookUp = JIT, AutocompleteAndDropDown = JIT, TypeAhead = JIT, SearchableWithIdAccessor = JIT, LookupTable = JIT,
+		LookupOnly = JIT, AJAX = JIT, SearchOnFull = JIT, Server = JIT, PicklistAuto = JIT, Automatic = JIT,
+		Query = JIT, FinderJIT = JIT, AutocompleteStrict = JIT, _server = JIT, JustInTime = JIT, AutoSuggestSingle = JIT,
+		REMOTE = JIT, JITService = JIT, LookupText = JIT, TypeAndPick = JIT, LookupField = JIT, AutoSelectAndSearch = JIT,
+		AutocompleteOnly = JIT, DataFetch = JIT, CanSearchNotFreeForm = JIT, OnDemand = JIT, TypeAheadAndCreateNew = JIT, JITDisplay = JIT,
+		OfflimitsSearchPageAndFocusJITOutputOnPrimaryKeyUsingTraitsPickList = JIT, Callback = JIT, AttachToEndOfQuery = JIT, ServerSide = JIT, StartWith = JIT, SearchAndView = JIT,
+		Progressive = JIT, AutoCompleteJQ = JIT, AutoOneMode = JIT, SearchWithinPicklist = JIT, ShowButtonOrDropdownOrTypeAdvanceSearch = JIT, SearchOnCreate = JIT,
+		JITSingle = JIT, Match = JIT, AutocompleteSelect = JIT, HasSearch = JIT, Smart = JIT, EditWithSearch = JIT,
+		TypeDownOnlyAllowSelected = JIT, TermSpecified = JIT, SupplyJITCached = JIT, AutoMapFromText = JIT,
+		// Other names callers give the Finder mode.
+		Find = Finder, FinderOnly = Finder, Popup = Finder, FinderEdit = Finder, Dialog = Finder, AutocompleteWithFinder = Finder,
+		Locate = Finder, NewWindow = Finder, SearchViewOnly = Finder, FinderValueOnly = Finder, TextPickAndFind = Finder, PopupWindow = Finder,
+		PopUpNew = Finder, AjaxModal = Finder, ListEditModal = Finder, ModalPopupAdd = Finder, UseViewFinder = Finder, AllowSearchPageAndPickListSearch = Finder,
+		SelectObjectWithPopup = Finder, AsFinder = Finder, ADDRESSBOOK = Finder, SearchAndCRUD = Finder, ModalPicklist = Finder, ManageLink = Finder,
+		FinderAllowSave = Finder, PickThenManage = Finder, ADVANCED = Finder, SearchableListWithModalEditor = Finder, SelectableMustFindSpecified = Finder,
 	}
 
 	/// <summary>

@@ -9,8 +9,12 @@ namespace Galsanex.Common.Admin.Views
 	/// Attribute for a grid field; Allow defaults to true, so a field stays sortable unless Allow
 	/// is set false.
 	/// </summary>
-	public class Sortable : FieldConfigurationAttribute
+	public class SortableAttribute : FieldConfigurationAttribute
 	{
+		public SortableAttribute(bool Allow = true)
+		{
+			this.Allow = Allow;
+		}
 		public bool Allow
 		{
 			get { return _sortable; }
