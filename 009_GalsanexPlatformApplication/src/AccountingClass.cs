@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System.Xml.Serialization;
 
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 
 namespace Galsanex.Platform.Application
 {

@@ -8,13 +8,9 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.LegacyCode.PerRow;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Introspection;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.Validation.Schema;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using System.Transactions;
 
 namespace Galsanex.Platform.Application

@@ -1,5 +1,4 @@
 using AF = Galsanex.Common.Lib.Fx;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;

@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Validate=Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Communication;
 
 namespace Galsanex.Platform.Application
 {

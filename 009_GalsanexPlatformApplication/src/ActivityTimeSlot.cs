@@ -4,12 +4,9 @@ using System.Data.Linq;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
-using TableLinq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Linq.FluentFilter;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Data = Galsanex.Platform.Application.Data;
@@ -31,7 +28,7 @@ namespace Galsanex.Platform.Application
 		[DoNotEncode]
 		[Hidden]
 		[NiceName("Activity Time Slot")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		[Disabled]
 		public Guid ActivityTimeSlotID {get;set;}
 
@@ -41,7 +38,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[NiceName("Activity")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public Guid ActivityID {get;set;}
 
 		[PicklistField(PicklistName = typeof(RecurrenceRule.RecurrenceRulePickList), Mode = PicklistMode.DropDown)]
@@ -49,7 +46,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[NiceName("Recurrence Rule")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public Guid? RecurrenceRuleID {get;set;}
 
 		[IsRequired]
@@ -58,7 +55,7 @@ namespace Galsanex.Platform.Application
 		[DoNotEncode]
 		[NiceName("Use Occurrences")]
 		[BoolDisplay("Yes", "No", "unknown")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public bool UseOccurrences {get;set;}
 
 		[IsRequired]
@@ -66,7 +63,7 @@ namespace Galsanex.Platform.Application
 		[DoNotEncode]
 		[NiceName("Title")]
 		[StringLength(100)]
-		[Admin.Views.Sortable]
+		[Sortable]
 		[Searchable]
 		[NewValue("")]
 		public string Title {get;set;}
@@ -75,7 +72,7 @@ namespace Galsanex.Platform.Application
 		[DoNotEncode]
 		[NiceName("Time Description")]
 		[StringLength(1000)]
-		[Admin.Views.Sortable]
+		[Sortable]
 		[Searchable]
 		[NewValue("")]
 		public string TimeDescription {get;set;}
@@ -85,7 +82,7 @@ namespace Galsanex.Platform.Application
 		[DatetimeDisplay(Display = DatetimeDisplayEnum.ReallyLongDate)]
 		[ManagedDate]
 		[NiceName("Day Block-Signups Open", "This is the <em>first day</em> that volunteers can begin signing up for blocks for this opportunity. Signups for blocks of time will not be available in the volunteer portal <em>before</em> this day.<br /><br />Note: this field only affects when a volunteer may sign up for blocks, this field does <strong>not</strong> determine when a volunteer must fulfill their commitment. Once a person volunteers for a block of time, they may fulfill their commitment at any time they'd like to. If you want the volunteer to fulfill their commitment within a specific time frame, you should specify that in the 'Time Description' field above.")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		[Searchable]
 		public string BeginDate {get;set;}
 
@@ -94,7 +91,7 @@ namespace Galsanex.Platform.Application
 		[DatetimeDisplay(Display = DatetimeDisplayEnum.ReallyLongDate)]
 		[ManagedDate]
 		[NiceName("Day Block-Signups Close", "This is the <em>last day</em> that volunteers can sign up for blocks for this opportunity. Signups for blocks of time will not be available in the volunteer portal <em>after</em> this day.<br /><br />Note: this field only affects when a volunteer may sign up for blocks, this field does <strong>not</strong> determine when a volunteer must fulfill their commitment. Once a person volunteers for a block of time, they may fulfill their commitment at any time they'd like to. If you want the volunteer to fulfill their commitment within a specific time frame, you should specify that in the 'Time Description' field above.")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		[Searchable]
 		public string EndDate {get;set;}
 
@@ -103,7 +100,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[NiceName("Needed Blocks")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public int NeededBlocks {get;set;}
 
 		[IsRequired]
@@ -111,7 +108,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[NiceName("Block Size (In Minutes)", "The time, in minutes, that each block should last. The default number in this field comes from the number you entered when you set up the volunteer activity; however, you can edit this to change the size of the block if you'd like. Traditionally, blocks of volunteer time are 30 minutes or 60 minutes long and if a volunteer wants to sign up for more time, they can volunteer for multiple blocks. However, feel free to make the block size as short or as long as you need.")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public int BlockSizeInMinutes {get;set;}
 
 		[IsRequired]
@@ -119,7 +116,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[NiceName("Minimum Blocks")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public int MinimumBlocks {get;set;}
 
 		[IsRequired]
@@ -127,7 +124,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[NiceName("Maximum Blocks")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public int MaximumBlocks {get;set;}
 
 		[IsRequired]
@@ -137,13 +134,13 @@ namespace Galsanex.Platform.Application
 		[Disabled]
 		[DatetimeDisplay(Display = DatetimeDisplayEnum.ReallyLongDate)]
 		[NiceName("Created")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public DateTime Created {get;set;}
 		[DataField]
 		[DoNotEncode]
 		[Disabled]
 		[NiceName("Created By")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public Guid? CreatedBy {get;set;}
 
 
@@ -154,14 +151,14 @@ namespace Galsanex.Platform.Application
 		[Disabled]
 		[DatetimeDisplay(Display = DatetimeDisplayEnum.ReallyLongDate)]
 		[NiceName("Modified")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public DateTime Modified {get;set;}
 
 		[DataField]
 		[DoNotEncode]
 		[Disabled]
 		[NiceName("Modified By")]
-		[Admin.Views.Sortable]
+		[Sortable]
 		public Guid? ModifiedBy {get;set;}
 		#endregion //Generated Properties
 

@@ -6,13 +6,9 @@ using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Application.QuickStatus;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Reports;
 
 using Galsanex.Platform.Application.Data;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Data;
 using System.Linq;
 
 namespace Galsanex.Platform.Application

@@ -8,11 +8,9 @@ using System.Linq.Expressions;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
 using System.Transactions;
-using JalmeVo.Integrations.SDKs.Canvas.Lib.Entities;
 
 using Newtonsoft.Json;
 
-using Galsanex.DataAccess;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
@@ -25,7 +23,6 @@ using Common = Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Constants = Galsanex.Common.Constants;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Security;
 using Galsanex.Platform.Application.Views;
 
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.HttpClient;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application

@@ -2,9 +2,7 @@
 using System.Linq;
 using System.Collections.Generic;
 using System;
-using Galsanex.Common.Lib.Platform;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Q;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using System.Data.Linq;

@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Transactions;
 using System.Xml.Serialization;
-using Galsanex.Platform.Application.Attributes;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Plugins.Common;
 
 
 

@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 using System.Transactions;
-using Galsanex.Common.Lib.Lookup;
 using Galsanex.Common.Lib.Search;
 using System.Data.Common;
 

@@ -7,7 +7,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.CodeGeneration;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Data;
 
@@ -39,7 +38,7 @@ namespace Galsanex.Platform.Application
         /// belongs to exactly one student.
         /// </summary>
         [ PicklistField(PicklistName=typeof(Student.StudentPickList), Mode=PicklistMode.Required, EmptyText="Enter a student's name or select from list", Tooltip="List of Inquiry Methods") ]
-        [ ForeignKeyAttribute(typeof(Student), null, "StudentTitle", "Student") ]
+        [ ForeignKey(typeof(Student), null, "StudentTitle", "Student") ]
         [ IsRequired ]
         [ NiceName("Student") ]
         [ Sortable ]
@@ -48,7 +47,7 @@ namespace Galsanex.Platform.Application
         public Guid StudentID { get; set; }
 
         [ PicklistField(PicklistName=typeof(Inquiry.InquiryPickList), Mode=PicklistMode.Required) ]
-        [ ForeignKeyAttribute(typeof(Inquiry), "InquiryType", "InquiryTitle", "Inquiry") ]
+        [ ForeignKey(typeof(Inquiry), "InquiryType", "InquiryTitle", "Inquiry") ]
         [ NiceName("Inquiry") ]
         [ Sortable ]
         [ DataField ]
@@ -56,7 +55,7 @@ namespace Galsanex.Platform.Application
         public Guid? InquiryID { get; set; }
 
         [ PicklistField(PicklistName=typeof(Program.ProgramPickList), Mode=PicklistMode.Required) ]
-        [ ForeignKeyAttribute(typeof(Program), "Title", "AdmittedProgramTitle", "Admitted Program") ]
+        [ ForeignKey(typeof(Program), "Title", "AdmittedProgramTitle", "Admitted Program") ]
         [ NiceName("Admitted Program") ]
         [ Sortable ]
         [ DataField ]
@@ -82,7 +81,7 @@ namespace Galsanex.Platform.Application
         /// required-field check to reject.
         /// </summary>
         [ PicklistField(PicklistName=typeof(Term.TermPickList), Mode=PicklistMode.Required) ]
-        [ ForeignKeyAttribute(typeof(Term), "Title", "AdmittedTermTitle", "Admitted Term") ]
+        [ ForeignKey(typeof(Term), "Title", "AdmittedTermTitle", "Admitted Term") ]
         [ IsRequired ]
         [ NiceName("Admitted Term") ]
         [ Sortable ]
@@ -94,7 +93,7 @@ namespace Galsanex.Platform.Application
         /// IGNORE means no default value is set when a new record is created.
         /// </summary>
         [ PicklistField(PicklistName=typeof(CreditType.CreditTypePickList), Mode=PicklistMode.Required) ]
-        [ ForeignKeyAttribute(typeof(CreditType), "Title", "DefaultCreditTypeTitle", "Default Credit Type") ]
+        [ ForeignKey(typeof(CreditType), "Title", "DefaultCreditTypeTitle", "Default Credit Type") ]
         [ NewValue(NewValue.SpecialValue.IGNORE) ]
         [ NiceName("Default Credit Type") ]
         [ Sortable ]
@@ -107,7 +106,7 @@ namespace Galsanex.Platform.Application
         /// class.
         /// </summary>
         [ PicklistField(PicklistName=typeof(ClassOf.ClassOfPickList), Mode=PicklistMode.Required) ]
-        [ ForeignKeyAttribute(typeof(ClassOf), "Title", "ClassOfTitle", "Class Of") ]
+        [ ForeignKey(typeof(ClassOf), "Title", "ClassOfTitle", "Class Of") ]
         [ IsRequired ]
         [ NiceName("Class Of") ]
         [ Sortable ]
@@ -149,7 +148,7 @@ namespace Galsanex.Platform.Application
         public bool IncludeInRankings { get; set; }
 
         [ PicklistField(PicklistName=typeof(SchoolDistrict.SchoolDistrictPickList), Mode=PicklistMode.Required) ]
-        [ ForeignKeyAttribute(typeof(SchoolDistrict), "Title", "SchoolDistrictTitle", "School District") ]
+        [ ForeignKey(typeof(SchoolDistrict), "Title", "SchoolDistrictTitle", "School District") ]
         [ NiceName("School District") ]
         [ Sortable ]
         [ DataField ]
@@ -254,7 +253,7 @@ namespace Galsanex.Platform.Application
         public string CoreRequirementNote { get; set; }
 
         [ PicklistField(PicklistName=typeof(DiplomaType.DiplomaTypePickList), Mode=PicklistMode.Required) ]
-        [ ForeignKeyAttribute(typeof(DiplomaType), "Title", "DiplomaTypeTitle", "Diploma Type") ]
+        [ ForeignKey(typeof(DiplomaType), "Title", "DiplomaTypeTitle", "Diploma Type") ]
         [ NewValue(NewValue.SpecialValue.IGNORE) ]
         [ NiceName("Diploma Type") ]
         [ Sortable ]
@@ -263,7 +262,7 @@ namespace Galsanex.Platform.Application
         public Guid? DiplomaTypeID { get; set; }
 
         [ PicklistField(PicklistName=typeof(GraduationProgramOfStudy.GraduationProgramOfStudyPickList), Mode=PicklistMode.Required) ]
-        [ ForeignKeyAttribute(typeof(GraduationProgramOfStudy), "Title", "GraduationProgramOfStudyTitle", "Graduation Program Of Study") ]
+        [ ForeignKey(typeof(GraduationProgramOfStudy), "Title", "GraduationProgramOfStudyTitle", "Graduation Program Of Study") ]
         [ NewValue(NewValue.SpecialValue.IGNORE) ]
         [ NiceName("Graduation Program Of Study/Academic Major") ]
         [ Sortable ]

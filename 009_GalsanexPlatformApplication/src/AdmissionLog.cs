@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.Views;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Transactions;

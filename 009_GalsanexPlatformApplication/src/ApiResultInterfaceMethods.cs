@@ -2,10 +2,6 @@ using System.Linq;
 using System.Data.Linq;
 using System.Data;
 using System.Web;
-using JalmeVo.WS;
-using JalmeVo.Common;
-using JalmeVo.DataAccess;
-using JalmeVo.APIs.Portal;
 
 namespace Galsanex.Platform.Application
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application
 {

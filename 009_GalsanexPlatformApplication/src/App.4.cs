@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib.Application;
-using JalmeVo.Common.Data;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

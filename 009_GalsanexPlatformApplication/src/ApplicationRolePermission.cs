@@ -13,7 +13,6 @@ using System.Linq.Dynamic;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using System.Xml.Serialization;
-using Galsanex.Common.Lib.Linq.Filters;
 using System.Web.Script.Serialization;
 using Galsanex.Platform.Application.Views;
 using System.Transactions;

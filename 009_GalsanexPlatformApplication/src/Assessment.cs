@@ -13,9 +13,9 @@ using System.Data.SqlClient;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.Application.BulkActions;
 using Galsanex.Common.Lib.Linq;
 using System.Transactions;
+using Special = Galsanex.Common.Lib.Application.NewValue.SpecialValue;
 
 namespace Galsanex.Platform.Application
 {

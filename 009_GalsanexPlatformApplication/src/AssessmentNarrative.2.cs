@@ -8,10 +8,8 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Caching;
 using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application

@@ -6,17 +6,11 @@ using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Json;
 
-using Galsanex.Common.Lib.Application.Controls;
 
-using Galsanex.Utilities.ComponentModel;
-using JalmeVo.Common.Transformation.Json;
-using Galsanex.Common.Lib.Application.Models;
 
 namespace Galsanex.Platform.Application {
     /// <summary>

@@ -11,8 +11,6 @@ using System.Web;
 using System.Data.SqlClient;
 using System.Data;
 using System.Transactions;
-using Galsanex.Common.Lib.Application.FilterColumns;
-using Galsanex.Common.Lib.Parsing;
 
 namespace Galsanex.Platform.Application
 {

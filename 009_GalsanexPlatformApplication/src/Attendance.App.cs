@@ -5,10 +5,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Validation.Rules;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Icons;
-using Galsanex.Platform.Application.Utilities;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Log;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using System.Xml.Serialization;

@@ -9,8 +9,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
-using JalmeVo.DataProvider;
-using Galsanex.Common.Lib.SimpleQueries;
 
 namespace Galsanex.Platform.Application
 {

@@ -13,10 +13,6 @@ using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System.Xml.Serialization;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Common;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.People;
 
 namespace Galsanex.Platform.Application
 {

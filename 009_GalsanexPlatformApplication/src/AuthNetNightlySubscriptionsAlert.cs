@@ -3,10 +3,7 @@ using System.Web.Script.Serialization;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using System.Collections.Generic;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Modules.ApplicationRoles;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Application;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Entities;
 
 namespace Galsanex.Platform.Application
 {

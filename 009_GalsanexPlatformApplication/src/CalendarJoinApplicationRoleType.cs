@@ -9,12 +9,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Services;
-using Galsanex.Platform.Application.Security;
-using Galsanex.Common.Admin.Domain;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Services;
-using Galsanex.Platform.Application.Application;
 namespace Galsanex.Platform.Application
 {
     /////////////////////////////////////////////////////////////////////////////////////

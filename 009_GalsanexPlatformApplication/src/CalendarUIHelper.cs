@@ -15,7 +15,6 @@ using System.Data.Linq;
 using System.Transactions;
 using System.Data.SqlClient;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Admin.Auth;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.ClientSettings;
 

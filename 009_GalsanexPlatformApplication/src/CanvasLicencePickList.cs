@@ -3,13 +3,9 @@ using System.Data.Linq.SqlClient;
 using System.Linq.Expressions;
 using System.Web;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Data;
 using LF = Galsanex.Common.Lib.Fx;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
-using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
-using Galsanex.Platform.Application.Canvas;
 
 namespace Galsanex.Platform.Application
 {

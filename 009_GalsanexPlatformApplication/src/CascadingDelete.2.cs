@@ -3,7 +3,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
 using System.Data.Linq;
-using Galsanex.Common.Lib.Sql;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
 

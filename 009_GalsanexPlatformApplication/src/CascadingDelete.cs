@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using System.Transactions;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Caching;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Security;

@@ -1,5 +1,4 @@
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.MetaData;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using System;

@@ -1,6 +1,5 @@
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Config;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using System;
@@ -12,9 +11,6 @@ using System.Data.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Integrations.Canvas;
-using Galsanex.Platform.Application.Integrations.QuickBooksOnline;
-using Galsanex.Common.Lib.Application.Module;
 
 namespace Galsanex.Platform.Application
 {

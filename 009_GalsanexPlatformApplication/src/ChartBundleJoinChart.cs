@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.Import;
 using Galsanex.Platform.Application;
 using System.Transactions;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-using Galsanex.Common.Admin.Views.Attributes;
-using Galsanex.Common.Admin.XmlSchemas.Html;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

@@ -9,7 +9,6 @@ using Galsanex.Platform.Application.Views;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using System.Transactions;
-using Galsanex.Platform.Application.Security;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
 

@@ -8,9 +8,6 @@ using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Views;
 using System.Transactions;
-using Galsanex.Common.Lib.Notifications.SecondaryNotificationQueue;
-using Galsanex.Common.Lib.Notifications;
-using Galsanex.Platform.Application.Security;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
 

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
-using Galsanex.Common.Lib.Ext;
 using System.Data.Linq;
 
 using Galsanex.Platform.Application.Data;

@@ -1,10 +1,8 @@
 using System.Linq;
-using Galsanex.Common.Admin.Logic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Validation.ValidationRules;
 using System;
 using System.Collections.Generic;
 using System.Data;

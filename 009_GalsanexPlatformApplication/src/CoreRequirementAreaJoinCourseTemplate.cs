@@ -5,16 +5,13 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Security.Authentication;
 using Galsanex.Common.Lib.Validation;
 using System.Data.Linq;
 using System.Transactions;
 using Galsanex.Platform.Application.Data;
 using System.Xml.Serialization;
-using Galsanex.Common.Admin.Resources;
 using System.Linq.Expressions;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.Application.Extensions;
 using tw = Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

@@ -2,7 +2,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
 using System;
-using Galsanex.Platform.Application.Views.Common;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Collections.Generic;

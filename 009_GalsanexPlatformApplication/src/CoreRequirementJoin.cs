@@ -6,15 +6,12 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Time;
-using Galsanex.Common.Lib.Utility;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Linq;
 using System.Xml.Serialization;
 using System.Web.Security;
 using Galsanex.Common.Admin.Views;
 using System.Text.RegularExpressions;
-using Galsanex.Common.Lib.Application.UserInterface;
 using System.Web.SessionState;
 using System.Xml.Schema;
 

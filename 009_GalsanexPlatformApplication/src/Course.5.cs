@@ -1,13 +1,10 @@
-using JalmeVo.Common;
 using System;
 using System.Data.Linq;
 using System.Data.Linq.SqlClient;
 using System.Linq;
-using Galsanex.Common.Admin.Operations;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Core;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

@@ -18,7 +18,6 @@ namespace Galsanex.Platform.Application
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Linq;
     using Galsanex.Common.Lib.Application;
-    using Galsanex.Common.Lib.Collections;
     
     using Galsanex.Platform.Application;
     using Galsanex.Platform.Application.Data;
@@ -33,18 +32,8 @@ namespace Galsanex.Platform.Application
     /// Do not edit this code as it is overwritten every time the code is regenerated.
     /// </remarks>
     
-    [Validates]
-    [RegistrationsTrait]
-    [EvaluationMatrixTrait]
-    [OccurrencesTrait]
-    [RecursTrait]
-    [TagsTrait()] // generator-call-override:replace TagsTrait() <<CODE>>
-    [MetaDataTrait()] // generator-call-override:replace MetaDataTrait() <<CODE>>
-    [AttendanceTakenForTrait(typeof(Attendance.App), "GetAttendeesForOccurrence", new Type[]{/*<<MASTERTRENDEF>>*/})] // generator-call-override:replace AttendanceTakenForTrait(typeof(Attendance.App), "GetAttendeesForOccurrence", new Type[]{/*<<MASTERTRENDEF>>*/}) <<CODE>>
     
-    [GenerateOrder(new string[] {"CourseID","TermID","Title","Description","DepartmentID","CourseNumber","Credits","CourseTemplateID","ProgramGroupID","AutoRegister","OnTranscript","InGPA","OnReport"})]
     
-    [CascadingDelete]
     public partial class Course
         : GalsanexPlatformObject<Course, tw_Course> // generator-call-override:replace : GalsanexPlatformObject<Course, tw_Course> <<CODE>>
         , IFilterable, ITitleAndDescription

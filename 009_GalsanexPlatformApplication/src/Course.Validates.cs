@@ -1,17 +1,8 @@
-using JalmeVo.Common.Application;
-using JalmeVo.Common.Lib;
-using JalmeVo.Common.Lib.Csv;
-using JalmeVo.Common.Lib.Excel;
-using JalmeVo.Common.Lib.Validation;
-using JalmeVo.Modules.People.Lib;
 using NHunspell;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Admin.Attributes;
-using Galsanex.Common.Admin.Lib.Runtime;
-using Galsanex.Common.Admin.Lib.ServerSide;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;

@@ -7,8 +7,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.QueryModifier;
-using Galsanex.Platform.Application.Modifiers;
 using Galsanex.Common.Excel.Lib;
 
 namespace Galsanex.Platform.Application {

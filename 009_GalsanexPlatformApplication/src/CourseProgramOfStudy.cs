@@ -11,7 +11,6 @@ namespace Galsanex.Platform.Application
 	using Galsanex.Common.Lib;
 	using Galsanex.Common.Lib.Application;
 	using Galsanex.Common.Lib.Validation;
-	using Galsanex.Common.Lib.Stages;
 	using Galsanex.Common.Admin.Views;
 	
 

@@ -3,21 +3,14 @@ using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using System.Linq;
 using System.Linq.Expressions;
-using JalmeVo.Application.People;
-using JalmeVo.Data.People;
 using Galsanex.Common.Lib.Serialization;
 using System.Web;
 using System.IO;
-using JalmeVo.Data.MetaData;
 using Galsanex.Common.Lib.Application;
-using JalmeVo.Application.Development;
-using JalmeVo.Application.Financial;
-using JalmeVo.Application.Biography;
 using System.Web.Script.Serialization;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Excel.Lib;
-using JalmeVo.Application.General;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application {

@@ -1,11 +1,8 @@
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.CRUD;
-using Galsanex.Common.Admin.Domain;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Platform.Application.Data;
 using System;
 using System.Data.Linq;

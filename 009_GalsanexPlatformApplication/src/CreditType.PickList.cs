@@ -14,8 +14,6 @@ using System.Web.UI.WebControls;
 
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Exceptions;
-using Galsanex.Platform.Application.Logic;
 
 namespace Galsanex.Platform.Application
 {

@@ -16,9 +16,6 @@ using System.Web.UI.WebControls;
 
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Exceptions;
-using Galsanex.Platform.Application.Logic;
-using JalmeVo.Common;
 using System.Transactions;
 using Galsanex.Platform.Application.Views;
 

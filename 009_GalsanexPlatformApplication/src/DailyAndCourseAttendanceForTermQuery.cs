@@ -1,6 +1,3 @@
-using JalmeVo.Canvas;
-using JalmeVo.Data;
-using JalmeVo.Data.BusinessRules;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;
@@ -10,15 +7,12 @@ using System.Web;
 using System.Web.Script.Serialization;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Common.Excel.Lib;
-using Galsanex.Common.ExcelLib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.BusinessRules;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance.DailyAndCourseForTerm;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.AttendanceAuditLog;
 
 namespace Galsanex.Platform. Application.Reporting.ReportDatasources.Attendance {
     /// <summary>

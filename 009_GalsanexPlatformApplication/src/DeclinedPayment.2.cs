@@ -7,7 +7,6 @@ using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.Attributes;
 
 
 namespace Galsanex.Platform.Application

@@ -11,9 +11,9 @@ using System.Security.Authentication;
 
 namespace Galsanex.Platform.Application
 {
-    public class DeclinedPayment: GalsanexPlatformObject<DeclinedPayment, tw_DeclinedPayment>
+    public partial class DeclinedPayment: GalsanexPlatformObject<DeclinedPayment, tw_DeclinedPayment>
     {
-        public class App : GalsanexCrudApplicationLogic<DeclinedPayment, tw_DeclinedPayment, Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<DeclinedPayment, tw_DeclinedPayment, Full, Guid, App>
         {
             /// <summary>
             /// Returns one page of unresolved declines, each with a readable title, the linked

@@ -8,9 +8,9 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.WebSvc;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
+using SpecialValue = Galsanex.Common.Lib.Application.NewValue.SpecialValue;
 
 namespace Galsanex.Platform.Application
 {

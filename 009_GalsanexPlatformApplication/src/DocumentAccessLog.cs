@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Linq;
 using System.Transactions;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Admin.HighSecurity.Views;
 using Galsanex.Common.Lib.Application;
 using System.Data.Linq.Mapping;
 using Galsanex.Common.Admin.Views;

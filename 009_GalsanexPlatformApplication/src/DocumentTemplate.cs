@@ -15,11 +15,8 @@ using _tw = Galsanex.Platform.Application;
 using _twd = Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Data;
 using _win = Galsanex.Platform.Application.Views;
-using Galsanex.Common.Admin.Aspx;
 using Framework_Session = Galsanex.Common.Lib.Application.ApplicationEvents;
 using System.Transactions;
-using Galsanex.Importing.Excel;
-using JalmeVo.APIs.Portal;
 
 namespace Galsanex.Platform.Application
 {

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Transactions;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Batch;
-using Galsanex.Common.Lib.Testing;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Db;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 

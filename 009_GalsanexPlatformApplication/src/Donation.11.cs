@@ -10,16 +10,6 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application
 {
-    [Donation.CascadingDelete]
-    [Galsanex.Common.Admin.Views.GenerateOrder("DonationID", "DonorProfileID", "SolicitorPersonID", "FundID", "DonationAppealID", "DonationCampaignID", "DonationType", "ParentID", "ParentSystemClassID", "DonatedOn", "Amount", "Note", "InHonorOf", "InMemoryOf")]
-    [ActivityLogOnInsert()]
-    [ActivityLogOnDelete()]
-    [ActivityLogOnUpdate()]
-    [TasksTrait()]
-    [TagsTrait()]
-    [NotesTrait()]
-    [Donation.Validations()]
-    [JoinTrait(typeof(tw_Donation), typeof(DonationsTrait))]
     public partial class Donation : GalsanexPlatformObject<Donation, tw_Donation>,
         Galsanex.Common.Lib.Application.IUserAware<Donation.Full>,
         IFilterable, IDonation

@@ -6,7 +6,6 @@ using System.Linq.Dynamic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Activities;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 

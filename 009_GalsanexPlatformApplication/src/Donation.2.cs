@@ -7,11 +7,9 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Util;
 using Galsanex.Common.Lib.Linq;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Traits;
 #pragma warning disable 612 
 
 
@@ -20,19 +18,19 @@ namespace Galsanex.Platform.Application
 	public partial class Donation : GalsanexPlatformObject<Donation, tw_Donation>, IDonation, IFilterable, IUserAware<Donation.Full>
 	{
 
-		[NiceNameAttribute("Credit Card Last Four"), SortableAttribute, DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, StringLengthAttribute(50)]
+		[NiceNameAttribute("Credit Card Last Four"), SortableAttribute, DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, StringLength(50)]
 		public string CreditCardLastFour {get; set;}
 
 		[NiceNameAttribute("Value Received"), SortableAttribute, DataFieldAttribute, DoNotEncodeAttribute]
 		public decimal? ValueReceived {get; set;}
 
-		[NiceNameAttribute("Value Received Date"), SortableAttribute, DataFieldAttribute, DoNotEncodeAttribute, DatetimeDisplayAttribute(Display = DatetimeDisplayEnum.DateOnly), ManagedDateAttribute]
+		[NiceNameAttribute("Value Received Date"), SortableAttribute, DataFieldAttribute, DoNotEncodeAttribute, DatetimeDisplay(Display = DatetimeDisplayEnum.DateOnly), ManagedDate]
 		public DateTime? ValueReceivedDate {get; set;}
 
-		[NiceNameAttribute("Value Received Description"), DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, IsTextAreaAttribute, NewValueAttribute("")]
+		[NiceNameAttribute("Value Received Description"), DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, IsTextAreaAttribute, NewValue("")]
 		public string ValueReceivedDescription {get; set;}
 
-		[NiceNameAttribute("Tracking Data"), DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, IsTextAreaAttribute, NewValueAttribute("")]
+		[NiceNameAttribute("Tracking Data"), DataFieldAttribute, DoNotEncodeAttribute, SearchableAttribute, IsTextAreaAttribute, NewValue("")]
 		public string TrackingData {get; set;}
 
 		public Donation()

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Platform.Application.Validation;
 using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
 using System.Linq.Expressions;
-using JalmeVo.Common.CoreTypes;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 

@@ -8,15 +8,11 @@ using System.Transactions;
 
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Events;
-using Galsanex.Common.Lib.Application.Events;
-using Galsanex.Common.Admin.ActivityManagement;
 
 namespace Galsanex.Platform.Application
 {

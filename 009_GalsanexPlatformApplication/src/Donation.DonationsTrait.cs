@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Types;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Data = Galsanex.Platform.Application.Data;
@@ -17,16 +16,6 @@ using System.Linq.Expressions;
 
 namespace Galsanex.Platform.Application
 {
-    [JoinTrait(typeof(Galsanex.Platform.Application.Data.tw_Donation), typeof(DonationsTrait))]
-    [Donation.Validations]
-    [NotesTrait]
-    [TagsTrait]
-    [TasksTrait]
-    [ActivityLogOnDelete]
-    [ActivityLogOnInsert]
-    [ActivityLogOnUpdate]
-    [Generate("DonationID", "DonorProfileID", "SolicitorPersonID", "FundID", "DonationAppealID", "DonationCampaignID", "DonationType", "ParentID", "ParentSystemClassID", "DonatedOn", "Amount", "Note", "InHonorOf", "InMemoryOf")]
-    [Donation.CascadingDelete]
     public partial class Donation : GalsanexPlatformObject<Donation, Data.tw_Donation>, IDonation, IFilterable, IUserAware<Donation.Full>
     {
         public partial class App : GalsanexCrudApplicationLogic<Donation, Data.tw_Donation, Donation.Full, Guid, App>

@@ -1,12 +1,8 @@
 using System;
 using System.Linq;
-using JalmeVo.Modules;
-using JalmeVo.Modules.Financial.Constants;
-using JalmeVo.Modules.General.Constants;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.People;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 
@@ -15,16 +11,6 @@ namespace Galsanex.Platform.Application
     /// <summary>
     /// The donation business object.
     /// </summary>
-    [JoinTrait(typeof(Data.tw_Donation), typeof(DonationsTrait))]
-	[Donation.Validations]
-	[NotesTrait]
-	[TagsTrait]
-	[TasksTrait]
-    [ActivityLogOnDelete]
-	[ActivityLogOnInsert]
-	[ActivityLogOnUpdate]
-	[Galsanex.Common.Admin.Views.GenerateOrder("DonationID", "DonorProfileID", "SolicitorPersonID", "FundID", "DonationAppealID", "DonationCampaignID", "DonationType", "ParentID", "ParentSystemClassID", "DonatedOn", "Amount", "Note", "InHonorOf", "InMemoryOf")]
-	[Donation.CascadingDelete]
     public partial class Donation : GalsanexPlatformObject<Donation, tw_Donation>, IDonation, IFilterable, IUserAware<Donation.Full>
     {
         /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Serialization.Excel;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Serialization.BaseClasses;
 using System.Web.Script.Serialization;

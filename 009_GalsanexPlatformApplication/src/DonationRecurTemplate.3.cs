@@ -4,7 +4,6 @@ using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Orm;
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Platform.Application.Data;
@@ -15,9 +14,6 @@ namespace Galsanex.Platform.Application
     /// <summary>
     /// DonationRecurTemplate represents the recurrence template for recurring donations.
     /// </summary>
-    [JoinTrait(typeof(tw_DonationRecurTemplate), typeof(RecurringGiftTrait))]
-    [DonationRecurTemplate.Validates]
-    [DonationRecurTemplate.CascadingDelete]
     public partial class DonationRecurTemplate : GalsanexPlatformObject<DonationRecurTemplate, tw_DonationRecurTemplate>
         , ITitleExpression<tw_DonationRecurTemplate>, IDonation
     {

@@ -6,30 +6,18 @@ using System.Web;
 using System.Web.Script.Serialization;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
-using Galsanex.Common.Lib.Structure;
-using Galsanex.Platform.Application.Configuration.Bundles;
-using JalmeVo.APIs.Portal.Dispatcher;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.PreRender;
-using Galsanex.Common.Lib.Data.Bundles;
 using Galsanex.Platform.Application.Data;
 using System.Data.SqlClient;
 using Galsanex.Common.AuthNet;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Common;
 using System.Data;
-using Galsanex.Data.Lib;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.MetaData.WebExport;
-using Galsanex.Platform.Application.Lists;
-using JalmeVo.APIs.Portal.Model;
 
 namespace Galsanex.Platform.Application
 {
-    [JoinTrait(typeof(Data.tw_DonationRecurTemplate), typeof(RecurringGiftTrait))]
-    [DonationRecurTemplate.Validates]
-    [DonationRecurTemplate.CascadingDelete]
     public partial class DonationRecurTemplate : GalsanexPlatformObject<DonationRecurTemplate, Data.tw_DonationRecurTemplate>, IDonation, ITitleExpression<Data.tw_DonationRecurTemplate>
     {
         public partial class App : GalsanexCrudApplicationLogic<DonationRecurTemplate, Data.tw_DonationRecurTemplate, DonationRecurTemplate.Full, Guid, App>

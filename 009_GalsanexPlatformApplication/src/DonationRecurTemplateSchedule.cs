@@ -16,9 +16,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Interfaces;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Identity;
 
 //Customized base types within this library (looking for tw_Controller or tw_DataContext)
 using Galsanex.Platform.Application.Data;

@@ -5,9 +5,9 @@ using Newtonsoft.Json;
 
 namespace Galsanex.Platform.Application
 {
-    public class DonationWidget
+    public partial class DonationWidget
     {
-        public static class App
+        public static partial class App
         {
             public static List<Galsanex.Common.Lib.Charts.PieChartData> GetDonationCampaignBreakdown(Guid DonationCampaignID)
             {

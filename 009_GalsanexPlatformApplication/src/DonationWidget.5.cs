@@ -10,9 +10,9 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
-    public class DonationWidget
+    public partial class DonationWidget
     {
-        public static class App
+        public static partial class App
         {
 
 			public static Chart.Full GetDonationMonthByMonthByCampaign(Guid DonationCampaignID)

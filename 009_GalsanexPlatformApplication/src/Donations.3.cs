@@ -4,24 +4,12 @@ using System.Dynamic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using Galsanex.Common.Admin.Annotations;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Admin;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
-    [Galsanex.Common.Lib.Application.JoinTrait(typeof(Galsanex.Platform.Application.Data.tw_Donation), typeof(DonationsTrait))]
-    [Donation.Validations]
-    [Galsanex.Common.Admin.NotesTrait]
-    [Galsanex.Common.Admin.TagsTrait]
-    [Galsanex.Common.Admin.TasksTrait]
-    [Galsanex.Common.Admin.ActivityLogOnDelete]
-    [Galsanex.Common.Admin.ActivityLogOnInsert]
-    [Galsanex.Common.Admin.ActivityLogOnUpdate]
-    [Galsanex.Common.Admin.Views.GenerateOrder("DonationID", "DonorProfileID", "SolicitorPersonID", "FundID", "DonationAppealID", "DonationCampaignID", "DonationType", "ParentID", "ParentSystemClassID", "DonatedOn", "Amount", "Note", "InHonorOf", "InMemoryOf")]
-    [Donation.CascadingDelete]
     public partial class Donation : GalsanexPlatformObject<Donation, Galsanex.Platform.Application.Data.tw_Donation>, Galsanex.Common.Admin.IDonation, Galsanex.Common.Admin.IFilterable ,Galsanex.Common.Lib.Application.IUserAware<Donation.Full>
     {
         public partial class App : Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<Donation, Galsanex.Platform.Application.Data.tw_Donation, Donation.Full, System.Guid, Donation.App>

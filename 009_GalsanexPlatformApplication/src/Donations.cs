@@ -5,7 +5,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using JalmeVo.Modules.Transcripts;
 
 namespace Galsanex.Platform.Application
 {

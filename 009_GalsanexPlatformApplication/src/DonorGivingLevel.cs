@@ -4,19 +4,13 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Controller;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Reflection;
-using Galsanex.Common.Lib.Extraction;
-using Galsanex.Common.Lib.Collections;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Platform.Application.Controllers;
-using Galsanex.Common.Lib.Application.Events;
 
 namespace Galsanex.Platform.Application
 {

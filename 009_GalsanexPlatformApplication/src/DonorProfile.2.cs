@@ -4,8 +4,6 @@ using System.Data.Linq.SqlClient;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Core;
-using Galsanex.Common.Lib.Trait;
 using System.Linq.Expressions;
 using Galsanex.Platform.Application.Data;
 

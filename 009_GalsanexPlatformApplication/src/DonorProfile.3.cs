@@ -3,7 +3,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Query;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Application;
 

@@ -1,7 +1,4 @@
-using Galsanex.CodeGen;
-using Galsanex.Common.Data;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Integrations;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System;

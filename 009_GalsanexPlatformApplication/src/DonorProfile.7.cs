@@ -4,13 +4,10 @@ using System.Data.Linq;
 
 using Galsanex;
 using Galsanex.Common;
-using Galsanex.Common.Interfaces;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
-using Galsanex.Platform.Application.Notifications;
-using Galsanex.Common.Admin.Lib;
 using Galsanex.Common.Admin;
 
 

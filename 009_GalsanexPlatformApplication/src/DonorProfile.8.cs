@@ -7,9 +7,6 @@ using Galsanex.Common.MailChimp.Lib;
 
 namespace Galsanex.Platform.Application
 {
-    [TagsTrait]
-    [NotesTrait]
-    [DonorProfile.CascadingDelete]
     public partial class DonorProfile : GalsanexPlatformObject<DonorProfile, tw_DonorProfile> , IEmailable, IFilterable
     {
         /// <summary>

@@ -8,10 +8,8 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
 using System.Transactions;
-using JalmeVo.Common;
 using Galsanex.Common.Lib.Validation;
 using System.Security.Principal;
-using JalmeVo.Common.Lib;
 
 using LTS = Galsanex.Platform.Application.Data;
 

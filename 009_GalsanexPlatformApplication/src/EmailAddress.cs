@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Transactions;
 using System.Xml.Serialization;
 
-using JalmeVo.APIs.Portal;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

@@ -10,7 +10,6 @@ namespace Galsanex.Platform.Application
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
     using Galsanex.Common.Lib.Validation;
-    using Galsanex.Common.Admin.Engine;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Platform.Application.Data;
     using Galsanex.Common.Lib.Security;

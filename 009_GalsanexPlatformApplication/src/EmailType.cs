@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.BusinessRules;
 using Galsanex.Platform.Application.Data;
 using System.Security.Cryptography;
 using System.Data.Linq.Mapping;

@@ -1,9 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Presentation;
-using Galsanex.Common.Admin.Exceptions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.SqlGeneration;
 using Galsanex.Common.Admin;
 using System.Linq.Expressions;
 using System.Diagnostics;
@@ -15,7 +14,6 @@ using Galsanex.Common.Lib.Serialization.BaseClasses;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Excel.Lib;
 using System.Reflection;
-using JalmeVo.Data.DB;
 
 namespace Galsanex.Platform.Application
 {

@@ -11,7 +11,6 @@ using Models = JalmeVo.DataTransferObjects;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web;
-using JalmeVo.Common.Lib;
 
 namespace Galsanex.Platform.Application
 {

@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Abstractions;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 

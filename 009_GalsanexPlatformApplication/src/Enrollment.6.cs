@@ -6,15 +6,12 @@ using Galsanex.Platform.Application.Data;
 using System.Xml.Serialization;
 using System.Linq.Expressions;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.HMVC;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.Controllers;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using System.Data.Linq;
 using System.Data.Linq.SqlClient;
 using System.Transactions;
-using JalmeVo.Data;
 
 namespace Galsanex.Platform.Application
 {

@@ -1,13 +1,8 @@
 using System;
 using System.Data.Linq;
 using System.Web;
-using JalmeVo.Models;
 using System.Transactions;
 
-using Galsanex.Platform.Context;
-using Galsanex.Data.Logic;
-using Galsanex.Platform.Cache;
-using Galsanex.Data.Connection;
 
 
 namespace Galsanex.Platform.Application

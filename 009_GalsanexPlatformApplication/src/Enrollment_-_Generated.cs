@@ -15,12 +15,6 @@ namespace Galsanex.Platform.Application
 
     using Galsanex.Platform.Application.Data;
 
-    [GenerateOrder("EnrollmentID", "AdmissionID", "TermJoinProgramID", "CreditTypeID", "SchoolDistrictID", "EnrollmentDate", "AutoRegister", "TranscriptNotes", "AttendanceNotes", "GeneratedAttendanceNotes")]
-    [NotesTrait]
-    [TagsTrait]
-    [DocumentsTrait(typeof(Enrollment.App), "GetDocumentMetaData")]
-    [MultiPartFormRequestsTrait]
-    [Enrollment.CascadingDelete]
     public partial class Enrollment : GalsanexPlatformObject<Enrollment, Galsanex.Platform.Application.Data.tw_Enrollment>, IFilterable, Galsanex.Common.Lib.Application.ITitleExpression<Galsanex.Platform.Application.Data.tw_Enrollment>
     {
         #region Application Logic Class

@@ -13,7 +13,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Util;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 

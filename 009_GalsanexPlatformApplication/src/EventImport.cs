@@ -7,13 +7,11 @@ using System.Data.SqlClient;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.SqlGeneration;
 using Galsanex.Common.Admin;
 using System.Linq.Expressions;
 using System.IO.Compression;
 using Galsanex.Common.Lib.Serialization.BaseClasses;
 using Galsanex.Common.Lib.Serialization;
-using JalmeVo.Data.DB;
 using Galsanex.Common.Excel.Lib;
 using System.Reflection;
 

@@ -6,7 +6,6 @@ namespace Galsanex.Platform.Application
     using System.Data.Linq;
     using System.Linq;
     using System.Xml.Serialization;
-    using Galsanex.Common.Admin.App;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Utilities;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
 

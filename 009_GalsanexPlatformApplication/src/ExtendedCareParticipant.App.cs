@@ -12,8 +12,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using JalmeVo.Data;
-using JalmeVo.Common;
 using Galsanex.Common.Lib.Validation;
 
 

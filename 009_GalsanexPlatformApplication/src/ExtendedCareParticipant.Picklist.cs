@@ -13,15 +13,10 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 
 using System.Data.Linq;
-using Galsanex.Common.Lib.Linq.Extensions;
 using System.Linq.Expressions;
 using System.Transactions;
 
-using Galsanex.Common.Admin.Settings;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Extensions;
-using JalmeVo.Data.Modules.ExtendedCare;
-using Galsanex.Common.Lib.Extentions;
 using DevExpress.XtraReports.Parameters;
 using System.Web.UI;
 

@@ -11,18 +11,13 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 
 using System.Data.Linq;
-using Galsanex.Common.Lib.Linq.Extensions;
 using System.Linq.Expressions;
 using System.Transactions;
 
-using Galsanex.Common.Admin.Settings;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Extensions;
-using Galsanex.Common.Lib.Extentions;
 using DevExpress.XtraReports.Parameters;
 using System.Web.UI;
 
-using JalmeVo.Data.Modules.ExtendedCare;
 
 namespace Galsanex.Platform.Application
 {

@@ -4,7 +4,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Utilities;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using System.Data.Linq;

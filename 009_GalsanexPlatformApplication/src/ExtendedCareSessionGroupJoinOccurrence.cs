@@ -12,9 +12,7 @@ namespace Galsanex.Platform.Application
 	using Galsanex.Common.Lib.Linq;
 	using Galsanex.Common.Lib.Validation;
 
-	using Galsanex.Common.Admin.Metadata;
 	using Galsanex.Common.Admin.Views;
-	using Galsanex.Common.Admin.Widgets;
 
 	/// <summary>
 	/// Join row linking one session group to one scheduled occurrence. Rows are keyed by their own

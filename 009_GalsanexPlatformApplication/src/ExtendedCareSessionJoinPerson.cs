@@ -12,9 +12,7 @@ namespace Galsanex.Platform.Application
 	using Galsanex.Common.Lib.Linq;
 	using Galsanex.Common.Lib.Validation;
 
-	using Galsanex.Common.Admin.Metadata;
 	using Galsanex.Common.Admin.Views;
-	using Galsanex.Common.Admin.Widgets;
 
 	/// <summary>
 	/// Links a person to an extended care session. The role type is required, the session group is

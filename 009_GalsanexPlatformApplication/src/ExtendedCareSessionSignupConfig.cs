@@ -17,7 +17,6 @@ using Galsanex.Platform.Application;
 using OrderStatus = Galsanex.Platform.Application.Order.OrderStatus;
 using DataType = Galsanex.Common.Admin.Views.DataType;
 using System.Transactions;
-using Galsanex.Common.Lib.Application.Interfaces;
 
 namespace Galsanex.Platform.Application
 {

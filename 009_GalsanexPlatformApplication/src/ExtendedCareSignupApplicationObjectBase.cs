@@ -6,14 +6,11 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Ajax;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Contract;
 using Galsanex.Common.Lib.Linq;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Filters;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Reports;
 using Galsanex.Platform.Application.ClientSettings;
 
 using System.Transactions;

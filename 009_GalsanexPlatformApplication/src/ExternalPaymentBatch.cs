@@ -46,7 +46,7 @@ namespace Galsanex.Platform.Application
         [Sortable]
         [DataField]
         [DoNotEncodeAttribute]
-        [DatetimeDisplayAttribute(Display = DatetimeDisplayEnum.DateAndTime)]
+        [DatetimeDisplay(Display = DatetimeDisplayEnum.DateAndTime)]
         [ManagedDate]
         public DateTime SettlementDateTime { get; set; }
 

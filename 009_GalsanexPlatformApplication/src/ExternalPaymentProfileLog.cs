@@ -7,13 +7,10 @@ using System.Data.Linq.Mapping;
 using System.Transactions;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.CacheEngine;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Email;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Configuration;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

@@ -12,8 +12,8 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Exceptions;
 using Galsanex.Platform.Application.Views;
+using SpecialValue = Galsanex.Common.Lib.Application.NewValue.SpecialValue;
 
 namespace Galsanex.Platform.Application
 {

@@ -4,7 +4,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Interfaces;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

@@ -8,14 +8,12 @@ using System.Transactions;
 
 using System.Data.Linq;
 
-using JalmeVo.Data.Common.Lib;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 
-using Galsanex.Common.Admin.Search;
 using Galsanex.Common.Admin.Views;
 
 using Galsanex.Platform.Application.Data;

@@ -11,9 +11,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Controls;
-using Galsanex.Common.Admin.Controls.Tags;
-using Galsanex.Common.Admin.Controls.Filter;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

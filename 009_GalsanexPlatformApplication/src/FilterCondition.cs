@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Reflection;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;

@@ -4,7 +4,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using System.Web.SessionState;
-using Galsanex.Common.Admin.Helpers;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application

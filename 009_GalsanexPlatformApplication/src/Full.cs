@@ -3,6 +3,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
 using System.Xml.Serialization;
+using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application
 {

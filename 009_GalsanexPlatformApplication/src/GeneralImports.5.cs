@@ -4,29 +4,19 @@ using System.Linq;
 using System.Web;
 using System.Data.Linq.SqlClient;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.General;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System.Web.Mail;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Orms.Validation;
-using Galsanex.Common.Lib.Convert;
-using Galsanex.Common.Lib.Orms;
 using System.Data.Linq;
-using Galsanex.Common.Lib.Orms.Locks;
 using System.Data.Linq.Mapping;
-using Galsanex.Platform.Application.Convert;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.Email;
-using Galsanex.Common.Lib.CsvProviders;
 using System.Xml.Schema;
 using System.Transactions;
 using System.ComponentModel;
-using Galsanex.Common.Lib.Schema.Translation;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Jobs;
 
 namespace Galsanex.Platform.Application
 {

@@ -7,11 +7,9 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using JalmeVo.Common.Core.Extensions;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Transactions;
 using static Galsanex.Platform.Application.ScheduleNarrative;
-using Galsanex.Common.Lib.Configuration;
 
 namespace Galsanex.Platform.Application
 {

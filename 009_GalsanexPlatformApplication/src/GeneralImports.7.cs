@@ -5,10 +5,8 @@ using System.Xml.Serialization;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Enumeration;
 using Galsanex.Common.Lib.Application;
 
-using Galsanex.Common.AuthNet.Lib.App;
 
 namespace Galsanex.Platform.Application
 {

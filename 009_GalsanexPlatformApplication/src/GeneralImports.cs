@@ -4,13 +4,11 @@ using System.Linq.Expressions;
 using System.Reflection;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.Settings;
-using Galsanex.Common.Lib.Business;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application
 {
-    public static class GeneralImports
+    public static partial class GeneralImports
     {
         public const string InternalSystemName = "Internal";
 

@@ -7,11 +7,9 @@ using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Partables;
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Admin.Securables;
 
 using Galsanex.Platform.Application.Data;
 

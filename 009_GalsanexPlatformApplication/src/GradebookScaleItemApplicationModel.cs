@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using logic = Galsanex.Common.Lib.Application;
-using Galsanex.Common.Security;
 
 namespace Galsanex.Platform.Application
 {

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Integrations;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application

@@ -10,10 +10,8 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
-using Galsanex.Common.Security;
 using System.Data.Sql;
 using System.Transactions;
-using Galsanex.Platform.Institution;
 
 namespace Galsanex.Platform.Application
 {

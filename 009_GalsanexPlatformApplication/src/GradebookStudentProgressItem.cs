@@ -10,7 +10,6 @@ using System.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
 using System.Transactions;
-using Galsanex.Platform.Application.Views.GradingView;
 
 namespace Galsanex.Platform.Application
 {

@@ -9,14 +9,8 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Services;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Validations;
-using JalmeVo.APIs.Integration.Lib.QuickBooksOnline;
-using JalmeVo.APIs.Integration.Common;
-using JalmeVo.APIs.Integration.Lib.JalmeVo.QuickBooksOnline;
 using Galsanex.Platform.Application.Views;
-using JalmeVo.APIs.Integration.Common.QuickBooksOnline;
 
 namespace Galsanex.Platform.Application
 {

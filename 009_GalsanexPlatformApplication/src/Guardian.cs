@@ -6,23 +6,17 @@ using System.Data.Linq;
 using System.Transactions;
 
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Exceptions;
-using Galsanex.Common.Lib.Content;
 using Galsanex.Common.Lib.Charts;
 
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Extensions;
-using Galsanex.Common.Admin.MetaData;
 
 using Galsanex.Platform.Application.Data;
 
-using Galsanex.Platform.Application.Traits;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application

@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Data.Linq;
-using JalmeVo.Common;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Utility;
-using Galsanex.Common.Lib.Logging;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.OpenXML;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application

@@ -1,8 +1,6 @@
 using System.Transactions;
 using System.Data.Linq;
-using JalmeVo.Common;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Services;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;

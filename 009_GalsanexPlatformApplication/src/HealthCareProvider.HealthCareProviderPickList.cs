@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Common;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Services;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application

@@ -2,8 +2,6 @@ using System;
 using System.Data.Linq;
 using System.Transactions;
 using System.Linq.Expressions;
-using JalmeVo.Common;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Entities.Core;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;

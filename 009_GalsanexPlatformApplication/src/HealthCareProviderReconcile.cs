@@ -10,7 +10,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Serialization.BaseClasses;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extensions;
 using System.Linq;
 using Galsanex.Common.Excel.Lib;
 

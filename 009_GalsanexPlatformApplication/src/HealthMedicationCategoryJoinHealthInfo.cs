@@ -11,11 +11,8 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Linq.Dynamic;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Database;
 
-using JalmeVo.Common.Domain;
 using System.Linq.Expressions;
 
 using SysObjLib = Galsanex.Platform.Application;

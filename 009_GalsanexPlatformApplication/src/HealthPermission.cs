@@ -10,10 +10,6 @@ using System.Transactions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Workflow;
-using Galsanex.Common.Lib.Events;
-using Galsanex.Common.Lib.Auditing;
-using Galsanex.Common.Admin.Dynamic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 

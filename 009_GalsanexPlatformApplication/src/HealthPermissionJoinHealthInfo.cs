@@ -1,6 +1,5 @@
 using System;
 using Galsanex.Common;
-using Galsanex.Common.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
@@ -8,7 +7,6 @@ using Galsanex.Platform.Application.Data;
 using System.Collections.Generic;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Linq.Mapping;
 using System.Data.Linq;
 using System.Linq;
 using System.Xml.Serialization;

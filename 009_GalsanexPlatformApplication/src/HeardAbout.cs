@@ -8,11 +8,7 @@ using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.Security.Cryptography;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.CreditReport;
-using Galsanex.Common.Lib.ScheduledScripts;
-using Galsanex.Common.Lib.Services;
 
 using System.Web.Configuration;
 using System.Transactions;
@@ -21,6 +17,7 @@ using System.Web.Security;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Admin.Views;
+using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application
 {

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.Security.Cryptography;
 using Galsanex.Common.Lib.Validation;
 
 using System.Web.Configuration;
@@ -20,6 +19,7 @@ using Newtonsoft.Json;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Admin.Views;
+using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application
 {

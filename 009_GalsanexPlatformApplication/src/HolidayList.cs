@@ -7,7 +7,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Admin.Security;
 using Galsanex.Common.Admin.Views;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
