@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of DonationTemplateID
 		/// </summary>
-		[ForeignKey(typeof(DonationTemplate), nameof(DonationTemplate.Title), nameof(DonationTemplateTitle), "Donation Template")]
+		[ForeignKey(typeof(DonationTemplate), nameof(DonationTemplate.Title), nameof(Full.DonationTemplateTitle), "Donation Template")]
 		[PicklistField(PicklistName = typeof(DonationTemplate.DonationTemplatePickList), Mode = PicklistMode.Dynamic)]
         [NiceName("Donation Template")]
         [Sortable()]
@@ -96,7 +96,7 @@ namespace Galsanex.Platform.Application
         [DataField()]
         [DoNotEncode()]
 		[PicklistField(PicklistName = typeof(DonationParentPickList), Mode = PicklistMode.JIT,
-			JITDisplayPropertyName = nameof(ParentTitle),
+			JITDisplayPropertyName = nameof(Full.ParentTitle),
 			AllowNew = false,
 			DynamicPropertyName = nameof(ParentSystemClassID),
 			FinderEditType = typeof(Views.PersonView.NiceView), FinderEditReturnPropertyName = "PersonID", FinderEditMapJSON = "{ \"ParentID\": \"PersonID\" }",
@@ -107,7 +107,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of ParentSystemClassID
 		/// </summary>
-		[ForeignKey(typeof(SystemClass), nameof(SystemClass.Title), nameof(ParentSystemClassTitle), "Item Type")]
+		[ForeignKey(typeof(SystemClass), nameof(SystemClass.Title), nameof(Full.ParentSystemClassTitle), "Item Type")]
 		[IsRequired()]
         [NiceName("Type of Donor")]
         [Sortable()]
@@ -121,7 +121,7 @@ namespace Galsanex.Platform.Application
 		/// Maps to the column of DonorProfileID
 		/// </summary>
 		[PicklistField(PicklistName = typeof(DonorProfileForParentWithAutoCreatePickList), DynamicPropertyName = nameof(ParentID), Mode = PicklistMode.Dynamic, FinderEditReturnTitlePropertyName = nameof(DonorProfile.CalculatedGivingName), FinderNewReturnTitlePropertyName = nameof(DonorProfile.CalculatedGivingName) )]
-		[ForeignKey(typeof(DonorProfile), nameof(DonorProfile.CalculatedGivingName), nameof(DonorProfileTitle), nameof(DonorProfile))]
+		[ForeignKey(typeof(DonorProfile), nameof(DonorProfile.CalculatedGivingName), nameof(Full.DonorProfileTitle), nameof(DonorProfile))]
 		[NiceName("Donor Profile")]
         [Sortable()]
         [DataField()]
@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of DonationCampaignID
 		/// </summary>
-		[ForeignKey(typeof(DonationCampaign), nameof(DonationCampaign.Title), nameof(DonationCampaignTitle), nameof(DonationCampaign))]
+		[ForeignKey(typeof(DonationCampaign), nameof(DonationCampaign.Title), nameof(Full.DonationCampaignTitle), nameof(DonationCampaign))]
 		[PicklistField(PicklistName = typeof(DonationCampaign.DonationCampaignPickList), Mode = PicklistMode.Dynamic, DisableFinder = true)]
         [NiceName("Donation Campaign")]
         [Sortable()]
@@ -143,7 +143,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of FundID
 		/// </summary>
-		[ForeignKey(typeof(Fund), nameof(Fund.Title), nameof(FundTitle), nameof(Fund))]
+		[ForeignKey(typeof(Fund), nameof(Fund.Title), nameof(Full.FundTitle), nameof(Fund))]
 		[PicklistField(PicklistName = typeof(Fund.FundPickList), Mode = PicklistMode.Dynamic, DisableFinder = true)]
         [NiceName("Fund")]
         [Sortable()]
@@ -154,7 +154,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of DonationAppealID
 		/// </summary>
-		[ForeignKey(typeof(DonationAppeal), nameof(DonationAppeal.Title), nameof(DonationAppealTitle), nameof(DonationAppeal))]
+		[ForeignKey(typeof(DonationAppeal), nameof(DonationAppeal.Title), nameof(Full.DonationAppealTitle), nameof(DonationAppeal))]
 		[PicklistField(PicklistName = typeof(DonationAppeal.DonationAppealPickList), Mode = PicklistMode.Dynamic, DisableFinder = true)]
         [NiceName("Donation Appeal")]
         [Sortable()]
@@ -165,12 +165,12 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of SolicitorPersonID
 		/// </summary>
-		[ForeignKey(typeof(Person), null, nameof(SolicitorPersonTitle), nameof(SolicitorPerson))]
+		[ForeignKey(typeof(Person), null, nameof(Full.SolicitorPersonTitle), "SolicitorPerson")]
 		[PicklistField(PicklistName = typeof(Person.PersonPickList),
 			TurnOffTypeAhead = true,
 			AllowNew = false,
 			Mode = PicklistMode.JIT,
-			JITDisplayPropertyName = nameof(SolicitorPersonTitle))]
+			JITDisplayPropertyName = nameof(Full.SolicitorPersonTitle))]
 		[NiceName("Solicitor Person")]
         [Sortable()]
         [DataField()]
@@ -261,7 +261,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of InitialThankYouID
 		/// </summary>
-		[ForeignKey(typeof(ThankYou), nameof(ThankYou.Title), nameof(InitialThankYouTitle), "Initial Thank You")]
+		[ForeignKey(typeof(ThankYou), nameof(ThankYou.Title), nameof(Full.InitialThankYouTitle), "Initial Thank You")]
 		[PicklistField(PicklistName = typeof(InitialThankYouPickList), Mode = PicklistMode.Dynamic, DynamicPropertyName = nameof(DonationType))]
         [NiceName("Initial Thank You Batch")]
         [Sortable()]
@@ -283,7 +283,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of YearEndThankYouID
 		/// </summary>
-		[ForeignKey(typeof(ThankYou), nameof(ThankYou.Title), nameof(YearEndThankYouTitle), "Year End Thank You")]
+		[ForeignKey(typeof(ThankYou), nameof(ThankYou.Title), nameof(Full.YearEndThankYouTitle), "Year End Thank You")]
 		[PicklistField(PicklistName = typeof(YearEndThankYouPickList), Mode = PicklistMode.Dynamic, DynamicPropertyName = nameof(DonationType))]
 		[NiceName("Year End Thank You  Batch")]
         [Sortable()]
@@ -305,7 +305,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of PledgeCompleteThankYouID
 		/// </summary>
-		[ForeignKey(typeof(ThankYou), nameof(ThankYou.Title), nameof(PledgeCompleteThankYouTitle), "Pledge Complete Thank You")]
+		[ForeignKey(typeof(ThankYou), nameof(ThankYou.Title), nameof(Full.PledgeCompleteThankYouTitle), "Pledge Complete Thank You")]
 		[PicklistField(PicklistName = typeof(PledgeCompleteThankYouPickList), Mode = PicklistMode.Dynamic, DynamicPropertyName = nameof(DonationType))]
 		[NiceName("Pledge Complete Thank You  Batch")]
         [Sortable()]
@@ -336,7 +336,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of MetaDataGroupID
 		/// </summary>
-		[ForeignKey(typeof(MetaDataGroup), nameof(MetaDataGroup.Title),  nameof(MetaDataGroupTitle), "Custom Form")]
+		[ForeignKey(typeof(MetaDataGroup), nameof(MetaDataGroup.Title),  nameof(Full.MetaDataGroupTitle), "Custom Form")]
 		[PicklistField(PicklistName = typeof(MetaDataGroup.MetaDataGroupPickList), Mode = PicklistMode.Dynamic)]
 		[NiceName("Custom Form")]
         [Sortable()]
@@ -347,7 +347,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of InvoiceID
 		/// </summary>
-		[ForeignKey(typeof(Invoice), nameof(Invoice.InvoiceNumber), nameof(InvoiceTitle), nameof(Invoice))]
+		[ForeignKey(typeof(Invoice), nameof(Invoice.InvoiceNumber), nameof(Full.InvoiceTitle), nameof(Invoice))]
 		[PicklistField(PicklistName = typeof(Invoice.InvoicePickList), Mode = PicklistMode.Dynamic)]
 		[NiceName("Invoice")]
         [Sortable()]
@@ -369,7 +369,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of DonationTemplateGivingLevelID
 		/// </summary>
-		[ForeignKey(typeof(DonationTemplateGivingLevel), nameof(DonationTemplateGivingLevel.Title),  nameof(DonationTemplateGivingLevelTitle), "Donation Template Giving Level")]
+		[ForeignKey(typeof(DonationTemplateGivingLevel), nameof(DonationTemplateGivingLevel.Title),  nameof(Full.DonationTemplateGivingLevelTitle), "Donation Template Giving Level")]
 		[PicklistField(PicklistName = typeof(DonationTemplateGivingLevel.DonationTemplateGivingLevelPickList), Mode = PicklistMode.Dynamic)]
 		[NiceName("Donation Template Giving Level")]
         [Sortable()]
@@ -447,7 +447,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of DonationRecurTemplateID
 		/// </summary>
-		[ForeignKey(typeof(DonationRecurTemplate), nameof(DonationRecurTemplate.RecurType), nameof(DonationRecurTemplateTitle), "Donation Recur Template")]
+		[ForeignKey(typeof(DonationRecurTemplate), nameof(DonationRecurTemplate.RecurType), nameof(Full.DonationRecurTemplateTitle), "Donation Recur Template")]
 		[PicklistField(PicklistName = typeof(DonationRecurTemplate.DonationRecurTemplatePickList), Mode = PicklistMode.Dynamic)]
 		[NiceName("Donation Recur Template")]
         [Sortable()]
@@ -494,7 +494,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of MatchingGiftDonationID
 		/// </summary>
-		[ForeignKey(typeof(Donation), nameof(DonationType), nameof(MatchingGiftDonationTitle), "Matching Gift Donation")]
+		[ForeignKey(typeof(Donation), nameof(DonationType), nameof(Full.MatchingGiftDonationTitle), "Matching Gift Donation")]
 		[PicklistField(PicklistName = typeof(Donation.DonationPickList), Mode = PicklistMode.Dynamic)]
 		[NiceName("Matching Gift Donation")]
         [Sortable()]
@@ -517,7 +517,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// Maps to the column of RecurringGiftThankYouID
 		/// </summary>
-		[ForeignKey(typeof(ThankYou), nameof(ThankYou.Title),  nameof(RecurringGiftThankYouTitle), "Recurring Gift Thank You")]
+		[ForeignKey(typeof(ThankYou), nameof(ThankYou.Title),  nameof(Full.RecurringGiftThankYouTitle), "Recurring Gift Thank You")]
 		[PicklistField(PicklistName = typeof(ThankYou.ThankYouPickList), Mode = PicklistMode.Dynamic)]
 		[NiceName("Recurring Gift Thank You")]
         [Sortable()]

@@ -14,6 +14,7 @@ using Galsanex.Common.Lib.Serialization.BaseClasses;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Excel.Lib;
 using System.Reflection;
+using Validation = Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application
 {

@@ -11,6 +11,7 @@ using System.Transactions;
 using Galsanex.Common.Lib;
 using Int32 = System.Int32;
 using Galsanex.Common.Lib.Validation;
+using Validation = Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application
 {
