@@ -1,4 +1,3 @@
-using AF = Galsanex.Common.Lib.Fx;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;

@@ -21,7 +21,6 @@ using Galsanex.Common.Admin.Views;
 
 using Common = Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Constants = Galsanex.Common.Constants;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 

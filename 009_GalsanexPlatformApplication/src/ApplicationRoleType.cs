@@ -6,14 +6,11 @@ using System.Linq;
 using System.Linq.Expressions;
 using Galsanex.Common.Lib.Validation;
 using System.Data.Linq;
-using StatefulObject = Galsanex.Common.Lib.Application.StatefulObject;
 using Galsanex.Common.Admin.Views;
 using System.Xml;
 using Galsanex.Platform.Application.Data;
 using System.Transactions;
 using System.Xml.Serialization;
-using IServiceLocator = Galsanex.Common.Lib.DependencyInjection.IServiceLocator;
-using Enumerable_Extension = Galsanex.Common.Lib.Extension.Enumerable_Extension;
 using Galsanex.Platform.Application.Views;
 namespace Galsanex.Platform.Application
 {

@@ -143,7 +143,7 @@ namespace Galsanex.Platform.Application {
         [IsRequired()]
         [NiceName("Exclude From Weighting (Leave unchecked if unsure!)", tooltip: "When this option is selected, grades earned in this Assessment Period will not be included in the average for the term."), Sortable()]
         [DataField(), DoNotEncode()]
-        [BoolDisplay("Yes", "No", trueFalseAndNull: "No")]
+        [BoolDisplay("Yes", "No", "No")]
         [NewValue(false)]
         public bool ExcludeFromWeighting { get; set; }
         #endregion Properties

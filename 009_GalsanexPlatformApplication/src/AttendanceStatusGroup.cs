@@ -77,7 +77,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.Sortable]
         [Galsanex.Common.Admin.Views.DataField]
         [Galsanex.Common.Admin.Views.DoNotEncode]
-        [BoolDisplay(trueString: "Yes", falseString: "No", nullString: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public bool IsArrival { get; set; }
 
@@ -86,7 +86,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.Sortable]
         [Galsanex.Common.Admin.Views.DataField]
         [Galsanex.Common.Admin.Views.DoNotEncode]
-        [BoolDisplay(trueString: "Yes", falseString: "No", nullString: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public bool UseWas { get; set; }
 
@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.Sortable]
         [Galsanex.Common.Admin.Views.DataField]
         [Galsanex.Common.Admin.Views.DoNotEncode]
-        [BoolDisplay(trueString: "Yes", falseString: "No", nullString: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public bool UseDays { get; set; }
 
@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.Sortable]
         [Galsanex.Common.Admin.Views.DataField]
         [Galsanex.Common.Admin.Views.DoNotEncode]
-        [BoolDisplay(trueString: "Yes", falseString: "No", nullString: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public bool ShowTime { get; set; }
 

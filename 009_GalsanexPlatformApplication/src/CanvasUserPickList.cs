@@ -4,7 +4,6 @@ using System.Data.Linq.SqlClient;
 using System.Linq.Expressions;
 using System.Web;
 using Galsanex.Common.Lib;
-using LF = Galsanex.Common.Lib.Fx;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 

@@ -7,7 +7,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
-using NHunspell;
 using System.Transactions;
 using Galsanex.Platform.Application.Views;
 

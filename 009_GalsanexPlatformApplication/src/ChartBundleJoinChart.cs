@@ -1,7 +1,6 @@
 using System;
 using System.Data.Linq;
 using System.Xml.Serialization;
-using NHunspell;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

@@ -1,4 +1,3 @@
-using NHunspell;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -15,7 +15,6 @@ using _tw = Galsanex.Platform.Application;
 using _twd = Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Data;
 using _win = Galsanex.Platform.Application.Views;
-using Framework_Session = Galsanex.Common.Lib.Application.ApplicationEvents;
 using System.Transactions;
 
 namespace Galsanex.Platform.Application

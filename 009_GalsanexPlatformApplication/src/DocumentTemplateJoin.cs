@@ -17,7 +17,6 @@ using Galsanex.Common.Lib.Application;
 
 using Galsanex.Common.Admin.Views;
 using static JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Objects;
-using Sis = Galsanex.Common.Lib.StringInstructions;
 
 // Finder type: Galsanex.Platform.Application.Views.DocumentTemplateJoinView
 namespace Galsanex.Platform.Application

@@ -14,7 +14,6 @@ using System.Data.Sql;
 using System.Xml.Serialization;
 using Galsanex.Common.Admin;
 using Galsanex.Platform.Application.Views;
-using System.Web.Services;
 using System.Web.Security;
 using System.Web.Configuration;
 using Galsanex.Platform.Application.ClientSettings;

@@ -4,14 +4,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Data = Galsanex.Platform.Application.Data;
-using Generate = Galsanex.Common.Admin.Views.GenerateOrder;
-using Part = Galsanex.Common.Admin.Views.DynamicView;
-using Field = Galsanex.Common.Admin.Views.DynamicView.Field;
-using Section = Galsanex.Common.Admin.Views.DynamicView.Section;
-using VR = Galsanex.Common.Admin.Views.DynamicView.ValidationRule;
-using Rule = Galsanex.Common.Admin.Views.DynamicView.Rule;
-using VM = Galsanex.Common.Admin.Views.DynamicView.ViewMode;
-using N = Galsanex.Common.Admin.Views.DynamicView.NoEditSetting;
 using System.Linq.Expressions;
 
 namespace Galsanex.Platform.Application

@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application //cannot be changed
 
 
         [Galsanex.Common.Admin.Views.PicklistField(Mode = Galsanex.Common.Admin.Views.PicklistMode.SearchViewOnly, PicklistName = typeof(DonationRecurTemplate.DonationRecurTemplatePickList))]  //OfDonationRecurTemplate
-        [ForeignKey(typeof(DonationRecurTemplate), targetDisplayColumn: "DonationRecurTemplateTitle", displayName: "Recurring Gift")]
+        [ForeignKey(typeof(DonationRecurTemplate), null, "DonationRecurTemplateTitle", "Recurring Gift")]
         [IsRequired]
         [NiceName("Donation Recur Template")]
         [Sortable]
@@ -74,7 +74,7 @@ namespace Galsanex.Platform.Application //cannot be changed
 
 
         [Galsanex.Common.Admin.Views.PicklistField(Mode = Galsanex.Common.Admin.Views.PicklistMode.SearchViewOnly, PicklistName = typeof(Donation.DonationPickList))]  //OfDonation
-        [ForeignKey(typeof(Donation), keyObjectPropertyName: "DonationType", targetDisplayColumn: "DonationTitle", displayName: "Donation")]
+        [ForeignKey(typeof(Donation), "DonationType", "DonationTitle", "Donation")]
         [NiceName("Donation")]
         [Sortable]
         [DataField]

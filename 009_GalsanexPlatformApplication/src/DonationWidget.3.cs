@@ -17,7 +17,6 @@ using System.Data.OleDb;
 using System.Data;
 using System.Data.Linq.Mapping;
 using Galsanex.Platform.Application;
-using S = Galsanex.Platform.Application.Permissions.Permissions.DonationWidget;
 using Galsanex.Common.Lib.Charts;
 
 namespace Galsanex.Platform.Application

@@ -1,5 +1,4 @@
 using System.Transactions;
-using TM = JalmeVo.Utility.TokenizedMail;
 
 
 namespace Galsanex.Platform.Application

@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application
 		[IsRequired]
 		[DoNotEncode]
 		[PicklistField(PicklistName = typeof(DonorProfile.DonorProfilePickList), Mode = PicklistMode.Finder)]
-		[ForeignKey(typeof(Galsanex.Platform.Application.DonorProfile),"CalculatedGivingName", foreign_key_text_property="DonorProfileTitle",friendly_name="Donor Profile")]
+		[ForeignKey(typeof(Galsanex.Platform.Application.DonorProfile),"CalculatedGivingName", "DonorProfileTitle", "Donor Profile")]
 		public Guid DonorProfileID {get;set;}
  // FOREIGN KEY
 
@@ -62,7 +62,7 @@ namespace Galsanex.Platform.Application
 		[IsRequired]
 		[DoNotEncode]
 		[PicklistField(PicklistName = typeof(SystemClass.SystemClassPickList), Mode = PicklistMode.Finder)]
-		[ForeignKey(typeof(Galsanex.Platform.Application.SystemClass),"Title", foreign_key_text_property="ParentSystemClassTitle",friendly_name="Type of Parent")]
+		[ForeignKey(typeof(Galsanex.Platform.Application.SystemClass),"Title", "ParentSystemClassTitle", "Type of Parent")]
 		public int ParentSystemClassID {get;set;}
  // FOREIGN KEY
 
@@ -72,7 +72,7 @@ namespace Galsanex.Platform.Application
 		[IsRequired]
 		[DoNotEncode]
 		[PicklistField(PicklistName = typeof(DonorApplicationRoleTypePicklist), Mode = PicklistMode.Finder)]
-		[ForeignKey(typeof(ApplicationRoleType),"Title", foreign_key_text_property="ApplicationRoleTypeTitle",friendly_name="Application Role Type")]
+		[ForeignKey(typeof(ApplicationRoleType),"Title", "ApplicationRoleTypeTitle", "Application Role Type")]
 		public Guid ApplicationRoleTypeID {get;set;}
  // FOREIGN KEY
 

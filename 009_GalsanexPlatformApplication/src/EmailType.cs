@@ -33,7 +33,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[Hidden]
-		[Disabled(disabledEdit: true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
 		public Guid EmailTypeID { get; set; }
 		
 		[IsRequired]
@@ -67,7 +67,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[Disabled(disabledEdit: true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
         [NewValue(NewValue.SpecialValue.NOW)]
 		[DatetimeDisplay(Display = DatetimeDisplayEnum.LocalDateTime)]
 		public DateTime Created { get; set; }
@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[Disabled(disabledEdit:true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
 		public Guid? CreatedBy { get; set; }
 
 		[IsRequired]
@@ -84,7 +84,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[Disabled(disabledEdit: true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
         [NewValue(NewValue.SpecialValue.NOW)]
 		[DatetimeDisplay(Display = DatetimeDisplayEnum.LocalDateTime)]
 		public DateTime Modified { get; set; }
@@ -93,7 +93,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[Disabled(disabledEdit: true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
 		public Guid? ModifiedBy { get; set; }
 
 		#endregion

@@ -6,8 +6,6 @@ using System.Linq.Expressions;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 
-using REL = JalmeVo.Common.Lib.REL;
-using Models = JalmeVo.DataTransferObjects;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web;

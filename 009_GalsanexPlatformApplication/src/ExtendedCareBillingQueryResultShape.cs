@@ -1,5 +1,4 @@
 using System;
-using Resx = Galsanex.Common.Lib.Application.GalsanexResourceManager;
 
 namespace Galsanex.Platform.Application
 {

@@ -14,8 +14,6 @@ using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application;
-using OrderStatus = Galsanex.Platform.Application.Order.OrderStatus;
-using DataType = Galsanex.Common.Admin.Views.DataType;
 using System.Transactions;
 
 namespace Galsanex.Platform.Application

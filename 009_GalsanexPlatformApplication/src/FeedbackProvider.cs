@@ -10,7 +10,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Resx = Galsanex.Common.Lib.Application.GalsanexResourceManager;
 
 namespace Galsanex.Platform.Application
 {

@@ -1,13 +1,11 @@
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
-using Person = global::JalmeVo.Common.People.Person;
 using Galsanex.Common.Lib.Application;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Mail;
-using Module = global::JalmeVo.Common.ApplicationLogic.Module;
 using Galsanex.Common.Lib;
 using System.Data.Linq;
 using System.Transactions;

@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application
 		/// view from the gradebook's Title.
 		/// </summary>
 		[PicklistField(PicklistName=typeof(Gradebook.GradebookPickList),Mode=PicklistMode.Normal)]
-		[ForeignKey(forModelType:typeof(Gradebook),displayMember:"Title",linkedModelPropertyName:"GradebookTitle",objectName:"Gradebook")]
+		[ForeignKey(typeof(Gradebook),"Title","GradebookTitle","Gradebook")]
 		[IsRequired]
 		[NiceName("Gradebook")]
 		[Sortable]

@@ -72,7 +72,7 @@ public System.Guid GradebookScaleTemplateID
         /// A property Abbreviation of type System.String
         /// <para>This property links to the database's GradebookScaleItemTemplate table and it's Abbreviation column using the Linq library on this GalsanexPlatformObject.</para>
         /// </summary>
-        			[StringLength(10)]
+        			[Galsanex.Common.Lib.Application.StringLength(10)]
 				[NewValue("")]
         [IsRequired()]
 [NiceName("Grade Symbol", "This is the symbol you will use to award a grade. For example, if you are using traditional letter grades, you could enter any letter between A and F here, such as B+.")]

@@ -39,7 +39,7 @@ namespace Galsanex.Platform.Application
 
         [DataField]
         [NiceName("Health Condition")]
-        [ForeignKey(typeof(HealthCondition), nameProperty: "Title", columnName: "HealthConditionTitle", title: "Health Condition")]
+        [ForeignKey(typeof(HealthCondition), "Title", "HealthConditionTitle", "Health Condition")]
         [DoNotEncode]
         [Sortable]
         [IsRequired]
@@ -51,7 +51,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         [DataField]
         [NiceName("Health Info")]
-        [ForeignKey(typeof(HealthInfo), nameProperty: "HealthInsuranceCompany", columnName: "HealthInfoTitle", title: "Health Info")]
+        [ForeignKey(typeof(HealthInfo), "HealthInsuranceCompany", "HealthInfoTitle", "Health Info")]
         [PicklistField(PicklistName = typeof(HealthInfo.HealthInfoPickList), Mode = PicklistMode.Finder)]
         [DoNotEncode]
         [Sortable]
