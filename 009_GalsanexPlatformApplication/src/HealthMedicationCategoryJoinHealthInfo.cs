@@ -85,7 +85,7 @@ namespace Galsanex.Platform.Application
         /* Auto generated */		[NewValue("")]
         public String MedicationName { get; set; }
         
-        [Galsanex.Platform.Application.HealthMedicationTypePickListAttribute]
+        [Galsanex.Platform.Application.HealthMedicationTypePickList]
         /* Auto generated */    [IsRequired]
         /* Auto generated */    [NiceName("Type")]
         /* Auto generated */    [Sortable ]
@@ -96,7 +96,7 @@ namespace Galsanex.Platform.Application
         /* Auto generated */		[NewValue("")]
         public String Type { get; set; }
         
-        [Galsanex.Platform.Application.HealthMedicationFormPickListAttribute]
+        [Galsanex.Platform.Application.HealthMedicationFormPickList]
         /* Auto generated */    [NiceName("Form")]
         /* Auto generated */    [Sortable ]
         /* Auto generated */    	[DataField]
