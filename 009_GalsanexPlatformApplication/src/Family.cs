@@ -1,0 +1,502 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using System.Data.Linq;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Common.Admin.Views;
+using Galsanex.Platform.Application.Data;
+
+namespace Galsanex.Platform.Application
+{
+    /// <summary>
+    /// A household billed as one account: its members (FamilyMember), payment plans and invoices.
+    /// </summary>
+    public class Family : GalsanexPlatformObject<Family, tw_Family>
+    {
+        #region Fields
+
+        [PrimaryKey]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
+        [IsRequired]
+        [NiceName("Family")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Hidden]
+        [Disabled]
+        public Guid FamilyID { get; set; }
+
+        [IsRequired]
+        [NiceName("Family Name Calculated")]
+        [Sortable]
+        [DataField]
+        [Searchable]
+        [StringLength(255)]
+        [NewValue("")]
+        public string FamilyNameCalculated { get; set; }
+
+        [IsRequired]
+        [NiceName("Family Greeting Primary Calculated")]
+        [Sortable]
+        [DataField]
+        [Searchable]
+        [StringLength(255)]
+        [NewValue("")]
+        public string FamilyGreetingPrimaryCalculated { get; set; }
+
+        [IsRequired]
+        [NiceName("Family Greeting All Calculated")]
+        [Sortable]
+        [DataField]
+        [Searchable]
+        [StringLength(255)]
+        [NewValue("")]
+        public string FamilyGreetingAllCalculated { get; set; }
+
+        [NiceName("Family Name Override")]
+        [Sortable]
+        [DataField]
+        [Searchable]
+        [StringLength(255)]
+        [NewValue("")]
+        public string FamilyNameOverride { get; set; }
+
+        [NiceName("Family Greeting Primary Override")]
+        [Sortable]
+        [DataField]
+        [Searchable]
+        [StringLength(255)]
+        [NewValue("")]
+        public string FamilyGreetingPrimaryOverride { get; set; }
+
+        [NiceName("Family Greeting All Override")]
+        [Sortable]
+        [DataField]
+        [Searchable]
+        [StringLength(255)]
+        [NewValue("")]
+        public string FamilyGreetingAllOverride { get; set; }
+
+        [IsRequired]
+        [NiceName("Active")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("<span class='tw-active'>Active</span>", "<span class='tw-inactive'>Inactive</span>", "unknown")]
+        [NewValue(true)]
+        public bool Active { get; set; }
+
+        [IsRequired]
+        [NiceName("Created")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        [NewValue(NewValue.SpecialValue.Now)]
+        public DateTime Created { get; set; }
+
+        [NiceName("Created By")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        public Guid? CreatedBy { get; set; }
+
+        [IsRequired]
+        [NiceName("Modified")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        [NewValue(NewValue.SpecialValue.Now)]
+        public DateTime Modified { get; set; }
+
+        [NiceName("Modified By")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        public Guid? ModifiedBy { get; set; }
+
+        [NiceName("Account")]
+        [Sortable]
+        [DataField]
+        [Searchable]
+        [StringLength(500)]
+        [NewValue("")]
+        public string AccountTitle { get; set; }
+
+        /// <summary>
+        /// Marks the family that stands for the client (the school) itself, billed when the client
+        /// pays a collection.
+        /// </summary>
+        [IsRequired]
+        [NiceName("Is Client")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue(false)]
+        public bool IsClient { get; set; }
+
+        #endregion
+
+        public Family() { }
+
+        public Family(tw_Family obj) : base(obj) { }
+
+        public override DataContext GetDataContext()
+        {
+            PlatformDataContext context = new PlatformDataContext(this.GetConnectionString());
+            context.CommandTimeout = 36000;
+            return context;
+        }
+
+        protected static PlatformDataContext NewDataContext
+        {
+            get { return new Family().GetDataContext() as PlatformDataContext; }
+        }
+
+        /// <summary>
+        /// Payments and invoices name a family as their parent by this class ID, read from the
+        /// system class list.
+        /// </summary>
+        public override int GetSystemClassId()
+        {
+            int? id = SystemClass.App.GetClassID(typeof(Family));
+            if (id == null)
+                throw new Exception("The type Family does not have its SystemClassId set!");
+            return id.Value;
+        }
+
+        public override string SecurableName
+        {
+            get { return "Family"; }
+        }
+
+        public class App : GalsanexCrudApplicationLogic<Family, tw_Family, Family.Full, System.Guid, Family.App>
+        {
+            public const string CLIENT_FAMILY_TITLE = "Client";
+            public const string UNKNOWN_FAMILY_TITLE = "Unknown";
+
+            /// <summary>
+            /// The family with its members and its balance: what its invoices ask for less what
+            /// has been applied to them.
+            /// </summary>
+            public static new Family.Full GetFull(Guid FamilyID)
+            {
+                Family.Full full = GalsanexCrudApplicationLogic<Family, tw_Family, Family.Full, Guid, Family.App>.GetFull(FamilyID);
+                if (full == null)
+                    return null;
+
+                full.FamilyMembers = FamilyMember.App.GetByFamilyID(FamilyID, null).PagedData;
+                full.Balance = GetBalance(FamilyID);
+                return full;
+            }
+
+            public static decimal GetBalance(Guid FamilyID)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var invoices = ctx.tw_Invoices.Where(i => i.FamilyID == FamilyID && !i.Deleted);
+                    decimal billed = invoices.Sum(i => (decimal?)i.Amount) ?? 0;
+                    decimal applied = ctx.tw_PaymentAppliedToInvoices.Where(a => invoices.Select(i => i.InvoiceID).Contains(a.InvoiceID)).Sum(a => a.Amount) ?? 0;
+                    return billed - applied;
+                }
+            }
+
+            /// <summary>
+            /// What the family has paid and not yet applied to any invoice.
+            /// </summary>
+            public static decimal GetUnappliedBalance(Guid FamilyID)
+            {
+                var payments = Payment.App.GetListForFamilyWithAppliedInfo(FamilyID);
+                if (payments == null)
+                    return 0;
+                return payments.Where(x => x.AmountUnapplied > 0M).Sum(x => x.AmountUnapplied);
+            }
+
+            /// <summary>
+            /// The families the person is a member of.
+            /// </summary>
+            public static PagedResult<Family.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var members = ctx.tw_FamilyMembers.Where(m => m.PersonID == PersonID).Select(m => m.FamilyID);
+                    return search_query(ctx, modifier).Where(f => members.Contains(f.FamilyID)).Apply(ctx, modifier);
+                }
+            }
+
+            /// <summary>
+            /// The active family in which the person is financially responsible, or null.
+            /// </summary>
+            public static Family.Full GetForResponsiblePerson(Guid PersonID)
+            {
+                Guid? familyID;
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    familyID = ctx.tw_FamilyMembers.Where(m => m.PersonID == PersonID && m.FinanciallyResponsible && m.Active && m.tw_Family.Active)
+                        .OrderBy(m => m.tw_Family.Created).Select(m => (Guid?)m.FamilyID).FirstOrDefault();
+                }
+                return familyID == null ? null : GetFull(familyID.Value);
+            }
+
+            /// <summary>
+            /// The person's family as its financially responsible head; one is made for them when
+            /// they have none.
+            /// </summary>
+            public static Family.Full GetOrCreateFamilyForPersonID(Guid PersonID)
+            {
+                var family = GetForResponsiblePerson(PersonID);
+                if (family != null)
+                    return family;
+
+                return CreateFor(PersonID, null);
+            }
+
+            /// <summary>
+            /// The family a ward (a student or other dependent) belongs to; a ward in no family gets
+            /// one with them as its dependent.
+            /// </summary>
+            public static Family.Full GetOrCreateFamilyForWardPerson(Guid PersonID)
+            {
+                var existing = GetByPersonID(PersonID).FirstOrDefault(f => f.Active);
+                if (existing != null)
+                    return GetFull(existing.FamilyID);
+
+                Person ward = Person.App.Get(PersonID);
+                if (ward == null)
+                    throw new Exception("No person was found for the ward " + PersonID + "!");
+
+                Family family = NewNamedFor(ward);
+                var results = Update(family);
+                if (results.WasSuccessful)
+                    results += AddMember(family.FamilyID, PersonID, FamilyMemberRolePickList.DEPENDENT, false, true);
+                if (!results.WasSuccessful)
+                    throw new Exception("A family could not be created for the ward: " + results.ToString());
+                return GetFull(family.FamilyID);
+            }
+
+            /// <summary>
+            /// The responsible person's family for a lead whose contract they claimed, with the
+            /// lead's person joined to it as a dependent. FamilyWasCreated tells whether the family
+            /// is new.
+            /// </summary>
+            public static Family.Full GetOrCreateFamilyForLeadWithClaimedContract(Guid LeadID, Guid ResponsiblePersonID)
+            {
+                Lead lead = Lead.App.Get(LeadID);
+                if (lead == null)
+                    throw new Exception("No lead was found for " + LeadID + "!");
+
+                var family = GetForResponsiblePerson(ResponsiblePersonID);
+                if (family == null)
+                {
+                    family = CreateFor(ResponsiblePersonID, lead.PersonID);
+                    family.FamilyWasCreated = true;
+                    return family;
+                }
+
+                if (lead.PersonID.HasValue && !family.FamilyMembers.Any(m => m.PersonID == lead.PersonID.Value))
+                {
+                    var results = AddMember(family.FamilyID, lead.PersonID.Value, FamilyMemberRolePickList.DEPENDENT, false, false);
+                    if (!results.WasSuccessful)
+                        throw new Exception("The lead's person could not be added to the family: " + results.ToString());
+                    family = GetFull(family.FamilyID);
+                }
+                family.FamilyWasCreated = false;
+                return family;
+            }
+
+            /// <summary>
+            /// The family standing for the client itself; it is made the first time it is asked
+            /// for.
+            /// </summary>
+            public static Family.Full GetClientFamily()
+            {
+                return GetOrCreateMarked(f => f.IsClient, CLIENT_FAMILY_TITLE, true);
+            }
+
+            /// <summary>
+            /// The family that holds payments and invoices whose owner is not known; it is made the
+            /// first time it is asked for.
+            /// </summary>
+            public static Family.Full GetUnknownFamily()
+            {
+                return GetOrCreateMarked(f => !f.IsClient && f.AccountTitle == UNKNOWN_FAMILY_TITLE, UNKNOWN_FAMILY_TITLE, false);
+            }
+
+            private static Family.Full GetOrCreateMarked(System.Linq.Expressions.Expression<Func<tw_Family, bool>> match, string Title, bool IsClient)
+            {
+                Guid? familyID;
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    familyID = ctx.tw_Families.Where(match).OrderBy(f => f.Created).Select(f => (Guid?)f.FamilyID).FirstOrDefault();
+                }
+                if (familyID != null)
+                    return GetFull(familyID.Value);
+
+                Family family = New();
+                family.AccountTitle = Title;
+                family.FamilyNameCalculated = Title;
+                family.FamilyGreetingPrimaryCalculated = Title;
+                family.FamilyGreetingAllCalculated = Title;
+                family.IsClient = IsClient;
+                var results = Update(family);
+                if (!results.WasSuccessful)
+                    throw new Exception("The " + Title + " family could not be created: " + results.ToString());
+                return GetFull(family.FamilyID);
+            }
+
+            /// <summary>
+            /// A new family with the person as its financially responsible head of household, and
+            /// the dependent, when given, as a dependent.
+            /// </summary>
+            private static Family.Full CreateFor(Guid ResponsiblePersonID, Guid? DependentPersonID)
+            {
+                Person head = Person.App.Get(ResponsiblePersonID);
+                if (head == null)
+                    throw new Exception("No person was found for " + ResponsiblePersonID + "!");
+
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    Family family = NewNamedFor(head);
+                    var results = Update(family);
+                    if (results.WasSuccessful)
+                        results += AddMember(family.FamilyID, ResponsiblePersonID, FamilyMemberRolePickList.HEADOFHOUSEHOLD, true, true);
+                    if (results.WasSuccessful && DependentPersonID.HasValue && DependentPersonID.Value != ResponsiblePersonID)
+                        results += AddMember(family.FamilyID, DependentPersonID.Value, FamilyMemberRolePickList.DEPENDENT, false, false);
+                    if (!results.WasSuccessful)
+                        throw new Exception("A family could not be created for the person: " + results.ToString());
+                    scope.Complete();
+                    return GetFull(family.FamilyID);
+                }
+            }
+
+            /// <summary>
+            /// An unsaved family titled after the person: "Lastname, Firstname" as the account, and
+            /// the name and greetings in the order people are addressed.
+            /// </summary>
+            private static Family NewNamedFor(Person person)
+            {
+                Family family = New();
+                string name = ((person.Firstname ?? "") + " " + (person.Lastname ?? "")).Trim();
+                family.AccountTitle = string.IsNullOrEmpty(person.Firstname) ? (person.Lastname ?? "") : (person.Lastname ?? "") + ", " + person.Firstname;
+                family.FamilyNameCalculated = (person.Lastname ?? name) + " Family";
+                family.FamilyGreetingPrimaryCalculated = name;
+                family.FamilyGreetingAllCalculated = name;
+                return family;
+            }
+
+            private static ValidationResultCollection AddMember(Guid FamilyID, Guid PersonID, string Role, bool FinanciallyResponsible, bool Default)
+            {
+                FamilyMember member = FamilyMember.App.NewWithFamilyID(FamilyID);
+                member.PersonID = PersonID;
+                member.Role = Role;
+                member.FinanciallyResponsible = FinanciallyResponsible;
+                member.Default = Default;
+                return FamilyMember.App.Update(member);
+            }
+        }
+
+        [XmlType("FamilyFull", Namespace = "https://www.vendor.example/schemas/FamilyFull")]
+        public class Full : Family, IExtend<Family, Full>
+        {
+            public Full() : base() { }
+            public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
+
+            public List<FamilyMember.Full> FamilyMembers { get; set; }
+
+            /// <summary>What the family's invoices still ask for.</summary>
+            [DataField]
+            [NiceName("Balance")]
+            public decimal? Balance { get; set; }
+            public decimal? CurrentDue { get; set; }
+            public decimal? PastDue { get; set; }
+            public string NextDue { get; set; }
+            public decimal? NextAmount { get; set; }
+
+            public bool HasPastDue { get; set; }
+            public bool HasOutstanding { get; set; }
+            public bool HasCurrent { get; set; }
+            public bool HasPaidInFull { get; set; }
+
+            /// <summary>Set by GetOrCreateFamilyForLeadWithClaimedContract.</summary>
+            public bool? FamilyWasCreated { get; set; }
+        }
+
+        /// <summary>
+        /// A family as the accounting sync sees it: the account, its first two people, contact
+        /// details and mailing address, with the family's integration mapping.
+        /// </summary>
+        public class ApiResult : Family, IApiResultBase
+        {
+            public ApiResult() { }
+            public ApiResult(object obj) { ApplicationCommon.Apply(this, obj); }
+            public ApiResult(object[] args) { ApplicationCommon.Apply(this, args); }
+
+            public string Person1Firstname { get; set; }
+            public string Person1Lastname { get; set; }
+            public string Person2Firstname { get; set; }
+            public string Person2Lastname { get; set; }
+            public string PrimaryPhone { get; set; }
+            public string PrimaryEmail { get; set; }
+            public string SecondaryEmail { get; set; }
+            public string AddressSalutationTitle { get; set; }
+            public string Address1 { get; set; }
+            public string Address2 { get; set; }
+            public string City { get; set; }
+            public string Region { get; set; }
+            public string PostalCode { get; set; }
+            public string Country { get; set; }
+
+            public string IntegrationCode { get; set; }
+            public string MappingSyncStatus { get; set; }
+            public bool HasAtLeastOneSyncLog { get; set; }
+            public string MappingExternalKey { get; set; }
+            public string MappingExternalValue { get; set; }
+            public string MappingExternalTitle { get; set; }
+            public int? MappingExternalType { get; set; }
+            public Guid MappingParentID { get => FamilyID; set => FamilyID = value; }
+            public int MappingParentSystemClassID => GetSystemClassId();
+            public string MappingParentTitle => AccountTitle;
+            public string MappingParentTitleFull => AccountTitle;
+            public string MappingExternalTimestamp { get; set; }
+            public int? MappingExternalTimestampType { get; set; }
+            public bool MappingDisableSync { get; set; }
+            public string MappingLogNote { get; set; }
+            public bool MappingAllSynced { get; set; } = true;
+            public string MappingSyncMessage { get; set; }
+        }
+
+        /// <summary>
+        /// Picks a family by its calculated name.
+        /// </summary>
+        public class FamilyPickList : PickList
+        {
+            public override List<PickListItem> GetItems(object key)
+            {
+                QueryModifier modifier = QueryModifier.EnsureDefaultSorting(null, "FamilyNameCalculated");
+                var page = Family.App.Search(modifier);
+                if (page == null || page.TotalRecords == 0)
+                    return new List<PickListItem>() { new PickListItem("None to display", null) };
+                return page.Select(item => new PickListItem(Convert.ToString(item.FamilyNameCalculated), Convert.ToString(item.FamilyID))).ToList();
+            }
+
+            public override Type OperatingOnType
+            {
+                get { return typeof(Family); }
+                set { }
+            }
+
+            public override Type FinderType
+            {
+                get { return typeof(Views.FamilyView); }
+            }
+        }
+    }
+}
