@@ -9,6 +9,7 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System.Xml.Serialization;
 
+using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 
 namespace Galsanex.Platform.Application
 {

@@ -11,6 +11,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Data;
 using System.Linq.Expressions;
+using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using System.Transactions;
 
 namespace Galsanex.Platform.Application

@@ -2,11 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using JalmeVo.Integrations.SDKs.Canvas.Lib;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Auth;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Config;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 using System.Configuration;
 using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
+using JalmeVo.Common;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Models.Analytics;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 

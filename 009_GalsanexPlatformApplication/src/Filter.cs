@@ -13,6 +13,7 @@ using Galsanex.Platform.Application.Data;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Helpers;
+using JalmeVo.APIs.Portal.Application.Users;
 
 namespace Galsanex.Platform.Application
 {
