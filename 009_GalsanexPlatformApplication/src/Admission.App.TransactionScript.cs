@@ -15,7 +15,7 @@ using System.Data.Common;
 
 namespace Galsanex.Platform.Application
 {
-	public partial class Admission : GalsanexPlatformObject <Admission , Galsanex.Platform.Application.Data.tw_Admission>, Galsanex.Common.Lib.Application.IFilterable
+	public partial class Admission : GalsanexPlatformObject <Admission , Galsanex.Platform.Application.Data.tw_Admission>, IFilterable
 		{
 			public partial class App : GalsanexCrudApplicationLogic <Admission , Galsanex.Platform.Application.Data.tw_Admission , Admission.Full , Guid , Admission.App>
 		    {

@@ -12,6 +12,7 @@ using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
+using System.Data.Linq;
 
 namespace Galsanex.Platform.Application
 {

@@ -28,6 +28,11 @@ namespace Galsanex.Platform.Application
 	public partial class CreditType : GalsanexPlatformObject<CreditType, tw_CreditType>, IFilterable
 	{
 		/// <summary>
+		/// NewValue for a credit type key: the credit type marked Default.
+		/// </summary>
+		public const NewValue.SpecialValue DefaultValue = NewValue.SpecialValue.GetDefaultFromForeignKey;
+
+		/// <summary>
 		/// A new Guid is generated for each new record. The key is hidden and cannot be edited on
 		/// forms.
 		/// </summary>

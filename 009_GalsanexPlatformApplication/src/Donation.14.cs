@@ -12,7 +12,7 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
-    public partial class Donation : IDonatable
+    public partial class Donation : IDonation
     {
 
     }

@@ -16,7 +16,7 @@ using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application
 {
-  public partial class Donation : GalsanexPlatformObject<Donation, tw_Donation>, IDonation, IFilterable, IUserAware<Full>
+  public partial class Donation : GalsanexPlatformObject<Donation, tw_Donation>, IDonation, IFilterable, IUserAware<Donation.Full>
   {
     public partial class App : GalsanexCrudApplicationLogic<Donation,tw_Donation,Donation.Full,System.Guid,App>
     {

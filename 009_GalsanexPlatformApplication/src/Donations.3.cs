@@ -10,7 +10,7 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
-    public partial class Donation : GalsanexPlatformObject<Donation, Galsanex.Platform.Application.Data.tw_Donation>, Galsanex.Common.Admin.IDonation, Galsanex.Common.Admin.IFilterable ,Galsanex.Common.Lib.Application.IUserAware<Donation.Full>
+    public partial class Donation : GalsanexPlatformObject<Donation, Galsanex.Platform.Application.Data.tw_Donation>, IDonation, IFilterable ,Galsanex.Common.Lib.Application.IUserAware<Donation.Full>
     {
         public partial class App : Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<Donation, Galsanex.Platform.Application.Data.tw_Donation, Donation.Full, System.Guid, Donation.App>
         {

@@ -8,6 +8,7 @@ using System.Linq.Expressions;
 using System.Web.UI;
 using System.Data.Linq;
 using System.Transactions;
+using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application
 {

@@ -15,14 +15,14 @@ using System.Transactions;
 
 namespace Galsanex.Platform.Application
 {
-    public partial class Enrollment : Galsanex.Common.Lib.Application.GalsanexPlatformObject<Enrollment, Galsanex.Platform.Application.Data.tw_Enrollment>, IFilterable, Galsanex.Common.Lib.Application.ITitleExpression<Platform.Application.Data.tw_Enrollment>
+    public partial class Enrollment : GalsanexPlatformObject<Enrollment, Galsanex.Platform.Application.Data.tw_Enrollment>, IFilterable, Galsanex.Common.Lib.Application.ITitleExpression<Platform.Application.Data.tw_Enrollment>
     {
         #region Filtering
         public partial class SystemFilters
         {
             [Galsanex.Common.Lib.SystemFilter(typeof(Enrollment), Title = "Enrollment Query", AdvancedUIViewName = typeof(Galsanex.Platform.Application.Views.PersonSystemFilters), AdvancedUICommand = "ENROLLMENTDEEPSEARCHFORENROLLMENT", TitleMethodType = typeof(Enrollment.SystemFilters), TitleMethodName = "EmitAdvancedEnrollmentSearchDescription")]
             [Galsanex.Common.Lib.Parameter("TermID", "Guid", Order = 20, PickListType = typeof(Term.TermPickList), IsRequired = false)]
-            [Galsanex.Common.Lib.Parameter("ProgramChoice", "String", Order = 40, PickListType = typeof(Enrollment.ProgramChoicePickList), IsRequired = false)]
+            [Galsanex.Common.Lib.Parameter("ProgramChoice", "String", Order = 40, PickListType = typeof(ProgramChoicePickList), IsRequired = false)]
             [Galsanex.Common.Lib.Parameter("ProgramID", "Guid", Order = 45, PickListType = typeof(Program.ProgramPickList), IsRequired = false)]
             [Galsanex.Common.Lib.Parameter("ProgramGroupID", "Guid", Order = 50, PickListType = typeof(ProgramGroup.ProgramGroupPickList), IsRequired = false)]
             [Galsanex.Common.Lib.Parameter("IncludeStudents", "Boolean", Order = 70)]
