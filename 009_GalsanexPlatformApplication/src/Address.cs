@@ -1,0 +1,489 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using System.Data.Linq;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Common.Admin.Views;
+using Galsanex.Platform.Application.Data;
+
+namespace Galsanex.Platform.Application
+{
+    /// <summary>
+    /// A postal address, shared by the people and companies joined to it (AddressJoin), with the
+    /// salutations and greeting the system works out from who lives there.
+    /// </summary>
+    public class Address : GalsanexPlatformObject<Address, tw_Address>
+    {
+        #region Fields
+        /// <summary>
+        /// The key gets a new Guid when the record is created, and it is hidden and disabled so
+        /// staff never enter it.
+        /// </summary>
+        [PrimaryKey]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
+        [IsRequired]
+        [NiceName("Address")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Hidden]
+        [Disabled]
+        public Guid AddressID { get; set; }
+
+        /// <summary>
+        /// The generated first-name salutation allows 100 characters, while its override allows
+        /// only 50.
+        /// </summary>
+        [NiceName("Address Salutation Firstname", "Address salutations are generated automatically by the system and comprised of two parts (the Address Salutation Firstname + the Address Salutation Lastname). Address salutations appear on mailing labels when addressing the adults living at that address.<br /><br />The system generates address salutations based on the following rules:<ol><li>First, the system looks at who <b>lives at the address</b>.</li><li>Of those residents, it then looks at who has an <b>active person record</b>.</li><li>Of those active residents, it next looks for any <b>guardians</b>.</li><li>If these <em>residing active guardians</em> <strong>share the same last name</strong>, then the Address Salutation Firstname becomes the first names of each of them (e.g., \"Mary and John\" or just \"Mary\" if Mary lives alone). The Address Salutation Lastname becomes simply the shared last name (e.g., \"Smith\"). Combining these two yields something like \"John and Mary Smith\" or \"Mary Smith\".</li><li>If the residing active guardians <strong>have different last names</strong>, then the Address Salutation Firstname becomes the first <em>and last names</em> of all but one of the guardians and just the first name of that final guardian (e.g., \"Mary Smith and Paul\" or \"Mary Smith, James Miller, and Paul\"). The Address Salutation Lastname becomes simply the final guardian's last name (e.g., \"Williams\"). Combining these two yields something like \"Mary Smith and Paul Williams\" or \"Mary Smith, James Miller, and Paul Williams\".</li><li>Note: If no guardians live at the address, then the system ignores the guardianship rule and assigns the salutation based on the last names of the <em>residing active people</em> following the same last name (i.e., same last name vs different last names) rules above.</li></ol>")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(100)]
+        [Searchable]
+        [NewValue("")]
+        public string SalutationFirstname { get; set; }
+
+        /// <summary>
+        /// The lastname salutation and its override share a 50-character limit.
+        /// </summary>
+        [NiceName("Address Salutation Lastname", "Address salutations are generated automatically by the system and comprised of two parts (the Address Salutation Firstname + the Address Salutation Lastname). Address salutations appear on mailing labels when addressing the adults living at that address.<br /><br />The system generates address salutations based on the following rules:<ol><li>First, the system looks at who <b>lives at the address</b>.</li><li>Of those residents, it then looks at who has an <b>active person record</b>.</li><li>Of those active residents, it next looks for any <b>guardians</b>.</li><li>If these <em>residing active guardians</em> <strong>share the same last name</strong>, then the Address Salutation Firstname becomes the first names of each of them (e.g., \"Mary and John\" or just \"Mary\" if Mary lives alone). The Address Salutation Lastname becomes simply the shared last name (e.g., \"Smith\"). Combining these two yields something like \"John and Mary Smith\" or \"Mary Smith\".</li><li>If the residing active guardians <strong>have different last names</strong>, then the Address Salutation Firstname becomes the first <em>and last names</em> of all but one of the guardians and just the first name of that final guardian (e.g., \"Mary Smith and Paul\" or \"Mary Smith, James Miller, and Paul\"). The Address Salutation Lastname becomes simply the final guardian's last name (e.g., \"Williams\"). Combining these two yields something like \"Mary Smith and Paul Williams\" or \"Mary Smith, James Miller, and Paul Williams\".</li><li>Note: If no guardians live at the address, then the system ignores the guardianship rule and assigns the salutation based on the last names of the <em>residing active people</em> following the same last name (i.e., same last name vs different last names) rules above.</li></ol>")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(50)]
+        [Searchable]
+        [NewValue("")]
+        public string SalutationLastname { get; set; }
+
+        [NiceName("Address Family Salutation", "This is the formal family name generated automatically by the system that should appear on an address mailing label when referring to an entire family.<br /><br />The system generates this based on the following rules:<ol><li>First, the system looks at who <b>lives at the address</b>.</li><li>Of those residents, it then looks at who has an <b>active person record</b>.</li><li>Of those active residents, it next looks for any <b>guardians</b>.</li><li>If these <em>residing active guardians</em> share the same last name, then that becomes the family salutation (e.g., The Smith Family).</li><li>If they have different last names, then the family salutation is hyphenated (e.g., The Smith-Adams Family).</li><li>Note: If no guardians live at the address, then the system ignores the guardianship rule and assigns the salutation based on the last names of the <em>residing active people</em> following the same last name rules above.</li></ol>")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(50)]
+        [Searchable]
+        [NewValue("")]
+        public string FamilySalutation { get; set; }
+
+        /// <summary>
+        /// The generated greeting and GreetingOverride both allow 100 characters.
+        /// </summary>
+        [NiceName("Address Household Greeting", "This is the greeting the system generates automatically that might traditionally appear after <strong>Dear</strong> in a letter sent to an address of someone. It is generated from the first names of all <b>guardians</b> with <b>active person records</b> who are <b>marked to receive mail</b> at the address. If none of the residents are <em>guardians</em>, then the system ignores guardianship and generates this based on the remaining rules (i.e., <em>active person record</em> and <em>marked to receive mail</em>).<br /><br />For example:<br />Dear <strong>John and Jane</strong>,<br />Thank you for your attending the school open house last week.<br /><br />In this example, <b>John and Jane</b> is the generated greeting.")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(100)]
+        [Searchable]
+        [NewValue("")]
+        public string Greeting { get; set; }
+
+        /// <summary>
+        /// The override fields have no NewValue, unlike the generated salutation fields, which
+        /// start as empty strings.
+        /// </summary>
+        [NiceName("Address Salutation Firstname Override")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Searchable]
+        [StringLength(50)]
+        public string SalutationFirstnameOverride { get; set; }
+
+        [NiceName("Address Salutation Lastname Override")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Searchable]
+        [StringLength(50)]
+        public string SalutationLastnameOverride { get; set; }
+
+        [NiceName("Address Family Salutation Override", "Use this field to override the default family salutation assigned by the system.<br /><br />The family salutation is the formal family name that should appear on an address mailing label when referring to an entire family. The following examples are all options:<br />The Alexander Family<br />John and Jane Sanchez<br />Bob Stein, Sue Weiss, and Family<br />The Stein-Weiss Family<br />etc.")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Searchable]
+        [StringLength(50)]
+        public string FamilySalutationOverride { get; set; }
+
+        [NiceName("Address Household Greeting Override", "Use this field to override the default household greeting assigned by the system.<br /><br />The household greeting is the greeting that might traditionally appear after <strong>Dear</strong> in a letter sent to an address of someone:<br /><br />Dear <strong>John and Jane</strong>,<br />Thank you for your attending the school open house last week.<br /><br />In this example, <b>John and Jane</b> is the greeting.")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Searchable]
+        [StringLength(100)]
+        public string GreetingOverride { get; set; }
+
+        [NiceName("Company")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(100)]
+        [Searchable]
+        [NewValue("")]
+        public string Company { get; set; }
+
+        [IsRequired]
+        [NiceName("Address 1")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(100)]
+        [Searchable]
+        [NewValue("")]
+        [SimilarityCheck]
+        public string Address1 { get; set; }
+
+        [NiceName("Address 2")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(50)]
+        [Searchable]
+        [NewValue("")]
+        [SimilarityCheck]
+        public string Address2 { get; set; }
+
+        [IsRequired]
+        [NiceName("City")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(50)]
+        [Searchable]
+        [NewValue("")]
+        [SimilarityCheck]
+        public string City { get; set; }
+
+        /// <summary>
+        /// The region picklist is driven by CountryCode and accepts values not in the list.
+        /// </summary>
+        [NiceName("Region / State")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(50)]
+        [Searchable]
+        [NewValue("")]
+        [SimilarityCheck]
+        [PicklistField(PicklistName = typeof(WorldRegionPickList), AllowNew = true, DynamicPropertyName = "CountryCode", Mode = PicklistMode.Dynamic)]
+        public string Region { get; set; }
+
+        [NiceName("Zip / Postal Code")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(20)]
+        [Searchable]
+        [NewValue("")]
+        [SimilarityCheck]
+        public string PostalCode { get; set; }
+
+        /// <summary>
+        /// New addresses default to the country code "US", which also seeds the region picklist.
+        /// </summary>
+        [NiceName("Country")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(10)]
+        [Searchable]
+        [NewValue("US")]
+        [WorldCountryPickList]
+        public string CountryCode { get; set; }
+
+        [NiceName("County")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [StringLength(50)]
+        [Searchable]
+        [NewValue("")]
+        public string County { get; set; }
+
+        /// <summary>
+        /// Longitude is nullable; the coordinate map link treats null and zero the same.
+        /// </summary>
+        [NiceName("Longitude")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public decimal? Longitude { get; set; }
+
+        [NiceName("Latitude")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        public decimal? Latitude { get; set; }
+
+        [NiceName("Location Is Not Precise")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue(false)]
+        public bool LocationIsNotPrecise { get; set; }
+
+        [NiceName("Do Not Publish")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [BoolDisplay("Yes", "No", "unknown")]
+        [NewValue(false)]
+        public bool DoNotPublish { get; set; }
+
+        /// <summary>
+        /// Created and Modified both default to the current time on a new record and are disabled
+        /// on the form.
+        /// </summary>
+        [IsRequired]
+        [NiceName("Created")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        [NewValue(NewValue.SpecialValue.Now)]
+        [DatetimeDisplay(Display = DatetimeDisplayEnum.DateAndTime)]
+        public DateTime Created { get; set; }
+
+        [NiceName("Created By")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        public Guid? CreatedBy { get; set; }
+
+        [IsRequired]
+        [NiceName("Modified")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        [NewValue(NewValue.SpecialValue.Now)]
+        [DatetimeDisplay(Display = DatetimeDisplayEnum.DateAndTime)]
+        public DateTime Modified { get; set; }
+
+        [NiceName("Modified By")]
+        [Sortable]
+        [DataField]
+        [DoNotEncode]
+        [Disabled]
+        public Guid? ModifiedBy { get; set; }
+
+        #endregion
+
+        public Address() { }
+
+        public Address(tw_Address obj) : base(obj) { }
+
+        public override DataContext GetDataContext()
+        {
+            PlatformDataContext context = new PlatformDataContext(this.GetConnectionString());
+            context.CommandTimeout = 36000;
+            return context;
+        }
+
+        protected static PlatformDataContext NewDataContext
+        {
+            get { return new Address().GetDataContext() as PlatformDataContext; }
+        }
+
+        public override int GetSystemClassId()
+        {
+            int? id = SystemClass.App.GetClassID(typeof(Address));
+            if (id == null)
+                throw new Exception("The type Address does not have its SystemClassId set!");
+            return id.Value;
+        }
+
+        public override string SecurableName
+        {
+            get { return "Address"; }
+        }
+
+        public class App : GalsanexCrudApplicationLogic<Address, tw_Address, Address.Full, System.Guid, Address.App>
+        {
+            /// <summary>
+            /// The default address of a person or company, or null when it has none.
+            /// </summary>
+            public static Address.Full GetDefaultForParent(Guid ParentID)
+            {
+                var join = AddressJoin.App.GetDefaultForParent(ParentID);
+                return join == null ? null : GetFull(join.AddressID);
+            }
+
+            /// <summary>
+            /// The address an address join points at, for editing it from the join.
+            /// </summary>
+            public static Address.Full GetForAddressJoin(Guid AddressJoinID)
+            {
+                var join = AddressJoin.App.Get(AddressJoinID);
+                return join == null ? null : GetFull(join.AddressID);
+            }
+
+            /// <summary>
+            /// Saves a new address without looking for similar addresses first.
+            /// </summary>
+            public static ValidationResultCollection InsertWithoutSimilarityChecking(Address address)
+            {
+                return UpdateWithoutSimilarity(address);
+            }
+
+            /// <summary>
+            /// The address as lines joined by "&lt;br/&gt;": street lines, then "City, Region
+            /// PostalCode"; empty parts are left out.
+            /// </summary>
+            public static string MakeNiceTitle(Address address)
+            {
+                if (address == null)
+                    return "";
+                var lines = new List<string>();
+                if (!string.IsNullOrEmpty(address.Address1)) lines.Add(address.Address1);
+                if (!string.IsNullOrEmpty(address.Address2)) lines.Add(address.Address2);
+                string region = string.Join(" ", new[] { address.Region, address.PostalCode }.Where(x => !string.IsNullOrEmpty(x)));
+                string last = string.Join(", ", new[] { address.City, region }.Where(x => !string.IsNullOrEmpty(x)));
+                if (last != "") lines.Add(last);
+                return string.Join("<br/>", lines);
+            }
+
+            /// <summary>
+            /// The salutation a mailing label addresses the adults at the address by: the first
+            /// name part and the last name part, each taken from its override when one is set.
+            /// </summary>
+            public static string GetAddressSalutation(Guid AddressID)
+            {
+                var address = Get(AddressID);
+                if (address == null)
+                    return null;
+                return (Pick(address.SalutationFirstnameOverride, address.SalutationFirstname) + " " + Pick(address.SalutationLastnameOverride, address.SalutationLastname)).Trim();
+            }
+
+            internal static string Pick(string Override, string Generated)
+            {
+                return string.IsNullOrEmpty(Override) ? (Generated ?? "") : Override;
+            }
+
+            /// <summary>
+            /// Works out the salutations and greeting again from the people living at the address
+            /// (the rules are those the address form's help gives): of the active residents, the
+            /// guardians when there are any, else all of them. Sharing a last name gives "Mary and
+            /// John" + "Smith" and "The Smith Family"; different last names give "Mary Smith and
+            /// Paul" + "Williams" and "The Smith-Williams Family". The greeting is the first names
+            /// of those of them marked to receive mail at the address.
+            /// </summary>
+            public static ValidationResultCollection RecalcSalutations(Guid? AddressID)
+            {
+                if (!AddressID.HasValue)
+                    return ValidationResultCollection.Success;
+                var address = Get(AddressID.Value);
+                if (address == null)
+                    return ValidationResultCollection.Success;
+
+                int person_scid = new Person().GetSystemClassId();
+                List<Resident> residents;
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    residents = (from j in ctx.tw_AddressJoins
+                                 where j.AddressID == AddressID.Value && j.ParentSystemClassID == person_scid
+                                 join p in ctx.tw_Persons on j.ParentID equals p.PersonID
+                                 where p.Active
+                                 orderby j.Created
+                                 select new Resident
+                                 {
+                                     Firstname = p.Firstname,
+                                     Lastname = p.Lastname,
+                                     ReceiveMail = j.ReceiveMail,
+                                     IsGuardian = ctx.tw_Guardians.Any(g => g.PersonID == p.PersonID && g.Active)
+                                 }).ToList();
+                }
+
+                var pool = residents.Any(r => r.IsGuardian) ? residents.Where(r => r.IsGuardian).ToList() : residents;
+                var lastnames = pool.Select(r => r.Lastname ?? "").Distinct().ToList();
+
+                if (pool.Count == 0)
+                {
+                    address.SalutationFirstname = "";
+                    address.SalutationLastname = "";
+                    address.FamilySalutation = "";
+                }
+                else if (lastnames.Count == 1)
+                {
+                    address.SalutationFirstname = JoinNames(pool.Select(r => r.Firstname).ToList());
+                    address.SalutationLastname = lastnames[0];
+                    address.FamilySalutation = "The " + lastnames[0] + " Family";
+                }
+                else
+                {
+                    var names = pool.Take(pool.Count - 1).Select(r => (r.Firstname + " " + r.Lastname).Trim()).ToList();
+                    names.Add(pool.Last().Firstname);
+                    address.SalutationFirstname = JoinNames(names);
+                    address.SalutationLastname = pool.Last().Lastname;
+                    address.FamilySalutation = "The " + string.Join("-", lastnames) + " Family";
+                }
+                address.Greeting = JoinNames(pool.Where(r => r.ReceiveMail).Select(r => r.Firstname).ToList());
+
+                return UpdateWithoutSimilarity(address);
+            }
+
+            /// <summary>
+            /// "A", "A and B", or "A, B, and C".
+            /// </summary>
+            private static string JoinNames(List<string> names)
+            {
+                names = names.Where(n => !string.IsNullOrEmpty(n)).ToList();
+                if (names.Count <= 2)
+                    return string.Join(" and ", names);
+                return string.Join(", ", names.Take(names.Count - 1)) + ", and " + names.Last();
+            }
+
+            private class Resident
+            {
+                public string Firstname { get; set; }
+                public string Lastname { get; set; }
+                public bool ReceiveMail { get; set; }
+                public bool IsGuardian { get; set; }
+            }
+        }
+
+        [XmlType("AddressFull", Namespace = "https://www.vendor.example/schemas/AddressFull")]
+        public class Full : Address, IExtend<Address, Full>
+        {
+            public Full() : base() { }
+            public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
+
+            /// <summary>The salutations and greeting as used: each override when set, else the generated value.</summary>
+            public string ActualSalutationFirstname => App.Pick(SalutationFirstnameOverride, SalutationFirstname);
+            public string ActualSalutationLastname => App.Pick(SalutationLastnameOverride, SalutationLastname);
+            public string ActualFamilySalutation => App.Pick(FamilySalutationOverride, FamilySalutation);
+            public string ActualGreeting => App.Pick(GreetingOverride, Greeting);
+        }
+
+        /// <summary>
+        /// Picks an address by its street, city and region.
+        /// </summary>
+        public class AddressPickList : PickList
+        {
+            public override List<PickListItem> GetItems(object key)
+            {
+                QueryModifier modifier = QueryModifier.EnsureDefaultSorting(null, "Address1");
+                var page = Address.App.Search(modifier);
+                if (page == null || page.TotalRecords == 0)
+                    return new List<PickListItem>() { new PickListItem("None to display", null) };
+                return page.Select(item => new PickListItem(App.MakeNiceTitle(item).Replace("<br/>", ", "), Convert.ToString(item.AddressID))).ToList();
+            }
+
+            public override Type OperatingOnType
+            {
+                get { return typeof(Address); }
+                set { }
+            }
+
+            public override Type FinderType
+            {
+                get { return typeof(Views.AddressView); }
+            }
+        }
+    }
+}
