@@ -2,20 +2,15 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Client;
 using System.Linq;
 using System.Linq.Expressions;
 using Galsanex.Common.Lib.Validation;
 using System.Data.Linq;
-using StatefulObject = Galsanex.Common.Lib.Application.StatefulObject;
 using Galsanex.Common.Admin.Views;
 using System.Xml;
 using Galsanex.Platform.Application.Data;
 using System.Transactions;
 using System.Xml.Serialization;
-using Galsanex.Common.Lib.DependencyInjection;
-using IServiceLocator = Galsanex.Common.Lib.DependencyInjection.IServiceLocator;
-using Enumerable_Extension = Galsanex.Common.Lib.Extension.Enumerable_Extension;
 using Galsanex.Platform.Application.Views;
 namespace Galsanex.Platform.Application
 {

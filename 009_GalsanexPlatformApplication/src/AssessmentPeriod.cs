@@ -6,17 +6,11 @@ using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Json;
 
-using Galsanex.Common.Lib.Application.Controls;
 
-using Galsanex.Utilities.ComponentModel;
-using JalmeVo.Common.Transformation.Json;
-using Galsanex.Common.Lib.Application.Models;
 
 namespace Galsanex.Platform.Application {
     /// <summary>
@@ -149,7 +143,7 @@ namespace Galsanex.Platform.Application {
         [IsRequired()]
         [NiceName("Exclude From Weighting (Leave unchecked if unsure!)", tooltip: "When this option is selected, grades earned in this Assessment Period will not be included in the average for the term."), Sortable()]
         [DataField(), DoNotEncode()]
-        [BoolDisplay("Yes", "No", trueFalseAndNull: "No")]
+        [BoolDisplay("Yes", "No", "No")]
         [NewValue(false)]
         public bool ExcludeFromWeighting { get; set; }
         #endregion Properties

@@ -9,8 +9,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
-using JalmeVo.DataProvider;
-using Galsanex.Common.Lib.SimpleQueries;
 
 namespace Galsanex.Platform.Application
 {
@@ -79,7 +77,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.Sortable]
         [Galsanex.Common.Admin.Views.DataField]
         [Galsanex.Common.Admin.Views.DoNotEncode]
-        [BoolDisplay(trueString: "Yes", falseString: "No", nullString: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public bool IsArrival { get; set; }
 
@@ -88,7 +86,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.Sortable]
         [Galsanex.Common.Admin.Views.DataField]
         [Galsanex.Common.Admin.Views.DoNotEncode]
-        [BoolDisplay(trueString: "Yes", falseString: "No", nullString: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public bool UseWas { get; set; }
 
@@ -97,7 +95,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.Sortable]
         [Galsanex.Common.Admin.Views.DataField]
         [Galsanex.Common.Admin.Views.DoNotEncode]
-        [BoolDisplay(trueString: "Yes", falseString: "No", nullString: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public bool UseDays { get; set; }
 
@@ -106,7 +104,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.Sortable]
         [Galsanex.Common.Admin.Views.DataField]
         [Galsanex.Common.Admin.Views.DoNotEncode]
-        [BoolDisplay(trueString: "Yes", falseString: "No", nullString: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(true)]
         public bool ShowTime { get; set; }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Linq;
 using System.Xml.Serialization;
-using NHunspell;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
@@ -9,7 +8,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.Import;
 using Galsanex.Platform.Application;
 using System.Transactions;
 

@@ -6,14 +6,13 @@ using System.Linq.Dynamic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Activities;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 
 
 namespace Galsanex.Platform.Application
 {
-    public partial class Donation : IDonatable
+    public partial class Donation : IDonation
     {
 
     }

@@ -1,7 +1,4 @@
-using Galsanex.CodeGen;
-using Galsanex.Common.Data;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Integrations;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System;
@@ -11,6 +8,7 @@ using System.Linq.Expressions;
 using System.Web.UI;
 using System.Data.Linq;
 using System.Transactions;
+using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application
 {

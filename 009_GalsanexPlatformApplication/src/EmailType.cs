@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.BusinessRules;
 using Galsanex.Platform.Application.Data;
 using System.Security.Cryptography;
 using System.Data.Linq.Mapping;
@@ -34,7 +33,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[Hidden]
-		[Disabled(disabledEdit: true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
 		public Guid EmailTypeID { get; set; }
 		
 		[IsRequired]
@@ -68,7 +67,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[Disabled(disabledEdit: true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
         [NewValue(NewValue.SpecialValue.NOW)]
 		[DatetimeDisplay(Display = DatetimeDisplayEnum.LocalDateTime)]
 		public DateTime Created { get; set; }
@@ -77,7 +76,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[Disabled(disabledEdit:true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
 		public Guid? CreatedBy { get; set; }
 
 		[IsRequired]
@@ -85,7 +84,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[Disabled(disabledEdit: true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
         [NewValue(NewValue.SpecialValue.NOW)]
 		[DatetimeDisplay(Display = DatetimeDisplayEnum.LocalDateTime)]
 		public DateTime Modified { get; set; }
@@ -94,7 +93,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[Disabled(disabledEdit: true, disabledModify: true, disabledNew: true)]
+		[Disabled(true)]
 		public Guid? ModifiedBy { get; set; }
 
 		#endregion

@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using logic = Galsanex.Common.Lib.Application;
-using Galsanex.Common.Security;
 
 namespace Galsanex.Platform.Application
 {
@@ -36,7 +35,7 @@ namespace Galsanex.Platform.Application
 		/// view from the gradebook's Title.
 		/// </summary>
 		[PicklistField(PicklistName=typeof(Gradebook.GradebookPickList),Mode=PicklistMode.Normal)]
-		[ForeignKey(forModelType:typeof(Gradebook),displayMember:"Title",linkedModelPropertyName:"GradebookTitle",objectName:"Gradebook")]
+		[ForeignKey(typeof(Gradebook),"Title","GradebookTitle","Gradebook")]
 		[IsRequired]
 		[NiceName("Gradebook")]
 		[Sortable]

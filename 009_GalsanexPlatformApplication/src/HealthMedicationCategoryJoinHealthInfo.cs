@@ -11,11 +11,8 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Linq.Dynamic;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Database;
 
-using JalmeVo.Common.Domain;
 using System.Linq.Expressions;
 
 using SysObjLib = Galsanex.Platform.Application;
@@ -88,7 +85,7 @@ namespace Galsanex.Platform.Application
         /* Auto generated */		[NewValue("")]
         public String MedicationName { get; set; }
         
-        [Galsanex.Platform.Application.HealthMedicationTypePickListAttribute]
+        [Galsanex.Platform.Application.HealthMedicationTypePickList]
         /* Auto generated */    [IsRequired]
         /* Auto generated */    [NiceName("Type")]
         /* Auto generated */    [Sortable ]
@@ -99,7 +96,7 @@ namespace Galsanex.Platform.Application
         /* Auto generated */		[NewValue("")]
         public String Type { get; set; }
         
-        [Galsanex.Platform.Application.HealthMedicationFormPickListAttribute]
+        [Galsanex.Platform.Application.HealthMedicationFormPickList]
         /* Auto generated */    [NiceName("Form")]
         /* Auto generated */    [Sortable ]
         /* Auto generated */    	[DataField]
