@@ -2,12 +2,13 @@ using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Common.Admin.Views
 {
-    public class DoNotEncode : FieldConfigurationAttribute
+    public class DoNotEncodeAttribute : FieldConfigurationAttribute
     {
         /// <summary>
-        /// Marker with no settings; only its presence on a field matters.
+        /// Marker with no settings; only its presence on a field matters (callers may write
+        /// DoNotEncode(true)).
         /// </summary>
-        public DoNotEncode()
+        public DoNotEncodeAttribute(bool DoNotEncode = true)
         {
         }
     }

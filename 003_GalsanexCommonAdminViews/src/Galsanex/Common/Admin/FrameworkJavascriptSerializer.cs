@@ -7,7 +7,6 @@ using System.Web.Script.Serialization;
 using Galsanex.Common.Lib;
 using System.Collections;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Items;
 using Galsanex.Common.Admin.Handlers;
 using Galsanex.Common.Lib.Serialization;
 
@@ -310,7 +309,7 @@ namespace Galsanex.Common.Admin
                         foreach (string key in propertynames)
                         {
                             PropertyInfo p = viewtype.GetProperty(key);
-                            if (p != null && Extension.HasCustomAttribute(p, typeof(DataField)))
+                            if (p != null && Extension.HasCustomAttribute(p, typeof(DataFieldAttribute)))
                             {
                                 r[propdictionary[key]] = p.GetValue(view, null);
                             }
