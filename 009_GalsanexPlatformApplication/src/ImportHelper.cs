@@ -1,4 +1,3 @@
-using JalmeVo.Modules.Transcripts;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Data;

@@ -22,7 +22,6 @@ using AuthorizeNet.Api.Controllers.Bases;
 using AuthorizeNet.Api.Controllers;
 using Galsanex.Common.Excel.Lib;
 using JalmeVo.Common;
-using JalmeVo.Modules.General;
 using System.Data.OleDb;
 
 namespace Galsanex.Platform.Application

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JalmeVo.Common;
-using JalmeVo.DataAccess;
 using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application

@@ -14,9 +14,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Common.Cache;
-using Galsanex.Common.Lib.Cache;
-using Galsanex.Platform.Application.Cache;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Views;
 using System.Transactions;

@@ -13,7 +13,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Cache;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.ClientSettings;
 

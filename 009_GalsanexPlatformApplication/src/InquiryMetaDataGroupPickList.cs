@@ -1,4 +1,3 @@
-using JalmeVo.Modules.People;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;

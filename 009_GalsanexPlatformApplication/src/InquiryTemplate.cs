@@ -12,16 +12,9 @@ using System.Linq;
 using System.Linq.Dynamic;
 using Galsanex.Common.Admin.Views;
 using System.Xml.Serialization;
-using Galsanex.Platform.Modules.Person;
 using System.ComponentModel;
-using Galsanex.Common.Admin.Attributes;
 using Bars = Galsanex.Common.Admin.Views.BarItem;
 using BarType = Galsanex.Common.Admin.Views.BarItem.BarType;
-using Galsanex.Common.Admin.Views.Form;
-using JalmeVo.Modules.MetaData.Applications;
-using JalmeVo.Modules.Development.Applications;
-using Galsanex.Platform.UI.Views;
-using JalmeVo.Modules.Development.Views;
 
 namespace Galsanex.Platform.Application
 {

@@ -8,16 +8,11 @@ namespace Galsanex.Platform.Application
 	using System.Linq.Expressions;
 	using Galsanex.Platform.Application.Data;
 	using Galsanex.Common.Lib;
-	using Galsanex.Common.Lib.Classes;
-	using Galsanex.Common.Lib.Report;
-	using Galsanex.Common.Lib.Attributes;
 	using Galsanex.Common.Lib.Charts;
 	using Galsanex.Common.Lib.Security;
-	using JalmeVo.APIs.Portal;
 	using System.Data.SqlClient;
 	using Microsoft.VisualBasic;
 	using JalmeVo.Common;
-	using JalmeVo.APIs.Portal.Errors;
 
 	public class InquiryWidget
 	{

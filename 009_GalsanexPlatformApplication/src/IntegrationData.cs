@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.ActivationActions;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

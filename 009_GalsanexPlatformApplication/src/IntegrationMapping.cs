@@ -8,8 +8,6 @@ using System.Data.Linq.Mapping;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Transformer;
-using Galsanex.Common.Lib.Translator;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System.Security.Permissions;

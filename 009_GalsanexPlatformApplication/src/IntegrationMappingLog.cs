@@ -5,25 +5,16 @@ using System.Linq.Expressions;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Reflection;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
 using JalmeVo.Common;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.CodeGeneration;
-using JalmeVo.Common.Models;
 using System.Web;
 using System.Xml.Serialization;
-using JalmeVo.Common.Models.Helpers;
 using ApplicationException = Galsanex.Common.Lib.Application.ApplicationException;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.DataSets;
-using Galsanex.Platform.Application.Queries;
-using Galsanex.Platform.Application.Filters;
-using Galsanex.Platform.Application.BusinessFunctions;
-using Galsanex.Platform.Application.Rules;
 
 namespace Galsanex.Platform.Application
 {

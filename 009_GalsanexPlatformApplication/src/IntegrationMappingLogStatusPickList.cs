@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;

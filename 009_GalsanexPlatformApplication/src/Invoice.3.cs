@@ -11,54 +11,6 @@ using Galsanex.Common.Lib.Validation;
 namespace Galsanex.Platform.Application
 {
 	[JoinTraitAttribute(typeof(tw_Invoice), typeof(InvoicesTrait))]
-	[IPAddressTrackingTrait]
-	[GenerateOrderAttribute(new string[] {
-		"InvoiceID",
-		"InvoiceNumber",
-		"ExternalInvoiceNumber",
-		"PurchaseOrderNumber",
-		"OwnerID",
-		"OwnerSystemClassID",
-		"OwnerDescription",
-		"Terms",
-		"ShippingAmount",
-		"TaxAmount1",
-		"TaxAmount2",
-		"SubTotal",
-		"Amount",
-		"PaidInFull",
-		"Deleted",
-		"InvoiceDate",
-		"DueDate",
-		"DisplayNote",
-		"DeliveryMethodType",
-		"ToSend",
-		"InvoiceTemplateID",
-		"StatementTemplateID",
-		"AllowOnlinePayments",
-		"BillingFirstName",
-		"BillingLastName",
-		"BillingPhoneNumber",
-		"BillingEmail",
-		"BillingCompany",
-		"BillingAddress1",
-		"BillingAddress2",
-		"BillingCity",
-		"BillingRegion",
-		"BillingPostalCode",
-		"BillingCountry",
-		"ShippingFirstName",
-		"ShippingLastName",
-		"ShippingPhoneNumber",
-		"ShippingEmail",
-		"ShippingCompany",
-		"ShippingAddress1",
-		"ShippingAddress2",
-		"ShippingCity",
-		"ShippingRegion",
-		"ShippingPostalCode",
-		"ShippingCountry"
-	})]
 	[Invoice.CascadingDelete]
 	public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, ITitleExpression<tw_Invoice>
 	{

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Configuration;
 namespace Galsanex.Platform.Application
 {
     public partial class Invoice : GalsanexPlatformObject<Invoice, Data.tw_Invoice>, IFilterable, ITitleExpression<Data.tw_Invoice>

@@ -8,15 +8,10 @@ using System.Web.Mail;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.Reflection;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.AuthNet.Lib;
 using System.Web.Security;
-using Galsanex.Common.Lib.CodeGeneration;
-using Galsanex.Platform.Application.Resources;
-using Galsanex.Platform.Library.API;
-using Galsanex.Platform.Library.Wrappers;
 using Galsanex.Common.Admin;
 
 

@@ -5,8 +5,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Validation;
 using static Galsanex.Platform.Application.Data.tw_Invoice;
-using Galsanex.Platform.Application.Validation;
-using Galsanex.Common.Lib.ExtensionMethods;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 

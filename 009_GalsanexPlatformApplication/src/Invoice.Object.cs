@@ -11,12 +11,9 @@ using System.Data.Linq.SqlClient;
 using Galsanex.Common.Lib.Application;
 using System.Data.SqlClient;
 using Galsanex.Common.Excel.Lib;
-using static Galsanex.Platform.Application.GeneralSettings.POSSettings;
-using Galsanex.Common.Lib.Api;
 using App.Common;
 using static Galsanex.Common.Lib.String;
 using System.Security.Cryptography;
-using static Galsanex.Platform.Application.SecuritySettings.UserSecurityOptions;
 
 namespace Galsanex.Platform.Application
 {

@@ -11,15 +11,9 @@ namespace Galsanex.Platform.Application
 	using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Validation;
 	using Galsanex.Common.Lib.Application;
-    using Galsanex.Common.Lib.Presentation;
 	using Galsanex.Common.Admin.Views;
-	using Galsanex.Common.Admin.Actions;
-	using Galsanex.Common.Admin.Presentation;
-	using Galsanex.Common.Admin.Tabs;
-	using Galsanex.Common.Lib.Application.Entities;
     using Galsanex.Platform.Application.Datasources;
     using System.Collections.Generic;
-    using Galsanex.Platform.Application.Presentation;
 
 
     /// <summary>

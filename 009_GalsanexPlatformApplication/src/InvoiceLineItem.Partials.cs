@@ -12,11 +12,8 @@ using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using System.Web.Routing;
 using System.Xml.Serialization;
-using Galsanex.Common.Integrations.SDKs.AccountingIntegration;
-using Galsanex.Common.Integrations.SDKs.AccountingIntegration.View.Base;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;
-using JalmeVo.APIs;
 
 
 namespace Galsanex.Platform.Application

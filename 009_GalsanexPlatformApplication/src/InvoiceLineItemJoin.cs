@@ -4,27 +4,21 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Linq.Mapping;
 using System.Linq.Expressions;
-using Galsanex.Common.Admin.Lib.Configuration;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.CLAdapters.Financial;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.CLAdapters.People;
-using Galsanex.Platform.Application.Common.Lib.Data;
 using Galsanex.Platform.Application;
 using Common.Lib;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Audit;
 using System.Data.Linq;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Transactions;
 using System.Dynamic;
-using Galsanex.Common.Lib.HTMLAnalyzer;
 
 namespace Galsanex.Platform.Application
 {

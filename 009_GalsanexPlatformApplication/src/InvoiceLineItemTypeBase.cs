@@ -1,19 +1,13 @@
-using JalmeVo.APIs.Portal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Caching;
-using Galsanex.Common.Lib.QueryModifier;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application;
-using Galsanex.Common.Lib.Interfaces;
-using Galsanex.Platform.Application.Modifiers;
 using Galsanex.Common.Admin;
-using Galsanex.MetaData;
 
 namespace Galsanex.Platform.Application {
 	/// <summary>

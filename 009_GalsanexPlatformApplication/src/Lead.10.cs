@@ -8,7 +8,6 @@ using System.Data.SqlTypes;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.Attributes;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 

@@ -1,12 +1,6 @@
 using System;
 using System.Data.Linq;
 using System.Linq;
-using JalmeVo.Common.BSMetaData;
-using JalmeVo.Common.Properties;
-using JalmeVo.Data;
-using JalmeVo.Data.BSEntities;
-using JalmeVo.Modules.Development;
-using JalmeVo.Modules.General;
 using Galsanex.Common.Admin;
 using Galsanex.Common.AuthNet;
 using Galsanex.Common.Excel;

@@ -6,7 +6,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using InMeta = Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 

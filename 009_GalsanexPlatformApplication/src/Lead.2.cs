@@ -2,12 +2,9 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Extensions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Authorization;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Admin.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application;
 

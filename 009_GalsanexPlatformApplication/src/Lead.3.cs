@@ -12,7 +12,6 @@ using System.Web.UI.HtmlControls;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Admin.Views.Generator;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using System.Resources;

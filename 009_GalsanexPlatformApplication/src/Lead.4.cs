@@ -5,10 +5,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Ex;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Enrollments;
-using Galsanex.Platform.Application.LMS;
 
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraRichEdit;

@@ -5,21 +5,13 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.Data;
-using Galsanex.Meta.Application;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Universal.Application;
-using Galsanex.Course.Application;
 using Galsanex.Common.Admin.Views;
 using Renci.SshNet;
 using DevExpress.XtraPrinting;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
 
-using JalmeVo.Core.Integrations;
 using DevExpress.XtraReports.Parameters;
 using System.Web;
-using Galsanex.Person.Application.Views;
 using DevExpress.XtraReports.UI;
 using System.Net.Mail;
 

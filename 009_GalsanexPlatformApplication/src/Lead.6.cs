@@ -1,7 +1,3 @@
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.People;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +7,6 @@ using System.Web.UI.WebControls;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Web;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;

@@ -13,16 +13,9 @@ namespace Galsanex.Platform.Application
 	using Galsanex.Common.Admin.Views;
 	using Galsanex.Common.Lib;
 	using Galsanex.Common.Lib.Validation;
-	using Galsanex.Common.Lib.Conventions;
-	using Galsanex.Common.Lib.Extension;
 	using Galsanex.Common.Lib.Application;
-	using Galsanex.Common.Lib.Reporting;
-	using Galsanex.Common.Lib.I18n;
 	using JalmeVo.Common;
-	using JalmeVo.Modules.Development.Application;
-	using JalmeVo.Modules.Development.Data;
 	
-	using Galsanex.Common.Lib.WorkflowTask;
 	
 	public partial class Lead : GalsanexPlatformObject<Lead, Data.tw_Lead>, IFilterable, ITitleExpression<Data.tw_Lead>
 	{

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.MessageTemplates;
 using System.ComponentModel.DataAnnotations;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;

@@ -4,21 +4,11 @@ using System.Linq;
 using System.Data.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Interfaces;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Security;
-using Galsanex.Common.Messaging;
 using Galsanex.Platform.Application;
-using JalmeVo.Common.App;
-using JalmeVo.APIs.Reports;
-using Galsanex.Common.Helpers;
 
 namespace Galsanex.Platform.Application
 {
-    [GenerateNiceView]
-    [TasksTrait]
-    [LeadContractLineItemsTrait]
-    [Lead.CascadingDelete]
     public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, IFilterable, Galsanex.Common.Lib.Application.ITitleExpression<tw_Lead>
     {
         public partial class App : GalsanexCrudApplicationLogic<Lead, tw_Lead, Full, Guid, App>

@@ -9,7 +9,6 @@ namespace Galsanex.Platform.Application
 {
 	public partial class Lead
 	{
-		[XmlType(TypeName = "LeadFull", Namespace = "https://www.schoolsuite.example/schemas/LeadFull")]
 		public partial class Full : Lead, IExtend<Lead, Full>
 		{
 			/// <summary>

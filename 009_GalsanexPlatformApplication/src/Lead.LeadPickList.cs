@@ -3,7 +3,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using InMeta = Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Platform.Application.Views;
 using System;
 using System.Collections.Generic;

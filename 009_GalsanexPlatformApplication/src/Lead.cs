@@ -7,13 +7,9 @@ using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Platform.Application.Data;
 using Newtonsoft.Json;
 using TW = Galsanex.Common.Lib.Wrap;
-using Galsanex.Platform.Application.Exceptions;
 using System.Data.Linq;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using JalmeVo.APIs.Portal.Response;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Common.Data;
 using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application

@@ -10,8 +10,6 @@ using Data = Galsanex.Platform.Application.Data;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Query;
-using Galsanex.Common.Lib.Query.StatementElements;
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Common.Admin.Views;

@@ -3,9 +3,7 @@ using Galsanex.Common.Lib.Application;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Sets;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Data.SqlServer;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
@@ -19,7 +17,6 @@ namespace Galsanex.Platform.Application
         /// the XML type of the base LeadContract it extends with lead, program, term, invoice,
         /// schedule and signature details.
         /// </summary>
-        [System.Xml.Serialization.XmlType(Namespace = "https://www.schemas.example/schemas/LeadContractFull", TypeName = "LeadContractFull")]
         public class Full : LeadContract, Galsanex.Common.Lib.Application.IExtend<LeadContract, LeadContract.Full>
         {
             [DataField]

@@ -9,14 +9,11 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Serialization;
-using Galsanex.Common.Lib.Application.Documents;
 using System.Data.SqlClient;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data.Linq.SqlClient;
 using System.Transactions;
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Portal;
 
 namespace Galsanex.Platform.Application
 {

@@ -16,7 +16,6 @@ namespace Galsanex.Platform.Application {
 
     [DocumentsTrait()]
     [NotesTrait()]
-    [LeadContractLineItemsTrait]
     [LeadContract.CascadingDelete()]
     public partial class LeadContract : GalsanexPlatformObject<LeadContract, Data.tw_LeadContract>, IFilterable {
 

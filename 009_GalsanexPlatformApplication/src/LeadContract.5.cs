@@ -6,11 +6,8 @@ using System.Linq.Expressions;
 using System.Transactions;
 using System.Web.Security;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.ExceptionHandling;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Data.DNA;
-using JalmeVo.APIs.Portal;
 
 namespace Galsanex.Platform.Application
 {

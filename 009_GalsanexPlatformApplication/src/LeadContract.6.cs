@@ -5,18 +5,9 @@ using System.Linq.Expressions;
 using System.Web;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Attributes;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.ApplicationJoinPerson;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.InvoiceJoinPayment;
-using Galsanex.Platform.Application.Organization;
-using Galsanex.Platform.Application.PersonJoinGuardian;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extension;
-using Galsanex.Platform.Application.Payment;
-using Galsanex.Platform.Application.Software;
-using Galsanex.Platform.Application.PendingTransaction;
 
 
 namespace Galsanex.Platform.Application

@@ -5,7 +5,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using System.Data.Linq;
 using System.Transactions;
-using Galsanex.Web.Service.ExtensionMethods;
 using System.Data.Linq.SqlClient;
 
 namespace Galsanex.Platform.Application

@@ -8,17 +8,11 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Utility;
-using Galsanex.Common.Lib.Utility.Attributes;
-using Galsanex.Common.Lib.Utility.Extensions;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
-    [DocumentsTrait]
-    [NotesTrait]
     [LeadContractLineItemsTrait]
     [LeadContract.CascadingDelete]
 

@@ -10,10 +10,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Lib.Pledges;
-using Galsanex.Platform.Application.Lib.Events;
-using Galsanex.Platform.Application.Lib.Splits;
-using Galsanex.Platform.Application.Lib.Cohorts;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application

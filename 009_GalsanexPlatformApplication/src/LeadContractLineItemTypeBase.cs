@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Platform.LeadContracts;
 
 namespace Galsanex.Platform.Application
 {

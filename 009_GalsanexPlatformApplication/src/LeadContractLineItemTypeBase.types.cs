@@ -1,5 +1,4 @@
 using System.Web;
-using Galsanex.Platform.LeadContracts;
 
 namespace Galsanex.Platform.Application
 {

@@ -1,15 +1,9 @@
 using System;
 using System.Linq.Expressions;
-using JalmeVo.Data;
-using Galsanex.Common.Admin.BusinessComponents;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Common.Lib.Collections;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Security.Permissions;
-using Galsanex.LinqExtensions;
 using System.Data.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;

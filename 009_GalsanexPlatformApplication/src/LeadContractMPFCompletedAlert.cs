@@ -5,11 +5,8 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
 using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using System.Collections.Generic;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Modules.ApplicationRoles;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Application;
-using JalmeVo.Modules.People;
 using System.Linq;
 
 namespace Galsanex.Platform.Application

@@ -4,13 +4,9 @@ using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Crud;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Reflection;
-using Galsanex.Platform.Application.BackgroundJobs;
-using Galsanex.Platform.Application.Documents;
 using System.Transactions;
 
 namespace Galsanex.Platform.Application

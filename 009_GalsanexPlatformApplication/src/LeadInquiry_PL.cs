@@ -7,14 +7,12 @@ using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.Admin;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Data.Linq;
-using Galsanex.Common.Data;
 using System.Transactions;
 
 

@@ -4,11 +4,8 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Admin;
 using System.Xml.Serialization;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Notifications;
-using Galsanex.Platform.Application.Mail;
 using System.Data.Linq;
 namespace Galsanex.Platform.Application
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Galsanex.Platform.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using JalmeVo.Modules.People;
 using Galsanex.Common.Lib.Linq;
 
 namespace Galsanex.Platform.Application

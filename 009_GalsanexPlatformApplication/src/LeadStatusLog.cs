@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
 using System.Data.Linq;
@@ -17,7 +16,6 @@ using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application
 {
-	using Galsanex.Common.Lib.Application.Trait;
 	[LeadStatusLog.CascadingDelete]
 	public class LeadStatusLog : GalsanexPlatformObject<LeadStatusLog, tw_LeadStatusLog>
 	{

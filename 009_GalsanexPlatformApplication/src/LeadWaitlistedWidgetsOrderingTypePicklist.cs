@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using JalmeVo.MetaData;
 using Microsoft.VisualBasic;
 using Galsanex.Common.Admin.Views;
 

@@ -4,7 +4,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Platform.Application.Security;
 using System;
 using System.Xml.Serialization;
 using System.Linq;

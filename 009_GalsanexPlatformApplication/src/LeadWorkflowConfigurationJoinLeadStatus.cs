@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using JalmeVo.CompositePortalPages;
-using JalmeVo.LogicModules.Lead;
-using JalmeVo.MetaData;
 using Microsoft.VisualBasic;
 using Galsanex.Common.Admin.Views;
 

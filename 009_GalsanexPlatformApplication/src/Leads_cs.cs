@@ -4,27 +4,17 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Lib.Attributes;
-using Galsanex.Platform.Application.Traits;
 using System;
 using System.Data.Linq;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Transactions;
 using System.Web;
-using JalmeVo.Modules.Development;
 using JalmeVo.Common;
-using JalmeVo.Data;
-using JalmeVo.APIs.Portal;
-using Galsanex.Platform.Application.Lib.Interfaces;
 
 namespace Galsanex.Platform.Application
 
 {
-    [GenerateNiceView]
-    [TasksTrait]
-	[LeadContractLineItemsTrait]
-	[Lead.CascadingDelete]
     public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, IFilterable, ITitleExpression<tw_Lead>
     {
 		/// <summary>

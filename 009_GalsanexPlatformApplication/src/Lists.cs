@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Listmakers;
 
 namespace Galsanex.Platform.Application
 {

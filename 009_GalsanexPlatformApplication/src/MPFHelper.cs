@@ -5,12 +5,10 @@ using System.Web;
 using System.Web.ApplicationServices;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib;
 using System.IO;
 using System.Data;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Responses;
 using System.Transactions;
 using System.Reflection;
 

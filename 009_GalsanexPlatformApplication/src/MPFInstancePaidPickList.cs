@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using JalmeVo.DataModels;
 using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application

@@ -7,8 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Resources;
-using JalmeVo.Data;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Datasources;
 namespace Galsanex.Platform.Application

@@ -5,8 +5,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
 using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using System.Collections.Generic;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Modules.ApplicationRoles;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Application;
 using System.Linq;

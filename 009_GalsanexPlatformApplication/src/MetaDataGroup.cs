@@ -17,7 +17,6 @@ using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.UserSettings;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Platform.Application.Reports;
 using Galsanex.Common.Excel;
 
 namespace  Galsanex.Platform.Application

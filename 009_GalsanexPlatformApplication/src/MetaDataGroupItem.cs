@@ -11,7 +11,6 @@ using System.Xml.Serialization;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.Pager;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;

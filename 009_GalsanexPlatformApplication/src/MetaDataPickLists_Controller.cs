@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
-using Galsanex.Common.Admin.Listmakers;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Actions;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 

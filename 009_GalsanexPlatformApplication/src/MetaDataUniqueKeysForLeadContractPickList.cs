@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using JalmeVo.MetaData;
 using Galsanex.Platform.Application.Data;
 using System.Linq;
 using Galsanex.Common.Admin.Views;

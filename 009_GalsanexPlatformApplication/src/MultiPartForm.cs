@@ -9,11 +9,9 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application;
 using System.Transactions;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Table;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.DataMergeFields;
 using System.Xml.Serialization;
 
 namespace Galsanex.Platform.Application{

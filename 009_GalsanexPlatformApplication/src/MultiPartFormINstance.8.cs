@@ -10,9 +10,6 @@ using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application
 {
-	[PaymentsTrait]
-	[MultiPartFormInstance.Validates]
-	[MultiPartFormInstance.CascadingDelete]
 	public partial class MultiPartFormInstance
 		: GalsanexPlatformObject<MultiPartFormInstance, tw_MultiPartFormInstance>
 	{
@@ -35,10 +32,10 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			public Full(object obj)
 			{
-				ApplicationCommon.Apply(this, new object[] { obj });
+				ApplicationCommon.Apply(this, new object { obj });
 			}
 
-			public Full(object[] args)
+			public Full(object args)
 			{
 				ApplicationCommon.Apply(this, args);
 			}

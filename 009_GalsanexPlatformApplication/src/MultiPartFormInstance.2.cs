@@ -2,16 +2,12 @@ using System;
 using Galsanex.Common;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Model;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Math;
 using Galsanex.Platform.Application.Data;
 using System.Runtime.Serialization.Json;
 using System.Web;
 using System.Linq;
 using System.Data.Linq.Mapping;
-using Galsanex.Common.Lib.Operators;
-using Galsanex.Common.Lib.Soap;
 
 namespace Galsanex.Platform.Application
 {    

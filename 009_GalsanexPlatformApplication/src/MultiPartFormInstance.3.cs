@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Platform.Application.BusinessViews;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Interfaces;
-using Galsanex.Platform.Data.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Payments.Interfaces;
-using Galsanex.Common.Lib.Payments;
-using Galsanex.Common.Lib.Financial;
 
 namespace Galsanex.Platform.Application
 {

@@ -1,11 +1,9 @@
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.UtilityObjects;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Localize;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

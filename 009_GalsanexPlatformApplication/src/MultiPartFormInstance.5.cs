@@ -8,26 +8,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
-using JalmeVo.Common.OnlineAdmin.AutoUI;
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.Admin.Views;
 using System.Data.Linq;
-using JalmeVo.Common.JsonHttp;
 using JalmeVo.Common;
-using JalmeVo.Common.OnlineAdmin;
-using Galsanex.Platform.Application.ViewModels;
 using System.Web;
-using JalmeVo.Common.OnlineAdmin.Data.Extensions;
-using JalmeVo.Common.OnlineAdmin.Data.StoredProcedure;
-using JalmeVo.Modules.General;
-using JalmeVo.Common.OnlineAdmin.Data.Extensions.OutputModel;
-using Galsanex.Platform.Application.BusinessRules;
-using Galsanex.Platform.Application.Validators;
 using System.Transactions;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.Auditing;
-using Galsanex.Common.Lib.IntegrationEvents;
 
 namespace Galsanex.Platform.Application
 {

@@ -5,13 +5,9 @@ using System.Web;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Extenders;
-using Galsanex.Common.Lib.ComponentProviders;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Admin.Binding;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fields;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

@@ -7,10 +7,8 @@ using Galsanex.Common.Admin.Views;
 using System.Transactions;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Extensions;
 using System.Xml.Serialization;
 using System.Data.Linq;
-using Galsanex.Common.Admin.CommonApplication;
 
 namespace Galsanex.Platform.Application
 {

@@ -4,7 +4,6 @@ using System.Web;
 using System.Data.Linq;
 
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Reflection;
 
 namespace Galsanex.Platform.Application
 {

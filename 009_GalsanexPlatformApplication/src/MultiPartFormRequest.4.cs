@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using sb = JalmeVo.BusinessLogic;
@@ -11,12 +10,8 @@ using sps = JalmeVo.PayScheduleEditor;
 using sutils = JalmeVo.Utils;
 using sr = JalmeVo.Reporting.Details;
 using System.Web;
-using JalmeVo.Integrations.SDKs.Canvas.Core.Objects;
-using Galsanex.Platform.Application.Email.Templates;
 using Intf = Galsanex.Common.Lib.Application.ApplicationTypes;
 using JalmeVo.Common;
-using Galsanex.Platform.Application.CrmObjects;
-using JalmeVo.Integrations.SDKs.Canvas.Core;
 
 namespace Galsanex.Platform.Application
 {

@@ -23,9 +23,6 @@ using Galsanex.Common.MailChimp.Lib;
 using static Galsanex.Platform.Application.Permissions;
 using static Galsanex.Platform.Application.SessionGroups;
 using static Galsanex.Platform.Application.Notifications;
-using Galsanex.Common.Lib.Expressions;
-using Galsanex.Common.Lib.Notifications;
-using Galsanex.Common.QuickBooksOnline.Lib;
 using static Galsanex.Platform.Application.Data.PlatformDataContexts;
 using static Galsanex.Platform.Application.Assets;
 
@@ -39,14 +36,10 @@ using static JalmeVo.Schedule;
 using static JalmeVo.Accounting;
 using static JalmeVo.HR;
 using static JalmeVo.DocStorage;
-using Galsanex.Common.Lib.Notifications.Email;
-using Galsanex.Common.Lib.Models;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.Models.EntityFramework;
 using static JalmeVo.Transcripts;
 using static JalmeVo.ApplicationRoles;
 using static JalmeVo.Users;
-using JalmeVo.APIs.Portal.DataWarehouse.Models;
 
 namespace Galsanex.Platform.Application
 {

@@ -5,11 +5,8 @@ using Galsanex.Common.Lib.Linq;
 using System.Web;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Leads;
-using Galsanex.Common.Lib.Application.Interfaces;
 using System.Linq.Expressions;
 using System.Data.Linq;
-using Galsanex.Common.Lib.Interfaces;
 using Galsanex.Common.AuthNet.Lib;
 using System.Xml.Serialization;
 

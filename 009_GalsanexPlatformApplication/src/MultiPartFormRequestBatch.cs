@@ -13,7 +13,6 @@ using Galsanex.Common.MailChimp;
 using System.Transactions;
 using Galsanex.Platform.Application;
 
-using Galsanex.Common.Lib.Logging;
 
 using Galsanex.Common.Lib.Application;
 

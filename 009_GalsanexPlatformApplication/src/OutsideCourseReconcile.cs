@@ -5,7 +5,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Models.Enums;
 using Galsanex.Common.Lib.Serialization.BaseClasses;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Validation;

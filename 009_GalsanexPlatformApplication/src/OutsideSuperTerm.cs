@@ -9,7 +9,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;
 using Extensions = Galsanex.Common.Lib.Linq.Extensions;
 using System.Linq;
-using Galsanex.Common.Lib.Linq.LinqFilters;
 using System.Transactions;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;

@@ -13,7 +13,6 @@ using Galsanex.Common.Lib.Serialization;
 using System.Xml.Serialization;
 using Galsanex.Common.Admin;
 using System.Transactions;
-using Galsanex.Common.Lib.Extensions;
 using System.Data.Linq.SqlClient;
 
 namespace Galsanex.Platform.Application

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Entities;
 using Galsanex.Common.Admin.Views;
 using System.Web.UI.WebControls;
 

@@ -5,14 +5,12 @@ using System.Linq.Expressions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extensions;
 
 using Galsanex.Common;
 using Galsanex.Common.Admin;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Platform.Application.Data;
 using DevExpress.Data.Filtering;
-using JalmeVo.APIs.Portal;
 
 namespace Galsanex.Platform.Application
 {

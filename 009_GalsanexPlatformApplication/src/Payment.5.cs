@@ -7,7 +7,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Authorize;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

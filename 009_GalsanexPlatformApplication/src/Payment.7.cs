@@ -11,7 +11,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.Admin;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;

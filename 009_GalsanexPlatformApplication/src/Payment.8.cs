@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Transactions;
 using System.Web;
 using System.Xml.Serialization;
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Encryption;
 using Galsanex.Common.Admin.Views;
 using System.Xml.Serialization;
 using Galsanex.Platform.Application.Data;

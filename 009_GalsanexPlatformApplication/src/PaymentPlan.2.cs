@@ -4,7 +4,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.React;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application

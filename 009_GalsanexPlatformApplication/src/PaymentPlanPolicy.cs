@@ -9,7 +9,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;

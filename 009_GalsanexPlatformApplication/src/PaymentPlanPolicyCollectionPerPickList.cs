@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using JalmeVo.DataModels;
-using JalmeVo.LogicModules.People;
-using JalmeVo.MetaData;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;

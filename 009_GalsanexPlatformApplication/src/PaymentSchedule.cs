@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Platform.Application.Attributes;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;

@@ -11,9 +11,7 @@ using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.DataAccess;
 using Galsanex.Common.Lib.Serialization;
-using Galsanex.Common.Admin.Security;
 using Galsanex.Common.Admin.Views;
 
 using Galsanex.Platform.Application.Data;

@@ -9,8 +9,6 @@ namespace Galsanex.Platform.Application
     using System.Transactions;
 	using System.Web;
 
-	using Galsanex.Common.Admin.Actions;
-	using Galsanex.Common.Admin.Actions.EmailTemplates;
 	using Galsanex.Common.Admin.Views;
 	using Galsanex.Common.AuthNet.Lib;
 	using Galsanex.Common.Lib;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Admin.Modules;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
@@ -12,12 +11,8 @@ using System.Xml.Serialization;
 using System.Data.Linq;
 using System.Data.Linq.SqlClient;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Crypto;
 using System.Transactions;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Admin.Collections;
-using Galsanex.Common.Lib.Email;
-using Galsanex.Common.Lib.SMS;
 
 namespace Galsanex.Platform.Application {
 	[PaymentTypeAch.CascadingDelete]

@@ -4,7 +4,6 @@ using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Excel;
 using Galsanex.Common.Lib.Linq;
 
 using Galsanex.Platform.Application.Data;

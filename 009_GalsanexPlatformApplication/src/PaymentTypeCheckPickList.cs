@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.FileManagement;
 using Galsanex.Platform.Application.Data;
 
 using Galsanex.Common.Admin.Views;

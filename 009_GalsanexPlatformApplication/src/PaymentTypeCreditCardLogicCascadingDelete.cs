@@ -3,7 +3,6 @@ using System;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Attachments;
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Platform.Application.Data;

@@ -11,7 +11,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Transforms;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application

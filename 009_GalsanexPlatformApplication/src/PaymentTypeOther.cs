@@ -14,7 +14,6 @@ using Galsanex.Common.Admin.Views;
 using System.Transactions;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Linq.Expressions;
 
 namespace Galsanex.Platform.Application {
     [CascadingDelete(typeof(PaymentTypeOther.CascadingDelete))]//DO NOT REMOVE OR CHANGE THIS ANNOTATION.

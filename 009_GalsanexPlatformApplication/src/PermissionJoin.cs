@@ -7,7 +7,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Utils;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Data;

@@ -10,12 +10,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.ApplicationModel;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.AuthNet.Lib;
-using Galsanex.Common.Web;
 using System.Web.UI;
-using JalmeVo.Data;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.MetaData;
 
 namespace Galsanex.Platform.Application
 {

@@ -10,8 +10,6 @@ namespace Galsanex.Platform.Application
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
-    using Galsanex.Common.Lib.DataManipulation;
-    using Galsanex.Common.Lib.SystemExtensions;
     using Galsanex.Common.Lib.Validation;
 
     public partial class Person : GalsanexPlatformObject<Person, Data.tw_Person>, IEmailable, ITaskable, IFilterQualifier, IInvoiceOwner, IParentFinderTitleExpression<tw_Person>, IFilterable, ITitleExpression<tw_Person>

@@ -1,6 +1,4 @@
 using JalmeVo.Common;
-using JalmeVo.Common.Utilities;
-using JalmeVo.Data;
 using System;
 using System.Data.Linq.SqlClient;
 using System.Net.Mail;

@@ -4,10 +4,8 @@ using Newtonsoft.Json;
 using Galsanex.Common;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.AuthNet.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.DataAccess;
 
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;

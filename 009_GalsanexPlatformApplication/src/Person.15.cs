@@ -1,6 +1,4 @@
-using JalmeVo.Integrations.SDKs.Canvas;
 using JalmeVo.Integrations.SDKs.QuickBooksOnline;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Api;
 using DevExpress.Data.Filtering;
 using Renci.SshNet.Common;
 using System;
@@ -16,7 +14,6 @@ using System.Threading.Tasks;
 using System.Transactions;
 using System.Web;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

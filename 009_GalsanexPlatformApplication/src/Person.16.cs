@@ -7,7 +7,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Layouts;
 
 namespace Galsanex.Platform.Application
 {

@@ -4,9 +4,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Application;
 using Galsanex.Common.Admin.Views;
-using JalmeVo.APIs.Reports;
 
 namespace Galsanex.Platform.Application {
     public partial class Person : GalsanexPlatformObject<Person,tw_Person>, IEmailable, IFilterable, IFilterQualifier, IInvoiceOwner, IParentFinderTitleExpression<tw_Person>, ITaskable, ITitleExpression<tw_Person> {

@@ -10,14 +10,10 @@ using System.Web.Script.Serialization;
 using System.Xml.XPath;
 using System.Runtime.Caching;
 using JalmeVo.Common;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.MetaData;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using System.Web.SessionState;
-using JalmeVo.Modules.Financial;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application

@@ -4,23 +4,16 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using System.Linq.Dynamic;
 using TW = Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Email;
-using Galsanex.Common.Admin.Helpers;
 using DevExpress.XtraRichEdit;
 using Application = Galsanex.Common.Lib.Application;
 using DevExpress.XtraRichEdit.API.Native;
 using System.Runtime.CompilerServices;
 using System.Web;
-using Galsanex.Common.Lib.Application.Trait;
 using System.Data.SqlClient;
-using Galsanex.Common.Admin.Helpers.DocumentExport;
-using Galsanex.Platform.Portal.Resources.Content.Shared.Controls.DocumentGenerator;
 using Galsanex.Platform.Application.Data;
 using static Galsanex.Platform.Application.Attributes;
 using System.Data.Linq;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.Application.Unified.MetaData;
-using Galsanex.Common.Lib.Application.Unified;
 using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application

@@ -4,7 +4,6 @@ using System.Data.Linq;
 using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Platform.Common;
 using Galsanex.Platform.Application.Data;
 using System.Linq.Expressions;
 

@@ -1,16 +1,13 @@
 using System;
 using System.Linq;
 using System.Web;
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Convert = System.Convert;
 using Exception = System.Exception;
 using Type = System.Type;
 using Language = Galsanex.Platform.Application.Data.Language;
-using Galsanex.Common.Admin.SavedLists;
 using System.Linq.Expressions;
-using Galsanex.Platform.Application.ViewModels;
 
 namespace Galsanex.Platform.Application
 {

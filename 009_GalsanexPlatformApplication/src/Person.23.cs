@@ -10,7 +10,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.AuthNet.Lib;
 using System.Transactions;
-using Galsanex.Common.Lib.Application.Filters;
 
 namespace Galsanex.Platform.Application
 {

@@ -14,18 +14,10 @@ using System.Data.Linq.SqlClient;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.Authorization;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Actions;
 
 /* Exceptions */
-using Galsanex.Common.Lib.Exceptions;
-using Galsanex.Common.Lib.DataAccess;
-using Galsanex.Common.Lib.Application.Exceptions;
-using Galsanex.Common.Admin.Exceptions;
 
-using Galsanex.Common.Lib.Logger;
-using Galsanex.Common.FileStorage;
 
 using Galsanex.Platform.Application.Data;
 

@@ -3,11 +3,8 @@ using System.Data.Linq.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using Galsanex.Common.Admin.Filters;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Comparisons;
-using Galsanex.Common.Lib.Notes;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Platform.Application.Data;
 using System.Transactions;
@@ -31,13 +28,11 @@ namespace Galsanex.Platform.Application
     [DonationsTrait()]
     [DonorProfilesTrait()]
     [ContactsTrait()]
-    [DocumentsTrait(typeof(Person.App), "GetDocumentMetaData")]
     [MultiPartFormRequestsTrait()]
     [RecurringGiftTrait()]
     [CanRegisterTrait()]
     [Person.SimilarTrait()]
     [GenerateNiceView()]
-    [GenerateOrder("PersonID", "Firstname", "MiddleName", "Lastname", "NamePrefix", "NameSuffix", "Title", "BodyHTML", "Website", "Company", "Gender", "DateOfBirth", "Ethnicity", "HeardAboutID", "HeardAboutOther", "HeardAboutDate", "MetaDataGroupID", "SystemMetaDataGroupID", "DonorProfileID", "Active", "DoNotSolicit")]
     [Person.CascadingDelete()]
     public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IEmailable, IFilterable, IFilterQualifier, IInvoiceOwner, IParentFinderTitleExpression<tw_Person>, ITaskable, ITitleExpression<tw_Person>
     {

@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Web;
 
 namespace Galsanex.Platform.Application
 {

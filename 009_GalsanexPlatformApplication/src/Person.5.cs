@@ -24,13 +24,6 @@ namespace Galsanex.Platform.Application
     /// the person object is a central place to branch out from for every object including
     /// course, student, faculty, section, and others.
     /// </summary>
-    [HumanName("Person", "People")]
-    [TagsTrait, EmailAddressesTrait, AddressesTrait, PhoneNumbersTrait, PaymentsTrait,
-     TasksTrait, EventsTrait, DonationsTrait, DonorProfilesTrait, ContactsTrait, DocumentsTrait(typeof(Person.App), "GetDocumentMetaData"), MultiPartFormRequestsTrait, RecurringGiftTrait,
-     CanRegisterTrait]
-    [Person.SimilarTrait]
-    [GenerateNiceView, GenerateOrder("PersonID", "Firstname", "MiddleName", "Lastname", "NamePrefix", "NameSuffix", "Title", "BodyHTML", "Website", "Company", "Gender", "DateOfBirth", "Ethnicity", "HeardAboutID", "HeardAboutOther", "HeardAboutDate", "MetaDataGroupID", "SystemMetaDataGroupID", "DonorProfileID", "Active", "DoNotSolicit")]
-    [Person.CascadingDelete]
     public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IEmailable, IFilterable, IFilterQualifier, IInvoiceOwner, ITaskable, IParentFinderTitleExpression<tw_Person>
     {
         public new partial class App : GalsanexCrudApplicationLogic<Person, tw_Person, Person.Full, Guid, Person.App>

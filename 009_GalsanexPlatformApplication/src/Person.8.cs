@@ -5,32 +5,12 @@ using System.Transactions;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Accounting;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using System.Linq.Expressions;
 
 namespace Galsanex.Platform.Application
 {
-    [HumanName("Person", "People")]
-    [TagsTrait]
-    [EmailAddressesTrait]
-    [AddressesTrait]
-    [PhoneNumbersTrait]
-    [PaymentsTrait]
-    [TasksTrait]
-    [EventsTrait]
-    [DonationsTrait]
-    [DonorProfilesTrait]
-    [ContactsTrait]
-    [DocumentsTrait(typeof(Person.App), "GetDocumentMetaData")]
-    [MultiPartFormRequestsTrait]
-    [RecurringGiftTrait]
-    [CanRegisterTrait]
-    [Person.SimilarTrait]
-    [GenerateNiceView]
-    [GenerateOrder(new string[] { "PersonID", "Firstname", "MiddleName", "Lastname", "NamePrefix", "NameSuffix", "Title", "BodyHTML", "Website", "Company", "Gender", "DateOfBirth", "Ethnicity", "HeardAboutID", "HeardAboutOther", "HeardAboutDate", "MetaDataGroupID", "SystemMetaDataGroupID", "DonorProfileID", "Active", "DoNotSolicit" })]
-    [Person.CascadingDelete]
     public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IEmailable, IFilterable, IInvoiceOwner, IParentFinderTitleExpression<tw_Person>, ITaskable, IFilterQualifier, ITitleExpression<tw_Person>
     {
         public partial class App : GalsanexCrudApplicationLogic<Person, tw_Person, Person.Full, System.Guid, Person.App>

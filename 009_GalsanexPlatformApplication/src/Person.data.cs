@@ -1,50 +1,26 @@
 using System;
 using System.Linq.Expressions;
 using Galsanex.Platform.Application.Data;
-using Galsanex.WorkflowEngine.Library;
 using Galsanex.Common.Excel.Lib;
-using Galsanex.Platform.Library;
 using Galsanex.Common.MailChimp.Lib;
 using System.Data.SqlClient;
 using System.Data.Sql;
 
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.ExpressionBuilder;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.MetaData;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Other;
 
-using Galsanex.Common.Classifications;
 using Galsanex.Platform.Application;
 
 
 namespace Galsanex.Platform.Application
 {
-    [HumanName("Person","People")]
-    [GenerateNiceView]
-    [GenerateOrder("PersonID","Firstname","MiddleName","Lastname","NamePrefix","NameSuffix","Title","BodyHTML","Website","Company","Gender","DateOfBirth","Ethnicity","HeardAboutID","HeardAboutOther","HeardAboutDate","MetaDataGroupID","SystemMetaDataGroupID","DonorProfileID","Active","DoNotSolicit")]
 
 #region TRAITS
-    [TagsTrait()]
-    [EmailAddressesTrait()]
-    [AddressesTrait()]
-    [PhoneNumbersTrait()]
-    [PaymentsTrait()]
-    [TasksTrait()]
-    [EventsTrait()]
-    [DonationsTrait()]
-    [DonorProfilesTrait()]
-    [ContactsTrait()]
     [DocumentsTrait(typeof(Platform.Application.Person.App),"GetDocumentMetaData")]
-    [MultiPartFormRequestsTrait()]
-    [RecurringGiftTrait()]
-    [CanRegisterTrait()]
-    [Person.SimilarTrait()]
 #endregion
 
-    [Person.CascadingDelete()]
     public partial class Person :
         GalsanexPlatformObject<Person, Data.tw_Person>,
          ITaskable

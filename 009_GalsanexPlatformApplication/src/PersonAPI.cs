@@ -11,7 +11,6 @@ namespace Galsanex.Platform.Application
     using Galsanex.Common.Lib.Application;
     using Galsanex.Platform.Application.Data;
     using Galsanex.Common.Admin.Views;
-    using Galsanex.Platform.Admin;
 
     public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IEmailable, IFilterable, IFilterQualifier, IInvoiceOwner, IParentFinderTitleExpression<tw_Person>, ITaskable, ITitleExpression<tw_Person>
     {

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Attributes;
 
 namespace Galsanex.Platform.Application
 {

@@ -1,18 +1,10 @@
-using JalmeVo.Data;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.People;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Logging;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.Financial;
 
 namespace Galsanex.Platform.Application
 {

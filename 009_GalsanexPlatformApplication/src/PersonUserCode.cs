@@ -14,14 +14,8 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Workflow;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.MVC;
-using Galsanex.Common.Lib.MVC;
 using Galsanex.Common.Lib.Tickets;
-using Galsanex.Common.Lib.Sql;
-using Galsanex.Common.Lib.Application.TypeMap;
-using Galsanex.Common.Lib.Security.Signer;
 using Galsanex.Common.Excel;
 
 namespace Galsanex.Platform.Application

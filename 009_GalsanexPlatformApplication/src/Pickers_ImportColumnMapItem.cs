@@ -1,5 +1,3 @@
-using JalmeVo.Common.Constants;
-using JalmeVo.Modules.General;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using System;

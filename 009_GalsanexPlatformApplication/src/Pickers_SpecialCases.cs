@@ -1,6 +1,3 @@
-using JalmeVo.Common.Constants;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.Transcripts;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;

@@ -13,18 +13,12 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Business;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Linq;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using PicklistItem = Galsanex.Platform.Application.PicklistItem;
-using Galsanex.Platform.Application.Finders;
-using Galsanex.Platform.Application.Finders.Prebuilt;
-using Galsanex.Platform.Application.Views.Admin;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Interfaces;
 using WS = Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogicBase<Galsanex.Platform.Application.PicklistItem, Galsanex.Platform.Application.Data.tw_PicklistItem, Galsanex.Platform.Application.PicklistItem.Full, Galsanex.Platform.Application.PicklistItem.App>;
 using C = Galsanex.Platform.Application.PicklistItem;
 namespace Galsanex.Platform.Application

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using System.Data.SqlClient;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Scheduled;
 using Galsanex.Common.Admin;
 
 using System.Xml.Serialization;

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using JalmeVo.Common.Lib;
 
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;

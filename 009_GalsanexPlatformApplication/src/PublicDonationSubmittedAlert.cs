@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Validation;
 using Galsanex.Common.Admin;
 
 namespace Galsanex.Platform.Application

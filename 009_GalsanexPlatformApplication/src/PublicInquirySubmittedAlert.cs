@@ -5,13 +5,10 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
 using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using System.Collections.Generic;
-using JalmeVo.Modules.Transcripts;
-using JalmeVo.Modules.ApplicationRoles;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.Modules.People;
 
 namespace Galsanex.Platform.Application
 {

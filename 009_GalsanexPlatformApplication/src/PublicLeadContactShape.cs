@@ -11,22 +11,14 @@ using System.Security.Cryptography;
 using Galsanex.Common;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.CommonExceptions;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Controls;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Impersonation;
 using System.Net.Mail;
-using Galsanex.Common.InformationObjectLayers;
-using Galsanex.Common.CommFacilitation;
-using Galsanex.Common.WebObjects;
 
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Platform.Application.Classes;
 
-using Galsanex.Common.InformationObjectLayers;
 using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application {

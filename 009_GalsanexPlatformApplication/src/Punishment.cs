@@ -8,19 +8,12 @@ using System.Data.Linq;
 using System.Transactions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extensions.Parameterized;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.NavigateTo;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Platform.Finder;
-using Galsanex.Platform.SmartControls;
-using Galsanex.Platform.SmartControls.FieldTypes;
-using Galsanex.Platform.SmartControls.DataTree;
-using Galsanex.Utilities;
 using Galsanex.Common.Lib.Linq;
 namespace Galsanex.Platform.Application
 {

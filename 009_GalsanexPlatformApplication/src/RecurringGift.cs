@@ -7,9 +7,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.ViewModels;
 
-using Galsanex.Platform.Common.Lib.QuickBooksOnline;
 using Intuit.Ipp.LinqExtender;
 using Intuit.Ipp.Data;
 

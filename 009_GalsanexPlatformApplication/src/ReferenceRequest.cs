@@ -8,15 +8,11 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Linq;
 using System.Xml.Serialization;
-using Galsanex.Common.Picklist;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 
 using System.Transactions;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Data;
-using JalmeVo.Modules.Common;
 	namespace Galsanex.Platform.Application{
 
 

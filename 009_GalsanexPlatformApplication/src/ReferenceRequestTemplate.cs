@@ -2,18 +2,14 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Admin.Modules;
-using Galsanex.Common.Admin.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Fortknox;
 using Galsanex.Platform.Application.Views;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using JalmeVo.Common;
-using JalmeVo.Modules.Transcripts;
 using JalmeVo;
 
 namespace Galsanex.Platform.Application

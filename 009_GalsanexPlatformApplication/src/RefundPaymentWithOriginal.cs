@@ -1,5 +1,3 @@
-using JalmeVo.APIs.Portal;
-using JalmeVo.APIs.Portal.Payment;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application {

@@ -6,17 +6,12 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Transactions;
 using System.Xml.Serialization;
-using JalmeVo.APIs.Portal;
-using Galsanex.Common.Data;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Admin;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Log;
-using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 
 namespace Galsanex.Platform.Application
 {

@@ -13,15 +13,11 @@ using Galsanex.Common.Lib;
 using System.Collections.Generic;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.FileStorage;
-using Galsanex.Common.FileStorage.Stores;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using System.Transactions;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Common.Lib.Utility;
 
 namespace Galsanex.Platform.Application
 {

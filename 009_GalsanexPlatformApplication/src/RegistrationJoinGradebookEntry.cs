@@ -14,7 +14,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
-using Galsanex.Platform.Application.Commands;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application

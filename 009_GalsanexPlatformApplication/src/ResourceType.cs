@@ -21,11 +21,6 @@ using Galsanex.Common.Admin.Views;
 using Anthem = Galsanex.Common.Anthem;
 
 using SQL = Galsanex.Common.SQL;
-using Galsanex.Signum;
-using Galsanex.Security;
-using Galsanex.Common.Admin.Views.Logic;
-using Galsanex.Common.Admin.Views.Controls;
-using Galsanex.Common.Admin.Views.Pages.Admin;
 
 using Galsanex.Platform.Application.Data;
 

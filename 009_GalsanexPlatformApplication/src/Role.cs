@@ -6,7 +6,6 @@ using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.DataAccess;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 

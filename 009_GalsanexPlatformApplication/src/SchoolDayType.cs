@@ -6,7 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using System.Linq;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Validation;
 using System.Data.Linq;
 using System.Xml.Serialization;

@@ -1,5 +1,3 @@
-using JalmeVo.APIs.Portal;
-using JalmeVo.APIs.Portal.Directory;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq.SqlClient;

@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Jobs;
 using Galsanex.Platform.Application.ClientSettings;
 using TraxList = Galsanex.Platform.Application.ClientSettings.ISetting;
 

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Exceptions;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Lib.Validation;

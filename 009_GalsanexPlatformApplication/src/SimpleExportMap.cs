@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Admin.Controls;
 
 namespace Galsanex.Platform.Application {
     /// <summary>

@@ -17,7 +17,6 @@ using Galsanex.Platform.Application.Data;
 
 using Galsanex.Common.Lib.Linq;
 
-using Galsanex.Common.Admin.Reporting;
 
 
 

@@ -7,7 +7,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Permissions;
 
 namespace Galsanex.Platform.Application
 {

@@ -4,7 +4,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using System.Linq;
 using System;
-using GalsanexCRM.Data;
 
 namespace Galsanex.Platform.Application
 {

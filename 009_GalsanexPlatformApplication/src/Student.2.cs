@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Gen.Json;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Cloners;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.TraitAttributes;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
 using System.Transactions;
-using Galsanex.Platform.Application.Traits;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application

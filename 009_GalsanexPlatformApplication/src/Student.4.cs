@@ -1,14 +1,11 @@
 using System;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.Controls;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using System.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Filtering;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.Messaging;
 using System.Data.Linq;
 
 namespace Galsanex.Platform.Application

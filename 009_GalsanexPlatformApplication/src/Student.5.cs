@@ -6,23 +6,16 @@ namespace Galsanex.Platform.Application
     using Galsanex.Common.Lib;
     using Data = global::Galsanex.Platform.Application.Data;
     using System.Data.Linq;
-    using Galsanex.Common.Lib.Extensions;
-    using Galsanex.Common.Lib.MeasurementUnits;
     using Galsanex.Common.Lib.Security;
     using Galsanex.Common.Lib.Data;
-    using Galsanex.Common.Lib.Sorting;
     using System.Data.Linq.SqlClient;
-    using Galsanex.Common.Services;
     using Galsanex.Common.Lib.Application;
     using Galsanex.Platform.Application.ClientSettings;
     using Galsanex.Common.Lib.Validation;
-    using Galsanex.Photos.Application;
     using AuthorizeNet;
     using System.Transactions;
 
     using Model = Data.tw_Student;
-    using Galsanex.Photos;
-    using Galsanex.Common.Utility;
 
 	public partial class Student : GalsanexPlatformObject<Student, Model>, IFilterable, ITitleExpression<Model>
 	{

@@ -14,8 +14,6 @@ using System.IO.Compression;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Platform.Application.Resources.API.Portal;
-using Galsanex.Platform.Application.Resources.API.Reports;
 using Galsanex.Platform.Application.Data;
 using Renci.SshNet;
 using Renci.SshNet.Common;
@@ -24,8 +22,6 @@ using Newtonsoft.Json;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
-using Galsanex.Platform.Im;
-using Galsanex.Common.ExtensionMethods;
 using Galsanex.Common.Excel;
 
 namespace Galsanex.Platform.Application {

@@ -7,7 +7,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.Data;
 using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application

@@ -6,9 +6,7 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Web;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Traits;
 namespace Galsanex.Platform.Application
 {
     public partial class Student : GalsanexPlatformObject<Student, tw_Student>, IFilterable, ITitleExpression<tw_Student>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Transactions;
-using JalmeVo.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 

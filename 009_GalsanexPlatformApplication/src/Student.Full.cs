@@ -1,4 +1,3 @@
-using JalmeVo.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;

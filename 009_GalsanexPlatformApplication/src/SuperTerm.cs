@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Security;
 
 using Data = Galsanex.Platform.Application.Data;
 using System.Text.RegularExpressions;

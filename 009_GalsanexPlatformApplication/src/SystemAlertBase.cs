@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Validation;
 
 namespace Galsanex.Platform.Application
 {

@@ -1,7 +1,6 @@
 #region Using
 using System.Linq;
 using System.Collections.Generic;
-using Galsanex.Platform.Application.Common;
 using TF = Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
@@ -16,7 +15,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Platform.Application.Data;
 using System.Transactions;
-using Galsanex.Common.Lib.Workflow;
 using User = Galsanex.Platform.Application.User;
 using System.Web.Script.Serialization;
 

@@ -2,7 +2,6 @@ using System.Data.Linq;
 using System.Data.SqlClient;
 using System.Linq.Expressions;
 
-using Galsanex.Common.Lib.Caching;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;

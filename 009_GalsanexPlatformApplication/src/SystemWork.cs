@@ -4,16 +4,9 @@ using System.Linq;
 using System.Runtime.InteropServices;
 
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Query;
-using Galsanex.Common.Lib.Data.Contract;
-using Galsanex.Common.Lib.Security.Contract;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Validation.Contract;
-using Galsanex.Common.Lib.Context.Contract;
-using Galsanex.Common.Admin.Security.Contract;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Attributes;
 using Galsanex.Platform.Application.Data;
 namespace Galsanex.Platform.Application
 {

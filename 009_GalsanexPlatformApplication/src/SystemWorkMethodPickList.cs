@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Galsanex.Common.Admin.Reports;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 

@@ -4,7 +4,6 @@ using System.Data.Linq;
 using System.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Values;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Validation;

@@ -16,7 +16,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Portal;
 
 namespace Galsanex.Platform.Application
 {

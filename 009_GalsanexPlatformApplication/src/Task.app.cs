@@ -7,7 +7,6 @@ using System.Text;
 
 using System.Data.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.SchemaValidation;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;

@@ -9,7 +9,6 @@ using System.Linq.Expressions;
 using System.Transactions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.DataAccess;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;

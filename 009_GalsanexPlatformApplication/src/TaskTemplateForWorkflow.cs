@@ -4,7 +4,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Reflection;
 using System.Xml.Serialization;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
@@ -12,7 +11,6 @@ using System.Transactions;
 using System.IO.Compression;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Interfaces;
 
 namespace Galsanex.Platform.Application
 {

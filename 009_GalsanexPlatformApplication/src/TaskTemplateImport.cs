@@ -1,10 +1,8 @@
-using JalmeVo.Common.DBActions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Basics;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Validation;
 using System.Data;

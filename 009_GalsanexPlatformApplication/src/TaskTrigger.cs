@@ -5,7 +5,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Reflection;
 using System.Xml.Serialization;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
@@ -13,8 +12,6 @@ using System.Transactions;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.Reporting;
-using Galsanex.Platform.Application.Mail;
 
 namespace Galsanex.Platform.Application
 {	

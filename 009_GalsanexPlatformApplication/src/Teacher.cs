@@ -4,16 +4,13 @@ using System.Data.Linq;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
-using Galsanex.Common.Admin.Grid;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Model;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application

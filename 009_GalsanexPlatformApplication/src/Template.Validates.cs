@@ -1,6 +1,5 @@
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.SystemClasses;
 
 namespace Galsanex.Platform.Application
 {

@@ -14,9 +14,6 @@ using System.Data.Linq;
 using System.Transactions;
 using System.Linq.Expressions;
 using NHunspell;
-using Galsanex.Platform.Application.SystemClasses;
-using Galsanex.APIs.Portal.Common;
-using Galsanex.Platform.Application.Contracts;
 
 namespace Galsanex.Platform.Application
 {

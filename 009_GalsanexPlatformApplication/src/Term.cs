@@ -9,7 +9,6 @@ using System.Linq;
 
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Attributes;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;

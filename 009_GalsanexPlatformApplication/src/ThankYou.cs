@@ -11,9 +11,7 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Serialization.BaseClasses;
-using Galsanex.Common.Lib.Serialization.Providers;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Log;
 using System.Transactions;
 
 namespace Galsanex.Platform.Application

@@ -15,7 +15,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.JalmeVo;
 
 namespace Galsanex.Platform.Application
 {

@@ -7,10 +7,8 @@ using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.SqlExpression;
 using System.Xml.Serialization;
 using System.Transactions;
-using Galsanex.Common.Lib.ObjectDiff;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application

@@ -9,12 +9,9 @@ using System.Transactions;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.File;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.Agents;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Logging;
 using Galsanex.Common.Admin.Views;
 
 using Galsanex.Platform.Application.Data;

@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Validation;
 
 namespace Galsanex.Platform.Application
 {

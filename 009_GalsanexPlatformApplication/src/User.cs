@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Handlers;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
-using JalmeVo.Common.Sync;
 
 namespace Galsanex.Platform.Application
 {

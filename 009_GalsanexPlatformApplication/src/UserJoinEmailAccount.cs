@@ -14,7 +14,6 @@ namespace Galsanex.Platform.Application {
     using System.Linq.Expressions;
     using System.Data.Linq.Mapping;
     using Galsanex.Common.Lib;
-    using Galsanex.Common.Lib.Logging;
     using Galsanex.Common.Lib.Linq;
     using Galsanex.Common.Lib.Validation;
     using Galsanex.Common.Lib.Application;

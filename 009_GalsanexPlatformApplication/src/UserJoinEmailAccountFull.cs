@@ -16,7 +16,6 @@ namespace Galsanex.Platform.Application {
     using System.Linq.Expressions;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Linq;
-    using Galsanex.Common.Lib.Logging;
     using Galsanex.Common.Lib.Security;
     using Galsanex.Common.Lib.Validation;
     using Galsanex.Common.Lib.Application;

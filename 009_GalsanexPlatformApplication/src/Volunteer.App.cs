@@ -5,7 +5,6 @@ using System.Data.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Linq.SchemaAbstraction;
 using System.Linq;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;

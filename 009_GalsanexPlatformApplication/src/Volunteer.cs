@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Common.Lib.Attributes;
 using Galsanex.Common.Admin.Views;
 using System.Xml.Serialization;
 using Galsanex.Platform.Application.Data;

@@ -13,7 +13,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Lib.Validation;
 using System.Xml.Serialization;
-using Galsanex.Common.Admin.Views.Menu;
 using Newtonsoft.Json.Converters;
 using System.Transactions;
 using Galsanex.Platform.Application.ClientSettings;

@@ -8,11 +8,7 @@ namespace Galsanex.Platform.Application
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
-    using Galsanex.Common.Lib.AuditTrail;
-    using Galsanex.Common.Lib.CommonCode;
-    using Galsanex.Common.Lib.CommonCode.Linq;
     using Galsanex.Common.Lib.Linq;
-    using Galsanex.Common.Lib.Logging;
     using Galsanex.Common.Lib.Validation;
     using Galsanex.Platform.Application.ClientSettings;
 

@@ -12,18 +12,12 @@ using Galsanex.Common;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.WebObjects;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application;
 using System.Transactions;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.CommonExceptions;
 using System.Data.Common;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.InformationObjectLayers;
-using Galsanex.Common.Impersonation;
-using Galsanex.Common.CommFacilitation;
-using Galsanex.Common.BackgroundTasks;
 
 
 namespace Galsanex.Platform.Application {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Entities;
 using Galsanex.Common.Admin.Views;
 using System.Web.UI.WebControls;
 

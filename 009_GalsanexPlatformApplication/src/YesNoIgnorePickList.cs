@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
 
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application
