@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application {
 
 		[
 			PrimaryKey()
-			,NewValue(NewValue.SpecialValue.MinusSixSixSixSixSixSix)
+			,NewValue(NewValue.SpecialValue.NewGuid)
 			,IsRequired()
 			,NiceName("Import Log")
 			,Sortable()
@@ -97,7 +97,7 @@ namespace Galsanex.Platform.Application {
 	
 		[
 			IsRequired()
-			,NewValue(NewValue.SpecialValue.MinusSixSixSixSixSixFive)
+			,NewValue(NewValue.SpecialValue.DateTimeUtcNow)
 			,NiceName("Created")
 			,Sortable()
 			,DataField()
@@ -119,7 +119,7 @@ namespace Galsanex.Platform.Application {
 	
 		[
 			IsRequired()
-			,NewValue(NewValue.SpecialValue.MinusSixSixSixSixSixFive)
+			,NewValue(NewValue.SpecialValue.DateTimeUtcNow)
 			,NiceName("Modified")
 			,Sortable()
 			,DataField()

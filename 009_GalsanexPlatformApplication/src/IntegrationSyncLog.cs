@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application
 	public class IntegrationSyncLog : GalsanexPlatformObject<IntegrationSyncLog, tw_IntegrationSyncLog>
 	{
 
-		[PrimaryKey, NewValue(SpecialValue.New), IsRequired()]
+		[PrimaryKey, NewValue(NewValue.SpecialValue.New), IsRequired()]
 		[NiceName("Integration Sync Log"), Sortable, DataField(), DoNotEncode(), Hidden(), Disabled()]
 		public System.Guid IntegrationSyncLogID { get; set; }
 
@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application
 
 		[IsRequired()]
 		[NiceName("Created"), Sortable, DataField(), DoNotEncode(), Disabled()]
-		[NewValue(SpecialValue.Now)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public System.DateTime Created { get; set; }
 
 		[NiceName("Created By"), Sortable, DataField(), DoNotEncode(), Disabled()]
@@ -43,7 +43,7 @@ namespace Galsanex.Platform.Application
 
 		[IsRequired()]
 		[NiceName("Modified"), Sortable, DataField(), DoNotEncode(), Disabled()]
-		[NewValue(SpecialValue.Now)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public System.DateTime Modified { get; set; }
 
 		[NiceName("Modified By"), Sortable, DataField(), DoNotEncode(), Disabled()]

@@ -10,7 +10,7 @@ using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application
 {
-	[JoinTraitAttribute(typeof(tw_Invoice), typeof(InvoicesTrait))]
+	[JoinTrait(typeof(tw_Invoice), typeof(InvoicesTrait))]
 	[Invoice.CascadingDelete]
 	public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, ITitleExpression<tw_Invoice>
 	{

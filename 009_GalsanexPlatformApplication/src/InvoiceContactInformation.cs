@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application
 	public class InvoiceContactInformation : GalsanexPlatformObject<InvoiceContactInformation, tw_InvoiceContactInformation>
 	{
 
-		[PrimaryKey, NewValue(SpecialValue.New), IsRequired()]
+		[PrimaryKey, NewValue(NewValue.SpecialValue.New), IsRequired()]
 		[NiceName("Invoice Contact Information"), Sortable, DataField(), DoNotEncode(), Hidden(), Disabled()]
 		public System.Guid InvoiceContactInformationID { get; set; }
 
@@ -100,7 +100,7 @@ namespace Galsanex.Platform.Application
 
 		[IsRequired()]
 		[NiceName("Created"), Sortable, DataField(), DoNotEncode(), Disabled()]
-		[NewValue(SpecialValue.Now)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public System.DateTime Created { get; set; }
 
 		[NiceName("Created By"), Sortable, DataField(), DoNotEncode(), Disabled()]
@@ -108,7 +108,7 @@ namespace Galsanex.Platform.Application
 
 		[IsRequired()]
 		[NiceName("Modified"), Sortable, DataField(), DoNotEncode(), Disabled()]
-		[NewValue(SpecialValue.Now)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public System.DateTime Modified { get; set; }
 
 		[NiceName("Modified By"), Sortable, DataField(), DoNotEncode(), Disabled()]

@@ -407,28 +407,28 @@ namespace Galsanex.Platform.Application {
             /// </summary>
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string DateOfApplication { get; set; }
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string DateOfInquiry { get; set; }
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string CompletedDate { get; set; }
         
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string ContractCompletedDate { get; set; }
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string CanceledDate { get; set; }
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string ContractCanceledDate { get; set; }
             #endregion
 

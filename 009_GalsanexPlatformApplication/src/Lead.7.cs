@@ -6,8 +6,6 @@ namespace Galsanex.Platform.Application
 	using System.Linq;
 	using System.Transactions;
 	using System.Web;
-	using Data = Galsanex.Platform.Application.Data;
-	using DC = Galsanex.Platform.Application.Data.DataContext;
 	
 	using Galsanex.Common.Admin;
 	using Galsanex.Common.Admin.Views;

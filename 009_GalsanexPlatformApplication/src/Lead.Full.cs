@@ -63,7 +63,7 @@ namespace Galsanex.Platform.Application
 			/// A non-nullable order reads 0 when there is no status, the same as a real order of 0.
 			/// </summary>
 			public int LastStatusOrder { get; set; }
-			[DatetimeDisplay(Display = DatetimeDisplayEnum.NativeFormattingWithTimezone)]
+			[DatetimeDisplay(Display = DatetimeDisplayEnum.DateTimeWithTimezone)]
 			[ManagedDate]
 			[DataField]
 			public System.Nullable<System.DateTime> LastStatusCreatedDate { get; set; }
@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application
 			public string HighestPhaseLastStatusTitle { get; set; }
 			public string HighestPhaseLastStatusCode { get; set; }
 			public int HighestPhaseLastStatusOrder { get; set; }
-			[DatetimeDisplay(Display = DatetimeDisplayEnum.NativeFormattingWithTimezone)]
+			[DatetimeDisplay(Display = DatetimeDisplayEnum.DateTimeWithTimezone)]
 			[ManagedDate]
 			[DataField]
 			public System.Nullable<System.DateTime> HighestPhaseLastStatusCreatedDate { get; set; }
@@ -103,13 +103,13 @@ namespace Galsanex.Platform.Application
 			public string HighestPhaseLastStatusPhaseCode { get; set; }
 			public int HighestPhaseLastStatusPhaseOrder { get; set; }
 
-			[DatetimeDisplay(Display = DatetimeDisplayEnum.NativeFormattingWithTimezone)]
+			[DatetimeDisplay(Display = DatetimeDisplayEnum.DateTimeWithTimezone)]
 			[ManagedDate]
 			[DataField]
 			public System.Nullable<DateTime> LastTaskCompletedDateTime { get; set; }
 			public string LastTaskCompletedDateTimeString { get; set; }
 
-			[DatetimeDisplay(Display = DatetimeDisplayEnum.NativeFormattingWithTimezone)]
+			[DatetimeDisplay(Display = DatetimeDisplayEnum.DateTimeWithTimezone)]
 			[ManagedDate]
 			[DataField]
 			public DateTime? LastEmailCommunicationDate { get; set; }

@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application
 				return Rtn;
 			}
         }
-        public class CascadingDelete : Application.CascadingDelete
+        public class CascadingDelete : Common.Lib.Application.CascadingDelete
         {
 
 			/// <summary>

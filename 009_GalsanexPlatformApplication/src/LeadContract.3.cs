@@ -5,7 +5,6 @@ namespace Galsanex.Platform.Application {
     using Galsanex.Common;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
-    using Data = Galsanex.Platform.Application.Data;
 
     using System.Data.Linq;
     using System.Data.Common;

@@ -66,7 +66,7 @@ namespace Galsanex.Platform.Application
 		[DoNotEncode]
 		[Searchable]
 		[StringLength(50)]
-		[NewValue(NewValue.SpecialValue.NewDateTimeNullIfNull)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		[ManagedDate]
 		public string DateOfLead { get; set; }
 
@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[Disabled]
-		[NewValue(NewValue.SpecialValue.NewDateTimeNullIfNull)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public System.DateTime Created { get; set; }
 
 		[NiceName("Created By")]
@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[Disabled]
-		[NewValue(NewValue.SpecialValue.NewDateTimeNullIfNull)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public System.DateTime Modified { get; set; }
 
 		[NiceName("Modified By")]

@@ -97,7 +97,7 @@ namespace Galsanex.Platform.Application
         public bool IsPublic { get; set; }
 
         [PicklistField(PicklistName = typeof(User.UserPickList), Mode = PicklistMode.Default)]
-        [ForeignKeyAttribute(typeof(User), "UserName", "OwnerUserTitle", "Owner User")]
+        [ForeignKey(typeof(User), "UserName", "OwnerUserTitle", "Owner User")]
         [NiceName("Owner User")]
         [IsRequired]
         [Sortable]

@@ -43,7 +43,7 @@ namespace Galsanex.Platform.Application
         [DataField]
         [DoNotEncode]
         [Searchable]
-        [StringLength(100)]
+        [@StringLength(100)]
         [NewValue("")]
         public string Title { get; set; }
          
@@ -53,7 +53,7 @@ namespace Galsanex.Platform.Application
         [DataField]
         [DoNotEncode]
         [Searchable]
-        [StringLength(50)]
+        [@StringLength(50)]
         [NewValue("")]
         public string CourseNumber { get; set; }
          

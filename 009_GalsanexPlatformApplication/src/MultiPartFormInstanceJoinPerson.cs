@@ -62,7 +62,7 @@ namespace Galsanex.Platform.Application
 
 		
 		[PrimaryKey]
-		[NewValue( NewValue.SpecialValue.NewMaxStringSqlSmallDateTimeGuid )]
+		[NewValue( NewValue.SpecialValue.NewGuid )]
 		[IsRequired]
 		[NiceName( "Multi Part Form Instance Join Person" )]
 		[Sortable]
@@ -140,7 +140,7 @@ namespace Galsanex.Platform.Application
 		[DoNotEncode]
 		[Disabled]
 		[IsRequired]
-		[NewValue( NewValue.SpecialValue.NewMaxSqlSmallDateTime )]
+		[NewValue( NewValue.SpecialValue.Now )]
 		public DateTime Created { get; set; }
 
 		[NiceName( "Created By" )]
@@ -156,7 +156,7 @@ namespace Galsanex.Platform.Application
 		[DoNotEncode]
 		[Disabled]
         [IsRequired]
-		[NewValue( NewValue.SpecialValue.NewMaxSqlSmallDateTime )]
+		[NewValue( NewValue.SpecialValue.Now )]
 		public DateTime Modified { get; set; }
 
 		[NiceName( "Modified By" )]

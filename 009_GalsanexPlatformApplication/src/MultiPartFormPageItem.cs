@@ -69,7 +69,7 @@ namespace Galsanex.Platform.Application
         [Sortable]
         [DataField]
         [DoNotEncode]
-        [BoolDisplay(trueValue: "Yes", falseValue: "No", nullValue: "unknown")]
+        [BoolDisplay("Yes", "No", "unknown")]
         [NewValue(false)]
         public Boolean IsRequired { get; set; }
     

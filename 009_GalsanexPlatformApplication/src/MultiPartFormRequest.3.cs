@@ -14,8 +14,8 @@ namespace Galsanex.Platform.Application
         public partial class SystemFilters
         {
             [SystemFilter(typeof(MultiPartFormRequest), TitleMethodType = typeof(MultiPartFormRequest.SystemFilters), TitleMethodName =  "DescribeMPFForFileUpload", Title = "Specific File Uploaded")]
-            [Parameter("MultiPartFormID", typeof(System.Guid).FullName, typeof(Galsanex.Platform.Application.MultiPartForm.MultiPartFormPickList), Order =1)]
-            [Parameter("MultiPartFormPageItemID", typeof(System.Guid).FullName, typeof(Galsanex.Platform.Application.MultiPartFormPageItemsForMPFFileUploadOnlyPickList), DynamicPickListPropertyName = "MultiPartFormID", Order = 5)]
+            [Parameter("MultiPartFormID", "System.Guid", typeof(Galsanex.Platform.Application.MultiPartForm.MultiPartFormPickList), Order =1)]
+            [Parameter("MultiPartFormPageItemID", "System.Guid", typeof(Galsanex.Platform.Application.MultiPartFormPageItemsForMPFFileUploadOnlyPickList), DynamicPickListPropertyName = "MultiPartFormID", Order = 5)]
             [Parameter("Choice", "Boolean", Title = "Check for uploaded, leave unchecked for NOT uploaded", Order = 10)]
             public static IQueryable<Guid> MPFFileUploaded(DataContext Context, ParameterDictionary Parameters)
             {

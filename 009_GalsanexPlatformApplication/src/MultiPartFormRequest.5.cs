@@ -21,10 +21,10 @@ namespace Galsanex.Platform.Application
 
         public partial class SystemFilters
         {
-            [SystemFilterAttribute(typeof(MultiPartFormRequest), Title = "Yes or No answer to Question", TitleMethodType = typeof(SystemFilters), TitleMethodName = "DescribeMPFYesOrNo")]
-            [ParameterAttribute("MultiPartFormID", "System.Guid", typeof(MultiPartForm.MultiPartFormPickList), Order = 1)]
-            [ParameterAttribute("MultiPartFormPageItemID", "System.Guid", typeof(MultiPartFormPageItemsForMPFYesOrNoOnlyPickList), DynamicPickListPropertyName = "MultiPartFormID", Order = 5)]
-            [ParameterAttribute("Choice", "Boolean", Title = "Check for YES, leave unchecked for NO", Order = 10)]
+            [SystemFilter(typeof(MultiPartFormRequest), Title = "Yes or No answer to Question", TitleMethodType = typeof(SystemFilters), TitleMethodName = "DescribeMPFYesOrNo")]
+            [Parameter("MultiPartFormID", "System.Guid", typeof(MultiPartForm.MultiPartFormPickList), Order = 1)]
+            [Parameter("MultiPartFormPageItemID", "System.Guid", typeof(MultiPartFormPageItemsForMPFYesOrNoOnlyPickList), DynamicPickListPropertyName = "MultiPartFormID", Order = 5)]
+            [Parameter("Choice", "Boolean", Title = "Check for YES, leave unchecked for NO", Order = 10)]
             public static IQueryable<Guid> MPFYesOrNo(System.Data.Linq.DataContext Context, ParameterDictionary Parameters)
             {
                 Guid? mpf_id = Parameters.GetValueOr<Guid?>("MultiPartFormID", null);
@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application
 
             [DataField]
             [NiceName("Due Date")]
-            [DatetimeDisplayAttribute(Display = DatetimeDisplayEnum.Date)]
+            [DatetimeDisplay(Display = DatetimeDisplayEnum.Date)]
             [Sortable]
             public string DueDate { get; set; }
 

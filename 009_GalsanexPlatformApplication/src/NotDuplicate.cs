@@ -304,7 +304,7 @@ namespace Galsanex.Platform.Application {
   [NewValue(NewValue.SpecialValue.Today)]
   [DoNotEncode]
   [Disabled]
-  [DatetimeDisplay(Display=Galsanex.Common.Lib.DatetimeDisplayEnum.ShowAll)]
+  [DatetimeDisplay(Display=Galsanex.Common.Lib.DatetimeDisplayEnum.DateAndTime)]
   public DateTime Modified { get; set; }
   /// <summary>
   /// Who last modified the object.

@@ -77,7 +77,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[Disabled]
-		[NewValue(NewValue.SpecialValue.SqlDateTimeMinValue)]
+		[NewValue(NewValue.SpecialValue.MinDate)]
 		public DateTime Created { get; set; }
 
 		[NiceName("Created By")]
@@ -93,7 +93,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[Disabled]
-		[NewValue(NewValue.SpecialValue.SqlDateTimeMinValue)]
+		[NewValue(NewValue.SpecialValue.MinDate)]
 		public DateTime Modified { get; set; }
 
 		[NiceName("Modified By")]

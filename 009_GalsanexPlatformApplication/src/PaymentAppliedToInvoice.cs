@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application
 		[DataField()]
 		[PrimaryKey()]
 		[IsRequired()]
-		[NewValue(NewValue.SpecialValue.GUID_OF_ONES)]
+		[NewValue(NewValue.SpecialValue.NewGuid)]
 		[DoNotEncode()]
 		[Hidden()]
 		[Disabled()]

@@ -16,7 +16,7 @@ using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application {
-    [CascadingDelete(typeof(PaymentTypeOther.CascadingDelete))]//DO NOT REMOVE OR CHANGE THIS ANNOTATION.
+    [PaymentTypeOther.CascadingDelete]//DO NOT REMOVE OR CHANGE THIS ANNOTATION.
 	public class PaymentTypeOther : GalsanexPlatformObject<PaymentTypeOther, tw_PaymentTypeOther> {
 		#region Constructor
 		public PaymentTypeOther():base() {}
@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application {
 		#endregion
 		
 		#region Properties
-		[PrimaryKey, NewValue(GalsanexPlatformObject.LOAD_GENERIC_ID_FROM_DB)]
+		[PrimaryKey, NewValue(NewValue.SpecialValue.DatabaseAssigned)]
 		[IsRequired]
 		[NiceName("Payment Type Other")]
 		[Sortable]

@@ -27,8 +27,8 @@ namespace Galsanex.Platform.Application
             /// any adjustment to UTC.
             /// </summary>
             [SystemFilter(typeof(Person), DescriptionTemplate ="Modified {Operator} {SimpleDate:g}", CategoryTitle = "Misc")]
-            [Parameter("Operator", "String", Order = 0, PickListType = typeof(SimpleDateOperatorPickList))]
-            [Parameter("SimpleDate", "DateTime", Order = 1)]
+            [@Parameter("Operator", "String", Order = 0, PickListType = typeof(SimpleDateOperatorPickList))]
+            [@Parameter("SimpleDate", "DateTime", Order = 1)]
             public static IQueryable<Guid> ModifiedByDate(DataContext Context, ParameterDictionary Parameters)
             {
                 var op = Parameters.GetValueOr<string>("Operator");

@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application
     [CascadingDelete]
     public class ProgramGroupJoinProgram : GalsanexPlatformObject<ProgramGroupJoinProgram, tw_ProgramGroupJoinProgram>
     {
-        [PrimaryKey, NewValue(NewValue.SpecialValue.CAB2), IsRequired]
+        [PrimaryKey, NewValue(NewValue.SpecialValue.NewGuid), IsRequired]
         [NiceName("Program Group Join Program"), Sortable, DataField, DoNotEncode, Hidden, Disabled]
         public System.Guid ProgramGroupJoinProgramID { get; set; }
 

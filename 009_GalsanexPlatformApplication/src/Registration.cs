@@ -48,7 +48,7 @@ namespace Galsanex.Platform.Application
 
         // New objects start with the default value. NewFull instead sets the credit type returned
         // by CreditType.App.GetDefault.
-        [NewValue(NewValue.SpecialValue.Default)]
+        [NewValue(NewValue.SpecialValue.GetDefaultFromForeignKey)]
         [PicklistField(PicklistName = typeof(CreditType.CreditTypePickList), Mode = PicklistMode.Finder)]
         [ForeignKey(typeof(CreditType), "Title", "CreditTypeTitle", "CreditType")]
         [IsRequired]

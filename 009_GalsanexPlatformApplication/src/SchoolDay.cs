@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application
     public partial class SchoolDay : GalsanexPlatformObject<SchoolDay, tw_SchoolDay>, IFilterable, ITitleExpression<tw_SchoolDay>
     {
         [PrimaryKey()]
-        [NewValue(NewGuid.Value)]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
         [IsRequired()]
         [NiceName("School Day")]
         [Sortable()]
@@ -61,7 +61,7 @@ namespace Galsanex.Platform.Application
         public string Date { get; set; }
         [PicklistField(PicklistName = typeof(SchoolDayType.SchoolDayTypePickList), Mode = PicklistMode.Read)]
         [ForeignKey(typeof(SchoolDayType), "Title", "SchoolDayTypeTitle", "School Day Type")]
-        [NewValue(NewGuid.Value0)]
+        [NewValue(NewValue.SpecialValue.Empty)]
         [IsRequired()]
         [NiceName("School Day Type")]
         [Sortable()]
@@ -80,7 +80,7 @@ namespace Galsanex.Platform.Application
         [DoNotEncode()]
         [Disabled()]
         [DatetimeDisplay(Display = DatetimeDisplayEnum.ShortDateAndTime)]
-        [NewValue(NewDateTime.Now)]
+        [NewValue(NewValue.SpecialValue.Now)]
         public System.DateTime Created { get; set; }
         [NiceName("Created By")]
         [Sortable()]
@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application
         [DoNotEncode()]
         [Disabled()]
         [DatetimeDisplay(Display = DatetimeDisplayEnum.ShortDateAndTime)]
-        [NewValue(NewDateTime.Now)]
+        [NewValue(NewValue.SpecialValue.Now)]
         public System.DateTime Modified { get; set; }
         [NiceName("Modified By")]
         [Sortable()]

@@ -18,6 +18,11 @@ namespace Galsanex.Platform.Application
     [Setting.CascadingDelete]
     public class Setting : GalsanexPlatformObject<Setting, tw_Setting>
     {
+        /// <summary>
+        /// The new values the properties below name; each one stands for the NewValue special value of the same name.
+        /// </summary>
+        public enum SpecialValue { NewPrimaryKey = NewValue.SpecialValue.NewPrimaryKey, Now = NewValue.SpecialValue.Now }
+
         #region PROPERTIES
 
         [PrimaryKey]

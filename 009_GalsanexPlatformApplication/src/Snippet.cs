@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
         #region Properties
 
         [PrimaryKey]
-        [Galsanex.Common.Lib.Application.NewValue(NewValue.SpecialValue.NewOrderNumber)]
+        [Galsanex.Common.Lib.Application.NewValue(NewValue.SpecialValue.NewGuid)]
         [IsRequired]
         [NiceName("Snippet/Blurb")]
         [Sortable]

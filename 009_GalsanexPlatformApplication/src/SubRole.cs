@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
 	[SubRole.CascadingDelete]
 	public partial class SubRole: GalsanexPlatformObject<SubRole, tw_SubRole>
 	{
-		[NewValue(NewValue.SpecialValue.Prospective)]
+		[NewValue(NewValue.SpecialValue.NewGuid)]
 		[PrimaryKey]
 		[IsRequired]
 		[NiceName("Sub Role")]

@@ -71,7 +71,7 @@ namespace Galsanex.Platform.Application
 		/// 
 		/// SqlType(DateTime)
 		///</summary>
-		[IsRequired] [NiceName( "Created") ][Sortable()][DataField][DoNotEncode()] [NewValue(NewValue.SpecialValue.NowDateTime)] [DatetimeDisplay(Display = DatetimeDisplayEnum.All)] [Disabled]
+		[IsRequired] [NiceName( "Created") ][Sortable()][DataField][DoNotEncode()] [NewValue(NewValue.SpecialValue.NowDateTime)] [DatetimeDisplay(Display = DatetimeDisplayEnum.DateAndTime)] [Disabled]
 		public System.DateTime Created { get; set; }
 
 		/// <summary>
@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application
 		/// 
 		/// SqlType(DateTime)
 		///</summary>
-		[IsRequired] [NiceName( "Modified") ][Sortable()][DataField][DoNotEncode()][Disabled] [NewValue(NewValue.SpecialValue.NowDateTime)] [DatetimeDisplay(Display = DatetimeDisplayEnum.All)]
+		[IsRequired] [NiceName( "Modified") ][Sortable()][DataField][DoNotEncode()][Disabled] [NewValue(NewValue.SpecialValue.NowDateTime)] [DatetimeDisplay(Display = DatetimeDisplayEnum.DateAndTime)]
 		public System.DateTime Modified { get; set; }
 
 		/// <summary>

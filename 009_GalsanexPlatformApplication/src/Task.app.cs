@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application
         [Galsanex.Common.Admin.Views.DoNotEncode]
         public Guid? CreatedFromTaskTemplateID { get; set; }
 
-        [Galsanex.Common.Lib.Application.NewValue(Galsanex.Common.Lib.Application.NewValue.SpecialValue.FirstPickListItem)]
+        [Galsanex.Common.Lib.Application.NewValue(Galsanex.Common.Lib.Application.NewValue.SpecialValue.GetDefaultFromForeignKey)]
         [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(TaskType.TaskTypePickList), Mode = Galsanex.Common.Admin.Views.PicklistMode.Finder)]
         [Galsanex.Common.Lib.Application.ForeignKey(typeof(TaskType), "Title", "TaskTypeTitle", "TaskType")]
         [Galsanex.Common.Admin.Views.NiceName("Task Type")]

@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application
 		#region Properties
 
 		[PrimaryKey]
-		[NewValue(NewValue.SpecialValue.NewRecordCode)]
+		[NewValue(NewValue.SpecialValue.NewGuid)]
 		[IsRequired]
 		[NiceName("Task Group Join Task Template")]
 		[Sortable]
@@ -219,9 +219,9 @@ namespace Galsanex.Platform.Application
 
 		public class CascadingDelete : Galsanex.Common.Lib.Application.CascadingDelete
 		{
-			public override Validation.ValidationResultCollection OnBeforeDelete(object to_delete, bool Confirmed, DataContext ctx)
+			public override Common.Lib.Validation.ValidationResultCollection OnBeforeDelete(object to_delete, bool Confirmed, DataContext ctx)
 			{
-				Validation.ValidationResultCollection ret = Validation.ValidationResultCollection.Success;
+				Common.Lib.Validation.ValidationResultCollection ret = Common.Lib.Validation.ValidationResultCollection.Success;
 
 				// Anything that is not this record type passes with no warning, so its delete goes
 				// ahead.
@@ -240,9 +240,9 @@ namespace Galsanex.Platform.Application
 
 					if (!String.IsNullOrEmpty(cascade_message) && ret.WasSuccessful)
 					{
-						ret.AddResult(new Validation.ValidationResult()
+						ret.AddResult(new Common.Lib.Validation.ValidationResult()
 						{
-							ResultWarningLevel = Validation.ValidationResult.ValidateResultWarningLevelEnum.Warning,
+							ResultWarningLevel = Common.Lib.Validation.ValidationResult.ValidateResultWarningLevelEnum.Warning,
 							Message = "Are you sure you want to delete this record?<br/><br/>" + cascade_message
 						});
 					}

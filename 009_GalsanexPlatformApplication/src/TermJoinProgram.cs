@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application
         }
         [NewValue(NewValue.SpecialValue.Now)]
         [IsRequired]     
-        [DatetimeDisplay(Display = DatetimeDisplayEnum.Timestamp)]
+        [DatetimeDisplay(Display = DatetimeDisplayEnum.DateTime)]
         [Disabled]
         [DoNotEncode]
         [DataField]
@@ -88,7 +88,7 @@ namespace Galsanex.Platform.Application
         }
             [NewValue(NewValue.SpecialValue.Now)]
             [IsRequired]     
-            [DatetimeDisplay(Display = DatetimeDisplayEnum.Timestamp)]
+            [DatetimeDisplay(Display = DatetimeDisplayEnum.DateTime)]
             [Disabled]
             [DoNotEncode]
             [DataField]      

@@ -40,7 +40,7 @@ public Guid UserJoinEmailAccountID {get;set;}
 
 
 [PicklistField(PicklistName=typeof(User.UserPickList), Mode=PicklistMode.SelectOne)]
-[ForeignKeyAttribute(typeof(Galsanex.Platform.Application.User), "UserName", "UserTitle", "User")]
+[ForeignKey(typeof(Galsanex.Platform.Application.User), "UserName", "UserTitle", "User")]
 [IsRequired()]
 [NiceNameAttribute("User")]
 [SortableAttribute()]
@@ -50,7 +50,7 @@ public Guid UserID {get;set;}
 
 
 [PicklistField(PicklistName=typeof(AllEmailAccountsPickList), Mode=PicklistMode.SelectOne)]
-[ForeignKeyAttribute(typeof(Galsanex.Platform.Application.EmailAccount), "Title", "EmailAccountTitle", "Email Account")]
+[ForeignKey(typeof(Galsanex.Platform.Application.EmailAccount), "Title", "EmailAccountTitle", "Email Account")]
 [IsRequired()]
 [NiceNameAttribute("Email Account")]
 [SortableAttribute()]
@@ -64,7 +64,7 @@ public Guid EmailAccountID {get;set;}
 [DataFieldAttribute()]
 [DoNotEncode()]
 [BoolDisplayAttribute("Yes", "No", "unknown")]
-[NewValueAttribute(false)]
+[NewValue(false)]
 public bool ReadOnly {get;set;}
 
 
@@ -73,7 +73,7 @@ public bool ReadOnly {get;set;}
 [DataFieldAttribute()]
 [DoNotEncode()]
 [BoolDisplayAttribute("Yes", "No", "unknown")]
-[NewValueAttribute(false)]
+[NewValue(false)]
 public bool Default {get;set;}
 
 
@@ -82,7 +82,7 @@ public bool Default {get;set;}
 [DataFieldAttribute()]
 [DoNotEncode()]
 [BoolDisplayAttribute("Yes", "No", "unknown")]
-[NewValueAttribute(false)]
+[NewValue(false)]
 public bool CanChangePassword {get;set;}
 
 

@@ -45,9 +45,9 @@ namespace Galsanex.Platform.Application
 		/// The key columns carry both do-not-export markers. A new key column needs both as well,
 		/// so that exporters reading either marker skip it.
 		/// </summary>
-		[Galsanex.Common.Admin.Views.DoNotExport] [DontExport] public Guid PersonID { get; set; }
-		[Galsanex.Common.Admin.Views.DoNotExport] [DontExport] public Guid GuardianOrPersonID { get; set; }
-		[Galsanex.Common.Admin.Views.DoNotExport] [DontExport] public Guid VolunteerID { get; set; }
+		[Galsanex.Common.Admin.Views.DoNotExport] public Guid PersonID { get; set; }
+		[Galsanex.Common.Admin.Views.DoNotExport] public Guid GuardianOrPersonID { get; set; }
+		[Galsanex.Common.Admin.Views.DoNotExport] public Guid VolunteerID { get; set; }
 		public string StudentFirstname { get; set; }
 		public string StudentLastname { get; set; }
 		public string Email { get; set; }
@@ -85,8 +85,8 @@ namespace Galsanex.Platform.Application
 
 	public class VolunteerHoursLoggedExportRow
 	{
-		[Galsanex.Common.Admin.Views.DoNotExport] [DontExport] public Guid PersonID { get; set; }
-		[Galsanex.Common.Admin.Views.DoNotExport] [DontExport] public Guid VolunteerID { get; set; }
+		[Galsanex.Common.Admin.Views.DoNotExport] public Guid PersonID { get; set; }
+		[Galsanex.Common.Admin.Views.DoNotExport] public Guid VolunteerID { get; set; }
 		public string VolunteerFirstname { get; set; }
 		public string VolunteerLastname { get; set; }
 		public string Email { get; set; }

@@ -359,11 +359,11 @@ namespace Galsanex.Platform.Application
             /// missing record passes, and the comparison is an exact string match on the type.
             /// Nothing is saved unless every check passed.
             /// </summary>
-            public static new Validation.ValidationResultCollection Update (
+            public static new ValidationResultCollection Update (
                 Guid PrimaryKeyID,
                 ParameterDictionary Changes)
             {
-                var result = Validation.ValidationResultCollection.Success;
+                var result = ValidationResultCollection.Success;
 
                 //Make sure a new parent is the same type as this workflow
                 var ctx_w = NewDataContext;
@@ -503,9 +503,9 @@ namespace Galsanex.Platform.Application
             /// one is created only if at least one template is closed, and it is advanced at once
             /// only when all are closed.
             /// </summary>
-            public static Validation.ValidationResultCollection ReconcileStateBasedOnTaskTemplates(Guid WorkflowID, Guid ParentID, int ParentSystemClassID)
+            public static ValidationResultCollection ReconcileStateBasedOnTaskTemplates(Guid WorkflowID, Guid ParentID, int ParentSystemClassID)
             {
-                var result = Validation.ValidationResultCollection.Success;
+                var result = ValidationResultCollection.Success;
 
                 var task_templates_for_workflow = TaskTemplate.App.GetListForWorkflow(WorkflowID, ParentID);
             
@@ -664,7 +664,7 @@ namespace Galsanex.Platform.Application
 			/// ParameterDictionary) is not applied. Only a move directly onto itself is rejected
 			/// here.
 			/// </summary>
-			public Validation.ValidationResultCollection Move(Guid WorkflowID, Guid ParentWorkflowID) {
+			public ValidationResultCollection Move(Guid WorkflowID, Guid ParentWorkflowID) {
 				ValidateParameter.EnsureGuidIsNotEmpty<Workflow>(WorkflowID, "WorkflowID", "Move");
 				ValidateParameter.EnsureGuidIsNotEmpty<Workflow>(ParentWorkflowID, "ParentWorkflowID", "Move");
 
@@ -699,9 +699,9 @@ namespace Galsanex.Platform.Application
 			/// deleted only once Confirmed; before that they are only counted into the confirmation
 			/// message.
 			/// </summary>
-			public override Validation.ValidationResultCollection OnBeforeDelete(object to_delete, bool Confirmed, System.Data.Linq.DataContext ctx)
+			public override ValidationResultCollection OnBeforeDelete(object to_delete, bool Confirmed, System.Data.Linq.DataContext ctx)
 			{
-				var result = Validation.ValidationResultCollection.Success;
+				var result = ValidationResultCollection.Success;
 
 
 				var n = to_delete as Workflow;
