@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application
 {
 	#region IntegrationMapping class
 	[IntegrationMapping.CascadingDelete]
-	public class IntegrationMapping : GalsanexPlatformObject<IntegrationMapping, tw_IntegrationMapping>
+	public partial class IntegrationMapping : GalsanexPlatformObject<IntegrationMapping, tw_IntegrationMapping>
 	{
 		[PrimaryKey]
 		[NewValue(NewValue.SpecialValue.NewGuid)]
@@ -270,7 +270,7 @@ namespace Galsanex.Platform.Application
 			public List<ApiResult> Children { get; set; }
 		}
 
-		public class App : GalsanexCrudApplicationLogic<IntegrationMapping, tw_IntegrationMapping, Full, Guid, App>
+		public partial class App : GalsanexCrudApplicationLogic<IntegrationMapping, tw_IntegrationMapping, Full, Guid, App>
 		{
 			new public static IntegrationMapping New(Guid ParentID, int ParentSystemClassID)
 			{
