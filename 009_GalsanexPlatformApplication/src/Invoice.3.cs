@@ -11,10 +11,9 @@ using Galsanex.Common.Lib.Validation;
 namespace Galsanex.Platform.Application
 {
 	[JoinTrait(typeof(tw_Invoice), typeof(InvoicesTrait))]
-	[Invoice.CascadingDelete]
 	public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, ITitleExpression<tw_Invoice>
 	{
-		public class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>
+		public partial class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>
 		{
 			public static PagedResult<Full> SearchForIDs(List<Guid> InvoiceIDs, QueryModifier modifier)
 			{

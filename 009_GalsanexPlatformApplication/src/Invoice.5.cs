@@ -10,7 +10,6 @@ using Galsanex.Common.MailChimp.Lib;
 namespace Galsanex.Platform.Application
 {
     [JoinTrait( typeof( tw_Invoice ), typeof( InvoicesTrait ) )]
-    [Invoice.CascadingDelete]
     public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, ITitleExpression<tw_Invoice>
     {
         public new partial class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, Invoice.App>

@@ -8,9 +8,6 @@ using System.ComponentModel;
 namespace Galsanex.Platform.Application
 {
 	[JoinTrait(typeof(Data.tw_Invoice), typeof(InvoicesTrait))]
-	[IPAddressTrackingTrait]
-	[TA.Views.GenerateOrder(new string[]{"InvoiceID","InvoiceNumber","ExternalInvoiceNumber","PurchaseOrderNumber","OwnerID","OwnerSystemClassID","OwnerDescription","Terms","ShippingAmount","TaxAmount1","TaxAmount2","SubTotal","Amount","PaidInFull","Deleted","InvoiceDate","DueDate","DisplayNote","DeliveryMethodType","ToSend","InvoiceTemplateID","StatementTemplateID","AllowOnlinePayments","BillingFirstName","BillingLastName","BillingPhoneNumber","BillingEmail","BillingCompany","BillingAddress1","BillingAddress2","BillingCity","BillingRegion","BillingPostalCode","BillingCountry","ShippingFirstName","ShippingLastName","ShippingPhoneNumber","ShippingEmail","ShippingCompany","ShippingAddress1","ShippingAddress2","ShippingCity","ShippingRegion","ShippingPostalCode","ShippingCountry" })]
-	[Invoice.CascadingDelete]
 	public partial class Invoice : GalsanexPlatformObject<Invoice, Galsanex.Platform.Application.Data.tw_Invoice>, IFilterable, ITitleExpression<global::Galsanex.Platform.Application.Data.tw_Invoice>
 	{
 		// A new Guid is assigned on creation. The key is hidden and disabled, so it is never

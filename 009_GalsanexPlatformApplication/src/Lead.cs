@@ -14,10 +14,6 @@ using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application
 {
-[GenerateNiceView]
-[TasksTrait]
-[LeadContractLineItemsTrait]
-[Lead.CascadingDelete]
 public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Application.Data.tw_Lead>
                                           , IFilterable
 								          , ITitleExpression<tw_Lead>

@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application
         /// the XML type of the base LeadContract it extends with lead, program, term, invoice,
         /// schedule and signature details.
         /// </summary>
-        public class Full : LeadContract, Galsanex.Common.Lib.Application.IExtend<LeadContract, LeadContract.Full>
+        public partial class Full : LeadContract, Galsanex.Common.Lib.Application.IExtend<LeadContract, LeadContract.Full>
         {
             [DataField]
             [NiceName("Lead")]

@@ -13,9 +13,6 @@ namespace Galsanex.Platform.Application {
     using System.Web;
     using Galsanex.Platform.Application.ClientSettings;
 
-    [DocumentsTrait()]
-    [NotesTrait()]
-    [LeadContract.CascadingDelete()]
     public partial class LeadContract : GalsanexPlatformObject<LeadContract, Data.tw_LeadContract>, IFilterable {
 
 

@@ -13,8 +13,6 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
-    [LeadContractLineItemsTrait]
-    [LeadContract.CascadingDelete]
 
     public partial class LeadContract : GalsanexPlatformObject<LeadContract, tw_LeadContract>, IFilterable
     {

@@ -32,10 +32,10 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			public Full(object obj)
 			{
-				ApplicationCommon.Apply(this, new object { obj });
+				ApplicationCommon.Apply(this, new object[] { obj });
 			}
 
-			public Full(object args)
+			public Full(object[] args)
 			{
 				ApplicationCommon.Apply(this, args);
 			}

@@ -20,9 +20,6 @@ namespace Galsanex.Platform.Application
     ///  @"MultiPartFormInstance" is {<see cref="MultiPartFormInstance"/> | <see cref="tw_MultiPartFormInstance"/> }
     /// </summary>
     /// <on_a_label_specific_page align='center' />
-     [PaymentsTrait]
-    [MultiPartFormInstance.Validates]
-    [MultiPartFormInstance.CascadingDelete]
     public partial class MultiPartFormInstance : GalsanexPlatformObject<MultiPartFormInstance, tw_MultiPartFormInstance>
     {
 

@@ -28,16 +28,6 @@ using Galsanex.Platform.Application.Data;
 namespace Galsanex.Platform.Application
 {
     [JoinTrait(typeof(Galsanex.Platform.Application.Data.tw_Payment), typeof(PaymentsTrait))]
-    [Validates]
-    [GenerateOrder(new string[] { 
-    "PaymentID",
-    "ParentID",
-    "ParentSystemClassID",
-    "PaymentType",
-    "PaymentDate",
-    "Amount",
-    })]
-    [CascadingDelete]
     public partial class Payment : GalsanexPlatformObject<Payment, Data.tw_Payment>, IFilterable
     {
 

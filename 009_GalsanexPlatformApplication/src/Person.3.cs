@@ -17,23 +17,6 @@ namespace Galsanex.Platform.Application
     using Galsanex.Common.Admin.Views;
 
     
-    [Galsanex.Common.Lib.Application.HumanName("Person", "People")]
-    [TagsTrait()]
-    [EmailAddressesTrait()]
-    [AddressesTrait()]
-    [PhoneNumbersTrait()]
-    [PaymentsTrait()]
-    [TasksTrait()]
-    [EventsTrait()]
-    [DonationsTrait()]
-    [DonorProfilesTrait()]
-    [ContactsTrait()]
-    [MultiPartFormRequestsTrait()]
-    [RecurringGiftTrait()]
-    [CanRegisterTrait()]
-    [Person.SimilarTrait()]
-    [GenerateNiceView()]
-    [Person.CascadingDelete()]
     public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IEmailable, IFilterable, IFilterQualifier, IInvoiceOwner, IParentFinderTitleExpression<tw_Person>, ITaskable, ITitleExpression<tw_Person>
     {
         ParameterDictionary IEmailable.GetParentAsDictionary(System.Guid ParentID, string ToEmailAddress, ParameterDictionary Parameters)
@@ -102,7 +85,7 @@ namespace Galsanex.Platform.Application
         /// custom methods in implementations.</para>
         /// <para>If you are familiar with Ruby on Rails, it is analogous to a Person Active Record Controller.</para>
         /// </summary>
-        public class App : GalsanexCrudApplicationLogic<Person, tw_Person, Person.Full, Guid, Person.App>
+        public partial class App : GalsanexCrudApplicationLogic<Person, tw_Person, Person.Full, Guid, Person.App>
         {
             public static PagedResult<Person.Full> GetNotInDepartment(Guid DepartmentID, QueryModifier modifier)
             {

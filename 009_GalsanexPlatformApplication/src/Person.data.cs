@@ -18,7 +18,6 @@ namespace Galsanex.Platform.Application
 {
 
 #region TRAITS
-    [DocumentsTrait(typeof(Platform.Application.Person.App),"GetDocumentMetaData")]
 #endregion
 
     public partial class Person :

@@ -17,14 +17,6 @@ using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application
 {
-    [AttendsTrait]
-    [PunishmentsTrait]
-    [RegistrantsTrait]
-    [NotesTrait]
-    [DocumentsTrait(typeof(Student.App), "GetDocumentMetaData")]
-    [SystemApplicationRole("STUDENT", "Student")]
-    [GenerateOrder("StudentID", "PersonID", "StudentIdentification", "PersonTitle")]
-    [Student.CascadingDelete]  
     public partial class Student : 
         GalsanexPlatformObject<Student, tw_Student>,
         IFilterable,
