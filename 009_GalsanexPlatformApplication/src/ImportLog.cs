@@ -9,12 +9,10 @@ using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Platform.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Report;
 using Galsanex.Common.Admin.Views;
 using System.Web.SessionState;
 using Microsoft.VisualBasic;
@@ -28,7 +26,7 @@ namespace Galsanex.Platform.Application {
 
 		[
 			PrimaryKey()
-			,NewValue(NewValue.SpecialValue.MinusSixSixSixSixSixSix)
+			,NewValue(NewValue.SpecialValue.NewGuid)
 			,IsRequired()
 			,NiceName("Import Log")
 			,Sortable()
@@ -99,7 +97,7 @@ namespace Galsanex.Platform.Application {
 	
 		[
 			IsRequired()
-			,NewValue(NewValue.SpecialValue.MinusSixSixSixSixSixFive)
+			,NewValue(NewValue.SpecialValue.DateTimeUtcNow)
 			,NiceName("Created")
 			,Sortable()
 			,DataField()
@@ -121,7 +119,7 @@ namespace Galsanex.Platform.Application {
 	
 		[
 			IsRequired()
-			,NewValue(NewValue.SpecialValue.MinusSixSixSixSixSixFive)
+			,NewValue(NewValue.SpecialValue.DateTimeUtcNow)
 			,NiceName("Modified")
 			,Sortable()
 			,DataField()

@@ -10,53 +10,6 @@ using Galsanex.Common.MailChimp.Lib;
 namespace Galsanex.Platform.Application
 {
     [JoinTrait( typeof( tw_Invoice ), typeof( InvoicesTrait ) )]
-    [IPAddressTrackingTrait]
-    [GenerateOrder( "InvoiceID",
-        "InvoiceNumber",
-        "ExternalInvoiceNumber",
-        "PurchaseOrderNumber",
-        "OwnerID",
-        "OwnerSystemClassID",
-        "OwnerDescription",
-        "Terms",
-        "ShippingAmount",
-        "TaxAmount1",
-        "TaxAmount2",
-        "SubTotal",
-        "Amount",
-        "PaidInFull",
-        "Deleted",
-        "InvoiceDate",
-        "DueDate",
-        "DisplayNote",
-        "DeliveryMethodType",
-        "ToSend",
-        "InvoiceTemplateID",
-        "StatementTemplateID",
-        "AllowOnlinePayments",
-        "BillingFirstName",
-        "BillingLastName",
-        "BillingPhoneNumber",
-        "BillingEmail",
-        "BillingCompany",
-        "BillingAddress1",
-        "BillingAddress2",
-        "BillingCity",
-        "BillingRegion",
-        "BillingPostalCode",
-        "BillingCountry",
-        "ShippingFirstName",
-        "ShippingLastName",
-        "ShippingPhoneNumber",
-        "ShippingEmail",
-        "ShippingCompany",
-        "ShippingAddress1",
-        "ShippingAddress2",
-        "ShippingCity",
-        "ShippingRegion",
-        "ShippingPostalCode",
-        "ShippingCountry" )]
-    [Invoice.CascadingDelete]
     public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, ITitleExpression<tw_Invoice>
     {
         public new partial class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, Invoice.App>

@@ -6,23 +6,14 @@ namespace Galsanex.Platform.Application
 	using System.Linq;
 	using System.Transactions;
 	using System.Web;
-	using Data = Galsanex.Platform.Application.Data;
-	using DC = Galsanex.Platform.Application.Data.DataContext;
 	
 	using Galsanex.Common.Admin;
 	using Galsanex.Common.Admin.Views;
 	using Galsanex.Common.Lib;
 	using Galsanex.Common.Lib.Validation;
-	using Galsanex.Common.Lib.Conventions;
-	using Galsanex.Common.Lib.Extension;
 	using Galsanex.Common.Lib.Application;
-	using Galsanex.Common.Lib.Reporting;
-	using Galsanex.Common.Lib.I18n;
 	using JalmeVo.Common;
-	using JalmeVo.Modules.Development.Application;
-	using JalmeVo.Modules.Development.Data;
 	
-	using Galsanex.Common.Lib.WorkflowTask;
 	
 	public partial class Lead : GalsanexPlatformObject<Lead, Data.tw_Lead>, IFilterable, ITitleExpression<Data.tw_Lead>
 	{

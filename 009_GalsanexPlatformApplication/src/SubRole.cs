@@ -4,10 +4,8 @@ using System.Data.Linq;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Attributes;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Attributes;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System.Linq.Expressions;
@@ -20,7 +18,7 @@ namespace Galsanex.Platform.Application
 	[SubRole.CascadingDelete]
 	public partial class SubRole: GalsanexPlatformObject<SubRole, tw_SubRole>
 	{
-		[NewValue(NewValue.SpecialValue.Prospective)]
+		[NewValue(NewValue.SpecialValue.NewGuid)]
 		[PrimaryKey]
 		[IsRequired]
 		[NiceName("Sub Role")]

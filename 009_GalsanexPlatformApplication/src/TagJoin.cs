@@ -16,7 +16,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Portal;
 
 namespace Galsanex.Platform.Application
 {
@@ -72,7 +71,7 @@ namespace Galsanex.Platform.Application
 		/// 
 		/// SqlType(DateTime)
 		///</summary>
-		[IsRequired] [NiceName( "Created") ][Sortable()][DataField][DoNotEncode()] [NewValue(NewValue.SpecialValue.NowDateTime)] [DatetimeDisplay(Display = DatetimeDisplayEnum.All)] [Disabled]
+		[IsRequired] [NiceName( "Created") ][Sortable()][DataField][DoNotEncode()] [NewValue(NewValue.SpecialValue.NowDateTime)] [DatetimeDisplay(Display = DatetimeDisplayEnum.DateAndTime)] [Disabled]
 		public System.DateTime Created { get; set; }
 
 		/// <summary>
@@ -88,7 +87,7 @@ namespace Galsanex.Platform.Application
 		/// 
 		/// SqlType(DateTime)
 		///</summary>
-		[IsRequired] [NiceName( "Modified") ][Sortable()][DataField][DoNotEncode()][Disabled] [NewValue(NewValue.SpecialValue.NowDateTime)] [DatetimeDisplay(Display = DatetimeDisplayEnum.All)]
+		[IsRequired] [NiceName( "Modified") ][Sortable()][DataField][DoNotEncode()][Disabled] [NewValue(NewValue.SpecialValue.NowDateTime)] [DatetimeDisplay(Display = DatetimeDisplayEnum.DateAndTime)]
 		public System.DateTime Modified { get; set; }
 
 		/// <summary>
