@@ -1,7 +1,5 @@
 using System;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Data.Models;
-using Galsanex.Common.Data.Models.Extensions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 

@@ -3,7 +3,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Services;
 using Galsanex.Platform.Application.Data;
 using System;
 using System.Collections.Generic;

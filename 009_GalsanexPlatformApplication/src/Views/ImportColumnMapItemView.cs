@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.ImportColumnMaps;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;

@@ -12,7 +12,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 #endregion
 namespace Galsanex.Platform.Application.Views
 {

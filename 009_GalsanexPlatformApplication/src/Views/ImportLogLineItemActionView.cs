@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Admin.Presentation;
 using Galsanex.Common.Admin.Views;
 using Map = System.Collections.Generic.Dictionary<string, object>;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Xml;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Enumeration;
-using Galsanex.Platform.Application.Presentation;
 
 namespace Galsanex.Platform.Application.Views
 {

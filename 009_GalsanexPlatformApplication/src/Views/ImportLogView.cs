@@ -1,4 +1,3 @@
-using JalmeVo.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;

@@ -4,12 +4,10 @@ using System.Linq;
 using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Text;
 using Galsanex.Common.Lib.Application;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Lib.Code;
+using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,6 +1,6 @@
 namespace Galsanex.Platform.Application.Views
 {
-    using MultiPartForm;
+    using static MultiPartForm;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
 

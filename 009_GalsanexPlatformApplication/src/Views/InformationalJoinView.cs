@@ -4,11 +4,9 @@ using System.Linq;
 using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Text;
 using Galsanex.Common.Lib.Application;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Code;
 
 namespace Galsanex.Platform.Application.Views
 {

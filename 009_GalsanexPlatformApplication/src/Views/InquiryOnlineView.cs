@@ -3,24 +3,13 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.Development;
-using JalmeVo.Modules.Financial;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.People;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Repository;
-using Galsanex.Platform.Application.Services;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Options;
-using Galsanex.Platform.Application.Models;
-using Galsanex.Common.Lib.Tokens;
 using System.Diagnostics.Contracts;
-using Galsanex.Platform.Application.Modules;
 
 namespace Galsanex.Platform.Application.Views
 {

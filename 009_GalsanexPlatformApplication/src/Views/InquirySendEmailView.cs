@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Lib.Attributes;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;

@@ -6,8 +6,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Platform.Application.Commands;
-using Galsanex.Platform.Application.Views.Behaviors;
 
 using Galsanex.Platform.Application.Data;
 

@@ -1,13 +1,10 @@
-using JalmeVo.Data;
 using System;
 using System.Linq;
 using System.Transactions;
 using System.Web;
 using System.Web.Security;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Query;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application.Views

@@ -3,10 +3,8 @@ namespace Galsanex.Platform.Application.Views
 	using Galsanex.Common.Admin;
 	using Galsanex.Common.Admin.Views;
 	using Galsanex.Common.Lib;
-	using Galsanex.Platform.Application.Datasources.RelationshipCareCenters;
 	using Galsanex.Platform.Application.Reporting;
 	using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Inquiries;
-	using Galsanex.Platform.Application.Reporting.ReportNew.Workflows;
 	using System;
 	using System.Collections.Generic;
 	using System.Dynamic;

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System;
-using Galsanex.Common.Lib.Integration;
 using System.Text.RegularExpressions;
 using Galsanex.Common.Lib.Security;
 using System.Data.Linq;

@@ -6,7 +6,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Utility;
 using TW = Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application.Views {

@@ -5,7 +5,7 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.ClassParameters;
-using Galsanex.Common.Lib.Clauses;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Utility;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public class InquiryView : CrudViewBaseSimple<Inquiry, Inquiry.Full, Inquiry.App, Data.tw_Inquiry, Guid>
+    public partial class InquiryView : CrudViewBaseSimple<Inquiry, Inquiry.Full, Inquiry.App, Data.tw_Inquiry, Guid>
     {
         public string QuickViewTemplate { get; set; }
         [DataField]

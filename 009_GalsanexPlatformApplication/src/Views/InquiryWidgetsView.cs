@@ -2,8 +2,7 @@ namespace Galsanex.Platform.Application.Views
 {
     using Galsanex.Common.Admin;
     using Galsanex.Common.Admin.Views;
-    using Galsanex.Common.Admin.Views.Bootstrap;
-    using Galsanex.Common.Admin.Views.Fast.Fields;
+    using static Galsanex.Common.Admin.Views.Fast.Fields;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Charts;
     using System;

@@ -11,8 +11,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application;
-using Galsanex.Common.Lib.Entities.METADATA;
-using Galsanex.Common.Lib.Services.ValueSpanList;
 
 namespace Galsanex.Platform.Application.Views
 {

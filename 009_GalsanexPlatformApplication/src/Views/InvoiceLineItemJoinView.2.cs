@@ -8,7 +8,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Inheritance;
 namespace Galsanex.Platform.Application.Views
 {
 	public partial class InvoiceLineItemJoinView

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Web;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 

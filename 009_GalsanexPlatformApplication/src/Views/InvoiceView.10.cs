@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.OnlineManager.ManagerLayer;
-using JalmeVo.OnlineManager.Library;
 using Galsanex.Common;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Linq;
-using Galsanex.Platform.Application.General;
-using Galsanex.Platform.Application.Library;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Platform.Application.Reporting;
-using Galsanex.Platform.Application.Reporting.ReportNew.Invoices;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Attributes;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Services;
-using Galsanex.Common.Lib.Attributes;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using System.Linq;
-using Galsanex.Common.Admin.Application;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 using System.Web;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;

@@ -5,7 +5,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.View;
 using Galsanex.Common.Lib;
 using System.Web;
 using Galsanex.Common.Lib.Security;

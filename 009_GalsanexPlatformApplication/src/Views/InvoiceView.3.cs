@@ -5,13 +5,7 @@ using System.Data;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.ExternalPaymentHandling;
-using Galsanex.Common.Lib.Payments;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.Financial;
-using JalmeVo.Modules.Financial.MonthlyPlan;
 
 
 namespace Galsanex.Platform.Application.Views

@@ -9,13 +9,8 @@ using System.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web.Hosting;
-using JalmeVo.APIs.Reports;
-using JalmeVo.Common;
-using Galsanex.Platform.Application.Utils;
 using System.Text;
-using Galsanex.Common.Lib.Reports;
 using System.Transactions;
-using Galsanex.Common.Lib.Data.OrderByHelper;
 
 #endregion
 

@@ -1,9 +1,7 @@
-using JalmeVo.Common.Lib;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using JalmeVo.Common.Lib.Types;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
 using SystemConstants = Galsanex.Common.Lib.Application.SystemConstants;
@@ -15,7 +13,7 @@ namespace Galsanex.Platform.Application.Views
     /// the form layout, templates and data-awareness rules below, so renaming one means editing
     /// those strings too.
     /// </summary>
-    public class InvoiceView : CrudViewBaseSimple<Invoice, Invoice.Full, Invoice.App, tw_Invoice, Guid>
+    public partial class InvoiceView : CrudViewBaseSimple<Invoice, Invoice.Full, Invoice.App, tw_Invoice, Guid>
     {
         /// <summary>
         /// Shown as the "Plan Fees" row only when it is not empty and the ShowPayPlanFees flag is

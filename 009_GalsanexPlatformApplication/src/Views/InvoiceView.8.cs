@@ -5,12 +5,11 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application;
 using System.Collections.Generic;
-using Galsanex.Common.Lib.Template;
 
 namespace Galsanex.Platform.Application.Views
 {
     // View used for the Invoice Payment Form
-    public class InvoiceView : CrudViewBaseSimple<Invoice, Invoice.Full, Invoice.App, tw_Invoice, System.Guid>
+    public partial class InvoiceView : CrudViewBaseSimple<Invoice, Invoice.Full, Invoice.App, tw_Invoice, System.Guid>
     { 
         #region Non-Mapping Properties
         /// <summary>

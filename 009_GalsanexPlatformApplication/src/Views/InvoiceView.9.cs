@@ -1,4 +1,3 @@
-using DevExpress.DataProcessing;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;
@@ -7,10 +6,8 @@ using System.Linq.Expressions;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.AuthNet;
 using Galsanex.Common.AuthNet.Lib;
-using Galsanex.Common.AuthNet.Lib.Dto;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.QuickBooks.Lib;
 using Galsanex.Platform.Application.Data;
 
 #pragma warning disable CS0219

@@ -7,7 +7,6 @@ namespace Galsanex.Platform.Application.Views
     using Galsanex.Common.Admin;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Platform.Application.Data;
-    using Galsanex.Common.Lib.UOW;
 
     public partial class InvoiceView : Galsanex.Common.Admin.Views.CrudViewBaseSimple<Invoice, Invoice.Full, Invoice.App, Galsanex.Platform.Application.Data.tw_Invoice, System.Guid>
     {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Galsanex.Common.Admin.Filters;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.MagicHour;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DevExpress.Data.Linq;
-using DevExpress.Xpo;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;

@@ -6,30 +6,20 @@ using System.Web.Caching;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Currents.Core.Application.Logics;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Currents.Core.Application.Messaging;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Views.Scheduling;
 using ViewHelper = Galsanex.Common.Admin.Views.Helper;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Shared;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew;
-using Galsanex.Platform.Application.Reporting.ReportNew.Common;
-using Galsanex.Platform.Application.Documents;
-using Galsanex.Platform.Application.Reporting.ReportNew.ExportDataMap;
-using Galsanex.Currents.Core.Application.DataProcessing;
 using System.Data.Linq;
-using Galsanex.Currents.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Common.Lib.Net;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Platform.Application.Lib;
 
 
 

@@ -1,10 +1,8 @@
-using DevExpress.XtraLayout;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Admin.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib;

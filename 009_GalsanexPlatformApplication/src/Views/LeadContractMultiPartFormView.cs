@@ -1,7 +1,6 @@
 namespace Galsanex.Platform.Application.Views
 {
-    using JalmeVo.Modules.General;
-    using MultiPartForm;
+    using static MultiPartForm;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
 

@@ -5,8 +5,6 @@ using System.Web;
 using Galsanex.Common.Admin;
 using System.Data.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Admin.Config;
-using Galsanex.Common.Admin.Entity;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;

@@ -1,17 +1,11 @@
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Logging;
 using Galsanex.Common.Lib.Validation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Communications.Extensions;
 using Galsanex.Common.Admin;
 using DevExpress.XtraReports.UI;
-using JalmeVo;
-using JalmeVo.Data;
-using JalmeVo.APIs.Portal.Act;
-using JalmeVo.EntityExtensions;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -4,7 +4,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Platform.Application.Data.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,34 +2,8 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Admin.Database;
-using Galsanex.Common.Admin.Enums;
 using Galsanex.Common.Admin.Interfaces;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Repository.User;
-using Galsanex.Common.Admin.Services;
-using Galsanex.Common.Admin.Services.Messaging;
-using JalmeVo.Common;
-using JalmeVo.Repository.General;
-using JalmeVo.ApiHandling.Objects;
-using Galsanex.Api.Models;
-using Galsanex.Api.Helpers;
-using Galsanex.Module.ApplicationRoles.Common.Repositories.General;
-using Galsanex.Module.ApplicationRoles.Common.Tables;
-using Galsanex.Module.General.Common.Tables.Lookups;
-using Galsanex.Module.General.Common.Tables.Lookups.Masters;
-using Galsanex.Module.MetaData.Common.Repositories.General;
-using Galsanex.Module.MetaData.Common.Tables.Configurations;
-using Galsanex.Module.MetaData.Common.Tables.Configurations.Masters;
-using Galsanex.Module.People.Common.EFTables.Lookups;
-using Galsanex.Module.People.Common.Repositories.General;
-using Galsanex.Module.Transcripts.Common.Tables.General;
-using Galsanex.Platform.Application.Controllers;
-using Galsanex.Platform.Application.Resources;
-using Galsanex.Module.Financial.Common.Tables.Configuration;
-using Galsanex.Module.Transcripts.Common.Repositories.General;
-using JalmeVo.Repository.Masters;
-using JalmeVo.Common.Lib;
 
 
 namespace Galsanex.Platform.Application.Views

@@ -5,16 +5,9 @@ using System.Data.Linq.SqlClient;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Controllers;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Platform.Application.Data;
 using Extension = Galsanex.Common.Lib.Extension;
-using Galsanex.Common.Admin.Modules.People.Views;
-using Galsanex.Common.Admin.Modules.General.Views;
-using Galsanex.Common.Admin.Modules.Financial.Views;
-using Galsanex.Common.Admin.Modules.MetaData.Views;
-using Galsanex.Common.Lib.Contracts.Templating;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -22,7 +15,7 @@ namespace Galsanex.Platform.Application.Views
 	/// View for lead contracts. It adds invoice-specific variants (new, edit, delete) on top of the
 	/// standard grid and forms.
 	/// </summary>
-	public class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, Guid>
+	public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, Guid>
 	{
 		public int SystemClassID { get; set; }
 		public virtual Guid LeadContractID { get; set; }

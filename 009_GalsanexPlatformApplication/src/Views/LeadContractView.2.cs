@@ -4,14 +4,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.Data;
 using static JalmeVo.Data.LeadContract;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, System.Guid>
+    public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, System.Guid>
     {
 
         public Boolean? Confirmed { get; set; }

@@ -14,7 +14,7 @@ using Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, Guid>
+    public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, Guid>
     {
         public virtual Guid LeadContractID { get; set; }
         public virtual Guid LeadID { get; set; }

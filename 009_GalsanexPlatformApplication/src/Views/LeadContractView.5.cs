@@ -1,17 +1,11 @@
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Validators;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.Extensions;
 
-using Galsanex.Platform.Application.Model;
-using Galsanex.Platform.Application.Model.Lists;
-using Galsanex.Platform.Application.DataSource;
-using Galsanex.Platform.Application.Business;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -5,8 +5,6 @@ using System.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Common.Admin.BlockRules.Sql;
 
 namespace Galsanex.Platform.Application.Views
 {

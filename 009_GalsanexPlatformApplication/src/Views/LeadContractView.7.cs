@@ -2,21 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Provisioning;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.MailChimp.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Files;
 using Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms;
 using Galsanex.Platform.Application.Reporting;
-using Galsanex.Platform.Application.SignMailMerges;
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Reports.Provider;
-using JalmeVo.Modules.General;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.Views

@@ -7,10 +7,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.v3;
-using Galsanex.Common.Localization;
-using Galsanex.Common.Admin.Services;
-using Galsanex.Common.Services;
 using Galsanex.Platform.Application.Data;
 using System.Collections.Generic;
 

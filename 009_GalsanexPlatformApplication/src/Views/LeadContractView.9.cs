@@ -4,8 +4,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using System.Collections.Generic;
-using JalmeVo.BridgeObject.String;
-using JalmeVo.BridgeObject;
 
 
 namespace Galsanex.Platform.Application.Views

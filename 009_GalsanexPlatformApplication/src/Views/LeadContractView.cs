@@ -1,16 +1,10 @@
 namespace Galsanex.Platform.Application.Views
 {
-    using Admin.Views;
     using Common.Admin.Views;
     using Data;
-    using Lib;
-    using Lib.Extensions.Query;
-    using Lib.Validation;
     using Common.Lib;
     using Common.Lib.Validation;
-    using Common.Lib.DB;
     using Common.Lib.Application;
-    using Views.ValueTransformSupplementalData;
     using System;
     using System.Collections.Generic;
     using System.Linq;

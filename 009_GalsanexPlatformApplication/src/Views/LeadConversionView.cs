@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Common.Lib;
 using HorizontalFields = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 

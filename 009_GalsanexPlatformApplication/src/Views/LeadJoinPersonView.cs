@@ -4,12 +4,11 @@ using System.Linq;
 using System.Web;
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Plugins;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views
 {

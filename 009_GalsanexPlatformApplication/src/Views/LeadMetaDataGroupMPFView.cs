@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Data.Hidden;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,4 +1,3 @@
-using JalmeVo.Data.Sql.Integration.Reflect;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
@@ -6,7 +5,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Entities;
 using Lead = Galsanex.Platform.Application.Entities.Lead;
 
 namespace Galsanex.Platform.Application.Views

@@ -8,10 +8,8 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Report;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Models;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -8,7 +8,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.DataAccess;
 using System.Data.Linq.Mapping;
 using System.Data.Linq;
 

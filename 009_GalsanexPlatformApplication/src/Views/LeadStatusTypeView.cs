@@ -5,12 +5,10 @@ namespace Galsanex.Platform.Application.Views {
 	using System.Web;
 	using System.Web.UI;
 
-	using JalmeVo.Common;
 	using Galsanex.Common.Lib;
 	using Galsanex.Common.Lib.Application;
 	using Galsanex.Common.Lib.Linq;
 	using Galsanex.Common.Admin;
-	using Galsanex.Common.Admin.Controls;
 	using Galsanex.Common.Admin.Views;
 
 	public class LeadStatusTypeView : CrudViewBaseSimple<LeadStatusType, LeadStatusType.Full, LeadStatusType.App, Data.tw_LeadStatusType, Guid> {

@@ -9,8 +9,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
-using JalmeVo.APIs.Portal;
-using JalmeVo.APIs.Portal.Data;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -7,11 +7,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.MailChimp.Lib;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.Financial;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.Transcripts;
 
 
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Galsanex.Platform.Application.Views.CustomPartials;
-using Galsanex.Platform.Core.Workflow;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;

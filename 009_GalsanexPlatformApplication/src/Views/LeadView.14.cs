@@ -11,14 +11,14 @@ namespace Galsanex.Platform.Application.Views
     /// <summary>
     /// CRUD view for Lead records keyed by Guid over the tw_Lead table.
     /// </summary>
-    public class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
+    public partial class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
     {
         #region NiceView
         /// <summary>
         /// Grid and form model for one lead. The last type argument is this class itself, so
         /// base-class members can return the concrete type.
         /// </summary>
-        public class NiceView
+        public partial class NiceView
             : NiceCrudViewBase<Lead, Lead.Full, Lead.App, tw_Lead, Guid, NiceView>
         {
             #region Registered properties

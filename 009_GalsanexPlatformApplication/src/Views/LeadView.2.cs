@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application.Views
     /// property builds a new configuration on every get, so changes made to a returned instance are
     /// not kept.
     /// </summary>
-    public class LeadView
+    public partial class LeadView
         : Galsanex.Common.Admin.Views.CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, Guid>
     {
         public List<Guid> Leads { get; set; }

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using Galsanex.Common.Lib.Extension;
-using Galsanex.Common.Data;
+using static Galsanex.Common.Lib.Extension;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Base;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

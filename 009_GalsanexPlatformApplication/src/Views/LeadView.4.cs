@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Admin.Services;
 using DV = Galsanex.Common.Lib.DataValidation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common;
 using DC = Galsanex.Common.Lib.DataContext;
-using Galsanex.Common.Admin.Lib;
-using Galsanex.Platform.Application.Services;
-using JalmeVo.APIs.Portal;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -4,21 +4,14 @@ using System.Linq;
 using System.Web;
 using System.Web.Security;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Attributes;
-using Galsanex.Common.Admin.ApplicationActions;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Admin.Views.Fast.Icons;
 using Galsanex.Common.Admin.Views.Fast.Panels;
 using Galsanex.Common.Admin.Views.Fast.Tabs;
 using Galsanex.Common.Admin.Views.Fast.Tables;
-using Galsanex.Common.Admin.Views.Layouts;
-using Galsanex.Common.Admin.Views.Static;
-using Galsanex.Common.IDataSets;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Application.Actions;
-using JalmeVo.PeopleInstance.Entities;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -27,7 +20,7 @@ namespace Galsanex.Platform.Application.Views
     /// Which boxes and buttons show is decided by the visibility rules against the lead's current
     /// data.
     /// </summary>
-    public class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, Guid>
+    public partial class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, Guid>
     {
         // virtual foreign keys:
         public virtual Guid LeadID { get; set; }

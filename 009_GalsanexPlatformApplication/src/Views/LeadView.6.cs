@@ -1,21 +1,13 @@
-using JalmeVo.APIs.Portal.Datasources;
-using JalmeVo.APIs.Portal.Views;
-using JalmeVo.Common.Application;
-using DevExpress.XtraRichEdit.Export.Rtf;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Datasources;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Views.Fast.Fields.Template;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields.Template;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Views.Profile;
-using Galsanex.Platform.Application.Views.Student;
-using Galsanex.Platform.Application.Views.Transcripts;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -3,7 +3,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Controls;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Leads;
 

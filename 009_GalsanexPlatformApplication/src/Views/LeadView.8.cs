@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application.Views
     /// Admin view for leads: the list grid with its filters and bulk actions, and the lead edit
     /// page with its header and two tab strips.
     /// </summary>
-    public class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
+    public partial class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
     {
         #region Custom Properties
         public List<Guid> Leads { get; set; }

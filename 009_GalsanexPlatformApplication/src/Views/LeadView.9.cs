@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Licensing.Access;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
@@ -15,7 +14,7 @@ namespace Galsanex.Platform.Application.Views
     /// This is the admin CRUD view for leads, keyed by a Guid LeadID and backed by the tw_Lead
     /// table.
     /// </summary>
-    public class LeadView : Galsanex.Common.Admin.Views.CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, System.Guid>
+    public partial class LeadView : Galsanex.Common.Admin.Views.CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, System.Guid>
     {
         /// <summary>
         /// This is the target of the year/program reaction and the property the custom-form subview

@@ -1,13 +1,11 @@
 namespace Galsanex.Platform.Application.Views
 {
     using System;
-    using Galsanex.Platform.Application.Validators;
     using Galsanex.Common.Admin;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
     using Data = Galsanex.Platform.Application.Data;
-    using Galsanex.Platform.Application.Common;
 
     //========================================================
     // <summary>

@@ -3,14 +3,11 @@ namespace Galsanex.Platform.Application.Views
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using JalmeVo.Modules.Application;
     using Galsanex.Common.Admin;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
     using Data = Galsanex.Platform.Application.Data;
-    using Galsanex.Platform.Application.Common;
-    using JalmeVo.Data;
 
     //========================================================
     /// <summary>

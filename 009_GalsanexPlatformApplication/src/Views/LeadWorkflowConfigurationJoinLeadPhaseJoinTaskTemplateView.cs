@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Script.Serialization;
-using Galsanex.Common.Admin.Attributes;
-using Galsanex.Common.Admin.Utilities;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Attributes;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Attributes;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Tables;
 using Extension = Galsanex.Common.Lib.Extension;
 
 namespace Galsanex.Platform.Application.Views

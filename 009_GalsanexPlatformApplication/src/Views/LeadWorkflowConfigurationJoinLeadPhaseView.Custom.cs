@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

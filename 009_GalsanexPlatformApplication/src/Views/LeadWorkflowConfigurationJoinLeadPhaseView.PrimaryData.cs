@@ -1,5 +1,4 @@
 using System;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;

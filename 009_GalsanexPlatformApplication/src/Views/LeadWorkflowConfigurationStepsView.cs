@@ -1,4 +1,3 @@
-using JalmeVo.Modules.People;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,8 +6,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Exceptions;
-using Galsanex.Common.Lib.Stage;
 using Galsanex.Platform.Application.Data;
 using GalsanexApp = Galsanex.Common.Lib.Application;
 

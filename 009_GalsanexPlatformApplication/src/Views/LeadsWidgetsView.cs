@@ -2,24 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Galsanex.Common.Admin.Properties;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using JalmeVo.Common;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Common.Barcode;
-using JalmeVo.Data;
 using System.Data.Linq;
 using System.Transactions;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib.Charts;
-using JalmeVo.Reports;
-using JalmeVo.Utility.Helpers;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using DevExpress.XtraReports.UI;
-using JalmeVo.Reports.ReportBases.DemographicRecords;
-using JalmeVo.Reports.Common.Forms;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -4,23 +4,15 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.LinqPad;
-using Galsanex.Common.Lib.Reflection;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Net;
 using Galsanex.Common.Admin;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Reporting.Legacy;
-using Galsanex.Platform.Application.Validation.Rules;
-using Galsanex.Platform.Application.Notifications;
-using Galsanex.Platform.Application.Templates;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.ClientQueryMetaData.QueryLogic;
 using Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms;
-using Galsanex.Common.Lib.DynamicCRUD;
 using Galsanex.Common.Lib.Linq;
 
 namespace Galsanex.Platform.Application.Views {

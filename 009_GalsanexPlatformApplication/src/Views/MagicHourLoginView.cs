@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using Galsanex.Common.Admin.Filters;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.MagicHour;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
-using JalmeVo.Data;
 using System.Linq;
 using System.Web;
-using JalmeVo.APIs.Reports;
 
 namespace Galsanex.Platform.Application.Views
 {

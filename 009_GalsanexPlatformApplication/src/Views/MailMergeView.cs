@@ -4,14 +4,7 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Application.Admin.Reports;
-using Galsanex.Platform.Application.PicklistSources;
 using System.Web;
-using Galsanex.Platform.Application.Authorization;
-using Galsanex.Platform.Application.Admin.Users;
-using Galsanex.Platform.Application.Admin;
-using Galsanex.Common.Lib.Reporting;
-using Galsanex.Platform.Application.Services;
 using Galsanex.Common.Lib.Helpers;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo.Modules.ApplicationRoles;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.People;
-using JalmeVo.Modules.Transcripts;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

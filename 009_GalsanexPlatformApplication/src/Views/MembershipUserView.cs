@@ -5,7 +5,6 @@ using System.Web.Security;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Utility;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Views

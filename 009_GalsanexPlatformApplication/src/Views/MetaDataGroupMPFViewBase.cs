@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Executables;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Data.Hidden;
-using JalmeVo.Modules.MetaData.mod;
 namespace Galsanex.Platform.Application.Views
 {
   /// <summary>

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using System.Xml.Serialization;
-using Galsanex.Common.Lib.Reflection;
 
 namespace Galsanex.Platform.Application.Views
 {

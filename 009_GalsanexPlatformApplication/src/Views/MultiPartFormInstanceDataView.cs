@@ -6,7 +6,6 @@ using p = JalmeVo.APIs.Portal;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.View;
 using App = Galsanex.Platform.Application.MultiPartFormInstanceData.App;
 using Galsanex.Platform.Application;
 using Galsanex.Common.Admin.Views;

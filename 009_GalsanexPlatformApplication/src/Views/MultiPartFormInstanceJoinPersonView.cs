@@ -5,12 +5,10 @@ using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using JalmeVo.Common.Constants;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
-using JalmeVo.APIs.Portal;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application.Views

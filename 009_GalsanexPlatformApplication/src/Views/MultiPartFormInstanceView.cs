@@ -4,7 +4,6 @@ using System.Data.Linq;
 using System.Linq;
 using System.Web.UI;
 
-using DevExpress.XtraRichEdit.Commands;
 
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;

@@ -2,18 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Lib.Queryable;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Models;
-using Galsanex.Common.Lib.Models;
-using Galsanex.Common.Lib.Reports;
-using Galsanex.Common.Lib.Reports.Data;
 using System.Web.Routing;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Renderers;
-using Galsanex.Common.Admin.Exceptions;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 

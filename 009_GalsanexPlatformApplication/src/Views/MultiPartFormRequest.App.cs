@@ -17,7 +17,6 @@ namespace Galsanex.Platform.Application.Views {
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
     using Galsanex.Common.Lib.Linq;
-    using Galsanex.Common.Lib.Web;
     using Galsanex.Common.Lib.Net;
     using Galsanex.Common.Admin;
     using Galsanex.Common.Admin.Views;

@@ -8,7 +8,6 @@ using System.Transactions;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Datasources.Support;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.DynamicQuery;
-using Galsanex.Common.DynamicQuery.Sql;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.WebServerWork;
-using Galsanex.Data;
 using System.Data.Linq;
-using Galsanex.Common.ORM;
-using Galsanex.Common.Lib.Context;
-using Galsanex.Data.Standard;
 using Galsanex.Platform.Application.Datasources;
 
 namespace Galsanex.Platform.Application.Views

@@ -6,17 +6,13 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Fields = Galsanex.Common.Admin.Views.Fast.Fields;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extensions.DictionaryExtensions;
 using Galsanex.Platform.Application.Datasources;
 using static Galsanex.Platform.Application.Datasources.DatasourceHelper;
-using JalmeVo.APIs.Reports;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Common.Helpers;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Platform.Application.ClientSettings;
 using Lib = Galsanex.Common.Lib;
 

@@ -4,7 +4,6 @@ namespace Galsanex.Platform.Application.Views
     using Common.Lib;
     using Common.Lib.Application;
     using Common.Lib.Linq;
-    using Fwk.Bases;
     using System;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application.Views

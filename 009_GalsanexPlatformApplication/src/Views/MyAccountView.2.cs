@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Security;
-using Galsanex.Common.Admin.Data;
-using Galsanex.Common.Admin.Services;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Email;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Tickets;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Misc;
 using Galsanex.Platform.Application;
 
 namespace Galsanex.Platform.Application.Views

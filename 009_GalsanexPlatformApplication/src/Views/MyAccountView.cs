@@ -6,15 +6,9 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.AuthNet;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Application.Modules.Financial;
-using Galsanex.Common.Lib.Mathematical;
 using static Galsanex.Common.Admin.Views.FieldConfiguration;
-using Galsanex.Common.Lib.AuthorizeNet;
-using Galsanex.Common.Lib.Content;
 using System.Web;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Platform.Application.Modules.ApplicationRoles;
-using Galsanex.Common.Lib.Content.GlobalBlocks;
 using Galsanex.Common.Lib.Tickets;
 using Galsanex.Common.Lib.Validation;
 

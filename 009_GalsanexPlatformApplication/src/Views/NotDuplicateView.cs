@@ -9,10 +9,8 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Linq;
 
 using Galsanex.Platform.Application.Data;
-using JalmeVo.APIs.Portal;
 
 namespace Galsanex.Platform.Application.Views
 {

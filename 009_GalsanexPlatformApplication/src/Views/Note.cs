@@ -1,18 +1,12 @@
 using Galsanex.Platform.Application.Data;
-using Galsanex.JalmeVo.Common;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using System.Data.Linq;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Query;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Application.Meta;
-using Galsanex.Common.Admin.Views.Builder;
-using Galsanex.Common.Lib.Reporting;
-using Galsanex.Common.Lib.DataAccess;
 
 namespace Galsanex.Platform.Application.Views
 {

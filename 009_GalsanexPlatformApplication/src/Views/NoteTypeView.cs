@@ -12,8 +12,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Connectivity;
-using Galsanex.Common.Admin.Connectivity.Requests;
 
 using System.Linq.Expressions;
 

@@ -7,11 +7,10 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Views.Builder;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 namespace Galsanex.Platform.Application.Views
 {

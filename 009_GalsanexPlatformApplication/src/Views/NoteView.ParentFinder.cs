@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 

@@ -7,7 +7,7 @@ using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Platform.Application.ClientSettings;
 

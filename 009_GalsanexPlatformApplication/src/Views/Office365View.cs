@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Rpc;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib;
-using Galsanex.API;
-using Galsanex.Common.Lib.Extension;
+using static Galsanex.Common.Lib.Extension;
 
 namespace Galsanex.Platform.Application.Views
 {

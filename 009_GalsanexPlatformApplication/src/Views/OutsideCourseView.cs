@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.BaseApplication;
-using Galsanex.Platform.Application.App;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Admin.Services.Pdf;
-using Galsanex.Common.Admin.Services;
 using Galsanex.Platform.Application.Data;
 
 

@@ -1,18 +1,13 @@
 using Newtonsoft.Json.Linq;
 using System;
-using Galsanex.Common.Admin.Models.Enums;
 using Galsanex.Common.Admin.Views;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
-using Galsanex.Data.Parameterization.DataModel;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.Linq.Serialization;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Authentication;
-using Galsanex.Common.Lib.Administration;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

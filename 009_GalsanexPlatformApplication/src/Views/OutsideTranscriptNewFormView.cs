@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Payroll;
 using static Galsanex.Common.Admin.Views.ActionLibrary;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Actions;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Student;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,5 +1,4 @@
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Templates;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
@@ -8,9 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Admin.IO;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.IO;
 
 namespace Galsanex.Platform.Application.Views
 {

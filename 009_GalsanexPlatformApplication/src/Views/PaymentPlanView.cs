@@ -10,7 +10,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.MasterData;
 
 namespace Galsanex.Platform.Application.Views
 {

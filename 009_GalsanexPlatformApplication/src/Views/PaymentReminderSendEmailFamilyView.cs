@@ -5,7 +5,6 @@ using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Actions;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Views;
 

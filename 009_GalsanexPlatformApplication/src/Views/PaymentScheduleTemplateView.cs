@@ -4,7 +4,7 @@ using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;

@@ -5,14 +5,14 @@ using System.Web;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extension;
+using static Galsanex.Common.Lib.Extension;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 using TemplateFieldAttribute = Galsanex.Common.Admin.Views.TemplateFieldAttribute;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Extensions = Galsanex.Common.Admin.Views.Extensions;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Data.Financial;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

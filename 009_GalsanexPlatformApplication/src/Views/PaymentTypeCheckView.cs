@@ -9,10 +9,8 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin.Views.Fast.Actions;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.Code.Config;
-using Galsanex.Platform.Application.Data.Code.Jobs;
 
 namespace Galsanex.Platform.Application.Views {
 	public class PaymentTypeCheckView : CrudViewBaseSimple<PaymentTypeCheck, PaymentTypeCheck.Full, PaymentTypeCheck.App, tw_PaymentTypeCheck, System.Guid>

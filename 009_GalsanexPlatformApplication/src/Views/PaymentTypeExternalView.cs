@@ -5,7 +5,7 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extension;
+using static Galsanex.Common.Lib.Extension;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;

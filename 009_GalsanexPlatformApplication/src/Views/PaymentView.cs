@@ -4,8 +4,6 @@ namespace Galsanex.Platform.Application.Views
     using System.Collections.Generic;
     using System.Linq;
     using System.Web;
-    using JalmeVo.APIs.Portal.Views;
-    using JalmeVo.APIs.Portal.Views.Experimental;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.AuthNet.Lib;
     using Galsanex.Common.Lib;
@@ -16,7 +14,7 @@ namespace Galsanex.Platform.Application.Views
     using Galsanex.Common.Lib.Validation;
     using Galsanex.Platform.Application.ClientSettings;
     using Galsanex.Platform.Application.Data;
-    using Galsanex.Platform.Application.Extensions;
+    using static Galsanex.Platform.Application.Extensions;
     using Fast = Galsanex.Common.Admin.Views.Fast;
 
     public class PaymentView : CrudViewBaseSimple<Payment, Payment.Full, Payment.App, tw_Payment, Guid>

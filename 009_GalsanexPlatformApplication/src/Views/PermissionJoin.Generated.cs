@@ -9,11 +9,9 @@ using System.Web.UI.HtmlControls;
 using System.ComponentModel.DataAnnotations;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using System.Transactions;

@@ -12,12 +12,10 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 
 using Galsanex;
-using Galsanex.Common.Lib.Extensions;
 using static Galsanex.Common.Admin.Views.Extensions;
 
 namespace Galsanex.Platform.Application.Views

@@ -9,7 +9,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 namespace Galsanex.Platform.Application.Views
 {

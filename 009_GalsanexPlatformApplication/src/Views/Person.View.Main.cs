@@ -5,13 +5,10 @@ using Galsanex.Common.Lib;
 using System.Web;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Reporting;
-using Galsanex.Common.Lib.Utility;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Admin;
 using Galsanex.Platform.Application.Reporting.ReportNew.HealthInfo;
 using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.People;
-using Galsanex.Platform.Application.Reporting.ReportNew.Dynamic;
-using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Addressees;
 using Galsanex.Platform.Application.Reporting.ReportNew;
 using Galsanex.Common.Lib.Application;
 

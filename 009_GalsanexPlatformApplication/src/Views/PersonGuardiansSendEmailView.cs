@@ -2,7 +2,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
 namespace Galsanex.Platform.Application.Views {
 	using Galsanex.Platform.Application.Datasources;
-	using DevExpress.Xpo;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Platform.Application.Data.Hidden;
 
 namespace Galsanex.Platform.Application.Views
 {

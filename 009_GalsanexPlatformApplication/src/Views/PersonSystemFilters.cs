@@ -5,14 +5,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.CommandModule;
-using Galsanex.Platform.Application.DatabaseModels;
-using Galsanex.Platform.Application.DatabaseModels.Extensions;
-using Galsanex.Platform.Application.ExtensionMethods;
 
-using Galsanex.Platform.Application.ExtensionMethods.System;
-using Galsanex.Platform.Application.RecordStorage;
-using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application.Views
 {

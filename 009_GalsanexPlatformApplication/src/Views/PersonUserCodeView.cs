@@ -6,11 +6,8 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using System.Linq;
-using Galsanex.Platform.Application.QueryObjects;
-using Galsanex.Platform.Application.ViewContainers;
 using System.Web;
 using Galsanex.Platform.Application.Views;
-using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application.Views
 {

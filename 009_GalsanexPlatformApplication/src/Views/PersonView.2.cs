@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Containers;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.DataAccess;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.View;
 
 namespace Galsanex.Platform.Application.Views
 {

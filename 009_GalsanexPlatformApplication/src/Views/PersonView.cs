@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.Linq;
 using System.Web;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Module;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;

@@ -2,15 +2,12 @@ using System;
 using System.Linq;
 using Galsanex.Platform.Application.Data;
 using System.Collections.Generic;
-using Galsanex.Common.Icon;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.DataAccess;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.HttpDecoration;
 using Newtonsoft.Json;
 
 

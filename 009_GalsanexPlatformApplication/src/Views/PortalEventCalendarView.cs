@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.PermissionControlled;
-using Galsanex.Common.Data;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Modules.List.Methods;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.CTE.Applications;
 using Galsanex.Platform.Application.Views.Portals.ExtendedCare;
-using Galsanex.Platform.Application.AdmissionsEnrollment;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web.UI;
 using Galsanex.Platform.Application.Views;
-using Renci.SshNet;
 
 namespace Galsanex.Platform.Application.Views
 {

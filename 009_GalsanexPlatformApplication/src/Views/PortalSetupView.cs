@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Collections;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
 using Fast = Galsanex.Common.Admin.Views.Fast;

@@ -8,9 +8,7 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.Data.Attributes;
 using System.Collections.Generic;
-using Galsanex.Common.Lib.Extensions;
 using System.Linq.Expressions;
 using Galsanex.Common.Admin.Views;
 

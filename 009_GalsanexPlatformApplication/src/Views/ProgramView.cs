@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Common.Lib.Filters;
-using Galsanex.Common.Lib.InMemoryData;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 

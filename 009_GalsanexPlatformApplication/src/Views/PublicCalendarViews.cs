@@ -8,8 +8,6 @@ using Galsanex.Common.Lib;
 using static Galsanex.Common.Lib.Db.SqlOperations;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Common.AuthNet.Lib.Application;
-using Galsanex.Common.Admin.ClientSettings;
 
 namespace Galsanex.Platform.Application.Views
 {

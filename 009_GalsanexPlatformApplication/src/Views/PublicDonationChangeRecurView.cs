@@ -1,11 +1,8 @@
-using JalmeVo.APIs.Portal;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Modules;
-using Galsanex.Common.Admin.Modules.Donations;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.MailChimp.Lib;

@@ -4,13 +4,12 @@ using System.Linq;
 using System.Web;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Common.Admin.Lib;
 using Galsanex.Common.Admin.Views;
 using System.ComponentModel.DataAnnotations;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views
 {

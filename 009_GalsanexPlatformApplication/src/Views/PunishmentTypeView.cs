@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Text;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 

@@ -7,7 +7,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Tw = Galsanex.Platform.Application;
-using Galsanex.Common.Admin.Access;
 
 
 namespace Galsanex.Platform.Application.Views

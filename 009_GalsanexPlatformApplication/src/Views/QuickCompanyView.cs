@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Data;
-using Galsanex.Common.Admin.Fields;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Admin;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Configuration;
-using Galsanex.Common.Lib.Distributor;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Mail;
-using Galsanex.Common.Lib.Json;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using TypeAttributes = Galsanex.Common.Lib.TypeAttributes;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Admin.Policies;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin.Views.Library;
 using Galsanex.Common.Lib;
@@ -9,7 +8,6 @@ using Galsanex.Common.Lib.Ajax;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Views.Traits;
 using Galsanex.Platform.Application.Data;
 
 // ReSharper disable once CheckNamespace

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DevExpress.Data.Linq;
-using DevExpress.Xpo;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
@@ -14,7 +12,6 @@ namespace Galsanex.Platform.Application.Views {
 	using System;
 	using System.Linq;
 	using System.Linq.Expressions;
-	using JalmeVo.APIs.App;
 
 	/// <summary>
 	/// The key is a string literal, unchecked by the compiler and unaffected by a class rename.

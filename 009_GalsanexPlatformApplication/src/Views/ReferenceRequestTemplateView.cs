@@ -4,14 +4,11 @@ using System.Linq;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extension;
+using static Galsanex.Common.Lib.Extension;
 using Galsanex.Common.Lib.Linq;
 
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
-using Galsanex.Common.Admin.Data.Table;
-using Galsanex.Common.Admin.Data.Column;
 
 using APP = Galsanex.Platform.Application;
 using DATA = Galsanex.Platform.Application.Data;

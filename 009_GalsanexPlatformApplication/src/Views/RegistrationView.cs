@@ -3,22 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.RoleInformation;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Admin.Common.RoleInfo;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Common.Reports.Core;
-using Galsanex.Platform.Application.Overriders.Reporting;
 using Galsanex.Platform.Application.Views.Emailing.Registrations;
-using Galsanex.Common.Reports.Core.Metadata.Table;
 using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Registrations;
-using Galsanex.Platform.Application.Common.RoleInfo;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.ViewWrappers;
 
 namespace Galsanex.Platform.Application.Views {
 	public class RegistrationView : CrudViewBaseSimple<Registration, Registration.Full, Registration.App, tw_Registration, Guid> {

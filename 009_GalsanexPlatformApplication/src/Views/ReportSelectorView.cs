@@ -2,8 +2,8 @@ using Galsanex.Common.Lib;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using System.Linq;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -6,11 +6,9 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using SpecialValue = Galsanex.Common.Lib.Application.NewValue.SpecialValue;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Utilities;
 using System.Linq;
 using Galsanex.Common.Lib.Validation;
 using Image = Galsanex.Common.Admin.Views.Image;
-using Galsanex.Common.Services;
 using System.IO;
 
 namespace Galsanex.Platform.Application.Views

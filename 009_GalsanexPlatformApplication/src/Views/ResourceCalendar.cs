@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Descriptors;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 

@@ -5,14 +5,10 @@ namespace Galsanex.Platform.Application.Views
     using System.Linq;
     using System.Text;
     using System.Web;
-    using Galsanex.Common.Admin.Data;
-    using Galsanex.Common.Admin.SysAdmin.Views;
     using Galsanex.Common.Admin.Views;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
     using Galsanex.Common.Lib.Linq;
-    using Galsanex.Common.Lib.SQL;
-    using Galsanex.Common.Lib.Sorting;
     using Galsanex.Platform.Application.Data;
     using Galsanex.Common.Lib.Validation;
 

@@ -3,15 +3,9 @@ using System.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Model;
 using Galsanex.Common.Admin.Views;
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo;
-using JalmeVo.Popups;
-using JalmeVo.General;
-using JalmeVo.MetaData;
-using JalmeVo.BusinessRules;
 
 namespace Galsanex.Platform.Application.Views
 {

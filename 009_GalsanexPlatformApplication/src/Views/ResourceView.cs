@@ -1,10 +1,8 @@
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Database;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Query;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
-using Galsanex.Common.Admin.Funding.Binders;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Models.Web;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

@@ -13,11 +13,9 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Security;
 
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Comparison;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Modules.People;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;

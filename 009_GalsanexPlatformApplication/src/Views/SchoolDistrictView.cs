@@ -5,11 +5,7 @@ using System.Web;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Collections;
-using Galsanex.Common.Lib.Database;
-using Galsanex.Common.Lib.HTMLHelpers;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 

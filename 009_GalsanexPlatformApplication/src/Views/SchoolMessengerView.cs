@@ -4,7 +4,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Admin.Views.Picklists;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.Methods;
-using Galsanex.Common.CTE.Applications;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Views;

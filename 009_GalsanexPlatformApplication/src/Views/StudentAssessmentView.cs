@@ -13,14 +13,11 @@ using Galsanex.Platform.Application.Data;
 using System.Web;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
-using Galsanex.Platform.Global.WebApi;
 using System.Data.Linq.SqlClient;
 using System.Data.Linq;
 using Canvas = JalmeVo.Integrations.SDKs.Canvas.Lib;
 using Galsanex.Common.Admin;
-using Galsanex.Platform.Sys;
 using AuthorizeNet;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 
 namespace Galsanex.Platform.Application.Views
 {

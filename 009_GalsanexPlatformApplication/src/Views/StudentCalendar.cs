@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Document;
-using Galsanex.Common.Lib.Logging;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Data.SQL;
 using static Galsanex.Common.Admin.Views.MethodConfiguration;
 using Context = Galsanex.Common.Admin.Views.MethodConfiguration.ExecutionContext;
 using Error = Galsanex.Common.Lib.Error;
@@ -13,11 +10,8 @@ using Parameters = Galsanex.Common.Lib.ParameterDictionary;
 using FieldIN = Galsanex.Common.Admin.Views.ViewFieldConfiguration.IN;
 using FieldOUT = Galsanex.Common.Admin.Views.ViewFieldConfiguration.OUT;
 
-using DevExpress.Data.ExpressionEditor;
 
-using JalmeVo.Modules.Financial;
 using DataEntitiesFinance = JalmeVo.Modules.Financial.DataEntities;
-using DevExpress.XtraRichEdit.Fields;
 using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application.Views

@@ -11,7 +11,7 @@ namespace Galsanex.Platform.Application.Views
     /// Student view whose records are keyed by Guid. It combines the base CRUD forms with the
     /// status, timeline, attach and create-from-person layouts below.
     /// </summary>
-    public class StudentView : CrudViewBaseSimple<Student, Student.Full, Student.App, tw_Student, Guid>
+    public partial class StudentView : CrudViewBaseSimple<Student, Student.Full, Student.App, tw_Student, Guid>
     {
         // variable to help with date comparison
         public string Today { get; set; }

@@ -3,17 +3,14 @@ using System.Collections.Generic;
 using System.Web;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Views.Templates;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.Quill;
 using Newtonsoft.Json;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using System.Linq.Expressions;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.i18N;
 
 namespace Galsanex.Platform.Application.Views
 {

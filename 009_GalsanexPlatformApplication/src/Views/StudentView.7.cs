@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo.Modules.Financial;
-using JalmeVo.Modules.General;
-using JalmeVo.Modules.MetaData;
-using JalmeVo.Modules.Transcripts;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Logic;
-using Galsanex.Platform.Application.Logic.Portal;
-using Galsanex.Platform.Application.Shapes;
 
 namespace Galsanex.Platform.Application.Views
 {

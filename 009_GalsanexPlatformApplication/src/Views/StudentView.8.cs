@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Application.Views.Report;
 using Galsanex.Platform.Application.Views.Emailing.Registrations;
 using Galsanex.Platform.Application.Reporting;
 using System.Web.SessionState;

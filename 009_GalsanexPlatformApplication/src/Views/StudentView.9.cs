@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Admin.Presenters;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Extensions;
-using Galsanex.Platform.Application.Models;
-using Galsanex.Platform.Application.Reports;
+using static Galsanex.Platform.Application.Extensions;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -4,8 +4,8 @@ using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
 using Horizontal = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 using FastHorizontal = Galsanex.Common.Admin.Views.Fast.Horizontal;
 

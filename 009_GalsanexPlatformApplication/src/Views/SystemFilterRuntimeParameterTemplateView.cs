@@ -8,9 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Resources;
-using Galsanex.Common.Admin.Code;
-using Galsanex.Common.Lib.Cache.DataQuery;
 using User=Galsanex.Platform.Application.User;
 
 namespace Galsanex.Platform.Application.Views 

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Admin;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Cache.Sets;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 namespace Galsanex.Platform.Application.Views

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Security;
-using Galsanex.Common.Admin.Descriptors;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 

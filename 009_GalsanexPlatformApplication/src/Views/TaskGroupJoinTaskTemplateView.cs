@@ -2,20 +2,12 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 
-using JalmeVo.Security;
-using Galsanex.Common.DevX.Grid;
-using JalmeVo.Pool;
-using JalmeVo.Persistence;
-using JalmeVo.BusinessAPI;
-using JalmeVo.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Base;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Views.Sheets;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 
 namespace Galsanex.Platform.Application.Views

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.ValueInfo;
-using Galsanex.Common.Lib.ValueInfoAttributes;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Linq;

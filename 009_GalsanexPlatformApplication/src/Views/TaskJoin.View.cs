@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.ValueInfo;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.ValueInfoAttributes;
 using ComponentModel = System.ComponentModel;
 using DataAnnotations = System.ComponentModel.DataAnnotations;
 using Admin = JalmeVo.Common;
-using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application.Views 
 {

@@ -2,17 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using JalmeVo.Common;
-using JalmeVo.Common.Lib;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.BusinessLogic;
 using Fast = Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using Galsanex.Common.Admin.Nice;
-using Galsanex.Common.Admin.Platform;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 

@@ -5,7 +5,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using System.Linq;

@@ -4,8 +4,6 @@ namespace Galsanex.Platform.Application.Views
     using Common.Lib;
     using Common.Lib.Application;
     using Common.Lib.Linq;
-    using Fwk.Bases;
-    using Fwk.Extensions;
     using System;
     using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
 using System.Web;
-using JalmeVo.Common;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;

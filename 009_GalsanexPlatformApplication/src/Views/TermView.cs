@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Y = Galsanex.Platform.Application.Data;
 using V = Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.Customizable;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -5,16 +5,12 @@ namespace Galsanex.Platform.Application.Views
 	using System.Linq;
 	using System.Web.UI;
 
-	using Galsanex.Common.Admin.Viewables;
 	using Galsanex.Common.Admin.Views;
 	using Galsanex.Common.Lib.Application;
-	using Galsanex.Common.Lib.Attributes;
-	using Galsanex.Common.Lib.Web.UI;
 
 	using Data;
 	using Galsanex.Platform.Application;
 	using Galsanex.Common.Lib;
-	using Galsanex.Common.Lib.LocalizationServices;
 	using Galsanex.Common.Lib.Linq;
 
 	/// <summary>

@@ -7,7 +7,6 @@ using System.Linq;
 using Galsanex.Common.Lib.Linq;
 using System.Data;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Platform.Application.Helpers;
 
 //------------------------------------------------------------------
 namespace Galsanex.Platform.Application.Views

@@ -4,13 +4,9 @@ using System.Web.Security;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.AccountPlans;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.Extensions;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Search;
-using Galsanex.Common.Lib.State;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Views

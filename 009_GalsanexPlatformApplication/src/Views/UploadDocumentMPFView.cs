@@ -9,11 +9,8 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Platform.Application.Controllers;
-using Galsanex.Common.Lib.Report;
 using DevExpress.XtraReports.UI;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Common.Lib.DevEx;
 using System.Transactions;
 using DevExpress.Web;
 

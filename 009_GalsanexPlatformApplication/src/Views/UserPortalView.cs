@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;
-using Galsanex.Common.Admin.Nice;
-using Galsanex.Common.Admin.Platform;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using System.Linq.Expressions;
 using System.Web;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using HorizontalFields = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 
 namespace Galsanex.Platform.Application.Views

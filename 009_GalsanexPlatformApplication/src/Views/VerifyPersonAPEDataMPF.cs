@@ -8,7 +8,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Helpers;
 
 using ViewDescriptions = Galsanex.Platform.Application.Views.MPFPageItemViewDescriptions;
-using Galsanex.Common.Lib.DevEx;
 using DevExpress.XtraReports.UI;
 
 

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common;
-using Galsanex.Common.Admin.Attachments;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Lib;
 
 namespace Galsanex.Platform.Application.Views {
     public partial class VolunteerEventView {

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Galsanex.Common.Admin.Extensions;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Client;
-using Galsanex.Common.Lib.Entities;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Platform.Application.ClientSettings;
 using Fast = Galsanex.Common.Admin.Views.Fast;

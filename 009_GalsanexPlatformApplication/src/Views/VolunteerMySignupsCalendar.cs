@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Methods;
-using Galsanex.Common.Admin.Modules.Detail.Methods;
-using Galsanex.Common.Admin.Modules.Search.Methods;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.ClientSettings;
+using static Galsanex.Common.Lib.ClientSettings;
 using Galsanex.Platform.Application.Views;
 using System.Runtime.CompilerServices;
 

@@ -4,7 +4,6 @@ using System.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Exceptions;
 using Galsanex.Platform.Application;
 using System.Web.Security;
 using Galsanex.Platform.Application.Data;

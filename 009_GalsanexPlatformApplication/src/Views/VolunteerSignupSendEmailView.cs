@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using JalmeVo.Data.Classes.People;
-using JalmeVo.Data.Classes.Tracking;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Mailing;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -10,11 +10,8 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Platform.Application.Security;
-using Galsanex.Platform.Application.Control;
 using System.Dynamic;
 using System.Runtime.InteropServices;
-using Galsanex.Common.Admin.Security.Permissions;
 
 namespace Galsanex.Platform.Application.Views
 {

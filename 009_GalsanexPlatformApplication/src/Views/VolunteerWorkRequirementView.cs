@@ -8,7 +8,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Galsanex.Common.Lib.Text;
 using Galsanex.Common.Lib;
 using static Galsanex.Common.Admin.Views.Extensions;
 using static Galsanex.Common.Admin.Views.MethodConfiguration;

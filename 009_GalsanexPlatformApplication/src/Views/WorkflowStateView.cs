@@ -6,9 +6,8 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Application.Validation;
 
 namespace Galsanex.Platform.Application.Views
 {

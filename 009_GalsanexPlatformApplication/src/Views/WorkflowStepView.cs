@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using JalmeVo.Common;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 

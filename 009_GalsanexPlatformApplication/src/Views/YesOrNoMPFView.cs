@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Db;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 

@@ -4,11 +4,9 @@ using System.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Common.Lib.Validation;
 using System.Web.UI;
 using DevExpress.XtraReports.UI;
-using Galsanex.Common.Lib.Reporting;
 using Galsanex.Common.Lib.Helpers;
 
 namespace Galsanex.Platform.Application.Views

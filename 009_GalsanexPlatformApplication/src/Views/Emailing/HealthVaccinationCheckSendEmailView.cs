@@ -1,10 +1,6 @@
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Policy;
-using Galsanex.Platform.Application.Services;
-using Galsanex.Platform.Application.Utils;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,8 +1,5 @@
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Policy;
-using Galsanex.Platform.Application.Services;
 using System;
 using System.Collections.Generic;
 

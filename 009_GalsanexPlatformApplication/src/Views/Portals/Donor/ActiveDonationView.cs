@@ -1,4 +1,3 @@
-using JalmeVo.Data.Entity;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Security.Authentication;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Attributes;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Financial;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Utilities;
 
 namespace Galsanex.Platform.Application.Views.Portals.Donor
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Security.Authentication;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Attributes;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Platform.Application.SearchQueries;
 using Galsanex.Platform.Application.UserSettings;
 
 namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare

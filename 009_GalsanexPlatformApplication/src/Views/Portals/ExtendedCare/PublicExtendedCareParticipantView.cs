@@ -1,17 +1,7 @@
-using Galsanex.JalmeVo.ClientSpecific.Application.Portal.Views.Finders.ExtendedCareSession;
-using Galsanex.Common.Admin.Automation;
-using Galsanex.Common.Admin.Displayables;
-using Galsanex.Common.Admin.StorageModel;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.DAL;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Views.Picklists.ExtendedCare;
 using Person = Galsanex.Platform.Application.Tables.Person;
-using Galsanex.Platform.Application.Tables;
-using Galsanex.Platform.Application.Views.Picklists.Person;
-using Galsanex.Platform.Application.Views.People;
-using Galsanex.JalmeVo.Data.Portal.Core.EntityTypes.ExtendedCare;
 using Galsanex.Common.Lib.Application;
 using System;
 using System.Collections.Generic;

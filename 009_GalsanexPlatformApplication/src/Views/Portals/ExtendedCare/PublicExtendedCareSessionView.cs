@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galsanex.Common.Admin.App;
 using Galsanex.Common.Admin.Views;
 using Occurrence = JalmeVo.Common.Logic.Occurrence;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Controllers;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare

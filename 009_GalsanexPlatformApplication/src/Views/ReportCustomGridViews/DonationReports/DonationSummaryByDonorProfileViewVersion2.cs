@@ -6,8 +6,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 using Galsanex.Platform.Application.Reporting;
-using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.DonationReports;
-using Galsanex.Platform.Application.Utilities;
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports
 {

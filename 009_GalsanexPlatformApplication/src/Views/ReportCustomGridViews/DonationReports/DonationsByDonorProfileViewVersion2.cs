@@ -1,13 +1,3 @@
-using History.Data;
-using History.UI.Web.Views.Finance.DBViews.CampaignFundsAppealsFiscal;
-using JalmeVo.Modules.Development.Model;
-using JalmeVo.Modules.Development.Model.Custom;
-using JalmeVo.Modules.General.Model;
-using JalmeVo.Modules.People.Model;
-using History.Data.Datasources.People;
-using History.Data.Datasources.SystemSetup;
-using History.Data.Reporting;
-using History.UI.Web.Views.People.DBViewsVersion3Go.FundFundraisingFocusTable;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
@@ -15,15 +5,10 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Legacy;
 using Galsanex.Common.Lib.Validation;
-using JalmeVo.Data.Datasources.SystemSetup.Security;
-using JalmeVo.Reporting.General;
-using JalmeVo.Data.Service.Finance.DBViews.CampaignFundsAppealsFiscal;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 
-using JalmeVo.Reporting;
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports
 {

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.UI;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
-using Galsanex.Platform.Application.PlatformContext;
-using Galsanex.Platform.Application.Utilities;
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports
 {

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 using Galsanex.Platform.Application.Reporting;
-using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.DonationReports;
 
 #endregion
 

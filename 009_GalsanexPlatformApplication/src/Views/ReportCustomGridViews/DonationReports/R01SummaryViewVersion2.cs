@@ -4,7 +4,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
-using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.DonationReports;
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports
 {

@@ -1,32 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Logging;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.QueryCompiler.Lib;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
-using JalmeVo.Data;
-using JalmeVo.Data.Organization;
-using JalmeVo.Data.Application;
-using JalmeVo.Data.People;
-using JalmeVo.Data.Portal;
-using JalmeVo.Data.Forms;
-using JalmeVo.Data.RecordIndex;
-using JalmeVo.Data.Attachments;
-using JalmeVo.Data.Financial;
-using JalmeVo.Data.Scheduling;
-using JalmeVo.Data.Jobs;
-using JalmeVo.Data.Development;
-using JalmeVo.Data.ProspectFinder;
-using JalmeVo.APIs.Reports;
-using JalmeVo.Data.Notifications;
-using Galsanex.Platform.Application.Datasources.ReportMapping;
-using Galsanex.Platform.Application.Datasources.ReportMapping.ReportStructures;
-using Galsanex.Platform.QueryCompiler.Lib.Objects;
 
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports

@@ -7,7 +7,6 @@ using DataAccess = Galsanex.Common.Lib.DataAccess;
 using Validation = Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 
-using Galsanex.Platform.Application.Reports.Models;
 using Galsanex.Platform.Application.Datasources;
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Route;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
-using Galsanex.Platform.Application.Datasources.ViewWrappers.CourseManagement;
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports
 {

@@ -1,27 +1,13 @@
-using History.Data;
-using JalmeVo.Modules.Development.Model;
-using JalmeVo.Modules.Development.Model.Custom;
-using JalmeVo.Modules.General.Model;
-using JalmeVo.Modules.People.Model;
-using History.Data.Datasources.People;
-using History.Data.Datasources.SystemSetup;
-using History.Data.Reporting;
-using History.UI.Web.Views.People.DBViewsVersion3Go.FundFundraisingFocusTable;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Legacy;
 using Galsanex.Common.Lib.Validation;
-using History.Data.Datasources.SystemSetup.Security;
-using History.UI.Web.Reporting.General;
-using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.DonationReports;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 
-using JalmeVo.Reporting;
 using Galsanex.Platform.Application.Reporting;
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Admin;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Enums;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
 
-using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.DonationReports;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 
