@@ -10,57 +10,6 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class InquiryView : CrudViewBaseSimple<Inquiry, Inquiry.Full, Inquiry.App, Data.tw_Inquiry, Guid>
     {
-        public string QuickViewTemplate { get; set; }
-        [DataField]
-        public virtual Guid InquiryID { get; set; }
-
-        [DataField]
-        public virtual DateTime DateOfInquiry { get; set; }
-
-        [DataField]
-        public virtual string InquiryType { get; set; }
-
-        [DataField]
-        public virtual Guid InquiryFor { get; set; }
-
-        public string InquiryForTitle { get; set; }
-
-        [DataField]
-        public virtual string InquiryMethod { get; set; }
-
-        [DataField]
-        public virtual string InquiryStatus { get; set; }
-
-        [DataField]
-        public virtual string Firstname { get; set; }
-
-        [DataField]
-        public virtual string Lastname { get; set; }
-
-        [DataField]
-        public virtual string Gender { get; set; }
-
-        public string ParentWorkflowTitle { get; set; }
-
-        public string HeardAboutTitle { get; set; }
-
-        [DataField]
-        public virtual string HeardAboutOther { get; set; }
-
-        [DataField]
-        public virtual DateTime? HeardAboutDate { get; set; }
-
-        [DataField]
-        public virtual Guid? ClassOfID { get; set; }
-
-        public string ClassOfTitle { get; set; }
-
-        public string StudentTitle { get; set; }
-
-        public string SuperTermTitle { get; set; }
-
-        [DataField]
-        public virtual DateTime? DateOfBirth { get; set; }
 
         [DataField]
         public bool LacksWorkflowTasks { get; set; }

@@ -12,112 +12,11 @@ namespace Galsanex.Platform.Application.Views
     public partial class InvoiceView : CrudViewBaseSimple<Invoice, Invoice.Full, Invoice.App, tw_Invoice, System.Guid>
     { 
         #region Non-Mapping Properties
-        /// <summary>
-        /// Holds the value picked in ApplyCreditTwoForm's radio group, one of the
-        /// PaymentScheduleApplyChoicePickList items.
-        /// </summary>
-        public string ScheduleChoice { get; set; }
-        /// <summary>
-        /// Shown as the "Plan Fees" row only when notEmpty passes for it.
-        /// </summary>
-        public decimal PayPlanFees { get; set; }
-        public string ACHFeeSummary { get; set; }
-        public string CCFeeSummary { get; set; }
-        public string CTFeeSummary { get; set; }
-        /// <summary>
-        /// Sub-total row of both payment summaries. PayACHAmount or PayCCAmount shows as the total
-        /// beneath it.
-        /// </summary>
-        public decimal PaySubTotal { get; set; }
-        /// <summary>
-        /// Processing-fee row of the eCheck summary, hidden when notEmpty fails.
-        /// </summary>
-        public decimal PayACHFees { get; set; }
-        /// <summary>
-        /// Processing-fee row of the card summary, hidden when notEmpty fails.
-        /// </summary>
-        public decimal PayCCFees { get; set; }
-        public bool NoOutstandingInvoices { get; set; }
-        /// <summary>
-        /// Compared by exact string against "Credit Card" and "eCheck" in data-awareness checks.
-        /// Other spellings match neither.
-        /// </summary>
-        public string SelectedPaymentType { get; set; }
-        /// <summary>
-        /// Drives the eCheck summary. Above 0 it shows the fee table, and exactly 0 shows the "No
-        /// Payment is Due today" message. A negative value matches neither test, so nothing is
-        /// shown.
-        /// </summary>
-        public decimal PayACHAmount { get; set; }
-        /// <summary>
-        /// Same display rules as PayACHAmount, for the card summary.
-        /// </summary>
-        public decimal PayCCAmount { get; set; }
-        public bool ForceSavePaymentMethod { get; set; }
-        /// <summary>
-        /// Bound to the UnifiedPaymentItemsView subview. Each change fires the reaction that resets
-        /// SelectedPaymentType.
-        /// </summary>
-        public PaymentOptionsShape PaymentOptions { get; set; }
-        public bool RequireSetupAutoPay { get; set; }
-        public bool SetupAutoPay { get; set; }
-        public bool ShowAlreadyOnAutoPay { get; set; }
-        public bool ShowPaymentInfo { get; set; }
-        public List<PaymentPlan.Full> PaymentPlans { get; set; }
-        public List<Invoice.Full> PaymentPlanInvoices { get; set; }
-        /// <summary>
-        /// Rows for the "Already on Auto-Pay" list. The form shows that list only while
-        /// ShowAlreadyOnAutoPay is true.
-        /// </summary>
-        public List<Invoice.Full> AlreadyOnAutoPay { get; set; }
-        public decimal? TotalDue { get; set; }
-        public decimal Balance { get; set; }
-        /// <summary>
-        /// Edited for each selected invoice in ApplyCreditTwoForm.
-        /// </summary>
-        public decimal AmountToApply { get; set; }
-        public decimal AvailableAmount { get; set; }
-        public System.Guid? ExternalPaymentProfileID { get; set; }
-        public List<Invoice.Full> SelectedInvoices { get; set; }
-        public string Title { get; set; }
-        public List<PaymentSchedule> Schedule { get; set; }
-        public decimal? StillDue { get; set; }
         #endregion
         #region Mapping Properties
-        public virtual System.Guid InvoiceID { get; set; }
-        public virtual string InvoiceNumber { get; set; }
-        public virtual decimal Amount { get; set; }
-        public virtual System.Guid? PaymentPlanID { get; set; }
-        public virtual string InvoiceDescription { get; set; }
         #endregion       
 
         #region Action Configurations
-        /// <summary>
-        /// FieldConfiguration.Button in the payment section refers to this action by its property
-        /// name. Renaming it requires changing that string too.
-        /// </summary>
-        public ActionConfiguration DoSetupPaymentPlan { get { 
-            return new ActionConfiguration() { 
-                Label = "Proceed to make payment", 
-                Type=ActionConfiguration.ActionTypeEnum.Ajax,     
-                CssClass="btn-default",Faicon="object-ungroup-o"}; 
-        }}
-        /// <summary>
-        /// ApplyCreditTwoForm's top toolbar refers to this action by its property name.
-        /// </summary>
-        public ActionConfiguration DoApplyCredit
-        {
-            get
-            {
-                return new ActionConfiguration()
-                {
-                    Label = "Apply Payment",
-                    Type = ActionConfiguration.ActionTypeEnum.Ajax,
-                    CssClass = "btn-default",
-                    Faicon = "object-ungroup-o"
-                };
-            }
-        }
 
         #endregion 
         #region Forms   

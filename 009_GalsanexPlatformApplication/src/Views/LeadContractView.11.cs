@@ -17,46 +17,6 @@ namespace Galsanex.Platform.Application.Views
 	/// </summary>
 	public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, Guid>
 	{
-		public int SystemClassID { get; set; }
-		public virtual Guid LeadContractID { get; set; }
-
-		public virtual Guid LeadID { get; set; }
-		public string LeadTitle { get; set; }
-
-		public virtual Guid? InvoiceID { get; set; }
-		public string InvoiceTitle { get; set; }
-
-		public virtual Guid? TuitionInsuranceInvoiceID { get; set; }
-		public string TuitionInsuranceInvoiceTitle { get; set; }
-
-		public virtual Guid? MultiPartFormInstanceID { get; set; }
-		public string MultiPartFormInstanceTitle { get; set; }
-
-		public virtual string DateOfContract { get; set; }
-
-		public virtual string DueDateOverride { get; set; }
-
-		public virtual string TuitionInsuranceDueDateOverride { get; set; }
-
-		public virtual Guid? ResponsiblePersonID { get; set; }
-		public string ResponsiblePersonTitle { get; set; }
-
-		public virtual bool ReleaseToParents { get; set; }
-
-		public virtual Guid? LeadContractPaymentScheduleID { get; set; }
-		public string LeadContractPaymentScheduleTitle { get; set; }
-
-		public virtual DateTime Created { get; set; }
-		public virtual Guid? CreatedBy { get; set; }
-
-		public virtual DateTime Modified { get; set; }
-		public virtual Guid? ModifiedBy { get; set; }
-
-		/// <summary>
-		/// Must keep this exact name, because NewForInvoiceForm refers to it by the string
-		/// "NewForInvoiceTemplate".
-		/// </summary>
-		public string NewForInvoiceTemplate { get; }
 
 		public virtual LayoutConfiguration NewForInvoiceForm
 		{

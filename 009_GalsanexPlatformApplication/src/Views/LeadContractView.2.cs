@@ -12,30 +12,6 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, System.Guid>
     {
-
-        public Boolean? Confirmed { get; set; }
-
-        public virtual Guid? CurrentlySelectedLeadContractMultiPartFormID { get; set; }
-        public Guid? MultiPartFormID { get; set; }
-        public string LeadFirstname { get; set; }
-        public string LeadLastname { get; set; }
-        public string ProgramTitle { get; set; }
-        public string SuperTermTitle { get; set; }
-        
-        public string SignatoryButtonTitle { get; set; }
-        public string Signature { get; set; }
-        public string SignatureDate { get; set; }
-        public bool RequireSignature { get; set; }
-        public string SignatureChoice { get; set; }
-        public bool ShowSignatureChoice { get; set; }
-        public bool NoneShallPass { get; set; } = false;
-        public string IncompleteText { get; set; }
-        public string CompleteText { get; set; }
-        public string NewLeadID { get; set; }
-        public bool AlreadySigned { get; set; } = false;
-        public bool HasFirstResponsiblePerson { get; set; } = false;
-        public string Firstname { get; set; }
-        public string Lastname { get; set; }
         public override ActionConfiguration Close //must go to Done (Action Method)
         {
             get
@@ -52,13 +28,6 @@ namespace Galsanex.Platform.Application.Views
         }
 
         #region Actions
-
-        public virtual Guid LeadContractID { get; set; }
-
-        public virtual Guid LeadID { get; set; }
-        public virtual Guid? MultiPartFormInstanceID { get; set; }
-        public virtual string DueDateOverride { get; set; }
-        public virtual Guid? ResponsiblePersonID { get; set; }
 
         public StateConfiguration SignatureViewForPortal
         {

@@ -101,17 +101,6 @@ namespace Galsanex.Platform.Application.Views
             }
         };
 
-
-        /// <summary>
-        /// Closing marks LeadPhaseView as changed even when nothing was saved, so that screen
-        /// refreshes.
-        /// </summary>
-        public override ActionConfiguration Close => base.Close.Modify(x =>
-        {
-            x.CausesDataChange = true;
-            x.OperatingOnTypes = new List<Type> {typeof(LeadPhaseView)};
-        });
-
         public override ActionConfiguration Save => base.Save.Modify(a =>
         {
             a.OperatingOnTypes.Add(typeof(LeadPhaseView));

@@ -16,11 +16,6 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, Guid>
     {
-        public virtual Guid LeadContractID { get; set; }
-        public virtual Guid LeadID { get; set; }
-        public virtual Guid? MultiPartFormInstanceID { get; set; }
-        public virtual Guid? ResponsiblePersonID { get; set; }
-        public bool? Confirmed { get; set; }
         public ActionConfiguration DownloadOfficialCopy
         {
             get
@@ -136,10 +131,6 @@ namespace Galsanex.Platform.Application.Views
                 return zippedOfficialCopiesConfiguration;
             }
         }
-
-        public string SuperTermTitle { get; set; }
-
-        public override ActionConfiguration Close { get; } = ActionConfiguration.ClosePage();
             
         public ActionConfiguration Sign
         {
@@ -356,13 +347,5 @@ namespace Galsanex.Platform.Application.Views
                 return refresh;
             }
         }
-        public string Firstname { get; set; }
-        public string Lastname { get; set; }
-        public Guid? MultiPartFormID { get; set; }
-        public string Signature { get; set; }
-        public string SignatureDate { get; set; }
-        public bool RequireSignature { get; set; }
-        public string SignatureChoice { get; set; }
-        public bool ShowSignatureChoice { get; set; }
     }
 }

@@ -22,11 +22,6 @@ namespace Galsanex.Platform.Application.Views
             : NiceCrudViewBase<Lead, Lead.Full, Lead.App, tw_Lead, Guid, NiceView>
         {
             #region Registered properties
-            /// <summary>
-            /// Virtual and without [DataField], unlike the registered fields that follow. Both
-            /// FastStringMapsToPropertyName and TitlePropertyName refer to it by name.
-            /// </summary>
-            public virtual string DateOfLead { get; set; }
 
             /// <summary>
             /// Paired with LeadContractID. HasTwoContracts and the contract-split flags below

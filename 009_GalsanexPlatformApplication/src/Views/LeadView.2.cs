@@ -20,22 +20,6 @@ namespace Galsanex.Platform.Application.Views
     public partial class LeadView
         : Galsanex.Common.Admin.Views.CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, Guid>
     {
-        public List<Guid> Leads { get; set; }
-
-        public StateConfiguration Copy { get; }
-        public Guid? CopyToSuperTermID { get; set; }
-        public Guid? CopyToProgramID { get; set; }
-        public bool CopyTasks { get; set; }
-        public bool CopyInquiry { get; set; }
-        public bool CopyApplication { get; set; }
-        public bool CopyContract { get; set; }
-        public bool CopyEmails { get; set; }
-
-        public StateConfiguration Reenroll { get; }
-        public ActionConfiguration Refresh { get; }
-        public bool Enroll { get; set; }
-
-        public virtual Guid LeadID { get; set; }
 
         /// <summary>
         /// Opens the admit form for the selected lead. A selection is required, and the first row

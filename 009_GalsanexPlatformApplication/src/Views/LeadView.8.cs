@@ -17,55 +17,13 @@ namespace Galsanex.Platform.Application.Views
     public partial class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
     {
         #region Custom Properties
-        public List<Guid> Leads { get; set; }
-        public Guid? SecondLeadContractID { get; set; }
-        public Guid? MetaDataGroupID { get; set; }
-        public string PictureData { get; set; }
-        public string RelatedPeopleSearch { get; set; }
-        public Guid? LeadWorkflowConfigurationID { get; set; }
-        public int LastStatusOrder { get; set; }
-        public Guid? LeadInquiryID { get; set; }
-        public Guid? LeadApplicationID { get; set; }
-        public Guid? LeadContractID { get; set; }
-        public Guid? LastMilestone { get; set; }
-        public string Milestones { get; set; }
-        public string CurrentStatusFull { get; set; }
-        public string PersonTitle { get; set; }
-        public Guid? PersonID { get; set; }
-        public bool HideAllLeadTasks { get; set; }
         #endregion
 
         #region Actions
-        public StateConfiguration QuickView { get { return StateConfiguration.InModal("LEADSUMMARYQUICKVIEW"); } }
-        public StateConfiguration Copy { get { return StateConfiguration.InModal("ADD"); } }
-        public ActionConfiguration Refresh { get { return ActionConfiguration.RefreshGrid(); } }
-        public ViewLinkConfiguration GenerateUserCodesForLeads { get { return ViewLinkConfiguration.ShowTypedModal<LeadGenerateUserCodes>("Generate User Codes"); } }
-        public ViewLinkConfiguration BulkCreateContracts { get { return ViewLinkConfiguration.ShowTypedModal<BulkCreateLeadContracts>("Bulk Create Offers"); } }
-        public ViewLinkConfiguration BulkAddRequiredSignaturesForLeads { get { return ViewLinkConfiguration.ShowTypedModal<LeadBulkAddRequiredSignaturesSetup>("Bulk Add Required Signatures"); } }
-        public ViewLinkConfiguration BulkAddLineItemsToLeads { get { return ViewLinkConfiguration.ShowTypedModal<LeadBulkCreateLineItems>("Bulk Create/Edit Line Items for Offers"); } }
-        public virtual ViewLinkConfiguration Export { get { return ViewLinkConfiguration.GenerateFile("New Excel Export"); } }
-        public virtual ViewLinkConfiguration LeadSendEmailView { get { return ViewLinkConfiguration.ShowTypedModal<LeadSendEmail>("Email"); } }
-        public virtual ViewLinkConfiguration LeadSendEmailViewFromEdit { get { return ViewLinkConfiguration.ShowModal(typeof(LeadSendEmail), "GRIDMODALSENDEMAIL").WithText("Email"); } }
-        public ViewLinkConfiguration MailMerge { get { return ViewLinkConfiguration.GenerateFile("Mail Merge List"); } }
-        public ViewLinkConfiguration OneInquiryForGrid { get { return ViewLinkConfiguration.Simple(LabelConfiguration.IconAndText("", "tw-icon-plus"), typeof(LeadInquiry), "null", "EDIT"); } }
-        public ViewLinkConfiguration OneApplicationForGrid { get { return ViewLinkConfiguration.Simple(LabelConfiguration.IconAndText("", "tw-icon-plus"), typeof(LeadApplication), "null", "EDIT"); } }
-        public ViewLinkConfiguration EditFirstContractForGrid { get { return ViewLinkConfiguration.Simple(LabelConfiguration.IconAndText("", "tw-icon-edit"), typeof(LeadContract), "null", "EDIT"); } }
-        public ViewLinkConfiguration EditSecondContractForGrid { get { return ViewLinkConfiguration.Simple(LabelConfiguration.IconAndText("", "tw-icon-edit"), typeof(LeadContract), "null", "EDIT"); } }
-        public ViewLinkConfiguration LeadInquiryMailingLabelsReport { get { return ViewLinkConfiguration.ShowTypedModal<LeadInquiryMailingLabels>("Report"); } }
-        public ViewLinkConfiguration LeadInquiryMailingLabelsReportPerHousehold { get { return ViewLinkConfiguration.ShowTypedModal<LeadInquiryMailingLabelsPerHousehold>("Report"); } }
 
         #endregion
 
         #region Properties
-        public int SystemClassID { get; set; }
-        public virtual Guid LeadID { get; set; }
-        public virtual Guid SuperTermID { get; set; }
-        public string SuperTermTitle { get; set; }
-        public virtual Guid ProgramID { get; set; }
-        public string ProgramTitle { get; set; }
-        public virtual string DateOfLead { get; set; }
-        public virtual string Firstname { get; set; }
-        public virtual string Lastname { get; set; }
         #endregion Properties
 
         #region Methods

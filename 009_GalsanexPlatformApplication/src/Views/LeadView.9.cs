@@ -16,19 +16,6 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public partial class LeadView : Galsanex.Common.Admin.Views.CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, System.Guid>
     {
-        /// <summary>
-        /// This is the target of the year/program reaction and the property the custom-form subview
-        /// watches. It holds no Guid until a matching configuration is found.
-        /// </summary>
-        public Guid? MetaDataGroupID { get; set; }
-        public string Note { get; set; }
-
-        public virtual string StudentIdentification
-        {
-            get; set;
-        }
-
-        public virtual string GovernmentIdentification { get; set; }
 
         public override Galsanex.Common.Admin.Views.LayoutConfiguration AdjustNewForm(Galsanex.Common.Admin.Views.LayoutConfiguration layout)
         {

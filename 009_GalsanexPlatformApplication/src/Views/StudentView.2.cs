@@ -13,52 +13,6 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public partial class StudentView : CrudViewBaseSimple<Student, Student.Full, Student.App, tw_Student, Guid>
     {
-        // variable to help with date comparison
-        public string Today { get; set; }
-
-        // summary properties
-        public bool HasPast { get; set; }
-        /// <summary>
-        /// Shown in the "Past Admissions" fieldset label; that fieldset is visible only while
-        /// HasPast is true.
-        /// </summary>
-        public Int32 PastCount { get; set; }
-        /// <summary>
-        /// Rendered in an always-visible fieldset, where Admit and Readmit are disabled for entries
-        /// with HasFutureAnything set.
-        /// </summary>
-        public List<StudentAdmissionDescription> RecentAdmissions { get; set; }
-        /// <summary>
-        /// Rendered inside the collapsed "Past Admissions" fieldset.
-        /// </summary>
-        public List<StudentAdmissionDescription> RestAdmissions { get; set; }
-        public string StatusText { get; set; }
-        public string AdmissionText { get; set; }
-        public string EnrollmentText { get; set; }
-        /// <summary>
-        /// Nullable; passed to the Readmit link as AdmissionID and listed among StatusForm2's
-        /// DataFields.
-        /// </summary>
-        public Guid? AdmissionID { get; set; }
-        /// <summary>
-        /// StatusForm shows one enrollment block each for READY, NONE and HIDE, and only NONE has
-        /// an Enroll button. Any other value shows no enrollment block at all.
-        /// </summary>
-        public string EnrollState { get; set; }
-        /// <summary>
-        /// At the top of StatusForm, NONE shows AdmissionText with Admit and FUTURE shows the text
-        /// alone. StatusForm2 instead uses READY, NONE and LEFT to choose between
-        /// MatriculationStatus, Admit and Readmit.
-        /// </summary>
-        public string AdmissionState { get; set; }
-
-        // timeline properties
-        public List<StudentTimeLineEvent> Events { get; set; }
-        /// <summary>
-        /// Firstname and Lastname fill the heading of TimelineForm.
-        /// </summary>
-        public string Firstname { get; set; }
-        public string Lastname { get; set; }
 
         // the strucutre of the form containing the summaries
         public LayoutConfiguration StatusForm
@@ -251,13 +205,6 @@ namespace Galsanex.Platform.Application.Views
             }
         }
 
-        /// <summary>
-        /// The toolbar Action and Button strings in these forms name properties of this view, so
-        /// renaming a property such as this one, Admit, Readmit, Enroll or MatriculationStatus also
-        /// requires changing every string that refers to it.
-        /// </summary>
-        public ActionConfiguration DoAttachMetaDataGroup  {  get { return ActionConfiguration.For("DoAttachMetaDataGroup", "", ""); } }
-
         // the structure of the form containing the timeline
         public LayoutConfiguration TimelineForm
         {
@@ -287,26 +234,6 @@ namespace Galsanex.Platform.Application.Views
             }
         }
 
-        // property for StateConfiguration object relating to the status fieldeset
-        public StateConfiguration Status { get { return new StateConfiguration() { StateCommand = "STATUS" }; } }
-        /// <summary>
-        /// Pairs with TimelineForm in the same way Status pairs with the status fieldset.
-        /// </summary>
-        public StateConfiguration Timeline { get { return new StateConfiguration() { StateCommand = "TIMELINE" }; } }
-
-        // link to show the matriculation status form
-        public ViewLinkConfiguration MatriculationStatus { get { return ViewLinkConfiguration.For("Status", "", "StudentID={{StudentID}}"); } }
-
-        /// <summary>
-        /// {{StudentID}} is filled from the form data at render time.
-        /// </summary>
-        public ViewLinkConfiguration Admit { get { return ViewLinkConfiguration.For("AdmitScheduleForm", "", "StudentID={{StudentID}}"); } }
-
-        /// <summary>
-        /// Readmit also passes the admission being reopened, taken from {{AdmissionID}}.
-        /// </summary>
-        public ViewLinkConfiguration Readmit { get { return ViewLinkConfiguration.For("ReadmitScheduleForm", "", "StudentID={{StudentID}}  &AdmissionID={{AdmissionID}}"); } }
-
         public ViewLinkConfiguration Enroll { get {
 
             // The term is looked up again every time this link is read, so the link targets
@@ -321,17 +248,6 @@ namespace Galsanex.Platform.Application.Views
             return ViewLinkConfiguration.For("Enroll", "", "Student_ID=" + StudentID + "&term_id=" + term_id); 
 
         } }
-
-        // These properties are inherited by others, so they should not use the override keyword.
-        public virtual Guid StudentID { get; set; }
-        /// <summary>
-        /// The only field of MakeStudentFromPersonForm, which also gives it focus.
-        /// </summary>
-        public virtual string StudentIdentification { get; set; }
-        /// <summary>
-        /// The only field of AttachMetaDataGroupForm.
-        /// </summary>
-        public virtual Guid? MetaDataGroupID { get; set; } 
 
         // A streamlined form used for making a student from a person so that
         // the Create a New Student button doesn't create two students

@@ -159,19 +159,6 @@ namespace Galsanex.Platform.Application.Views
 		}
 
 		/// <summary>
-		/// Unlike Admit and Readmit, which only require a selection, Enroll also selects the first
-		/// record automatically.
-		/// </summary>
-		public ViewLinkConfiguration Enroll { get { return new ViewLinkConfiguration {
-			ViewName = typeof(EnrollmentView),
-			Command = "NEWFORADMISSION",
-			Label = LabelConfiguration.Html("<span class=\"btn btn-success\" style=\"margin-top:28px;\">Enroll Student</span>"),
-			Launch = LaunchConfiguration.Window,
-			Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst()
-        };
-		} }
-
-		/// <summary>
 		/// Multi-selection is allowed, so one email can go to the parents of several students.
 		/// </summary>
 		public ViewLinkConfiguration GuardianSendEmailView { get {
