@@ -11,7 +11,7 @@ using Galsanex.Common.Lib.Linq;
 namespace Galsanex.Platform.Application.Views
 {
     // 2020.1.11.11
-	public class ImportLogView: Galsanex.Common.Admin.Views.CrudViewBaseSimple<JalmeVo.Modules.Development.Server.ImportLog, JalmeVo.Modules.Development.Server.ImportLog.Full, JalmeVo.Modules.Development.Server.ImportLog.App, Galsanex.Platform.Application.Data.tw_ImportLog, Guid>
+	public class ImportLogView: Galsanex.Common.Admin.Views.CrudViewBaseSimple<ImportLog, ImportLog.Full, ImportLog.App, Galsanex.Platform.Application.Data.tw_ImportLog, Guid>
     {
 /*CUSTOM memberdevelopment*/
         #region memberdevelopment
@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application.Views
                 // still opens when the user has not clicked a row.
                 var cfg = new Galsanex.Common.Admin.Views.ViewLinkConfiguration()
                     {
-                    ViewName = typeof(JalmeVo.Modules.Development.Server.ImportLogLineItemActionView),
+                    ViewName = typeof(ImportLogLineItemActionView),
                     Command = "IMPORTLOGEXCEPTIONS",
                     Label = LabelConfiguration.TextAndIcon("View Exceptions", "tw-icon-advanced"),
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst()
@@ -86,7 +86,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                 // Edit loads the record through App.GetFull rather than the default method, so the
                 // form gets the Full record shape.
-                return Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(JalmeVo.Modules.Development.Server.ImportLog.App), "GetFull");
+                return Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(ImportLog.App), "GetFull");
                 }
             }
 
@@ -131,8 +131,8 @@ namespace Galsanex.Platform.Application.Views
 		/// The third argument of ForeignKey names the property that receives the import type's
 		/// Title. It must stay equal to the ImportTypeTitle property below.
 		/// </summary>
-		[Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(JalmeVo.Modules.Development.Server.ImportType.ImportTypePickList), Mode = PicklistMode.Select)]
-		[Galsanex.Common.Lib.Application.ForeignKey(typeof(JalmeVo.Modules.Development.Server.ImportType), "Title", "ImportTypeTitle", "Import Type")]
+		[Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(ImportType.ImportTypePickList), Mode = PicklistMode.Select)]
+		[Galsanex.Common.Lib.Application.ForeignKey(typeof(ImportType), "Title", "ImportTypeTitle", "Import Type")]
 		[Galsanex.Common.Lib.Application.IsRequired]
 		[Galsanex.Common.Admin.Views.NiceName("Import Type")]
 		[Galsanex.Common.Admin.Views.Sortable]
@@ -154,8 +154,8 @@ namespace Galsanex.Platform.Application.Views
 		/// The third argument of ForeignKey names the property that receives the user's UserName.
 		/// It must stay equal to UserTitle below.
 		/// </summary>
-		[Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(JalmeVo.Modules.Development.Server.User.UserPickList), Mode = PicklistMode.Select)]
-		[Galsanex.Common.Lib.Application.ForeignKey(typeof(JalmeVo.Modules.Development.Server.User), "UserName", "UserTitle", "User")]
+		[Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(User.UserPickList), Mode = PicklistMode.Select)]
+		[Galsanex.Common.Lib.Application.ForeignKey(typeof(User), "UserName", "UserTitle", "User")]
 		[Galsanex.Common.Lib.Application.IsRequired]
 		[Galsanex.Common.Admin.Views.NiceName("User")]
 		[Galsanex.Common.Admin.Views.Sortable]
@@ -257,7 +257,7 @@ namespace Galsanex.Platform.Application.Views
                 var tempConfig = RunAdjustment(Grid);
                 tempConfig.Command = "FORIMPORTTYPE";
                 tempConfig.LayoutCommand = "FORIMPORTTYPEFORM";
-                tempConfig.Method = MethodConfiguration.MethodInvoke(typeof(JalmeVo.Modules.Development.Server.ImportLog.App), "GetByImportTypeID");
+                tempConfig.Method = MethodConfiguration.MethodInvoke(typeof(ImportLog.App), "GetByImportTypeID");
                 tempConfig.OperatingOnTypeMatchPropertyName = "ImportTypeID";
                 return tempConfig;
                 }
@@ -426,7 +426,7 @@ namespace Galsanex.Platform.Application.Views
                 var tempConfig = RunAdjustment(Grid);
                 tempConfig.Command = "FORUSER";
                 tempConfig.LayoutCommand = "FORUSERFORM";
-                tempConfig.Method = MethodConfiguration.MethodInvoke(typeof(JalmeVo.Modules.Development.Server.ImportLog.App), "GetByUserID");
+                tempConfig.Method = MethodConfiguration.MethodInvoke(typeof(ImportLog.App), "GetByUserID");
                 tempConfig.OperatingOnTypeMatchPropertyName = "UserID";
                 return tempConfig;
                 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
-using static JalmeVo.Data.LeadContract;
+using static Galsanex.Platform.Application.LeadContract;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
 

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using Lib = Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -25,16 +25,12 @@ using TCACC = Galsanex.Common.Admin.Connectivity.Commands;
 using TCACR = Galsanex.Common.Admin.Connectivity.Requests;
 using TCACRS = Galsanex.Common.Admin.Connectivity.Responses;
 using SA = Galsanex.Security.Authentication;
-using BS = JalmeVo.APIs.Portal.Sessions;
 using TE = Galsanex.Common.Excel;
 
 
 using CC = Galsanex.Common.Admin.Connectivity.Commands;
 using CR = Galsanex.Common.Admin.Connectivity.Requests;
-using BSA = JalmeVo.APIs.Portal.Authentication;
-using BSC = JalmeVo.APIs.Portal.Commands;
 using CRS = Galsanex.Common.Admin.Connectivity.Responses;
-using BSDatas = JalmeVo.Data;
 using TCAV = Galsanex.Common.Admin.Views;
 using SM = System.Web.Script.Serialization;
 

@@ -10,6 +10,7 @@ using Galsanex.Platform.Application.ClientSettings;
 using System.Linq;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
+using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.Views
 {

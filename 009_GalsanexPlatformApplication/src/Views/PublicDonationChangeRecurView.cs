@@ -7,6 +7,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.MailChimp.Lib;
 using Galsanex.Platform.Application.Views.Portals.Donor;
+using Galsanex.Common.Lib.Application;
 using static Galsanex.Common.Admin.Modules.Donations.DonationRecurTemplate;
 
 namespace Galsanex.Platform.Application.Views

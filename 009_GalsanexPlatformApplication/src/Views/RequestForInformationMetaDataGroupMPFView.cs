@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using mpv = JalmeVo.APIs.Portal.Views.MultiPartFormViews;
 
 namespace Galsanex.Platform.Application.Views
 {

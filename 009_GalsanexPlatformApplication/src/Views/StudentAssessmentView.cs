@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using System.Data.SqlClient;
 using System.Data.Linq.SqlClient;
 using System.Data.Linq;
-using Canvas = JalmeVo.Integrations.SDKs.Canvas.Lib;
 using Galsanex.Common.Admin;
 using AuthorizeNet;
 

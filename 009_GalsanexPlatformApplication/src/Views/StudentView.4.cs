@@ -14,7 +14,7 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public partial class StudentView : CrudViewBaseSimple<JalmeVo.Modules.People.Student, Student.Full, Student.App, tw_Student, Guid>
+    public partial class StudentView : CrudViewBaseSimple<Student, Student.Full, Student.App, tw_Student, Guid>
 	{
         #region Edit Form Configurations
 
@@ -354,8 +354,8 @@ SubviewConfiguration.Simple("null", typeof(MetaDataGroupDynamicForm), "GRIDNOEMP
         [NewValue("")]
         public virtual string GovernmentIdentification { get; set; }
 
-        [PicklistField(PicklistName = typeof(JalmeVo.Modules.ApplicationRoles.StudentApplicationRoleTypePicklist), Mode = PicklistMode.Automatic)]
-        [ForeignKey(typeof(JalmeVo.Modules.ApplicationRoles.ApplicationRoleType), "Title", "ApplicationRoleTypeTitle", "Application Role Type")]
+        [PicklistField(PicklistName = typeof(StudentApplicationRoleTypePicklist), Mode = PicklistMode.Automatic)]
+        [ForeignKey(typeof(ApplicationRoleType), "Title", "ApplicationRoleTypeTitle", "Application Role Type")]
         [IsRequired]
         [NiceName("Application Role Type")]
         [Sortable]

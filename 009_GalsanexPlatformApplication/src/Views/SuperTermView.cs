@@ -10,6 +10,7 @@ using Horizontal = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 using FastHorizontal = Galsanex.Common.Admin.Views.Fast.Horizontal;
 
 using Galsanex.Platform.Application.Data;
+using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -9,7 +9,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using ComponentModel = System.ComponentModel;
 using DataAnnotations = System.ComponentModel.DataAnnotations;
-using Admin = JalmeVo.Common;
 
 namespace Galsanex.Platform.Application.Views 
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using mpv = JalmeVo.APIs.Portal.Views.MultiPartFormViews;
 
 using System.Drawing;
 

@@ -11,7 +11,6 @@ using FieldIN = Galsanex.Common.Admin.Views.ViewFieldConfiguration.IN;
 using FieldOUT = Galsanex.Common.Admin.Views.ViewFieldConfiguration.OUT;
 
 
-using DataEntitiesFinance = JalmeVo.Modules.Financial.DataEntities;
 using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application.Views

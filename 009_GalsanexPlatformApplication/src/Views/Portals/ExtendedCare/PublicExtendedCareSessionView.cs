@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Occurrence = JalmeVo.Common.Logic.Occurrence;
 
 namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
 {
