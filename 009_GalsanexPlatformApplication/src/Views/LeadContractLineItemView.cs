@@ -9,7 +9,7 @@ using Galsanex.Platform.Application.Data;
 using System.Data.Linq.Mapping;
 using System.Data.Linq.SqlClient;
 using B = Galsanex.Common.Admin.Views.BoolDisplayAttribute;
-using FK = Galsanex.Common.Lib.Application.ForeignKeyAttribute;
+using FK = Galsanex.Common.Lib.Application.ForeignKey;
 using GC = Galsanex.Common.Admin.Views.GridColumnConfiguration;
 using LC = Galsanex.Common.Admin.Views.LayoutConfiguration;
 using PK = Galsanex.Common.Lib.Application.PrimaryKeyAttribute;

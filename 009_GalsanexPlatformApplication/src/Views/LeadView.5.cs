@@ -7,10 +7,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using static Galsanex.Common.Admin.Views.Fast;
 using static Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Views.Fast.Icons;
-using Galsanex.Common.Admin.Views.Fast.Panels;
-using Galsanex.Common.Admin.Views.Fast.Tabs;
-using Galsanex.Common.Admin.Views.Fast.Tables;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.Views

@@ -8,7 +8,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Actions;
 using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Platform.Application.Data;
 

@@ -43,7 +43,7 @@ namespace Galsanex.Platform.Application.Views
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[StringLength(255)]
+		[@StringLength(255)]
 		[NewValue("")]
 		public virtual string ParentID { get; set; }
 		[PicklistField(PicklistName = typeof(Permission.PermissionPickList), Mode = PicklistMode.Object)]

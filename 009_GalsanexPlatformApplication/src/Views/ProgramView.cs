@@ -144,7 +144,7 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         [NewValue(NewValue.SpecialValue.CALLER_ID)]
         [PicklistField(PicklistName = typeof(DegreeType.DegreeTypePickList), Mode = PicklistMode.GetText)]
-        [ForeignKey(typeof(DegreeType), "Title", shadowProperty: "DefaultDegreeTypeTitle", alias: "DefaultDegreeType")]
+        [ForeignKey(typeof(DegreeType), "Title", "DefaultDegreeTypeTitle", "DefaultDegreeType")]
         [NiceName("Default Degree Type")]
         [Sortable]
         [DataField]
@@ -170,7 +170,7 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         [NewValue(NewValue.SpecialValue.CALLER_ID)]
         [PicklistField(PicklistName = typeof(CreditType.CreditTypePickList), Mode = PicklistMode.GetText)]
-        [ForeignKey(typeof(CreditType), "Title", shadowProperty: "DefaultCreditTypeTitle", alias: "DefaultCreditType")]
+        [ForeignKey(typeof(CreditType), "Title", "DefaultCreditTypeTitle", "DefaultCreditType")]
         [NiceName("Default Credit Type")]
         [Sortable]
         [DataField]
@@ -185,7 +185,7 @@ namespace Galsanex.Platform.Application.Views
         public string DefaultCreditTypeTitle { get; set; }
 
         [PicklistField(PicklistName = typeof(Program.ProgramPickList), Mode = PicklistMode.GetText)]
-        [ForeignKey(typeof(Program), "Title", shadowProperty: "ParentProgramTitle", alias: "ParentProgram")]
+        [ForeignKey(typeof(Program), "Title", "ParentProgramTitle", "ParentProgram")]
         [NiceName("Parent Program")]
         [Sortable]
         [DataField]
@@ -213,7 +213,7 @@ namespace Galsanex.Platform.Application.Views
 
 
         [PicklistField(PicklistName = typeof(Program.ProgramPickList), Mode = PicklistMode.GetText)]
-        [ForeignKey(typeof(Program), "Title", shadowProperty: "UpgradeProgramTitle", alias: "UpgradeProgram")]
+        [ForeignKey(typeof(Program), "Title", "UpgradeProgramTitle", "UpgradeProgram")]
         [NiceName("Upgrade Program")]
         [Sortable]
         [DataField]

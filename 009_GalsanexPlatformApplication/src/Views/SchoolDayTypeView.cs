@@ -50,7 +50,7 @@ namespace Galsanex.Platform.Application.Views
         [Hidden]
         [Disabled]
         [PrimaryKey]
-        [NewValue(SpecialValue=NewValue.SpecialValue.NewGuid)]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
         public virtual System.Guid SchoolDayTypeID { get; set; }
     
     
@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application.Views
         [DoNotEncode]
         [Disabled]
         [DatetimeDisplay(Display=DatetimeDisplayEnum.MonthDayYear)]
-        [NewValue(SpecialValue=NewValue.SpecialValue.ServerNow)]
+        [NewValue(NewValue.SpecialValue.ServerNow)]
         public virtual System.DateTime Created { get; set; }
     
     
@@ -170,7 +170,7 @@ namespace Galsanex.Platform.Application.Views
         [DoNotEncode]
         [Disabled]
         [DatetimeDisplay(Display=DatetimeDisplayEnum.MonthDayYear)]
-        [NewValue(SpecialValue=NewValue.SpecialValue.ServerNow)]
+        [NewValue(NewValue.SpecialValue.ServerNow)]
         public virtual System.DateTime Modified { get; set; }
     
     

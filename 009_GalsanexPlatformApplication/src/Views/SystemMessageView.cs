@@ -3,6 +3,7 @@ namespace Galsanex.Platform.Application.Views
     using Common.Admin.Views;
     using Common.Lib;
     using Common.Lib.Application;
+    using static Common.Lib.Application.NewValue;
     using Common.Lib.Linq;
     using System;
     using System.Collections.Generic;

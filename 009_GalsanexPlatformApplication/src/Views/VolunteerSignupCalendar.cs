@@ -4,7 +4,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using static Galsanex.Common.Admin.Views.MethodConfiguration;
-using Context = Galsanex.Common.Admin.Views.MethodConfiguration.ExecutionContext;
 using Error = Galsanex.Common.Lib.Error;
 using Parameters = Galsanex.Common.Lib.ParameterDictionary;
 using FieldIN = Galsanex.Common.Admin.Views.ViewFieldConfiguration.IN;

@@ -232,7 +232,7 @@ namespace Galsanex.Platform.Application.Views
         /// Required. Its display text comes from VolunteerTitle through the foreign key.
         /// </summary>
         [PicklistField (PicklistName=typeof(Volunteer.VolunteerPickList), Mode= Common.Admin.Views.PicklistMode.Select)]
-        [ForeignKey (typeof(Volunteer), nameField: null, displayPropertyName: "VolunteerTitle", niceName: "Volunteer")]
+        [ForeignKey (typeof(Volunteer), null, "VolunteerTitle", "Volunteer")]
         [IsRequired]
         [Common.Admin.Views.NiceName("Volunteer")]
         [Sortable]
@@ -253,7 +253,7 @@ namespace Galsanex.Platform.Application.Views
         /// by this exact name.
         /// </summary>
         [PicklistField (PicklistName = typeof(ActivityType.ActivityTypePickList), Mode = Common.Admin.Views.PicklistMode.Select)]
-        [ForeignKey(typeof(ActivityType), nameField :"Title", displayPropertyName : "ActivityTypeTitle", niceName : "Activity Category")]
+        [ForeignKey(typeof(ActivityType), "Title", "ActivityTypeTitle", "Activity Category")]
         [Common.Admin.Views.NiceName("Activity Category")]
         [Sortable]
         [DataField]
@@ -378,7 +378,7 @@ namespace Galsanex.Platform.Application.Views
         public virtual System.Guid? ModifiedBy { get; set; }
 
         [PicklistField(PicklistName = typeof(VolunteerEvent.VolunteerEventPickList), Mode = Common.Admin.Views.PicklistMode.Select)]
-        [ForeignKey(typeof(VolunteerEvent), nameField: "Title", displayPropertyName: "VolunteerEventTitle", niceName: "Volunteer Event")]
+        [ForeignKey(typeof(VolunteerEvent), "Title", "VolunteerEventTitle", "Volunteer Event")]
         [Common.Admin.Views.NiceName("Volunteer Event")]
         [Sortable]
         [DataField]

@@ -18,7 +18,6 @@ using static Galsanex.Common.Admin.Views.FieldConfiguration;
 using static Galsanex.Common.Admin.Views.MasterDetailHeader;
 using static Galsanex.Common.Admin.Views.SeparatorConfiguration;
 using static Galsanex.Common.Admin.Views.CrudStateConfiguration;
-using static Galsanex.Common.Admin.Views.Fast.Grid;
 
 namespace Galsanex.Platform.Application.Views
 {
