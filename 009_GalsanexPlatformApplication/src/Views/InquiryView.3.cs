@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Tw = Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Html = Galsanex.Common.Admin.Html;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.ClientSettings;

@@ -12,7 +12,6 @@ using Galsanex.Common.Lib.Security;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using static Galsanex.Common.Lib.Application.NewValue;
-using DynamicTypeDescriptor = Galsanex.Common.Admin.Views.DynamicTypeDescriptor;
 
 namespace Galsanex.Platform.Application.Views
 {

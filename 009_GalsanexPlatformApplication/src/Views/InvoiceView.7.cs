@@ -4,7 +4,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
-using SystemConstants = Galsanex.Common.Lib.Application.SystemConstants;
 
 namespace Galsanex.Platform.Application.Views
 {

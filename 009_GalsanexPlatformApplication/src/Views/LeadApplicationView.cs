@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Admin.Views;
-using ViewHelper = Galsanex.Common.Admin.Views.Helper;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Validation;

@@ -13,7 +13,6 @@ using FK = Galsanex.Common.Lib.Application.ForeignKey;
 using GC = Galsanex.Common.Admin.Views.GridColumnConfiguration;
 using LC = Galsanex.Common.Admin.Views.LayoutConfiguration;
 using PK = Galsanex.Common.Lib.Application.PrimaryKeyAttribute;
-using RT = System.Linq.Expressions.Expression<System.Func<Galsanex.Platform.Application.Data.tw_LeadContractLineItem, bool>>;
 using SC = Galsanex.Common.Admin.Views.StateConfiguration;
 using T = Galsanex.Platform.Application.Views.LeadContractLineItemView;
 using NF = Galsanex.Common.Admin.Views.FormConfiguration;

@@ -5,7 +5,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Lead = Galsanex.Platform.Application.Entities.Lead;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using DV = Galsanex.Common.Lib.DataValidation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common;
-using DC = Galsanex.Common.Lib.DataContext;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -2,7 +2,6 @@ using Galsanex.Common.Admin.Views;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Resx = Galsanex.Platform.Application.Resources.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;

@@ -1,6 +1,5 @@
 using Galsanex.Common.Admin.Views;
 using System.Collections.Generic;
-using Resx = Galsanex.Platform.Application.Resources.Views;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;

@@ -16,21 +16,11 @@ using Galsanex.Common.Admin.Views;
 using System.Linq.Expressions;
 
 using TCA = Galsanex.Common.Admin;
-using LS = Galsanex.Common.Lib.Linq.Search;
 
-using TCAC = Galsanex.Common.Admin.Connectivity;
-using TCAD = Galsanex.Common.Admin.Data;
 
-using TCACC = Galsanex.Common.Admin.Connectivity.Commands;
-using TCACR = Galsanex.Common.Admin.Connectivity.Requests;
-using TCACRS = Galsanex.Common.Admin.Connectivity.Responses;
-using SA = Galsanex.Security.Authentication;
 using TE = Galsanex.Common.Excel;
 
 
-using CC = Galsanex.Common.Admin.Connectivity.Commands;
-using CR = Galsanex.Common.Admin.Connectivity.Requests;
-using CRS = Galsanex.Common.Admin.Connectivity.Responses;
 using TCAV = Galsanex.Common.Admin.Views;
 using SM = System.Web.Script.Serialization;
 

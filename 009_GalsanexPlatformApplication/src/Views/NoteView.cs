@@ -409,7 +409,7 @@ namespace Galsanex.Platform.Application.Views
 
                 if (systemClassID.HasValue)
                 {
-                    var type = Galsanex.Platform.Application.Views.SystemClass.App.GetType(systemClassID.Value);
+                    var type = Galsanex.Platform.Application.SystemClass.App.GetType(systemClassID.Value);
                     
                     if (type != null)
                     {

@@ -7,7 +7,6 @@ namespace Galsanex.Platform.Application.Views
   using System.Collections.Generic;
   using System.Linq;
   using ACLib = Galsanex.Common.Lib.Application;
-  using ALib = Galsanex.Common.Admin.Lib;
   
   /*************************
    * PaymentAppliedToInvoiceView.cs

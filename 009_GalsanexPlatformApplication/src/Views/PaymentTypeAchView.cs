@@ -7,6 +7,7 @@ using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application.Views
 {
+    using Application = Galsanex.Common.Lib.Application;
     /// <summary>
     /// Admin view of ACH details for a payment. It has general grid, add and edit states plus a
     /// parallel set of ForPayment states that work within one payment.

@@ -22,9 +22,9 @@ namespace Galsanex.Platform.Application.Views
   public class PhoneNumberJoinView :
     Galsanex.Common.Admin.Views.CrudViewBaseSimple
     <
-      Galsanex.Platform.Application.Views.PhoneNumberJoin,
-      Galsanex.Platform.Application.Views.PhoneNumberJoin.Full,
-      Galsanex.Platform.Application.Views.PhoneNumberJoin.App,
+      Galsanex.Platform.Application.PhoneNumberJoin,
+      Galsanex.Platform.Application.PhoneNumberJoin.Full,
+      Galsanex.Platform.Application.PhoneNumberJoin.App,
       Galsanex.Platform.Application.Data.tw_PhoneNumberJoin,
       System.Guid
     >
@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Application.Views
     /// field in place of the PhoneNumberID picker.
     /// </summary>
     [Galsanex.Common.Admin.Views.DataField]
-    [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.PhoneNumber.PhoneNumberPickList), AllowNew = true, EmptyText = "Start typing phone number...", Mode = Galsanex.Common.Admin.Views.PicklistMode.ViewOnly)]
+    [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.PhoneNumber.PhoneNumberPickList), AllowNew = true, EmptyText = "Start typing phone number...", Mode = Galsanex.Common.Admin.Views.PicklistMode.ViewOnly)]
     public string PhoneNumberIDOrString { get; set; }
 
     [Galsanex.Common.Admin.Views.DataField]
@@ -52,8 +52,8 @@ namespace Galsanex.Platform.Application.Views
         action.Label = Galsanex.Common.Admin.Views.LabelConfiguration.TextAndIcon("Set as Default", "tw-icon-attach");
         // The method is named by string on PhoneNumberJoin.App, so renaming MakeDefault there
         // needs this string changed too.
-        action.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin.App), "MakeDefault");
-        action.OperatingOnTypes = new List<Type> { typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin) };
+        action.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.PhoneNumberJoin.App), "MakeDefault");
+        action.OperatingOnTypes = new List<Type> { typeof(Galsanex.Platform.Application.PhoneNumberJoin) };
         action.CausesDataChange = true;
         return action;
       }
@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application.Views
       {
         // Saves of this view go through UpdateWithCreatePhoneNumber instead of the plain update.
         // The name must match the method on PhoneNumberJoin.App.
-        return Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin.App), "UpdateWithCreatePhoneNumber");
+        return Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.PhoneNumberJoin.App), "UpdateWithCreatePhoneNumber");
       }
     }
 
@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Application.Views
         int? ID = this.GetFromTransformObject<int?>("ParentSystemClassID");
         if (ID != null)
         {
-          Type type = Galsanex.Platform.Application.Views.SystemClass.App.GetType(ID.Value);
+          Type type = Galsanex.Platform.Application.SystemClass.App.GetType(ID.Value);
           if (type != null)
           {
             // Activator.CreateInstance needs a public parameterless constructor. A parent type
@@ -223,11 +223,11 @@ namespace Galsanex.Platform.Application.Views
     public virtual System.Guid PhoneNumberJoinID { get; set; }
 
     [Galsanex.Common.Lib.Application.ForeignKey(
-      typeof(Galsanex.Platform.Application.Views.PhoneNumber),
+      typeof(Galsanex.Platform.Application.PhoneNumber),
       "Number",
       "PhoneNumberTitle",
       "PhoneNumber")]
-    [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.PhoneNumber.PhoneNumberPickList), JITDisplayPropertyName = "PhoneNumberTitle", Mode = Galsanex.Common.Admin.Views.PicklistMode.ViewOnly)]
+    [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.PhoneNumber.PhoneNumberPickList), JITDisplayPropertyName = "PhoneNumberTitle", Mode = Galsanex.Common.Admin.Views.PicklistMode.ViewOnly)]
     [Galsanex.Common.Lib.Application.IsRequired]
 
     [Common.Admin.Views.NiceName("Phone Number")]
@@ -244,13 +244,13 @@ namespace Galsanex.Platform.Application.Views
     public string PhoneNumberTitle { get; set; }
 
     [Galsanex.Common.Lib.Application.ForeignKey(
-      typeof(Galsanex.Platform.Application.Views.PhoneNumberType),
+      typeof(Galsanex.Platform.Application.PhoneNumberType),
       "Title",
       "PhoneNumberTypeTitle",
       "Phone Number Type")]
     
     [Galsanex.Common.Lib.Application.NewValue(Galsanex.Common.Lib.Application.NewValue.SpecialValue.FirstDatabaseValue)]
-    [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.PhoneNumberType.PhoneNumberTypePickList), Mode = Galsanex.Common.Admin.Views.PicklistMode.New)]
+    [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.PhoneNumberType.PhoneNumberTypePickList), Mode = Galsanex.Common.Admin.Views.PicklistMode.New)]
     [Galsanex.Common.Lib.Application.IsRequired]
 
     [Common.Admin.Views.NiceName("Phone Number Type")]
@@ -275,11 +275,11 @@ namespace Galsanex.Platform.Application.Views
 
     public virtual System.Guid ParentID { get; set; }
     [Galsanex.Common.Lib.Application.ForeignKey(
-      typeof(Galsanex.Platform.Application.Views.SystemClass),
+      typeof(Galsanex.Platform.Application.SystemClass),
       "Title",
       "ParentSystemClassTitle",
       "Item Type")]
-    [Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.SystemClass.SystemClassPickList), Mode = Galsanex.Common.Admin.Views.PicklistMode.NoOp)]
+    [Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.SystemClass.SystemClassPickList), Mode = Galsanex.Common.Admin.Views.PicklistMode.NoOp)]
     [Galsanex.Common.Lib.Application.IsRequired]
 
     [Common.Admin.Views.NiceName("Item Type")]
@@ -368,8 +368,8 @@ namespace Galsanex.Platform.Application.Views
 
       // The state's types are replaced, not extended: PhoneNumberJoin comes first, then whatever
       // TraitHelper reports for it. A null from TraitHelper leaves PhoneNumberJoin alone.
-      var operatingOnTypes = new List<Type> { typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin) };
-      var here = TraitHelper.GetOperatingOnTypesFor<Galsanex.Platform.Application.Views.PhoneNumberJoin>();
+      var operatingOnTypes = new List<Type> { typeof(Galsanex.Platform.Application.PhoneNumberJoin) };
+      var here = TraitHelper.GetOperatingOnTypesFor<Galsanex.Platform.Application.PhoneNumberJoin>();
 
       if (here != null)
       {
@@ -482,13 +482,13 @@ namespace Galsanex.Platform.Application.Views
         var state = RunAdjustment(this.Grid);
         state.Command = "FORPHONENUMBERTYPE";
         state.LayoutCommand = "FORPHONENUMBERTYPEFORM";
-        state.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin.App), "GetByPhoneNumberTypeID");
+        state.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.PhoneNumberJoin.App), "GetByPhoneNumberTypeID");
         state.OperatingOnTypeMatchPropertyName = "PhoneNumberTypeID";
         var types = state.OperatingOnTypes ?? new List<Type>();
         // The Contains check keeps PhoneNumber from being listed twice when the base state already
         // has it.
-        if (!types.Contains(typeof(Galsanex.Platform.Application.Views.PhoneNumber)))
-          types.Add(typeof(Galsanex.Platform.Application.Views.PhoneNumber));
+        if (!types.Contains(typeof(Galsanex.Platform.Application.PhoneNumber)))
+          types.Add(typeof(Galsanex.Platform.Application.PhoneNumber));
         return state;
       }
     }
@@ -631,11 +631,11 @@ namespace Galsanex.Platform.Application.Views
         var state = RunAdjustment(this.Grid);
         state.Command = "FORPHONENUMBER";
         state.LayoutCommand = "FORPHONENUMBERFORM";
-        state.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin.App), "GetByPhoneNumberID");
+        state.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.PhoneNumberJoin.App), "GetByPhoneNumberID");
         state.OperatingOnTypeMatchPropertyName = "PhoneNumberID";
         var types = state.OperatingOnTypes ?? new List<Type>();
-        if (!types.Contains(typeof(Galsanex.Platform.Application.Views.PhoneNumber)))
-          types.Add(typeof(Galsanex.Platform.Application.Views.PhoneNumber));
+        if (!types.Contains(typeof(Galsanex.Platform.Application.PhoneNumber)))
+          types.Add(typeof(Galsanex.Platform.Application.PhoneNumber));
         return state;
       }
     }
@@ -781,7 +781,7 @@ namespace Galsanex.Platform.Application.Views
         var command = this.Grid;
         command.Command = "FORPARENT";
         command.LayoutCommand = "FORPARENTFORM";
-        command.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin.App), "GetByParentID");
+        command.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.PhoneNumberJoin.App), "GetByParentID");
         return command;
       }
     }
@@ -1190,7 +1190,7 @@ namespace Galsanex.Platform.Application.Views
     }
 
     public class ParentFinderView :
-      ParentFinderView<Galsanex.Platform.Application.Views.PhoneNumberJoin, Galsanex.Platform.Application.Views.PhoneNumber>
+      ParentFinderView<Galsanex.Platform.Application.PhoneNumberJoin, Galsanex.Platform.Application.PhoneNumber>
     {
       /// <summary>
       /// ParentID and ParentSystemClassID identify the record picked in the finder. The phone
@@ -1226,7 +1226,7 @@ namespace Galsanex.Platform.Application.Views
         {
           get
           {
-            return typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin);
+            return typeof(Galsanex.Platform.Application.PhoneNumberJoin);
           }
         }
       }
@@ -1240,13 +1240,13 @@ namespace Galsanex.Platform.Application.Views
     public class NiceView :
       Galsanex.Common.Admin.Views.NiceOpenJoinCrudViewBase
       <
-        Galsanex.Platform.Application.Views.PhoneNumberJoin,
-        Galsanex.Platform.Application.Views.PhoneNumberJoin.Full,
-        Galsanex.Platform.Application.Views.PhoneNumberJoin.App,
+        Galsanex.Platform.Application.PhoneNumberJoin,
+        Galsanex.Platform.Application.PhoneNumberJoin.Full,
+        Galsanex.Platform.Application.PhoneNumberJoin.App,
         Galsanex.Platform.Application.Data.tw_PhoneNumberJoin,
         System.Guid,
-        Galsanex.Platform.Application.Views.PhoneNumber,
-        Galsanex.Platform.Application.Views.PhoneNumberJoin.Composite,
+        Galsanex.Platform.Application.PhoneNumber,
+        Galsanex.Platform.Application.PhoneNumberJoin.Composite,
         System.Guid,
         Galsanex.Platform.Application.Views.PhoneNumberJoinView.NiceView
       >
@@ -1354,8 +1354,8 @@ namespace Galsanex.Platform.Application.Views
           action.Label = Galsanex.Common.Admin.Views.LabelConfiguration.IconOnly("tw-icon-saveanddefaulttimes btn-minier");
           // Uses SetDefaultFor, while the outer view's SetDefault uses MakeDefault; these are two
           // separate methods on PhoneNumberJoin.App.
-          action.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin.App), "SetDefaultFor");
-          action.OperatingOnTypes = new List<Type> { typeof(Galsanex.Platform.Application.Views.PhoneNumberJoin) };
+          action.Method = Galsanex.Common.Admin.Views.MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.PhoneNumberJoin.App), "SetDefaultFor");
+          action.OperatingOnTypes = new List<Type> { typeof(Galsanex.Platform.Application.PhoneNumberJoin) };
           action.CausesDataChange = true;
           action.Selection = Galsanex.Common.Admin.Views.SelectionConfiguration.IsRequired();
           return action;
@@ -1376,11 +1376,11 @@ namespace Galsanex.Platform.Application.Views
 
 
       [Galsanex.Common.Lib.Application.ForeignKey(
-        typeof(Galsanex.Platform.Application.Views.PhoneNumber),
+        typeof(Galsanex.Platform.Application.PhoneNumber),
         "Number",
         "PhoneNumberTitle",
         "PhoneNumber")]
-      [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.PhoneNumber.PhoneNumberPickList), JITDisplayPropertyName = "PhoneNumberTitle", Mode = Galsanex.Common.Admin.Views.PicklistMode.ViewOnly)]
+      [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.PhoneNumber.PhoneNumberPickList), JITDisplayPropertyName = "PhoneNumberTitle", Mode = Galsanex.Common.Admin.Views.PicklistMode.ViewOnly)]
       [Galsanex.Common.Lib.Application.IsRequired]
 
       [Common.Admin.Views.NiceName("Phone Number")]
@@ -1391,13 +1391,13 @@ namespace Galsanex.Platform.Application.Views
       public virtual System.Guid PhoneNumberID { get; set; }
 
       [Galsanex.Common.Lib.Application.ForeignKey(
-        typeof(Galsanex.Platform.Application.Views.PhoneNumberType),
+        typeof(Galsanex.Platform.Application.PhoneNumberType),
         "Title",
         "PhoneNumberTypeTitle",
         "Phone Number Type")]
 
       [Galsanex.Common.Lib.Application.NewValue(Galsanex.Common.Lib.Application.NewValue.SpecialValue.FirstDatabaseValue)]
-      [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.PhoneNumberType.PhoneNumberTypePickList), Mode = Galsanex.Common.Admin.Views.PicklistMode.New)]
+      [Galsanex.Common.Admin.Views.PicklistField(PicklistName = typeof(Galsanex.Platform.Application.PhoneNumberType.PhoneNumberTypePickList), Mode = Galsanex.Common.Admin.Views.PicklistMode.New)]
       [Galsanex.Common.Lib.Application.IsRequired]
 
       [Common.Admin.Views.NiceName("Phone Number Type")]
@@ -1525,7 +1525,7 @@ namespace Galsanex.Platform.Application.Views
           var state = base.Grid;
           // Extends the list base.Grid returned with PhoneNumber. A null list from base.Grid
           // throws here.
-          state.OperatingOnTypes.Add(typeof(Galsanex.Platform.Application.Views.PhoneNumber));
+          state.OperatingOnTypes.Add(typeof(Galsanex.Platform.Application.PhoneNumber));
           return state;
         }
       }
@@ -1648,7 +1648,7 @@ namespace Galsanex.Platform.Application.Views
       {
         get
         {
-          return Galsanex.Platform.Application.Views.PhoneNumberJoin.App.UpdateComposite;
+          return Galsanex.Platform.Application.PhoneNumberJoin.App.UpdateComposite;
         }
         set
         {

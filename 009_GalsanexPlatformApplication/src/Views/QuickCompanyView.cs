@@ -7,7 +7,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
-using TypeAttributes = Galsanex.Common.Lib.TypeAttributes;
 
 namespace Galsanex.Platform.Application.Views
 {

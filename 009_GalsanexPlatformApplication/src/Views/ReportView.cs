@@ -8,7 +8,6 @@ using SpecialValue = Galsanex.Common.Lib.Application.NewValue.SpecialValue;
 using Galsanex.Platform.Application.Data;
 using System.Linq;
 using Galsanex.Common.Lib.Validation;
-using Image = Galsanex.Common.Admin.Views.Image;
 using System.IO;
 
 namespace Galsanex.Platform.Application.Views

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using Data = Galsanex.Platform.Application.Data;
-using Utils = Galsanex.Common.Admin.Views.Utils;
 using Layouts = Galsanex.Common.Admin.Views.Fast;
 using Fields = Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Admin.Views;

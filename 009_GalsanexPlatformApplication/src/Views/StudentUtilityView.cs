@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using UExtensions = Galsanex.Common.Lib.Extensions;
 
 namespace Galsanex.Platform.Application.Views
 {

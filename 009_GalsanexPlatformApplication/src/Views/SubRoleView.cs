@@ -4,7 +4,6 @@ using System.Linq;
 using Galsanex.Common.Lib;
 using Sql = Galsanex.Platform.Application.Data;
 using Linq = Galsanex.Common.Lib.Linq;
-using Record = Galsanex.Common.Lib.Record;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;

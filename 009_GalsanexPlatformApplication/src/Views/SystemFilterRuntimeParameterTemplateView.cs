@@ -1,4 +1,3 @@
-using Action = Galsanex.Common.Lib.Linq.Action;
 using Galsanex.Common.Lib.Linq;
 using System;
 using Galsanex.Common.Lib;

@@ -7,7 +7,6 @@ using Lib=Galsanex.Common;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
-using Trkfiles=Galsanex.Common.Lib.FileHandling;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
 namespace Galsanex.Platform.Application.Views

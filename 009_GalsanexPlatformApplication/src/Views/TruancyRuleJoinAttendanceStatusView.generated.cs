@@ -8,7 +8,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using SLL = Galsanex.Common.Lib.Linq;
-using A = Galsanex.Common.Admin.Views.Application;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

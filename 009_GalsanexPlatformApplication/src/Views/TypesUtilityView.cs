@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using UExtensions = Galsanex.Common.Lib.Extensions;
 using UValidation = Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Views

@@ -1,5 +1,3 @@
-using Bar = Galsanex.Common.Admin.Bar;
-using Launch = Galsanex.Common.Admin.Launch;
 using System;
 using System.Collections.Generic;
 using System.Linq;

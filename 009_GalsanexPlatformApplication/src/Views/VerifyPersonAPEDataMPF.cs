@@ -7,7 +7,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Helpers;
 
-using ViewDescriptions = Galsanex.Platform.Application.Views.MPFPageItemViewDescriptions;
 using DevExpress.XtraReports.UI;
 
 

@@ -4,10 +4,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 using static Galsanex.Common.Admin.Views.MethodConfiguration;
-using Error = Galsanex.Common.Lib.Error;
 using Parameters = Galsanex.Common.Lib.ParameterDictionary;
-using FieldIN = Galsanex.Common.Admin.Views.ViewFieldConfiguration.IN;
-using FieldOUT = Galsanex.Common.Admin.Views.ViewFieldConfiguration.OUT;
 
 
 using Galsanex.Common.Lib.Application;

@@ -1,7 +1,6 @@
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
-using Person = Galsanex.Platform.Application.Tables.Person;
 using Galsanex.Common.Lib.Application;
 using System;
 using System.Collections.Generic;

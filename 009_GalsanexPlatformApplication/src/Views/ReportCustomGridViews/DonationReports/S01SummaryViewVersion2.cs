@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 
-using Utilities = Galsanex.Common.Lib.Utilities;
-using DataAccess = Galsanex.Common.Lib.DataAccess;
 using Validation = Galsanex.Common.Lib.Validation;
 
 using Galsanex.Platform.Application.Datasources;
