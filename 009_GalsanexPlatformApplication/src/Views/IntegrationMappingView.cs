@@ -700,7 +700,7 @@ namespace Galsanex.Platform.Application.Views {
 		/// Join view for mappings. The overrides below have empty setters, so their values are
 		/// fixed and assignments are ignored.
 		/// </summary>
-		public class NiceView : Galsanex.Common.Admin.Views.NiceOpenJoinCrudViewBase<IntegrationMapping, IntegrationMapping.Full, IntegrationMapping.App, tw_IntegrationMapping, global::System.Guid, Galsanex.Platform.Application.Data.IntegrationMapping, Galsanex.Platform.Application.Data.IntegrationMapping.Composite, global::System.Guid, Galsanex.Platform.Application.Views.IntegrationMappingView.NiceView >
+		public class NiceView : Galsanex.Common.Admin.Views.NiceOpenJoinCrudViewBase<IntegrationMapping, IntegrationMapping.Full, IntegrationMapping.App, tw_IntegrationMapping, global::System.Guid, Galsanex.Platform.Application.IntegrationMapping, Galsanex.Platform.Application.IntegrationMapping.Composite, global::System.Guid, Galsanex.Platform.Application.Views.IntegrationMappingView.NiceView >
 		{
 			[PrimaryKey]
 			[NewValue(NewValue.SpecialValue.NewGuid)]

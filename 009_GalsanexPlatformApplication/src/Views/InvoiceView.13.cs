@@ -232,7 +232,7 @@ public partial class InvoiceView : Galsanex.Common.Admin.Views.CrudViewBaseSimpl
 	        /// OwnerSystemClassTitle. ChangeNewForFamily sets this to the Person class id.
 	        /// </summary>
 	        [PicklistField(PicklistName = typeof(InvoiceOwnerSystemClassIDPickList), Mode = PicklistMode.DropDown)]
-            [ForeignKey(typeof(Galsanex.Common.Admin.SystemClass), "Title", "OwnerSystemClassTitle", "OwnerSystemClass")]
+            [ForeignKey(typeof(Galsanex.Platform.Application.SystemClass), "Title", "OwnerSystemClassTitle", "OwnerSystemClass")]
             [IsRequired]
             [Galsanex.Common.Admin.Views.NiceName("Owner System Class")]
             [Sortable]

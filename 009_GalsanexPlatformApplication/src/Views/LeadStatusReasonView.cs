@@ -81,7 +81,7 @@ namespace Galsanex.Platform.Application.Views
         /// Chosen from the lead status picklist. The foreign key maps the status Title into
         /// LeadStatusTitle.
         /// </summary>
-        [PicklistField( PicklistName = typeof(LeadStatus.LeadStatusPickList),Mode=PicklistMode.Progressive),ForeignKey( typeof(Views.LeadStatus), "Title", "LeadStatusTitle", "Lead Status" ), IsRequired, NiceName("Lead Status"), Sortable, DataField, DoNotEncode ]
+        [PicklistField( PicklistName = typeof(LeadStatus.LeadStatusPickList),Mode=PicklistMode.Progressive),ForeignKey( typeof(Galsanex.Platform.Application.LeadStatus), "Title", "LeadStatusTitle", "Lead Status" ), IsRequired, NiceName("Lead Status"), Sortable, DataField, DoNotEncode ]
         public virtual Guid LeadStatusID { get; set; }
     
         [DataField, Sortable, Searchable, NiceName("Lead Status")]

@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application.Views
         /// <summary>
         /// Paymen field for the PaymentTypeCash view.  Foreign key to the Payment PaymentTitle field.
         /// </summary>
-        [PicklistField(PicklistName = typeof(Application.Views.Payment.PaymentPickList), Mode = PicklistMode.Auto)]
+        [PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Payment.PaymentPickList), Mode = PicklistMode.Auto)]
         [ForeignKey(typeof(Payment), "PaymentType", "PaymentTitle", "Payment")]
         [IsRequired]
         [NiceName("Payment")]

@@ -21,7 +21,7 @@ using static Galsanex.Common.Admin.Views.Extensions;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public partial class PermissionJoinView : CrudViewBaseSimple<Views.PermissionJoin, Views.PermissionJoin.Full, Views.PermissionJoin.App, Data.tw_PermissionJoin, Guid>
+    public partial class PermissionJoinView : CrudViewBaseSimple<Galsanex.Platform.Application.PermissionJoin, Galsanex.Platform.Application.PermissionJoin.Full, Galsanex.Platform.Application.PermissionJoin.App, Data.tw_PermissionJoin, Guid>
     {
 
 		/// <summary>

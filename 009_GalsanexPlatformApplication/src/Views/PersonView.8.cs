@@ -74,7 +74,7 @@ namespace Galsanex.Platform.Application.Views
 			#endregion
 		}
 
-        public partial class NiceView : Galsanex.Common.Admin.Views.NiceCrudViewBase<Galsanex.Platform.Application.Data.Person, Galsanex.Platform.Application.Data.Person.Full, Galsanex.Platform.Application.Data.Person.App, Galsanex.Platform.Application.Data.tw_Person, System.Guid, PersonView.NiceView>
+        public partial class NiceView : Galsanex.Common.Admin.Views.NiceCrudViewBase<Galsanex.Platform.Application.Person, Galsanex.Platform.Application.Person.Full, Galsanex.Platform.Application.Person.App, Galsanex.Platform.Application.Data.tw_Person, System.Guid, PersonView.NiceView>
         {
             #region NAV View Configuration
 

@@ -1611,7 +1611,7 @@ namespace Galsanex.Platform.Application.Views
       /// <summary>
       /// Method groups handed to the base class for creating and saving joins and composites.
       /// </summary>
-      public override Func<Guid, int, Views.PhoneNumberJoin> MethodForNewJoinObject
+      public override Func<Guid, int, Galsanex.Platform.Application.PhoneNumberJoin> MethodForNewJoinObject
       {
         get
         {
@@ -1622,7 +1622,7 @@ namespace Galsanex.Platform.Application.Views
         }
       }
 
-      public override Func<Views.PhoneNumberJoin, Common.Lib.Validation.ValidationResultCollection> MethodForUpdateJoinObject
+      public override Func<Galsanex.Platform.Application.PhoneNumberJoin, Common.Lib.Validation.ValidationResultCollection> MethodForUpdateJoinObject
       {
         get
         {
@@ -1633,7 +1633,7 @@ namespace Galsanex.Platform.Application.Views
         }
       }
 
-      public override Func<Guid, int, string, Views.PhoneNumberJoin.Composite> MethodForNewComposite
+      public override Func<Guid, int, string, Galsanex.Platform.Application.PhoneNumberJoin.Composite> MethodForNewComposite
       {
         get
         {
@@ -1644,7 +1644,7 @@ namespace Galsanex.Platform.Application.Views
         }
       }
 
-      public override Func<Views.PhoneNumberJoin.Composite, Common.Lib.Validation.ValidationResultCollection> MethodForUpdateComposite
+      public override Func<Galsanex.Platform.Application.PhoneNumberJoin.Composite, Common.Lib.Validation.ValidationResultCollection> MethodForUpdateComposite
       {
         get
         {

@@ -5,7 +5,6 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
-using static Galsanex.Common.Lib.Db.SqlOperations;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.ClientSettings;
 

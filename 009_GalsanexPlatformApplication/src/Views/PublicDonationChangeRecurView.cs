@@ -8,7 +8,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.MailChimp.Lib;
 using Galsanex.Platform.Application.Views.Portals.Donor;
 using Galsanex.Common.Lib.Application;
-using static Galsanex.Common.Admin.Modules.Donations.DonationRecurTemplate;
+using static Galsanex.Platform.Application.DonationRecurTemplate;
 
 namespace Galsanex.Platform.Application.Views
 {

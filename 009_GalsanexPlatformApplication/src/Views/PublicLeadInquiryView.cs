@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application.Views
 
         [DataField] public bool InformationRequired { get; set; }
 
-        [DataField, PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.PublicAddressTypesPickList)
+        [DataField, PicklistField(PicklistName = typeof(Galsanex.Platform.Application.PublicAddressTypesPickList)
             , DisableFinder = true, Mode = PicklistMode.Dynamic)
         , Galsanex.Common.Admin.Views.NiceName("Address Type"), IsRequired]
         public Guid? AddressTypeID { get; set; }

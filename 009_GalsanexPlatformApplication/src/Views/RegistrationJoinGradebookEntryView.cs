@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application.Views {
         /// Picked by auto-suggest. The foreign key fills RegistrationTitle for display and search.
         /// </summary>
         [PicklistField(PicklistName = typeof(Registration.RegistrationPickList), Mode = PicklistMode.AutoSuggestSingle)]
-		[ForeignKey(typeof(Platform.Application.Views.Registration), "RegistrationID", "RegistrationTitle", "Registration")]
+		[ForeignKey(typeof(Galsanex.Platform.Application.Registration), "RegistrationID", "RegistrationTitle", "Registration")]
 		[IsRequired]
         [NiceName("Registration")]
         [Sortable]
@@ -43,7 +43,7 @@ namespace Galsanex.Platform.Application.Views {
         public string RegistrationTitle { get; set; }
 
         [PicklistField(PicklistName = typeof(GradebookEntry.GradebookEntryPickList), Mode = PicklistMode.AutoSuggestSingle)]
-		[ForeignKey(typeof(Platform.Application.Views.GradebookEntry), "Title", "GradebookEntryTitle", "Gradebook Entry")]
+		[ForeignKey(typeof(Galsanex.Platform.Application.GradebookEntry), "Title", "GradebookEntryTitle", "Gradebook Entry")]
 		[IsRequired]
         [NiceName("Gradebook Entry")]
         [Sortable]

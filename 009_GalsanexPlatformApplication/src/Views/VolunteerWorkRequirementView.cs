@@ -11,13 +11,8 @@ using Newtonsoft.Json.Linq;
 using Galsanex.Common.Lib;
 using static Galsanex.Common.Admin.Views.Extensions;
 using static Galsanex.Common.Admin.Views.MethodConfiguration;
-using static Galsanex.Common.Admin.Views.AutoCompleteMethod;
-using static Galsanex.Common.Admin.Views.QueryStringConfiguration;
 using static Galsanex.Common.Admin.Views.GridColumnConfiguration;
 using static Galsanex.Common.Admin.Views.FieldConfiguration;
-using static Galsanex.Common.Admin.Views.MasterDetailHeader;
-using static Galsanex.Common.Admin.Views.SeparatorConfiguration;
-using static Galsanex.Common.Admin.Views.CrudStateConfiguration;
 
 namespace Galsanex.Platform.Application.Views
 {
