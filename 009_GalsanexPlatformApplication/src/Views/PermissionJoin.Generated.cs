@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using SortDirection = Galsanex.Common.Lib.Linq.SortDirection;
 using System.Web.UI.HtmlControls;
 using System.ComponentModel.DataAnnotations;
 

@@ -12,6 +12,7 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using static Galsanex.Common.Admin.Views.Fast;
 using static Galsanex.Common.Admin.Views.Fast.Fields;
+using Horizontal = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

@@ -5,6 +5,7 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using static Galsanex.Common.Admin.Views.Fast;
 using static Galsanex.Common.Admin.Views.Fast.Fields;
+using Horizontal = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;

@@ -9,6 +9,7 @@ using Galsanex.Common.MailChimp.Lib;
 using Galsanex.Platform.Application.Views.Portals.Donor;
 using Galsanex.Common.Lib.Application;
 using static Galsanex.Platform.Application.DonationRecurTemplate;
+using App = Galsanex.Platform.Application.DonationRecurTemplate.App;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using static Galsanex.Common.Admin.Views.Fast;
 using static Galsanex.Common.Admin.Views.Fast.Fields;
+using Horizontal = Galsanex.Common.Admin.Views.Fast.Horizontal;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;

@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using SortDirection = Galsanex.Common.Lib.Linq.SortDirection;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Galsanex.Common.Lib.Application;

@@ -8,6 +8,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using static Galsanex.Common.Admin.Views.Fast;
 using static Galsanex.Common.Admin.Views.Fast.Fields;
+using Horizontal = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 
 
 namespace Galsanex.Platform.Application.Views
