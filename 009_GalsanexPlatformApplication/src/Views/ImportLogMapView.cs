@@ -30,7 +30,7 @@ namespace Galsanex.Platform.Application.Views
                     Method = MethodConfiguration.MethodInvoke(typeof(ImportLogMap.App), "SearchForUsers"),
                     ParameterMapping = new ParameterMap("LeadStatusID", "OurID"),
                     OperatingOnTypes = new System.Collections.Generic.List<Type> { 
-                        typeof(Galsanex.Platform.Application.Views.ImportLogMap)
+                        typeof(Galsanex.Platform.Application.ImportLogMap)
                     }
                 };
             }
@@ -49,7 +49,7 @@ namespace Galsanex.Platform.Application.Views
 
                         // If LeadStatusID comes back null, .Value throws
                         // InvalidOperationException, so the request must carry a LeadStatusID.
-                        return Galsanex.Platform.Application.Views.ImportLogMap.App.NewForLeadStatus(LeadStatusID.Value);
+                        return Galsanex.Platform.Application.ImportLogMap.App.NewForLeadStatus(LeadStatusID.Value);
                     })
                 };
             }
@@ -68,7 +68,7 @@ namespace Galsanex.Platform.Application.Views
                     Method = MethodConfiguration.MethodInvoke(typeof(ImportLogMap.App), "SearchForUsers"),
                     ParameterMapping = new ParameterMap("ProgramID", "OurID"),
                     OperatingOnTypes = new System.Collections.Generic.List<Type> { 
-                        typeof(Galsanex.Platform.Application.Views.ImportLogMap)
+                        typeof(Galsanex.Platform.Application.ImportLogMap)
                     }
                 };
             }
@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application.Views
 
                         // A missing or null ProgramID makes .Value throw
                         // InvalidOperationException.
-                        return Galsanex.Platform.Application.Views.ImportLogMap.App.NewForProgram(ProgramID.Value);
+                        return Galsanex.Platform.Application.ImportLogMap.App.NewForProgram(ProgramID.Value);
                     })
                 };
             }

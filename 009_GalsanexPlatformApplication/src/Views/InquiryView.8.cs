@@ -207,36 +207,36 @@ namespace Galsanex.Platform.Application.Views {
     /// are sized for display.
     /// </summary>
     public override List<GridColumnConfiguration> GridColumns => new FastColumnList {
-        { nameof(Data.Inquiry.InquiryID), 0 },
-        { nameof(Data.Inquiry.MetaDataGroupTitle), 120 },
-        { nameof(Data.Inquiry.MetaDataGroupID), 0 },
-        { nameof(Data.Inquiry.InquiryType), 120 },
-        { nameof(Data.Inquiry.InquiryMethod), 120 },
-        { nameof(Data.Inquiry.InquiryStatus), 120 },
-        { nameof(Data.Inquiry.Firstname), 120 },
-        { nameof(Data.Inquiry.Lastname), 120 },
-        { nameof(Data.Inquiry.Gender), 120 },
-        { nameof(Data.Inquiry.InquiryForTitle), 120 },
-        { nameof(Data.Inquiry.InquiryFor), 0 },
-        { nameof(Data.Inquiry.DateOfInquiry), 120 },
-        { nameof(Data.Inquiry.ParentWorkflowTitle), 120 },
-        { nameof(Data.Inquiry.ParentWorkflowID), 0 },
-        { nameof(Data.Inquiry.HeardAboutTitle), 120 },
-        { nameof(Data.Inquiry.HeardAboutID), 0 },
-        { nameof(Data.Inquiry.HeardAboutOther), 120 },
-        { nameof(Data.Inquiry.HeardAboutDate), 120 },
-        { nameof(Data.Inquiry.DateOfBirth), 120 },
-        { nameof(Data.Inquiry.StudentTitle), 120 },
-        { nameof(Data.Inquiry.StudentID), 0 },
-        { nameof(Data.Inquiry.UseExistingAdmissionTitle), 120 },
-        { nameof(Data.Inquiry.UseExistingAdmissionID), 0 },
+        { nameof(Galsanex.Platform.Application.Inquiry.InquiryID), 0 },
+        { nameof(Galsanex.Platform.Application.Inquiry.MetaDataGroupTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.MetaDataGroupID), 0 },
+        { nameof(Galsanex.Platform.Application.Inquiry.InquiryType), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.InquiryMethod), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.InquiryStatus), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Firstname), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Lastname), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Gender), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.InquiryForTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.InquiryFor), 0 },
+        { nameof(Galsanex.Platform.Application.Inquiry.DateOfInquiry), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.ParentWorkflowTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.ParentWorkflowID), 0 },
+        { nameof(Galsanex.Platform.Application.Inquiry.HeardAboutTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.HeardAboutID), 0 },
+        { nameof(Galsanex.Platform.Application.Inquiry.HeardAboutOther), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.HeardAboutDate), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.DateOfBirth), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.StudentTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.StudentID), 0 },
+        { nameof(Galsanex.Platform.Application.Inquiry.UseExistingAdmissionTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.UseExistingAdmissionID), 0 },
       };
 
     public override string GridLabelText => "Inquiries";
     /// <summary>
     /// The grid opens sorted by MetaDataGroupTitle, A to Z.
     /// </summary>
-    public override SortBy GridInitialSort => new SortBy() { PropertyName = nameof(Data.Inquiry.MetaDataGroupTitle), Direction = SortDirection.Ascending };
+    public override SortBy GridInitialSort => new SortBy() { PropertyName = nameof(Galsanex.Platform.Application.Inquiry.MetaDataGroupTitle), Direction = SortDirection.Ascending };
 
     /// <summary>
     /// Saves from this view also operate on InquiryJoin records. A new list is built on every read.

@@ -113,7 +113,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 if (_transform_invoice == null)
                 {
-                    var o = TransformObject as Views.InvoiceLineItem;
+                    var o = TransformObject as Galsanex.Platform.Application.InvoiceLineItem;
                     if (o != null)
                     {
                         var ili = Invoice.App.Get(o.InvoiceID);

@@ -75,7 +75,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A new instance is built on every read only to ask its system class id. It has to
 			// stay the class whose id LeadApplicationID holds.
-			get { return new TENTACLES.LeadApplication().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.LeadApplication().GetSystemClassId(); }
 		}
 		/// <summary>
 		/// for those situations where after the email is successfully sent you need to update some information. 

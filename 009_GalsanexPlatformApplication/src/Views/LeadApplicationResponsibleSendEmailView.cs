@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A new instance is built on every read just to get its system class id, which has to
 			// match the record LeadApplicationID points at.
-			get { return new TENTACLES.LeadApplication().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.LeadApplication().GetSystemClassId(); }
 		}
 
 		/// <summary>

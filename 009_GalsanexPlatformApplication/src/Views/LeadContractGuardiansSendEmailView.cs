@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A fresh instance is created on every read to ask its system class id, which has to
 			// match the record type LeadContractID names.
-			get { return new TENTACLES.LeadContract().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.LeadContract().GetSystemClassId(); }
 		}
 
 		/// <summary>

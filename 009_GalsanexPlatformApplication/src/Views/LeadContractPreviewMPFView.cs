@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         public override List<int> CanOperateOnSystemClasses => new List<int>
         {
-            new JalmeVo.LeadContract().GetSystemClassId()
+            new Galsanex.Platform.Application.LeadContract().GetSystemClassId()
         };
 
         public override string ConstructQuestion(MultiPartFormPageItem Item, List<MultiPartFormPageItemData> PageData)
@@ -246,7 +246,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 List<LayoutFieldConfiguration> configs = new List<LayoutFieldConfiguration>();
-                configs.Add(((LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("null", typeof(JalmeVo.LeadContractSummaryView), "PREVIEWLINEITEMSNOBACK")).WithCssClass("done-waiting-for-mask"));
+                configs.Add(((LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("null", typeof(LeadContractSummaryView), "PREVIEWLINEITEMSNOBACK")).WithCssClass("done-waiting-for-mask"));
                 return configs;
             }
         }

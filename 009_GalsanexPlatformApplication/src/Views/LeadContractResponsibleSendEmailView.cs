@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A new instance is built on every read only to ask its system class id, which must
 			// match what LeadContractID points at.
-			get { return new TENTACLES.LeadContract().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.LeadContract().GetSystemClassId(); }
 		}
 
 		/// <summary>

@@ -64,7 +64,7 @@ namespace Galsanex.Platform.Application.Views {
 
             // The lead is fetched again from the form instance rather than taken from Data.
             var LeadID = DeriveLeadID(MultiPartFormInstanceID);
-            var Lead = Galsanex.Platform.Application.Data.Lead.App.GetFull(LeadID);
+            var Lead = Galsanex.Platform.Application.Lead.App.GetFull(LeadID);
 
             List<EmitRow> rows;
             rows = new List<EmitRow>();
@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application.Views {
             // before any lookup.
             var MPFID = Parameters.GetValueOr<Guid?>("MultiPartFormInstanceID", null);
             var LeadID = DeriveLeadID(MPFID.Value);
-            var Lead = Galsanex.Platform.Application.Data.Lead.App.GetFull(LeadID);
+            var Lead = Galsanex.Platform.Application.Lead.App.GetFull(LeadID);
 
             // When no lead is found, the returned dictionary is empty.
             if (Lead != null) {

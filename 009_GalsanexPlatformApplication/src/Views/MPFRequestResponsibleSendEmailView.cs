@@ -75,7 +75,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A fresh instance is made on every read just for its system class id, which pairs
 			// with MultiPartFormRequestID.
-			get { return new TENTACLES.MultiPartFormRequest().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.MultiPartFormRequest().GetSystemClassId(); }
 		}
 		/// <summary>
 		/// for those situations where after the email is successfully sent you need to update some information. 

@@ -98,7 +98,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                return typeof(Views.PaymentReminder);
+                return typeof(Galsanex.Platform.Application.PaymentReminder);
             }
         }
     }

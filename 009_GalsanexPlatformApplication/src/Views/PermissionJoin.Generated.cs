@@ -114,13 +114,13 @@ namespace Galsanex.Platform.Application.Views
 			// 0.
 			return new FastColumnList
 			{
-				{nameof(Views.PermissionJoin.PermissionJoinID),0},
-				{nameof(Views.PermissionJoin.ParentID),0},
-				{nameof(Views.PermissionJoin.ParentTitle),200},
-				{nameof(Views.PermissionJoin.PermissionTitle),200},
-				{nameof(Views.PermissionJoin.PermissionID),0},
-				{nameof(Views.PermissionJoin.Deny),36},
-				{nameof(Views.PermissionJoin.Active),54},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionJoinID),0},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.ParentID),0},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.ParentTitle),200},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle),200},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionID),0},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.Deny),36},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.Active),54},
 			};
 		}}
 
@@ -176,11 +176,11 @@ namespace Galsanex.Platform.Application.Views
 		public override string[] EditFormAdditionalDataFields { get {
 			var ret = NewFormAdditionalDataFields;
 			var additional = ret.ToList();
-			if(!additional.Contains(nameof(Views.PermissionJoin.Created))) additional.Add(nameof(Views.PermissionJoin.Created));
-			if(!additional.Contains(nameof(Views.PermissionJoin.CreatedBy))) additional.Add(nameof(Views.PermissionJoin.CreatedBy));
-			if(!additional.Contains(nameof(Views.PermissionJoin.Modified))) additional.Add(nameof(Views.PermissionJoin.Modified));
-			if(!additional.Contains(nameof(Views.PermissionJoin.ModifiedBy))) additional.Add(nameof(Views.PermissionJoin.ModifiedBy));
-			if(!additional.Contains(nameof(Views.PermissionJoin.PermissionTitle))) additional.Add(nameof(Views.PermissionJoin.PermissionTitle));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.Created))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.Created));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.CreatedBy))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.CreatedBy));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.Modified))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.Modified));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.ModifiedBy))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.ModifiedBy));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle));
 			ret=additional.ToArray();
 			return ret; } }
 

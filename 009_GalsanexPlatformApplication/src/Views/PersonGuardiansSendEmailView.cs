@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application.Views {
 			get {
 				// A new instance is created on every read just to get the system class id that
 				// pairs with PersonID.
-				return new TENTACLES.Person().GetSystemClassId();
+				return new Galsanex.Platform.Application.Person().GetSystemClassId();
 			}
 		}
 		public override Type ViewTypeForTemplateHints {

@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A new instance is created on every read just to ask its system class id, which pairs
 			// with MultiPartFormRequestID.
-			get { return new TENTACLES.MultiPartFormRequest().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.MultiPartFormRequest().GetSystemClassId(); }
 		}
 		/// <summary>
 		/// for those situations where after the email is successfully sent you need to update some information. 

@@ -1615,7 +1615,7 @@ namespace Galsanex.Platform.Application.Views
       {
         get
         {
-          return Views.PhoneNumberJoin.App.New;
+          return Galsanex.Platform.Application.PhoneNumberJoin.App.New;
         }
         set
         {
@@ -1626,7 +1626,7 @@ namespace Galsanex.Platform.Application.Views
       {
         get
         {
-          return Common.Lib.Application.GalsanexCrudApplicationLogic<Views.PhoneNumberJoin, Data.tw_PhoneNumberJoin, Views.PhoneNumberJoin.Full, Guid, Views.PhoneNumberJoin.App>.Update;
+          return Common.Lib.Application.GalsanexCrudApplicationLogic<Galsanex.Platform.Application.PhoneNumberJoin, Data.tw_PhoneNumberJoin, Galsanex.Platform.Application.PhoneNumberJoin.Full, Guid, Galsanex.Platform.Application.PhoneNumberJoin.App>.Update;
         }
         set
         {
@@ -1637,7 +1637,7 @@ namespace Galsanex.Platform.Application.Views
       {
         get
         {
-          return Views.PhoneNumberJoin.App.NewComposite;
+          return Galsanex.Platform.Application.PhoneNumberJoin.App.NewComposite;
         }
         set
         {

@@ -73,7 +73,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A new instance is built on every read just to get the class id that pairs with
 			// LeadID.
-			get { return new TENTACLES.Lead().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.Lead().GetSystemClassId(); }
 		}
 		/// <summary>
 		/// for those situations where after the email is successfully sent you need to update some information. 

@@ -81,7 +81,7 @@ namespace Galsanex.Platform.Application.Views {
 		}
 
 		public override int ParentSystemClassID {
-			get { return new TENTACLES.ReferenceRequest().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.ReferenceRequest().GetSystemClassId(); }
 		}
 
 

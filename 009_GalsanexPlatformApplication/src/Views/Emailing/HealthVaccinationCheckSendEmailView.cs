@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application.Views.Emailing
 
         public override string ParentIDPropertyName => nameof(StudentGuardianHealthVaccinationQuery.PersonID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Enrollments
 
         public override string ParentIDPropertyName => nameof(EnrollmentGuardianQuery.PersonID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

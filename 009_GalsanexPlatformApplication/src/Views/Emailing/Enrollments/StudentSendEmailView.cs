@@ -38,7 +38,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Enrollments
 
         public override string TargetIDPropertyName => nameof(EnrollmentStudentQuery.EnrollmentID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

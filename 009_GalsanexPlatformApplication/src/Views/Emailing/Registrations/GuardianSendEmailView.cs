@@ -64,7 +64,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Registrations
         /// </summary>
         public override string ParentIDPropertyName => nameof(RegistrationGuardiansForCourseQuery.RegistrationID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Registration().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Registration().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

@@ -36,7 +36,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Registrations
 
         public override string ParentIDPropertyName => nameof(RegistrationStudentForCourseQuery.RegistrationID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(RegistrationView);
     }

@@ -36,7 +36,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Students
 
         public override string TargetIDPropertyName => nameof(StudentStandardQuery.EnrollmentID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

@@ -104,8 +104,8 @@ namespace Galsanex.Platform.Application.Views.Portals.Donor
                     ListenForDataChanges = true,
                     TopToolbar = new List<ToolbarItemConfiguration>() { 
                         ToolbarItemConfiguration.Action("View"),
-                        ToolbarItemConfiguration.Picklist(typeof(Platform.Application.Portals.DonorPortal.DonationHistoryTypeFilterPickList), "TypeFilter", PrimitiveType.String, "By Type", 100, true, true, true, true),
-                        ToolbarItemConfiguration.Picklist(typeof(Platform.Application.Portals.DonorPortal.DonationCampaignForDonationHistoryFilterPickList), "DonationCampaignID", PrimitiveType.Guid, "By Campaign", 100, true, false, true, true) 
+                        ToolbarItemConfiguration.Picklist(typeof(Galsanex.Platform.Application.DonationHistoryTypeFilterPickList), "TypeFilter", PrimitiveType.String, "By Type", 100, true, true, true, true),
+                        ToolbarItemConfiguration.Picklist(typeof(Galsanex.Platform.Application.DonationCampaignForDonationHistoryFilterPickList), "DonationCampaignID", PrimitiveType.Guid, "By Campaign", 100, true, false, true, true) 
                     },
                     InitialSort = new SortBy()
                     {
