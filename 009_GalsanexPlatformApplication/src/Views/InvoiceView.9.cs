@@ -43,8 +43,8 @@ namespace Galsanex.Platform.Application.Views
                     },
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action("CloseAndRefresh",inOtherWindowList:true),
-                        Views.ToolbarItemConfiguration.Action(nameof(ApplyCreditTwo))
+                        ToolbarItemConfiguration.Action("CloseAndRefresh",inOtherWindowList:true),
+                        ToolbarItemConfiguration.Action(nameof(ApplyCreditTwo))
                     },
                     Items = new List<LayoutFieldConfiguration>()
                     {
@@ -80,7 +80,7 @@ namespace Galsanex.Platform.Application.Views
                     
                     // Search always comes first. From GridForm's toolbar, only items of type User
                     // are carried over; items of any other type are left out.
-                    List<ToolbarItemConfiguration> addressTopToolbar = new List<ToolbarItemConfiguration>() { Views.ToolbarItemConfiguration.Search };
+                    List<ToolbarItemConfiguration> addressTopToolbar = new List<ToolbarItemConfiguration>() { ToolbarItemConfiguration.Search };
                     addressTopToolbar.AddRange(GridForm.TopToolbar.Where(x => x.Type == ToolbarItemType.User).ToList());
 
 
@@ -116,7 +116,7 @@ namespace Galsanex.Platform.Application.Views
                     },
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(Close),true)
+                        ToolbarItemConfiguration.Action(nameof(Close),true)
                     },
                     Items = new List<LayoutFieldConfiguration>()
                     {
@@ -175,8 +175,8 @@ namespace Galsanex.Platform.Application.Views
                     },
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(Close),true),
-                        Views.ToolbarItemConfiguration.Action(nameof(SaveChange))
+                        ToolbarItemConfiguration.Action(nameof(Close),true),
+                        ToolbarItemConfiguration.Action(nameof(SaveChange))
                     },
                     ListenForDataChanges = true,
                     Items = new List<LayoutFieldConfiguration>()
@@ -300,8 +300,8 @@ namespace Galsanex.Platform.Application.Views
                     LayoutCommand = nameof(AttachTransactionDetailForm),
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(Close),true),
-                        Views.ToolbarItemConfiguration.Action(nameof(DoAttach))
+                        ToolbarItemConfiguration.Action(nameof(Close),true),
+                        ToolbarItemConfiguration.Action(nameof(DoAttach))
                     },
                     DataFields = new List<String>()
                     {
@@ -362,7 +362,7 @@ namespace Galsanex.Platform.Application.Views
                     DataFields = OverrideGridDataFields,
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(CrudApplicationLogicBase<Invoice, Invoice.Full, Invoice.App, tw_Invoice>.Edit))
+                        ToolbarItemConfiguration.Action(nameof(CrudApplicationLogicBase<Invoice, Invoice.Full, Invoice.App, tw_Invoice>.Edit))
                     },
                     Items = new List<LayoutFieldConfiguration>
                     {
@@ -518,8 +518,8 @@ namespace Galsanex.Platform.Application.Views
                     Label = LabelConfiguration.TextOnly("Make a payment on selected Invoices"),
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(Close),true),
-                        Views.ToolbarItemConfiguration.Action(nameof(DoMakePayment))
+                        ToolbarItemConfiguration.Action(nameof(Close),true),
+                        ToolbarItemConfiguration.Action(nameof(DoMakePayment))
                     },
                     Items = new List<LayoutFieldConfiguration>()
                     {

@@ -345,7 +345,7 @@ namespace Galsanex.Platform.Application.Views
                     Command = "RegenerateTuitionInvoiceLineItems",
                     Label = LabelConfiguration.TextAndIcon("Regen Invoice", "tw-icon-transfer"),
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
-                    Method = MethodConfiguration.MethodInvoke(typeof(JalmeVo.Data.LeadContract.App), "RegenerateTuitionInvoiceLineItems")
+                    Method = MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.LeadContract.App), "RegenerateTuitionInvoiceLineItems")
                 };
             }
         }

@@ -115,7 +115,7 @@ namespace Galsanex.Platform.Application.Views
 
                 types.Add(typeof(Event));
 
-                types.Add(typeof(Galsanex.Common.Data.RecurrenceRule));
+                types.Add(typeof(Galsanex.Platform.Application.RecurrenceRule));
 
                 types.Add(typeof(Occurrence));
 

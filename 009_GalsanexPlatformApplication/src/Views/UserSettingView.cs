@@ -55,7 +55,7 @@ namespace Galsanex.Platform.Application.Views
             Mask = "Saving Your User Settings...",
             Method = MethodConfiguration.LambdaMethod(p =>
             {
-                JalmeVo.BO.Core.Setting.App.Reconcile();
+                Galsanex.Platform.Application.Setting.App.Reconcile();
 
                 // When the field is absent, null is stored, which clears the saved default term.
                 Platform.Application.UserSettings.CurrentTerm.SetValue(p.GetValueOr<System.Guid?>("CurrentTerm", null));

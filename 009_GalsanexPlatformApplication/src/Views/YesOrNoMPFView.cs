@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application.Views
         public override List<int> CanOperateOnSystemClasses =>
             new List<int>()
             {
-                new JalmeVo.Data.Person().GetSystemClassId(),
+                new Galsanex.Platform.Application.Person().GetSystemClassId(),
                 new JalmeVo.Data.LeadApplication().GetSystemClassId(),
                 new JalmeVo.Data.Enrollment().GetSystemClassId(),
                 new JalmeVo.Data.LeadContract().GetSystemClassId()

@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application.Views.Portals.Donor
                 {
                     Command = "MAIN",
                     LayoutCommand = "MAINFORM",
-                    Method = MethodConfiguration.MethodInvoke(typeof(Platform.Application.Portals.DonorPortal.App), "GetCompletedDonationsForLoggedIn")
+                    Method = MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.DonorPortal.App), "GetCompletedDonationsForLoggedIn")
                 };
             }
         }
@@ -81,7 +81,7 @@ namespace Galsanex.Platform.Application.Views.Portals.Donor
                     LayoutCommand = "VIEWFORM",
                     Selection = SelectionConfiguration.RequiredAndEnableOn(),
                     Label = LabelConfiguration.TextAndIcon("View", "tw-icon-quick-view"),
-                    Method = MethodConfiguration.MethodInvoke(typeof(Platform.Application.Portals.DonorPortal.App), "GetCompletedDonation")
+                    Method = MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.DonorPortal.App), "GetCompletedDonation")
                 };
             }
         }

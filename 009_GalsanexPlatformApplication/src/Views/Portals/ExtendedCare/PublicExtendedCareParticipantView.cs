@@ -286,7 +286,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
         }
 
         /// <summary>
-        /// Opens ExtendedCareParticipantView from the Portals.ExtendedCare namespace in EDIT mode
+        /// Opens ExtendedCareParticipantView in EDIT mode
         /// in a new window. A row must be selected first.
         /// </summary>
         public ViewLinkConfiguration ViewSignups
@@ -295,7 +295,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
             {
                 return new ViewLinkConfiguration()
                 {
-                    ViewName = typeof(Portals.ExtendedCare.ExtendedCareParticipantView),
+                    ViewName = typeof(ExtendedCareParticipantView),
                     Command = "EDIT",
                     Selection = SelectionConfiguration.IsRequired(),
                     Label = LabelConfiguration.TextOnly("View"),
