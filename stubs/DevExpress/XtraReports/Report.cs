@@ -2,7 +2,6 @@
 // what the code sets; creating its document asks for its data, raises its own BeforePrint, and
 // writes the text of its visible bands' controls as plain lines, one page. There is no layout engine.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Printing;
@@ -22,18 +21,8 @@ namespace DevExpress.XtraReports.UI
         public object DataSource { get; set; }
         public string DataMember { get; set; }
 
-        /// <summary>The data row being printed; none while no document is being built.</summary>
-        public object GetCurrentRow() { return CurrentRow; }
-
-        public object GetCurrentColumnValue(string columnName)
-        {
-            var row = CurrentRow;
-            if (row == null) return null;
-            var prop = row.GetType().GetProperty(columnName);
-            return prop == null ? null : prop.GetValue(row);
-        }
-
-        internal object CurrentRow { get; set; }
+        /// <summary>The data row being printed: none, as the stand-in prints no data rows.</summary>
+        public object GetCurrentRow() { return null; }
 
         internal override void WriteText(List<string> lines)
         {
@@ -44,6 +33,11 @@ namespace DevExpress.XtraReports.UI
 
     public class DetailReportBand : XtraReportBase { }
 
+    public class ReportPrintOptions
+    {
+        public int DetailCountOnEmptyDataSource { get; set; }
+    }
+
     public class XtraReport : XtraReportBase, ISupportInitialize
     {
         public ParameterCollection Parameters { get; } = new ParameterCollection();
@@ -52,37 +46,31 @@ namespace DevExpress.XtraReports.UI
         public FormattingRuleSheet FormattingRuleSheet { get; } = new FormattingRuleSheet();
         public CalculatedFieldCollection CalculatedFields { get; } = new CalculatedFieldCollection();
         public List<IComponent> ComponentStorage { get; } = new List<IComponent>();
-        public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
+        public Margins Margins { get; set; }
         public string Version { get; set; }
         public bool Landscape { get; set; }
         public PaperKind PaperKind { get; set; }
         public int PageWidth { get; set; }
         public int PageHeight { get; set; }
         public string DisplayName { get; set; }
-        public string FilterString { get; set; }
-        public bool RequestParameters { get; set; } = true;
+        public bool RequestParameters { get; set; }
         public PageList Pages { get; } = new PageList();
+        public List<XRCrossBandControl> CrossBandControls { get; } = new List<XRCrossBandControl>();
+        public string ScriptsSource { get; set; }
+        public bool DrawWatermark { get; set; }
+        public ReportPrintOptions ReportPrintOptions { get; } = new ReportPrintOptions();
         public PrintingSystem PrintingSystem { get; }
         public DevExpress.XtraPrinting.Drawing.Watermark Watermark { get; } = new DevExpress.XtraPrinting.Drawing.Watermark();
         public ExportOptions ExportOptions { get; } = new ExportOptions();
 
         public XtraReport() { PrintingSystem = new PrintingSystem(Pages); }
 
-        public event EventHandler DataSourceDemanded;
         public event EventHandler AfterPrint;
 
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
 
-        protected virtual void OnDataSourceDemanded(EventArgs e)
-        {
-            DataSourceDemanded?.Invoke(this, e);
-        }
-
-        protected override void OnBeforePrint(PrintEventArgs e)
-        {
-            base.OnBeforePrint(e);
-        }
+        protected virtual void OnDataSourceDemanded(EventArgs e) { }
 
         protected virtual void OnAfterPrint(EventArgs e)
         {
