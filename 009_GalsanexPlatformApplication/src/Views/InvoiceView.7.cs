@@ -1,12 +1,9 @@
-using JalmeVo.Common.Lib;
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using JalmeVo.Common.Lib.Types;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
-using SystemConstants = Galsanex.Common.Lib.Application.SystemConstants;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -15,90 +12,8 @@ namespace Galsanex.Platform.Application.Views
     /// the form layout, templates and data-awareness rules below, so renaming one means editing
     /// those strings too.
     /// </summary>
-    public class InvoiceView : CrudViewBaseSimple<Invoice, Invoice.Full, Invoice.App, tw_Invoice, Guid>
+    public partial class InvoiceView : CrudViewBaseSimple<Invoice, Invoice.Full, Invoice.App, tw_Invoice, Guid>
     {
-        /// <summary>
-        /// Shown as the "Plan Fees" row only when it is not empty and the ShowPayPlanFees flag is
-        /// set.
-        /// </summary>
-        public decimal PayPlanFees { get; set; }
-        /// <summary>
-        /// Per-plan fee text. The plan fieldset lists a fee line only when its summary is not
-        /// empty.
-        /// </summary>
-        public string ACHFeeSummary { get; set; }
-        public string CCFeeSummary { get; set; }
-        public string CTFeeSummary { get; set; }
-        /// <summary>
-        /// The same sub-total feeds both the eCheck and the Credit Card breakdowns.
-        /// </summary>
-        public decimal PaySubTotal { get; set; }
-        public decimal PayACHFees { get; set; }
-        public decimal PayCCFees { get; set; }
-        /// <summary>
-        /// When true, the form shows only the "No selected invoices require payment" note section.
-        /// </summary>
-        public bool NoOutstandingInvoices { get; set; }
-        /// <summary>
-        /// Must hold exactly "Credit Card" or "eCheck" for a total to show. Any other value,
-        /// including null, hides every per-method total and breakdown.
-        /// </summary>
-        public string SelectedPaymentType { get; set; }
-        /// <summary>
-        /// Total due by eCheck. Above 0 the breakdown table shows; exactly 0 shows the "no payment
-        /// due today" note instead.
-        /// </summary>
-        public decimal PayACHAmount { get; set; }
-        /// <summary>
-        /// Same rule as PayACHAmount, for the Credit Card breakdown.
-        /// </summary>
-        public decimal PayCCAmount { get; set; }
-        public bool ForceSavePaymentMethod { get; set; }
-        /// <summary>
-        /// Bound to the UnifiedPaymentItemsView subview. Each change fires the reaction that
-        /// recomputes SelectedPaymentType.
-        /// </summary>
-        public PaymentOptionsShape PaymentOptions { get; set; }
-        public bool RequireSetupAutoPay { get; set; }
-        public bool SetupAutoPay { get; set; }
-        /// <summary>
-        /// Toggles the "Already on Auto-Pay" fieldset. Those invoices are listed for information
-        /// only and are not charged today.
-        /// </summary>
-        public bool ShowAlreadyOnAutoPay { get; set; }
-        /// <summary>
-        /// Toggles the Payment Information fieldset, which holds the payment subview and the pay
-        /// button.
-        /// </summary>
-        public bool ShowPaymentInfo { get; set; }
-        public List<PaymentPlan.Full> PaymentPlans { get; set; }
-        public List<Invoice.Full> PaymentPlanInvoices { get; set; }
-        /// <summary>
-        /// Rows bound by the "AlreadyOnAutoPay" inline list; each row shows InvoiceNumber, Amount
-        /// and Balance.
-        /// </summary>
-        public List<Invoice.Full> AlreadyOnAutoPay { get; set; }
-        public decimal Balance { get; set; }
-        public Guid? ExternalPaymentProfileID { get; set; }
-        public string Title { get; set; }
-        /// <summary>
-        /// Referenced by name from FieldConfiguration.Button("DoPayBalance"), so the action id and
-        /// that string must stay in step.
-        /// </summary>
-        public ActionConfiguration DoPayBalance
-        {
-            get
-            {
-                // Submits PayBalanceForm, then closes this view instance through
-                // ViewMethodInstanceID.
-                return ActionConfiguration.Custom("DoPayBalance", "Pay Selected Balance(s)", "simple", "AsFit").WithFormSubmit(new FormSubmitConfiguration("yes", "PayBalanceForm")).WithPostActionMethod(JalmeVo.Common.Lib.Methods.Comm.CloseViewParams(this.ViewMethodInstanceID));
-            }
-        }
-
-        public virtual Guid InvoiceID { get; set; }
-        public virtual string InvoiceNumber { get; set; }
-        public virtual decimal Amount { get; set; }
-        public virtual Guid? PaymentPlanID { get; set; }
 
         /// <summary>
         /// Builds the form with four sections in order: auto-pay invoices, one fieldset per payment

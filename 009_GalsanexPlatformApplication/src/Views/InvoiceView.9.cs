@@ -1,4 +1,3 @@
-using DevExpress.DataProcessing;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;
@@ -7,10 +6,8 @@ using System.Linq.Expressions;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.AuthNet;
 using Galsanex.Common.AuthNet.Lib;
-using Galsanex.Common.AuthNet.Lib.Dto;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.QuickBooks.Lib;
 using Galsanex.Platform.Application.Data;
 
 #pragma warning disable CS0219
@@ -46,8 +43,8 @@ namespace Galsanex.Platform.Application.Views
                     },
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action("CloseAndRefresh",inOtherWindowList:true),
-                        Views.ToolbarItemConfiguration.Action(nameof(ApplyCreditTwo))
+                        ToolbarItemConfiguration.Action("CloseAndRefresh",inOtherWindowList:true),
+                        ToolbarItemConfiguration.Action(nameof(ApplyCreditTwo))
                     },
                     Items = new List<LayoutFieldConfiguration>()
                     {
@@ -83,7 +80,7 @@ namespace Galsanex.Platform.Application.Views
                     
                     // Search always comes first. From GridForm's toolbar, only items of type User
                     // are carried over; items of any other type are left out.
-                    List<ToolbarItemConfiguration> addressTopToolbar = new List<ToolbarItemConfiguration>() { Views.ToolbarItemConfiguration.Search };
+                    List<ToolbarItemConfiguration> addressTopToolbar = new List<ToolbarItemConfiguration>() { ToolbarItemConfiguration.Search };
                     addressTopToolbar.AddRange(GridForm.TopToolbar.Where(x => x.Type == ToolbarItemType.User).ToList());
 
 
@@ -119,7 +116,7 @@ namespace Galsanex.Platform.Application.Views
                     },
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(Close),true)
+                        ToolbarItemConfiguration.Action(nameof(Close),true)
                     },
                     Items = new List<LayoutFieldConfiguration>()
                     {
@@ -178,8 +175,8 @@ namespace Galsanex.Platform.Application.Views
                     },
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(Close),true),
-                        Views.ToolbarItemConfiguration.Action(nameof(SaveChange))
+                        ToolbarItemConfiguration.Action(nameof(Close),true),
+                        ToolbarItemConfiguration.Action(nameof(SaveChange))
                     },
                     ListenForDataChanges = true,
                     Items = new List<LayoutFieldConfiguration>()
@@ -303,8 +300,8 @@ namespace Galsanex.Platform.Application.Views
                     LayoutCommand = nameof(AttachTransactionDetailForm),
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(Close),true),
-                        Views.ToolbarItemConfiguration.Action(nameof(DoAttach))
+                        ToolbarItemConfiguration.Action(nameof(Close),true),
+                        ToolbarItemConfiguration.Action(nameof(DoAttach))
                     },
                     DataFields = new List<String>()
                     {
@@ -365,7 +362,7 @@ namespace Galsanex.Platform.Application.Views
                     DataFields = OverrideGridDataFields,
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(CrudApplicationLogicBase<Invoice, Invoice.Full, Invoice.App, tw_Invoice>.Edit))
+                        ToolbarItemConfiguration.Action(nameof(CrudApplicationLogicBase<Invoice, Invoice.Full, Invoice.App, tw_Invoice>.Edit))
                     },
                     Items = new List<LayoutFieldConfiguration>
                     {
@@ -521,8 +518,8 @@ namespace Galsanex.Platform.Application.Views
                     Label = LabelConfiguration.TextOnly("Make a payment on selected Invoices"),
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        Views.ToolbarItemConfiguration.Action(nameof(Close),true),
-                        Views.ToolbarItemConfiguration.Action(nameof(DoMakePayment))
+                        ToolbarItemConfiguration.Action(nameof(Close),true),
+                        ToolbarItemConfiguration.Action(nameof(DoMakePayment))
                     },
                     Items = new List<LayoutFieldConfiguration>()
                     {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Platform.Application;
-using Galsanex.Common.Lib.Editable;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Mutator;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Reporting;
@@ -102,17 +100,6 @@ namespace Galsanex.Platform.Application.Views
                 typeof(LeadContract)
             }
         };
-
-
-        /// <summary>
-        /// Closing marks LeadPhaseView as changed even when nothing was saved, so that screen
-        /// refreshes.
-        /// </summary>
-        public override ActionConfiguration Close => base.Close.Modify(x =>
-        {
-            x.CausesDataChange = true;
-            x.OperatingOnTypes = new List<Type> {typeof(LeadPhaseView)};
-        });
 
         public override ActionConfiguration Save => base.Save.Modify(a =>
         {

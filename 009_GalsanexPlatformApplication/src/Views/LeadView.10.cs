@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq;
 using T = Galsanex.Platform.Application.Data.tw_Lead;
-using View = Lead;
-using App = Lead.App;
-using Full = Lead.Full;
+using View = Galsanex.Platform.Application.Lead;
+using App = Galsanex.Platform.Application.Lead.App;
+using Full = Galsanex.Platform.Application.Lead.Full;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
-using JalmeVo.APIs.Portal;
-using JalmeVo.APIs.Portal.Data;
 
 namespace Galsanex.Platform.Application.Views
 {

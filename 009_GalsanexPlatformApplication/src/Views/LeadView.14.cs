@@ -11,22 +11,17 @@ namespace Galsanex.Platform.Application.Views
     /// <summary>
     /// CRUD view for Lead records keyed by Guid over the tw_Lead table.
     /// </summary>
-    public class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
+    public partial class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
     {
         #region NiceView
         /// <summary>
         /// Grid and form model for one lead. The last type argument is this class itself, so
         /// base-class members can return the concrete type.
         /// </summary>
-        public class NiceView
+        public partial class NiceView
             : NiceCrudViewBase<Lead, Lead.Full, Lead.App, tw_Lead, Guid, NiceView>
         {
             #region Registered properties
-            /// <summary>
-            /// Virtual and without [DataField], unlike the registered fields that follow. Both
-            /// FastStringMapsToPropertyName and TitlePropertyName refer to it by name.
-            /// </summary>
-            public virtual string DateOfLead { get; set; }
 
             /// <summary>
             /// Paired with LeadContractID. HasTwoContracts and the contract-split flags below

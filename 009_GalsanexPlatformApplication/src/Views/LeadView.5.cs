@@ -4,21 +4,10 @@ using System.Linq;
 using System.Web;
 using System.Web.Security;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Attributes;
-using Galsanex.Common.Admin.ApplicationActions;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Views.Fast.Icons;
-using Galsanex.Common.Admin.Views.Fast.Panels;
-using Galsanex.Common.Admin.Views.Fast.Tabs;
-using Galsanex.Common.Admin.Views.Fast.Tables;
-using Galsanex.Common.Admin.Views.Layouts;
-using Galsanex.Common.Admin.Views.Static;
-using Galsanex.Common.IDataSets;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
-using Galsanex.Platform.Application.Actions;
-using JalmeVo.PeopleInstance.Entities;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -27,99 +16,8 @@ namespace Galsanex.Platform.Application.Views
     /// Which boxes and buttons show is decided by the visibility rules against the lead's current
     /// data.
     /// </summary>
-    public class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, Guid>
+    public partial class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, Galsanex.Platform.Application.Data.tw_Lead, Guid>
     {
-        // virtual foreign keys:
-        public virtual Guid LeadID { get; set; }
-        public virtual Guid? ReenrollmentFromLeadID { get; set; }
-        public virtual Guid? AdmissionID { get; set; }
-
-        /// <summary>
-        /// Each "First…"/"Lead…" and "Second…" pair describes the contract in LeadContractID and
-        /// SecondLeadContractID respectively. The contract form reads them in matching pairs, so a
-        /// new field for one contract needs its twin for the other.
-        /// </summary>
-        public string LeadContractResponsiblePersonTitle { get; set; }
-        public string SecondLeadContractResponsiblePersonTitle { get; set; }
-        /// <summary>
-        /// A null value here hides both download buttons for that contract. The contract toolbar
-        /// passes this ID to the download action as MultiPartFormInstanceID.
-        /// </summary>
-        public Guid? FirstMultiPartFormInstanceID { get; set; }
-        public Guid? SecondMultiPartFormInstanceID { get; set; }
-        public bool LeadContractReleasedToParents { get; set; }
-        public bool SecondLeadContractReleasedToParents { get; set; }
-        public Guid? SecondLeadContractID { get; set; }
-        public bool HasProspects { get; set; }
-        public virtual String ThingName { get; set; }
-        public bool CanAdmitOrEnroll { get; set; }
-        public Guid? LeadInquiryID { get; set; }
-        public Guid? LeadApplicationID { get; set; }
-        public Guid? LeadContractID { get; set; }
-        public bool UseInquiryPhase { get; set; }
-        public bool UseApplicationPhase { get; set; }
-        public bool UseContractPhase { get; set; }
-        public string Note { get; set; }
-        public string CurrentStatusFull { get; set; }
-        public List<LeadPhase> Phases { get; set; }
-        /// <summary>
-        /// These four flags only drive visibility in the contract form. The split button needs
-        /// EligibleForContractSplit true and FirstContractSigned not true. The split-eligibility
-        /// notes show only while HasTwoContracts is not true.
-        /// </summary>
-        public bool EligibleForContractSplit { get; set; }
-        public bool FirstContractSigned { get; set; }
-        public bool FirstContractHasInvoice { get; set; }
-        public bool HasTwoContracts { get; set; }
-
-        /// <summary>
-        /// The "Reenroll" button in the enrollment form refers to this property by name, not by the
-        /// command string. Renaming the property means updating that button.
-        /// </summary>
-        [StateCommand("REENROLLPROSPECT", IsDefaultStateCommand = false)]
-        public StateConfiguration Reenroll { get; }
-
-        /// <summary>
-        /// Both download actions are used twice in the contract toolbar, once per contract. Only
-        /// the mapped source ID differs.
-        /// </summary>
-        [ActionCommand("DownloadAsPdf", IsDefaultActionCommand = true,  DispositionOnSuccess = DispositionTypeEnum.Download)]
-        public ActionConfiguration DownloadAsPdf { get; }
-
-        [ActionCommand("DownloadOfficialCopy", IsDefaultActionCommand = false, DispositionOnSuccess = DispositionTypeEnum.Download)]
-        public ActionConfiguration DownloadOfficialCopy { get; }
-
-        /// <summary>
-        /// Buttons in the forms below name these properties ("OneInquiry", "EditFirstContract", …),
-        /// not the command strings. Both inquiry buttons and both application edit/create buttons
-        /// share one command each.
-        /// </summary>
-        [ViewCommand("ONEINQUIRY", IsDefaultViewCommand = false)]
-        public ViewLinkConfiguration OneInquiry { get; }
-
-        [ViewCommand("ONEAPPLICATION", IsDefaultViewCommand = false)]
-        public ViewLinkConfiguration OneApplication { get; }
-
-        [ViewCommand("CHANGEAPPLICATION", IsDefaultViewCommand = false)]
-        public ViewLinkConfiguration ChangeApplication { get; }
-
-        [ViewCommand("ONEFIRSTCONTRACT", IsDefaultViewCommand = false)]
-        public ViewLinkConfiguration EditFirstContract { get; }
-
-        [ViewCommand("ONESECONDCONTRACT", IsDefaultViewCommand = false)]
-        public ViewLinkConfiguration EditSecondContract { get; }
-
-        [ViewCommand("CREATECONTRACTFORLEAD", IsDefaultViewCommand = false)]
-        public ViewLinkConfiguration CreateContract { get; }
-
-        [ViewCommand("SPLITCONTRACTFORLEAD", IsDefaultViewCommand = false)]
-        public ViewLinkConfiguration SplitContract { get; }
-
-        /// <summary>
-        /// Sent to the contract line-item subview as ParentSystemClassID, together with LeadID as
-        /// ParentID.
-        /// </summary>
-        public int SystemClassID { get; set; }
 
 
         [LayoutCommand("ENROLLMENTSUMMARYFORM")]

@@ -2,7 +2,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib;
 namespace Galsanex.Platform.Application.Views {
 	using Galsanex.Platform.Application.Datasources;
-	using DevExpress.Xpo;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -96,7 +95,7 @@ namespace Galsanex.Platform.Application.Views {
 			get {
 				// A new instance is created on every read just to get the system class id that
 				// pairs with PersonID.
-				return new TENTACLES.Person().GetSystemClassId();
+				return new Galsanex.Platform.Application.Person().GetSystemClassId();
 			}
 		}
 		public override Type ViewTypeForTemplateHints {

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
+using Horizontal = Galsanex.Common.Admin.Views.Fast.Fields.Horizontal;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Extensions;
-using Galsanex.Common.Lib.Filters;
-using Galsanex.Common.Lib.InMemoryData;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 
@@ -147,7 +145,7 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         [NewValue(NewValue.SpecialValue.CALLER_ID)]
         [PicklistField(PicklistName = typeof(DegreeType.DegreeTypePickList), Mode = PicklistMode.GetText)]
-        [ForeignKey(typeof(DegreeType), "Title", shadowProperty: "DefaultDegreeTypeTitle", alias: "DefaultDegreeType")]
+        [ForeignKey(typeof(DegreeType), "Title", "DefaultDegreeTypeTitle", "DefaultDegreeType")]
         [NiceName("Default Degree Type")]
         [Sortable]
         [DataField]
@@ -173,7 +171,7 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         [NewValue(NewValue.SpecialValue.CALLER_ID)]
         [PicklistField(PicklistName = typeof(CreditType.CreditTypePickList), Mode = PicklistMode.GetText)]
-        [ForeignKey(typeof(CreditType), "Title", shadowProperty: "DefaultCreditTypeTitle", alias: "DefaultCreditType")]
+        [ForeignKey(typeof(CreditType), "Title", "DefaultCreditTypeTitle", "DefaultCreditType")]
         [NiceName("Default Credit Type")]
         [Sortable]
         [DataField]
@@ -188,7 +186,7 @@ namespace Galsanex.Platform.Application.Views
         public string DefaultCreditTypeTitle { get; set; }
 
         [PicklistField(PicklistName = typeof(Program.ProgramPickList), Mode = PicklistMode.GetText)]
-        [ForeignKey(typeof(Program), "Title", shadowProperty: "ParentProgramTitle", alias: "ParentProgram")]
+        [ForeignKey(typeof(Program), "Title", "ParentProgramTitle", "ParentProgram")]
         [NiceName("Parent Program")]
         [Sortable]
         [DataField]
@@ -216,7 +214,7 @@ namespace Galsanex.Platform.Application.Views
 
 
         [PicklistField(PicklistName = typeof(Program.ProgramPickList), Mode = PicklistMode.GetText)]
-        [ForeignKey(typeof(Program), "Title", shadowProperty: "UpgradeProgramTitle", alias: "UpgradeProgram")]
+        [ForeignKey(typeof(Program), "Title", "UpgradeProgramTitle", "UpgradeProgram")]
         [NiceName("Upgrade Program")]
         [Sortable]
         [DataField]

@@ -1,16 +1,15 @@
-using JalmeVo.APIs.Portal;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Modules;
-using Galsanex.Common.Admin.Modules.Donations;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.MailChimp.Lib;
 using Galsanex.Platform.Application.Views.Portals.Donor;
-using static Galsanex.Common.Admin.Modules.Donations.DonationRecurTemplate;
+using Galsanex.Common.Lib.Application;
+using static Galsanex.Platform.Application.DonationRecurTemplate;
+using App = Galsanex.Platform.Application.DonationRecurTemplate.App;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -4,13 +4,12 @@ using System.Linq;
 using System.Web;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Common.Admin.Lib;
 using Galsanex.Common.Admin.Views;
 using System.ComponentModel.DataAnnotations;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -22,7 +21,7 @@ namespace Galsanex.Platform.Application.Views
 
         [DataField] public bool InformationRequired { get; set; }
 
-        [DataField, PicklistField(PicklistName = typeof(Galsanex.Platform.Application.Views.PublicAddressTypesPickList)
+        [DataField, PicklistField(PicklistName = typeof(Galsanex.Platform.Application.PublicAddressTypesPickList)
             , DisableFinder = true, Mode = PicklistMode.Dynamic)
         , Galsanex.Common.Admin.Views.NiceName("Address Type"), IsRequired]
         public Guid? AddressTypeID { get; set; }

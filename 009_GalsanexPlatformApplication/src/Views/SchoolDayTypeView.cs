@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
-using Galsanex.Common.Admin.Funding.Binders;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Models.Web;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views
@@ -52,7 +50,7 @@ namespace Galsanex.Platform.Application.Views
         [Hidden]
         [Disabled]
         [PrimaryKey]
-        [NewValue(SpecialValue=NewValue.SpecialValue.NewGuid)]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
         public virtual System.Guid SchoolDayTypeID { get; set; }
     
     
@@ -151,7 +149,7 @@ namespace Galsanex.Platform.Application.Views
         [DoNotEncode]
         [Disabled]
         [DatetimeDisplay(Display=DatetimeDisplayEnum.MonthDayYear)]
-        [NewValue(SpecialValue=NewValue.SpecialValue.ServerNow)]
+        [NewValue(NewValue.SpecialValue.ServerNow)]
         public virtual System.DateTime Created { get; set; }
     
     
@@ -172,7 +170,7 @@ namespace Galsanex.Platform.Application.Views
         [DoNotEncode]
         [Disabled]
         [DatetimeDisplay(Display=DatetimeDisplayEnum.MonthDayYear)]
-        [NewValue(SpecialValue=NewValue.SpecialValue.ServerNow)]
+        [NewValue(NewValue.SpecialValue.ServerNow)]
         public virtual System.DateTime Modified { get; set; }
     
     

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.CustomEvents;
-using Galsanex.Common.Admin.Layouts;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
@@ -159,19 +157,6 @@ namespace Galsanex.Platform.Application.Views
 					new StudentVaccinationCheckDatasource());
 			}
 		}
-
-		/// <summary>
-		/// Unlike Admit and Readmit, which only require a selection, Enroll also selects the first
-		/// record automatically.
-		/// </summary>
-		public ViewLinkConfiguration Enroll { get { return new ViewLinkConfiguration {
-			ViewName = typeof(EnrollmentView),
-			Command = "NEWFORADMISSION",
-			Label = LabelConfiguration.Html("<span class=\"btn btn-success\" style=\"margin-top:28px;\">Enroll Student</span>"),
-			Launch = LaunchConfiguration.Window,
-			Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst()
-        };
-		} }
 
 		/// <summary>
 		/// Multi-selection is allowed, so one email can go to the parents of several students.

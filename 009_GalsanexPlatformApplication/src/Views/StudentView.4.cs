@@ -3,21 +3,18 @@ using System.Collections.Generic;
 using System.Web;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Application.Views.Templates;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Admin.Quill;
 using Newtonsoft.Json;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib;
 using System.Linq.Expressions;
-using Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.i18N;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public partial class StudentView : CrudViewBaseSimple<JalmeVo.Modules.People.Student, Student.Full, Student.App, tw_Student, Guid>
+    public partial class StudentView : CrudViewBaseSimple<Student, Student.Full, Student.App, tw_Student, Guid>
 	{
         #region Edit Form Configurations
 
@@ -357,8 +354,8 @@ SubviewConfiguration.Simple("null", typeof(MetaDataGroupDynamicForm), "GRIDNOEMP
         [NewValue("")]
         public virtual string GovernmentIdentification { get; set; }
 
-        [PicklistField(PicklistName = typeof(JalmeVo.Modules.ApplicationRoles.StudentApplicationRoleTypePicklist), Mode = PicklistMode.Automatic)]
-        [ForeignKey(typeof(JalmeVo.Modules.ApplicationRoles.ApplicationRoleType), "Title", "ApplicationRoleTypeTitle", "Application Role Type")]
+        [PicklistField(PicklistName = typeof(StudentApplicationRoleTypePicklist), Mode = PicklistMode.Automatic)]
+        [ForeignKey(typeof(ApplicationRoleType), "Title", "ApplicationRoleTypeTitle", "Application Role Type")]
         [IsRequired]
         [NiceName("Application Role Type")]
         [Sortable]

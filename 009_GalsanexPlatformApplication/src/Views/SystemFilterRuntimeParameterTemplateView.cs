@@ -1,4 +1,3 @@
-using Action = Galsanex.Common.Lib.Linq.Action;
 using Galsanex.Common.Lib.Linq;
 using System;
 using Galsanex.Common.Lib;
@@ -8,9 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Resources;
-using Galsanex.Common.Admin.Code;
-using Galsanex.Common.Lib.Cache.DataQuery;
 using User=Galsanex.Platform.Application.User;
 
 namespace Galsanex.Platform.Application.Views 

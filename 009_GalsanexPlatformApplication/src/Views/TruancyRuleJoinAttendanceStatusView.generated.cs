@@ -4,12 +4,10 @@ using System.Linq;
 using System.ComponentModel.Design;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Reports;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using SLL = Galsanex.Common.Lib.Linq;
-using A = Galsanex.Common.Admin.Views.Application;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

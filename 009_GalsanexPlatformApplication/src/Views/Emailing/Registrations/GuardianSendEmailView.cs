@@ -1,9 +1,5 @@
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Policy;
-using Galsanex.Platform.Application.Services;
-using Galsanex.Platform.Application.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,7 +64,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Registrations
         /// </summary>
         public override string ParentIDPropertyName => nameof(RegistrationGuardiansForCourseQuery.RegistrationID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Registration().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Registration().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

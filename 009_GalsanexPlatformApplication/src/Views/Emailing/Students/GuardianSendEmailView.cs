@@ -1,9 +1,5 @@
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Policy;
-using Galsanex.Platform.Application.Services;
-using Galsanex.Platform.Application.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -62,7 +58,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Students
 
         public override string ParentIDPropertyName => nameof(StudentGuardianQuery.PersonID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

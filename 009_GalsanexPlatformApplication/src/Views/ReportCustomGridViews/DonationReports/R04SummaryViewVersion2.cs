@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 
 
-using Utilities = Galsanex.Common.Lib.Utilities;
-using DataAccess = Galsanex.Common.Lib.DataAccess;
 using Validation = Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 
-using Galsanex.Platform.Application.Reports.Models;
 using Galsanex.Platform.Application.Datasources;
 
 namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationReports
