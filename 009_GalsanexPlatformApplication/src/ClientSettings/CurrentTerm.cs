@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using Galsanex.Platform.Application.SchoolDirectory.MetaDataGroups;
-using Galsanex.Platform.DataModels;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.UserSettings;
 

@@ -1,5 +1,4 @@
 using System;
-using B=JalmeVo.APIs.Portal.ClientSettings;
 
 namespace Galsanex.Platform.Application.ClientSettings{
 	/// <summary>

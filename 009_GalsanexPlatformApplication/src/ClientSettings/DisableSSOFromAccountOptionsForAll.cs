@@ -1,4 +1,3 @@
-using B=JalmeVo.APIs.Portal.ClientSettings;
 
 namespace Galsanex.Platform.Application.ClientSettings{
 	/// <summary>

@@ -1,6 +1,4 @@
 using System;
-using Galsanex.Platform.Application.SchoolDirectory.MetaDataGroups;
-using Galsanex.Platform.DataModels;
 using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application.ClientSettings

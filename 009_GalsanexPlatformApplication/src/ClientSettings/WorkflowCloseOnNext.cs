@@ -1,5 +1,3 @@
-using Galsanex.Platform.Application.SchoolDirectory.MetaDataGroups;
-using Galsanex.Platform.DataModels;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.UserSettings;
 

@@ -8,16 +8,12 @@ using System.Transactions;
 using System.Threading;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Data;
-using Galsanex.Common.Lib.Report;
-using Galsanex.Common.Lib.IO;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.ClientSettings;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
 using AuthorizeNet;
-using AuthorizeNet.APICore;
 using Galsanex.Common.AuthNet.Lib;
 
 namespace Galsanex {

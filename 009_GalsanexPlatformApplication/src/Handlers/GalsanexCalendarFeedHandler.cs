@@ -5,14 +5,11 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Serialization;
 
-using Galsanex.Platform.Application.Cache;
-using Galsanex.Platform.Application.Helpers;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web.Routing;
 using System;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Serialization.Json;
 
 namespace Galsanex.Platform.Application.Handlers
 {

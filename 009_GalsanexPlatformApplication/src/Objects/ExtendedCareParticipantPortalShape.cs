@@ -3,9 +3,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Portal.Emailing;
-using JalmeVo.Globalization;
 
 namespace Galsanex.Platform.Application.Objects
 {

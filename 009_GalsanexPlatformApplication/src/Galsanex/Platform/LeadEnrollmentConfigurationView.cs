@@ -4,10 +4,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Logic;
 
 namespace Galsanex.Platform
 {

@@ -6,7 +6,6 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using System.Data.Linq;
 
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;

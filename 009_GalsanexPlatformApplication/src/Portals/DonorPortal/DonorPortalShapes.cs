@@ -4,10 +4,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Portal.Emailing;
-using Galsanex.Platform.Application.Granting.Reporting;
-using Galsanex.Common.Integrations.Abstract;
 
 namespace Galsanex.Platform.Application.Portals.DonorPortal
 {

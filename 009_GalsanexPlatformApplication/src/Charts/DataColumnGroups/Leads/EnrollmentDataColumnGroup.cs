@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Domain.MetaData;
 
 namespace Galsanex.Platform.Application.Charts.DataColumnGroups.Leads
 {

@@ -1,6 +1,5 @@
 using System;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Domain.MetaData;
 
 namespace Galsanex.Platform.Application.Charts.DataColumnGroups.Leads
 {
