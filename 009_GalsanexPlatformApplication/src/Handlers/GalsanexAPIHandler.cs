@@ -175,7 +175,7 @@ namespace Galsanex.Platform.Application.Handlers
 
             if (action == "echo")
             {
-                var obj = new kx<string, string, string>(module, action, String.Join(", ", QueryString.AllKeys));
+                var obj = new Tuple<string, string, string>(module, action, String.Join(", ", QueryString.AllKeys));
                 response.Write(SimpleJSON.Serialize(obj));
                 response.End();
             }

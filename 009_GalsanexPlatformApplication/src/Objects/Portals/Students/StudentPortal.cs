@@ -10,7 +10,6 @@ using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 
 using Newtonsoft.Json;
 using JalmeVo.Common;
