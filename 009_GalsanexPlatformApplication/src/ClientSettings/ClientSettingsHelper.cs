@@ -4,9 +4,9 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.ClientSettings
 {
-    public class ClientSettingsHelper
+    public static class ClientSettingsHelper
     {
-        public static DateTime NormalizeToClientTimezone(DateTime utc_date)
+        public static DateTime NormalizeToClientTimezone(this DateTime utc_date)
         {
             return Galsanex.Common.Lib.ClientSettings.NormalizeToClientTimezone(utc_date);
         }

@@ -27,7 +27,7 @@ namespace Galsanex.Platform.Application.Handlers
             var rc = this.RequestContext;
             var response = rc.HttpContext.Response;
 
-            var format = rc.HttpContext.Request.Url.ToString().ToLower().Contains(".rss") ? CalendarFeed.App.FeedFormat.RSS : CalendarFeed.App.FeedFormat.ICAL;
+            var format = rc.HttpContext.Request.Url.ToString().ToLower().Contains(".rss") ? CalendarFeed.App.FeedFormat.RSS : CalendarFeed.App.FeedFormat.ICS;
 
             var TagFilterID = rc.RouteData.Values["TagFilterID"] as string;
             if (!string.IsNullOrEmpty(TagFilterID))

@@ -12,7 +12,6 @@ using Galsanex.Platform.Application.Data;
 
 
 using Newtonsoft.Json;
-using JalmeVo.Common;
 
 
 using Galsanex.Platform.Application.Objects.Shapes;
