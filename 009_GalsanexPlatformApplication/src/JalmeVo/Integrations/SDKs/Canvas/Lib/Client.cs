@@ -66,6 +66,12 @@ namespace JalmeVo.Integrations.SDKs.Canvas.Lib
             this.auth = auth;
         }
 
+        /// <summary>The signed-in user's courses where they have the given enrollment type (e.g. "teacher").</summary>
+        public IEnumerable<Course> GetCourses(string enrollmentType)
+        {
+            return auth.Call<List<Course>>("GET", "/api/v1/courses?per_page=100&enrollment_type=" + HttpUtility.UrlEncode(enrollmentType));
+        }
+
         /// <summary>The course, with its enrollment term unless includeTerm is false.</summary>
         public Course Get(int courseId, bool includeTerm = true)
         {
@@ -124,6 +130,12 @@ namespace JalmeVo.Integrations.SDKs.Canvas.Lib
         public AccountsManager(AuthRepository auth)
         {
             this.auth = auth;
+        }
+
+        /// <summary>The accounts the signed-in user can administer.</summary>
+        public IEnumerable<Account> GetAll()
+        {
+            return auth.Call<List<Account>>("GET", "/api/v1/accounts?per_page=100");
         }
 
         /// <summary>The signed-in user's permissions on the account, each with whether it is enabled.</summary>

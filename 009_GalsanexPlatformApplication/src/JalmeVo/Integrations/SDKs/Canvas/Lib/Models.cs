@@ -29,6 +29,12 @@ namespace JalmeVo.Integrations.SDKs.Canvas.Lib.Models
         public string Name { get; set; }
     }
 
+    public class Account
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+    }
+
     /// <summary>A user to create; UniqueId is the login (an email), SisUserId ties it to the student.</summary>
     public class NewUser
     {
