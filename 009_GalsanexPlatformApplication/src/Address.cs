@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
@@ -424,6 +425,69 @@ namespace Galsanex.Platform.Application
                 address.Greeting = JoinNames(pool.Where(r => r.ReceiveMail).Select(r => r.Firstname).ToList());
 
                 return UpdateWithoutSimilarity(address);
+            }
+
+            /// <summary>
+            /// Moves everything that points at the address to delete (its joins, donor profile
+            /// overrides, ...) onto the address to keep, deletes the first, and works the kept
+            /// address's salutations out again.
+            /// </summary>
+            public static ValidationResultCollection Merge(Guid DeleteAddressID, Guid KeepAddressID)
+            {
+                ValidateParameter.EnsureGuidIsNotEmpty<Address.App>(DeleteAddressID, "DeleteAddressID", "Merge");
+                ValidateParameter.EnsureGuidIsNotEmpty<Address.App>(KeepAddressID, "KeepAddressID", "Merge");
+
+                var result = ValidationResultCollection.Success;
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    using (var ctx = NewDataContext)
+                        result += FindGuid.ReplaceGuid(DeleteAddressID, KeepAddressID, ctx, new List<string> { "tw_Address" });
+                    if (result.WasSuccessful) result += Delete(DeleteAddressID, true);
+                    if (result.WasSuccessful) result += RecalcSalutations(KeepAddressID);
+                    if (result.WasSuccessful) scope.Complete();
+                }
+                return result;
+            }
+
+            /// <summary>
+            /// An unsaved address read from one line of text such as "12 Elm St, Apt 3, Springfield,
+            /// IL 62704": the first part is the street, a part between it and the city is the second
+            /// line, and the last part holds the region and the postal code (its last word).
+            /// </summary>
+            public static Address ParseAddress(string AddressText)
+            {
+                Address address = New();
+                var parts = (AddressText ?? "").Split(new[] { ',', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).Where(x => x != "").ToList();
+                if (parts.Count == 0)
+                    return address;
+
+                address.Address1 = parts[0];
+                if (parts.Count >= 3)
+                {
+                    var words = parts[parts.Count - 1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (words.Length > 1 && words.Last().Any(char.IsDigit))
+                    {
+                        address.PostalCode = words.Last();
+                        address.Region = string.Join(" ", words.Take(words.Length - 1));
+                    }
+                    else
+                        address.Region = parts[parts.Count - 1];
+                    address.City = parts[parts.Count - 2];
+                    if (parts.Count >= 4)
+                        address.Address2 = string.Join(", ", parts.Skip(1).Take(parts.Count - 3));
+                }
+                else if (parts.Count == 2)
+                    address.City = parts[1];
+                return address;
+            }
+
+            /// <summary>
+            /// The address's map location. No geocoding service is configured (LatLng.GoogleMapKey
+            /// holds no key), so there is no location to give and callers keep the address as it is.
+            /// </summary>
+            public static LatLng GetCoordinates(Address address)
+            {
+                return null;
             }
 
             /// <summary>
