@@ -491,6 +491,22 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// Works the salutations out again at every address the person is joined to, after a
+            /// change to the person (a name, or whether they are active).
+            /// </summary>
+            public static ValidationResultCollection RecalcSalutationsForChangedMember(Guid PersonID)
+            {
+                List<Guid> addressIDs;
+                using (PlatformDataContext ctx = NewDataContext)
+                    addressIDs = ctx.tw_AddressJoins.Where(j => j.ParentID == PersonID).Select(j => j.AddressID).Distinct().ToList();
+
+                var result = ValidationResultCollection.Success;
+                foreach (var addressID in addressIDs)
+                    result += RecalcSalutations(addressID);
+                return result;
+            }
+
+            /// <summary>
             /// "A", "A and B", or "A, B, and C".
             /// </summary>
             private static string JoinNames(List<string> names)
