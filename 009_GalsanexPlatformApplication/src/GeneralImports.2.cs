@@ -10,7 +10,6 @@ using Galsanex.Common.Lib;
 using System.Data.Linq;
 using System.Transactions;
 using Newtonsoft.Json;
-using static Galsanex.Common.Lib.Enums.GalsanexEnums;
 
 namespace Galsanex.Platform.Application
 {

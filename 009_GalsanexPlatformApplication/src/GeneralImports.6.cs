@@ -9,7 +9,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Transactions;
-using static Galsanex.Platform.Application.ScheduleNarrative;
 
 namespace Galsanex.Platform.Application
 {
