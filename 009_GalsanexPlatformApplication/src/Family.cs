@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application
                 {
                     var invoices = ctx.tw_Invoices.Where(i => i.FamilyID == FamilyID && !i.Deleted);
                     decimal billed = invoices.Sum(i => (decimal?)i.Amount) ?? 0;
-                    decimal applied = ctx.tw_PaymentAppliedToInvoices.Where(a => invoices.Select(i => i.InvoiceID).Contains(a.InvoiceID)).Sum(a => a.Amount) ?? 0;
+                    decimal applied = ctx.tw_PaymentAppliedToInvoices.Where(a => invoices.Select(i => i.InvoiceID).Contains(a.InvoiceID)).Sum(a => (decimal?)a.Amount) ?? 0;
                     return billed - applied;
                 }
             }
