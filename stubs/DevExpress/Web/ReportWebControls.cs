@@ -1,5 +1,6 @@
 // A plain stand-in for the DevExpress report viewer and designer (DevExpress.XtraReports.Web): the
 // viewer shows its report's document as plain text; the designer keeps the report it was given.
+// The events are there for the pages' markup to wire; with no client side, nothing raises them.
 using System;
 using System.IO;
 using System.Text;
