@@ -507,6 +507,37 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// Tags the people living at each of the addresses: the guardians, the students, or
+            /// both, as asked.
+            /// </summary>
+            public static ValidationResultCollection TagHouseholdMembers(List<Guid> AddressIDs, string TagName, bool TagGuardians, bool TagStudents)
+            {
+                var result = ValidationResultCollection.Success;
+                if (AddressIDs == null || AddressIDs.Count == 0)
+                    return result;
+
+                int person_scid = new Person().GetSystemClassId();
+                List<Guid> personIDs;
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    personIDs = ctx.tw_AddressJoins
+                        .Where(j => AddressIDs.Contains(j.AddressID) && j.ParentSystemClassID == person_scid)
+                        .Select(j => j.ParentID)
+                        .Where(id => (TagGuardians && ctx.tw_Guardians.Any(g => g.PersonID == id && g.Active))
+                                  || (TagStudents && ctx.tw_Students.Any(st => st.PersonID == id)))
+                        .Distinct().ToList();
+                }
+
+                foreach (var personID in personIDs)
+                {
+                    result += Tag.App.ReconcileTagsFor(personID, person_scid, TagName);
+                    if (!result.WasSuccessful)
+                        break;
+                }
+                return result;
+            }
+
+            /// <summary>
             /// "A", "A and B", or "A, B, and C".
             /// </summary>
             private static string JoinNames(List<string> names)
