@@ -1143,7 +1143,7 @@ namespace Galsanex.Platform.Application.Views
                                     {{#notEmpty DateOfBirth}}<div>Date of Birth: {{date DateOfBirth ""m/d/y""}}</div>{{/notEmpty}}
                             "),
 
-                                    SubviewConfiguration.Simple("null", typeof(MultiPartForms.MPFDynamicView), "RUNTIME")
+                                    SubviewConfiguration.Simple("null", typeof(MPFDynamicView), "RUNTIME")
                                     .WithForceLaunchTarget()
                                     .WithDataAwareness(
                                         new DataAwareChangeConfiguration

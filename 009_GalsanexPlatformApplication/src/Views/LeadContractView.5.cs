@@ -331,7 +331,7 @@ namespace Galsanex.Platform.Application.Views
 			        FieldConfiguration.RadioGroup("BulkAddRequiredSignatoriesChoice", "Whose signatures would you like to require on contracts? (Ignores Leads that already have a Contract: see help)",
 			                new RadioGroupConfiguration()
                                 {
-				                    Items = new Model.Lists.LeadContractRelativeAndGuardianSignaturePicklist().GetItems(null)
+				                    Items = new Galsanex.Platform.Application.LeadContractRelativeAndGuardianSignaturePicklist().GetItems(null)
                                 })
                             .WithQuickTip(
                                 @"This option is ignored if the Lead already has a Contract. This tool cannot override existing signatories (i.e., if a lead already has signatories, this tool will not override them, it will not add to them, and it will not delete them)! If you need to adjust signatories for existing Contracts, you will need to go to the Contract itself."

@@ -154,7 +154,7 @@ namespace Galsanex.Platform.Application.Views
                                 // ascending by their title, email or date.
                                 foreach (var item in notes.OrderByDescending(x=> x.Created))
                                 {
-                                    items.Add(new Item(Helpers.TextHelper.AbbreviateContent(item.NoteText, 50, ".."), "Note"));
+                                    items.Add(new Item(Common.Lib.Helpers.TextHelper.AbbreviateContent(item.NoteText, 50, ".."), "Note"));
                                 }
 
                                 break;

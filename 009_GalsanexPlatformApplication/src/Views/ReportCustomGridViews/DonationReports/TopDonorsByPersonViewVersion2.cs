@@ -128,7 +128,7 @@ namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationRepo
             {
                 return new ViewLinkConfiguration()
                 {
-                    ViewName = typeof(Admin.PersonView),
+                    ViewName = typeof(PersonView),
                     Command = "EDIT",
                     Selection = SelectionConfiguration.RequiredAndEnableOn(),
                     Label = LabelConfiguration.TextAndIcon("Edit Person", "tw-icon-edit")
