@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
         /// Chosen through a finder without type-ahead, and AllowNew is false, so only existing
         /// persons can be picked. The finder's new-record title is built as "Lastname, Firstname".
         /// </summary>
-        [PicklistField(TurnOffTypeAhead = true, PicklistName = typeof(PersonPickListWithPersonIDSearch), FinderEditType = typeof(PersonView.NiceView), AllowNew = false, Mode = PicklistMode.Finder, JITDisplayPropertyName = "PersonTitle", FinderNewReturnTitlePropertyName = "{{Lastname}}, {{Firstname}}")]
+        [PicklistField(TurnOffTypeAhead = true, PicklistName = typeof(Person.PersonPickListWithPersonIDSearch), FinderEditType = typeof(PersonView.NiceView), AllowNew = false, Mode = PicklistMode.Finder, JITDisplayPropertyName = "PersonTitle", FinderNewReturnTitlePropertyName = "{{Lastname}}, {{Firstname}}")]
         [ForeignKey(typeof(Person), null, "PersonTitle", "Person")]
         [DataField]
         [IsRequired]
@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
         /// The label template uses Firstname and Lastname, so any form showing this field must
         /// carry both names in its DataFields.
         /// </summary>
-        [PicklistField(PicklistName = typeof(ExtendedCareSessionPickList), Mode = PicklistMode.Query)]
+        [PicklistField(PicklistName = typeof(ExtendedCareSession.ExtendedCareSessionPickList), Mode = PicklistMode.Query)]
         [NiceName("Session to enroll {{Firstname}} {{Lastname}} in", "You can enroll participants in more than one session by Viewing thier signups")]
         [DataField]
         public Guid ExtendedCareSessionID { get; set; }
@@ -135,7 +135,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
         /// subview.
         /// </summary>
         [DataField]
-        [PicklistField(PicklistName = typeof(ExtendedCareSessionPickList), Mode = PicklistMode.Query)]
+        [PicklistField(PicklistName = typeof(ExtendedCareSession.ExtendedCareSessionPickList), Mode = PicklistMode.Query)]
         [NiceName("Filter By Session")]
         public string SessionFilter { get; set; }
 
