@@ -60,6 +60,9 @@ namespace Galsanex.Common.Lib.Application
             Guid_Empty = Empty, GuidEmpty = Empty, LiteralGuidEmpty = Empty, NsLight_GuidEmptyValue = Empty, GUIDEMPTY = Empty, GUID_EMPTY = Empty,
             DateToday = Today,
             ZeroOrFalse = Zero,
+            // forms the views (009 Views I-Z) use: a default found through the foreign key, a key the caller passes kept as it comes, a cleared key
+            DefaultRecord = GetDefaultFromForeignKey, LookupDefaultValue = GetDefaultFromForeignKey, FirstDatabaseValue = GetDefaultFromForeignKey,
+            ClientEmploymentStructureType = GetDefaultFromForeignKey, CALLER_ID = Empty, CleanUp = Null, NewForeignKey = NewGuid, Guid00000001 = NewGuid,
             AutoNumber = NewGuid, Identity = NewGuid, NewDomainObject = NewGuid, NewTempKey2 = NewGuid, NextInSequence = NewGuid,
             NextUniqueNo = NewGuid, AUTO = NewGuid, Auto = NewGuid, AutoIncrement = NewGuid, NextID = NewGuid, NextValue = NewGuid,
             IsNextInSequence = NewGuid, NewIdentity = NewGuid, NewTempID = NewGuid, RowID = NewGuid, SYSTEM_GENERATED = NewGuid,
