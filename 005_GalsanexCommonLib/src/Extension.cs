@@ -26,6 +26,15 @@ namespace Galsanex.Common.Lib
 	{
 
 		/// <summary>
+		/// The name of the property a lambda reads: PropertyName((Task x) => x.Title) gives "Title".
+		/// </summary>
+		public static string PropertyName<T, TValue>(System.Linq.Expressions.Expression<Func<T, TValue>> Property)
+		{
+			var body = Property.Body is System.Linq.Expressions.UnaryExpression unary ? unary.Operand : Property.Body;
+			return ((System.Linq.Expressions.MemberExpression)body).Member.Name;
+		}
+
+		/// <summary>
 		/// Round a decimal value to the nearest currency value.
 		/// </summary>
 		/// <param name="value"></param>
