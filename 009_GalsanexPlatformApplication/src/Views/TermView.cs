@@ -9,6 +9,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Y = Galsanex.Platform.Application.Data;
 using V = Galsanex.Platform.Application.Views;
+using Constants = Galsanex.Common.Lib.Application.NewValue.SpecialValue;
 
 namespace Galsanex.Platform.Application.Views
 {
