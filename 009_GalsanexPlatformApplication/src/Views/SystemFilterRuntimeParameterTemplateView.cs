@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application.Views
         [PrimaryKey]
         [IsRequired]
         [NiceName("System Filter Runtime Parameter Template")]
-        [NewValue(GuidNewValue.DEFAULT)]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
         [Sortable]
         [DataField]
         [DoNotEncode]
@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application.Views
 
         [IsRequired]
         [NiceName("Created")]
-        [NewValue(DateNewValue.DEFAULT)]
+        [NewValue(NewValue.SpecialValue.DateTimeNow)]
         [Sortable]
         [DataField]
         [DoNotEncode]
@@ -107,7 +107,7 @@ namespace Galsanex.Platform.Application.Views
 
         [IsRequired]
         [NiceName("Modified")]
-        [NewValue(DateNewValue.DEFAULT)]
+        [NewValue(NewValue.SpecialValue.DateTimeNow)]
         [Sortable]
         [DataField]
         [DoNotEncode]

@@ -21,6 +21,15 @@ namespace Galsanex.Platform.Application.Views
 		public TaskJoinView()
 		{
 		}
+
+		/// <summary>
+		/// The TaskJoin property names the layouts, grids and parent links of this view refer to.
+		/// </summary>
+		public static class PropertyNames
+		{
+			public const string TaskJoinID = "TaskJoinID", TaskID = "TaskID", TaskTitle = "TaskTitle", ParentID = "ParentID", ParentTitle = "ParentTitle",
+				ParentSystemClassID = "ParentSystemClassID", ParentSystemClassTitle = "ParentSystemClassTitle";
+		}
 		
 		[DataField]
 		[Sortable()]
