@@ -176,7 +176,8 @@ namespace Galsanex.Common.Lib.Validation
             Exception,
             Error = Exception,
             Fatal,
-            RequiresConfirmation
+            RequiresConfirmation,
+            WarningWithConfirmation = RequiresConfirmation,
         }
         public ValidationResult()
         { }
