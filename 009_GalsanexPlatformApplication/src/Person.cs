@@ -15,7 +15,6 @@ namespace Galsanex.Platform.Application
     using System.Collections.Generic;
     using Galsanex.Platform.Application.Data;
 
-    [GenerateOrder(new string[] { "PersonID", "Firstname", "MiddleName", "Lastname", "NamePrefix", "NameSuffix", "Title", "BodyHTML", "Website", "Company", "Gender", "DateOfBirth", "Ethnicity", "HeardAboutID", "HeardAboutOther", "HeardAboutDate", "MetaDataGroupID", "SystemMetaDataGroupID", "DonorProfileID", "Active", "DoNotSolicit" })]
     public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IEmailable, IFilterable, IFilterQualifier, IInvoiceOwner, IParentFinderTitleExpression<tw_Person>, ITaskable, ITitleExpression<tw_Person> 
     {
         public const string JALMEVO_ACCOUNTING_PERSON_ID = "9531D1F9-8FB9-43E5-A52A-EE038A3E60D4";

@@ -8,8 +8,6 @@ using Galsanex.Common.Lib;
 
 using Galsanex.Platform.Application.Data;
 
-using Intuit.Ipp.LinqExtender;
-using Intuit.Ipp.Data;
 
 namespace Galsanex.Platform.Application
 {
