@@ -45,10 +45,12 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			public string CardNumber { get; set; }
 			public string CVV2 { get; set; }
+			public string CVV { get { return CVV2; } set { CVV2 = value; } }
 			public int? ExpiryMonth { get; set; }
 			public int? ExpiryYear { get; set; }
 			public string BillingCountryCode { get; set; }
 			public string BillingAddress1 { get; set; }
+			public string BillingAddress { get { return BillingAddress1; } set { BillingAddress1 = value; } }
 			public string BillingCity { get; set; }
 			public string BillingRegion { get; set; }
 			public string BillingPostalCode { get; set; }
