@@ -438,5 +438,28 @@ namespace Galsanex.Platform.Application.Views
         }
 
         #endregion
+
+        /// <summary>
+        /// Names of the actions the status and readmit forms put on their toolbars.
+        /// </summary>
+        public static class ActionCommand
+        {
+            public const string
+                Close = "Close",
+                DoReadmit = "DoReadmit",
+                SetStatus = "SetStatus";
+        }
+
+        /// <summary>
+        /// Names of the layouts the states render with; each is sent upper-cased.
+        /// </summary>
+        public static class LayoutCommand
+        {
+            public const string
+                ChangeStatusForm = "ChangeStatusForm",
+                ConsolidatedForm = "ConsolidatedForm",
+                ReadmitForm = "ReadmitForm",
+                StatusForm = "StatusForm";
+        }
     }
 }

@@ -1398,5 +1398,47 @@ namespace Galsanex.Platform.Application.Views
         }
 
         #endregion
+
+        /// <summary>
+        /// Names of the standard actions this view takes off or puts on its toolbars.
+        /// </summary>
+        public static class ReservedActions
+        {
+            public const string
+                Delete = "Delete",
+                Edit = "Edit",
+                New = "New",
+                Save = "Save",
+                SaveAndClose = "SaveAndClose",
+                SaveNewAndClose = "SaveNewAndClose",
+                SaveNewAndContinue = "SaveNewAndContinue",
+                SaveNewAndNew = "SaveNewAndNew",
+                Tree = "Tree";
+        }
+
+        /// <summary>
+        /// Names of the view properties its layouts place or remove.
+        /// </summary>
+        public static class ReservedProperties
+        {
+            public const string
+                AssessmentPeriodID = "AssessmentPeriodID",
+                AssessmentPeriodTypeID = "AssessmentPeriodTypeID",
+                AssessmentPeriodTypeTitle = "AssessmentPeriodTypeTitle",
+                IsFinal = "IsFinal",
+                ReleaseToParents = "ReleaseToParents",
+                TermID = "TermID",
+                TermTitle = "TermTitle";
+        }
+
+        /// <summary>
+        /// Keys this view reads from a request's parameters.
+        /// </summary>
+        public static class ReservedParametersKeys
+        {
+            public const string
+                AssessmentPeriodID = "AssessmentPeriodID",
+                ParentID = "ParentID";
+        }
     }
 }

@@ -832,5 +832,55 @@ namespace Galsanex.Platform.Application.Views
         }
 
         #endregion Layout
+
+        /// <summary>
+        /// The names of this view's properties, states and actions, as the layouts and toolbars refer to them.
+        /// </summary>
+        public static class ViewPropertyNames
+        {
+            public const string
+                Amount = "Amount",
+                AmountDue = "AmountDue",
+                CalculatedNextRecurDate = "CalculatedNextRecurDate",
+                DonatedOn = "DonatedOn",
+                DonationCampaignID = "DonationCampaignID",
+                DonationCampaignTitle = "DonationCampaignTitle",
+                DonationID = "DonationID",
+                DonationRecurTemplateID = "DonationRecurTemplateID",
+                DonationTemplateID = "DonationTemplateID",
+                DonationType = "DonationType",
+                DonorProfileTitle = "DonorProfileTitle",
+                FilterBeginDate = "FilterBeginDate",
+                FilterEndDate = "FilterEndDate",
+                FundID = "FundID",
+                FundTitle = "FundTitle",
+                NewDonationCampaignID = "NewDonationCampaignID",
+                NewFundID = "NewFundID",
+                OfflinePayments = "OfflinePayments",
+                OldDonationCampaignID = "OldDonationCampaignID",
+                OldFundID = "OldFundID",
+                Overdue = "Overdue",
+                ParentTitle = "ParentTitle",
+                PercentComplete = "PercentComplete",
+                RecurDescription = "RecurDescription",
+                Refresh = "Refresh",
+                StartDate = "StartDate",
+                Summary = "Summary",
+                Title = "Title",
+                TotalDonated = "TotalDonated",
+                UpdateDonationCampaign = "UpdateDonationCampaign",
+                UpdateDonationCampaignAction = "UpdateDonationCampaignAction",
+                UpdateDonationCampaignSubView = "UpdateDonationCampaignSubView",
+                UpdateDonationCampaignSubViewForm = "UpdateDonationCampaignSubViewForm",
+                UpdateDonationRecurTemplateCampaign = "UpdateDonationRecurTemplateCampaign",
+                UpdateDonationRecurTemplateCampaignSubView = "UpdateDonationRecurTemplateCampaignSubView",
+                UpdateDonationRecurTemplateCampaignSubViewForm = "UpdateDonationRecurTemplateCampaignSubViewForm",
+                UpdateDonationTemplateCampaignSubView = "UpdateDonationTemplateCampaignSubView",
+                UpdateDonationTemplateCampaignSubViewForm = "UpdateDonationTemplateCampaignSubViewForm",
+                UpdateRecurTemplateCampaign = "UpdateRecurTemplateCampaign",
+                UpdateTemplateCampaign = "UpdateTemplateCampaign",
+                YoureDone = "YoureDone",
+                YoureDoneForm = "YoureDoneForm";
+        }
     }
 }

@@ -711,5 +711,42 @@ namespace Galsanex.Platform.Application.Views
                 };
             }
         }
+
+        /// <summary>
+        /// The state and layout commands and the action names of the three widgets.
+        /// </summary>
+        public static class Commands
+        {
+            public const string
+                ENROLLMENTCOUNTSPERPROGRAMGRID = "ENROLLMENTCOUNTSPERPROGRAMGRID",
+                ENROLLMENTCOUNTSPERPROGRAMGRIDFORM = "ENROLLMENTCOUNTSPERPROGRAMGRIDFORM",
+                ENROLLMENTCOUNTSWIDGET = "ENROLLMENTCOUNTSWIDGET",
+                ENROLLMENTCOUNTSWIDGETFORM = "ENROLLMENTCOUNTSWIDGETFORM",
+                OUTSTANDINGCONTRACTFORMSGRID = "OUTSTANDINGCONTRACTFORMSGRID",
+                OUTSTANDINGCONTRACTFORMSGRIDFORM = "OUTSTANDINGCONTRACTFORMSGRIDFORM",
+                OUTSTANDINGCONTRACTFORMSWIDGET = "OUTSTANDINGCONTRACTFORMSWIDGET",
+                OUTSTANDINGCONTRACTFORMSWIDGETFORM = "OUTSTANDINGCONTRACTFORMSWIDGETFORM",
+                OUTSTANDINGMPFFORMSGRID = "OUTSTANDINGMPFFORMSGRID",
+                OUTSTANDINGMPFFORMSGRIDFORM = "OUTSTANDINGMPFFORMSGRIDFORM",
+                OUTSTANDINGMPFFORMSWIDGET = "OUTSTANDINGMPFFORMSWIDGET",
+                OUTSTANDINGMPFFORMSWIDGETFORM = "OUTSTANDINGMPFFORMSWIDGETFORM",
+                Refresh = "Refresh";
+        }
+
+        /// <summary>
+        /// Labels shown on the widgets' buttons and grid columns.
+        /// </summary>
+        public static class Strings
+        {
+            public const string
+                Attritions = "Attritions",
+                Cancel = "Cancel",
+                Close = "Close",
+                Enrolled = "Enrolled",
+                Ideal = "Ideal",
+                Max = "Max",
+                Program = "Program",
+                Term = "Term";
+        }
     }
 }

@@ -782,6 +782,16 @@ namespace Galsanex.Platform.Application.Views
                 return new string[]{"GradebookCategoryID"};
             }
         }
+
+        /// <summary>
+        /// State and action names of the gradebook category screens; each is sent upper-cased.
+        /// </summary>
+        public enum Commands { AddCategory, Close, Delete, DeleteForGradebook, Edit, EditForGradebook, ForGradebook, ForGradebookList, ForTab, New, NewForGradebook, RefreshWeightTotal, RemoveCategories, SaveAllCategories, SaveAllCategoriesAndBack, SaveNewAndContinue, SaveNewAndNew }
+
+        /// <summary>
+        /// Layout names the states above render with; each is sent upper-cased.
+        /// </summary>
+        public enum LayoutCommands { EditForGradebookForm, ForGradebookCategory, ForGradebookForm, ForGradebookListForm, ForGradebookListFormWithClose, ForTabForm, NewForGradebookForm }
 	}
 
 }
