@@ -7,6 +7,7 @@ using static Galsanex.Common.Admin.Views.Fast;
 using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
+using Linq = Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views
@@ -123,7 +124,7 @@ namespace Galsanex.Platform.Application.Views
 			get { return "Email Types"; }
 		}
 
-		public override Galsanex.Common.Lib.Linq.SortBy GridInitialSort
+		public override Linq.SortBy GridInitialSort
 		{
 			get
 			{

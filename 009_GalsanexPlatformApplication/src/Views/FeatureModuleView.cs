@@ -8,6 +8,7 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 
 using Galsanex.Platform.Application.Data;
+using vm = Galsanex.Platform.Application.Views.FeatureModuleView;
 
 namespace Galsanex.Platform.Application.Views
 {

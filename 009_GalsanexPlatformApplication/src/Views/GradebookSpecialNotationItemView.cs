@@ -8,6 +8,7 @@ namespace Galsanex.Platform.Application.Views
 	using Common.Lib;
 	using Common.Lib.Linq;
 	using Common.Lib.Application;
+	using Entity = Galsanex.Platform.Application;
 
 	/// <summary>
 	/// Admin view for a gradebook's special notation codes. The ForGradebook, NewForGradebook,
