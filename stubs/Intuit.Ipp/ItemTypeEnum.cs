@@ -4,6 +4,11 @@ namespace Intuit.Ipp.Data
     /// <summary>The kind of a QuickBooks Online item; a Category item groups the items after it.</summary>
     public enum ItemTypeEnum
     {
-        Category
+        Category,
+        // The other kinds an item read from QuickBooks Online can have (its "Type").
+        Group,
+        Inventory,
+        NonInventory,
+        Service
     }
 }
