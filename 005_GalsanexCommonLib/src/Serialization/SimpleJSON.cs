@@ -122,7 +122,7 @@ namespace Galsanex.Common.Lib.Serialization
                 Type enum_type = enum_val.GetType();
                 if (!EnumIgnore.Contains(enum_type))
                 {
-                    string name_value = Enum.GetName(enum_type, enum_val);
+                    string name_value = System.Linq.Enumerable.FirstOrDefault(enum_type.GetFields(), f => f.IsLiteral && f.GetValue(null).Equals(enum_val))?.Name;
                     // An enum value with no defined name, such as a combination of flags, writes
                     // nothing.
                     if (string.IsNullOrEmpty(name_value))
