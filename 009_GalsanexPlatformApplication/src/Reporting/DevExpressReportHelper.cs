@@ -265,7 +265,7 @@ namespace Galsanex.Platform.Application.Reporting
                             ViewConfiguration view = null;
                             StateConfiguration state = null;
                             LayoutConfiguration layout = null;
-                            ViewConfiguration.ParseFromView(fromViewString, ref view, ref state, ref layout);
+                            ViewConfiguration.ParseFromView(fromViewString, out view, out state, out layout);
 
                             modifierApplied_Override = ActionRequestConfiguration.AdjustSearches(modifierConfig, modifierApplied_Override, view, layout);
                             // this paging could be outdated, its a paging choice from the datlist UI
@@ -398,7 +398,7 @@ namespace Galsanex.Platform.Application.Reporting
                             ViewConfiguration view = null;
                             StateConfiguration state = null;
                             LayoutConfiguration layout = null;
-                            ViewConfiguration.ParseFromView(fromViewString, ref view, ref state, ref layout);
+                            ViewConfiguration.ParseFromView(fromViewString, out view, out state, out layout);
 
                             modifierApplied_Override = ActionRequestConfiguration.AdjustSearches(modifierConfig, modifierApplied_Override, view, layout);
                             // this paging could be outdated, its a paging choice from the datlist UI
@@ -493,7 +493,7 @@ namespace Galsanex.Platform.Application.Reporting
                             ViewConfiguration view = null;
                             StateConfiguration state = null;
                             LayoutConfiguration layout = null;
-                            ViewConfiguration.ParseFromView(fromViewString, ref view, ref state, ref layout);
+                            ViewConfiguration.ParseFromView(fromViewString, out view, out state, out layout);
 
                             modifierApplied_Override = ActionRequestConfiguration.AdjustSearches(modifierConfig, modifierApplied_Override, view, layout);
                             // this paging could be outdated, its a paging choice from the datlist UI
@@ -554,7 +554,7 @@ namespace Galsanex.Platform.Application.Reporting
             if (zipPdfs && termID.HasValue && assessmentPeriodID.HasValue && programID.HasValue && !enrollmentID.HasValue)
             {
                 // - we're doing a whole assessment period worth of transcripts
-                var enrollments = Enrollment.Enrollment.App.GetByTermAndProgram(termID.Value, programID.Value);
+                var enrollments = Enrollment.App.GetByTermAndProgram(termID.Value, programID.Value);
 
                 var reportsAndNames = new List<Tuple<DevExpressReportWrapper, String>>();
 
@@ -599,7 +599,7 @@ namespace Galsanex.Platform.Application.Reporting
                 var reportsAndNames = new List<Tuple<DevExpressReportWrapper, String>>();
 
                 var reportFilename = ReportParameters.GetValueOr<String>("ReportFileName", null);
-                var enrollment = Enrollment.Enrollment.App.GetFull(enrollmentID.Value);
+                var enrollment = Enrollment.App.GetFull(enrollmentID.Value);
                 var newParams = ReportParameters;
                 newParams["EnrollmentID"] = enrollment.EnrollmentID;
                 var reportGenerating = SetupAndPrepareReportForRun(ReportTypeNameOrReportID, newParams);

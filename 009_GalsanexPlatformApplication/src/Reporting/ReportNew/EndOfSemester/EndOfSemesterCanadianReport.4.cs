@@ -18,6 +18,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             public const string NONE = "No";
             public const string BEGINNING = "Beginning";
             public const string END = "End";
+            public const string No = NONE;
 
             /// <summary>
             /// The key is ignored; every call builds a new list in this fixed order.
@@ -37,6 +38,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             public const string NONE = "No";
             public const string YES = "Yes";
             public const string ONLY = "Only";
+            public const string Yes = YES;
 
             public override List<PickListItem> GetItems(object key)
             {
@@ -51,6 +53,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
         public class AttendanceStylePickList : PickList
         {
             public const string TERM = "Term";
+            public const string Term = TERM;
             public const string SUMMARY = "Summary";
             /// <summary>
             /// The value is "YearOnly", unlike the constant's name, so compare against YEAR rather

@@ -70,7 +70,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             Init();
 
             // Each instance starts with an empty list for the duplex steps.
-            DuplexList = new List<DevExpressReportWrapper.DuplexShape>();
+            DuplexList = new List<DuplexShape>();
 
             // Logos load only inside a web request with an HTTP context. Without one, or when a
             // file is missing, the picture boxes stay hidden as designed. Any error while loading
