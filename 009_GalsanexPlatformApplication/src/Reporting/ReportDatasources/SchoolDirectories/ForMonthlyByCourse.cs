@@ -38,11 +38,11 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
             var d = DataBase.FirstOrDefault();
             // Validation checks only the program choice, yet TermID must be set here or .Value
             // throws.
-            Galsanex.Platform.Application.Data.Term term = Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<Galsanex.Platform.Application.Data.Term, Galsanex.Platform.Application.Data.tw_Term, Galsanex.Platform.Application.Data.Term.Full, System.Guid, Galsanex.Platform.Application.Data.Term.App>.Get(Parameters.TermID.Value);
+            Galsanex.Platform.Application.Term term = Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<Galsanex.Platform.Application.Term, Galsanex.Platform.Application.Data.tw_Term, Galsanex.Platform.Application.Term.Full, System.Guid, Galsanex.Platform.Application.Term.App>.Get(Parameters.TermID.Value);
 
             // School days are fetched for the whole school year (SuperTermID) and then narrowed to
             // this term's date range.
-            var days = Galsanex.Platform.Application.Data.SchoolDay.App.GetByParentID(term.SuperTermID.Value, null).PagedData;
+            var days = Galsanex.Platform.Application.SchoolDay.App.GetByParentID(term.SuperTermID.Value, null).PagedData;
 
             if (days == null) {
                 days = new List<Galsanex.Platform.Application.SchoolDay.Full>();
@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
                 days = days.Where(x => Convert.ToDateTime(x.Date).Month == mo).ToList();
             }
 
-            var groupedbycourse = new List<Galsanex.Platform.Application.Data.Course.Full>();
+            var groupedbycourse = new List<Galsanex.Platform.Application.Course.Full>();
             // The first row seen for a CourseID supplies the course, program and term titles.
             // Later rows for the same course are skipped.
             foreach (var x in DataBase) {
@@ -75,7 +75,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
                 if (reportall > 0) continue; //we've already got al; do nothing.
 
                 //Teachers
-                var teachers = Galsanex.Platform.Application.Data.CourseJoinTeacher.App.GetByCourseID(x.CourseID.Value, null).ToList();
+                var teachers = Galsanex.Platform.Application.CourseJoinTeacher.App.GetByCourseID(x.CourseID.Value, null).ToList();
                 // Teacher titles are joined with ", ", e.g. two teachers give "A, B". No teachers
                 // give an empty string.
                 string teacherstring = "";
@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
                     }
                 }
 
-                groupedbycourse.Add(new Galsanex.Platform.Application.Data.Course.Full() { CourseID = x.CourseID.Value, Title = x.CourseTitle, ProgramTitle = x.ProgramTitle, TermTitle = x.TermTitle, TeacherTitle = teacherstring });
+                groupedbycourse.Add(new Galsanex.Platform.Application.Course.Full() { CourseID = x.CourseID.Value, Title = x.CourseTitle, ProgramTitle = x.ProgramTitle, TermTitle = x.TermTitle, TeacherTitle = teacherstring });
             }
 
             var grouped_outside = new List<ForMonthlyByCourse>();
@@ -114,13 +114,13 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
                         //Honestly, we could maybe just query occurrences and student occurrences, but we don't have a ton of data to
                         //work with here, we don't need over all school years, so we'll bring down all occurrences, filter them by the days in hand,
                         //generate a court/we-md-yy date, and use this, but only if there are occurrences.
-                        var byid = Galsanex.Platform.Application.Data.Occurrence.App.GetByParentID(coursegroup.CourseID, null);
+                        var byid = Galsanex.Platform.Application.Occurrence.App.GetByParentID(coursegroup.CourseID, null);
                         var ocs = byid.PagedData;
                         // This keeps only occurrences beginning in the current year and month.
                         var onlyforyear = ocs.Where(x => Convert.ToDateTime(x.BeginDateTime).Year == yearint);
                         var onlyformonth = onlyforyear.Where(x => Convert.ToDateTime(x.BeginDateTime).Month == monthint);
 
-                        List<Galsanex.Platform.Application.SchoolDay.Full> occurrencesforthismonth = new List<Galsanex.Platform.Application.Data.SchoolDay.Full>();
+                        List<Galsanex.Platform.Application.SchoolDay.Full> occurrencesforthismonth = new List<Galsanex.Platform.Application.SchoolDay.Full>();
 
                         foreach (var o in onlyformonth) {
                             // An occurrence counts only if its date, formatted as yyyy-MM-dd,

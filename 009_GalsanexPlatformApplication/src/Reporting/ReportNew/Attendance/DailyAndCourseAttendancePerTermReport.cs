@@ -232,15 +232,15 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             get
             {
                 var result = new Dictionary<string, Type>();
-                result.Add("ProgramGroupID", typeof(PickLists.ProgramGroup.ProgramGroupPickList));
-                result.Add("ProgramID", typeof(PickLists.Program.ProgramPickList));
-                result.Add("StartProgramID", typeof(PickLists.Program.ProgramPickList));
-                result.Add("EndProgramID", typeof(PickLists.Program.ProgramPickList));
-                result.Add("SuperTermID", typeof(PickLists.SuperTerm.SuperTermPickList));
-                result.Add("TermID", typeof(PickLists.Term.TermPickList));
-                result.Add("StudentID", typeof(PickLists.Students.StudentsForReportsPickList));
-                result.Add("AttendanceTypes", typeof(PickLists.Attendance.AttendanceGroupTypesPickList));
-                result.Add("CourseID", typeof(PickLists.CourseSection.CoursesInProgramAndTermPickList));
+                result.Add("ProgramGroupID", typeof(ProgramGroup.ProgramGroupPickList));
+                result.Add("ProgramID", typeof(Program.ProgramPickList));
+                result.Add("StartProgramID", typeof(Program.ProgramPickList));
+                result.Add("EndProgramID", typeof(Program.ProgramPickList));
+                result.Add("SuperTermID", typeof(SuperTerm.SuperTermPickList));
+                result.Add("TermID", typeof(Term.TermPickList));
+                result.Add("StudentID", typeof(StudentsForReportsPickList));
+                result.Add("AttendanceTypes", typeof(AttendanceGroupTypesPickList));
+                result.Add("CourseID", typeof(CoursesInProgramAndTermPickList));
 
                 return result;
             }

@@ -12,7 +12,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.ClientSettings;
-using EvaluationMatrixJoin = JalmeVo.Management.Evaluation.Matrices.EvaluationMatrixJoin;
+using EvaluationMatrixJoin = Galsanex.Platform.Application.EvaluationMatrixJoin;
 using System.IO;
 using System.Drawing.Imaging;
 

@@ -183,12 +183,12 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             {
                 var list = new Dictionary<string, Type>();
 
-                list.Add("Style", typeof(Views.PickLists.EndOfSemesterStylePickList));
+                list.Add("Style", typeof(EndOfSemesterStylePickList));
                 list.Add("TermID", typeof(Term.TermPickList));
                 list.Add("AssessmentPeriodID", typeof(AssessmentPeriodsInTermPickList));
                 list.Add("ProgramID", typeof(ProgramsInTermForReportsPickList));
                 list.Add("EnrollmentID", typeof(EnrollmentsForTermAndProgramPickList));
-                list.Add("PrintConfig", typeof(Views.PickLists.PrintConfigPickList));
+                list.Add("PrintConfig", typeof(PrintConfigPickList));
                 list.Add("TitleFont", typeof(FontPickList));
                 list.Add("CourseID", typeof(CoursesInTermPickList));
 

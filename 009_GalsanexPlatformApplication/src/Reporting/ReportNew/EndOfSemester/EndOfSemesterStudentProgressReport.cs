@@ -647,7 +647,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             get
             {
                 var m = new Dictionary<string, Type>();
-                m.Add("Style", typeof(Reporting.ReportNew.EndOfSemester.EndOfSemesterStylePickList));
+                m.Add("Style", typeof(EndOfSemesterStylePickList));
                 m.Add("TermID", typeof(Term.TermPickList));
                 m.Add("AssessmentPeriodID", typeof(AssessmentPeriodsInTermPickList));
                 m.Add("SecondAssessmentPeriodID", typeof(AssessmentPeriodsInTermPickList));

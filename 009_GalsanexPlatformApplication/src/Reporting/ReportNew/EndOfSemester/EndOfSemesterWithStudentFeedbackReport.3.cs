@@ -340,7 +340,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester {
 
                         // Direct matrices and the items of every comparison matrix are merged so
                         // both kinds feed the same key list.
-                        var matrices = new List<Galsanex.Data.Evaluation.EvaluationMatrixJoin.Full>();
+                        var matrices = new List<EvaluationMatrixJoin.Full>();
                         if (course.Matrices != null)
                         {
                             matrices.AddRange(course.Matrices);

@@ -116,9 +116,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
             NewParameters.IncludeTeachers = AsSelected(parameters.IncludeTeachersJson);
             // These are always assigned, so incoming CustomFilter values are never used. Each is
             // the client setting when its Include flag is on, and null otherwise.
-            NewParameters.CustomFilter1 = parameters.IncludeCustomFilter1 ? ClientSettings.CustomRole1FilterID.GetValue() : null;
-            NewParameters.CustomFilter2 = parameters.IncludeCustomFilter2 ? ClientSettings.CustomRole2FilterID.GetValue() : null;
-            NewParameters.CustomFilter3 = parameters.IncludeCustomFilter3 ? ClientSettings.CustomRole3FilterID.GetValue() : null;
+            NewParameters.CustomFilter1 = parameters.IncludeCustomFilter1 ? Galsanex.Platform.Application.ClientSettings.CustomRole1FilterID.GetValue() : null;
+            NewParameters.CustomFilter2 = parameters.IncludeCustomFilter2 ? Galsanex.Platform.Application.ClientSettings.CustomRole2FilterID.GetValue() : null;
+            NewParameters.CustomFilter3 = parameters.IncludeCustomFilter3 ? Galsanex.Platform.Application.ClientSettings.CustomRole3FilterID.GetValue() : null;
             // The same Priorities object goes to both the query and Create, so both use one role
             // ordering.
             var RoleSummaries = JalmeVo.APIs.Reports.Development.RoleSummaryOnlyHighestRoleOfHardCreditDonorsCounted.RunSubRoleSummary(NewParameters, Priorities);
