@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Guardians
             get
             {
                 // Running or designing needs VIEW rights on Person.
-                return new ViewSecurity(typeof(Person.Person), Galsanex.Common.Admin.AccessRights.AccessRightAccessType.VIEW);
+                return new ViewSecurity(typeof(Person), "VIEW");
             }
         }
 

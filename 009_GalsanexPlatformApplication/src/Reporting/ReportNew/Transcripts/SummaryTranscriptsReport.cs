@@ -159,8 +159,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts
 
             // Both settings give the number of decimal places. A negative value makes the string
             // constructor below throw, and the report cannot be built.
-            int creditsEarnedDecimalPoints = ClientSettingBase<int, ClientSettings.TranscriptCreditsEarnedDecimalPlaces>.GetValue();
-            int gpaDecimalPoints = ClientSettingBase<int, ClientSettings.TranscriptGPADecimalPlaces>.GetValue();
+            int creditsEarnedDecimalPoints = ClientSettingBase<int, Galsanex.Platform.Application.ClientSettings.TranscriptCreditsEarnedDecimalPlaces>.GetValue();
+            int gpaDecimalPoints = ClientSettingBase<int, Galsanex.Platform.Application.ClientSettings.TranscriptGPADecimalPlaces>.GetValue();
 
             // With 2 places this gives "{0:0.00}", so 12.5 prints as "12.50". With 3 places it
             // matches the "{0:0.000}" set in the designer.
@@ -382,10 +382,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts
             {
                 return new Dictionary<string, object>()
                 {
-                    { "StartProgramID", ClientSettingBase<Guid?, ClientSettings.QuickTranscriptStartProgram>.GetValue() },
-                    { "EndProgramID", ClientSettingBase<Guid?, ClientSettings.QuickTranscriptEndProgram>.GetValue() },
-                    { "ShowLogoInSchoolInfoHeader", ClientSettingBase<bool, ClientSettings.TranscriptShowLogo>.GetValue() },
-                    { "GatherTermID", ClientSettingBase<Guid?, ClientSettings.CurrentTerm>.GetOtherOrValue() },
+                    { "StartProgramID", ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.QuickTranscriptStartProgram>.GetValue() },
+                    { "EndProgramID", ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.QuickTranscriptEndProgram>.GetValue() },
+                    { "ShowLogoInSchoolInfoHeader", ClientSettingBase<bool, Galsanex.Platform.Application.ClientSettings.TranscriptShowLogo>.GetValue() },
+                    { "GatherTermID", ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.CurrentTerm>.GetOtherOrValue() },
                     { "ShowStudentBirthdayInSchoolInfoHeader", "false" },
                     { "ShowGraduationDateInSchoolInfoHeader", "false" },
                     { "ShowPrintedOnDateInFooter", true },

@@ -166,10 +166,10 @@ namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransfer
                 d.Add("RunForSingleAdmissionID", typeof(AdmissionsForTermAndProgramPickList));
                 d.Add("IncludeInProgressSuperTermID", typeof(SuperTerm.SuperTermPickList));
 
-                // These three pick lists are nested types of this report rather than shared lists.
-                d.Add("CourseListingFontSize", typeof(TranscriptByProgramAndSuperTermWithTransferCreditReport.CourseListingFontSizePicklist));
-                d.Add("FooterStyle", typeof(TranscriptByProgramAndSuperTermWithTransferCreditReport.FooterStylePicklist));
-                d.Add("SelectGPAToStoreInStudentRecord", typeof(TranscriptByProgramAndSuperTermWithTransferCreditReport.GPATypePicklist));
+                // These three pick lists are the ones nested in TranscriptByDepartmentWithTransferCreditReport.
+                d.Add("CourseListingFontSize", typeof(TranscriptByDepartmentWithTransferCreditReport.CourseListingFontSizePicklist));
+                d.Add("FooterStyle", typeof(TranscriptByDepartmentWithTransferCreditReport.FooterStylePicklist));
+                d.Add("SelectGPAToStoreInStudentRecord", typeof(TranscriptByDepartmentWithTransferCreditReport.GPATypePicklist));
                 return d;
             }
         }
