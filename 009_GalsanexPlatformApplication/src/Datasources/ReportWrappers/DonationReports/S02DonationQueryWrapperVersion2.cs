@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
+using JalmeVo.APIs.Reports.Development;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 using Galsanex.Common.Admin.Views;

@@ -4,6 +4,7 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 using Galsanex.Platform.Application.Views;
+using JalmeVo.APIs.Reports.Development;
 using System;
 using System.Collections.Generic;
 

@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
         public override List<TopDonorsByPersonQueryVersion2> GetRawData(ParameterDictionary Parameters, QueryModifier modifier, List<Guid> Selected)
         {
             TopDonorsByPersonQueryVersion2.Parameters rp = new TopDonorsByPersonQueryVersion2.Parameters();
-            Parameters.ApplyDictionary(rp);
+            rp.ApplyDictionary(Parameters);
 
             // Requests the extra donor details this variant exposes, and the Simple wrapper never
             // sets it. It is assigned before the nested "ReportParameters" are applied.
@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
             // The nested dictionary is optional. When present, it is applied after the top-level
             // entries, so its values are written last.
             var reportParameters = Parameters.GetValueOr<Dictionary<string, object>>("ReportParameters", null);
-            if(reportParameters != null) reportParameters.ApplyDictionary(rp);
+            if(reportParameters != null) rp.ApplyDictionary(reportParameters);
 
             // Assigned after both dictionaries, so the query gets the modifier passed in here.
             rp.Modifier = modifier;

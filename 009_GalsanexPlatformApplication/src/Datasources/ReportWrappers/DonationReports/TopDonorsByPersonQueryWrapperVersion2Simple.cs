@@ -31,12 +31,12 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
             // LoadAdditionalData is never set here. It keeps the value from the parameter defaults
             // or from the dictionaries.
             TopDonorsByPersonQueryVersion2.Parameters rp = new TopDonorsByPersonQueryVersion2.Parameters();
-            Parameters.ApplyDictionary(rp);
+            rp.ApplyDictionary(Parameters);
 
             // Applied after the top-level entries when present, so matching values from this
             // nested dictionary are written last.
             var reportParameters = Parameters.GetValueOr<Dictionary<string, object>>("ReportParameters", null);
-            if(reportParameters != null) reportParameters.ApplyDictionary(rp);
+            if(reportParameters != null) rp.ApplyDictionary(reportParameters);
 
             // Set after both dictionaries, so the query receives this modifier.
             rp.Modifier = modifier;

@@ -10,6 +10,7 @@ using JalmeVo.APIs.Reports.Development;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.MailChimp.Lib;
 using Galsanex.Common.AuthNet.Lib;
+using JalmeVo.Modules.Development;
 using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports

@@ -1,4 +1,5 @@
 using JalmeVo.APIs.Reports.Development;
+using JalmeVo.Modules.Development.Donations;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -273,7 +273,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
                                     // × 101.21). The text column starts at x = 329.58 and is
                                     // 458.42 wide, ending at 788, the full width between the 32
                                     // and 30 margins.
-                                    picLogo1.SizeF = DevExpressReportWrapper.GetPictureSize(picLogo1, pictureFrameWidthIn: 329.0f, pictureFrameHeightIn: 101.0f);
+                                    picLogo1.SizeF = DevExpressReportWrapper.GetPictureSize(picLogo1, XRPictureBox_width: 329.0f, XRPictureBox_height: 101.0f);
                                     picLogo1.Visible = true;
 
                                 }
@@ -297,7 +297,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
                                     bmp = new Bitmap(fileUrl);
                                     groupPicLogo.Image = bmp;
 
-                                    groupPicLogo.SizeF = DevExpressReportWrapper.GetPictureSize(groupPicLogo, pictureFrameWidthIn: 329.0f, pictureFrameHeightIn: 101.0f);
+                                    groupPicLogo.SizeF = DevExpressReportWrapper.GetPictureSize(groupPicLogo, XRPictureBox_width: 329.0f, XRPictureBox_height: 101.0f);
 
 
 
@@ -364,7 +364,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
                                         bmp = new Bitmap(fileUrl);
                                         picLogo1.Image = bmp;
 
-                                        picLogo1.SizeF = DevExpressReportWrapper.GetPictureSize(picLogo1, pictureFrameWidthIn: 329.0f, pictureFrameHeightIn: 101.0f);
+                                        picLogo1.SizeF = DevExpressReportWrapper.GetPictureSize(picLogo1, XRPictureBox_width: 329.0f, XRPictureBox_height: 101.0f);
                                         picLogo1.Visible = true;
 
                                         // The group picture gets its own Bitmap loaded from the
@@ -372,7 +372,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
                                         bmp = new Bitmap(fileUrl);
                                         groupPicLogo.Image = bmp;
 
-                                        groupPicLogo.SizeF = DevExpressReportWrapper.GetPictureSize(groupPicLogo, pictureFrameWidthIn: 329.0f, pictureFrameHeightIn: 101.0f);
+                                        groupPicLogo.SizeF = DevExpressReportWrapper.GetPictureSize(groupPicLogo, XRPictureBox_width: 329.0f, XRPictureBox_height: 101.0f);
                                         groupPicLogo.Visible = true;
                                     }
                                 }

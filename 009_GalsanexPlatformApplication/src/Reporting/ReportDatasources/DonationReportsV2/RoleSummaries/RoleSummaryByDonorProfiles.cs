@@ -1,3 +1,4 @@
+using JalmeVo.Modules.Development.Donations;
 using System;
 using System.Collections.Generic;
 using System.Linq;

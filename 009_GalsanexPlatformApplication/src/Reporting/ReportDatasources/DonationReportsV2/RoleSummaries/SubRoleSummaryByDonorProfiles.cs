@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using JalmeVo.Modules.Development.Donations;
 using JalmeVo.Modules.People.Addresses;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Lib;
