@@ -12,7 +12,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.ClientSettings;
-using EvaluationMatrixJoin = JalmeVo.Management.Evaluation.Matrices.EvaluationMatrixJoin;
+using EvaluationMatrixJoin = Galsanex.Platform.Application.EvaluationMatrixJoin;
 using System.IO;
 using System.Drawing.Imaging;
 
@@ -70,7 +70,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             Init();
 
             // Each instance starts with an empty list for the duplex steps.
-            DuplexList = new List<DevExpressReportWrapper.DuplexShape>();
+            DuplexList = new List<DuplexShape>();
 
             // Logos load only inside a web request with an HTTP context. Without one, or when a
             // file is missing, the picture boxes stay hidden as designed. Any error while loading
