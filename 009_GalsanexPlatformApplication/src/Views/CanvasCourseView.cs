@@ -7,6 +7,8 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 
+using JalmeVo.Integrations.SDKs.Canvas.Lib;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 namespace Galsanex.Platform.Application.Views {
     /// <summary>
     /// A single view configuration covers the course roster, enrolling one person in Canvas and

@@ -5,6 +5,7 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 
 namespace Galsanex.Platform.Application.Views
 {
