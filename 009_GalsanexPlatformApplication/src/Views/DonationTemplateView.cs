@@ -9,6 +9,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Galsanex.Common.Lib.Linq;
+using SortDirection = Galsanex.Common.Lib.Linq.SortDirection;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;

@@ -12,6 +12,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Linq;
+using SortDirection = Galsanex.Common.Lib.Linq.SortDirection;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
 using static Galsanex.Common.Admin.Views.LabelConfiguration;
