@@ -8,6 +8,7 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
 using System.Transactions;
 using System.Text.RegularExpressions;
+using Full = Galsanex.Platform.Application.Course.Full;
 
 namespace Galsanex.Platform.Application.Views
 {
