@@ -164,6 +164,26 @@ namespace Galsanex.Platform.Application.Views
                         StudentIdentificationNextNumber = "StudentIdentificationNextNumber";
                 }
             }
+
+            /// <summary>
+            /// The actions the form's buttons run, named by the property that holds each action.
+            /// </summary>
+            public static class StoredProcedures
+            {
+                public static class Company
+                {
+                    public const string
+                        BackupLive = "BackupLive",
+                        BackupOneTime = "BackupOneTime",
+                        RestoreTesting = "RestoreTesting";
+                }
+
+                public static class Person
+                {
+                    public const string
+                        ReconcileHolidays = "ReconcileHolidays";
+                }
+            }
         }
     }
 }
