@@ -512,5 +512,44 @@ namespace Galsanex.Platform.Application
 
             return false;
         }
+        /// <summary>
+        /// True when one of the user's roles, or the user's own key, holds a permission join that
+        /// is not a deny.
+        /// </summary>
+        public bool UserHasAtLeastOnePermission(MembershipUser user)
+        {
+            if (user == null)
+                return false;
+
+            var roles = GetRolesForUser(user) ?? new List<string>();
+            var key = user.ProviderUserKey.ToString();
+            using (var dbo = new PlatformDataContext(Connection.GetConnectionString()))
+            {
+                return dbo.tw_PermissionJoins.Any(pj => !pj.Deny && (roles.Contains(pj.ParentID) || pj.ParentID == key));
+            }
+        }
+
+        /// <summary>
+        /// UserHasPermission for one object: the permission code on the Permissionable that
+        /// ObjectPermission made for the object. As there, a deny wins and no grant denies.
+        /// </summary>
+        public bool UserHasObjectPermission(Guid ObjectID, string permissioncode)
+        {
+            var user = PermissionHelper.GetUser();
+            if (user == null)
+                return false;
+
+            var roles = PermissionHelper.CurrentUserRoles ?? new string[0];
+            var key = user.ProviderUserKey.ToString();
+            using (var dbo = new PlatformDataContext(Connection.GetConnectionString()))
+            {
+                var denies = (from pj in dbo.tw_PermissionJoins
+                              join p in dbo.tw_Permissions on pj.PermissionID equals p.PermissionID
+                              join pm in dbo.tw_Permissionables on p.PermissionableID equals pm.PermissionableID
+                              where p.PermissionCode == permissioncode && pm.ObjectID == ObjectID && (roles.Contains(pj.ParentID) || pj.ParentID == key)
+                              select pj.Deny).ToList();
+                return denies.Count > 0 && !denies.Contains(true);
+            }
+        }
     }
 }
