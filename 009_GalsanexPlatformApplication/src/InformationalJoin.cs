@@ -40,7 +40,7 @@ public class InformationalJoin : GalsanexPlatformObject<InformationalJoin,tw_Inf
 		set;
 	}
 
-	[ForeignKey(typeof(SystemClass), "Title", "LeftSystemClassTitle", "LeftSystemClass")][PicklistField(PicklistName=typeof(Galsanex.Platform.Application.Data.SystemClass.SystemClassPickList), Mode=PicklistMode.Locate)][IsRequired] [NiceName("Left System Class") ] [Sortable][DataField][DoNotEncode]	
+	[ForeignKey(typeof(SystemClass), "Title", "LeftSystemClassTitle", "LeftSystemClass")][PicklistField(PicklistName=typeof(SystemClass.SystemClassPickList), Mode=PicklistMode.Locate)][IsRequired] [NiceName("Left System Class") ] [Sortable][DataField][DoNotEncode]	
 	public System.Int32 LeftSystemClassID
 	{
 		get;
@@ -54,7 +54,7 @@ public class InformationalJoin : GalsanexPlatformObject<InformationalJoin,tw_Inf
 		set;
 	}
 
-	[ForeignKey(typeof(SystemClass), "Title", "RightSystemClassTitle", "RightSystemClass")][PicklistField(PicklistName=typeof(Galsanex.Platform.Application.Data.SystemClass.SystemClassPickList), Mode=PicklistMode.Locate)][IsRequired] [NiceName("Right System Class") ] [Sortable][DataField][DoNotEncode]	
+	[ForeignKey(typeof(SystemClass), "Title", "RightSystemClassTitle", "RightSystemClass")][PicklistField(PicklistName=typeof(SystemClass.SystemClassPickList), Mode=PicklistMode.Locate)][IsRequired] [NiceName("Right System Class") ] [Sortable][DataField][DoNotEncode]	
 	public System.Int32 RightSystemClassID
 	{
 		get;

@@ -13,8 +13,6 @@ using System.Linq.Dynamic;
 using Galsanex.Common.Admin.Views;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using Bars = Galsanex.Common.Admin.Views.BarItem;
-using BarType = Galsanex.Common.Admin.Views.BarItem.BarType;
 
 namespace Galsanex.Platform.Application
 {

@@ -12,7 +12,6 @@ using JalmeVo.Common;
 using Galsanex.Common.Admin.Views;
 using System.Web;
 using System.Xml.Serialization;
-using ApplicationException = Galsanex.Common.Lib.Application.ApplicationException;
 
 using Galsanex.Platform.Application.Data;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web;
 using Galsanex.Common.Lib;
 using tw = Galsanex.Common.Lib.Application;
-using twa = Galsanex.Common.Admin.Applications;
 using twav = Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
@@ -11,13 +10,11 @@ using System.Data.Linq.SqlClient;
 using Galsanex.Common.Lib.Application;
 using System.Data.SqlClient;
 using Galsanex.Common.Excel.Lib;
-using App.Common;
-using static Galsanex.Common.Lib.String;
 using System.Security.Cryptography;
 
 namespace Galsanex.Platform.Application
 {
-    public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, Galsanex.Common.Lib.IFilterable, tw.ITitleExpression<tw_Invoice>
+    public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, tw.ITitleExpression<tw_Invoice>
     {
         public partial class App : tw.GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Invoice.Full, Guid, Invoice.App>
         {

@@ -12,7 +12,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application;
-using Common.Lib;
 using Galsanex.Common.Lib.Security;
 using System.Data.Linq;
 using System.Xml.Schema;

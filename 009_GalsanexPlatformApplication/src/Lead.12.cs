@@ -12,7 +12,7 @@ using Galsanex.Platform.Application.Data;
 using Directory = System.IO.Directory;
 
 namespace Galsanex.Platform.Application {
-    public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, Galsanex.Common.Lib.Linq.IFilterable, Common.Lib.Application.ITitleExpression<tw_Lead> {
+    public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, IFilterable, Common.Lib.Application.ITitleExpression<tw_Lead> {
         # region Structs and Enums
         public partial class SystemFilters
         {

@@ -20,7 +20,7 @@ using System.Resources;
 namespace Galsanex.Platform.Application
 {
     #region Class Lead
-    public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, Common.Lib.IFilterable, Common.Lib.Application.ITitleExpression<tw_Lead>
+    public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, IFilterable, Common.Lib.Application.ITitleExpression<tw_Lead>
     {
         public partial class App : GalsanexCrudApplicationLogic<Lead, tw_Lead, Lead.Full, Guid, Lead.App>
         {

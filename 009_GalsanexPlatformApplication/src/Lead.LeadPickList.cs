@@ -7,7 +7,6 @@ using Galsanex.Platform.Application.Views;
 using System;
 using System.Collections.Generic;
 using System.Web;
-using DP = Galsanex.Common.Lib.DataParser;
 
 namespace Galsanex.Platform.Application
 {

@@ -6,7 +6,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Platform.Application.Data;
 using Newtonsoft.Json;
-using TW = Galsanex.Common.Lib.Wrap;
 using System.Data.Linq;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;

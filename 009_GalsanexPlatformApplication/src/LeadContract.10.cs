@@ -48,7 +48,7 @@ namespace Galsanex.Platform.Application
 				return Rtn.Select(r => r.LeadContractID);
             }
 		}
-        public class Validates : Application.Validates
+        public class Validates : Common.Lib.Application.Validates
         {
 			override public ValidationResultCollection Validate()
 			{

@@ -1,7 +1,3 @@
-using SiS = JalmeVo.Modules.People;
-using Siss = JalmeVo.Modules.MetaData;
-using Cl = JalmeVo.Modules.General;
-using VL = JalmeVo.Modules.ApplicationRoles;
 using System;
 using System.Data.Linq;
 using System.Linq;

@@ -7,7 +7,6 @@ using System.Text;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
 using System.Drawing.Printing;
-using DevExpress.Data;
 using System.Text.RegularExpressions;
 using System.Drawing;
 using Galsanex.Common.Lib;

@@ -4,8 +4,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.Export;
-using DevExpress.XtraRichEdit.Utils;
 using DevExpress.XtraRichEdit.API.Native;
 using Galsanex.Platform.Application.Datasources;
 

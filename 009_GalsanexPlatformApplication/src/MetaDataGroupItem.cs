@@ -17,7 +17,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 
-using View = Galsanex.Common.Admin.Views.View;
 
 namespace Galsanex.Platform.Application
 {

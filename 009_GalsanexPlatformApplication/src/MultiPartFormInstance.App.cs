@@ -15,7 +15,6 @@ using Galsanex.Common.Admin.Views;
 
 using Galsanex.Platform.Application.Data;
 
-using PumpkinValidator = Galsanex.Common.Lib.Pumpkin.Validator;
 
 namespace Galsanex.Platform.Application
 {

@@ -6,7 +6,6 @@ using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using PumpkinValidator = Galsanex.Common.Lib.Pumpkin.Validator;
 
 using Galsanex.Common.Admin.Views;
 

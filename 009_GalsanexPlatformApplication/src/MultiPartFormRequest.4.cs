@@ -3,14 +3,7 @@ using System.Linq;
 
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
-using sb = JalmeVo.BusinessLogic;
-using sdb = JalmeVo.DataBaseAccess;
-using sdo = JalmeVo.DataObjects;
-using sps = JalmeVo.PayScheduleEditor;
-using sutils = JalmeVo.Utils;
-using sr = JalmeVo.Reporting.Details;
 using System.Web;
-using Intf = Galsanex.Common.Lib.Application.ApplicationTypes;
 using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application

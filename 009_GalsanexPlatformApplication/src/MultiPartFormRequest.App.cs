@@ -12,34 +12,14 @@ using Galsanex.Platform.Application.Data;
 using System.Dynamic;
 using System.Reflection.Emit;
 using Newtonsoft.Json.Linq;
-using static Galsanex.Platform.Application.MetaData;
 
 
 
-using static Galsanex.Platform.Application.People;
-using static Galsanex.Platform.Application.MultiPartFormPages;
 
 using Galsanex.Common.MailChimp.Lib;
-using static Galsanex.Platform.Application.Permissions;
-using static Galsanex.Platform.Application.SessionGroups;
-using static Galsanex.Platform.Application.Notifications;
-using static Galsanex.Platform.Application.Data.PlatformDataContexts;
-using static Galsanex.Platform.Application.Assets;
 
 
-using static JalmeVo.Applications;
-using static JalmeVo.Admissions;
-using static JalmeVo.Assessments;
-using static JalmeVo.Branding;
-using static JalmeVo.Programs;
-using static JalmeVo.Schedule;
-using static JalmeVo.Accounting;
-using static JalmeVo.HR;
-using static JalmeVo.DocStorage;
 using Galsanex.Common.Admin;
-using static JalmeVo.Transcripts;
-using static JalmeVo.ApplicationRoles;
-using static JalmeVo.Users;
 
 namespace Galsanex.Platform.Application
 {

@@ -5,7 +5,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using System.Xml.Serialization;
-using Q = Galsanex.Platform.Application.MetaData;
 using X = Galsanex.Platform.Application;
 using global::Galsanex.Common.Lib.Linq;
 using R = Galsanex.Platform.Application.Data;

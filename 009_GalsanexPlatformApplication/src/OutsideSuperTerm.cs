@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;
-using Extensions = Galsanex.Common.Lib.Linq.Extensions;
 using System.Linq;
 using System.Transactions;
 using Galsanex.Common.Lib.Validation;

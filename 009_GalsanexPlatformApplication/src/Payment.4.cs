@@ -10,7 +10,6 @@ using Galsanex.Common;
 using Galsanex.Common.Admin;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Platform.Application.Data;
-using DevExpress.Data.Filtering;
 
 namespace Galsanex.Platform.Application
 {

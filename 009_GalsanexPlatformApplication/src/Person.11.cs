@@ -14,9 +14,7 @@ using System.Web;
 using System.Web.Security;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraRichEdit.Export.Rtf;
 using Galsanex.Common.Lib;
-using XmlHelper = Galsanex.Common.Lib.XmlHelper;
 using System.Drawing;
 using Galsanex.Platform.Application;
 

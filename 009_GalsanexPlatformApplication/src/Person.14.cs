@@ -39,7 +39,7 @@ namespace Galsanex.Platform.Application {
 	[GenerateNiceView()]
 	[GenerateOrder("PersonID", "Firstname", "MiddleName", "Lastname", "NamePrefix", "NameSuffix", "Title", "BodyHTML", "Website", "Company", "Gender", "DateOfBirth", "Ethnicity", "HeardAboutID", "HeardAboutOther", "HeardAboutDate", "MetaDataGroupID", "SystemMetaDataGroupID", "DonorProfileID", "Active", "DoNotSolicit")]
 	[Person.CascadingDelete()]
-	public partial class Person : GalsanexPlatformObject<Person, tw_Person> , IEmailable, IFilterQualifier, ITitleExpression<tw_Person>, Galsanex.Common.Lib.Application.IParentFinderTitleExpression<tw_Person>, IInvoiceOwner, Galsanex.Common.Lib.Application.ITaskable , IFilterable {
+	public partial class Person : GalsanexPlatformObject<Person, tw_Person> , IEmailable, IFilterQualifier, ITitleExpression<tw_Person>, Galsanex.Common.Lib.Application.IParentFinderTitleExpression<tw_Person>, IInvoiceOwner, ITaskable , IFilterable {
 		public partial class SystemFilters {
 			[SystemFilter(typeof(Person), CategoryTitle="Alumni")]
 			[Parameter("StartClassOfID", "Guid", Order=0, PickListType=typeof(ClassOf.ClassOfPickList))]

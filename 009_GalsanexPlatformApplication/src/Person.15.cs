@@ -1,5 +1,4 @@
 using JalmeVo.Integrations.SDKs.QuickBooksOnline;
-using DevExpress.Data.Filtering;
 using Renci.SshNet.Common;
 using System;
 using System.Data.Linq;
@@ -33,7 +32,7 @@ using static System.Convert;
 
 namespace Galsanex.Platform.Application
 {
-   public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IFilterable, IEmailable, IInvoiceOwner, IFilterQualifier, ITitleExpression<tw_Person>, IParentFinderTitleExpression<tw_Person>, Common.Lib.Application.ITaskable 
+   public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IFilterable, IEmailable, IInvoiceOwner, IFilterQualifier, ITitleExpression<tw_Person>, IParentFinderTitleExpression<tw_Person>, ITaskable 
    {
       #region "filtering"
       // system filters

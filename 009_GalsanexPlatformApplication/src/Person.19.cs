@@ -11,7 +11,6 @@ using System.Runtime.CompilerServices;
 using System.Web;
 using System.Data.SqlClient;
 using Galsanex.Platform.Application.Data;
-using static Galsanex.Platform.Application.Attributes;
 using System.Data.Linq;
 using System.Linq.Expressions;
 using Galsanex.Common.Admin.Views;

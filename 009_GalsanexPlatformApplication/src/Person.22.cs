@@ -6,7 +6,6 @@ using Galsanex.Common.Lib.Application;
 using Convert = System.Convert;
 using Exception = System.Exception;
 using Type = System.Type;
-using Language = Galsanex.Platform.Application.Data.Language;
 using System.Linq.Expressions;
 
 namespace Galsanex.Platform.Application

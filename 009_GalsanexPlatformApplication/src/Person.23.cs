@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application
 
             [SystemFilter(typeof(Person), Title="Custom Form Data: Filter by Textbox, Radio Group, or Drop-Down Values", CategoryTitle="Custom Forms")]
             [Parameter("MetaDataKey", "String", typeof(MetaDataUniqueKeysForPersonPickList), Order=0, Title="'Key' for the field you're filtering")]
-            [Parameter("Operator", "string", typeof(Galsanex.Common.Lib.Application.Filters.StringConditionOperatorPickList), Order=1)]
+            [Parameter("Operator", "string", typeof(StringConditionOperatorPickList), Order=1)]
             [Parameter("Value", "String", Order=3)]
             public static IQueryable<Guid> CustomFormFilterTextValues(DataContext Context, ParameterDictionary Parameters) {
                 // Text, radio group and drop-down answers share this one filter, using the string
@@ -52,7 +52,7 @@ namespace Galsanex.Platform.Application
 
             [SystemFilter(typeof(Person), Title="Custom Form Data: Filter by Whole Number Input Box Values", CategoryTitle="Custom Forms")]
             [Parameter("MetaDataKey", "String", typeof(MetaDataUniqueKeysForPersonPickList), Order=0, Title="'Key' for the field you're filtering")]
-            [Parameter("Operator", "string", typeof(Galsanex.Common.Lib.Application.Filters.NumberConditionOperatorPickList), Order=1)]
+            [Parameter("Operator", "string", typeof(NumberConditionOperatorPickList), Order=1)]
             [Parameter("Value", "int", Order=3)]
             public static IQueryable<Guid> CustomFormFilterIntegerValues(DataContext Context, ParameterDictionary Parameters) {
 
@@ -63,7 +63,7 @@ namespace Galsanex.Platform.Application
 
             [SystemFilter(typeof(Person), Title="Custom Form Data: Filter by Decimal Input Box Values", CategoryTitle="Custom Forms")]
             [Parameter("MetaDataKey", "String", typeof(MetaDataUniqueKeysForPersonPickList), Order=0, Title="'Key' for the field you're filtering")]
-            [Parameter("Operator", "string", typeof(Galsanex.Common.Lib.Application.Filters.NumberConditionOperatorPickList), Order=1)]
+            [Parameter("Operator", "string", typeof(NumberConditionOperatorPickList), Order=1)]
             [Parameter("Value", "decimal", Order=3)]
             public static IQueryable<Guid> CustomFormFilterFloatingPointValues(DataContext Context, ParameterDictionary Parameters) {
                 // The Value is declared as decimal and is compared with the numeric operator list.
@@ -75,7 +75,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             [SystemFilter(typeof(Person), Title="Custom Form Data: Filter by Date Input Box Values", CategoryTitle="Custom Forms")]
             [Parameter("MetaDataKey", "String", Order=0, Title="'Key' for the field you're filtering", PickListType=typeof(MetaDataUniqueKeysForPersonPickList))]
-            [Parameter("Operator", "string", typeof(Galsanex.Common.Lib.Application.Filters.NumberConditionOperatorPickList), Order=1)]
+            [Parameter("Operator", "string", typeof(NumberConditionOperatorPickList), Order=1)]
             [Parameter("Value", "DateTime", Order=3)]
             public static IQueryable<Guid> CustomFormFilterDateTimeValues(DataContext Context, ParameterDictionary Parameters) {
                 return MetaDataValue.SystemFilters.FilterDateTimeValues(Context, Parameters);

@@ -11,7 +11,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using DevExpress.Data.Filtering;
 
 namespace Galsanex.Platform.Application
 {

@@ -5,10 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using AcademicInfo = JalmeVo.Modules.Transcripts.AcademicInfo;
-using Course = JalmeVo.Modules.Transcripts.Course;
-using Grade = JalmeVo.Modules.Transcripts.Grade;
-using Person = JalmeVo.Modules.People.Person;
 
 namespace Galsanex.Platform.Application
 {

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Data.SqlClient;
 using System.Reflection.Emit;
-using System.IdentityModel;
 using System.Net.Mail;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
@@ -21,7 +20,6 @@ using Galsanex.Platform.Application.Views;
 using PicklistItem = Galsanex.Platform.Application.PicklistItem;
 using Galsanex.Common.Lib.Helpers;
 using Picklist = Galsanex.Platform.Application.Picklist;
-using WS = Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogicBase<Galsanex.Platform.Application.Picklist, Galsanex.Platform.Application.Data.tw_Picklist, Galsanex.Platform.Application.Picklist.Full, Galsanex.Platform.Application.Picklist.App>;
 using C = Galsanex.Platform.Application.Picklist;
 namespace Galsanex.Platform.Application
 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Data.SqlClient;
 using System.Reflection.Emit;
-using System.IdentityModel;
 using System.Net.Mail;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
@@ -19,7 +18,6 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using PicklistItem = Galsanex.Platform.Application.PicklistItem;
 using Galsanex.Common.Lib.Helpers;
-using WS = Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogicBase<Galsanex.Platform.Application.PicklistItem, Galsanex.Platform.Application.Data.tw_PicklistItem, Galsanex.Platform.Application.PicklistItem.Full, Galsanex.Platform.Application.PicklistItem.App>;
 using C = Galsanex.Platform.Application.PicklistItem;
 namespace Galsanex.Platform.Application
 {

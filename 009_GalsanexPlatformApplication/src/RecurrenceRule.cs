@@ -45,7 +45,7 @@ namespace Galsanex.Platform.Application
         public Guid ParentID { get; set; }
 
         [IsRequired,
-        PicklistField(PicklistName=typeof(SystemClass.SystemClassPickList),Mode = Galsanex.Common.Admin.Views.PicklistMode.List),
+        Galsanex.Common.Admin.Views.PicklistField(PicklistName=typeof(SystemClass.SystemClassPickList),Mode = Galsanex.Common.Admin.Views.PicklistMode.List),
         ForeignKey(typeof(SystemClass), "Title", "ParentSystemClassTitle", "Item Type"),
         Galsanex.Common.Admin.Views.NiceName("Item Type"),
         Galsanex.Common.Admin.Views.Sortable,

@@ -18,9 +18,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 
-using Anthem = Galsanex.Common.Anthem;
 
-using SQL = Galsanex.Common.SQL;
 
 using Galsanex.Platform.Application.Data;
 
@@ -62,7 +60,7 @@ namespace Galsanex.Platform.Application
             [NiceName("Color")]
             [StringLength(20)]
             [NewValue("")]
-            [PicklistField(PicklistName=typeof(Galsanex.Common.Admin.Views.Logic.CalendarColorPickList), AllowBlank=false, Mode=PicklistMode.Simple, AllowNew=false, DisplayOverrideTemplate = "{{#empty Value}}<div style=\"border: solid 1px #999;height:22px\">{{Value}}</div>{{/empty}}{{#notEmpty Value}}<div class=\"x-cal-{{Value}}-ad\" style=\"height:22px\">&nbsp;&nbsp;&nbsp;&nbsp;</div>{{/notEmpty}}")]
+            [PicklistField(PicklistName=typeof(CalendarColorPickList), AllowBlank=false, Mode=PicklistMode.Simple, AllowNew=false, DisplayOverrideTemplate = "{{#empty Value}}<div style=\"border: solid 1px #999;height:22px\">{{Value}}</div>{{/empty}}{{#notEmpty Value}}<div class=\"x-cal-{{Value}}-ad\" style=\"height:22px\">&nbsp;&nbsp;&nbsp;&nbsp;</div>{{/notEmpty}}")]
             [TemplateColumnDisplay(TemplateText = "<div class=\"x-cal-{{Color}}-ad\" style=\"height:22px\">&nbsp;&nbsp;&nbsp;&nbsp;</div>")]
             [Searchable]
             [Sortable] 

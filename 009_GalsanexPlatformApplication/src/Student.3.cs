@@ -4,12 +4,10 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
-using CanvasAPI.Lib;
-using CanvasAPI.Lib.IntegrationDataModels;
 
 namespace Galsanex.Platform.Application
 {
-    public partial class Student : Galsanex.Common.Lib.Application.GalsanexPlatformObject<Student, tw_Student>, IFilterable, ITitleExpression<tw_Student>
+    public partial class Student : GalsanexPlatformObject<Student, tw_Student>, IFilterable, ITitleExpression<tw_Student>
     {
         public partial class App : GalsanexCrudApplicationLogic<Student, tw_Student, Full, Guid, App>
         {

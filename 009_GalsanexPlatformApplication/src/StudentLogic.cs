@@ -12,7 +12,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using System.Linq.Expressions;
 using System.Data.SqlClient;
-using static Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<Galsanex.Platform.Application.Demographics.Student, Galsanex.Platform.Application.Data.tw_Student, Galsanex.Platform.Application.Demographics.Student.Full, global::System.Guid, Galsanex.Platform.Application.Demographics.Student.App>;
+using static Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<Galsanex.Platform.Application.Student, Galsanex.Platform.Application.Data.tw_Student, Galsanex.Platform.Application.Student.Full, global::System.Guid, Galsanex.Platform.Application.Student.App>;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application

@@ -19,7 +19,6 @@ using User = Galsanex.Platform.Application.User;
 using System.Web.Script.Serialization;
 
 
-using SFERP = Galsanex.Platform.SFERP.Application;
 using Galsanex.Common.Lib.Serialization;
 
 #endregion

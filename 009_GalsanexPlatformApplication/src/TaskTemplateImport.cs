@@ -10,7 +10,6 @@ using System.Web;
 using Galsanex.Common.Admin;
 using Ext = Galsanex.Common.Lib;
 
-using MDR = JalmeVo.Common.DBActions.MetaDataRepository;
 using DAL = Galsanex.Platform.Application.Data;
 using System.Web.Security;
 
