@@ -5,7 +5,7 @@ using Xunit.Abstractions;
 
 // The Admin and Scripts tests stand up System.Web, after which Mono reads AppSettings through the
 // web configuration and no longer from the tests' App.config: the tests that read App.config
-// (MailChimp) run first, one collection at a time.
+// (MailChimp, Platform.Settings) run first, one collection at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 [assembly: TestCollectionOrderer("Galsanex.Tests.AppConfigReadersFirst", "Galsanex.Tests")]
 
@@ -15,7 +15,7 @@ namespace Galsanex.Tests
     {
         public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
         {
-            return testCollections.OrderBy(c => c.DisplayName.Contains("MailChimp") ? 0 : 1);
+            return testCollections.OrderBy(c => c.DisplayName.Contains("MailChimp") || c.DisplayName.Contains("Platform.Settings") ? 0 : 1);
         }
     }
 }
