@@ -51,9 +51,40 @@ namespace Galsanex.Platform.Application.Datasources
         /// <summary>
         /// The modifier may be null when the parameters carry none. Selected is null unless the
         /// caller passed IDs or a bulk selection was found. Returning null makes Run return null,
-        /// which the exports treat as no rows.
+        /// which the exports treat as no rows. Unless overridden, the rows are the view's grid rows:
+        /// its GRID state method runs with the parameters and the modifier, each row is copied by
+        /// property name into a Traw, and a selection keeps the rows whose
+        /// MetaDataParentPropertyName value is selected.
         /// </summary>
-        public abstract List<Traw> GetRawData(ParameterDictionary Parameters,QueryModifier modifier, List<Guid> Selected);
+        public virtual List<Traw> GetRawData(ParameterDictionary Parameters,QueryModifier modifier, List<Guid> Selected)
+        {
+            ViewConfiguration vc = Activator.CreateInstance(ViewName()) as ViewConfiguration;
+            var parameters = new ParameterDictionary(Parameters);
+            if (modifier != null)
+                parameters.AddQueryModifiers(modifier);
+            object result = vc.GetActionable("GRID").Method.Invoke(parameters);
+            System.Collections.IEnumerable rows = result is IPagedResult ? ((IPagedResult)result).GetData() : result as System.Collections.IEnumerable;
+            if (rows == null)
+                return null;
+
+            PropertyInfo key = typeof(Traw).GetProperty(MetaDataParentPropertyName());
+            var list = new List<Traw>();
+            foreach (object row in rows)
+            {
+                Traw raw;
+                if (row is Traw)
+                    raw = (Traw)row;
+                else
+                {
+                    raw = Activator.CreateInstance<Traw>();
+                    raw.CopyProperties(row);
+                }
+                if (Selected != null && key != null && !Selected.Contains((key.GetValue(raw) as Guid?) ?? Guid.Empty))
+                    continue;
+                list.Add(raw);
+            }
+            return list;
+        }
         public abstract Type ViewName();
         public abstract Guid DatasourceID();
         public abstract string DatasourceTitle();

@@ -87,12 +87,12 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students {
         public override System.Collections.Generic.Dictionary<string, System.Type> PropertyPickListMap {
             get {
                 return new System.Collections.Generic.Dictionary<string, System.Type>() {
-                    {"SuperTermID", typeof(Galsanex.Common.Admin.Controllers.SuperTerm.SuperTermPickList) },
-                    {"TermID", typeof(Galsanex.Common.Admin.Controllers.Term.TermPickList) },
-                    {"ProgramGroupID", typeof(Galsanex.Common.Admin.Controllers.ProgramGroup.ProgramGroupPickList) },
-                    {"ProgramID", typeof(Galsanex.Common.Admin.Controllers.Program.ProgramPickList) },
-                    {"StartProgramID", typeof(Galsanex.Common.Admin.Controllers.Program.ProgramPickList) },
-                    {"EndProgramID", typeof(Galsanex.Common.Admin.Controllers.Program.ProgramPickList) }
+                    {"SuperTermID", typeof(Galsanex.Platform.Application.SuperTerm.SuperTermPickList) },
+                    {"TermID", typeof(Galsanex.Platform.Application.Term.TermPickList) },
+                    {"ProgramGroupID", typeof(Galsanex.Platform.Application.ProgramGroup.ProgramGroupPickList) },
+                    {"ProgramID", typeof(Galsanex.Platform.Application.Program.ProgramPickList) },
+                    {"StartProgramID", typeof(Galsanex.Platform.Application.Program.ProgramPickList) },
+                    {"EndProgramID", typeof(Galsanex.Platform.Application.Program.ProgramPickList) }
                 };
             }
         }
@@ -107,8 +107,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students {
             get
             {
                 return new System.Collections.Generic.Dictionary<string, List<PickListItem>>() {
-                    {"ChooseProgramType",new Galsanex.Common.Admin.Controllers.Program.ProgramChoiceWithRangePickList().GetItems(null)},
-                    {"ChooseTermType",new Galsanex.Common.Admin.Controllers.Term.TermChoiceWithDatePickList().GetItems(null)},
+                    {"ChooseProgramType",new Galsanex.Platform.Application.ProgramChoiceWithRangePickList().GetItems(null)},
+                    {"ChooseTermType",new Galsanex.Platform.Application.TermChoiceWithDatePickList().GetItems(null)},
                 };
             }
         }
