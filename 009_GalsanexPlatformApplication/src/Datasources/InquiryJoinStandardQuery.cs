@@ -12,7 +12,7 @@ namespace Galsanex.Platform.Application.Datasources {
     /// One row per inquiry relative. It carries the linked person, address fields flattened from
     /// AddressQuery, and custom fields.
     /// </summary>
-    public class InquiryJoinStandardQuery : GalsanexDatasourceBase<JalmeVo.PlatformDatabase.Inquiry, InquiryJoinStandardQuery, InquiryJoinStandardQuery> {
+    public class InquiryJoinStandardQuery : GalsanexDatasourceBase<Inquiry, InquiryJoinStandardQuery, InquiryJoinStandardQuery> {
         /// <summary>
         /// Metadata is keyed by InquiryID, not InquiryJoinID, so a property with this name must
         /// stay on the class.
@@ -49,7 +49,7 @@ namespace Galsanex.Platform.Application.Datasources {
         /// fills from it.
         /// </summary>
         [DoNotExport]
-        public JalmeVo.PlatformDatabase.Address AddressQuery { get; set; }
+        public Address AddressQuery { get; set; }
 
         [DoNotExport]
         public System.Collections.Generic.List<MetaDataValue> MetaDataQuery { get; set; }
@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Application.Datasources {
     /// One row per inquiry. Its metadata list is called MetaDatas, unlike the relatives
     /// datasource's MetaDataQuery.
     /// </summary>
-    public class InquiryStandardQuery : GalsanexDatasourceBase<JalmeVo.PlatformDatabase.Inquiry, InquiryStandardQuery, InquiryStandardQuery> {
+    public class InquiryStandardQuery : GalsanexDatasourceBase<Inquiry, InquiryStandardQuery, InquiryStandardQuery> {
         public override System.String MetaDataParentPropertyName() {
             return "InquiryID";
         }

@@ -6,7 +6,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
 using Views;
-using Student = JalmeVo.BL.Student;
+using Student = Galsanex.Platform.Application.Student;
 
 /// <summary>
 /// Exports the customer itself as the one school row. Its values come from client settings, not

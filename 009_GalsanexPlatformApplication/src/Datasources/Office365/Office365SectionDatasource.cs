@@ -4,7 +4,7 @@ using System;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Views;
-using Course = JalmeVo.BL.Courses;
+using Course = Galsanex.Platform.Application.Course;
 
 /// <summary>
 /// GetRawData is not overridden here, so rows come from the base class. This type only declares the

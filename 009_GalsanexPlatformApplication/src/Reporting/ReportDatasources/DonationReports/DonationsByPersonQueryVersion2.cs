@@ -72,7 +72,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
 
 
             int person_pscid = new JalmeVo.Modules.ApplicationRoles.Person().GetSystemClassId();
-            int company_pscid = new JalmeVo.Modules.People.Company().GetSystemClassId();
+            int company_pscid = new Company().GetSystemClassId();
             var result = new List<DonationsByPersonQueryVersion2>();
             foreach (DonationsByPersonReport x in rowsresult)
             {
@@ -207,7 +207,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                     // the profile has at least one member.
                     if (x.Members != null && x.Members.Count > 0)
                     {
-                        int comp_pscid = new JalmeVo.Modules.People.Company().GetSystemClassId();
+                        int comp_pscid = new Company().GetSystemClassId();
                         toAdd.MembersInDonorProfile = string.Join(", ", x.Members.OrderBy(x_ => x_.Lastname).ThenBy(x_ => x_.Firstname)
                             .Select(x_ => x_.DonorSystemClassID == comp_pscid ? x_.Company : $"{x_.Firstname} {x_.Lastname}"));
                         toAdd.DonorType = x.DonorType;

@@ -311,7 +311,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             // Only the first 23 school days get a column. Fewer days make each column wider rather
             // than leaving empty columns. With zero days no day cells are built, so the
             // zero-divided width below is never used.
-            List<JalmeVo.PreSIS.DataService.SchoolDay.Full> days = macrow.SchoolDays.Take(23).ToList();
+            List<SchoolDay.Full> days = macrow.SchoolDays.Take(23).ToList();
             var students = macrow.Students;
 
             // Width of the student name column. Day columns share whatever is left of the table

@@ -155,10 +155,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
         public static ValidationResultCollection DoWriteFor(object DataObject, ParameterDictionary Parameters, DevExpressReportWrapper THIS, string TitleWord) {
             var transcriptRow = (DataObject as Transcript);
             var gatherTermID = Parameters.GetValueOr<Guid?>("GatherTermID");
-            var term = JalmeVo.BLL.Logic.Term.Get(gatherTermID.Value);
+            var term = Term.Get(gatherTermID.Value);
 
             var admissionID = transcriptRow.AdmissionID;
-            var admission = JalmeVo.BLL.Logic.Admission.Get(admissionID);
+            var admission = Admission.Get(admissionID);
             var admission_StudentID = admission.StudentID;
 
             var metaData = new Dictionary<string, string>();
@@ -193,10 +193,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
             var startTermID = Parameters.GetValueOr<Guid?>("IncludeOnTranscriptStartTermID");
             var endTermID = Parameters.GetValueOr<Guid?>("IncludeOnTranscriptEndTermID");
 
-            JalmeVo.BLL.Logic.Person person = admissionID != null ? JalmeVo.BLL.Logic.Person.App.GetByAdmissionID(admissionID.Value) : null;
-            JalmeVo.BLL.Logic.Program program = programID != null ? JalmeVo.BLL.Logic.Program.Get(programID.Value) : null;
-            JalmeVo.BLL.Logic.Term startTerm = startTermID != null ? JalmeVo.BLL.Logic.Term.Get(startTermID.Value) : null;
-            JalmeVo.BLL.Logic.Term endTerm = endTermID != null ? JalmeVo.BLL.Logic.Term.Get(endTermID.Value) : null;
+            Person person = admissionID != null ? Person.App.GetByAdmissionID(admissionID.Value) : null;
+            Program program = programID != null ? Program.Get(programID.Value) : null;
+            Term startTerm = startTermID != null ? Term.Get(startTermID.Value) : null;
+            Term endTerm = endTermID != null ? Term.Get(endTermID.Value) : null;
             var filename = "";
             if (person != null) { filename += string.Format("{0}_{1}",person.Firstname, person.Lastname); }
             else if (program != null) filename += program.Title;
@@ -300,21 +300,21 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
 
         public override ViewSecurity SecureWith {
             get {
-                return new ViewSecurity(typeof(JalmeVo.BLL.Logic.Registration), "VIEW");
+                return new ViewSecurity(typeof(Registration), "VIEW");
             }
         }
 
         public override Dictionary<string, Type> PropertyPickListMap {
             get {
                 Dictionary<string, Type> dic = new Dictionary<string, Type>();
-                dic.Add("StartProgramID", typeof(JalmeVo.BLL.Logic.Program.ProgramPickList));
-                dic.Add("EndProgramID", typeof(JalmeVo.BLL.Logic.Program.ProgramPickList));
-                dic.Add("RunForProgramID", typeof(JalmeVo.BLL.Logic.ProgramsInTermPickList));
-                dic.Add("GatherTermID", typeof(JalmeVo.BLL.Logic.Term.TermPickList));
-                dic.Add("IncludeOnTranscriptStartTermID", typeof(JalmeVo.BLL.Logic.Term.TermPickList));
-                dic.Add("IncludeOnTranscriptEndTermID", typeof(JalmeVo.BLL.Logic.Term.TermPickList));
-                dic.Add("AdmissionID", typeof(JalmeVo.BLL.Logic.AdmissionsForTermAndProgramPickList));
-                dic.Add("ShowCoreRequirementJoinID", typeof(JalmeVo.BLL.Logic.CoreRequirementJoinsFullPickList));
+                dic.Add("StartProgramID", typeof(Program.ProgramPickList));
+                dic.Add("EndProgramID", typeof(Program.ProgramPickList));
+                dic.Add("RunForProgramID", typeof(ProgramsInTermPickList));
+                dic.Add("GatherTermID", typeof(Term.TermPickList));
+                dic.Add("IncludeOnTranscriptStartTermID", typeof(Term.TermPickList));
+                dic.Add("IncludeOnTranscriptEndTermID", typeof(Term.TermPickList));
+                dic.Add("AdmissionID", typeof(AdmissionsForTermAndProgramPickList));
+                dic.Add("ShowCoreRequirementJoinID", typeof(CoreRequirementJoinsFullPickList));
                 return dic;
             }
         }
