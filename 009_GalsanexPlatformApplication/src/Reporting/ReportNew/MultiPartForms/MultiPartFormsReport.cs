@@ -1,6 +1,5 @@
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections;
