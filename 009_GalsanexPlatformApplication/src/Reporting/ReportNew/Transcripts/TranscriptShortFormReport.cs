@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
             Parameters["AdmissionID"] = admissionID;
             var filename = new TranscriptsReport().CalculateFileName(Parameters);
 
-            var result = Galsanex.Common.Admin.Reporting.DevExpressReportHelper.WriteReportToDocuments(THIS, "STUDENTREPORT", title, filename, metaData);
+            var result = DevExpressReportHelper.WriteReportToDocuments(THIS, "STUDENTREPORT", title, filename, metaData);
             return result;
         }
 
