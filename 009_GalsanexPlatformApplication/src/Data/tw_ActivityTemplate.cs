@@ -1,338 +1,123 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_ActivityTemplate, the row that ActivityTemplate reads and writes; one column for each
     /// DataField property of ActivityTemplate.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ActivityTemplate")]
+    [Table(Name = "dbo.tw_ActivityTemplate")]
     public partial class tw_ActivityTemplate : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _ActivityTemplateID;
-
-        private System.Guid _ActivityTypeID;
-
-        private System.Nullable<System.Guid> _SupervisorPersonID;
-
+        private Guid _ActivityTemplateID;
+        private Guid _ActivityTypeID;
+        private Guid? _SupervisorPersonID;
         private string _Title;
-
         private string _Description;
-
         private string _Instructions;
-
         private int _DefaultBlockSizeInMinutes;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_Activity> _tw_Activities;
-
         private EntityRef<tw_Person> _tw_Person;
 
         public tw_ActivityTemplate()
         {
-            this._tw_Activities = new EntitySet<tw_Activity>(new Action<tw_Activity>(this.attach_tw_Activities), new Action<tw_Activity>(this.detach_tw_Activities));
-            this._tw_Person = default(EntityRef<tw_Person>);
+            _tw_Activities = new EntitySet<tw_Activity>(new Action<tw_Activity>(attach_tw_Activities), new Action<tw_Activity>(detach_tw_Activities));
+            _tw_Person = default(EntityRef<tw_Person>);
         }
 
-        [Column(Storage="_ActivityTemplateID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid ActivityTemplateID
-        {
-            get
-            {
-                return this._ActivityTemplateID;
-            }
-            set
-            {
-                if ((this._ActivityTemplateID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ActivityTemplateID = value;
-                    this.SendPropertyChanged("ActivityTemplateID");
-                }
-            }
-        }
+        [Column(Storage = "_ActivityTemplateID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid ActivityTemplateID
+        { get { return _ActivityTemplateID; } set { if (_ActivityTemplateID != value) { SendPropertyChanging(); _ActivityTemplateID = value; SendPropertyChanged("ActivityTemplateID"); } } }
 
-        [Column(Storage="_ActivityTypeID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid ActivityTypeID
-        {
-            get
-            {
-                return this._ActivityTypeID;
-            }
-            set
-            {
-                if ((this._ActivityTypeID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ActivityTypeID = value;
-                    this.SendPropertyChanged("ActivityTypeID");
-                }
-            }
-        }
+        [Column(Storage = "_ActivityTypeID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid ActivityTypeID
+        { get { return _ActivityTypeID; } set { if (_ActivityTypeID != value) { SendPropertyChanging(); _ActivityTypeID = value; SendPropertyChanged("ActivityTypeID"); } } }
 
-        [Column(Storage="_SupervisorPersonID", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> SupervisorPersonID
-        {
-            get
-            {
-                return this._SupervisorPersonID;
-            }
-            set
-            {
-                if ((this._SupervisorPersonID != value))
-                {
-                    if (this._tw_Person.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._SupervisorPersonID = value;
-                    this.SendPropertyChanged("SupervisorPersonID");
-                }
-            }
-        }
+        [Column(Storage = "_SupervisorPersonID", DbType = "UniqueIdentifier")]
+        public Guid? SupervisorPersonID
+        { get { return _SupervisorPersonID; } set { if (_SupervisorPersonID != value) { if (_tw_Person.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _SupervisorPersonID = value; SendPropertyChanged("SupervisorPersonID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Description", DbType="NVarChar(1000)")]
+        [Column(Storage = "_Description", DbType = "NVarChar(1000)")]
         public string Description
-        {
-            get
-            {
-                return this._Description;
-            }
-            set
-            {
-                if ((this._Description != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Description = value;
-                    this.SendPropertyChanged("Description");
-                }
-            }
-        }
+        { get { return _Description; } set { if (_Description != value) { SendPropertyChanging(); _Description = value; SendPropertyChanged("Description"); } } }
 
-        [Column(Storage="_Instructions", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Instructions", DbType = "NVarChar(MAX)")]
         public string Instructions
-        {
-            get
-            {
-                return this._Instructions;
-            }
-            set
-            {
-                if ((this._Instructions != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Instructions = value;
-                    this.SendPropertyChanged("Instructions");
-                }
-            }
-        }
+        { get { return _Instructions; } set { if (_Instructions != value) { SendPropertyChanging(); _Instructions = value; SendPropertyChanged("Instructions"); } } }
 
-        [Column(Storage="_DefaultBlockSizeInMinutes", DbType="Int NOT NULL")]
+        [Column(Storage = "_DefaultBlockSizeInMinutes", DbType = "Int NOT NULL")]
         public int DefaultBlockSizeInMinutes
-        {
-            get
-            {
-                return this._DefaultBlockSizeInMinutes;
-            }
-            set
-            {
-                if ((this._DefaultBlockSizeInMinutes != value))
-                {
-                    this.SendPropertyChanging();
-                    this._DefaultBlockSizeInMinutes = value;
-                    this.SendPropertyChanged("DefaultBlockSizeInMinutes");
-                }
-            }
-        }
+        { get { return _DefaultBlockSizeInMinutes; } set { if (_DefaultBlockSizeInMinutes != value) { SendPropertyChanging(); _DefaultBlockSizeInMinutes = value; SendPropertyChanged("DefaultBlockSizeInMinutes"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_ActivityTemplate_tw_Activity", Storage="_tw_Activities", ThisKey="ActivityTemplateID", OtherKey="ActivityTemplateID")]
+        [Association(Name = "tw_ActivityTemplate_tw_Activity", Storage = "_tw_Activities", ThisKey = "ActivityTemplateID", OtherKey = "ActivityTemplateID")]
         public EntitySet<tw_Activity> tw_Activities
-        {
-            get
-            {
-                return this._tw_Activities;
-            }
-            set
-            {
-                this._tw_Activities.Assign(value);
-            }
-        }
+        { get { return _tw_Activities; } set { _tw_Activities.Assign(value); } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Person_tw_ActivityTemplate", Storage="_tw_Person", ThisKey="SupervisorPersonID", OtherKey="PersonID", IsForeignKey=true)]
+        [Association(Name = "tw_Person_tw_ActivityTemplate", Storage = "_tw_Person", ThisKey = "SupervisorPersonID", OtherKey = "PersonID", IsForeignKey = true)]
         public tw_Person tw_Person
         {
-            get
-            {
-                return this._tw_Person.Entity;
-            }
+            get { return _tw_Person.Entity; }
             set
             {
-                tw_Person previousValue = this._tw_Person.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Person.HasLoadedOrAssignedValue == false)))
+                tw_Person previousValue = _tw_Person.Entity;
+                if (previousValue != value || _tw_Person.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Person.Entity = null;
-                        previousValue.tw_ActivityTemplates.Remove(this);
-                    }
-                    this._tw_Person.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_ActivityTemplates.Add(this);
-                        this._SupervisorPersonID = value.PersonID;
-                    }
-                    else
-                    {
-                        this._SupervisorPersonID = default(System.Nullable<System.Guid>);
-                    }
-                    this.SendPropertyChanged("tw_Person");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Person.Entity = null; previousValue.tw_ActivityTemplates.Remove(this); }
+                    _tw_Person.Entity = value;
+                    if (value != null) { value.tw_ActivityTemplates.Add(this); _SupervisorPersonID = value.PersonID; }
+                    else _SupervisorPersonID = default(Guid?);
+                    SendPropertyChanged("tw_Person");
                 }
             }
         }
 
-        private void attach_tw_Activities(tw_Activity entity)
+        private void attach_tw_Activities(tw_Activity entity) { SendPropertyChanging(); entity.tw_ActivityTemplate = this; }
+        private void detach_tw_Activities(tw_Activity entity) { SendPropertyChanging(); entity.tw_ActivityTemplate = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            this.SendPropertyChanging();
-            entity.tw_ActivityTemplate = this;
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void detach_tw_Activities(tw_Activity entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_ActivityTemplate = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

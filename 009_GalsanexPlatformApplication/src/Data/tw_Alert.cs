@@ -1,310 +1,114 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_Alert, the row that Alert reads and writes; one column for each
     /// DataField property of Alert.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_Alert")]
+    [Table(Name = "dbo.tw_Alert")]
     public partial class tw_Alert : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _AlertID;
-
-        private System.Guid _SystemAlertID;
-
+        private Guid _AlertID;
+        private Guid _SystemAlertID;
         private string _OutputType;
-
-        private System.Guid _DistributionListID;
-
-        private System.Nullable<System.Guid> _ParentID;
-
-        private System.Nullable<int> _ParentSystemClassID;
-
+        private Guid _DistributionListID;
+        private Guid? _ParentID;
+        private int? _ParentSystemClassID;
         private string _ComparisonData;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_SystemClass> _tw_SystemClass;
 
         public tw_Alert()
         {
-            this._tw_SystemClass = default(EntityRef<tw_SystemClass>);
+            _tw_SystemClass = default(EntityRef<tw_SystemClass>);
         }
 
-        [Column(Storage="_AlertID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid AlertID
-        {
-            get
-            {
-                return this._AlertID;
-            }
-            set
-            {
-                if ((this._AlertID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._AlertID = value;
-                    this.SendPropertyChanged("AlertID");
-                }
-            }
-        }
+        [Column(Storage = "_AlertID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid AlertID
+        { get { return _AlertID; } set { if (_AlertID != value) { SendPropertyChanging(); _AlertID = value; SendPropertyChanged("AlertID"); } } }
 
-        [Column(Storage="_SystemAlertID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid SystemAlertID
-        {
-            get
-            {
-                return this._SystemAlertID;
-            }
-            set
-            {
-                if ((this._SystemAlertID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._SystemAlertID = value;
-                    this.SendPropertyChanged("SystemAlertID");
-                }
-            }
-        }
+        [Column(Storage = "_SystemAlertID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid SystemAlertID
+        { get { return _SystemAlertID; } set { if (_SystemAlertID != value) { SendPropertyChanging(); _SystemAlertID = value; SendPropertyChanged("SystemAlertID"); } } }
 
-        [Column(Storage="_OutputType", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_OutputType", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string OutputType
-        {
-            get
-            {
-                return this._OutputType;
-            }
-            set
-            {
-                if ((this._OutputType != value))
-                {
-                    this.SendPropertyChanging();
-                    this._OutputType = value;
-                    this.SendPropertyChanged("OutputType");
-                }
-            }
-        }
+        { get { return _OutputType; } set { if (_OutputType != value) { SendPropertyChanging(); _OutputType = value; SendPropertyChanged("OutputType"); } } }
 
-        [Column(Storage="_DistributionListID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid DistributionListID
-        {
-            get
-            {
-                return this._DistributionListID;
-            }
-            set
-            {
-                if ((this._DistributionListID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._DistributionListID = value;
-                    this.SendPropertyChanged("DistributionListID");
-                }
-            }
-        }
+        [Column(Storage = "_DistributionListID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid DistributionListID
+        { get { return _DistributionListID; } set { if (_DistributionListID != value) { SendPropertyChanging(); _DistributionListID = value; SendPropertyChanged("DistributionListID"); } } }
 
-        [Column(Storage="_ParentID", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ParentID
-        {
-            get
-            {
-                return this._ParentID;
-            }
-            set
-            {
-                if ((this._ParentID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ParentID = value;
-                    this.SendPropertyChanged("ParentID");
-                }
-            }
-        }
+        [Column(Storage = "_ParentID", DbType = "UniqueIdentifier")]
+        public Guid? ParentID
+        { get { return _ParentID; } set { if (_ParentID != value) { SendPropertyChanging(); _ParentID = value; SendPropertyChanged("ParentID"); } } }
 
-        [Column(Storage="_ParentSystemClassID", DbType="Int")]
-        public System.Nullable<int> ParentSystemClassID
-        {
-            get
-            {
-                return this._ParentSystemClassID;
-            }
-            set
-            {
-                if ((this._ParentSystemClassID != value))
-                {
-                    if (this._tw_SystemClass.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._ParentSystemClassID = value;
-                    this.SendPropertyChanged("ParentSystemClassID");
-                }
-            }
-        }
+        [Column(Storage = "_ParentSystemClassID", DbType = "Int")]
+        public int? ParentSystemClassID
+        { get { return _ParentSystemClassID; } set { if (_ParentSystemClassID != value) { if (_tw_SystemClass.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _ParentSystemClassID = value; SendPropertyChanged("ParentSystemClassID"); } } }
 
-        [Column(Storage="_ComparisonData", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_ComparisonData", DbType = "NVarChar(MAX) NOT NULL", CanBeNull = false)]
         public string ComparisonData
-        {
-            get
-            {
-                return this._ComparisonData;
-            }
-            set
-            {
-                if ((this._ComparisonData != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ComparisonData = value;
-                    this.SendPropertyChanged("ComparisonData");
-                }
-            }
-        }
+        { get { return _ComparisonData; } set { if (_ComparisonData != value) { SendPropertyChanging(); _ComparisonData = value; SendPropertyChanged("ComparisonData"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_SystemClass_tw_Alert", Storage="_tw_SystemClass", ThisKey="ParentSystemClassID", OtherKey="SystemClassID", IsForeignKey=true)]
+        [Association(Name = "tw_SystemClass_tw_Alert", Storage = "_tw_SystemClass", ThisKey = "ParentSystemClassID", OtherKey = "SystemClassID", IsForeignKey = true)]
         public tw_SystemClass tw_SystemClass
         {
-            get
-            {
-                return this._tw_SystemClass.Entity;
-            }
+            get { return _tw_SystemClass.Entity; }
             set
             {
-                tw_SystemClass previousValue = this._tw_SystemClass.Entity;
-                if (((previousValue != value)
-                            || (this._tw_SystemClass.HasLoadedOrAssignedValue == false)))
+                tw_SystemClass previousValue = _tw_SystemClass.Entity;
+                if (previousValue != value || _tw_SystemClass.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_SystemClass.Entity = null;
-                        previousValue.tw_Alerts.Remove(this);
-                    }
-                    this._tw_SystemClass.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_Alerts.Add(this);
-                        this._ParentSystemClassID = value.SystemClassID;
-                    }
-                    else
-                    {
-                        this._ParentSystemClassID = default(System.Nullable<int>);
-                    }
-                    this.SendPropertyChanged("tw_SystemClass");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_SystemClass.Entity = null; previousValue.tw_Alerts.Remove(this); }
+                    _tw_SystemClass.Entity = value;
+                    if (value != null) { value.tw_Alerts.Add(this); _ParentSystemClassID = value.SystemClassID; }
+                    else _ParentSystemClassID = default(int?);
+                    SendPropertyChanged("tw_SystemClass");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

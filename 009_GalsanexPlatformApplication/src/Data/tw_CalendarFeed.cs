@@ -1,270 +1,104 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_CalendarFeed, the row that CalendarFeed reads and writes; one column for each
     /// DataField property of CalendarFeed.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_CalendarFeed")]
+    [Table(Name = "dbo.tw_CalendarFeed")]
     public partial class tw_CalendarFeed : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _CalendarFeedID;
-
+        private Guid _CalendarFeedID;
         private string _Title;
-
         private string _Description;
-
         private bool _IsPublic;
-
-        private System.Nullable<System.Guid> _PersonID;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private Guid? _PersonID;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_Person> _tw_Person;
 
         public tw_CalendarFeed()
         {
-            this._tw_Person = default(EntityRef<tw_Person>);
+            _tw_Person = default(EntityRef<tw_Person>);
         }
 
-        [Column(Storage="_CalendarFeedID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid CalendarFeedID
-        {
-            get
-            {
-                return this._CalendarFeedID;
-            }
-            set
-            {
-                if ((this._CalendarFeedID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CalendarFeedID = value;
-                    this.SendPropertyChanged("CalendarFeedID");
-                }
-            }
-        }
+        [Column(Storage = "_CalendarFeedID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid CalendarFeedID
+        { get { return _CalendarFeedID; } set { if (_CalendarFeedID != value) { SendPropertyChanging(); _CalendarFeedID = value; SendPropertyChanged("CalendarFeedID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Description", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Description", DbType = "NVarChar(MAX)")]
         public string Description
-        {
-            get
-            {
-                return this._Description;
-            }
-            set
-            {
-                if ((this._Description != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Description = value;
-                    this.SendPropertyChanged("Description");
-                }
-            }
-        }
+        { get { return _Description; } set { if (_Description != value) { SendPropertyChanging(); _Description = value; SendPropertyChanged("Description"); } } }
 
-        [Column(Storage="_IsPublic", DbType="Bit NOT NULL")]
+        [Column(Storage = "_IsPublic", DbType = "Bit NOT NULL")]
         public bool IsPublic
-        {
-            get
-            {
-                return this._IsPublic;
-            }
-            set
-            {
-                if ((this._IsPublic != value))
-                {
-                    this.SendPropertyChanging();
-                    this._IsPublic = value;
-                    this.SendPropertyChanged("IsPublic");
-                }
-            }
-        }
+        { get { return _IsPublic; } set { if (_IsPublic != value) { SendPropertyChanging(); _IsPublic = value; SendPropertyChanged("IsPublic"); } } }
 
-        [Column(Storage="_PersonID", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> PersonID
-        {
-            get
-            {
-                return this._PersonID;
-            }
-            set
-            {
-                if ((this._PersonID != value))
-                {
-                    if (this._tw_Person.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._PersonID = value;
-                    this.SendPropertyChanged("PersonID");
-                }
-            }
-        }
+        [Column(Storage = "_PersonID", DbType = "UniqueIdentifier")]
+        public Guid? PersonID
+        { get { return _PersonID; } set { if (_PersonID != value) { if (_tw_Person.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _PersonID = value; SendPropertyChanged("PersonID"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Person_tw_CalendarFeed", Storage="_tw_Person", ThisKey="PersonID", OtherKey="PersonID", IsForeignKey=true)]
+        [Association(Name = "tw_Person_tw_CalendarFeed", Storage = "_tw_Person", ThisKey = "PersonID", OtherKey = "PersonID", IsForeignKey = true)]
         public tw_Person tw_Person
         {
-            get
-            {
-                return this._tw_Person.Entity;
-            }
+            get { return _tw_Person.Entity; }
             set
             {
-                tw_Person previousValue = this._tw_Person.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Person.HasLoadedOrAssignedValue == false)))
+                tw_Person previousValue = _tw_Person.Entity;
+                if (previousValue != value || _tw_Person.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Person.Entity = null;
-                        previousValue.tw_CalendarFeeds.Remove(this);
-                    }
-                    this._tw_Person.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_CalendarFeeds.Add(this);
-                        this._PersonID = value.PersonID;
-                    }
-                    else
-                    {
-                        this._PersonID = default(System.Nullable<System.Guid>);
-                    }
-                    this.SendPropertyChanged("tw_Person");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Person.Entity = null; previousValue.tw_CalendarFeeds.Remove(this); }
+                    _tw_Person.Entity = value;
+                    if (value != null) { value.tw_CalendarFeeds.Add(this); _PersonID = value.PersonID; }
+                    else _PersonID = default(Guid?);
+                    SendPropertyChanged("tw_Person");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

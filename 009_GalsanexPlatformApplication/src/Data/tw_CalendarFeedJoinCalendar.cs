@@ -1,189 +1,73 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_CalendarFeedJoinCalendar, the row that CalendarFeedJoinCalendar reads and writes; one column for each
     /// DataField property of CalendarFeedJoinCalendar.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_CalendarFeedJoinCalendar")]
+    [Table(Name = "dbo.tw_CalendarFeedJoinCalendar")]
     public partial class tw_CalendarFeedJoinCalendar : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _CalendarFeedJoinCalendarID;
-
-        private System.Guid _CalendarFeedID;
-
-        private System.Guid _CalendarID;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private Guid _CalendarFeedJoinCalendarID;
+        private Guid _CalendarFeedID;
+        private Guid _CalendarID;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_CalendarFeedJoinCalendar()
         {
         }
 
-        [Column(Storage="_CalendarFeedJoinCalendarID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid CalendarFeedJoinCalendarID
+        [Column(Storage = "_CalendarFeedJoinCalendarID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid CalendarFeedJoinCalendarID
+        { get { return _CalendarFeedJoinCalendarID; } set { if (_CalendarFeedJoinCalendarID != value) { SendPropertyChanging(); _CalendarFeedJoinCalendarID = value; SendPropertyChanged("CalendarFeedJoinCalendarID"); } } }
+
+        [Column(Storage = "_CalendarFeedID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid CalendarFeedID
+        { get { return _CalendarFeedID; } set { if (_CalendarFeedID != value) { SendPropertyChanging(); _CalendarFeedID = value; SendPropertyChanged("CalendarFeedID"); } } }
+
+        [Column(Storage = "_CalendarID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid CalendarID
+        { get { return _CalendarID; } set { if (_CalendarID != value) { SendPropertyChanging(); _CalendarID = value; SendPropertyChanged("CalendarID"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._CalendarFeedJoinCalendarID;
-            }
-            set
-            {
-                if ((this._CalendarFeedJoinCalendarID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CalendarFeedJoinCalendarID = value;
-                    this.SendPropertyChanged("CalendarFeedJoinCalendarID");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_CalendarFeedID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid CalendarFeedID
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._CalendarFeedID;
-            }
-            set
-            {
-                if ((this._CalendarFeedID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CalendarFeedID = value;
-                    this.SendPropertyChanged("CalendarFeedID");
-                }
-            }
-        }
-
-        [Column(Storage="_CalendarID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid CalendarID
-        {
-            get
-            {
-                return this._CalendarID;
-            }
-            set
-            {
-                if ((this._CalendarID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CalendarID = value;
-                    this.SendPropertyChanged("CalendarID");
-                }
-            }
-        }
-
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,229 +1,83 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_ClientTypeMap, the row that ClientTypeMap reads and writes; one column for each
     /// DataField property of ClientTypeMap.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ClientTypeMap")]
+    [Table(Name = "dbo.tw_ClientTypeMap")]
     public partial class tw_ClientTypeMap : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _ClientTypeMapID;
-
+        private Guid _ClientTypeMapID;
         private string _Title;
-
         private string _UniqueCode;
-
         private string _ClassName;
-
-        private System.Nullable<System.Guid> _ValueID;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private Guid? _ValueID;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_ClientTypeMap()
         {
         }
 
-        [Column(Storage="_ClientTypeMapID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid ClientTypeMapID
-        {
-            get
-            {
-                return this._ClientTypeMapID;
-            }
-            set
-            {
-                if ((this._ClientTypeMapID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ClientTypeMapID = value;
-                    this.SendPropertyChanged("ClientTypeMapID");
-                }
-            }
-        }
+        [Column(Storage = "_ClientTypeMapID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid ClientTypeMapID
+        { get { return _ClientTypeMapID; } set { if (_ClientTypeMapID != value) { SendPropertyChanging(); _ClientTypeMapID = value; SendPropertyChanged("ClientTypeMapID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_UniqueCode", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_UniqueCode", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string UniqueCode
-        {
-            get
-            {
-                return this._UniqueCode;
-            }
-            set
-            {
-                if ((this._UniqueCode != value))
-                {
-                    this.SendPropertyChanging();
-                    this._UniqueCode = value;
-                    this.SendPropertyChanged("UniqueCode");
-                }
-            }
-        }
+        { get { return _UniqueCode; } set { if (_UniqueCode != value) { SendPropertyChanging(); _UniqueCode = value; SendPropertyChanged("UniqueCode"); } } }
 
-        [Column(Storage="_ClassName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_ClassName", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string ClassName
+        { get { return _ClassName; } set { if (_ClassName != value) { SendPropertyChanging(); _ClassName = value; SendPropertyChanged("ClassName"); } } }
+
+        [Column(Storage = "_ValueID", DbType = "UniqueIdentifier")]
+        public Guid? ValueID
+        { get { return _ValueID; } set { if (_ValueID != value) { SendPropertyChanging(); _ValueID = value; SendPropertyChanged("ValueID"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._ClassName;
-            }
-            set
-            {
-                if ((this._ClassName != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ClassName = value;
-                    this.SendPropertyChanged("ClassName");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_ValueID", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ValueID
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._ValueID;
-            }
-            set
-            {
-                if ((this._ValueID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ValueID = value;
-                    this.SendPropertyChanged("ValueID");
-                }
-            }
-        }
-
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

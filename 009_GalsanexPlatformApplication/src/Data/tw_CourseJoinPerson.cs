@@ -1,391 +1,145 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_CourseJoinPerson, the row that CourseJoinPerson reads and writes; one column for each
     /// DataField property of CourseJoinPerson.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_CourseJoinPerson")]
+    [Table(Name = "dbo.tw_CourseJoinPerson")]
     public partial class tw_CourseJoinPerson : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _CourseJoinPersonID;
-
-        private System.Guid _CourseID;
-
-        private System.Guid _PersonID;
-
-        private System.Guid _ApplicationRoleTypeID;
-
+        private Guid _CourseJoinPersonID;
+        private Guid _CourseID;
+        private Guid _PersonID;
+        private Guid _ApplicationRoleTypeID;
         private bool _Active;
-
         private bool _ViewReports;
-
         private bool _EditReports;
-
         private bool _CanEmailStudents;
-
         private bool _CanEmailParents;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_Person> _tw_Person;
-
         private EntityRef<tw_ApplicationRoleType> _tw_ApplicationRoleType;
 
         public tw_CourseJoinPerson()
         {
-            this._tw_Person = default(EntityRef<tw_Person>);
-            this._tw_ApplicationRoleType = default(EntityRef<tw_ApplicationRoleType>);
+            _tw_Person = default(EntityRef<tw_Person>);
+            _tw_ApplicationRoleType = default(EntityRef<tw_ApplicationRoleType>);
         }
 
-        [Column(Storage="_CourseJoinPersonID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid CourseJoinPersonID
-        {
-            get
-            {
-                return this._CourseJoinPersonID;
-            }
-            set
-            {
-                if ((this._CourseJoinPersonID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CourseJoinPersonID = value;
-                    this.SendPropertyChanged("CourseJoinPersonID");
-                }
-            }
-        }
+        [Column(Storage = "_CourseJoinPersonID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid CourseJoinPersonID
+        { get { return _CourseJoinPersonID; } set { if (_CourseJoinPersonID != value) { SendPropertyChanging(); _CourseJoinPersonID = value; SendPropertyChanged("CourseJoinPersonID"); } } }
 
-        [Column(Storage="_CourseID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid CourseID
-        {
-            get
-            {
-                return this._CourseID;
-            }
-            set
-            {
-                if ((this._CourseID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CourseID = value;
-                    this.SendPropertyChanged("CourseID");
-                }
-            }
-        }
+        [Column(Storage = "_CourseID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid CourseID
+        { get { return _CourseID; } set { if (_CourseID != value) { SendPropertyChanging(); _CourseID = value; SendPropertyChanged("CourseID"); } } }
 
-        [Column(Storage="_PersonID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid PersonID
-        {
-            get
-            {
-                return this._PersonID;
-            }
-            set
-            {
-                if ((this._PersonID != value))
-                {
-                    if (this._tw_Person.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._PersonID = value;
-                    this.SendPropertyChanged("PersonID");
-                }
-            }
-        }
+        [Column(Storage = "_PersonID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid PersonID
+        { get { return _PersonID; } set { if (_PersonID != value) { if (_tw_Person.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _PersonID = value; SendPropertyChanged("PersonID"); } } }
 
-        [Column(Storage="_ApplicationRoleTypeID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid ApplicationRoleTypeID
-        {
-            get
-            {
-                return this._ApplicationRoleTypeID;
-            }
-            set
-            {
-                if ((this._ApplicationRoleTypeID != value))
-                {
-                    if (this._tw_ApplicationRoleType.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._ApplicationRoleTypeID = value;
-                    this.SendPropertyChanged("ApplicationRoleTypeID");
-                }
-            }
-        }
+        [Column(Storage = "_ApplicationRoleTypeID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid ApplicationRoleTypeID
+        { get { return _ApplicationRoleTypeID; } set { if (_ApplicationRoleTypeID != value) { if (_tw_ApplicationRoleType.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _ApplicationRoleTypeID = value; SendPropertyChanged("ApplicationRoleTypeID"); } } }
 
-        [Column(Storage="_Active", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Active", DbType = "Bit NOT NULL")]
         public bool Active
-        {
-            get
-            {
-                return this._Active;
-            }
-            set
-            {
-                if ((this._Active != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Active = value;
-                    this.SendPropertyChanged("Active");
-                }
-            }
-        }
+        { get { return _Active; } set { if (_Active != value) { SendPropertyChanging(); _Active = value; SendPropertyChanged("Active"); } } }
 
-        [Column(Storage="_ViewReports", DbType="Bit NOT NULL")]
+        [Column(Storage = "_ViewReports", DbType = "Bit NOT NULL")]
         public bool ViewReports
-        {
-            get
-            {
-                return this._ViewReports;
-            }
-            set
-            {
-                if ((this._ViewReports != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ViewReports = value;
-                    this.SendPropertyChanged("ViewReports");
-                }
-            }
-        }
+        { get { return _ViewReports; } set { if (_ViewReports != value) { SendPropertyChanging(); _ViewReports = value; SendPropertyChanged("ViewReports"); } } }
 
-        [Column(Storage="_EditReports", DbType="Bit NOT NULL")]
+        [Column(Storage = "_EditReports", DbType = "Bit NOT NULL")]
         public bool EditReports
-        {
-            get
-            {
-                return this._EditReports;
-            }
-            set
-            {
-                if ((this._EditReports != value))
-                {
-                    this.SendPropertyChanging();
-                    this._EditReports = value;
-                    this.SendPropertyChanged("EditReports");
-                }
-            }
-        }
+        { get { return _EditReports; } set { if (_EditReports != value) { SendPropertyChanging(); _EditReports = value; SendPropertyChanged("EditReports"); } } }
 
-        [Column(Storage="_CanEmailStudents", DbType="Bit NOT NULL")]
+        [Column(Storage = "_CanEmailStudents", DbType = "Bit NOT NULL")]
         public bool CanEmailStudents
-        {
-            get
-            {
-                return this._CanEmailStudents;
-            }
-            set
-            {
-                if ((this._CanEmailStudents != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CanEmailStudents = value;
-                    this.SendPropertyChanged("CanEmailStudents");
-                }
-            }
-        }
+        { get { return _CanEmailStudents; } set { if (_CanEmailStudents != value) { SendPropertyChanging(); _CanEmailStudents = value; SendPropertyChanged("CanEmailStudents"); } } }
 
-        [Column(Storage="_CanEmailParents", DbType="Bit NOT NULL")]
+        [Column(Storage = "_CanEmailParents", DbType = "Bit NOT NULL")]
         public bool CanEmailParents
-        {
-            get
-            {
-                return this._CanEmailParents;
-            }
-            set
-            {
-                if ((this._CanEmailParents != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CanEmailParents = value;
-                    this.SendPropertyChanged("CanEmailParents");
-                }
-            }
-        }
+        { get { return _CanEmailParents; } set { if (_CanEmailParents != value) { SendPropertyChanging(); _CanEmailParents = value; SendPropertyChanged("CanEmailParents"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Person_tw_CourseJoinPerson", Storage="_tw_Person", ThisKey="PersonID", OtherKey="PersonID", IsForeignKey=true)]
+        [Association(Name = "tw_Person_tw_CourseJoinPerson", Storage = "_tw_Person", ThisKey = "PersonID", OtherKey = "PersonID", IsForeignKey = true)]
         public tw_Person tw_Person
         {
-            get
-            {
-                return this._tw_Person.Entity;
-            }
+            get { return _tw_Person.Entity; }
             set
             {
-                tw_Person previousValue = this._tw_Person.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Person.HasLoadedOrAssignedValue == false)))
+                tw_Person previousValue = _tw_Person.Entity;
+                if (previousValue != value || _tw_Person.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Person.Entity = null;
-                        previousValue.tw_CourseJoinPersons.Remove(this);
-                    }
-                    this._tw_Person.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_CourseJoinPersons.Add(this);
-                        this._PersonID = value.PersonID;
-                    }
-                    else
-                    {
-                        this._PersonID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Person");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Person.Entity = null; previousValue.tw_CourseJoinPersons.Remove(this); }
+                    _tw_Person.Entity = value;
+                    if (value != null) { value.tw_CourseJoinPersons.Add(this); _PersonID = value.PersonID; }
+                    else _PersonID = default(Guid);
+                    SendPropertyChanged("tw_Person");
                 }
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_ApplicationRoleType_tw_CourseJoinPerson", Storage="_tw_ApplicationRoleType", ThisKey="ApplicationRoleTypeID", OtherKey="ApplicationRoleTypeID", IsForeignKey=true)]
+        [Association(Name = "tw_ApplicationRoleType_tw_CourseJoinPerson", Storage = "_tw_ApplicationRoleType", ThisKey = "ApplicationRoleTypeID", OtherKey = "ApplicationRoleTypeID", IsForeignKey = true)]
         public tw_ApplicationRoleType tw_ApplicationRoleType
         {
-            get
-            {
-                return this._tw_ApplicationRoleType.Entity;
-            }
+            get { return _tw_ApplicationRoleType.Entity; }
             set
             {
-                tw_ApplicationRoleType previousValue = this._tw_ApplicationRoleType.Entity;
-                if (((previousValue != value)
-                            || (this._tw_ApplicationRoleType.HasLoadedOrAssignedValue == false)))
+                tw_ApplicationRoleType previousValue = _tw_ApplicationRoleType.Entity;
+                if (previousValue != value || _tw_ApplicationRoleType.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_ApplicationRoleType.Entity = null;
-                        previousValue.tw_CourseJoinPersons.Remove(this);
-                    }
-                    this._tw_ApplicationRoleType.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_CourseJoinPersons.Add(this);
-                        this._ApplicationRoleTypeID = value.ApplicationRoleTypeID;
-                    }
-                    else
-                    {
-                        this._ApplicationRoleTypeID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_ApplicationRoleType");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_ApplicationRoleType.Entity = null; previousValue.tw_CourseJoinPersons.Remove(this); }
+                    _tw_ApplicationRoleType.Entity = value;
+                    if (value != null) { value.tw_CourseJoinPersons.Add(this); _ApplicationRoleTypeID = value.ApplicationRoleTypeID; }
+                    else _ApplicationRoleTypeID = default(Guid);
+                    SendPropertyChanged("tw_ApplicationRoleType");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,257 +1,92 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_CourseProgramOfStudy, the row that CourseProgramOfStudy reads and writes; one column for each
     /// DataField property of CourseProgramOfStudy.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_CourseProgramOfStudy")]
+    [Table(Name = "dbo.tw_CourseProgramOfStudy")]
     public partial class tw_CourseProgramOfStudy : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _CourseProgramOfStudyID;
-
+        private Guid _CourseProgramOfStudyID;
         private string _Title;
-
         private string _Code;
-
         private bool _Default;
-
         private int _Order;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_CourseTemplate> _tw_CourseTemplates;
 
         public tw_CourseProgramOfStudy()
         {
-            this._tw_CourseTemplates = new EntitySet<tw_CourseTemplate>(new Action<tw_CourseTemplate>(this.attach_tw_CourseTemplates), new Action<tw_CourseTemplate>(this.detach_tw_CourseTemplates));
+            _tw_CourseTemplates = new EntitySet<tw_CourseTemplate>(new Action<tw_CourseTemplate>(attach_tw_CourseTemplates), new Action<tw_CourseTemplate>(detach_tw_CourseTemplates));
         }
 
-        [Column(Storage="_CourseProgramOfStudyID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid CourseProgramOfStudyID
-        {
-            get
-            {
-                return this._CourseProgramOfStudyID;
-            }
-            set
-            {
-                if ((this._CourseProgramOfStudyID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CourseProgramOfStudyID = value;
-                    this.SendPropertyChanged("CourseProgramOfStudyID");
-                }
-            }
-        }
+        [Column(Storage = "_CourseProgramOfStudyID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid CourseProgramOfStudyID
+        { get { return _CourseProgramOfStudyID; } set { if (_CourseProgramOfStudyID != value) { SendPropertyChanging(); _CourseProgramOfStudyID = value; SendPropertyChanged("CourseProgramOfStudyID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Code", DbType="NVarChar(10) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Code", DbType = "NVarChar(10) NOT NULL", CanBeNull = false)]
         public string Code
-        {
-            get
-            {
-                return this._Code;
-            }
-            set
-            {
-                if ((this._Code != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Code = value;
-                    this.SendPropertyChanged("Code");
-                }
-            }
-        }
+        { get { return _Code; } set { if (_Code != value) { SendPropertyChanging(); _Code = value; SendPropertyChanged("Code"); } } }
 
-        [Column(Storage="_Default", Name="[Default]", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Default", Name = "[Default]", DbType = "Bit NOT NULL")]
         public bool Default
-        {
-            get
-            {
-                return this._Default;
-            }
-            set
-            {
-                if ((this._Default != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Default = value;
-                    this.SendPropertyChanged("Default");
-                }
-            }
-        }
+        { get { return _Default; } set { if (_Default != value) { SendPropertyChanging(); _Default = value; SendPropertyChanged("Default"); } } }
 
-        [Column(Storage="_Order", Name="[Order]", DbType="Int NOT NULL")]
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
         public int Order
-        {
-            get
-            {
-                return this._Order;
-            }
-            set
-            {
-                if ((this._Order != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Order = value;
-                    this.SendPropertyChanged("Order");
-                }
-            }
-        }
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_CourseProgramOfStudy_tw_CourseTemplate", Storage="_tw_CourseTemplates", ThisKey="CourseProgramOfStudyID", OtherKey="CourseProgramOfStudyID")]
+        [Association(Name = "tw_CourseProgramOfStudy_tw_CourseTemplate", Storage = "_tw_CourseTemplates", ThisKey = "CourseProgramOfStudyID", OtherKey = "CourseProgramOfStudyID")]
         public EntitySet<tw_CourseTemplate> tw_CourseTemplates
+        { get { return _tw_CourseTemplates; } set { _tw_CourseTemplates.Assign(value); } }
+
+        private void attach_tw_CourseTemplates(tw_CourseTemplate entity) { SendPropertyChanging(); entity.tw_CourseProgramOfStudy = this; }
+        private void detach_tw_CourseTemplates(tw_CourseTemplate entity) { SendPropertyChanging(); entity.tw_CourseProgramOfStudy = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._tw_CourseTemplates;
-            }
-            set
-            {
-                this._tw_CourseTemplates.Assign(value);
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void attach_tw_CourseTemplates(tw_CourseTemplate entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_CourseProgramOfStudy = this;
-        }
-
-        private void detach_tw_CourseTemplates(tw_CourseTemplate entity)
-        {
-            this.SendPropertyChanging();
-            entity.tw_CourseProgramOfStudy = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

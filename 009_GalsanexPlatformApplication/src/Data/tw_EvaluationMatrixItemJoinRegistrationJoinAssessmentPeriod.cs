@@ -1,270 +1,104 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod, the row that EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod reads and writes; one column for each
     /// DataField property of EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod")]
+    [Table(Name = "dbo.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod")]
     public partial class tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID;
-
-        private System.Guid _RegistrationJoinAssessmentPeriodID;
-
-        private System.Guid _EvaluationMatrixItemID;
-
-        private System.Nullable<System.Guid> _EvaluationMatrixScaleItemID;
-
+        private Guid _EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID;
+        private Guid _RegistrationJoinAssessmentPeriodID;
+        private Guid _EvaluationMatrixItemID;
+        private Guid? _EvaluationMatrixScaleItemID;
         private string _Description;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_RegistrationJoinAssessmentPeriod> _tw_RegistrationJoinAssessmentPeriod;
 
         public tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod()
         {
-            this._tw_RegistrationJoinAssessmentPeriod = default(EntityRef<tw_RegistrationJoinAssessmentPeriod>);
+            _tw_RegistrationJoinAssessmentPeriod = default(EntityRef<tw_RegistrationJoinAssessmentPeriod>);
         }
 
-        [Column(Storage="_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID
-        {
-            get
-            {
-                return this._EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID;
-            }
-            set
-            {
-                if ((this._EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID = value;
-                    this.SendPropertyChanged("EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID");
-                }
-            }
-        }
+        [Column(Storage = "_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID
+        { get { return _EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID; } set { if (_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID != value) { SendPropertyChanging(); _EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID = value; SendPropertyChanged("EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriodID"); } } }
 
-        [Column(Storage="_RegistrationJoinAssessmentPeriodID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid RegistrationJoinAssessmentPeriodID
-        {
-            get
-            {
-                return this._RegistrationJoinAssessmentPeriodID;
-            }
-            set
-            {
-                if ((this._RegistrationJoinAssessmentPeriodID != value))
-                {
-                    if (this._tw_RegistrationJoinAssessmentPeriod.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._RegistrationJoinAssessmentPeriodID = value;
-                    this.SendPropertyChanged("RegistrationJoinAssessmentPeriodID");
-                }
-            }
-        }
+        [Column(Storage = "_RegistrationJoinAssessmentPeriodID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid RegistrationJoinAssessmentPeriodID
+        { get { return _RegistrationJoinAssessmentPeriodID; } set { if (_RegistrationJoinAssessmentPeriodID != value) { if (_tw_RegistrationJoinAssessmentPeriod.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _RegistrationJoinAssessmentPeriodID = value; SendPropertyChanged("RegistrationJoinAssessmentPeriodID"); } } }
 
-        [Column(Storage="_EvaluationMatrixItemID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid EvaluationMatrixItemID
-        {
-            get
-            {
-                return this._EvaluationMatrixItemID;
-            }
-            set
-            {
-                if ((this._EvaluationMatrixItemID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._EvaluationMatrixItemID = value;
-                    this.SendPropertyChanged("EvaluationMatrixItemID");
-                }
-            }
-        }
+        [Column(Storage = "_EvaluationMatrixItemID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid EvaluationMatrixItemID
+        { get { return _EvaluationMatrixItemID; } set { if (_EvaluationMatrixItemID != value) { SendPropertyChanging(); _EvaluationMatrixItemID = value; SendPropertyChanged("EvaluationMatrixItemID"); } } }
 
-        [Column(Storage="_EvaluationMatrixScaleItemID", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> EvaluationMatrixScaleItemID
-        {
-            get
-            {
-                return this._EvaluationMatrixScaleItemID;
-            }
-            set
-            {
-                if ((this._EvaluationMatrixScaleItemID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._EvaluationMatrixScaleItemID = value;
-                    this.SendPropertyChanged("EvaluationMatrixScaleItemID");
-                }
-            }
-        }
+        [Column(Storage = "_EvaluationMatrixScaleItemID", DbType = "UniqueIdentifier")]
+        public Guid? EvaluationMatrixScaleItemID
+        { get { return _EvaluationMatrixScaleItemID; } set { if (_EvaluationMatrixScaleItemID != value) { SendPropertyChanging(); _EvaluationMatrixScaleItemID = value; SendPropertyChanged("EvaluationMatrixScaleItemID"); } } }
 
-        [Column(Storage="_Description", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Description", DbType = "NVarChar(MAX)")]
         public string Description
-        {
-            get
-            {
-                return this._Description;
-            }
-            set
-            {
-                if ((this._Description != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Description = value;
-                    this.SendPropertyChanged("Description");
-                }
-            }
-        }
+        { get { return _Description; } set { if (_Description != value) { SendPropertyChanging(); _Description = value; SendPropertyChanged("Description"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_RegistrationJoinAssessmentPeriod_tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod", Storage="_tw_RegistrationJoinAssessmentPeriod", ThisKey="RegistrationJoinAssessmentPeriodID", OtherKey="RegistrationJoinAssessmentPeriodID", IsForeignKey=true)]
+        [Association(Name = "tw_RegistrationJoinAssessmentPeriod_tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod", Storage = "_tw_RegistrationJoinAssessmentPeriod", ThisKey = "RegistrationJoinAssessmentPeriodID", OtherKey = "RegistrationJoinAssessmentPeriodID", IsForeignKey = true)]
         public tw_RegistrationJoinAssessmentPeriod tw_RegistrationJoinAssessmentPeriod
         {
-            get
-            {
-                return this._tw_RegistrationJoinAssessmentPeriod.Entity;
-            }
+            get { return _tw_RegistrationJoinAssessmentPeriod.Entity; }
             set
             {
-                tw_RegistrationJoinAssessmentPeriod previousValue = this._tw_RegistrationJoinAssessmentPeriod.Entity;
-                if (((previousValue != value)
-                            || (this._tw_RegistrationJoinAssessmentPeriod.HasLoadedOrAssignedValue == false)))
+                tw_RegistrationJoinAssessmentPeriod previousValue = _tw_RegistrationJoinAssessmentPeriod.Entity;
+                if (previousValue != value || _tw_RegistrationJoinAssessmentPeriod.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_RegistrationJoinAssessmentPeriod.Entity = null;
-                        previousValue.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods.Remove(this);
-                    }
-                    this._tw_RegistrationJoinAssessmentPeriod.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods.Add(this);
-                        this._RegistrationJoinAssessmentPeriodID = value.RegistrationJoinAssessmentPeriodID;
-                    }
-                    else
-                    {
-                        this._RegistrationJoinAssessmentPeriodID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_RegistrationJoinAssessmentPeriod");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_RegistrationJoinAssessmentPeriod.Entity = null; previousValue.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods.Remove(this); }
+                    _tw_RegistrationJoinAssessmentPeriod.Entity = value;
+                    if (value != null) { value.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods.Add(this); _RegistrationJoinAssessmentPeriodID = value.RegistrationJoinAssessmentPeriodID; }
+                    else _RegistrationJoinAssessmentPeriodID = default(Guid);
+                    SendPropertyChanged("tw_RegistrationJoinAssessmentPeriod");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

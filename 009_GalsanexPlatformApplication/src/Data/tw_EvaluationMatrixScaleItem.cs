@@ -1,289 +1,98 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_EvaluationMatrixScaleItem, the row that EvaluationMatrixScaleItem reads and writes; one column for each
     /// DataField property of EvaluationMatrixScaleItem.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_EvaluationMatrixScaleItem")]
+    [Table(Name = "dbo.tw_EvaluationMatrixScaleItem")]
     public partial class tw_EvaluationMatrixScaleItem : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _EvaluationMatrixScaleItemID;
-
-        private System.Guid _EvaluationMatrixScaleID;
-
+        private Guid _EvaluationMatrixScaleItemID;
+        private Guid _EvaluationMatrixScaleID;
         private string _Title;
-
         private string _DisplayTitle;
-
         private string _Abbreviation;
-
         private string _Description;
-
         private int _Order;
-
         private bool _Active;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_EvaluationMatrixScaleItem()
         {
         }
 
-        [Column(Storage="_EvaluationMatrixScaleItemID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid EvaluationMatrixScaleItemID
-        {
-            get
-            {
-                return this._EvaluationMatrixScaleItemID;
-            }
-            set
-            {
-                if ((this._EvaluationMatrixScaleItemID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._EvaluationMatrixScaleItemID = value;
-                    this.SendPropertyChanged("EvaluationMatrixScaleItemID");
-                }
-            }
-        }
+        [Column(Storage = "_EvaluationMatrixScaleItemID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid EvaluationMatrixScaleItemID
+        { get { return _EvaluationMatrixScaleItemID; } set { if (_EvaluationMatrixScaleItemID != value) { SendPropertyChanging(); _EvaluationMatrixScaleItemID = value; SendPropertyChanged("EvaluationMatrixScaleItemID"); } } }
 
-        [Column(Storage="_EvaluationMatrixScaleID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid EvaluationMatrixScaleID
-        {
-            get
-            {
-                return this._EvaluationMatrixScaleID;
-            }
-            set
-            {
-                if ((this._EvaluationMatrixScaleID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._EvaluationMatrixScaleID = value;
-                    this.SendPropertyChanged("EvaluationMatrixScaleID");
-                }
-            }
-        }
+        [Column(Storage = "_EvaluationMatrixScaleID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid EvaluationMatrixScaleID
+        { get { return _EvaluationMatrixScaleID; } set { if (_EvaluationMatrixScaleID != value) { SendPropertyChanging(); _EvaluationMatrixScaleID = value; SendPropertyChanged("EvaluationMatrixScaleID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_DisplayTitle", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_DisplayTitle", DbType = "NVarChar(MAX)")]
         public string DisplayTitle
-        {
-            get
-            {
-                return this._DisplayTitle;
-            }
-            set
-            {
-                if ((this._DisplayTitle != value))
-                {
-                    this.SendPropertyChanging();
-                    this._DisplayTitle = value;
-                    this.SendPropertyChanged("DisplayTitle");
-                }
-            }
-        }
+        { get { return _DisplayTitle; } set { if (_DisplayTitle != value) { SendPropertyChanging(); _DisplayTitle = value; SendPropertyChanged("DisplayTitle"); } } }
 
-        [Column(Storage="_Abbreviation", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Abbreviation", DbType = "NVarChar(MAX)")]
         public string Abbreviation
-        {
-            get
-            {
-                return this._Abbreviation;
-            }
-            set
-            {
-                if ((this._Abbreviation != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Abbreviation = value;
-                    this.SendPropertyChanged("Abbreviation");
-                }
-            }
-        }
+        { get { return _Abbreviation; } set { if (_Abbreviation != value) { SendPropertyChanging(); _Abbreviation = value; SendPropertyChanged("Abbreviation"); } } }
 
-        [Column(Storage="_Description", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Description", DbType = "NVarChar(MAX)")]
         public string Description
-        {
-            get
-            {
-                return this._Description;
-            }
-            set
-            {
-                if ((this._Description != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Description = value;
-                    this.SendPropertyChanged("Description");
-                }
-            }
-        }
+        { get { return _Description; } set { if (_Description != value) { SendPropertyChanging(); _Description = value; SendPropertyChanged("Description"); } } }
 
-        [Column(Storage="_Order", Name="[Order]", DbType="Int NOT NULL")]
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
         public int Order
-        {
-            get
-            {
-                return this._Order;
-            }
-            set
-            {
-                if ((this._Order != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Order = value;
-                    this.SendPropertyChanged("Order");
-                }
-            }
-        }
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
 
-        [Column(Storage="_Active", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Active", DbType = "Bit NOT NULL")]
         public bool Active
+        { get { return _Active; } set { if (_Active != value) { SendPropertyChanging(); _Active = value; SendPropertyChanged("Active"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._Active;
-            }
-            set
-            {
-                if ((this._Active != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Active = value;
-                    this.SendPropertyChanged("Active");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,189 +1,73 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_ExtendedCareSessionGroupJoinOccurrence, the row that ExtendedCareSessionGroupJoinOccurrence reads and writes; one column for each
     /// DataField property of ExtendedCareSessionGroupJoinOccurrence.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ExtendedCareSessionGroupJoinOccurrence")]
+    [Table(Name = "dbo.tw_ExtendedCareSessionGroupJoinOccurrence")]
     public partial class tw_ExtendedCareSessionGroupJoinOccurrence : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _ExtendedCareSessionGroupJoinOccurrenceID;
-
-        private System.Guid _ExtendedCareSessionGroupID;
-
-        private System.Guid _OccurrenceID;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private Guid _ExtendedCareSessionGroupJoinOccurrenceID;
+        private Guid _ExtendedCareSessionGroupID;
+        private Guid _OccurrenceID;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_ExtendedCareSessionGroupJoinOccurrence()
         {
         }
 
-        [Column(Storage="_ExtendedCareSessionGroupJoinOccurrenceID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid ExtendedCareSessionGroupJoinOccurrenceID
+        [Column(Storage = "_ExtendedCareSessionGroupJoinOccurrenceID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid ExtendedCareSessionGroupJoinOccurrenceID
+        { get { return _ExtendedCareSessionGroupJoinOccurrenceID; } set { if (_ExtendedCareSessionGroupJoinOccurrenceID != value) { SendPropertyChanging(); _ExtendedCareSessionGroupJoinOccurrenceID = value; SendPropertyChanged("ExtendedCareSessionGroupJoinOccurrenceID"); } } }
+
+        [Column(Storage = "_ExtendedCareSessionGroupID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid ExtendedCareSessionGroupID
+        { get { return _ExtendedCareSessionGroupID; } set { if (_ExtendedCareSessionGroupID != value) { SendPropertyChanging(); _ExtendedCareSessionGroupID = value; SendPropertyChanged("ExtendedCareSessionGroupID"); } } }
+
+        [Column(Storage = "_OccurrenceID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid OccurrenceID
+        { get { return _OccurrenceID; } set { if (_OccurrenceID != value) { SendPropertyChanging(); _OccurrenceID = value; SendPropertyChanged("OccurrenceID"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._ExtendedCareSessionGroupJoinOccurrenceID;
-            }
-            set
-            {
-                if ((this._ExtendedCareSessionGroupJoinOccurrenceID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ExtendedCareSessionGroupJoinOccurrenceID = value;
-                    this.SendPropertyChanged("ExtendedCareSessionGroupJoinOccurrenceID");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_ExtendedCareSessionGroupID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid ExtendedCareSessionGroupID
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._ExtendedCareSessionGroupID;
-            }
-            set
-            {
-                if ((this._ExtendedCareSessionGroupID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ExtendedCareSessionGroupID = value;
-                    this.SendPropertyChanged("ExtendedCareSessionGroupID");
-                }
-            }
-        }
-
-        [Column(Storage="_OccurrenceID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid OccurrenceID
-        {
-            get
-            {
-                return this._OccurrenceID;
-            }
-            set
-            {
-                if ((this._OccurrenceID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._OccurrenceID = value;
-                    this.SendPropertyChanged("OccurrenceID");
-                }
-            }
-        }
-
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

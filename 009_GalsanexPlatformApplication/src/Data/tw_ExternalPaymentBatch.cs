@@ -1,329 +1,108 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_ExternalPaymentBatch, the row that ExternalPaymentBatch reads and writes; one column for each
     /// DataField property of ExternalPaymentBatch.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ExternalPaymentBatch")]
+    [Table(Name = "dbo.tw_ExternalPaymentBatch")]
     public partial class tw_ExternalPaymentBatch : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _ExternalPaymentBatchID;
-
+        private Guid _ExternalPaymentBatchID;
         private string _BatchIdentification;
-
-        private System.DateTime _SettlementDateTime;
-
+        private DateTime _SettlementDateTime;
         private string _SettlementStatus;
-
         private string _PaymentMethod;
-
         private decimal _Amount;
-
         private string _AmountType;
-
         private string _Notes;
-
         private string _ExternalSystemCode;
-
         private string _AmountAndCounts;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_ExternalPaymentBatch()
         {
         }
 
-        [Column(Storage="_ExternalPaymentBatchID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid ExternalPaymentBatchID
-        {
-            get
-            {
-                return this._ExternalPaymentBatchID;
-            }
-            set
-            {
-                if ((this._ExternalPaymentBatchID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ExternalPaymentBatchID = value;
-                    this.SendPropertyChanged("ExternalPaymentBatchID");
-                }
-            }
-        }
+        [Column(Storage = "_ExternalPaymentBatchID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid ExternalPaymentBatchID
+        { get { return _ExternalPaymentBatchID; } set { if (_ExternalPaymentBatchID != value) { SendPropertyChanging(); _ExternalPaymentBatchID = value; SendPropertyChanged("ExternalPaymentBatchID"); } } }
 
-        [Column(Storage="_BatchIdentification", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_BatchIdentification", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string BatchIdentification
-        {
-            get
-            {
-                return this._BatchIdentification;
-            }
-            set
-            {
-                if ((this._BatchIdentification != value))
-                {
-                    this.SendPropertyChanging();
-                    this._BatchIdentification = value;
-                    this.SendPropertyChanged("BatchIdentification");
-                }
-            }
-        }
+        { get { return _BatchIdentification; } set { if (_BatchIdentification != value) { SendPropertyChanging(); _BatchIdentification = value; SendPropertyChanged("BatchIdentification"); } } }
 
-        [Column(Storage="_SettlementDateTime", DbType="DateTime NOT NULL")]
-        public System.DateTime SettlementDateTime
-        {
-            get
-            {
-                return this._SettlementDateTime;
-            }
-            set
-            {
-                if ((this._SettlementDateTime != value))
-                {
-                    this.SendPropertyChanging();
-                    this._SettlementDateTime = value;
-                    this.SendPropertyChanged("SettlementDateTime");
-                }
-            }
-        }
+        [Column(Storage = "_SettlementDateTime", DbType = "DateTime NOT NULL")]
+        public DateTime SettlementDateTime
+        { get { return _SettlementDateTime; } set { if (_SettlementDateTime != value) { SendPropertyChanging(); _SettlementDateTime = value; SendPropertyChanged("SettlementDateTime"); } } }
 
-        [Column(Storage="_SettlementStatus", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_SettlementStatus", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string SettlementStatus
-        {
-            get
-            {
-                return this._SettlementStatus;
-            }
-            set
-            {
-                if ((this._SettlementStatus != value))
-                {
-                    this.SendPropertyChanging();
-                    this._SettlementStatus = value;
-                    this.SendPropertyChanged("SettlementStatus");
-                }
-            }
-        }
+        { get { return _SettlementStatus; } set { if (_SettlementStatus != value) { SendPropertyChanging(); _SettlementStatus = value; SendPropertyChanged("SettlementStatus"); } } }
 
-        [Column(Storage="_PaymentMethod", DbType="NVarChar(50)")]
+        [Column(Storage = "_PaymentMethod", DbType = "NVarChar(50)")]
         public string PaymentMethod
-        {
-            get
-            {
-                return this._PaymentMethod;
-            }
-            set
-            {
-                if ((this._PaymentMethod != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PaymentMethod = value;
-                    this.SendPropertyChanged("PaymentMethod");
-                }
-            }
-        }
+        { get { return _PaymentMethod; } set { if (_PaymentMethod != value) { SendPropertyChanging(); _PaymentMethod = value; SendPropertyChanged("PaymentMethod"); } } }
 
-        [Column(Storage="_Amount", DbType="Money NOT NULL")]
+        [Column(Storage = "_Amount", DbType = "Money NOT NULL")]
         public decimal Amount
-        {
-            get
-            {
-                return this._Amount;
-            }
-            set
-            {
-                if ((this._Amount != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Amount = value;
-                    this.SendPropertyChanged("Amount");
-                }
-            }
-        }
+        { get { return _Amount; } set { if (_Amount != value) { SendPropertyChanging(); _Amount = value; SendPropertyChanged("Amount"); } } }
 
-        [Column(Storage="_AmountType", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_AmountType", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string AmountType
-        {
-            get
-            {
-                return this._AmountType;
-            }
-            set
-            {
-                if ((this._AmountType != value))
-                {
-                    this.SendPropertyChanging();
-                    this._AmountType = value;
-                    this.SendPropertyChanged("AmountType");
-                }
-            }
-        }
+        { get { return _AmountType; } set { if (_AmountType != value) { SendPropertyChanging(); _AmountType = value; SendPropertyChanged("AmountType"); } } }
 
-        [Column(Storage="_Notes", DbType="NVarChar(255)")]
+        [Column(Storage = "_Notes", DbType = "NVarChar(255)")]
         public string Notes
-        {
-            get
-            {
-                return this._Notes;
-            }
-            set
-            {
-                if ((this._Notes != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Notes = value;
-                    this.SendPropertyChanged("Notes");
-                }
-            }
-        }
+        { get { return _Notes; } set { if (_Notes != value) { SendPropertyChanging(); _Notes = value; SendPropertyChanged("Notes"); } } }
 
-        [Column(Storage="_ExternalSystemCode", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_ExternalSystemCode", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string ExternalSystemCode
-        {
-            get
-            {
-                return this._ExternalSystemCode;
-            }
-            set
-            {
-                if ((this._ExternalSystemCode != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ExternalSystemCode = value;
-                    this.SendPropertyChanged("ExternalSystemCode");
-                }
-            }
-        }
+        { get { return _ExternalSystemCode; } set { if (_ExternalSystemCode != value) { SendPropertyChanging(); _ExternalSystemCode = value; SendPropertyChanged("ExternalSystemCode"); } } }
 
-        [Column(Storage="_AmountAndCounts", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_AmountAndCounts", DbType = "NVarChar(MAX)")]
         public string AmountAndCounts
+        { get { return _AmountAndCounts; } set { if (_AmountAndCounts != value) { SendPropertyChanging(); _AmountAndCounts = value; SendPropertyChanged("AmountAndCounts"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._AmountAndCounts;
-            }
-            set
-            {
-                if ((this._AmountAndCounts != value))
-                {
-                    this.SendPropertyChanging();
-                    this._AmountAndCounts = value;
-                    this.SendPropertyChanged("AmountAndCounts");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,230 +1,94 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_FeatureNote, the row that FeatureNote reads and writes; one column for each
     /// DataField property of FeatureNote.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_FeatureNote")]
+    [Table(Name = "dbo.tw_FeatureNote")]
     public partial class tw_FeatureNote : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _FeatureNoteID;
-
-        private System.Guid _FeatureID;
-
+        private Guid _FeatureNoteID;
+        private Guid _FeatureID;
         private string _Note;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_Feature> _tw_Feature;
 
         public tw_FeatureNote()
         {
-            this._tw_Feature = default(EntityRef<tw_Feature>);
+            _tw_Feature = default(EntityRef<tw_Feature>);
         }
 
-        [Column(Storage="_FeatureNoteID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid FeatureNoteID
-        {
-            get
-            {
-                return this._FeatureNoteID;
-            }
-            set
-            {
-                if ((this._FeatureNoteID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._FeatureNoteID = value;
-                    this.SendPropertyChanged("FeatureNoteID");
-                }
-            }
-        }
+        [Column(Storage = "_FeatureNoteID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid FeatureNoteID
+        { get { return _FeatureNoteID; } set { if (_FeatureNoteID != value) { SendPropertyChanging(); _FeatureNoteID = value; SendPropertyChanged("FeatureNoteID"); } } }
 
-        [Column(Storage="_FeatureID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid FeatureID
-        {
-            get
-            {
-                return this._FeatureID;
-            }
-            set
-            {
-                if ((this._FeatureID != value))
-                {
-                    if (this._tw_Feature.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._FeatureID = value;
-                    this.SendPropertyChanged("FeatureID");
-                }
-            }
-        }
+        [Column(Storage = "_FeatureID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid FeatureID
+        { get { return _FeatureID; } set { if (_FeatureID != value) { if (_tw_Feature.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _FeatureID = value; SendPropertyChanged("FeatureID"); } } }
 
-        [Column(Storage="_Note", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Note", DbType = "NVarChar(MAX) NOT NULL", CanBeNull = false)]
         public string Note
-        {
-            get
-            {
-                return this._Note;
-            }
-            set
-            {
-                if ((this._Note != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Note = value;
-                    this.SendPropertyChanged("Note");
-                }
-            }
-        }
+        { get { return _Note; } set { if (_Note != value) { SendPropertyChanging(); _Note = value; SendPropertyChanged("Note"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Feature_tw_FeatureNote", Storage="_tw_Feature", ThisKey="FeatureID", OtherKey="FeatureID", IsForeignKey=true)]
+        [Association(Name = "tw_Feature_tw_FeatureNote", Storage = "_tw_Feature", ThisKey = "FeatureID", OtherKey = "FeatureID", IsForeignKey = true)]
         public tw_Feature tw_Feature
         {
-            get
-            {
-                return this._tw_Feature.Entity;
-            }
+            get { return _tw_Feature.Entity; }
             set
             {
-                tw_Feature previousValue = this._tw_Feature.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Feature.HasLoadedOrAssignedValue == false)))
+                tw_Feature previousValue = _tw_Feature.Entity;
+                if (previousValue != value || _tw_Feature.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Feature.Entity = null;
-                        previousValue.tw_FeatureNotes.Remove(this);
-                    }
-                    this._tw_Feature.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_FeatureNotes.Add(this);
-                        this._FeatureID = value.FeatureID;
-                    }
-                    else
-                    {
-                        this._FeatureID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Feature");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Feature.Entity = null; previousValue.tw_FeatureNotes.Remove(this); }
+                    _tw_Feature.Entity = value;
+                    if (value != null) { value.tw_FeatureNotes.Add(this); _FeatureID = value.FeatureID; }
+                    else _FeatureID = default(Guid);
+                    SendPropertyChanged("tw_Feature");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,270 +1,104 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_GradebookScaleItem, the row that GradebookScaleItem reads and writes; one column for each
     /// DataField property of GradebookScaleItem.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_GradebookScaleItem")]
+    [Table(Name = "dbo.tw_GradebookScaleItem")]
     public partial class tw_GradebookScaleItem : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _GradebookScaleItemID;
-
-        private System.Guid _GradebookID;
-
+        private Guid _GradebookScaleItemID;
+        private Guid _GradebookID;
         private string _Abbreviation;
-
         private decimal _AtLeast;
-
         private decimal _WhenEntered;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_Gradebook> _tw_Gradebook;
 
         public tw_GradebookScaleItem()
         {
-            this._tw_Gradebook = default(EntityRef<tw_Gradebook>);
+            _tw_Gradebook = default(EntityRef<tw_Gradebook>);
         }
 
-        [Column(Storage="_GradebookScaleItemID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid GradebookScaleItemID
-        {
-            get
-            {
-                return this._GradebookScaleItemID;
-            }
-            set
-            {
-                if ((this._GradebookScaleItemID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._GradebookScaleItemID = value;
-                    this.SendPropertyChanged("GradebookScaleItemID");
-                }
-            }
-        }
+        [Column(Storage = "_GradebookScaleItemID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid GradebookScaleItemID
+        { get { return _GradebookScaleItemID; } set { if (_GradebookScaleItemID != value) { SendPropertyChanging(); _GradebookScaleItemID = value; SendPropertyChanged("GradebookScaleItemID"); } } }
 
-        [Column(Storage="_GradebookID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid GradebookID
-        {
-            get
-            {
-                return this._GradebookID;
-            }
-            set
-            {
-                if ((this._GradebookID != value))
-                {
-                    if (this._tw_Gradebook.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._GradebookID = value;
-                    this.SendPropertyChanged("GradebookID");
-                }
-            }
-        }
+        [Column(Storage = "_GradebookID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid GradebookID
+        { get { return _GradebookID; } set { if (_GradebookID != value) { if (_tw_Gradebook.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _GradebookID = value; SendPropertyChanged("GradebookID"); } } }
 
-        [Column(Storage="_Abbreviation", DbType="NVarChar(10) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Abbreviation", DbType = "NVarChar(10) NOT NULL", CanBeNull = false)]
         public string Abbreviation
-        {
-            get
-            {
-                return this._Abbreviation;
-            }
-            set
-            {
-                if ((this._Abbreviation != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Abbreviation = value;
-                    this.SendPropertyChanged("Abbreviation");
-                }
-            }
-        }
+        { get { return _Abbreviation; } set { if (_Abbreviation != value) { SendPropertyChanging(); _Abbreviation = value; SendPropertyChanged("Abbreviation"); } } }
 
-        [Column(Storage="_AtLeast", DbType="Decimal(9,4) NOT NULL")]
+        [Column(Storage = "_AtLeast", DbType = "Decimal(9,4) NOT NULL")]
         public decimal AtLeast
-        {
-            get
-            {
-                return this._AtLeast;
-            }
-            set
-            {
-                if ((this._AtLeast != value))
-                {
-                    this.SendPropertyChanging();
-                    this._AtLeast = value;
-                    this.SendPropertyChanged("AtLeast");
-                }
-            }
-        }
+        { get { return _AtLeast; } set { if (_AtLeast != value) { SendPropertyChanging(); _AtLeast = value; SendPropertyChanged("AtLeast"); } } }
 
-        [Column(Storage="_WhenEntered", DbType="Decimal(9,4) NOT NULL")]
+        [Column(Storage = "_WhenEntered", DbType = "Decimal(9,4) NOT NULL")]
         public decimal WhenEntered
-        {
-            get
-            {
-                return this._WhenEntered;
-            }
-            set
-            {
-                if ((this._WhenEntered != value))
-                {
-                    this.SendPropertyChanging();
-                    this._WhenEntered = value;
-                    this.SendPropertyChanged("WhenEntered");
-                }
-            }
-        }
+        { get { return _WhenEntered; } set { if (_WhenEntered != value) { SendPropertyChanging(); _WhenEntered = value; SendPropertyChanged("WhenEntered"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Gradebook_tw_GradebookScaleItem", Storage="_tw_Gradebook", ThisKey="GradebookID", OtherKey="GradebookID", IsForeignKey=true)]
+        [Association(Name = "tw_Gradebook_tw_GradebookScaleItem", Storage = "_tw_Gradebook", ThisKey = "GradebookID", OtherKey = "GradebookID", IsForeignKey = true)]
         public tw_Gradebook tw_Gradebook
         {
-            get
-            {
-                return this._tw_Gradebook.Entity;
-            }
+            get { return _tw_Gradebook.Entity; }
             set
             {
-                tw_Gradebook previousValue = this._tw_Gradebook.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Gradebook.HasLoadedOrAssignedValue == false)))
+                tw_Gradebook previousValue = _tw_Gradebook.Entity;
+                if (previousValue != value || _tw_Gradebook.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Gradebook.Entity = null;
-                        previousValue.tw_GradebookScaleItems.Remove(this);
-                    }
-                    this._tw_Gradebook.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_GradebookScaleItems.Add(this);
-                        this._GradebookID = value.GradebookID;
-                    }
-                    else
-                    {
-                        this._GradebookID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Gradebook");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Gradebook.Entity = null; previousValue.tw_GradebookScaleItems.Remove(this); }
+                    _tw_Gradebook.Entity = value;
+                    if (value != null) { value.tw_GradebookScaleItems.Add(this); _GradebookID = value.GradebookID; }
+                    else _GradebookID = default(Guid);
+                    SendPropertyChanged("tw_Gradebook");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,257 +1,92 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_GraduationProgramOfStudy, the row that GraduationProgramOfStudy reads and writes; one column for each
     /// DataField property of GraduationProgramOfStudy.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_GraduationProgramOfStudy")]
+    [Table(Name = "dbo.tw_GraduationProgramOfStudy")]
     public partial class tw_GraduationProgramOfStudy : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _GraduationProgramOfStudyID;
-
+        private Guid _GraduationProgramOfStudyID;
         private string _Title;
-
         private string _Code;
-
         private bool _Default;
-
         private int _Order;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_Admission> _tw_Admissions;
 
         public tw_GraduationProgramOfStudy()
         {
-            this._tw_Admissions = new EntitySet<tw_Admission>(new Action<tw_Admission>(this.attach_tw_Admissions), new Action<tw_Admission>(this.detach_tw_Admissions));
+            _tw_Admissions = new EntitySet<tw_Admission>(new Action<tw_Admission>(attach_tw_Admissions), new Action<tw_Admission>(detach_tw_Admissions));
         }
 
-        [Column(Storage="_GraduationProgramOfStudyID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid GraduationProgramOfStudyID
-        {
-            get
-            {
-                return this._GraduationProgramOfStudyID;
-            }
-            set
-            {
-                if ((this._GraduationProgramOfStudyID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._GraduationProgramOfStudyID = value;
-                    this.SendPropertyChanged("GraduationProgramOfStudyID");
-                }
-            }
-        }
+        [Column(Storage = "_GraduationProgramOfStudyID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid GraduationProgramOfStudyID
+        { get { return _GraduationProgramOfStudyID; } set { if (_GraduationProgramOfStudyID != value) { SendPropertyChanging(); _GraduationProgramOfStudyID = value; SendPropertyChanged("GraduationProgramOfStudyID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Code", DbType="NVarChar(10) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Code", DbType = "NVarChar(10) NOT NULL", CanBeNull = false)]
         public string Code
-        {
-            get
-            {
-                return this._Code;
-            }
-            set
-            {
-                if ((this._Code != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Code = value;
-                    this.SendPropertyChanged("Code");
-                }
-            }
-        }
+        { get { return _Code; } set { if (_Code != value) { SendPropertyChanging(); _Code = value; SendPropertyChanged("Code"); } } }
 
-        [Column(Storage="_Default", Name="[Default]", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Default", Name = "[Default]", DbType = "Bit NOT NULL")]
         public bool Default
-        {
-            get
-            {
-                return this._Default;
-            }
-            set
-            {
-                if ((this._Default != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Default = value;
-                    this.SendPropertyChanged("Default");
-                }
-            }
-        }
+        { get { return _Default; } set { if (_Default != value) { SendPropertyChanging(); _Default = value; SendPropertyChanged("Default"); } } }
 
-        [Column(Storage="_Order", Name="[Order]", DbType="Int NOT NULL")]
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
         public int Order
-        {
-            get
-            {
-                return this._Order;
-            }
-            set
-            {
-                if ((this._Order != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Order = value;
-                    this.SendPropertyChanged("Order");
-                }
-            }
-        }
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_GraduationProgramOfStudy_tw_Admission", Storage="_tw_Admissions", ThisKey="GraduationProgramOfStudyID", OtherKey="GraduationProgramOfStudyID")]
+        [Association(Name = "tw_GraduationProgramOfStudy_tw_Admission", Storage = "_tw_Admissions", ThisKey = "GraduationProgramOfStudyID", OtherKey = "GraduationProgramOfStudyID")]
         public EntitySet<tw_Admission> tw_Admissions
+        { get { return _tw_Admissions; } set { _tw_Admissions.Assign(value); } }
+
+        private void attach_tw_Admissions(tw_Admission entity) { SendPropertyChanging(); entity.tw_GraduationProgramOfStudy = this; }
+        private void detach_tw_Admissions(tw_Admission entity) { SendPropertyChanging(); entity.tw_GraduationProgramOfStudy = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._tw_Admissions;
-            }
-            set
-            {
-                this._tw_Admissions.Assign(value);
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void attach_tw_Admissions(tw_Admission entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_GraduationProgramOfStudy = this;
-        }
-
-        private void detach_tw_Admissions(tw_Admission entity)
-        {
-            this.SendPropertyChanging();
-            entity.tw_GraduationProgramOfStudy = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,237 +1,87 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_HealthCondition. No data object wraps this row; its columns are the ones the code
     /// reads.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_HealthCondition")]
+    [Table(Name = "dbo.tw_HealthCondition")]
     public partial class tw_HealthCondition : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _HealthConditionID;
-
+        private Guid _HealthConditionID;
         private string _Type;
-
         private string _Title;
-
         private string _Description;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_HealthConditionJoinHealthInfo> _tw_HealthConditionJoinHealthInfos;
 
         public tw_HealthCondition()
         {
-            this._tw_HealthConditionJoinHealthInfos = new EntitySet<tw_HealthConditionJoinHealthInfo>(new Action<tw_HealthConditionJoinHealthInfo>(this.attach_tw_HealthConditionJoinHealthInfos), new Action<tw_HealthConditionJoinHealthInfo>(this.detach_tw_HealthConditionJoinHealthInfos));
+            _tw_HealthConditionJoinHealthInfos = new EntitySet<tw_HealthConditionJoinHealthInfo>(new Action<tw_HealthConditionJoinHealthInfo>(attach_tw_HealthConditionJoinHealthInfos), new Action<tw_HealthConditionJoinHealthInfo>(detach_tw_HealthConditionJoinHealthInfos));
         }
 
-        [Column(Storage="_HealthConditionID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid HealthConditionID
-        {
-            get
-            {
-                return this._HealthConditionID;
-            }
-            set
-            {
-                if ((this._HealthConditionID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._HealthConditionID = value;
-                    this.SendPropertyChanged("HealthConditionID");
-                }
-            }
-        }
+        [Column(Storage = "_HealthConditionID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid HealthConditionID
+        { get { return _HealthConditionID; } set { if (_HealthConditionID != value) { SendPropertyChanging(); _HealthConditionID = value; SendPropertyChanged("HealthConditionID"); } } }
 
-        [Column(Storage="_Type", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Type", DbType = "NVarChar(MAX)")]
         public string Type
-        {
-            get
-            {
-                return this._Type;
-            }
-            set
-            {
-                if ((this._Type != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Type = value;
-                    this.SendPropertyChanged("Type");
-                }
-            }
-        }
+        { get { return _Type; } set { if (_Type != value) { SendPropertyChanging(); _Type = value; SendPropertyChanged("Type"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(MAX) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Description", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Description", DbType = "NVarChar(MAX)")]
         public string Description
-        {
-            get
-            {
-                return this._Description;
-            }
-            set
-            {
-                if ((this._Description != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Description = value;
-                    this.SendPropertyChanged("Description");
-                }
-            }
-        }
+        { get { return _Description; } set { if (_Description != value) { SendPropertyChanging(); _Description = value; SendPropertyChanged("Description"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_HealthCondition_tw_HealthConditionJoinHealthInfo", Storage="_tw_HealthConditionJoinHealthInfos", ThisKey="HealthConditionID", OtherKey="HealthConditionID")]
+        [Association(Name = "tw_HealthCondition_tw_HealthConditionJoinHealthInfo", Storage = "_tw_HealthConditionJoinHealthInfos", ThisKey = "HealthConditionID", OtherKey = "HealthConditionID")]
         public EntitySet<tw_HealthConditionJoinHealthInfo> tw_HealthConditionJoinHealthInfos
+        { get { return _tw_HealthConditionJoinHealthInfos; } set { _tw_HealthConditionJoinHealthInfos.Assign(value); } }
+
+        private void attach_tw_HealthConditionJoinHealthInfos(tw_HealthConditionJoinHealthInfo entity) { SendPropertyChanging(); entity.tw_HealthCondition = this; }
+        private void detach_tw_HealthConditionJoinHealthInfos(tw_HealthConditionJoinHealthInfo entity) { SendPropertyChanging(); entity.tw_HealthCondition = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._tw_HealthConditionJoinHealthInfos;
-            }
-            set
-            {
-                this._tw_HealthConditionJoinHealthInfos.Assign(value);
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void attach_tw_HealthConditionJoinHealthInfos(tw_HealthConditionJoinHealthInfo entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_HealthCondition = this;
-        }
-
-        private void detach_tw_HealthConditionJoinHealthInfos(tw_HealthConditionJoinHealthInfo entity)
-        {
-            this.SendPropertyChanging();
-            entity.tw_HealthCondition = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

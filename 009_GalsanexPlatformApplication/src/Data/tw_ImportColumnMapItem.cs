@@ -1,249 +1,88 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_ImportColumnMapItem, the row that ImportColumnMapItem reads and writes; one column for each
     /// DataField property of ImportColumnMapItem.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ImportColumnMapItem")]
+    [Table(Name = "dbo.tw_ImportColumnMapItem")]
     public partial class tw_ImportColumnMapItem : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _ImportColumnMapItemID;
-
-        private System.Guid _ImportColumnMapID;
-
+        private Guid _ImportColumnMapItemID;
+        private Guid _ImportColumnMapID;
         private string _IncomingColumnName;
-
         private string _MapToColumnName;
-
         private string _Transformation;
-
         private int _Order;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_ImportColumnMapItem()
         {
         }
 
-        [Column(Storage="_ImportColumnMapItemID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid ImportColumnMapItemID
-        {
-            get
-            {
-                return this._ImportColumnMapItemID;
-            }
-            set
-            {
-                if ((this._ImportColumnMapItemID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ImportColumnMapItemID = value;
-                    this.SendPropertyChanged("ImportColumnMapItemID");
-                }
-            }
-        }
+        [Column(Storage = "_ImportColumnMapItemID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid ImportColumnMapItemID
+        { get { return _ImportColumnMapItemID; } set { if (_ImportColumnMapItemID != value) { SendPropertyChanging(); _ImportColumnMapItemID = value; SendPropertyChanged("ImportColumnMapItemID"); } } }
 
-        [Column(Storage="_ImportColumnMapID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid ImportColumnMapID
-        {
-            get
-            {
-                return this._ImportColumnMapID;
-            }
-            set
-            {
-                if ((this._ImportColumnMapID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ImportColumnMapID = value;
-                    this.SendPropertyChanged("ImportColumnMapID");
-                }
-            }
-        }
+        [Column(Storage = "_ImportColumnMapID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid ImportColumnMapID
+        { get { return _ImportColumnMapID; } set { if (_ImportColumnMapID != value) { SendPropertyChanging(); _ImportColumnMapID = value; SendPropertyChanged("ImportColumnMapID"); } } }
 
-        [Column(Storage="_IncomingColumnName", DbType="NVarChar(1000) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_IncomingColumnName", DbType = "NVarChar(1000) NOT NULL", CanBeNull = false)]
         public string IncomingColumnName
-        {
-            get
-            {
-                return this._IncomingColumnName;
-            }
-            set
-            {
-                if ((this._IncomingColumnName != value))
-                {
-                    this.SendPropertyChanging();
-                    this._IncomingColumnName = value;
-                    this.SendPropertyChanged("IncomingColumnName");
-                }
-            }
-        }
+        { get { return _IncomingColumnName; } set { if (_IncomingColumnName != value) { SendPropertyChanging(); _IncomingColumnName = value; SendPropertyChanged("IncomingColumnName"); } } }
 
-        [Column(Storage="_MapToColumnName", DbType="NVarChar(1000)")]
+        [Column(Storage = "_MapToColumnName", DbType = "NVarChar(1000)")]
         public string MapToColumnName
-        {
-            get
-            {
-                return this._MapToColumnName;
-            }
-            set
-            {
-                if ((this._MapToColumnName != value))
-                {
-                    this.SendPropertyChanging();
-                    this._MapToColumnName = value;
-                    this.SendPropertyChanged("MapToColumnName");
-                }
-            }
-        }
+        { get { return _MapToColumnName; } set { if (_MapToColumnName != value) { SendPropertyChanging(); _MapToColumnName = value; SendPropertyChanged("MapToColumnName"); } } }
 
-        [Column(Storage="_Transformation", DbType="NVarChar(100)")]
+        [Column(Storage = "_Transformation", DbType = "NVarChar(100)")]
         public string Transformation
-        {
-            get
-            {
-                return this._Transformation;
-            }
-            set
-            {
-                if ((this._Transformation != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Transformation = value;
-                    this.SendPropertyChanged("Transformation");
-                }
-            }
-        }
+        { get { return _Transformation; } set { if (_Transformation != value) { SendPropertyChanging(); _Transformation = value; SendPropertyChanged("Transformation"); } } }
 
-        [Column(Storage="_Order", Name="[Order]", DbType="Int NOT NULL")]
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
         public int Order
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._Order;
-            }
-            set
-            {
-                if ((this._Order != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Order = value;
-                    this.SendPropertyChanged("Order");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

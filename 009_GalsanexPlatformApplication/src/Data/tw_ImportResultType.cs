@@ -1,257 +1,92 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_ImportResultType, the row that ImportResultType reads and writes; one column for each
     /// DataField property of ImportResultType.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ImportResultType")]
+    [Table(Name = "dbo.tw_ImportResultType")]
     public partial class tw_ImportResultType : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _ImportResultTypeID;
-
+        private Guid _ImportResultTypeID;
         private string _Title;
-
         private string _Code;
-
         private bool _WasSuccessful;
-
         private bool _RequiresAction;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_ImportLogLineItem> _tw_ImportLogLineItems;
 
         public tw_ImportResultType()
         {
-            this._tw_ImportLogLineItems = new EntitySet<tw_ImportLogLineItem>(new Action<tw_ImportLogLineItem>(this.attach_tw_ImportLogLineItems), new Action<tw_ImportLogLineItem>(this.detach_tw_ImportLogLineItems));
+            _tw_ImportLogLineItems = new EntitySet<tw_ImportLogLineItem>(new Action<tw_ImportLogLineItem>(attach_tw_ImportLogLineItems), new Action<tw_ImportLogLineItem>(detach_tw_ImportLogLineItems));
         }
 
-        [Column(Storage="_ImportResultTypeID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid ImportResultTypeID
-        {
-            get
-            {
-                return this._ImportResultTypeID;
-            }
-            set
-            {
-                if ((this._ImportResultTypeID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ImportResultTypeID = value;
-                    this.SendPropertyChanged("ImportResultTypeID");
-                }
-            }
-        }
+        [Column(Storage = "_ImportResultTypeID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid ImportResultTypeID
+        { get { return _ImportResultTypeID; } set { if (_ImportResultTypeID != value) { SendPropertyChanging(); _ImportResultTypeID = value; SendPropertyChanged("ImportResultTypeID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Code", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Code", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string Code
-        {
-            get
-            {
-                return this._Code;
-            }
-            set
-            {
-                if ((this._Code != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Code = value;
-                    this.SendPropertyChanged("Code");
-                }
-            }
-        }
+        { get { return _Code; } set { if (_Code != value) { SendPropertyChanging(); _Code = value; SendPropertyChanged("Code"); } } }
 
-        [Column(Storage="_WasSuccessful", DbType="Bit NOT NULL")]
+        [Column(Storage = "_WasSuccessful", DbType = "Bit NOT NULL")]
         public bool WasSuccessful
-        {
-            get
-            {
-                return this._WasSuccessful;
-            }
-            set
-            {
-                if ((this._WasSuccessful != value))
-                {
-                    this.SendPropertyChanging();
-                    this._WasSuccessful = value;
-                    this.SendPropertyChanged("WasSuccessful");
-                }
-            }
-        }
+        { get { return _WasSuccessful; } set { if (_WasSuccessful != value) { SendPropertyChanging(); _WasSuccessful = value; SendPropertyChanged("WasSuccessful"); } } }
 
-        [Column(Storage="_RequiresAction", DbType="Bit NOT NULL")]
+        [Column(Storage = "_RequiresAction", DbType = "Bit NOT NULL")]
         public bool RequiresAction
-        {
-            get
-            {
-                return this._RequiresAction;
-            }
-            set
-            {
-                if ((this._RequiresAction != value))
-                {
-                    this.SendPropertyChanging();
-                    this._RequiresAction = value;
-                    this.SendPropertyChanged("RequiresAction");
-                }
-            }
-        }
+        { get { return _RequiresAction; } set { if (_RequiresAction != value) { SendPropertyChanging(); _RequiresAction = value; SendPropertyChanged("RequiresAction"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_ImportResultType_tw_ImportLogLineItem", Storage="_tw_ImportLogLineItems", ThisKey="ImportResultTypeID", OtherKey="ImportResultTypeID")]
+        [Association(Name = "tw_ImportResultType_tw_ImportLogLineItem", Storage = "_tw_ImportLogLineItems", ThisKey = "ImportResultTypeID", OtherKey = "ImportResultTypeID")]
         public EntitySet<tw_ImportLogLineItem> tw_ImportLogLineItems
+        { get { return _tw_ImportLogLineItems; } set { _tw_ImportLogLineItems.Assign(value); } }
+
+        private void attach_tw_ImportLogLineItems(tw_ImportLogLineItem entity) { SendPropertyChanging(); entity.tw_ImportResultType = this; }
+        private void detach_tw_ImportLogLineItems(tw_ImportLogLineItem entity) { SendPropertyChanging(); entity.tw_ImportResultType = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._tw_ImportLogLineItems;
-            }
-            set
-            {
-                this._tw_ImportLogLineItems.Assign(value);
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void attach_tw_ImportLogLineItems(tw_ImportLogLineItem entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_ImportResultType = this;
-        }
-
-        private void detach_tw_ImportLogLineItems(tw_ImportLogLineItem entity)
-        {
-            this.SendPropertyChanging();
-            entity.tw_ImportResultType = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,217 +1,82 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_ImportType, the row that ImportType reads and writes; one column for each
     /// DataField property of ImportType.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_ImportType")]
+    [Table(Name = "dbo.tw_ImportType")]
     public partial class tw_ImportType : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _ImportTypeID;
-
+        private Guid _ImportTypeID;
         private string _Title;
-
         private string _Code;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_ImportLog> _tw_ImportLogs;
 
         public tw_ImportType()
         {
-            this._tw_ImportLogs = new EntitySet<tw_ImportLog>(new Action<tw_ImportLog>(this.attach_tw_ImportLogs), new Action<tw_ImportLog>(this.detach_tw_ImportLogs));
+            _tw_ImportLogs = new EntitySet<tw_ImportLog>(new Action<tw_ImportLog>(attach_tw_ImportLogs), new Action<tw_ImportLog>(detach_tw_ImportLogs));
         }
 
-        [Column(Storage="_ImportTypeID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid ImportTypeID
-        {
-            get
-            {
-                return this._ImportTypeID;
-            }
-            set
-            {
-                if ((this._ImportTypeID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ImportTypeID = value;
-                    this.SendPropertyChanged("ImportTypeID");
-                }
-            }
-        }
+        [Column(Storage = "_ImportTypeID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid ImportTypeID
+        { get { return _ImportTypeID; } set { if (_ImportTypeID != value) { SendPropertyChanging(); _ImportTypeID = value; SendPropertyChanged("ImportTypeID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Code", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Code", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string Code
-        {
-            get
-            {
-                return this._Code;
-            }
-            set
-            {
-                if ((this._Code != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Code = value;
-                    this.SendPropertyChanged("Code");
-                }
-            }
-        }
+        { get { return _Code; } set { if (_Code != value) { SendPropertyChanging(); _Code = value; SendPropertyChanged("Code"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_ImportType_tw_ImportLog", Storage="_tw_ImportLogs", ThisKey="ImportTypeID", OtherKey="ImportTypeID")]
+        [Association(Name = "tw_ImportType_tw_ImportLog", Storage = "_tw_ImportLogs", ThisKey = "ImportTypeID", OtherKey = "ImportTypeID")]
         public EntitySet<tw_ImportLog> tw_ImportLogs
+        { get { return _tw_ImportLogs; } set { _tw_ImportLogs.Assign(value); } }
+
+        private void attach_tw_ImportLogs(tw_ImportLog entity) { SendPropertyChanging(); entity.tw_ImportType = this; }
+        private void detach_tw_ImportLogs(tw_ImportLog entity) { SendPropertyChanging(); entity.tw_ImportType = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._tw_ImportLogs;
-            }
-            set
-            {
-                this._tw_ImportLogs.Assign(value);
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void attach_tw_ImportLogs(tw_ImportLog entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_ImportType = this;
-        }
-
-        private void detach_tw_ImportLogs(tw_ImportLog entity)
-        {
-            this.SendPropertyChanging();
-            entity.tw_ImportType = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,389 +1,123 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_IntegrationSyncDetail, the row that IntegrationSyncDetail reads and writes; one column for each
     /// DataField property of IntegrationSyncDetail.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_IntegrationSyncDetail")]
+    [Table(Name = "dbo.tw_IntegrationSyncDetail")]
     public partial class tw_IntegrationSyncDetail : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _IntegrationSyncDetailID;
-
-        private System.Guid _ParentID;
-
+        private Guid _IntegrationSyncDetailID;
+        private Guid _ParentID;
         private int _ParentSystemClassID;
-
-        private System.DateTime _OccurredAt;
-
+        private DateTime _OccurredAt;
         private string _Status;
-
         private string _StatusLog;
-
         private string _Notes;
-
         private string _Username;
-
         private string _OccurredVia;
-
         private string _OccurredViaNamespace;
-
         private string _OccurredViaVersion;
-
         private string _IPAddress;
-
         private bool _IsRolledBack;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_IntegrationSyncDetail()
         {
         }
 
-        [Column(Storage="_IntegrationSyncDetailID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid IntegrationSyncDetailID
-        {
-            get
-            {
-                return this._IntegrationSyncDetailID;
-            }
-            set
-            {
-                if ((this._IntegrationSyncDetailID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._IntegrationSyncDetailID = value;
-                    this.SendPropertyChanged("IntegrationSyncDetailID");
-                }
-            }
-        }
+        [Column(Storage = "_IntegrationSyncDetailID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid IntegrationSyncDetailID
+        { get { return _IntegrationSyncDetailID; } set { if (_IntegrationSyncDetailID != value) { SendPropertyChanging(); _IntegrationSyncDetailID = value; SendPropertyChanged("IntegrationSyncDetailID"); } } }
 
-        [Column(Storage="_ParentID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid ParentID
-        {
-            get
-            {
-                return this._ParentID;
-            }
-            set
-            {
-                if ((this._ParentID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ParentID = value;
-                    this.SendPropertyChanged("ParentID");
-                }
-            }
-        }
+        [Column(Storage = "_ParentID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid ParentID
+        { get { return _ParentID; } set { if (_ParentID != value) { SendPropertyChanging(); _ParentID = value; SendPropertyChanged("ParentID"); } } }
 
-        [Column(Storage="_ParentSystemClassID", DbType="Int NOT NULL")]
+        [Column(Storage = "_ParentSystemClassID", DbType = "Int NOT NULL")]
         public int ParentSystemClassID
-        {
-            get
-            {
-                return this._ParentSystemClassID;
-            }
-            set
-            {
-                if ((this._ParentSystemClassID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ParentSystemClassID = value;
-                    this.SendPropertyChanged("ParentSystemClassID");
-                }
-            }
-        }
+        { get { return _ParentSystemClassID; } set { if (_ParentSystemClassID != value) { SendPropertyChanging(); _ParentSystemClassID = value; SendPropertyChanged("ParentSystemClassID"); } } }
 
-        [Column(Storage="_OccurredAt", DbType="DateTime NOT NULL")]
-        public System.DateTime OccurredAt
-        {
-            get
-            {
-                return this._OccurredAt;
-            }
-            set
-            {
-                if ((this._OccurredAt != value))
-                {
-                    this.SendPropertyChanging();
-                    this._OccurredAt = value;
-                    this.SendPropertyChanged("OccurredAt");
-                }
-            }
-        }
+        [Column(Storage = "_OccurredAt", DbType = "DateTime NOT NULL")]
+        public DateTime OccurredAt
+        { get { return _OccurredAt; } set { if (_OccurredAt != value) { SendPropertyChanging(); _OccurredAt = value; SendPropertyChanged("OccurredAt"); } } }
 
-        [Column(Storage="_Status", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Status", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string Status
-        {
-            get
-            {
-                return this._Status;
-            }
-            set
-            {
-                if ((this._Status != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Status = value;
-                    this.SendPropertyChanged("Status");
-                }
-            }
-        }
+        { get { return _Status; } set { if (_Status != value) { SendPropertyChanging(); _Status = value; SendPropertyChanged("Status"); } } }
 
-        [Column(Storage="_StatusLog", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_StatusLog", DbType = "NVarChar(MAX)")]
         public string StatusLog
-        {
-            get
-            {
-                return this._StatusLog;
-            }
-            set
-            {
-                if ((this._StatusLog != value))
-                {
-                    this.SendPropertyChanging();
-                    this._StatusLog = value;
-                    this.SendPropertyChanged("StatusLog");
-                }
-            }
-        }
+        { get { return _StatusLog; } set { if (_StatusLog != value) { SendPropertyChanging(); _StatusLog = value; SendPropertyChanged("StatusLog"); } } }
 
-        [Column(Storage="_Notes", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Notes", DbType = "NVarChar(MAX)")]
         public string Notes
-        {
-            get
-            {
-                return this._Notes;
-            }
-            set
-            {
-                if ((this._Notes != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Notes = value;
-                    this.SendPropertyChanged("Notes");
-                }
-            }
-        }
+        { get { return _Notes; } set { if (_Notes != value) { SendPropertyChanging(); _Notes = value; SendPropertyChanged("Notes"); } } }
 
-        [Column(Storage="_Username", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Username", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Username
-        {
-            get
-            {
-                return this._Username;
-            }
-            set
-            {
-                if ((this._Username != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Username = value;
-                    this.SendPropertyChanged("Username");
-                }
-            }
-        }
+        { get { return _Username; } set { if (_Username != value) { SendPropertyChanging(); _Username = value; SendPropertyChanged("Username"); } } }
 
-        [Column(Storage="_OccurredVia", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_OccurredVia", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string OccurredVia
-        {
-            get
-            {
-                return this._OccurredVia;
-            }
-            set
-            {
-                if ((this._OccurredVia != value))
-                {
-                    this.SendPropertyChanging();
-                    this._OccurredVia = value;
-                    this.SendPropertyChanged("OccurredVia");
-                }
-            }
-        }
+        { get { return _OccurredVia; } set { if (_OccurredVia != value) { SendPropertyChanging(); _OccurredVia = value; SendPropertyChanged("OccurredVia"); } } }
 
-        [Column(Storage="_OccurredViaNamespace", DbType="NVarChar(255)")]
+        [Column(Storage = "_OccurredViaNamespace", DbType = "NVarChar(255)")]
         public string OccurredViaNamespace
-        {
-            get
-            {
-                return this._OccurredViaNamespace;
-            }
-            set
-            {
-                if ((this._OccurredViaNamespace != value))
-                {
-                    this.SendPropertyChanging();
-                    this._OccurredViaNamespace = value;
-                    this.SendPropertyChanged("OccurredViaNamespace");
-                }
-            }
-        }
+        { get { return _OccurredViaNamespace; } set { if (_OccurredViaNamespace != value) { SendPropertyChanging(); _OccurredViaNamespace = value; SendPropertyChanged("OccurredViaNamespace"); } } }
 
-        [Column(Storage="_OccurredViaVersion", DbType="NVarChar(50)")]
+        [Column(Storage = "_OccurredViaVersion", DbType = "NVarChar(50)")]
         public string OccurredViaVersion
-        {
-            get
-            {
-                return this._OccurredViaVersion;
-            }
-            set
-            {
-                if ((this._OccurredViaVersion != value))
-                {
-                    this.SendPropertyChanging();
-                    this._OccurredViaVersion = value;
-                    this.SendPropertyChanged("OccurredViaVersion");
-                }
-            }
-        }
+        { get { return _OccurredViaVersion; } set { if (_OccurredViaVersion != value) { SendPropertyChanging(); _OccurredViaVersion = value; SendPropertyChanged("OccurredViaVersion"); } } }
 
-        [Column(Storage="_IPAddress", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_IPAddress", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string IPAddress
-        {
-            get
-            {
-                return this._IPAddress;
-            }
-            set
-            {
-                if ((this._IPAddress != value))
-                {
-                    this.SendPropertyChanging();
-                    this._IPAddress = value;
-                    this.SendPropertyChanged("IPAddress");
-                }
-            }
-        }
+        { get { return _IPAddress; } set { if (_IPAddress != value) { SendPropertyChanging(); _IPAddress = value; SendPropertyChanged("IPAddress"); } } }
 
-        [Column(Storage="_IsRolledBack", DbType="Bit NOT NULL")]
+        [Column(Storage = "_IsRolledBack", DbType = "Bit NOT NULL")]
         public bool IsRolledBack
+        { get { return _IsRolledBack; } set { if (_IsRolledBack != value) { SendPropertyChanging(); _IsRolledBack = value; SendPropertyChanged("IsRolledBack"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._IsRolledBack;
-            }
-            set
-            {
-                if ((this._IsRolledBack != value))
-                {
-                    this.SendPropertyChanging();
-                    this._IsRolledBack = value;
-                    this.SendPropertyChanged("IsRolledBack");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

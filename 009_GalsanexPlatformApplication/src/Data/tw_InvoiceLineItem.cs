@@ -1,480 +1,180 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_InvoiceLineItem, the row that InvoiceLineItem reads and writes; one column for each
     /// DataField property of InvoiceLineItem.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_InvoiceLineItem")]
+    [Table(Name = "dbo.tw_InvoiceLineItem")]
     public partial class tw_InvoiceLineItem : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _InvoiceLineItemID;
-
-        private System.Guid _InvoiceID;
-
+        private Guid _InvoiceLineItemID;
+        private Guid _InvoiceID;
         private decimal _Quantity;
-
-        private System.Guid _AccountingItemID;
-
+        private Guid _AccountingItemID;
         private string _Description;
-
-        private System.Nullable<System.Guid> _AccountingClassID;
-
+        private Guid? _AccountingClassID;
         private decimal _Rate;
-
         private decimal _TotalAmount;
-
         private decimal _Adjustment;
-
         private int _Order;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_InvoiceLineItemJoin> _tw_InvoiceLineItemJoins;
-
         private EntityRef<tw_Invoice> _tw_Invoice;
-
         private EntityRef<tw_AccountingItem> _tw_AccountingItem;
-
         private EntityRef<tw_AccountingClass> _tw_AccountingClass;
 
         public tw_InvoiceLineItem()
         {
-            this._tw_InvoiceLineItemJoins = new EntitySet<tw_InvoiceLineItemJoin>(new Action<tw_InvoiceLineItemJoin>(this.attach_tw_InvoiceLineItemJoins), new Action<tw_InvoiceLineItemJoin>(this.detach_tw_InvoiceLineItemJoins));
-            this._tw_Invoice = default(EntityRef<tw_Invoice>);
-            this._tw_AccountingItem = default(EntityRef<tw_AccountingItem>);
-            this._tw_AccountingClass = default(EntityRef<tw_AccountingClass>);
+            _tw_InvoiceLineItemJoins = new EntitySet<tw_InvoiceLineItemJoin>(new Action<tw_InvoiceLineItemJoin>(attach_tw_InvoiceLineItemJoins), new Action<tw_InvoiceLineItemJoin>(detach_tw_InvoiceLineItemJoins));
+            _tw_Invoice = default(EntityRef<tw_Invoice>);
+            _tw_AccountingItem = default(EntityRef<tw_AccountingItem>);
+            _tw_AccountingClass = default(EntityRef<tw_AccountingClass>);
         }
 
-        [Column(Storage="_InvoiceLineItemID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid InvoiceLineItemID
-        {
-            get
-            {
-                return this._InvoiceLineItemID;
-            }
-            set
-            {
-                if ((this._InvoiceLineItemID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._InvoiceLineItemID = value;
-                    this.SendPropertyChanged("InvoiceLineItemID");
-                }
-            }
-        }
+        [Column(Storage = "_InvoiceLineItemID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid InvoiceLineItemID
+        { get { return _InvoiceLineItemID; } set { if (_InvoiceLineItemID != value) { SendPropertyChanging(); _InvoiceLineItemID = value; SendPropertyChanged("InvoiceLineItemID"); } } }
 
-        [Column(Storage="_InvoiceID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid InvoiceID
-        {
-            get
-            {
-                return this._InvoiceID;
-            }
-            set
-            {
-                if ((this._InvoiceID != value))
-                {
-                    if (this._tw_Invoice.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._InvoiceID = value;
-                    this.SendPropertyChanged("InvoiceID");
-                }
-            }
-        }
+        [Column(Storage = "_InvoiceID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid InvoiceID
+        { get { return _InvoiceID; } set { if (_InvoiceID != value) { if (_tw_Invoice.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _InvoiceID = value; SendPropertyChanged("InvoiceID"); } } }
 
-        [Column(Storage="_Quantity", DbType="Decimal(9,4) NOT NULL")]
+        [Column(Storage = "_Quantity", DbType = "Decimal(9,4) NOT NULL")]
         public decimal Quantity
-        {
-            get
-            {
-                return this._Quantity;
-            }
-            set
-            {
-                if ((this._Quantity != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Quantity = value;
-                    this.SendPropertyChanged("Quantity");
-                }
-            }
-        }
+        { get { return _Quantity; } set { if (_Quantity != value) { SendPropertyChanging(); _Quantity = value; SendPropertyChanged("Quantity"); } } }
 
-        [Column(Storage="_AccountingItemID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid AccountingItemID
-        {
-            get
-            {
-                return this._AccountingItemID;
-            }
-            set
-            {
-                if ((this._AccountingItemID != value))
-                {
-                    if (this._tw_AccountingItem.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._AccountingItemID = value;
-                    this.SendPropertyChanged("AccountingItemID");
-                }
-            }
-        }
+        [Column(Storage = "_AccountingItemID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid AccountingItemID
+        { get { return _AccountingItemID; } set { if (_AccountingItemID != value) { if (_tw_AccountingItem.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _AccountingItemID = value; SendPropertyChanged("AccountingItemID"); } } }
 
-        [Column(Storage="_Description", DbType="NVarChar(200) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Description", DbType = "NVarChar(200) NOT NULL", CanBeNull = false)]
         public string Description
-        {
-            get
-            {
-                return this._Description;
-            }
-            set
-            {
-                if ((this._Description != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Description = value;
-                    this.SendPropertyChanged("Description");
-                }
-            }
-        }
+        { get { return _Description; } set { if (_Description != value) { SendPropertyChanging(); _Description = value; SendPropertyChanged("Description"); } } }
 
-        [Column(Storage="_AccountingClassID", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> AccountingClassID
-        {
-            get
-            {
-                return this._AccountingClassID;
-            }
-            set
-            {
-                if ((this._AccountingClassID != value))
-                {
-                    if (this._tw_AccountingClass.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._AccountingClassID = value;
-                    this.SendPropertyChanged("AccountingClassID");
-                }
-            }
-        }
+        [Column(Storage = "_AccountingClassID", DbType = "UniqueIdentifier")]
+        public Guid? AccountingClassID
+        { get { return _AccountingClassID; } set { if (_AccountingClassID != value) { if (_tw_AccountingClass.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _AccountingClassID = value; SendPropertyChanged("AccountingClassID"); } } }
 
-        [Column(Storage="_Rate", DbType="Decimal(9,4) NOT NULL")]
+        [Column(Storage = "_Rate", DbType = "Decimal(9,4) NOT NULL")]
         public decimal Rate
-        {
-            get
-            {
-                return this._Rate;
-            }
-            set
-            {
-                if ((this._Rate != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Rate = value;
-                    this.SendPropertyChanged("Rate");
-                }
-            }
-        }
+        { get { return _Rate; } set { if (_Rate != value) { SendPropertyChanging(); _Rate = value; SendPropertyChanged("Rate"); } } }
 
-        [Column(Storage="_TotalAmount", DbType="Money NOT NULL")]
+        [Column(Storage = "_TotalAmount", DbType = "Money NOT NULL")]
         public decimal TotalAmount
-        {
-            get
-            {
-                return this._TotalAmount;
-            }
-            set
-            {
-                if ((this._TotalAmount != value))
-                {
-                    this.SendPropertyChanging();
-                    this._TotalAmount = value;
-                    this.SendPropertyChanged("TotalAmount");
-                }
-            }
-        }
+        { get { return _TotalAmount; } set { if (_TotalAmount != value) { SendPropertyChanging(); _TotalAmount = value; SendPropertyChanged("TotalAmount"); } } }
 
-        [Column(Storage="_Adjustment", DbType="Decimal(9,4) NOT NULL")]
+        [Column(Storage = "_Adjustment", DbType = "Decimal(9,4) NOT NULL")]
         public decimal Adjustment
-        {
-            get
-            {
-                return this._Adjustment;
-            }
-            set
-            {
-                if ((this._Adjustment != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Adjustment = value;
-                    this.SendPropertyChanged("Adjustment");
-                }
-            }
-        }
+        { get { return _Adjustment; } set { if (_Adjustment != value) { SendPropertyChanging(); _Adjustment = value; SendPropertyChanged("Adjustment"); } } }
 
-        [Column(Storage="_Order", Name="[Order]", DbType="Int NOT NULL")]
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
         public int Order
-        {
-            get
-            {
-                return this._Order;
-            }
-            set
-            {
-                if ((this._Order != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Order = value;
-                    this.SendPropertyChanged("Order");
-                }
-            }
-        }
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_InvoiceLineItem_tw_InvoiceLineItemJoin", Storage="_tw_InvoiceLineItemJoins", ThisKey="InvoiceLineItemID", OtherKey="InvoiceLineItemID")]
+        [Association(Name = "tw_InvoiceLineItem_tw_InvoiceLineItemJoin", Storage = "_tw_InvoiceLineItemJoins", ThisKey = "InvoiceLineItemID", OtherKey = "InvoiceLineItemID")]
         public EntitySet<tw_InvoiceLineItemJoin> tw_InvoiceLineItemJoins
-        {
-            get
-            {
-                return this._tw_InvoiceLineItemJoins;
-            }
-            set
-            {
-                this._tw_InvoiceLineItemJoins.Assign(value);
-            }
-        }
+        { get { return _tw_InvoiceLineItemJoins; } set { _tw_InvoiceLineItemJoins.Assign(value); } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Invoice_tw_InvoiceLineItem", Storage="_tw_Invoice", ThisKey="InvoiceID", OtherKey="InvoiceID", IsForeignKey=true)]
+        [Association(Name = "tw_Invoice_tw_InvoiceLineItem", Storage = "_tw_Invoice", ThisKey = "InvoiceID", OtherKey = "InvoiceID", IsForeignKey = true)]
         public tw_Invoice tw_Invoice
         {
-            get
-            {
-                return this._tw_Invoice.Entity;
-            }
+            get { return _tw_Invoice.Entity; }
             set
             {
-                tw_Invoice previousValue = this._tw_Invoice.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Invoice.HasLoadedOrAssignedValue == false)))
+                tw_Invoice previousValue = _tw_Invoice.Entity;
+                if (previousValue != value || _tw_Invoice.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Invoice.Entity = null;
-                        previousValue.tw_InvoiceLineItems.Remove(this);
-                    }
-                    this._tw_Invoice.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_InvoiceLineItems.Add(this);
-                        this._InvoiceID = value.InvoiceID;
-                    }
-                    else
-                    {
-                        this._InvoiceID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Invoice");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Invoice.Entity = null; previousValue.tw_InvoiceLineItems.Remove(this); }
+                    _tw_Invoice.Entity = value;
+                    if (value != null) { value.tw_InvoiceLineItems.Add(this); _InvoiceID = value.InvoiceID; }
+                    else _InvoiceID = default(Guid);
+                    SendPropertyChanged("tw_Invoice");
                 }
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_AccountingItem_tw_InvoiceLineItem", Storage="_tw_AccountingItem", ThisKey="AccountingItemID", OtherKey="AccountingItemID", IsForeignKey=true)]
+        [Association(Name = "tw_AccountingItem_tw_InvoiceLineItem", Storage = "_tw_AccountingItem", ThisKey = "AccountingItemID", OtherKey = "AccountingItemID", IsForeignKey = true)]
         public tw_AccountingItem tw_AccountingItem
         {
-            get
-            {
-                return this._tw_AccountingItem.Entity;
-            }
+            get { return _tw_AccountingItem.Entity; }
             set
             {
-                tw_AccountingItem previousValue = this._tw_AccountingItem.Entity;
-                if (((previousValue != value)
-                            || (this._tw_AccountingItem.HasLoadedOrAssignedValue == false)))
+                tw_AccountingItem previousValue = _tw_AccountingItem.Entity;
+                if (previousValue != value || _tw_AccountingItem.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_AccountingItem.Entity = null;
-                        previousValue.tw_InvoiceLineItems.Remove(this);
-                    }
-                    this._tw_AccountingItem.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_InvoiceLineItems.Add(this);
-                        this._AccountingItemID = value.AccountingItemID;
-                    }
-                    else
-                    {
-                        this._AccountingItemID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_AccountingItem");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_AccountingItem.Entity = null; previousValue.tw_InvoiceLineItems.Remove(this); }
+                    _tw_AccountingItem.Entity = value;
+                    if (value != null) { value.tw_InvoiceLineItems.Add(this); _AccountingItemID = value.AccountingItemID; }
+                    else _AccountingItemID = default(Guid);
+                    SendPropertyChanged("tw_AccountingItem");
                 }
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_AccountingClass_tw_InvoiceLineItem", Storage="_tw_AccountingClass", ThisKey="AccountingClassID", OtherKey="AccountingClassID", IsForeignKey=true)]
+        [Association(Name = "tw_AccountingClass_tw_InvoiceLineItem", Storage = "_tw_AccountingClass", ThisKey = "AccountingClassID", OtherKey = "AccountingClassID", IsForeignKey = true)]
         public tw_AccountingClass tw_AccountingClass
         {
-            get
-            {
-                return this._tw_AccountingClass.Entity;
-            }
+            get { return _tw_AccountingClass.Entity; }
             set
             {
-                tw_AccountingClass previousValue = this._tw_AccountingClass.Entity;
-                if (((previousValue != value)
-                            || (this._tw_AccountingClass.HasLoadedOrAssignedValue == false)))
+                tw_AccountingClass previousValue = _tw_AccountingClass.Entity;
+                if (previousValue != value || _tw_AccountingClass.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_AccountingClass.Entity = null;
-                        previousValue.tw_InvoiceLineItems.Remove(this);
-                    }
-                    this._tw_AccountingClass.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_InvoiceLineItems.Add(this);
-                        this._AccountingClassID = value.AccountingClassID;
-                    }
-                    else
-                    {
-                        this._AccountingClassID = default(System.Nullable<System.Guid>);
-                    }
-                    this.SendPropertyChanged("tw_AccountingClass");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_AccountingClass.Entity = null; previousValue.tw_InvoiceLineItems.Remove(this); }
+                    _tw_AccountingClass.Entity = value;
+                    if (value != null) { value.tw_InvoiceLineItems.Add(this); _AccountingClassID = value.AccountingClassID; }
+                    else _AccountingClassID = default(Guid?);
+                    SendPropertyChanged("tw_AccountingClass");
                 }
             }
         }
 
-        private void attach_tw_InvoiceLineItemJoins(tw_InvoiceLineItemJoin entity)
+        private void attach_tw_InvoiceLineItemJoins(tw_InvoiceLineItemJoin entity) { SendPropertyChanging(); entity.tw_InvoiceLineItem = this; }
+        private void detach_tw_InvoiceLineItemJoins(tw_InvoiceLineItemJoin entity) { SendPropertyChanging(); entity.tw_InvoiceLineItem = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            this.SendPropertyChanging();
-            entity.tw_InvoiceLineItem = this;
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void detach_tw_InvoiceLineItemJoins(tw_InvoiceLineItemJoin entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_InvoiceLineItem = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

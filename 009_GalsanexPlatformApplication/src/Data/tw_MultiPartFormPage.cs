@@ -1,278 +1,108 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_MultiPartFormPage, the row that MultiPartFormPage reads and writes; one column for each
     /// DataField property of MultiPartFormPage.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_MultiPartFormPage")]
+    [Table(Name = "dbo.tw_MultiPartFormPage")]
     public partial class tw_MultiPartFormPage : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _MultiPartFormPageID;
-
-        private System.Guid _MultiPartFormID;
-
+        private Guid _MultiPartFormPageID;
+        private Guid _MultiPartFormID;
         private string _Title;
-
         private int _Order;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_MultiPartFormPageItem> _tw_MultiPartFormPageItems;
-
         private EntityRef<tw_MultiPartForm> _tw_MultiPartForm;
 
         public tw_MultiPartFormPage()
         {
-            this._tw_MultiPartFormPageItems = new EntitySet<tw_MultiPartFormPageItem>(new Action<tw_MultiPartFormPageItem>(this.attach_tw_MultiPartFormPageItems), new Action<tw_MultiPartFormPageItem>(this.detach_tw_MultiPartFormPageItems));
-            this._tw_MultiPartForm = default(EntityRef<tw_MultiPartForm>);
+            _tw_MultiPartFormPageItems = new EntitySet<tw_MultiPartFormPageItem>(new Action<tw_MultiPartFormPageItem>(attach_tw_MultiPartFormPageItems), new Action<tw_MultiPartFormPageItem>(detach_tw_MultiPartFormPageItems));
+            _tw_MultiPartForm = default(EntityRef<tw_MultiPartForm>);
         }
 
-        [Column(Storage="_MultiPartFormPageID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid MultiPartFormPageID
-        {
-            get
-            {
-                return this._MultiPartFormPageID;
-            }
-            set
-            {
-                if ((this._MultiPartFormPageID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._MultiPartFormPageID = value;
-                    this.SendPropertyChanged("MultiPartFormPageID");
-                }
-            }
-        }
+        [Column(Storage = "_MultiPartFormPageID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid MultiPartFormPageID
+        { get { return _MultiPartFormPageID; } set { if (_MultiPartFormPageID != value) { SendPropertyChanging(); _MultiPartFormPageID = value; SendPropertyChanged("MultiPartFormPageID"); } } }
 
-        [Column(Storage="_MultiPartFormID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid MultiPartFormID
-        {
-            get
-            {
-                return this._MultiPartFormID;
-            }
-            set
-            {
-                if ((this._MultiPartFormID != value))
-                {
-                    if (this._tw_MultiPartForm.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._MultiPartFormID = value;
-                    this.SendPropertyChanged("MultiPartFormID");
-                }
-            }
-        }
+        [Column(Storage = "_MultiPartFormID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid MultiPartFormID
+        { get { return _MultiPartFormID; } set { if (_MultiPartFormID != value) { if (_tw_MultiPartForm.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _MultiPartFormID = value; SendPropertyChanged("MultiPartFormID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Order", Name="[Order]", DbType="Int NOT NULL")]
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
         public int Order
-        {
-            get
-            {
-                return this._Order;
-            }
-            set
-            {
-                if ((this._Order != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Order = value;
-                    this.SendPropertyChanged("Order");
-                }
-            }
-        }
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MultiPartFormPage_tw_MultiPartFormPageItem", Storage="_tw_MultiPartFormPageItems", ThisKey="MultiPartFormPageID", OtherKey="MultiPartFormPageID")]
+        [Association(Name = "tw_MultiPartFormPage_tw_MultiPartFormPageItem", Storage = "_tw_MultiPartFormPageItems", ThisKey = "MultiPartFormPageID", OtherKey = "MultiPartFormPageID")]
         public EntitySet<tw_MultiPartFormPageItem> tw_MultiPartFormPageItems
-        {
-            get
-            {
-                return this._tw_MultiPartFormPageItems;
-            }
-            set
-            {
-                this._tw_MultiPartFormPageItems.Assign(value);
-            }
-        }
+        { get { return _tw_MultiPartFormPageItems; } set { _tw_MultiPartFormPageItems.Assign(value); } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_MultiPartForm_tw_MultiPartFormPage", Storage="_tw_MultiPartForm", ThisKey="MultiPartFormID", OtherKey="MultiPartFormID", IsForeignKey=true)]
+        [Association(Name = "tw_MultiPartForm_tw_MultiPartFormPage", Storage = "_tw_MultiPartForm", ThisKey = "MultiPartFormID", OtherKey = "MultiPartFormID", IsForeignKey = true)]
         public tw_MultiPartForm tw_MultiPartForm
         {
-            get
-            {
-                return this._tw_MultiPartForm.Entity;
-            }
+            get { return _tw_MultiPartForm.Entity; }
             set
             {
-                tw_MultiPartForm previousValue = this._tw_MultiPartForm.Entity;
-                if (((previousValue != value)
-                            || (this._tw_MultiPartForm.HasLoadedOrAssignedValue == false)))
+                tw_MultiPartForm previousValue = _tw_MultiPartForm.Entity;
+                if (previousValue != value || _tw_MultiPartForm.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_MultiPartForm.Entity = null;
-                        previousValue.tw_MultiPartFormPages.Remove(this);
-                    }
-                    this._tw_MultiPartForm.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_MultiPartFormPages.Add(this);
-                        this._MultiPartFormID = value.MultiPartFormID;
-                    }
-                    else
-                    {
-                        this._MultiPartFormID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_MultiPartForm");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_MultiPartForm.Entity = null; previousValue.tw_MultiPartFormPages.Remove(this); }
+                    _tw_MultiPartForm.Entity = value;
+                    if (value != null) { value.tw_MultiPartFormPages.Add(this); _MultiPartFormID = value.MultiPartFormID; }
+                    else _MultiPartFormID = default(Guid);
+                    SendPropertyChanged("tw_MultiPartForm");
                 }
             }
         }
 
-        private void attach_tw_MultiPartFormPageItems(tw_MultiPartFormPageItem entity)
+        private void attach_tw_MultiPartFormPageItems(tw_MultiPartFormPageItem entity) { SendPropertyChanging(); entity.tw_MultiPartFormPage = this; }
+        private void detach_tw_MultiPartFormPageItems(tw_MultiPartFormPageItem entity) { SendPropertyChanging(); entity.tw_MultiPartFormPage = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            this.SendPropertyChanging();
-            entity.tw_MultiPartFormPage = this;
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void detach_tw_MultiPartFormPageItems(tw_MultiPartFormPageItem entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_MultiPartFormPage = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,310 +1,114 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_PaymentSchedule, the row that PaymentSchedule reads and writes; one column for each
     /// DataField property of PaymentSchedule.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_PaymentSchedule")]
+    [Table(Name = "dbo.tw_PaymentSchedule")]
     public partial class tw_PaymentSchedule : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _PaymentScheduleID;
-
-        private System.Guid _InvoiceID;
-
+        private Guid _PaymentScheduleID;
+        private Guid _InvoiceID;
         private string _PaymentDueDate;
-
         private int _NotifyDaysBefore;
-
         private decimal _AmountDue;
-
         private string _Note;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private string _LastRemindedDate;
-
         private EntityRef<tw_Invoice> _tw_Invoice;
 
         public tw_PaymentSchedule()
         {
-            this._tw_Invoice = default(EntityRef<tw_Invoice>);
+            _tw_Invoice = default(EntityRef<tw_Invoice>);
         }
 
-        [Column(Storage="_PaymentScheduleID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid PaymentScheduleID
-        {
-            get
-            {
-                return this._PaymentScheduleID;
-            }
-            set
-            {
-                if ((this._PaymentScheduleID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PaymentScheduleID = value;
-                    this.SendPropertyChanged("PaymentScheduleID");
-                }
-            }
-        }
+        [Column(Storage = "_PaymentScheduleID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid PaymentScheduleID
+        { get { return _PaymentScheduleID; } set { if (_PaymentScheduleID != value) { SendPropertyChanging(); _PaymentScheduleID = value; SendPropertyChanged("PaymentScheduleID"); } } }
 
-        [Column(Storage="_InvoiceID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid InvoiceID
-        {
-            get
-            {
-                return this._InvoiceID;
-            }
-            set
-            {
-                if ((this._InvoiceID != value))
-                {
-                    if (this._tw_Invoice.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._InvoiceID = value;
-                    this.SendPropertyChanged("InvoiceID");
-                }
-            }
-        }
+        [Column(Storage = "_InvoiceID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid InvoiceID
+        { get { return _InvoiceID; } set { if (_InvoiceID != value) { if (_tw_Invoice.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _InvoiceID = value; SendPropertyChanged("InvoiceID"); } } }
 
-        [Column(Storage="_PaymentDueDate", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_PaymentDueDate", DbType = "NVarChar(MAX) NOT NULL", CanBeNull = false)]
         public string PaymentDueDate
-        {
-            get
-            {
-                return this._PaymentDueDate;
-            }
-            set
-            {
-                if ((this._PaymentDueDate != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PaymentDueDate = value;
-                    this.SendPropertyChanged("PaymentDueDate");
-                }
-            }
-        }
+        { get { return _PaymentDueDate; } set { if (_PaymentDueDate != value) { SendPropertyChanging(); _PaymentDueDate = value; SendPropertyChanged("PaymentDueDate"); } } }
 
-        [Column(Storage="_NotifyDaysBefore", DbType="Int NOT NULL")]
+        [Column(Storage = "_NotifyDaysBefore", DbType = "Int NOT NULL")]
         public int NotifyDaysBefore
-        {
-            get
-            {
-                return this._NotifyDaysBefore;
-            }
-            set
-            {
-                if ((this._NotifyDaysBefore != value))
-                {
-                    this.SendPropertyChanging();
-                    this._NotifyDaysBefore = value;
-                    this.SendPropertyChanged("NotifyDaysBefore");
-                }
-            }
-        }
+        { get { return _NotifyDaysBefore; } set { if (_NotifyDaysBefore != value) { SendPropertyChanging(); _NotifyDaysBefore = value; SendPropertyChanged("NotifyDaysBefore"); } } }
 
-        [Column(Storage="_AmountDue", DbType="Money NOT NULL")]
+        [Column(Storage = "_AmountDue", DbType = "Money NOT NULL")]
         public decimal AmountDue
-        {
-            get
-            {
-                return this._AmountDue;
-            }
-            set
-            {
-                if ((this._AmountDue != value))
-                {
-                    this.SendPropertyChanging();
-                    this._AmountDue = value;
-                    this.SendPropertyChanged("AmountDue");
-                }
-            }
-        }
+        { get { return _AmountDue; } set { if (_AmountDue != value) { SendPropertyChanging(); _AmountDue = value; SendPropertyChanged("AmountDue"); } } }
 
-        [Column(Storage="_Note", DbType="NVarChar(200)")]
+        [Column(Storage = "_Note", DbType = "NVarChar(200)")]
         public string Note
-        {
-            get
-            {
-                return this._Note;
-            }
-            set
-            {
-                if ((this._Note != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Note = value;
-                    this.SendPropertyChanged("Note");
-                }
-            }
-        }
+        { get { return _Note; } set { if (_Note != value) { SendPropertyChanging(); _Note = value; SendPropertyChanged("Note"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [Column(Storage="_LastRemindedDate", DbType="NVarChar(50)")]
+        [Column(Storage = "_LastRemindedDate", DbType = "NVarChar(50)")]
         public string LastRemindedDate
-        {
-            get
-            {
-                return this._LastRemindedDate;
-            }
-            set
-            {
-                if ((this._LastRemindedDate != value))
-                {
-                    this.SendPropertyChanging();
-                    this._LastRemindedDate = value;
-                    this.SendPropertyChanged("LastRemindedDate");
-                }
-            }
-        }
+        { get { return _LastRemindedDate; } set { if (_LastRemindedDate != value) { SendPropertyChanging(); _LastRemindedDate = value; SendPropertyChanged("LastRemindedDate"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Invoice_tw_PaymentSchedule", Storage="_tw_Invoice", ThisKey="InvoiceID", OtherKey="InvoiceID", IsForeignKey=true)]
+        [Association(Name = "tw_Invoice_tw_PaymentSchedule", Storage = "_tw_Invoice", ThisKey = "InvoiceID", OtherKey = "InvoiceID", IsForeignKey = true)]
         public tw_Invoice tw_Invoice
         {
-            get
-            {
-                return this._tw_Invoice.Entity;
-            }
+            get { return _tw_Invoice.Entity; }
             set
             {
-                tw_Invoice previousValue = this._tw_Invoice.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Invoice.HasLoadedOrAssignedValue == false)))
+                tw_Invoice previousValue = _tw_Invoice.Entity;
+                if (previousValue != value || _tw_Invoice.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Invoice.Entity = null;
-                        previousValue.tw_PaymentSchedules.Remove(this);
-                    }
-                    this._tw_Invoice.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_PaymentSchedules.Add(this);
-                        this._InvoiceID = value.InvoiceID;
-                    }
-                    else
-                    {
-                        this._InvoiceID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Invoice");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Invoice.Entity = null; previousValue.tw_PaymentSchedules.Remove(this); }
+                    _tw_Invoice.Entity = value;
+                    if (value != null) { value.tw_PaymentSchedules.Add(this); _InvoiceID = value.InvoiceID; }
+                    else _InvoiceID = default(Guid);
+                    SendPropertyChanged("tw_Invoice");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,351 +1,135 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_PaymentTypeAdjustment, the row that PaymentTypeAdjustment reads and writes; one column for each
     /// DataField property of PaymentTypeAdjustment.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_PaymentTypeAdjustment")]
+    [Table(Name = "dbo.tw_PaymentTypeAdjustment")]
     public partial class tw_PaymentTypeAdjustment : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _PaymentTypeAdjustmentID;
-
-        private System.Guid _PaymentID;
-
+        private Guid _PaymentTypeAdjustmentID;
+        private Guid _PaymentID;
         private decimal _AdjustmentAmount;
-
-        private System.Nullable<System.Guid> _ApprovedByPersonID;
-
+        private Guid? _ApprovedByPersonID;
         private string _ApprovedByOther;
-
         private string _Reason;
-
         private string _Comments;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_Person> _tw_Person;
-
         private EntityRef<tw_Payment> _tw_Payment;
 
         public tw_PaymentTypeAdjustment()
         {
-            this._tw_Person = default(EntityRef<tw_Person>);
-            this._tw_Payment = default(EntityRef<tw_Payment>);
+            _tw_Person = default(EntityRef<tw_Person>);
+            _tw_Payment = default(EntityRef<tw_Payment>);
         }
 
-        [Column(Storage="_PaymentTypeAdjustmentID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid PaymentTypeAdjustmentID
-        {
-            get
-            {
-                return this._PaymentTypeAdjustmentID;
-            }
-            set
-            {
-                if ((this._PaymentTypeAdjustmentID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PaymentTypeAdjustmentID = value;
-                    this.SendPropertyChanged("PaymentTypeAdjustmentID");
-                }
-            }
-        }
+        [Column(Storage = "_PaymentTypeAdjustmentID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid PaymentTypeAdjustmentID
+        { get { return _PaymentTypeAdjustmentID; } set { if (_PaymentTypeAdjustmentID != value) { SendPropertyChanging(); _PaymentTypeAdjustmentID = value; SendPropertyChanged("PaymentTypeAdjustmentID"); } } }
 
-        [Column(Storage="_PaymentID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid PaymentID
-        {
-            get
-            {
-                return this._PaymentID;
-            }
-            set
-            {
-                if ((this._PaymentID != value))
-                {
-                    if (this._tw_Payment.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._PaymentID = value;
-                    this.SendPropertyChanged("PaymentID");
-                }
-            }
-        }
+        [Column(Storage = "_PaymentID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid PaymentID
+        { get { return _PaymentID; } set { if (_PaymentID != value) { if (_tw_Payment.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _PaymentID = value; SendPropertyChanged("PaymentID"); } } }
 
-        [Column(Storage="_AdjustmentAmount", DbType="Money NOT NULL")]
+        [Column(Storage = "_AdjustmentAmount", DbType = "Money NOT NULL")]
         public decimal AdjustmentAmount
-        {
-            get
-            {
-                return this._AdjustmentAmount;
-            }
-            set
-            {
-                if ((this._AdjustmentAmount != value))
-                {
-                    this.SendPropertyChanging();
-                    this._AdjustmentAmount = value;
-                    this.SendPropertyChanged("AdjustmentAmount");
-                }
-            }
-        }
+        { get { return _AdjustmentAmount; } set { if (_AdjustmentAmount != value) { SendPropertyChanging(); _AdjustmentAmount = value; SendPropertyChanged("AdjustmentAmount"); } } }
 
-        [Column(Storage="_ApprovedByPersonID", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ApprovedByPersonID
-        {
-            get
-            {
-                return this._ApprovedByPersonID;
-            }
-            set
-            {
-                if ((this._ApprovedByPersonID != value))
-                {
-                    if (this._tw_Person.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._ApprovedByPersonID = value;
-                    this.SendPropertyChanged("ApprovedByPersonID");
-                }
-            }
-        }
+        [Column(Storage = "_ApprovedByPersonID", DbType = "UniqueIdentifier")]
+        public Guid? ApprovedByPersonID
+        { get { return _ApprovedByPersonID; } set { if (_ApprovedByPersonID != value) { if (_tw_Person.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _ApprovedByPersonID = value; SendPropertyChanged("ApprovedByPersonID"); } } }
 
-        [Column(Storage="_ApprovedByOther", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_ApprovedByOther", DbType = "NVarChar(MAX)")]
         public string ApprovedByOther
-        {
-            get
-            {
-                return this._ApprovedByOther;
-            }
-            set
-            {
-                if ((this._ApprovedByOther != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ApprovedByOther = value;
-                    this.SendPropertyChanged("ApprovedByOther");
-                }
-            }
-        }
+        { get { return _ApprovedByOther; } set { if (_ApprovedByOther != value) { SendPropertyChanging(); _ApprovedByOther = value; SendPropertyChanged("ApprovedByOther"); } } }
 
-        [Column(Storage="_Reason", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Reason", DbType = "NVarChar(MAX)")]
         public string Reason
-        {
-            get
-            {
-                return this._Reason;
-            }
-            set
-            {
-                if ((this._Reason != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Reason = value;
-                    this.SendPropertyChanged("Reason");
-                }
-            }
-        }
+        { get { return _Reason; } set { if (_Reason != value) { SendPropertyChanging(); _Reason = value; SendPropertyChanged("Reason"); } } }
 
-        [Column(Storage="_Comments", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_Comments", DbType = "NVarChar(MAX)")]
         public string Comments
-        {
-            get
-            {
-                return this._Comments;
-            }
-            set
-            {
-                if ((this._Comments != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Comments = value;
-                    this.SendPropertyChanged("Comments");
-                }
-            }
-        }
+        { get { return _Comments; } set { if (_Comments != value) { SendPropertyChanging(); _Comments = value; SendPropertyChanged("Comments"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Person_tw_PaymentTypeAdjustment", Storage="_tw_Person", ThisKey="ApprovedByPersonID", OtherKey="PersonID", IsForeignKey=true)]
+        [Association(Name = "tw_Person_tw_PaymentTypeAdjustment", Storage = "_tw_Person", ThisKey = "ApprovedByPersonID", OtherKey = "PersonID", IsForeignKey = true)]
         public tw_Person tw_Person
         {
-            get
-            {
-                return this._tw_Person.Entity;
-            }
+            get { return _tw_Person.Entity; }
             set
             {
-                tw_Person previousValue = this._tw_Person.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Person.HasLoadedOrAssignedValue == false)))
+                tw_Person previousValue = _tw_Person.Entity;
+                if (previousValue != value || _tw_Person.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Person.Entity = null;
-                        previousValue.tw_PaymentTypeAdjustments.Remove(this);
-                    }
-                    this._tw_Person.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_PaymentTypeAdjustments.Add(this);
-                        this._ApprovedByPersonID = value.PersonID;
-                    }
-                    else
-                    {
-                        this._ApprovedByPersonID = default(System.Nullable<System.Guid>);
-                    }
-                    this.SendPropertyChanged("tw_Person");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Person.Entity = null; previousValue.tw_PaymentTypeAdjustments.Remove(this); }
+                    _tw_Person.Entity = value;
+                    if (value != null) { value.tw_PaymentTypeAdjustments.Add(this); _ApprovedByPersonID = value.PersonID; }
+                    else _ApprovedByPersonID = default(Guid?);
+                    SendPropertyChanged("tw_Person");
                 }
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Payment_tw_PaymentTypeAdjustment", Storage="_tw_Payment", ThisKey="PaymentID", OtherKey="PaymentID", IsForeignKey=true)]
+        [Association(Name = "tw_Payment_tw_PaymentTypeAdjustment", Storage = "_tw_Payment", ThisKey = "PaymentID", OtherKey = "PaymentID", IsForeignKey = true)]
         public tw_Payment tw_Payment
         {
-            get
-            {
-                return this._tw_Payment.Entity;
-            }
+            get { return _tw_Payment.Entity; }
             set
             {
-                tw_Payment previousValue = this._tw_Payment.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Payment.HasLoadedOrAssignedValue == false)))
+                tw_Payment previousValue = _tw_Payment.Entity;
+                if (previousValue != value || _tw_Payment.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Payment.Entity = null;
-                        previousValue.tw_PaymentTypeAdjustments.Remove(this);
-                    }
-                    this._tw_Payment.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_PaymentTypeAdjustments.Add(this);
-                        this._PaymentID = value.PaymentID;
-                    }
-                    else
-                    {
-                        this._PaymentID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Payment");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Payment.Entity = null; previousValue.tw_PaymentTypeAdjustments.Remove(this); }
+                    _tw_Payment.Entity = value;
+                    if (value != null) { value.tw_PaymentTypeAdjustments.Add(this); _PaymentID = value.PaymentID; }
+                    else _PaymentID = default(Guid);
+                    SendPropertyChanged("tw_Payment");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

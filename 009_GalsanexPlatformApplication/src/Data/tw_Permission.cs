@@ -1,209 +1,78 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_Permission, the row that Permission reads and writes; one column for each
     /// DataField property of Permission.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_Permission")]
+    [Table(Name = "dbo.tw_Permission")]
     public partial class tw_Permission : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _PermissionID;
-
-        private System.Guid _PermissionableID;
-
+        private Guid _PermissionID;
+        private Guid _PermissionableID;
         private string _PermissionCode;
-
         private string _FriendlyName;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_Permission()
         {
         }
 
-        [Column(Storage="_PermissionID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid PermissionID
-        {
-            get
-            {
-                return this._PermissionID;
-            }
-            set
-            {
-                if ((this._PermissionID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PermissionID = value;
-                    this.SendPropertyChanged("PermissionID");
-                }
-            }
-        }
+        [Column(Storage = "_PermissionID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid PermissionID
+        { get { return _PermissionID; } set { if (_PermissionID != value) { SendPropertyChanging(); _PermissionID = value; SendPropertyChanged("PermissionID"); } } }
 
-        [Column(Storage="_PermissionableID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid PermissionableID
-        {
-            get
-            {
-                return this._PermissionableID;
-            }
-            set
-            {
-                if ((this._PermissionableID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PermissionableID = value;
-                    this.SendPropertyChanged("PermissionableID");
-                }
-            }
-        }
+        [Column(Storage = "_PermissionableID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid PermissionableID
+        { get { return _PermissionableID; } set { if (_PermissionableID != value) { SendPropertyChanging(); _PermissionableID = value; SendPropertyChanged("PermissionableID"); } } }
 
-        [Column(Storage="_PermissionCode", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_PermissionCode", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string PermissionCode
-        {
-            get
-            {
-                return this._PermissionCode;
-            }
-            set
-            {
-                if ((this._PermissionCode != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PermissionCode = value;
-                    this.SendPropertyChanged("PermissionCode");
-                }
-            }
-        }
+        { get { return _PermissionCode; } set { if (_PermissionCode != value) { SendPropertyChanging(); _PermissionCode = value; SendPropertyChanged("PermissionCode"); } } }
 
-        [Column(Storage="_FriendlyName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_FriendlyName", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string FriendlyName
+        { get { return _FriendlyName; } set { if (_FriendlyName != value) { SendPropertyChanging(); _FriendlyName = value; SendPropertyChanged("FriendlyName"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._FriendlyName;
-            }
-            set
-            {
-                if ((this._FriendlyName != value))
-                {
-                    this.SendPropertyChanging();
-                    this._FriendlyName = value;
-                    this.SendPropertyChanged("FriendlyName");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,351 +1,135 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_PersonJoin, the row that PersonJoin reads and writes; one column for each
     /// DataField property of PersonJoin.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_PersonJoin")]
+    [Table(Name = "dbo.tw_PersonJoin")]
     public partial class tw_PersonJoin : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _PersonJoinID;
-
-        private System.Guid _PersonID;
-
-        private System.Guid _OtherPersonID;
-
-        private System.Nullable<System.Guid> _RelativeTypeID;
-
+        private Guid _PersonJoinID;
+        private Guid _PersonID;
+        private Guid _OtherPersonID;
+        private Guid? _RelativeTypeID;
         private bool _IsEmergency;
-
         private bool _IsGuardian;
-
         private bool _CanPickup;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_Person> _tw_Person;
-
         private EntityRef<tw_Person> _tw_Person1;
 
         public tw_PersonJoin()
         {
-            this._tw_Person = default(EntityRef<tw_Person>);
-            this._tw_Person1 = default(EntityRef<tw_Person>);
+            _tw_Person = default(EntityRef<tw_Person>);
+            _tw_Person1 = default(EntityRef<tw_Person>);
         }
 
-        [Column(Storage="_PersonJoinID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid PersonJoinID
-        {
-            get
-            {
-                return this._PersonJoinID;
-            }
-            set
-            {
-                if ((this._PersonJoinID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PersonJoinID = value;
-                    this.SendPropertyChanged("PersonJoinID");
-                }
-            }
-        }
+        [Column(Storage = "_PersonJoinID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid PersonJoinID
+        { get { return _PersonJoinID; } set { if (_PersonJoinID != value) { SendPropertyChanging(); _PersonJoinID = value; SendPropertyChanged("PersonJoinID"); } } }
 
-        [Column(Storage="_PersonID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid PersonID
-        {
-            get
-            {
-                return this._PersonID;
-            }
-            set
-            {
-                if ((this._PersonID != value))
-                {
-                    if (this._tw_Person.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._PersonID = value;
-                    this.SendPropertyChanged("PersonID");
-                }
-            }
-        }
+        [Column(Storage = "_PersonID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid PersonID
+        { get { return _PersonID; } set { if (_PersonID != value) { if (_tw_Person.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _PersonID = value; SendPropertyChanged("PersonID"); } } }
 
-        [Column(Storage="_OtherPersonID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid OtherPersonID
-        {
-            get
-            {
-                return this._OtherPersonID;
-            }
-            set
-            {
-                if ((this._OtherPersonID != value))
-                {
-                    if (this._tw_Person1.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._OtherPersonID = value;
-                    this.SendPropertyChanged("OtherPersonID");
-                }
-            }
-        }
+        [Column(Storage = "_OtherPersonID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid OtherPersonID
+        { get { return _OtherPersonID; } set { if (_OtherPersonID != value) { if (_tw_Person1.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _OtherPersonID = value; SendPropertyChanged("OtherPersonID"); } } }
 
-        [Column(Storage="_RelativeTypeID", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> RelativeTypeID
-        {
-            get
-            {
-                return this._RelativeTypeID;
-            }
-            set
-            {
-                if ((this._RelativeTypeID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._RelativeTypeID = value;
-                    this.SendPropertyChanged("RelativeTypeID");
-                }
-            }
-        }
+        [Column(Storage = "_RelativeTypeID", DbType = "UniqueIdentifier")]
+        public Guid? RelativeTypeID
+        { get { return _RelativeTypeID; } set { if (_RelativeTypeID != value) { SendPropertyChanging(); _RelativeTypeID = value; SendPropertyChanged("RelativeTypeID"); } } }
 
-        [Column(Storage="_IsEmergency", DbType="Bit NOT NULL")]
+        [Column(Storage = "_IsEmergency", DbType = "Bit NOT NULL")]
         public bool IsEmergency
-        {
-            get
-            {
-                return this._IsEmergency;
-            }
-            set
-            {
-                if ((this._IsEmergency != value))
-                {
-                    this.SendPropertyChanging();
-                    this._IsEmergency = value;
-                    this.SendPropertyChanged("IsEmergency");
-                }
-            }
-        }
+        { get { return _IsEmergency; } set { if (_IsEmergency != value) { SendPropertyChanging(); _IsEmergency = value; SendPropertyChanged("IsEmergency"); } } }
 
-        [Column(Storage="_IsGuardian", DbType="Bit NOT NULL")]
+        [Column(Storage = "_IsGuardian", DbType = "Bit NOT NULL")]
         public bool IsGuardian
-        {
-            get
-            {
-                return this._IsGuardian;
-            }
-            set
-            {
-                if ((this._IsGuardian != value))
-                {
-                    this.SendPropertyChanging();
-                    this._IsGuardian = value;
-                    this.SendPropertyChanged("IsGuardian");
-                }
-            }
-        }
+        { get { return _IsGuardian; } set { if (_IsGuardian != value) { SendPropertyChanging(); _IsGuardian = value; SendPropertyChanged("IsGuardian"); } } }
 
-        [Column(Storage="_CanPickup", DbType="Bit NOT NULL")]
+        [Column(Storage = "_CanPickup", DbType = "Bit NOT NULL")]
         public bool CanPickup
-        {
-            get
-            {
-                return this._CanPickup;
-            }
-            set
-            {
-                if ((this._CanPickup != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CanPickup = value;
-                    this.SendPropertyChanged("CanPickup");
-                }
-            }
-        }
+        { get { return _CanPickup; } set { if (_CanPickup != value) { SendPropertyChanging(); _CanPickup = value; SendPropertyChanged("CanPickup"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Person_tw_PersonJoin", Storage="_tw_Person", ThisKey="PersonID", OtherKey="PersonID", IsForeignKey=true)]
+        [Association(Name = "tw_Person_tw_PersonJoin", Storage = "_tw_Person", ThisKey = "PersonID", OtherKey = "PersonID", IsForeignKey = true)]
         public tw_Person tw_Person
         {
-            get
-            {
-                return this._tw_Person.Entity;
-            }
+            get { return _tw_Person.Entity; }
             set
             {
-                tw_Person previousValue = this._tw_Person.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Person.HasLoadedOrAssignedValue == false)))
+                tw_Person previousValue = _tw_Person.Entity;
+                if (previousValue != value || _tw_Person.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Person.Entity = null;
-                        previousValue.tw_PersonJoins.Remove(this);
-                    }
-                    this._tw_Person.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_PersonJoins.Add(this);
-                        this._PersonID = value.PersonID;
-                    }
-                    else
-                    {
-                        this._PersonID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Person");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Person.Entity = null; previousValue.tw_PersonJoins.Remove(this); }
+                    _tw_Person.Entity = value;
+                    if (value != null) { value.tw_PersonJoins.Add(this); _PersonID = value.PersonID; }
+                    else _PersonID = default(Guid);
+                    SendPropertyChanged("tw_Person");
                 }
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Person_tw_PersonJoin1", Storage="_tw_Person1", ThisKey="OtherPersonID", OtherKey="PersonID", IsForeignKey=true)]
+        [Association(Name = "tw_Person_tw_PersonJoin1", Storage = "_tw_Person1", ThisKey = "OtherPersonID", OtherKey = "PersonID", IsForeignKey = true)]
         public tw_Person tw_Person1
         {
-            get
-            {
-                return this._tw_Person1.Entity;
-            }
+            get { return _tw_Person1.Entity; }
             set
             {
-                tw_Person previousValue = this._tw_Person1.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Person1.HasLoadedOrAssignedValue == false)))
+                tw_Person previousValue = _tw_Person1.Entity;
+                if (previousValue != value || _tw_Person1.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Person1.Entity = null;
-                        previousValue.tw_PersonJoins1.Remove(this);
-                    }
-                    this._tw_Person1.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_PersonJoins1.Add(this);
-                        this._OtherPersonID = value.PersonID;
-                    }
-                    else
-                    {
-                        this._OtherPersonID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Person1");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Person1.Entity = null; previousValue.tw_PersonJoins1.Remove(this); }
+                    _tw_Person1.Entity = value;
+                    if (value != null) { value.tw_PersonJoins1.Add(this); _OtherPersonID = value.PersonID; }
+                    else _OtherPersonID = default(Guid);
+                    SendPropertyChanged("tw_Person1");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

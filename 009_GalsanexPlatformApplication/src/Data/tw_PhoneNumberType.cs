@@ -1,237 +1,87 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_PhoneNumberType, the row that PhoneNumberType reads and writes; one column for each
     /// DataField property of PhoneNumberType.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_PhoneNumberType")]
+    [Table(Name = "dbo.tw_PhoneNumberType")]
     public partial class tw_PhoneNumberType : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _PhoneNumberTypeID;
-
+        private Guid _PhoneNumberTypeID;
         private string _Title;
-
         private bool _Default;
-
         private bool _IsPublic;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_PhoneNumberJoin> _tw_PhoneNumberJoins;
 
         public tw_PhoneNumberType()
         {
-            this._tw_PhoneNumberJoins = new EntitySet<tw_PhoneNumberJoin>(new Action<tw_PhoneNumberJoin>(this.attach_tw_PhoneNumberJoins), new Action<tw_PhoneNumberJoin>(this.detach_tw_PhoneNumberJoins));
+            _tw_PhoneNumberJoins = new EntitySet<tw_PhoneNumberJoin>(new Action<tw_PhoneNumberJoin>(attach_tw_PhoneNumberJoins), new Action<tw_PhoneNumberJoin>(detach_tw_PhoneNumberJoins));
         }
 
-        [Column(Storage="_PhoneNumberTypeID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid PhoneNumberTypeID
-        {
-            get
-            {
-                return this._PhoneNumberTypeID;
-            }
-            set
-            {
-                if ((this._PhoneNumberTypeID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PhoneNumberTypeID = value;
-                    this.SendPropertyChanged("PhoneNumberTypeID");
-                }
-            }
-        }
+        [Column(Storage = "_PhoneNumberTypeID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid PhoneNumberTypeID
+        { get { return _PhoneNumberTypeID; } set { if (_PhoneNumberTypeID != value) { SendPropertyChanging(); _PhoneNumberTypeID = value; SendPropertyChanged("PhoneNumberTypeID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Default", Name="[Default]", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Default", Name = "[Default]", DbType = "Bit NOT NULL")]
         public bool Default
-        {
-            get
-            {
-                return this._Default;
-            }
-            set
-            {
-                if ((this._Default != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Default = value;
-                    this.SendPropertyChanged("Default");
-                }
-            }
-        }
+        { get { return _Default; } set { if (_Default != value) { SendPropertyChanging(); _Default = value; SendPropertyChanged("Default"); } } }
 
-        [Column(Storage="_IsPublic", DbType="Bit NOT NULL")]
+        [Column(Storage = "_IsPublic", DbType = "Bit NOT NULL")]
         public bool IsPublic
-        {
-            get
-            {
-                return this._IsPublic;
-            }
-            set
-            {
-                if ((this._IsPublic != value))
-                {
-                    this.SendPropertyChanging();
-                    this._IsPublic = value;
-                    this.SendPropertyChanged("IsPublic");
-                }
-            }
-        }
+        { get { return _IsPublic; } set { if (_IsPublic != value) { SendPropertyChanging(); _IsPublic = value; SendPropertyChanged("IsPublic"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_PhoneNumberType_tw_PhoneNumberJoin", Storage="_tw_PhoneNumberJoins", ThisKey="PhoneNumberTypeID", OtherKey="PhoneNumberTypeID")]
+        [Association(Name = "tw_PhoneNumberType_tw_PhoneNumberJoin", Storage = "_tw_PhoneNumberJoins", ThisKey = "PhoneNumberTypeID", OtherKey = "PhoneNumberTypeID")]
         public EntitySet<tw_PhoneNumberJoin> tw_PhoneNumberJoins
+        { get { return _tw_PhoneNumberJoins; } set { _tw_PhoneNumberJoins.Assign(value); } }
+
+        private void attach_tw_PhoneNumberJoins(tw_PhoneNumberJoin entity) { SendPropertyChanging(); entity.tw_PhoneNumberType = this; }
+        private void detach_tw_PhoneNumberJoins(tw_PhoneNumberJoin entity) { SendPropertyChanging(); entity.tw_PhoneNumberType = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._tw_PhoneNumberJoins;
-            }
-            set
-            {
-                this._tw_PhoneNumberJoins.Assign(value);
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void attach_tw_PhoneNumberJoins(tw_PhoneNumberJoin entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_PhoneNumberType = this;
-        }
-
-        private void detach_tw_PhoneNumberJoins(tw_PhoneNumberJoin entity)
-        {
-            this.SendPropertyChanging();
-            entity.tw_PhoneNumberType = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,269 +1,93 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_PicklistItem, the row that PicklistItem reads and writes; one column for each
     /// DataField property of PicklistItem.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_PicklistItem")]
+    [Table(Name = "dbo.tw_PicklistItem")]
     public partial class tw_PicklistItem : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _PicklistItemID;
-
-        private System.Guid _PicklistID;
-
+        private Guid _PicklistItemID;
+        private Guid _PicklistID;
         private string _Title;
-
         private string _Value;
-
         private int _Order;
-
         private bool _Default;
-
         private bool _Active;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_PicklistItem()
         {
         }
 
-        [Column(Storage="_PicklistItemID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid PicklistItemID
-        {
-            get
-            {
-                return this._PicklistItemID;
-            }
-            set
-            {
-                if ((this._PicklistItemID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PicklistItemID = value;
-                    this.SendPropertyChanged("PicklistItemID");
-                }
-            }
-        }
+        [Column(Storage = "_PicklistItemID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid PicklistItemID
+        { get { return _PicklistItemID; } set { if (_PicklistItemID != value) { SendPropertyChanging(); _PicklistItemID = value; SendPropertyChanged("PicklistItemID"); } } }
 
-        [Column(Storage="_PicklistID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid PicklistID
-        {
-            get
-            {
-                return this._PicklistID;
-            }
-            set
-            {
-                if ((this._PicklistID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PicklistID = value;
-                    this.SendPropertyChanged("PicklistID");
-                }
-            }
-        }
+        [Column(Storage = "_PicklistID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid PicklistID
+        { get { return _PicklistID; } set { if (_PicklistID != value) { SendPropertyChanging(); _PicklistID = value; SendPropertyChanged("PicklistID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Value", DbType="NVarChar(100)")]
+        [Column(Storage = "_Value", DbType = "NVarChar(100)")]
         public string Value
-        {
-            get
-            {
-                return this._Value;
-            }
-            set
-            {
-                if ((this._Value != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Value = value;
-                    this.SendPropertyChanged("Value");
-                }
-            }
-        }
+        { get { return _Value; } set { if (_Value != value) { SendPropertyChanging(); _Value = value; SendPropertyChanged("Value"); } } }
 
-        [Column(Storage="_Order", Name="[Order]", DbType="Int NOT NULL")]
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
         public int Order
-        {
-            get
-            {
-                return this._Order;
-            }
-            set
-            {
-                if ((this._Order != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Order = value;
-                    this.SendPropertyChanged("Order");
-                }
-            }
-        }
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
 
-        [Column(Storage="_Default", Name="[Default]", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Default", Name = "[Default]", DbType = "Bit NOT NULL")]
         public bool Default
-        {
-            get
-            {
-                return this._Default;
-            }
-            set
-            {
-                if ((this._Default != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Default = value;
-                    this.SendPropertyChanged("Default");
-                }
-            }
-        }
+        { get { return _Default; } set { if (_Default != value) { SendPropertyChanging(); _Default = value; SendPropertyChanged("Default"); } } }
 
-        [Column(Storage="_Active", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Active", DbType = "Bit NOT NULL")]
         public bool Active
+        { get { return _Active; } set { if (_Active != value) { SendPropertyChanging(); _Active = value; SendPropertyChanged("Active"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._Active;
-            }
-            set
-            {
-                if ((this._Active != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Active = value;
-                    this.SendPropertyChanged("Active");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

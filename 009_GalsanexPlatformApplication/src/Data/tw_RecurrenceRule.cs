@@ -1,478 +1,158 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_RecurrenceRule, the row that RecurrenceRule reads and writes; one column for each
     /// DataField property of RecurrenceRule.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_RecurrenceRule")]
+    [Table(Name = "dbo.tw_RecurrenceRule")]
     public partial class tw_RecurrenceRule : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _RecurrenceRuleID;
-
-        private System.Guid _ParentID;
-
+        private Guid _RecurrenceRuleID;
+        private Guid _ParentID;
         private int _ParentSystemClassID;
-
-        private System.DateTime _BeginDate;
-
+        private DateTime _BeginDate;
         private int _BeginTime;
-
         private int _EndTime;
-
-        private System.Nullable<System.DateTime> _UntilDateTime;
-
-        private System.Nullable<int> _Duration;
-
+        private DateTime? _UntilDateTime;
+        private int? _Duration;
         private string _Frequency;
-
-        private System.Nullable<int> _Count;
-
-        private System.Nullable<int> _Interval;
-
+        private int? _Count;
+        private int? _Interval;
         private string _ByDay;
-
         private string _ByMonth;
-
         private bool _Active;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_ActivityTimeSlot> _tw_ActivityTimeSlots;
-
         private EntityRef<tw_SystemClass> _tw_SystemClass;
 
         public tw_RecurrenceRule()
         {
-            this._tw_ActivityTimeSlots = new EntitySet<tw_ActivityTimeSlot>(new Action<tw_ActivityTimeSlot>(this.attach_tw_ActivityTimeSlots), new Action<tw_ActivityTimeSlot>(this.detach_tw_ActivityTimeSlots));
-            this._tw_SystemClass = default(EntityRef<tw_SystemClass>);
+            _tw_ActivityTimeSlots = new EntitySet<tw_ActivityTimeSlot>(new Action<tw_ActivityTimeSlot>(attach_tw_ActivityTimeSlots), new Action<tw_ActivityTimeSlot>(detach_tw_ActivityTimeSlots));
+            _tw_SystemClass = default(EntityRef<tw_SystemClass>);
         }
 
-        [Column(Storage="_RecurrenceRuleID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid RecurrenceRuleID
-        {
-            get
-            {
-                return this._RecurrenceRuleID;
-            }
-            set
-            {
-                if ((this._RecurrenceRuleID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._RecurrenceRuleID = value;
-                    this.SendPropertyChanged("RecurrenceRuleID");
-                }
-            }
-        }
+        [Column(Storage = "_RecurrenceRuleID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid RecurrenceRuleID
+        { get { return _RecurrenceRuleID; } set { if (_RecurrenceRuleID != value) { SendPropertyChanging(); _RecurrenceRuleID = value; SendPropertyChanged("RecurrenceRuleID"); } } }
 
-        [Column(Storage="_ParentID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid ParentID
-        {
-            get
-            {
-                return this._ParentID;
-            }
-            set
-            {
-                if ((this._ParentID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ParentID = value;
-                    this.SendPropertyChanged("ParentID");
-                }
-            }
-        }
+        [Column(Storage = "_ParentID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid ParentID
+        { get { return _ParentID; } set { if (_ParentID != value) { SendPropertyChanging(); _ParentID = value; SendPropertyChanged("ParentID"); } } }
 
-        [Column(Storage="_ParentSystemClassID", DbType="Int NOT NULL")]
+        [Column(Storage = "_ParentSystemClassID", DbType = "Int NOT NULL")]
         public int ParentSystemClassID
-        {
-            get
-            {
-                return this._ParentSystemClassID;
-            }
-            set
-            {
-                if ((this._ParentSystemClassID != value))
-                {
-                    if (this._tw_SystemClass.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._ParentSystemClassID = value;
-                    this.SendPropertyChanged("ParentSystemClassID");
-                }
-            }
-        }
+        { get { return _ParentSystemClassID; } set { if (_ParentSystemClassID != value) { if (_tw_SystemClass.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _ParentSystemClassID = value; SendPropertyChanged("ParentSystemClassID"); } } }
 
-        [Column(Storage="_BeginDate", DbType="DateTime NOT NULL")]
-        public System.DateTime BeginDate
-        {
-            get
-            {
-                return this._BeginDate;
-            }
-            set
-            {
-                if ((this._BeginDate != value))
-                {
-                    this.SendPropertyChanging();
-                    this._BeginDate = value;
-                    this.SendPropertyChanged("BeginDate");
-                }
-            }
-        }
+        [Column(Storage = "_BeginDate", DbType = "DateTime NOT NULL")]
+        public DateTime BeginDate
+        { get { return _BeginDate; } set { if (_BeginDate != value) { SendPropertyChanging(); _BeginDate = value; SendPropertyChanged("BeginDate"); } } }
 
-        [Column(Storage="_BeginTime", DbType="Int NOT NULL")]
+        [Column(Storage = "_BeginTime", DbType = "Int NOT NULL")]
         public int BeginTime
-        {
-            get
-            {
-                return this._BeginTime;
-            }
-            set
-            {
-                if ((this._BeginTime != value))
-                {
-                    this.SendPropertyChanging();
-                    this._BeginTime = value;
-                    this.SendPropertyChanged("BeginTime");
-                }
-            }
-        }
+        { get { return _BeginTime; } set { if (_BeginTime != value) { SendPropertyChanging(); _BeginTime = value; SendPropertyChanged("BeginTime"); } } }
 
-        [Column(Storage="_EndTime", DbType="Int NOT NULL")]
+        [Column(Storage = "_EndTime", DbType = "Int NOT NULL")]
         public int EndTime
-        {
-            get
-            {
-                return this._EndTime;
-            }
-            set
-            {
-                if ((this._EndTime != value))
-                {
-                    this.SendPropertyChanging();
-                    this._EndTime = value;
-                    this.SendPropertyChanged("EndTime");
-                }
-            }
-        }
+        { get { return _EndTime; } set { if (_EndTime != value) { SendPropertyChanging(); _EndTime = value; SendPropertyChanged("EndTime"); } } }
 
-        [Column(Storage="_UntilDateTime", DbType="DateTime")]
-        public System.Nullable<System.DateTime> UntilDateTime
-        {
-            get
-            {
-                return this._UntilDateTime;
-            }
-            set
-            {
-                if ((this._UntilDateTime != value))
-                {
-                    this.SendPropertyChanging();
-                    this._UntilDateTime = value;
-                    this.SendPropertyChanged("UntilDateTime");
-                }
-            }
-        }
+        [Column(Storage = "_UntilDateTime", DbType = "DateTime")]
+        public DateTime? UntilDateTime
+        { get { return _UntilDateTime; } set { if (_UntilDateTime != value) { SendPropertyChanging(); _UntilDateTime = value; SendPropertyChanged("UntilDateTime"); } } }
 
-        [Column(Storage="_Duration", DbType="Int")]
-        public System.Nullable<int> Duration
-        {
-            get
-            {
-                return this._Duration;
-            }
-            set
-            {
-                if ((this._Duration != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Duration = value;
-                    this.SendPropertyChanged("Duration");
-                }
-            }
-        }
+        [Column(Storage = "_Duration", DbType = "Int")]
+        public int? Duration
+        { get { return _Duration; } set { if (_Duration != value) { SendPropertyChanging(); _Duration = value; SendPropertyChanged("Duration"); } } }
 
-        [Column(Storage="_Frequency", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Frequency", DbType = "NVarChar(50) NOT NULL", CanBeNull = false)]
         public string Frequency
-        {
-            get
-            {
-                return this._Frequency;
-            }
-            set
-            {
-                if ((this._Frequency != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Frequency = value;
-                    this.SendPropertyChanged("Frequency");
-                }
-            }
-        }
+        { get { return _Frequency; } set { if (_Frequency != value) { SendPropertyChanging(); _Frequency = value; SendPropertyChanged("Frequency"); } } }
 
-        [Column(Storage="_Count", DbType="Int")]
-        public System.Nullable<int> Count
-        {
-            get
-            {
-                return this._Count;
-            }
-            set
-            {
-                if ((this._Count != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Count = value;
-                    this.SendPropertyChanged("Count");
-                }
-            }
-        }
+        [Column(Storage = "_Count", DbType = "Int")]
+        public int? Count
+        { get { return _Count; } set { if (_Count != value) { SendPropertyChanging(); _Count = value; SendPropertyChanged("Count"); } } }
 
-        [Column(Storage="_Interval", DbType="Int")]
-        public System.Nullable<int> Interval
-        {
-            get
-            {
-                return this._Interval;
-            }
-            set
-            {
-                if ((this._Interval != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Interval = value;
-                    this.SendPropertyChanged("Interval");
-                }
-            }
-        }
+        [Column(Storage = "_Interval", DbType = "Int")]
+        public int? Interval
+        { get { return _Interval; } set { if (_Interval != value) { SendPropertyChanging(); _Interval = value; SendPropertyChanged("Interval"); } } }
 
-        [Column(Storage="_ByDay", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_ByDay", DbType = "NVarChar(MAX)")]
         public string ByDay
-        {
-            get
-            {
-                return this._ByDay;
-            }
-            set
-            {
-                if ((this._ByDay != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ByDay = value;
-                    this.SendPropertyChanged("ByDay");
-                }
-            }
-        }
+        { get { return _ByDay; } set { if (_ByDay != value) { SendPropertyChanging(); _ByDay = value; SendPropertyChanged("ByDay"); } } }
 
-        [Column(Storage="_ByMonth", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_ByMonth", DbType = "NVarChar(MAX)")]
         public string ByMonth
-        {
-            get
-            {
-                return this._ByMonth;
-            }
-            set
-            {
-                if ((this._ByMonth != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ByMonth = value;
-                    this.SendPropertyChanged("ByMonth");
-                }
-            }
-        }
+        { get { return _ByMonth; } set { if (_ByMonth != value) { SendPropertyChanging(); _ByMonth = value; SendPropertyChanged("ByMonth"); } } }
 
-        [Column(Storage="_Active", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Active", DbType = "Bit NOT NULL")]
         public bool Active
-        {
-            get
-            {
-                return this._Active;
-            }
-            set
-            {
-                if ((this._Active != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Active = value;
-                    this.SendPropertyChanged("Active");
-                }
-            }
-        }
+        { get { return _Active; } set { if (_Active != value) { SendPropertyChanging(); _Active = value; SendPropertyChanged("Active"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_RecurrenceRule_tw_ActivityTimeSlot", Storage="_tw_ActivityTimeSlots", ThisKey="RecurrenceRuleID", OtherKey="RecurrenceRuleID")]
+        [Association(Name = "tw_RecurrenceRule_tw_ActivityTimeSlot", Storage = "_tw_ActivityTimeSlots", ThisKey = "RecurrenceRuleID", OtherKey = "RecurrenceRuleID")]
         public EntitySet<tw_ActivityTimeSlot> tw_ActivityTimeSlots
-        {
-            get
-            {
-                return this._tw_ActivityTimeSlots;
-            }
-            set
-            {
-                this._tw_ActivityTimeSlots.Assign(value);
-            }
-        }
+        { get { return _tw_ActivityTimeSlots; } set { _tw_ActivityTimeSlots.Assign(value); } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_SystemClass_tw_RecurrenceRule", Storage="_tw_SystemClass", ThisKey="ParentSystemClassID", OtherKey="SystemClassID", IsForeignKey=true)]
+        [Association(Name = "tw_SystemClass_tw_RecurrenceRule", Storage = "_tw_SystemClass", ThisKey = "ParentSystemClassID", OtherKey = "SystemClassID", IsForeignKey = true)]
         public tw_SystemClass tw_SystemClass
         {
-            get
-            {
-                return this._tw_SystemClass.Entity;
-            }
+            get { return _tw_SystemClass.Entity; }
             set
             {
-                tw_SystemClass previousValue = this._tw_SystemClass.Entity;
-                if (((previousValue != value)
-                            || (this._tw_SystemClass.HasLoadedOrAssignedValue == false)))
+                tw_SystemClass previousValue = _tw_SystemClass.Entity;
+                if (previousValue != value || _tw_SystemClass.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_SystemClass.Entity = null;
-                        previousValue.tw_RecurrenceRules.Remove(this);
-                    }
-                    this._tw_SystemClass.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_RecurrenceRules.Add(this);
-                        this._ParentSystemClassID = value.SystemClassID;
-                    }
-                    else
-                    {
-                        this._ParentSystemClassID = default(int);
-                    }
-                    this.SendPropertyChanged("tw_SystemClass");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_SystemClass.Entity = null; previousValue.tw_RecurrenceRules.Remove(this); }
+                    _tw_SystemClass.Entity = value;
+                    if (value != null) { value.tw_RecurrenceRules.Add(this); _ParentSystemClassID = value.SystemClassID; }
+                    else _ParentSystemClassID = default(int);
+                    SendPropertyChanged("tw_SystemClass");
                 }
             }
         }
 
-        private void attach_tw_ActivityTimeSlots(tw_ActivityTimeSlot entity)
+        private void attach_tw_ActivityTimeSlots(tw_ActivityTimeSlot entity) { SendPropertyChanging(); entity.tw_RecurrenceRule = this; }
+        private void detach_tw_ActivityTimeSlots(tw_ActivityTimeSlot entity) { SendPropertyChanging(); entity.tw_RecurrenceRule = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            this.SendPropertyChanging();
-            entity.tw_RecurrenceRule = this;
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void detach_tw_ActivityTimeSlots(tw_ActivityTimeSlot entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_RecurrenceRule = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,277 +1,97 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_Setting, the row that Setting reads and writes; one column for each
     /// DataField property of Setting.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_Setting")]
+    [Table(Name = "dbo.tw_Setting")]
     public partial class tw_Setting : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _SettingID;
-
+        private Guid _SettingID;
         private string _Title;
-
         private string _Description;
-
         private string _Key;
-
         private string _SettingCategory;
-
         private string _PickListType;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntitySet<tw_SettingValue> _tw_SettingValues;
 
         public tw_Setting()
         {
-            this._tw_SettingValues = new EntitySet<tw_SettingValue>(new Action<tw_SettingValue>(this.attach_tw_SettingValues), new Action<tw_SettingValue>(this.detach_tw_SettingValues));
+            _tw_SettingValues = new EntitySet<tw_SettingValue>(new Action<tw_SettingValue>(attach_tw_SettingValues), new Action<tw_SettingValue>(detach_tw_SettingValues));
         }
 
-        [Column(Storage="_SettingID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid SettingID
-        {
-            get
-            {
-                return this._SettingID;
-            }
-            set
-            {
-                if ((this._SettingID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._SettingID = value;
-                    this.SendPropertyChanged("SettingID");
-                }
-            }
-        }
+        [Column(Storage = "_SettingID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid SettingID
+        { get { return _SettingID; } set { if (_SettingID != value) { SendPropertyChanging(); _SettingID = value; SendPropertyChanged("SettingID"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Description", DbType="NVarChar(1000)")]
+        [Column(Storage = "_Description", DbType = "NVarChar(1000)")]
         public string Description
-        {
-            get
-            {
-                return this._Description;
-            }
-            set
-            {
-                if ((this._Description != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Description = value;
-                    this.SendPropertyChanged("Description");
-                }
-            }
-        }
+        { get { return _Description; } set { if (_Description != value) { SendPropertyChanging(); _Description = value; SendPropertyChanged("Description"); } } }
 
-        [Column(Storage="_Key", Name="[Key]", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Key", Name = "[Key]", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Key
-        {
-            get
-            {
-                return this._Key;
-            }
-            set
-            {
-                if ((this._Key != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Key = value;
-                    this.SendPropertyChanged("Key");
-                }
-            }
-        }
+        { get { return _Key; } set { if (_Key != value) { SendPropertyChanging(); _Key = value; SendPropertyChanged("Key"); } } }
 
-        [Column(Storage="_SettingCategory", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_SettingCategory", DbType = "NVarChar(MAX)")]
         public string SettingCategory
-        {
-            get
-            {
-                return this._SettingCategory;
-            }
-            set
-            {
-                if ((this._SettingCategory != value))
-                {
-                    this.SendPropertyChanging();
-                    this._SettingCategory = value;
-                    this.SendPropertyChanged("SettingCategory");
-                }
-            }
-        }
+        { get { return _SettingCategory; } set { if (_SettingCategory != value) { SendPropertyChanging(); _SettingCategory = value; SendPropertyChanged("SettingCategory"); } } }
 
-        [Column(Storage="_PickListType", DbType="NVarChar(MAX)")]
+        [Column(Storage = "_PickListType", DbType = "NVarChar(MAX)")]
         public string PickListType
-        {
-            get
-            {
-                return this._PickListType;
-            }
-            set
-            {
-                if ((this._PickListType != value))
-                {
-                    this.SendPropertyChanging();
-                    this._PickListType = value;
-                    this.SendPropertyChanged("PickListType");
-                }
-            }
-        }
+        { get { return _PickListType; } set { if (_PickListType != value) { SendPropertyChanging(); _PickListType = value; SendPropertyChanged("PickListType"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Setting_tw_SettingValue", Storage="_tw_SettingValues", ThisKey="SettingID", OtherKey="SettingID")]
+        [Association(Name = "tw_Setting_tw_SettingValue", Storage = "_tw_SettingValues", ThisKey = "SettingID", OtherKey = "SettingID")]
         public EntitySet<tw_SettingValue> tw_SettingValues
+        { get { return _tw_SettingValues; } set { _tw_SettingValues.Assign(value); } }
+
+        private void attach_tw_SettingValues(tw_SettingValue entity) { SendPropertyChanging(); entity.tw_Setting = this; }
+        private void detach_tw_SettingValues(tw_SettingValue entity) { SendPropertyChanging(); entity.tw_Setting = null; }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._tw_SettingValues;
-            }
-            set
-            {
-                this._tw_SettingValues.Assign(value);
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        private void attach_tw_SettingValues(tw_SettingValue entity)
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            this.SendPropertyChanging();
-            entity.tw_Setting = this;
-        }
-
-        private void detach_tw_SettingValues(tw_SettingValue entity)
-        {
-            this.SendPropertyChanging();
-            entity.tw_Setting = null;
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,249 +1,88 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_SystemMessage, the row that SystemMessage reads and writes; one column for each
     /// DataField property of SystemMessage.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_SystemMessage")]
+    [Table(Name = "dbo.tw_SystemMessage")]
     public partial class tw_SystemMessage : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _SystemMessageID;
-
+        private Guid _SystemMessageID;
         private string _Type;
-
-        private System.DateTime _ScheduledDate;
-
+        private DateTime _ScheduledDate;
         private string _Title;
-
         private string _Message;
-
         private string _ExpirationDate;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
 
         public tw_SystemMessage()
         {
         }
 
-        [Column(Storage="_SystemMessageID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid SystemMessageID
-        {
-            get
-            {
-                return this._SystemMessageID;
-            }
-            set
-            {
-                if ((this._SystemMessageID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._SystemMessageID = value;
-                    this.SendPropertyChanged("SystemMessageID");
-                }
-            }
-        }
+        [Column(Storage = "_SystemMessageID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid SystemMessageID
+        { get { return _SystemMessageID; } set { if (_SystemMessageID != value) { SendPropertyChanging(); _SystemMessageID = value; SendPropertyChanged("SystemMessageID"); } } }
 
-        [Column(Storage="_Type", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Type", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Type
-        {
-            get
-            {
-                return this._Type;
-            }
-            set
-            {
-                if ((this._Type != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Type = value;
-                    this.SendPropertyChanged("Type");
-                }
-            }
-        }
+        { get { return _Type; } set { if (_Type != value) { SendPropertyChanging(); _Type = value; SendPropertyChanged("Type"); } } }
 
-        [Column(Storage="_ScheduledDate", DbType="DateTime NOT NULL")]
-        public System.DateTime ScheduledDate
-        {
-            get
-            {
-                return this._ScheduledDate;
-            }
-            set
-            {
-                if ((this._ScheduledDate != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ScheduledDate = value;
-                    this.SendPropertyChanged("ScheduledDate");
-                }
-            }
-        }
+        [Column(Storage = "_ScheduledDate", DbType = "DateTime NOT NULL")]
+        public DateTime ScheduledDate
+        { get { return _ScheduledDate; } set { if (_ScheduledDate != value) { SendPropertyChanging(); _ScheduledDate = value; SendPropertyChanged("ScheduledDate"); } } }
 
-        [Column(Storage="_Title", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Title", DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
         public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                if ((this._Title != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Title = value;
-                    this.SendPropertyChanged("Title");
-                }
-            }
-        }
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
 
-        [Column(Storage="_Message", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
+        [Column(Storage = "_Message", DbType = "NVarChar(MAX) NOT NULL", CanBeNull = false)]
         public string Message
-        {
-            get
-            {
-                return this._Message;
-            }
-            set
-            {
-                if ((this._Message != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Message = value;
-                    this.SendPropertyChanged("Message");
-                }
-            }
-        }
+        { get { return _Message; } set { if (_Message != value) { SendPropertyChanging(); _Message = value; SendPropertyChanged("Message"); } } }
 
-        [Column(Storage="_ExpirationDate", DbType="NVarChar(50)")]
+        [Column(Storage = "_ExpirationDate", DbType = "NVarChar(50)")]
         public string ExpirationDate
+        { get { return _ExpirationDate; } set { if (_ExpirationDate != value) { SendPropertyChanging(); _ExpirationDate = value; SendPropertyChanged("ExpirationDate"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
         {
-            get
-            {
-                return this._ExpirationDate;
-            }
-            set
-            {
-                if ((this._ExpirationDate != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ExpirationDate = value;
-                    this.SendPropertyChanged("ExpirationDate");
-                }
-            }
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
         }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
+        protected virtual void SendPropertyChanged(string propertyName)
         {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
-
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
-
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
-
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

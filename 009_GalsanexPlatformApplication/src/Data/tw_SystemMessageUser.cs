@@ -1,250 +1,99 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_SystemMessageUser, the row that SystemMessageUser reads and writes; one column for each
     /// DataField property of SystemMessageUser.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_SystemMessageUser")]
+    [Table(Name = "dbo.tw_SystemMessageUser")]
     public partial class tw_SystemMessageUser : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _SystemMessageUserID;
-
-        private System.Guid _SystemMessageID;
-
-        private System.Guid _UserID;
-
-        private System.DateTime _AcknowledgedDate;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private Guid _SystemMessageUserID;
+        private Guid _SystemMessageID;
+        private Guid _UserID;
+        private DateTime _AcknowledgedDate;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_User> _tw_User;
 
         public tw_SystemMessageUser()
         {
-            this._tw_User = default(EntityRef<tw_User>);
+            _tw_User = default(EntityRef<tw_User>);
         }
 
-        [Column(Storage="_SystemMessageUserID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid SystemMessageUserID
-        {
-            get
-            {
-                return this._SystemMessageUserID;
-            }
-            set
-            {
-                if ((this._SystemMessageUserID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._SystemMessageUserID = value;
-                    this.SendPropertyChanged("SystemMessageUserID");
-                }
-            }
-        }
+        [Column(Storage = "_SystemMessageUserID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid SystemMessageUserID
+        { get { return _SystemMessageUserID; } set { if (_SystemMessageUserID != value) { SendPropertyChanging(); _SystemMessageUserID = value; SendPropertyChanged("SystemMessageUserID"); } } }
 
-        [Column(Storage="_SystemMessageID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid SystemMessageID
-        {
-            get
-            {
-                return this._SystemMessageID;
-            }
-            set
-            {
-                if ((this._SystemMessageID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._SystemMessageID = value;
-                    this.SendPropertyChanged("SystemMessageID");
-                }
-            }
-        }
+        [Column(Storage = "_SystemMessageID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid SystemMessageID
+        { get { return _SystemMessageID; } set { if (_SystemMessageID != value) { SendPropertyChanging(); _SystemMessageID = value; SendPropertyChanged("SystemMessageID"); } } }
 
-        [Column(Storage="_UserID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid UserID
-        {
-            get
-            {
-                return this._UserID;
-            }
-            set
-            {
-                if ((this._UserID != value))
-                {
-                    if (this._tw_User.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._UserID = value;
-                    this.SendPropertyChanged("UserID");
-                }
-            }
-        }
+        [Column(Storage = "_UserID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid UserID
+        { get { return _UserID; } set { if (_UserID != value) { if (_tw_User.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _UserID = value; SendPropertyChanged("UserID"); } } }
 
-        [Column(Storage="_AcknowledgedDate", DbType="DateTime NOT NULL")]
-        public System.DateTime AcknowledgedDate
-        {
-            get
-            {
-                return this._AcknowledgedDate;
-            }
-            set
-            {
-                if ((this._AcknowledgedDate != value))
-                {
-                    this.SendPropertyChanging();
-                    this._AcknowledgedDate = value;
-                    this.SendPropertyChanged("AcknowledgedDate");
-                }
-            }
-        }
+        [Column(Storage = "_AcknowledgedDate", DbType = "DateTime NOT NULL")]
+        public DateTime AcknowledgedDate
+        { get { return _AcknowledgedDate; } set { if (_AcknowledgedDate != value) { SendPropertyChanging(); _AcknowledgedDate = value; SendPropertyChanged("AcknowledgedDate"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_User_tw_SystemMessageUser", Storage="_tw_User", ThisKey="UserID", OtherKey="UserID", IsForeignKey=true)]
+        [Association(Name = "tw_User_tw_SystemMessageUser", Storage = "_tw_User", ThisKey = "UserID", OtherKey = "UserID", IsForeignKey = true)]
         public tw_User tw_User
         {
-            get
-            {
-                return this._tw_User.Entity;
-            }
+            get { return _tw_User.Entity; }
             set
             {
-                tw_User previousValue = this._tw_User.Entity;
-                if (((previousValue != value)
-                            || (this._tw_User.HasLoadedOrAssignedValue == false)))
+                tw_User previousValue = _tw_User.Entity;
+                if (previousValue != value || _tw_User.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_User.Entity = null;
-                        previousValue.tw_SystemMessageUsers.Remove(this);
-                    }
-                    this._tw_User.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_SystemMessageUsers.Add(this);
-                        this._UserID = value.UserID;
-                    }
-                    else
-                    {
-                        this._UserID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_User");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_User.Entity = null; previousValue.tw_SystemMessageUsers.Remove(this); }
+                    _tw_User.Entity = value;
+                    if (value != null) { value.tw_SystemMessageUsers.Add(this); _UserID = value.UserID; }
+                    else _UserID = default(Guid);
+                    SendPropertyChanged("tw_User");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

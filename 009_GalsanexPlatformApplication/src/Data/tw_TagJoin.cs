@@ -1,311 +1,125 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_TagJoin, the row that TagJoin reads and writes; one column for each
     /// DataField property of TagJoin.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_TagJoin")]
+    [Table(Name = "dbo.tw_TagJoin")]
     public partial class tw_TagJoin : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _TagJoinID;
-
-        private System.Guid _TagID;
-
-        private System.Guid _ParentID;
-
+        private Guid _TagJoinID;
+        private Guid _TagID;
+        private Guid _ParentID;
         private int _ParentSystemClassID;
-
         private bool _Active;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_SystemClass> _tw_SystemClass;
-
         private EntityRef<tw_Tag> _tw_Tag;
 
         public tw_TagJoin()
         {
-            this._tw_SystemClass = default(EntityRef<tw_SystemClass>);
-            this._tw_Tag = default(EntityRef<tw_Tag>);
+            _tw_SystemClass = default(EntityRef<tw_SystemClass>);
+            _tw_Tag = default(EntityRef<tw_Tag>);
         }
 
-        [Column(Storage="_TagJoinID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid TagJoinID
-        {
-            get
-            {
-                return this._TagJoinID;
-            }
-            set
-            {
-                if ((this._TagJoinID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._TagJoinID = value;
-                    this.SendPropertyChanged("TagJoinID");
-                }
-            }
-        }
+        [Column(Storage = "_TagJoinID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid TagJoinID
+        { get { return _TagJoinID; } set { if (_TagJoinID != value) { SendPropertyChanging(); _TagJoinID = value; SendPropertyChanged("TagJoinID"); } } }
 
-        [Column(Storage="_TagID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid TagID
-        {
-            get
-            {
-                return this._TagID;
-            }
-            set
-            {
-                if ((this._TagID != value))
-                {
-                    if (this._tw_Tag.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._TagID = value;
-                    this.SendPropertyChanged("TagID");
-                }
-            }
-        }
+        [Column(Storage = "_TagID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid TagID
+        { get { return _TagID; } set { if (_TagID != value) { if (_tw_Tag.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _TagID = value; SendPropertyChanged("TagID"); } } }
 
-        [Column(Storage="_ParentID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid ParentID
-        {
-            get
-            {
-                return this._ParentID;
-            }
-            set
-            {
-                if ((this._ParentID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ParentID = value;
-                    this.SendPropertyChanged("ParentID");
-                }
-            }
-        }
+        [Column(Storage = "_ParentID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid ParentID
+        { get { return _ParentID; } set { if (_ParentID != value) { SendPropertyChanging(); _ParentID = value; SendPropertyChanged("ParentID"); } } }
 
-        [Column(Storage="_ParentSystemClassID", DbType="Int NOT NULL")]
+        [Column(Storage = "_ParentSystemClassID", DbType = "Int NOT NULL")]
         public int ParentSystemClassID
-        {
-            get
-            {
-                return this._ParentSystemClassID;
-            }
-            set
-            {
-                if ((this._ParentSystemClassID != value))
-                {
-                    if (this._tw_SystemClass.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._ParentSystemClassID = value;
-                    this.SendPropertyChanged("ParentSystemClassID");
-                }
-            }
-        }
+        { get { return _ParentSystemClassID; } set { if (_ParentSystemClassID != value) { if (_tw_SystemClass.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _ParentSystemClassID = value; SendPropertyChanged("ParentSystemClassID"); } } }
 
-        [Column(Storage="_Active", DbType="Bit NOT NULL")]
+        [Column(Storage = "_Active", DbType = "Bit NOT NULL")]
         public bool Active
-        {
-            get
-            {
-                return this._Active;
-            }
-            set
-            {
-                if ((this._Active != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Active = value;
-                    this.SendPropertyChanged("Active");
-                }
-            }
-        }
+        { get { return _Active; } set { if (_Active != value) { SendPropertyChanging(); _Active = value; SendPropertyChanged("Active"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_SystemClass_tw_TagJoin", Storage="_tw_SystemClass", ThisKey="ParentSystemClassID", OtherKey="SystemClassID", IsForeignKey=true)]
+        [Association(Name = "tw_SystemClass_tw_TagJoin", Storage = "_tw_SystemClass", ThisKey = "ParentSystemClassID", OtherKey = "SystemClassID", IsForeignKey = true)]
         public tw_SystemClass tw_SystemClass
         {
-            get
-            {
-                return this._tw_SystemClass.Entity;
-            }
+            get { return _tw_SystemClass.Entity; }
             set
             {
-                tw_SystemClass previousValue = this._tw_SystemClass.Entity;
-                if (((previousValue != value)
-                            || (this._tw_SystemClass.HasLoadedOrAssignedValue == false)))
+                tw_SystemClass previousValue = _tw_SystemClass.Entity;
+                if (previousValue != value || _tw_SystemClass.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_SystemClass.Entity = null;
-                        previousValue.tw_TagJoins.Remove(this);
-                    }
-                    this._tw_SystemClass.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_TagJoins.Add(this);
-                        this._ParentSystemClassID = value.SystemClassID;
-                    }
-                    else
-                    {
-                        this._ParentSystemClassID = default(int);
-                    }
-                    this.SendPropertyChanged("tw_SystemClass");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_SystemClass.Entity = null; previousValue.tw_TagJoins.Remove(this); }
+                    _tw_SystemClass.Entity = value;
+                    if (value != null) { value.tw_TagJoins.Add(this); _ParentSystemClassID = value.SystemClassID; }
+                    else _ParentSystemClassID = default(int);
+                    SendPropertyChanged("tw_SystemClass");
                 }
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Tag_tw_TagJoin", Storage="_tw_Tag", ThisKey="TagID", OtherKey="TagID", IsForeignKey=true)]
+        [Association(Name = "tw_Tag_tw_TagJoin", Storage = "_tw_Tag", ThisKey = "TagID", OtherKey = "TagID", IsForeignKey = true)]
         public tw_Tag tw_Tag
         {
-            get
-            {
-                return this._tw_Tag.Entity;
-            }
+            get { return _tw_Tag.Entity; }
             set
             {
-                tw_Tag previousValue = this._tw_Tag.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Tag.HasLoadedOrAssignedValue == false)))
+                tw_Tag previousValue = _tw_Tag.Entity;
+                if (previousValue != value || _tw_Tag.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Tag.Entity = null;
-                        previousValue.tw_TagJoins.Remove(this);
-                    }
-                    this._tw_Tag.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_TagJoins.Add(this);
-                        this._TagID = value.TagID;
-                    }
-                    else
-                    {
-                        this._TagID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Tag");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Tag.Entity = null; previousValue.tw_TagJoins.Remove(this); }
+                    _tw_Tag.Entity = value;
+                    if (value != null) { value.tw_TagJoins.Add(this); _TagID = value.TagID; }
+                    else _TagID = default(Guid);
+                    SendPropertyChanged("tw_Tag");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,291 +1,120 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_TaskJoin, the row that TaskJoin reads and writes; one column for each
     /// DataField property of TaskJoin.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_TaskJoin")]
+    [Table(Name = "dbo.tw_TaskJoin")]
     public partial class tw_TaskJoin : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _TaskJoinID;
-
-        private System.Guid _TaskID;
-
-        private System.Guid _ParentID;
-
+        private Guid _TaskJoinID;
+        private Guid _TaskID;
+        private Guid _ParentID;
         private int _ParentSystemClassID;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_Task> _tw_Task;
-
         private EntityRef<tw_SystemClass> _tw_SystemClass;
 
         public tw_TaskJoin()
         {
-            this._tw_Task = default(EntityRef<tw_Task>);
-            this._tw_SystemClass = default(EntityRef<tw_SystemClass>);
+            _tw_Task = default(EntityRef<tw_Task>);
+            _tw_SystemClass = default(EntityRef<tw_SystemClass>);
         }
 
-        [Column(Storage="_TaskJoinID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid TaskJoinID
-        {
-            get
-            {
-                return this._TaskJoinID;
-            }
-            set
-            {
-                if ((this._TaskJoinID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._TaskJoinID = value;
-                    this.SendPropertyChanged("TaskJoinID");
-                }
-            }
-        }
+        [Column(Storage = "_TaskJoinID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid TaskJoinID
+        { get { return _TaskJoinID; } set { if (_TaskJoinID != value) { SendPropertyChanging(); _TaskJoinID = value; SendPropertyChanged("TaskJoinID"); } } }
 
-        [Column(Storage="_TaskID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid TaskID
-        {
-            get
-            {
-                return this._TaskID;
-            }
-            set
-            {
-                if ((this._TaskID != value))
-                {
-                    if (this._tw_Task.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._TaskID = value;
-                    this.SendPropertyChanged("TaskID");
-                }
-            }
-        }
+        [Column(Storage = "_TaskID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid TaskID
+        { get { return _TaskID; } set { if (_TaskID != value) { if (_tw_Task.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _TaskID = value; SendPropertyChanged("TaskID"); } } }
 
-        [Column(Storage="_ParentID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid ParentID
-        {
-            get
-            {
-                return this._ParentID;
-            }
-            set
-            {
-                if ((this._ParentID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ParentID = value;
-                    this.SendPropertyChanged("ParentID");
-                }
-            }
-        }
+        [Column(Storage = "_ParentID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid ParentID
+        { get { return _ParentID; } set { if (_ParentID != value) { SendPropertyChanging(); _ParentID = value; SendPropertyChanged("ParentID"); } } }
 
-        [Column(Storage="_ParentSystemClassID", DbType="Int NOT NULL")]
+        [Column(Storage = "_ParentSystemClassID", DbType = "Int NOT NULL")]
         public int ParentSystemClassID
-        {
-            get
-            {
-                return this._ParentSystemClassID;
-            }
-            set
-            {
-                if ((this._ParentSystemClassID != value))
-                {
-                    if (this._tw_SystemClass.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._ParentSystemClassID = value;
-                    this.SendPropertyChanged("ParentSystemClassID");
-                }
-            }
-        }
+        { get { return _ParentSystemClassID; } set { if (_ParentSystemClassID != value) { if (_tw_SystemClass.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _ParentSystemClassID = value; SendPropertyChanged("ParentSystemClassID"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Task_tw_TaskJoin", Storage="_tw_Task", ThisKey="TaskID", OtherKey="TaskID", IsForeignKey=true)]
+        [Association(Name = "tw_Task_tw_TaskJoin", Storage = "_tw_Task", ThisKey = "TaskID", OtherKey = "TaskID", IsForeignKey = true)]
         public tw_Task tw_Task
         {
-            get
-            {
-                return this._tw_Task.Entity;
-            }
+            get { return _tw_Task.Entity; }
             set
             {
-                tw_Task previousValue = this._tw_Task.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Task.HasLoadedOrAssignedValue == false)))
+                tw_Task previousValue = _tw_Task.Entity;
+                if (previousValue != value || _tw_Task.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Task.Entity = null;
-                        previousValue.tw_TaskJoins.Remove(this);
-                    }
-                    this._tw_Task.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_TaskJoins.Add(this);
-                        this._TaskID = value.TaskID;
-                    }
-                    else
-                    {
-                        this._TaskID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Task");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Task.Entity = null; previousValue.tw_TaskJoins.Remove(this); }
+                    _tw_Task.Entity = value;
+                    if (value != null) { value.tw_TaskJoins.Add(this); _TaskID = value.TaskID; }
+                    else _TaskID = default(Guid);
+                    SendPropertyChanged("tw_Task");
                 }
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_SystemClass_tw_TaskJoin", Storage="_tw_SystemClass", ThisKey="ParentSystemClassID", OtherKey="SystemClassID", IsForeignKey=true)]
+        [Association(Name = "tw_SystemClass_tw_TaskJoin", Storage = "_tw_SystemClass", ThisKey = "ParentSystemClassID", OtherKey = "SystemClassID", IsForeignKey = true)]
         public tw_SystemClass tw_SystemClass
         {
-            get
-            {
-                return this._tw_SystemClass.Entity;
-            }
+            get { return _tw_SystemClass.Entity; }
             set
             {
-                tw_SystemClass previousValue = this._tw_SystemClass.Entity;
-                if (((previousValue != value)
-                            || (this._tw_SystemClass.HasLoadedOrAssignedValue == false)))
+                tw_SystemClass previousValue = _tw_SystemClass.Entity;
+                if (previousValue != value || _tw_SystemClass.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_SystemClass.Entity = null;
-                        previousValue.tw_TaskJoins.Remove(this);
-                    }
-                    this._tw_SystemClass.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_TaskJoins.Add(this);
-                        this._ParentSystemClassID = value.SystemClassID;
-                    }
-                    else
-                    {
-                        this._ParentSystemClassID = default(int);
-                    }
-                    this.SendPropertyChanged("tw_SystemClass");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_SystemClass.Entity = null; previousValue.tw_TaskJoins.Remove(this); }
+                    _tw_SystemClass.Entity = value;
+                    if (value != null) { value.tw_TaskJoins.Add(this); _ParentSystemClassID = value.SystemClassID; }
+                    else _ParentSystemClassID = default(int);
+                    SendPropertyChanged("tw_SystemClass");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

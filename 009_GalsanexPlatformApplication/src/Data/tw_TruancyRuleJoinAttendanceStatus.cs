@@ -1,230 +1,94 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_TruancyRuleJoinAttendanceStatus, the row that TruancyRuleJoinAttendanceStatus reads and writes; one column for each
     /// DataField property of TruancyRuleJoinAttendanceStatus.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_TruancyRuleJoinAttendanceStatus")]
+    [Table(Name = "dbo.tw_TruancyRuleJoinAttendanceStatus")]
     public partial class tw_TruancyRuleJoinAttendanceStatus : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _TruancyRuleJoinAttendanceStatusID;
-
-        private System.Guid _TruancyRuleID;
-
-        private System.Guid _AttendanceStatusID;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private Guid _TruancyRuleJoinAttendanceStatusID;
+        private Guid _TruancyRuleID;
+        private Guid _AttendanceStatusID;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_AttendanceStatus> _tw_AttendanceStatus;
 
         public tw_TruancyRuleJoinAttendanceStatus()
         {
-            this._tw_AttendanceStatus = default(EntityRef<tw_AttendanceStatus>);
+            _tw_AttendanceStatus = default(EntityRef<tw_AttendanceStatus>);
         }
 
-        [Column(Storage="_TruancyRuleJoinAttendanceStatusID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid TruancyRuleJoinAttendanceStatusID
-        {
-            get
-            {
-                return this._TruancyRuleJoinAttendanceStatusID;
-            }
-            set
-            {
-                if ((this._TruancyRuleJoinAttendanceStatusID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._TruancyRuleJoinAttendanceStatusID = value;
-                    this.SendPropertyChanged("TruancyRuleJoinAttendanceStatusID");
-                }
-            }
-        }
+        [Column(Storage = "_TruancyRuleJoinAttendanceStatusID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid TruancyRuleJoinAttendanceStatusID
+        { get { return _TruancyRuleJoinAttendanceStatusID; } set { if (_TruancyRuleJoinAttendanceStatusID != value) { SendPropertyChanging(); _TruancyRuleJoinAttendanceStatusID = value; SendPropertyChanged("TruancyRuleJoinAttendanceStatusID"); } } }
 
-        [Column(Storage="_TruancyRuleID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid TruancyRuleID
-        {
-            get
-            {
-                return this._TruancyRuleID;
-            }
-            set
-            {
-                if ((this._TruancyRuleID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._TruancyRuleID = value;
-                    this.SendPropertyChanged("TruancyRuleID");
-                }
-            }
-        }
+        [Column(Storage = "_TruancyRuleID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid TruancyRuleID
+        { get { return _TruancyRuleID; } set { if (_TruancyRuleID != value) { SendPropertyChanging(); _TruancyRuleID = value; SendPropertyChanged("TruancyRuleID"); } } }
 
-        [Column(Storage="_AttendanceStatusID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid AttendanceStatusID
-        {
-            get
-            {
-                return this._AttendanceStatusID;
-            }
-            set
-            {
-                if ((this._AttendanceStatusID != value))
-                {
-                    if (this._tw_AttendanceStatus.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._AttendanceStatusID = value;
-                    this.SendPropertyChanged("AttendanceStatusID");
-                }
-            }
-        }
+        [Column(Storage = "_AttendanceStatusID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid AttendanceStatusID
+        { get { return _AttendanceStatusID; } set { if (_AttendanceStatusID != value) { if (_tw_AttendanceStatus.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _AttendanceStatusID = value; SendPropertyChanged("AttendanceStatusID"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_AttendanceStatus_tw_TruancyRuleJoinAttendanceStatus", Storage="_tw_AttendanceStatus", ThisKey="AttendanceStatusID", OtherKey="AttendanceStatusID", IsForeignKey=true)]
+        [Association(Name = "tw_AttendanceStatus_tw_TruancyRuleJoinAttendanceStatus", Storage = "_tw_AttendanceStatus", ThisKey = "AttendanceStatusID", OtherKey = "AttendanceStatusID", IsForeignKey = true)]
         public tw_AttendanceStatus tw_AttendanceStatus
         {
-            get
-            {
-                return this._tw_AttendanceStatus.Entity;
-            }
+            get { return _tw_AttendanceStatus.Entity; }
             set
             {
-                tw_AttendanceStatus previousValue = this._tw_AttendanceStatus.Entity;
-                if (((previousValue != value)
-                            || (this._tw_AttendanceStatus.HasLoadedOrAssignedValue == false)))
+                tw_AttendanceStatus previousValue = _tw_AttendanceStatus.Entity;
+                if (previousValue != value || _tw_AttendanceStatus.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_AttendanceStatus.Entity = null;
-                        previousValue.tw_TruancyRuleJoinAttendanceStatus.Remove(this);
-                    }
-                    this._tw_AttendanceStatus.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_TruancyRuleJoinAttendanceStatus.Add(this);
-                        this._AttendanceStatusID = value.AttendanceStatusID;
-                    }
-                    else
-                    {
-                        this._AttendanceStatusID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_AttendanceStatus");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_AttendanceStatus.Entity = null; previousValue.tw_TruancyRuleJoinAttendanceStatus.Remove(this); }
+                    _tw_AttendanceStatus.Entity = value;
+                    if (value != null) { value.tw_TruancyRuleJoinAttendanceStatus.Add(this); _AttendanceStatusID = value.AttendanceStatusID; }
+                    else _AttendanceStatusID = default(Guid);
+                    SendPropertyChanged("tw_AttendanceStatus");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

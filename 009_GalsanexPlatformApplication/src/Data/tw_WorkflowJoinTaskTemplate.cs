@@ -1,291 +1,120 @@
 using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
 
 namespace Galsanex.Platform.Application.Data
 {
-    using System.Data.Linq;
-    using System.Data.Linq.Mapping;
-    using System.Data;
-    using System.Linq.Expressions;
-    using System.ComponentModel;
-    using System;
-
     /// <summary>
     /// Maps to dbo.tw_WorkflowJoinTaskTemplate, the row that WorkflowJoinTaskTemplate reads and writes; one column for each
     /// DataField property of WorkflowJoinTaskTemplate.
     /// </summary>
-    [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.tw_WorkflowJoinTaskTemplate")]
+    [Table(Name = "dbo.tw_WorkflowJoinTaskTemplate")]
     public partial class tw_WorkflowJoinTaskTemplate : INotifyPropertyChanging, INotifyPropertyChanged
     {
-        #region PropertyChanged and PropertyChanging events
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 
-        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        protected virtual void SendPropertyChanging()
-        {
-            PropertyChangingEventHandler h = PropertyChanging;
-            if ((h != null))
-                h(this, emptyChangingEventArgs);
-        }
-
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void SendPropertyChanged(String propertyName)
-        {
-            PropertyChangedEventHandler h = PropertyChanged;
-
-            if ((h != null))
-                h(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        #endregion
-
-        private System.Guid _WorkflowJoinTaskTemplateID;
-
-        private System.Guid _WorkflowID;
-
-        private System.Guid _TaskTemplateID;
-
+        private Guid _WorkflowJoinTaskTemplateID;
+        private Guid _WorkflowID;
+        private Guid _TaskTemplateID;
         private int _Order;
-
-        private System.DateTime _Created;
-
-        private System.Nullable<System.Guid> _CreatedBy;
-
-        private System.DateTime _Modified;
-
-        private System.Nullable<System.Guid> _ModifiedBy;
-
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
         private EntityRef<tw_TaskTemplate> _tw_TaskTemplate;
-
         private EntityRef<tw_Workflow> _tw_Workflow;
 
         public tw_WorkflowJoinTaskTemplate()
         {
-            this._tw_TaskTemplate = default(EntityRef<tw_TaskTemplate>);
-            this._tw_Workflow = default(EntityRef<tw_Workflow>);
+            _tw_TaskTemplate = default(EntityRef<tw_TaskTemplate>);
+            _tw_Workflow = default(EntityRef<tw_Workflow>);
         }
 
-        [Column(Storage="_WorkflowJoinTaskTemplateID", DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
-        public System.Guid WorkflowJoinTaskTemplateID
-        {
-            get
-            {
-                return this._WorkflowJoinTaskTemplateID;
-            }
-            set
-            {
-                if ((this._WorkflowJoinTaskTemplateID != value))
-                {
-                    this.SendPropertyChanging();
-                    this._WorkflowJoinTaskTemplateID = value;
-                    this.SendPropertyChanged("WorkflowJoinTaskTemplateID");
-                }
-            }
-        }
+        [Column(Storage = "_WorkflowJoinTaskTemplateID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid WorkflowJoinTaskTemplateID
+        { get { return _WorkflowJoinTaskTemplateID; } set { if (_WorkflowJoinTaskTemplateID != value) { SendPropertyChanging(); _WorkflowJoinTaskTemplateID = value; SendPropertyChanged("WorkflowJoinTaskTemplateID"); } } }
 
-        [Column(Storage="_WorkflowID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid WorkflowID
-        {
-            get
-            {
-                return this._WorkflowID;
-            }
-            set
-            {
-                if ((this._WorkflowID != value))
-                {
-                    if (this._tw_Workflow.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._WorkflowID = value;
-                    this.SendPropertyChanged("WorkflowID");
-                }
-            }
-        }
+        [Column(Storage = "_WorkflowID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid WorkflowID
+        { get { return _WorkflowID; } set { if (_WorkflowID != value) { if (_tw_Workflow.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _WorkflowID = value; SendPropertyChanged("WorkflowID"); } } }
 
-        [Column(Storage="_TaskTemplateID", DbType="UniqueIdentifier NOT NULL")]
-        public System.Guid TaskTemplateID
-        {
-            get
-            {
-                return this._TaskTemplateID;
-            }
-            set
-            {
-                if ((this._TaskTemplateID != value))
-                {
-                    if (this._tw_TaskTemplate.HasLoadedOrAssignedValue)
-                    {
-                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
-                    }
-                    this.SendPropertyChanging();
-                    this._TaskTemplateID = value;
-                    this.SendPropertyChanged("TaskTemplateID");
-                }
-            }
-        }
+        [Column(Storage = "_TaskTemplateID", DbType = "UniqueIdentifier NOT NULL")]
+        public Guid TaskTemplateID
+        { get { return _TaskTemplateID; } set { if (_TaskTemplateID != value) { if (_tw_TaskTemplate.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _TaskTemplateID = value; SendPropertyChanged("TaskTemplateID"); } } }
 
-        [Column(Storage="_Order", Name="[Order]", DbType="Int NOT NULL")]
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
         public int Order
-        {
-            get
-            {
-                return this._Order;
-            }
-            set
-            {
-                if ((this._Order != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Order = value;
-                    this.SendPropertyChanged("Order");
-                }
-            }
-        }
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
 
-        [Column(Storage="_Created", DbType="DateTime NOT NULL")]
-        public System.DateTime Created
-        {
-            get
-            {
-                return this._Created;
-            }
-            set
-            {
-                if ((this._Created != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Created = value;
-                    this.SendPropertyChanged("Created");
-                }
-            }
-        }
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
 
-        [Column(Storage="_CreatedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> CreatedBy
-        {
-            get
-            {
-                return this._CreatedBy;
-            }
-            set
-            {
-                if ((this._CreatedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._CreatedBy = value;
-                    this.SendPropertyChanged("CreatedBy");
-                }
-            }
-        }
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
 
-        [Column(Storage="_Modified", DbType="DateTime NOT NULL")]
-        public System.DateTime Modified
-        {
-            get
-            {
-                return this._Modified;
-            }
-            set
-            {
-                if ((this._Modified != value))
-                {
-                    this.SendPropertyChanging();
-                    this._Modified = value;
-                    this.SendPropertyChanged("Modified");
-                }
-            }
-        }
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
 
-        [Column(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
-        public System.Nullable<System.Guid> ModifiedBy
-        {
-            get
-            {
-                return this._ModifiedBy;
-            }
-            set
-            {
-                if ((this._ModifiedBy != value))
-                {
-                    this.SendPropertyChanging();
-                    this._ModifiedBy = value;
-                    this.SendPropertyChanged("ModifiedBy");
-                }
-            }
-        }
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_TaskTemplate_tw_WorkflowJoinTaskTemplate", Storage="_tw_TaskTemplate", ThisKey="TaskTemplateID", OtherKey="TaskTemplateID", IsForeignKey=true)]
+        [Association(Name = "tw_TaskTemplate_tw_WorkflowJoinTaskTemplate", Storage = "_tw_TaskTemplate", ThisKey = "TaskTemplateID", OtherKey = "TaskTemplateID", IsForeignKey = true)]
         public tw_TaskTemplate tw_TaskTemplate
         {
-            get
-            {
-                return this._tw_TaskTemplate.Entity;
-            }
+            get { return _tw_TaskTemplate.Entity; }
             set
             {
-                tw_TaskTemplate previousValue = this._tw_TaskTemplate.Entity;
-                if (((previousValue != value)
-                            || (this._tw_TaskTemplate.HasLoadedOrAssignedValue == false)))
+                tw_TaskTemplate previousValue = _tw_TaskTemplate.Entity;
+                if (previousValue != value || _tw_TaskTemplate.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_TaskTemplate.Entity = null;
-                        previousValue.tw_WorkflowJoinTaskTemplates.Remove(this);
-                    }
-                    this._tw_TaskTemplate.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_WorkflowJoinTaskTemplates.Add(this);
-                        this._TaskTemplateID = value.TaskTemplateID;
-                    }
-                    else
-                    {
-                        this._TaskTemplateID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_TaskTemplate");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_TaskTemplate.Entity = null; previousValue.tw_WorkflowJoinTaskTemplates.Remove(this); }
+                    _tw_TaskTemplate.Entity = value;
+                    if (value != null) { value.tw_WorkflowJoinTaskTemplates.Add(this); _TaskTemplateID = value.TaskTemplateID; }
+                    else _TaskTemplateID = default(Guid);
+                    SendPropertyChanged("tw_TaskTemplate");
                 }
             }
         }
 
-        [global::System.Data.Linq.Mapping.AssociationAttribute(Name="tw_Workflow_tw_WorkflowJoinTaskTemplate", Storage="_tw_Workflow", ThisKey="WorkflowID", OtherKey="WorkflowID", IsForeignKey=true)]
+        [Association(Name = "tw_Workflow_tw_WorkflowJoinTaskTemplate", Storage = "_tw_Workflow", ThisKey = "WorkflowID", OtherKey = "WorkflowID", IsForeignKey = true)]
         public tw_Workflow tw_Workflow
         {
-            get
-            {
-                return this._tw_Workflow.Entity;
-            }
+            get { return _tw_Workflow.Entity; }
             set
             {
-                tw_Workflow previousValue = this._tw_Workflow.Entity;
-                if (((previousValue != value)
-                            || (this._tw_Workflow.HasLoadedOrAssignedValue == false)))
+                tw_Workflow previousValue = _tw_Workflow.Entity;
+                if (previousValue != value || _tw_Workflow.HasLoadedOrAssignedValue == false)
                 {
-                    this.SendPropertyChanging();
-                    if ((previousValue != null))
-                    {
-                        this._tw_Workflow.Entity = null;
-                        previousValue.tw_WorkflowJoinTaskTemplates.Remove(this);
-                    }
-                    this._tw_Workflow.Entity = value;
-                    if ((value != null))
-                    {
-                        value.tw_WorkflowJoinTaskTemplates.Add(this);
-                        this._WorkflowID = value.WorkflowID;
-                    }
-                    else
-                    {
-                        this._WorkflowID = default(System.Guid);
-                    }
-                    this.SendPropertyChanged("tw_Workflow");
+                    SendPropertyChanging();
+                    if (previousValue != null) { _tw_Workflow.Entity = null; previousValue.tw_WorkflowJoinTaskTemplates.Remove(this); }
+                    _tw_Workflow.Entity = value;
+                    if (value != null) { value.tw_WorkflowJoinTaskTemplates.Add(this); _WorkflowID = value.WorkflowID; }
+                    else _WorkflowID = default(Guid);
+                    SendPropertyChanged("tw_Workflow");
                 }
             }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }
