@@ -6,8 +6,9 @@ using System.Data.Linq.Mapping;
 namespace Galsanex.Platform.Application.Data
 {
     /// <summary>
-    /// Maps to dbo.tw_AccountingPaymentMethod. No data object wraps this row; its columns are the ones the code
-    /// reads.
+    /// Maps to dbo.tw_AccountingPaymentMethod, which PlatformDataContext lists beside the other
+    /// accounting lists. No data object wraps it and no code reads its columns yet, so it holds its key
+    /// and title.
     /// </summary>
     [Table(Name = "dbo.tw_AccountingPaymentMethod")]
     public partial class tw_AccountingPaymentMethod : INotifyPropertyChanging, INotifyPropertyChanged
@@ -16,11 +17,6 @@ namespace Galsanex.Platform.Application.Data
 
         private Guid _AccountingPaymentMethodID;
         private string _Title;
-        private bool _Active;
-        private DateTime _Created;
-        private Guid? _CreatedBy;
-        private DateTime _Modified;
-        private Guid? _ModifiedBy;
 
         public tw_AccountingPaymentMethod()
         {
@@ -33,26 +29,6 @@ namespace Galsanex.Platform.Application.Data
         [Column(Storage = "_Title", DbType = "NVarChar(MAX) NOT NULL", CanBeNull = false)]
         public string Title
         { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
-
-        [Column(Storage = "_Active", DbType = "Bit NOT NULL")]
-        public bool Active
-        { get { return _Active; } set { if (_Active != value) { SendPropertyChanging(); _Active = value; SendPropertyChanged("Active"); } } }
-
-        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
-        public DateTime Created
-        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
-
-        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
-        public Guid? CreatedBy
-        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
-
-        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
-        public DateTime Modified
-        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
-
-        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
-        public Guid? ModifiedBy
-        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
         public event PropertyChangingEventHandler PropertyChanging;
 

@@ -6,8 +6,8 @@ using System.Data.Linq.Mapping;
 namespace Galsanex.Platform.Application.Data
 {
     /// <summary>
-    /// Maps to dbo.tw_Calendar. No data object wraps this row; its columns are the ones the code
-    /// reads.
+    /// Maps to dbo.tw_Calendar. No data object wraps this row; its columns are the fields its view
+    /// shows and the code reads.
     /// </summary>
     [Table(Name = "dbo.tw_Calendar")]
     public partial class tw_Calendar : INotifyPropertyChanging, INotifyPropertyChanged

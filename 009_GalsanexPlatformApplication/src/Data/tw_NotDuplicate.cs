@@ -7,7 +7,7 @@ namespace Galsanex.Platform.Application.Data
 {
     /// <summary>
     /// Maps to dbo.tw_NotDuplicate, the row that NotDuplicate reads and writes; one column for each
-    /// DataField property of NotDuplicate.
+    /// DataField property of NotDuplicate. Also TwPersonID, which the code reads.
     /// </summary>
     [Table(Name = "dbo.tw_NotDuplicate")]
     public partial class tw_NotDuplicate : INotifyPropertyChanging, INotifyPropertyChanged

@@ -6,8 +6,8 @@ using System.Data.Linq.Mapping;
 namespace Galsanex.Platform.Application.Data
 {
     /// <summary>
-    /// Maps to dbo.tw_PersonFeedback. No data object wraps this row; its columns are the ones the code
-    /// reads.
+    /// Maps to dbo.tw_PersonFeedback, the rows tw_AssessmentNarrative.tw_PersonFeedbacks holds. No data
+    /// object wraps it.
     /// </summary>
     [Table(Name = "dbo.tw_PersonFeedback")]
     public partial class tw_PersonFeedback : INotifyPropertyChanging, INotifyPropertyChanged
@@ -16,10 +16,6 @@ namespace Galsanex.Platform.Application.Data
 
         private Guid _PersonFeedbackID;
         private Guid _AssessmentNarrativeID;
-        private DateTime _Created;
-        private Guid? _CreatedBy;
-        private DateTime _Modified;
-        private Guid? _ModifiedBy;
         private EntityRef<tw_AssessmentNarrative> _tw_AssessmentNarrative;
 
         public tw_PersonFeedback()
@@ -34,22 +30,6 @@ namespace Galsanex.Platform.Application.Data
         [Column(Storage = "_AssessmentNarrativeID", DbType = "UniqueIdentifier NOT NULL")]
         public Guid AssessmentNarrativeID
         { get { return _AssessmentNarrativeID; } set { if (_AssessmentNarrativeID != value) { if (_tw_AssessmentNarrative.HasLoadedOrAssignedValue) throw new ForeignKeyReferenceAlreadyHasValueException(); SendPropertyChanging(); _AssessmentNarrativeID = value; SendPropertyChanged("AssessmentNarrativeID"); } } }
-
-        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
-        public DateTime Created
-        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
-
-        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
-        public Guid? CreatedBy
-        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
-
-        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
-        public DateTime Modified
-        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
-
-        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
-        public Guid? ModifiedBy
-        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
 
         [Association(Name = "tw_PersonFeedback_AssessmentNarrative", Storage = "_tw_AssessmentNarrative", ThisKey = "AssessmentNarrativeID", OtherKey = "AssessmentNarrativeID", IsForeignKey = true)]
         public tw_AssessmentNarrative tw_AssessmentNarrative
