@@ -50,18 +50,22 @@ namespace Galsanex.Common.Lib
         DateTimeWithFriendlyDateFormat = FullDateTime, DatetimeFull = FullDateTime, FullDatetime = FullDateTime,
         LocalDateAndTimeLongSeconds = FullDateTime, FULL = FullDateTime, FullWithTime = FullDateTime, FullWithTimeIfHasTime = FullDateTime,
         FriendlyFull = FullDateTime,
+        // forms the views (009 Views I-Z) use
+        BestGuess = ShortDateTime, FriendlyRelative = ShortDateTime, Horizontal = ShortDateTime, None = ShortDateTime, SearchResult = ShortDateTime,
+        UserDisplay = ShortDateTime, WithSeconds = ShortDateTime, EpochDateAppTimezone = ShortDateTime, Complete = FullDateTime,
+        SystemFriendly = FullDateTime, Short = ShortDate, US = ShortDate,
         ReallyLongDate = LongDate, FullDate = LongDate, DayMonthYear = LongDate, ReadableDateOnlyWithoutDayOfTheWeek = LongDate,
         MonthDayAndFullYear = LongDate, ToLongDateString = LongDate, NiceLongWithWeekDay = LongDate, DateAlpha = LongDate, LongTextDate = LongDate,
         NiceDateOnly = LongDate, DayAndMonthAndYearString = LongDate,
         LocalTime = ShortTime,
         FilenameDate = SortableDateTime, DatetimeMilitaryWithSorting = SortableDateTime,
         ISO = ISO8601Long,
-        None = ShortDateTime, Never = ShortDateTime, Auto = ShortDateTime, BestGuess = ShortDateTime, Display = ShortDateTime, UserDisplay = ShortDateTime,
-        ByFormatting = ShortDateTime, AsAdmin = ShortDateTime, Horizontal = ShortDateTime, SearchResult = ShortDateTime, WeiredFormat = ShortDateTime,
-        NativeFormattingWithTimezone = ShortDateTime, EpochDateAppTimezone = ShortDateTime, Timestamp = ShortDateTime, WithSeconds = ShortDateTime,
-        AndHoursAndMinutes = ShortDateTime, US = ShortDateTime,
-        Long = FullDateTime, Complete = FullDateTime, Detailed = FullDateTime, All = FullDateTime, ShowAll = FullDateTime, SystemFriendly = FullDateTime,
-        Nice = LongDate, Short = ShortDate, Universal = SortableDateTime,
-        RelativeWithFullTime = Relative, FriendlyRelative = Relative, ElapsedTime = Relative
+        Never = ShortDateTime, Auto = ShortDateTime, Display = ShortDateTime, 
+        ByFormatting = ShortDateTime, AsAdmin = ShortDateTime, WeiredFormat = ShortDateTime,
+        NativeFormattingWithTimezone = ShortDateTime, Timestamp = ShortDateTime, 
+        AndHoursAndMinutes = ShortDateTime, 
+        Long = FullDateTime, Detailed = FullDateTime, All = FullDateTime, ShowAll = FullDateTime, 
+        Nice = LongDate, Universal = SortableDateTime,
+        RelativeWithFullTime = Relative, ElapsedTime = Relative
     }
 }

@@ -25,11 +25,12 @@ namespace Galsanex.Common.Lib
 	public static class Extension
 	{
 		/// <summary>
-		/// The name of the property the expression reads: (Person x) => x.Title gives "Title".
+		/// The name of the property a lambda reads: PropertyName((Task x) => x.Title) gives "Title".
 		/// </summary>
-		public static string PropertyName<T, TProperty>(System.Linq.Expressions.Expression<Func<T, TProperty>> expression)
+		public static string PropertyName<T, TValue>(System.Linq.Expressions.Expression<Func<T, TValue>> Property)
 		{
-			return ((System.Linq.Expressions.MemberExpression)expression.Body).Member.Name;
+			var body = Property.Body is System.Linq.Expressions.UnaryExpression unary ? unary.Operand : Property.Body;
+			return ((System.Linq.Expressions.MemberExpression)body).Member.Name;
 		}
 
 		/// <summary>

@@ -10,13 +10,12 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 using System.Transactions;
-using Galsanex.Common.Lib.Lookup;
 using Galsanex.Common.Lib.Search;
 using System.Data.Common;
 
 namespace Galsanex.Platform.Application
 {
-	public partial class Admission : GalsanexPlatformObject <Admission , Galsanex.Platform.Application.Data.tw_Admission>, Galsanex.Common.Lib.Application.IFilterable
+	public partial class Admission : GalsanexPlatformObject <Admission , Galsanex.Platform.Application.Data.tw_Admission>, IFilterable
 		{
 			public partial class App : GalsanexCrudApplicationLogic <Admission , Galsanex.Platform.Application.Data.tw_Admission , Admission.Full , Guid , Admission.App>
 		    {

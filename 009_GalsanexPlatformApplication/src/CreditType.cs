@@ -16,9 +16,6 @@ using System.Web.UI.WebControls;
 
 
 using Galsanex.Platform.Application.Data;
-using Galsanex.Platform.Application.Exceptions;
-using Galsanex.Platform.Application.Logic;
-using JalmeVo.Common;
 using System.Transactions;
 using Galsanex.Platform.Application.Views;
 
@@ -30,6 +27,11 @@ namespace Galsanex.Platform.Application
 	[CreditType.CascadingDelete]
 	public partial class CreditType : GalsanexPlatformObject<CreditType, tw_CreditType>, IFilterable
 	{
+		/// <summary>
+		/// NewValue for a credit type key: the credit type marked Default.
+		/// </summary>
+		public const NewValue.SpecialValue DefaultValue = NewValue.SpecialValue.GetDefaultFromForeignKey;
+
 		/// <summary>
 		/// A new Guid is generated for each new record. The key is hidden and cannot be edited on
 		/// forms.

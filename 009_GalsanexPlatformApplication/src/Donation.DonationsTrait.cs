@@ -1,32 +1,13 @@
 using System;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Types;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Data = Galsanex.Platform.Application.Data;
-using Generate = Galsanex.Common.Admin.Views.GenerateOrder;
-using Part = Galsanex.Common.Admin.Views.DynamicView;
-using Field = Galsanex.Common.Admin.Views.DynamicView.Field;
-using Section = Galsanex.Common.Admin.Views.DynamicView.Section;
-using VR = Galsanex.Common.Admin.Views.DynamicView.ValidationRule;
-using Rule = Galsanex.Common.Admin.Views.DynamicView.Rule;
-using VM = Galsanex.Common.Admin.Views.DynamicView.ViewMode;
-using N = Galsanex.Common.Admin.Views.DynamicView.NoEditSetting;
 using System.Linq.Expressions;
 
 namespace Galsanex.Platform.Application
 {
-    [JoinTrait(typeof(Galsanex.Platform.Application.Data.tw_Donation), typeof(DonationsTrait))]
-    [Donation.Validations]
-    [NotesTrait]
-    [TagsTrait]
-    [TasksTrait]
-    [ActivityLogOnDelete]
-    [ActivityLogOnInsert]
-    [ActivityLogOnUpdate]
-    [Generate("DonationID", "DonorProfileID", "SolicitorPersonID", "FundID", "DonationAppealID", "DonationCampaignID", "DonationType", "ParentID", "ParentSystemClassID", "DonatedOn", "Amount", "Note", "InHonorOf", "InMemoryOf")]
-    [Donation.CascadingDelete]
     public partial class Donation : GalsanexPlatformObject<Donation, Data.tw_Donation>, IDonation, IFilterable, IUserAware<Donation.Full>
     {
         public partial class App : GalsanexCrudApplicationLogic<Donation, Data.tw_Donation, Donation.Full, Guid, App>

@@ -16,9 +16,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Interfaces;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Identity;
 
 //Customized base types within this library (looking for tw_Controller or tw_DataContext)
 using Galsanex.Platform.Application.Data;
@@ -46,7 +44,7 @@ namespace Galsanex.Platform.Application //cannot be changed
 
 
         [Galsanex.Common.Admin.Views.PicklistField(Mode = Galsanex.Common.Admin.Views.PicklistMode.SearchViewOnly, PicklistName = typeof(DonationRecurTemplate.DonationRecurTemplatePickList))]  //OfDonationRecurTemplate
-        [ForeignKey(typeof(DonationRecurTemplate), targetDisplayColumn: "DonationRecurTemplateTitle", displayName: "Recurring Gift")]
+        [ForeignKey(typeof(DonationRecurTemplate), null, "DonationRecurTemplateTitle", "Recurring Gift")]
         [IsRequired]
         [NiceName("Donation Recur Template")]
         [Sortable]
@@ -76,7 +74,7 @@ namespace Galsanex.Platform.Application //cannot be changed
 
 
         [Galsanex.Common.Admin.Views.PicklistField(Mode = Galsanex.Common.Admin.Views.PicklistMode.SearchViewOnly, PicklistName = typeof(Donation.DonationPickList))]  //OfDonation
-        [ForeignKey(typeof(Donation), keyObjectPropertyName: "DonationType", targetDisplayColumn: "DonationTitle", displayName: "Donation")]
+        [ForeignKey(typeof(Donation), "DonationType", "DonationTitle", "Donation")]
         [NiceName("Donation")]
         [Sortable]
         [DataField]

@@ -14,10 +14,7 @@ using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application;
-using OrderStatus = Galsanex.Platform.Application.Order.OrderStatus;
-using DataType = Galsanex.Common.Admin.Views.DataType;
 using System.Transactions;
-using Galsanex.Common.Lib.Application.Interfaces;
 
 namespace Galsanex.Platform.Application
 {

@@ -6,11 +6,9 @@ using System.Transactions;
 using System.Web;
 using System.Xml.Serialization;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Excel.Abstractions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Supporting;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
@@ -41,7 +39,7 @@ namespace Galsanex.Platform.Application
 
         [DataField]
         [NiceName("Health Condition")]
-        [ForeignKey(typeof(HealthCondition), nameProperty: "Title", columnName: "HealthConditionTitle", title: "Health Condition")]
+        [ForeignKey(typeof(HealthCondition), "Title", "HealthConditionTitle", "Health Condition")]
         [DoNotEncode]
         [Sortable]
         [IsRequired]
@@ -53,7 +51,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         [DataField]
         [NiceName("Health Info")]
-        [ForeignKey(typeof(HealthInfo), nameProperty: "HealthInsuranceCompany", columnName: "HealthInfoTitle", title: "Health Info")]
+        [ForeignKey(typeof(HealthInfo), "HealthInsuranceCompany", "HealthInfoTitle", "Health Info")]
         [PicklistField(PicklistName = typeof(HealthInfo.HealthInfoPickList), Mode = PicklistMode.Finder)]
         [DoNotEncode]
         [Sortable]

@@ -3,19 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Contracts;
-using Galsanex.Common.Lib.Messaging;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.MetaData.Data;
 using System.Transactions;
-using Galsanex.Common.Interop;
 using Galsanex.Platform.Application.Views;
-using Galsanex.Common.Lib.Metadata;
-using Galsanex.Common.Lib.Security.Data;
-using Galsanex.Common.Lib.MetaData.Application;
 using System.Data.Linq.SqlClient;
 using System.Xml.Serialization;
 
@@ -47,7 +40,7 @@ public class InformationalJoin : GalsanexPlatformObject<InformationalJoin,tw_Inf
 		set;
 	}
 
-	[ForeignKey(typeof(SystemClass), "Title", "LeftSystemClassTitle", "LeftSystemClass")][PicklistField(PicklistName=typeof(Galsanex.Platform.Application.Data.SystemClass.SystemClassPickList), Mode=PicklistMode.Locate)][IsRequired] [NiceName("Left System Class") ] [Sortable][DataField][DoNotEncode]	
+	[ForeignKey(typeof(SystemClass), "Title", "LeftSystemClassTitle", "LeftSystemClass")][PicklistField(PicklistName=typeof(SystemClass.SystemClassPickList), Mode=PicklistMode.Locate)][IsRequired] [NiceName("Left System Class") ] [Sortable][DataField][DoNotEncode]	
 	public System.Int32 LeftSystemClassID
 	{
 		get;
@@ -61,7 +54,7 @@ public class InformationalJoin : GalsanexPlatformObject<InformationalJoin,tw_Inf
 		set;
 	}
 
-	[ForeignKey(typeof(SystemClass), "Title", "RightSystemClassTitle", "RightSystemClass")][PicklistField(PicklistName=typeof(Galsanex.Platform.Application.Data.SystemClass.SystemClassPickList), Mode=PicklistMode.Locate)][IsRequired] [NiceName("Right System Class") ] [Sortable][DataField][DoNotEncode]	
+	[ForeignKey(typeof(SystemClass), "Title", "RightSystemClassTitle", "RightSystemClass")][PicklistField(PicklistName=typeof(SystemClass.SystemClassPickList), Mode=PicklistMode.Locate)][IsRequired] [NiceName("Right System Class") ] [Sortable][DataField][DoNotEncode]	
 	public System.Int32 RightSystemClassID
 	{
 		get;

@@ -8,8 +8,6 @@ using System.Data.Linq.Mapping;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Transformer;
-using Galsanex.Common.Lib.Translator;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using System.Security.Permissions;
@@ -27,7 +25,7 @@ namespace Galsanex.Platform.Application
 {
 	#region IntegrationMapping class
 	[IntegrationMapping.CascadingDelete]
-	public class IntegrationMapping : GalsanexPlatformObject<IntegrationMapping, tw_IntegrationMapping>
+	public partial class IntegrationMapping : GalsanexPlatformObject<IntegrationMapping, tw_IntegrationMapping>
 	{
 		[PrimaryKey]
 		[NewValue(NewValue.SpecialValue.NewGuid)]
@@ -272,7 +270,7 @@ namespace Galsanex.Platform.Application
 			public List<ApiResult> Children { get; set; }
 		}
 
-		public class App : GalsanexCrudApplicationLogic<IntegrationMapping, tw_IntegrationMapping, Full, Guid, App>
+		public partial class App : GalsanexCrudApplicationLogic<IntegrationMapping, tw_IntegrationMapping, Full, Guid, App>
 		{
 			new public static IntegrationMapping New(Guid ParentID, int ParentSystemClassID)
 			{

@@ -10,15 +10,9 @@ namespace Galsanex.Platform.Application
 	using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Validation;
 	using Galsanex.Common.Lib.Application;
-    using Galsanex.Common.Lib.Presentation;
 	using Galsanex.Common.Admin.Views;
-	using Galsanex.Common.Admin.Actions;
-	using Galsanex.Common.Admin.Presentation;
-	using Galsanex.Common.Admin.Tabs;
-	using Galsanex.Common.Lib.Application.Entities;
     using Galsanex.Platform.Application.Datasources;
     using System.Collections.Generic;
-    using Galsanex.Platform.Application.Presentation;
 
 
     /// <summary>
@@ -30,7 +24,7 @@ namespace Galsanex.Platform.Application
 	public class IntegrationSyncLog : GalsanexPlatformObject<IntegrationSyncLog, tw_IntegrationSyncLog>
 	{
 
-		[PrimaryKey, NewValue(SpecialValue.New), IsRequired()]
+		[PrimaryKey, NewValue(NewValue.SpecialValue.New), IsRequired()]
 		[NiceName("Integration Sync Log"), Sortable, DataField(), DoNotEncode(), Hidden(), Disabled()]
 		public System.Guid IntegrationSyncLogID { get; set; }
 
@@ -41,7 +35,7 @@ namespace Galsanex.Platform.Application
 
 		[IsRequired()]
 		[NiceName("Created"), Sortable, DataField(), DoNotEncode(), Disabled()]
-		[NewValue(SpecialValue.Now)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public System.DateTime Created { get; set; }
 
 		[NiceName("Created By"), Sortable, DataField(), DoNotEncode(), Disabled()]
@@ -49,7 +43,7 @@ namespace Galsanex.Platform.Application
 
 		[IsRequired()]
 		[NiceName("Modified"), Sortable, DataField(), DoNotEncode(), Disabled()]
-		[NewValue(SpecialValue.Now)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public System.DateTime Modified { get; set; }
 
 		[NiceName("Modified By"), Sortable, DataField(), DoNotEncode(), Disabled()]

@@ -10,59 +10,10 @@ using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application
 {
-	[JoinTraitAttribute(typeof(tw_Invoice), typeof(InvoicesTrait))]
-	[IPAddressTrackingTrait]
-	[GenerateOrderAttribute(new string[] {
-		"InvoiceID",
-		"InvoiceNumber",
-		"ExternalInvoiceNumber",
-		"PurchaseOrderNumber",
-		"OwnerID",
-		"OwnerSystemClassID",
-		"OwnerDescription",
-		"Terms",
-		"ShippingAmount",
-		"TaxAmount1",
-		"TaxAmount2",
-		"SubTotal",
-		"Amount",
-		"PaidInFull",
-		"Deleted",
-		"InvoiceDate",
-		"DueDate",
-		"DisplayNote",
-		"DeliveryMethodType",
-		"ToSend",
-		"InvoiceTemplateID",
-		"StatementTemplateID",
-		"AllowOnlinePayments",
-		"BillingFirstName",
-		"BillingLastName",
-		"BillingPhoneNumber",
-		"BillingEmail",
-		"BillingCompany",
-		"BillingAddress1",
-		"BillingAddress2",
-		"BillingCity",
-		"BillingRegion",
-		"BillingPostalCode",
-		"BillingCountry",
-		"ShippingFirstName",
-		"ShippingLastName",
-		"ShippingPhoneNumber",
-		"ShippingEmail",
-		"ShippingCompany",
-		"ShippingAddress1",
-		"ShippingAddress2",
-		"ShippingCity",
-		"ShippingRegion",
-		"ShippingPostalCode",
-		"ShippingCountry"
-	})]
-	[Invoice.CascadingDelete]
+	[JoinTrait(typeof(tw_Invoice), typeof(InvoicesTrait))]
 	public partial class Invoice : GalsanexPlatformObject<Invoice, tw_Invoice>, IFilterable, ITitleExpression<tw_Invoice>
 	{
-		public class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>
+		public partial class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>
 		{
 			public static PagedResult<Full> SearchForIDs(List<Guid> InvoiceIDs, QueryModifier modifier)
 			{

@@ -1,12 +1,6 @@
 using System;
 using System.Data.Linq;
 using System.Linq;
-using JalmeVo.Common.BSMetaData;
-using JalmeVo.Common.Properties;
-using JalmeVo.Data;
-using JalmeVo.Data.BSEntities;
-using JalmeVo.Modules.Development;
-using JalmeVo.Modules.General;
 using Galsanex.Common.Admin;
 using Galsanex.Common.AuthNet;
 using Galsanex.Common.Excel;
@@ -18,7 +12,7 @@ using Galsanex.Platform.Application.Data;
 using Directory = System.IO.Directory;
 
 namespace Galsanex.Platform.Application {
-    public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, Galsanex.Common.Lib.Linq.IFilterable, Common.Lib.Application.ITitleExpression<tw_Lead> {
+    public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, IFilterable, Common.Lib.Application.ITitleExpression<tw_Lead> {
         # region Structs and Enums
         public partial class SystemFilters
         {
@@ -413,28 +407,28 @@ namespace Galsanex.Platform.Application {
             /// </summary>
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string DateOfApplication { get; set; }
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string DateOfInquiry { get; set; }
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string CompletedDate { get; set; }
         
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string ContractCompletedDate { get; set; }
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string CanceledDate { get; set; }
             [Common.Admin.Views.DataField()]
             [Common.Lib.Application.ManagedDate]
-            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.Nice)]
+            [Common.Lib.DatetimeDisplay(Display = Common.Lib.DatetimeDisplayEnum.FriendlyDateTime)]
             public string ContractCanceledDate { get; set; }
             #endregion
 

@@ -12,7 +12,6 @@ using System.Web.UI.HtmlControls;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Admin.Views.Generator;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using System.Resources;
@@ -21,7 +20,7 @@ using System.Resources;
 namespace Galsanex.Platform.Application
 {
     #region Class Lead
-    public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, Common.Lib.IFilterable, Common.Lib.Application.ITitleExpression<tw_Lead>
+    public partial class Lead : GalsanexPlatformObject<Lead, tw_Lead>, IFilterable, Common.Lib.Application.ITitleExpression<tw_Lead>
     {
         public partial class App : GalsanexCrudApplicationLogic<Lead, tw_Lead, Lead.Full, Guid, Lead.App>
         {

@@ -6,22 +6,13 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Platform.Application.Data;
 using Newtonsoft.Json;
-using TW = Galsanex.Common.Lib.Wrap;
-using Galsanex.Platform.Application.Exceptions;
 using System.Data.Linq;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using JalmeVo.APIs.Portal.Response;
-using JalmeVo.APIs.Portal;
-using JalmeVo.Common.Data;
 using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application
 {
-[GenerateNiceView]
-[TasksTrait]
-[LeadContractLineItemsTrait]
-[Lead.CascadingDelete]
 public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Application.Data.tw_Lead>
                                           , IFilterable
 								          , ITitleExpression<tw_Lead>

@@ -10,8 +10,6 @@ using Data = Galsanex.Platform.Application.Data;
 
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Query;
-using Galsanex.Common.Lib.Query.StatementElements;
 using Galsanex.Common.Lib.Validation;
 
 using Galsanex.Common.Admin.Views;
@@ -50,7 +48,7 @@ namespace Galsanex.Platform.Application
 				return Rtn.Select(r => r.LeadContractID);
             }
 		}
-        public class Validates : Application.Validates
+        public class Validates : Common.Lib.Application.Validates
         {
 			override public ValidationResultCollection Validate()
 			{
@@ -60,7 +58,7 @@ namespace Galsanex.Platform.Application
 				return Rtn;
 			}
         }
-        public class CascadingDelete : Application.CascadingDelete
+        public class CascadingDelete : Common.Lib.Application.CascadingDelete
         {
 
 			/// <summary>

@@ -5,7 +5,6 @@ namespace Galsanex.Platform.Application {
     using Galsanex.Common;
     using Galsanex.Common.Lib;
     using Galsanex.Common.Lib.Application;
-    using Data = Galsanex.Platform.Application.Data;
 
     using System.Data.Linq;
     using System.Data.Common;
@@ -14,10 +13,6 @@ namespace Galsanex.Platform.Application {
     using System.Web;
     using Galsanex.Platform.Application.ClientSettings;
 
-    [DocumentsTrait()]
-    [NotesTrait()]
-    [LeadContractLineItemsTrait]
-    [LeadContract.CascadingDelete()]
     public partial class LeadContract : GalsanexPlatformObject<LeadContract, Data.tw_LeadContract>, IFilterable {
 
 

@@ -1,7 +1,3 @@
-using SiS = JalmeVo.Modules.People;
-using Siss = JalmeVo.Modules.MetaData;
-using Cl = JalmeVo.Modules.General;
-using VL = JalmeVo.Modules.ApplicationRoles;
 using System;
 using System.Data.Linq;
 using System.Linq;
@@ -9,9 +5,7 @@ using Galsanex.Common.Admin;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.APIs.Portal;
 using Newtonsoft.Json;
-using JalmeVo.Data;
 using System.Text.RegularExpressions;
 using System.Transactions;
 using System.Web;

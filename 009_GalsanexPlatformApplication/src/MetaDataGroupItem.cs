@@ -11,14 +11,12 @@ using System.Xml.Serialization;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Application.Pager;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 
-using View = Galsanex.Common.Admin.Views.View;
 
 namespace Galsanex.Platform.Application
 {

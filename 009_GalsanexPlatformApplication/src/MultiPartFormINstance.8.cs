@@ -10,9 +10,6 @@ using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application
 {
-	[PaymentsTrait]
-	[MultiPartFormInstance.Validates]
-	[MultiPartFormInstance.CascadingDelete]
 	public partial class MultiPartFormInstance
 		: GalsanexPlatformObject<MultiPartFormInstance, tw_MultiPartFormInstance>
 	{

@@ -6,7 +6,6 @@ using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
-using PumpkinValidator = Galsanex.Common.Lib.Pumpkin.Validator;
 
 using Galsanex.Common.Admin.Views;
 
@@ -20,9 +19,6 @@ namespace Galsanex.Platform.Application
     ///  @"MultiPartFormInstance" is {<see cref="MultiPartFormInstance"/> | <see cref="tw_MultiPartFormInstance"/> }
     /// </summary>
     /// <on_a_label_specific_page align='center' />
-     [PaymentsTrait]
-    [MultiPartFormInstance.Validates]
-    [MultiPartFormInstance.CascadingDelete]
     public partial class MultiPartFormInstance : GalsanexPlatformObject<MultiPartFormInstance, tw_MultiPartFormInstance>
     {
 

@@ -5,7 +5,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using System.Xml.Serialization;
-using Q = Galsanex.Platform.Application.MetaData;
 using X = Galsanex.Platform.Application;
 using global::Galsanex.Common.Lib.Linq;
 using R = Galsanex.Platform.Application.Data;
@@ -304,7 +303,7 @@ namespace Galsanex.Platform.Application {
   [NewValue(NewValue.SpecialValue.Today)]
   [DoNotEncode]
   [Disabled]
-  [DatetimeDisplay(Display=Galsanex.Common.Lib.DatetimeDisplayEnum.ShowAll)]
+  [DatetimeDisplay(Display=Galsanex.Common.Lib.DatetimeDisplayEnum.DateAndTime)]
   public DateTime Modified { get; set; }
   /// <summary>
   /// Who last modified the object.

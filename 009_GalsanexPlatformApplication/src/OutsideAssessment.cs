@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Chains;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
@@ -78,7 +77,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[Disabled]
-		[NewValue(NewValue.SpecialValue.SqlDateTimeMinValue)]
+		[NewValue(NewValue.SpecialValue.MinDate)]
 		public DateTime Created { get; set; }
 
 		[NiceName("Created By")]
@@ -94,7 +93,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[Disabled]
-		[NewValue(NewValue.SpecialValue.SqlDateTimeMinValue)]
+		[NewValue(NewValue.SpecialValue.MinDate)]
 		public DateTime Modified { get; set; }
 
 		[NiceName("Modified By")]

@@ -1,7 +1,4 @@
-using JalmeVo.Integrations.SDKs.Canvas;
 using JalmeVo.Integrations.SDKs.QuickBooksOnline;
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Api;
-using DevExpress.Data.Filtering;
 using Renci.SshNet.Common;
 using System;
 using System.Data.Linq;
@@ -16,7 +13,6 @@ using System.Threading.Tasks;
 using System.Transactions;
 using System.Web;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
@@ -36,7 +32,7 @@ using static System.Convert;
 
 namespace Galsanex.Platform.Application
 {
-   public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IFilterable, IEmailable, IInvoiceOwner, IFilterQualifier, ITitleExpression<tw_Person>, IParentFinderTitleExpression<tw_Person>, Common.Lib.Application.ITaskable 
+   public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IFilterable, IEmailable, IInvoiceOwner, IFilterQualifier, ITitleExpression<tw_Person>, IParentFinderTitleExpression<tw_Person>, ITaskable 
    {
       #region "filtering"
       // system filters

@@ -3,11 +3,8 @@ using System.Data.Linq.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using Galsanex.Common.Admin.Filters;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Comparisons;
-using Galsanex.Common.Lib.Notes;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Platform.Application.Data;
 using System.Transactions;
@@ -20,25 +17,6 @@ namespace Galsanex.Platform.Application
     using Galsanex.Common.Admin.Views;
 
     
-    [Galsanex.Common.Lib.Application.HumanName("Person", "People")]
-    [TagsTrait()]
-    [EmailAddressesTrait()]
-    [AddressesTrait()]
-    [PhoneNumbersTrait()]
-    [PaymentsTrait()]
-    [TasksTrait()]
-    [EventsTrait()]
-    [DonationsTrait()]
-    [DonorProfilesTrait()]
-    [ContactsTrait()]
-    [DocumentsTrait(typeof(Person.App), "GetDocumentMetaData")]
-    [MultiPartFormRequestsTrait()]
-    [RecurringGiftTrait()]
-    [CanRegisterTrait()]
-    [Person.SimilarTrait()]
-    [GenerateNiceView()]
-    [GenerateOrder("PersonID", "Firstname", "MiddleName", "Lastname", "NamePrefix", "NameSuffix", "Title", "BodyHTML", "Website", "Company", "Gender", "DateOfBirth", "Ethnicity", "HeardAboutID", "HeardAboutOther", "HeardAboutDate", "MetaDataGroupID", "SystemMetaDataGroupID", "DonorProfileID", "Active", "DoNotSolicit")]
-    [Person.CascadingDelete()]
     public partial class Person : GalsanexPlatformObject<Person, tw_Person>, IEmailable, IFilterable, IFilterQualifier, IInvoiceOwner, IParentFinderTitleExpression<tw_Person>, ITaskable, ITitleExpression<tw_Person>
     {
         ParameterDictionary IEmailable.GetParentAsDictionary(System.Guid ParentID, string ToEmailAddress, ParameterDictionary Parameters)
@@ -107,7 +85,7 @@ namespace Galsanex.Platform.Application
         /// custom methods in implementations.</para>
         /// <para>If you are familiar with Ruby on Rails, it is analogous to a Person Active Record Controller.</para>
         /// </summary>
-        public class App : GalsanexCrudApplicationLogic<Person, tw_Person, Person.Full, Guid, Person.App>
+        public partial class App : GalsanexCrudApplicationLogic<Person, tw_Person, Person.Full, Guid, Person.App>
         {
             public static PagedResult<Person.Full> GetNotInDepartment(Guid DepartmentID, QueryModifier modifier)
             {

@@ -7,27 +7,19 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Data.SqlClient;
 using System.Reflection.Emit;
-using System.IdentityModel;
 using System.Net.Mail;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Business;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Linq;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using PicklistItem = Galsanex.Platform.Application.PicklistItem;
-using Galsanex.Platform.Application.Finders;
-using Galsanex.Platform.Application.Finders.Prebuilt;
-using Galsanex.Platform.Application.Views.Admin;
 using Galsanex.Common.Lib.Helpers;
 using Picklist = Galsanex.Platform.Application.Picklist;
-using Galsanex.Common.Lib.Interfaces;
-using WS = Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogicBase<Galsanex.Platform.Application.Picklist, Galsanex.Platform.Application.Data.tw_Picklist, Galsanex.Platform.Application.Picklist.Full, Galsanex.Platform.Application.Picklist.App>;
 using C = Galsanex.Platform.Application.Picklist;
 namespace Galsanex.Platform.Application
 {

@@ -9,7 +9,6 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Jobs;
 using Galsanex.Platform.Application.ClientSettings;
 using TraxList = Galsanex.Platform.Application.ClientSettings.ISetting;
 
@@ -19,6 +18,11 @@ namespace Galsanex.Platform.Application
     [Setting.CascadingDelete]
     public class Setting : GalsanexPlatformObject<Setting, tw_Setting>
     {
+        /// <summary>
+        /// The new values the properties below name; each one stands for the NewValue special value of the same name.
+        /// </summary>
+        public enum SpecialValue { NewPrimaryKey = NewValue.SpecialValue.NewPrimaryKey, Now = NewValue.SpecialValue.Now }
+
         #region PROPERTIES
 
         [PrimaryKey]

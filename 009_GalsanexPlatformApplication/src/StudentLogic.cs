@@ -11,41 +11,12 @@ using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 using System.Linq.Expressions;
-using Galsanex.Platform.Application.MetaData;
 using System.Data.SqlClient;
-using JalmeVo.Common.Utility;
-using Galsanex.Platform.Application.Demographics;
-using Galsanex.Platform.Application.Housing;
-using static Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<Galsanex.Platform.Application.Demographics.Student, Galsanex.Platform.Application.Data.tw_Student, Galsanex.Platform.Application.Demographics.Student.Full, global::System.Guid, Galsanex.Platform.Application.Demographics.Student.App>;
-using Galsanex.Platform.Application.Core;
-using Galsanex.Platform.Application.Development;
-using JalmeVo.Common.Banner.AddDropErrors;
-using Galsanex.Platform.Application.People;
-using Galsanex.Platform.Application.CourseProgression.Data;
-using Galsanex.Platform.Application.AcademicRecords.Data;
-using Galsanex.Platform.Application.AcademicRecords;
-using Galsanex.Common.ToolKit.Library;
-using JalmeVo.CatalogSearch;
-using JalmeVo.CatalogSearch.DomainObjects;
-using Galsanex.Platform.Application.Finance;
-using Galsanex.Platform.Application.Finance.Data;
-using Galsanex.Platform.Application.Scheduling;
-using Galsanex.Platform.Demographics;
-using Galsanex.Platform.Demographics.Data;
-using Galsanex.Common.SubTerm.Library;
-using Galsanex.Platform.Application.People.Data;
+using static Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<Galsanex.Platform.Application.Student, Galsanex.Platform.Application.Data.tw_Student, Galsanex.Platform.Application.Student.Full, global::System.Guid, Galsanex.Platform.Application.Student.App>;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application
 {
-    [AttendsTrait]
-    [PunishmentsTrait]
-    [RegistrantsTrait]
-    [NotesTrait]
-    [DocumentsTrait(typeof(Student.App), "GetDocumentMetaData")]
-    [SystemApplicationRole("STUDENT", "Student")]
-    [GenerateOrder("StudentID", "PersonID", "StudentIdentification", "PersonTitle")]
-    [Student.CascadingDelete]  
     public partial class Student : 
         GalsanexPlatformObject<Student, tw_Student>,
         IFilterable,

@@ -1,10 +1,8 @@
-using JalmeVo.Common.DBActions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Basics;
 using Galsanex.Common.Lib.Serialization;
 using Galsanex.Common.Lib.Validation;
 using System.Data;
@@ -12,7 +10,6 @@ using System.Web;
 using Galsanex.Common.Admin;
 using Ext = Galsanex.Common.Lib;
 
-using MDR = JalmeVo.Common.DBActions.MetaDataRepository;
 using DAL = Galsanex.Platform.Application.Data;
 using System.Web.Security;
 

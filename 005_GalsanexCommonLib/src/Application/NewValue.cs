@@ -60,6 +60,9 @@ namespace Galsanex.Common.Lib.Application
             Guid_Empty = Empty, GuidEmpty = Empty, LiteralGuidEmpty = Empty, NsLight_GuidEmptyValue = Empty, GUIDEMPTY = Empty, GUID_EMPTY = Empty,
             DateToday = Today,
             ZeroOrFalse = Zero,
+            // forms the views (009 Views I-Z) use: a default found through the foreign key, a key the caller passes kept as it comes, a cleared key
+            DefaultRecord = GetDefaultFromForeignKey, LookupDefaultValue = GetDefaultFromForeignKey, FirstDatabaseValue = GetDefaultFromForeignKey,
+            ClientEmploymentStructureType = GetDefaultFromForeignKey, CALLER_ID = Empty, CleanUp = Null, NewForeignKey = NewGuid, Guid00000001 = NewGuid,
             AutoNumber = NewGuid, Identity = NewGuid, NewDomainObject = NewGuid, NewTempKey2 = NewGuid, NextInSequence = NewGuid,
             NextUniqueNo = NewGuid, AUTO = NewGuid, Auto = NewGuid, AutoIncrement = NewGuid, NextID = NewGuid, NextValue = NewGuid,
             IsNextInSequence = NewGuid, NewIdentity = NewGuid, NewTempID = NewGuid, RowID = NewGuid, SYSTEM_GENERATED = NewGuid,
@@ -80,20 +83,23 @@ namespace Galsanex.Common.Lib.Application
             MinusSixSixSixSixSixSix = NewGuid, MinusSixSixSixSixSixFive = DateTimeUtcNow, DefaultValue = Zero, DefaultGuid = Empty,
             Prospective = NewGuid, CAB2 = NewGuid, NewRecordCode = NewGuid, ForeignKeyNewValue = NewGuid, ObjectIDCookieOrSession = NewGuid,
             MagicWand = NewGuid, NewOrderNumber = NewGuid, CheckForAssignments = NewGuid, CopySource1 = NewGuid, NewMaxStringSqlSmallDateTimeGuid = NewGuid,
-            RequestValue = NewGuid, UseNextOmniKey = NewGuid, Database = NewGuid, System = NewGuid, NewForeignKey = NewGuid, DefaultForType = NewGuid,
-            GUID_OF_ONES = NewGuid, Guid00000001 = NewGuid,
+            RequestValue = NewGuid, UseNextOmniKey = NewGuid, Database = NewGuid, System = NewGuid, DefaultForType = NewGuid,
+            GUID_OF_ONES = NewGuid, 
             SystemDefault = GetDefaultFromForeignKey, DefaultKey = GetDefaultFromForeignKey, Default = GetDefaultFromForeignKey,
             GetCreditType = GetDefaultFromForeignKey, FirstPickListItem = GetDefaultFromForeignKey, FirstItem = GetDefaultFromForeignKey,
             AssignEntityIDFromFilter = GetDefaultFromForeignKey, UseStandardDefaultValueForInteger = GetDefaultFromForeignKey,
-            UserPreference = GetDefaultFromForeignKey, ClientEmploymentStructureType = GetDefaultFromForeignKey, FirstRow = GetDefaultFromForeignKey,
-            OperationalContextRecycling = GetDefaultFromForeignKey, FirstDatabaseValue = GetDefaultFromForeignKey, CALLER_ID = GetDefaultFromForeignKey,
-            CleanUp = GetDefaultFromForeignKey, DefaultRecord = GetDefaultFromForeignKey, LookupDefaultValue = GetDefaultFromForeignKey,
+            UserPreference = GetDefaultFromForeignKey, FirstRow = GetDefaultFromForeignKey,
+            OperationalContextRecycling = GetDefaultFromForeignKey, 
+            
             CurrentUser = GetDefaultFromForeignKey,
+            // forms the views (009 Views A-H) use
+            
         }
 
         public const SpecialValue NOW = SpecialValue.DateTimeNow, NOW_LOCAL = SpecialValue.DateTimeNow, CURRENT_TIME = SpecialValue.DateTimeNow, DateTimeNow = SpecialValue.DateTimeNow,
             DateTime_Now_SpecialValue = SpecialValue.DateTimeNow, STANDARD_CREATED_VALUE = SpecialValue.DateTimeNow, STANDARD_MODIFIED_VALUE = SpecialValue.DateTimeNow,
-            AUTO_GUID = SpecialValue.NewGuid, STANDARD_PRIMARY_KEY = SpecialValue.NewGuid, NEW_RECORD_ID = SpecialValue.NewGuid, uid_uuid_SpecialValue = SpecialValue.NewGuid;
+            AUTO_GUID = SpecialValue.NewGuid, STANDARD_PRIMARY_KEY = SpecialValue.NewGuid, NEW_RECORD_ID = SpecialValue.NewGuid, uid_uuid_SpecialValue = SpecialValue.NewGuid,
+            NewDateValue = SpecialValue.DateTimeNow, NewIdentifierValue = SpecialValue.NewGuid;
 
         public virtual object Value
         { get; set; }

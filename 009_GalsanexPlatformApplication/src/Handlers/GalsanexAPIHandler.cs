@@ -5,15 +5,12 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Serialization;
 
-using Galsanex.Platform.Application.Cache;
-using Galsanex.Platform.Application.Helpers;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web.Routing;
 using System;
 using System.Collections.Generic;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Helpers;
-using Galsanex.Common.Lib.Serialization.Json;
 
 namespace Galsanex.Platform.Application.Handlers
 {
@@ -178,7 +175,7 @@ namespace Galsanex.Platform.Application.Handlers
 
             if (action == "echo")
             {
-                var obj = new kx<string, string, string>(module, action, String.Join(", ", QueryString.AllKeys));
+                var obj = new Tuple<string, string, string>(module, action, String.Join(", ", QueryString.AllKeys));
                 response.Write(SimpleJSON.Serialize(obj));
                 response.End();
             }

@@ -6,37 +6,18 @@ using System.Linq;
 using System.Reflection;
 using System.Transactions;
 using System.Web;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Enums;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Serialization;
-using Galsanex.Common.Lib.Services;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.ClientAssetLibrary;
-using Galsanex.Platform.Application.Courses;
-using Galsanex.Platform.Application.Crm;
-using Galsanex.Platform.Application.DataConfig;
-using Galsanex.Platform.Application.DataView;
-using Galsanex.Platform.Application.DataView.Actions;
-using Galsanex.Platform.Application.Enrollment;
-using Galsanex.Platform.Application.Financial;
-using Galsanex.Platform.Application.Multimedia;
-using Galsanex.Platform.Application.People;
 using Galsanex.Platform.Application.Reporting;
-using Galsanex.Platform.Application.Reporting.Datalist;
-using Galsanex.Platform.Application.Security;
-using Galsanex.Platform.Application.Setup;
-using Galsanex.Platform.Application.Support;
-using Galsanex.Platform.Application.Web.Utility;
-using Galsanex.Platform.Data;
 using Galsanex.Platform.Application.Reporting.ReportDatasources;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 
@@ -284,7 +265,7 @@ namespace Galsanex.Platform.Application.Reporting
                             ViewConfiguration view = null;
                             StateConfiguration state = null;
                             LayoutConfiguration layout = null;
-                            ViewConfiguration.ParseFromView(fromViewString, ref view, ref state, ref layout);
+                            ViewConfiguration.ParseFromView(fromViewString, out view, out state, out layout);
 
                             modifierApplied_Override = ActionRequestConfiguration.AdjustSearches(modifierConfig, modifierApplied_Override, view, layout);
                             // this paging could be outdated, its a paging choice from the datlist UI
@@ -417,7 +398,7 @@ namespace Galsanex.Platform.Application.Reporting
                             ViewConfiguration view = null;
                             StateConfiguration state = null;
                             LayoutConfiguration layout = null;
-                            ViewConfiguration.ParseFromView(fromViewString, ref view, ref state, ref layout);
+                            ViewConfiguration.ParseFromView(fromViewString, out view, out state, out layout);
 
                             modifierApplied_Override = ActionRequestConfiguration.AdjustSearches(modifierConfig, modifierApplied_Override, view, layout);
                             // this paging could be outdated, its a paging choice from the datlist UI
@@ -512,7 +493,7 @@ namespace Galsanex.Platform.Application.Reporting
                             ViewConfiguration view = null;
                             StateConfiguration state = null;
                             LayoutConfiguration layout = null;
-                            ViewConfiguration.ParseFromView(fromViewString, ref view, ref state, ref layout);
+                            ViewConfiguration.ParseFromView(fromViewString, out view, out state, out layout);
 
                             modifierApplied_Override = ActionRequestConfiguration.AdjustSearches(modifierConfig, modifierApplied_Override, view, layout);
                             // this paging could be outdated, its a paging choice from the datlist UI
@@ -573,7 +554,7 @@ namespace Galsanex.Platform.Application.Reporting
             if (zipPdfs && termID.HasValue && assessmentPeriodID.HasValue && programID.HasValue && !enrollmentID.HasValue)
             {
                 // - we're doing a whole assessment period worth of transcripts
-                var enrollments = Enrollment.Enrollment.App.GetByTermAndProgram(termID.Value, programID.Value);
+                var enrollments = Enrollment.App.GetByTermAndProgram(termID.Value, programID.Value);
 
                 var reportsAndNames = new List<Tuple<DevExpressReportWrapper, String>>();
 
@@ -618,7 +599,7 @@ namespace Galsanex.Platform.Application.Reporting
                 var reportsAndNames = new List<Tuple<DevExpressReportWrapper, String>>();
 
                 var reportFilename = ReportParameters.GetValueOr<String>("ReportFileName", null);
-                var enrollment = Enrollment.Enrollment.App.GetFull(enrollmentID.Value);
+                var enrollment = Enrollment.App.GetFull(enrollmentID.Value);
                 var newParams = ReportParameters;
                 newParams["EnrollmentID"] = enrollment.EnrollmentID;
                 var reportGenerating = SetupAndPrepareReportForRun(ReportTypeNameOrReportID, newParams);

@@ -5,6 +5,7 @@ using DevExpress.XtraReports.UI;
 using System.IO;
 using System.Collections;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using System.Drawing;
 using System.Reflection;
 using Galsanex.Common.Lib.Helpers;
@@ -32,6 +33,7 @@ namespace Galsanex.Platform.Application.Reporting
         }
 
         public ParameterCollection AutoParameters { get; set; }
+        public virtual IReportDatasource ReportDatasource { get { return null; } }
         public virtual ParameterDictionary ParameterValueOverride { get { return null; } }
         public QueryModifier Modifiers { get; set; }
         public ParameterDictionary ParametersFromCaller { get; set; }

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Repositories;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Data;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib;
 
 
 using Galsanex;
-using Galsanex.Common.Admin.Methods;
-using Galsanex.Common.Admin.QueryParameters;
 namespace Galsanex.Platform.Application.Views
 {
     public partial class AdmissionView : CrudViewBaseSimple<Admission, Admission.Full, Admission.App, tw_Admission, Guid> 
@@ -442,5 +438,28 @@ namespace Galsanex.Platform.Application.Views
         }
 
         #endregion
+
+        /// <summary>
+        /// Names of the actions the status and readmit forms put on their toolbars.
+        /// </summary>
+        public static class ActionCommand
+        {
+            public const string
+                Close = "Close",
+                DoReadmit = "DoReadmit",
+                SetStatus = "SetStatus";
+        }
+
+        /// <summary>
+        /// Names of the layouts the states render with; each is sent upper-cased.
+        /// </summary>
+        public static class LayoutCommand
+        {
+            public const string
+                ChangeStatusForm = "ChangeStatusForm",
+                ConsolidatedForm = "ConsolidatedForm",
+                ReadmitForm = "ReadmitForm",
+                StatusForm = "StatusForm";
+        }
     }
 }

@@ -1,6 +1,3 @@
-using JalmeVo.Integrations.SDKs.Canvas.Lib;
-using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
-using Canvas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,8 +6,9 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using IntegrationData = Galsanex.Platform.Application.Logic.IntegrationData;
 
+using JalmeVo.Integrations.SDKs.Canvas.Lib;
+using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 namespace Galsanex.Platform.Application.Views {
     /// <summary>
     /// A single view configuration covers the course roster, enrolling one person in Canvas and

@@ -1,20 +1,11 @@
 using System;
-using Galsanex.Common.Admin.InformationSchema;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
 using System.Data.Linq;
-using Galsanex.Common.Lib.Setup;
-using Galsanex.Common.Lib.DataAccess;
-using Galsanex.Common.Lib.Email;
 using Galsanex.Common.Lib.Security;
-using Galsanex.Common.Lib.Debug;
 using System.Web;
-using Galsanex.Common.Lib.Users;
-using Galsanex.Common.Lib.Cache;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Application;
 using System.Linq;
-using Galsanex.Common.Lib.Model;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -449,7 +440,7 @@ namespace Galsanex.Platform.Application.Views
 
         [DataField]
         [NiceName("Inquiry Default Relative Type")]
-        [PicklistField(PicklistName=typeof(Lib.Model.RelativeType.RelativeTypePickList), Mode=PicklistMode.Find)]
+        [PicklistField(PicklistName=typeof(RelativeType.RelativeTypePickList), Mode=PicklistMode.Find)]
         public Guid? InquiryDefaultRelativeTypeID { get; set; }
 
         [DataField]
@@ -588,7 +579,7 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         [DataField]
         [NiceName("Email Account to Use When Sending Volunteer User Alerts")]
-        [PicklistField(PicklistName=typeof(EmailAccount.EmailAccountPickList), AllowNew=false, Mode=PicklistMode.Find, OperatingOnType = typeof(Lib.Model.EmailAccount), AllowBlank = true)]
+        [PicklistField(PicklistName=typeof(EmailAccount.EmailAccountPickList), AllowNew=false, Mode=PicklistMode.Find, OperatingOnType = typeof(EmailAccount), AllowBlank = true)]
         public Guid? VolunteerUserAlertsEmailAccountID { get; set; }
 
         [DataField]

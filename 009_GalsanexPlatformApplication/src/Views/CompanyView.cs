@@ -4,11 +4,11 @@ using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Linq;
 using Data = Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Companies;
-using Galsanex.Platform.Application.Controllers.Exportation.Profiles;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalmeVo.Common;
-using JalmeVo.Data;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
+using Constants = Galsanex.Common.Lib.Application.NewValue.SpecialValue;
 
 namespace Galsanex.Platform.Application.Views
 {

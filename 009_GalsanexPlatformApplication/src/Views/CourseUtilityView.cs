@@ -3,7 +3,6 @@ using Galsanex.Common.Lib.Linq;
 using System.Collections.Generic;
 using System;
 using Galsanex.Common.Lib;
-using Term;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Common.Admin;
 
@@ -15,7 +14,7 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class CourseUtilityView : ViewConfiguration
     {
-        [DataField, TermPickList]
+        [DataField, Term.TermPickList]
         public Guid? TermID { get; set; }
 
         /// <summary>

@@ -4,16 +4,10 @@ using System.Text;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Platform.Courses;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Platform.Courses.SpellChecking;
-using Galsanex.Platform.CoreRequirementAreas;
-using Galsanex.Platform.CanvasApi;
 using System.Linq;
 using Galsanex.Common.Lib.Serialization;
-using Classes = Galsanex.Platform.Classes;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -12,14 +12,9 @@ using System.Web.Configuration;
 using Newtonsoft.Json;
 
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Admin.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Admin.Data.WorkFlow;
-using Galsanex.Common.Admin.Data.Validation;
-using Galsanex.Common.Admin.Data.AuthorizeNet;
 
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
@@ -422,20 +417,6 @@ namespace Galsanex.Platform.Application.Views
                 // LatestTransactions and PaymentSubscriptions, are expected on the object it
                 // returns.
                 return MethodConfiguration.MethodInvoke(typeof(DonationRecurTemplate.App), "GetFull");
-            }
-        }
-
-        /// <summary>
-        /// Saving a gift also writes its schedule, so DonationRecurTemplateSchedule is added to the
-        /// affected types. CausesDataChange lets StatusForm, SmallSummaryForm and the grid refresh
-        /// after a save, because they all set ListenForDataChanges.
-        /// </summary>
-        public override ActionConfiguration Save {
-            get {
-                var a = base.Save;
-                a.OperatingOnTypes.Add(typeof(DonationRecurTemplateSchedule));
-                a.CausesDataChange = true;
-                return a;
             }
         }
         #endregion

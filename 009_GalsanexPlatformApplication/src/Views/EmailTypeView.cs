@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Galsanex.Common.Admin.Mvc.LayoutFields;
-using Galsanex.Common.Admin.Mvc.LayoutFields.Modifiable;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
+using Linq = Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views

@@ -2,17 +2,11 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Sql.Extensions;
-using DataField = Galsanex.Common.Admin.Views.DataFieldAttribute;
-using JoinGridField = Galsanex.Common.Admin.Views.JoinGridFieldAttribute;
-using FavoriteField = Galsanex.Common.Admin.Views.FavoriteFieldAttribute;
 using LabelConfiguration = Galsanex.Common.Admin.Views.LabelConfiguration;
 using System.Linq;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Connection;
 using Galsanex.Common.Lib.Charts;
 
-using Galsanex.Platform.Application.Localization;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -716,6 +710,43 @@ namespace Galsanex.Platform.Application.Views
                     }
                 };
             }
+        }
+
+        /// <summary>
+        /// The state and layout commands and the action names of the three widgets.
+        /// </summary>
+        public static class Commands
+        {
+            public const string
+                ENROLLMENTCOUNTSPERPROGRAMGRID = "ENROLLMENTCOUNTSPERPROGRAMGRID",
+                ENROLLMENTCOUNTSPERPROGRAMGRIDFORM = "ENROLLMENTCOUNTSPERPROGRAMGRIDFORM",
+                ENROLLMENTCOUNTSWIDGET = "ENROLLMENTCOUNTSWIDGET",
+                ENROLLMENTCOUNTSWIDGETFORM = "ENROLLMENTCOUNTSWIDGETFORM",
+                OUTSTANDINGCONTRACTFORMSGRID = "OUTSTANDINGCONTRACTFORMSGRID",
+                OUTSTANDINGCONTRACTFORMSGRIDFORM = "OUTSTANDINGCONTRACTFORMSGRIDFORM",
+                OUTSTANDINGCONTRACTFORMSWIDGET = "OUTSTANDINGCONTRACTFORMSWIDGET",
+                OUTSTANDINGCONTRACTFORMSWIDGETFORM = "OUTSTANDINGCONTRACTFORMSWIDGETFORM",
+                OUTSTANDINGMPFFORMSGRID = "OUTSTANDINGMPFFORMSGRID",
+                OUTSTANDINGMPFFORMSGRIDFORM = "OUTSTANDINGMPFFORMSGRIDFORM",
+                OUTSTANDINGMPFFORMSWIDGET = "OUTSTANDINGMPFFORMSWIDGET",
+                OUTSTANDINGMPFFORMSWIDGETFORM = "OUTSTANDINGMPFFORMSWIDGETFORM",
+                Refresh = "Refresh";
+        }
+
+        /// <summary>
+        /// Labels shown on the widgets' buttons and grid columns.
+        /// </summary>
+        public static class Strings
+        {
+            public const string
+                Attritions = "Attritions",
+                Cancel = "Cancel",
+                Close = "Close",
+                Enrolled = "Enrolled",
+                Ideal = "Ideal",
+                Max = "Max",
+                Program = "Program",
+                Term = "Term";
         }
     }
 }

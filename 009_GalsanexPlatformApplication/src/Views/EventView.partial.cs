@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Data;
-using Galsanex.Common.Org;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
@@ -12,7 +11,7 @@ using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application.Views { 
 	using Data = global::Galsanex.Platform.Application.Data;
-    using Static = global::Galsanex.Platform.Application.Static;
+    using Static = global::Galsanex.Common.Admin.Views;
 
     
 	/// <summary>

@@ -6,10 +6,8 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Web;
 using System.Transactions;
-using LC = Galsanex.Common.Lib.Linq.LinqCondition;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Reporting;
 
 
 using Galsanex.Common.Admin;

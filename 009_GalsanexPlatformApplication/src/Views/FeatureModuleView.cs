@@ -8,10 +8,10 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 
 using Galsanex.Platform.Application.Data;
+using vm = Galsanex.Platform.Application.Views.FeatureModuleView;
 
 namespace Galsanex.Platform.Application.Views
 {
-    using CVB = CrudViewBase<FeatureModule, FeatureModule.Full, FeatureModule.App, tw_FeatureModule>;
     
     /// <summary>
     /// Admin CRUD view for FeatureModule. The ForFeature* members are variants for use inside one

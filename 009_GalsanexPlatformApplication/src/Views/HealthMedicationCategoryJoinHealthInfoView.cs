@@ -3,17 +3,13 @@ using System.Linq;
 using System.Collections.Generic;
 
 using Galsanex.Common;
-using Galsanex.Utilities;
-using Galsanex.Web;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Utilities;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -153,7 +149,7 @@ namespace Galsanex.Platform.Application.Views
         /// Foreign key to Health Condition Join Health Info.
         /// </summary>
         [ForeignKey(typeof(HealthConditionJoinHealthInfo), null, "HealthConditionJoinHealthInfoTitle", "Taken For")]
-        [PicklistField(PicklistName = typeof(Views.HealthConditionJoinHealthInfoForPersonPickList), Mode = PicklistMode.Remote)]
+        [PicklistField(PicklistName = typeof(HealthConditionJoinHealthInfoForPersonPickList), Mode = PicklistMode.Remote)]
         [NiceName("Taken For")]
         [Sortable()]
         [DataField()]

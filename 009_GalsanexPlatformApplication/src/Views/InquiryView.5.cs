@@ -7,12 +7,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System;
-using Galsanex.Common.Lib.Integration;
 using System.Text.RegularExpressions;
 using Galsanex.Common.Lib.Security;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using DynamicTypeDescriptor = Galsanex.Common.Admin.Views.DynamicTypeDescriptor;
+using static Galsanex.Common.Lib.Application.NewValue;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Web;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Linq;
 
@@ -114,7 +113,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 if (_transform_invoice == null)
                 {
-                    var o = TransformObject as Views.InvoiceLineItem;
+                    var o = TransformObject as Galsanex.Platform.Application.InvoiceLineItem;
                     if (o != null)
                     {
                         var ili = Invoice.App.Get(o.InvoiceID);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DevExpress.Data.Linq;
-using DevExpress.Xpo;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
@@ -78,7 +76,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A new instance is built on every read just to get its system class id, which has to
 			// match the record LeadApplicationID points at.
-			get { return new TENTACLES.LeadApplication().GetSystemClassId(); }
+			get { return new Galsanex.Platform.Application.LeadApplication().GetSystemClassId(); }
 		}
 
 		/// <summary>

@@ -1,17 +1,11 @@
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.Logging;
 using Galsanex.Common.Lib.Validation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Communications.Extensions;
 using Galsanex.Common.Admin;
 using DevExpress.XtraReports.UI;
-using JalmeVo;
-using JalmeVo.Data;
-using JalmeVo.APIs.Portal.Act;
-using JalmeVo.EntityExtensions;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -35,7 +29,7 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         public override List<int> CanOperateOnSystemClasses => new List<int>
         {
-            new JalmeVo.LeadContract().GetSystemClassId()
+            new Galsanex.Platform.Application.LeadContract().GetSystemClassId()
         };
 
         public override string ConstructQuestion(MultiPartFormPageItem Item, List<MultiPartFormPageItemData> PageData)
@@ -252,7 +246,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 List<LayoutFieldConfiguration> configs = new List<LayoutFieldConfiguration>();
-                configs.Add(((LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("null", typeof(JalmeVo.LeadContractSummaryView), "PREVIEWLINEITEMSNOBACK")).WithCssClass("done-waiting-for-mask"));
+                configs.Add(((LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("null", typeof(LeadContractSummaryView), "PREVIEWLINEITEMSNOBACK")).WithCssClass("done-waiting-for-mask"));
                 return configs;
             }
         }

@@ -5,16 +5,9 @@ using System.Data.Linq.SqlClient;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Admin.Controllers;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Platform.Application.Data;
 using Extension = Galsanex.Common.Lib.Extension;
-using Galsanex.Common.Admin.Modules.People.Views;
-using Galsanex.Common.Admin.Modules.General.Views;
-using Galsanex.Common.Admin.Modules.Financial.Views;
-using Galsanex.Common.Admin.Modules.MetaData.Views;
-using Galsanex.Common.Lib.Contracts.Templating;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -22,48 +15,8 @@ namespace Galsanex.Platform.Application.Views
 	/// View for lead contracts. It adds invoice-specific variants (new, edit, delete) on top of the
 	/// standard grid and forms.
 	/// </summary>
-	public class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, Guid>
+	public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, Guid>
 	{
-		public int SystemClassID { get; set; }
-		public virtual Guid LeadContractID { get; set; }
-
-		public virtual Guid LeadID { get; set; }
-		public string LeadTitle { get; set; }
-
-		public virtual Guid? InvoiceID { get; set; }
-		public string InvoiceTitle { get; set; }
-
-		public virtual Guid? TuitionInsuranceInvoiceID { get; set; }
-		public string TuitionInsuranceInvoiceTitle { get; set; }
-
-		public virtual Guid? MultiPartFormInstanceID { get; set; }
-		public string MultiPartFormInstanceTitle { get; set; }
-
-		public virtual string DateOfContract { get; set; }
-
-		public virtual string DueDateOverride { get; set; }
-
-		public virtual string TuitionInsuranceDueDateOverride { get; set; }
-
-		public virtual Guid? ResponsiblePersonID { get; set; }
-		public string ResponsiblePersonTitle { get; set; }
-
-		public virtual bool ReleaseToParents { get; set; }
-
-		public virtual Guid? LeadContractPaymentScheduleID { get; set; }
-		public string LeadContractPaymentScheduleTitle { get; set; }
-
-		public virtual DateTime Created { get; set; }
-		public virtual Guid? CreatedBy { get; set; }
-
-		public virtual DateTime Modified { get; set; }
-		public virtual Guid? ModifiedBy { get; set; }
-
-		/// <summary>
-		/// Must keep this exact name, because NewForInvoiceForm refers to it by the string
-		/// "NewForInvoiceTemplate".
-		/// </summary>
-		public string NewForInvoiceTemplate { get; }
 
 		public virtual LayoutConfiguration NewForInvoiceForm
 		{

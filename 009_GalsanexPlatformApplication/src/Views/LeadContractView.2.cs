@@ -4,39 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
-using JalmeVo.Data;
-using static JalmeVo.Data.LeadContract;
+using static Galsanex.Platform.Application.LeadContract;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, System.Guid>
+    public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, System.Guid>
     {
-
-        public Boolean? Confirmed { get; set; }
-
-        public virtual Guid? CurrentlySelectedLeadContractMultiPartFormID { get; set; }
-        public Guid? MultiPartFormID { get; set; }
-        public string LeadFirstname { get; set; }
-        public string LeadLastname { get; set; }
-        public string ProgramTitle { get; set; }
-        public string SuperTermTitle { get; set; }
-        
-        public string SignatoryButtonTitle { get; set; }
-        public string Signature { get; set; }
-        public string SignatureDate { get; set; }
-        public bool RequireSignature { get; set; }
-        public string SignatureChoice { get; set; }
-        public bool ShowSignatureChoice { get; set; }
-        public bool NoneShallPass { get; set; } = false;
-        public string IncompleteText { get; set; }
-        public string CompleteText { get; set; }
-        public string NewLeadID { get; set; }
-        public bool AlreadySigned { get; set; } = false;
-        public bool HasFirstResponsiblePerson { get; set; } = false;
-        public string Firstname { get; set; }
-        public string Lastname { get; set; }
         public override ActionConfiguration Close //must go to Done (Action Method)
         {
             get
@@ -53,13 +28,6 @@ namespace Galsanex.Platform.Application.Views
         }
 
         #region Actions
-
-        public virtual Guid LeadContractID { get; set; }
-
-        public virtual Guid LeadID { get; set; }
-        public virtual Guid? MultiPartFormInstanceID { get; set; }
-        public virtual string DueDateOverride { get; set; }
-        public virtual Guid? ResponsiblePersonID { get; set; }
 
         public StateConfiguration SignatureViewForPortal
         {
@@ -377,7 +345,7 @@ namespace Galsanex.Platform.Application.Views
                     Command = "RegenerateTuitionInvoiceLineItems",
                     Label = LabelConfiguration.TextAndIcon("Regen Invoice", "tw-icon-transfer"),
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
-                    Method = MethodConfiguration.MethodInvoke(typeof(JalmeVo.Data.LeadContract.App), "RegenerateTuitionInvoiceLineItems")
+                    Method = MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.LeadContract.App), "RegenerateTuitionInvoiceLineItems")
                 };
             }
         }

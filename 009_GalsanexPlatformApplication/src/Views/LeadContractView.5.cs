@@ -1,17 +1,11 @@
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
-using Galsanex.Common.Admin.Validators;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin;
-using Galsanex.Common.Lib.Extensions;
 
-using Galsanex.Platform.Application.Model;
-using Galsanex.Platform.Application.Model.Lists;
-using Galsanex.Platform.Application.DataSource;
-using Galsanex.Platform.Application.Business;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -337,7 +331,7 @@ namespace Galsanex.Platform.Application.Views
 			        FieldConfiguration.RadioGroup("BulkAddRequiredSignatoriesChoice", "Whose signatures would you like to require on contracts? (Ignores Leads that already have a Contract: see help)",
 			                new RadioGroupConfiguration()
                                 {
-				                    Items = new Model.Lists.LeadContractRelativeAndGuardianSignaturePicklist().GetItems(null)
+				                    Items = new Galsanex.Platform.Application.LeadContractRelativeAndGuardianSignaturePicklist().GetItems(null)
                                 })
                             .WithQuickTip(
                                 @"This option is ignored if the Lead already has a Contract. This tool cannot override existing signatories (i.e., if a lead already has signatories, this tool will not override them, it will not add to them, and it will not delete them)! If you need to adjust signatories for existing Contracts, you will need to go to the Contract itself."

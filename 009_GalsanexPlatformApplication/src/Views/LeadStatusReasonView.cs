@@ -8,7 +8,6 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using System.Linq.Expressions;
-using Galsanex.Common.Lib.DataAccess;
 using System.Data.Linq.Mapping;
 using System.Data.Linq;
 
@@ -82,7 +81,7 @@ namespace Galsanex.Platform.Application.Views
         /// Chosen from the lead status picklist. The foreign key maps the status Title into
         /// LeadStatusTitle.
         /// </summary>
-        [PicklistField( PicklistName = typeof(LeadStatus.LeadStatusPickList),Mode=PicklistMode.Progressive),ForeignKey( typeof(Views.LeadStatus), "Title", "LeadStatusTitle", "Lead Status" ), IsRequired, NiceName("Lead Status"), Sortable, DataField, DoNotEncode ]
+        [PicklistField( PicklistName = typeof(LeadStatus.LeadStatusPickList),Mode=PicklistMode.Progressive),ForeignKey( typeof(Galsanex.Platform.Application.LeadStatus), "Title", "LeadStatusTitle", "Lead Status" ), IsRequired, NiceName("Lead Status"), Sortable, DataField, DoNotEncode ]
         public virtual Guid LeadStatusID { get; set; }
     
         [DataField, Sortable, Searchable, NiceName("Lead Status")]

@@ -14,58 +14,16 @@ namespace Galsanex.Platform.Application.Views
     /// Admin view for leads: the list grid with its filters and bulk actions, and the lead edit
     /// page with its header and two tab strips.
     /// </summary>
-    public class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
+    public partial class LeadView : CrudViewBaseSimple<Lead, Lead.Full, Lead.App, tw_Lead, Guid>
     {
         #region Custom Properties
-        public List<Guid> Leads { get; set; }
-        public Guid? SecondLeadContractID { get; set; }
-        public Guid? MetaDataGroupID { get; set; }
-        public string PictureData { get; set; }
-        public string RelatedPeopleSearch { get; set; }
-        public Guid? LeadWorkflowConfigurationID { get; set; }
-        public int LastStatusOrder { get; set; }
-        public Guid? LeadInquiryID { get; set; }
-        public Guid? LeadApplicationID { get; set; }
-        public Guid? LeadContractID { get; set; }
-        public Guid? LastMilestone { get; set; }
-        public string Milestones { get; set; }
-        public string CurrentStatusFull { get; set; }
-        public string PersonTitle { get; set; }
-        public Guid? PersonID { get; set; }
-        public bool HideAllLeadTasks { get; set; }
         #endregion
 
         #region Actions
-        public StateConfiguration QuickView { get { return StateConfiguration.InModal("LEADSUMMARYQUICKVIEW"); } }
-        public StateConfiguration Copy { get { return StateConfiguration.InModal("ADD"); } }
-        public ActionConfiguration Refresh { get { return ActionConfiguration.RefreshGrid(); } }
-        public ViewLinkConfiguration GenerateUserCodesForLeads { get { return ViewLinkConfiguration.ShowTypedModal<LeadGenerateUserCodes>("Generate User Codes"); } }
-        public ViewLinkConfiguration BulkCreateContracts { get { return ViewLinkConfiguration.ShowTypedModal<BulkCreateLeadContracts>("Bulk Create Offers"); } }
-        public ViewLinkConfiguration BulkAddRequiredSignaturesForLeads { get { return ViewLinkConfiguration.ShowTypedModal<LeadBulkAddRequiredSignaturesSetup>("Bulk Add Required Signatures"); } }
-        public ViewLinkConfiguration BulkAddLineItemsToLeads { get { return ViewLinkConfiguration.ShowTypedModal<LeadBulkCreateLineItems>("Bulk Create/Edit Line Items for Offers"); } }
-        public virtual ViewLinkConfiguration Export { get { return ViewLinkConfiguration.GenerateFile("New Excel Export"); } }
-        public virtual ViewLinkConfiguration LeadSendEmailView { get { return ViewLinkConfiguration.ShowTypedModal<LeadSendEmail>("Email"); } }
-        public virtual ViewLinkConfiguration LeadSendEmailViewFromEdit { get { return ViewLinkConfiguration.ShowModal(typeof(LeadSendEmail), "GRIDMODALSENDEMAIL").WithText("Email"); } }
-        public ViewLinkConfiguration MailMerge { get { return ViewLinkConfiguration.GenerateFile("Mail Merge List"); } }
-        public ViewLinkConfiguration OneInquiryForGrid { get { return ViewLinkConfiguration.Simple(LabelConfiguration.IconAndText("", "tw-icon-plus"), typeof(LeadInquiry), "null", "EDIT"); } }
-        public ViewLinkConfiguration OneApplicationForGrid { get { return ViewLinkConfiguration.Simple(LabelConfiguration.IconAndText("", "tw-icon-plus"), typeof(LeadApplication), "null", "EDIT"); } }
-        public ViewLinkConfiguration EditFirstContractForGrid { get { return ViewLinkConfiguration.Simple(LabelConfiguration.IconAndText("", "tw-icon-edit"), typeof(LeadContract), "null", "EDIT"); } }
-        public ViewLinkConfiguration EditSecondContractForGrid { get { return ViewLinkConfiguration.Simple(LabelConfiguration.IconAndText("", "tw-icon-edit"), typeof(LeadContract), "null", "EDIT"); } }
-        public ViewLinkConfiguration LeadInquiryMailingLabelsReport { get { return ViewLinkConfiguration.ShowTypedModal<LeadInquiryMailingLabels>("Report"); } }
-        public ViewLinkConfiguration LeadInquiryMailingLabelsReportPerHousehold { get { return ViewLinkConfiguration.ShowTypedModal<LeadInquiryMailingLabelsPerHousehold>("Report"); } }
 
         #endregion
 
         #region Properties
-        public int SystemClassID { get; set; }
-        public virtual Guid LeadID { get; set; }
-        public virtual Guid SuperTermID { get; set; }
-        public string SuperTermTitle { get; set; }
-        public virtual Guid ProgramID { get; set; }
-        public string ProgramTitle { get; set; }
-        public virtual string DateOfLead { get; set; }
-        public virtual string Firstname { get; set; }
-        public virtual string Lastname { get; set; }
         #endregion Properties
 
         #region Methods
@@ -141,10 +99,10 @@ namespace Galsanex.Platform.Application.Views
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadCompleteChoicesPickList), "Completeness", PrimitiveType.String, "By Completeness", 100, false, true, true, true, "Active (Incomplete/Non-Failed)"));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(SuperTerm.SuperTermPickList), nameof(SuperTermID), PrimitiveType.Guid, "By Academic Year", 100, false, false, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Program.ProgramPickList), nameof(ProgramID), PrimitiveType.Guid, "By Program", 100, false, false, false, true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ProgramGroup.ProgramGroupPickList), nameof(Views.ProgramGroup.Full.ProgramGroupID), PrimitiveType.Guid, "By Program Group", 100, false, false, false, true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ProgramGroup.ProgramGroupPickList), nameof(Galsanex.Platform.Application.ProgramGroup.Full.ProgramGroupID), PrimitiveType.Guid, "By Program Group", 100, false, false, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadPhase.LeadPhasePickList), nameof(Views.LeadPhase.Full.LastLeadPhaseID), PrimitiveType.Guid, "By Phase", 100, false, false, false, true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadStatus.LeadStatusPickList), nameof(Views.LeadStatus.Full.LastLeadStatusID), PrimitiveType.Guid, "By Status", 100, false, false, false, true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadStatusType.LeadStatusTypePickList), nameof(Views.LeadStatusType.Full.LastStatusTypeID), PrimitiveType.Guid, "By Status Type", 100, false, false, false, true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadStatus.LeadStatusPickList), nameof(Galsanex.Platform.Application.LeadStatus.Full.LastLeadStatusID), PrimitiveType.Guid, "By Status", 100, false, false, false, true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadStatusType.LeadStatusTypePickList), nameof(Galsanex.Platform.Application.LeadStatusType.Full.LastStatusTypeID), PrimitiveType.Guid, "By Status Type", 100, false, false, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(InitialLeadsWorkflowConfigurationsPickList), nameof(LeadWorkflowConfigurationID), PrimitiveType.Guid, "By Workflow Configuration", 100, false, false, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Action(nameof(Copy)));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Action(nameof(QuickView)).WithCtrlKey("Q"));

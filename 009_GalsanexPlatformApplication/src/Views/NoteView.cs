@@ -7,7 +7,7 @@ using Galsanex.Platform.Application.Data;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Views.Fast.Fields;
+using static Galsanex.Common.Admin.Views.Fast.Fields;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Platform.Application.ClientSettings;
 
@@ -409,7 +409,7 @@ namespace Galsanex.Platform.Application.Views
 
                 if (systemClassID.HasValue)
                 {
-                    var type = Galsanex.Platform.Application.Views.SystemClass.App.GetType(systemClassID.Value);
+                    var type = Galsanex.Platform.Application.SystemClass.App.GetType(systemClassID.Value);
                     
                     if (type != null)
                     {

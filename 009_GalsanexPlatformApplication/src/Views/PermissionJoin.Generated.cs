@@ -5,15 +5,14 @@ using System.Linq.Expressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using SortDirection = Galsanex.Common.Lib.Linq.SortDirection;
 using System.Web.UI.HtmlControls;
 using System.ComponentModel.DataAnnotations;
 
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using System.Transactions;
@@ -23,7 +22,7 @@ using static Galsanex.Common.Admin.Views.Extensions;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public partial class PermissionJoinView : CrudViewBaseSimple<Views.PermissionJoin, Views.PermissionJoin.Full, Views.PermissionJoin.App, Data.tw_PermissionJoin, Guid>
+    public partial class PermissionJoinView : CrudViewBaseSimple<Galsanex.Platform.Application.PermissionJoin, Galsanex.Platform.Application.PermissionJoin.Full, Galsanex.Platform.Application.PermissionJoin.App, Data.tw_PermissionJoin, Guid>
     {
 
 		/// <summary>
@@ -45,7 +44,7 @@ namespace Galsanex.Platform.Application.Views
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[StringLength(255)]
+		[@StringLength(255)]
 		[NewValue("")]
 		public virtual string ParentID { get; set; }
 		[PicklistField(PicklistName = typeof(Permission.PermissionPickList), Mode = PicklistMode.Object)]
@@ -115,13 +114,13 @@ namespace Galsanex.Platform.Application.Views
 			// 0.
 			return new FastColumnList
 			{
-				{nameof(Views.PermissionJoin.PermissionJoinID),0},
-				{nameof(Views.PermissionJoin.ParentID),0},
-				{nameof(Views.PermissionJoin.ParentTitle),200},
-				{nameof(Views.PermissionJoin.PermissionTitle),200},
-				{nameof(Views.PermissionJoin.PermissionID),0},
-				{nameof(Views.PermissionJoin.Deny),36},
-				{nameof(Views.PermissionJoin.Active),54},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionJoinID),0},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.ParentID),0},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.ParentTitle),200},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle),200},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionID),0},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.Deny),36},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.Active),54},
 			};
 		}}
 
@@ -136,7 +135,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 		    var gridTopToolbar = base.GridTopToolbar();
 		    // The Active status picklist is inserted after the Tab item in the base toolbar.
-		    gridTopToolbar.InsertAfter(t => t.Type == ToolbarItemType.Tab, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Views.ActiveColumnFilter.Active), PrimitiveType.Bool, "By Active Status", 120, false, true, false, true, "true"));
+		    gridTopToolbar.InsertAfter(t => t.Type == ToolbarItemType.Tab, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(ActiveColumnFilter.Active), PrimitiveType.Bool, "By Active Status", 120, false, true, false, true, "true"));
 		    return gridTopToolbar;
 		}
 
@@ -177,11 +176,11 @@ namespace Galsanex.Platform.Application.Views
 		public override string[] EditFormAdditionalDataFields { get {
 			var ret = NewFormAdditionalDataFields;
 			var additional = ret.ToList();
-			if(!additional.Contains(nameof(Views.PermissionJoin.Created))) additional.Add(nameof(Views.PermissionJoin.Created));
-			if(!additional.Contains(nameof(Views.PermissionJoin.CreatedBy))) additional.Add(nameof(Views.PermissionJoin.CreatedBy));
-			if(!additional.Contains(nameof(Views.PermissionJoin.Modified))) additional.Add(nameof(Views.PermissionJoin.Modified));
-			if(!additional.Contains(nameof(Views.PermissionJoin.ModifiedBy))) additional.Add(nameof(Views.PermissionJoin.ModifiedBy));
-			if(!additional.Contains(nameof(Views.PermissionJoin.PermissionTitle))) additional.Add(nameof(Views.PermissionJoin.PermissionTitle));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.Created))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.Created));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.CreatedBy))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.CreatedBy));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.Modified))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.Modified));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.ModifiedBy))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.ModifiedBy));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle));
 			ret=additional.ToArray();
 			return ret; } }
 

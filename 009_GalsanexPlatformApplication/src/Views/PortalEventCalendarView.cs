@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.PermissionControlled;
-using Galsanex.Common.Data;
 
 namespace Galsanex.Platform.Application.Views
 {
@@ -117,7 +115,7 @@ namespace Galsanex.Platform.Application.Views
 
                 types.Add(typeof(Event));
 
-                types.Add(typeof(Galsanex.Common.Data.RecurrenceRule));
+                types.Add(typeof(Galsanex.Platform.Application.RecurrenceRule));
 
                 types.Add(typeof(Occurrence));
 

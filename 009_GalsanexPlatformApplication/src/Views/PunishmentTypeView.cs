@@ -5,11 +5,11 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using SortDirection = Galsanex.Common.Lib.Linq.SortDirection;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.Text;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Admin.Views;
 

@@ -1,4 +1,3 @@
-using Action = Galsanex.Common.Lib.Linq.Action;
 using Galsanex.Common.Lib.Linq;
 using System;
 using Galsanex.Common.Lib;
@@ -8,9 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Platform.Application;
-using Galsanex.Platform.Application.Resources;
-using Galsanex.Common.Admin.Code;
-using Galsanex.Common.Lib.Cache.DataQuery;
 using User=Galsanex.Platform.Application.User;
 
 namespace Galsanex.Platform.Application.Views 
@@ -25,7 +21,7 @@ namespace Galsanex.Platform.Application.Views
         [PrimaryKey]
         [IsRequired]
         [NiceName("System Filter Runtime Parameter Template")]
-        [NewValue(GuidNewValue.DEFAULT)]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
         [Sortable]
         [DataField]
         [DoNotEncode]
@@ -95,7 +91,7 @@ namespace Galsanex.Platform.Application.Views
 
         [IsRequired]
         [NiceName("Created")]
-        [NewValue(DateNewValue.DEFAULT)]
+        [NewValue(NewValue.SpecialValue.DateTimeNow)]
         [Sortable]
         [DataField]
         [DoNotEncode]
@@ -111,7 +107,7 @@ namespace Galsanex.Platform.Application.Views
 
         [IsRequired]
         [NiceName("Modified")]
-        [NewValue(DateNewValue.DEFAULT)]
+        [NewValue(NewValue.SpecialValue.DateTimeNow)]
         [Sortable]
         [DataField]
         [DoNotEncode]

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.ValueInfo;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
-using Galsanex.Common.Lib.ValueInfoAttributes;
 using ComponentModel = System.ComponentModel;
 using DataAnnotations = System.ComponentModel.DataAnnotations;
-using Admin = JalmeVo.Common;
-using JalmeVo.Common;
 
 namespace Galsanex.Platform.Application.Views 
 {
@@ -24,6 +20,15 @@ namespace Galsanex.Platform.Application.Views
 		/// </summary>
 		public TaskJoinView()
 		{
+		}
+
+		/// <summary>
+		/// The TaskJoin property names the layouts, grids and parent links of this view refer to.
+		/// </summary>
+		public static class PropertyNames
+		{
+			public const string TaskJoinID = "TaskJoinID", TaskID = "TaskID", TaskTitle = "TaskTitle", ParentID = "ParentID", ParentTitle = "ParentTitle",
+				ParentSystemClassID = "ParentSystemClassID", ParentSystemClassTitle = "ParentSystemClassTitle";
 		}
 		
 		[DataField]

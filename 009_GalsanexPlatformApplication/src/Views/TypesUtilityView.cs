@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using UExtensions = Galsanex.Common.Lib.Extensions;
 using UValidation = Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Views
@@ -155,7 +154,7 @@ namespace Galsanex.Platform.Application.Views
                                 // ascending by their title, email or date.
                                 foreach (var item in notes.OrderByDescending(x=> x.Created))
                                 {
-                                    items.Add(new Item(Helpers.TextHelper.AbbreviateContent(item.NoteText, 50, ".."), "Note"));
+                                    items.Add(new Item(Common.Lib.Helpers.TextHelper.AbbreviateContent(item.NoteText, 50, ".."), "Note"));
                                 }
 
                                 break;

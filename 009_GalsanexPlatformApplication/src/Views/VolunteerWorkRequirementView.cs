@@ -8,18 +8,11 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Galsanex.Common.Lib.Text;
 using Galsanex.Common.Lib;
 using static Galsanex.Common.Admin.Views.Extensions;
 using static Galsanex.Common.Admin.Views.MethodConfiguration;
-using static Galsanex.Common.Admin.Views.AutoCompleteMethod;
-using static Galsanex.Common.Admin.Views.QueryStringConfiguration;
 using static Galsanex.Common.Admin.Views.GridColumnConfiguration;
 using static Galsanex.Common.Admin.Views.FieldConfiguration;
-using static Galsanex.Common.Admin.Views.MasterDetailHeader;
-using static Galsanex.Common.Admin.Views.SeparatorConfiguration;
-using static Galsanex.Common.Admin.Views.CrudStateConfiguration;
-using static Galsanex.Common.Admin.Views.Fast.Grid;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Db;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 
@@ -36,7 +35,7 @@ namespace Galsanex.Platform.Application.Views
         public override List<int> CanOperateOnSystemClasses =>
             new List<int>()
             {
-                new JalmeVo.Data.Person().GetSystemClassId(),
+                new Galsanex.Platform.Application.Person().GetSystemClassId(),
                 new JalmeVo.Data.LeadApplication().GetSystemClassId(),
                 new JalmeVo.Data.Enrollment().GetSystemClassId(),
                 new JalmeVo.Data.LeadContract().GetSystemClassId()

@@ -2,16 +2,11 @@ namespace Galsanex.Platform.Application.Datasources.Office365;
 
 using System;
 using System.Collections.Generic;
-using OnTask.UX.Reports;
-using Galsanex.Common.Admin.Datasources;
-using Galsanex.Common.Admin.MetaData;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
-using Galsanex.Common.OPPs;
-using Galsanex.Common.RDS;
 using Galsanex.Platform.Application.ClientSettings;
 using Views;
-using Student = JalmeVo.BL.Student;
+using Student = Galsanex.Platform.Application.Student;
 
 /// <summary>
 /// Exports the customer itself as the one school row. Its values come from client settings, not

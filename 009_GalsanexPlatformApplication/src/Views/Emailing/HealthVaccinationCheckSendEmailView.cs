@@ -1,10 +1,6 @@
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Policy;
-using Galsanex.Platform.Application.Services;
-using Galsanex.Platform.Application.Utils;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -69,7 +65,7 @@ namespace Galsanex.Platform.Application.Views.Emailing
 
         public override string ParentIDPropertyName => nameof(StudentGuardianHealthVaccinationQuery.PersonID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

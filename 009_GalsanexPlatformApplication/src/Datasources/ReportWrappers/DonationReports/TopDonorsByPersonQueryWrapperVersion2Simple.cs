@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Platform.Application.Datasources.ReportEvents.DonationReports;
-using Galsanex.Platform.Application.ReportChoosers;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportDatasources;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
-using Galsanex.Platform.Application.Reporting.ReportParameters;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports
@@ -34,12 +31,12 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
             // LoadAdditionalData is never set here. It keeps the value from the parameter defaults
             // or from the dictionaries.
             TopDonorsByPersonQueryVersion2.Parameters rp = new TopDonorsByPersonQueryVersion2.Parameters();
-            Parameters.ApplyDictionary(rp);
+            rp.ApplyDictionary(Parameters);
 
             // Applied after the top-level entries when present, so matching values from this
             // nested dictionary are written last.
             var reportParameters = Parameters.GetValueOr<Dictionary<string, object>>("ReportParameters", null);
-            if(reportParameters != null) reportParameters.ApplyDictionary(rp);
+            if(reportParameters != null) rp.ApplyDictionary(reportParameters);
 
             // Set after both dictionaries, so the query receives this modifier.
             rp.Modifier = modifier;

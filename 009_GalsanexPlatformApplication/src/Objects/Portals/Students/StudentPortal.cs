@@ -6,15 +6,12 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using System.Data.Linq;
 
-using JalmeVo.APIs.Portal;
 using Galsanex.Common.AuthNet.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
 
-using JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib;
 
 using Newtonsoft.Json;
-using JalmeVo.Common;
 
 
 using Galsanex.Platform.Application.Objects.Shapes;

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galsanex.Common.Lib.DataTypes;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories.ByTermThenProgramQuery;
+using Parameters = Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories.ByTermThenProgramQuery.Parameters;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
 {

@@ -1,6 +1,3 @@
-using JalmeVo.Common.Lib.Data;
-using JalmeVo.Common.Lib.Permissions;
-using JalmeVo.PreSIS.DataService.DataContext;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,12 +6,9 @@ using System.Linq.Expressions;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance;
-using Galsanex.Platform.Application.Reporting.ReportDatasources.Grades;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
 using Galsanex.Platform.Application.Reporting.ReportNew;
-using Galsanex.Platform.Application.ReportData.Grades;
 using System.Data;
-using JalmeVo.PreSIS.DataService;
 using Galsanex.Platform.Application.ClientSettings;
 
 
@@ -317,7 +311,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             // Only the first 23 school days get a column. Fewer days make each column wider rather
             // than leaving empty columns. With zero days no day cells are built, so the
             // zero-divided width below is never used.
-            List<JalmeVo.PreSIS.DataService.SchoolDay.Full> days = macrow.SchoolDays.Take(23).ToList();
+            List<SchoolDay.Full> days = macrow.SchoolDays.Take(23).ToList();
             var students = macrow.Students;
 
             // Width of the student name column. Day columns share whatever is left of the table

@@ -6,21 +6,13 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Text;
 using DevExpress.XtraReports.UI;
-using JalmeVo.Calculations.Transcripts.Models;
-using JalmeVo.APIs.Portal.MetaData.Services;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
 using System.Collections.Generic;
-using JalmeVo.Common.DataAccess;
-using Galsanex.Platform.Application.Reporting.Common;
-using Galsanex.Common.Admin.ClientSettings;
 using Galsanex.Platform.Application.ClientSettings;
-using JalmeVo.People;
-using Galsanex.Platform.Application.Reporting.DevExpressSupport;
-using JalmeVo.APIs.Portal.People.Students.Services;
-using EvaluationMatrixJoin = JalmeVo.Management.Evaluation.Matrices.EvaluationMatrixJoin;
+using EvaluationMatrixJoin = Galsanex.Platform.Application.EvaluationMatrixJoin;
 using System.IO;
 using System.Drawing.Imaging;
 
@@ -78,7 +70,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             Init();
 
             // Each instance starts with an empty list for the duplex steps.
-            DuplexList = new List<DevExpressReportWrapper.DuplexShape>();
+            DuplexList = new List<DuplexShape>();
 
             // Logos load only inside a web request with an HTTP context. Without one, or when a
             // file is missing, the picture boxes stay hidden as designed. Any error while loading

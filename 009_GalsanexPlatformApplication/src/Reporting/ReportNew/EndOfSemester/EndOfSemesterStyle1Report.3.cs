@@ -12,7 +12,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using DevExpress.XtraPrinting.Export.Pdf;
 using DevExpress.XtraReports.UI;
 using DevExpress.Utils;
 using DevExpress.XtraRichEdit;
@@ -21,13 +20,10 @@ using Galsanex.Common.Admin;
 using System.Data.SqlClient;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Lib.Collections;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts;
-using Galsanex.Platform.Application.Reporting.ReportTemplates.EndOfSemester;
-using Galsanex.Platform.Application.Reporting.ReportTemplates.Transcripts;
 
 
 

@@ -5,11 +5,8 @@ using System.Data;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Text;
-using Galsanex.Common.EvaluationMatrix;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester;
-using JalmeVo.Common.Localization;
-using Galsanex.Data.Evaluation;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester {
     public partial class EndOfSemesterWithStudentFeedbackReport : DevExpressReportWrapper {
@@ -343,7 +340,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester {
 
                         // Direct matrices and the items of every comparison matrix are merged so
                         // both kinds feed the same key list.
-                        var matrices = new List<Galsanex.Data.Evaluation.EvaluationMatrixJoin.Full>();
+                        var matrices = new List<EvaluationMatrixJoin.Full>();
                         if (course.Matrices != null)
                         {
                             matrices.AddRange(course.Matrices);

@@ -9,7 +9,6 @@ using DevExpress.XtraReports.Parameters;
 using DevExpress.DataAccess.ObjectBinding;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Reporting.Objects.Guardians;
-using DevExpress.XtraReports.UI.PivotGrid;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Guardians;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.Guardians
@@ -88,7 +87,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Guardians
             get
             {
                 // Running or designing needs VIEW rights on Person.
-                return new ViewSecurity(typeof(Person.Person), Galsanex.Common.Admin.AccessRights.AccessRightAccessType.VIEW);
+                return new ViewSecurity(typeof(Person), "VIEW");
             }
         }
 

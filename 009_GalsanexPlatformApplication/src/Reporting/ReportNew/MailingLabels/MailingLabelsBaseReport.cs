@@ -11,11 +11,9 @@ using Galsanex.Common.Lib;
 using DevExpress.XtraReports.UI;
 using System.Linq.Expressions;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.WebXpress;
-using JalmeVo.Data;
 using System.Linq.Dynamic;
 using DevExpress.XtraReports.Parameters;
-using DevExpress.XtraReports.UserDesigner;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels
 {

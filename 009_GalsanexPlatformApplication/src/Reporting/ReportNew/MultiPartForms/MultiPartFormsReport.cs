@@ -1,10 +1,5 @@
-using JalmeVo.APIs.Reports;
-using JalmeVo.Common.Utils;
-using DevExpress.Data.Helpers;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.BarCode;
-using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraReports.UI;
 using System;
 using System.Collections;
@@ -13,15 +8,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
-using Galsanex.Common.Utils.Reporting;
 using System.Data.SqlClient;
-using JalmeVo.Common.Reporting;
 using System.Web;
 using System.IO;
-using DevExpress.XtraReports.Serialization;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.MultiPartForms;
 
-using JalmeVo.Common.Reporting.APIs;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
     public class MultiPartFormsReport : DevExpressReportWrapper {
@@ -281,7 +272,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
                                     // × 101.21). The text column starts at x = 329.58 and is
                                     // 458.42 wide, ending at 788, the full width between the 32
                                     // and 30 margins.
-                                    picLogo1.SizeF = DevExpressReportWrapper.GetPictureSize(picLogo1, pictureFrameWidthIn: 329.0f, pictureFrameHeightIn: 101.0f);
+                                    picLogo1.SizeF = DevExpressReportWrapper.GetPictureSize(picLogo1, XRPictureBox_width: 329.0f, XRPictureBox_height: 101.0f);
                                     picLogo1.Visible = true;
 
                                 }
@@ -305,7 +296,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
                                     bmp = new Bitmap(fileUrl);
                                     groupPicLogo.Image = bmp;
 
-                                    groupPicLogo.SizeF = DevExpressReportWrapper.GetPictureSize(groupPicLogo, pictureFrameWidthIn: 329.0f, pictureFrameHeightIn: 101.0f);
+                                    groupPicLogo.SizeF = DevExpressReportWrapper.GetPictureSize(groupPicLogo, XRPictureBox_width: 329.0f, XRPictureBox_height: 101.0f);
 
 
 
@@ -372,7 +363,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
                                         bmp = new Bitmap(fileUrl);
                                         picLogo1.Image = bmp;
 
-                                        picLogo1.SizeF = DevExpressReportWrapper.GetPictureSize(picLogo1, pictureFrameWidthIn: 329.0f, pictureFrameHeightIn: 101.0f);
+                                        picLogo1.SizeF = DevExpressReportWrapper.GetPictureSize(picLogo1, XRPictureBox_width: 329.0f, XRPictureBox_height: 101.0f);
                                         picLogo1.Visible = true;
 
                                         // The group picture gets its own Bitmap loaded from the
@@ -380,7 +371,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
                                         bmp = new Bitmap(fileUrl);
                                         groupPicLogo.Image = bmp;
 
-                                        groupPicLogo.SizeF = DevExpressReportWrapper.GetPictureSize(groupPicLogo, pictureFrameWidthIn: 329.0f, pictureFrameHeightIn: 101.0f);
+                                        groupPicLogo.SizeF = DevExpressReportWrapper.GetPictureSize(groupPicLogo, XRPictureBox_width: 329.0f, XRPictureBox_height: 101.0f);
                                         groupPicLogo.Visible = true;
                                     }
                                 }

@@ -5,10 +5,9 @@ using System.Drawing.Printing;
 using System.Linq;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Reporting;
 using Galsanex.Common.Lib;
-using Galsanex.Common.Lib.ClientSettings;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts;
 using DevExpress.XtraPrinting;
@@ -22,7 +21,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
     /// group, so numbering restarts for every student. Each transcript holds Programs, and each
     /// program holds ShortFormLineItems.
     /// </summary>
-    public class TranscriptShortFormReport : Galsanex.Common.Admin.Reporting.DevExpressReportWrapper {
+    public class TranscriptShortFormReport : Galsanex.Platform.Application.Reporting.DevExpressReportWrapper {
         private DevExpress.XtraReports.UI.DetailBand Detail;
         private DevExpress.XtraReports.UI.TopMarginBand TopMargin;
         private DevExpress.XtraReports.UI.BottomMarginBand BottomMargin;
@@ -156,10 +155,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
         public static ValidationResultCollection DoWriteFor(object DataObject, ParameterDictionary Parameters, DevExpressReportWrapper THIS, string TitleWord) {
             var transcriptRow = (DataObject as Transcript);
             var gatherTermID = Parameters.GetValueOr<Guid?>("GatherTermID");
-            var term = JalmeVo.BLL.Logic.Term.Get(gatherTermID.Value);
+            var term = Term.Get(gatherTermID.Value);
 
             var admissionID = transcriptRow.AdmissionID;
-            var admission = JalmeVo.BLL.Logic.Admission.Get(admissionID);
+            var admission = Admission.Get(admissionID);
             var admission_StudentID = admission.StudentID;
 
             var metaData = new Dictionary<string, string>();
@@ -174,7 +173,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
             Parameters["AdmissionID"] = admissionID;
             var filename = new TranscriptsReport().CalculateFileName(Parameters);
 
-            var result = Galsanex.Common.Admin.Reporting.DevExpressReportHelper.WriteReportToDocuments(THIS, "STUDENTREPORT", title, filename, metaData);
+            var result = DevExpressReportHelper.WriteReportToDocuments(THIS, "STUDENTREPORT", title, filename, metaData);
             return result;
         }
 
@@ -194,10 +193,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
             var startTermID = Parameters.GetValueOr<Guid?>("IncludeOnTranscriptStartTermID");
             var endTermID = Parameters.GetValueOr<Guid?>("IncludeOnTranscriptEndTermID");
 
-            JalmeVo.BLL.Logic.Person person = admissionID != null ? JalmeVo.BLL.Logic.Person.App.GetByAdmissionID(admissionID.Value) : null;
-            JalmeVo.BLL.Logic.Program program = programID != null ? JalmeVo.BLL.Logic.Program.Get(programID.Value) : null;
-            JalmeVo.BLL.Logic.Term startTerm = startTermID != null ? JalmeVo.BLL.Logic.Term.Get(startTermID.Value) : null;
-            JalmeVo.BLL.Logic.Term endTerm = endTermID != null ? JalmeVo.BLL.Logic.Term.Get(endTermID.Value) : null;
+            Person person = admissionID != null ? Person.App.GetByAdmissionID(admissionID.Value) : null;
+            Program program = programID != null ? Program.Get(programID.Value) : null;
+            Term startTerm = startTermID != null ? Term.Get(startTermID.Value) : null;
+            Term endTerm = endTermID != null ? Term.Get(endTermID.Value) : null;
             var filename = "";
             if (person != null) { filename += string.Format("{0}_{1}",person.Firstname, person.Lastname); }
             else if (program != null) filename += program.Title;
@@ -301,21 +300,21 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
 
         public override ViewSecurity SecureWith {
             get {
-                return new ViewSecurity(typeof(JalmeVo.BLL.Logic.Registration), "VIEW");
+                return new ViewSecurity(typeof(Registration), "VIEW");
             }
         }
 
         public override Dictionary<string, Type> PropertyPickListMap {
             get {
                 Dictionary<string, Type> dic = new Dictionary<string, Type>();
-                dic.Add("StartProgramID", typeof(JalmeVo.BLL.Logic.Program.ProgramPickList));
-                dic.Add("EndProgramID", typeof(JalmeVo.BLL.Logic.Program.ProgramPickList));
-                dic.Add("RunForProgramID", typeof(JalmeVo.BLL.Logic.ProgramsInTermPickList));
-                dic.Add("GatherTermID", typeof(JalmeVo.BLL.Logic.Term.TermPickList));
-                dic.Add("IncludeOnTranscriptStartTermID", typeof(JalmeVo.BLL.Logic.Term.TermPickList));
-                dic.Add("IncludeOnTranscriptEndTermID", typeof(JalmeVo.BLL.Logic.Term.TermPickList));
-                dic.Add("AdmissionID", typeof(JalmeVo.BLL.Logic.AdmissionsForTermAndProgramPickList));
-                dic.Add("ShowCoreRequirementJoinID", typeof(JalmeVo.BLL.Logic.CoreRequirementJoinsFullPickList));
+                dic.Add("StartProgramID", typeof(Program.ProgramPickList));
+                dic.Add("EndProgramID", typeof(Program.ProgramPickList));
+                dic.Add("RunForProgramID", typeof(ProgramsInTermPickList));
+                dic.Add("GatherTermID", typeof(Term.TermPickList));
+                dic.Add("IncludeOnTranscriptStartTermID", typeof(Term.TermPickList));
+                dic.Add("IncludeOnTranscriptEndTermID", typeof(Term.TermPickList));
+                dic.Add("AdmissionID", typeof(AdmissionsForTermAndProgramPickList));
+                dic.Add("ShowCoreRequirementJoinID", typeof(CoreRequirementJoinsFullPickList));
                 return dic;
             }
         }

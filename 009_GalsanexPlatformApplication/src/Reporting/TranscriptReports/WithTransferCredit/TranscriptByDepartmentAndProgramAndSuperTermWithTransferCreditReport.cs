@@ -10,7 +10,6 @@ using DevExpress.XtraReports.UI;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
-using Galsanex.Common.Lib.Extensions;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.TranscriptVersion2.WithTransferCredit;
 
@@ -112,7 +111,6 @@ namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransfer
         private XRLabel xrLabel2;
 
         private IOrderedEnumerable<TermColumn> CurrentColumnHeaders = null;
-        private System.ComponentModel.IContainer components = null;
 
         public TranscriptByDepartmentAndProgramAndSuperTermWithTransferCreditReport()
         {

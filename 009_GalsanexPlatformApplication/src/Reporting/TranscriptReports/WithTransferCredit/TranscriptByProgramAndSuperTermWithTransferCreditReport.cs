@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Platform.Application;
-using JalmeVo.Data;
-using Galsanex.Common.Lib.DevExpressUtil;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Wizard;
-using JalmeVo.Common;
 using DevExpress.XtraReports.Parameters;
 using Galsanex.Platform.Application.ClientSettings;
 using System.Web.Compilation;
@@ -170,10 +166,10 @@ namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransfer
                 d.Add("RunForSingleAdmissionID", typeof(AdmissionsForTermAndProgramPickList));
                 d.Add("IncludeInProgressSuperTermID", typeof(SuperTerm.SuperTermPickList));
 
-                // These three pick lists are nested types of this report rather than shared lists.
-                d.Add("CourseListingFontSize", typeof(TranscriptByProgramAndSuperTermWithTransferCreditReport.CourseListingFontSizePicklist));
-                d.Add("FooterStyle", typeof(TranscriptByProgramAndSuperTermWithTransferCreditReport.FooterStylePicklist));
-                d.Add("SelectGPAToStoreInStudentRecord", typeof(TranscriptByProgramAndSuperTermWithTransferCreditReport.GPATypePicklist));
+                // These three pick lists are the ones nested in TranscriptByDepartmentWithTransferCreditReport.
+                d.Add("CourseListingFontSize", typeof(TranscriptByDepartmentWithTransferCreditReport.CourseListingFontSizePicklist));
+                d.Add("FooterStyle", typeof(TranscriptByDepartmentWithTransferCreditReport.FooterStylePicklist));
+                d.Add("SelectGPAToStoreInStudentRecord", typeof(TranscriptByDepartmentWithTransferCreditReport.GPATypePicklist));
                 return d;
             }
         }

@@ -1,8 +1,5 @@
-using Galsanex.Common.Admin.Data;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Datasources;
-using Galsanex.Platform.Application.Policy;
-using Galsanex.Platform.Application.Services;
 using System;
 using System.Collections.Generic;
 
@@ -39,7 +36,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Students
 
         public override string TargetIDPropertyName => nameof(StudentStandardQuery.EnrollmentID);
 
-        public override int ParentSystemClassID => new SchoolManager.Entities.Person().GetSystemClassId();
+        public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
         public override Type ViewTypeForTemplateHints => typeof(PersonView);
     }

@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application.Views.Portals.Donor
                 {
                     Command = "MAIN",
                     LayoutCommand = "MAINFORM",
-                    Method = MethodConfiguration.MethodInvoke(typeof(Platform.Application.Portals.DonorPortal.App), "GetCompletedDonationsForLoggedIn")
+                    Method = MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.DonorPortal.App), "GetCompletedDonationsForLoggedIn")
                 };
             }
         }
@@ -81,7 +81,7 @@ namespace Galsanex.Platform.Application.Views.Portals.Donor
                     LayoutCommand = "VIEWFORM",
                     Selection = SelectionConfiguration.RequiredAndEnableOn(),
                     Label = LabelConfiguration.TextAndIcon("View", "tw-icon-quick-view"),
-                    Method = MethodConfiguration.MethodInvoke(typeof(Platform.Application.Portals.DonorPortal.App), "GetCompletedDonation")
+                    Method = MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.DonorPortal.App), "GetCompletedDonation")
                 };
             }
         }
@@ -104,8 +104,8 @@ namespace Galsanex.Platform.Application.Views.Portals.Donor
                     ListenForDataChanges = true,
                     TopToolbar = new List<ToolbarItemConfiguration>() { 
                         ToolbarItemConfiguration.Action("View"),
-                        ToolbarItemConfiguration.Picklist(typeof(Platform.Application.Portals.DonorPortal.DonationHistoryTypeFilterPickList), "TypeFilter", PrimitiveType.String, "By Type", 100, true, true, true, true),
-                        ToolbarItemConfiguration.Picklist(typeof(Platform.Application.Portals.DonorPortal.DonationCampaignForDonationHistoryFilterPickList), "DonationCampaignID", PrimitiveType.Guid, "By Campaign", 100, true, false, true, true) 
+                        ToolbarItemConfiguration.Picklist(typeof(Galsanex.Platform.Application.DonationHistoryTypeFilterPickList), "TypeFilter", PrimitiveType.String, "By Type", 100, true, true, true, true),
+                        ToolbarItemConfiguration.Picklist(typeof(Galsanex.Platform.Application.DonationCampaignForDonationHistoryFilterPickList), "DonationCampaignID", PrimitiveType.Guid, "By Campaign", 100, true, false, true, true) 
                     },
                     InitialSort = new SortBy()
                     {

@@ -1,17 +1,6 @@
-using Galsanex.JalmeVo.ClientSpecific.Application.Portal.Views.Finders.ExtendedCareSession;
-using Galsanex.Common.Admin.Automation;
-using Galsanex.Common.Admin.Displayables;
-using Galsanex.Common.Admin.StorageModel;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.DAL;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.ClientSettings;
-using Galsanex.Platform.Application.Views.Picklists.ExtendedCare;
-using Person = Galsanex.Platform.Application.Tables.Person;
-using Galsanex.Platform.Application.Tables;
-using Galsanex.Platform.Application.Views.Picklists.Person;
-using Galsanex.Platform.Application.Views.People;
-using Galsanex.JalmeVo.Data.Portal.Core.EntityTypes.ExtendedCare;
 using Galsanex.Common.Lib.Application;
 using System;
 using System.Collections.Generic;
@@ -33,7 +22,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
         /// Chosen through a finder without type-ahead, and AllowNew is false, so only existing
         /// persons can be picked. The finder's new-record title is built as "Lastname, Firstname".
         /// </summary>
-        [PicklistField(TurnOffTypeAhead = true, PicklistName = typeof(PersonPickListWithPersonIDSearch), FinderEditType = typeof(PersonView.NiceView), AllowNew = false, Mode = PicklistMode.Finder, JITDisplayPropertyName = "PersonTitle", FinderNewReturnTitlePropertyName = "{{Lastname}}, {{Firstname}}")]
+        [PicklistField(TurnOffTypeAhead = true, PicklistName = typeof(Person.PersonPickListWithPersonIDSearch), FinderEditType = typeof(PersonView.NiceView), AllowNew = false, Mode = PicklistMode.Finder, JITDisplayPropertyName = "PersonTitle", FinderNewReturnTitlePropertyName = "{{Lastname}}, {{Firstname}}")]
         [ForeignKey(typeof(Person), null, "PersonTitle", "Person")]
         [DataField]
         [IsRequired]
@@ -89,7 +78,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
         /// The label template uses Firstname and Lastname, so any form showing this field must
         /// carry both names in its DataFields.
         /// </summary>
-        [PicklistField(PicklistName = typeof(ExtendedCareSessionPickList), Mode = PicklistMode.Query)]
+        [PicklistField(PicklistName = typeof(ExtendedCareSession.ExtendedCareSessionPickList), Mode = PicklistMode.Query)]
         [NiceName("Session to enroll {{Firstname}} {{Lastname}} in", "You can enroll participants in more than one session by Viewing thier signups")]
         [DataField]
         public Guid ExtendedCareSessionID { get; set; }
@@ -146,7 +135,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
         /// subview.
         /// </summary>
         [DataField]
-        [PicklistField(PicklistName = typeof(ExtendedCareSessionPickList), Mode = PicklistMode.Query)]
+        [PicklistField(PicklistName = typeof(ExtendedCareSession.ExtendedCareSessionPickList), Mode = PicklistMode.Query)]
         [NiceName("Filter By Session")]
         public string SessionFilter { get; set; }
 
@@ -297,7 +286,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
         }
 
         /// <summary>
-        /// Opens ExtendedCareParticipantView from the Portals.ExtendedCare namespace in EDIT mode
+        /// Opens ExtendedCareParticipantView in EDIT mode
         /// in a new window. A row must be selected first.
         /// </summary>
         public ViewLinkConfiguration ViewSignups
@@ -306,7 +295,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
             {
                 return new ViewLinkConfiguration()
                 {
-                    ViewName = typeof(Portals.ExtendedCare.ExtendedCareParticipantView),
+                    ViewName = typeof(ExtendedCareParticipantView),
                     Command = "EDIT",
                     Selection = SelectionConfiguration.IsRequired(),
                     Label = LabelConfiguration.TextOnly("View"),

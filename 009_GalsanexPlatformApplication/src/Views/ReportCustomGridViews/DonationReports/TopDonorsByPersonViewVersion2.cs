@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Admin;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Lib.Enums;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Security;
 using Galsanex.Common.Lib.Validation;
 
-using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.DonationReports;
 using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports;
 
@@ -131,7 +128,7 @@ namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationRepo
             {
                 return new ViewLinkConfiguration()
                 {
-                    ViewName = typeof(Admin.PersonView),
+                    ViewName = typeof(PersonView),
                     Command = "EDIT",
                     Selection = SelectionConfiguration.RequiredAndEnableOn(),
                     Label = LabelConfiguration.TextAndIcon("Edit Person", "tw-icon-edit")

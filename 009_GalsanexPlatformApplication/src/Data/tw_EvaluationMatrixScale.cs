@@ -1,0 +1,93 @@
+using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+
+namespace Galsanex.Platform.Application.Data
+{
+    /// <summary>
+    /// Maps to dbo.tw_EvaluationMatrixScale, the row that EvaluationMatrixScale reads and writes; one column for each
+    /// DataField property of EvaluationMatrixScale.
+    /// </summary>
+    [Table(Name = "dbo.tw_EvaluationMatrixScale")]
+    public partial class tw_EvaluationMatrixScale : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
+
+        private Guid _EvaluationMatrixScaleID;
+        private string _Title;
+        private string _Description;
+        private int _Order;
+        private bool _Active;
+        private DateTime _Created;
+        private Guid? _CreatedBy;
+        private DateTime _Modified;
+        private Guid? _ModifiedBy;
+        private bool _HideKeyOnReport;
+        private bool _HideTitleOnReport;
+
+        public tw_EvaluationMatrixScale()
+        {
+        }
+
+        [Column(Storage = "_EvaluationMatrixScaleID", DbType = "UniqueIdentifier NOT NULL", IsPrimaryKey = true)]
+        public Guid EvaluationMatrixScaleID
+        { get { return _EvaluationMatrixScaleID; } set { if (_EvaluationMatrixScaleID != value) { SendPropertyChanging(); _EvaluationMatrixScaleID = value; SendPropertyChanged("EvaluationMatrixScaleID"); } } }
+
+        [Column(Storage = "_Title", DbType = "NVarChar(500) NOT NULL", CanBeNull = false)]
+        public string Title
+        { get { return _Title; } set { if (_Title != value) { SendPropertyChanging(); _Title = value; SendPropertyChanged("Title"); } } }
+
+        [Column(Storage = "_Description", DbType = "NVarChar(MAX)")]
+        public string Description
+        { get { return _Description; } set { if (_Description != value) { SendPropertyChanging(); _Description = value; SendPropertyChanged("Description"); } } }
+
+        [Column(Storage = "_Order", Name = "[Order]", DbType = "Int NOT NULL")]
+        public int Order
+        { get { return _Order; } set { if (_Order != value) { SendPropertyChanging(); _Order = value; SendPropertyChanged("Order"); } } }
+
+        [Column(Storage = "_Active", DbType = "Bit NOT NULL")]
+        public bool Active
+        { get { return _Active; } set { if (_Active != value) { SendPropertyChanging(); _Active = value; SendPropertyChanged("Active"); } } }
+
+        [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
+        public DateTime Created
+        { get { return _Created; } set { if (_Created != value) { SendPropertyChanging(); _Created = value; SendPropertyChanged("Created"); } } }
+
+        [Column(Storage = "_CreatedBy", DbType = "UniqueIdentifier")]
+        public Guid? CreatedBy
+        { get { return _CreatedBy; } set { if (_CreatedBy != value) { SendPropertyChanging(); _CreatedBy = value; SendPropertyChanged("CreatedBy"); } } }
+
+        [Column(Storage = "_Modified", DbType = "DateTime NOT NULL")]
+        public DateTime Modified
+        { get { return _Modified; } set { if (_Modified != value) { SendPropertyChanging(); _Modified = value; SendPropertyChanged("Modified"); } } }
+
+        [Column(Storage = "_ModifiedBy", DbType = "UniqueIdentifier")]
+        public Guid? ModifiedBy
+        { get { return _ModifiedBy; } set { if (_ModifiedBy != value) { SendPropertyChanging(); _ModifiedBy = value; SendPropertyChanged("ModifiedBy"); } } }
+
+        [Column(Storage = "_HideKeyOnReport", DbType = "Bit NOT NULL")]
+        public bool HideKeyOnReport
+        { get { return _HideKeyOnReport; } set { if (_HideKeyOnReport != value) { SendPropertyChanging(); _HideKeyOnReport = value; SendPropertyChanged("HideKeyOnReport"); } } }
+
+        [Column(Storage = "_HideTitleOnReport", DbType = "Bit NOT NULL")]
+        public bool HideTitleOnReport
+        { get { return _HideTitleOnReport; } set { if (_HideTitleOnReport != value) { SendPropertyChanging(); _HideTitleOnReport = value; SendPropertyChanged("HideTitleOnReport"); } } }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((PropertyChanging != null))
+                PropertyChanging(this, emptyChangingEventArgs);
+        }
+
+        protected virtual void SendPropertyChanged(string propertyName)
+        {
+            if ((PropertyChanged != null))
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
