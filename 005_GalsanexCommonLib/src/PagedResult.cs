@@ -1,7 +1,8 @@
 namespace Galsanex.Common.Lib
 {
     using System.Collections;
-        public class PagedResult<T> : IPagedResult
+        [Newtonsoft.Json.JsonObject]
+        public class PagedResult<T> : IPagedResult, System.Collections.Generic.IEnumerable<T>
         {
             public IEnumerable GetData()
             {
@@ -18,6 +19,11 @@ namespace Galsanex.Common.Lib
             public System.Collections.Generic.IEnumerator<T> GetEnumerator()
             {
                 return this.PagedData.GetEnumerator();
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
             }
 
             public int Count { get { return GetCount(); } }

@@ -20,7 +20,7 @@ namespace Galsanex.Common.Lib.Application
         where TFull : class, IGalsanexLinqObject
         where Tapp : class
     {
-        public static PagedResult<TFull> Search(QueryModifier modifier)
+        public static PagedResult<TFull> Search(QueryModifier modifier = null)
         {
             return search(modifier);
         }
@@ -102,7 +102,7 @@ namespace Galsanex.Common.Lib.Application
             }
         }
 
-        public static IQueryable<TFull> search_query(DataContext ctx, QueryModifier qm)
+        public static IQueryable<TFull> search_query(DataContext ctx, QueryModifier qm = null)
         {
             return search_query(ctx, qm, null);
         }
