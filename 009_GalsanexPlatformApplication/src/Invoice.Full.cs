@@ -89,26 +89,33 @@ namespace Galsanex.Platform.Application
 		public partial class App
 		{
 			/// <summary>
-			/// The invoice search with what has been paid: TotalPaid sums every payment applied to
-			/// the invoice, StillDue is Amount less that, and PaidInFull is set once nothing is
-			/// left. StatusCodeFilter takes the InvoiceStatusPickList codes: Paid in Full keeps the
-			/// paid invoices, any other code those with something still due; null or empty returns
-			/// every invoice.
+			/// Every invoice search carries what has been paid: TotalPaid sums the payments applied
+			/// to the invoice, StillDue is Amount less that, and PaidInFull is set once nothing is
+			/// left.
+			/// </summary>
+			public override Dictionary<string, Expression<Func<tw_Invoice, object>>> AdditionalSelections(DataContext Context)
+			{
+				return new Dictionary<string, Expression<Func<tw_Invoice, object>>>()
+				{
+					{ "TotalPaid", x => x.tw_PaymentAppliedToInvoices.Sum(p => p.Amount) ?? 0m },
+					{ "StillDue", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => p.Amount) ?? 0m) },
+					{ "PaidInFull", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => p.Amount) ?? 0m) <= 0m }
+				};
+			}
+
+			/// <summary>
+			/// The invoice search narrowed by status. StatusCodeFilter takes the InvoiceStatusPickList
+			/// codes: Paid in Full keeps the paid invoices, any other code those with something still
+			/// due; null or empty returns every invoice.
 			/// </summary>
 			public static IQueryable<Full> BuildSearch(PlatformDataContext ctx, string StatusCodeFilter, QueryModifier modifier)
 			{
-				bool onlyPaid = StatusCodeFilter == InvoiceStatusPickList.PAID_IN_FULL;
-				bool onlyOpen = !onlyPaid && !string.IsNullOrEmpty(StatusCodeFilter);
-
-				return from i in search_query(ctx, modifier)
-					   let paid = ctx.tw_PaymentAppliedToInvoices.Where(p => p.InvoiceID == i.InvoiceID).Sum(p => p.Amount) ?? 0m
-					   where (!onlyPaid || i.Amount - paid <= 0m) && (!onlyOpen || i.Amount - paid > 0m)
-					   select new Full(i)
-					   {
-						   TotalPaid = paid,
-						   StillDue = i.Amount - paid,
-						   PaidInFull = i.Amount - paid <= 0m
-					   };
+				var query = search_query(ctx, modifier);
+				if (StatusCodeFilter == InvoiceStatusPickList.PAID_IN_FULL)
+					query = query.Where(x => x.PaidInFull);
+				else if (!string.IsNullOrEmpty(StatusCodeFilter))
+					query = query.Where(x => !x.PaidInFull);
+				return query;
 			}
 
 			/// <summary>
@@ -138,8 +145,8 @@ namespace Galsanex.Platform.Application
 			/// sync, each with its mapping for IntegrationCode, its family's mapping and its line
 			/// items. StartDate and EndDate bound the due date; InvoiceTypeCode takes the
 			/// InvoiceTypeCodePickList codes; OnlyMisc true keeps only the unknown family's
-			/// invoices, false leaves them out. IncludePaymentStatusInformation adds TotalPaid,
-			/// StillDue and PaidInFull.
+			/// invoices, false leaves them out. Without IncludePaymentStatusInformation, TotalPaid
+			/// and StillDue are left empty.
 			/// </summary>
 			public static List<ApiResult> SearchApi(QueryModifier modifier, string IntegrationCode, bool? IncludeSynched, bool? ShowOnlyChanged,
 				bool IncludeInvoices, bool IncludeCreditMemos, string StartDate, string EndDate, string InvoiceTypeCode, bool? OnlyMisc, bool IncludePaymentStatusInformation)
@@ -154,7 +161,7 @@ namespace Galsanex.Platform.Application
 				List<ApiResult> results;
 				using (var ctx = NewDataContext)
 				{
-					var query = IncludePaymentStatusInformation ? BuildSearch(ctx, null, modifier) : search_query(ctx, modifier);
+					var query = BuildSearch(ctx, null, modifier);
 
 					if (!IncludeInvoices)
 						query = query.Where(x => x.IsCreditMemo);
@@ -183,6 +190,8 @@ namespace Galsanex.Platform.Application
 						query = query.Where(x => x.FamilyID != unknownFamilyID);
 
 					results = query.ToList().Select(x => new ApiResult(x)).ToList();
+					if (!IncludePaymentStatusInformation)
+						results.ForEach(x => { x.TotalPaid = null; x.StillDue = null; });
 
 					// Due dates are stored as text, so the date range is applied once they are read.
 					var start = StartDate.ToDateTimeNullable();
