@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application.Datasources
             // context is disposed at its end.
             using (PlatformDataContext ctx = new PlatformDataContext(Connection.GetConnectionString()))
             {
-                var qry = TermJoinProgramJoinPerson.search_query(ctx, null).PrepareQueryWithSearches(ctx, modifier);
+                var qry = TermJoinProgramJoinPerson.App.search_query(ctx, null).PrepareQueryWithSearches(ctx, modifier);
                                                                          
                 // Joins each term-program-person row to its person, then picks the default
                 // address, e-mail and phone. If a person has none, the value is null. If several

@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application.Datasources
         {
             using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
             {
-                var q = Company.search_query(ctx, modifier);
+                var q = Company.App.search_query(ctx, modifier);
                 q = q.PrepareQueryWithSearches<Company.Full>(ctx, modifier);
 
                 // Each row takes the first address joined to the company as default, sorted tag

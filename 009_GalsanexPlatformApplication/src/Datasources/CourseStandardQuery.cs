@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application.Datasources
             // A new context is opened for each call and disposed before the method returns.
             using (var ctx = new Data.PlatformDataContext(Data.Connection.GetConnectionString()))
             {
-                var query = Course.search_query(ctx, modifier).PrepareQueryWithSearches(ctx, modifier);
+                var query = Course.App.search_query(ctx, modifier).PrepareQueryWithSearches(ctx, modifier);
                 // Teacher1..3 each re-sort the same "Lastname, Firstname" strings and skip 0, 1 or
                 // 2, so the three must keep identical ordering or names repeat or vanish. With
                 // teachers "Baker, Al" and "Adams, Jo", Teacher1 is "Adams, Jo", Teacher2 "Baker,

@@ -15,7 +15,7 @@ namespace DevExpress.XtraReports.Parameters
 
     public class ParameterCollection : List<Parameter>
     {
-        public void AddRange(Parameter[] items) { base.AddRange(items); }
+        public void AddRange(params Parameter[] items) { base.AddRange(items); }
 
         /// <summary>The parameter of that name, or null.</summary>
         public Parameter this[string name] { get { return Find(p => p.Name == name); } }

@@ -24,6 +24,9 @@ namespace DevExpress.XtraReports.UI
         /// <summary>The data row being printed: none, as the stand-in prints no data rows.</summary>
         public object GetCurrentRow() { return null; }
 
+        /// <summary>The index of the data row being printed: the first, as the stand-in prints no data rows.</summary>
+        public int CurrentRowIndex { get { return 0; } }
+
         internal override void WriteText(List<string> lines)
         {
             if (!Visible) return;

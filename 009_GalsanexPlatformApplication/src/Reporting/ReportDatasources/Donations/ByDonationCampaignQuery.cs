@@ -79,7 +79,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
                     // and the bound format must order the same way as the stored DonatedOn values.
                     // The inner join drops donations with no matching donor profile.
                     var donorsAndDonations = from d in scope.ctx.tw_Donations
-                                             join dp in DonorProfile.search_query(scope.ctx, null)
+                                             join dp in DonorProfile.App.search_query(scope.ctx, null)
                                              on d.DonorProfileID equals dp.DonorProfileID
                                              where (campaign.DonationCampaignID == d.DonationCampaignID) &&
                                              ((scope.filter.begin_date == null || d.DonatedOn.CompareTo(scope.filter.begin_date) >= 0) && (scope.filter.end_date == null || d.DonatedOn.CompareTo(scope.filter.end_date) <= 0))

@@ -88,7 +88,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 								&& m.ClockedIn >= start_date_utc
 								&& m.ClockedIn <= end_date_utc
 							)
-							.Select(m => m.MinutesWorked).Sum() ?? 0) > 0
+							.Select(m => (int?)m.MinutesWorked).Sum() ?? 0) > 0
 					|| (ctx.tw_VolunteerWorkLogs
 							.Where(m => m.tw_VolunteerSignup.tw_ActivityTimeSlot.UseOccurrences == true)
 							.Where(m =>
@@ -96,7 +96,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 								&& m.ClockedIn >= start_date_utc
 								&& m.ClockedIn <= end_date_utc
 							)
-							.Select(m => m.MinutesWorked).Sum() ?? 0) > 0
+							.Select(m => (int?)m.MinutesWorked).Sum() ?? 0) > 0
 					|| (ctx.tw_VolunteerWorkLogs
 							.Where(m => m.tw_VolunteerSignup.tw_ActivityTimeSlot.UseOccurrences == false)
 							.Where(m =>
@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 								&& m.ClockedIn >= start_date_utc
 								&& m.ClockedIn <= end_date_utc
 							)
-							.Select(m => m.MinutesWorked).Sum() ?? 0) > 0
+							.Select(m => (int?)m.MinutesWorked).Sum() ?? 0) > 0
 
 					// select only what you need
 					select new VolunteerHoursByVolunteerReportDatasource()
@@ -182,7 +182,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 									&& m.ClockedIn >= start_date_utc
 									&& m.ClockedIn <= end_date_utc
 								)
-								.Select(m => m.MinutesWorked).Sum() ?? 0) / 60m,
+								.Select(m => (int?)m.MinutesWorked).Sum() ?? 0) / 60m,
 
 							// time clocked from all signups
 							TotalSignupHoursCompleted = (ctx.tw_VolunteerWorkLogs
@@ -191,7 +191,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 									&& m.ClockedIn >= start_date_utc
 									&& m.ClockedIn <= end_date_utc
 								)
-								.Select(m => m.MinutesWorked).Sum() ?? 0) / 60m,
+								.Select(m => (int?)m.MinutesWorked).Sum() ?? 0) / 60m,
 
 							// time clocked from block signups
 							BlockSignupHoursCompleted = (ctx.tw_VolunteerWorkLogs
@@ -201,7 +201,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 									&& m.ClockedIn >= start_date_utc
 									&& m.ClockedIn <= end_date_utc
 								)
-								.Select(m => m.MinutesWorked).Sum() ?? 0) / 60m,
+								.Select(m => (int?)m.MinutesWorked).Sum() ?? 0) / 60m,
 
 							// time clocked from date-specific signups
 							DateSpecificSignupsHoursCompleted = (ctx.tw_VolunteerWorkLogs
@@ -211,7 +211,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 									&& m.ClockedIn >= start_date_utc
 									&& m.ClockedIn <= end_date_utc
 								)
-								.Select(m => m.MinutesWorked).Sum() ?? 0) / 60m,
+								.Select(m => (int?)m.MinutesWorked).Sum() ?? 0) / 60m,
 
 							TotalCommittedOutstandingHours = 0,
 
@@ -233,7 +233,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 									s.VolunteerID == v.VolunteerID
 									&& s.OccurrenceID == null
 								)
-								.Select(s => s.NumberOfMinutes).Sum() ?? 0) / 60m
+								.Select(s => (int?)s.NumberOfMinutes).Sum() ?? 0) / 60m
 						}).FirstOrDefault();
 
 					// The sums are minutes divided by 60m, so 90 minutes becomes 1.5 hours. A

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraReports.Parameters;
 using Parameter = DevExpress.XtraReports.Parameters.Parameter;
+using ParameterContainer = Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers.VolunteerHoursByEnrollmentReportDatasource.Parameters;
 using Galsanex.Platform.Application.Reporting.ReportNew;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.ClientSettings;
@@ -142,13 +143,13 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
             {
                 var res = new Dictionary<string, Type>();
 
-                res.Add(nameof(SuperTermID), typeof(SuperTerm.SuperTermPickList));
-                res.Add(nameof(TermID), typeof(Term.TermPickList));
-                res.Add(nameof(EnrollmentID), typeof(EnrollmentsForEnrollmentQueryReportsPickList));
-                res.Add(nameof(ProgramGroupID), typeof(ProgramGroup.ProgramGroupPickList));
-                res.Add(nameof(ProgramID), typeof(Program.ProgramPickList));
-                res.Add(nameof(StartProgramID), typeof(Program.ProgramPickList));
-                res.Add(nameof(EndProgramID), typeof(Program.ProgramPickList));
+                res.Add(nameof(ParameterContainer.SuperTermID), typeof(SuperTerm.SuperTermPickList));
+                res.Add(nameof(ParameterContainer.TermID), typeof(Term.TermPickList));
+                res.Add(nameof(ParameterContainer.EnrollmentID), typeof(EnrollmentsForEnrollmentQueryReportsPickList));
+                res.Add(nameof(ParameterContainer.ProgramGroupID), typeof(ProgramGroup.ProgramGroupPickList));
+                res.Add(nameof(ParameterContainer.ProgramID), typeof(Program.ProgramPickList));
+                res.Add(nameof(ParameterContainer.StartProgramID), typeof(Program.ProgramPickList));
+                res.Add(nameof(ParameterContainer.EndProgramID), typeof(Program.ProgramPickList));
                 return res;
             }
         }
@@ -163,8 +164,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
             {
                 return new Dictionary<string, List<PickListItem>>()
                 {
-                    { nameof(ChooseProgramType),new ProgramChoiceWithRangePickList().GetItems() },
-                    { nameof(ChooseTermType),new TermChoicePickList().GetItems() },
+                    { nameof(ParameterContainer.ChooseProgramType),new ProgramChoiceWithRangePickList().GetItems() },
+                    { nameof(ParameterContainer.ChooseTermType),new TermChoicePickList().GetItems() },
                 };
             }
         }
@@ -180,22 +181,22 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
             {
                 return new Dictionary<string, DataAwareChangeConfiguration>()
                 {
-                    {nameof(ProgramGroupID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseProgramType),Value = "By Program Group"} },
-                                        {nameof(ProgramID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseProgramType),Value = "By Program"} },
-                    {nameof(StartProgramID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseProgramType),Value = "By Range"} },
-                    {nameof(EndProgramID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseProgramType),Value = "By Range"} },
-                    {nameof(TermID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType),Value = "By Term"} },
-                    {nameof(SuperTermID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType),Value = "By Academic Year"} },
-                    {nameof(StudentswhoCompletedAcademicYearandContinuedOn),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Academic Year"} },
-                    {nameof(StudentswhoGraduatedatendofTermOrAcademicYear),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Academic Year"} },
-                    {nameof(StudentleftafterCompletingAcademicSchoolYearDidntGraduate),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Academic Year"} },
-                    {nameof(Inmiddleofaterm),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Academic Year"} },
-                    {nameof(Attheendofatermbutnotinnextterminacademic),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Academic Year"} },
-                    {nameof(StudentswhoCompletedTermandContinuedOn),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Term"} },
-                    {nameof(StudentswhoGraduatedatendofTerm),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Term"} },
-                    {nameof(StudentleftaftercompletingTermDidntGraduate),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Term"} },
-                    {nameof(InmiddleoftheTerm),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Term"} },
-                    {nameof(RunOnDate), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ChooseTermType), Value = "By Date"} },
+                    {nameof(ParameterContainer.ProgramGroupID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseProgramType),Value = "By Program Group"} },
+                                        {nameof(ParameterContainer.ProgramID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseProgramType),Value = "By Program"} },
+                    {nameof(ParameterContainer.StartProgramID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseProgramType),Value = "By Range"} },
+                    {nameof(ParameterContainer.EndProgramID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseProgramType),Value = "By Range"} },
+                    {nameof(ParameterContainer.TermID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType),Value = "By Term"} },
+                    {nameof(ParameterContainer.SuperTermID), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType),Value = "By Academic Year"} },
+                    {nameof(EnrollmentQueryParameterShape.StudentswhoCompletedAcademicYearandContinuedOn),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Academic Year"} },
+                    {nameof(EnrollmentQueryParameterShape.StudentswhoGraduatedatendofTermOrAcademicYear),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Academic Year"} },
+                    {nameof(EnrollmentQueryParameterShape.StudentleftafterCompletingAcademicSchoolYearDidntGraduate),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Academic Year"} },
+                    {nameof(EnrollmentQueryParameterShape.Inmiddleofaterm),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Academic Year"} },
+                    {nameof(EnrollmentQueryParameterShape.Attheendofatermbutnotinnextterminacademic),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Academic Year"} },
+                    {nameof(EnrollmentQueryParameterShape.StudentswhoCompletedTermandContinuedOn),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Term"} },
+                    {nameof(EnrollmentQueryParameterShape.StudentswhoGraduatedatendofTerm),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Term"} },
+                    {nameof(EnrollmentQueryParameterShape.StudentleftaftercompletingTermDidntGraduate),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Term"} },
+                    {nameof(EnrollmentQueryParameterShape.InmiddleoftheTerm),new DataAwareChangeConfiguration{Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Term"} },
+                    {nameof(EnrollmentQueryParameterShape.RunOnDate), new DataAwareChangeConfiguration(){Type = DataAwareChangeTypeEnum.VisibilityToggle, PropertyName = nameof(ParameterContainer.ChooseTermType), Value = "By Date"} },
                 };
             }
         }
@@ -210,7 +211,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
             {
                 return new Dictionary<string, string>()
                 {
-                    {nameof(EnrollmentID),$"{nameof(TermID)},{nameof(SuperTermID)},{nameof(ChooseTermType)},{nameof(ChooseProgramType)},{nameof(ProgramID)},{nameof(ProgramGroupID)},{nameof(StartProgramID)},{nameof(EndProgramID)}" }
+                    {nameof(ParameterContainer.EnrollmentID),$"{nameof(ParameterContainer.TermID)},{nameof(ParameterContainer.SuperTermID)},{nameof(ParameterContainer.ChooseTermType)},{nameof(ParameterContainer.ChooseProgramType)},{nameof(ParameterContainer.ProgramID)},{nameof(ParameterContainer.ProgramGroupID)},{nameof(ParameterContainer.StartProgramID)},{nameof(ParameterContainer.EndProgramID)}" }
                 };
             }
         }
@@ -221,19 +222,19 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
             {
                 return new Dictionary<string, string>()
                 {
-                    {nameof(EnrollmentID),"Student"},
-                    {nameof(SuperTermID),"Academic Year"},
-                    {nameof(StudentswhoCompletedAcademicYearandContinuedOn), "Students who were active in the academic year and advanced (or are on path to advance) to year after"},
-                    {nameof(StudentswhoGraduatedatendofTermOrAcademicYear), "Students who graduated in the academic year"},
-                    {nameof(StudentleftafterCompletingAcademicSchoolYearDidntGraduate), "Students who withdrew/left after completing the academic year (didn't advance or graduate)"},
-                    {nameof(Inmiddleofaterm), "Students who withdrew/left in middle of a term (e.g., fall or spring) and did not complete the term"},
-                    {nameof(Attheendofatermbutnotinnextterminacademic), "Students who completed a term (e.g., fall term) but didn't finish the academic year (e.g., incomplete spring term)"},
-                    {nameof(StudentswhoCompletedTermandContinuedOn), "Students who were active in the term and advanced (or are on path to advance) to term immediately following"},
-                    {nameof(StudentswhoGraduatedatendofTerm), "Students who graduated in the term"},
-                    {nameof(StudentleftaftercompletingTermDidntGraduate), "Students who withdrew/left after completing the term (didn't advance or graduate)"},
-                    {nameof(InmiddleoftheTerm), "Students who withdrew/left in the middle of the term"},
-                    {nameof(StartDate),"Start Date (Optional)" },
-                    {nameof(EndDate),"End Date (Optional)" }
+                    {nameof(ParameterContainer.EnrollmentID),"Student"},
+                    {nameof(ParameterContainer.SuperTermID),"Academic Year"},
+                    {nameof(EnrollmentQueryParameterShape.StudentswhoCompletedAcademicYearandContinuedOn), "Students who were active in the academic year and advanced (or are on path to advance) to year after"},
+                    {nameof(EnrollmentQueryParameterShape.StudentswhoGraduatedatendofTermOrAcademicYear), "Students who graduated in the academic year"},
+                    {nameof(EnrollmentQueryParameterShape.StudentleftafterCompletingAcademicSchoolYearDidntGraduate), "Students who withdrew/left after completing the academic year (didn't advance or graduate)"},
+                    {nameof(EnrollmentQueryParameterShape.Inmiddleofaterm), "Students who withdrew/left in middle of a term (e.g., fall or spring) and did not complete the term"},
+                    {nameof(EnrollmentQueryParameterShape.Attheendofatermbutnotinnextterminacademic), "Students who completed a term (e.g., fall term) but didn't finish the academic year (e.g., incomplete spring term)"},
+                    {nameof(EnrollmentQueryParameterShape.StudentswhoCompletedTermandContinuedOn), "Students who were active in the term and advanced (or are on path to advance) to term immediately following"},
+                    {nameof(EnrollmentQueryParameterShape.StudentswhoGraduatedatendofTerm), "Students who graduated in the term"},
+                    {nameof(EnrollmentQueryParameterShape.StudentleftaftercompletingTermDidntGraduate), "Students who withdrew/left after completing the term (didn't advance or graduate)"},
+                    {nameof(EnrollmentQueryParameterShape.InmiddleoftheTerm), "Students who withdrew/left in the middle of the term"},
+                    {nameof(ParameterContainer.StartDate),"Start Date (Optional)" },
+                    {nameof(ParameterContainer.EndDate),"End Date (Optional)" }
                 };
             }
         }
@@ -252,20 +253,20 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
             {
                 return new Dictionary<string, object>()
                 {
-                    { nameof(TermID), ClientSettings.CurrentTerm.GetOtherOrValue() },
-                    { nameof(SuperTermID), ClientSettings.CurrentSuperTerm.GetOtherOrValue() },
-                    { nameof(ChooseProgramType), "By Program" },
-                    { nameof(ChooseTermType), "By Term" },
-                    { nameof(StudentswhoCompletedAcademicYearandContinuedOn), true },
-                    { nameof(StudentswhoGraduatedatendofTermOrAcademicYear), true },
-                    { nameof(StudentleftafterCompletingAcademicSchoolYearDidntGraduate), true },
-                    { nameof(Inmiddleofaterm), false },
-                    { nameof(Attheendofatermbutnotinnextterminacademic), false },
-                    { nameof(StudentswhoCompletedTermandContinuedOn), true },
-                    { nameof(StudentswhoGraduatedatendofTerm), true },
-                    { nameof(StudentleftaftercompletingTermDidntGraduate), true },
-                    { nameof(InmiddleoftheTerm), false },
-                    { nameof(RunOnDate), ClientSettingsHelper.ClientNow().ToShortDateString() },
+                    { nameof(ParameterContainer.TermID), ClientSettings.CurrentTerm.GetOtherOrValue() },
+                    { nameof(ParameterContainer.SuperTermID), ClientSettings.CurrentSuperTerm.GetOtherOrValue() },
+                    { nameof(ParameterContainer.ChooseProgramType), "By Program" },
+                    { nameof(ParameterContainer.ChooseTermType), "By Term" },
+                    { nameof(EnrollmentQueryParameterShape.StudentswhoCompletedAcademicYearandContinuedOn), true },
+                    { nameof(EnrollmentQueryParameterShape.StudentswhoGraduatedatendofTermOrAcademicYear), true },
+                    { nameof(EnrollmentQueryParameterShape.StudentleftafterCompletingAcademicSchoolYearDidntGraduate), true },
+                    { nameof(EnrollmentQueryParameterShape.Inmiddleofaterm), false },
+                    { nameof(EnrollmentQueryParameterShape.Attheendofatermbutnotinnextterminacademic), false },
+                    { nameof(EnrollmentQueryParameterShape.StudentswhoCompletedTermandContinuedOn), true },
+                    { nameof(EnrollmentQueryParameterShape.StudentswhoGraduatedatendofTerm), true },
+                    { nameof(EnrollmentQueryParameterShape.StudentleftaftercompletingTermDidntGraduate), true },
+                    { nameof(EnrollmentQueryParameterShape.InmiddleoftheTerm), false },
+                    { nameof(EnrollmentQueryParameterShape.RunOnDate), ClientSettingsHelper.ClientNow().ToShortDateString() },
                     { nameof(ParameterContainer.IncludeGuardians), true },
                     { nameof(ParameterContainer.IncludeStudents), true }
 

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraReports.Parameters;
 using Parameter = DevExpress.XtraReports.Parameters.Parameter;
+using ParameterContainer = Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers.VolunteerHoursByVolunteerReportDatasource.Parameters;
 using Galsanex.Platform.Application.Reporting.ReportNew;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.ClientSettings;
@@ -128,8 +129,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
             {
                 return new Dictionary<string, string>()
                 {
-                    {nameof(StartDate),"Start Date" },
-                    {nameof(EndDate),"End Date" }
+                    {nameof(ParameterContainer.StartDate),"Start Date" },
+                    {nameof(ParameterContainer.EndDate),"End Date" }
                 };
             }
         }
@@ -144,8 +145,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
                 var st = superTermId == null ? null : SuperTerm.Get(superTermId.Value);
                 return new Dictionary<string, object>()
                 {
-                    { nameof(StartDate), st?.BeginDate },
-                    { nameof(EndDate), st?.EndDate },
+                    { nameof(ParameterContainer.StartDate), st?.BeginDate },
+                    { nameof(ParameterContainer.EndDate), st?.EndDate },
 
                 };
             }
