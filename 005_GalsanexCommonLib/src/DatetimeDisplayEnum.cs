@@ -13,6 +13,7 @@ namespace Galsanex.Common.Lib
         ShortDate,
         ShortTime,
         SortableDateTime,
+        Relative, // how long ago or ahead of now
         DateAndTime = ShortDateTime, DateTime = ShortDateTime, Datetime = ShortDateTime, ShortDateAndTime = ShortDateTime, Both = ShortDateTime, Default = ShortDateTime, ShortDateShortTime = ShortDateTime,
         Date = ShortDate, DateOnly = ShortDate, DATE = ShortDate, Time = ShortTime,
         Full = FullDateTime, LongDateTime = FullDateTime, LongDateShortTime = FullDateTime,
@@ -49,18 +50,18 @@ namespace Galsanex.Common.Lib
         DateTimeWithFriendlyDateFormat = FullDateTime, DatetimeFull = FullDateTime, FullDatetime = FullDateTime,
         LocalDateAndTimeLongSeconds = FullDateTime, FULL = FullDateTime, FullWithTime = FullDateTime, FullWithTimeIfHasTime = FullDateTime,
         FriendlyFull = FullDateTime,
-        // forms the views (009 Views I-Z) use
-        BestGuess = ShortDateTime, FriendlyRelative = ShortDateTime, Horizontal = ShortDateTime, None = ShortDateTime, SearchResult = ShortDateTime,
-        UserDisplay = ShortDateTime, WithSeconds = ShortDateTime, EpochDateAppTimezone = ShortDateTime, Complete = FullDateTime,
-        SystemFriendly = FullDateTime, Short = ShortDate, US = ShortDate,
         ReallyLongDate = LongDate, FullDate = LongDate, DayMonthYear = LongDate, ReadableDateOnlyWithoutDayOfTheWeek = LongDate,
         MonthDayAndFullYear = LongDate, ToLongDateString = LongDate, NiceLongWithWeekDay = LongDate, DateAlpha = LongDate, LongTextDate = LongDate,
         NiceDateOnly = LongDate, DayAndMonthAndYearString = LongDate,
         LocalTime = ShortTime,
         FilenameDate = SortableDateTime, DatetimeMilitaryWithSorting = SortableDateTime,
         ISO = ISO8601Long,
-        // forms the views (009 Views A-H) use
-        Relative = ShortDateTime, RelativeWithFullTime = FullDateTime, AsAdmin = ShortDateTime, WeiredFormat = ShortDateTime, Long = FullDateTime,
-        ElapsedTime = ShortDateTime, Universal = ISO8601Long, ByFormatting = ShortDate, Auto = ShortDateTime, AndHoursAndMinutes = ShortDateTime
+        None = ShortDateTime, Never = ShortDateTime, Auto = ShortDateTime, BestGuess = ShortDateTime, Display = ShortDateTime, UserDisplay = ShortDateTime,
+        ByFormatting = ShortDateTime, AsAdmin = ShortDateTime, Horizontal = ShortDateTime, SearchResult = ShortDateTime, WeiredFormat = ShortDateTime,
+        NativeFormattingWithTimezone = ShortDateTime, EpochDateAppTimezone = ShortDateTime, Timestamp = ShortDateTime, WithSeconds = ShortDateTime,
+        AndHoursAndMinutes = ShortDateTime, US = ShortDateTime,
+        Long = FullDateTime, Complete = FullDateTime, Detailed = FullDateTime, All = FullDateTime, ShowAll = FullDateTime, SystemFriendly = FullDateTime,
+        Nice = LongDate, Short = ShortDate, Universal = SortableDateTime,
+        RelativeWithFullTime = Relative, FriendlyRelative = Relative, ElapsedTime = Relative
     }
 }
