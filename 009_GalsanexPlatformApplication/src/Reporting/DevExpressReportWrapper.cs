@@ -354,9 +354,9 @@ namespace Galsanex.Platform.Application.Reporting
         protected LantaDexBuilder CompleteBuilder<T>(String Name, List<T> data, string MetaDataPropertyName)
         {
             PropertyInfo md_prop_info = string.IsNullOrEmpty(MetaDataPropertyName) ? null : typeof(T).GetProperty(MetaDataPropertyName);
-            // Properties carrying DoNotExport or DontExport are left out. Column order follows the
+            // Properties carrying DoNotExport are left out. Column order follows the
             // order GetProperties returns.
-            var options = typeof(T).GetProperties().Where(x => !x.HasCustomAttribute(typeof(DoNotExport))).Where(x => !x.HasCustomAttribute(typeof(DontExport)));
+            var options = typeof(T).GetProperties().Where(x => !x.HasCustomAttribute(typeof(DoNotExport)));
             var money_options = typeof(T).GetProperties().Where(x => x.HasCustomAttribute(typeof(IsMoney))).Select(x=>x.Name).ToList();
             LantaDexBuilder builder = new LantaDexBuilder(Name);
             List<string> headers = options.Select(x => x.Name).ToList();
