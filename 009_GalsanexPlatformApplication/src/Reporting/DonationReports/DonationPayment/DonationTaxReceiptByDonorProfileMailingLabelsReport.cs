@@ -169,7 +169,7 @@ namespace Galsanex.Platform.Application.Reporting.DonationReports.DonationPaymen
                 // These two lines read the current SuperTerm setting, which may be null. When it
                 // is null, the result is null as well, and SuperTerm.Get is not called.
                 var currentSuperTermId = ClientSettingBase<Guid?, ClientSettings.CurrentSuperTerm>.GetValue();
-                SuperTerm currentSuperTerm = currentSuperTermId == null ? null : SuperTerm.Get(currentSuperTermId.Value);
+                SuperTerm currentSuperTerm = currentSuperTermId == null ? null : SuperTerm.App.Get(currentSuperTermId.Value);
                 // Only the year and the check against tax_deadline use this value. The dates
                 // actually returned are built from thisYear below.
                 var donatedOnEndDate = DateTime.Now;

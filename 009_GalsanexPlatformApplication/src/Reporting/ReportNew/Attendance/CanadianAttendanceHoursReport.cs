@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
                     { "ChooseTermType", "By Term" },
                     { "SuperTermID", CurrentSuperTerm.GetValue() },
                     { "ShowAttritionStudents", false },
-                    { "StartDate", CurrentSuperTerm.GetValue() != null ? SuperTerm.GetFull(CurrentSuperTerm.GetValue().Value).BeginDate : null },
+                    { "StartDate", CurrentSuperTerm.GetValue() != null ? SuperTerm.App.GetFull(CurrentSuperTerm.GetValue().Value).BeginDate : null },
                     { "EndDate", System.DateTime.Now }
                 };
             }

@@ -428,7 +428,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             if (Parameters.GetValueOr<Guid?>("CourseID", null) is Guid courseID)
             {
                 entityMapping["CourseID"] = courseID.ToString();
-                title = String.Format("{0} - {1}", title, Course.Get(courseID).Title);
+                title = String.Format("{0} - {1}", title, Course.App.Get(courseID).Title);
 
                 DocumentMetaDataReportType = DocumentMetaDataReportType + "_FORCOURSE";
             }
@@ -439,7 +439,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             // decides which wording is used.
             if (majorResult.WasSuccessful)
             {
-                var assessmentPeriod = AssessmentPeriod.Get(AssessmentPeriodID);
+                var assessmentPeriod = AssessmentPeriod.App.Get(AssessmentPeriodID);
 
                 if (!(assessmentPeriod is null))
                     if (assessmentPeriod.ReleaseToParents)

@@ -443,7 +443,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             if (courseID.HasValue)
             {
                 specializedParameters["CourseID"] = courseID.Value.ToString();
-                var course = Course.Get(courseID.Value);
+                var course = Course.App.Get(courseID.Value);
                 title = title + " - " + course.Title;
                 // The suffix is appended to whatever type this instance holds at the time of the
                 // call.
@@ -456,7 +456,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             // found. Otherwise the helper's message is returned as is.
             if (result.WasSuccessful)
             {
-                var assessmentPeriod = AssessmentPeriod.Get(assesmentPeriodID);
+                var assessmentPeriod = AssessmentPeriod.App.Get(assesmentPeriodID);
                 if(assessmentPeriod != null)
                 {
                     if (assessmentPeriod.ReleaseToParents)

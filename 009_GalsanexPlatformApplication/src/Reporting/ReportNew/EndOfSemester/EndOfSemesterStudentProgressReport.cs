@@ -576,7 +576,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             {
                 report_parameter_values["CourseID"] = course_id_val.Value.ToString();
 
-                var course = Course.Get(course_id_val.Value);
+                var course = Course.App.Get(course_id_val.Value);
 
                 report_title += " - " + course.Title;
 
@@ -591,7 +591,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             // the helper's own message stands.
             if(wtd_result.WasSuccessful)
             {
-                var ap = AssessmentPeriod.Get(apid);
+                var ap = AssessmentPeriod.App.Get(apid);
 
                 if(ap != null)
                 {

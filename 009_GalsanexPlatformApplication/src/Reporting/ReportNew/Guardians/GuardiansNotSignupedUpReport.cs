@@ -98,7 +98,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Guardians
                 var result = new Dictionary<string, Type>();
                 // The key has to match the parameter Name added in Init for the pick list to
                 // attach to it.
-                result.Add(nameof(SuperTerm.SuperTERM.SuperTermID), typeof(SuperTerm.SuperTermPickList));
+                result.Add(nameof(SuperTerm.SuperTermID), typeof(SuperTerm.SuperTermPickList));
                 return result;
             }
         }
@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Guardians
             Parameters.AddRange(new Parameter[] {
                 new Parameter
                 {
-                    Name = nameof(SuperTerm.SuperTERM.SuperTermID),
+                    Name = nameof(SuperTerm.SuperTermID),
                     Type = typeof(string),
                     Visible = false
                 }
@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Guardians
             {
                 return new Dictionary<string, string>
                 {
-                    { nameof(SuperTerm.SuperTERM.SuperTermID), "Academic Year" }
+                    { nameof(SuperTerm.SuperTermID), "Academic Year" }
                 };
             }
         }
@@ -137,7 +137,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Guardians
                 // term is at that moment, not when the report was built.
                 return new Dictionary<string, object>
                 {
-                    { nameof(SuperTerm.SuperTERM.SuperTermID), ClientSettings.CurrentSuperTerm.GetValue() }
+                    { nameof(SuperTerm.SuperTermID), ClientSettings.CurrentSuperTerm.GetValue() }
                 };
             }
         }

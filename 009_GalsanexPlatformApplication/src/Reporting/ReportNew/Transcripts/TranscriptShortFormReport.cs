@@ -155,10 +155,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
         public static ValidationResultCollection DoWriteFor(object DataObject, ParameterDictionary Parameters, DevExpressReportWrapper THIS, string TitleWord) {
             var transcriptRow = (DataObject as Transcript);
             var gatherTermID = Parameters.GetValueOr<Guid?>("GatherTermID");
-            var term = Term.Get(gatherTermID.Value);
+            var term = Term.App.Get(gatherTermID.Value);
 
             var admissionID = transcriptRow.AdmissionID;
-            var admission = Admission.Get(admissionID);
+            var admission = Admission.App.Get(admissionID);
             var admission_StudentID = admission.StudentID;
 
             var metaData = new Dictionary<string, string>();
@@ -194,9 +194,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
             var endTermID = Parameters.GetValueOr<Guid?>("IncludeOnTranscriptEndTermID");
 
             Person person = admissionID != null ? Person.App.GetByAdmissionID(admissionID.Value) : null;
-            Program program = programID != null ? Program.Get(programID.Value) : null;
-            Term startTerm = startTermID != null ? Term.Get(startTermID.Value) : null;
-            Term endTerm = endTermID != null ? Term.Get(endTermID.Value) : null;
+            Program program = programID != null ? Program.App.Get(programID.Value) : null;
+            Term startTerm = startTermID != null ? Term.App.Get(startTermID.Value) : null;
+            Term endTerm = endTermID != null ? Term.App.Get(endTermID.Value) : null;
             var filename = "";
             if (person != null) { filename += string.Format("{0}_{1}",person.Firstname, person.Lastname); }
             else if (program != null) filename += program.Title;

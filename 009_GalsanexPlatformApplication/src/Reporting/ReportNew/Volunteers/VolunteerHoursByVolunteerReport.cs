@@ -142,7 +142,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Volunteers
                 // When no current academic year is set, or SuperTerm.Get returns null, both dates
                 // start empty. Otherwise they start at the academic year's BeginDate and EndDate.
                 var superTermId = ClientSettings.CurrentSuperTerm.GetOtherOrValue();
-                var st = superTermId == null ? null : SuperTerm.Get(superTermId.Value);
+                var st = superTermId == null ? null : SuperTerm.App.Get(superTermId.Value);
                 return new Dictionary<string, object>()
                 {
                     { nameof(ParameterContainer.StartDate), st?.BeginDate },

@@ -155,7 +155,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
         {
             var Parts = Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports.FilterDescriptionHelper.GetAllParts(parameters.FundID, parameters.CampaignID, parameters.AppealID, parameters.InKindChoice, parameters.AnonymousDonationChoice, parameters.DonationType, parameters.CreditType, parameters.DonatedOnBeginDate.ToDateTimeNullable(), parameters.DonatedOnEndDate.ToDateTimeNullable());
 
-            var Term = SuperTerm.Get(parameters.SuperTermID);
+            var Term = SuperTerm.App.Get(parameters.SuperTermID);
             if (Term != null)
             {
                 Parts.Add(string.Format("Using Acacdemic Year {0}", Term.Title));
