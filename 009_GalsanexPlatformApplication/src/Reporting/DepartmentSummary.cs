@@ -2,10 +2,6 @@ using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Views;
 using System;
 using System.Collections.Generic;
-using static SchoolManager.Queries.ProgramQueries;
-using static SchoolManager.Queries.ProgramStudentQueries;
-using static SchoolManager.Queries.ProgramStudentQueries.NonPolyptychStudentTranscriptLine;
-using static SchoolManager.Queries.RegistrationQueries;
 
 namespace Galsanex.Platform.Application.Reporting
 {
