@@ -25,9 +25,9 @@ namespace Galsanex.Platform.Application.Views
 		public override List<GridColumnConfiguration> AdjustGridColumns (List<GridColumnConfiguration> Columns)
 		{
 			return new List<GridColumnConfiguration> { 
-				GridColumnConfiguration.Simple (nameof (Model.Fulls.CoreRequirementID), 0), 
-				GridColumnConfiguration.Simple (nameof (Model.Fulls.Title), 200), 
-				GridColumnConfiguration.Simple (nameof (Model.Fulls.DisplayTitle), 200)
+				GridColumnConfiguration.Simple (nameof (CoreRequirement.Full.CoreRequirementID), 0), 
+				GridColumnConfiguration.Simple (nameof (CoreRequirement.Full.Title), 200), 
+				GridColumnConfiguration.Simple (nameof (CoreRequirement.Full.DisplayTitle), 200)
 			 };
 		}
 		public override string GridInitialSortProperty {
@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application.Views
 				f.Add(new TabConfiguration { Size = SizeConfiguration.Anchor95AndHeight(400), Items = new List<LayoutFieldConfiguration>
 				{
 					SubviewConfiguration.SimpleAsFit("Using this Core Requirement", typeof(CoreRequirementJoinView), "FORCOREREQUIREMENT"),
-					GetModifiableTab(nameof(Model.Fulls.CoreRequirementID))
+					GetModifiableTab(nameof(CoreRequirement.Full.CoreRequirementID))
 				}});
 				return f;
 			}
@@ -141,22 +141,22 @@ namespace Galsanex.Platform.Application.Views
 		/// Adds the four audit fields to the new-form data fields, each only if not already
 		/// present. This avoids duplicate names when NewFormAdditionalDataFields grows.
 		/// </summary>
-		public override string[] EditFormAdditionalDataFields { get { var f = NewFormAdditionalDataFields.ToList(); if (!f.Contains(nameof (Model.Fulls.Created))) f.Add(nameof (Model.Fulls.Created)); if (!f.Contains(nameof (Model.Fulls.CreatedBy))) f.Add(nameof (Model.Fulls.CreatedBy)); if (!f.Contains(nameof (Model.Fulls.Modified))) f.Add(nameof (Model.Fulls.Modified)); if (!f.Contains(nameof (Model.Fulls.ModifiedBy))) f.Add(nameof (Model.Fulls.ModifiedBy)); return f.ToArray();; } }
+		public override string[] EditFormAdditionalDataFields { get { var f = NewFormAdditionalDataFields.ToList(); if (!f.Contains(nameof (CoreRequirement.Full.Created))) f.Add(nameof (CoreRequirement.Full.Created)); if (!f.Contains(nameof (CoreRequirement.Full.CreatedBy))) f.Add(nameof (CoreRequirement.Full.CreatedBy)); if (!f.Contains(nameof (CoreRequirement.Full.Modified))) f.Add(nameof (CoreRequirement.Full.Modified)); if (!f.Contains(nameof (CoreRequirement.Full.ModifiedBy))) f.Add(nameof (CoreRequirement.Full.ModifiedBy)); return f.ToArray();; } }
 		public override string NewFormTitle { get { return "Add Core Requirement"; } }
 		public override List<LayoutFieldConfiguration> NewFormFields 
 		{ 
 			get{ 
 				return new List<LayoutFieldConfiguration> { 
-					FieldConfiguration.Auto(nameof (Model.Fulls.Title)),
-					FieldConfiguration.Auto(nameof (Model.Fulls.DisplayTitle)),
-					FieldConfiguration.Auto(nameof (Model.Fulls.Order)),
-					FieldConfiguration.Auto(nameof (Model.Fulls.Active))
+					FieldConfiguration.Auto(nameof (CoreRequirement.Full.Title)),
+					FieldConfiguration.Auto(nameof (CoreRequirement.Full.DisplayTitle)),
+					FieldConfiguration.Auto(nameof (CoreRequirement.Full.Order)),
+					FieldConfiguration.Auto(nameof (CoreRequirement.Full.Active))
 				};
 			}
 		}
         /// <summary>
         /// Sends the hidden primary key with the new form's data.
         /// </summary>
-        public override string[] NewFormAdditionalDataFields { get { return new string[] { nameof (Model.Fulls.CoreRequirementID) }; } }
+        public override string[] NewFormAdditionalDataFields { get { return new string[] { nameof (CoreRequirement.Full.CoreRequirementID) }; } }
     }
 }

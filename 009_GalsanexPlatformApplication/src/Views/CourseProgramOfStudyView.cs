@@ -70,7 +70,7 @@ namespace Galsanex.Platform.Application.Views
 				{
 					SubviewConfiguration.SimpleAsFit("Course Templates", typeof(CourseTemplateView), "FORCOURSEPROGRAMOFSTUDY"),
 					SubviewConfiguration.SimpleAsFit("Courses", typeof(CourseView), "FORCOURSEPROGRAMOFSTUDY"),
-					GetModifiableTab(nameof(Model.Fulls.CourseProgramOfStudyID))
+					GetModifiableTab(nameof(CourseProgramOfStudy.Full.CourseProgramOfStudyID))
 				}});
 				return f;
 			}
@@ -79,19 +79,19 @@ namespace Galsanex.Platform.Application.Views
 		/// Adds the four audit fields to the new-form data fields, each only if not already
 		/// present, so none is listed twice.
 		/// </summary>
-		public override string[] EditFormAdditionalDataFields { get { var f = NewFormAdditionalDataFields.ToList(); if (!f.Contains(nameof (Model.Fulls.Created))) f.Add(nameof (Model.Fulls.Created)); if (!f.Contains(nameof (Model.Fulls.CreatedBy))) f.Add(nameof (Model.Fulls.CreatedBy)); if (!f.Contains(nameof (Model.Fulls.Modified))) f.Add(nameof (Model.Fulls.Modified)); if (!f.Contains(nameof (Model.Fulls.ModifiedBy))) f.Add(nameof (Model.Fulls.ModifiedBy)); return f.ToArray();; } }
+		public override string[] EditFormAdditionalDataFields { get { var f = NewFormAdditionalDataFields.ToList(); if (!f.Contains(nameof (CourseProgramOfStudy.Full.Created))) f.Add(nameof (CourseProgramOfStudy.Full.Created)); if (!f.Contains(nameof (CourseProgramOfStudy.Full.CreatedBy))) f.Add(nameof (CourseProgramOfStudy.Full.CreatedBy)); if (!f.Contains(nameof (CourseProgramOfStudy.Full.Modified))) f.Add(nameof (CourseProgramOfStudy.Full.Modified)); if (!f.Contains(nameof (CourseProgramOfStudy.Full.ModifiedBy))) f.Add(nameof (CourseProgramOfStudy.Full.ModifiedBy)); return f.ToArray();; } }
 		public override string NewFormTitle { get { return "Add Course Program Of Study"; } }
 		public override List<LayoutFieldConfiguration> NewFormFields 
 		{ 
 			get{ 
 				return new List<LayoutFieldConfiguration> { 
-					FieldConfiguration.Auto(nameof (Model.Fulls.Title)),
-					FieldConfiguration.Auto(nameof (Model.Fulls.Code)),
-					FieldConfiguration.Auto(nameof (Model.Fulls.Default)),
-					FieldConfiguration.Auto(nameof (Model.Fulls.Order))
+					FieldConfiguration.Auto(nameof (CourseProgramOfStudy.Full.Title)),
+					FieldConfiguration.Auto(nameof (CourseProgramOfStudy.Full.Code)),
+					FieldConfiguration.Auto(nameof (CourseProgramOfStudy.Full.Default)),
+					FieldConfiguration.Auto(nameof (CourseProgramOfStudy.Full.Order))
 				};
 			}
 		}
-        public override string[] NewFormAdditionalDataFields { get { return new string[] { nameof (Model.Fulls.CourseProgramOfStudyID) }; } }
+        public override string[] NewFormAdditionalDataFields { get { return new string[] { nameof (CourseProgramOfStudy.Full.CourseProgramOfStudyID) }; } }
     }
 }

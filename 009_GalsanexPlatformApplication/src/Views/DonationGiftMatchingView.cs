@@ -82,7 +82,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     Command = Data.Commands.APPLYATTACHMENT,
                     Selection = SelectionConfiguration.RequiredAndEnableOn(),
-                    Label = LabelConfiguration.TextAndIcon("Match this gift", IconsLibrary.SAVEANDCLOSE),
+                    Label = LabelConfiguration.TextAndIcon("Match this gift", IconSet.SaveAndClose),
                     ApplyParametersOnReturn = new List<string> { Donation.App.COLUMN_GiftMatchingStatus, Donation.App.COL_TRANS_UseMatchingGiftDonationID, Donation.App.COLUMN_GiftMatchingDescription },
                     Method = MethodConfiguration.LambdaMethod((p) =>
                     {
@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application.Views
                     Command = Data.Commands.MAIN,
                     LayoutCommand = DonationAdminNewView.MAINFORMFORALREADY,
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
-                    Label = LabelConfiguration.TextAndIcon("Enter Another Donation for this Donor", IconsLibrary.ADDNEW),
+                    Label = LabelConfiguration.TextAndIcon("Enter Another Donation for this Donor", IconSet.AddNew),
                     Launch = LaunchConfiguration.Inline,
                     IgnoreParameters = new List<string> { Donation.App.COLUMN_DonationID, "DonationRecurTemplateID" }
                 };
@@ -184,7 +184,7 @@ namespace Galsanex.Platform.Application.Views
                     ViewName = typeof(DonationAdminNewView),
                     Command = DonationAdminNewView.MAINEMPTY,
                     Selection = SelectionConfiguration.None(),
-                    Label = LabelConfiguration.TextAndIcon("New Blank Donation Form", IconsLibrary.ADDNEW),
+                    Label = LabelConfiguration.TextAndIcon("New Blank Donation Form", IconSet.AddNew),
                     IgnoreParameters = new List<string> { "*" },
                     Launch = LaunchConfiguration.Inline
                 };
@@ -202,7 +202,7 @@ namespace Galsanex.Platform.Application.Views
                     ViewName = typeof(DonationRecurTemplateView),
                     Command = Data.Commands.EDIT,
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
-                    Label = LabelConfiguration.TextAndIcon("Go to Recurring Gift", IconsLibrary.EDIT),
+                    Label = LabelConfiguration.TextAndIcon("Go to Recurring Gift", IconSet.Edit),
                     Launch = LaunchConfiguration.Inline
                 };
 
@@ -219,7 +219,7 @@ namespace Galsanex.Platform.Application.Views
                     ViewName = typeof(DonationAdminEditView),
                     Command = Data.Commands.MAIN,
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
-                    Label = LabelConfiguration.TextAndIcon("Go to Donation", IconsLibrary.EDIT),
+                    Label = LabelConfiguration.TextAndIcon("Go to Donation", IconSet.Edit),
                     Launch = LaunchConfiguration.Inline
                 };
 

@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application.Views {
 			get {
 				// A new instance is built on every read just to get the system class id that pairs
 				// with DonorProfileID.
-				return new TENTACLES.DonorProfile().GetSystemClassId();
+				return new DonorProfile().GetSystemClassId();
 			}
 		}
 

@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application.Views {
 			get {
 				// A fresh instance is made on every read only to read its system class id, which
 				// pairs with PersonID.
-				return new TENTACLES.Person().GetSystemClassId();
+				return new Person().GetSystemClassId();
 			}
 		}
 

@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application.Views {
 			get {
 				// A new instance is built on every read only to ask its system class id, which
 				// must match what DonorProfileID points at.
-				return new TENTACLES.DonorProfile().GetSystemClassId();
+				return new DonorProfile().GetSystemClassId();
 			}
 		}
 

@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application.Views
 			get {
 				// A new instance is built on every read just to ask its system class id, which
 				// pairs with DonationID.
-				return new TENTACLES.Donation().GetSystemClassId();
+				return new Donation().GetSystemClassId();
 			}
 		}
         public override Type ViewTypeForTemplateHints {

@@ -92,7 +92,7 @@ namespace Galsanex.Platform.Application.Views {
 
 		public override int ParentSystemClassID {
 			get {
-				return new TENTACLES.Person().GetSystemClassId();
+				return new Person().GetSystemClassId();
 			}
 		}
 		public override Type ViewTypeForTemplateHints {

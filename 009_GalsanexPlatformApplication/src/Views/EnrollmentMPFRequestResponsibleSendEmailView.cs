@@ -77,7 +77,7 @@ namespace Galsanex.Platform.Application.Views {
 		public override int ParentSystemClassID {
 			// A new instance is built on every read only to read its system class id, which has to
 			// match the type MultiPartFormRequestID names.
-			get { return new TENTACLES.MultiPartFormRequest().GetSystemClassId(); }
+			get { return new MultiPartFormRequest().GetSystemClassId(); }
 		}
 		/// <summary>
 		/// for those situations where after the email is successfully sent you need to update some information. 

@@ -70,7 +70,7 @@ namespace Galsanex.Platform.Application.Views
         public StateConfiguration ChangeNewForHealthInfo(StateConfiguration state)
         {
             state.Method = MethodConfiguration.MethodInvoke(typeof(HealthConditionJoinHealthInfo.App), nameof(HealthConditionJoinHealthInfo.App.NewWithPersonIntact));
-            state.Label = LabelConfiguration.TextAndIcon("New", GalsanexIcons.AddNew);
+            state.Label = LabelConfiguration.TextAndIcon("New", IconSet.AddNew);
 
             return state;
         }
@@ -328,7 +328,7 @@ namespace Galsanex.Platform.Application.Views
 
                 state.Command = "NEWFORHEALTHINFO";
                 state.LayoutCommand = "NEWFORHEALTHINFOFORM";
-                state.Label = LabelConfiguration.TextAndIcon(null, GalsanexIcons.AddNew);
+                state.Label = LabelConfiguration.TextAndIcon(null, IconSet.AddNew);
 
                 return state;
             }
@@ -385,7 +385,7 @@ namespace Galsanex.Platform.Application.Views
         {
             ViewName = typeof(HealthConditionView),
             Command = "EDIT",
-            Label = LabelConfiguration.TextAndIcon("Edit Health Condition", GalsanexIcons.Edit),
+            Label = LabelConfiguration.TextAndIcon("Edit Health Condition", IconSet.Edit),
             Launch = LaunchConfiguration.Window,
             Selection = SelectionConfiguration.RequiredAndEnableOn()
         };
@@ -394,7 +394,7 @@ namespace Galsanex.Platform.Application.Views
         {
             ViewName = typeof(HealthInfoView),
             Command = "NEW",
-            Label = LabelConfiguration.TextAndIcon("Create New Health Condition", GalsanexIcons.Edit),
+            Label = LabelConfiguration.TextAndIcon("Create New Health Condition", IconSet.Edit),
             Launch = LaunchConfiguration.Window,
             IgnoreParameters = new List<string>() { "*" },
         };
@@ -486,7 +486,7 @@ namespace Galsanex.Platform.Application.Views
 
                 state.Command = "NEWFORHEALTHCONDITION";
                 state.LayoutCommand = "NEWFORHEALTHCONDITIONFORM";
-                state.Label = LabelConfiguration.TextAndIcon(null, GalsanexIcons.AddNew);
+                state.Label = LabelConfiguration.TextAndIcon(null, IconSet.AddNew);
 
                 return state;
             }
@@ -544,7 +544,7 @@ namespace Galsanex.Platform.Application.Views
         {
             ViewName = typeof(HealthInfoView),
             Command = "EDIT",
-            Label = LabelConfiguration.TextAndIcon("Edit Health Info", GalsanexIcons.Edit),
+            Label = LabelConfiguration.TextAndIcon("Edit Health Info", IconSet.Edit),
             Launch = LaunchConfiguration.Window,
             Selection = SelectionConfiguration.RequiredAndEnableOn()
         };
@@ -553,7 +553,7 @@ namespace Galsanex.Platform.Application.Views
         {
             ViewName = typeof(HealthConditionView),
             Command = "NEW",
-            Label = LabelConfiguration.TextAndIcon("Create New Health Info", GalsanexIcons.Edit),
+            Label = LabelConfiguration.TextAndIcon("Create New Health Info", IconSet.Edit),
             Launch = LaunchConfiguration.Window,
             IgnoreParameters = new List<string>() { "*" },
         };
@@ -692,7 +692,7 @@ namespace Galsanex.Platform.Application.Views
         }
 
 
-        public override LabelConfiguration DeleteLabel => LabelConfiguration.TextAndIcon("Remove", GalsanexIcons.Remove);
+        public override LabelConfiguration DeleteLabel => LabelConfiguration.TextAndIcon("Remove", IconSet.Remove);
 
         public override ActionConfiguration Delete
         {
@@ -816,7 +816,7 @@ namespace Galsanex.Platform.Application.Views
             public ActionConfiguration Download => new ActionConfiguration()
             {
                 Command = "DOWNLOAD",
-                Label = LabelConfiguration.TextAndIcon($"Download", GalsanexIcons.Download),
+                Label = LabelConfiguration.TextAndIcon($"Download", IconSet.Download),
                 Selection = SelectionConfiguration.IsRequired(),
                 Method = MethodConfiguration.LambdaMethod(p =>
                 {
