@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application.Views
     {
       // The value always comes from the AlumnusSystemMetaDataGroupID client setting. The setter
       // ignores whatever is assigned, so posted form data cannot change it.
-      get => ClientSettingBase<Guid?, ClientSettings.AlumnusSystemMetaDataGroupID>.GetValue();
+      get => ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.AlumnusSystemMetaDataGroupID>.GetValue();
       set {}
     }
 

@@ -152,7 +152,7 @@ namespace Galsanex.Platform.Application.Views
 
                 // Worked out last so it reflects the final set of items after all the removals and
                 // inserts above.
-                cfg.FocusPropertyName = base.FirstFocusableField(cfg.Items);
+                cfg.FocusPropertyName = FirstFocusableField(cfg.Items);
 
                 return cfg;
             }
@@ -216,7 +216,7 @@ namespace Galsanex.Platform.Application.Views
                 // form open for the next link.
                 cfg.TopToolbar.SetEnter("SaveNewAndNew");
 
-                cfg.FocusPropertyName = base.FirstFocusableField(cfg.Items);
+                cfg.FocusPropertyName = FirstFocusableField(cfg.Items);
 
                 return cfg;
             }
@@ -342,7 +342,7 @@ namespace Galsanex.Platform.Application.Views
                 if (cfg.BottomToolbar != null) cfg.BottomToolbar.RemoveBy("Tree");
 
                 // Set after all item changes, as on the punishment side.
-                cfg.FocusPropertyName = base.FirstFocusableField(cfg.Items);
+                cfg.FocusPropertyName = FirstFocusableField(cfg.Items);
 
                 return cfg;
             }
@@ -402,7 +402,7 @@ namespace Galsanex.Platform.Application.Views
                 // Enter maps to save-and-new, matching the toolbar rename above.
                 cfg.TopToolbar.SetEnter("SaveNewAndNew");
 
-                cfg.FocusPropertyName = base.FirstFocusableField(cfg.Items);
+                cfg.FocusPropertyName = FirstFocusableField(cfg.Items);
 
                 return cfg;
             }

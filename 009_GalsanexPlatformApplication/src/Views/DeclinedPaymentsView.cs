@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application.Views
                     Command = "UNRESOLVED",
                     LayoutCommand = "UNRESOLVEDFORM",
                     Method = MethodConfiguration.MethodInvoke(typeof(App), "GetUnresolvedDeclines"),
-                    OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment.DeclinedPayment) },
+                    OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment) },
                 };
             }
         }
@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application.Views
                     Label = LabelConfiguration.TextAndIcon("Mark as Resolved (Careful! Don't mark until certain)", "tw-icon-eraser"),
                     Method = MethodConfiguration.MethodInvoke(typeof(App), "MarkAsResolved"),
                     CausesDataChange = true,
-                    OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment.DeclinedPayment) },
+                    OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment) },
                 };
             }
         }

@@ -194,8 +194,8 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var fields = this.NewFormAdditionalDataFields.ToList();
-                foreach (var field in new[] { "Created", "CreatedBy", "Modified", "ModifiedBy", "DocumentTypeTitle" })
-                    if (!fields.Contains(field)) fields.Add(field);
+                foreach (var @field in new[] { "Created", "CreatedBy", "Modified", "ModifiedBy", "DocumentTypeTitle" })
+                    if (!fields.Contains(@field)) fields.Add(@field);
                 return fields.ToArray();
             }
         }

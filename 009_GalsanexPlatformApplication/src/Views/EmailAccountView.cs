@@ -411,7 +411,7 @@ namespace Galsanex.Platform.Application.Views {
                 layout.TopToolbar.SetEnter("SaveNewAndNew");
                 // The focus is set after the items are inserted and replaced, so it lands on the
                 // first focusable field of the final layout.
-                layout.FocusPropertyName = base.FirstFocusableField(layout.Items);
+                layout.FocusPropertyName = FirstFocusableField(layout.Items);
                 return layout;
             }
         }

@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			// The names must match property names; this puts Title and Default on one row in the
 			// new form.
-			return Fields.MoveIntoHorizontal(new Horizontal { "Title", "Default" });
+			return Fields.MoveIntoHorizontal(new Fields.Horizontal { "Title", "Default" });
 		}
 
 		/// <summary>

@@ -398,8 +398,8 @@ namespace Galsanex.Platform.Application.Views
                 // The operating-type picker is replaced by a read-only template showing its title.
                 layout.Items.ChangeBy((x) => x.PropertyName == "OperatingOnType", (x) => 
                                         { 
-                                            FieldConfiguration field = (FieldConfiguration)x;
-                                            return field.WithTemplate("{{OperatingOnTitle}}");
+                                            FieldConfiguration @field = (FieldConfiguration)x;
+                                            return @field.WithTemplate("{{OperatingOnTitle}}");
                                         });
 
                 return layout;
