@@ -41,12 +41,12 @@ namespace Galsanex.Platform.Application.Views
 			get
 			{
 				LayoutConfiguration Config = base.GridForm;
-				GridConfiguration Grid = Extensions.GetFirstGrid(Config.Items);
+				GridConfiguration Grid = Galsanex.Common.Admin.Views.Extensions.GetFirstGrid(Config.Items);
 
 				// The main grid shows every log, so the history log and system alert title columns
 				// are stripped from the base column setup. RemoveBy returns the list, which is why
 				// the two calls can be chained.
-				Extensions.RemoveBy(Extensions.RemoveBy(Grid.ColumnSetup, "HistoryLogTitle"), "SystemAlertTitle");
+				Galsanex.Common.Admin.Views.Extensions.RemoveBy(Galsanex.Common.Admin.Views.Extensions.RemoveBy(Grid.ColumnSetup, "HistoryLogTitle"), "SystemAlertTitle");
 
 				return Config;
 			}
@@ -258,7 +258,7 @@ namespace Galsanex.Platform.Application.Views
 				// Reworks the grid inside the scoped layout. Every row belongs to the same history
 				// log, so its title column is dropped. Delete is re-pointed to the scoped action,
 				// and double-click opens the scoped edit state.
-				Extensions.ChangeBy(Config.Items, (a => a is GridConfiguration),
+				Galsanex.Common.Admin.Views.Extensions.ChangeBy(Config.Items, (a => a is GridConfiguration),
 					(a) =>
 					{
 						GridConfiguration grid = a as GridConfiguration;
@@ -421,7 +421,7 @@ namespace Galsanex.Platform.Application.Views
 
 				// Same rework as the history log grid, but the user title column is dropped
 				// instead and the user scoped states are used.
-				Extensions.ChangeBy(Config.Items, (a => a is GridConfiguration),
+				Galsanex.Common.Admin.Views.Extensions.ChangeBy(Config.Items, (a => a is GridConfiguration),
 					(a) =>
 					{
 						GridConfiguration grid = a as GridConfiguration;

@@ -41,18 +41,18 @@ namespace Galsanex.Platform.Application.Views
         {
             // Drops the AdmissionView tab from a given edit layout. Admissions still appear as a
             // subview in the tab built by EditFormFields.
-            return Extensions.RemoveTab(Fields, typeof(AdmissionView));
+            return Galsanex.Common.Admin.Views.Extensions.RemoveTab(Fields, typeof(AdmissionView));
         }
         public override List<LayoutFieldConfiguration> AdjustNewFormItems(List<LayoutFieldConfiguration> Fields)
         {
             // Puts Title and GraduationDate on one row, with the values 2 and 1 given to them in
             // that order.
-            var fields = Extensions.MoveIntoHorizontal(Fields
+            var fields = Galsanex.Common.Admin.Views.Extensions.MoveIntoHorizontal(Fields
                     , new Common.Admin.Views.Fast.Fields.Horizontal { { "Title", 2 }, { "GraduationDate", 1 } }
                 );
             // Takes the list already regrouped above, so Description ends up on a row of its own
             // below the Title/GraduationDate row.
-            return Extensions.MoveIntoHorizontal(fields
+            return Galsanex.Common.Admin.Views.Extensions.MoveIntoHorizontal(fields
                     , new Common.Admin.Views.Fast.Fields.Horizontal { "Description" }
                 );
 

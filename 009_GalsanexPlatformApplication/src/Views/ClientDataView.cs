@@ -21,17 +21,17 @@ namespace Galsanex.Platform.Application.Views
         public override List<LayoutFieldConfiguration> AdjustNewFormItems(List<LayoutFieldConfiguration> Fields)
         {
             // Groups the add-form fields into rows. ClientID and Name go on the first row.
-            var fields = Extensions.MoveIntoHorizontal(Fields
+            var fields = Galsanex.Common.Admin.Views.Extensions.MoveIntoHorizontal(Fields
                     , new Common.Admin.Views.Fast.Fields.Horizontal { "ClientID", "Name" }
                 );
             // Works on the list from the previous call. Both default alarm group IDs share the
             // second row.
-            fields = Extensions.MoveIntoHorizontal(fields
+            fields = Galsanex.Common.Admin.Views.Extensions.MoveIntoHorizontal(fields
                     , new Common.Admin.Views.Fast.Fields.Horizontal { "DefaultEventAlarmGroupID", "DefaultTaskAlarmGroupID" }
                 );
             // LicenseKey gets a row of its own. Fields named in no Horizontal call are left as
             // passed in.
-            return Extensions.MoveIntoHorizontal(fields
+            return Galsanex.Common.Admin.Views.Extensions.MoveIntoHorizontal(fields
                     , new Common.Admin.Views.Fast.Fields.Horizontal { "LicenseKey" }
                 );
 

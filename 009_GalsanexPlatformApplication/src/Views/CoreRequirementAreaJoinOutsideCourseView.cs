@@ -214,15 +214,15 @@ namespace Galsanex.Platform.Application.Views
 		    layout.Items.InsertAt(0,FieldConfiguration.TemplateField("<b>Note:</b> Courses are added to Course Requirement Areas by editing the Course and going to the Core Requirement Areas tab."));
 		
 		    // change toolbar items
-		    Extensions.ChangePropertyName(layout.TopToolbar, "NewForCoreRequirementArea", "MassAdd");
+		    Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(layout.TopToolbar, "NewForCoreRequirementArea", "MassAdd");
 		    // The edit button on this form opens OutsideAssessmentView, not OutsideCourseView.
-		    Extensions.ChangePropertyName(layout.TopToolbar, "EditForCoreRequirementAreaForm", "EditForCoreRequirementAreaFormAssessmentView");
+		    Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(layout.TopToolbar, "EditForCoreRequirementAreaForm", "EditForCoreRequirementAreaFormAssessmentView");
 		
 		    // The "By Term" picklist filters the grid on CourseTermID. It is 100 wide.
 		    layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Term.TermPickList), "CourseTermID", PrimitiveType.AnyGuid, "By Term", 100));
 		
 		    // Add column for visibility
-		    var grid =  Extensions.GetFirstGrid(layout.Items);
+		    var grid =  Galsanex.Common.Admin.Views.Extensions.GetFirstGrid(layout.Items);
 		    grid.ColumnSetup.Add(GridColumnConfiguration.Simple("CourseTermTitle", 100));
 		
 		
@@ -237,7 +237,7 @@ namespace Galsanex.Platform.Application.Views
 		
 		    layout.TopToolbar.AddTo(ToolbarItemConfiguration.Action("Close"));
 		    // Add column for visibility
-		    var grid =  Extensions.GetFirstGrid(layout.Items);
+		    var grid =  Galsanex.Common.Admin.Views.Extensions.GetFirstGrid(layout.Items);
 		
 		    // This replaces the whole column list rather than appending to it. The ID column has
 		    // width 0 so it stays available for selection without showing.
@@ -482,14 +482,14 @@ namespace Galsanex.Platform.Application.Views
 			
 			
 			// adjust the new, form buttons to the new command form
-			Extensions.ChangePropertyName(layout.TopToolbar, "New", "NewForCoreRequirementArea");
+			Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(layout.TopToolbar, "New", "NewForCoreRequirementArea");
 			
 			
 			
             // if not already set to specific item, sort by default  ... when trying to Sort By "The thing used in this resource, not the thing defaulted to - reset things that contradict.
             if(layout.InitialSort == null) AdjustGridSort(layout);
             layout.TopToolbar.InsertBefore(x=>x.PropertyName=="Edit",  ToolbarItemConfiguration.Action("EditForCoreRequirementAreaForm"));
-            Extensions.ChangePropertyName(layout.TopToolbar, "Delete", "DeleteForCoreRequirementArea");
+            Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(layout.TopToolbar, "Delete", "DeleteForCoreRequirementArea");
             layout.Label = LabelConfiguration.TextOnly("Using this Core Requirement Area");
             
 			
@@ -543,10 +543,10 @@ namespace Galsanex.Platform.Application.Views
                                                                   FieldConfiguration.Auto("OutsideCourseID").WithSize(SizeConfiguration.Anchor95)}});
 			
             // Allow for the saving and creating of a new one, but stay on this screen, this is so editing relationships to multiple items
-            Extensions.ChangePropertyName(layout.TopToolbar, "SaveNewAndContinue", "SaveNewAndNew");
+            Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(layout.TopToolbar, "SaveNewAndContinue", "SaveNewAndNew");
             // Enter now triggers SaveNewAndNew. The form stays open for the next record, so
             // several links can be added in a row.
-            Extensions.SetEnter(layout.TopToolbar, "SaveNewAndNew");
+            Galsanex.Common.Admin.Views.Extensions.SetEnter(layout.TopToolbar, "SaveNewAndNew");
            	
 			//special focus
             layout.FocusPropertyName = FirstFocusableField(layout.Items);
@@ -642,14 +642,14 @@ namespace Galsanex.Platform.Application.Views
 			
 			
 			// adjust the new, form buttons to the new command form
-			Extensions.ChangePropertyName(layout.TopToolbar, "New", "NewForOutsideAssessment");
+			Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(layout.TopToolbar, "New", "NewForOutsideAssessment");
 			
 			
 			
             // if not already set to specific item, sort by default  ... when trying to Sort By "The thing used in this resource, not the thing defaulted to - reset things that contradict.
             if(layout.InitialSort == null) AdjustGridSort(layout);
             layout.TopToolbar.InsertBefore(x=>x.PropertyName=="Edit",  ToolbarItemConfiguration.Action("EditForOutsideAssessmentForm"));
-            Extensions.ChangePropertyName(layout.TopToolbar, "Delete", "DeleteForOutsideAssessment");
+            Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(layout.TopToolbar, "Delete", "DeleteForOutsideAssessment");
             layout.Label = LabelConfiguration.TextOnly("Core Requirement Area Join Outside Courses");
             
 			
@@ -700,9 +700,9 @@ namespace Galsanex.Platform.Application.Views
                                                                   FieldConfiguration.Auto("CoreRequirementAreaJoinOutsideCourseID").WithSize(SizeConfiguration.Anchor95)}});
 			
             // Allow for the saving and creating of a new one, but stay on this screen, this is so editing relationships to multiple items
-            Extensions.ChangePropertyName(layout.TopToolbar, "SaveNewAndContinue", "SaveNewAndNew");
+            Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(layout.TopToolbar, "SaveNewAndContinue", "SaveNewAndNew");
             // Enter saves and reopens a blank form for the next entry.
-            Extensions.SetEnter(layout.TopToolbar, "SaveNewAndNew");
+            Galsanex.Common.Admin.Views.Extensions.SetEnter(layout.TopToolbar, "SaveNewAndNew");
            	
 			//special focus
             layout.FocusPropertyName = FirstFocusableField(layout.Items);

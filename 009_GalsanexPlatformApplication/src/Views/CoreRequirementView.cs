@@ -53,7 +53,7 @@ namespace Galsanex.Platform.Application.Views
 			layout.Label = LabelConfiguration.TextOnly ("Edit 'Core Requirements' Track: {{Title}}");
 			// Renames the tab hosting CoreRequirementJoinView to the name the help text refers to
 			// in Step 2.
-			Extensions.ChangeTabTitle (layout.Items, typeof (CoreRequirementJoinView), "Programs and Program Groups");
+			Galsanex.Common.Admin.Views.Extensions.ChangeTabTitle (layout.Items, typeof (CoreRequirementJoinView), "Programs and Program Groups");
 			return layout;
 		}
 		public override LayoutConfiguration AdjustNewForm (LayoutConfiguration layout)

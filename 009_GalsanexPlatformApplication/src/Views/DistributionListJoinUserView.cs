@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application.Views
         {
             // The two picklists are placed side by side. EditFormFields reuses this arrangement
             // when OverrideNewFormItems is not set.
-            return Extensions.MoveIntoHorizontal(Fields, new Galsanex.Common.Admin.Views.Fast.Fields.Horizontal()
+            return Galsanex.Common.Admin.Views.Extensions.MoveIntoHorizontal(Fields, new Galsanex.Common.Admin.Views.Fast.Fields.Horizontal()
             {
                 "DistributionListID",
                 "UserID"

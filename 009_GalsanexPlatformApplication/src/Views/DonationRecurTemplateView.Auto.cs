@@ -430,12 +430,12 @@ namespace Galsanex.Platform.Application.Views
 					var form = layout as FormConfiguration;
 					// Toolbar commands are removed for the donor profile screen, so the list there
 					// cannot create gifts or run these bulk actions.
-					Extensions.RemoveBy(form.TopToolbar, nameof(CheckSubscriptions));
-					Extensions.RemoveBy(form.TopToolbar, nameof(RecalcNextRecurDates));
-					Extensions.RemoveBy(form.TopToolbar, "New");
+					Galsanex.Common.Admin.Views.Extensions.RemoveBy(form.TopToolbar, nameof(CheckSubscriptions));
+					Galsanex.Common.Admin.Views.Extensions.RemoveBy(form.TopToolbar, nameof(RecalcNextRecurDates));
+					Galsanex.Common.Admin.Views.Extensions.RemoveBy(form.TopToolbar, "New");
 					// The list layout must contain a grid. Double-clicking a row then runs Edit
 					// instead of the default action.
-					var grid = Extensions.GetFirstGrid(form.Items);
+					var grid = Galsanex.Common.Admin.Views.Extensions.GetFirstGrid(form.Items);
 					grid.DoubleClickPropertyName = "Edit";
 					return form;
 				}

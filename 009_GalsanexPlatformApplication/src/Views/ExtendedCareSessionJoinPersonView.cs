@@ -181,10 +181,10 @@ namespace Galsanex.Platform.Application.Views {
             get {
                 var result = RunAdjustment(GridForm);
                 result.LayoutCommand = "FORPERSONFORM";
-                Extensions.ChangeBy(result.Items, a=> a is GridConfiguration, a => { 
+                Galsanex.Common.Admin.Views.Extensions.ChangeBy(result.Items, a=> a is GridConfiguration, a => { 
                     var grid = a as GridConfiguration; 
                     // Every row here belongs to the same person, so that column adds nothing.
-                    Extensions.RemoveBy(grid.ColumnSetup, "PersonTitle"); 
+                    Galsanex.Common.Admin.Views.Extensions.RemoveBy(grid.ColumnSetup, "PersonTitle"); 
                     // The Delete entry is renamed, not replaced, so it keeps its position in the
                     // menu but now fires DeleteForPerson.
                     grid.ContextMenu.ChangeBy(x =>  x.PropertyName == "Delete", x => { 
@@ -205,17 +205,17 @@ namespace Galsanex.Platform.Application.Views {
                     }); 
                     return grid; 
                 });
-                Extensions.ChangePropertyName(result.TopToolbar, "New", "NewForPerson");
+                Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(result.TopToolbar, "New", "NewForPerson");
                 // AdjustGridSort runs only when no initial sort came through the adjustment, so a
                 // sort set earlier is kept.
                 if(result.InitialSort == null) AdjustGridSort(result);
                 // Placed before Edit. The toolbar's Delete is renamed only afterwards, and the
                 // inserted action has a different name, so it is not touched.
                 result.TopToolbar.InsertBefore(x => x.PropertyName == "Edit", ToolbarItemConfiguration.Action("EditForPersonForm"));
-                Extensions.ChangePropertyName(result.TopToolbar,"Delete","DeleteForPerson");
+                Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(result.TopToolbar,"Delete","DeleteForPerson");
                 result.Label = LabelConfiguration.TextOnly("Belongs to Extended Care Sessions");
                 // Some layouts have no bottom toolbar, hence the null guard.
-                if(result.BottomToolbar != null) Extensions.RemoveBy(result.BottomToolbar, "Tree");
+                if(result.BottomToolbar != null) Galsanex.Common.Admin.Views.Extensions.RemoveBy(result.BottomToolbar, "Tree");
                 // Computed last, after the grid and toolbars are rearranged, so it picks from the
                 // final item list.
                 result.FocusPropertyName = FirstFocusableField(result.Items);
@@ -244,12 +244,12 @@ namespace Galsanex.Platform.Application.Views {
                 result.LayoutCommand = "NEWFORPERSONFORM";
                 // The person is fixed by the view this form opens from; the template at the top
                 // names it in place of a picker.
-                Extensions.RemoveBy(result.Items, "PersonID");
+                Galsanex.Common.Admin.Views.Extensions.RemoveBy(result.Items, "PersonID");
                 result.Label.Text = "Add Extended Care Session to Person";
                 result.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForPersonTemplate"));
                 // Matched by property name, so the template inserted at index 0 does not affect
                 // which item is replaced.
-                Extensions.ReplaceBy(result.Items, x => x.PropertyName == "ExtendedCareSessionID", new FieldSetConfiguration(){
+                Galsanex.Common.Admin.Views.Extensions.ReplaceBy(result.Items, x => x.PropertyName == "ExtendedCareSessionID", new FieldSetConfiguration(){
                     Label = LabelConfiguration.TextOnly("Find an existing Extended Care Session or create a new one..."),
                     Layout = FieldSetLayout.Anchor,
                     Items = new List<LayoutFieldConfiguration>(){
@@ -258,8 +258,8 @@ namespace Galsanex.Platform.Application.Views {
                 });
                 // Enter is bound to the renamed item. SetEnter must run after the rename, or the
                 // name it looks for would not exist yet.
-                Extensions.ChangePropertyName(result.TopToolbar, "SaveNewAndContinue", "SaveNewAndNew");
-                Extensions.SetEnter(result.TopToolbar, "SaveNewAndNew");
+                Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(result.TopToolbar, "SaveNewAndContinue", "SaveNewAndNew");
+                Galsanex.Common.Admin.Views.Extensions.SetEnter(result.TopToolbar, "SaveNewAndNew");
                 result.FocusPropertyName = FirstFocusableField(result.Items);
                 return result;
             }
@@ -318,10 +318,10 @@ namespace Galsanex.Platform.Application.Views {
             get {
                 var result = RunAdjustment(GridForm);
                 result.LayoutCommand = "FOREXTENDEDCARESESSIONFORM";
-                Extensions.ChangeBy(result.Items, a=> a is GridConfiguration, a => { 
+                Galsanex.Common.Admin.Views.Extensions.ChangeBy(result.Items, a=> a is GridConfiguration, a => { 
                     var grid = a as GridConfiguration; 
                     // Every row shares the same session, so its title column is dropped.
-                    Extensions.RemoveBy(grid.ColumnSetup, "ExtendedCareSessionTitle"); 
+                    Galsanex.Common.Admin.Views.Extensions.RemoveBy(grid.ColumnSetup, "ExtendedCareSessionTitle"); 
                     grid.ContextMenu.ChangeBy(x =>  x.PropertyName == "Delete", x => { 
                         x.PropertyName = "DeleteForExtendedCareSession"; 
                         x.Title = "Remove"; 
@@ -335,12 +335,12 @@ namespace Galsanex.Platform.Application.Views {
                     }); 
                     return grid; 
                 });
-                Extensions.ChangePropertyName(result.TopToolbar, "New", "NewForExtendedCareSession");
+                Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(result.TopToolbar, "New", "NewForExtendedCareSession");
                 if(result.InitialSort == null) AdjustGridSort(result);
                 result.TopToolbar.InsertBefore(x => x.PropertyName == "Edit", ToolbarItemConfiguration.Action("EditForExtendedCareSessionForm"));
-                Extensions.ChangePropertyName(result.TopToolbar,"Delete","DeleteForExtendedCareSession");
+                Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(result.TopToolbar,"Delete","DeleteForExtendedCareSession");
                 result.Label = LabelConfiguration.TextOnly("Using this Extended Care Session");
-                if(result.BottomToolbar != null) Extensions.RemoveBy(result.BottomToolbar, "Tree");
+                if(result.BottomToolbar != null) Galsanex.Common.Admin.Views.Extensions.RemoveBy(result.BottomToolbar, "Tree");
                 result.FocusPropertyName = FirstFocusableField(result.Items);
                 return result;
             }
@@ -366,10 +366,10 @@ namespace Galsanex.Platform.Application.Views {
                 var extendedCareSessionMap = new ParameterMap("Title","PersonTitle");
                 result.LayoutCommand = "NEWFOREXTENDEDCARESESSIONFORM";
                 // The session is fixed by the view this form opens from; the template names it.
-                Extensions.RemoveBy(result.Items, "ExtendedCareSessionID");
+                Galsanex.Common.Admin.Views.Extensions.RemoveBy(result.Items, "ExtendedCareSessionID");
                 result.Label.Text = "Add Person to Extended Care Session";
                 result.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForExtendedCareSessionTemplate"));
-                Extensions.ReplaceBy(result.Items, x => x.PropertyName == "PersonID", new FieldSetConfiguration(){
+                Galsanex.Common.Admin.Views.Extensions.ReplaceBy(result.Items, x => x.PropertyName == "PersonID", new FieldSetConfiguration(){
                     Label = LabelConfiguration.TextOnly("Find an existing Person or create a new one..."),
                     Layout = FieldSetLayout.Anchor,
                     Items = new List<LayoutFieldConfiguration>(){
@@ -377,8 +377,8 @@ namespace Galsanex.Platform.Application.Views {
                     }
                 });
                 // Enter saves and reopens a blank form, so several people can be added in a row.
-                Extensions.ChangePropertyName(result.TopToolbar, "SaveNewAndContinue", "SaveNewAndNew");
-                Extensions.SetEnter(result.TopToolbar, "SaveNewAndNew");
+                Galsanex.Common.Admin.Views.Extensions.ChangePropertyName(result.TopToolbar, "SaveNewAndContinue", "SaveNewAndNew");
+                Galsanex.Common.Admin.Views.Extensions.SetEnter(result.TopToolbar, "SaveNewAndNew");
                 result.FocusPropertyName = FirstFocusableField(result.Items);
                 return result;
             }
@@ -480,8 +480,8 @@ namespace Galsanex.Platform.Application.Views {
                 result.InsertAt(0, FieldConfiguration.TemplateField("HeaderForEdit"));
                 // Both keys are shown in the header and reached through the buttons above, so
                 // their pickers are removed from the edit form.
-                Extensions.RemoveBy(result, "PersonID");
-                Extensions.RemoveBy(result, "ExtendedCareSessionID");
+                Galsanex.Common.Admin.Views.Extensions.RemoveBy(result, "PersonID");
+                Galsanex.Common.Admin.Views.Extensions.RemoveBy(result, "ExtendedCareSessionID");
                 // The modifiable fieldset goes last and is keyed by the join row's primary key.
                 result.Add(GetModifiableFieldset("ExtendedCareSessionJoinPersonID"));
                 return result;
