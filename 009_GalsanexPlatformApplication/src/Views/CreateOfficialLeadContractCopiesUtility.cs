@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application.Views
                             // applies MakeValidFileName.
                             var filename = string.Format("{0}{1}{2}{5}-{3}_{4}", lead.Firstname, lead.Lastname, lead.SuperTermTitle, DateTime.Now.ToShortDateString(), DateTime.Now.ToShortTimeString(), "Enrollment Contract");
 
-                            filename = filename.Replace(" ", string.Empty).MakeValidFileName();
+                            filename = FileHelper.MakeValidFileName(filename.Replace(" ", string.Empty));
 
                             var report = DevExpressReportHelper.SetupAndPrepareReportForRun(typeof(MultiPartFormsReport).GetFullName(), parms);
 

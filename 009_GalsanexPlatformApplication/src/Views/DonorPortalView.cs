@@ -12,6 +12,14 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public partial class DonorPortalView : PortalViewBase
     {
+        /// <summary>
+        /// The names of this portal's data fields.
+        /// </summary>
+        public static class View
+        {
+            public enum Fields { PersonID, DonorProfileTitles }
+        }
+
         #region ViewFields
 
         /// <summary>

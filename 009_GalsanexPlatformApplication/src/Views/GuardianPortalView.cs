@@ -12,6 +12,18 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public partial class GuardianPortalView : PortalViewBase
     {
+        /// <summary>
+        /// The names of this portal's data fields and the commands of its states and layouts.
+        /// </summary>
+        public static class View
+        {
+            public enum Fields { PersonID, PersonTitle, GeneralInfo }
+            public static class ViewCommand
+            {
+                public const string Info = "INFO", InfoForm = "INFOFORM", StudentProgress = "STUDENTPROGRESS", StudentProgressForm = "STUDENTPROGRESSFORM";
+            }
+        }
+
         #region ViewFields
 
         /// <summary>
