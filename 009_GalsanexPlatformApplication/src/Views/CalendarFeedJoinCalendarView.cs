@@ -422,17 +422,17 @@ namespace Galsanex.Platform.Application.Views
         #endregion
 
         /// <summary>
-        /// nameof(RecommendationView.Edit) gives just "Edit", so this relabels whichever toolbar
+        /// nameof(Edit) gives just "Edit", so this relabels whichever toolbar
         /// item in the given layout is named Edit.
         /// </summary>
         public LayoutConfiguration ChangeForCalendarForm(LayoutConfiguration layout)
         {
-            layout.TopToolbar.ChangeBy(nameof(RecommendationView.Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", "tw-icon-wrench")));
+            layout.TopToolbar.ChangeBy(nameof(Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", "tw-icon-wrench")));
             return layout;
         }
         public LayoutConfiguration ChangeForCalendarFeedForm(LayoutConfiguration layout)
         {
-            layout.TopToolbar.ChangeBy(nameof(RecommendationView.Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", "tw-icon-wrench")));
+            layout.TopToolbar.ChangeBy(nameof(Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", "tw-icon-wrench")));
             return layout;
         }
         #endregion

@@ -160,14 +160,14 @@ namespace Galsanex.Platform.Application.Views {
             LayoutCommand = "RosterGridForm",
             Label = LabelConfiguration.TextAndIcon("Roster", "tw-icon-checklist"),
             OperatingOnTypes = new List<Type>() { typeof(Canvas) },
-            Method = MethodConfiguration.MethodInvoke(typeof(App), nameof(App.GetForRoster))
+            Method = MethodConfiguration.MethodInvoke(typeof(Canvas.App), nameof(Canvas.App.GetForRoster))
         };
 
         public StateConfiguration NewCourseParameters => new StateConfiguration() {
             Command = "NewCourseParameters",
             LayoutCommand = "NewCourseParametersForm",
             Label = LabelConfiguration.TextAndIcon("Create Canvas Course", "tw-icon-addnew"),
-            Method = MethodConfiguration.MethodInvoke(typeof(App), nameof(App.NewCanvasCourse))
+            Method = MethodConfiguration.MethodInvoke(typeof(Canvas.App), nameof(Canvas.App.NewCanvasCourse))
         };
 
         /// <summary>
@@ -232,11 +232,11 @@ namespace Galsanex.Platform.Application.Views {
                             r.AddResult("", "Canvas Course Already Added to JalmeVo");
                             return r;
                         } else {
-                            var client = CanvasClient.Current;
+                            var client = Canvas.CanvasClient.Current;
                             // A null client means there is no authenticated Canvas session. The
                             // method stops before any request is made.
                             if (client == null) {
-                                r.AddResult(App.CANVAS_NO_AUTH_MESSAGE, App.CANVAS_NO_AUTH_INSTRUCTIONS);
+                                r.AddResult(Canvas.App.CANVAS_NO_AUTH_MESSAGE, Canvas.App.CANVAS_NO_AUTH_INSTRUCTIONS);
                                 return r;
                             }
 
@@ -267,7 +267,7 @@ namespace Galsanex.Platform.Application.Views {
                                 // ParentID comes from the posted CourseID, which the check above
                                 // has already shown is present.
                                 data.ParentID = p.GetValueOr<Guid?>("CourseID", null).Value;
-                                data.ParentSystemClassID = new JalmeVo.Data.Course().GetSystemClassId();
+                                data.ParentSystemClassID = new Course().GetSystemClassId();
                                 // Results are combined, so a failed save is reported next to the
                                 // success message instead of replacing it.
                                 r += IntegrationData.Update(data);
@@ -297,7 +297,7 @@ namespace Galsanex.Platform.Application.Views {
                                         newTData.Type = 4;
                                         newTData.Namespace = typeof(User).FullName;
                                         newTData.ParentID = p.GetValueOr<Guid?>("TeacherID", null).Value;
-                                        newTData.ParentSystemClassID = new JalmeVo.Data.Teacher().GetSystemClassId();
+                                        newTData.ParentSystemClassID = new Teacher().GetSystemClassId();
                                         r += IntegrationData.Update(newTData);
 
                                     }
@@ -323,7 +323,7 @@ namespace Galsanex.Platform.Application.Views {
             OperatingOnTypes = new List<Type>() { typeof(Canvas) },
             Close = true,
             Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
-            Method = MethodConfiguration.MethodInvoke(typeof(App), nameof(App.AddRegistrationToCanvas))
+            Method = MethodConfiguration.MethodInvoke(typeof(Canvas.App), nameof(Canvas.App.AddRegistrationToCanvas))
         };
 
         /// <summary>

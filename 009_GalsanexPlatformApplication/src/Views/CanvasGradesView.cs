@@ -74,17 +74,17 @@ namespace Galsanex.Platform.Application.Views
                     Label = LabelConfiguration.TextAndIcon("Pull Grades", "tw-icon-clouddownload"),
                     OperatingOnTypes = new System.Collections.Generic.List<System.Type>()
                     {
-                        typeof(Galsanex.Platform.Application.Data.Canvas)
+                        typeof(Galsanex.Platform.Application.Canvas)
                     },
                     Method = MethodConfiguration.LambdaMethod(p =>
                     {
                         var result = ValidationResultCollection.Success;
-                        var canvasClient = Data.Canvas.CanvasClient.Current;
+                        var canvasClient = Canvas.CanvasClient.Current;
                         // A missing client adds the no-auth messages, so the result.WasSuccessful
                         // check below controls whether the client is used.
                         if (canvasClient == null)
                         {
-                            result.AddResult(Data.Canvas.App.CANVAS_NO_AUTH_MESSAGE, Data.Canvas.App.CANVAS_NO_AUTH_INSTRUCTIONS);
+                            result.AddResult(Canvas.App.CANVAS_NO_AUTH_MESSAGE, Canvas.App.CANVAS_NO_AUTH_INSTRUCTIONS);
                             result.Message = "No Canvas Client. ";
                         }
 
@@ -141,7 +141,7 @@ namespace Galsanex.Platform.Application.Views
                                 {
                                     ResultWasSuccessful = result.WasSuccessful,
                                     ResultMessage = "Currently Authenticated Canvas User is not enrolled as a teacher in this course",
-                                    CanvasAuthenticated = Data.Canvas.App.IsAuthenticated(),
+                                    CanvasAuthenticated = Canvas.App.IsAuthenticated(),
                                     IncludeCategoryPercentage = true,
                                     IncludeGradingPeriodAverage = true,
                                     AssessmentID = null,
@@ -197,7 +197,7 @@ namespace Galsanex.Platform.Application.Views
                                             CanvasAssignmentGroups = groups,
                                             ResultWasSuccessful = result.WasSuccessful,
                                             ResultMessage = result.Message,
-                                            CanvasAuthenticated = Data.Canvas.App.IsAuthenticated(),
+                                            CanvasAuthenticated = Canvas.App.IsAuthenticated(),
                                             IncludeCategoryPercentage = true,
                                             IncludeGradingPeriodAverage = true,
                                             AssessmentID = null,
@@ -231,7 +231,7 @@ namespace Galsanex.Platform.Application.Views
                             CanvasAssignmentGroups = null,
                             ResultMessage = err,
                             ResultWasSuccessful = result.WasSuccessful,
-                            CanvasAuthenticated = Data.Canvas.App.IsAuthenticated(),
+                            CanvasAuthenticated = Canvas.App.IsAuthenticated(),
                             IncludeCategoryPercentage = true,
                             IncludeGradingPeriodAverage = true,
                             AssessmentID = null,
@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application.Views
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
                     OperatingOnTypes = new List<System.Type>()
                     {
-                        typeof(Galsanex.Platform.Application.Data.Canvas)
+                        typeof(Galsanex.Platform.Application.Canvas)
                     },
                     Refresh = true,
                     Method = MethodConfiguration.LambdaMethod(p =>
@@ -315,7 +315,7 @@ namespace Galsanex.Platform.Application.Views
                         // from the parameters it stays null rather than becoming empty. The three
                         // options default to false when missing, even though the view defaults
                         // them to true.
-                        var summary = Data.Canvas.App.GetGradeSummary(registration.StudentID.Value, registration.CourseID, groups?.Where(x => x.IncludeAssignmentGroup).ToList(), gradingPeriods?.Where(x => x.IncludeGradingPeriod).ToList(), 
+                        var summary = Canvas.App.GetGradeSummary(registration.StudentID.Value, registration.CourseID, groups?.Where(x => x.IncludeAssignmentGroup).ToList(), gradingPeriods?.Where(x => x.IncludeGradingPeriod).ToList(), 
                             p.GetValueOr<bool>("IncludeCategoryPercentage", false), p.GetValueOr<bool>("IncludeGradingPeriodAverage", false), p.GetValueOr<bool>("IncludeIndividualAssignments", false));
 
 
@@ -324,7 +324,7 @@ namespace Galsanex.Platform.Application.Views
                         if (getInfo != 0)
                         {
                             var assessmentGroupID = p.GetValueOr<System.Guid?>("AssessmentGroupID", null);
-                            var data = Data.Canvas.App.GetFinalAssessment(registration.StudentID.Value, registration.CourseID, getInfo, assessmentGroupID);
+                            var data = Canvas.App.GetFinalAssessment(registration.StudentID.Value, registration.CourseID, getInfo, assessmentGroupID);
                             if (data != null)
                             {
                                 // Member names must match ApplyParametersOnReturn exactly, or the
@@ -406,7 +406,7 @@ namespace Galsanex.Platform.Application.Views
 
                         ContainerConfiguration.SimpleContainer(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration>()
                         {
-                            FieldConfiguration.TemplateField(Data.Canvas.App.CANVAS_NO_AUTH_MESSAGE)
+                            FieldConfiguration.TemplateField(Canvas.App.CANVAS_NO_AUTH_MESSAGE)
                             .WithDataAwareness(
                             new DataAwareChangeConfiguration()
                                 {
@@ -415,7 +415,7 @@ namespace Galsanex.Platform.Application.Views
                                     Type = DataAwareChangeTypeEnum.Collapsed
                                 }),
 
-                            FieldConfiguration.TemplateField(Data.Canvas.App.CANVAS_NO_AUTH_INSTRUCTIONS)
+                            FieldConfiguration.TemplateField(Canvas.App.CANVAS_NO_AUTH_INSTRUCTIONS)
                             .WithDataAwareness(
                             new DataAwareChangeConfiguration()
                             {

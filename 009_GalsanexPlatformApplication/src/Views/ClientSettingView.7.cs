@@ -72,7 +72,7 @@ namespace Galsanex.Platform.Application.Views {
 		                ClientSettings.HolidayThanksgivingUSABool.SetValue(holidayThanksgivingUSABool);
 		                ClientSettings.HolidayVeteransDayBool.SetValue(holidayVeteransDayBool);
 		                ClientSettings.HolidayVictoriaDayBool.SetValue(holidayVictoriaDayBool);
-		                var validation = Models.HolidayList.App.ReconcileHolidaysForNextFiveYears();
+		                var validation = HolidayList.App.ReconcileHolidaysForNextFiveYears();
 		                return Common.Lib.Validation.ValidationResult.Successful;
 		            });
 		        return action;

@@ -24,6 +24,7 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class DonationAdminNewView : ViewConfiguration
     {
+        public const string MAINEMPTY = "MAINEMPTY", MAINFORMFORALREADY = "MAINFORMFORALREADY";
         #region field properties
         /// <summary>
         /// The payment subviews watch this property greedily, so any change to it reloads the

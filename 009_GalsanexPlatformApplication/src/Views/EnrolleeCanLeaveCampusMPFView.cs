@@ -28,7 +28,7 @@ namespace Galsanex.Platform.Application.Views
         public override List<int> CanOperateOnSystemClasses =>
             new List<int>()
             {
-                new JalmeVo.Data.Enrollment().GetSystemClassId()
+                new Enrollment().GetSystemClassId()
             };
 
         public override string ConstructQuestion(MultiPartFormPageItem Item, List<MultiPartFormPageItemData> PageData)

@@ -264,7 +264,7 @@ namespace Galsanex.Platform.Application.Views
 namespace Galsanex.Platform.Application.Views
 {
     [PublicView()]
-    public class MyAccountAddressView : Address.AddressView
+    public class MyAccountAddressView : AddressView
     {
         public override bool DisablePicklistFinders
         {
