@@ -120,7 +120,7 @@ namespace Galsanex.Platform.Application.Views
 				StateConfiguration result = RunAdjustment(Grid);
 				result.Command = "FORAPPLICATIONROLETYPE";
 				result.LayoutCommand = "FORAPPLICATIONROLETYPEFORM";
-				result.Method = MethodConfiguration.MethodInvoke(typeof(App), nameof(App.GetByApplicationRoleTypeID));
+				result.Method = MethodConfiguration.MethodInvoke(typeof(CalendarJoinApplicationRoleType.App), nameof(CalendarJoinApplicationRoleType.App.GetByApplicationRoleTypeID));
 				// Must name the property that GetByApplicationRoleTypeID filters on; the scoping
 				// type's key is matched against it.
 				result.OperatingOnTypeMatchPropertyName = "ApplicationRoleTypeID";
@@ -271,7 +271,7 @@ if (!tl.Contains(typeof(Calendar))) tl.Add(typeof(Calendar));
 						result.Command = "FORCALENDAR";
 						// Must equal the LayoutCommand set in ForCalendarForm.
 						result.LayoutCommand = "FORCALENDARFORM";
-						result.Method = MethodConfiguration.MethodInvoke(typeof(App), nameof(App.GetByCalendarID));
+						result.Method = MethodConfiguration.MethodInvoke(typeof(CalendarJoinApplicationRoleType.App), nameof(CalendarJoinApplicationRoleType.App.GetByCalendarID));
 						result.OperatingOnTypeMatchPropertyName = "CalendarID";
 						var tl = result.OperatingOnTypes ?? new List<Type>();
                 if (!tl.Contains(typeof(ApplicationRoleType))) tl.Add(typeof(ApplicationRoleType));

@@ -11,7 +11,7 @@ using L = Galsanex.Common.Admin.Views.LabelConfiguration;
 using B = Galsanex.Common.Admin.Views.FieldConfiguration;
 using P = Galsanex.Common.Lib.Parameter;
 using PM = Galsanex.Common.Lib.ParameterMap;
-using app = Galsanex.Platform.Application;
+using app = Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Views
 {

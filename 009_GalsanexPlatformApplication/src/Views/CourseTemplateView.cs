@@ -248,7 +248,7 @@ FinderNewReturnPropertyName="TeacherID", FinderNewReturnTitlePropertyName="Perso
                     Method = MethodConfiguration.LambdaMethod((p) =>
                     {
                         CourseTemplate.App.QuickShape newQuick = new  CourseTemplate.App.QuickShape();
-                        p.ApplyDictionary(newQuick);
+                        newQuick.ApplyDictionary(p);
                         return  CourseTemplate.App.UpdateNewQuickShape(newQuick);
                     })
                 };

@@ -209,7 +209,7 @@ namespace Galsanex.Platform.Application.Views
                 // Both period pickers stay disabled until a term is chosen, since their lists
                 // depend on TermID. The course subview reloads when any of the three IDs changes.
                 // It binds its rows to Courses, the property DoCopyAssessments reads.
-                config.Items = FN.List
+                config.Items = FN.List<LayoutFieldConfiguration>
                 (
                     FieldConfiguration.Auto(nameof(TermID)),
                     FieldConfiguration.Auto(nameof(FromAssessmentPeriodID))

@@ -102,7 +102,7 @@ namespace Galsanex.Platform.Application.Views
                             .WithMap("CourseID", "ParentID", "SystemClassID", "ParentSystemClassID"),
                         SubviewConfiguration.SimpleAsFit("Tags", typeof(TagJoinView), "FORPARENT")
                             .WithMap("CourseID", "ParentID", "SystemClassID", "ParentSystemClassID"),
-                        SubviewConfiguration.SimpleAsFit("Custom Form Fields", typeof(Common.MetaData.Views.MetaDataValueView), "FORPARENT")
+                        SubviewConfiguration.SimpleAsFit("Custom Form Fields", typeof(MetaDataValueView), "FORPARENT")
                             .WithMap("CourseID", "ParentID", "SystemClassID", "ParentSystemClassID"),
                         SubviewConfiguration.SimpleAsFit("Attendance", typeof(AttendanceView), "FORPARENTLIST")
                             .WithMap("CourseID", "ParentID", "SystemClassID", "ParentSystemClassID"),

@@ -86,7 +86,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     Command = "UNRESOLVED",
                     LayoutCommand = "UNRESOLVEDFORM",
-                    Method = MethodConfiguration.MethodInvoke(typeof(App), "GetUnresolvedDeclines"),
+                    Method = MethodConfiguration.MethodInvoke(typeof(DeclinedPayment.App), "GetUnresolvedDeclines"),
                     OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment) },
                 };
             }

@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application.Views
                 return MethodConfiguration.LambdaMethod(p =>
                     {
                         var shape = new RecurringGiftShape();
-                        p.ApplyDictionary(shape);
+                        shape.ApplyDictionary(p);
                         // The gift is created first. If this fails, no profile members are added
                         // and the failure is returned as is.
                         var result = DonationRecurTemplate.App.CreateNew(shape);

@@ -432,7 +432,7 @@ namespace Galsanex.Platform.Application.Views {
                 layout.LayoutCommand = "EDITFOREMAILSIGNATUREFORM";
                 // Same removal as on the signature-scoped new form.
                 layout.Items.RemoveBy(nameof(EmailSignatureID));
-                base.MarkFirstFocusField(layout.Items);
+                MarkFirstFocusField(layout.Items);
                 return layout;
             }
         }

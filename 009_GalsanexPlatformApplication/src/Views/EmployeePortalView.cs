@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Galsanex.Common.Lib;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
 

@@ -275,7 +275,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			get
 			{
-				return new[]
+				return new LayoutFieldConfiguration[]
 				{
 
 					FieldConfiguration.Auto("Title"),

@@ -449,7 +449,7 @@ namespace Galsanex.Platform.Application.Views
                         Size = SizeConfiguration.Anchor95AndHeight(400),
                         Items = new List<LayoutFieldConfiguration>
                         {
-                            SubviewConfiguration.SimpleAsFit("Custom Form Fields", typeof(Common.Admin.Views.MetaDataValueView), "FORPARENT")
+                            SubviewConfiguration.SimpleAsFit("Custom Form Fields", typeof(MetaDataValueView), "FORPARENT")
                                 .WithMap(new String[]{"ExtendedCareSessionSignupConfigID","ParentID","SystemClassID","ParentSystemClassID"}),
                             SubviewConfiguration.SimpleAsFit("Extended Care Signups",typeof(ExtendedCareSignupView), "FOREXTENDEDCARESESSIONSIGNUPCONFIG"),
                             GetModifiableTab("ExtendedCareSessionSignupConfigID")

@@ -626,7 +626,7 @@ namespace Galsanex.Platform.Application.Views
         {
             // On a new form only the key is posted besides the visible fields. The audit fields
             // are added for edits.
-            get { return new string[] { nameof(Data.FeatureProcedure.FeatureProcedureID) }; }
+            get { return new string[] { nameof(FeatureProcedure.FeatureProcedureID) }; }
         }
     }
 }

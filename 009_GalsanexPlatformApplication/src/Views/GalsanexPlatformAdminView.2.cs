@@ -2920,7 +2920,7 @@ namespace Galsanex.Platform.Application.Views
             // true or the user is a payment runner. || short-circuits, so
             // CurrentUserIsJalmeVoPaymentRunner is not called again when the setting is already
             // true. Otherwise this is its second call in this method.
-            if (ClientSettingBase<bool, ClientSettings.EnableTuitionManagement>.GetValue() || PermissionHelper.CurrentUserIsJalmeVoPaymentRunner())
+            if (ClientSettingBase<bool, Galsanex.Platform.Application.ClientSettings.EnableTuitionManagement>.GetValue() || PermissionHelper.CurrentUserIsJalmeVoPaymentRunner())
             {
                 FavoriteGroup.AddChild(familyView);
             }
@@ -3072,7 +3072,7 @@ namespace Galsanex.Platform.Application.Views
             // "courseonly", a null value or any other text keeps the item. FavoriteGroup adds
             // dailyAttendanceView with no such check, so this setting does not remove the item
             // from Favorites.
-            if (ClientSettingBase<string, ClientSettings.AttendanceTakenFor>.GetValue() != "COURSEONLY") AttendanceGroup.AddChild(dailyAttendanceView);
+            if (ClientSettingBase<string, Galsanex.Platform.Application.ClientSettings.AttendanceTakenFor>.GetValue() != "COURSEONLY") AttendanceGroup.AddChild(dailyAttendanceView);
             AttendanceGroup.AddChild(AttendanceVariousGroup);
             AttendanceVariousGroup.AddChild(punishmentView);
             AttendanceVariousGroup.AddChild(truancyViolationView);

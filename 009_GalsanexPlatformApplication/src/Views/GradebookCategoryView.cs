@@ -629,7 +629,7 @@ namespace Galsanex.Platform.Application.Views
                 // Pressing Enter saves the category and opens another blank form, instead of
                 // continuing on the saved one.
                 form.TopToolbar.SetEnter(Commands.SaveNewAndNew.ToString());
-                form.FocusPropertyName = this.FirstFocusableField(form.Items);
+                form.FocusPropertyName = FirstFocusableField(form.Items);
 				return form;
             }
 		}
@@ -653,7 +653,7 @@ namespace Galsanex.Platform.Application.Views
                 var form = RunAdjustment(this.EditForm);
 				form.LayoutCommand = LayoutCommands.EditForGradebookForm.ToString().ToUpper();
 				form.Items.RemoveBy("GradebookID");
-                this.MarkFirstFocusField(form.Items);
+                MarkFirstFocusField(form.Items);
 				return form;
             }
 		}
@@ -724,7 +724,7 @@ namespace Galsanex.Platform.Application.Views
                     Items = new List<LayoutFieldConfiguration>
                     {
                         SubviewConfiguration.SimpleAsFit("Gradebook Entries",typeof(GradebookEntryView),LayoutCommands.ForGradebookCategory.ToString().ToUpper()),
-                        this.GetModifiableTab("GradebookCategoryID")
+                        GetModifiableTab("GradebookCategoryID")
                     }
                 });
                 return folist;

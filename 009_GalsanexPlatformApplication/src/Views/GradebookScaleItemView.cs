@@ -55,7 +55,7 @@ namespace Galsanex.Platform.Application.Views
 				// Rows come from GradebookScaleItem.App.GetByGradebookID rather than the plain
 				// grid query, and GradebookID is the property matched against the surrounding
 				// gradebook. So this state lists only one gradebook's scale items.
-				stt.Method = MethodConfiguration.MethodInvoke( typeof( Views.GradebookScaleItem.App ), "GetByGradebookID" );
+				stt.Method = MethodConfiguration.MethodInvoke( typeof( GradebookScaleItem.App ), "GetByGradebookID" );
 				stt.OperatingOnTypeMatchPropertyName = "GradebookID";
 
                 return stt;
@@ -118,7 +118,7 @@ namespace Galsanex.Platform.Application.Views
                 if (lay.BottomToolbar != null)
                     lay.BottomToolbar.RemoveBy("Tree");
 
-				lay.FocusPropertyName = this.FirstFocusableField(lay.Items);
+				lay.FocusPropertyName = FirstFocusableField(lay.Items);
 				
                 return lay;
             }
@@ -176,7 +176,7 @@ namespace Galsanex.Platform.Application.Views
 				lay.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
 				lay.TopToolbar.SetEnter("SaveNewAndNew");
 
-				lay.FocusPropertyName = this.FirstFocusableField(lay.Items);
+				lay.FocusPropertyName = FirstFocusableField(lay.Items);
 
                 return lay;
             }

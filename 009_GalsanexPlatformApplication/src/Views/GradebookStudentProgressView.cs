@@ -1002,7 +1002,7 @@ namespace Galsanex.Platform.Application.Views
                     layout.TopToolbar = new List<ToolbarItemConfiguration>()
                     {
                         ToolbarItemConfiguration.Picklist(
-                            picklist: typeof(Platform.Application.Views.ActiveWardsForLoggedInGuardianPickList),
+                            picklist: typeof(Platform.Application.ActiveWardsForLoggedInGuardianPickList),
                             fieldName: "StudentPersonID", 
                             fieldType: PrimitiveType.Guid, 
                             label: "By Student", 
@@ -1012,7 +1012,7 @@ namespace Galsanex.Platform.Application.Views
                             allowNoValue: true, 
                             autoSelect: true),
                         ToolbarItemConfiguration.Picklist(
-                            picklist: typeof(Platform.Application.Views.SuperTermsWithSnapshotForLoggedInGuardianPickList),
+                            picklist: typeof(Platform.Application.SuperTermsWithSnapshotForLoggedInGuardianPickList),
                             fieldName: "SuperTermID", 
                             fieldType: PrimitiveType.Guid, 
                             label: "By Academic Year", 
@@ -1067,7 +1067,7 @@ namespace Galsanex.Platform.Application.Views
                     layout.TopToolbar = new List<ToolbarItemConfiguration>()
                     {
                         ToolbarItemConfiguration.Picklist(
-                            picklist: typeof(Platform.Application.Views.ActiveTermsForStudentPortalPickList),
+                            picklist: typeof(Platform.Application.ActiveTermsForStudentPortalPickList),
                             fieldName: "TermID", 
                             fieldType: PrimitiveType.Guid, 
                             label: "By Term", 

@@ -12,7 +12,7 @@ using Galsanex.Common.Admin;
 
 namespace Galsanex.Platform.Application.Views
 {
-    public class HealthInfoView : CrudViewBaseSimple<Data.HealthInfo, HealthInfo.Full, HealthInfo.App, Data.tw_HealthInfo, System.Guid>
+    public class HealthInfoView : CrudViewBaseSimple<HealthInfo, HealthInfo.Full, HealthInfo.App, Data.tw_HealthInfo, System.Guid>
     {
         public bool HasInfo { get; set; }
 
