@@ -240,7 +240,7 @@ namespace Galsanex.Platform.Application.Views {
                                 return r;
                             }
 
-                            Course newCanvasCourse = null;
+                            JalmeVo.Integrations.SDKs.Canvas.Lib.Models.Course newCanvasCourse = null;
                             try {
                                 // If Canvas throws, the method returns the error at once and
                                 // writes no integration data, so the local course stays unlinked

@@ -9,6 +9,7 @@ using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 
 namespace Galsanex.Platform.Application.Views
 {
+	using Enrollment = JalmeVo.Integrations.SDKs.Canvas.Lib.Models.Enrollment;
     /// <summary>
     /// Configuration for the Canvas status screen. The states, actions and layouts below are looked
     /// up by their Command and LayoutCommand strings, and the data fields are filled from the

@@ -250,7 +250,7 @@ namespace Galsanex.Platform.Application.Views
                 // Each read builds fresh FeedbackPerCourseQuery objects for both the instance list
                 // and the new datasource. Exported rows are keyed by CourseID.
                 return ExportMapView.CreateFor("ExportFeedbackCourses", nameof(CourseID), LabelConfiguration.TextAndIcon("Export Courses with Feedback", "tw-icon-export"), "ExportFeedbackCourses",
-                instances: new List<IGalsanexDatasource> { new FeedbackPerCourseQuery() }, newDatasources: new FeedbackPerCourseQuery());
+                new List<IGalsanexDatasource> { new FeedbackPerCourseQuery() }, new FeedbackPerCourseQuery());
             }
         }
 
@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 // Same shape as the feedback export, but uses CourseStandardQuery.
                 return ExportMapView.CreateFor("ExportCourses", nameof(CourseID), LabelConfiguration.TextAndIcon("Export Courses", "tw-icon-export"), "ExportCourses",
-                instances: new List<IGalsanexDatasource> { new CourseStandardQuery() }, newDatasources: new CourseStandardQuery());
+                new List<IGalsanexDatasource> { new CourseStandardQuery() }, new CourseStandardQuery());
             }
         }
         #endregion

@@ -561,6 +561,22 @@ namespace Galsanex.Platform.Application.Views
 			return config;
 		}
 
+		/// <summary>
+		/// CreateFor with both property names read from lambdas on the view:
+		/// (x => x.ExportGuardians, x => x.EnrollmentID).
+		/// </summary>
+		public static ViewLinkConfiguration CreateFor<TView>(
+			System.Linq.Expressions.Expression<Func<TView, object>> ViewLinkForBulkActionSelections,
+			System.Linq.Expressions.Expression<Func<TView, object>> TargetPrimaryKeyForBulkActions,
+			LabelConfiguration Label,
+			string DownloadFilenameTemplate,
+			List<IGalsanexDatasource> Datasources,
+			IGalsanexDatasource DefaultDatasource
+			)
+		{
+			return CreateFor(Galsanex.Common.Lib.Extension.PropertyName(ViewLinkForBulkActionSelections), Galsanex.Common.Lib.Extension.PropertyName(TargetPrimaryKeyForBulkActions), Label, DownloadFilenameTemplate, Datasources, DefaultDatasource);
+		}
+
 		public static ViewLinkConfiguration CreateFor(
 			string PropertyNameOfViewLinkForBulkActionSelections,
 			string PropertyNameOfTargetPrimaryKeyForBulkACtions,
