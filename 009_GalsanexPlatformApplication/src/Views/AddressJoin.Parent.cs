@@ -60,7 +60,7 @@ namespace Galsanex.Platform.Application.Views
                 int? id = GetFromTransformObject<int?>("ParentSystemClassID");
                 if (id != null)
                 {   
-                    Type t = Common.Admin.SystemClass.App.GetType(id.Value);
+                    Type t = SystemClass.App.GetType(id.Value);
                     if (t != null)
                     {
                         // An instance is created only to read its key names.
