@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application.Views
         /// Title the __view context holds.
         /// </summary>
         [TemplateField]
-		public string NewForCalendarFeedTemplate => "<div class='tw-info-header'>Add Calendar to Calendar Feed <b>{{#with __view}}{{" + nameof(Platform.Application.Data.CalendarFeed.Title) + "}}{{/with}}</b></div>";
+		public string NewForCalendarFeedTemplate => "<div class='tw-info-header'>Add Calendar to Calendar Feed <b>{{#with __view}}{{" + nameof(Platform.Application.CalendarFeed.Title) + "}}{{/with}}</b></div>";
 
         public virtual StateConfiguration NewForCalendarFeed
         {
@@ -360,7 +360,7 @@ namespace Galsanex.Platform.Application.Views
         /// __view context of the calendar-side grid.
         /// </summary>
         [TemplateField]
-		public string NewForCalendarTemplate => "<div class='tw-info-header'>Add Calendar <b>{{#with __view}}{{" + nameof(Platform.Application.Data.CalendarFeed.Title) + "}}{{/with}}</b> to Calendar Feed</div>";
+		public string NewForCalendarTemplate => "<div class='tw-info-header'>Add Calendar <b>{{#with __view}}{{" + nameof(Platform.Application.CalendarFeed.Title) + "}}{{/with}}</b> to Calendar Feed</div>";
 
         public virtual StateConfiguration NewForCalendar
         {

@@ -109,7 +109,7 @@ namespace Galsanex.Platform.Application.Views
                     Command = "MARKRESOLVED",
                     Selection = SelectionConfiguration.RequiredAndEnableOn(),
                     Label = LabelConfiguration.TextAndIcon("Mark as Resolved (Careful! Don't mark until certain)", "tw-icon-eraser"),
-                    Method = MethodConfiguration.MethodInvoke(typeof(App), "MarkAsResolved"),
+                    Method = MethodConfiguration.MethodInvoke(typeof(DeclinedPayment.App), "MarkAsResolved"),
                     CausesDataChange = true,
                     OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment) },
                 };

@@ -2203,7 +2203,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                var form = BaseGridForm();
+                var form = base.GridForm;
                 form.DataFields.AddRange(new[] { 
                     "ActualGivingName", 
                     "ActualEmailAddressTitle",

@@ -12,6 +12,7 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Views.Emailing.Enrollments;
 using Galsanex.Platform.Application.ClientSettings;
 using static Galsanex.Common.Lib.Application.NewValue;
+using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Registrations;
 
 namespace Galsanex.Platform.Application.Views
 {
