@@ -547,7 +547,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static Common.Lib.PagedResult<AccountingItem.Full> GetByInvoiceLineItemType(String InvoiceLineItemType, QueryModifier modifier)
+            public static Common.Lib.PagedResult<AccountingItem.Full> GetByInvoiceLineItemType(String InvoiceLineItemType, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("InvoiceLineItemType", "System.String", InvoiceLineItemType));

@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application
 		#region Application Functions
 			public class App : GalsanexCrudApplicationLogic<ActivityLog,tw_ActivityLog,Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByHistoryLogID(Guid HistoryLogID, QueryModifier modifier)
+			public static PagedResult<Full> GetByHistoryLogID(Guid HistoryLogID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one. A modifier the caller passes in gets
 				// the filter added to that same object, so reusing it across calls stacks the

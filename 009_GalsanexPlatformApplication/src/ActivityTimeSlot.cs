@@ -228,7 +228,7 @@ namespace Galsanex.Platform.Application
             
 
             //Add non-generated methods and logic here
-            public static PagedResult<Full> GetByRecurrenceRuleID(Guid RecurrenceRuleID, QueryModifier modifier)
+            public static PagedResult<Full> GetByRecurrenceRuleID(Guid RecurrenceRuleID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A given one is changed in place by the added
                 // filter.
@@ -243,7 +243,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByActivityID(Guid ActivityID, QueryModifier modifier)
+            public static PagedResult<Full> GetByActivityID(Guid ActivityID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("ActivityID", "System.Guid", ActivityID.ToString()));

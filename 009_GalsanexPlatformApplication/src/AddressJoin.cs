@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application
 				AddressJoin obj = New(new ParameterDictionary().AddTo("ParentSystemClassID", ParentSystemClassID));
 				return obj;
 			}
-			public static PagedResult<Full> GetByAddressTypeID(Guid AddressTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByAddressTypeID(Guid AddressTypeID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("AddressTypeID", typeof(System.Guid).ToString(), AddressTypeID.ToString()));
@@ -250,7 +250,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 				
 			}
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", typeof(System.Guid).ToString(), ParentID.ToString()));
@@ -405,7 +405,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{

@@ -341,7 +341,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for ClassOf.
          */         
-        public static PagedResult<Admission.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier = null) {
             // A null modifier becomes an empty one. A modifier passed in is changed by this call,
             // not copied, so the column filter below stays on the caller's object.
             modifier = (modifier != null) ? modifier : new QueryModifier();
@@ -411,7 +411,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Student.
          */         
-        public static PagedResult<Admission.Full> GetByStudentID(Guid StudentID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("StudentID", StudentID.GetType().FullName, StudentID.ToString()));
             return Search(modifier);
@@ -459,7 +459,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Term.
          */         
-        public static PagedResult<Admission.Full> GetByAdmittedTermID(Guid AdmittedTermID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByAdmittedTermID(Guid AdmittedTermID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("AdmittedTermID", AdmittedTermID.GetType().FullName, AdmittedTermID.ToString()));
             return Search(modifier);

@@ -253,7 +253,7 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			/// <param name="AdmissionID">The AdmissionID to look for.</param>
 			/// <param name="modifier">An optional QueryModifier all your choices for getting exactly the results you want.  Your AdmissionID search criterion is automaticall added to it.</param>
-			public static PagedResult<AdmissionDetail.Full> GetByAdmissionID(Guid AdmissionID, QueryModifier modifier)
+			public static PagedResult<AdmissionDetail.Full> GetByAdmissionID(Guid AdmissionID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("AdmissionID", "System.Guid", AdmissionID.ToString()));

@@ -221,7 +221,7 @@ namespace Galsanex.Platform.Application
             
             
             
-            public static Common.Lib.PagedResult<Full> GetByAdmissionID(Guid AdmissionID, QueryModifier modifier)
+            public static Common.Lib.PagedResult<Full> GetByAdmissionID(Guid AdmissionID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 

@@ -178,7 +178,7 @@ namespace Galsanex.Platform.Application
 			}
 			
 			
-			public static PagedResult<Full> GetByDistributionListID(Guid DistributionListID, QueryModifier modifier) 
+			public static PagedResult<Full> GetByDistributionListID(Guid DistributionListID, QueryModifier modifier = null) 
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DistributionListID", "System.Guid", DistributionListID.ToString()));
@@ -211,7 +211,7 @@ namespace Galsanex.Platform.Application
             /// As with the other Get-by methods, a passed-in modifier keeps the ParentID filter
             /// after the call.
             /// </summary>
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
             	modifier = modifier ?? new QueryModifier();
             	modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));

@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application
                 return alumnus;
             }
 
-            public static PagedResult<Alumnus.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier)
+            public static PagedResult<Alumnus.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ClassOfID", typeof(Guid).FullName, ClassOfID.ToString()));
@@ -294,7 +294,7 @@ namespace Galsanex.Platform.Application
                 return alumnus;
             }
 
-            public static PagedResult<Alumnus.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Alumnus.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("PersonID", typeof(Guid).FullName, PersonID.ToString()));

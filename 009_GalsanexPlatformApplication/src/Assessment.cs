@@ -294,7 +294,7 @@ namespace Galsanex.Platform.Application
       /// A null modifier is replaced with a new one. Otherwise the group column filter is added to
       /// the caller's modifier object, which it keeps afterward.
       /// </summary>
-      public static PagedResult<Assessment.Full> GetByAssessmentGroupID(Guid AssessmentGroupID, QueryModifier modifier)
+      public static PagedResult<Assessment.Full> GetByAssessmentGroupID(Guid AssessmentGroupID, QueryModifier modifier = null)
       {
         modifier = modifier ?? new QueryModifier();
         modifier.AddColumnFilter(new ColumnFilter("AssessmentGroupID", typeof(Guid).FullName, AssessmentGroupID.ToString()));

@@ -240,7 +240,7 @@ namespace Galsanex.Platform.Application {
                 AssessmentPeriod r = New(new ParameterDictionary().AddTo("AssessmentPeriodTypeID", AssessmentPeriodTypeID));
                 return r;
             }
-            public static PagedResult<Full> GetByTermID(Guid TermID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTermID(Guid TermID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("TermID", "System.Guid", TermID.ToString()));
@@ -267,7 +267,7 @@ namespace Galsanex.Platform.Application {
                 return ret;
             }
 
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier Modifier)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier Modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -307,7 +307,7 @@ namespace Galsanex.Platform.Application {
                 }
             }
 
-            public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier Modifier)
+            public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier Modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

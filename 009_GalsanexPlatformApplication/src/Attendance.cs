@@ -386,7 +386,7 @@ namespace Galsanex.Platform.Application
 			/// Returns the paged result for one parent. AddTo and DeleteByParentID both pass null
 			/// here, so they use a default modifier.
 			/// </summary>
-			public static Galsanex.Common.Lib.PagedResult<Full> GetByParentID(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<Full> GetByParentID(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));

@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application
                     return AttendanceStatus.Apply(dbx, modifier);
                 }
             }
-            public static PagedResult<Full> GetByAttendanceStatusGroupID(Guid AttendanceStatusGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAttendanceStatusGroupID(Guid AttendanceStatusGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier object, so a reused modifier keeps

@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application
             /// search_query and Apply. Apply runs inside the using block, so the context is still
             /// open while the query executes.
             /// </summary>
-            public static PagedResult<Full> SearchWithStatuses(QueryModifier modifier)
+            public static PagedResult<Full> SearchWithStatuses(QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

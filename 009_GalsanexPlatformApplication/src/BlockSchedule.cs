@@ -115,7 +115,7 @@ namespace Galsanex.Platform.Application
             /******************\
             | Search Functions |
             \******************/
-            public static PagedResult<Full> GetByClassID(Guid ClassID, Galsanex.Common.Lib.QueryModifier modifier)
+            public static PagedResult<Full> GetByClassID(Guid ClassID, Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 // A null modifier becomes a new one so the filter can always be added. A passed-in
                 // modifier is changed in place, so reusing it keeps this ClassID filter.

@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application
                 }
 
             }
-            public static PagedResult<CalendarFeed.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<CalendarFeed.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier object itself, so a modifier reused

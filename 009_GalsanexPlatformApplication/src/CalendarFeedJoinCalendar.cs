@@ -110,7 +110,7 @@ namespace Galsanex.Platform.Application
                         /// it, so reusing one modifier across calls stacks filters. A null modifier
                         /// is replaced with a fresh one.
                         /// </summary>
-                        public static PagedResult<Full>GetByCalendarFeedID(System.Guid CalendarFeedID, QueryModifier modifier)
+                        public static PagedResult<Full>GetByCalendarFeedID(System.Guid CalendarFeedID, QueryModifier modifier = null)
 			        {
 				        if (modifier == null) modifier = new QueryModifier();
 				        modifier.AddColumnFilter(new ColumnFilter("CalendarFeedID", "System.Guid", CalendarFeedID.ToString()));

@@ -358,7 +358,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<Contact.Full> GetByPersonID(System.Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Contact.Full> GetByPersonID(System.Guid PersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The caller's modifier gets this filter added in place. It is not copied.
@@ -384,7 +384,7 @@ namespace Galsanex.Platform.Application
                 return val;
             }
 
-            public static PagedResult<Contact.Full> GetByParentID(System.Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Contact.Full> GetByParentID(System.Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The caller's modifier gets this filter added in place. It is not copied.

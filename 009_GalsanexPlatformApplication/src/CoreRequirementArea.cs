@@ -180,7 +180,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static Common.Lib.PagedResult<CoreRequirementArea.Full> GetByCoreRequirementJoinID(Guid CoreRequirementJoinID, Common.Lib.QueryModifier modifier)
+            public static Common.Lib.PagedResult<CoreRequirementArea.Full> GetByCoreRequirementJoinID(Guid CoreRequirementJoinID, Common.Lib.QueryModifier modifier = null)
             {
                 // A null modifier is replaced so the filter can be added; a modifier passed in is
                 // changed and keeps the join filter afterwards.

@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
                 return _CoreRequirementAreaJoinCourse;
             }
             
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 

@@ -165,7 +165,7 @@ namespace Galsanex.Platform.Application
 				CoreRequirementAreaJoinCourseTemplate ret = GalsanexCrudApplicationLogicBase<CoreRequirementAreaJoinCourseTemplate, tw_CoreRequirementAreaJoinCourseTemplate, Full, App>.New(new ParameterDictionary().AddTo("CoreRequirementAreaID", CoreRequirementAreaID));
 				return ret;
 			}
-			public static PagedResult<CoreRequirementAreaJoinCourseTemplate.Full> GetByCourseTemplateID(Guid CourseTemplateID, QueryModifier modifier)
+			public static PagedResult<CoreRequirementAreaJoinCourseTemplate.Full> GetByCourseTemplateID(Guid CourseTemplateID, QueryModifier modifier = null)
             {
             	// A null modifier becomes an empty one. A modifier passed in gains the column
             	// filter and keeps it after the call.

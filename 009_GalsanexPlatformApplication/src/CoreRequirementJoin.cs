@@ -140,7 +140,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Returns every join of one core requirement, filtered as an exact Guid column match.
             /// </summary>
-            public static PagedResult<CoreRequirementJoin.Full> GetByCoreRequirementID(Guid CoreRequirementID, QueryModifier modifier)
+            public static PagedResult<CoreRequirementJoin.Full> GetByCoreRequirementID(Guid CoreRequirementID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced by a new one; a modifier that is passed in gets the
                 // filter added to it and keeps it afterwards.

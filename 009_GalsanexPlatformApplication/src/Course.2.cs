@@ -220,7 +220,7 @@ namespace Galsanex.Platform.Application
             /// <param name="TermID">The value of the 'TermID' property</param>
             /// <param name="modifier">Include results shaping options by passing a query modifier.</param>
             /// <returns>A paged result with the shape of Full.</returns>
-            public static PagedResult<Course.Full> GetByTermID(System.Guid TermID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetByTermID(System.Guid TermID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // As in GetByAssessmentGroupID, the column name is a string and the caller's

@@ -64,7 +64,7 @@ namespace Galsanex.Platform.Application
                 return null;
             }
 
-            public static PagedResult<Course.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier Modifier)
+            public static PagedResult<Course.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier Modifier = null)
             {
                 using (PlatformDataContext dc = NewDataContext)
                 {
@@ -101,7 +101,7 @@ namespace Galsanex.Platform.Application
                     return query.Apply(dc, Modifier);
                 }
             }
-            public static PagedResult<Course.Full> GetByTermIDAndProgramID(Guid TermID, Guid ProgramID, QueryModifier Modifier)
+            public static PagedResult<Course.Full> GetByTermIDAndProgramID(Guid TermID, Guid ProgramID, QueryModifier Modifier = null)
             {
                 using (PlatformDataContext dc = NewDataContext)
                 {

@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application
                 return New(dic);
             }
 
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("CourseID", typeof(Guid).ToString(), CourseID.ToString()));

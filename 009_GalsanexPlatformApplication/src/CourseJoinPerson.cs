@@ -51,7 +51,7 @@ namespace Galsanex.Platform.Application
             }
 
             
-            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
 
                 modifier = modifier ?? new QueryModifier();

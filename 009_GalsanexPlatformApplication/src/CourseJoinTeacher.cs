@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Application
                 return newobj;
             }
             
-            public static PagedResult<CourseJoinTeacher.Full> GetByCourseID(System.Guid CourseID, QueryModifier modifier)
+            public static PagedResult<CourseJoinTeacher.Full> GetByCourseID(System.Guid CourseID, QueryModifier modifier = null)
             {
                 // A null modifier becomes an empty one. A passed-in modifier keeps the CourseID
                 // filter after the call.

@@ -430,7 +430,7 @@ namespace Galsanex.Platform.Application
             }
             
             /* GetByXXX methods retrieve any rows with the criteria specified.  They will return multiple rows if they are found. */ 
-            public static PagedResult<Full> GetByAssessmentGroupID(Guid AssessmentGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAssessmentGroupID(Guid AssessmentGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("AssessmentGroupID", "System.Guid", AssessmentGroupID.ToString()));

@@ -216,7 +216,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 			
-			public static PagedResult<Full> GetByCourseTemplateID(Guid CourseTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByCourseTemplateID(Guid CourseTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// Same rule as GetByTeacherID: this adds to the caller's modifier, and a null

@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
             /// Returns one page of unresolved declines, each with a readable title, the linked
             /// record's class id and key, and the view that opens that record.
             /// </summary>
-            public static PagedResult<Full> GetUnresolvedDeclines(QueryModifier modifier)
+            public static PagedResult<Full> GetUnresolvedDeclines(QueryModifier modifier = null)
             {
                 using (var ctx = (PlatformDataContext)DeclinedPayment.NewDataContext)
                 {

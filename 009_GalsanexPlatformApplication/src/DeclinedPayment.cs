@@ -277,7 +277,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with a new one. A modifier passed in gets the
                 // ParentID filter added to it, so reusing one across calls keeps the earlier

@@ -235,7 +235,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 			}
             
-            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PersonID", "System.Guid", PersonID.ToString()));

@@ -134,7 +134,7 @@ namespace Galsanex.Platform.Application
         #region Application Logic
         public class App : GalsanexCrudApplicationLogic<DistributionListJoinUser, Galsanex.Platform.Application.Data.tw_DistributionListJoinUser, DistributionListJoinUser.Full, System.Guid, DistributionListJoinUser.App>
         {
-            public static PagedResult<DistributionListJoinUser.Full> GetByDistributionListID(System.Guid DistributionListID, QueryModifier modifier)
+            public static PagedResult<DistributionListJoinUser.Full> GetByDistributionListID(System.Guid DistributionListID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier that is passed in gets the list filter
                 // added to the caller's own object, not to a copy.

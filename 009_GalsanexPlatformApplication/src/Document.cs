@@ -314,7 +314,7 @@ namespace Galsanex.Platform.Application
 			 #region View Helpers
 
 
-			public static PagedResult<Document.Full> GetByDocumentTypeID(Guid DocumentTypeID, QueryModifier modifier)
+			public static PagedResult<Document.Full> GetByDocumentTypeID(Guid DocumentTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("DocumentTypeID", "System.Guid", DocumentTypeID.ToString()));

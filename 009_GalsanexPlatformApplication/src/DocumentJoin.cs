@@ -86,7 +86,7 @@ namespace Galsanex.Platform.Application
 #region Additional GetBy Methods
 
 
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier !=null ? modifier : new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));

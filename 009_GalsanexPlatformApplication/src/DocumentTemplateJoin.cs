@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application
 		#region Application Object
 		public class App : GalsanexCrudApplicationLogic<DocumentTemplateJoin, tw_DocumentTemplateJoin, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByDocumentTemplateID(Guid DocumentTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDocumentTemplateID(Guid DocumentTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The filter is added to the caller's modifier, so a modifier reused across calls

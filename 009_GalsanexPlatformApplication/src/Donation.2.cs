@@ -213,7 +213,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -267,7 +267,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetBySolicitorPersonID(Guid SolicitorPersonID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetBySolicitorPersonID(Guid SolicitorPersonID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -304,7 +304,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByInitialThankYouID(Guid InitialThankYouID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByInitialThankYouID(Guid InitialThankYouID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -322,7 +322,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByPledgeCompleteThankYouID(Guid PledgeCompleteThankYouID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByPledgeCompleteThankYouID(Guid PledgeCompleteThankYouID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -340,7 +340,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByYearEndThankYouID(Guid YearEndThankYouID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByYearEndThankYouID(Guid YearEndThankYouID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -376,7 +376,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByDonationRecurTemplateID(Guid DonationRecurTemplateID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByDonationRecurTemplateID(Guid DonationRecurTemplateID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -394,7 +394,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{

@@ -130,7 +130,7 @@ namespace Galsanex.Platform.Application
 		#region CRUD
 		public class App : GalsanexCrudApplicationLogic<DonationPledgeLog, Galsanex.Platform.Application.Data.tw_DonationPledgeLog, DonationPledgeLog.Full, System.Guid, App>		
 		{
-			public static Galsanex.Common.Lib.PagedResult<DonationPledgeLog.Full> GetByDonationID(System.Guid DonationID, QueryModifier modifier){
+			public static Galsanex.Common.Lib.PagedResult<DonationPledgeLog.Full> GetByDonationID(System.Guid DonationID, QueryModifier modifier = null){
 				// A null modifier is replaced. A passed-in modifier is changed in place by the
 				// added filter.
 				modifier = modifier ?? new QueryModifier();

@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application //cannot be changed
     public class App : Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<DonationRecurTemplateSchedule, Data.tw_DonationRecurTemplateSchedule, DonationRecurTemplateSchedule.Full, System.Guid, DonationRecurTemplateSchedule.App>
     {
     
-        public static PagedResult<DonationRecurTemplateSchedule.Full> GetByDonationID(System.Guid DonationID, QueryModifier modifier)
+        public static PagedResult<DonationRecurTemplateSchedule.Full> GetByDonationID(System.Guid DonationID, QueryModifier modifier = null)
         {
             // The caller's modifier is changed, not copied, so reusing it keeps this filter.
             modifier = modifier ?? new QueryModifier();
@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application //cannot be changed
             return item;
         }
 
-        public static PagedResult<DonationRecurTemplateSchedule.Full> GetByDonationRecurTemplateID(System.Guid DonationRecurTemplateID, QueryModifier modifier)
+        public static PagedResult<DonationRecurTemplateSchedule.Full> GetByDonationRecurTemplateID(System.Guid DonationRecurTemplateID, QueryModifier modifier = null)
         {
             // As in GetByDonationID, the filter is added to the caller's modifier.
             modifier = modifier ?? new QueryModifier();

@@ -179,7 +179,7 @@ namespace Galsanex.Platform.Application
 				return _obj;
 			}
 
-			public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DonorProfileID", "System.Guid", DonorProfileID.ToString()));
@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application
 				return _obj;
 			}
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));

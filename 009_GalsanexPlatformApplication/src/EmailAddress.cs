@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application
             public App() {}
 
             #region relationship functions
-            public static PagedResult<Full> GetByEmailTypeID(Guid EmailTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByEmailTypeID(Guid EmailTypeID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced; a supplied one gets the filter added in place, so
                 // callers reusing it keep that filter.
@@ -72,7 +72,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced; a supplied one gets the filter added in place.
                 modifier = modifier ?? new QueryModifier();

@@ -13,7 +13,7 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<Enrollment, Data.tw_Enrollment, Enrollment.Full, Guid, Enrollment.App>
         {
-            public static PagedResult<Full> GetByTermAndProgram(Guid TermID, Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTermAndProgram(Guid TermID, Guid ProgramID, QueryModifier modifier = null)
             {
                 using (var ctx = Enrollment.NewDataContext)
                 {

@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application
         public partial class App
             : GalsanexCrudApplicationLogic<Enrollment, tw_Enrollment, Enrollment.Full, Guid, Enrollment.App>
         {
-            public static PagedResult<Full> GetByAdmissionID(Guid AdmissionID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAdmissionID(Guid AdmissionID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with a fresh one. A modifier that is passed in gets
                 // the column filter added to it, so reusing the same modifier across calls stacks
@@ -313,7 +313,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Full> GetBySchoolDistrictID(Guid SchoolDistrictID, QueryModifier modifier)
+            public static PagedResult<Full> GetBySchoolDistrictID(Guid SchoolDistrictID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("SchoolDistrictID", "System.Guid", SchoolDistrictID.ToString()));
@@ -341,7 +341,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Full> GetByLeadID(Guid LeadID, QueryModifier modifier)
+            public static PagedResult<Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("LeadID", "System.Guid", LeadID.ToString()));

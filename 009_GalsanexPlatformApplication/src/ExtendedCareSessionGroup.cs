@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<ExtendedCareSessionGroup.Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSessionGroup.Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A caller's modifier gets the session filter added
                 // to it, so reusing it afterwards keeps that filter.

@@ -164,7 +164,7 @@ namespace Galsanex.Platform.Application
 						/// <summary>
 			/// Predefined query "GetByExtendedCareSessionGroupID"		///</summary>
 			/// <returns>List of data</returns>
-			public static PagedResult<Full> GetByExtendedCareSessionGroupID(System.Guid ExtendedCareSessionGroupID, QueryModifier modifier)
+			public static PagedResult<Full> GetByExtendedCareSessionGroupID(System.Guid ExtendedCareSessionGroupID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. Otherwise the filter is added to the caller's own
 				// modifier, so a modifier reused across calls keeps the earlier filters.

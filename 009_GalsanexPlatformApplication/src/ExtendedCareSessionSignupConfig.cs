@@ -350,7 +350,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Lists the configs a participant has at least one signup under.
             /// </summary>
-            public static List<Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier)
+            public static List<Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier = null)
                 {
                     using (PlatformDataContext ctx = ExtendedCareSessionSignupConfig.NewDataContext)
                     {

@@ -298,7 +298,7 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<ExternalPaymentProfile, tw_ExternalPaymentProfile, Full, System.Guid, App>
         {
-            public static PagedResult<Full> GetByExternalCustomerProfileID(Guid ExternalCustomerProfileID, QueryModifier modifier)
+            public static PagedResult<Full> GetByExternalCustomerProfileID(Guid ExternalCustomerProfileID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier, so a modifier that is reused keeps
@@ -313,7 +313,7 @@ namespace Galsanex.Platform.Application
                 return em;
             }
 
-            public static PagedResult<Full> GetByInvoiceContactInformationID(Guid InvoiceContactInformationID, QueryModifier modifier)
+            public static PagedResult<Full> GetByInvoiceContactInformationID(Guid InvoiceContactInformationID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Common.Lib.Linq.ColumnFilter("InvoiceContactInformationID", "System.Guid", InvoiceContactInformationID.ToString()));

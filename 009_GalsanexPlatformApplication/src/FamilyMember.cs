@@ -219,7 +219,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// As GetByPersonID, the caller's modifier gains a FamilyID filter.
             /// </summary>
-            public static PagedResult<FamilyMember.Full> GetByFamilyID(Guid FamilyID, QueryModifier modifier)
+            public static PagedResult<FamilyMember.Full> GetByFamilyID(Guid FamilyID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 

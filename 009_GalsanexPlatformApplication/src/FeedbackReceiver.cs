@@ -188,7 +188,7 @@ namespace Galsanex.Platform.Application
             /// The ParentID filter is added to the caller's own modifier. Reusing that modifier
             /// carries the filter into later queries.
             /// </summary>
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -517,7 +517,7 @@ namespace Galsanex.Platform.Application
             /// Both filters are added to the caller's modifier, and only course parents are
             /// returned. new Course().GetSystemClassId() supplies the class ID.
             /// </summary>
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier qm)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier qm = null)
             {
                 var modifier = qm ?? new QueryModifier();
 

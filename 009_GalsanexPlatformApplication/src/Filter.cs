@@ -806,7 +806,7 @@ namespace Galsanex.Platform.Application
                 return validation;
             }
 
-            public static PagedResult<Filter.Full> GetBySystemClassID(int SystemClassID, QueryModifier modifier)
+            public static PagedResult<Filter.Full> GetBySystemClassID(int SystemClassID, QueryModifier modifier = null)
             {
                 using (var db = Filter.NewDataContext)
                 {

@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<GradebookCategory, tw_GradebookCategory, Full, System.Guid, App>
         {
-            public static PagedResult<GradebookCategory.Full> GetByGradebookID(System.Guid GradebookID, QueryModifier modifier)
+            public static PagedResult<GradebookCategory.Full> GetByGradebookID(System.Guid GradebookID, QueryModifier modifier = null)
             {
 
                 // A null modifier is replaced. A modifier passed in by the caller gets the

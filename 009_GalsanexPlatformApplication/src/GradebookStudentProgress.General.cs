@@ -137,7 +137,7 @@ namespace Galsanex.Platform.Application
 		
 		public class App : GalsanexCrudApplicationLogic<GradebookStudentProgress, tw_GradebookStudentProgress, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+			public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
 			{
 				// A supplied modifier is changed in place: the course filter is added to the
 				// caller's object.

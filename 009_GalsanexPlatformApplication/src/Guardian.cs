@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("PersonID", "System.Guid", PersonID.ToString()));
@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByGuardianOfPersonID(Guid GuardianOfPersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetByGuardianOfPersonID(Guid GuardianOfPersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("GuardianOfPersonID", "System.Guid", GuardianOfPersonID.ToString()));

@@ -45,7 +45,7 @@ namespace Galsanex.Platform.Application
                 public string Order { get; set; }
             }
 
-            public static PagedResult<Full> GetByHealthInfoID(Guid HealthInfoID, QueryModifier modifier)
+            public static PagedResult<Full> GetByHealthInfoID(Guid HealthInfoID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with a new one. A modifier passed in is changed,
                 // because the HealthInfoID filter is added to the caller's object.

@@ -229,7 +229,7 @@ namespace Galsanex.Platform.Application
                 return aNewItem;
             }
 
-            public static PagedResult<Full> GetByHealthInfoID(System.Guid HealthInfoID, Galsanex.Common.Lib.QueryModifier modifier)
+            public static PagedResult<Full> GetByHealthInfoID(System.Guid HealthInfoID, Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 // A supplied modifier is changed in place, so the health info filter stays on the
                 // caller's object after the call.

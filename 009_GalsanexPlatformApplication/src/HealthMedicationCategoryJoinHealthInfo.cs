@@ -309,7 +309,7 @@ namespace Galsanex.Platform.Application
                 return New(new ParameterDictionary().AddTo("HealthConditionJoinHealthInfoID", HealthConditionJoinHealthInfoID));
 			}
 
-			public static PagedResult<Full> GetByHealthInfoID( Guid HealthInfoID, QueryModifier modifier )
+			public static PagedResult<Full> GetByHealthInfoID( Guid HealthInfoID, QueryModifier modifier = null )
 			{
 				if (modifier == null) modifier = new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("HealthInfoID", "System.Guid", HealthInfoID.ToString()));

@@ -106,7 +106,7 @@ namespace Galsanex.Platform.Application
             ///<summary>
             ///Gets the HealthPermissionJoinHealthInfos by HealthInfoID
             ///</summary>
-            public static PagedResult<HealthPermissionJoinHealthInfo.Full> GetByHealthInfoID(Guid HealthInfoID, QueryModifier modifier)
+            public static PagedResult<HealthPermissionJoinHealthInfo.Full> GetByHealthInfoID(Guid HealthInfoID, QueryModifier modifier = null)
             {
                 // A caller-supplied modifier is changed in place. Reusing the same instance across
                 // calls adds one more HealthInfoID filter each time.

@@ -234,7 +234,7 @@ namespace Galsanex.Platform.Application
 		public class App : GalsanexCrudApplicationLogic<HealthVaccinationJoinHealthInfo, Data.tw_HealthVaccinationJoinHealthInfo, Full, Guid, App>
         {
 			#region Methods
-			public static PagedResult<Full> GetByHealthInfoID(Guid HealthInfoID, QueryModifier modifier)
+			public static PagedResult<Full> GetByHealthInfoID(Guid HealthInfoID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. Otherwise the caller's modifier gets the filter
 				// added and keeps it after the call.

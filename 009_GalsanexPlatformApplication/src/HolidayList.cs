@@ -80,7 +80,7 @@ public override string SecurableName {
 
 public class App : GalsanexCrudApplicationLogic<HolidayList, Data.tw_HolidayList, HolidayList.Full, Guid, HolidayList.App> {
 
-        public static PagedResult<HolidayList.Full> GetBySchoolDayTypeID(Guid SchoolDayTypeID, QueryModifier modifier) {
+        public static PagedResult<HolidayList.Full> GetBySchoolDayTypeID(Guid SchoolDayTypeID, QueryModifier modifier = null) {
             // A null modifier is replaced. A non-null one is changed in place by the added filter,
             // so reusing it keeps the filter.
             modifier = modifier ?? new QueryModifier();
