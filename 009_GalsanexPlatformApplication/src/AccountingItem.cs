@@ -21,6 +21,7 @@ namespace Galsanex.Platform.Application
     public class AccountingItem
         : GalsanexPlatformObject<AccountingItem, tw_AccountingItem>
     {
+        public static AccountingItem Get(System.Guid AccountingItemID) { return App.Get(AccountingItemID); }
         [IsRequired]
         [DataField]
         [NiceName("Accounting Item")]

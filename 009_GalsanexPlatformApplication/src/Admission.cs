@@ -18,6 +18,7 @@ namespace Galsanex.Platform.Application
     [ Admission.CascadingDelete ]
     public partial class Admission : GalsanexPlatformObject<Admission, tw_Admission>, IFilterable
     {
+        public static Admission Get(System.Guid AdmissionID) { return App.Get(AdmissionID); }
         /// <summary>
         /// The key is a fresh Guid assigned on creation. It is hidden and disabled, so editors
         /// never set it by hand.

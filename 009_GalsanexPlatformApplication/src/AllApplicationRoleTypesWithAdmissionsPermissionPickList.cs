@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
+using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application
 {

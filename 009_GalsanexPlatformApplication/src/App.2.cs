@@ -272,6 +272,17 @@ namespace Galsanex.Platform.Application
 		public class Full : Course, Galsanex.Common.Lib.Application.IExtend<Course, Full>
 		{
 			/// <summary>
+			/// The names of the fields, as the views name them (Full.Props.Title is "Title").
+			/// </summary>
+			public static class Props
+			{
+				public const string TermID = "TermID", TeacherTitle = "TeacherTitle", IsBlock = "IsBlock", Title = "Title", ProgramTitle = "ProgramTitle", DepartmentTitle = "DepartmentTitle",
+					TermTitle = "TermTitle", ProgramGroupID = "ProgramGroupID", OnTranscript = "OnTranscript", OnReport = "OnReport", MasterCourseTitle = "MasterCourseTitle", IsWeighted = "IsWeighted",
+					IsHonors = "IsHonors", InGPA = "InGPA", InCollegeAdmissionGPA = "InCollegeAdmissionGPA", HoursOfInstruction = "HoursOfInstruction", Description = "Description", DepartmentID = "DepartmentID",
+					Credits = "Credits", CourseNumber = "CourseNumber", BlockEndDate = "BlockEndDate", BlockBeginDate = "BlockBeginDate", AutoRegister = "AutoRegister", AssessmentPeriodsInfo = "AssessmentPeriodsInfo",
+					AssessmentPeriodsForBlocks = "AssessmentPeriodsForBlocks", AssessmentGroupID = "AssessmentGroupID", AssessmentEntryType = "AssessmentEntryType";
+			}
+			/// <summary>
 			/// Creates a new instance of Full with default values.
 			/// </summary>
 			public Full()

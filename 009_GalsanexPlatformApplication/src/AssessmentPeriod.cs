@@ -19,6 +19,7 @@ namespace Galsanex.Platform.Application {
     /// </summary>
     [AssessmentPeriod.CascadingDelete()]
     public class AssessmentPeriod: GalsanexPlatformObject<AssessmentPeriod, Platform.Application.Data.tw_AssessmentPeriod> {
+        public static AssessmentPeriod Get(System.Guid AssessmentPeriodID) { return App.Get(AssessmentPeriodID); }
 
         #region Properties
         [PrimaryKey(), NewValue(NewValue.SpecialValue.PrimaryKey), IsRequired()]

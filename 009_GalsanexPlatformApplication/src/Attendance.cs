@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Transactions;
+using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application
 {

@@ -5,6 +5,7 @@ using Galsanex.Common.Lib.Linq;
 using System.Data.Linq;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
+using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application
 {

@@ -31,6 +31,8 @@ namespace Galsanex.Platform.Application
 	[GenerateOrder("CompanyID", "Title", "Website")]
 	public class Company : GalsanexPlatformObject<Company, tw_Company>, IFilterable, IInvoiceOwner
 	{
+		public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier) { return App.search_query(ctx, modifier); }
+		public static Company Get(System.Guid CompanyID) { return App.Get(CompanyID); }
 		#region Form Fields
 
 		[PrimaryKey]

@@ -5,6 +5,7 @@ using System.Web;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
+using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application
 {

@@ -19,6 +19,8 @@ namespace Galsanex.Platform.Application {
     [GenerateOrder(new String[]{"CourseID", "TermID", "Title", "Description", "DepartmentID", "CourseNumber", "Credits", "CourseTemplateID", "ProgramGroupID", "AutoRegister", "OnTranscript", "InGPA", "OnReport"})]
     [CascadingDelete]
     public partial class Course : GalsanexPlatformObject<Course,Data.tw_Course> , IFilterable, ITitleAndDescription {
+        public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier) { return App.search_query(ctx, modifier); }
+        public static Course Get(System.Guid CourseID) { return App.Get(CourseID); }
         
         // The primary key. New records take their value from the object ID in the cookie or
         // session, not from a new Guid. It is hidden and disabled, so users never edit it.

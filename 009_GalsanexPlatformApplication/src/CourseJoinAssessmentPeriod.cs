@@ -18,6 +18,7 @@ namespace Galsanex.Platform.Application
     [CourseJoinAssessmentPeriod.CascadingDelete]
     public partial class CourseJoinAssessmentPeriod : GalsanexPlatformObject<CourseJoinAssessmentPeriod, tw_CourseJoinAssessmentPeriod>, ITitleExpression<tw_CourseJoinAssessmentPeriod>
     {
+        public static CourseJoinAssessmentPeriod Get(System.Guid CourseJoinAssessmentPeriodID) { return App.Get(CourseJoinAssessmentPeriodID); }
         #region "Instance Properties"
 
         /// <summary>

@@ -9,6 +9,7 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
+using Galsanex.Common.Lib.Linq;
 
 namespace Galsanex.Platform.Application
 {

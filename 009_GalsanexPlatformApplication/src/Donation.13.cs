@@ -203,6 +203,7 @@ namespace Galsanex.Platform.Application
     [CascadingDelete]
     public class DonationAppeal : GalsanexPlatformObject<DonationAppeal, Data.tw_DonationAppeal>, IFilterable
     {
+        public static Galsanex.Common.Lib.PagedResult<Full> Search() { return App.Search(null); }
         public DonationAppeal() { }
         public DonationAppeal(Data.tw_DonationAppeal obj) : base(obj) { }
 

@@ -2,6 +2,7 @@ using Galsanex.Common.Lib.Application;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application
 {

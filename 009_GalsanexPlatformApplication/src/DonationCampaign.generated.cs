@@ -20,6 +20,7 @@ namespace Galsanex.Platform.Application
     [Galsanex.Common.Admin.Views.GenerateOrder(new string[] { "DonationCampaignID","Title","GoalAmount","BeginDate","EndDate","Code","Active" })]
     [DonationCampaign.CascadingDelete]
     public class DonationCampaign : GalsanexPlatformObject<DonationCampaign, tw_DonationCampaign>, IFilterable {  
+        public static Galsanex.Common.Lib.PagedResult<Full> Search() { return App.Search(null); }
 
         [Galsanex.Common.Lib.Application.PrimaryKey]
         [Galsanex.Common.Lib.Application.NewValue((NewValue.SpecialValue)(-666666))]

@@ -11,6 +11,8 @@ using System.Web.Script.Serialization;
 using Galsanex.Common.Admin;
 using System.Reflection;
 using Galsanex.Platform.Application.Data;
+using Galsanex.Common.Excel.Lib;
+using Galsanex.Common.Lib.Serialization;
 
 namespace Galsanex.Platform.Application
 {

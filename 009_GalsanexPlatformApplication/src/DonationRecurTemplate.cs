@@ -16,6 +16,7 @@ namespace Galsanex.Platform.Application
 [Galsanex.Platform.Application.DonationRecurTemplate.CascadingDelete]
     public partial class DonationRecurTemplate : GalsanexPlatformObject<DonationRecurTemplate, tw_DonationRecurTemplate>, IDonation, ITitleExpression<tw_DonationRecurTemplate>
     {
+        public static DonationRecurTemplate Get(System.Guid DonationRecurTemplateID) { return App.Get(DonationRecurTemplateID); }
 		#region properties
 		
 		/// <summary>

@@ -17,6 +17,7 @@ namespace Galsanex.Platform.Application
 	[DonorProfile.CascadingDelete]
 	public partial class DonorProfile : GalsanexPlatformObject<DonorProfile, tw_DonorProfile>, IEmailable, IFilterable
 	{
+		public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier) { return App.search_query(ctx, modifier); }
 		#region Type-specific Properties
 
 		[PrimaryKey]

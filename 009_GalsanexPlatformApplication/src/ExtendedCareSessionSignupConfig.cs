@@ -27,6 +27,7 @@ namespace Galsanex.Platform.Application
     public class ExtendedCareSessionSignupConfig 
         : GalsanexPlatformObject<ExtendedCareSessionSignupConfig, tw_ExtendedCareSessionSignupConfig>
     {
+        public static ExtendedCareSessionSignupConfig Get(System.Guid ExtendedCareSessionSignupConfigID) { return App.Get(ExtendedCareSessionSignupConfigID); }
         [PrimaryKey]
         [NewValue(NewValue.SpecialValue.NewGuid_StyleA)]
         [IsRequired]

@@ -19,6 +19,7 @@ namespace Galsanex.Platform.Application
     [GenerateOrder(new[] { "ExternalCustomerProfileID", "Default", "Order" })]
     public partial class ExternalPaymentProfile : GalsanexPlatformObject<ExternalPaymentProfile, tw_ExternalPaymentProfile>
     {
+        public static ExternalPaymentProfile Get(System.Guid ExternalPaymentProfileID) { return App.Get(ExternalPaymentProfileID); }
         public class ExternalPaymentProfilePickList : PickList
         {
             public const String OFFLINE_PAYMENT_PLAN_GUID = "58b8993e-a2cf-476f-a5ca-0a8a009cc14a";

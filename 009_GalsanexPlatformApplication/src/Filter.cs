@@ -25,6 +25,7 @@ namespace Galsanex.Platform.Application
 
     public class Filter : GalsanexPlatformObject<Filter, Data.tw_Filter>, IFilterProvider
     {
+        public static Filter Get(System.Guid FilterID) { return App.Get(FilterID); }
         #region Class Implementation
 
         #region Properties

@@ -29,6 +29,7 @@ namespace Galsanex.Platform.Application
 	
 	public class Fund : GalsanexPlatformObject<Fund, tw_Fund>, IFilterable
 	{
+		public static Galsanex.Common.Lib.PagedResult<Full> Search() { return App.Search(null); }
 		// For any complex member you don't want generated code to delete
 		#region Start Custom Members
 		
