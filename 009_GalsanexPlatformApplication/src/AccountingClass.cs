@@ -227,6 +227,19 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<AccountingClass, tw_AccountingClass, Full, Guid, App>
         {
             /// <summary>
+            /// The AccountingClass records for the sync tool: each with its mapping for the integration code, then
+            /// filtered by the synched/changed flags.
+            /// </summary>
+            public static PagedResult<ApiResult> SearchApi(QueryModifier modifier, string IntegrationCode, bool? IncludeSynched, bool? ShowOnlyChanged)
+            {
+                List<ApiResult> results;
+                using (var ctx = NewDataContext)
+                    results = search_query(ctx, modifier).ToList().Select(x => new ApiResult(x)).ToList();
+                IntegrationMapping.App.FillApiMappings(results, new AccountingClass().GetSystemClassId(), IntegrationCode);
+                results = results.AsQueryable().ApplyBasics(IncludeSynched, ShowOnlyChanged).ToList();
+                PagedResult<ApiResult>URN
+            }
+            /// <summary>
             /// Imported classes get no ParentAccountingClassID, so each one is top-level. TitleFull
             /// is taken as given by the service rather than rebuilt from the hierarchy.
             /// </summary>

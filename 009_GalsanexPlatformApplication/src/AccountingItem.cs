@@ -336,6 +336,19 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public class App : GalsanexCrudApplicationLogic<AccountingItem, tw_AccountingItem, AccountingItem.Full, System.Guid, AccountingItem.App>
         {
+            /// <summary>
+            /// The AccountingItem records for the sync tool: each with its mapping for the integration code, then
+            /// filtered by the synched/changed flags.
+            /// </summary>
+            public static List<ApiResult> SearchApi(QueryModifier modifier, string IntegrationCode, bool? IncludeSynched, bool? ShowOnlyChanged)
+            {
+                List<ApiResult> results;
+                using (var ctx = NewDataContext)
+                    results = search_query(ctx, modifier).ToList().Select(x => new ApiResult(x)).ToList();
+                IntegrationMapping.App.FillApiMappings(results, new AccountingItem().GetSystemClassId(), IntegrationCode);
+                results = results.AsQueryable().ApplyBasics(IncludeSynched, ShowOnlyChanged).ToList();
+                List<ApiResult>URN
+            }
             public static PagedResult<AccountingItem.Full> GetByDefaultAccountingClassID(Guid DefaultAccountingClassID, QueryModifier modifier)
             {
                 // A null modifier is replaced. The filter is added to the caller's modifier in

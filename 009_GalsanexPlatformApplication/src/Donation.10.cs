@@ -14,6 +14,9 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<Donation, tw_Donation, Full, Guid, App>
         {
+            // The names of the donation fields the views pass and read back.
+            public const string COLUMN_DonationID = "DonationID", COLUMN_Amount = "Amount", COLUMN_DonatedOn = "DonatedOn", COLUMN_DonationType = "DonationType",
+                COLUMN_GiftMatchingStatus = "GiftMatchingStatus", COLUMN_GiftMatchingDescription = "GiftMatchingDescription", COL_TRANS_UseMatchingGiftDonationID = "UseMatchingGiftDonationID";
             /// <summary>
             /// Rebuilds the payment schedule items for an invoice from the pledge shape. When the
             /// reconcile flag is true, items with Status "Paid" are kept and their amounts are
