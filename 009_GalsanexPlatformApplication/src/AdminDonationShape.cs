@@ -27,7 +27,7 @@ namespace Galsanex.Platform.Application
         /// only a donor profile is given, the parent comes from that profile's default join. If a
         /// parent is given, the profile is picked from that parent's profiles.
         /// </summary>
-        public AdminDonationShape(Guid? DonorProfileID, Guid? ParentID, int? ParentSystemClassID)
+        public AdminDonationShape(Guid? DonorProfileID, Guid? ParentID = null, int? ParentSystemClassID = null)
         {
             // A new ID is made for every shape. ApplyTheBasics copies it onto the donation only
             // when UseExistingDonationID is set.

@@ -147,9 +147,9 @@ namespace Galsanex.Platform.Application
                     }
                     List<Occurrence> Receivables = null;
                     if (shape.PledgeScheduleType == "Periodic")
-                        Receivables = Donation.GeneratePledgeOccurrences(shape.PledgeEveryInterval, shape.PledgeEveryCount, shape.PledgeForInterval, shape.PledgeForCount, shape.PledgeStartDate.ToDateTime(), null, null);
+                        Receivables = Donation.App.GeneratePledgeOccurrences(shape.PledgeEveryInterval, shape.PledgeEveryCount, shape.PledgeForInterval, shape.PledgeForCount, shape.PledgeStartDate.ToDateTime(), null, null);
                     else if (shape.PledgeScheduleType == "DaysOfMonth")
-                        Receivables = Donation.GeneratePledgeOccurrencesForDaysOfMonth(DaysOfMonthList, shape.PledgeForInterval, shape.PledgeForCount, shape.PledgeStartDate.ToDateTime(), null, null);
+                        Receivables = Donation.App.GeneratePledgeOccurrencesForDaysOfMonth(DaysOfMonthList, shape.PledgeForInterval, shape.PledgeForCount, shape.PledgeStartDate.ToDateTime(), null, null);
                     else
                         throw new Exception("Unknown Pledge Schedule Type was encountered! " + shape.PledgeScheduleType);
                     // Drops generated dates that already have a kept Paid item, so a paid date is

@@ -10,7 +10,7 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<Donation, Data.tw_Donation, Donation.Full, System.Guid, Donation.App>
         {
-            public static List<Occurrence> GeneratePledgeOccurrences(string EveryInterval, int EveryCount, string ForInterval, int ForCount, DateTime StartOn, Guid? ParentID, int? ParentSystemClassID)
+            public static List<Occurrence> GeneratePledgeOccurrences(string EveryInterval, int EveryCount, string ForInterval, int ForCount, DateTime StartOn, Guid? ParentID = null, int? ParentSystemClassID = null)
             {
                 var ret = new List<Occurrence>();
 
@@ -74,7 +74,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static List<Occurrence> GeneratePledgeOccurrencesForDaysOfMonth(List<int> DaysOfMonth, string ForInterval, int ForCount, DateTime StartOn, Guid? ParentID, int? ParentSystemClassID)
+            public static List<Occurrence> GeneratePledgeOccurrencesForDaysOfMonth(List<int> DaysOfMonth, string ForInterval, int ForCount, DateTime StartOn, Guid? ParentID = null, int? ParentSystemClassID = null)
             {
                 if (DaysOfMonth == null || DaysOfMonth.Count == 0)
                     throw new Exception("Please provide the Days of the Month to GeneratePledgeOccurrencesForDaysOfMonth");
