@@ -13,6 +13,10 @@ using System.Reflection;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Common.Lib.Serialization;
+using ImportLogApplicationLogic = Galsanex.Platform.Application.ImportLog.App;
+using ImportLogLineItemActionApplicationLogic = Galsanex.Platform.Application.ImportLogLineItemAction.App;
+using DonationApplicationLogic = Galsanex.Platform.Application.Donation.App;
+using InvoiceApplicationLogic = Galsanex.Platform.Application.Invoice.App;
 
 namespace Galsanex.Platform.Application
 {
