@@ -237,7 +237,7 @@ namespace Galsanex.Platform.Application
                     results = search_query(ctx, modifier).ToList().Select(x => new ApiResult(x)).ToList();
                 IntegrationMapping.App.FillApiMappings(results, new AccountingClass().GetSystemClassId(), IntegrationCode);
                 results = results.AsQueryable().ApplyBasics(IncludeSynched, ShowOnlyChanged).ToList();
-                PagedResult<ApiResult>URN
+                return new PagedResult<ApiResult> { PagedData = results, TotalRecords = results.Count };
             }
             /// <summary>
             /// Imported classes get no ParentAccountingClassID, so each one is top-level. TitleFull

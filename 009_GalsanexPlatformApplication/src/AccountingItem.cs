@@ -347,7 +347,7 @@ namespace Galsanex.Platform.Application
                     results = search_query(ctx, modifier).ToList().Select(x => new ApiResult(x)).ToList();
                 IntegrationMapping.App.FillApiMappings(results, new AccountingItem().GetSystemClassId(), IntegrationCode);
                 results = results.AsQueryable().ApplyBasics(IncludeSynched, ShowOnlyChanged).ToList();
-                List<ApiResult>URN
+                return results;
             }
             public static PagedResult<AccountingItem.Full> GetByDefaultAccountingClassID(Guid DefaultAccountingClassID, QueryModifier modifier)
             {

@@ -338,6 +338,19 @@ namespace Galsanex.Platform.Application
 
     public partial class App : GalsanexCrudApplicationLogic<Admission, tw_Admission, Admission.Full, Guid, Admission.App>
     {
+        /// <summary>
+        /// The admissions with an enrollment in the term (GetByTerm), or in the term for the program.
+        /// </summary>
+        public static List<Admission.Full> GetByTerm(Guid TermID) { return GetByTermAndProgram(TermID, null); }
+        public static List<Admission.Full> GetByTermAndProgram(Guid TermID, Guid? ProgramID)
+        {
+            using (PlatformDataContext ctx = NewDataContext)
+            {
+                var termJoinPrograms = ctx.tw_TermJoinPrograms.Where(t => t.TermID == TermID && (ProgramID == null || t.ProgramID == ProgramID)).Select(t => t.TermJoinProgramID);
+                var admissionIDs = ctx.tw_Enrollments.Where(e => termJoinPrograms.Contains(e.TermJoinProgramID)).Select(e => e.AdmissionID);
+                return search_query(ctx, null).Where(a => admissionIDs.Contains(a.AdmissionID)).ToList();
+            }
+        }
       
         
         /* Get an instance of Admission by the forign key idenifier for ClassOf.

@@ -441,7 +441,7 @@ namespace Galsanex.Platform.Application
 		/// false does nothing, and true performs the cancel. Alerts go out only after a successful
 		/// cancel.
 		/// </summary>
-		public static ValidationResultCollection Cancel(System.Guid DonationRecurTemplateID, System.Boolean? Confirmed)
+		public static ValidationResultCollection Cancel(System.Guid DonationRecurTemplateID, System.Boolean? Confirmed = null)
 		{
 			var vrc = ValidationResultCollection.Success;
 
@@ -480,7 +480,7 @@ namespace Galsanex.Platform.Application
 
 
 
-		public static ValidationResultCollection ChangeAmount(System.Guid DonationRecurTemplateID, System.Decimal NewAmount, System.Boolean? Confirmed)
+		public static ValidationResultCollection ChangeAmount(System.Guid DonationRecurTemplateID, System.Decimal NewAmount, System.Boolean? Confirmed = null)
 		{
 			var vrc = ValidationResultCollection.Success;
 
@@ -534,7 +534,7 @@ namespace Galsanex.Platform.Application
 
 
 
-		public static ValidationResultCollection ChangePayment(System.Guid DonationRecurTemplateID, RecurringGiftShape shape, System.Boolean? Confirmed)
+		public static ValidationResultCollection ChangePayment(System.Guid DonationRecurTemplateID, RecurringGiftShape shape, System.Boolean? Confirmed = null)
 		{
 			var vrc = ValidationResultCollection.Success;
 			// Payment input is validated before prompting, so invalid input fails without asking
@@ -627,7 +627,7 @@ namespace Galsanex.Platform.Application
 
 
 
-		public static ValidationResultCollection RestartCanceled(System.Guid DonationRecurTemplateID, RecurringGiftShape shape, System.Boolean? Confirmed)
+		public static ValidationResultCollection RestartCanceled(System.Guid DonationRecurTemplateID, RecurringGiftShape shape, System.Boolean? Confirmed = null)
 
 		{
 			return RestartCanceled(DonationRecurTemplateID, shape);

@@ -148,6 +148,14 @@ namespace Galsanex.Platform.Application
 			return null;
 		}
 	}
+	/// <summary>
+	/// The stored donation types by name, as DonationTypePickList holds them.
+	/// </summary>
+	public static class DonationTypesEnum
+	{
+		public const string Gift = DonationTypePickList.GIFT, PledgeOpen = DonationTypePickList.OPENPLEDGE,
+			CompletedPledge = DonationTypePickList.COMPLETEDPLEDGE, RecurGift = DonationTypePickList.RECUR;
+	}
 	public class DonationTypePickList : PickList
 	{
 		public const string GIFT = "Gift";

@@ -211,7 +211,7 @@ namespace Galsanex.Platform.Application
 			/// If the parent already links to this profile, nothing changes and Success is
 			/// returned, even when MakeDefault differs from the stored flag.
 			/// </summary>
-			public static ValidationResultCollection AddTo(Guid DonorProfileID, Guid ParentID, int ParentSystemClassID, bool MakeDefault)
+			public static ValidationResultCollection AddTo(Guid DonorProfileID, Guid ParentID, int ParentSystemClassID, bool MakeDefault = false)
 			{
 				var is_already_added = false;
 				var profiles_per_parent = GetByParentID(ParentID, null);

@@ -158,7 +158,25 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static HealthInfo.Full GetFullForPerson(Guid PersonID)
             {
-                return GetByPersonID(PersonID).FirstOrDefault();
+                var info = GetByPersonID(PersonID).FirstOrDefault();
+                if (info != null)
+                {
+                    // Each active permission, with this health info's answer to it where there is one.
+                    var answers = HealthPermissionJoinHealthInfo.App.GetByHealthInfoID(info.HealthInfoID).ToList();
+                    info.Permissions = HealthPermission.App.Search(null).Where(x => x.Active).ToList();
+                    foreach (var permission in info.Permissions)
+                    {
+                        var answer = answers.FirstOrDefault(x => x.HealthPermissionID == permission.HealthPermissionID);
+                        permission.HealthInfoID = info.HealthInfoID;
+                        permission.NotAnswered = answer == null;
+                        if (answer == null) continue;
+                        permission.HealthPermissionJoinHealthInfoID = answer.HealthPermissionJoinHealthInfoID;
+                        permission.Agree = answer.Agree;
+                        permission.Answer = answer.Answer;
+                        permission.Signature = answer.Signature;
+                    }
+                }
+                return info;
             }
 
             /// <summary>
@@ -223,6 +241,20 @@ namespace Galsanex.Platform.Application
             [DataField]
             [NiceName("Person")]
             public string PersonTitle { get; set; }
+
+            /// <summary>
+            /// The active permissions with this info's answers (GetFullForPerson fills it); the
+            /// health info view sorts them into the three kinds.
+            /// </summary>
+            public List<HealthPermission.Full> Permissions { get; set; }
+            public List<HealthPermission.Full> EmergencyCarePermissions { get; set; }
+            public List<HealthPermission.Full> MedicalPermissions { get; set; }
+            public List<HealthPermission.Full> OtherPermissions { get; set; }
+            public bool HasInfo { get; set; }
+            /// <summary>
+            /// The insurance company, followed by the policy number where there is one.
+            /// </summary>
+            public string InsuranceDisplay { get; set; }
         }
 
         /// <summary>
