@@ -18,6 +18,7 @@ namespace Galsanex.Platform.Application
     [ Admission.CascadingDelete ]
     public partial class Admission : GalsanexPlatformObject<Admission, tw_Admission>, IFilterable
     {
+        public static Admission Get(System.Guid AdmissionID) { return App.Get(AdmissionID); }
         /// <summary>
         /// The key is a fresh Guid assigned on creation. It is hidden and disabled, so editors
         /// never set it by hand.
@@ -337,11 +338,24 @@ namespace Galsanex.Platform.Application
 
     public partial class App : GalsanexCrudApplicationLogic<Admission, tw_Admission, Admission.Full, Guid, Admission.App>
     {
+        /// <summary>
+        /// The admissions with an enrollment in the term (GetByTerm), or in the term for the program.
+        /// </summary>
+        public static List<Admission.Full> GetByTerm(Guid TermID) { return GetByTermAndProgram(TermID, null); }
+        public static List<Admission.Full> GetByTermAndProgram(Guid TermID, Guid? ProgramID)
+        {
+            using (PlatformDataContext ctx = NewDataContext)
+            {
+                var termJoinPrograms = ctx.tw_TermJoinPrograms.Where(t => t.TermID == TermID && (ProgramID == null || t.ProgramID == ProgramID)).Select(t => t.TermJoinProgramID);
+                var admissionIDs = ctx.tw_Enrollments.Where(e => termJoinPrograms.Contains(e.TermJoinProgramID)).Select(e => e.AdmissionID);
+                return search_query(ctx, null).Where(a => admissionIDs.Contains(a.AdmissionID)).ToList();
+            }
+        }
       
         
         /* Get an instance of Admission by the forign key idenifier for ClassOf.
          */         
-        public static PagedResult<Admission.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier = null) {
             // A null modifier becomes an empty one. A modifier passed in is changed by this call,
             // not copied, so the column filter below stays on the caller's object.
             modifier = (modifier != null) ? modifier : new QueryModifier();
@@ -411,7 +425,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Student.
          */         
-        public static PagedResult<Admission.Full> GetByStudentID(Guid StudentID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("StudentID", StudentID.GetType().FullName, StudentID.ToString()));
             return Search(modifier);
@@ -459,7 +473,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Term.
          */         
-        public static PagedResult<Admission.Full> GetByAdmittedTermID(Guid AdmittedTermID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByAdmittedTermID(Guid AdmittedTermID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("AdmittedTermID", AdmittedTermID.GetType().FullName, AdmittedTermID.ToString()));
             return Search(modifier);

@@ -179,7 +179,7 @@ namespace Galsanex.Platform.Application
 				return _obj;
 			}
 
-			public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DonorProfileID", "System.Guid", DonorProfileID.ToString()));
@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application
 				return _obj;
 			}
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -211,7 +211,7 @@ namespace Galsanex.Platform.Application
 			/// If the parent already links to this profile, nothing changes and Success is
 			/// returned, even when MakeDefault differs from the stored flag.
 			/// </summary>
-			public static ValidationResultCollection AddTo(Guid DonorProfileID, Guid ParentID, int ParentSystemClassID, bool MakeDefault)
+			public static ValidationResultCollection AddTo(Guid DonorProfileID, Guid ParentID, int ParentSystemClassID, bool MakeDefault = false)
 			{
 				var is_already_added = false;
 				var profiles_per_parent = GetByParentID(ParentID, null);
