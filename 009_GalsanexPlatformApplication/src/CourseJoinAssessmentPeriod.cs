@@ -18,6 +18,7 @@ namespace Galsanex.Platform.Application
     [CourseJoinAssessmentPeriod.CascadingDelete]
     public partial class CourseJoinAssessmentPeriod : GalsanexPlatformObject<CourseJoinAssessmentPeriod, tw_CourseJoinAssessmentPeriod>, ITitleExpression<tw_CourseJoinAssessmentPeriod>
     {
+        public static CourseJoinAssessmentPeriod Get(System.Guid CourseJoinAssessmentPeriodID) { return App.Get(CourseJoinAssessmentPeriodID); }
         #region "Instance Properties"
 
         /// <summary>
@@ -190,7 +191,7 @@ namespace Galsanex.Platform.Application
                 return New(dic);
             }
 
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("CourseID", typeof(Guid).ToString(), CourseID.ToString()));

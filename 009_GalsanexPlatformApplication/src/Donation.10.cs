@@ -14,6 +14,9 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<Donation, tw_Donation, Full, Guid, App>
         {
+            // The names of the donation fields the views pass and read back.
+            public const string COLUMN_DonationID = "DonationID", COLUMN_Amount = "Amount", COLUMN_DonatedOn = "DonatedOn", COLUMN_DonationType = "DonationType",
+                COLUMN_GiftMatchingStatus = "GiftMatchingStatus", COLUMN_GiftMatchingDescription = "GiftMatchingDescription", COL_TRANS_UseMatchingGiftDonationID = "UseMatchingGiftDonationID";
             /// <summary>
             /// Rebuilds the payment schedule items for an invoice from the pledge shape. When the
             /// reconcile flag is true, items with Status "Paid" are kept and their amounts are
@@ -144,9 +147,9 @@ namespace Galsanex.Platform.Application
                     }
                     List<Occurrence> Receivables = null;
                     if (shape.PledgeScheduleType == "Periodic")
-                        Receivables = Donation.GeneratePledgeOccurrences(shape.PledgeEveryInterval, shape.PledgeEveryCount, shape.PledgeForInterval, shape.PledgeForCount, shape.PledgeStartDate.ToDateTime(), null, null);
+                        Receivables = Donation.App.GeneratePledgeOccurrences(shape.PledgeEveryInterval, shape.PledgeEveryCount, shape.PledgeForInterval, shape.PledgeForCount, shape.PledgeStartDate.ToDateTime(), null, null);
                     else if (shape.PledgeScheduleType == "DaysOfMonth")
-                        Receivables = Donation.GeneratePledgeOccurrencesForDaysOfMonth(DaysOfMonthList, shape.PledgeForInterval, shape.PledgeForCount, shape.PledgeStartDate.ToDateTime(), null, null);
+                        Receivables = Donation.App.GeneratePledgeOccurrencesForDaysOfMonth(DaysOfMonthList, shape.PledgeForInterval, shape.PledgeForCount, shape.PledgeStartDate.ToDateTime(), null, null);
                     else
                         throw new Exception("Unknown Pledge Schedule Type was encountered! " + shape.PledgeScheduleType);
                     // Drops generated dates that already have a kept Paid item, so a paid date is

@@ -27,6 +27,7 @@ namespace Galsanex.Platform.Application
     public class ExtendedCareSessionSignupConfig 
         : GalsanexPlatformObject<ExtendedCareSessionSignupConfig, tw_ExtendedCareSessionSignupConfig>
     {
+        public static ExtendedCareSessionSignupConfig Get(System.Guid ExtendedCareSessionSignupConfigID) { return App.Get(ExtendedCareSessionSignupConfigID); }
         [PrimaryKey]
         [NewValue(NewValue.SpecialValue.NewGuid_StyleA)]
         [IsRequired]
@@ -350,7 +351,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Lists the configs a participant has at least one signup under.
             /// </summary>
-            public static List<Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier)
+            public static List<Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier = null)
                 {
                     using (PlatformDataContext ctx = ExtendedCareSessionSignupConfig.NewDataContext)
                     {

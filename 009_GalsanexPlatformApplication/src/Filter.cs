@@ -25,6 +25,7 @@ namespace Galsanex.Platform.Application
 
     public class Filter : GalsanexPlatformObject<Filter, Data.tw_Filter>, IFilterProvider
     {
+        public static Filter Get(System.Guid FilterID) { return App.Get(FilterID); }
         #region Class Implementation
 
         #region Properties
@@ -806,7 +807,7 @@ namespace Galsanex.Platform.Application
                 return validation;
             }
 
-            public static PagedResult<Filter.Full> GetBySystemClassID(int SystemClassID, QueryModifier modifier)
+            public static PagedResult<Filter.Full> GetBySystemClassID(int SystemClassID, QueryModifier modifier = null)
             {
                 using (var db = Filter.NewDataContext)
                 {

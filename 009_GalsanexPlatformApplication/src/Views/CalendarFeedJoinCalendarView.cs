@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application.Views
         /// Title the __view context holds.
         /// </summary>
         [TemplateField]
-		public string NewForCalendarFeedTemplate => "<div class='tw-info-header'>Add Calendar to Calendar Feed <b>{{#with __view}}{{" + nameof(Platform.Application.Data.CalendarFeed.Title) + "}}{{/with}}</b></div>";
+		public string NewForCalendarFeedTemplate => "<div class='tw-info-header'>Add Calendar to Calendar Feed <b>{{#with __view}}{{" + nameof(Platform.Application.CalendarFeed.Title) + "}}{{/with}}</b></div>";
 
         public virtual StateConfiguration NewForCalendarFeed
         {
@@ -360,7 +360,7 @@ namespace Galsanex.Platform.Application.Views
         /// __view context of the calendar-side grid.
         /// </summary>
         [TemplateField]
-		public string NewForCalendarTemplate => "<div class='tw-info-header'>Add Calendar <b>{{#with __view}}{{" + nameof(Platform.Application.Data.CalendarFeed.Title) + "}}{{/with}}</b> to Calendar Feed</div>";
+		public string NewForCalendarTemplate => "<div class='tw-info-header'>Add Calendar <b>{{#with __view}}{{" + nameof(Platform.Application.CalendarFeed.Title) + "}}{{/with}}</b> to Calendar Feed</div>";
 
         public virtual StateConfiguration NewForCalendar
         {
@@ -422,17 +422,17 @@ namespace Galsanex.Platform.Application.Views
         #endregion
 
         /// <summary>
-        /// nameof(RecommendationView.Edit) gives just "Edit", so this relabels whichever toolbar
+        /// nameof(Edit) gives just "Edit", so this relabels whichever toolbar
         /// item in the given layout is named Edit.
         /// </summary>
         public LayoutConfiguration ChangeForCalendarForm(LayoutConfiguration layout)
         {
-            layout.TopToolbar.ChangeBy(nameof(RecommendationView.Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", "tw-icon-wrench")));
+            layout.TopToolbar.ChangeBy(nameof(Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", "tw-icon-wrench")));
             return layout;
         }
         public LayoutConfiguration ChangeForCalendarFeedForm(LayoutConfiguration layout)
         {
-            layout.TopToolbar.ChangeBy(nameof(RecommendationView.Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", "tw-icon-wrench")));
+            layout.TopToolbar.ChangeBy(nameof(Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", "tw-icon-wrench")));
             return layout;
         }
         #endregion
