@@ -349,7 +349,7 @@ namespace Galsanex.Platform.Application
                 results = results.AsQueryable().ApplyBasics(IncludeSynched, ShowOnlyChanged).ToList();
                 return results;
             }
-            public static PagedResult<AccountingItem.Full> GetByDefaultAccountingClassID(Guid DefaultAccountingClassID, QueryModifier modifier)
+            public static PagedResult<AccountingItem.Full> GetByDefaultAccountingClassID(Guid DefaultAccountingClassID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. The filter is added to the caller's modifier in
                 // place, so reusing one modifier across calls stacks filters.
@@ -489,7 +489,7 @@ namespace Galsanex.Platform.Application
                 return vrc;
             }
 
-            public static Common.Lib.PagedResult<AccountingItem.Full> GetByParentAccountingItemID(Guid AccountingItemID, QueryModifier modifier)
+            public static Common.Lib.PagedResult<AccountingItem.Full> GetByParentAccountingItemID(Guid AccountingItemID, QueryModifier modifier = null)
             {
                 // Same in-place filtering as above, here on the parent key, so it returns the
                 // direct children only.

@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application
 			/// A modifier passed in is changed in place, so reusing it afterwards keeps this column
 			/// filter; the other GetBy methods behave the same way.
 			/// </summary>
-			public static PagedResult<Full> GetByActivityTemplateID(Guid ActivityTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByActivityTemplateID(Guid ActivityTemplateID, QueryModifier modifier = null)
 			{
                 modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ActivityTemplateID", "System.Guid", ActivityTemplateID.ToString()));
@@ -240,7 +240,7 @@ namespace Galsanex.Platform.Application
 
 			#region ActivityTypeID Methods
 
-			public static PagedResult<Full> GetByActivityTypeID(Guid ActivityTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByActivityTypeID(Guid ActivityTypeID, QueryModifier modifier = null)
 			{
                 modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ActivityTypeID", "System.Guid", ActivityTypeID.ToString()));
@@ -257,7 +257,7 @@ namespace Galsanex.Platform.Application
 
 			#region ParentSystemClassID Methods
 
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
                 modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -274,7 +274,7 @@ namespace Galsanex.Platform.Application
 
 			#region VolunteerEventID Methods
 
-			public static PagedResult<Full> GetByVolunteerEventID(Guid VolunteerEventID, QueryModifier modifier)
+			public static PagedResult<Full> GetByVolunteerEventID(Guid VolunteerEventID, QueryModifier modifier = null)
 			{
                 modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("VolunteerEventID", "System.Guid", VolunteerEventID.ToString()));
@@ -291,7 +291,7 @@ namespace Galsanex.Platform.Application
 
 			#region SupervisorPersonID Methods
 
-			public static PagedResult<Full> GetBySupervisorPersonID(Guid SupervisorPersonID, QueryModifier modifier)
+			public static PagedResult<Full> GetBySupervisorPersonID(Guid SupervisorPersonID, QueryModifier modifier = null)
 			{
                 modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("SupervisorPersonID", "System.Guid", SupervisorPersonID.ToString()));
@@ -320,7 +320,7 @@ namespace Galsanex.Platform.Application
 
 			#region ParentID Methods
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
                 modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -407,7 +407,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -421,7 +421,7 @@ namespace Galsanex.Platform.Application
 			/// same modifier, that share its ActivityID. Every value in the projection comes from
 			/// the first side, and Target and Join are left unset.
 			/// </summary>
-			public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
 			{
 				var set = search_query(ctx, modifier);
 				var criteria = search_query(ctx, modifier);

@@ -212,7 +212,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 			}
 			
-			public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier)
+			public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier = null)
 			{
 				modifier = modifier??new QueryModifier();
 				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("UserID","System.Guid", UserID.ToString()));

@@ -247,7 +247,7 @@ int IFilterable.GetFilterCount(Guid FilterIDOrFilterConditionID)
       	/// <param name="SupervisorPersonID">Filter the results by the SupervisorPerson that this ActivityTemplate belongs to.</param>
 		/// <param name="modifier">A QueryModifier instance that able you to page, sort, and filter results from the database.</param>
 		/// <returns>A paged result of ActivityTemplate.Full objects that contains the results of the query.</returns>
-      	public static PagedResult<ActivityTemplate.Full> GetBySupervisorPersonID(Guid SupervisorPersonID, QueryModifier modifier)
+      	public static PagedResult<ActivityTemplate.Full> GetBySupervisorPersonID(Guid SupervisorPersonID, QueryModifier modifier = null)
       	{
       				// A null modifier becomes a fresh one. A non-null modifier gets the column
       				// filter added to that same instance, so the caller's object is changed by

@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<ActivityTemplateTimeSlotTemplate, tw_ActivityTemplateTimeSlotTemplate, ActivityTemplateTimeSlotTemplate.Full, Guid, ActivityTemplateTimeSlotTemplate.App>
         {
-            public static PagedResult<ActivityTemplateTimeSlotTemplate.Full> GetByActivityTemplateID(Guid ActivityTemplateID, QueryModifier modifier)
+            public static PagedResult<ActivityTemplateTimeSlotTemplate.Full> GetByActivityTemplateID(Guid ActivityTemplateID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier that is passed in gets the parent filter
                 // added to it, so reusing it later keeps that filter.

@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
 			/// The filter is added to the caller's modifier, which is changed in place. A null
 			/// modifier is replaced with a new one.
 			/// </summary>
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", typeof(System.Int32).ToString(), ParentSystemClassID.ToString()));
@@ -229,7 +229,7 @@ namespace Galsanex.Platform.Application
 				AddressJoin obj = New(new ParameterDictionary().AddTo("AddressTypeID", AddressTypeID));
 				return obj;
 			}
-			public static PagedResult<Full> GetByAddressID(Guid AddressID, QueryModifier modifier)
+			public static PagedResult<Full> GetByAddressID(Guid AddressID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("AddressID", typeof(System.Guid).ToString(), AddressID.ToString()));
@@ -420,7 +420,7 @@ namespace Galsanex.Platform.Application
 			/// This is an inner join, so a link whose address row is missing produces no composite.
 			/// Both source queries receive the same modifier.
 			/// </summary>
-			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				var join = search_query(ctx, modifier);
 				var source = Address.App.search_query(ctx, modifier);

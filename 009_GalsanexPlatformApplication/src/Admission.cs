@@ -377,7 +377,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for DiplomaType.
          */         
-        public static PagedResult<Admission.Full> GetByDiplomaTypeID(Guid DiplomaTypeID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByDiplomaTypeID(Guid DiplomaTypeID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("DiplomaTypeID", DiplomaTypeID.GetType().FullName, DiplomaTypeID.ToString()));
             return Search(modifier);
@@ -393,7 +393,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for GraduationProgramOfStudy.
          */         
-        public static PagedResult<Admission.Full> GetByGraduationProgramOfStudyID(Guid GraduationProgramOfStudyID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByGraduationProgramOfStudyID(Guid GraduationProgramOfStudyID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("GraduationProgramOfStudyID", GraduationProgramOfStudyID.GetType().FullName, GraduationProgramOfStudyID.ToString()));
             return Search(modifier);
@@ -409,7 +409,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for SchoolDistrict.
          */         
-        public static PagedResult<Admission.Full> GetBySchoolDistrictID(Guid SchoolDistrictID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetBySchoolDistrictID(Guid SchoolDistrictID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("SchoolDistrictID", SchoolDistrictID.GetType().FullName, SchoolDistrictID.ToString()));
             return Search(modifier);
@@ -441,7 +441,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Program.
          */         
-        public static PagedResult<Admission.Full> GetByAdmittedProgramID(Guid AdmittedProgramID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByAdmittedProgramID(Guid AdmittedProgramID, QueryModifier modifier = null) {
             // AdmittedProgramID is nullable on the record, so admissions with no admitted program
             // never match this filter.
             modifier = (modifier != null) ? modifier : new QueryModifier();
@@ -459,7 +459,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for CreditType.
          */         
-        public static PagedResult<Admission.Full> GetByDefaultCreditTypeID(Guid DefaultCreditTypeID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByDefaultCreditTypeID(Guid DefaultCreditTypeID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("DefaultCreditTypeID", DefaultCreditTypeID.GetType().FullName, DefaultCreditTypeID.ToString()));
             return Search(modifier);
@@ -489,7 +489,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Inquiry.
          */         
-        public static PagedResult<Admission.Full> GetByInquiryID(Guid InquiryID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByInquiryID(Guid InquiryID, QueryModifier modifier = null) {
             // InquiryID is nullable on the record but the argument is a plain Guid. This lookup
             // only finds admissions linked to an inquiry and can never select rows with no
             // inquiry.

@@ -199,7 +199,7 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			/// <param name="MatriculationStatusID">The MatriculationStatusID to look for.</param>
 			/// <param name="modifier">An optional QueryModifier all your choices for getting exactly the results you want.  Your MatriculationStatusID search criterion is automaticall added to it.</param>
-			public static PagedResult<AdmissionDetail.Full> GetByMatriculationStatusID(Guid MatriculationStatusID, QueryModifier modifier)
+			public static PagedResult<AdmissionDetail.Full> GetByMatriculationStatusID(Guid MatriculationStatusID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced, so callers may pass null. A modifier that is passed
 				// in is changed in place by the added column filter.
@@ -228,7 +228,7 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			/// <param name="AdmittedTermJoinProgramID">The AdmittedTermJoinProgramID to look for.</param>
 			/// <param name="modifier">An optional QueryModifier all your choices for getting exactly the results you want.  Your AdmittedTermJoinProgramID search criterion is automaticall added to it.</param>
-			public static PagedResult<AdmissionDetail.Full> GetByAdmittedTermJoinProgramID(Guid AdmittedTermJoinProgramID, QueryModifier modifier)
+			public static PagedResult<AdmissionDetail.Full> GetByAdmittedTermJoinProgramID(Guid AdmittedTermJoinProgramID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("AdmittedTermJoinProgramID", "System.Guid", AdmittedTermJoinProgramID.ToString()));

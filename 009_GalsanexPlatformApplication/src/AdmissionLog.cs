@@ -172,7 +172,7 @@ namespace Galsanex.Platform.Application
             /// The caller's modifier gets the filter added in place. A null one is replaced with a
             /// new modifier.
             /// </summary>
-            public static Common.Lib.PagedResult<Full> GetByMatriculationStatusID(Guid MatriculationStatusID, QueryModifier modifier)
+            public static Common.Lib.PagedResult<Full> GetByMatriculationStatusID(Guid MatriculationStatusID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 
@@ -198,7 +198,7 @@ namespace Galsanex.Platform.Application
             
             
             
-            public static Common.Lib.PagedResult<Full> GetByLeftStatusID(Guid LeftStatusID, QueryModifier modifier)
+            public static Common.Lib.PagedResult<Full> GetByLeftStatusID(Guid LeftStatusID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 

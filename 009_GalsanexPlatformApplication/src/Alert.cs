@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application
 			/// The caller's modifier is changed in place. Reusing one modifier across calls adds a
 			/// new column filter each time.
 			/// </summary>
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier) 
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null) 
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -293,7 +293,7 @@ namespace Galsanex.Platform.Application
                 return val;
             }
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext) {
                     var results = search_query_composite(ctx, modifier).Where(s => s.ParentID == ParentID);
@@ -305,7 +305,7 @@ namespace Galsanex.Platform.Application
             /// AlertID is the primary key, so each row matches only itself in this self-join. The
             /// result holds one Composite per Alert row, with every field taken from obj.
             /// </summary>
-            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
             {
                 var results = from obj in search_query(ctx, modifier)
                               join t in search_query(ctx, modifier) on obj.AlertID equals t.AlertID
@@ -647,7 +647,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// An alert is treated as general exactly when ParentID is null.
 			/// </summary>
-			public static PagedResult<Full> GetGeneralAlerts(QueryModifier modifier)
+			public static PagedResult<Full> GetGeneralAlerts(QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext) {
 					var results = search_query(ctx, modifier).Where(a => a.ParentID == null);

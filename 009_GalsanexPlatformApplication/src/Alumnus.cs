@@ -253,7 +253,7 @@ namespace Galsanex.Platform.Application
                 return selections;
             }
 
-            public static PagedResult<Alumnus.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+            public static PagedResult<Alumnus.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier, so reusing one modifier across
@@ -281,7 +281,7 @@ namespace Galsanex.Platform.Application
                 return alumnus;
             }
 
-            public static PagedResult<Alumnus.Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+            public static PagedResult<Alumnus.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("StudentID", typeof(Guid).FullName, StudentID.ToString()));

@@ -28,7 +28,7 @@ namespace Galsanex.Platform.Application
             public const string DEFAULT_NARRATIVE_TYPE = "NARRATIVE";
             public const string CANVAS_NARRATIVE_TYPE = "CANVAS";
 
-            public static PagedResult<AssessmentNarrative.Full> GetByAssessmentNarrativeTypeID(Guid AssessmentNarrativeTypeID, QueryModifier modifier)
+            public static PagedResult<AssessmentNarrative.Full> GetByAssessmentNarrativeTypeID(Guid AssessmentNarrativeTypeID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced by a new one. A modifier passed in is changed in
                 // place and keeps the added filter afterwards.
@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static PagedResult<AssessmentNarrative.Full> GetByRegistrationJoinAssessmentPeriodID(Guid RegistrationJoinAssessmentPeriodID, QueryModifier modifier)
+            public static PagedResult<AssessmentNarrative.Full> GetByRegistrationJoinAssessmentPeriodID(Guid RegistrationJoinAssessmentPeriodID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("RegistrationJoinAssessmentPeriodID", typeof(Guid).ToString(), RegistrationJoinAssessmentPeriodID.ToString()));

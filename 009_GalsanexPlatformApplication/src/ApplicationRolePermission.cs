@@ -159,7 +159,7 @@ namespace Galsanex.Platform.Application
 		/// </summary>
 		public class App : GalsanexCrudApplicationLogic<ApplicationRolePermission, Galsanex.Platform.Application.Data.tw_ApplicationRolePermission, Galsanex.Platform.Application.ApplicationRolePermission.Full, System.Guid, App>
 		{
-			public static PagedResult<Galsanex.Platform.Application.ApplicationRolePermission.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Galsanex.Platform.Application.ApplicationRolePermission.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				// Added because we want to return _all_ results unless otherwise set to some other value
 				if (modifier == null) modifier = new QueryModifier();
@@ -184,7 +184,7 @@ namespace Galsanex.Platform.Application
 				return r;
 			}
 			
-			public static PagedResult<Galsanex.Platform.Application.ApplicationRolePermission.Full> GetByParentID(System.Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Galsanex.Platform.Application.ApplicationRolePermission.Full> GetByParentID(System.Guid ParentID, QueryModifier modifier = null)
 			{
 				// Added because we want to return _all_ results unless otherwise set to some other value
 				if (modifier == null) modifier = new QueryModifier();
@@ -279,7 +279,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// This is used to support composite searching and querying
 			/// </summary>
-			public static PagedResult<ApplicationRolePermission.Composite> SearchComposites(System.Guid ParentID, QueryModifier modifier)
+			public static PagedResult<ApplicationRolePermission.Composite> SearchComposites(System.Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var ctx = ApplicationRolePermission.NewDataContext)
 				{
@@ -293,7 +293,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// This is used to support composite searching and querying
 			/// </summary>
-			public static IQueryable<ApplicationRolePermission.Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+			public static IQueryable<ApplicationRolePermission.Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
 			{
 				var raw_app = ApplicationRolePermission.App.search_query(ctx, modifier);
 				var raw = ApplicationRolePermission.App.search_query(ctx, modifier);

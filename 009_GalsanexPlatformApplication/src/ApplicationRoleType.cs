@@ -152,7 +152,7 @@ public partial class ApplicationRoleType : GalsanexPlatformObject<ApplicationRol
             public Guid? TermJoinProgramJoinPersonID { get; set; }
             public string AssociateTitle { get; set; }
         }
-        public static PagedResult<ApplicationRoleType.Full> GetNotInCalendar(System.Guid CalendarID, QueryModifier modifier)
+        public static PagedResult<ApplicationRoleType.Full> GetNotInCalendar(System.Guid CalendarID, QueryModifier modifier = null)
         {
 	    	var tmp = new 
 	            {
@@ -172,7 +172,7 @@ public partial class ApplicationRoleType : GalsanexPlatformObject<ApplicationRol
 	    	}
 
         }
-        public static PagedResult<ApplicationRoleType.Full> GetNotInChartBundle(System.Guid ChartBundleID, QueryModifier modifier)
+        public static PagedResult<ApplicationRoleType.Full> GetNotInChartBundle(System.Guid ChartBundleID, QueryModifier modifier = null)
         {
 	    	var tmp = new 
 	            {

@@ -152,7 +152,7 @@ namespace Galsanex.Platform.Application
 			/// A null modifier is replaced. A supplied one is changed in place by the added type
 			/// filter, so reusing it keeps that filter.
 			/// </summary>
-			public static PagedResult<Full> GetByAssessmentNarrativeTypeID(System.Guid AssessmentNarrativeTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByAssessmentNarrativeTypeID(System.Guid AssessmentNarrativeTypeID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("AssessmentNarrativeTypeID", typeof(System.Guid).ToString(), AssessmentNarrativeTypeID.ToString()));

@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application {
         #region Subclasses
         public class App : GalsanexCrudApplicationLogic<AssessmentPeriod, Platform.Application.Data.tw_AssessmentPeriod, AssessmentPeriod.Full, Guid, AssessmentPeriod.App>
         {
-            public static PagedResult<Full> GetNotInRegistration(Guid RegistrationID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInRegistration(Guid RegistrationID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -214,7 +214,7 @@ namespace Galsanex.Platform.Application {
                     return results.Apply(ctx, modifier);
                 }
             }
-            public static PagedResult<Full> GetNotInCourse(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInCourse(Guid CourseID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -228,7 +228,7 @@ namespace Galsanex.Platform.Application {
                 }
             }
 
-            public static PagedResult<Full> GetByAssessmentPeriodTypeID(Guid AssessmentPeriodTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAssessmentPeriodTypeID(Guid AssessmentPeriodTypeID, QueryModifier modifier = null)
             {
                 // The caller's modifier gets the TermID/type filter added to it, so reusing it
                 // afterwards keeps that filter. Null starts a fresh one.

@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<Attendance, tw_Attendance, Full, Guid, App>
         {
             #region IQueryable Composite
-            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 IQueryable<Full> query = search_query(ctx, modifier);
                 IQueryable<Full> query1 = search_query(ctx, modifier);

@@ -242,7 +242,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="PunishmentID"></param>
 			/// <param name="modifier"></param>
 			/// <returns></returns>
-			public static Galsanex.Common.Lib.PagedResult<Full> GetNotInPunishment(Guid PunishmentID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<Full> GetNotInPunishment(Guid PunishmentID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				using(Galsanex.Platform.Application.Data.PlatformDataContext dc = Attendance.NewDataContext)
 				{
@@ -264,7 +264,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="ArrivalStatusID"></param>
 			/// <param name="modifier"></param>
 			/// <returns></returns>
-			public static Galsanex.Common.Lib.PagedResult<Full> GetByArrivalStatusID(Guid ArrivalStatusID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<Full> GetByArrivalStatusID(Guid ArrivalStatusID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with an empty one. A non-null modifier is the
 				// caller's own object, and the column filter is added to it directly, so reusing
@@ -297,7 +297,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="DepartureStatusID"></param>
 			/// <param name="modifier"></param>
 			/// <returns></returns>
-			public static Galsanex.Common.Lib.PagedResult<Full> GetByDepartureStatusID(Guid DepartureStatusID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<Full> GetByDepartureStatusID(Guid DepartureStatusID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("DepartureStatusID", "System.Guid", DepartureStatusID.ToString()));
@@ -323,7 +323,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="ParentSystemClassID"></param>
 			/// <param name="modifier"></param>
 			/// <returns></returns>
-			public static Galsanex.Common.Lib.PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 				// Same pattern as the Guid filters, with the int value sent as text and the type
@@ -351,7 +351,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="AttendeeParentSystemClassID"></param>
 			/// <param name="modifier"></param>
 			/// <returns></returns>
-			public static Galsanex.Common.Lib.PagedResult<Full> GetByAttendeeParentSystemClassID(int AttendeeParentSystemClassID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<Full> GetByAttendeeParentSystemClassID(int AttendeeParentSystemClassID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("AttendeeParentSystemClassID", "System.Int32", AttendeeParentSystemClassID.ToString()));
@@ -478,7 +478,7 @@ namespace Galsanex.Platform.Application
 				return result;
 			}
 			
-			public static Galsanex.Common.Lib.PagedResult<Composite> SearchComposites(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<Composite> SearchComposites(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				using(Galsanex.Platform.Application.Data.PlatformDataContext dc = Attendance.NewDataContext)
 				{

@@ -251,7 +251,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<AttendanceStatus, tw_AttendanceStatus, Full, Guid, App>
         {
-            public static PagedResult<Full> GetNotInTruancyRule(Guid TruancyRuleID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInTruancyRule(Guid TruancyRuleID, QueryModifier modifier = null)
             {
                 using (var dbx = NewDataContext as PlatformDataContext)
                 {

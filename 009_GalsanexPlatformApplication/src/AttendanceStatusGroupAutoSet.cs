@@ -169,7 +169,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<AttendanceStatusGroupAutoSet, tw_AttendanceStatusGroupAutoSet, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByArrivalAttendanceStatusID(Guid ArrivalAttendanceStatusID, QueryModifier modifier)
+			public static PagedResult<Full> GetByArrivalAttendanceStatusID(Guid ArrivalAttendanceStatusID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced so the filter always has somewhere to go.
 				modifier = modifier ?? new QueryModifier();
@@ -182,7 +182,7 @@ namespace Galsanex.Platform.Application
  				return newitem;
 			}
 
-			public static PagedResult<Full> GetByDepartureAttendanceStatusID(Guid DepartureAttendanceStatusID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDepartureAttendanceStatusID(Guid DepartureAttendanceStatusID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
  													modifier.AddColumnFilter(new ColumnFilter("DepartureAttendanceStatusID", "System.Guid", DepartureAttendanceStatusID.ToString()) );
@@ -194,7 +194,7 @@ namespace Galsanex.Platform.Application
  				return newitem;
 			}
 
-			public static PagedResult<Full> GetByAttendanceStatusID(Guid AttendanceStatusID, QueryModifier modifier)
+			public static PagedResult<Full> GetByAttendanceStatusID(Guid AttendanceStatusID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
  													modifier.AddColumnFilter(new ColumnFilter("AttendanceStatusID", "System.Guid", AttendanceStatusID.ToString()) );

@@ -180,7 +180,7 @@ namespace Galsanex.Platform.Application
 		public class App : GalsanexCrudApplicationLogic<AttritionStatusJoin, tw_AttritionStatusJoin, Full, Guid, App>
 		{
 
-            public static PagedResult<AttritionStatusJoin.Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+            public static PagedResult<AttritionStatusJoin.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with an empty one before the student filter is
                 // added.
@@ -219,7 +219,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ParentID"></param>
             /// <param name="modifier"></param>
             /// <returns></returns>
-            public static PagedResult<AttritionStatusJoin.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<AttritionStatusJoin.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with an empty one before the parent filter is added.
                 modifier = modifier ?? new QueryModifier();

@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
         {
             const string _Calendar_Feed_Url = "calendars/single/{CalendarFeedID}.ics";
             const string _Calendar_Feed_Url_RSS = "calendars/single/rss/{CalendarFeedID}.rss";
-            public static PagedResult<CalendarFeed.Full> GetNotInCalendar(Guid CalendarID, QueryModifier modifier)
+            public static PagedResult<CalendarFeed.Full> GetNotInCalendar(Guid CalendarID, QueryModifier modifier = null)
             {
 
                 var q = new { CalendarID = CalendarID };
@@ -308,7 +308,7 @@ namespace Galsanex.Platform.Application
 
                 return _results;
             }
-            public static PagedResult<CalendarFeed.Full> GetPublic(QueryModifier modifier)
+            public static PagedResult<CalendarFeed.Full> GetPublic(QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -327,7 +327,7 @@ namespace Galsanex.Platform.Application
                     return _paged;
                 }
             }
-            public static PagedResult<CalendarFeed.Full> GetGeneral(QueryModifier modifier)
+            public static PagedResult<CalendarFeed.Full> GetGeneral(QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

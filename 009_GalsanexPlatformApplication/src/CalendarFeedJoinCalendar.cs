@@ -131,7 +131,7 @@ namespace Galsanex.Platform.Application
                         /// Same in-place rule as GetByCalendarFeedID: the caller's modifier gains
                         /// the calendar filter.
                         /// </summary>
-                        public static PagedResult<Full>GetByCalendarID(System.Guid CalendarID, QueryModifier modifier)
+                        public static PagedResult<Full>GetByCalendarID(System.Guid CalendarID, QueryModifier modifier = null)
 			        {
 				        if (modifier == null) modifier = new QueryModifier();
 				        modifier.AddColumnFilter(new ColumnFilter("CalendarID", "System.Guid", CalendarID.ToString()));

@@ -108,7 +108,7 @@ namespace Galsanex.Platform.Application
                         /// added to it, so reusing one modifier across calls stacks filters. A null
                         /// modifier is replaced with a fresh one.
                         /// </summary>
-                        public static PagedResult<Full>GetByApplicationRoleTypeID(System.Guid ApplicationRoleTypeID, QueryModifier modifier)
+                        public static PagedResult<Full>GetByApplicationRoleTypeID(System.Guid ApplicationRoleTypeID, QueryModifier modifier = null)
 			        {
 				        if (modifier == null) modifier = new QueryModifier();
 				        modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));
@@ -129,7 +129,7 @@ namespace Galsanex.Platform.Application
                         /// Same in-place rule as GetByApplicationRoleTypeID: the caller's modifier
                         /// gains the calendar filter.
                         /// </summary>
-                        public static PagedResult<Full>GetByCalendarID(System.Guid CalendarID, QueryModifier modifier)
+                        public static PagedResult<Full>GetByCalendarID(System.Guid CalendarID, QueryModifier modifier = null)
 			        {
 				        if (modifier == null) modifier = new QueryModifier();
 				        modifier.AddColumnFilter(new ColumnFilter("CalendarID", "System.Guid", CalendarID.ToString()));

@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<CalendarJoinEvent, tw_CalendarJoinEvent, Full, Guid, CalendarJoinEvent.App>
         {
-            public static PagedResult<Full> GetByCalendarID(Guid CalendarID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCalendarID(Guid CalendarID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced by a fresh one. A modifier the caller passes in gets
                 // the CalendarID filter added to it, so reusing it afterwards keeps that filter.
@@ -224,7 +224,7 @@ namespace Galsanex.Platform.Application
                 return new_obj;
 			}
 
-            public static PagedResult<Full> GetByEventID(Guid EventID, QueryModifier modifier)
+            public static PagedResult<Full> GetByEventID(Guid EventID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced by a fresh one. A modifier the caller passes in gets
                 // the EventID filter added to it.

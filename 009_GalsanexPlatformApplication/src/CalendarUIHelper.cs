@@ -50,7 +50,7 @@ X-WR-RELCALID:{{CalendarID}}
     /// <summary>
     /// Only public events are returned.
     /// </summary>
-    public static List<CalendarItem> GetPublicEvents(List<Guid> Calendars, QueryModifier modifier)
+    public static List<CalendarItem> GetPublicEvents(List<Guid> Calendars, QueryModifier modifier = null)
     {
       return GetEvents(Calendars, modifier, true, false, false, false);
     }
@@ -58,12 +58,12 @@ X-WR-RELCALID:{{CalendarID}}
     /// <summary>
     /// Public events, plus non-public ones the current user has permission to see.
     /// </summary>
-    public static List<CalendarItem> GetPublicEventsAndPrivateWithPermission(List<Guid> Calendars, QueryModifier modifier)
+    public static List<CalendarItem> GetPublicEventsAndPrivateWithPermission(List<Guid> Calendars, QueryModifier modifier = null)
     {
       return GetEvents(Calendars, modifier, true, true, false, false);
     }
 
-    public static List<CalendarItem> GetEventsWithEdit(List<Guid> Calendars, QueryModifier modifier)
+    public static List<CalendarItem> GetEventsWithEdit(List<Guid> Calendars, QueryModifier modifier = null)
     {
       // Rows come back in the default detail form. The loop retargets them to EventView in edit
       // mode.
@@ -78,7 +78,7 @@ X-WR-RELCALID:{{CalendarID}}
 
     }
 
-    public static List<CalendarItem> GetAllEventsWithEditForAdmin(List<Guid> Calendars, QueryModifier modifier)
+    public static List<CalendarItem> GetAllEventsWithEditForAdmin(List<Guid> Calendars, QueryModifier modifier = null)
     {
       // Every event is included. Resources are attached only when the CalendarShowResourcesInAdmin
       // client setting is on.

@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
             /// Charts not linked to the given bundle. The exclusion is a subquery on the same
             /// context, so LINQ to SQL sends it to the database as part of one query.
             /// </summary>
-            public static PagedResult<Chart.Full> GetNotInChartBundle(System.Guid ChartBundleID, QueryModifier modifier)
+            public static PagedResult<Chart.Full> GetNotInChartBundle(System.Guid ChartBundleID, QueryModifier modifier = null)
             {
                 using (var ctx = Chart.NewDataContext as PlatformDataContext)
                 {
@@ -218,7 +218,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Chart.Full> GetByStartProgramID(System.Guid StartProgramID, QueryModifier modifier)
+            public static PagedResult<Chart.Full> GetByStartProgramID(System.Guid StartProgramID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier passed in keeps the added filter
                 // afterwards.
@@ -234,7 +234,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Chart.Full> GetByEndProgramID(System.Guid EndProgramID, QueryModifier modifier)
+            public static PagedResult<Chart.Full> GetByEndProgramID(System.Guid EndProgramID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("EndProgramID", typeof(System.Guid).FullName, EndProgramID.ToString()));
@@ -248,7 +248,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Chart.Full> GetByProgramGroupID(System.Guid ProgramGroupID, QueryModifier modifier)
+            public static PagedResult<Chart.Full> GetByProgramGroupID(System.Guid ProgramGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ProgramGroupID", typeof(System.Guid).FullName, ProgramGroupID.ToString()));

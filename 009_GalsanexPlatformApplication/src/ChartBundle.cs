@@ -131,7 +131,7 @@ namespace Galsanex.Platform.Application
 
     public class App : GalsanexCrudApplicationLogic<ChartBundle, tw_ChartBundle, Full, Guid, App>
     {
-      public static PagedResult<Full> GetNotInChart(Guid ChartID, QueryModifier modifier)
+      public static PagedResult<Full> GetNotInChart(Guid ChartID, QueryModifier modifier = null)
       {
         using (PlatformDataContext ctx = NewDataContext)
         {
@@ -144,7 +144,7 @@ namespace Galsanex.Platform.Application
         }
       }
 
-      public static PagedResult<Full> GetNotInApplicationRoleType(Guid ApplicationRoleTypeID, QueryModifier modifier)
+      public static PagedResult<Full> GetNotInApplicationRoleType(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
       {
         using (PlatformDataContext ctx = NewDataContext)
         {
@@ -155,7 +155,7 @@ namespace Galsanex.Platform.Application
         }
       }
 
-      public static PagedResult<Full> GetByOwnerUserID(Guid OwnerUserID, QueryModifier modifier)
+      public static PagedResult<Full> GetByOwnerUserID(Guid OwnerUserID, QueryModifier modifier = null)
       {
         modifier = modifier ?? new QueryModifier();
         // The filter is added to the caller's modifier object, so reusing that modifier keeps the

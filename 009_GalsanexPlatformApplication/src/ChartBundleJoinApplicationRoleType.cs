@@ -123,7 +123,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with an empty one. Otherwise the filter is added to the
             /// caller's own modifier, so a reused modifier keeps this filter.
             /// </summary>
-            public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));
@@ -140,7 +140,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByChartBundleID(Guid ChartBundleID, QueryModifier modifier)
+            public static PagedResult<Full> GetByChartBundleID(Guid ChartBundleID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ChartBundleID", "System.Guid", ChartBundleID.ToString()));

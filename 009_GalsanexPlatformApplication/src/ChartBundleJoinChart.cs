@@ -120,7 +120,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with an empty one. A modifier passed in is changed in
             /// place and keeps the chart filter.
             /// </summary>
-            public static PagedResult<Full> GetByChartID(Guid ChartID, QueryModifier modifier)
+            public static PagedResult<Full> GetByChartID(Guid ChartID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ChartID", "System.Guid", ChartID.ToString()));
@@ -136,7 +136,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByChartBundleID(Guid ChartBundleID, QueryModifier modifier)
+            public static PagedResult<Full> GetByChartBundleID(Guid ChartBundleID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ChartBundleID", "System.Guid", ChartBundleID.ToString()));

@@ -215,7 +215,7 @@ namespace Galsanex.Platform.Application
 
     public new class App : GalsanexCrudApplicationLogic<ChartDataColumn, tw_ChartDataColumn, Full, Guid, App>
     {
-      public static PagedResult<Full> GetByChartID(Guid ChartID, QueryModifier modifier) {
+      public static PagedResult<Full> GetByChartID(Guid ChartID, QueryModifier modifier = null) {
         // A null modifier is replaced. A caller's modifier is changed in place, so reusing it
         // keeps the ChartID filter.
         modifier = modifier ?? new QueryModifier();

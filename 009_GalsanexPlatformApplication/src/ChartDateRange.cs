@@ -242,7 +242,7 @@ namespace Galsanex.Platform.Application
         /// Provides context specific access control methods like Create, Get, Edit, Save, Remove, etc. which are specific to the ChartDateRange business object class model.
         public class App : GalsanexCrudApplicationLogic<ChartDateRange, tw_ChartDateRange, ChartDateRange.Full, System.Guid, ChartDateRange.App> //
         {
-            public static PagedResult<ChartDateRange.Full> GetByChartID(System.Guid ChartID, QueryModifier modifier)
+            public static PagedResult<ChartDateRange.Full> GetByChartID(System.Guid ChartID, QueryModifier modifier = null)
             {
                 // A modifier passed in gets the ChartID filter added to it. Reusing the same
                 // modifier in later calls carries that filter along.
@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application
                 return tw_ChartDateRange;
             }
 
-            public static PagedResult<ChartDateRange.Full> GetBySuperTermID(System.Guid SuperTermID, QueryModifier modifier)
+            public static PagedResult<ChartDateRange.Full> GetBySuperTermID(System.Guid SuperTermID, QueryModifier modifier = null)
             {
                 // A modifier passed in gets the SuperTermID filter added to it, just as in
                 // GetByChartID.

@@ -178,7 +178,7 @@ namespace Galsanex.Platform.Application
 			/// A null modifier is replaced by a new one. A modifier passed in gains the StudentID
 			/// filter itself, so reusing it for another student stacks a second filter.
 			/// </summary>
-			public static PagedResult<Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The filter carries the Guid as a string together with its type name.

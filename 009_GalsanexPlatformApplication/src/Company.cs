@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application
 	[GenerateOrder("CompanyID", "Title", "Website")]
 	public class Company : GalsanexPlatformObject<Company, tw_Company>, IFilterable, IInvoiceOwner
 	{
-		public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier) { return App.search_query(ctx, modifier); }
+		public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier = null) { return App.search_query(ctx, modifier); }
 		public static Company Get(System.Guid CompanyID) { return App.Get(CompanyID); }
 		#region Form Fields
 
@@ -358,7 +358,7 @@ namespace Galsanex.Platform.Application
 				return comp;
 			}
 
-			public static PagedResult<Company.Full> SearchExport(List<Guid> CompanyIDs, QueryModifier modifier)
+			public static PagedResult<Company.Full> SearchExport(List<Guid> CompanyIDs, QueryModifier modifier = null)
 			{
 				using (var ctx = Company.NewDataContext)
 				{

@@ -341,7 +341,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<Contact, tw_Contact, Contact.Full, Guid, Contact.App>
         {
-            public static PagedResult<Contact.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Contact.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is appended to the caller's modifier, which is changed in place.
@@ -469,7 +469,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<Contact.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Contact.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -484,7 +484,7 @@ namespace Galsanex.Platform.Application
             /// in it narrows both. Each row pairs a contact with itself, and every Composite value
             /// is taken from the source side.
             /// </summary>
-            public static IQueryable<Contact.Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Contact.Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 IQueryable<Contact.Full> source = Contact.App.search_query(ctx, modifier);
                 IQueryable<Contact.Full> target = Contact.App.search_query(ctx, modifier);
@@ -722,7 +722,7 @@ namespace Galsanex.Platform.Application
                 return c;
             }
 
-            public static PagedResult<Contact.Full> GetForPersonFull(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Contact.Full> GetForPersonFull(Guid PersonID, QueryModifier modifier = null)
             {
                 //pull out contacts for the person
                 using (PlatformDataContext ctx = NewDataContext)
@@ -894,7 +894,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             /// <param name="PersonID"></param>
             /// <returns></returns>
-            public static PagedResult<Contact.Full> GetCanPickUpContactsByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Contact.Full> GetCanPickUpContactsByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 //pull out contacts for the person
                 using (PlatformDataContext ctx = NewDataContext)

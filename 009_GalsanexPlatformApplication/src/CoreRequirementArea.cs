@@ -153,7 +153,7 @@ namespace Galsanex.Platform.Application
         #region nested classes
         public partial class App: GalsanexCrudApplicationLogic<CoreRequirementArea, tw_CoreRequirementArea, Full, Guid, CoreRequirementArea.App>
         {
-            public static Common.Lib.PagedResult<CoreRequirementArea.Full> GetNotInCourse(Guid CourseID, Common.Lib.QueryModifier modifier)
+            public static Common.Lib.PagedResult<CoreRequirementArea.Full> GetNotInCourse(Guid CourseID, Common.Lib.QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -168,7 +168,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static Common.Lib.PagedResult<CoreRequirementArea.Full> GetNotInCourseTemplate(Guid CourseTemplateID, Common.Lib.QueryModifier modifier)
+            public static Common.Lib.PagedResult<CoreRequirementArea.Full> GetNotInCourseTemplate(Guid CourseTemplateID, Common.Lib.QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {

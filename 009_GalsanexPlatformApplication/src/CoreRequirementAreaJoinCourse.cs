@@ -129,7 +129,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<CoreRequirementAreaJoinCourse, tw_CoreRequirementAreaJoinCourse, Full, Guid, CoreRequirementAreaJoinCourse.App>
         {
-            public static PagedResult<Full> GetByCoreRequirementAreaID(Guid CoreRequirementAreaID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCoreRequirementAreaID(Guid CoreRequirementAreaID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 

@@ -151,7 +151,7 @@ namespace Galsanex.Platform.Application
 		public class App : GalsanexCrudApplicationLogic<CoreRequirementAreaJoinCourseTemplate, tw_CoreRequirementAreaJoinCourseTemplate, Full, Guid, App>
 		{
 		    
-			public static PagedResult<CoreRequirementAreaJoinCourseTemplate.Full> GetByCoreRequirementAreaID(Guid CoreRequirementAreaID, QueryModifier modifier)
+			public static PagedResult<CoreRequirementAreaJoinCourseTemplate.Full> GetByCoreRequirementAreaID(Guid CoreRequirementAreaID, QueryModifier modifier = null)
             {
             	// A null modifier becomes an empty one. A modifier passed in gains the column
             	// filter and keeps it after the call.

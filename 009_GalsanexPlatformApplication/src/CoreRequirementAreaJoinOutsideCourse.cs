@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public class App : GalsanexCrudApplicationLogic<CoreRequirementAreaJoinOutsideCourse, tw_CoreRequirementAreaJoinOutsideCourse, CoreRequirementAreaJoinOutsideCourse.Full, System.Guid, App>
         {
-            public static PagedResult<CoreRequirementAreaJoinOutsideCourse.Full> GetByCoreRequirementAreaID(Guid CoreRequirementAreaID, QueryModifier modifier)
+            public static PagedResult<CoreRequirementAreaJoinOutsideCourse.Full> GetByCoreRequirementAreaID(Guid CoreRequirementAreaID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier passed in gains the area filter in
                 // place, so reusing it later keeps that filter.
@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application
                 var x = New(new ParameterDictionary().AddTo("CoreRequirementAreaID", CoreRequirementAreaID));
                 return x;
             }
-            public static PagedResult<CoreRequirementAreaJoinOutsideCourse.Full> GetByOutsideAssessmentID(Guid OutsideAssessmentID, QueryModifier modifier)
+            public static PagedResult<CoreRequirementAreaJoinOutsideCourse.Full> GetByOutsideAssessmentID(Guid OutsideAssessmentID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier passed in gains the assessment filter in
                 // place.

@@ -157,7 +157,7 @@ namespace Galsanex.Platform.Application
                 return New(new ParameterDictionary().AddTo("CoreRequirementID", CoreRequirementID));
             }
             
-            public static PagedResult<CoreRequirementJoin.Full> GetByProgramID(Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<CoreRequirementJoin.Full> GetByProgramID(Guid ProgramID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ProgramID", typeof(Guid).ToString(), ProgramID.ToString()));
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
                 return New(new ParameterDictionary().AddTo("ProgramID", ProgramID));
             }
             
-            public static PagedResult<CoreRequirementJoin.Full> GetByProgramGroupID(Guid ProgramGroupID, QueryModifier modifier)
+            public static PagedResult<CoreRequirementJoin.Full> GetByProgramGroupID(Guid ProgramGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ProgramGroupID", typeof(Guid).ToString(), ProgramGroupID.ToString()));

@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application
             /// Returns courses that pass the modifier's search but have no CourseJoinTeacher row
             /// for TeacherID.
             /// </summary>
-            public static PagedResult<Course.Full> GetNotInTeacher(Guid TeacherID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetNotInTeacher(Guid TeacherID, QueryModifier modifier = null)
             {
                 using (var dc = NewDataContext) {
 
@@ -40,7 +40,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Course.Full> GetNotInPerson(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetNotInPerson(Guid PersonID, QueryModifier modifier = null)
             {
                 using (var dc = NewDataContext) {
 
@@ -55,7 +55,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Course.Full> GetNotInCoreRequirementArea(Guid CoreRequirementAreaID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetNotInCoreRequirementArea(Guid CoreRequirementAreaID, QueryModifier modifier = null)
             {
                 using (var dc = NewDataContext) {
 
@@ -70,7 +70,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Course.Full> GetNotInAssessmentPeriod(Guid AssessmentPeriodID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetNotInAssessmentPeriod(Guid AssessmentPeriodID, QueryModifier modifier = null)
             {
                 using (var dc = NewDataContext) {
 
@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application
             /// <param name="AssessmentGroupID">The value of the 'AssessmentGroupID' property</param>
             /// <param name="modifier">Include results shaping options by passing a query modifier.</param>
             /// <returns>A paged result with the shape of Full.</returns>
-            public static PagedResult<Course.Full> GetByAssessmentGroupID(System.Guid AssessmentGroupID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetByAssessmentGroupID(System.Guid AssessmentGroupID, QueryModifier modifier = null)
             {
                 // A null modifier is accepted and replaced with a fresh one, so the filter always
                 // has somewhere to go.
@@ -122,7 +122,7 @@ namespace Galsanex.Platform.Application
             /// <param name="CourseProgramOfStudyID">The value of the 'CourseProgramOfStudyID' property</param>
             /// <param name="modifier">Include results shaping options by passing a query modifier.</param>
             /// <returns>A paged result with the shape of Full.</returns>
-            public static PagedResult<Course.Full> GetByCourseProgramOfStudyID(System.Guid CourseProgramOfStudyID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetByCourseProgramOfStudyID(System.Guid CourseProgramOfStudyID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // As in GetByAssessmentGroupID, the column name is a string and the caller's
@@ -147,7 +147,7 @@ namespace Galsanex.Platform.Application
             /// <param name="CourseTemplateID">The value of the 'CourseTemplateID' property</param>
             /// <param name="modifier">Include results shaping options by passing a query modifier.</param>
             /// <returns>A paged result with the shape of Full.</returns>
-            public static PagedResult<Course.Full> GetByCourseTemplateID(System.Guid CourseTemplateID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetByCourseTemplateID(System.Guid CourseTemplateID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // As in GetByAssessmentGroupID, the column name is a string and the caller's
@@ -171,7 +171,7 @@ namespace Galsanex.Platform.Application
             /// <param name="DepartmentID">The value of the 'DepartmentID' property</param>
             /// <param name="modifier">Include results shaping options by passing a query modifier.</param>
             /// <returns>A paged result with the shape of Full.</returns>
-            public static PagedResult<Course.Full> GetByDepartmentID(System.Guid DepartmentID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetByDepartmentID(System.Guid DepartmentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // As in GetByAssessmentGroupID, the column name is a string and the caller's
@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application
             /// <param name="MasterCourseID">The value of the 'MasterCourseID' property</param>
             /// <param name="modifier">Include results shaping options by passing a query modifier.</param>
             /// <returns>A paged result with the shape of Full.</returns>
-            public static PagedResult<Course.Full> GetByMasterCourseID(System.Guid MasterCourseID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetByMasterCourseID(System.Guid MasterCourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // As in GetByAssessmentGroupID, the column name is a string and the caller's
@@ -245,7 +245,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ProgramGroupID">The value of the 'ProgramGroupID' property</param>
             /// <param name="modifier">Include results shaping options by passing a query modifier.</param>
             /// <returns>A paged result with the shape of Full.</returns>
-            public static PagedResult<Course.Full> GetByProgramGroupID(System.Guid ProgramGroupID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetByProgramGroupID(System.Guid ProgramGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // As in GetByAssessmentGroupID, the column name is a string and the caller's

@@ -33,7 +33,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> Search(QueryModifier modifier)
+            public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

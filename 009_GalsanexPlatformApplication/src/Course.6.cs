@@ -47,7 +47,7 @@ namespace Galsanex.Platform.Application
             : GalsanexCrudApplicationLogic<Course, tw_Course, Course.Full, Guid, Course.App> { // generator-call-override:replace : GalsanexCrudApplicationLogic<Course, tw_Course, Course.Full, Guid, Course.App> <<CODE>>
 
             #region Search Methods
-            public static IQueryable<Course.Full> BuildSearch(PlatformDataContext ctx, QueryModifier modifier) // generator-call-override:replace public static IQueryable<Course.Full> BuildSearch(PlatformDataContext ctx, QueryModifier modifier) <<CODE>>
+            public static IQueryable<Course.Full> BuildSearch(PlatformDataContext ctx, QueryModifier modifier = null) // generator-call-override:replace public static IQueryable<Course.Full> BuildSearch(PlatformDataContext ctx, QueryModifier modifier) <<CODE>>
             {
                 // Build the original search query
                 var q = search_query(ctx, modifier);

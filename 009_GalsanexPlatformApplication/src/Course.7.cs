@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application
             /// Lists one page of the course's assessment periods, reconciling registration links
             /// first.
             /// </summary>
-            public static List<AssessmentPeriod.Full> GetAssessmentPeriodForWriteReports(System.Guid CourseID, Galsanex.Common.Lib.QueryModifier modifier)
+            public static List<AssessmentPeriod.Full> GetAssessmentPeriodForWriteReports(System.Guid CourseID, Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 ValidateParameter.EnsureGuidIsNotEmpty<Course.App>(CourseID, nameof(CourseID), nameof(GetAssessmentPeriodForWriteReports));
 

@@ -16,7 +16,7 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<Course, tw_Course, Course.Full, Guid, Course.App>
         {
-            public static PagedResult<Course> GetListOfCoursesForTermProgram(Guid TermID, Guid ProgramID, Guid? TermJoinProgramID, QueryModifier modifier)
+            public static PagedResult<Course> GetListOfCoursesForTermProgram(Guid TermID, Guid ProgramID, Guid? TermJoinProgramID, QueryModifier modifier = null)
             {
                 // The join ID is only consulted when a term or program ID is missing. If the
                 // lookup finds nothing, the IDs stay as given.
@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Course.Full> GetForLoggedInForCurrentTerm(QueryModifier modifier)
+            public static PagedResult<Course.Full> GetForLoggedInForCurrentTerm(QueryModifier modifier = null)
             {
                 Person loggedIn = Person.App.GetLoggedInPerson();
                 // Returns null, not an empty page, when nobody is signed in or the person has no

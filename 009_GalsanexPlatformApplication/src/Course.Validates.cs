@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application
                 }
             }
             
-            public static PagedResult<Full> GetCoursesWithoutMasterCourses(QueryModifier modifier)
+            public static PagedResult<Full> GetCoursesWithoutMasterCourses(QueryModifier modifier = null)
             {
                 using var db = NewDataContext;
                 modifier = modifier ?? new QueryModifier();

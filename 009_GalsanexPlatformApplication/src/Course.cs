@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application {
     [GenerateOrder(new String[]{"CourseID", "TermID", "Title", "Description", "DepartmentID", "CourseNumber", "Credits", "CourseTemplateID", "ProgramGroupID", "AutoRegister", "OnTranscript", "InGPA", "OnReport"})]
     [CascadingDelete]
     public partial class Course : GalsanexPlatformObject<Course,Data.tw_Course> , IFilterable, ITitleAndDescription {
-        public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier) { return App.search_query(ctx, modifier); }
+        public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier = null) { return App.search_query(ctx, modifier); }
         public static Course Get(System.Guid CourseID) { return App.Get(CourseID); }
         
         // The primary key. New records take their value from the object ID in the cookie or
@@ -378,7 +378,7 @@ namespace Galsanex.Platform.Application {
             /// ProgramJoinCourse row for ProgramID. If the program has no rows, every matching
             /// course is returned. Duplicate join rows have no effect.
             /// </summary>
-            public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier) {
+            public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier = null) {
                 using(var db = NewDataContext){
                     var table = ProgramJoinCourse.App.table(db);
                     // LINQ to SQL turns the Contains over the subquery into a single SQL

@@ -174,7 +174,7 @@ namespace Galsanex.Platform.Application
         {
             #region "Applications Methods"
 
-            public static PagedResult<Full> GetByAssessmentPeriodID(Guid AssessmentPeriodID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAssessmentPeriodID(Guid AssessmentPeriodID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier, so a modifier reused for another

@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
         {
 
 
-            public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
 
                 // A null modifier gets a fresh instance. Otherwise the filter is added to the
@@ -75,7 +75,7 @@ namespace Galsanex.Platform.Application
             }
 
             
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
             {
 
                 modifier = modifier ?? new QueryModifier();

@@ -156,7 +156,7 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<CourseJoinTeacher, Galsanex.Platform.Application.Data.tw_CourseJoinTeacher, CourseJoinTeacher.Full, System.Guid, CourseJoinTeacher.App>
         {
             
-            public static PagedResult<CourseJoinTeacher.Full> GetByTeacherID(System.Guid TeacherID, QueryModifier modifier)
+            public static PagedResult<CourseJoinTeacher.Full> GetByTeacherID(System.Guid TeacherID, QueryModifier modifier = null)
             {
                 // A null modifier becomes an empty one. A non-null modifier is changed in place,
                 // so a caller that reuses it keeps this TeacherID filter on later searches.
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
                 return newobj;
             }
             
-            public static PagedResult<CourseJoinTeacher.Full> GetByApplicationRoleTypeID(System.Guid ApplicationRoleTypeID, QueryModifier modifier)
+            public static PagedResult<CourseJoinTeacher.Full> GetByApplicationRoleTypeID(System.Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));
@@ -222,7 +222,7 @@ namespace Galsanex.Platform.Application
                 return newobj;
             }
 
-            public static PagedResult<CourseJoinTeacher.Full> Search(QueryModifier modifier)
+            public static PagedResult<CourseJoinTeacher.Full> Search(QueryModifier modifier = null)
             {
                 // The context is disposed when this block exits, so everything the returned page
                 // needs must be read from the database before return.

@@ -333,7 +333,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<CourseTemplate, tw_CourseTemplate, Full, Guid, CourseTemplate.App>
         {
-            public static PagedResult<Full> GetNotInCurricula(Guid CurriculaID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInCurricula(Guid CurriculaID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -348,7 +348,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetNotInTeacher(Guid TeacherID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInTeacher(Guid TeacherID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -362,7 +362,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetNotInCoreRequirementArea(Guid CoreRequirementAreaID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInCoreRequirementArea(Guid CoreRequirementAreaID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -378,7 +378,7 @@ namespace Galsanex.Platform.Application
 
             #region Basic Retrieval
             /* GetByXXX methods retrieve any rows with the criteria specified.  They will return multiple rows if they are found. */ 
-            public static PagedResult<Full> GetByDepartmentID(Guid DepartmentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByDepartmentID(Guid DepartmentID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced; a modifier that is passed in is changed in place,
                 // so reusing it across calls adds the filters up.
@@ -398,7 +398,7 @@ namespace Galsanex.Platform.Application
             }
 
             /* GetByXXX methods retrieve any rows with the criteria specified.  They will return multiple rows if they are found. */ 
-            public static PagedResult<Full> GetByMasterCourseID(Guid MasterCourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetByMasterCourseID(Guid MasterCourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("MasterCourseID", "System.Guid", MasterCourseID.ToString()));
@@ -414,7 +414,7 @@ namespace Galsanex.Platform.Application
             }
 
             /* GetByXXX methods retrieve any rows with the criteria specified.  They will return multiple rows if they are found. */ 
-            public static PagedResult<Full> GetByCourseProgramOfStudyID(Guid CourseProgramOfStudyID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCourseProgramOfStudyID(Guid CourseProgramOfStudyID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("CourseProgramOfStudyID", "System.Guid", CourseProgramOfStudyID.ToString()));
@@ -446,7 +446,7 @@ namespace Galsanex.Platform.Application
             }              
 
             /* GetByXXX methods retrieve any rows with the criteria specified.  They will return multiple rows if they are found. */ 
-            public static PagedResult<Full> GetByProgramGroupID(Guid ProgramGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetByProgramGroupID(Guid ProgramGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("ProgramGroupID", "System.Guid", ProgramGroupID.ToString()));
@@ -498,7 +498,7 @@ namespace Galsanex.Platform.Application
             /// result is still a query, so the caller's context must stay open until it is
             /// enumerated.
             /// </summary>
-            public static IQueryable<Full> BuildSearch(PlatformDataContext ctx, QueryModifier modifier)
+            public static IQueryable<Full> BuildSearch(PlatformDataContext ctx, QueryModifier modifier = null)
             {
                 var query = search_query(ctx, modifier);
 

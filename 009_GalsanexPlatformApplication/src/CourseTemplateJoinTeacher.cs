@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Application
 	#region App
 		public new class App : GalsanexCrudApplicationLogic<CourseTemplateJoinTeacher, tw.tw_CourseTemplateJoinTeacher, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByTeacherID(Guid TeacherID, QueryModifier modifier)
+			public static PagedResult<Full> GetByTeacherID(Guid TeacherID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The filter is added to the caller's own QueryModifier, so reusing one modifier
@@ -201,7 +201,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 			
-			public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// Same rule as GetByTeacherID: this adds to the caller's modifier, and a null

@@ -15,7 +15,7 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<Course, tw_Course, Course.Full, Guid, Course.App>
         {
-            public static PagedResult<Course.Full> GetCoursesWithBothAssessmentPeriods(Guid? TermID, Guid? AssessmentPeriodID, Guid? OtherAssessmentPeriodID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetCoursesWithBothAssessmentPeriods(Guid? TermID, Guid? AssessmentPeriodID, Guid? OtherAssessmentPeriodID, QueryModifier modifier = null)
             {
                 // A missing ID, or the same period passed twice, returns null rather than an empty
                 // page.

@@ -118,7 +118,7 @@ namespace Galsanex.Platform.Application
                     return search_query(context, null).Where(x => x.Title == Title).FirstOrDefault();
             }
 
-            public static PagedResult<Curricula.Full> GetByProgramID(Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<Curricula.Full> GetByProgramID(Guid ProgramID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ProgramID", "System.Guid", ProgramID.ToString()));

@@ -130,7 +130,7 @@ namespace Galsanex.Platform.Application
     #region App Class
     public class App : GalsanexCrudApplicationLogic<CurriculaJoinCourseTemplate, tw_CurriculaJoinCourseTemplate, Full, Guid, App>
     {
-      public static PagedResult<Full> GetByCurriculaID(Guid CurriculaID, QueryModifier modifier)
+      public static PagedResult<Full> GetByCurriculaID(Guid CurriculaID, QueryModifier modifier = null)
       {
         modifier = modifier ?? new QueryModifier();
         // A caller-supplied modifier is changed in place. Reusing one across calls adds another
@@ -145,7 +145,7 @@ namespace Galsanex.Platform.Application
         return item;
       }
 
-      public static PagedResult<Full> GetByCourseTemplateID(Guid CourseTemplateID, QueryModifier modifier)
+      public static PagedResult<Full> GetByCourseTemplateID(Guid CourseTemplateID, QueryModifier modifier = null)
       {
         modifier = modifier ?? new QueryModifier();
         // A caller-supplied modifier is changed in place. Reusing one across calls adds another
@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application
         return item;
       }
 
-      public static PagedResult<Full> GetByCreditTypeID(Guid CreditTypeID, QueryModifier modifier)
+      public static PagedResult<Full> GetByCreditTypeID(Guid CreditTypeID, QueryModifier modifier = null)
       {
         modifier = modifier ?? new QueryModifier();
         // A caller-supplied modifier is changed in place. Reusing one across calls adds another

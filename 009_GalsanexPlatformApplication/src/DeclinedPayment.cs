@@ -377,7 +377,7 @@ namespace Galsanex.Platform.Application
                 return overAllResult;
             }
 
-        public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+        public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
         {
             using (var ctx = NewDataContext)
             {
@@ -389,7 +389,7 @@ namespace Galsanex.Platform.Application
             }
         }
 
-        public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+        public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
         {
             // Both sides are the same filtered search. Each Composite takes every field, including
             // ParentTitle, from the left row.

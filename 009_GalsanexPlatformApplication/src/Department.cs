@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application
 		    #region Apps
 		    public class App : GalsanexCrudApplicationLogic<Department, tw_Department, Full, Guid, App>
 		    {
-		        public static PagedResult<Full> GetNotInPerson(Guid PersonID, QueryModifier modifier)
+		        public static PagedResult<Full> GetNotInPerson(Guid PersonID, QueryModifier modifier = null)
 		        {
 		            //  Get all the Departments not linked with the given Person and return 
 		            using (var ctx = NewDataContext)

@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
 			>
         {
             
-            public static PagedResult<Full> GetByDepartmentID(Guid DepartmentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByDepartmentID(Guid DepartmentID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced so the filter has somewhere to go. The Guid is
 				// passed as its string form with the type name System.Guid.
@@ -222,7 +222,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 			}
             
-            public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));

@@ -141,7 +141,7 @@ namespace Galsanex.Platform.Application
         {
 
 
-            public static Galsanex.Common.Lib.PagedResult<DistributionList.Full> GetNotInUser(Guid UserID, Galsanex.Common.Lib.QueryModifier modifier)
+            public static Galsanex.Common.Lib.PagedResult<DistributionList.Full> GetNotInUser(Guid UserID, Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 using (var db = NewDataContext) {
                     var table = DistributionListJoinUser.App.table(db);

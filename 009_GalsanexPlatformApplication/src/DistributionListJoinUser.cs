@@ -150,7 +150,7 @@ namespace Galsanex.Platform.Application
                 var obj = New(new ParameterDictionary().AddTo("DistributionListID", DistributionListID));
                 return obj;
             }
-            public static PagedResult<DistributionListJoinUser.Full> GetByUserID(System.Guid UserID, QueryModifier modifier)
+            public static PagedResult<DistributionListJoinUser.Full> GetByUserID(System.Guid UserID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier that is passed in gets the user filter
                 // added to the caller's own object, not to a copy.

@@ -299,7 +299,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Excludes documents that already have a DocumentJoin to ParentID.
 			/// </summary>
-			public static PagedResult<Full> GetNotInParent(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetNotInParent(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -326,7 +326,7 @@ namespace Galsanex.Platform.Application
                 var obj = New((new ParameterDictionary()).AddTo("DocumentTypeID", DocumentTypeID));
                 return obj;
             }
-			public static PagedResult<Document.Full> GetByOwnerUserID(Guid OwnerUserID, QueryModifier modifier)
+			public static PagedResult<Document.Full> GetByOwnerUserID(Guid OwnerUserID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("OwnerUserID", "System.Guid", OwnerUserID.ToString()));
@@ -426,7 +426,7 @@ namespace Galsanex.Platform.Application
 			/// Useful for portal selections.
 			/// </remarks>
 			/// <param name="modifier">Can be null.</param>
-			public static PagedResult<Document.Full> SearchPublicOwner(QueryModifier modifier)
+			public static PagedResult<Document.Full> SearchPublicOwner(QueryModifier modifier = null)
 			{
 				using (var ctx = Document.NewDataContext)
 				{
@@ -444,7 +444,7 @@ namespace Galsanex.Platform.Application
 			/// Only documents with no owner are returned. Owned public documents come from
 			/// SearchPublicOwner.
 			/// </summary>
-			public static PagedResult<Document.Full> SearchPublic(QueryModifier modifier)
+			public static PagedResult<Document.Full> SearchPublic(QueryModifier modifier = null)
 			{
 				using (var ctx = Document.NewDataContext)
 				{
@@ -466,7 +466,7 @@ namespace Galsanex.Platform.Application
 			/// Useful for portal selections.
 			/// </remarks>
 			/// <param name="modifier">Can be null.</param>
-			public static PagedResult<Document.Full> SearchPrivate(QueryModifier modifier)
+			public static PagedResult<Document.Full> SearchPrivate(QueryModifier modifier = null)
 			{
 				// Returns null, not an empty page, when nobody is logged in. All three conditions
 				// must hold, so an owner-only document not flagged Private is excluded.
@@ -487,7 +487,7 @@ namespace Galsanex.Platform.Application
 			/// Returns all internal documents that are neither private nor owner only.
 			/// </summary>
 			/// <param name="modifier">Can be null.</param>
-			public static PagedResult<Document.Full> SearchInternal(QueryModifier modifier)
+			public static PagedResult<Document.Full> SearchInternal(QueryModifier modifier = null)
 			{
 				// Returns null when nobody is logged in.
 				if (!PermissionHelper.CurrentUserID.HasValue) return null;
@@ -506,7 +506,7 @@ namespace Galsanex.Platform.Application
 			/// than once appears once per join row. Only active public documents that are not
 			/// internal, private or owner-only qualify.
 			/// </summary>
-			public static PagedResult<Document.Full> GetDocumentsForGuardiansInPortal(QueryModifier modifier)
+			public static PagedResult<Document.Full> GetDocumentsForGuardiansInPortal(QueryModifier modifier = null)
 			{
 				var tagid = Galsanex.Platform.Application.ClientSettings.PortalGuardianDocumentsTagID.GetValue();
 				if (!tagid.HasValue) return null;
@@ -529,7 +529,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Same rules as the guardian list, using the employee tag setting.
 			/// </summary>
-			public static PagedResult<Document.Full> GetDocumentsForEmployeesInPortal(QueryModifier modifier)
+			public static PagedResult<Document.Full> GetDocumentsForEmployeesInPortal(QueryModifier modifier = null)
 			{
 				var tagid = Galsanex.Platform.Application.ClientSettings.PortalEmployeeDocumentsTagID.GetValue();
 				if (!tagid.HasValue) return null;
@@ -1124,7 +1124,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Returns null when the logged-in user has no student record.
 			/// </summary>
-			public static PagedResult<Document.Full> GetStudentReportsForLoggedInStudent(QueryModifier modifier)
+			public static PagedResult<Document.Full> GetStudentReportsForLoggedInStudent(QueryModifier modifier = null)
 			{
 				var student = Student.App.GetLoggedIn();
 				if (student == null) return null;
@@ -1134,7 +1134,7 @@ namespace Galsanex.Platform.Application
             /// STUDENTREPORT documents whose metadata has Key "StudentID" and the student's id as
             /// text, newest first.
             /// </summary>
-            public static PagedResult<Document.Full> GetStudentReports(Guid StudentID, QueryModifier modifier)
+            public static PagedResult<Document.Full> GetStudentReports(Guid StudentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -1153,7 +1153,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Only the person's first donor profile is used; returns null when there is none.
 			/// </summary>
-			public static PagedResult<Document.Full> GetDonorTaxReportForLoggedInDonor(QueryModifier modifier)
+			public static PagedResult<Document.Full> GetDonorTaxReportForLoggedInDonor(QueryModifier modifier = null)
 			{
 				var person = Person.App.GetLoggedInPerson();
 				var donor = DonorProfile.App.GetByParentID(person.PersonID).FirstOrDefault();
@@ -1164,7 +1164,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Active DONORREPORT or MAILMERGE documents linked through DonorProfileID metadata.
 			/// </summary>
-			public static PagedResult<Document.Full> GetDonorTaxReports(Guid DonorProfileID, QueryModifier modifier)
+			public static PagedResult<Document.Full> GetDonorTaxReports(Guid DonorProfileID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -1183,7 +1183,7 @@ namespace Galsanex.Platform.Application
 			/// Matches reports filed under the person directly (PersonID metadata) or under any
 			/// student record of that person (StudentID metadata).
 			/// </summary>
-			public static PagedResult<Document.Full> GetPersonReports(Guid PersonID, QueryModifier modifier)
+			public static PagedResult<Document.Full> GetPersonReports(Guid PersonID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{

@@ -138,7 +138,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<DocumentAccessLog, tw_DocumentAccessLog, DocumentAccessLog.Full, Guid, App>
 		{
-			public static PagedResult<DocumentAccessLog.Full> GetByDocumentID(Guid DocumentID, QueryModifier modifier)
+			public static PagedResult<DocumentAccessLog.Full> GetByDocumentID(Guid DocumentID, QueryModifier modifier = null)
 	        {
 	            // A null modifier is replaced with an empty one. A modifier that is passed in is
 	            // changed in place and keeps the document filter afterwards.

@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application
             /// Goes through Search, so joins to owner-only documents of other users are left out; a
             /// null modifier is replaced by an empty one before the filter is added.
             /// </summary>
-            public static PagedResult<Full> GetByParentSystemClassID(Int32 ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentSystemClassID(Int32 ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier !=null ? modifier : new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -45,7 +45,7 @@ namespace Galsanex.Platform.Application
                 DocumentJoin obj = New(new ParameterDictionary().AddTo("ParentSystemClassID", ParentSystemClassID));
                 return obj;
             }
-            public static PagedResult<Full> GetByDocumentID(Guid DocumentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByDocumentID(Guid DocumentID, QueryModifier modifier = null)
             {
                 modifier = modifier !=null ? modifier : new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("DocumentID", "System.Guid", DocumentID.ToString()));
@@ -231,7 +231,7 @@ using (TransactionScope scope = TransactionHelper.NewReadCommitted())
 /// Reads through search_query_composite rather than Search, so no owner-only condition is applied
 /// here.
 /// </summary>
-public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 {
 using (PlatformDataContext ctx = NewDataContext)
 {
@@ -244,7 +244,7 @@ return query.Apply(ctx, modifier);
 /// The same modifier feeds both the join and the document queries; the inner join drops any join
 /// whose document the document query does not return.
 /// </summary>
-public static System.Linq.IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier)
+public static System.Linq.IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier = null)
 {
 var obj_q = App.search_query(ctx, modifier);
 var t_q = Document.App.search_query(ctx, modifier);
@@ -388,7 +388,7 @@ return UploadNewFile(Parameters);
 /// Matches joins on the lead itself and on any of its applications, inquiries or contracts. This
 /// uses search_query directly, so the owner-only condition of Search is not applied.
 /// </summary>
-public static PagedResult<Full> GetForLead(Guid ParentID, QueryModifier modifier)
+public static PagedResult<Full> GetForLead(Guid ParentID, QueryModifier modifier = null)
 {
 
 using (PlatformDataContext ctx = NewDataContext)
@@ -454,7 +454,7 @@ return (from dj in App.search_query(ctx, null)
 /// <summary>
 /// Little bit more complex because need to apply a OwnerOnly condition.
 /// </summary>
-public static PagedResult<Full> Search(QueryModifier modifier)
+public static PagedResult<Full> Search(QueryModifier modifier = null)
 {
 using (PlatformDataContext ctx = NewDataContext)
 {

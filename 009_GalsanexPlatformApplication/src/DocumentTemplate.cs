@@ -161,7 +161,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<DocumentTemplate, _twd.tw_DocumentTemplate, DocumentTemplate.Full, Guid, App>
         {
-            public static PagedResult<DocumentTemplate.Full> GetNotInParent(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<DocumentTemplate.Full> GetNotInParent(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var dc = NewDataContext)
                 {

@@ -194,7 +194,7 @@ namespace Galsanex.Platform.Application
 				return dcj;
 			}
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The filter is added to the caller's modifier, so a modifier reused across calls
@@ -307,7 +307,7 @@ namespace Galsanex.Platform.Application
 				return vrc;
 			}
 
-			public static PagedResult<DocumentTemplateJoin.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<DocumentTemplateJoin.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var db = NewDataContext)
 				{
@@ -317,7 +317,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static IQueryable<DocumentTemplateJoin.Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<DocumentTemplateJoin.Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				var q1 = search_query(ctx, modifier);
 				var q2 = DocumentTemplate.App.search_query(ctx, modifier);
@@ -471,7 +471,7 @@ namespace Galsanex.Platform.Application
 				return vrc;
 			}
 
-			public static PagedResult<Full> GetCoursesByDocumentTemplateID(Guid DocumentTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetCoursesByDocumentTemplateID(Guid DocumentTemplateID, QueryModifier modifier = null)
 			{
 				using (var db = NewDataContext)
 				{
@@ -498,7 +498,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<Full> GetCourseJoinAssessmentPeriodsByDocumentTemplateID(Guid DocumentTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetCourseJoinAssessmentPeriodsByDocumentTemplateID(Guid DocumentTemplateID, QueryModifier modifier = null)
 			{
 				using (var db = NewDataContext)
 				{

@@ -377,7 +377,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<DonationAppeal, Data.tw_DonationAppeal, Full, Guid, App>
         {
-            public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier)
+            public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier = null)
             {
                 // A null modifier means no extra paging, sorting or filters beyond the campaign
                 // filter.

@@ -136,7 +136,7 @@ namespace Galsanex.Platform.Application
 		
 		public partial class App : GalsanexCrudApplicationLogic<Donation, tw_Donation, Donation.Full, System.Guid, Donation.App>
 		{
-			public static PagedResult<Donation.Full> GetByDonationAppealID(Guid DonationAppealID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByDonationAppealID(Guid DonationAppealID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -159,7 +159,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -177,7 +177,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByDonationTemplateID(Guid DonationTemplateID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByDonationTemplateID(Guid DonationTemplateID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -195,7 +195,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByDonationTemplateGivingLevelID(Guid DonationTemplateGivingLevelID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByDonationTemplateGivingLevelID(Guid DonationTemplateGivingLevelID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -231,7 +231,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByFundID(Guid FundID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByFundID(Guid FundID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -249,7 +249,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -285,7 +285,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -358,7 +358,7 @@ namespace Galsanex.Platform.Application
 				return newObj;
 			}
 
-			public static PagedResult<Donation.Full> GetByRecurringGiftThankYouID(Guid RecurringGiftThankYouID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByRecurringGiftThankYouID(Guid RecurringGiftThankYouID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{
@@ -427,7 +427,7 @@ namespace Galsanex.Platform.Application
 			/// Returns only the page described by a default QueryModifier when the caller passes
 			/// null.
 			/// </summary>
-			public static PagedResult<Donation.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Donation.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				if (modifier == null)
 				{

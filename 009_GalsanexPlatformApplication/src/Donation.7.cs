@@ -105,7 +105,7 @@ namespace Galsanex.Platform.Application
                     return query.FirstOrDefault();
                 }
             }
-            public static PagedResult<Donation.Full> GetMatchDonationFor(Guid DonorProfileID, QueryModifier modifier)
+            public static PagedResult<Donation.Full> GetMatchDonationFor(Guid DonorProfileID, QueryModifier modifier = null)
             {
                 using (var ctx = Donation.NewDataContext)
                 {

@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
             /// Returns one page of the donations recorded under ParentID, each with its related
             /// titles.
             /// </summary>
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application
             /// related donor, fund, campaign, appeal, template, thank-you letters, invoice and
             /// parent. The query is not scoped to any parent; callers add their own filter.
             /// </summary>
-            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
             {
                 var q = search_query(ctx, modifier);
 

@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public partial class App : GalsanexCrudApplicationLogic<Donation, Data.tw_Donation, Full, Guid, App>
 		{
-            public static PagedResult<Donation.Full> GetForLoggedIn(QueryModifier modifier)
+            public static PagedResult<Donation.Full> GetForLoggedIn(QueryModifier modifier = null)
             {
                 var p = Person.App.GetLoggedInPerson();
                 if (p != null)

@@ -41,7 +41,7 @@ namespace Galsanex.Platform.Application
         /// both within the same date range. A null or empty list skips its half. Each half has its
         /// own flag for donations without a campaign.
         /// </summary>
-        public static List<DonationPayment> GetPledgePaymentsDueByCampaign(List<Guid> PaidDonationCampaignIDs, List<Guid> UnpaidDonationCampaignIDs, DateTime BeginDate, DateTime EndDate, bool PaidIncludeEmpty, bool UnPaidIncludeEmpty, QueryModifier modifier)
+        public static List<DonationPayment> GetPledgePaymentsDueByCampaign(List<Guid> PaidDonationCampaignIDs, List<Guid> UnpaidDonationCampaignIDs, DateTime BeginDate, DateTime EndDate, bool PaidIncludeEmpty, bool UnPaidIncludeEmpty, QueryModifier modifier = null)
         {
             using (PlatformDataContext ctx = new PlatformDataContext(Data.Connection.GetConnectionString()))
             {
@@ -115,7 +115,7 @@ namespace Galsanex.Platform.Application
         /// Lists open pledges on invoices paid by hand that have an instalment due by the reminder
         /// date. Each invoice gives one row, showing the first instalment that needs notice.
         /// </summary>
-        public static PagedResult<DonationPledgesDueQuery> GetManualPledgePaymentsDue(List<Guid> SelectedIDs, QueryModifier modifier)
+        public static PagedResult<DonationPledgesDueQuery> GetManualPledgePaymentsDue(List<Guid> SelectedIDs, QueryModifier modifier = null)
         {
             using (PlatformDataContext ctx = new PlatformDataContext(Data.Connection.GetConnectionString()))
             {

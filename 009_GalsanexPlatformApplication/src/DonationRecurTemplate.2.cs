@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
 		{
 			#region foreign key helpers
 
-			public static PagedResult<Full> GetByDonationAppealID(Guid DonationAppealID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonationAppealID(Guid DonationAppealID, QueryModifier modifier = null)
 			{
 				// A null modifier gets a fresh one. A modifier passed in is changed in place, so
 				// the caller's modifier keeps this filter afterwards. The same applies to every
@@ -39,7 +39,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DonationCampaignID", "System.Guid", DonationCampaignID.ToString()));
@@ -52,7 +52,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<Full> GetByDonationTemplateID(Guid DonationTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonationTemplateID(Guid DonationTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DonationTemplateID", "System.Guid", DonationTemplateID.ToString()));
@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DonorProfileID", "System.Guid", DonorProfileID.ToString()));
@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<Full> GetByFundID(Guid FundID, QueryModifier modifier)
+			public static PagedResult<Full> GetByFundID(Guid FundID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("FundID", "System.Guid", FundID.ToString()));
@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+			public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("MetaDataGroupID", "System.Guid", MetaDataGroupID.ToString()));
@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<Full> GetBySolicitorPersonID(Guid SolicitorPersonID, QueryModifier modifier)
+			public static PagedResult<Full> GetBySolicitorPersonID(Guid SolicitorPersonID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("SolicitorPersonID", "System.Guid", SolicitorPersonID.ToString()));
@@ -120,7 +120,7 @@ namespace Galsanex.Platform.Application
 
 			#region polymorphic methods
 
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The int is passed as text with the type name "System.Int32".
@@ -146,7 +146,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -241,7 +241,7 @@ namespace Galsanex.Platform.Application
 				return results;
 			}
 
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var db = NewDataContext)
 				{

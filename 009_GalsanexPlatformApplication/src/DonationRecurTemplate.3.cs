@@ -28,7 +28,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ctx">PlatformDataContext to perform the query in</param>
             /// <param name="modifier">QueryModifier to apply to the query</param>
             /// <returns>An IQueryable&lt;Composite&gt;</returns>
-            public static new IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+            public static new IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
             {
 
                 // Both sides come from the same filtered query, so each row joins to its own

@@ -493,7 +493,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by OneTimeGiftConfirmationEmailTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByOneTimeGiftConfirmationEmailTemplateID(Guid OneTimeGiftConfirmationEmailTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByOneTimeGiftConfirmationEmailTemplateID(Guid OneTimeGiftConfirmationEmailTemplateID, QueryModifier modifier = null)
 			{
 				// Every GetBy method follows this pattern. A null modifier is replaced with a
 				// fresh one, but a supplied modifier is the same object the filter is added to, so
@@ -523,7 +523,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by PledgeCreatedConfirmationEmailTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByPledgeCreatedConfirmationEmailTemplateID(Guid PledgeCreatedConfirmationEmailTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPledgeCreatedConfirmationEmailTemplateID(Guid PledgeCreatedConfirmationEmailTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PledgeCreatedConfirmationEmailTemplateID", "System.Guid", PledgeCreatedConfirmationEmailTemplateID.ToString()));
@@ -545,7 +545,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by PledgePaymentMadeConfirmationEmailTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByPledgePaymentMadeConfirmationEmailTemplateID(Guid PledgePaymentMadeConfirmationEmailTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPledgePaymentMadeConfirmationEmailTemplateID(Guid PledgePaymentMadeConfirmationEmailTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PledgePaymentMadeConfirmationEmailTemplateID", "System.Guid", PledgePaymentMadeConfirmationEmailTemplateID.ToString()));
@@ -567,7 +567,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by RecurGiftCreatedConfirmationEmailTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByRecurGiftCreatedConfirmationEmailTemplateID(Guid RecurGiftCreatedConfirmationEmailTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByRecurGiftCreatedConfirmationEmailTemplateID(Guid RecurGiftCreatedConfirmationEmailTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("RecurGiftCreatedConfirmationEmailTemplateID", "System.Guid", RecurGiftCreatedConfirmationEmailTemplateID.ToString()));
@@ -589,7 +589,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by RecurGiftPaymentMadeConfirmationEmailTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByRecurGiftPaymentMadeConfirmationEmailTemplateID(Guid RecurGiftPaymentMadeConfirmationEmailTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByRecurGiftPaymentMadeConfirmationEmailTemplateID(Guid RecurGiftPaymentMadeConfirmationEmailTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("RecurGiftPaymentMadeConfirmationEmailTemplateID", "System.Guid", RecurGiftPaymentMadeConfirmationEmailTemplateID.ToString()));
@@ -611,7 +611,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by DonationAppealID.
 			/// </summary>
-			public static PagedResult<Full> GetByDonationAppealID(Guid DonationAppealID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonationAppealID(Guid DonationAppealID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DonationAppealID", "System.Guid", DonationAppealID.ToString()));
@@ -633,7 +633,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by DonationCampaignID.
 			/// </summary>
-			public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DonationCampaignID", "System.Guid", DonationCampaignID.ToString()));
@@ -655,7 +655,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by FundID.
 			/// </summary>
-			public static PagedResult<Full> GetByFundID(Guid FundID, QueryModifier modifier)
+			public static PagedResult<Full> GetByFundID(Guid FundID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("FundID", "System.Guid", FundID.ToString()));
@@ -677,7 +677,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by MetaDataGroupID.
 			/// </summary>
-			public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+			public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("MetaDataGroupID", "System.Guid", MetaDataGroupID.ToString()));
@@ -699,7 +699,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by OneTimeGiftSuccessTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByOneTimeGiftSuccessTemplateID(Guid OneTimeGiftSuccessTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByOneTimeGiftSuccessTemplateID(Guid OneTimeGiftSuccessTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("OneTimeGiftSuccessTemplateID", "System.Guid", OneTimeGiftSuccessTemplateID.ToString()));
@@ -721,7 +721,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by PaymentMadeAgainstPledgeSuccessTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByPaymentMadeAgainstPledgeSuccessTemplateID(Guid PaymentMadeAgainstPledgeSuccessTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPaymentMadeAgainstPledgeSuccessTemplateID(Guid PaymentMadeAgainstPledgeSuccessTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PaymentMadeAgainstPledgeSuccessTemplateID", "System.Guid", PaymentMadeAgainstPledgeSuccessTemplateID.ToString()));
@@ -743,7 +743,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by PledgeSuccessTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByPledgeSuccessTemplateID(Guid PledgeSuccessTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPledgeSuccessTemplateID(Guid PledgeSuccessTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PledgeSuccessTemplateID", "System.Guid", PledgeSuccessTemplateID.ToString()));
@@ -765,7 +765,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get by RecurGiftSuccessTemplateID.
 			/// </summary>
-			public static PagedResult<Full> GetByRecurGiftSuccessTemplateID(Guid RecurGiftSuccessTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByRecurGiftSuccessTemplateID(Guid RecurGiftSuccessTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("RecurGiftSuccessTemplateID", "System.Guid", RecurGiftSuccessTemplateID.ToString()));

@@ -373,7 +373,7 @@ public partial class DonorProfile : GalsanexPlatformObject<DonorProfile, tw_Dono
         }
 
 
-        public static List<Person.Full> GetDonorProfilesLackingSpouse(QueryModifier modifier)
+        public static List<Person.Full> GetDonorProfilesLackingSpouse(QueryModifier modifier = null)
         {
             using (var ctx = NewDataContext)
             {

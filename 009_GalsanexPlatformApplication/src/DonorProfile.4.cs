@@ -310,7 +310,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> SearchContains(List<Guid> DonorProfileIDs, QueryModifier modifier)
+            public static PagedResult<Full> SearchContains(List<Guid> DonorProfileIDs, QueryModifier modifier = null)
             {
                 using (PlatformDataContext dc = NewDataContext)
                 {

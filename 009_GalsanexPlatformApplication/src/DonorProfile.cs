@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application
 	[DonorProfile.CascadingDelete]
 	public partial class DonorProfile : GalsanexPlatformObject<DonorProfile, tw_DonorProfile>, IEmailable, IFilterable
 	{
-		public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier) { return App.search_query(ctx, modifier); }
+		public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier = null) { return App.search_query(ctx, modifier); }
 		#region Type-specific Properties
 
 		[PrimaryKey]
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application
 			/// queried in the same context, so the exclusion runs as one database query. With no
 			/// join rows for that parent, every search match is returned.
 			/// </summary>
-			public static PagedResult<DonorProfile.Full> GetNotInParent(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<DonorProfile.Full> GetNotInParent(Guid ParentID, QueryModifier modifier = null)
 			{
 				using(PlatformDataContext dc = NewDataContext)
 				{
@@ -289,7 +289,7 @@ namespace Galsanex.Platform.Application
 
 			#region ColumnFilterGenerated
 
-			public static PagedResult<DonorProfile.Full> GetByOverrideAddressID(Guid OverrideAddressID, QueryModifier modifier)
+			public static PagedResult<DonorProfile.Full> GetByOverrideAddressID(Guid OverrideAddressID, QueryModifier modifier = null)
 			{
 				// A null modifier gets a fresh one. A modifier passed in is changed in place and
 				// keeps this column filter afterwards.
@@ -311,7 +311,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<DonorProfile.Full> GetByOverrideEmailAddressID(Guid OverrideEmailAddressID, QueryModifier modifier)
+			public static PagedResult<DonorProfile.Full> GetByOverrideEmailAddressID(Guid OverrideEmailAddressID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("OverrideEmailAddressID", "System.Guid", OverrideEmailAddressID.ToString()));
@@ -330,7 +330,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<DonorProfile.Full> GetByOverridePhoneNumberID(Guid OverridePhoneNumberID, QueryModifier modifier)
+			public static PagedResult<DonorProfile.Full> GetByOverridePhoneNumberID(Guid OverridePhoneNumberID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("OverridePhoneNumberID", "System.Guid", OverridePhoneNumberID.ToString()));

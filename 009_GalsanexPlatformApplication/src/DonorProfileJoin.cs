@@ -153,7 +153,7 @@ namespace Galsanex.Platform.Application
 		#region DonorProfileJoin.App
 		public class App : GalsanexCrudApplicationLogic<DonorProfileJoin, tw_DonorProfileJoin, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
 				return _obj;
 			}
 
-			public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));
@@ -330,7 +330,7 @@ namespace Galsanex.Platform.Application
 				return final_result;
 			}
 
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using(var ctx = DonorProfileJoin.NewDataContext)
 				{
@@ -341,7 +341,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				// Both queries receive the same modifier. The inner join drops any link whose
 				// profile row the profile query leaves out.

@@ -252,7 +252,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ParentSystemClassID"></param>
             /// <param name="modifier"></param>
             /// <returns></returns>
-            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -275,7 +275,7 @@ namespace Galsanex.Platform.Application
             /// <param name="TemplateID"></param>
             /// <param name="modifier"></param>
             /// <returns></returns>
-            public static PagedResult<Full> GetByTemplateID(Guid TemplateID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTemplateID(Guid TemplateID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("TemplateID", "System.Guid", TemplateID.ToString()));
@@ -298,7 +298,7 @@ namespace Galsanex.Platform.Application
             /// <param name="EmailAccountID"></param>
             /// <param name="modifier"></param>
             /// <returns></returns>
-            public static PagedResult<Full> GetByEmailAccountID(Guid EmailAccountID, QueryModifier modifier)
+            public static PagedResult<Full> GetByEmailAccountID(Guid EmailAccountID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("EmailAccountID", "System.Guid", EmailAccountID.ToString()));
@@ -332,7 +332,7 @@ namespace Galsanex.Platform.Application
             #endregion // New
 
             #region GetByParentID
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -417,7 +417,7 @@ namespace Galsanex.Platform.Application
             #endregion // Update (Composite)
 
             #region SearchComposites
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -425,7 +425,7 @@ namespace Galsanex.Platform.Application
                     return query.Apply(ctx, modifier);
                 }
             }
-            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 var Target = App.search_query(ctx, modifier);
                 var Join = App.search_query(ctx, modifier);
@@ -585,7 +585,7 @@ namespace Galsanex.Platform.Application
             #endregion // CopyTo
             
             #region GetByCourseID
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 if (!userid.HasValue)
@@ -628,7 +628,7 @@ namespace Galsanex.Platform.Application
             #endregion // GetByCourseID
 
             #region GetByDonorProfileID
-            public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier)
+            public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 if (!userid.HasValue)
@@ -663,7 +663,7 @@ namespace Galsanex.Platform.Application
             #endregion // GetAllForParent
 
             #region GetByDonationID
-            public static PagedResult<Full> GetByDonationID(Guid DonationID, QueryModifier modifier)
+            public static PagedResult<Full> GetByDonationID(Guid DonationID, QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 if(!userid.HasValue)
@@ -1257,7 +1257,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             /// <param name="ParentID">The Guid identifier of the parent to search for.</param>
             /// <returns></returns>
-            public static PagedResult<Full> GetList (Guid? ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetList (Guid? ParentID, QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 if (!userid.HasValue)

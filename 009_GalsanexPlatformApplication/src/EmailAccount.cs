@@ -309,7 +309,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="UserID">The ID of the User to exclude</param>
 			/// <param name="modifier">Any additional query modifier.</param>
 			/// <returns></returns>
-			public static PagedResult<Full> GetNotInUser(Guid UserID, QueryModifier modifier) {
+			public static PagedResult<Full> GetNotInUser(Guid UserID, QueryModifier modifier = null) {
 				using (var ctx = NewDataContext) {
 					var table = UserJoinEmailAccount.App.table(ctx);
 					var query = search_query(ctx, modifier);
@@ -321,7 +321,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<EmailAccount.Full> GetByEmailSignatureID(Guid EmailSignatureID, QueryModifier modifier)
+			public static PagedResult<EmailAccount.Full> GetByEmailSignatureID(Guid EmailSignatureID, QueryModifier modifier = null)
 			{
 			    modifier = modifier ?? new QueryModifier();
 				// The filter is added to the caller's modifier object itself, so reusing that

@@ -47,7 +47,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced; a supplied one gets the filter added in place.
                 modifier = modifier ?? new QueryModifier();
@@ -192,7 +192,7 @@ namespace Galsanex.Platform.Application
 
             }
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = EmailAddress.NewDataContext)
                 {
@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 return from obj in search_query(ctx, modifier)
                        join t in search_query(ctx, modifier) on obj.EmailAddressID equals t.EmailAddressID

@@ -158,7 +158,7 @@ namespace Galsanex.Platform.Application
                 public Dictionary<string, string> MetaData { get; set; }
             }
 
-            public static PagedResult<Employee.Full> GetListForPortal(QueryModifier modifier)
+            public static PagedResult<Employee.Full> GetListForPortal(QueryModifier modifier = null)
             {
                 using (var context = NewDataContext)
                 {

@@ -28,7 +28,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByTermAndProgramForChangeProgram(Guid TermID, Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTermAndProgramForChangeProgram(Guid TermID, Guid ProgramID, QueryModifier modifier = null)
             {
                 using (var ctx = Enrollment.NewDataContext)
                 {
@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application
 
                 return null;
             }
-            public static PagedResult<Full> Search(QueryModifier modifier)
+            public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 using (var ctx = Enrollment.NewDataContext)
                 {

@@ -208,7 +208,7 @@ namespace Galsanex.Platform.Application {
             /// <summary>
             /// Returns all the Enrollments for the given student
             /// </summary>
-            public static PagedResult<Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {
                 // Apply runs inside the using block so the query executes before the data context
                 // is disposed.
@@ -221,7 +221,7 @@ namespace Galsanex.Platform.Application {
                 }
             }
 
-            public static PagedResult<Full> GetByProgramID(Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<Full> GetByProgramID(Guid ProgramID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

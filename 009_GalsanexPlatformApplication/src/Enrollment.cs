@@ -299,7 +299,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Full> GetByCreditTypeID(Guid CreditTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCreditTypeID(Guid CreditTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("CreditTypeID", "System.Guid", CreditTypeID.ToString()));
@@ -327,7 +327,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Full> GetByTermJoinProgramID(Guid TermJoinProgramID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTermJoinProgramID(Guid TermJoinProgramID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("TermJoinProgramID", "System.Guid", TermJoinProgramID.ToString()));

@@ -183,7 +183,7 @@ namespace Galsanex.Platform.Application
 		#region Search and CRUD methods
 		public partial class App : GalsanexCrudApplicationLogic<EvaluationMatrix, tw_EvaluationMatrix, EvaluationMatrix.Full, Guid, App>
 		{
-            public static PagedResult<EvaluationMatrix.Full> GetNotInParent(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<EvaluationMatrix.Full> GetNotInParent(Guid ParentID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -208,7 +208,7 @@ namespace Galsanex.Platform.Application
 
 			#region Auto generated methods
 
-			public static PagedResult<EvaluationMatrix.Full> GetByEvaluationMatrixScaleID(Guid EvaluationMatrixScaleID, QueryModifier modifier)
+			public static PagedResult<EvaluationMatrix.Full> GetByEvaluationMatrixScaleID(Guid EvaluationMatrixScaleID, QueryModifier modifier = null)
 			{
 				// A null modifier gets a new one. Otherwise the caller's modifier gains the scale
 				// filter and keeps it after this returns.

@@ -127,7 +127,7 @@ namespace Galsanex.Platform.Application
             /// Returns the items that have no join row for the given registration/assessment
             /// period, i.e. the ones that can still be added to it.
             /// </summary>
-            public static PagedResult<Full> GetNotInRegistrationJoinAssessmentPeriod(Guid RegistrationJoinAssessmentPeriodID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInRegistrationJoinAssessmentPeriod(Guid RegistrationJoinAssessmentPeriodID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -142,7 +142,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByEvaluationMatrixID(Guid EvaluationMatrixID, QueryModifier modifier)
+            public static PagedResult<Full> GetByEvaluationMatrixID(Guid EvaluationMatrixID, QueryModifier modifier = null)
             {
                 //Add filters
                 modifier = modifier ?? new QueryModifier();

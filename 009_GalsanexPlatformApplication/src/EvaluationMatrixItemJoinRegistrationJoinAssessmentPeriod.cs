@@ -140,7 +140,7 @@ set;
 /// A null modifier is replaced with an empty one. A modifier passed in gets the filter added to
 /// that same object, so the filter is still there after the call.
 /// </summary>
-public static PagedResult<Full> GetByEvaluationMatrixScaleItemID(Guid EvaluationMatrixScaleItemID, QueryModifier modifier) {
+public static PagedResult<Full> GetByEvaluationMatrixScaleItemID(Guid EvaluationMatrixScaleItemID, QueryModifier modifier = null) {
     modifier = modifier ?? new QueryModifier();
     // The Guid is passed as text together with its type name. The other GetBy methods follow the
     // same pattern.
@@ -153,7 +153,7 @@ public static PagedResult<Full> GetByEvaluationMatrixScaleItemID(Guid Evaluation
 public static EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod NewWithEvaluationMatrixScaleItemID(Guid EvaluationMatrixScaleItemID) {
     var item = New(new ParameterDictionary().AddTo("EvaluationMatrixScaleItemID", EvaluationMatrixScaleItemID));
 return item;
-}public static PagedResult<Full> GetByRegistrationJoinAssessmentPeriodID(Guid RegistrationJoinAssessmentPeriodID, QueryModifier modifier) {
+}public static PagedResult<Full> GetByRegistrationJoinAssessmentPeriodID(Guid RegistrationJoinAssessmentPeriodID, QueryModifier modifier = null) {
     modifier = modifier ?? new QueryModifier();
     modifier.AddColumnFilter(new ColumnFilter("RegistrationJoinAssessmentPeriodID", "System.Guid", RegistrationJoinAssessmentPeriodID.ToString()));
     return Search(modifier);
@@ -161,7 +161,7 @@ return item;
 public static EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod NewWithRegistrationJoinAssessmentPeriodID(Guid RegistrationJoinAssessmentPeriodID) {
     var item = New(new ParameterDictionary().AddTo("RegistrationJoinAssessmentPeriodID", RegistrationJoinAssessmentPeriodID));
 return item;
-}public static PagedResult<Full> GetByEvaluationMatrixItemID(Guid EvaluationMatrixItemID, QueryModifier modifier) {
+}public static PagedResult<Full> GetByEvaluationMatrixItemID(Guid EvaluationMatrixItemID, QueryModifier modifier = null) {
     modifier = modifier ?? new QueryModifier();
     modifier.AddColumnFilter(new ColumnFilter("EvaluationMatrixItemID", "System.Guid", EvaluationMatrixItemID.ToString()));
     return Search(modifier);

@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application
             /// afterwards keeps filtering on this parent class. A null modifier is replaced with a
             /// fresh one.
             /// </summary>
-            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", typeof(int).FullName, ParentSystemClassID.ToString()));
@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application
             /// Like the other GetBy methods, this adds its filter to the caller's modifier object
             /// rather than to a copy.
             /// </summary>
-            public static PagedResult<Full> GetByEvaluationMatrixID(Guid EvaluationMatrixID, QueryModifier modifier)
+            public static PagedResult<Full> GetByEvaluationMatrixID(Guid EvaluationMatrixID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("EvaluationMatrixID", typeof(Guid).FullName, EvaluationMatrixID.ToString()));
@@ -193,7 +193,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<EvaluationMatrixJoin.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<EvaluationMatrixJoin.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -206,7 +206,7 @@ namespace Galsanex.Platform.Application
             /// The same modifier goes to both the link query and the matrix query. Because this is
             /// an inner join, a link whose matrix the matrix query leaves out is dropped.
             /// </summary>
-            public static IQueryable<Composite> search_query_composite(SqlMetal ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(SqlMetal ctx, QueryModifier modifier = null)
             {
                 var query = search_query(ctx, modifier);
                 var target_query = EvaluationMatrix.App.search_query(ctx, modifier);
@@ -327,7 +327,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             /// <param name="EvaluationMatrixID"></param>
             /// <returns></returns>
-            public static PagedResult<EvaluationMatrixJoin.Full> SearchCourses(Guid EvaluationMatrixID, QueryModifier modifier)
+            public static PagedResult<EvaluationMatrixJoin.Full> SearchCourses(Guid EvaluationMatrixID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application
             /// since the scale filter is added to it, so reusing it for another call carries this
             /// filter along.
             /// </summary>
-            public static PagedResult<EvaluationMatrixScaleItem.Full> GetByEvaluationMatrixScaleID(Guid EvaluationMatrixScaleID, QueryModifier modifier)
+            public static PagedResult<EvaluationMatrixScaleItem.Full> GetByEvaluationMatrixScaleID(Guid EvaluationMatrixScaleID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The ID is passed in string form, with the Guid type name telling the filter how

@@ -211,7 +211,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<Event, Data.tw_Event, Full, Guid, App>
         {
-            public static PagedResult<Full> GetNotInCalendar(Guid CalendarID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInCalendar(Guid CalendarID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -228,7 +228,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetNotInResource(Guid ResourceID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInResource(Guid ResourceID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -244,7 +244,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByTemplateID(Guid TemplateID, QueryModifier modifier) 
+            public static PagedResult<Full> GetByTemplateID(Guid TemplateID, QueryModifier modifier = null) 
             { 
                 // A caller's modifier is changed in place, so reusing it adds one more TemplateID
                 // filter each time.
@@ -269,7 +269,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // A caller's modifier gains a ParentID filter in place; a null modifier is
                 // replaced by a new one.
@@ -359,7 +359,7 @@ namespace Galsanex.Platform.Application
                 return results;
             }
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -374,7 +374,7 @@ namespace Galsanex.Platform.Application
             /// Each Composite is therefore built from a single event row, and the projection reads
             /// only from obj.
             /// </summary>
-            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 var q1 = search_query(ctx, modifier);
                 var q2 = search_query(ctx, modifier);

@@ -183,9 +183,9 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<ExportMap, tw_ExportMap, Full, Guid, App>
         {
-            #region public static PagedResult<Full> GetBySystemClassID(int SystemClassID, Galsanex.Common.Lib.QueryModifier modifier)
+            #region public static PagedResult<Full> GetBySystemClassID(int SystemClassID, Galsanex.Common.Lib.QueryModifier modifier = null)
 
-            public static PagedResult<Full> GetBySystemClassID(int SystemClassID, Galsanex.Common.Lib.QueryModifier modifier)
+            public static PagedResult<Full> GetBySystemClassID(int SystemClassID, Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 // A modifier passed in by the caller is changed in place. Reusing it for a second
                 // call keeps the earlier SystemClassID filter as well.
@@ -204,9 +204,9 @@ namespace Galsanex.Platform.Application
             }
 
             #endregion
-            #region public static PagedResult<Full> GetByUserID(Guid UserID, Galsanex.Common.Lib.QueryModifier modifier)
+            #region public static PagedResult<Full> GetByUserID(Guid UserID, Galsanex.Common.Lib.QueryModifier modifier = null)
 
-            public static PagedResult<Full> GetByUserID(Guid UserID, Galsanex.Common.Lib.QueryModifier modifier)
+            public static PagedResult<Full> GetByUserID(Guid UserID, Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 // A modifier passed in by the caller is changed in place. Reusing it adds another
                 // UserID filter on top of the first.
@@ -369,7 +369,7 @@ namespace Galsanex.Platform.Application
                 return results;
             }
 
-            public static PagedResult<Full> SearchForCurrentUser(Galsanex.Common.Lib.QueryModifier modifier)
+            public static PagedResult<Full> SearchForCurrentUser(Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 // This method uses a context so that Filters by single-fields can be performed on this method
                 using (var ctx = ExportMap.NewDataContext)

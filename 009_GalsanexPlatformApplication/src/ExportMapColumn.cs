@@ -141,7 +141,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<ExportMapColumn, tw_ExportMapColumn, Full, Guid, App>
         {
-            public static PagedResult<Full> GetByExportMapID(Guid ExportMapID, QueryModifier modifier)
+            public static PagedResult<Full> GetByExportMapID(Guid ExportMapID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with a fresh one. A supplied modifier is changed in
                 // place, so the caller's instance keeps the ExportMap filter after this call.

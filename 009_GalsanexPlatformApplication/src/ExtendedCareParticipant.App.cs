@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application
             /// Returns participants that have no join row to the given session, after the caller's
             /// search filters and paging are applied.
             /// </summary>
-            public static PagedResult<ExtendedCareParticipant.Full> GetNotInExtendedCareSession(Guid ExtendedCareSessionID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareParticipant.Full> GetNotInExtendedCareSession(Guid ExtendedCareSessionID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -57,7 +57,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with a new one. A modifier that is passed in gets the
             /// PersonID filter added to it, so the caller's object is changed.
             /// </summary>
-            public static PagedResult<ExtendedCareParticipant.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareParticipant.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("PersonID", "System.Guid", PersonID.ToString()));

@@ -30,7 +30,7 @@ namespace Galsanex.Platform.Application
 		/// Search by PreferredExtendedCareSessionGroupID with a modifier
 		/// </summary>
 		/// <returns><see cref="Galsanex.Common.Lib.PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full>"/></returns>
-		public static PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full> GetByPreferredExtendedCareSessionGroupID(Guid PreferredExtendedCareSessionGroupID, QueryModifier modifier)
+		public static PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full> GetByPreferredExtendedCareSessionGroupID(Guid PreferredExtendedCareSessionGroupID, QueryModifier modifier = null)
 		{
 			// A null modifier is replaced so the filter can always be added. When a caller passes
 			// its own modifier, the filter is added to that same object, not to a copy. The three
@@ -60,7 +60,7 @@ namespace Galsanex.Platform.Application
 		/// Search by MultiPartFormInstanceID with a modifier
 		/// </summary>
 		/// <returns><see cref="Galsanex.Common.Lib.PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full>"/></returns>
-		public static PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier)
+		public static PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier = null)
 		{
 			modifier = modifier ?? new QueryModifier();
 			modifier.AddColumnFilter(new ColumnFilter(
@@ -82,7 +82,7 @@ namespace Galsanex.Platform.Application
 		/// Search by ExtendedCareSessionID with a modifier
 		/// </summary>
 		/// <returns><see cref="Galsanex.Common.Lib.PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full>"/></returns>
-		public static PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier)
+		public static PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier = null)
 		{
 			modifier = modifier ?? new QueryModifier();
 			modifier.AddColumnFilter(new ColumnFilter(
@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
 		/// Search by ExtendedCareParticipantID with a modifier
 		/// </summary>
 		/// <returns><see cref="Galsanex.Common.Lib.PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full>"/></returns>
-		public static PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier)
+		public static PagedResult<ExtendedCareParticipantJoinExtendedCareSession.Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier = null)
 		{
 			modifier = modifier ?? new QueryModifier();
 			modifier.AddColumnFilter(new ColumnFilter(

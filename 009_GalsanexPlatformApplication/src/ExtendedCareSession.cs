@@ -326,7 +326,7 @@ namespace Galsanex.Platform.Application
             /// The join query stays an IQueryable, so Contains becomes a subquery in the same SQL
             /// statement. It must use the same context and run before the using block disposes it.
             /// </summary>
-            public static PagedResult<ExtendedCareSession.Full> GetNotInExtendedCareParticipant(Guid ExtendedCareParticipantID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSession.Full> GetNotInExtendedCareParticipant(Guid ExtendedCareParticipantID, QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {
@@ -340,7 +340,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Same pattern as above, excluding sessions already joined to the person.
             /// </summary>
-            public static PagedResult<ExtendedCareSession.Full> GetNotInPerson(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSession.Full> GetNotInPerson(Guid PersonID, QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {
@@ -354,7 +354,7 @@ namespace Galsanex.Platform.Application
             #endregion
 
             #region CUSTOM: ApplicationMethods
-            public static PagedResult<ExtendedCareSession.Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSession.Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier = null)
             {
                 // The caller's QueryModifier is changed in place. Reusing one modifier across
                 // calls keeps adding filters.
@@ -374,7 +374,7 @@ namespace Galsanex.Platform.Application
             #endregion
 
             #region CUSTOM: ApplicationMethods
-            public static PagedResult<ExtendedCareSession.Full> GetBySignupInstructionsSnippetID(Guid SignupInstructionsSnippetID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSession.Full> GetBySignupInstructionsSnippetID(Guid SignupInstructionsSnippetID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("SignupInstructionsSnippetID", "System.Guid", SignupInstructionsSnippetID.ToString()));
@@ -388,7 +388,7 @@ namespace Galsanex.Platform.Application
             #endregion
 
             #region CUSTOM: ApplicationMethods
-            public static PagedResult<ExtendedCareSession.Full> GetByCancellationInstructionsSnippetID(Guid CancellationInstructionsSnippetID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSession.Full> GetByCancellationInstructionsSnippetID(Guid CancellationInstructionsSnippetID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("CancellationInstructionsSnippetID", "System.Guid", CancellationInstructionsSnippetID.ToString()));
@@ -402,7 +402,7 @@ namespace Galsanex.Platform.Application
             #endregion
 
             #region CUSTOM: ApplicationMethods
-            public static PagedResult<ExtendedCareSession.Full> GetByDescriptionSnippetID(Guid DescriptionSnippetID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSession.Full> GetByDescriptionSnippetID(Guid DescriptionSnippetID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("DescriptionSnippetID", "System.Guid", DescriptionSnippetID.ToString()));
@@ -416,7 +416,7 @@ namespace Galsanex.Platform.Application
             #endregion
 
             #region CUSTOM: ApplicationMethods
-            public static PagedResult<ExtendedCareSession.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSession.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("SuperTermID", "System.Guid", SuperTermID.ToString()));

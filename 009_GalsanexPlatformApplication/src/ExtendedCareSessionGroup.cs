@@ -131,7 +131,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<ExtendedCareSessionGroup, tw_ExtendedCareSessionGroup, ExtendedCareSessionGroup.Full, Guid, App>
         {
-            public static PagedResult<ExtendedCareSessionGroup.Full> GetNotInOccurrence(Guid OccurrenceID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSessionGroup.Full> GetNotInOccurrence(Guid OccurrenceID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {

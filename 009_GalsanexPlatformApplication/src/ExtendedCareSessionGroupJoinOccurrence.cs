@@ -188,7 +188,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Predefined query "GetByOccurrenceID"		///</summary>
 			/// <returns>List of data</returns>
-			public static PagedResult<Full> GetByOccurrenceID(System.Guid OccurrenceID, QueryModifier modifier)
+			public static PagedResult<Full> GetByOccurrenceID(System.Guid OccurrenceID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("OccurrenceID", "System.Guid", OccurrenceID.ToString()));

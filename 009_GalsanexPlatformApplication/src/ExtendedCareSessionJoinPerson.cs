@@ -210,7 +210,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Predefined query "GetByPersonID"		///</summary>
 			/// <returns>List of data</returns>
-			public static PagedResult<Full> GetByPersonID(System.Guid PersonID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPersonID(System.Guid PersonID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. Otherwise the PersonID filter is added to the
 				// caller's own modifier, so a modifier reused for another person would carry both
@@ -235,7 +235,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Predefined query "GetByExtendedCareSessionID"		///</summary>
 			/// <returns>List of data</returns>
-			public static PagedResult<Full> GetByExtendedCareSessionID(System.Guid ExtendedCareSessionID, QueryModifier modifier)
+			public static PagedResult<Full> GetByExtendedCareSessionID(System.Guid ExtendedCareSessionID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. Otherwise the session filter is added to the
 				// caller's own modifier, so a reused modifier keeps the earlier filters.

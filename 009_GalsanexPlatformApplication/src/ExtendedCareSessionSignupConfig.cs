@@ -165,7 +165,7 @@ namespace Galsanex.Platform.Application
             /// Lists the configs of one session. The caller's modifier still controls paging and
             /// sorting.
             /// </summary>
-            public static PagedResult<Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier)
+            public static PagedResult<Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A supplied one gets the session filter added to it,
                 // so the caller's object is changed and keeps the filter if reused.

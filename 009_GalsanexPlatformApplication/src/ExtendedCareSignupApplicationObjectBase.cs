@@ -225,7 +225,7 @@ namespace Galsanex.Platform.Application
             public class App : GalsanexCrudApplicationLogic<ExtendedCareSignup, tw_ExtendedCareSignup, ExtendedCareSignup.Full, Guid, ExtendedCareSignup.App>
             {
 	        #region GetByExtendedCareSessionGroupID
-                public static PagedResult<ExtendedCareSignup.Full> GetByExtendedCareSessionGroupID(Guid ExtendedCareSessionGroupID, QueryModifier modifier)
+                public static PagedResult<ExtendedCareSignup.Full> GetByExtendedCareSessionGroupID(Guid ExtendedCareSessionGroupID, QueryModifier modifier = null)
                 {
                     // A null modifier is replaced. A modifier the caller passes gets the filter
                     // added to it and keeps it afterwards.
@@ -245,7 +245,7 @@ namespace Galsanex.Platform.Application
 	        #endregion NewWithExtendedCareSessionGroupID
 
 	        #region GetByExtendedCareSessionSignupConfigID
-                public static PagedResult<ExtendedCareSignup.Full> GetByExtendedCareSessionSignupConfigID(Guid ExtendedCareSessionSignupConfigID, QueryModifier modifier)
+                public static PagedResult<ExtendedCareSignup.Full> GetByExtendedCareSessionSignupConfigID(Guid ExtendedCareSessionSignupConfigID, QueryModifier modifier = null)
                 {
                     modifier = modifier ?? new QueryModifier();
                     modifier.AddColumnFilter(new ColumnFilter("ExtendedCareSessionSignupConfigID", "System.Guid", ExtendedCareSessionSignupConfigID.ToString()));
@@ -262,7 +262,7 @@ namespace Galsanex.Platform.Application
 	        #endregion NewWithExtendedCareSessionSignupConfigID
 
 	        #region GetByOccurrenceID
-                public static PagedResult<ExtendedCareSignup.Full> GetByOccurrenceID(Guid OccurrenceID, QueryModifier modifier)
+                public static PagedResult<ExtendedCareSignup.Full> GetByOccurrenceID(Guid OccurrenceID, QueryModifier modifier = null)
                 {
                     modifier = modifier ?? new QueryModifier();
                     modifier.AddColumnFilter(new ColumnFilter("OccurrenceID", "System.Guid", OccurrenceID.ToString()));
@@ -279,7 +279,7 @@ namespace Galsanex.Platform.Application
 	        #endregion NewWithOccurrenceID
 
 	        #region GetByExtendedCareSessionID
-                public static PagedResult<ExtendedCareSignup.Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier)
+                public static PagedResult<ExtendedCareSignup.Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier = null)
                 {
                     modifier = modifier ?? new QueryModifier();
                     modifier.AddColumnFilter(new ColumnFilter("ExtendedCareSessionID", "System.Guid", ExtendedCareSessionID.ToString()));
@@ -296,7 +296,7 @@ namespace Galsanex.Platform.Application
 	        #endregion NewWithExtendedCareSessionID
 
 	        #region GetByExtendedCareParticipantID
-                public static PagedResult<ExtendedCareSignup.Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier)
+                public static PagedResult<ExtendedCareSignup.Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier = null)
                 {
                     modifier = modifier ?? new QueryModifier();
                     modifier.AddColumnFilter(new ColumnFilter("ExtendedCareParticipantID", "System.Guid", ExtendedCareParticipantID.ToString()));

@@ -377,7 +377,7 @@ namespace Galsanex.Platform.Application
                 return results;
             }
 
-            public static List<Full> GetExistingBatchesByIDs(List<string> BatchIDs, DateTime FirstSettlmentDate, DateTime LastSettlementDate, QueryModifier modifier)
+            public static List<Full> GetExistingBatchesByIDs(List<string> BatchIDs, DateTime FirstSettlmentDate, DateTime LastSettlementDate, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -395,7 +395,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetBatchesInDateRange(DateTime FirstSettlmentDate, DateTime LastSettlementDate, QueryModifier modifier)
+            public static PagedResult<Full> GetBatchesInDateRange(DateTime FirstSettlmentDate, DateTime LastSettlementDate, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -532,7 +532,7 @@ namespace Galsanex.Platform.Application
                 return Search(modifier).PagedData.FirstOrDefault();
             }
 
-            public static PagedResult<Full> GetByBatchID(string BatchID, QueryModifier modifier)
+            public static PagedResult<Full> GetByBatchID(string BatchID, QueryModifier modifier = null)
             {
                 // A modifier passed in gets the batch filter added to it, so the caller's object
                 // is changed.

@@ -356,7 +356,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static List<PaymentPlanBaseQuery> SearchTodaysPayments(DateTime? RunDate, string FamilyFilter, string PaymentPlanTypeFilter, QueryModifier modifier)
+            public static List<PaymentPlanBaseQuery> SearchTodaysPayments(DateTime? RunDate, string FamilyFilter, string PaymentPlanTypeFilter, QueryModifier modifier = null)
             {
                 // Without a run date there is nothing to search, and the method returns null
                 // rather than an empty list.
@@ -561,7 +561,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static List<Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier)
+            public static List<Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

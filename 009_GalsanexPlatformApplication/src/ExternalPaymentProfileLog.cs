@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application
         {
 
             
-            public static PagedResult<Full> GetByExternalPaymentProfileID(Guid ExternalPaymentProfileID, QueryModifier modifier)
+            public static PagedResult<Full> GetByExternalPaymentProfileID(Guid ExternalPaymentProfileID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -279,7 +279,7 @@ namespace Galsanex.Platform.Application
                 
             }
 
-            public static PagedResult<Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 

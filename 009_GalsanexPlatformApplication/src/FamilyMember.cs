@@ -195,7 +195,7 @@ namespace Galsanex.Platform.Application
             /// The modifier passed in is modified: a PersonID filter is added to it. Reusing one
             /// modifier across calls stacks filters. Null gets a fresh modifier.
             /// </summary>
-            public static PagedResult<FamilyMember.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<FamilyMember.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -249,7 +249,7 @@ namespace Galsanex.Platform.Application
                 _additionalSelections.Add("Gender", x => x.tw_Person.Gender);
                 return _additionalSelections;
             }
-            public static PagedResult<FamilyMember.Full> SearchForPersonIDList(List<Guid> PersonIDs, QueryModifier modifier)
+            public static PagedResult<FamilyMember.Full> SearchForPersonIDList(List<Guid> PersonIDs, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {

@@ -305,7 +305,7 @@ namespace Galsanex.Platform.Application
 				return results;
 			}
 
-			public static PagedResult<FeatureContentFile.Full> GetByParent(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<FeatureContentFile.Full> GetByParent(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = QueryModifier.EnsureDefaultSorting(modifier, "Order");
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -573,7 +573,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<FeatureLink, tw_FeatureLink, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByFeatureID(Guid FeatureID, QueryModifier modifier)
+			public static PagedResult<Full> GetByFeatureID(Guid FeatureID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 
@@ -587,7 +587,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 			}
 
-			public static PagedResult<Full> GetByLinkedFeatureID(Guid LinkedFeatureID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLinkedFeatureID(Guid LinkedFeatureID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 

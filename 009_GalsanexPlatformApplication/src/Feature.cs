@@ -236,7 +236,7 @@ namespace Galsanex.Platform.Application
 
             private static readonly string[] _image_file_ext = new string[] { ".png", ".jpg", ".jpeg", ".gif" };
 
-            public static PagedResult<Feature.Full> GetByFeatureVersionID(Guid FeatureVersionID, QueryModifier modifier)
+            public static PagedResult<Feature.Full> GetByFeatureVersionID(Guid FeatureVersionID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A caller's modifier is changed in place by the
                 // added filter.
@@ -422,7 +422,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Feature.Full> GetVideos(Galsanex.Common.Lib.QueryModifier modifier)
+            public static PagedResult<Feature.Full> GetVideos(Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -466,7 +466,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Feature.Full> GetRootFeatures(Galsanex.Common.Lib.QueryModifier modifier)
+            public static PagedResult<Feature.Full> GetRootFeatures(Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 // this HAS to have an order, or else we will not show help correctly
                 modifier = QueryModifier.EnsureDefaultSorting(modifier, "Order");

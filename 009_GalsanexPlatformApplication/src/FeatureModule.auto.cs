@@ -164,7 +164,7 @@ public System.Guid? ModifiedBy
 public class App: GalsanexCrudApplicationLogic<FeatureModule,tw_FeatureModule,FeatureModule.Full,System.Guid,FeatureModule.App>
 {
     
-    public static Galsanex.Common.Lib.PagedResult<FeatureModule.Full> GetByFeatureID(System.Guid FeatureID, Galsanex.Common.Lib.QueryModifier modifier)
+    public static Galsanex.Common.Lib.PagedResult<FeatureModule.Full> GetByFeatureID(System.Guid FeatureID, Galsanex.Common.Lib.QueryModifier modifier = null)
     {
         // A null modifier is replaced. A supplied one is changed in place, so the FeatureID filter
         // is added to the caller's object and stays there.

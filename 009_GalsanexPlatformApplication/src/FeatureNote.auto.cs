@@ -166,7 +166,7 @@ public System.Guid? ModifiedBy
 public class App: GalsanexCrudApplicationLogic<FeatureNote,tw_FeatureNote,FeatureNote.Full,System.Guid,FeatureNote.App>
 {
     
-    public static Galsanex.Common.Lib.PagedResult<FeatureNote.Full> GetByFeatureID(System.Guid FeatureID, Galsanex.Common.Lib.QueryModifier modifier)
+    public static Galsanex.Common.Lib.PagedResult<FeatureNote.Full> GetByFeatureID(System.Guid FeatureID, Galsanex.Common.Lib.QueryModifier modifier = null)
     {
         // A null modifier is replaced. A supplied one is changed in place, so the FeatureID filter
         // is added to the caller's object and stays there.

@@ -133,7 +133,7 @@ namespace Galsanex.Platform.Application
 		
 		public class App : GalsanexCrudApplicationLogic<FeatureProcedure, Data.tw_FeatureProcedure, Full, System.Guid, App>
 		{
-			public static PagedResult<Full> GetByFeatureID(System.Guid FeatureID, QueryModifier modifier)
+			public static PagedResult<Full> GetByFeatureID(System.Guid FeatureID, QueryModifier modifier = null)
 			{
 				// A modifier supplied by the caller is changed in place, and the FeatureID filter
 				// stays on it after this call.

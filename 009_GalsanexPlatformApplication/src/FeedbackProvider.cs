@@ -144,7 +144,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<FeedbackProvider, tw_FeedbackProvider, FeedbackProvider.Full, Guid, App>
 		{
-            public static PagedResult<FeedbackProvider.Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+            public static PagedResult<FeedbackProvider.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with an empty one. A supplied modifier is mutated,
                 // so the caller's object keeps this filter after the call.
@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application
                 var record = New(new ParameterDictionary().AddTo("StudentID", StudentID));
 				return record;
 			}
-			public static PagedResult<FeedbackProvider.Full> GetByFeedbackReceiverID(Guid FeedbackReceiverID, QueryModifier modifier)
+			public static PagedResult<FeedbackProvider.Full> GetByFeedbackReceiverID(Guid FeedbackReceiverID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("FeedbackReceiverID", "System.Guid", FeedbackReceiverID.ToString()));

@@ -298,7 +298,7 @@ namespace Galsanex.Platform.Application
 
 
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -316,7 +316,7 @@ namespace Galsanex.Platform.Application
             /// same row. Both sides use the same modifier, so its filters apply to each, and every
             /// field is taken from the left side.
             /// </summary>
-            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 var left_q = search_query(ctx, modifier);
                 var right_q = search_query(ctx, modifier);

@@ -321,7 +321,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<Filter, tw_Filter, Filter.Full, Guid, App>
         {
-            public static PagedResult<Filter.Full> GetByFilterCategoryID(Guid FilterCategoryID, QueryModifier modifier)
+            public static PagedResult<Filter.Full> GetByFilterCategoryID(Guid FilterCategoryID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -483,7 +483,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Filter.Full> SearchPublishedOrOwned(QueryModifier modifier)
+            public static PagedResult<Filter.Full> SearchPublishedOrOwned(QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 using (var db = Filter.NewDataContext)
@@ -494,7 +494,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Filter.Full> SearchPublished(QueryModifier modifier)
+            public static PagedResult<Filter.Full> SearchPublished(QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 using (var db = Filter.NewDataContext)
@@ -504,7 +504,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Filter.Full> Search(QueryModifier modifier)
+            public static PagedResult<Filter.Full> Search(QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 using (var db = Filter.NewDataContext)

@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Returns the conditions hanging from the specified parent filter
             /// </summary>
-            public static PagedResult<Full> GetByParentFilterID(Guid ParentFilterID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentFilterID(Guid ParentFilterID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A supplied modifier is changed in place and keeps
                 // the added column filter afterwards.
@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Returns the conditions which nest the specified filter
             /// </summary>
-            public static PagedResult<Full> GetByFilterID(Guid FilterID, QueryModifier modifier)
+            public static PagedResult<Full> GetByFilterID(Guid FilterID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("FilterID", "System.Guid", FilterID.ToString()));
@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Searches the conditions, moving the filter of quick filter conditions to QuickFilterID
             /// </summary>
-            public static new PagedResult<Full> Search(QueryModifier modifier)
+            public static new PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 // The base search is called explicitly because this method hides it with new.
                 PagedResult<Full> results = GalsanexCrudApplicationLogicBase<FilterCondition, tw_FilterCondition, Full, App>.Search(modifier);
@@ -549,7 +549,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Returns the conditions hanging from the specified filter
             /// </summary>
-            public static PagedResult<Full> GetList(Guid FilterID, string OperatingOnType, QueryModifier modifier)
+            public static PagedResult<Full> GetList(Guid FilterID, string OperatingOnType, QueryModifier modifier = null)
             {
                 ValidateParameter.EnsureGuidIsNotEmpty<FilterCondition>(FilterID, "FilterID", "GetList", true);
 

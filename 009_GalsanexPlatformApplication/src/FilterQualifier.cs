@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
         /// Returns null when FilterID is missing or names no filter, but throws when the filter's
         /// type cannot be resolved.
         /// </summary>
-        public static PagedResult<FilterQualifier> GetList(Guid? FilterID, QueryModifier modifier)
+        public static PagedResult<FilterQualifier> GetList(Guid? FilterID, QueryModifier modifier = null)
         {
             if (!FilterID.HasValue) return null;
 
@@ -52,7 +52,7 @@ namespace Galsanex.Platform.Application
             }
         }
         //used for getting the list of qualifiers for a given workflow
-        public static PagedResult<FilterQualifier> GetListForWorkflow(Guid WorkflowID, QueryModifier modifier)
+        public static PagedResult<FilterQualifier> GetListForWorkflow(Guid WorkflowID, QueryModifier modifier = null)
         {
             ValidateParameter.EnsureGuidIsNotEmpty<FilterQualifier>(WorkflowID, "WorkflowID", "GetList", true);
             Workflow workflow = Workflow.App.Get(WorkflowID);

@@ -248,7 +248,7 @@ namespace Galsanex.Platform.Application
 		{
 			#region GetByDonationCampaignID
 			
-			public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier = null)
 			{
                 // A null modifier becomes an empty one, so only the campaign filter applies.
                 modifier = modifier ?? new QueryModifier();

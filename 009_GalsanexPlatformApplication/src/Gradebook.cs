@@ -206,7 +206,7 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<Gradebook, Galsanex.Platform.Application.Data.tw_Gradebook, Galsanex.Platform.Application.Gradebook.Full, System.Guid, Gradebook.App>
         {
             
-            public static PagedResult<Gradebook.Full> GetByGradebookScaleTemplateID(System.Guid GradebookScaleTemplateID, QueryModifier modifier)
+            public static PagedResult<Gradebook.Full> GetByGradebookScaleTemplateID(System.Guid GradebookScaleTemplateID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier in place. Reusing the same modifier
@@ -225,7 +225,7 @@ namespace Galsanex.Platform.Application
             
             
             
-            public static PagedResult<Gradebook.Full> GetByCourseID(System.Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Gradebook.Full> GetByCourseID(System.Guid CourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier in place. Reusing the same modifier

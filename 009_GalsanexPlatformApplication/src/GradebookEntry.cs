@@ -214,7 +214,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<GradebookEntry, tw_GradebookEntry, GradebookEntry.Full, System.Guid, GradebookEntry.App>
 		{
-			public static PagedResult<GradebookEntry.Full> GetNotInRegistration(Guid RegistrationID, QueryModifier modifier)
+			public static PagedResult<GradebookEntry.Full> GetNotInRegistration(Guid RegistrationID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -225,7 +225,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<GradebookEntry.Full> GetByGradebookID(Guid GradebookID, QueryModifier modifier)
+			public static PagedResult<GradebookEntry.Full> GetByGradebookID(Guid GradebookID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. A modifier passed in by the caller gets the column
 				// filter added to it, so the caller's object is changed.
@@ -242,7 +242,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<GradebookEntry.Full> GetByGradebookCategoryID(Guid GradebookCategoryID, QueryModifier modifier)
+			public static PagedResult<GradebookEntry.Full> GetByGradebookCategoryID(Guid GradebookCategoryID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("GradebookCategoryID", "System.Guid", GradebookCategoryID.ToString()));
@@ -257,7 +257,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<GradebookEntry.Full> GetByCourseJoinAssessmentPeriodID(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier)
+			public static PagedResult<GradebookEntry.Full> GetByCourseJoinAssessmentPeriodID(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("CourseJoinAssessmentPeriodID", "System.Guid", CourseJoinAssessmentPeriodID.ToString()));

@@ -48,7 +48,7 @@ namespace Galsanex.Platform.Application
         public class App :
             GalsanexCrudApplicationLogic<GradebookScaleItem, Data.tw_GradebookScaleItem, Full, Guid, App>
         {
-            public static PagedResult<Full> GetByGradebookID(Guid GradebookID, QueryModifier modifier)
+            public static PagedResult<Full> GetByGradebookID(Guid GradebookID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier that is passed in is changed in place
                 // and keeps the added filter.

@@ -323,7 +323,7 @@ public string GradebookScaleTemplateTitle
         public class App : GalsanexCrudApplicationLogic<Galsanex.Platform.Application.GradebookScaleItemTemplate, Galsanex.Platform.Application.Data.tw_GradebookScaleItemTemplate, Galsanex.Platform.Application.GradebookScaleItemTemplate.Full, System.Guid, GradebookScaleItemTemplate.App>
         {
 
-public static PagedResult<GradebookScaleItemTemplate.Full> GetByGradebookScaleTemplateID (System.Guid GradebookScaleTemplateID, QueryModifier modifier)
+public static PagedResult<GradebookScaleItemTemplate.Full> GetByGradebookScaleTemplateID (System.Guid GradebookScaleTemplateID, QueryModifier modifier = null)
 {
     // A caller's non-null modifier is changed in place: the scale filter is added to the caller's
     // object.

@@ -168,7 +168,7 @@ namespace Galsanex.Platform.Application {
 			/// caller's modifier now carries the GradebookID filter. A null modifier gets a new
 			/// one.
 			/// </summary>
-			public static PagedResult<GradebookSpecialNotationItem.Full> GetByGradebookID(Guid GradebookID, QueryModifier modifier) {
+			public static PagedResult<GradebookSpecialNotationItem.Full> GetByGradebookID(Guid GradebookID, QueryModifier modifier = null) {
  				modifier = modifier ?? new QueryModifier();
  			
  				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("GradebookID", "System.Guid", GradebookID.ToString()));

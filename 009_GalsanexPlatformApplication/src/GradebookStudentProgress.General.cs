@@ -152,7 +152,7 @@ namespace Galsanex.Platform.Application
 				return NewObject;
 			}
 
-			public static PagedResult<Full> GetByCourseJoinAssessmentPeriodID(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier)
+			public static PagedResult<Full> GetByCourseJoinAssessmentPeriodID(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("CourseJoinAssessmentPeriodID", "System.Guid", CourseJoinAssessmentPeriodID.ToString()));

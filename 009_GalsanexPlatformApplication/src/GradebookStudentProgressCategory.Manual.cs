@@ -234,7 +234,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<GradebookStudentProgressCategory, tw_GradebookStudentProgressCategory, GradebookStudentProgressCategory.Full, Guid, App>
         {
-            public static PagedResult<GradebookStudentProgressCategory.Full> GetByGradebookStudentProgressID(Guid GradebookStudentProgressID, QueryModifier modifier)
+            public static PagedResult<GradebookStudentProgressCategory.Full> GetByGradebookStudentProgressID(Guid GradebookStudentProgressID, QueryModifier modifier = null)
             {
                 // A supplied modifier is changed in place, so the caller's object keeps the added
                 // filter.

@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application
         ///</Summary>
         public class App : GalsanexCrudApplicationLogic<GradebookStudentProgressItem, tw_GradebookStudentProgressItem, Full, Guid, App>
         {
-            public static PagedResult<Full> GetByGradebookStudentProgressID(Guid GradebookStudentProgressID, QueryModifier modifier)
+            public static PagedResult<Full> GetByGradebookStudentProgressID(Guid GradebookStudentProgressID, QueryModifier modifier = null)
             {
                 // A passed-in modifier is changed in place, so the filter is added to the caller's
                 // object.
@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByRegistrationID(Guid RegistrationID, QueryModifier modifier)
+            public static PagedResult<Full> GetByRegistrationID(Guid RegistrationID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 

@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application
             : GalsanexCrudApplicationLogic<GradebookStudentProgressItemEntry, Data.tw_GradebookStudentProgressItemEntry, GradebookStudentProgressItemEntry.Full, Guid, GradebookStudentProgressItemEntry.App>
         {
             
-            public static PagedResult<GradebookStudentProgressItemEntry.Full> GetByGradebookStudentProgressCategoryID(Guid GradebookStudentProgressCategoryID, QueryModifier modifier)
+            public static PagedResult<GradebookStudentProgressItemEntry.Full> GetByGradebookStudentProgressCategoryID(Guid GradebookStudentProgressCategoryID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with an empty one. Otherwise the filter is added to
                 // the caller's own modifier, so reusing that modifier carries this filter into
@@ -51,7 +51,7 @@ namespace Galsanex.Platform.Application
 
                 return ret;
             }
-            public static PagedResult<GradebookStudentProgressItemEntry.Full> GetByGradebookStudentProgressItemID(Guid GradebookStudentProgressItemID, QueryModifier modifier)
+            public static PagedResult<GradebookStudentProgressItemEntry.Full> GetByGradebookStudentProgressItemID(Guid GradebookStudentProgressItemID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("GradebookStudentProgressItemID", "System.Guid", GradebookStudentProgressItemID.ToString()));
@@ -64,7 +64,7 @@ namespace Galsanex.Platform.Application
 
                 return ret;
             }
-            public static PagedResult<GradebookStudentProgressItemEntry.Full> GetByGradebookEntryID(Guid GradebookEntryID, QueryModifier modifier)
+            public static PagedResult<GradebookStudentProgressItemEntry.Full> GetByGradebookEntryID(Guid GradebookEntryID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("GradebookEntryID", "System.Guid", GradebookEntryID.ToString()));

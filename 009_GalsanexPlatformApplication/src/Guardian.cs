@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application
 			/// The given modifier is changed in place, so a caller that reuses it keeps the added
 			/// filter. GetByPersonID and GetByGuardianOfPersonID behave the same way.
 			/// </summary>
-			public static new PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+			public static new PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));
@@ -272,7 +272,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static PagedResult<Full> GetAllForPerson(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetAllForPerson(Guid PersonID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -386,7 +386,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Guardian.Full> GetWardsForLoggedIn(QueryModifier modifier)
+            public static PagedResult<Guardian.Full> GetWardsForLoggedIn(QueryModifier modifier = null)
             {
                 var person = Person.App.GetLoggedInPerson();
                 // Null when nobody is logged in, rather than an empty page.

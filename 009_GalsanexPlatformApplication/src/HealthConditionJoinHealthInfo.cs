@@ -211,7 +211,7 @@ namespace Galsanex.Platform.Application
             public const string _Health_info_Verify_DocType = "Health Verification Documentation";
 
 
-            public static PagedResult<Full> GetByHealthConditionID(System.Guid HealthConditionID, QueryModifier modifier)
+            public static PagedResult<Full> GetByHealthConditionID(System.Guid HealthConditionID, QueryModifier modifier = null)
             {
                 // A supplied modifier is changed in place, so the condition filter stays on the
                 // caller's object after the call.

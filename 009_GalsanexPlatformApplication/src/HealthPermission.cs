@@ -229,7 +229,7 @@ namespace Galsanex.Platform.Application
             /// <param name="HealthInfoID">The health info's ID whose permissions are excluded from the results</param>
             /// <param name="modifier">A modifier to use (paging occurs outside of this subset)</param>
             /// <returns>PagedResult</returns>
-            public static PagedResult<HealthPermission.Full> GetNotInHealthInfo(Guid HealthInfoID, QueryModifier modifier)
+            public static PagedResult<HealthPermission.Full> GetNotInHealthInfo(Guid HealthInfoID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext context = NewDataContext)
                 {

@@ -127,7 +127,7 @@ namespace Galsanex.Platform.Application
             ///<summary>
             ///Gets the HealthPermissionJoinHealthInfos by HealthPermissionID
             ///</summary>
-            public static PagedResult<HealthPermissionJoinHealthInfo.Full> GetByHealthPermissionID(Guid HealthPermissionID, QueryModifier modifier)
+            public static PagedResult<HealthPermissionJoinHealthInfo.Full> GetByHealthPermissionID(Guid HealthPermissionID, QueryModifier modifier = null)
             {
                 // A caller-supplied modifier is changed in place, as in GetByHealthInfoID.
                 modifier = modifier ?? new QueryModifier();

@@ -252,7 +252,7 @@ namespace Galsanex.Platform.Application
 				return model;
 			}
 
-			public static PagedResult<Full> GetByHealthVaccinationID(Guid HealthVaccinationID, QueryModifier modifier)
+			public static PagedResult<Full> GetByHealthVaccinationID(Guid HealthVaccinationID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. Otherwise the caller's modifier gets the filter
 				// added and keeps it after the call.

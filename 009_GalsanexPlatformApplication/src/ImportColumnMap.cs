@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced; a passed-in one gets the filter added to it, so reusing
             /// the same modifier stacks filters.
             /// </summary>
-            public static PagedResult<Full> GetByImportLogID(Guid ImportLogID, QueryModifier modifier)
+            public static PagedResult<Full> GetByImportLogID(Guid ImportLogID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ImportLogID", "System.Guid", ImportLogID.ToString()));
@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application
                 ImportColumnMap item = New(new ParameterDictionary().AddTo("ImportLogID", ImportLogID));
                 return item;
             }
-			public static PagedResult<Full> GetByImportTypeID(Guid ImportTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByImportTypeID(Guid ImportTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ImportTypeID", "System.Guid", ImportTypeID.ToString()));

@@ -201,7 +201,7 @@ namespace Galsanex.Platform.Application
         
         public class App : GalsanexCrudApplicationLogic<ImportColumnMapItem, tw_ImportColumnMapItem, ImportColumnMapItem.Full, System.Guid, ImportColumnMapItem.App>
         {
-            public static PagedResult<ImportColumnMapItem.Full> GetByImportColumnMapID(System.Guid ImportColumnMapID, QueryModifier modifier)
+            public static PagedResult<ImportColumnMapItem.Full> GetByImportColumnMapID(System.Guid ImportColumnMapID, QueryModifier modifier = null)
             {
                 // ensure we aren't going to blow up
                 modifier = modifier ?? new QueryModifier();

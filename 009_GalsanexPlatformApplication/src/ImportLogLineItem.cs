@@ -154,7 +154,7 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<ImportLogLineItem, tw_ImportLogLineItem, Full, Guid, App>
         {
-            public static PagedResult<Full> GetByImportLogID(Guid ImportLogID, QueryModifier modifier)
+            public static PagedResult<Full> GetByImportLogID(Guid ImportLogID, QueryModifier modifier = null)
             {
                 // The caller's modifier is changed in place. Reusing it adds the ImportLogID
                 // filter a second time.
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
                 );
             }
 
-            public static PagedResult<Full> GetByImportResultTypeID(Guid ImportResultTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByImportResultTypeID(Guid ImportResultTypeID, QueryModifier modifier = null)
             {
                 // The caller's modifier is changed in place, as in GetByImportLogID.
                 modifier = modifier ?? new QueryModifier();

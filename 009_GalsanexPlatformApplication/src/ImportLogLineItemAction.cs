@@ -100,7 +100,7 @@ namespace Galsanex.Platform.Application
                 tw_ImportLogLineItemAction,
                 Full, Guid, App>
         {
-            public static PagedResult<ImportLogLineItemAction.Full> GetByImportLogLineItemID(Guid ImportLogLineItemID, QueryModifier modifier)
+            public static PagedResult<ImportLogLineItemAction.Full> GetByImportLogLineItemID(Guid ImportLogLineItemID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with an empty one. A caller's modifier is changed in
                 // place, because the line item filter is added to it.
@@ -118,7 +118,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static PagedResult<ImportLogLineItemAction.Full> GetExceptionsForImportLog(Guid ImportLogID, QueryModifier modifier)
+            public static PagedResult<ImportLogLineItemAction.Full> GetExceptionsForImportLog(Guid ImportLogID, QueryModifier modifier = null)
             {
                 using (var ctx = ImportLogLineItemAction.NewDataContext)
                 {

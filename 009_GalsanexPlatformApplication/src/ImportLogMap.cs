@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<ImportLogMap.Full> GetExistingForOurID(Guid OurID, QueryModifier modifier)
+			public static PagedResult<ImportLogMap.Full> GetExistingForOurID(Guid OurID, QueryModifier modifier = null)
 			{
 				using (PlatformDataContext _db = NewDataContext)
 				{
@@ -295,7 +295,7 @@ namespace Galsanex.Platform.Application
 				return model;
 			}
 
-			public static PagedResult<ImportLogMap.Full> SearchForUsers(Guid OurID, QueryModifier modifier)
+			public static PagedResult<ImportLogMap.Full> SearchForUsers(Guid OurID, QueryModifier modifier = null)
 			{
 				using (PlatformDataContext _db = NewDataContext)
 				{

@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application
 
 		public partial class App : GalsanexCrudApplicationLogic<Inquiry, tw_Inquiry, Inquiry.Full, Guid, App>
 		{
-            public static PagedResult<Inquiry.Full> GetByUseExistingAdmissionID(Guid UseExistingAdmissionID, QueryModifier modifier)
+            public static PagedResult<Inquiry.Full> GetByUseExistingAdmissionID(Guid UseExistingAdmissionID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("UseExistingAdmissionID", "System.Guid", UseExistingAdmissionID.ToString()));
@@ -39,7 +39,7 @@ namespace Galsanex.Platform.Application
 
 				return c;
 			}
-			public static PagedResult<Inquiry.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ClassOfID", "System.Guid", ClassOfID.ToString()));
@@ -53,7 +53,7 @@ namespace Galsanex.Platform.Application
 
 				return c;
 			}
-			public static PagedResult<Inquiry.Full> GetByHeardAboutID(Guid HeardAboutID, QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetByHeardAboutID(Guid HeardAboutID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("HeardAboutID", "System.Guid", HeardAboutID.ToString()));
@@ -67,7 +67,7 @@ namespace Galsanex.Platform.Application
 
 				return c;
 			}
-			public static PagedResult<Inquiry.Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("MetaDataGroupID", "System.Guid", MetaDataGroupID.ToString()));
@@ -81,7 +81,7 @@ namespace Galsanex.Platform.Application
 
 				return c;
 			}
-			public static PagedResult<Inquiry.Full> GetByInquiryFor(Guid InquiryFor, QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetByInquiryFor(Guid InquiryFor, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("InquiryFor", "System.Guid", InquiryFor.ToString()));
@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application
 
 				return c;
 			}
-			public static PagedResult<Inquiry.Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("StudentID", "System.Guid", StudentID.ToString()));
@@ -109,7 +109,7 @@ namespace Galsanex.Platform.Application
 
 				return c;
 			}
-			public static PagedResult<Inquiry.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("SuperTermID", "System.Guid", SuperTermID.ToString()));
@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application
 				return c;
 			}
 
-            public static PagedResult<Inquiry.Full> GetByParentWorkflowID(Guid ParentWorkflowID, QueryModifier modifier)
+            public static PagedResult<Inquiry.Full> GetByParentWorkflowID(Guid ParentWorkflowID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentWorkflowID", "System.Guid", ParentWorkflowID.ToString()));
@@ -152,12 +152,12 @@ namespace Galsanex.Platform.Application
                 };
             }
 
-            public static Galsanex.Common.Lib.PagedResult<Full> Search(QueryModifier modifier)
+            public static Galsanex.Common.Lib.PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 return Search(null, modifier);
             }
 
-            public static PagedResult<Inquiry.Full> Search(List<Guid> InquiryIDs, QueryModifier modifier)
+            public static PagedResult<Inquiry.Full> Search(List<Guid> InquiryIDs, QueryModifier modifier = null)
             {
                 var ctx = Inquiry.NewDataContext;
 
@@ -322,7 +322,7 @@ namespace Galsanex.Platform.Application
 				return Results;
 			}
 
-			public static PagedResult<Inquiry.Full> GetRelatedInquiries(Guid InquiryID, QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetRelatedInquiries(Guid InquiryID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -722,7 +722,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="PersonID">The PersonID for which to return inquiries.</param>
 			/// <param name="modifier">The QueryModifier used to specify limits or conditions.</param>
 			/// <returns>A PagedResult of Inquiry.Full data including counts and a set of the inquiries for that person.</returns>
-			public static PagedResult<Inquiry.Full> GetListForPerson(Guid PersonID, QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetListForPerson(Guid PersonID, QueryModifier modifier = null)
 			{
 				using (var ctx = Inquiry.NewDataContext)
 				{
@@ -747,7 +747,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>Gets a paged set of inquiries for the person who is calling the service (via GetLoggedInPerson()).</summary>
 			/// <param name="modifier">The QueryModifier used to specify limits or conditions.</param>
 			/// <returns>A PagedResult of Inquiry.Full data including counts and a set of the inquiries for that person.</returns>
-			public static PagedResult<Inquiry.Full> GetListForCurrentUser(QueryModifier modifier)
+			public static PagedResult<Inquiry.Full> GetListForCurrentUser(QueryModifier modifier = null)
 			{
 				Person p = Person.App.GetLoggedInPerson();
 

@@ -139,7 +139,7 @@ namespace Galsanex.Platform.Application
 		public class App : GalsanexCrudApplicationLogic<InquiryJoin, tw_InquiryJoin, InquiryJoin.Full, System.Guid, App>
         {
 			
-			public static PagedResult<InquiryJoin.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+			public static PagedResult<InquiryJoin.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
 			{
                 // A supplied modifier is changed in place by the added filter, so callers that
                 // reuse it keep the PersonID filter.
@@ -155,7 +155,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 			
-			public static PagedResult<InquiryJoin.Full> GetByRelativeTypeID(Guid RelativeTypeID, QueryModifier modifier)
+			public static PagedResult<InquiryJoin.Full> GetByRelativeTypeID(Guid RelativeTypeID, QueryModifier modifier = null)
 			{
                 // A supplied modifier is changed in place here too, so reusing it keeps the
                 // RelativeTypeID filter.
@@ -171,7 +171,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 			
-			public static PagedResult<InquiryJoin.Full> GetByInquiryID(Guid InquiryID, QueryModifier modifier)
+			public static PagedResult<InquiryJoin.Full> GetByInquiryID(Guid InquiryID, QueryModifier modifier = null)
 			{
                 // A supplied modifier is changed in place here too, so reusing it keeps the
                 // InquiryID filter.
@@ -209,7 +209,7 @@ namespace Galsanex.Platform.Application
                     return null;
             }
 
-            public static PagedResult<Full> Search(QueryModifier modifier)
+            public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext as PlatformDataContext)
 				{

@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="IntroTemplateID"></param>
 			/// <param name="modifier"></param>
 			/// <returns>PagedResult<InquiryTemplate> List of InquiryTemplate</returns>
-			public static PagedResult<InquiryTemplate.Full> GetByIntroTemplateID(Guid IntroTemplateID, QueryModifier modifier)
+			public static PagedResult<InquiryTemplate.Full> GetByIntroTemplateID(Guid IntroTemplateID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one. A modifier passed in is changed in
 				// place, so it keeps this filter after the call returns.
@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="SuccessTemplateID"></param>
 			/// <param name="modifier"></param>
 			/// <returns>PagedResult<InquiryTemplate> List of InquiryTemplate</returns>
-			public static PagedResult<InquiryTemplate.Full> GetBySuccessTemplateID(Guid SuccessTemplateID, QueryModifier modifier)
+			public static PagedResult<InquiryTemplate.Full> GetBySuccessTemplateID(Guid SuccessTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("SuccessTemplateID", "System.Guid", SuccessTemplateID.ToString()));
@@ -234,7 +234,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="InitialWorkflowID"></param>
 			/// <param name="modifier"></param>
 			/// <returns>PagedResult<InquiryTemplate> List of InquiryTemplate</returns>
-			public static PagedResult<InquiryTemplate.Full> GetByInitialWorkflowID(Guid InitialWorkflowID, QueryModifier modifier)
+			public static PagedResult<InquiryTemplate.Full> GetByInitialWorkflowID(Guid InitialWorkflowID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("InitialWorkflowID", "System.Guid", InitialWorkflowID.ToString()));
@@ -251,7 +251,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="MetaDataGroupID"></param>
 			/// <param name="modifier"></param>
 			/// <returns>PagedResult<InquiryTemplate> List of InquiryTemplate</returns>
-			public static PagedResult<InquiryTemplate.Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+			public static PagedResult<InquiryTemplate.Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("MetaDataGroupID", "System.Guid", MetaDataGroupID.ToString()));
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application
 			/// <param name="DefaultTaskTemplateID"></param>
 			/// <param name="modifier"></param>
 			/// <returns>PagedResult<InquiryTemplate> List of InquiryTemplate</returns>
-			public static PagedResult<InquiryTemplate.Full> GetByDefaultTaskTemplateID(Guid DefaultTaskTemplateID, QueryModifier modifier)
+			public static PagedResult<InquiryTemplate.Full> GetByDefaultTaskTemplateID(Guid DefaultTaskTemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DefaultTaskTemplateID", "System.Guid", DefaultTaskTemplateID.ToString()));

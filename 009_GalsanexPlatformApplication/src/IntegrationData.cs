@@ -197,7 +197,7 @@ namespace Galsanex.Platform.Application
          /// A null modifier is replaced with a new one. A modifier that is passed in gains the
          /// filter in place, so reusing it adds the filter again.
          /// </summary>
-         public static PagedResult<IntegrationData.Full> GetByIntegrationSyncLogID(Guid IntegrationSyncLogID, QueryModifier modifier)
+         public static PagedResult<IntegrationData.Full> GetByIntegrationSyncLogID(Guid IntegrationSyncLogID, QueryModifier modifier = null)
          {
             modifier = modifier ?? new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("IntegrationSyncLogID", "System.Guid", IntegrationSyncLogID.ToString()));
@@ -225,7 +225,7 @@ namespace Galsanex.Platform.Application
          /// <summary>
          /// Same in-place filter rule as GetByIntegrationSyncLogID, applied to ParentID.
          /// </summary>
-         public static PagedResult<IntegrationData.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+         public static PagedResult<IntegrationData.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
          {
             modifier = modifier ?? new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -305,7 +305,7 @@ namespace Galsanex.Platform.Application
             return vrc;
          }
          // Searches
-         public static PagedResult<IntegrationData.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+         public static PagedResult<IntegrationData.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
          {
             // Apply runs inside the using block because the context is disposed when it ends.
             using (PlatformDataContext ctx = NewDataContext)
@@ -316,7 +316,7 @@ namespace Galsanex.Platform.Application
          }
 
          // Shared Query
-         public static IQueryable<IntegrationData.Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+         public static IQueryable<IntegrationData.Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
          {
             // The query is joined to itself on IntegrationDataID, so each Composite pairs a record
             // with itself. The same modifier is applied to both sides, and every field is read

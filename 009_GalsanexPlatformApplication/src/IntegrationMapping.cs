@@ -280,7 +280,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				// A caller's modifier is changed in place: the ParentID filter is appended to any
 				// filters it already has. UpdateMapping relies on this to narrow the lookup.
@@ -369,7 +369,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			new public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			new public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -378,7 +378,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			new public static IQueryable<IntegrationMapping.Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			new public static IQueryable<IntegrationMapping.Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				var left_q = search_query(ctx, modifier);
 				var right_q = search_query(ctx, modifier);
@@ -476,7 +476,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<Full> GetByTitleAndParentSystemClassID(string Title, int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByTitleAndParentSystemClassID(string Title, int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("Title", typeof(string).Name, Title));

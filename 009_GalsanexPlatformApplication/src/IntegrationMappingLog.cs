@@ -171,7 +171,7 @@ namespace Galsanex.Platform.Application
         
         public class App : GalsanexCrudApplicationLogic<IntegrationMappingLog, Data.tw_IntegrationMappingLog, Full, Guid, App> {
             
-            public static PagedResult<Full> GetByIntegrationEventID(Guid IntegrationEventID, QueryModifier modifier) {
+            public static PagedResult<Full> GetByIntegrationEventID(Guid IntegrationEventID, QueryModifier modifier = null) {
 					// A null modifier is replaced with an empty one. A modifier passed in gets the
 					// filter added to that same object, so reusing it across calls keeps the
 					// earlier filters.
@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Application
 					return IntegrationMappingLog.App.New(new ParameterDictionary().AddTo("IntegrationEventID", IntegrationEventID));
 				}
 			
-			public static PagedResult<Full> GetByIntegrationMappingID(Guid IntegrationMappingID, QueryModifier modifier) {
+			public static PagedResult<Full> GetByIntegrationMappingID(Guid IntegrationMappingID, QueryModifier modifier = null) {
 					// Same rule as above: a modifier passed in is changed, not copied.
 					modifier = modifier ?? new QueryModifier();
 					modifier.AddColumnFilter(new ColumnFilter("IntegrationMappingID", "System.Guid", IntegrationMappingID.ToString()));
@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application
 					return IntegrationMappingLog.App.New(new ParameterDictionary().AddTo("IntegrationMappingID", IntegrationMappingID));
 				}
 
-            public static PagedResult<Full> SearchFull(QueryModifier modifier)
+            public static PagedResult<Full> SearchFull(QueryModifier modifier = null)
             {
                 // Apply runs inside the using block so the query executes while the context is
                 // open; an IQueryable returned past this point would be read from a disposed LINQ
@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
                     return search_full(ctx, modifier).Apply(ctx, modifier);
             }
 
-            public static IQueryable<Full> search_full(PlatformDataContext ctx, QueryModifier modifier)
+            public static IQueryable<Full> search_full(PlatformDataContext ctx, QueryModifier modifier = null)
             {
                 // Inner join on the event table: a log whose IntegrationEventID has no matching
                 // event row is left out of the results. The event's Action column becomes

@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
 									app.ParentSystemClassID = ParentSystemClassID;
 				return app;
 			}
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The filter is added to the modifier the caller passed in, so a modifier reused
@@ -286,7 +286,7 @@ namespace Galsanex.Platform.Application
 				return results;
 			}
 			
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier) {
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null) {
 				using (var ctx = IntegrationSyncDetail.NewDataContext)
 				{
 					// The ParentID filter is added to the query before Apply pages it, so the
@@ -296,7 +296,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 			
-			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				var objs = search_query(ctx, modifier);
 				var joins = search_query(ctx, modifier);

@@ -373,7 +373,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchWithOwner( Guid? OwnerID, string StatusCodeFilter, QueryModifier modifier)
+            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchWithOwner( Guid? OwnerID, string StatusCodeFilter, QueryModifier modifier = null)
             {
                
                 if (OwnerID.HasValue)
@@ -391,7 +391,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Searches for invoices and tags each result with the given transaction detail.
             /// </summary>
-            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchForTransactionDetailWithout(Guid? TransactionDetailID, string StatusCodeFilter, QueryModifier modifier)
+            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchForTransactionDetailWithout(Guid? TransactionDetailID, string StatusCodeFilter, QueryModifier modifier = null)
             {
                 using ( var dc = NewDataContext )
                 {

@@ -15,7 +15,7 @@ namespace Galsanex.Platform.Application
 	{
 		public partial class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>
 		{
-			public static PagedResult<Full> SearchForIDs(List<Guid> InvoiceIDs, QueryModifier modifier)
+			public static PagedResult<Full> SearchForIDs(List<Guid> InvoiceIDs, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application
 
 			}
 
-			public static List<Full> SearchWithPaymentSchedules(QueryModifier modifier)
+			public static List<Full> SearchWithPaymentSchedules(QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -47,12 +47,12 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<Full> Search(QueryModifier modifier)
+			public static PagedResult<Full> Search(QueryModifier modifier = null)
 			{
 				return Search(null, modifier);
 			}
 
-			public static PagedResult<Full> Search(string StatusCodeFilter, QueryModifier modifier)
+			public static PagedResult<Full> Search(string StatusCodeFilter, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -105,7 +105,7 @@ namespace Galsanex.Platform.Application
 				return sb.ToString();
 			}
 
-			public static IQueryable<Full> BuildSearchFullFlat(PlatformDataContext ctx, QueryModifier modifier)
+			public static IQueryable<Full> BuildSearchFullFlat(PlatformDataContext ctx, QueryModifier modifier = null)
 			{
 				var query = BuildSearch(ctx, null, modifier);
 

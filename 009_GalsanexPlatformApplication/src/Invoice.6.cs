@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application
             /// Lists the signed-in person's fully paid invoices. Returns null, not an empty page,
             /// when nobody is signed in.
             /// </summary>
-            public static PagedResult<Full> GetFamilyPastInvoicesForCurrentUser(QueryModifier modifier)
+            public static PagedResult<Full> GetFamilyPastInvoicesForCurrentUser(QueryModifier modifier = null)
             {
                 Person person = Person.App.GetLoggedInPerson();
 
@@ -49,7 +49,7 @@ namespace Galsanex.Platform.Application
                     return null;
             }
 
-            public static PagedResult<Full> GetFamilyInvoicesForCurrentUser(QueryModifier modifier)
+            public static PagedResult<Full> GetFamilyInvoicesForCurrentUser(QueryModifier modifier = null)
             {
                 Person person = Person.App.GetLoggedInPerson();
 

@@ -108,7 +108,7 @@ namespace Galsanex.Platform.Application
 			/// codes: Paid in Full keeps the paid invoices, any other code those with something still
 			/// due; null or empty returns every invoice.
 			/// </summary>
-			public static IQueryable<Full> BuildSearch(PlatformDataContext ctx, string StatusCodeFilter, QueryModifier modifier)
+			public static IQueryable<Full> BuildSearch(PlatformDataContext ctx, string StatusCodeFilter, QueryModifier modifier = null)
 			{
 				var query = search_query(ctx, modifier);
 				if (StatusCodeFilter == InvoiceStatusPickList.PAID_IN_FULL)

@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : tw.GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Invoice.Full, Guid, Invoice.App>
         {
-            public static PagedResult<Full> GetInvoicesForCurrentUser(QueryModifier modifier)
+            public static PagedResult<Full> GetInvoicesForCurrentUser(QueryModifier modifier = null)
             {
                 var person = Person.App.GetLoggedInPerson();
                 // With nobody signed in this returns null rather than an empty page, so callers

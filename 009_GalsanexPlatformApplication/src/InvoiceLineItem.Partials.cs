@@ -321,7 +321,7 @@ namespace Galsanex.Platform.Application
         {
             #region Get Methods
 
-			public static PagedResult<Full> GetNotInParent(Guid ParentID , QueryModifier modifier)
+			public static PagedResult<Full> GetNotInParent(Guid ParentID , QueryModifier modifier = null)
 			{
 				// The ?? fallback only applies when no context is passed. Inside the query below,
 				// the active context is always supplied.
@@ -337,7 +337,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-            public static PagedResult<Full> GetByAccountingItemID(Guid AccountingItemID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAccountingItemID(Guid AccountingItemID, QueryModifier modifier = null)
             {
                 // A null modifier gets a fresh instance. Otherwise the caller's modifier is
                 // changed in place, so reusing it carries this column filter into later searches.
@@ -353,7 +353,7 @@ namespace Galsanex.Platform.Application
                 return new_obj;
             }
 
-            public static PagedResult<Full> GetByAccountingClassID(Guid AccountingClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAccountingClassID(Guid AccountingClassID, QueryModifier modifier = null)
             {
                 // Same in-place filter rule as GetByAccountingItemID; a non-null modifier keeps
                 // the added AccountingClassID filter.
@@ -369,7 +369,7 @@ namespace Galsanex.Platform.Application
                 return new_obj;
             }
 
-            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier)
+            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier = null)
             {
                 // Same in-place filter rule; the caller's modifier keeps the InvoiceID filter
                 // after the call.

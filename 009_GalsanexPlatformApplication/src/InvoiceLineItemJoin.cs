@@ -294,7 +294,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext as PlatformDataContext)
                 {
@@ -304,7 +304,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
             {
 
                 var queryPart_Join = search_query(ctx, modifier);

@@ -122,7 +122,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static PagedResult<Lead.Full> GetRelatedLeads(Guid LeadID, QueryModifier modifier)
+            public static PagedResult<Lead.Full> GetRelatedLeads(Guid LeadID, QueryModifier modifier = null)
             {
 
                 using (PlatformDataContext ctx = Lead.NewDataContext)

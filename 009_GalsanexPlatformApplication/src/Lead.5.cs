@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application
 			/// button. The person sees a lead if they are a guardian on it or a signatory on any of
 			/// its contracts' form instances.
 			/// </summary>
-			public static PagedResult<Lead.Full> GetForLoggedInUnified(QueryModifier modifier)
+			public static PagedResult<Lead.Full> GetForLoggedInUnified(QueryModifier modifier = null)
 			{
 				Person loggedInPerson = Person.App.GetLoggedInPerson();
 

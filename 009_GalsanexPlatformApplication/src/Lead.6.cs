@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<Lead, Galsanex.Platform.Application.Data.tw_Lead, Lead.Full, Guid, App>
         {
-            public static PagedResult<Galsanex.Platform.Application.Lead.Full> GetForLoggedIn(QueryModifier modifier)
+            public static PagedResult<Galsanex.Platform.Application.Lead.Full> GetForLoggedIn(QueryModifier modifier = null)
             {
                 var person = Galsanex.Platform.Application.Person.App.GetLoggedInPerson();
                 // Returns null, not an empty page, when nobody is signed in.

@@ -25,7 +25,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
         /// Every GetBy method below follows this pattern and differs only in the column name and
         /// the Guid it filters on.
         /// </summary>
-        public static PagedResult<Full> GetByHeardAboutID(Guid HeardAboutID, QueryModifier modifier)
+        public static PagedResult<Full> GetByHeardAboutID(Guid HeardAboutID, QueryModifier modifier = null)
         {
             // A null modifier is replaced by a new QueryModifier, so the only filter is the one
             // added next.
@@ -47,7 +47,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
             Lead d = New(new ParameterDictionary().AddTo("HeardAboutID", HeardAboutID));
             return d;
         }
-        public static PagedResult<Full> GetByProgramID(Guid ProgramID, QueryModifier modifier)
+        public static PagedResult<Full> GetByProgramID(Guid ProgramID, QueryModifier modifier = null)
         {
             modifier = (modifier == null) ? new QueryModifier() : modifier;
             modifier.AddColumnFilter(new ColumnFilter("ProgramID", "System.Guid", ProgramID.ToString()));
@@ -58,7 +58,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
             Lead d = New(new ParameterDictionary().AddTo("ProgramID", ProgramID));
             return d;
         }
-        public static PagedResult<Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+        public static PagedResult<Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
         {
             modifier = (modifier == null) ? new QueryModifier() : modifier;
             modifier.AddColumnFilter(new ColumnFilter("StudentID", "System.Guid", StudentID.ToString()));
@@ -69,7 +69,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
             Lead d = New(new ParameterDictionary().AddTo("StudentID", StudentID));
             return d;
         }
-        public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier)
+        public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
         {
             modifier = (modifier == null) ? new QueryModifier() : modifier;
             modifier.AddColumnFilter(new ColumnFilter("SuperTermID", "System.Guid", SuperTermID.ToString()));
@@ -80,7 +80,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
             Lead d = New(new ParameterDictionary().AddTo("SuperTermID", SuperTermID));
             return d;
         }
-        public static PagedResult<Full> GetByStartingTermID(Guid StartingTermID, QueryModifier modifier)
+        public static PagedResult<Full> GetByStartingTermID(Guid StartingTermID, QueryModifier modifier = null)
         {
             modifier = (modifier == null) ? new QueryModifier() : modifier;
             modifier.AddColumnFilter(new ColumnFilter("StartingTermID", "System.Guid", StartingTermID.ToString()));

@@ -155,7 +155,7 @@ namespace Galsanex.Platform.Application
 			/// A null modifier becomes an empty one. A supplied modifier is changed in place by the
 			/// added column filter.
 			/// </summary>
-			public static PagedResult<Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier)
+			public static PagedResult<Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("MultiPartFormInstanceID", "System.Guid", MultiPartFormInstanceID.ToString()));
@@ -168,7 +168,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<Full> GetByResponsiblePersonID(Guid ResponsiblePersonID, QueryModifier modifier)
+			public static PagedResult<Full> GetByResponsiblePersonID(Guid ResponsiblePersonID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("ResponsiblePersonID", "System.Guid", ResponsiblePersonID.ToString()));
@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<Full> GetByLeadID(Guid LeadID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("LeadID", "System.Guid", LeadID.ToString()));

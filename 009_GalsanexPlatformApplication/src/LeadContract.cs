@@ -261,7 +261,7 @@ namespace Galsanex.Platform.Application
         {
             #region Methods
 
-            public static PagedResult<Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier)
+            public static PagedResult<Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier = null)
             {
                 // When a modifier is passed in, the column filter is added to that same object
                 // rather than to a copy, so the caller sees the extra filter afterwards.
@@ -285,7 +285,7 @@ namespace Galsanex.Platform.Application
                 return newObject;
             }
 
-            public static PagedResult<Full> GetByResponsiblePersonID(Guid ResponsiblePersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetByResponsiblePersonID(Guid ResponsiblePersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ResponsiblePersonID"
@@ -301,7 +301,7 @@ namespace Galsanex.Platform.Application
                 return newObject;
             }
 
-            public static PagedResult<Full> GetByLeadID(Guid LeadID, QueryModifier modifier)
+            public static PagedResult<Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("LeadID"
@@ -317,7 +317,7 @@ namespace Galsanex.Platform.Application
                 return newObject;
             }
 
-            public static PagedResult<Full> GetByLeadContractPaymentScheduleID(Guid LeadContractPaymentScheduleID, QueryModifier modifier)
+            public static PagedResult<Full> GetByLeadContractPaymentScheduleID(Guid LeadContractPaymentScheduleID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("LeadContractPaymentScheduleID"
@@ -333,7 +333,7 @@ namespace Galsanex.Platform.Application
                 return newObject;
             }
 
-            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier)
+            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("InvoiceID"
@@ -349,7 +349,7 @@ namespace Galsanex.Platform.Application
                 return newObject;
             }
 
-            public static PagedResult<Full> GetByTuitionInsuranceInvoiceID(Guid TuitionInsuranceInvoiceID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTuitionInsuranceInvoiceID(Guid TuitionInsuranceInvoiceID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("TuitionInsuranceInvoiceID"

@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application
             /// is changed in place, so if it is reused it keeps this filter. Null gets a fresh
             /// modifier.
             /// </summary>
-            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -60,7 +60,7 @@ namespace Galsanex.Platform.Application
             /// Same in-place rule for the modifier as GetByParentSystemClassID, filtering on
             /// ParentID.
             /// </summary>
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -155,7 +155,7 @@ namespace Galsanex.Platform.Application
                 return vrc;
             }
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
             /// carries one row's values, and the modifier is applied on both sides. Target and Join
             /// stay null in these results; only the flat fields are filled.
             /// </summary>
-            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
             {
                 IQueryable<Full> q1 = search_query(ctx, modifier);
                 IQueryable<Full> q2 = search_query(ctx, modifier);
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application
             /// <param name="AccountingItemID">The value for AccountingItemID</param>
             /// <param name="modifier">The QueryModifier for query operations</param>
             /// <returns>PagedResult&lt;LeadContractLineItem.Full&gt;</returns>
-            public static PagedResult<Full> GetByAccountingItemID(Guid AccountingItemID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAccountingItemID(Guid AccountingItemID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("AccountingItemID", "System.Guid", AccountingItemID.ToString()));

@@ -220,7 +220,7 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<LeadContractPaymentSchedule, Galsanex.Platform.Application.Data.tw_LeadContractPaymentSchedule, LeadContractPaymentSchedule.Full, Guid, App>
         {
-            public static PagedResult<LeadContractPaymentSchedule.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier)
+            public static PagedResult<LeadContractPaymentSchedule.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier. Reusing the same modifier for
@@ -235,7 +235,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<LeadContractPaymentSchedule.Full> GetByPaymentPlanPolicyID(Guid PaymentPlanPolicyID, QueryModifier modifier)
+            public static PagedResult<LeadContractPaymentSchedule.Full> GetByPaymentPlanPolicyID(Guid PaymentPlanPolicyID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier, so reusing it stacks the filters.

@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<LeadContractPaymentScheduleItem, tw_LeadContractPaymentScheduleItem, LeadContractPaymentScheduleItem.Full, Guid, App>
         {
 
-            public static PagedResult<LeadContractPaymentScheduleItem.Full> GetByLeadContractPaymentScheduleID(Guid LeadContractPaymentScheduleID, QueryModifier modifier)
+            public static PagedResult<LeadContractPaymentScheduleItem.Full> GetByLeadContractPaymentScheduleID(Guid LeadContractPaymentScheduleID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // This adds the schedule filter to the caller's modifier, so a modifier passed in

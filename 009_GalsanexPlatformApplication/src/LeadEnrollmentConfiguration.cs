@@ -253,7 +253,7 @@ namespace Galsanex.Platform.Application
 			/// Lists configurations that have no join row for the given program yet. The picker
 			/// uses it so a program cannot be linked to the same configuration twice.
 			/// </summary>
-			public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier)
+			public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -266,7 +266,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier)
+			public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. Otherwise the caller's modifier gets the
 				// SuperTermID filter added to it, and that filter stays on it after the call.

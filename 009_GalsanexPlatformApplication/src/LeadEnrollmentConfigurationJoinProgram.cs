@@ -409,7 +409,7 @@ namespace Galsanex.Platform.Application
 		/// </summary>
 		public class App : GalsanexCrudApplicationLogic<LeadEnrollmentConfigurationJoinProgram, tw_LeadEnrollmentConfigurationJoinProgram, Full, System.Guid, App>
 		{
-			public static PagedResult<Full> GetBySuccessTemplateID(System.Guid SuccessTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetBySuccessTemplateID(System.Guid SuccessTemplateID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced here, so callers may pass null to search with
 				// default paging and sorting.
@@ -429,7 +429,7 @@ namespace Galsanex.Platform.Application
 				return New(new ParameterDictionary().AddTo("SuccessTemplateID", SuccessTemplateID));
 			}
 
-			public static PagedResult<Full> GetByApplicationMetaDataGroupID(System.Guid ApplicationMetaDataGroupID, QueryModifier modifier)
+			public static PagedResult<Full> GetByApplicationMetaDataGroupID(System.Guid ApplicationMetaDataGroupID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 
@@ -443,7 +443,7 @@ namespace Galsanex.Platform.Application
 				return New(new ParameterDictionary().AddTo("ApplicationMetaDataGroupID", ApplicationMetaDataGroupID));
 			}
 
-			public static PagedResult<Full> GetByInquiryMetaDataGroupID(System.Guid InquiryMetaDataGroupID, QueryModifier modifier)
+			public static PagedResult<Full> GetByInquiryMetaDataGroupID(System.Guid InquiryMetaDataGroupID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 
@@ -457,7 +457,7 @@ namespace Galsanex.Platform.Application
 				return New(new ParameterDictionary().AddTo("InquiryMetaDataGroupID", InquiryMetaDataGroupID));
 			}
 
-			public static PagedResult<Full> GetByLeadMetaDataGroupID(System.Guid LeadMetaDataGroupID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadMetaDataGroupID(System.Guid LeadMetaDataGroupID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 
@@ -471,7 +471,7 @@ namespace Galsanex.Platform.Application
 				return New(new ParameterDictionary().AddTo("LeadMetaDataGroupID", LeadMetaDataGroupID));
 			}
 
-			public static PagedResult<Full> GetByLeadEnrollmentConfigurationID(System.Guid LeadEnrollmentConfigurationID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadEnrollmentConfigurationID(System.Guid LeadEnrollmentConfigurationID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 
@@ -485,7 +485,7 @@ namespace Galsanex.Platform.Application
 				return New(new ParameterDictionary().AddTo("LeadEnrollmentConfigurationID", LeadEnrollmentConfigurationID));
 			}
 
-			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(System.Guid LeadWorkflowConfigurationID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(System.Guid LeadWorkflowConfigurationID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 
@@ -499,7 +499,7 @@ namespace Galsanex.Platform.Application
 				return New(new ParameterDictionary().AddTo("LeadWorkflowConfigurationID", LeadWorkflowConfigurationID));
 			}
 
-			public static PagedResult<Full> GetByProgramID(System.Guid ProgramID, QueryModifier modifier)
+			public static PagedResult<Full> GetByProgramID(System.Guid ProgramID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 
@@ -513,7 +513,7 @@ namespace Galsanex.Platform.Application
 				return New(new ParameterDictionary().AddTo("ProgramID", ProgramID));
 			}
 
-			public static PagedResult<Full> GetByApplicationMultiPartFormID(System.Guid ApplicationMultiPartFormID, QueryModifier modifier)
+			public static PagedResult<Full> GetByApplicationMultiPartFormID(System.Guid ApplicationMultiPartFormID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 
@@ -527,7 +527,7 @@ namespace Galsanex.Platform.Application
 				return New(new ParameterDictionary().AddTo("ApplicationMultiPartFormID", ApplicationMultiPartFormID));
 			}
 
-			public static PagedResult<Full> GetByContractMultiPartFormID(System.Guid ContractMultiPartFormID, QueryModifier modifier)
+			public static PagedResult<Full> GetByContractMultiPartFormID(System.Guid ContractMultiPartFormID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 
@@ -554,7 +554,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Full> GetByLeadEnrollmentConfigurationForEnrollmentsOnly(System.Guid LeadEnrollmentConfigurationID, QueryModifier modifier)
+            public static PagedResult<Full> GetByLeadEnrollmentConfigurationForEnrollmentsOnly(System.Guid LeadEnrollmentConfigurationID, QueryModifier modifier = null)
             {
                 using (var context = NewDataContext)
                 {
@@ -577,7 +577,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByLeadEnrollmentConfigurationForReenrollmentsOnly(System.Guid LeadEnrollmentConfigurationID, QueryModifier modifier)
+            public static PagedResult<Full> GetByLeadEnrollmentConfigurationForReenrollmentsOnly(System.Guid LeadEnrollmentConfigurationID, QueryModifier modifier = null)
             {
                 using (var context = NewDataContext)
                 {

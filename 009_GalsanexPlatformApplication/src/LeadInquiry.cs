@@ -168,7 +168,7 @@ namespace Galsanex.Platform.Application
             /// Adds a LeadID column filter to the given modifier, or to a new one when null. A
             /// passed modifier is changed in place, so a reused one keeps this filter.
             /// </summary>
-            public static PagedResult<Full> GetByLeadID(Guid LeadID, QueryModifier modifier)
+            public static PagedResult<Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("LeadID", typeof(Guid).ToString(), LeadID.ToString()));

@@ -178,7 +178,7 @@ namespace Galsanex.Platform.Application {
 		#region Application Logic Class
 		new public class App : GalsanexCrudApplicationLogic<LeadJoinPerson,tw_LeadJoinPerson, LeadJoinPerson.Full,Guid,App>
 		{
-			public static PagedResult<LeadJoinPerson.Full> GetByRelativeTypeID(Guid RelativeTypeID, QueryModifier modifier)
+			public static PagedResult<LeadJoinPerson.Full> GetByRelativeTypeID(Guid RelativeTypeID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. A caller's modifier gets the column filter added to
 				// it, so reusing one stacks filters.
@@ -192,7 +192,7 @@ namespace Galsanex.Platform.Application {
 				return result;
 			}
 
-			public static PagedResult<LeadJoinPerson.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+			public static PagedResult<LeadJoinPerson.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PersonID","System.Guid",PersonID.ToString()));
@@ -204,7 +204,7 @@ namespace Galsanex.Platform.Application {
 				return result;
 			}
 
-			public static PagedResult<LeadJoinPerson.Full> GetByLeadID(Guid LeadID, QueryModifier modifier)
+			public static PagedResult<LeadJoinPerson.Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("LeadID","System.Guid",LeadID.ToString()));

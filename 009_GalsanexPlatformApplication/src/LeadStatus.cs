@@ -287,7 +287,7 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<LeadStatus, tw_LeadStatus, LeadStatus.Full, Guid, App>
         {
             
-            public static PagedResult<LeadStatus.Full> GetNotInLeadWorkflowConfiguration(Guid LeadWorkflowConfigurationID, QueryModifier modifier)
+            public static PagedResult<LeadStatus.Full> GetNotInLeadWorkflowConfiguration(Guid LeadWorkflowConfigurationID, QueryModifier modifier = null)
             {
                 
                 using (var context = NewDataContext)
@@ -308,7 +308,7 @@ namespace Galsanex.Platform.Application
 
             // This is the LeadStatus child Search
             // I.E. all LeadStatus that are in a given LeadStatusType
-            public static PagedResult<LeadStatus.Full> GetByLeadStatusTypeID(Guid LeadStatusTypeID, QueryModifier modifier)
+            public static PagedResult<LeadStatus.Full> GetByLeadStatusTypeID(Guid LeadStatusTypeID, QueryModifier modifier = null)
             {
 
                 // A null modifier is replaced. Otherwise the filter is added to the caller's own
@@ -332,7 +332,7 @@ namespace Galsanex.Platform.Application
 
             // This is the LeadPhase child Search
             // I.E. all LeadStatus that are in a given LeadPhase
-            public static PagedResult<LeadStatus.Full> GetByLeadPhaseID(Guid LeadPhaseID, QueryModifier modifier)
+            public static PagedResult<LeadStatus.Full> GetByLeadPhaseID(Guid LeadPhaseID, QueryModifier modifier = null)
             {
 
                 // A null modifier is replaced. Otherwise the filter is added to the caller's own

@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<LeadStatusLog, tw_LeadStatusLog, Full, Guid, App>
 		{
-			public static PagedResult<LeadStatusLog.Full> GetByLeadStatusID(Guid LeadStatusID, QueryModifier modifier)
+			public static PagedResult<LeadStatusLog.Full> GetByLeadStatusID(Guid LeadStatusID, QueryModifier modifier = null)
 			{
 				// A caller's modifier is changed in place. Passing the same instance again adds a
 				// second LeadID filter.
@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<LeadStatusLog.Full> GetByLeadID(Guid LeadID, QueryModifier modifier)
+			public static PagedResult<LeadStatusLog.Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
 			{
 				// A caller's modifier is changed in place. Passing the same instance again adds a
 				// second LeadID filter.
@@ -219,7 +219,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<LeadStatusLog.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<LeadStatusLog.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				// A caller's modifier is changed in place. Passing the same instance again adds a
 				// second ParentID filter.
@@ -314,7 +314,7 @@ namespace Galsanex.Platform.Application
 				return results;
 			}
 
-			public static PagedResult<LeadStatusLog.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<LeadStatusLog.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (PlatformDataContext ctx = NewDataContext)
 				{
@@ -326,7 +326,7 @@ namespace Galsanex.Platform.Application
 			/// Both sides come from the same query and join on LeadStatusLogID, so each row pairs
 			/// with itself. Every composite field is taken from the left side.
 			/// </summary>
-			public static IQueryable<LeadStatusLog.Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<LeadStatusLog.Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				// original query
 				IQueryable<LeadStatusLog.Full> main_query = LeadStatusLog.App.search_query(ctx, modifier);

@@ -157,7 +157,7 @@ namespace Galsanex.Platform.Application
 		#region Application Class
 		public class App : GalsanexCrudApplicationLogic<LeadStatusReason, tw_LeadStatusReason, Full, Guid, App>
 		{
-            public static PagedResult<Full> GetByLeadStatusID(Guid LeadStatusID, QueryModifier modifier)
+            public static PagedResult<Full> GetByLeadStatusID(Guid LeadStatusID, QueryModifier modifier = null)
             {
                 // A null modifier is swapped for a new one. A modifier passed in is changed in
                 // place and keeps the added LeadStatusID filter afterwards.

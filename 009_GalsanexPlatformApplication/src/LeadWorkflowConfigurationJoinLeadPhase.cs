@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
 		
 		public class App : GalsanexCrudApplicationLogic<LeadWorkflowConfigurationJoinLeadPhase,tw_LeadWorkflowConfigurationJoinLeadPhase,LeadWorkflowConfigurationJoinLeadPhase.Full, Guid, App>
 		{
-			public static PagedResult<Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier = null)
 			{
 				using(var ctx = NewDataContext)
 				{
@@ -128,7 +128,7 @@ namespace Galsanex.Platform.Application
 					return query.Apply(ctx, modifier);
 				}
 			}
-						public static PagedResult<Full> GetNotInWorkflow(Guid WorkflowID, QueryModifier modifier)
+						public static PagedResult<Full> GetNotInWorkflow(Guid WorkflowID, QueryModifier modifier = null)
 			{
 				using(var ctx = NewDataContext)
 				{
@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
 					return query.Apply(ctx, modifier);
 				}
 			}
-						public static PagedResult<Full> GetByLeadPhaseID(Guid LeadPhaseID, QueryModifier modifier)
+						public static PagedResult<Full> GetByLeadPhaseID(Guid LeadPhaseID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced so the filter can be added; a modifier passed in is
 				// changed in place and keeps this filter afterwards.
@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application
 			{
 				return New(new ParameterDictionary().AddTo("LeadPhaseID", LeadPhaseID));
 			}
-			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("LeadWorkflowConfigurationID", "System.Guid", LeadWorkflowConfigurationID.ToString()));

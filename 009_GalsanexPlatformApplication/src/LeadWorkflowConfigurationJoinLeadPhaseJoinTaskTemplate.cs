@@ -98,7 +98,7 @@ namespace Galsanex.Platform.Application
         {
 
 
-            public static PagedResult<LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.Full> GetByLeadWorkflowConfigurationJoinLeadPhaseID(Guid LeadWorkflowConfigurationJoinLeadPhaseID, QueryModifier modifier)
+            public static PagedResult<LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.Full> GetByLeadWorkflowConfigurationJoinLeadPhaseID(Guid LeadWorkflowConfigurationJoinLeadPhaseID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier passed in gains the filter, so reusing
                 // it in a second call stacks the filters.
@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application
                 LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate ret = App.New(new ParameterDictionary().AddTo("LeadWorkflowConfigurationJoinLeadPhaseID", LeadWorkflowConfigurationJoinLeadPhaseID));
                 return ret;
             }
-            public static PagedResult<LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.Full> GetByTaskTemplateID(Guid TaskTemplateID, QueryModifier modifier)
+            public static PagedResult<LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.Full> GetByTaskTemplateID(Guid TaskTemplateID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("TaskTemplateID", typeof(System.Guid).FullName, TaskTemplateID.ToString()));

@@ -113,7 +113,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public new class App : GalsanexCrudApplicationLogic<LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow, tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow, LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full, Guid, LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.App>
         {
-            public static PagedResult<LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full> GetByLeadWorkflowConfigurationJoinLeadPhaseID(Guid LeadWorkflowConfigurationJoinLeadPhaseID, QueryModifier modifier)
+            public static PagedResult<LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full> GetByLeadWorkflowConfigurationJoinLeadPhaseID(Guid LeadWorkflowConfigurationJoinLeadPhaseID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier passed in gets the filter added to that
                 // same object, so reusing it on a later call carries this filter along.
@@ -134,7 +134,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
             
-            public static PagedResult<LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full> GetByWorkflowID(Guid WorkflowID, QueryModifier modifier)
+            public static PagedResult<LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full> GetByWorkflowID(Guid WorkflowID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("WorkflowID", "System.Guid", WorkflowID.ToString()));

@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<LeadWorkflowConfigurationJoinLeadStatus, tw_LeadWorkflowConfigurationJoinLeadStatus, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByLeadStatusID(Guid LeadStatusID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadStatusID(Guid LeadStatusID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one. Otherwise the filter is added to the
 				// caller's own modifier, so reusing it carries this filter into later searches.
@@ -119,7 +119,7 @@ namespace Galsanex.Platform.Application
 				return newObject;
 			}
 
-			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier = null)
 			{
 				// Same rule as GetByLeadStatusID: the caller's modifier gains the configuration
 				// filter.

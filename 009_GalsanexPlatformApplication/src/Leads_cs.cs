@@ -400,7 +400,7 @@ namespace Galsanex.Platform.Application
 			/// stays an IQueryable, so the exclusion becomes part of one SQL statement. The join
 			/// rows are not loaded into memory first.
 			/// </summary>
-			public static PagedResult<Lead.Full> GetNotInPerson(System.Guid PersonID, QueryModifier modifier) 
+			public static PagedResult<Lead.Full> GetNotInPerson(System.Guid PersonID, QueryModifier modifier = null) 
 			{
 				using (var db = Lead.NewDataContext)
 				{
@@ -415,7 +415,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 			
-			public static PagedResult<Lead.Full> GetByAdmissionID(System.Guid AdmissionID, QueryModifier modifier)
+			public static PagedResult<Lead.Full> GetByAdmissionID(System.Guid AdmissionID, QueryModifier modifier = null)
 			{
 				// A null modifier means "no paging or sorting options". A non-null one is changed
 				// in place.
@@ -440,7 +440,7 @@ namespace Galsanex.Platform.Application
 					
 				return ret;				
 			}			
-			public static PagedResult<Lead.Full> GetByClassOfID(System.Guid ClassOfID, QueryModifier modifier)
+			public static PagedResult<Lead.Full> GetByClassOfID(System.Guid ClassOfID, QueryModifier modifier = null)
 			{
 				if ( modifier == null )
 				{

@@ -175,7 +175,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<MailMerge,tw_MailMerge,MailMerge.Full,Guid, App>
         {
-            public static PagedResult<MailMerge.Full> GetByOwnerUserID(Guid OwnerUserID,QueryModifier modifier)
+            public static PagedResult<MailMerge.Full> GetByOwnerUserID(Guid OwnerUserID,QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("OwnerUserID", "System.Guid", OwnerUserID.ToString()));
@@ -195,7 +195,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Gets all mail merges that are either public or that are owned by the logged in user.
             /// </summary>
-            public static PagedResult<MailMerge.Full> ForLoggedIn(QueryModifier modifier)
+            public static PagedResult<MailMerge.Full> ForLoggedIn(QueryModifier modifier = null)
             {
                 Guid? userid = PermissionHelper.CurrentUserID;
 
@@ -231,7 +231,7 @@ namespace Galsanex.Platform.Application
 				//</Auto-Generated>
             }
 
-            public static PagedResult<MailMerge.Full> GetForLoggedInUser(Guid MailMergeBaseID , QueryModifier modifier)
+            public static PagedResult<MailMerge.Full> GetForLoggedInUser(Guid MailMergeBaseID , QueryModifier modifier = null)
             {
                 Guid? userid = PermissionHelper.CurrentUserID;
 

@@ -290,9 +290,9 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public class App : GalsanexCrudApplicationLogic<MetaDataGroupItem, tw_MetaDataGroupItem, MetaDataGroupItem.Full, Guid, MetaDataGroupItem.App>
         {
-            #region public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+            #region public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
 
-            public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the modifier the caller passed in, so that object keeps
@@ -344,9 +344,9 @@ namespace Galsanex.Platform.Application
             }
             #endregion
 
-            #region public static PagedResult<Full> Search(QueryModifier modifier)
+            #region public static PagedResult<Full> Search(QueryModifier modifier = null)
 
-            public static PagedResult<MetaDataGroupItem.Full> Search(QueryModifier modifier)
+            public static PagedResult<MetaDataGroupItem.Full> Search(QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

@@ -364,7 +364,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             /// <param name="ParentSystemClassID">ParentSystemClassID to filter records by</param>
             /// <returns>PagedResult with Entries</returns>
-            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier, so reusing one modifier across
@@ -399,7 +399,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ParentID">The ParentID to filter records by</param>
             /// <param name="modifier"><QueryModifier/> to use as modifier</param>
             /// <returns><PagedResult/> with matching records</returns>
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier) { modifier = modifier ?? new QueryModifier(); modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString())); return Search(modifier); }
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null) { modifier = modifier ?? new QueryModifier(); modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString())); return Search(modifier); }
             
             /// <summary>
             /// Add a MetaDataValue to a parent via the object's ID.
@@ -499,7 +499,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ParentID">ParentID to filter records by</param>
             /// <param name="modifier">Query Modifier to use when searching</param>
             /// <returns><MetaDataValue>PagedResult/> with Composites</returns>
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -514,7 +514,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ctx">Data Context</param>
             /// <param name="modifier">Query Modifier</param>
             /// <returns>Queryable set of Composites</returns>
-            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 var Rows = App.search_query(ctx, modifier);
 

@@ -233,7 +233,7 @@ namespace Galsanex.Platform.Application{
 			/// <param name="SystemClassID"></param>
 			/// <param name="modifier"></param>
 			/// <returns></returns>
-			public static PagedResult<Full> GetBySystemClassID(int SystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetBySystemClassID(int SystemClassID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// A caller's modifier is changed in place, so reusing it afterwards keeps this
@@ -454,7 +454,7 @@ namespace Galsanex.Platform.Application{
 				}
 			}
 
-			public static PagedResult<MultiPartForm.Full> SearchInformationRequests(QueryModifier modifier)
+			public static PagedResult<MultiPartForm.Full> SearchInformationRequests(QueryModifier modifier = null)
 			{
 				// Limited to Enrollment and Person forms before paging is applied, so totals count
 				// only those classes.
@@ -466,7 +466,7 @@ namespace Galsanex.Platform.Application{
 				}
 			}
 
-			public static PagedResult<MultiPartForm.Full> SearchForLeadApplications(QueryModifier modifier)
+			public static PagedResult<MultiPartForm.Full> SearchForLeadApplications(QueryModifier modifier = null)
 			{
 				// Limited to the LeadApplication system class before paging, so totals count only
 				// those forms.
@@ -478,7 +478,7 @@ namespace Galsanex.Platform.Application{
 				}
 			}
 
-			public static PagedResult<MultiPartForm.Full> SearchForLeadContracts(QueryModifier modifier)
+			public static PagedResult<MultiPartForm.Full> SearchForLeadContracts(QueryModifier modifier = null)
 			{
 				// Limited to the LeadContract system class before paging, so totals count only
 				// those forms.

@@ -33,7 +33,7 @@ namespace Galsanex.Platform.Application
             /// Lists instances with no join row for PersonID. The exclusion is a NOT IN subquery,
             /// so it runs in SQL before the modifier's paging is applied.
             /// </summary>
-            public static PagedResult<MultiPartFormInstance.Full> GetNotInPerson(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<MultiPartFormInstance.Full> GetNotInPerson(Guid PersonID, QueryModifier modifier = null)
             {
                 
                 
@@ -48,7 +48,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<MultiPartFormInstance.Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier)
+            public static PagedResult<MultiPartFormInstance.Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier = null)
             {
                 // A null modifier gets a fresh one. Otherwise the caller's modifier is changed in
                 // place and keeps this filter afterwards.

@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application
 		public class App : Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<MultiPartFormInstanceData, Data.tw_MultiPartFormInstanceData, Full, Guid, App>
 		{
 			#region PagedResults
-			public static PagedResult<Full> GetByMultiPartFormPageItemID(Guid MultiPartFormPageItemID, QueryModifier modifier)
+			public static PagedResult<Full> GetByMultiPartFormPageItemID(Guid MultiPartFormPageItemID, QueryModifier modifier = null)
 			{
 				//Load the query modifier or create the default one if null
 				modifier = modifier ?? new QueryModifier();
@@ -206,7 +206,7 @@ namespace Galsanex.Platform.Application
 			}
 			#endregion
 			#region PagedResults
-			public static PagedResult<Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier)
+			public static PagedResult<Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier = null)
 			{
 				//Load the query modifier or create the default one if null
 				modifier = modifier ?? new QueryModifier();

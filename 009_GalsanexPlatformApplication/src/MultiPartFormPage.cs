@@ -112,7 +112,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<MultiPartFormPage, tw_MultiPartFormPage, Full, Guid, App>
         {
-            public static PagedResult<MultiPartFormPage.Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier)
+            public static PagedResult<MultiPartFormPage.Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier = null)
             {
                 // A null modifier becomes a fresh one. Otherwise the form filter is added to the
                 // caller's own modifier object.

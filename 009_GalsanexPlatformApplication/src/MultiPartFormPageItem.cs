@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public const string _CompletedPageMarker = "____PAGE_IS_COMPLETE";
 
-            public static PagedResult<Full> GetByMultiPartFormPageID(Guid MultiPartFormPageID, QueryModifier modifier)
+            public static PagedResult<Full> GetByMultiPartFormPageID(Guid MultiPartFormPageID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier object, so a modifier passed in
@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application
             /// Fills MPFBaseTitle from the full list of types after the query runs, so the title is
             /// never part of the database query. It stays null when no type matches.
             /// </summary>
-            public static PagedResult<Full> Search(QueryModifier modifier)
+            public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 using (PlatformDataContext db = NewDataContext)
                 {

@@ -182,7 +182,7 @@ namespace Galsanex.Platform.Application
 		public class App
 			: GalsanexCrudApplicationLogic<MultiPartFormPageItemData, Data.tw_MultiPartFormPageItemData, Full, System.Guid, App>
 		{
-			public static PagedResult<MultiPartFormPageItemData.Full> GetByMultiPartFormPageItemID(System.Guid MultiPartFormPageItemID, QueryModifier modifier)
+			public static PagedResult<MultiPartFormPageItemData.Full> GetByMultiPartFormPageItemID(System.Guid MultiPartFormPageItemID, QueryModifier modifier = null)
 			{
 				// The caller's modifier is changed in place: the widget filter stays on it after
 				// the call.

@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application {
 		{
 
 			#region Common Searches
-			public static PagedResult<Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier)
+			public static PagedResult<Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with an empty one. A modifier the caller passes in
 				// gets the filter added to it directly.

@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application {
     return obj;
    }
 
-   public static PagedResult<NotDuplicate.Full> GetByParentID(Guid ParentID, QueryModifier modifier) {
+   public static PagedResult<NotDuplicate.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null) {
     // The caller's modifier is changed in place; the ParentID filter stays on it after the call.
     modifier = modifier ?? new QueryModifier();
     modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -87,14 +87,14 @@ namespace Galsanex.Platform.Application {
     return results;
    }
 
-   public static PagedResult<NotDuplicate.Composite> SearchComposites(Guid ParentID, QueryModifier modifier) {
+   public static PagedResult<NotDuplicate.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null) {
     using(var ctx = NewDataContext) {
      var query = search_query_composite(ctx, modifier).Where(s => s.ParentID == ParentID);
      return query.Apply(ctx, modifier);
     }
    }
 
-   public static IQueryable<NotDuplicate.Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier) {
+   public static IQueryable<NotDuplicate.Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null) {
     IQueryable<NotDuplicate.Full> query = search_query(ctx, modifier);
     // Every base field and ParentTitle in the composite come from the left side of this join on
     // NotDuplicateID.

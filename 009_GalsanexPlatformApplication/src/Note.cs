@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application
         {
             #region Finders
 
-            public static PagedResult<Full> GetByNoteTypeID(System.Guid NoteTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByNoteTypeID(System.Guid NoteTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("NoteTypeID", typeof(System.Guid).ToString(), NoteTypeID.ToString()));
@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", typeof(int).ToString(), ParentSystemClassID.ToString()));
@@ -230,7 +230,7 @@ namespace Galsanex.Platform.Application
             #endregion
             #region New methods
 
-            public static PagedResult<Full> GetByParentID(System.Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(System.Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentID", typeof(System.Guid).ToString(), ParentID.ToString()));
@@ -308,7 +308,7 @@ namespace Galsanex.Platform.Application
                 return results;
             }
 
-            public static PagedResult<Composite> SearchComposites(System.Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(System.Guid ParentID, QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {
@@ -440,7 +440,7 @@ namespace Galsanex.Platform.Application
             #endregion
 
 
-            public static PagedResult<Full> Search(QueryModifier modifier)
+            public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 #region define default sort
                 if (modifier == null)
@@ -493,7 +493,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetForLead(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetForLead(Guid ParentID, QueryModifier modifier = null)
             {
                 var context = new
                 {

@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<Occurrence, tw_Occurrence, Full, Guid, App>
         {
             #region Public Interface
-            public static PagedResult<Full> GetNotInResource(Guid ResourceID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInResource(Guid ResourceID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -209,7 +209,7 @@ namespace Galsanex.Platform.Application
                 }
             }
             
-            public static PagedResult<Full> GetNotInExtendedCareSessionGroup(Guid ExtendedCareSessionGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInExtendedCareSessionGroup(Guid ExtendedCareSessionGroupID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -222,7 +222,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByRecurrenceRuleID(Guid RecurrenceRuleID, QueryModifier modifier)
+            public static PagedResult<Full> GetByRecurrenceRuleID(Guid RecurrenceRuleID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -240,7 +240,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -256,7 +256,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByTemplateID(Guid TemplateID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTemplateID(Guid TemplateID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -283,7 +283,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
             
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -386,7 +386,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using ( PlatformDataContext ctx = NewDataContext )
                 {
@@ -534,7 +534,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetForActivityTimeSlot(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetForActivityTimeSlot(Guid ParentID, QueryModifier modifier = null)
             {
                 var ctx = NewDataContext;
 
@@ -564,7 +564,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetForCourseOccurrences(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetForCourseOccurrences(Guid ParentID, QueryModifier modifier = null)
             {
                 var ctx = NewDataContext;
                 try

@@ -141,7 +141,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<OutsideAssessment, tw_OutsideAssessment, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByOutsideTermID(Guid OutsideTermID, QueryModifier modifier)
+			public static PagedResult<Full> GetByOutsideTermID(Guid OutsideTermID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one so the term filter always has
 				// somewhere to go.
@@ -158,7 +158,7 @@ namespace Galsanex.Platform.Application
 				return result;
 			}
 
-			public static PagedResult<Full> GetByOutsideCourseID(Guid OutsideCourseID, QueryModifier modifier)
+			public static PagedResult<Full> GetByOutsideCourseID(Guid OutsideCourseID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("OutsideCourseID", "System.Guid", OutsideCourseID.ToString()));

@@ -174,7 +174,7 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<OutsideCourse, tw_OutsideCourse, OutsideCourse.Full, System.Guid, App>
         {
 
-            public static PagedResult<OutsideCourse.Full> GetByOutsideSuperTermID(Guid OutsideSuperTermID, QueryModifier modifier)
+            public static PagedResult<OutsideCourse.Full> GetByOutsideSuperTermID(Guid OutsideSuperTermID, QueryModifier modifier = null)
             {
                 // A null modifier becomes an empty one. A modifier that is passed in is changed by
                 // the added filter.
@@ -207,7 +207,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-            public static IQueryable<Full> BuildSearch(PlatformDataContext ctx, QueryModifier modifier)
+            public static IQueryable<Full> BuildSearch(PlatformDataContext ctx, QueryModifier modifier = null)
             {
                 // Projects into Full with Assessments and Include carried over from the search
                 // row. Columns not listed here keep their defaults.

@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public class App : GalsanexCrudApplicationLogic<OutsideSuperTerm, Data.tw_OutsideSuperTerm, Full, Guid, App>
         {
-            public static PagedResult<Full> GetByProgramID(Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<Full> GetByProgramID(Guid ProgramID, QueryModifier modifier = null)
             {
                 // A supplied modifier is changed in place: the column filter is added to the
                 // caller's object.
@@ -202,7 +202,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {
                 // A supplied modifier is changed in place: the column filter is added to the
                 // caller's object.
@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier)
+            public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
             {
                 // A supplied modifier is changed in place: the column filter is added to the
                 // caller's object.

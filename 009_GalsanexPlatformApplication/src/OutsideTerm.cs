@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application
 			/// Adds the parent filter to the passed modifier itself, or to a new one when null, so
 			/// reusing the same modifier keeps the filter.
 			/// </summary>
-			public static PagedResult<Full> GetByOutsideSuperTermID(System.Guid OutsideSuperTermID, QueryModifier modifier)
+			public static PagedResult<Full> GetByOutsideSuperTermID(System.Guid OutsideSuperTermID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("OutsideSuperTermID", typeof(Guid).FullName, OutsideSuperTermID.ToString()));

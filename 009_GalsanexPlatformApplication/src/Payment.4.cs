@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
         #region Business Logic class
         public partial class App : GalsanexCrudApplicationLogic<Payment, Data.tw_Payment, @Full, Guid, App>
         {
-            public static PagedResult<Payment.Full> SearchUnappliedForFamily(Guid FamilyID, QueryModifier modifier)
+            public static PagedResult<Payment.Full> SearchUnappliedForFamily(Guid FamilyID, QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {
@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static List<SystemClass> GetAllParentTypes(QueryModifier modifier)
+            public static List<SystemClass> GetAllParentTypes(QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {
@@ -133,7 +133,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
             #endregion Method : AssignToFamily
-            public static List<Payment.Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier)
+            public static List<Payment.Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {

@@ -559,7 +559,7 @@ namespace Galsanex.Platform.Application
         {
 			public const string UNAPPLIED_CREDIT_REAPPLIED = "Unapplied Credit Re-applied";
 			
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				// The caller's modifier is changed in place, so reusing it across calls keeps
 				// adding ParentSystemClassID filters.
@@ -586,7 +586,7 @@ namespace Galsanex.Platform.Application
                 return obj;
 			}
 			
-			public static PagedResult<Full> GetByParentID(System.Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(System.Guid ParentID, QueryModifier modifier = null)
 			{
 				// The caller's modifier is changed in place. Passing it again adds a second
 				// ParentID filter.
@@ -688,7 +688,7 @@ namespace Galsanex.Platform.Application
 				return results;
 			}
 			
-			public static PagedResult<Composite> SearchComposites(System.Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(System.Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -706,7 +706,7 @@ namespace Galsanex.Platform.Application
 			/// Both sides use the same modifier and are joined on PaymentID, so each row pairs with
 			/// itself. Every field is taken from the first side.
 			/// </summary>
-			public static IQueryable<Composite> search_query_composite(global::System.Data.Linq.DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(global::System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
 			{
 				var results1 = search_query(ctx, modifier);
 				var results2 = search_query(ctx, modifier);

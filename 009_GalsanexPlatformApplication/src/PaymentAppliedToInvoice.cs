@@ -264,7 +264,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with a new one; a supplied one gains the PaymentID
             /// filter in place, so reusing it stacks filters.
             /// </summary>
-            public static PagedResult<PaymentAppliedToInvoice.Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier)
+            public static PagedResult<PaymentAppliedToInvoice.Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("PaymentID", "System.Guid", PaymentID.ToString()));
@@ -289,7 +289,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// As with GetByPaymentID, a supplied modifier gains the InvoiceID filter in place.
             /// </summary>
-            public static PagedResult<PaymentAppliedToInvoice.Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier)
+            public static PagedResult<PaymentAppliedToInvoice.Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("InvoiceID", "System.Guid", InvoiceID.ToString()));

@@ -300,7 +300,7 @@ namespace Galsanex.Platform.Application
             /// The passed modifier gains the filter itself, so reusing one modifier across calls
             /// stacks the filters.
             /// </summary>
-            public static PagedResult<PaymentPlan.Full> GetByExternalPaymentProfileID(System.Guid ExternalPaymentProfileID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByExternalPaymentProfileID(System.Guid ExternalPaymentProfileID, QueryModifier modifier = null)
             {
 			    modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ExternalPaymentProfileID", typeof(System.Guid).ToString(), ExternalPaymentProfileID.ToString()));
@@ -314,7 +314,7 @@ namespace Galsanex.Platform.Application
                 return newobj;
             }
 
-            public static PagedResult<PaymentPlan.Full> GetByFamilyID(System.Guid FamilyID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByFamilyID(System.Guid FamilyID, QueryModifier modifier = null)
             {
 			    modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("FamilyID", typeof(System.Guid).ToString(), FamilyID.ToString()));
@@ -328,7 +328,7 @@ namespace Galsanex.Platform.Application
                 return newobj;
             }
 
-            public static PagedResult<PaymentPlan.Full> GetByPaymentPlanPolicyID(System.Guid PaymentPlanPolicyID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByPaymentPlanPolicyID(System.Guid PaymentPlanPolicyID, QueryModifier modifier = null)
             {
 			    modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("PaymentPlanPolicyID", typeof(System.Guid).ToString(), PaymentPlanPolicyID.ToString()));
@@ -460,7 +460,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// A plan appears once for each matching financially responsible family row.
             /// </summary>
-            public static PagedResult<PaymentPlan.Full> GetByFinanciallyResponsiblePersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByFinanciallyResponsiblePersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
                 {
@@ -479,7 +479,7 @@ namespace Galsanex.Platform.Application
             /// With no ID this returns null rather than an empty result, so callers must check for
             /// null.
             /// </summary>
-            public static PagedResult<PaymentPlan.Full> GetByBackupExternalPaymentProfileID(Guid? BackupExternalPaymentProfileID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByBackupExternalPaymentProfileID(Guid? BackupExternalPaymentProfileID, QueryModifier modifier = null)
             {
                 if (!BackupExternalPaymentProfileID.HasValue)
                     return null;
@@ -494,7 +494,7 @@ namespace Galsanex.Platform.Application
             /// The inner join drops plans with no policy. Only the allow flags and the three method
             /// fees are filled; collection fees and the Require flags keep their defaults.
             /// </summary>
-            public static PagedResult<PaymentPlan.Full> GetByExternalPaymentProfileIDWithPolicy(Guid ExternalPaymentProfileID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByExternalPaymentProfileIDWithPolicy(Guid ExternalPaymentProfileID, QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
                 {
@@ -524,7 +524,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<PaymentPlan.Full> Search(QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> Search(QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
                 {
@@ -533,7 +533,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<PaymentPlan.Full> SearchFull(QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> SearchFull(QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
                 {

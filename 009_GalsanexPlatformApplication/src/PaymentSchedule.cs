@@ -150,7 +150,7 @@ namespace Galsanex.Platform.Application
         {
             public const string __PAID = "Paid";
 
-            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier)
+            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The InvoiceID filter is added to the caller's modifier object itself when one is
@@ -363,12 +363,12 @@ namespace Galsanex.Platform.Application
 
             }
 
-            public static PagedResult<Full> Search(QueryModifier modifier)
+            public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 return SearchFull(modifier);
             }
 
-            public static PagedResult<Full> SearchFull(QueryModifier modifier)
+            public static PagedResult<Full> SearchFull(QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -377,7 +377,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static IQueryable<Full> BuildSearchFullForPaymentPlanReminder(PlatformDataContext ctx, QueryModifier modifier)
+            public static IQueryable<Full> BuildSearchFullForPaymentPlanReminder(PlatformDataContext ctx, QueryModifier modifier = null)
             {
                 IQueryable<Full> q = BuildSearchFullForPaymentPlanReminder(ctx, modifier, DateTime.UtcNow);
 
@@ -414,7 +414,7 @@ namespace Galsanex.Platform.Application
                 return retVal;
             }
 
-            public static PagedResult<Full> GetByInvoiceIDsWithStatusIntact(PlatformDataContext ctx, List<Guid> InvoiceIDs, QueryModifier modifier)
+            public static PagedResult<Full> GetByInvoiceIDsWithStatusIntact(PlatformDataContext ctx, List<Guid> InvoiceIDs, QueryModifier modifier = null)
             {
 
                 var AllPaymentsByInvoice = ctx.tw_PaymentAppliedToInvoices
@@ -432,7 +432,7 @@ namespace Galsanex.Platform.Application
             /// AmountAppliedTo and AmountRemaining, worked out from the total applied to the
             /// invoice.
             /// </summary>
-            public static PagedResult<Full> GetByInvoiceIDWithStatusIntact(Guid InvoiceID, QueryModifier modifier)
+            public static PagedResult<Full> GetByInvoiceIDWithStatusIntact(Guid InvoiceID, QueryModifier modifier = null)
             {
 
                 decimal TotalAmountPaidToInvoice = PaymentAppliedToInvoice.App.GetTotalAppliedToInvoice(InvoiceID);

@@ -224,7 +224,7 @@ namespace Galsanex.Platform.Application
         public class App: GalsanexCrudApplicationLogic<PaymentSubscription, tw_PaymentSubscription, Full, Guid, App>
         {
 
-        public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+        public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
         {
             modifier = modifier ?? new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -258,7 +258,7 @@ namespace Galsanex.Platform.Application
 	            return result;
 	        }
 
-	public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+	public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 	{
 	    modifier = modifier ?? new QueryModifier();
 	    modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -350,7 +350,7 @@ namespace Galsanex.Platform.Application
 }
 
 
-		public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+		public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 		{
 			using( PlatformDataContext ctx = NewDataContext )
 			{
@@ -359,7 +359,7 @@ namespace Galsanex.Platform.Application
 			}
 		}
 
-        	public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+        	public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 		{
 			// Both sides are the same table joined on its primary key, so each row pairs with
 			// itself and the composite exposes one row's fields.

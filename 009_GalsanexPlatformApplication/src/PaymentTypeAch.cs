@@ -142,7 +142,7 @@ namespace Galsanex.Platform.Application {
 			/// The PaymentID equality filter is added to the caller's modifier in place, or to a
 			/// new one when null. Paging and sorting come from that modifier.
 			/// </summary>
-			public static PagedResult<Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier) {
+			public static PagedResult<Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier = null) {
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PaymentID", typeof(Guid).FullName, PaymentID.ToString()));
 				return Search(modifier);

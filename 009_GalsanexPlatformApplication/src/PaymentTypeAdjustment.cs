@@ -121,7 +121,7 @@ namespace Galsanex.Platform.Application
             
             
             
-    public static PagedResult<PaymentTypeAdjustment.Full> GetByApprovedByPersonID(System.Guid ApprovedByPersonID, QueryModifier modifier)
+    public static PagedResult<PaymentTypeAdjustment.Full> GetByApprovedByPersonID(System.Guid ApprovedByPersonID, QueryModifier modifier = null)
     {
         // A null modifier is replaced with a fresh one. A modifier that is passed in is changed in
         // place, so reusing it keeps the added filter.
@@ -146,7 +146,7 @@ namespace Galsanex.Platform.Application
         return obj;
     }
 
-    public static PagedResult<PaymentTypeAdjustment.Full> GetByPaymentID(System.Guid PaymentID, QueryModifier modifier)
+    public static PagedResult<PaymentTypeAdjustment.Full> GetByPaymentID(System.Guid PaymentID, QueryModifier modifier = null)
     {
         modifier = modifier ?? new QueryModifier();
         modifier.AddColumnFilter(new ColumnFilter("PaymentID", "System.Guid", PaymentID.ToString()));

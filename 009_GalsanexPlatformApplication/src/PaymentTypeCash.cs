@@ -98,7 +98,7 @@ namespace Galsanex.Platform.Application
     /// A null modifier is replaced. A modifier that is passed in gets the PaymentID filter added in
     /// place.
     /// </summary>
-    public static PagedResult<PaymentTypeCash.Full> GetByPaymentID(System.Guid PaymentID, QueryModifier modifier)
+    public static PagedResult<PaymentTypeCash.Full> GetByPaymentID(System.Guid PaymentID, QueryModifier modifier = null)
     {
         modifier = modifier ?? new QueryModifier();
         modifier.AddColumnFilter(new ColumnFilter("PaymentID", "System.Guid", PaymentID.ToString()));

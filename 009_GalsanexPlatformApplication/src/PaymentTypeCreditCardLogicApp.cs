@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application
 			/// Adds the PaymentID filter to the passed modifier, so the caller's modifier is
 			/// changed. A null modifier is replaced.
 			/// </summary>
-			public static PagedResult<Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PaymentID", "System.Guid", PaymentID.ToString()));

@@ -133,7 +133,7 @@ namespace Galsanex.Platform.Application
         {
             #region Finders
 
-            public static PagedResult<Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier = null)
             {
                 // A null modifier gets a new one. A passed-in modifier receives the filter itself,
                 // so reusing it keeps this PaymentID filter in later searches.
@@ -153,7 +153,7 @@ namespace Galsanex.Platform.Application
                 return newObj;
             }
             
-            public static PagedResult<Full> GetByExternalPaymentProfileID(Guid ExternalPaymentProfileID, QueryModifier modifier)
+            public static PagedResult<Full> GetByExternalPaymentProfileID(Guid ExternalPaymentProfileID, QueryModifier modifier = null)
             {
                 // As with PaymentID, a passed-in modifier keeps this filter afterwards.
                 modifier = modifier ?? new QueryModifier();

@@ -141,7 +141,7 @@ namespace Galsanex.Platform.Application {
 
 		#region App
 		public class App : GalsanexCrudApplicationLogic<PaymentTypeOther, tw_PaymentTypeOther, Full, Guid, App> { 
-            public static PagedResult<Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier) {
+            public static PagedResult<Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier = null) {
 			    // A null modifier is replaced. A caller's modifier is changed in place by the
 			    // added filter.
 			    modifier = modifier ?? new QueryModifier();

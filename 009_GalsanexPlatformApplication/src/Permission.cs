@@ -127,7 +127,7 @@ public class Permission : GalsanexPlatformObject<Permission, tw_Permission>
 	
 	public class App : GalsanexCrudApplicationLogic<Permission, tw_Permission, Permission.Full, Guid, App>
 	{
-		public static PagedResult<Permission.Full> GetNotInParent(string ParentID, QueryModifier modifier)
+		public static PagedResult<Permission.Full> GetNotInParent(string ParentID, QueryModifier modifier = null)
 		{
 			using(var ctx = Permission.NewDataContext)
 			{
@@ -142,7 +142,7 @@ public class Permission : GalsanexPlatformObject<Permission, tw_Permission>
 			}
 		}
 	
-		public static PagedResult<Permission.Full> GetByPermissionableID(Guid PermissionableID, QueryModifier modifier)
+		public static PagedResult<Permission.Full> GetByPermissionableID(Guid PermissionableID, QueryModifier modifier = null)
 		{
 			// A null modifier gets a fresh one. A modifier passed in by the caller keeps the added
 			// PermissionableID filter after the call.

@@ -139,7 +139,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<PermissionJoin, tw_PermissionJoin, PermissionJoin.Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByPermissionID(Guid PermissionID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPermissionID(Guid PermissionID, QueryModifier modifier = null)
 			{
 				modifier = modifier?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PermissionID", typeof(Guid).ToString(), PermissionID.ToString()));

@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Application
         /// Copies the whole membership user collection into a list so QueryModifier can filter and
         /// page it in memory.
         /// </summary>
-        public static PagedResult<MembershipUser> GetList(QueryModifier modifier)
+        public static PagedResult<MembershipUser> GetList(QueryModifier modifier = null)
         {
             var all_users = Membership.GetAllUsers();
 
@@ -71,7 +71,7 @@ namespace Galsanex.Platform.Application
         /// <summary>
         /// Pages the role names and wraps each one in a Role without a ProviderUserKey.
         /// </summary>
-        public static PagedResult<Role> GetRoleList(QueryModifier modifier)
+        public static PagedResult<Role> GetRoleList(QueryModifier modifier = null)
         {
             var all_roles = Roles.GetAllRoles();
             var paged_result = QueryModifier.Apply<string>(null, all_roles.AsQueryable(), modifier);

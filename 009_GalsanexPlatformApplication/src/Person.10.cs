@@ -418,7 +418,7 @@ namespace Galsanex.Platform.Application
             }
 			
 
-            public static PagedResult<Full> SearchContains(List<System.Guid> PersonIDs, QueryModifier modifier)
+            public static PagedResult<Full> SearchContains(List<System.Guid> PersonIDs, QueryModifier modifier = null)
             {
                 using (var dbc = NewDataContext)
                 {
@@ -486,12 +486,12 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<Person.Full> GetListWithAddressesThatReceiveMailFull(List<System.Guid> person_ids, string ApplicationRoleCode, System.Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetListWithAddressesThatReceiveMailFull(List<System.Guid> person_ids, string ApplicationRoleCode, System.Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier = null)
             {
                 return GetListWithAddressesThatReceiveMail(person_ids, ApplicationRoleCode, ApplicationRoleTypeID, HasUser, modifier, false);
             }
 
-            public static PagedResult<Person.Full> GetListWithAddressesThatReceiveMailFullAllAddresses(List<System.Guid> person_ids, string ApplicationRoleCode, System.Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetListWithAddressesThatReceiveMailFullAllAddresses(List<System.Guid> person_ids, string ApplicationRoleCode, System.Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier = null)
             {
                 // Same as the variant above except the final flag is true.
                 return GetListWithAddressesThatReceiveMail(person_ids, ApplicationRoleCode, ApplicationRoleTypeID, HasUser, modifier, true);
@@ -499,7 +499,7 @@ namespace Galsanex.Platform.Application
 
 
 
-            public static int GetCount(QueryModifier modifier)
+            public static int GetCount(QueryModifier modifier = null)
             {
                 using (var dbc = NewDataContext)
                 {

@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public partial class App : GalsanexCrudApplicationLogic<Person, tw_Person, Person.Full, Guid, Person.App>
         {
-            public static PagedResult<Person.Full> GetNotInDepartment(Guid DepartmentID, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetNotInDepartment(Guid DepartmentID, QueryModifier modifier = null)
             {
               
                 using (var db = NewDataContext)
@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Person.Full> GetNotInCourse(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetNotInCourse(Guid CourseID, QueryModifier modifier = null)
             {
               
                 using (var db = NewDataContext)
@@ -116,7 +116,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Person.Full> GetNotInTermJoinProgram(Guid TermJoinProgramID, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetNotInTermJoinProgram(Guid TermJoinProgramID, QueryModifier modifier = null)
             {
                
                 using (var db = NewDataContext)
@@ -129,7 +129,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Person.Full> GetNotInLead(Guid LeadID, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetNotInLead(Guid LeadID, QueryModifier modifier = null)
             {
                 
                 using (var db = NewDataContext)

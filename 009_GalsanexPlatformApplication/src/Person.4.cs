@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
             /// Lists people with no join row for this care session, paged and filtered by the
             /// modifier.
             /// </summary>
-            public static PagedResult<Person.Full> GetNotInExtendedCareSession(Guid ExtendedCareSessionID, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetNotInExtendedCareSession(Guid ExtendedCareSessionID, QueryModifier modifier = null)
             {
                  var q = new { ExtendedCareSessionID = ExtendedCareSessionID };
 
@@ -43,7 +43,7 @@ namespace Galsanex.Platform.Application
             /// Lists people with no join row for this form instance, paged and filtered by the
             /// modifier.
             /// </summary>
-            public static PagedResult<Person.Full> GetNotInMultiPartFormInstance(Guid MultiPartFormInstanceID, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetNotInMultiPartFormInstance(Guid MultiPartFormInstanceID, QueryModifier modifier = null)
             {
                  var q = new { MultiPartFormInstanceID = MultiPartFormInstanceID };
 
@@ -57,7 +57,7 @@ namespace Galsanex.Platform.Application
 
                 }
             }
-            public static PagedResult<Full> GetByHeardAboutID(Guid HeardAboutID, QueryModifier modifier)
+            public static PagedResult<Full> GetByHeardAboutID(Guid HeardAboutID, QueryModifier modifier = null)
             {
                 // A null modifier becomes a fresh one; otherwise the filter is added to the
                 // caller's own modifier.
@@ -71,7 +71,7 @@ namespace Galsanex.Platform.Application
                 var person = New(new ParameterDictionary().AddTo("HeardAboutID", HeardAboutID));
                 return person;
             }
-            public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("MetaDataGroupID", "System.Guid", MetaDataGroupID.ToString()));

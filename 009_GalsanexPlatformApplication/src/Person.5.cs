@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application
             /// <param name="StudentID"></param>
             /// <param name="modifier"></param>
             /// <returns></returns>
-            public static PagedResult<Person.Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+            public static PagedResult<Person.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {
                 using (var dc = Person.NewDataContext)
                 {

@@ -150,7 +150,7 @@ namespace Galsanex.Platform.Application
 		#region App
 		public partial class App : GalsanexCrudApplicationLogic<PersonJoin, tw_PersonJoin, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
 			{
 				// A modifier passed in is changed in place: the column filter is added to the
 				// caller's object.
@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application
 				PersonJoin p = App.New(new ParameterDictionary().AddTo("PersonID", PersonID));
 				return p;
 			}
-			public static PagedResult<Full> GetByOtherPersonID(Guid OtherPersonID, QueryModifier modifier)
+			public static PagedResult<Full> GetByOtherPersonID(Guid OtherPersonID, QueryModifier modifier = null)
 			{
 				if (modifier == null) { modifier = new QueryModifier(); }
 				modifier.AddColumnFilter(new ColumnFilter("OtherPersonID", "System.Guid", OtherPersonID.ToString()));
@@ -174,7 +174,7 @@ namespace Galsanex.Platform.Application
 				PersonJoin p = App.New(new ParameterDictionary().AddTo("OtherPersonID", OtherPersonID));
 				return p;
 			}
-			public static PagedResult<Full> GetByRelativeTypeID(Guid RelativeTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByRelativeTypeID(Guid RelativeTypeID, QueryModifier modifier = null)
 			{
 				if (modifier == null) { modifier = new QueryModifier(); }
 				modifier.AddColumnFilter(new ColumnFilter("RelativeTypeID", "System.Guid", RelativeTypeID.ToString()));

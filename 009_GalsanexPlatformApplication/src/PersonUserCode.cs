@@ -154,7 +154,7 @@ namespace Galsanex.Platform.Application
 			private const string _EMAIL_TEXT = 
 			@"Link to signup: {{SignupLink}}<br/><br/>";
 
-			public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier)
+			public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The filter is added to the caller's modifier object, so reusing one modifier
@@ -171,7 +171,7 @@ namespace Galsanex.Platform.Application
 				return newPersonUserCode;
 			}
 			
-			public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+			public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PersonID", "System.Guid", PersonID.ToString()));

@@ -155,7 +155,7 @@ namespace Galsanex.Platform.Application
         #region App
         public class App : GalsanexCrudApplicationLogic<PhoneNumber, tw_PhoneNumber, Full, Guid, App>
         {
-            public static PagedResult<Full> GetNotInParent(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInParent(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -309,7 +309,7 @@ namespace Galsanex.Platform.Application
                 return GalsanexCrudApplicationLogic<PhoneNumber, tw_PhoneNumber, Full, Guid, App>.Update(PrimaryKeyID, Changes);
             }
 
-            public static PagedResult<PhoneNumber> GetUnused(QueryModifier modifier)
+            public static PagedResult<PhoneNumber> GetUnused(QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application
         //here you can override default bubble-to-appicationlogic method implementations
         //you can also add your own methods here, which also bubble down the chain
         
-        public static PagedResult<PicklistItem.Full> GetByPicklistID(Guid PicklistID, QueryModifier modifier)
+        public static PagedResult<PicklistItem.Full> GetByPicklistID(Guid PicklistID, QueryModifier modifier = null)
         {
             // A null modifier is replaced. A supplied modifier is changed in place, so reusing one
             // across calls stacks PicklistID filters.

@@ -216,7 +216,7 @@ namespace Galsanex.Platform.Application
                 return n;
             }
 
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // A null modifier means no paging or sorting of its own, only the parent filter.
                 modifier = modifier ?? new QueryModifier();

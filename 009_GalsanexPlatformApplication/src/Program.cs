@@ -514,7 +514,7 @@ namespace Galsanex.Platform.Application
 			/// <summary> 
 			/// This method perfoms a bulk data query.
 			/// </summary>
-			public static PagedResult<Program.Full> GetNotInCourse(Guid CourseID, QueryModifier modifier)
+			public static PagedResult<Program.Full> GetNotInCourse(Guid CourseID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -534,7 +534,7 @@ namespace Galsanex.Platform.Application
 			/// <summary> 
 			/// This method perfoms a bulk data query.
 			/// </summary>
-			public static PagedResult<Program.Full> GetNotInLeadEnrollmentConfiguration(Guid LeadEnrollmentConfigurationID, QueryModifier modifier)
+			public static PagedResult<Program.Full> GetNotInLeadEnrollmentConfiguration(Guid LeadEnrollmentConfigurationID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -552,7 +552,7 @@ namespace Galsanex.Platform.Application
 			/// <summary> 
 			/// This method perfoms a bulk data query.
 			/// </summary>
-			public static PagedResult<Program.Full> GetNotInTerm(Guid TermID, QueryModifier modifier)
+			public static PagedResult<Program.Full> GetNotInTerm(Guid TermID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -570,7 +570,7 @@ namespace Galsanex.Platform.Application
 			/// <summary> 
 			/// This method perfoms a bulk data query.
 			/// </summary>
-			public static PagedResult<Program.Full> GetNotInProgramGroup(Guid ProgramGroupID, QueryModifier modifier)
+			public static PagedResult<Program.Full> GetNotInProgramGroup(Guid ProgramGroupID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -588,7 +588,7 @@ namespace Galsanex.Platform.Application
 			/// <summary> 
 			/// This method filters by the DefaultDegreeTypeID Column.
 			/// </summary>
-			public static PagedResult<Program.Full> GetByDefaultDegreeTypeID(Guid DefaultDegreeTypeID, QueryModifier modifier)
+			public static PagedResult<Program.Full> GetByDefaultDegreeTypeID(Guid DefaultDegreeTypeID, QueryModifier modifier = null)
 			{
 				// A passed-in modifier is changed in place: the column filter is added to the
 				// caller's object, so reusing it across calls keeps the earlier filters.
@@ -608,7 +608,7 @@ namespace Galsanex.Platform.Application
 			/// <summary> 
 			/// This method filters by the DefaultCreditTypeID Column.
 			/// </summary>
-			public static PagedResult<Program.Full> GetByDefaultCreditTypeID(Guid DefaultCreditTypeID, QueryModifier modifier)
+			public static PagedResult<Program.Full> GetByDefaultCreditTypeID(Guid DefaultCreditTypeID, QueryModifier modifier = null)
 			{
 				// Same rule as above: the caller's modifier gets this filter added to it.
 				modifier = modifier ?? new QueryModifier();

@@ -304,7 +304,7 @@ namespace Galsanex.Platform.Application
             /// Returns groups with no join row for ProgramID. Groups joined only to other programs
             /// are still included.
             /// </summary>
-            public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application
         #region App
         public class App : GalsanexCrudApplicationLogic<ProgramGroupJoinProgram, tw_ProgramGroupJoinProgram, ProgramGroupJoinProgram.Full, System.Guid, ProgramGroupJoinProgram.App>
         {
-            public static PagedResult<ProgramGroupJoinProgram.Full> GetByProgramID(System.Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<ProgramGroupJoinProgram.Full> GetByProgramID(System.Guid ProgramID, QueryModifier modifier = null)
             {
                 // When a modifier is passed in, the filter is added to that same object. A
                 // modifier reused across calls keeps the ProgramID filter.
@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
             }
             
 
-            public static PagedResult<ProgramGroupJoinProgram.Full> GetByProgramGroupID(System.Guid ProgramGroupID, QueryModifier modifier)
+            public static PagedResult<ProgramGroupJoinProgram.Full> GetByProgramGroupID(System.Guid ProgramGroupID, QueryModifier modifier = null)
             {
                 // When a modifier is passed in, the filter is added to that same object. A
                 // modifier reused across calls keeps the ProgramGroupID filter.

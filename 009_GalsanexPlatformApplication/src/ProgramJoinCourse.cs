@@ -142,7 +142,7 @@ namespace Galsanex.Platform.Application
     #region Application Object Extension
     public class App : GalsanexCrudApplicationLogic<ProgramJoinCourse, AppData.tw_ProgramJoinCourse, ProgramJoinCourse.Full, Guid, App>
     {
-      public static PagedResult<ProgramJoinCourse.Full> GetByProgramID(Guid ProgramID, QueryModifier modifier)
+      public static PagedResult<ProgramJoinCourse.Full> GetByProgramID(Guid ProgramID, QueryModifier modifier = null)
       {
         // A null modifier is replaced. A non-null one is changed in place, so a modifier reused
         // across calls keeps every filter added to it.
@@ -165,7 +165,7 @@ namespace Galsanex.Platform.Application
         return obj;
       }
 
-      public static PagedResult<ProgramJoinCourse.Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+      public static PagedResult<ProgramJoinCourse.Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
       {
         modifier = modifier ?? new QueryModifier();
 

@@ -130,7 +130,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<Punishment, tw_Punishment, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetNotInAttendance(Guid AttendanceID, QueryModifier modifier)
+			public static PagedResult<Full> GetNotInAttendance(Guid AttendanceID, QueryModifier modifier = null)
 			{	
 				using (var ctx = NewDataContext)
 				{
@@ -144,7 +144,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 			/// <summary>Will return a result set filtered by PunishmentTypeID.</summary>	 
-			 public static PagedResult<Full> GetByPunishmentTypeID(Guid PunishmentTypeID, QueryModifier modifier)
+			 public static PagedResult<Full> GetByPunishmentTypeID(Guid PunishmentTypeID, QueryModifier modifier = null)
 			 {
 				// A null modifier is replaced with a new one. A modifier that was passed in is
 				// changed in place by the added filter, so a caller reusing it keeps the filter.
@@ -162,7 +162,7 @@ namespace Galsanex.Platform.Application
 			 }
 
 			/// <summary>Will return a result set filtered by ParentSystemClassID.</summary>	 
-			 public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			 public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			 {
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 			 }
 			 /// <summary>Will return a result set filtered by ParentID.</summary>
-			 public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			 public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			 {
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -257,7 +257,7 @@ namespace Galsanex.Platform.Application
             }
 
 			#region Composite Queries
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				var query = search_query(ctx, modifier);
 				var join_query = search_query(ctx, modifier);

@@ -212,7 +212,7 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<RecurrenceRule, d.tw_RecurrenceRule, RecurrenceRule.Full, Guid, RecurrenceRule.App>
         {
             #region Query Modification Methods and Helpers
-            public static PagedResult<RecurrenceRule.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<RecurrenceRule.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", typeof(System.Int32).FullName, ParentSystemClassID.ToString()));
@@ -246,7 +246,7 @@ namespace Galsanex.Platform.Application
             #region Client Side Hookups - Distinct Implementations or non-CRUD
 
 
-            public static PagedResult<RecurrenceRule.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<RecurrenceRule.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentID", typeof(System.Guid).FullName, ParentID.ToString()));
@@ -324,7 +324,7 @@ namespace Galsanex.Platform.Application
             #endregion
             #region Composites
 
-            public static PagedResult<RecurrenceRule.Composite> SearchComposites(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier)
+            public static PagedResult<RecurrenceRule.Composite> SearchComposites(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier = null)
             {
                 using (d.PlatformDataContext ctx = RecurrenceRule.NewDataContext)
                 {

@@ -382,7 +382,7 @@ using System.Transactions;
 			/// <param name="modifier">Query modifier</param>
 			/// <returns>See return value.</returns>
 			/// <purpose>This method was automatically generated </purpose>
-			public static PagedResult<ReferenceRequest.Full> GetByReferenceRequestTemplateID(Guid ReferenceRequestTemplateID, QueryModifier modifier)
+			public static PagedResult<ReferenceRequest.Full> GetByReferenceRequestTemplateID(Guid ReferenceRequestTemplateID, QueryModifier modifier = null)
 			{   
 				// A null modifier is replaced with an empty one. A caller's modifier is not
 				// copied, so the filter below is added to the caller's own object.
@@ -416,7 +416,7 @@ using System.Transactions;
 			/// <param name="modifier">Query modifier</param>
 			/// <returns>See return value.</returns>
 			/// <purpose>This method was automatically generated </purpose>
-			public static PagedResult<ReferenceRequest.Full> GetByLeadID(Guid LeadID, QueryModifier modifier)
+			public static PagedResult<ReferenceRequest.Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
 			{   
 				// As in GetByReferenceRequestTemplateID, a null modifier becomes an empty one, and
 				// a supplied modifier gets the LeadID filter added to it directly.

@@ -170,7 +170,7 @@ namespace Galsanex.Platform.Application
       /// </summary>
       /// <param name="MetaDataGroupID">The internal persistent identifier for the element's MetaDataGroupID.</param>
       /// <param name="modifier">Defines the database joins, filters, sorting, etc. that will be performed.</param>
-      public static PagedResult<ReferenceRequestTemplate.Full> GetByMetaDataGroupID(System.Guid MetaDataGroupID, QueryModifier modifier)
+      public static PagedResult<ReferenceRequestTemplate.Full> GetByMetaDataGroupID(System.Guid MetaDataGroupID, QueryModifier modifier = null)
       {
         // A null modifier is replaced so the filter always has something to attach to.
         modifier = modifier ?? new QueryModifier();

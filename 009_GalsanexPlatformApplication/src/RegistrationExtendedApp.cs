@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application
             /// Returns registrations that have no join row for the given gradebook entry. The
             /// exclusion is a subquery, so it runs in the database.
             /// </summary>
-            public static PagedResult<Registration.Full> GetNotInGradebookEntry(Guid GradebookEntryID, QueryModifier modifier)
+            public static PagedResult<Registration.Full> GetNotInGradebookEntry(Guid GradebookEntryID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Same as above, for assessment periods.
             /// </summary>
-            public static PagedResult<Registration.Full> GetNotInAssessmentPeriod(Guid AssessmentPeriodID, QueryModifier modifier)
+            public static PagedResult<Registration.Full> GetNotInAssessmentPeriod(Guid AssessmentPeriodID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -52,7 +52,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with a new one; a supplied modifier receives the
             /// CourseID filter itself.
             /// </summary>
-            public static PagedResult<Registration.Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Registration.Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("CourseID", typeof(Guid).ToString(), CourseID.ToString()));
@@ -69,7 +69,7 @@ namespace Galsanex.Platform.Application
                 return newObject;
             }
             
-            public static PagedResult<Registration.Full> GetByCreditTypeID(Guid CreditTypeID, QueryModifier modifier)
+            public static PagedResult<Registration.Full> GetByCreditTypeID(Guid CreditTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("CreditTypeID", typeof(Guid).ToString(), CreditTypeID.ToString()));
@@ -83,7 +83,7 @@ namespace Galsanex.Platform.Application
                 return newObject;
             }
             
-            public static PagedResult<Registration.Full> GetByEnrollmentID(Guid EnrollmentID, QueryModifier modifier)
+            public static PagedResult<Registration.Full> GetByEnrollmentID(Guid EnrollmentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("EnrollmentID", typeof(Guid).ToString(), EnrollmentID.ToString()));
@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application
             /// Each Full is built explicitly so the narrative preview can be added. The caller's
             /// modifier is applied only at the end, along with per-row cleanup in memory.
             /// </summary>
-            public static PagedResult<Registration.Full> GetByCourse(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Registration.Full> GetByCourse(Guid CourseID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -180,7 +180,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Filters on the computed StudentID column.
             /// </summary>
-            public static PagedResult<Registration.Full> GetByStudentID(Guid StudentID, QueryModifier modifier)
+            public static PagedResult<Registration.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -206,7 +206,7 @@ namespace Galsanex.Platform.Application
                 return ret?.TotalRecords > 0 ? ret.PagedData[0] : null;
             }
 
-            public static PagedResult<Registration.Full> GetByEnrollment(Guid EnrollmentID, QueryModifier modifier)
+            public static PagedResult<Registration.Full> GetByEnrollment(Guid EnrollmentID, QueryModifier modifier = null)
             {
                 // Rejects an empty EnrollmentID before querying.
                 ValidateParameter.EnsureGuidIsNotEmpty<App>(EnrollmentID, "EnrollmentID", "GetByEnrollment", true);

@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<RegistrationJoinAssessmentPeriod, tw_RegistrationJoinAssessmentPeriod, RegistrationJoinAssessmentPeriod.Full, System.Guid, RegistrationJoinAssessmentPeriod.App>
         {
-            public static PagedResult<RegistrationJoinAssessmentPeriod.Full> GetNotInEvaluationMatrixItem(Guid EvaluationMatrixItemID, QueryModifier modifier)
+            public static PagedResult<RegistrationJoinAssessmentPeriod.Full> GetNotInEvaluationMatrixItem(Guid EvaluationMatrixItemID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -122,7 +122,7 @@ namespace Galsanex.Platform.Application
             /// <param name="AssessmentID">The Assessment to search by</param>
             /// <param name="modifier">An optional QueryModifier with the standard search modifiers.</param>
             /// <returns></returns>
-            public static PagedResult<RegistrationJoinAssessmentPeriod.Full> GetByAssessmentID(Guid AssessmentID, QueryModifier modifier)
+            public static PagedResult<RegistrationJoinAssessmentPeriod.Full> GetByAssessmentID(Guid AssessmentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier, so a modifier reused afterwards
@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
             /// <param name="AssessmentPeriodID">The AssessmentPeriod to search by</param>
             /// <param name="modifier">An optional QueryModifier with the standard search modifiers.</param>
             /// <returns></returns>
-            public static PagedResult<RegistrationJoinAssessmentPeriod.Full> GetByAssessmentPeriodID(Guid AssessmentPeriodID, QueryModifier modifier)
+            public static PagedResult<RegistrationJoinAssessmentPeriod.Full> GetByAssessmentPeriodID(Guid AssessmentPeriodID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // As in GetByAssessmentID, the caller's modifier is changed.
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
             /// <param name="RegistrationID">The Registration to search by</param>
             /// <param name="modifier">An optional QueryModifier with the standard search modifiers.</param>
             /// <returns></returns>
-            public static PagedResult<RegistrationJoinAssessmentPeriod.Full> GetByRegistrationID(Guid RegistrationID, QueryModifier modifier)
+            public static PagedResult<RegistrationJoinAssessmentPeriod.Full> GetByRegistrationID(Guid RegistrationID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // As in GetByAssessmentID, the caller's modifier is changed.

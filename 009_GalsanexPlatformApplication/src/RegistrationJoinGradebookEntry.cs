@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// A modifier passed in is changed: a GradebookEntryID filter is added to it.
 			/// </summary>
-			public static PagedResult<Full> GetByGradebookEntryID(Guid GradebookEntryID, QueryModifier modifier)
+			public static PagedResult<Full> GetByGradebookEntryID(Guid GradebookEntryID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("GradebookEntryID", typeof(Guid).ToString(), GradebookEntryID.ToString()));
@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// A modifier passed in gains a RegistrationID filter.
 			/// </summary>
-			public static PagedResult<Full> GetByRegistrationID(Guid RegistrationID, QueryModifier modifier)
+			public static PagedResult<Full> GetByRegistrationID(Guid RegistrationID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("RegistrationID", typeof(Guid).ToString(), RegistrationID.ToString()));

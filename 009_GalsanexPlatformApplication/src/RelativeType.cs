@@ -410,7 +410,7 @@ namespace Galsanex.Platform.Application
 
             #region GetPublic
 
-            public static PagedResult<RelativeType.Full> GetPublic(QueryModifier modifier)
+            public static PagedResult<RelativeType.Full> GetPublic(QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {

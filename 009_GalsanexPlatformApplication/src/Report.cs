@@ -154,7 +154,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<Report, Data.tw_Report, Report.Full, System.Guid, App>
         {
-            public static PagedResult<Report.Full> GetByUserID(System.Guid UserID, QueryModifier modifier)
+            public static PagedResult<Report.Full> GetByUserID(System.Guid UserID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The user ID is passed to the filter as its string form, along with the Guid type
@@ -231,7 +231,7 @@ namespace Galsanex.Platform.Application
                 return Title;
             }
 
-            public static PagedResult<Report.Full> Search(QueryModifier modifier)
+            public static PagedResult<Report.Full> Search(QueryModifier modifier = null)
             {
                 if (PermissionHelper.LoggedIn == false)
                     return null;

@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
 
             }
 
-            public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier)
+            public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("UserID", "System.Guid", UserID.ToString()));
@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application
                 return full;
             }
 
-            public static PagedResult<Full> GetForCurrentUserGrid(QueryModifier modifier)
+            public static PagedResult<Full> GetForCurrentUserGrid(QueryModifier modifier = null)
             {
                 using (var db = NewDataContext)
                 {
@@ -218,7 +218,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> SearchFull(QueryModifier modifier)
+            public static PagedResult<Full> SearchFull(QueryModifier modifier = null)
             {
                 using (var db = NewDataContext)
                 {
@@ -256,7 +256,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetForReport(string ReportType, QueryModifier modifier)
+            public static PagedResult<Full> GetForReport(string ReportType, QueryModifier modifier = null)
             {
                 using (var db = NewDataContext)
                 {

@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application
 			/// Lists resources not yet linked to the event. The exclusion is added before Apply, so
 			/// paging and the total count only unlinked resources.
 			/// </summary>
-			public static PagedResult<Resource.Full> GetNotInEvent(Guid EventID, QueryModifier modifier)
+			public static PagedResult<Resource.Full> GetNotInEvent(Guid EventID, QueryModifier modifier = null)
 			{
 				using (Data.PlatformDataContext ctx = Resource.NewDataContext)
 				{
@@ -40,7 +40,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Same as GetNotInEvent, but checks the occurrence join table.
 			/// </summary>
-			public static PagedResult<Resource.Full> GetNotInOccurrence(Guid OccurrenceID, QueryModifier modifier)
+			public static PagedResult<Resource.Full> GetNotInOccurrence(Guid OccurrenceID, QueryModifier modifier = null)
 			{
 				using (Data.PlatformDataContext ctx = Resource.NewDataContext)
 				{
@@ -57,7 +57,7 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			/// <param name="ResourceTypeID">the value of ResourceTypeID to search by</param>
 			/// <returns>a collection of objects of type Resource matching this search criteria</returns>
-			public static PagedResult<Resource.Full> GetByResourceTypeID(Guid ResourceTypeID, QueryModifier modifier)
+			public static PagedResult<Resource.Full> GetByResourceTypeID(Guid ResourceTypeID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. A given one is changed in place, so if the caller
 				// reuses it, this column filter stays on it.
@@ -80,7 +80,7 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			/// <param name="TemplateID">the value of TemplateID to search by</param>
 			/// <returns>a collection of objects of type Resource matching this search criteria</returns>
-			public static PagedResult<Resource.Full> GetByTemplateID(Guid TemplateID, QueryModifier modifier)
+			public static PagedResult<Resource.Full> GetByTemplateID(Guid TemplateID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("TemplateID", "System.Guid", TemplateID.ToString()));

@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with a new one. Otherwise the ResourceID filter is added
             /// to the caller's own modifier object.
             /// </summary>
-            public static PagedResult<ResourceJoinEvent.Full> GetByResourceID(Guid ResourceID, QueryModifier modifier)
+            public static PagedResult<ResourceJoinEvent.Full> GetByResourceID(Guid ResourceID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ResourceID", "System.Guid", ResourceID.ToString()));
@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Same as GetByResourceID: a modifier passed in gets the EventID filter added to it.
             /// </summary>
-            public static PagedResult<ResourceJoinEvent.Full> GetByEventID(Guid EventID, QueryModifier modifier)
+            public static PagedResult<ResourceJoinEvent.Full> GetByEventID(Guid EventID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("EventID", "System.Guid", EventID.ToString()));

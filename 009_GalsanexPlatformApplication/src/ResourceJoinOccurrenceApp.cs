@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application
             /// The ResourceID filter is added to the modifier that is passed in, so the caller's
             /// instance is changed. A null modifier is replaced with a new one.
             /// </summary>
-            public static PagedResult<Full> GetByResourceID(Guid ResourceID, QueryModifier modifier)
+            public static PagedResult<Full> GetByResourceID(Guid ResourceID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ResourceID", "System.Guid", ResourceID.ToString()));
@@ -49,7 +49,7 @@ namespace Galsanex.Platform.Application
             /// The OccurrenceID filter is added to the modifier that is passed in, so the caller's
             /// instance is changed. A null modifier is replaced with a new one.
             /// </summary>
-            public static PagedResult<Full> GetByOccurrenceID(Guid OccurrenceID,  QueryModifier modifier)
+            public static PagedResult<Full> GetByOccurrenceID(Guid OccurrenceID,  QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("OccurrenceID", "System.Guid", OccurrenceID.ToString()));

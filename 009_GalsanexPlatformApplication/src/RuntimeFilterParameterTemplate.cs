@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with a new one. A modifier passed in is changed in
             /// place, so reusing it for another call stacks a second UserID filter.
             /// </summary>
-            public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier)
+            public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier = null)
             {
 
                 modifier = modifier ?? new QueryModifier();
@@ -185,7 +185,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with a new one. A modifier passed in is changed in
             /// place, so reusing it stacks another FilterID filter.
             /// </summary>
-            public static PagedResult<Full> GetByFilterID(Guid FilterID, QueryModifier modifier)
+            public static PagedResult<Full> GetByFilterID(Guid FilterID, QueryModifier modifier = null)
             {
 
                 modifier = modifier ?? new QueryModifier();

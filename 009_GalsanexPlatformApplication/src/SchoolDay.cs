@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             /// <param name="SchoolDayTypeID">SchoolDayType to filter by.</param>
             /// <returns>PagedResult<SchoolDay.Full></returns>
-            public static PagedResult<SchoolDay.Full> GetBySchoolDayTypeID(Guid SchoolDayTypeID, QueryModifier modifier)
+            public static PagedResult<SchoolDay.Full> GetBySchoolDayTypeID(Guid SchoolDayTypeID, QueryModifier modifier = null)
             {
                 // get modifier and modify with FilterID
                 modifier = modifier ?? new QueryModifier();
@@ -207,7 +207,7 @@ namespace Galsanex.Platform.Application
             /// Uses default instance of QueryModifier if did not pass in.
             /// </summary>
             /// <returns>PagedResult<SchoolDay.Full></returns>
-            public static PagedResult<SchoolDay.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<SchoolDay.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // get modifier and modify with FilterID
                 modifier = modifier ?? new QueryModifier();
@@ -279,7 +279,7 @@ namespace Galsanex.Platform.Application
             /// Uses default instance of QueryModifier if did not pass in.
             /// </summary>
             /// <returns>PagedResult<SchoolDay.Composite></returns>
-            public static PagedResult<SchoolDay.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<SchoolDay.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -292,7 +292,7 @@ namespace Galsanex.Platform.Application
                     return _result;
                 }
             }
-            public static IQueryable<SchoolDay.Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<SchoolDay.Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 var _join = search_query(ctx, modifier);
                 var _target = search_query(ctx, modifier);

@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with a fresh one. A modifier passed in is changed in
             /// place, so reusing it carries this SettingID filter into later searches.
             /// </summary>
-            public static PagedResult<Full> GetBySettingID(Guid SettingID, QueryModifier modifier)
+            public static PagedResult<Full> GetBySettingID(Guid SettingID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier ();
                 modifier.AddColumnFilter

@@ -277,7 +277,7 @@ namespace Galsanex.Platform.Application
 		{
 			#region Methods 
 
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				// The filter is added to the modifier passed in, so reusing one modifier across
 				// calls accumulates filters.
@@ -303,7 +303,7 @@ namespace Galsanex.Platform.Application
 				return _SimpleLog;
 			}
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 
@@ -400,7 +400,7 @@ namespace Galsanex.Platform.Application
 				return vrc;
 			}
 
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (PlatformDataContext ctx = NewDataContext)
 				{
@@ -418,7 +418,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
 			{
 				var full_query = search_query(ctx, modifier);
 				var additional_query = search_query(ctx, modifier);

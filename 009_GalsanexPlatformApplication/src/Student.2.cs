@@ -77,7 +77,7 @@ namespace Galsanex.Platform.Application
 
             }
 
-            public static PagedResult<Full> GetPossibleDuplicates(QueryModifier modifier)
+            public static PagedResult<Full> GetPossibleDuplicates(QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {

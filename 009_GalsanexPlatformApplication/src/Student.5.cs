@@ -50,7 +50,7 @@ namespace Galsanex.Platform.Application
 
             #region Overridden NearestKeyResult Methods
 
-            public static Int32 GetCount(QueryModifier modifier)
+            public static Int32 GetCount(QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

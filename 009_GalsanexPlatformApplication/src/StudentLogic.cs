@@ -227,7 +227,7 @@ namespace Galsanex.Platform.Application
             /// </summary>        
             /// <param name="ApplicationRoleTypeID">Goes towards Full.ApplicationRoleTypeID</param>        
             /// <param name="modifier">The Query Modifier</param>
-            public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with an empty one. A supplied modifier is changed in
                 // place, so reusing it for a later search keeps this role-type filter.
@@ -259,7 +259,7 @@ namespace Galsanex.Platform.Application
             /// </summary>        
             /// <param name="MetaDataGroupID">Goes towards Full.MetaDataGroupID</param>        
             /// <param name="modifier">The Query Modifier</param>
-            public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
             {
                 // Same rule as the role-type search: the caller's modifier gains the
                 // MetaDataGroupID filter and keeps it.
@@ -288,7 +288,7 @@ namespace Galsanex.Platform.Application
             /// </summary>        
             /// <param name="PersonID">Goes towards Full.PersonID</param>        
             /// <param name="modifier">The Query Modifier</param>
-            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 // Same rule as the other searches: the caller's modifier keeps the PersonID filter
                 // after this call.

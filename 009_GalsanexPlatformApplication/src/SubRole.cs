@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application
 		public class App: GalsanexCrudApplicationLogic<SubRole, tw_SubRole, Full, Guid, App>
 		{
 				
-			public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one. A supplied modifier gets the filter
 				// added to it and keeps it after the call.
@@ -182,7 +182,7 @@ namespace Galsanex.Platform.Application
 				return created;
 			}
 				
-			public static PagedResult<Full> GetByRoleID(Guid RoleID, QueryModifier modifier)
+			public static PagedResult<Full> GetByRoleID(Guid RoleID, QueryModifier modifier = null)
 			{
 				// As above, a supplied modifier keeps the RoleID filter after the call.
 				modifier = modifier ?? new QueryModifier();

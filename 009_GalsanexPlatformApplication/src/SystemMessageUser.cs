@@ -144,7 +144,7 @@ namespace Galsanex.Platform.Application {
 
 		public class App : GalsanexCrudApplicationLogic<SystemMessageUser, tw_SystemMessageUser, Full, System.Guid, App> {
 
-			public static PagedResult<Full> GetBySystemMessageID(System.Guid SystemMessageID, QueryModifier modifier) {
+			public static PagedResult<Full> GetBySystemMessageID(System.Guid SystemMessageID, QueryModifier modifier = null) {
 				// A null modifier is replaced by a new one before the message filter is added.
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("SystemMessageID", typeof (System.Guid).ToString(), SystemMessageID.ToString()));
@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application {
 				return new_obj;
 			}
 
-			public static PagedResult<Full> GetByUserID(System.Guid UserID, QueryModifier modifier) {
+			public static PagedResult<Full> GetByUserID(System.Guid UserID, QueryModifier modifier = null) {
 				// A null modifier is replaced by a new one before the user filter is added.
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("UserID", typeof (System.Guid).ToString(), UserID.ToString()));

@@ -153,7 +153,7 @@ namespace Galsanex.Platform.Application
         {
             private static readonly char[] _taglistseparator = new char[] { ',' };
 
-            public static PagedResult<Full> GetNotInParent(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInParent(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetNotInTagGroup(Guid TagGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInTagGroup(Guid TagGroupID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

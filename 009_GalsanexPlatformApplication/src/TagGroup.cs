@@ -143,7 +143,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<Facade.TagGroup, Ext.tw_TagGroup, Full, Guid, App>
         {
-            public static PagedResult<Full> GetNotInTag(Guid TagID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInTag(Guid TagID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

@@ -152,7 +152,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<TagGroupJoinTag, tw_TagGroupJoinTag, TagGroupJoinTag.Full, Guid, TagGroupJoinTag.App>
 		{
-			public static PagedResult<TagGroupJoinTag.Full> GetByTagID(Guid TagID, QueryModifier modifier)
+			public static PagedResult<TagGroupJoinTag.Full> GetByTagID(Guid TagID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one. A modifier that is passed in gets
 				// the filter added to that same instance, so reusing it keeps adding filters.
@@ -169,7 +169,7 @@ namespace Galsanex.Platform.Application
 				});
 				return ret;
 			}
-			public static PagedResult<TagGroupJoinTag.Full> GetByTagGroupID(Guid TagGroupID, QueryModifier modifier)
+			public static PagedResult<TagGroupJoinTag.Full> GetByTagGroupID(Guid TagGroupID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("TagGroupID", "System.Guid", TagGroupID.ToString()));

@@ -134,7 +134,7 @@ namespace Galsanex.Platform.Application
 		{
 
 		    
-		    public static PagedResult<TagJoin.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+		    public static PagedResult<TagJoin.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 		    {
 		        modifier      = modifier ?? new QueryModifier();		        
 		        // The filter adds to the caller's modifier, so a modifier passed in keeps this
@@ -152,7 +152,7 @@ namespace Galsanex.Platform.Application
 		    }
 
 		    
-		    public static PagedResult<TagJoin.Full> GetByTagID(System.Guid TagID, QueryModifier modifier)
+		    public static PagedResult<TagJoin.Full> GetByTagID(System.Guid TagID, QueryModifier modifier = null)
 		    {
 		        modifier      = modifier ?? new QueryModifier();		        
 		        // As with ParentSystemClassID, the caller's modifier is changed by this filter.
@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application
 		    }
 
 		    
-		    public static PagedResult<TagJoin.Full> GetByParentID(System.Guid ParentID, QueryModifier modifier)
+		    public static PagedResult<TagJoin.Full> GetByParentID(System.Guid ParentID, QueryModifier modifier = null)
 		    {
 		        modifier      = modifier ?? new QueryModifier();		        
 		        // As with ParentSystemClassID, the caller's modifier is changed by this filter.
@@ -299,7 +299,7 @@ namespace Galsanex.Platform.Application
 		    }
 
 		    
-		    public static PagedResult<Composite> SearchComposites(global::System.Guid ParentID, QueryModifier modifier)
+		    public static PagedResult<Composite> SearchComposites(global::System.Guid ParentID, QueryModifier modifier = null)
 		    {
 		        var ctx = TagJoin.NewDataContext as Data.PlatformDataContext;
 		        using (ctx)
@@ -319,7 +319,7 @@ namespace Galsanex.Platform.Application
 		    /// Both searches get the same modifier. The inner join drops any link whose tag is not
 		    /// returned by the tag search.
 		    /// </summary>
-		    public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+		    public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 		    {
 		        var searches = TagJoin.App.search_query(ctx, modifier);
 		        var Target_searches = Tag.App.search_query(ctx, modifier);
@@ -447,7 +447,7 @@ namespace Galsanex.Platform.Application
 		    }
 
 		    
-		    public static PagedResult<TagJoin.Composite> SearchActiveComposites(System.Guid ParentID, QueryModifier modifier)
+		    public static PagedResult<TagJoin.Composite> SearchActiveComposites(System.Guid ParentID, QueryModifier modifier = null)
 		    {
 		        // Sorting by TagTitle is added only when the modifier has no sorting of its own.
 		        // Only active links are returned.

@@ -288,7 +288,7 @@ namespace Galsanex.Platform.Application
                 CompleteOnly,
             }
 
-            public static PagedResult<Task.Full> GetNotInParent(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Task.Full> GetNotInParent(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = Task.NewDataContext)
                 {
@@ -301,7 +301,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Task.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<Task.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A supplied one receives the column filter itself,
                 // so reusing it on another call keeps this filter.
@@ -316,7 +316,7 @@ namespace Galsanex.Platform.Application
                 return task;
             }
 
-            public static PagedResult<Task.Full> GetByTaskTypeID(Guid TaskTypeID, QueryModifier modifier)
+            public static PagedResult<Task.Full> GetByTaskTypeID(Guid TaskTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("TaskTypeID", "System.Guid", TaskTypeID.ToString()));
@@ -329,7 +329,7 @@ namespace Galsanex.Platform.Application
                 return task;
             }
 
-            public static PagedResult<Task.Full> GetByAssignedUserID(Guid AssignedUserID, QueryModifier modifier)
+            public static PagedResult<Task.Full> GetByAssignedUserID(Guid AssignedUserID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("AssignedUserID", "System.Guid", AssignedUserID.ToString()));
@@ -342,7 +342,7 @@ namespace Galsanex.Platform.Application
                 return task;
             }
 
-            public static PagedResult<Task.Full> GetByClosedBy(Guid ClosedBy, QueryModifier modifier)
+            public static PagedResult<Task.Full> GetByClosedBy(Guid ClosedBy, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ClosedBy", "System.Guid", ClosedBy.ToString()));
@@ -355,7 +355,7 @@ namespace Galsanex.Platform.Application
                 return task;
             }
 
-            public static PagedResult<Task.Full> GetByCreatedFromTaskTemplateID(Guid CreatedFromTaskTemplateID, QueryModifier modifier)
+            public static PagedResult<Task.Full> GetByCreatedFromTaskTemplateID(Guid CreatedFromTaskTemplateID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("CreatedFromTaskTemplateID", "System.Guid", CreatedFromTaskTemplateID.ToString()));
@@ -376,7 +376,7 @@ namespace Galsanex.Platform.Application
                 return task;
             }
 
-            public static PagedResult<Task.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Task.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // As in the other GetBy helpers, a supplied modifier gets the filter added to it.
                 modifier = modifier ?? new QueryModifier();
@@ -459,7 +459,7 @@ namespace Galsanex.Platform.Application
             /// ByDueDate pseudo-filters. Each is read from ColumnFilters by PropertyName, and the
             /// first match wins.
             /// </summary>
-            public static new PagedResult<Task.Full> Search(QueryModifier modifier)
+            public static new PagedResult<Task.Full> Search(QueryModifier modifier = null)
             {
                 Guid? userid = PermissionHelper.CurrentUserID;
 
@@ -969,7 +969,7 @@ namespace Galsanex.Platform.Application
                 return new List<Task.Full>();
             }
 
-            public static PagedResult<Task.Full> GetTasksCreateFromTemplate(TaskCompletenessEnum status, Guid TaskTemplateID, QueryModifier modifier)
+            public static PagedResult<Task.Full> GetTasksCreateFromTemplate(TaskCompletenessEnum status, Guid TaskTemplateID, QueryModifier modifier = null)
             {
                 ValidateParameter.EnsureGuidIsNotEmpty<Task>(TaskTemplateID, "TemplateID", "GetTasksCreateFromTemplate", true);
                 using(var ctx = Task.NewDataContext)
@@ -1032,7 +1032,7 @@ namespace Galsanex.Platform.Application
             }
 
             #region CompositeManager
-            public static PagedResult<Task.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Task.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
 
                 using (var ctx = Task.NewDataContext)
@@ -1046,7 +1046,7 @@ namespace Galsanex.Platform.Application
             /// Joins search_query to itself on TaskID, the primary key, so each task pairs only
             /// with itself and yields one Composite. Both sides receive the same modifier.
             /// </summary>
-            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 var ret = search_query(ctx, modifier)
                             .Join(search_query(ctx, modifier), obj => obj.TaskID, t => t.TaskID, (obj, t) => new Task.Composite()

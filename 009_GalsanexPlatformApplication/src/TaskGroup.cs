@@ -151,7 +151,7 @@ namespace Galsanex.Platform.Application
         {          
             #region Custom accessors go here
 
-            public static PagedResult<TaskGroup.Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier)
+            public static PagedResult<TaskGroup.Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

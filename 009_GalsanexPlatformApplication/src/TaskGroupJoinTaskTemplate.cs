@@ -122,7 +122,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<TaskGroupJoinTaskTemplate, tw_TaskGroupJoinTaskTemplate, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByTaskGroupID(Guid TaskGroupID, QueryModifier modifier)
+			public static PagedResult<Full> GetByTaskGroupID(Guid TaskGroupID, QueryModifier modifier = null)
 			{
 				// A null modifier becomes a fresh one. A modifier passed in gets the TaskGroupID
 				// filter added to that same instance.
@@ -143,7 +143,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 			}
 
-			public static PagedResult<Full> GetByTaskTemplateID(Guid TaskTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetByTaskTemplateID(Guid TaskTemplateID, QueryModifier modifier = null)
 			{
 				// A null modifier becomes a fresh one. A modifier passed in gets the
 				// TaskTemplateID filter added to that same instance.

@@ -180,7 +180,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<TaskJoin, tw_TaskJoin, TaskJoin.Full, System.Guid, TaskJoin.App> {
 
-            public static PagedResult<TaskJoin.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static PagedResult<TaskJoin.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // A caller-supplied modifier is changed in place and keeps this filter afterward;
@@ -194,7 +194,7 @@ namespace Galsanex.Platform.Application
                 var per = New(new ParameterDictionary().AddTo("ParentSystemClassID", ParentSystemClassID));
                 return per;
             }
-            public static PagedResult<TaskJoin.Full> GetByTaskID(System.Guid TaskID, QueryModifier modifier)
+            public static PagedResult<TaskJoin.Full> GetByTaskID(System.Guid TaskID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("TaskID", "System.Guid", TaskID.ToString()));
@@ -220,7 +220,7 @@ namespace Galsanex.Platform.Application
                 return new_object;
             }
 
-            public static PagedResult<TaskJoin.Full> GetByParentID(System.Guid ParentID, QueryModifier modifier)
+            public static PagedResult<TaskJoin.Full> GetByParentID(System.Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -325,7 +325,7 @@ namespace Galsanex.Platform.Application
                 return vrc;
             }
 
-            public static PagedResult<TaskJoin.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<TaskJoin.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -337,7 +337,7 @@ namespace Galsanex.Platform.Application
 
             }
 
-            public static IQueryable<TaskJoin.Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+            public static IQueryable<TaskJoin.Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
             {
                 var Join1 = TaskJoin.App.search_query(ctx, modifier);
                 var Join2 = Task.App.search_query(ctx, modifier);

@@ -123,7 +123,7 @@ namespace Galsanex.Platform.Application
                 public string NotifyAssignedUser { get; set; }
             }
 
-            public static PagedResult<Full> GetNotInTaskGroup(Guid TaskGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInTaskGroup(Guid TaskGroupID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -139,7 +139,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetNotInWorkflow(Guid WorkflowID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInWorkflow(Guid WorkflowID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -153,7 +153,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetNotInLeadWorkflowConfigurationJoinLeadPhase(Guid LeadWorkflowConfigurationJoinLeadPhaseID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInLeadWorkflowConfigurationJoinLeadPhase(Guid LeadWorkflowConfigurationJoinLeadPhaseID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByTaskTypeID(Guid TaskTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTaskTypeID(Guid TaskTypeID, QueryModifier modifier = null)
             {
 				
 				// A supplied modifier is changed in place, so reusing it keeps this column filter.
@@ -183,7 +183,7 @@ namespace Galsanex.Platform.Application
             
                 return obj;
             }
-            public static PagedResult<Full> GetByAssignedUserID(Guid AssignedUserID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAssignedUserID(Guid AssignedUserID, QueryModifier modifier = null)
             {
 				
 				modifier = modifier ?? new QueryModifier();
@@ -382,7 +382,7 @@ namespace Galsanex.Platform.Application
             /// Returns the templates whose triggers have TaskTemplateID as their follow-up, i.e.
             /// the templates that fire it.
             /// </summary>
-            public static PagedResult<TaskTemplate.Full> TemplatesTriggeredBy(Guid TaskTemplateID, QueryModifier modifier)
+            public static PagedResult<TaskTemplate.Full> TemplatesTriggeredBy(Guid TaskTemplateID, QueryModifier modifier = null)
             {
                 ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "TemplatesTriggeredBy", includestack: true);
                 
@@ -413,7 +413,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Returns the follow-up templates of the triggers that TaskTemplateID fires.
             /// </summary>
-            public static PagedResult<TaskTemplate.Full> TemplatesTriggeredFor(Guid TaskTemplateID, QueryModifier modifier)
+            public static PagedResult<TaskTemplate.Full> TemplatesTriggeredFor(Guid TaskTemplateID, QueryModifier modifier = null)
             {
                 ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "TemplatesTriggeredBy", includestack: true);
 

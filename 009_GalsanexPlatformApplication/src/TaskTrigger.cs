@@ -158,7 +158,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced. A modifier passed in gets this filter added to it, so
             /// reusing it for another search keeps the filter.
             /// </summary>
-            public static PagedResult<Full> GetByTriggeredTaskTemplateID(Guid TriggeredTaskTemplateID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTriggeredTaskTemplateID(Guid TriggeredTaskTemplateID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("TriggeredTaskTemplateID", "System.Guid", TriggeredTaskTemplateID.ToString()));
@@ -172,7 +172,7 @@ namespace Galsanex.Platform.Application
                 var obj = New(new ParameterDictionary().AddTo("TriggeredTaskTemplateID", TriggeredTaskTemplateID));
                 return obj;
             }
-            public static PagedResult<Full> GetByFollowupTaskTemplateID(Guid FollowupTaskTemplateID, QueryModifier modifier)
+            public static PagedResult<Full> GetByFollowupTaskTemplateID(Guid FollowupTaskTemplateID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("FollowupTaskTemplateID", "System.Guid", FollowupTaskTemplateID.ToString()));

@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application
             /// Lists teachers with no CourseJoinTeacher row for the course. The subquery uses the
             /// same context, so it becomes part of the single SQL query.
             /// </summary>
-            public static PagedResult<Teacher.Full> GetNotInCourse(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Teacher.Full> GetNotInCourse(Guid CourseID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -177,7 +177,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Same as GetNotInCourse, but against course template assignments.
             /// </summary>
-            public static PagedResult<Teacher.Full> GetNotInCourseTemplate(Guid CourseTemplateID, QueryModifier modifier)
+            public static PagedResult<Teacher.Full> GetNotInCourseTemplate(Guid CourseTemplateID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Teacher.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+            public static PagedResult<Teacher.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
                 // A supplied modifier is changed in place: the role type filter is added to the
                 // caller's object.
@@ -206,7 +206,7 @@ namespace Galsanex.Platform.Application
                     );
                 return result;
             }
-            public static PagedResult<Teacher.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Teacher.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 // A supplied modifier is changed in place: the PersonID filter is added to the
                 // caller's object.
@@ -272,7 +272,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Teacher.Full> GetActiveForActiveTerms(QueryModifier modifier)
+            public static PagedResult<Teacher.Full> GetActiveForActiveTerms(QueryModifier modifier = null)
             {
                 var term_ids = Term.App.GetByDate(DateTime.UtcNow).Select(x => (Guid?)x.TermID);
                 // When no term covers the current UTC date, count is 0 and every active teacher is
@@ -295,7 +295,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Teacher.Full> GetActive(QueryModifier modifier)
+            public static PagedResult<Teacher.Full> GetActive(QueryModifier modifier = null)
             {
 
                 using (var ctx = NewDataContext)

@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application
 		public partial class App : GalsanexCrudApplicationLogic<Term, tw_Term, Term.Full, Guid, Term.App>
 		{
 			#region Native methods
-		    public static PagedResult<Term.Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier)
+		    public static PagedResult<Term.Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier = null)
 		    {
                 using (var ctx = NewDataContext)
                 {
@@ -36,7 +36,7 @@ namespace Galsanex.Platform.Application
                 }
 		    }
 
-			public static PagedResult<Term.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier)
+			public static PagedResult<Term.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The filter is added to the caller's modifier, so a modifier reused after this
@@ -259,7 +259,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<Full> GetBySuperTermIDForDeepCopy(Guid SuperTermID, QueryModifier modifier)
+			public static PagedResult<Full> GetBySuperTermIDForDeepCopy(Guid SuperTermID, QueryModifier modifier = null)
 			{
 				var terms = App.GetBySuperTermID(SuperTermID, null);
 				if (terms != null)

@@ -230,7 +230,7 @@ namespace Galsanex.Platform.Application
             /// <param name="PersonID"></param>
             /// <param name="modifier"></param>
             /// <returns></returns>
-            public static PagedResult<TermJoinProgram.Full> GetNotInPerson(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<TermJoinProgram.Full> GetNotInPerson(Guid PersonID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -249,7 +249,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ProgramID"></param>
             /// <param name="modifier"></param>
             /// <returns></returns>
-            public static PagedResult<TermJoinProgram.Full> GetByProgramID(Guid ProgramID, QueryModifier modifier)
+            public static PagedResult<TermJoinProgram.Full> GetByProgramID(Guid ProgramID, QueryModifier modifier = null)
             {
                 // A passed-in modifier is changed in place. Reusing it adds one more ProgramID
                 // filter on each call.
@@ -271,7 +271,7 @@ namespace Galsanex.Platform.Application
             /// <param name="TermID"></param>
             /// <param name="modifier"></param>
             /// <returns></returns>
-            public static PagedResult<TermJoinProgram.Full> GetByTermID(Guid TermID, QueryModifier modifier)
+            public static PagedResult<TermJoinProgram.Full> GetByTermID(Guid TermID, QueryModifier modifier = null)
             {
                 // As in GetByProgramID, the caller's modifier gains a TermID filter.
                 modifier = modifier ?? new QueryModifier();
@@ -431,7 +431,7 @@ namespace Galsanex.Platform.Application
             }
 
             #region GetProgramsByTermWithAttendanceHours
-            public static PagedResult<TermJoinProgram.Full> GetProgramsByTermWithAttendanceHours(Guid TermID, QueryModifier modifier)
+            public static PagedResult<TermJoinProgram.Full> GetProgramsByTermWithAttendanceHours(Guid TermID, QueryModifier modifier = null)
             {                
                 var list = GetByTermID(TermID, modifier);
                 if (list != null)

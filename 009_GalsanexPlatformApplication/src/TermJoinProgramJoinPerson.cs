@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<TermJoinProgramJoinPerson, tw_TermJoinProgramJoinPerson, TermJoinProgramJoinPerson.Full, Guid, App>
         {
-            public static PagedResult<TermJoinProgramJoinPerson.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+            public static PagedResult<TermJoinProgramJoinPerson.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with a new one. A modifier the caller passes in gets
                 // the column filter added to it directly.
@@ -50,7 +50,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<TermJoinProgramJoinPerson.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<TermJoinProgramJoinPerson.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -92,7 +92,7 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
-            public static PagedResult<TermJoinProgramJoinPerson.Full> GetByTermJoinProgramID(Guid TermJoinProgramID, QueryModifier modifier)
+            public static PagedResult<TermJoinProgramJoinPerson.Full> GetByTermJoinProgramID(Guid TermJoinProgramID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 

@@ -261,7 +261,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static List<DonorProfile.Full> GetListOfProfilesWithAddressesThatReceiveMailFor(Guid ThankYouID, List<Guid> DonationIDs, QueryModifier modifier)
+			public static List<DonorProfile.Full> GetListOfProfilesWithAddressesThatReceiveMailFor(Guid ThankYouID, List<Guid> DonationIDs, QueryModifier modifier = null)
 			{
 				using (PlatformDataContext ctx = NewDataContext)
 				{
@@ -338,7 +338,7 @@ namespace Galsanex.Platform.Application
                 }
 			}
 
-            public static string ExportAsCSVString(Guid ThankYouID, List<Guid> DonationIDs, QueryModifier modifier)
+            public static string ExportAsCSVString(Guid ThankYouID, List<Guid> DonationIDs, QueryModifier modifier = null)
             {
                 string str = "";
 

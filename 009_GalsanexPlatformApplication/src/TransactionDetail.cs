@@ -342,7 +342,7 @@ namespace Galsanex.Platform.Application
         /// <summary>
         /// Gets all TransactionDetail objects with the specified ExternalPaymentBatchID
         /// </summary>
-		public static PagedResult<TransactionDetail.Full> GetByExternalPaymentBatchID(Guid ExternalPaymentBatchID, QueryModifier modifier)
+		public static PagedResult<TransactionDetail.Full> GetByExternalPaymentBatchID(Guid ExternalPaymentBatchID, QueryModifier modifier = null)
 		{
 			modifier = modifier ?? new QueryModifier();
 			modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("ExternalPaymentBatchID", "System.Guid", ExternalPaymentBatchID.ToString()));
@@ -364,7 +364,7 @@ namespace Galsanex.Platform.Application
         /// <summary>
         /// Gets all TransactionDetail objects with the specified ExternalPaymentProfileID
         /// </summary>
-		public static PagedResult<TransactionDetail.Full> GetByExternalPaymentProfileID(Guid ExternalPaymentProfileID, QueryModifier modifier)
+		public static PagedResult<TransactionDetail.Full> GetByExternalPaymentProfileID(Guid ExternalPaymentProfileID, QueryModifier modifier = null)
 		{
 			modifier = modifier ?? new QueryModifier();
 			modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("ExternalPaymentProfileID", "System.Guid", ExternalPaymentProfileID.ToString()));
@@ -463,14 +463,14 @@ namespace Galsanex.Platform.Application
         /// <summary>
         /// Gets all TransactionDetail objects with the specified PaymentID
         /// </summary>
-		public static PagedResult<TransactionDetail.Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier)
+		public static PagedResult<TransactionDetail.Full> GetByPaymentID(Guid PaymentID, QueryModifier modifier = null)
 		{
 			modifier = modifier ?? new QueryModifier();
 			modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("PaymentID", "System.Guid", PaymentID.ToString()));
 			return Search(modifier);
 		}
 		
-			public static PagedResult<TransactionDetail.Full> SearchJalmeVoOnly(QueryModifier modifier)
+			public static PagedResult<TransactionDetail.Full> SearchJalmeVoOnly(QueryModifier modifier = null)
 			{
 				using (PlatformDataContext ctx = TransactionDetail.NewDataContext)
 				{
@@ -482,7 +482,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<TransactionDetail.Full> GetNonJalmeVo(QueryModifier modifier)
+			public static PagedResult<TransactionDetail.Full> GetNonJalmeVo(QueryModifier modifier = null)
 			{
 				using (PlatformDataContext ctx = TransactionDetail.NewDataContext)
 				{
@@ -905,7 +905,7 @@ namespace Galsanex.Platform.Application
 			}
 
 
-			public static PagedResult<TransactionDetail.Full> GetUnresolved(QueryModifier modifier)
+			public static PagedResult<TransactionDetail.Full> GetUnresolved(QueryModifier modifier = null)
 			{
 				using (PlatformDataContext ctx = TransactionDetail.NewDataContext)
 				{
@@ -1046,7 +1046,7 @@ namespace Galsanex.Platform.Application
         /// <summary>
         /// Gets all TransactionDetail objects with the specified ExternalTransactionID
         /// </summary>
-		public static PagedResult<TransactionDetail.Full> GetByExternalTransactionID(string ExternalTransactionID, QueryModifier modifier)
+		public static PagedResult<TransactionDetail.Full> GetByExternalTransactionID(string ExternalTransactionID, QueryModifier modifier = null)
 		{
 			modifier = modifier ?? new QueryModifier();
 			modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("ExternalTransactionID", "System.String", ExternalTransactionID));

@@ -176,7 +176,7 @@ namespace Galsanex.Platform.Application
         /// <param name="TransactionDetailID">TransactionDetailID to query by.</param>
         /// <param name="modifier">Optional query modifier.</param>
         /// <returns>Collection of TransactionDetailLogs.</returns>
-	    public static PagedResult<Full> GetByTransactionDetailID(System.Guid TransactionDetailID, QueryModifier modifier)
+	    public static PagedResult<Full> GetByTransactionDetailID(System.Guid TransactionDetailID, QueryModifier modifier = null)
 	    {
             // A caller's modifier is changed in place and keeps the TransactionDetailID filter
             // after the call.

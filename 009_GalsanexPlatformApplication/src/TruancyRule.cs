@@ -168,7 +168,7 @@ namespace Galsanex.Platform.Application
 
 		public partial class App : Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<TruancyRule, Galsanex.Platform.Application.Data.tw_TruancyRule, TruancyRule.Full, System.Guid, TruancyRule.App>
 		{
-			public static Galsanex.Common.Lib.PagedResult<TruancyRule.Full> GetNotInAttendanceStatus(System.Guid AttendanceStatusID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<TruancyRule.Full> GetNotInAttendanceStatus(System.Guid AttendanceStatusID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				using (var ctx = TruancyRule.NewDataContext)
 				{
@@ -179,7 +179,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static Galsanex.Common.Lib.PagedResult<TruancyRule.Full> GetByPunishmentTypeID(System.Guid PunishmentTypeID, Galsanex.Common.Lib.QueryModifier modifier)
+			public static Galsanex.Common.Lib.PagedResult<TruancyRule.Full> GetByPunishmentTypeID(System.Guid PunishmentTypeID, Galsanex.Common.Lib.QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new Galsanex.Common.Lib.QueryModifier();
 				// The filter is added to the caller's modifier object, so a modifier that is

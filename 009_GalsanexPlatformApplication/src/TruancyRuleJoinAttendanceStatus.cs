@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
 	{
 		public class App : GalsanexCrudApplicationLogic<TruancyRuleJoinAttendanceStatus, tw_TruancyRuleJoinAttendanceStatus, Full, Guid, App>
 		{
-									public static PagedResult<Full> GetByTruancyRuleID(Guid TruancyRuleID, QueryModifier modifier)
+									public static PagedResult<Full> GetByTruancyRuleID(Guid TruancyRuleID, QueryModifier modifier = null)
 			{
 				// A modifier passed in is changed in place, so reusing it for another call keeps
 				// this rule filter and adds a second one.
@@ -164,7 +164,7 @@ namespace Galsanex.Platform.Application
 				var ret = New(new ParameterDictionary().AddTo("TruancyRuleID", TruancyRuleID));
 				return ret;
 			}
-							public static PagedResult<Full> GetByAttendanceStatusID(Guid AttendanceStatusID, QueryModifier modifier)
+							public static PagedResult<Full> GetByAttendanceStatusID(Guid AttendanceStatusID, QueryModifier modifier = null)
 			{
 				// As above, a caller's modifier picks up the status filter and keeps it.
 				modifier = modifier ?? new QueryModifier();

@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public class App : GalsanexCrudApplicationLogic<User, Data.tw_User, User.Full, Guid, User.App>
         {
-            public static PagedResult<Full> GetNotInDistributionList(Guid DistributionListID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInDistributionList(Guid DistributionListID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -162,7 +162,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetNotInEmailAccount(Guid EmailAccountID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInEmailAccount(Guid EmailAccountID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -383,7 +383,7 @@ namespace Galsanex.Platform.Application
                 return GalsanexCrudApplicationLogic<User, Data.tw_User, User.Full, Guid, User.App>.Update(PrimaryKeyID, Changes);
             }
 
-            public static PagedResult<Full> Search(QueryModifier modifier)
+            public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 var result = GalsanexCrudApplicationLogicBase<User, Data.tw_User, User.Full, User.App>.Search(modifier);
 

@@ -165,7 +165,7 @@ public class App : GalsanexCrudApplicationLogic<UserJoinEmailAccount, tw_UserJoi
 /// <summary>
 /// Returns a multiple record
 /// </summary>
-public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier) {
+public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier = null) {
     modifier = modifier ?? new QueryModifier();
     modifier.AddColumnFilter(new ColumnFilter("UserID", typeof(Guid).ToString(), UserID.ToString()));
     return GalsanexCrudApplicationLogicBase<UserJoinEmailAccount, tw_UserJoinEmailAccount, Full, App>.Search(modifier);
@@ -183,7 +183,7 @@ public static UserJoinEmailAccount NewWithUserID(Guid UserID) {
 /// <summary>
 /// Returns a multiple record
 /// </summary>
-public static PagedResult<Full> GetByEmailAccountID(Guid EmailAccountID, QueryModifier modifier) {
+public static PagedResult<Full> GetByEmailAccountID(Guid EmailAccountID, QueryModifier modifier = null) {
     modifier = modifier ?? new QueryModifier();
     modifier.AddColumnFilter(new ColumnFilter("EmailAccountID", typeof(Guid).ToString(), EmailAccountID.ToString()));
     return GalsanexCrudApplicationLogicBase<UserJoinEmailAccount, tw_UserJoinEmailAccount, Full, App>.Search(modifier);

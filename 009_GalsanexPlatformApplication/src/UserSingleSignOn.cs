@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
 			#region standard crud
 
 
-			public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier)
+			public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 

@@ -99,7 +99,7 @@ namespace Galsanex.Platform.Application {
     /// <param name="ApplicationRoleTypeID">The key to filter on</param>
     /// <param name="modifier">Query modifier to sort, filter, and do paging</param>
     /// <returns>PagedResult&lt;Volunteer.Full&gt;</returns>
-    public static PagedResult<Volunteer.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier){
+    public static PagedResult<Volunteer.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null){
       // Null is accepted; a fresh modifier is created to carry the filter.
       modifier = modifier ?? new QueryModifier();
       modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));
@@ -123,7 +123,7 @@ namespace Galsanex.Platform.Application {
     /// <param name="PersonID">The key to filter on</param>
     /// <param name="modifier">Query modifier to sort, filter, and do paging</param>
     /// <returns>PagedResult&lt;Volunteer.Full&gt;</returns>
-    public static PagedResult<Volunteer.Full> GetByPersonID(Guid PersonID, QueryModifier modifier){
+    public static PagedResult<Volunteer.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null){
       modifier = modifier ?? new QueryModifier();
       modifier.AddColumnFilter(new ColumnFilter("PersonID", "System.Guid", PersonID.ToString()));
       return Search(modifier);

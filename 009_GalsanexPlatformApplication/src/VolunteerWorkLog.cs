@@ -227,7 +227,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with a new one. Otherwise the signup filter is added to
             /// the caller's own modifier instance.
             /// </summary>
-            public static PagedResult<VolunteerWorkLog.Full> GetByVolunteerSignupID(Guid VolunteerSignupID, QueryModifier modifier)
+            public static PagedResult<VolunteerWorkLog.Full> GetByVolunteerSignupID(Guid VolunteerSignupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("VolunteerSignupID", typeof(Guid).ToString(), VolunteerSignupID.ToString()));
@@ -334,7 +334,7 @@ namespace Galsanex.Platform.Application
             /// The filter is added to the caller's modifier instance, just as in
             /// GetByVolunteerSignupID.
             /// </summary>
-            public static PagedResult<VolunteerWorkLog.Full> GetBySupervisorID(Guid SupervisorID, QueryModifier modifier)
+            public static PagedResult<VolunteerWorkLog.Full> GetBySupervisorID(Guid SupervisorID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("SupervisorID", typeof(Guid).ToString(), SupervisorID.ToString()));
@@ -348,7 +348,7 @@ namespace Galsanex.Platform.Application
             {
                 return Update(full.VolunteerWorkLogID, new ParameterDictionary(full.AsDictionary()));
             }
-            public static PagedResult<VolunteerWorkLog.Full> GetForPerson(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<VolunteerWorkLog.Full> GetForPerson(Guid PersonID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = VolunteerWorkLog.NewDataContext)
                 {

@@ -133,7 +133,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ActivityTypeID"></param>
             /// <param name="modifier">The query modifier - sorting, paging, etc</param>
             /// <returns>List of VolunteerWorkLogMisc objects (full) based on the search or none if nothing matches</returns>
-            public static PagedResult<VolunteerWorkLogMisc.Full> GetByActivityTypeID(System.Guid ActivityTypeID, QueryModifier modifier)
+            public static PagedResult<VolunteerWorkLogMisc.Full> GetByActivityTypeID(System.Guid ActivityTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ActivityTypeID", "System.Guid", ActivityTypeID.ToString()));
@@ -158,7 +158,7 @@ namespace Galsanex.Platform.Application
             /// <param name="VolunteerID"></param>
             /// <param name="modifier">The query modifier - sorting, paging, etc</param>
             /// <returns>List of VolunteerWorkLogMisc objects (full) based on the search or none if nothing matches</returns>
-            public static PagedResult<VolunteerWorkLogMisc.Full> GetByVolunteerID(System.Guid VolunteerID, QueryModifier modifier)
+            public static PagedResult<VolunteerWorkLogMisc.Full> GetByVolunteerID(System.Guid VolunteerID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("VolunteerID", "System.Guid", VolunteerID.ToString()));
@@ -183,7 +183,7 @@ namespace Galsanex.Platform.Application
             /// <param name="VolunteerEventID"></param>
             /// <param name="modifier">The query modifier - sorting, paging, etc</param>
             /// <returns>List of VolunteerWorkLogMisc objects (full) based on the search or none if nothing matches</returns>
-            public static PagedResult<VolunteerWorkLogMisc.Full> GetByVolunteerEventID(System.Guid VolunteerEventID, QueryModifier modifier)
+            public static PagedResult<VolunteerWorkLogMisc.Full> GetByVolunteerEventID(System.Guid VolunteerEventID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("VolunteerEventID", "System.Guid", VolunteerEventID.ToString()));

@@ -244,7 +244,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Lists workflows not yet joined to the given task template, narrowed by the modifier.
             /// </summary>
-            public static PagedResult<Workflow.Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier)
+            public static PagedResult<Workflow.Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application
             /// Lists workflows not yet joined to the given configuration phase, narrowed by the
             /// modifier.
             /// </summary>
-            public static PagedResult<Workflow.Full> GetNotInLeadWorkflowConfigurationJoinLeadPhase(Guid LeadWorkflowConfigurationJoinLeadPhaseID, QueryModifier modifier)
+            public static PagedResult<Workflow.Full> GetNotInLeadWorkflowConfigurationJoinLeadPhase(Guid LeadWorkflowConfigurationJoinLeadPhaseID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application
             /// A supplied modifier is changed in place by adding the filter, so reusing it carries
             /// the filter along.
             /// </summary>
-            public static PagedResult<Workflow.Full> GetByCheckpointFilterID(Guid CheckpointFilterID, QueryModifier modifier) {
+            public static PagedResult<Workflow.Full> GetByCheckpointFilterID(Guid CheckpointFilterID, QueryModifier modifier = null) {
 
 			    modifier = modifier ?? new QueryModifier();
 			    modifier.AddColumnFilter( new global::Galsanex.Common.Lib.Linq.ColumnFilter("CheckpointFilterID", typeof(Guid).ToString(), CheckpointFilterID.ToString()));
@@ -289,7 +289,7 @@ namespace Galsanex.Platform.Application
                 return GalsanexCrudApplicationLogicBase<Workflow, tw_Workflow, Workflow.Full, Workflow.App>.New(new Common.Lib.ParameterDictionary().AddTo("CheckpointFilterID", CheckpointFilterID));
             }
 
-		    public static PagedResult<Workflow.Full> GetByParentWorkflow(Guid? ParentWorkflowID, QueryModifier modifier) {
+		    public static PagedResult<Workflow.Full> GetByParentWorkflow(Guid? ParentWorkflowID, QueryModifier modifier = null) {
 
 				// A null parent adds no filter, so this returns every workflow matching the
 				// modifier, not just top-level ones.
@@ -312,7 +312,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static PagedResult<Workflow.Full> Search(QueryModifier modifier)
+			public static PagedResult<Workflow.Full> Search(QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{

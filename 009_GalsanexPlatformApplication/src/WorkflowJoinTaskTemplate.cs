@@ -130,7 +130,7 @@ namespace Galsanex.Platform.Application
 		{
 			#region Custom CRUD
 
-			public static PagedResult<WorkflowJoinTaskTemplate.Full> GetByWorkflowID (Guid WorkflowID, QueryModifier modifier)
+			public static PagedResult<WorkflowJoinTaskTemplate.Full> GetByWorkflowID (Guid WorkflowID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one. A modifier the caller passes in gets
 				// the column filter added to it, so reusing it adds that filter again.
@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<WorkflowJoinTaskTemplate.Full> GetByTaskTemplateID (Guid TaskTemplateID, QueryModifier modifier)
+			public static PagedResult<WorkflowJoinTaskTemplate.Full> GetByTaskTemplateID (Guid TaskTemplateID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one, and a passed-in modifier is changed
 				// in place.
@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 
-			public static PagedResult<Workflow> GetWorkflowList (Guid TaskTemplateID, QueryModifier modifier)
+			public static PagedResult<Workflow> GetWorkflowList (Guid TaskTemplateID, QueryModifier modifier = null)
 			{
 				using (PlatformDataContext ctx = NewDataContext) {
 

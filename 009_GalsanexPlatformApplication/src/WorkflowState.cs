@@ -172,7 +172,7 @@ namespace Galsanex.Platform.Application
 
             #region static methods
 
-            public static Galsanex.Common.Lib.PagedResult<WorkflowState.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+            public static Galsanex.Common.Lib.PagedResult<WorkflowState.Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A passed-in modifier is changed by the added column
                 // filter, so reusing it across calls accumulates filters.
@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByWorkflowID(Guid WorkflowID, QueryModifier modifier)
+            public static PagedResult<Full> GetByWorkflowID(Guid WorkflowID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("WorkflowID", "System.Guid", WorkflowID.ToString()));
@@ -209,7 +209,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -295,7 +295,7 @@ namespace Galsanex.Platform.Application
                 return vrc;
             }
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -304,7 +304,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
             {
                 var states = WorkflowState.App.search_query(ctx, modifier);
                 var joins = WorkflowState.App.search_query(ctx, modifier);
