@@ -483,7 +483,7 @@ namespace Galsanex.Platform.Application.Views
                             Items = new()
                             {
                                 ContainerConfiguration.Horizontal(SizeConfiguration.Anchor100,
-                                    new()
+                                    new List<LayoutFieldConfiguration>()
                                     {
                                         FieldConfiguration.Button(
                                             "MergeStudents",
@@ -515,7 +515,7 @@ namespace Galsanex.Platform.Application.Views
                             Items = new()
                             {
                                 ContainerConfiguration.Horizontal(SizeConfiguration.Anchor100,
-                                    new()
+                                    new List<LayoutFieldConfiguration>()
                                     {
                                         FieldConfiguration.Button(
                                             "UpdateMatriculationStatusBasedOnLatestEnrollment",
