@@ -18,6 +18,14 @@ namespace Galsanex.Platform.Application
     /// </summary>
     public class Address : GalsanexPlatformObject<Address, tw_Address>
     {
+        /// <summary>
+        /// The salutations and greeting the address goes out under: each override where one is set,
+        /// else the worked-out value.
+        /// </summary>
+        public string ActualSalutationFirstname => App.Pick(SalutationFirstnameOverride, SalutationFirstname);
+        public string ActualSalutationLastname => App.Pick(SalutationLastnameOverride, SalutationLastname);
+        public string ActualFamilySalutation => App.Pick(FamilySalutationOverride, FamilySalutation);
+        public string ActualGreeting => App.Pick(GreetingOverride, Greeting);
         #region Fields
         /// <summary>
         /// The key gets a new Guid when the record is created, and it is hidden and disabled so

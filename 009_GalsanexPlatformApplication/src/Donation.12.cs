@@ -38,7 +38,7 @@ namespace Galsanex.Platform.Application
                     // existence test. A donation with no matching donor profile is excluded.
                     var donations = from df in Context.GetTable<tw_Donation>()
                                     where (from dp in DonorProfile.App.search_query(Context, null)
-                                           where dp.DonorProfileID == df.DonorProfileID && addresses.Select(x => x.AddressID).Contains(dp.ActualAddressID)
+                                           where dp.DonorProfileID == df.DonorProfileID && addresses.Select(x => (Guid?)x.AddressID).Contains(dp.ActualAddressID)
                                            select dp).Count() > 0
                                     select df.DonationID;
 

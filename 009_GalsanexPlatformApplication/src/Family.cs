@@ -64,6 +64,11 @@ namespace Galsanex.Platform.Application
         [NewValue("")]
         public string FamilyNameOverride { get; set; }
 
+        /// <summary>
+        /// The family's name: the override where one is set, else the calculated one.
+        /// </summary>
+        public string FamilyName => string.IsNullOrEmpty(FamilyNameOverride) ? FamilyNameCalculated : FamilyNameOverride;
+
         [NiceName("Family Greeting Primary Override")]
         [Sortable]
         [DataField]
@@ -179,6 +184,50 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<Family, tw_Family, Family.Full, System.Guid, Family.App>
         {
+            /// <summary>
+            /// The families for the sync tool (its customers): those whose IsClient matches, each with the
+            /// first two active financially responsible members (the default one first), the first one's
+            /// default email, phone and address, the second one's email, and its mapping for the
+            /// integration code, then filtered by the synched/changed flags.
+            /// </summary>
+            public static List<ApiResult> SearchApi(QueryModifier modifier, string IntegrationCode, bool? IncludeSynched, bool? ShowOnlyChanged, bool IsClient)
+            {
+                List<ApiResult> results;
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    results = search_query(ctx, modifier).Where(f => f.IsClient == IsClient).ToList().Select(f => new ApiResult(f)).ToList();
+                    foreach (var r in results)
+                    {
+                        var people = ctx.tw_FamilyMembers.Where(m => m.FamilyID == r.FamilyID && m.Active && m.FinanciallyResponsible)
+                            .OrderByDescending(m => m.Default).Select(m => m.tw_Person).Take(2).ToList();
+                        if (people.Count == 0) continue;
+                        r.Person1Firstname = people[0].Firstname;
+                        r.Person1Lastname = people[0].Lastname;
+                        var email = EmailAddress.App.GetDefaultForParent(people[0].PersonID);
+                        r.PrimaryEmail = email == null ? null : email.Email;
+                        var phone = PhoneNumberJoin.App.GetDefaultForParent(people[0].PersonID);
+                        r.PrimaryPhone = phone == null ? null : phone.Number;
+                        var address = Address.App.GetDefaultForParent(people[0].PersonID);
+                        if (address != null)
+                        {
+                            r.AddressSalutationTitle = Address.App.GetAddressSalutation(address.AddressID);
+                            r.Address1 = address.Address1;
+                            r.Address2 = address.Address2;
+                            r.City = address.City;
+                            r.Region = address.Region;
+                            r.PostalCode = address.PostalCode;
+                            r.Country = address.CountryCode;
+                        }
+                        if (people.Count < 2) continue;
+                        r.Person2Firstname = people[1].Firstname;
+                        r.Person2Lastname = people[1].Lastname;
+                        var email2 = EmailAddress.App.GetDefaultForParent(people[1].PersonID);
+                        r.SecondaryEmail = email2 == null ? null : email2.Email;
+                    }
+                }
+                IntegrationMapping.App.FillApiMappings(results, new Family().GetSystemClassId(), IntegrationCode);
+                return results.AsQueryable().ApplyBasics(IncludeSynched, ShowOnlyChanged).ToList();
+            }
             public const string CLIENT_FAMILY_TITLE = "Client";
             public const string UNKNOWN_FAMILY_TITLE = "Unknown";
 

@@ -258,17 +258,17 @@ namespace Galsanex.Platform.Application
         }
 
         /// <summary>
-        /// Picks a <see cref="HealthInfo"/> by its title.
+        /// Picks a <see cref="HealthInfo"/> by the person it belongs to.
         /// </summary>
         public class HealthInfoPickList : PickList
         {
             public override List<PickListItem> GetItems(object key)
             {
-                QueryModifier modifier = QueryModifier.EnsureDefaultSorting(null, "Title");
+                QueryModifier modifier = QueryModifier.EnsureDefaultSorting(null, "PersonTitle");
                 var page = HealthInfo.App.Search(modifier);
                 if (page == null || page.TotalRecords == 0)
                     return new List<PickListItem>() { new PickListItem("None to display", null) };
-                return page.Select(item => new PickListItem(Convert.ToString(item.Title), Convert.ToString(item.HealthInfoID))).ToList();
+                return page.Select(item => new PickListItem(Convert.ToString(item.PersonTitle), Convert.ToString(item.HealthInfoID))).ToList();
             }
 
             public override Type OperatingOnType
