@@ -9,6 +9,7 @@ using System.Data.Linq;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
+using Linq = Galsanex.Common.Lib.Linq;
 
 namespace Galsanex.Platform.Application
 {

@@ -183,10 +183,10 @@ namespace Galsanex.Platform.Application
                     {
                         // there is no way to decorate an actual linq to sql column with a NiceName attribute, hence the reflection
                         var niceAttrib = srccolumn
-                            .GetCustomAttributes(typeof(NiceName), true);
+                            .GetCustomAttributes(typeof(NiceNameAttribute), true);
                         if (niceAttrib != null && niceAttrib.Length > 0)
                         {
-                            var att = niceAttrib[0] as NiceName;
+                            var att = niceAttrib[0] as NiceNameAttribute;
                             // An empty NiceName text keeps the name derived from the property
                             // name.
                             if (!String.IsNullOrEmpty(att.Text))

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 
 using Galsanex.Common.Admin.Views;

@@ -232,12 +232,12 @@ namespace Galsanex.Platform.Application
                         if (!primaryKeyNames.Contains(name) && name != "SecurableName")
                         {
                             var text = name;
-                            var descriptionAttributes = property.GetCustomAttributes(typeof(Galsanex.Common.Admin.Views.NiceName), true);
+                            var descriptionAttributes = property.GetCustomAttributes(typeof(Galsanex.Common.Admin.Views.NiceNameAttribute), true);
                             // NiceName is used only when exactly one is present; otherwise the raw
                             // property name shows.
                             if (descriptionAttributes != null && descriptionAttributes.Length == 1)
                             {
-                                var descriptionAttribute = descriptionAttributes[0] as NiceName;
+                                var descriptionAttribute = descriptionAttributes[0] as Galsanex.Common.Admin.Views.NiceNameAttribute;
                                 text = descriptionAttribute.Text;
                             }
                             var item = new PickListItem(text, property.Name);
