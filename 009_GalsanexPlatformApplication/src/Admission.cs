@@ -339,6 +339,13 @@ namespace Galsanex.Platform.Application
     public partial class App : GalsanexCrudApplicationLogic<Admission, tw_Admission, Admission.Full, Guid, Admission.App>
     {
         /// <summary>
+        /// The student's latest admission (the one admitted last), or null when the student has none.
+        /// </summary>
+        public static Admission.Full GetLatest(Guid StudentID)
+        {
+            return GetByStudentID(StudentID).OrderByDescending(x => x.AdmittedDate.ToDateTimeNullable()).FirstOrDefault();
+        }
+        /// <summary>
         /// The admissions with an enrollment in the term (GetByTerm), or in the term for the program.
         /// </summary>
         public static List<Admission.Full> GetByTerm(Guid TermID) { return GetByTermAndProgram(TermID, null); }

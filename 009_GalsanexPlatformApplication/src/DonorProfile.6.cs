@@ -74,6 +74,40 @@ namespace Galsanex.Platform.Application
             }
                 
             /// <summary>
+            /// As GetEmailAddressesFor: the profile's override address and every address of its
+            /// members, each once.
+            /// </summary>
+            public static List<Address> GetAddressesFor(Guid DonorProfileID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    return ctx.tw_Addresses.Where(a => ctx.tw_DonorProfiles.Any(dp => dp.DonorProfileID == DonorProfileID && dp.OverrideAddressID == a.AddressID))
+                        .Select(a => new Address(a)).ToList()
+                        .Union(ctx.tw_DonorProfileJoins.Where(dpj => dpj.DonorProfileID == DonorProfileID)
+                        .Join(ctx.tw_AddressJoins, dpj => dpj.ParentID, aj => aj.ParentID, (dpj, aj) => aj.AddressID)
+                        .Join(ctx.tw_Addresses, id => id, a => a.AddressID, (id, a) => a)
+                        .Select(a => new Address(a)).ToList()).DistinctBy(x => x.AddressID).ToList();
+                }
+            }
+
+            /// <summary>
+            /// As GetEmailAddressesFor: the profile's override phone number and every number of its
+            /// members, each once.
+            /// </summary>
+            public static List<PhoneNumber> GetPhoneNumbersFor(Guid DonorProfileID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    return ctx.tw_PhoneNumbers.Where(n => ctx.tw_DonorProfiles.Any(dp => dp.DonorProfileID == DonorProfileID && dp.OverridePhoneNumberID == n.PhoneNumberID))
+                        .Select(n => new PhoneNumber(n)).ToList()
+                        .Union(ctx.tw_DonorProfileJoins.Where(dpj => dpj.DonorProfileID == DonorProfileID)
+                        .Join(ctx.tw_PhoneNumberJoins, dpj => dpj.ParentID, pj => pj.ParentID, (dpj, pj) => pj.PhoneNumberID)
+                        .Join(ctx.tw_PhoneNumbers, id => id, n => n.PhoneNumberID, (id, n) => n)
+                        .Select(n => new PhoneNumber(n)).ToList()).DistinctBy(x => x.PhoneNumberID).ToList();
+                }
+            }
+
+            /// <summary>
             /// Only adds an email when the first member marked Default has no default email, so the
             /// call returns success without change when one exists.
             /// </summary>
