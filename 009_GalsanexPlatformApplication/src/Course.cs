@@ -372,6 +372,22 @@ namespace Galsanex.Platform.Application {
         }
 
         public partial class App : GalsanexCrudApplicationLogic<Course,Data.tw_Course,Full,Guid,App>{
+            /// <summary>
+            /// The course in the term with this title, description, credits and honors flag whose default
+            /// teacher has this name (the name is not compared when none is given), or null.
+            /// </summary>
+            public static Course Find(string Title, string Description, Guid TermID, decimal Credits, bool IsHonors, string Teacher1_Firstname, string Teacher1_Lastname)
+            {
+                bool byTeacher = !string.IsNullOrEmpty(Teacher1_Firstname) || !string.IsNullOrEmpty(Teacher1_Lastname);
+                using (var ctx = NewDataContext)
+                {
+                    var found = ctx.tw_Courses.Where(c => c.TermID == TermID && c.Title == Title && c.Description == Description && c.Credits == Credits && c.IsHonors == IsHonors)
+                        .Where(c => !byTeacher || ctx.tw_CourseJoinTeachers.Any(j => j.CourseID == c.CourseID && j.Default
+                            && ctx.tw_Teachers.Any(t => t.TeacherID == j.TeacherID && t.tw_Person.Firstname == Teacher1_Firstname && t.tw_Person.Lastname == Teacher1_Lastname)))
+                        .FirstOrDefault();
+                    return found == null ? null : new Course(found);
+                }
+            }
 
             /// <summary>
             /// Returns courses passing the search and filter in modifier whose CourseID has no
