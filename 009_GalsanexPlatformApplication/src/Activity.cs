@@ -197,7 +197,7 @@ namespace Galsanex.Platform.Application
 
 			using (var ctx = NewDataContext)
 			{
-				var sb = search_query(ctx, mod);
+				var sb = App.search_query(ctx, mod);
 				return sb.Apply(ctx, mod).Count();
 			}
 		}
@@ -240,7 +240,7 @@ namespace Galsanex.Platform.Application
 
 			#region ActivityTypeID Methods
 
-			public static PagedResult<Full> GetByActivityTypeID(Guid ActivityTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByActivityTypeID(Guid ActivityTypeID, QueryModifier modifier = null)
 			{
                 modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ActivityTypeID", "System.Guid", ActivityTypeID.ToString()));

@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application
             modifier.FilterID = FilterIDOrFilterConditionID;
             using (var ctx = NewDataContext)
             {
-                var query = search_query(ctx, modifier);
+                var query = App.search_query(ctx, modifier);
                 int count = query.Apply(ctx, modifier).Count();
                 return count;
             }

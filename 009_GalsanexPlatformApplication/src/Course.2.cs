@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application
             /// <param name="AssessmentGroupID">The value of the 'AssessmentGroupID' property</param>
             /// <param name="modifier">Include results shaping options by passing a query modifier.</param>
             /// <returns>A paged result with the shape of Full.</returns>
-            public static PagedResult<Course.Full> GetByAssessmentGroupID(System.Guid AssessmentGroupID, QueryModifier modifier)
+            public static PagedResult<Course.Full> GetByAssessmentGroupID(System.Guid AssessmentGroupID, QueryModifier modifier = null)
             {
                 // A null modifier is accepted and replaced with a fresh one, so the filter always
                 // has somewhere to go.

@@ -234,7 +234,7 @@ namespace Galsanex.Platform.Application //cannot be changed
                      select new Full(s)).FirstOrDefault();
         }
 
-        public static PagedResult<DonationRecurTemplateSchedule.Full> SearchUnpaidOfflinePayments(QueryModifier modifier, System.Guid? DonationAppealID, System.Guid? FundID, System.Guid? DonationCampaignID, double? AddToNowDays)
+        public static PagedResult<DonationRecurTemplateSchedule.Full> SearchUnpaidOfflinePayments(QueryModifier modifier = null, System.Guid? DonationAppealID = null, System.Guid? FundID = null, System.Guid? DonationCampaignID = null, double? AddToNowDays = null)
         {
             using (PlatformDataContext ctx = NewDataContext)
             {
@@ -303,7 +303,7 @@ namespace Galsanex.Platform.Application //cannot be changed
             }
         }
 
-        public static int UpcomingOfflinePayments(int Days, QueryModifier modifier, System.Guid? DonationAppealID, System.Guid? FundID, System.Guid? DonationCampaignID)
+        public static int UpcomingOfflinePayments(int Days, QueryModifier modifier = null, System.Guid? DonationAppealID = null, System.Guid? FundID = null, System.Guid? DonationCampaignID = null)
         {
             using (PlatformDataContext ctx = NewDataContext)
             {
@@ -339,7 +339,7 @@ namespace Galsanex.Platform.Application //cannot be changed
             }
         }
 
-        public static PagedResult<DonationRecurTemplateSchedule.Full> SearchUnpaidManualOfflinePayments(QueryModifier modifier, System.Guid? DonationAppealID, System.Guid? FundID, System.Guid? DonationCampaignID, double? AddToDays)
+        public static PagedResult<DonationRecurTemplateSchedule.Full> SearchUnpaidManualOfflinePayments(QueryModifier modifier = null, System.Guid? DonationAppealID = null, System.Guid? FundID = null, System.Guid? DonationCampaignID = null, double? AddToDays = null)
         {
             using (PlatformDataContext ctx = NewDataContext)
             {
@@ -397,7 +397,7 @@ namespace Galsanex.Platform.Application //cannot be changed
             }
         }
 
-        public static int UpcomingManualOfflinePayments(int Days, QueryModifier modifier, System.Guid? DonationAppealID, System.Guid? FundID, System.Guid? DonationCampaignID)
+        public static int UpcomingManualOfflinePayments(int Days, QueryModifier modifier = null, System.Guid? DonationAppealID = null, System.Guid? FundID = null, System.Guid? DonationCampaignID = null)
         {
             using (PlatformDataContext ctx = NewDataContext)
             {

@@ -73,7 +73,7 @@ namespace Galsanex.Platform.Application
                 dshape.YearEndThankYouTitle = don.YearEndThankYouTitle;
                 dshape.SendRecurringGiftThankYou = don.SendRecurringGiftThankYou;
                 dshape.RecurringGiftThankYouTitle = don.RecurringGiftThankYouTitle;
-                dshape.PledgeCompletePercent = don.PercentComplete ?? 0M;
+                dshape.PledgeCompletePercent = don.PercentComplete ?? 0;
                 dshape.ShowPaymentInfo = false;
 
                 string descr = "";

@@ -369,7 +369,7 @@ namespace Galsanex.Platform.Application
       var provider = main_map == null ? null : joins.Where(x => x.HealthCareProviderID == main_map.OurID).Select(x => x).FirstOrDefault();
       if (provider == null)
       {
-        provider = HealthCareProvider.App.NewWithHealthInfoID(info.HealthInfoID);
+        provider = new HealthCareProvider.Full(HealthCareProvider.App.NewWithHealthInfoID(info.HealthInfoID));
       }
 
       // Every field is replaced with the incoming value, so a blank outside field clears the

@@ -225,7 +225,7 @@ namespace Galsanex.Platform.Application
             
             
             
-            public static PagedResult<Gradebook.Full> GetByCourseID(System.Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Gradebook.Full> GetByCourseID(System.Guid CourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier in place. Reusing the same modifier
