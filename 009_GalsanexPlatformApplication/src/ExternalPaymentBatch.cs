@@ -250,6 +250,79 @@ namespace Galsanex.Platform.Application
             /// Also used as a lookup filter, so changing it hides records already stored.
             /// </summary>
             public const string AUTHORIZE_NET = "Authorize.NET";
+
+            /// <summary>
+            /// The settled batches for the sync tool as deposits: those settled between StartDate and
+            /// EndDate (whole days) of the BatchAmountType asked for ("Charges and Refunds" takes both, "All"
+            /// every batch); IsDepositIn true keeps charges, false refunds. Each deposit goes to the default
+            /// bank account from the undeposited account of its payment method (the integration's account
+            /// mappings), with the payments of the batch's transactions as children (the unknown family's
+            /// only with IncludeMisc), then filtered by the synched/changed flags.
+            /// </summary>
+            public static List<ApiResult> SearchApi(QueryModifier modifier, string IntegrationCode, bool? IncludeSynched, bool? ShowOnlyChanged, bool? IsDepositIn, bool? IncludeMisc,
+                DateTime? StartDate, DateTime? EndDate, string BatchAmountType)
+            {
+                List<ApiResult> results;
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var query = search_query(ctx, modifier);
+                    if (StartDate.HasValue)
+                        query = query.Where(b => b.SettlementDateTime >= StartDate.Value);
+                    if (EndDate.HasValue)
+                    {
+                        var end = EndDate.Value.MakeEndDate();
+                        query = query.Where(b => b.SettlementDateTime <= end);
+                    }
+                    if (BatchAmountType == ExternalPaymentBatchAmountTypePickList.NOT_GARBAGE)
+                        query = query.Where(b => b.AmountType == ExternalPaymentBatchAmountTypePickList.CHARGE || b.AmountType == ExternalPaymentBatchAmountTypePickList.REFUND);
+                    else if (!string.IsNullOrEmpty(BatchAmountType) && BatchAmountType != ExternalPaymentBatchAmountTypePickList.ALL)
+                        query = query.Where(b => b.AmountType == BatchAmountType);
+                    if (IsDepositIn.HasValue)
+                        query = query.Where(b => (b.AmountType != ExternalPaymentBatchAmountTypePickList.REFUND) == IsDepositIn.Value);
+                    results = query.ToList().Select(b => new ApiResult(b)).ToList();
+
+                    int mappingClassID = new IntegrationMapping().GetSystemClassId();
+                    var accounts = ctx.tw_IntegrationMappings.Where(m => m.ParentSystemClassID == mappingClassID && m.IntegrationCode == IntegrationCode).ToList();
+                    var familyMappings = IntegrationMapping.App.GetMappingsFor(new Family().GetSystemClassId(), IntegrationCode);
+                    var unknown = Family.App.GetUnknownFamily();
+                    foreach (var r in results)
+                    {
+                        r.DepositReference = r.BatchIdentification;
+                        r.DepositDate = r.SettlementDateTime;
+                        r.DepositTotal = r.Amount;
+                        r.DepositPaymentMethod = r.PaymentMethod;
+                        r.DepositMemo = string.Format("{0} {1} batch {2}", r.ExternalSystemCode, r.PaymentMethod, r.BatchIdentification);
+                        var to = accounts.FirstOrDefault(m => m.Namespace == IntegrationMapping.IntegrationMappingPickList.DEFAULT_BANK_ACCOUNT);
+                        var fromNamespace = r.PaymentMethod == "eCheck" ? IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_ECHECK
+                            : r.PaymentMethod == "creditCard" ? IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_CREDIT_CARD : IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_OTHER;
+                        var from = accounts.FirstOrDefault(m => m.Namespace == fromNamespace);
+                        if (to != null) { r.DepositToAccountKey = to.Key; r.DepositToAccountValue = to.Value; r.DepositToAccountTitle = to.Title; }
+                        if (from != null) { r.DepositFromAccountKey = from.Key; r.DepositFromAccountValue = from.Value; r.DepositFromAccountTitle = from.Title; }
+
+                        var payments = (from d in ctx.tw_TransactionDetails
+                                        where d.ExternalPaymentBatchID == r.ExternalPaymentBatchID
+                                        join p in ctx.tw_Payments on d.ExternalTransactionID equals p.TransactionId
+                                        select p).ToList();
+                        if (IncludeMisc != true && unknown != null)
+                            payments = payments.Where(p => p.ParentID != unknown.FamilyID).ToList();
+                        var familyIDs = payments.Select(p => p.ParentID).Distinct().ToList();
+                        var families = ctx.tw_Families.Where(f => familyIDs.Contains(f.FamilyID)).ToList().ToDictionary(f => f.FamilyID, f => new Family(f).FamilyName);
+                        foreach (var p in payments)
+                        {
+                            var child = new Payment.ApiResult(new Payment(p)) { IntegrationCode = IntegrationCode };
+                            string name;
+                            if (families.TryGetValue(p.ParentID, out name))
+                                child.FamilyName = name;
+                            IntegrationMapping familyMapping;
+                            if (familyMappings.TryGetValue(p.ParentID, out familyMapping))
+                                child.FamilyMappingExternalValue = familyMapping.Value;
+                            r.Children.Add(child);
+                        }
+                    }
+                }
+                IntegrationMapping.App.FillApiMappings(results, new ExternalPaymentBatch().GetSystemClassId(), IntegrationCode);
+                return results.AsQueryable().ApplyBasics(IncludeSynched, ShowOnlyChanged).ToList();
+            }
             
 
             public static PagedResult<Full> SearchFull(QueryModifier modifier, string AmountTypeFilter)
