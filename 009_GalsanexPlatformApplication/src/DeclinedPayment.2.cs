@@ -15,6 +15,14 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<DeclinedPayment, tw_DeclinedPayment, Full, Guid, App>
         {
+            /// <summary>
+            /// The decline recorded for a transaction, or null when there is none.
+            /// </summary>
+            public static Full GetByTransactionId(string TransactionId)
+            {
+                using (var ctx = NewDataContext)
+                    return search_query(ctx, null).Where(x => x.TransactionId == TransactionId).FirstOrDefault();
+            }
 
             public static List<Full> GetReturnedEChecks() 
             {

@@ -30,6 +30,9 @@ namespace Galsanex.Platform.Application
             public Guid DonationID { get; set; }
             public string EditCommand { get; set; }
             public string EditViewName { get; set; }
+
+            /// <summary>The number of the invoice the declined payment was for.</summary>
+            public string InvoiceNumber { get; set; }
         }
 
         /// <summary>
