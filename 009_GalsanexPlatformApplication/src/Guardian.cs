@@ -128,6 +128,13 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<Guardian, tw_Guardian, Full, Guid, App>
         {
+            /// <summary>
+            /// The person's wards: the guardian links in which the person is the guardian.
+            /// </summary>
+            public static PagedResult<Full> GetWardsForPerson(Guid PersonID, QueryModifier modifier)
+            {
+                return GetByPersonID(PersonID, modifier);
+            }
 			/// <summary>
 			/// The given modifier is changed in place, so a caller that reuses it keeps the added
 			/// filter. GetByPersonID and GetByGuardianOfPersonID behave the same way.
