@@ -197,7 +197,7 @@ namespace Galsanex.Platform.Application
 
 			using (var ctx = NewDataContext)
 			{
-				var sb = search_query(ctx, mod);
+				var sb = App.search_query(ctx, mod);
 				return sb.Apply(ctx, mod).Count();
 			}
 		}
