@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application
     {
         public new partial class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, Invoice.App>
         {
-            public static PagedResult<Full> GetOustandingInvoicesForCurrentUser( QueryModifier modifier )
+            public static PagedResult<Full> GetOustandingInvoicesForCurrentUser( QueryModifier modifier = null )
             {
                 Person person = Person.App.GetLoggedInPerson();
                 if ( person != null )

@@ -161,7 +161,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<InvoiceLineItemJoin, tw_InvoiceLineItemJoin, Full, Guid, App>
         {
-           public static PagedResult<Full> GetByInvoiceLineItemID(Guid InvoiceLineItemID, Galsanex.Common.Lib.QueryModifier modifier )
+           public static PagedResult<Full> GetByInvoiceLineItemID(Guid InvoiceLineItemID, Galsanex.Common.Lib.QueryModifier modifier = null )
             {
                 // A null modifier is replaced with a new one. A supplied modifier is changed in
                 // place, because the column filter is added to the caller's own object.
@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             } 
             
-            public static PagedResult<Full> GetByParentID(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier )
+            public static PagedResult<Full> GetByParentID(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier = null )
             {
                 // As in GetByInvoiceLineItemID, a supplied modifier keeps the ParentID filter
                 // after this call returns.

@@ -179,7 +179,7 @@ namespace Galsanex.Platform.Application
             /// A null modifier is replaced with an empty one. A supplied modifier is changed in
             /// place, so the caller's object still carries the ProgramID filter after this returns.
             /// </summary>
-            public static PagedResult<Full> GetByProgramID( Guid ProgramID, QueryModifier modifier )
+            public static PagedResult<Full> GetByProgramID( Guid ProgramID, QueryModifier modifier = null )
             {
                 // filter to the ones that belong to our program ID
                 modifier = modifier ?? new QueryModifier();
@@ -202,7 +202,7 @@ namespace Galsanex.Platform.Application
             /// Same in-place rule as GetByProgramID: a supplied modifier keeps the AccountingItemID
             /// filter afterwards.
             /// </summary>
-            public static PagedResult<Full> GetByAccountingItemID( Guid AccountingItemID, QueryModifier modifier )
+            public static PagedResult<Full> GetByAccountingItemID( Guid AccountingItemID, QueryModifier modifier = null )
             {
                 // filter to the ones that belong to our accounting item ID
                 modifier = modifier ?? new QueryModifier();

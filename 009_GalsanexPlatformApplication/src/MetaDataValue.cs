@@ -668,7 +668,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ParentSystemClassID">The SystemClassID of the parent for which this object is to be validated. This is how this class determined what SystemClassID.Name rules should be applied.</param>
             /// <param name="metadata">The set of MetaData being validated in a Dictionary form. If this contains an "MetaDatas" or "SelectedMetaDatas" key, their contents will ALSO be checked. (New objects will put the entirety of their metadata payload in this dictionary using typical form submits.)</param>
             /// <returns>A <see cref="ValidationResultCollection"/> with validation results and whether or not validation success was achieved.</returns>
-            public static ValidationResultCollection ValidateAndReconcile(Guid ParentID, int ParentSystemClassID, object ParentForDuplicationChecking, Guid MetaDataGroupID, ParameterDictionary metadata, bool PublicOnly)
+            public static ValidationResultCollection ValidateAndReconcile(Guid ParentID, int ParentSystemClassID, object ParentForDuplicationChecking, Guid MetaDataGroupID, ParameterDictionary metadata, bool PublicOnly = false)
             {
                 return ValidateAndReconcile(ParentID, ParentSystemClassID, ParentForDuplicationChecking, MetaDataGroupID, metadata, PublicOnly, false);
             }

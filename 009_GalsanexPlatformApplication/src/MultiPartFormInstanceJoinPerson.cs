@@ -170,7 +170,7 @@ namespace Galsanex.Platform.Application
 		{
 			
 			
-			public static PagedResult<MultiPartFormInstanceJoinPerson.Full> GetByMultiPartFormInstanceID( Guid MultiPartFormInstanceID, QueryModifier modifier )
+			public static PagedResult<MultiPartFormInstanceJoinPerson.Full> GetByMultiPartFormInstanceID( Guid MultiPartFormInstanceID, QueryModifier modifier = null )
 			{
 				// A non-null modifier is changed in place, so a caller that reuses it keeps this
 				// filter.
@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application
 			}
 			
 			
-			public static PagedResult<MultiPartFormInstanceJoinPerson.Full> GetByPersonID( Guid PersonID, QueryModifier modifier )
+			public static PagedResult<MultiPartFormInstanceJoinPerson.Full> GetByPersonID( Guid PersonID, QueryModifier modifier = null )
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter( new Galsanex.Common.Lib.Linq.ColumnFilter( "PersonID" , "System.Guid" , PersonID.ToString() ) );

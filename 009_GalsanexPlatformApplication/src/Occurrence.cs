@@ -983,7 +983,7 @@ namespace Galsanex.Platform.Application
         #endregion
         #region Internal Code
 
-        public static List<Occurrence.Full> GetByParentAfterDate( Guid ParentID, string AfterDateString, QueryModifier modifier )
+        public static List<Occurrence.Full> GetByParentAfterDate( Guid ParentID, string AfterDateString, QueryModifier modifier = null )
         {
             using ( PlatformDataContext ctx = NewDataContext )
             {

@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application
                                  Confidence = confidence
                              });
                     // The query is deferred, so it is handed to Apply while ctx is still open.
-                    return x.Apply(ctx);
+                    return x.Apply(ctx, null);
                 }
             }
         } 

@@ -83,7 +83,7 @@ namespace Galsanex.Platform.Application
                                                 (d, ps) => ps)
                                     where (StartDate == null || System.String.Compare(StartDate, ps.PaymentDueDate) <= 0) 
                                         && (EndDate == null || System.String.Compare(EndDate, ps.PaymentDueDate) >= 0)
-                                    select ps.AmountDue
+                                    select (decimal?)ps.AmountDue
                                 ).Sum() ?? 0.0M
                             )
                             +
@@ -97,7 +97,7 @@ namespace Galsanex.Platform.Application
                                     .Where(d => d.tw_Invoice.tw_PaymentSchedules.Count == 0)
                                     .Where(d => (StartDate == null || System.String.Compare(StartDate, d.DonatedOn) <= 0) 
                                         && (EndDate == null || System.String.Compare(EndDate, d.DonatedOn) >= 0))
-                                    .Select(d => d.Amount)
+                                    .Select(d => (decimal?)d.Amount)
                                     .Sum() ?? 0.0M
                             )
                     });

@@ -27,7 +27,7 @@ namespace Galsanex.Platform.Application
                 var includestudents = Parameters.GetValueOr<bool>("IncludeStudents", false);
                 var includeguardians = Parameters.GetValueOr<bool>("IncludeGuardians", false);
 
-                var TermChoiceResult = TermChoiceWithDatePickList.ValidateWithRequireWithThrow(termchoice, termid, supertermid);
+                var TermChoiceResult = TermChoiceWithDatePickList.ValidateWithRequireWithThrow(termchoice, termid, supertermid, null);
 
                 // Only the first reported problem becomes the exception message.
                 if (TermChoiceResult.WasSuccessful == false)

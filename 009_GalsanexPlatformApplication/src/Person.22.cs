@@ -151,8 +151,8 @@ namespace Galsanex.Platform.Application
                     // The range is inclusive on Program.Order. For example, start Order 3 and end
                     // Order 7 match programs ordered 3 through 7. If the start's Order is greater
                     // than the end's, no program matches and every teacher is filtered out.
-                    Program start_program = Program.Get(StartProgramID.Value);
-                    Program end_program = Program.Get(EndProgramID.Value);
+                    Program start_program = Program.App.Get(StartProgramID.Value);
+                    Program end_program = Program.App.Get(EndProgramID.Value);
 
                     // StartProgramID and EndProgramID are known to be present at this point, so
                     // this branch does not check HasValue the way the other modes do.

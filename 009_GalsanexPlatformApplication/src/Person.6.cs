@@ -74,7 +74,7 @@ namespace Galsanex.Platform.Application
 						select a1.AddressID).Contains(a.AddressID)
 					).OrderBy(a => a.FamilySalutation);
 					return aj
-					.Apply(ctx);
+					.Apply(ctx, null);
 			}
 			else
 			{
@@ -86,7 +86,7 @@ namespace Galsanex.Platform.Application
 						select a1.AddressID).Contains(a.AddressID)
 					).OrderBy(a => a.FamilySalutation);
 					return aj
-					.Apply(ctx);
+					.Apply(ctx, null);
 			}
 
 		}

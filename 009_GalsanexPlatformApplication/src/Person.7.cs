@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application
             /// Returns only addresses that are both the default and flagged to receive mail. A null
             /// ParentIDs selects parents by the role and user filters instead.
             /// </summary>
-            public static PagedResult<Address.Full> GetHouseholdsThatReceiveMailForParentsInDefaultAddressOnly( List<Guid> ParentIDs, string ApplicationRoleCode, Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier )
+            public static PagedResult<Address.Full> GetHouseholdsThatReceiveMailForParentsInDefaultAddressOnly( List<Guid> ParentIDs, string ApplicationRoleCode, Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier = null )
             {
                 using ( PlatformDataContext ctx = NewDataContext )
                 {
@@ -66,7 +66,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static PagedResult<Address.Full> GetHouseholdsThatReceiveMailForParentsConsiderDoNotSolicit( List<Guid> ParentIDs, string ApplicationRoleCode, Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier )
+            public static PagedResult<Address.Full> GetHouseholdsThatReceiveMailForParentsConsiderDoNotSolicit( List<Guid> ParentIDs, string ApplicationRoleCode, Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier = null )
             {
                 using ( PlatformDataContext ctx = NewDataContext )
                 {

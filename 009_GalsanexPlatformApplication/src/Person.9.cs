@@ -58,6 +58,32 @@ namespace Galsanex.Platform.Application
             }
             
             /// <summary>
+            /// The person linked to the User row keyed by the membership user key, or null.
+            /// </summary>
+            public static Person.Full GetByUserID(string UserID)
+            {
+                Guid userID = new Guid(UserID);
+                Guid? personID;
+                using (var dc = Person.NewDataContext)
+                    personID = dc.tw_Users.Where(u => u.UserID == userID).Select(u => (Guid?)u.PersonID).FirstOrDefault();
+                return personID == null ? null : GetFull(personID.Value);
+            }
+
+            /// <summary>
+            /// The person's default address, email, phone number and default billing address
+            /// (each null when the person has none).
+            /// </summary>
+            public static void GetDefaults(Guid PersonID, out Address DefaultAddress, out EmailAddress DefaultEmail, out PhoneNumber DefaultPhone, out Address DefaultBillingAddress)
+            {
+                DefaultAddress = Address.App.GetDefaultForParent(PersonID);
+                DefaultEmail = EmailAddress.App.GetDefaultForParent(PersonID);
+                var phoneJoin = PhoneNumberJoin.App.GetDefaultForParent(PersonID);
+                DefaultPhone = phoneJoin == null ? null : PhoneNumber.App.Get(phoneJoin.PhoneNumberID);
+                var billingJoin = AddressJoin.App.GetDefaultBillingFor(PersonID);
+                DefaultBillingAddress = billingJoin == null ? null : Address.App.Get(billingJoin.AddressID);
+            }
+
+            /// <summary>
             /// Returns the Person record of the logged-in user, or null if no user is logged in
             /// </summary>
             /// <returns></returns>

@@ -184,7 +184,7 @@ namespace Galsanex.Platform.Application
 			/// then use:
 			/// 	GetByParentSystemClassID( yourFilterValue, qm );
 			/// </summary>
-			public static PagedResult<PhoneNumberJoin.Full> GetByParentSystemClassID( int ParentSystemClassID, QueryModifier modifier )
+			public static PagedResult<PhoneNumberJoin.Full> GetByParentSystemClassID( int ParentSystemClassID, QueryModifier modifier = null )
 			{
 				// The filter is added to the caller's modifier object, so reusing one modifier
 				// across calls stacks the filters.
@@ -212,7 +212,7 @@ namespace Galsanex.Platform.Application
 			/// then use:
 			/// 	GetByPhoneNumberTypeID( yourFilterValue, qm );
 			/// </summary>
-			public static PagedResult<PhoneNumberJoin.Full> GetByPhoneNumberTypeID( Guid PhoneNumberTypeID, QueryModifier modifier )
+			public static PagedResult<PhoneNumberJoin.Full> GetByPhoneNumberTypeID( Guid PhoneNumberTypeID, QueryModifier modifier = null )
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter( new ColumnFilter( "PhoneNumberTypeID", "System.Guid", PhoneNumberTypeID.ToString() ) );
@@ -238,7 +238,7 @@ namespace Galsanex.Platform.Application
 			/// then use:
 			/// 	GetByPhoneNumberID( yourFilterValue, qm );
 			/// </summary>
-			public static PagedResult<PhoneNumberJoin.Full> GetByPhoneNumberID( Guid PhoneNumberID, QueryModifier modifier )
+			public static PagedResult<PhoneNumberJoin.Full> GetByPhoneNumberID( Guid PhoneNumberID, QueryModifier modifier = null )
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter( new ColumnFilter( "PhoneNumberID", "System.Guid", PhoneNumberID.ToString() ) );
@@ -277,7 +277,7 @@ namespace Galsanex.Platform.Application
 			/// then use:
 			/// 	GetByParentID( yourFilterValue, qm );
 			/// </summary>
-			public static PagedResult<PhoneNumberJoin.Full> GetByParentID( Guid ParentID, QueryModifier modifier )
+			public static PagedResult<PhoneNumberJoin.Full> GetByParentID( Guid ParentID, QueryModifier modifier = null )
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter( new ColumnFilter( "ParentID", "System.Guid", ParentID.ToString() ) );
@@ -442,7 +442,7 @@ namespace Galsanex.Platform.Application
 			/// Grabs the composite canned search from
 			/// this defined class and runs it.
 			/// </summary>
-			public static PagedResult<Composite> SearchComposites( Guid ParentID, QueryModifier modifier )
+			public static PagedResult<Composite> SearchComposites( Guid ParentID, QueryModifier modifier = null )
 			{
 				using( var ctx = NewDataContext )
 				{
@@ -464,7 +464,7 @@ namespace Galsanex.Platform.Application
 			/// return.  By default the query returns all fields which may or may not be
 			/// a bad thing depending on what you're doing.
 			/// </summary>
-			public static IQueryable<Composite> search_query_composite( System.Data.Linq.DataContext ctx, QueryModifier modifier )
+			public static IQueryable<Composite> search_query_composite( System.Data.Linq.DataContext ctx, QueryModifier modifier = null )
 			{
 				var query1 = search_query( ctx, modifier );
 				var query2 = PhoneNumber.App.search_query( ctx, modifier );

@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application
                                                         ).Select(r => new Person.Full(r.p));
                     // The query is deferred, so Apply must run inside the using block, before ctx
                     // is disposed.
-                    return persons.Apply(ctx);
+                    return persons.Apply(ctx, null);
                 }
             }
         }

@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application
 
                     // Must stay inside the using block: the deferred query can only run while dc
                     // is open.
-                    return query.Apply(dc);
+                    return query.Apply(dc, null);
                 }
             }
         }

@@ -255,7 +255,7 @@ namespace Galsanex.Platform.Application
 					// BeginDate, or starting exactly at EndDate, is excluded.
 					if (BeginDate != null && EndDate != null) terms = terms.Where(t => BeginDate < Convert.ToDateTime(t.EndDate) && EndDate > Convert.ToDateTime(t.BeginDate));
 
-					return terms.OrderByDescending(x => x.EndDate).Apply(ctx);
+					return terms.OrderByDescending(x => x.EndDate).Apply(ctx, null);
 				}
 			}
 

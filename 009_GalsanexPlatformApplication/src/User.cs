@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier )
+            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null )
             {
                 // A null modifier is replaced. The PersonID filter is added to the caller's
                 // modifier object, so a reused modifier keeps it.
@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application
 
 
 
-            public static PagedResult<Full> GetByUserName(string UserName, QueryModifier modifier )
+            public static PagedResult<Full> GetByUserName(string UserName, QueryModifier modifier = null )
             {
                 // The filter is added to the caller's modifier, as in GetByPersonID.
                 modifier = modifier ?? new QueryModifier();

@@ -9,7 +9,7 @@ namespace Galsanex.Common.Lib.Application
         /// Applied from last to first, so earlier arguments override later ones on the same
         /// property.
         /// </summary>
-        public static void Apply(object target, object[] args)
+        public static void Apply(object target, params object[] args)
         {
             if (args == null) return;
 
