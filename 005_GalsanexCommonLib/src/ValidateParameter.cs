@@ -17,7 +17,7 @@ namespace Galsanex.Common.Lib
         /// <param name="throw_error">if the parameter is missing throw exception or return false?</param>
         /// <returns></returns>
         /// <remarks></remarks>
-        public static bool EnsureStringExists<T>(string value, string parameter_name, string method_name, bool throw_error)
+        public static bool EnsureStringExists<T>(string value, string parameter_name, string method_name, bool throw_error = true)
         {
             if (string.IsNullOrEmpty(value))
             {

@@ -268,6 +268,34 @@ namespace Galsanex.Platform.Application
                 }
                 else return null;
             }
+
+            /// <summary>
+            /// Saves Value as the parent's value of the setting with this Key. A missing Setting
+            /// row is first added from the setting class (Setting.App.Reconcile); the parent's
+            /// value row is updated, or added when it has none.
+            /// </summary>
+            public static ValidationResultCollection Set(string ParentID, string ParentType, string Key, string Value, ISetting setting)
+            {
+                ValidateParameter.EnsureStringExists<SettingValue>(ParentID, "ParentID", "Set");
+                ValidateParameter.EnsureStringExists<SettingValue>(Key, "Key", "Set");
+
+                var result = ValidationResultCollection.Success;
+                var db_setting = Setting.App.Get(Key);
+                if (db_setting == null && setting != null)
+                {
+                    result += Setting.App.Reconcile(setting);
+                    db_setting = Setting.App.Get(Key);
+                }
+                if (db_setting == null)
+                    return result;
+
+                SettingValue value = GetSettingValue(ParentID, Key) ?? NewWithSettingID(db_setting.SettingID);
+                value.ParentID = ParentID;
+                value.ParentType = ParentType;
+                value.Value = Value;
+                result += Update(value);
+                return result;
+            }
         }
 
         public class SystemFilters
