@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application
                 {
                     // Summing an empty set in SQL gives null, so ?? 0 makes invoices with no
                     // payments count as unpaid.
-                    return dc.tw_Invoices.Where( x => ( x.tw_PaymentAppliedToInvoices.Sum( p => p.Amount ) ?? 0 ) < x.Amount ).Select( x => new Invoice( x ) ).ToList();
+                    return dc.tw_Invoices.Where( x => ( x.tw_PaymentAppliedToInvoices.Sum( p => (decimal?)p.Amount ) ?? 0 ) < x.Amount ).Select( x => new Invoice( x ) ).ToList();
                 }
             }
 

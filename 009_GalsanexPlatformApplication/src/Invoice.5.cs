@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application
                         // reached only through a donor profile the person is parent of are listed
                         // only while paid is below Amount. The Guid? cast matches the donation's
                         // nullable InvoiceID.
-                        var q1 = ctx.tw_Invoices.Select( i => new { i, paid = ctx.tw_PaymentAppliedToInvoices.Where( x => x.InvoiceID == i.InvoiceID ).Select( x => x.Amount ).Sum() ?? 0 } )
+                        var q1 = ctx.tw_Invoices.Select( i => new { i, paid = ctx.tw_PaymentAppliedToInvoices.Where( x => x.InvoiceID == i.InvoiceID ).Select( x => (decimal?)x.Amount ).Sum() ?? 0 } )
                             .Where( i => i.i.OwnerID == person.PersonID || 
                                 ( ctx.tw_DonorProfileJoins.Join( ctx.tw_Donations, dpj => dpj.DonorProfileID, d => d.DonorProfileID, ( dpj, d ) => new { dpj, d } )
                                     .Where( j => ( System.Guid? ) i.i.InvoiceID == j.d.InvoiceID && j.dpj.ParentID == person.PersonID )

@@ -97,9 +97,9 @@ namespace Galsanex.Platform.Application
 			{
 				return new Dictionary<string, Expression<Func<tw_Invoice, object>>>()
 				{
-					{ "TotalPaid", x => x.tw_PaymentAppliedToInvoices.Sum(p => p.Amount) ?? 0m },
-					{ "StillDue", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => p.Amount) ?? 0m) },
-					{ "PaidInFull", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => p.Amount) ?? 0m) <= 0m }
+					{ "TotalPaid", x => x.tw_PaymentAppliedToInvoices.Sum(p => (decimal?)p.Amount) ?? 0m },
+					{ "StillDue", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => (decimal?)p.Amount) ?? 0m) },
+					{ "PaidInFull", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => (decimal?)p.Amount) ?? 0m) <= 0m }
 				};
 			}
 

@@ -269,7 +269,7 @@ namespace Galsanex.Platform.Application {
                     var mod = new QueryModifier();
                     mod.AddColumnFilter(new Common.Lib.Linq.ColumnFilter("ReenrollmentFromLeadID", "Guid", A_Lead.LeadID.ToString()));
 
-                    var reenrolls = Search(mod);
+                    var reenrolls = App.Search(mod);
 
                     // Each matching lead is saved through the normal update logic. Any failed
                     // update is added to results and so prevents the scope from completing.

@@ -135,7 +135,7 @@ namespace Galsanex.Platform.Application
                     var contracts = CopyContract ? LeadContract.App.GetByLeadID(LeadID, null).PagedData : null;
                     using (var ts = TransactionHelper.NewReadCommitted())
                     {
-                        var new_lead = Lead.New();
+                        var new_lead = Lead.App.New();
                         new_lead.CopyProperties(lead);
                         new_lead.LeadID = Guid.NewGuid();
                         // Only a copy within the same academic year gets the suffix. A copy to
@@ -199,7 +199,7 @@ namespace Galsanex.Platform.Application
                             {
                                 if (inquiry != null)
                                 {
-                                    var new_inquiry = LeadInquiry.New();
+                                    var new_inquiry = LeadInquiry.App.New();
                                     new_inquiry.CopyProperties(inquiry);
                                     new_inquiry.LeadID = new_lead.LeadID;
                                     new_inquiry.LeadInquiryID = System.Guid.NewGuid();
@@ -224,7 +224,7 @@ namespace Galsanex.Platform.Application
                             {
                                 if (application != null)
                                 {
-                                    var new_application = LeadApplication.New();
+                                    var new_application = LeadApplication.App.New();
                                     new_application.CopyProperties(application);
                                     new_application.LeadID = new_lead.LeadID;
                                     new_application.LeadApplicationID = System.Guid.NewGuid();
@@ -252,7 +252,7 @@ namespace Galsanex.Platform.Application
                                 {
                                     foreach (var contract in contracts)
                                     {
-                                        var new_contract = LeadContract.New();
+                                        var new_contract = LeadContract.App.New();
                                         new_contract.CopyProperties(contract);
                                         new_contract.LeadID = new_lead.LeadID;
                                         new_contract.LeadContractID = Guid.NewGuid();

@@ -359,9 +359,9 @@ namespace Galsanex.Platform.Application
                 Guid LeadID,
                 Guid LeadStatusID,
                 DateTime? StatusDate,
-                string Note,
-                string Reason,
-                bool CancelTasks
+                string Note = null,
+                string Reason = null,
+                bool CancelTasks = false
             )
             {
 

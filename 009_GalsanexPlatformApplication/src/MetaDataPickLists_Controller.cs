@@ -89,6 +89,14 @@ namespace Galsanex.Platform.Application
         }
     }
     /// <summary>
+    /// The value type codes of MetaDataValueTypePickList under the names the callers use.
+    /// </summary>
+    public static class MetaDataValueType
+    {
+        public const int String = MetaDataValueTypePickList.TEXT;
+        public const int Guid = MetaDataValueTypePickList.GUID;
+    }
+    /// <summary>
     /// Item values are these numbers as text, for example "3" for Decimal. Renumbering a constant
     /// changes what an existing selection maps to.
     /// </summary>

@@ -165,7 +165,7 @@ namespace Galsanex.Platform.Application
             /// <param name="FamilyID">The FamilyID whose payments are being querried</param>
             public static List<Galsanex.Platform.Application.Payment.Full> GetListForFamilyWithAppliedInfo(Guid FamilyID)
             {
-                using (var ctx = Galsanex.Platform.Application.Payment.App.NewDataContext)
+                using (var ctx = Galsanex.Platform.Application.Payment.NewDataContext)
                 {
                     var payments = ctx.tw_Payments;
 

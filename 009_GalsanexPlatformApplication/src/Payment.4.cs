@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
             public ConsolidatedShape GetConsolidatedForTransactionId(string TransactionId)
             {
                 // Returns null when no payment has this transaction id.
-                var payment = this.GetByTransactionId(TransactionId);
+                var payment = GetByTransactionId(TransactionId);
                 if (null != payment)
                 {
                     return this.GetConsolidatedForPaymentID(payment.PaymentID, TransactionId);

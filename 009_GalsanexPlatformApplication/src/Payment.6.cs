@@ -81,7 +81,7 @@ namespace Galsanex.Platform.Application
                                                ach.NameOnAccount,
                                                ach.RoutingNumber,
                                                ach.AccountNumber,
-                                               payment.Amount.Value,
+                                               payment.Amount,
                                                Description,
                                                td,
                                                ref TxId,
@@ -100,7 +100,7 @@ namespace Galsanex.Platform.Application
                             TransactionId = TxId,
                             Ach = ach,
                             TxData = td,
-                            Amount = payment.Amount.Value
+                            Amount = payment.Amount
                         };
 
                         // Leaving the using block without Complete rolls back both rows, so every
@@ -157,7 +157,7 @@ namespace Galsanex.Platform.Application
                             AuthorizationCode = CustomerProfileActions.AuthorizePaymentToCustomerProfile(
                                                 External.JalmeVoCustomerProfileID,
                                                 External.JalmeVoPaymentProfileID,
-                                                payment.Amount.Value,
+                                                payment.Amount,
                                                 ref TxId, ref AuthnetError,
                                                 Description,
                                                 InvoiceNumber,
@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
                             AuthorizationCode = CustomerProfileActions.AuthorizePaymentToCustomerProfile(
                                                 External.CustomerProfileID,
                                                 External.PaymentProfileID,
-                                                payment.Amount.Value,
+                                                payment.Amount,
                                                 ref TxId, ref AuthnetError,
                                                 Description,
                                                 InvoiceNumber,
@@ -182,7 +182,7 @@ namespace Galsanex.Platform.Application
                         {
                             TransactionId = TxId,
                             External = External,
-                            Amount = payment.Amount.Value,
+                            Amount = payment.Amount,
                             UseJalmeVoAuthnet = External.UseJalmeVoAuthnet,
                             AuthorizationCode = AuthorizationCode
                         };
@@ -393,7 +393,7 @@ namespace Galsanex.Platform.Application
                                 var res = Actions.Authorize(
                                                        card.CardNumber,
                                                        AuthNetConfig.BuildDate(card.ExpiryMonth, card.ExpiryYear),
-                                                       payment.Amount.Value,
+                                                       payment.Amount,
                                                        card.CVV2,
                                                        Description,
                                                        td,
@@ -411,7 +411,7 @@ namespace Galsanex.Platform.Application
                                     TransactionId = TxId,
                                     Card = card,
                                     TxData = td,
-                                    Amount = payment.Amount.Value
+                                    Amount = payment.Amount
                                 };
                             }
 
@@ -558,7 +558,7 @@ namespace Galsanex.Platform.Application
                             var res = Actions.Authorize(
                                                    card.CardNumber,
                                                    AuthNetConfig.BuildDate(card.ExpiryMonth, card.ExpiryYear),
-                                                   payment.Amount.Value,
+                                                   payment.Amount,
                                                    card.CVV2,
                                                    Description,
                                                    td,
@@ -578,7 +578,7 @@ namespace Galsanex.Platform.Application
                                 TransactionId = TxId,
                                 Card = card,
                                 TxData = td,
-                                Amount = payment.Amount.Value
+                                Amount = payment.Amount
                             };
                         }
 

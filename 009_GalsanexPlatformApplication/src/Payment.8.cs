@@ -66,7 +66,7 @@ namespace Galsanex.Platform.Application
                         string ptName = SystemClass.App.GetNiceName(pt);
                         if (t != null)
                         {
-                            var objProps = t.GetProperties().AsQueryable().Where(p => p.HasCustomAttribute(typeof (Searchable)));
+                            var objProps = t.GetProperties().AsQueryable().Where(p => p.HasCustomAttribute(typeof (SearchableAttribute)));
                             var lo = Activator.CreateInstance(t) as IGalsanexLinqObject;
                             if (lo != null)
                             {

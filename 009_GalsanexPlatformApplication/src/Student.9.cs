@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
             {
                 List<PickListItem> results = new List<PickListItem>();
                 // Default sorting on PersonTitle keeps the entries in name order.
-                QueryModifier qm = QueryModifier.EnsureDefaultSorting(null, nameof(tw_Student.PersonTitle));
+                QueryModifier qm = QueryModifier.EnsureDefaultSorting(null, nameof(Student.Full.PersonTitle));
                 var payload = Student.App.Search(qm);
 
                 if (payload == null || payload.TotalRecords == 0)

@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application
 			/// Builds an unsaved student with the default STUDENT application role. When a PersonID
 			/// is passed, the add form's PersonTitle is shown as "Lastname, Firstname".
 			/// </summary>
-			public static Student.Full NewWithAppRole(ParameterDictionary Additionals)
+			public static Student.Full NewWithAppRole(ParameterDictionary Additionals = null)
 			{	
 					Student.Full obj = new Student.Full( New( Additionals ) );
 
@@ -472,7 +472,7 @@ namespace Galsanex.Platform.Application
 
 				// Timeline loading shares one data context. Null is returned when no student is
 				// found.
-				using (Student.NewDataContext())
+				using (Student.NewDataContext)
 				{
 					var student = App.GetFull( StudentID );
 					if ( student != null )
