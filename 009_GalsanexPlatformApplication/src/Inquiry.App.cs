@@ -1057,9 +1057,9 @@ namespace Galsanex.Platform.Application
 
 			public Full() { }
 
-			public Full(object obj) { this.Apply(obj); }
+			public Full(object obj) { ApplicationCommon.Apply(this, obj); }
 
-			public Full(params object[] args) { this.Apply(args); }
+			public Full(params object[] args) { ApplicationCommon.Apply(this, args); }
 		}
 
 		/// <summary>The InquiryPickList is an implementation of the PickList class. The GetItems() method is overriden to

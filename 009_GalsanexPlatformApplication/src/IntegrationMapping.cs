@@ -244,8 +244,8 @@ namespace Galsanex.Platform.Application
 		public class ApiResult : IntegrationMapping, IApiResultBase
 		{
 			public ApiResult() { }
-			public ApiResult(object obj) { this.Apply(obj); }
-			public ApiResult(object[] args) { this.Apply(args); }
+			public ApiResult(object obj) { ApplicationCommon.Apply(this, obj); }
+			public ApiResult(object[] args) { ApplicationCommon.Apply(this, args); }
 
 			public string MappingSyncStatus { get; set; }
 			public bool HasAtLeastOneSyncLog { get; set; }
@@ -1044,8 +1044,8 @@ namespace Galsanex.Platform.Application
 		public class Full : IntegrationMapping, IExtend<IntegrationMapping, Full>
 		{
 			public Full() { }
-			public Full(object obj) { this.Apply(obj); }
-			public Full(object[] args) { this.Apply(args); }
+			public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+			public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
 			[DataField]
 			[NiceName("Parent")]
@@ -1058,13 +1058,13 @@ namespace Galsanex.Platform.Application
 			public Composite() { }
 			public Composite(tw_IntegrationMapping obj, tw_IntegrationMapping join)
 			{
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 				Target = new IntegrationMapping(obj);
 				Join = new IntegrationMapping(join);
 			}
 			public Composite(IntegrationMapping obj, IntegrationMapping join)
 			{
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 				Target = obj;
 				Join = join;
 			}

@@ -491,7 +491,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(tw_InvoiceLineItem obj, tw_InvoiceLineItemJoin join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = new InvoiceLineItem(obj);
                 Join = new InvoiceLineItemJoin(join);
             }
@@ -502,7 +502,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(InvoiceLineItem obj, InvoiceLineItemJoin join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = obj;
                 this.Join = join;
             }
@@ -576,7 +576,7 @@ namespace Galsanex.Platform.Application
             /// <param name="obj">An tw_InvoiceLineItemJoin</param>
             public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
             /// <summary>
@@ -585,7 +585,7 @@ namespace Galsanex.Platform.Application
             /// <param name="args">An array of objects</param>
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
             
             [DataField]

@@ -923,11 +923,11 @@ namespace Galsanex.Platform.Application
 			public Full() : base() { }
 			public Full(object obj) : base()
 			{
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 			public Full(object[] args) : base()
 			{
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 
 			#region Full Fields

@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(tw_LeadContractLineItem obj, tw_LeadContractLineItem join)
             {
-                this.Apply(new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 Target = new LeadContractLineItem(obj);
                 Join = new LeadContractLineItem(join);
             }
@@ -48,7 +48,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(LeadContractLineItem obj, LeadContractLineItem join)
             {
-                this.Apply(new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 Target = obj;
                 Join = join;
             }
@@ -67,8 +67,8 @@ namespace Galsanex.Platform.Application
         public partial class Full : LeadContractLineItem, IExtend<LeadContractLineItem, Full>
         {
             public Full() { }
-            public Full(object obj) { this.Apply(obj); }
-            public Full(object[] args) { this.Apply(args); }
+            public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
             #region Extension Parameters
             /// <summary>

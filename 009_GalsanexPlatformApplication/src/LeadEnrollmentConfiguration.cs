@@ -460,9 +460,9 @@ namespace Galsanex.Platform.Application
 
 			}
 
-			public Full(object obj) : base() { this.Apply(obj); }
+			public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
 
-			public Full(object[] args) : base() { this.Apply(args); }
+			public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 			#region Full Class Custom Fields
 
 			#region Custom Attributes: SuperTermTitle

@@ -664,14 +664,14 @@ namespace Galsanex.Platform.Application
 
 			public Composite(tw_LeadStatusLog obj, tw_LeadStatusLog join)
 			{
-				this.Apply(new object[]{ obj, join });
+				ApplicationCommon.Apply(this, new object[]{ obj, join });
 				this.Target = new LeadStatusLog(obj);
 				this.Join = new LeadStatusLog(join);
 			}
 
 			public Composite(LeadStatusLog obj, LeadStatusLog join)
 			{
-				this.Apply(new object[]{ obj, join });
+				ApplicationCommon.Apply(this, new object[]{ obj, join });
 				this.Target = obj;
 				this.Join = join;
 			}
@@ -731,12 +731,12 @@ namespace Galsanex.Platform.Application
 
 			public Full( object obj)
 			{
-				this.Apply( new[]{obj} );
+				ApplicationCommon.Apply(this,  new[]{obj} );
 			}
 
 			public Full( object[] args)
 			{
-				this.Apply( args );
+				ApplicationCommon.Apply(this,  args );
 			}
 
 		// special automatic joins start here

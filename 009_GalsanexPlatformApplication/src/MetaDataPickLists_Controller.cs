@@ -108,6 +108,12 @@ namespace Galsanex.Platform.Application
         public const int INTEGER = 4;
         public const int BOOLEAN = 5;
         public const int GUID = 6;
+        public const int String = TEXT;
+        public const int DateTime = DATETIME;
+        public const int Decimal = DECIMAL;
+        public const int WholeNumber = INTEGER;
+        public const int Bool = BOOLEAN;
+        public const int Guid = GUID;
         public override List<PickListItem> GetItems(object key)
         {
             return new List<PickListItem> ()

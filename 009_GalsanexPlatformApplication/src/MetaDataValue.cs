@@ -176,8 +176,8 @@ namespace Galsanex.Platform.Application
         public class Full : MetaDataValue, IExtend<MetaDataValue, Full>
         {
             public Full() : base() { }
-            public Full(object obj) : base() { this.Apply(obj); }
-            public Full(object[] args) : base() { this.Apply(args); }
+            public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 
             [DataField]
             [NiceName("Parent System Class")]
@@ -209,7 +209,7 @@ namespace Galsanex.Platform.Application
 
             public Composite(tw_MetaDataValue obj, tw_MetaDataValue join) : base()
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = new MetaDataValue(obj);
                 Join = new MetaDataValue(join);
             }
@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application
             public Composite(MetaDataValue obj, MetaDataValue join)
                 : base()
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = obj;
                 Join = join;
             }
@@ -250,7 +250,7 @@ namespace Galsanex.Platform.Application
                 // Type checks run only when Type itself is valid and Value is not empty, so an
                 // empty Value passes for every type.
                 if (resp.WasSuccessful
-                    && This.Value.IsNotEmpty())
+                    && !string.IsNullOrEmpty(This.Value))
                 {
                     // String values need no conversion, so any text passes.
                     if (This.Type == MetaDataValueTypePickList.String)
@@ -338,7 +338,7 @@ namespace Galsanex.Platform.Application
                 {
                     string warning = "";
 
-                    if (!warning.IsNullOrEmpty() && resp.WasSuccessful)
+                    if (!string.IsNullOrEmpty(warning) && resp.WasSuccessful)
                         resp.AddResult(new ValidationResult()
                         {
                             ResultWarningLevel = ValidationResult.ValidateResultWarningLevelEnum.Confirmation,
@@ -1506,7 +1506,7 @@ namespace Galsanex.Platform.Application
             {
                 var f = GetSingle(ParentID, key);
 
-                if (f == null || f.Value.IsNullOrEmpty())
+                if (f == null || string.IsNullOrEmpty(f.Value))
                 {
                     return null;
                 }
@@ -1768,7 +1768,7 @@ namespace Galsanex.Platform.Application
                         bool delete_original = true;
                         // A source field with an empty Value is never carried over;
                         // delete_original stays true and it is removed.
-                        if (from.Value.IsNotEmpty())
+                        if (!string.IsNullOrEmpty(from.Value))
                         {
                             // A match needs both the same Key and the same Type. A target record
                             // with the same Key but another Type does not count, so the moved
@@ -2440,9 +2440,9 @@ namespace Galsanex.Platform.Application
                 var value = Parameters.GetValueOr<DateTime>("Value", System.DateTime.Now);
 
                 // Only this filter rejects a missing Key or Operator before building the query.
-                if (key.IsNullOrEmpty())
+                if (string.IsNullOrEmpty(key))
                     throw new Exception("Please provide a value for Key.");
-                if (oper.IsNullOrEmpty())
+                if (string.IsNullOrEmpty(oper))
                     throw new Exception("Please provide a value for Operator.");
 
                 var q = Context.GetTable<tw_MetaDataValue>()

@@ -766,11 +766,11 @@ namespace Galsanex.Platform.Application{
 			/// Apply fills this object from the given source or sources.
 			/// </summary>
 			public Full(object obj){
-				this.Apply(new[]{obj});
+				ApplicationCommon.Apply(this, new[]{obj});
 			}
 
 			public Full(object[] args){
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 		}
 

@@ -631,12 +631,12 @@ namespace Galsanex.Platform.Application
 
             public Full(Object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
             public Full(Object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
             public String ParentPaymentPlanPolicyTitle { get; set; }
             public Boolean HasParent { get; set; }

@@ -1124,7 +1124,7 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			public Full( object obj )
 			{
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 
 			/// <summary>
@@ -1132,7 +1132,7 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			public Full( object[] args )
 			{
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 			#endregion Constructors
 			[DataField]
@@ -1160,14 +1160,14 @@ namespace Galsanex.Platform.Application
 
 			public Composite( tw_PaymentSubscription obj, tw_PaymentSubscription join )
 			{
-				this.Apply(new object[] { obj, join });
+				ApplicationCommon.Apply(this, new object[] { obj, join });
 				this.Target = new PaymentSubscription(obj);
 				this.Join = new PaymentSubscription(join);
 			}
 
 			public Composite( PaymentSubscription obj, PaymentSubscription join )
 			{
-				this.Apply(new object[] { obj, join });
+				ApplicationCommon.Apply(this, new object[] { obj, join });
 				this.Target = obj;
 				this.Join = join;
 			}

@@ -858,14 +858,14 @@ namespace Galsanex.Platform.Application
 			{
 				// Flat fields are copied first. Target and Join then hold the records themselves,
 				// wrapped here from the data rows.
-				this.Apply( obj, join );
+				ApplicationCommon.Apply(this,  obj, join );
 				Target = new PhoneNumber( obj );
 				Join = new PhoneNumberJoin( join );
 			}
 			
 			public Composite( PhoneNumber obj, PhoneNumberJoin join )
 			{
-				this.Apply( obj, join );
+				ApplicationCommon.Apply(this,  obj, join );
 				Target = obj;
 				Join = join;
 			}
@@ -927,9 +927,9 @@ namespace Galsanex.Platform.Application
 		{
 			public Full() : base(){ }
 			
-			public Full( object obj ){ this.Apply( obj ); }
+			public Full( object obj ){ ApplicationCommon.Apply(this,  obj ); }
 			
-			public Full( object[] args ){ this.Apply( args ); }
+			public Full( object[] args ){ ApplicationCommon.Apply(this,  args ); }
 			#region [ custom Static Methods ]
 			
 			#endregion

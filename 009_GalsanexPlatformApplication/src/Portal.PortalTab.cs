@@ -208,8 +208,8 @@ namespace Galsanex.Platform.Application
             public Full()
                 : base() { }
 
-            public Full(Object obj) { this.Apply(obj); }
-            public Full(Object[] args) { this.Apply(args); }
+            public Full(Object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(Object[] args) { ApplicationCommon.Apply(this, args); }
 
             #region OverrideProperties
             public List<Full> Children { get; set; }

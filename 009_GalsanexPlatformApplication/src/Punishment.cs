@@ -454,13 +454,13 @@ namespace Galsanex.Platform.Application
 
             public Composite(tw_Punishment obj, tw_Punishment join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = new Punishment(obj);
                 Join = new Punishment(join);
             }
             public Composite(Punishment obj, Punishment join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = obj;
                 Join = join;
             }
@@ -542,11 +542,11 @@ namespace Galsanex.Platform.Application
 			}
 		    public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
 	    }		
 		#endregion	

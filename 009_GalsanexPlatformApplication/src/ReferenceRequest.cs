@@ -537,7 +537,7 @@ using System.Transactions;
 			/// </summary>
 			public Composite(tw_ReferenceRequest obj, tw_ReferenceRequest join )
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = new ReferenceRequest(obj);
                 Join = new ReferenceRequest(join);
             }
@@ -548,7 +548,7 @@ using System.Transactions;
             /// </summary>
             public Composite(ReferenceRequest obj, ReferenceRequest join )
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = obj;
                 Join = join;
             }
@@ -599,12 +599,12 @@ using System.Transactions;
 
             public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
             /// <summary>
             /// Display titles for the foreign keys are filled from the template and the lead. They

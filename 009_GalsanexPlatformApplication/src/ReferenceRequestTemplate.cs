@@ -266,7 +266,7 @@ namespace Galsanex.Platform.Application
 			public Full(object obj)
 				: base()
 			{
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 
 			/// <summary>
@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application
 			public Full(object[] args)
 				: base()
 			{
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 		}
 		#endregion

@@ -28,14 +28,14 @@ namespace Galsanex.Platform.Application
 			
 			public Composite(Data.tw_Registration obj, Data.tw_Registration join)
             {
-                this.Apply(new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 this.Target = new Registration(obj);
                 this.Join = new Registration(join);
             }
 
             public Composite(Registration obj, Registration join)
             {
-                this.Apply(new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 this.Target = obj;
                 this.Join = join;
             }
@@ -252,12 +252,12 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Full(object obj)
             {
-                this.Apply(new object[] { obj });
+                ApplicationCommon.Apply(this, new object[] { obj });
             }
 
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
 
 			

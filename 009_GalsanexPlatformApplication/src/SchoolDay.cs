@@ -753,14 +753,14 @@ namespace Galsanex.Platform.Application
             {
                 // Apply fills the flattened fields from both records, while Target and Join keep
                 // them as separate objects for saving.
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = new SchoolDay(obj);
                 this.Join = new SchoolDay(join);
             }
             public Composite(SchoolDay obj, SchoolDay join)
                 : base()
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = obj;
                 this.Join = join;
             }
@@ -859,8 +859,8 @@ namespace Galsanex.Platform.Application
         public class Full : SchoolDay, IExtend<SchoolDay, Full>
         {
             public Full() : base() { }
-            public Full(object obj) : base() { this.Apply(obj); }
-            public Full(object[] args) : base() { this.Apply(args); }
+            public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 
             [DataField()]
             [NiceName("School Day Type")]

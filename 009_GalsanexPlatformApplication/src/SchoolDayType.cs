@@ -493,8 +493,8 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// The object's values are copied onto this instance through Apply.
 			/// </summary>
-			public Full(object obj) { this.Apply(obj); }
-			public Full(object[] args) { this.Apply(args); }
+			public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+			public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 		}
 
 		#endregion

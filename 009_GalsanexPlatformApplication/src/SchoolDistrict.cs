@@ -258,11 +258,11 @@ namespace Galsanex.Platform.Application
             public Full() : base() { }
             public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
         }
 

@@ -607,13 +607,13 @@ namespace Galsanex.Platform.Application
 			{
 				// The display fields are copied first, and then the rows are wrapped as Target and
 				// Join.
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 				Target = new SimpleLog(obj);
 				Join = new SimpleLog(join);
 			}
 			public Composite(SimpleLog obj, SimpleLog join)
 			{
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 				Target = obj;
 				Join = join;
 			}
@@ -676,12 +676,12 @@ namespace Galsanex.Platform.Application
 
 			public Full(object obj)
 			{
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 
 			public Full(object[] args)
 			{
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 
 			[DataField]

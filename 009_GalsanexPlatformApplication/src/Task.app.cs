@@ -1382,8 +1382,8 @@ namespace Galsanex.Platform.Application
         public class Full : Task, IExtend<Task, Task.Full>
         {
             public Full() { }
-            public Full(object obj) { this.Apply(obj); }
-            public Full(object[] args) { this.Apply(args); }
+            public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
             [Galsanex.Common.Admin.Views.DataField]
             [Galsanex.Common.Admin.Views.NiceName("Type of Parent")]
@@ -1428,14 +1428,14 @@ namespace Galsanex.Platform.Application
             public Composite() : base() { }
             public Composite(Task obj, Task join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = obj;
                 this.Join = join;
             }
 
             public Composite(tw_Task obj, tw_Task join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = new Task(obj);
                 this.Join = new Task(join);
             }

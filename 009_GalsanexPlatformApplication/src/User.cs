@@ -925,11 +925,11 @@ namespace Galsanex.Platform.Application
                 // A single object is wrapped in an array so both constructors fill the object
                 // through the same Apply path.
                 object[] arr = { obj };
-                this.Apply(arr);
+                ApplicationCommon.Apply(this, arr);
             }
             public Full(Object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
             [DataField()]
             [NiceName("Person")]
