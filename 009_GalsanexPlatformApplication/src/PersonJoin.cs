@@ -340,6 +340,52 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
+			/// <summary>
+			/// Every join with PersonID on either side (IsReverse marks those where PersonID is the
+			/// OtherPersonID), leaving out joins with ExcludePersonID. IncludeGuardianship gives each
+			/// join as GetFullWithGuardianship sees it from PersonID; IncludeContactInfo adds the
+			/// related person's addresses, phone numbers and email addresses, only the default ones
+			/// when IsPublic.
+			/// </summary>
+			public static PagedResult<Full> GetListBothSides(Guid PersonID, bool IncludeContactInfo = false, bool IsPublic = false, QueryModifier modifier = null, bool IncludeGuardianship = false, Guid? ExcludePersonID = null)
+			{
+				PagedResult<Full> result;
+				using (var ctx = NewDataContext)
+				{
+					var query = search_query(ctx, modifier)
+						.Where(pj => (pj.PersonID == PersonID || pj.OtherPersonID == PersonID)
+							&& (ExcludePersonID == null || (pj.PersonID != ExcludePersonID.Value && pj.OtherPersonID != ExcludePersonID.Value)));
+					result = query.Apply(ctx, modifier);
+				}
+				if (result.PagedData == null)
+					return result;
+
+				for (int i = 0; i < result.PagedData.Count; i++)
+				{
+					var join = result.PagedData[i];
+					if (IncludeGuardianship)
+						join = GetFullWithGuardianship(join.PersonJoinID, PersonID) ?? join;
+					else
+						join.IsReverse = join.OtherPersonID == PersonID;
+
+					if (IncludeContactInfo)
+					{
+						Guid related = join.PersonID == PersonID ? join.OtherPersonID : join.PersonID;
+						join.Addresses = AddressJoin.App.GetByParentID(related).PagedData.Where(a => !IsPublic || a.Default).ToList();
+						join.PhoneNumbers = PhoneNumberJoin.App.GetByParentID(related).PagedData.Where(p => !IsPublic || p.Default).ToList();
+						if (IsPublic)
+						{
+							var email = EmailAddress.App.GetDefaultForParent(related);
+							join.EmailAddresses = email == null ? new List<EmailAddress.Full>() : new List<EmailAddress.Full> { email };
+						}
+						else
+							join.EmailAddresses = EmailAddress.App.GetByParentID(related).PagedData;
+					}
+					result.PagedData[i] = join;
+				}
+				return result;
+			}
+
 			public static List<Full> GetListBothSidesForSummary(Guid PersonID)
 			{
 				return GetListBothSides(PersonID,true, true, null, true, null).PagedData;

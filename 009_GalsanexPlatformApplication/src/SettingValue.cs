@@ -274,7 +274,7 @@ namespace Galsanex.Platform.Application
             /// row is first added from the setting class (Setting.App.Reconcile); the parent's
             /// value row is updated, or added when it has none.
             /// </summary>
-            public static ValidationResultCollection Set(string ParentID, string ParentType, string Key, string Value, ISetting setting)
+            public static ValidationResultCollection Set(string ParentID, string ParentType, string Key, string Value, ClientSettings.ISetting setting)
             {
                 ValidateParameter.EnsureStringExists<SettingValue>(ParentID, "ParentID", "Set");
                 ValidateParameter.EnsureStringExists<SettingValue>(Key, "Key", "Set");

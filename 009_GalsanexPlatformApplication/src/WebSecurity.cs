@@ -48,7 +48,8 @@ namespace Galsanex.Platform.Application
             if( result.WasSuccessful ) 
                 ActivityLog.App.LogInsideValidHttpContext(
                     "Login", 
-                    string.Format("{{ \"Username\": \"{0}\" }}", Username)
+                    string.Format("{{ \"Username\": \"{0}\" }}", Username),
+                    null
                 );
 
             return result;
@@ -100,7 +101,8 @@ namespace Galsanex.Platform.Application
                     "Information Request",
                     msg,
                     true,
-                    string.Format("Username Request for {0}. Sent usernames: {1}. ", email, usernames)
+                    string.Format("Username Request for {0}. Sent usernames: {1}. ", email, usernames),
+                    false, false
                 );
 
                 // The success message replaces any message from the email send.
@@ -427,7 +429,8 @@ namespace Galsanex.Platform.Application
 
             ActivityLog.App.LogInsideValidHttpContext(
                 "Logout",
-                string.Format("{{ \"Username\": \"{0}\" }}", username)
+                string.Format("{{ \"Username\": \"{0}\" }}", username),
+                null
             );
 
             return ValidationResultCollection.Success;
