@@ -70,8 +70,8 @@ namespace Galsanex.Platform.Application
                 // A sum over no payments is null, so ?? 0 makes an unpaid invoice compare 0
                 // against its Amount. An invoice with Amount 0 therefore counts as paid. With no
                 // owned invoice at all the result is false.
-                Selections.Add("PaidInFull", x=>Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>().Where(i=>i.OwnerID==x.MultiPartFormInstanceID).Select(i=>(i.tw_PaymentAppliedToInvoices.Select(p=>p.Amount).Sum()??0)>=i.Amount).FirstOrDefault());
-                Selections.Add("TuitionPaidInFull", x=>Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>().Where(i=>i.InvoiceID==x.InvoiceID).Select(i=>(i.tw_PaymentAppliedToInvoices.Select(p=>p.Amount).Sum()??0)>=i.Amount).FirstOrDefault());
+                Selections.Add("PaidInFull", x=>Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>().Where(i=>i.OwnerID==x.MultiPartFormInstanceID).Select(i=>(i.tw_PaymentAppliedToInvoices.Select(p=>(decimal?)p.Amount).Sum()??0)>=i.Amount).FirstOrDefault());
+                Selections.Add("TuitionPaidInFull", x=>Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>().Where(i=>i.InvoiceID==x.InvoiceID).Select(i=>(i.tw_PaymentAppliedToInvoices.Select(p=>(decimal?)p.Amount).Sum()??0)>=i.Amount).FirstOrDefault());
                 Selections.Add("ResponsiblePersonName", x=>x.tw_Person.Firstname + " " + x.tw_Person.Lastname);
                 // Schedule amounts due strictly before now, minus every payment applied to the
                 // invoice regardless of its date. Example: 300 past due, 300 future, 100 paid
@@ -81,14 +81,14 @@ namespace Galsanex.Platform.Application
                     ((
                         from ps in Context.GetTable<Galsanex.Platform.Application.Data.tw_PaymentSchedule>()
                         where string.Compare(due,ps.PaymentDueDate)>0 && ps.InvoiceID==x.InvoiceID
-                        select ps.AmountDue
+                        select (decimal?)ps.AmountDue
                     ).Sum()??0)
                      -
                     ((
                         from i in Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>()
                         join pai in Context.GetTable<Galsanex.Platform.Application.Data.tw_PaymentAppliedToInvoice>() on i.InvoiceID equals pai.InvoiceID
                         where i.InvoiceID==x.InvoiceID
-                        select pai.Amount
+                        select (decimal?)pai.Amount
                     ).Sum()??0)
                 );
                 // Produces "signed of total", for example "1 of 2", or an empty string when the

@@ -32,8 +32,8 @@ namespace Galsanex.Platform.Application
                 if (mpf_id == null || item_id == null)
                     return null;
 
-                var mpf = MultiPartForm.Get(mpf_id.Value);
-                var item = MultiPartFormPageItem.Get(item_id.Value);
+                var mpf = MultiPartForm.App.Get(mpf_id.Value);
+                var item = MultiPartFormPageItem.App.Get(item_id.Value);
 
                 return $"{mpf.Title} - {item.Title} : Agreed to: {(Choice == true ? "Yes" : "NO")}";
             }
@@ -94,8 +94,8 @@ namespace Galsanex.Platform.Application
                 if (mpf_id == null || item_id == null)
                     return null;
 
-                var mpf = MultiPartForm.Get(mpf_id.Value);
-                var item = MultiPartFormPageItem.Get(item_id.Value);
+                var mpf = MultiPartForm.App.Get(mpf_id.Value);
+                var item = MultiPartFormPageItem.App.Get(item_id.Value);
 
                 return $"{mpf.Title} - {item.Title} : Agreed to: {(Choice == true ? "Yes" : "NO")}";
             }

@@ -16,6 +16,22 @@ namespace Galsanex.Platform.Application
 	{
 		public partial class App : GalsanexCrudApplicationLogic<MultiPartFormRequest, tw_MultiPartFormRequest, MultiPartFormRequest.Full, Guid, MultiPartFormRequest.App>
 		{
+			public static PagedResult<Full> GetByMultiPartFormInstanceID(Guid MultiPartFormInstanceID, QueryModifier modifier = null)
+			{
+				if (modifier == null) { modifier = new QueryModifier(); }
+				modifier.AddColumnFilter(new ColumnFilter("MultiPartFormInstanceID", "System.Guid", MultiPartFormInstanceID.ToString()));
+				return App.Search(modifier);
+			}
+			public static MultiPartFormRequest NewWithMultiPartFormInstanceID(Guid MultiPartFormInstanceID)
+			{
+				return App.New(new ParameterDictionary().AddTo("MultiPartFormInstanceID", MultiPartFormInstanceID));
+			}
+			public static PagedResult<Full> GetByMultiPartFormRequestBatchID(Guid MultiPartFormRequestBatchID, QueryModifier modifier = null)
+			{
+				if (modifier == null) { modifier = new QueryModifier(); }
+				modifier.AddColumnFilter(new ColumnFilter("MultiPartFormRequestBatchID", "System.Guid", MultiPartFormRequestBatchID.ToString()));
+				return App.Search(modifier);
+			}
 			public static PagedResult<MultiPartFormRequest.Full> SearchRequestsFull(QueryModifier modifier, string MPFInstanceStatus, string HasResponsiblePerson, Guid? MultiPartFormID, Guid? MultiPartFormRequestBatchID, string PaidFilter)
 			{
 				using (var ctx = NewDataContext)

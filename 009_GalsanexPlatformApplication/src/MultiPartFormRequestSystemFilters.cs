@@ -64,8 +64,8 @@ namespace Galsanex.Platform.Application
                 // not uploaded.
                 if (mpfID == null || mpfItemID == null) return null;
 
-                var form = MultiPartForm.Get(mpfID.Value);
-                var formItem = MultiPartFormPageItem.Get(mpfItemID.Value);
+                var form = MultiPartForm.App.Get(mpfID.Value);
+                var formItem = MultiPartFormPageItem.App.Get(mpfItemID.Value);
                 // For example, form "Intake" with item "Resume" and Choice true gives "Intake -
                 // Resume : File Uploaded".
                 return $"{form.Title} - {formItem.Title} : {(Choice == true ? "File Uploaded" : "File NOT Uploaded")}";
