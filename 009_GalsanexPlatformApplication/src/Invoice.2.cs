@@ -363,6 +363,18 @@ namespace Galsanex.Platform.Application
             }
 
 
+            /// <summary>
+            /// The invoices owned by the object with this ID (for example a form instance).
+            /// </summary>
+            public static List<Invoice> GetByOwnerID( Guid OwnerID )
+            {
+                using ( var dc = NewDataContext )
+                {
+                    return ( from i in dc.tw_Invoices where i.OwnerID == OwnerID select new Invoice( i ) ).ToList();
+                }
+            }
+
+
             public static Invoice GetByInvoiceNumber( string number )
             {
                 using ( var dc = NewDataContext )
@@ -373,7 +385,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchWithOwner( Guid? OwnerID, string StatusCodeFilter, QueryModifier modifier = null)
+            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchWithOwner( Guid? OwnerID, string StatusCodeFilter = null, QueryModifier modifier = null)
             {
                
                 if (OwnerID.HasValue)

@@ -881,7 +881,7 @@ namespace Galsanex.Platform.Application
                         }
                         else
                         {
-                            Galsanex.Common.Lib.SystemLog.App.LogException(new Exception("Missing Tuition Insurance Accounting Item"));
+                            Galsanex.Platform.Application.SystemLog.App.LogException(new Exception("Missing Tuition Insurance Accounting Item"));
                         }
                     }
 

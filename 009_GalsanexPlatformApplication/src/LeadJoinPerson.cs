@@ -204,6 +204,11 @@ namespace Galsanex.Platform.Application {
 				return result;
 			}
 
+			public static List<LeadJoinPerson.Full> GetFullByLeadID(Guid LeadID)
+			{
+				return GetByLeadID(LeadID).PagedData;
+			}
+
 			public static PagedResult<LeadJoinPerson.Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
