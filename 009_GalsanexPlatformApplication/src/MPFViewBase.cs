@@ -802,7 +802,7 @@ namespace Galsanex.Platform.Application
                         }
 
                         // Get view directly, so that we can call functions on child view.
-                        MultiPartFormPageItem pageItem = MultiPartFormPageItem.Get(mpfPageItemID.Value);
+                        MultiPartFormPageItem pageItem = MultiPartFormPageItem.App.Get(mpfPageItemID.Value);
                         // Get Run Form Type and have it setup extra Data
                         MPFViewBase pageRunFormType = MPFHelper.GetType(pageItem.MPFBaseID);
                         // The page item's own type supplies the extra data, which may differ from

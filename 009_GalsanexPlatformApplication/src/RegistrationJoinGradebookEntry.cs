@@ -1046,7 +1046,7 @@ namespace Galsanex.Platform.Application
 					String deleteBlockers = "";
 				
 					if (((String.IsNullOrEmpty(deleteBlockers)) == false) && toReturn.WasSuccessful)
-						toReturn.AddResult(new ValidationResult() { ResultWarningLevel = ValidationResult.ValidateResultWarningLevelEnum.Notification, Message = "Are you sure you want to delete this record?<br/><br/>" + deleteBlockers});
+						toReturn.AddResult(new Galsanex.Common.Lib.Validation.ValidationResult() { ResultWarningLevel = Galsanex.Common.Lib.Validation.ValidationResult.ValidateResultWarningLevelEnum.Notification, Message = "Are you sure you want to delete this record?<br/><br/>" + deleteBlockers});
 		
 					if (toReturn.WasSuccessful)
 						scope.Complete();
