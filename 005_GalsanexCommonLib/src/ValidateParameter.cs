@@ -39,7 +39,7 @@ namespace Galsanex.Common.Lib
         /// <param name="throw_error">if the parameter is missing throw exception or return false?</param>
         /// <returns></returns>
         /// <remarks></remarks>
-        public static bool EnsureGuidIsNotEmpty<T>(Guid value, string parameter_name, string method_name, bool throw_error)
+        public static bool EnsureGuidIsNotEmpty<T>(Guid value, string parameter_name, string method_name, bool throw_error = true)
         {
             if (value == Guid.Empty)
             {
@@ -52,7 +52,7 @@ namespace Galsanex.Common.Lib
             return true;
         }
 
-        public static bool EnsureGuidIsNotEmpty<T>(Guid? value, string parameter_name, string method_name, bool throw_error)
+        public static bool EnsureGuidIsNotEmpty<T>(Guid? value, string parameter_name, string method_name, bool throw_error = true)
         {
             return EnsureGuidIsNotEmpty<T>(value ?? Guid.Empty, parameter_name, method_name, throw_error);
         }

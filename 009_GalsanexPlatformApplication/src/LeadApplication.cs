@@ -227,7 +227,7 @@ namespace Galsanex.Platform.Application
 					{"RequiresPayment",x=> x.tw_MultiPartFormInstance.tw_MultiPartForm.PaymentsAllowed},
 					{"HasInvoice",x=> (Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>().Where(i=> (Guid?)i.OwnerID == x.MultiPartFormInstanceID).Count() > 0)},
 					{"HasNoPayment",x=> Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>().Where(i=> (Guid?)i.OwnerID == x.MultiPartFormInstanceID).SelectMany(i=>i.tw_PaymentAppliedToInvoices).Count() == 0},
-					{"PaidInFull",x=> Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>().Where(i=> (Guid?)i.OwnerID == x.MultiPartFormInstanceID).Where(i=> (i.tw_PaymentAppliedToInvoices.Sum(p=>p.Amount) ?? 0m) >= (i.Amount)).Count() > 0},
+					{"PaidInFull",x=> Context.GetTable<Galsanex.Platform.Application.Data.tw_Invoice>().Where(i=> (Guid?)i.OwnerID == x.MultiPartFormInstanceID).Where(i=> (i.tw_PaymentAppliedToInvoices.Sum(p=>(decimal?)p.Amount) ?? 0m) >= (i.Amount)).Count() > 0},
 					{"ResponsiblePersonName",x=> x.tw_Person.Firstname + " " + x.tw_Person.Lastname},
 					
 				};

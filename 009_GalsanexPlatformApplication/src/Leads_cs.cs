@@ -373,7 +373,7 @@ namespace Galsanex.Platform.Application
             {
                 // The count goes through the same search_query and Apply path as the list results,
                 // so the two are filtered the same way.
-                var query = search_query(db, modifier);
+                var query = App.search_query(db, modifier);
 
                 // The count must run inside the using block, because the context is disposed when
                 // the block exits.

@@ -50,7 +50,7 @@ namespace Galsanex.Platform.Application
                     // strings passed in. The date filter runs before Apply, so the modifier's
                     // paging and sorting act on the filtered set. Apply must finish reading before
                     // ctx is disposed at the end of the using block.
-                    return search_query(ctx, Modifier: null).Where(l => l.CompletedOn.CompareTo(BeginDateTime) >= 0 && (l.CompletedOn.CompareTo(EndDateTime) <= 0)).Apply(ctx, Modifier);
+                    return search_query(ctx, qm: null).Where(l => l.CompletedOn.CompareTo(BeginDateTime) >= 0 && (l.CompletedOn.CompareTo(EndDateTime) <= 0)).Apply(ctx, Modifier);
                 }
 
             }

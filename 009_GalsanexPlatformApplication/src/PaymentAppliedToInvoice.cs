@@ -316,7 +316,7 @@ namespace Galsanex.Platform.Application
 				// SQL SUM over no rows yields null, hence the fallback to 0. The invoice counts as
 				// paid once applied amounts reach or pass its amount, e.g. 60 + 40 against 100 is
 				// true.
-				selections.Add("PaidInFull", x => (x.tw_Invoice.tw_PaymentAppliedToInvoices.Select(p => p.Amount).Sum() ?? 0.0M) >= x.tw_Invoice.Amount);
+				selections.Add("PaidInFull", x => (x.tw_Invoice.tw_PaymentAppliedToInvoices.Select(p => (decimal?)p.Amount).Sum() ?? 0.0M) >= x.tw_Invoice.Amount);
                 // True when the invoice has a subscription that is neither canceled (date null or
                 // empty) nor complete.
                 selections.Add("IsARB", x => Context.GetTable<tw_PaymentSubscription>().Where(ds=>ds.ParentID == x.InvoiceID).Where(ds=> ds.CanceledDate == null || ds.CanceledDate == "").Where(ds=>ds.Complete == false).Count() > 0);
@@ -361,7 +361,7 @@ namespace Galsanex.Platform.Application
                 using (var ctx = NewDataContext)
                 {
                     var pays = from x in ctx.tw_PaymentAppliedToInvoices where x.InvoiceID == InvoiceID select x;
-                    return pays.Select(p => p.Amount).Sum() ?? 0;
+                    return pays.Select(p => (decimal?)p.Amount).Sum() ?? 0;
                 }
             }
             #endregion
@@ -374,7 +374,7 @@ namespace Galsanex.Platform.Application
                 using (var ctx = NewDataContext)
                 {
                     var pays = from x in ctx.tw_PaymentAppliedToInvoices where x.PaymentID == PaymentID select x;
-                    return pays.Select(p => p.Amount).Sum() ?? 0; 
+                    return pays.Select(p => (decimal?)p.Amount).Sum() ?? 0; 
                 }
             }
             #endregion

@@ -295,6 +295,14 @@ namespace Galsanex.Platform.Application
         #region Extender Class declaration
         public partial class App : GalsanexCrudApplicationLogic<PaymentPlan, tw_PaymentPlan, PaymentPlan.Full, System.Guid, PaymentPlan.App>
         {
+            /// <summary>
+            /// The Full rows as search_query gives them, for the queries that build on them.
+            /// </summary>
+            public static IQueryable<Full> search_query_full(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
+            {
+                return search_query(ctx, modifier);
+            }
+
             #region Query fucntions
             /// <summary>
             /// The passed modifier gains the filter itself, so reusing one modifier across calls

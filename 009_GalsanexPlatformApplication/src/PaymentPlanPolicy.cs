@@ -655,7 +655,7 @@ namespace Galsanex.Platform.Application
                 ParameterDictionary key_dict = key as ParameterDictionary;
                 List<PickListItem> pl = new List<PickListItem>();
                 QueryModifier qmod = new QueryModifier();
-                qmod.AddColumnFilter(new ColumnFilter("ParentPaymentProfilePolicy", "System.Guid"));
+                qmod.AddColumnFilter(new ColumnFilter("ParentPaymentProfilePolicy", "System.Guid", null));
 
                 var policies = PaymentPlanPolicy.App.Search(qmod).PagedData;
 

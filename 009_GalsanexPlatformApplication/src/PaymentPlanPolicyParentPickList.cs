@@ -16,7 +16,7 @@ namespace Galsanex.Platform.Application
             var named_args = key as ParameterDictionary;
             var qm = new QueryModifier();
             // The search is filtered on the ParentPaymentPlanPolicyID column.
-            qm.AddColumnFilter(new ColumnFilter("ParentPaymentPlanPolicyID", "System.Guid"));
+            qm.AddColumnFilter(new ColumnFilter("ParentPaymentPlanPolicyID", "System.Guid", null));
 
             var policies =PaymentPlanPolicy.App.Search(qm).PagedData;
             var this_item = named_args.GetValueOr<Guid?>("PaymentPlanPolicyID", null);

@@ -148,6 +148,14 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<PaymentSchedule, tw_PaymentSchedule, Full, Guid, App>
         {
+            /// <summary>
+            /// The Full rows as search_query gives them, for the queries that build on them.
+            /// </summary>
+            public static IQueryable<Full> search_query_full(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
+            {
+                return search_query(ctx, modifier);
+            }
+
             public const string __PAID = "Paid";
 
             public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, QueryModifier modifier = null)

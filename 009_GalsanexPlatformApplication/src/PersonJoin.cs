@@ -435,7 +435,7 @@ namespace Galsanex.Platform.Application
 						}
 						if (guard1 == null && guard2 == null)
 						{
-							guard1 = Guardian.App.NewWithAppRole(null);
+							guard1 = new Guardian.Full(Guardian.App.NewWithAppRole(null));
 							guard1.PersonID = join.PersonID;
 							guard1.GuardianOfPersonID = join.OtherPersonID;
 							if (GuardianOrder.HasValue)
