@@ -363,6 +363,32 @@ namespace Galsanex.Platform.Application
             }
 
 
+            public static PagedResult<Full> GetByFamilyID( Guid FamilyID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "FamilyID", "System.Guid", FamilyID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static PagedResult<Full> GetByBillingInvoiceContactInformationID( Guid BillingInvoiceContactInformationID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "BillingInvoiceContactInformationID", "System.Guid", BillingInvoiceContactInformationID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static PagedResult<Full> GetByShippingInvoiceContactInformationID( Guid ShippingInvoiceContactInformationID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "ShippingInvoiceContactInformationID", "System.Guid", ShippingInvoiceContactInformationID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static Invoice NewWithFamilyID( Guid FamilyID )
+            {
+                return App.New( new ParameterDictionary().AddTo( "FamilyID", FamilyID ) );
+            }
+
             /// <summary>
             /// The invoices owned by the object with this ID (for example a form instance).
             /// </summary>

@@ -468,6 +468,21 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// A plan appears once for each matching financially responsible family row.
             /// </summary>
+            /// <summary>
+            /// The plans of the families the person belongs to.
+            /// </summary>
+            public static PagedResult<PaymentPlan.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
+            {
+                using (var ctx = PaymentPlan.NewDataContext)
+                {
+                    var Query = from pp in search_query(ctx, modifier)
+                                join fm in ctx.tw_FamilyMembers on pp.FamilyID equals fm.FamilyID
+                                where fm.PersonID == PersonID
+                                select pp;
+                    return Query.Apply(ctx, modifier);
+                }
+            }
+
             public static PagedResult<PaymentPlan.Full> GetByFinanciallyResponsiblePersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
