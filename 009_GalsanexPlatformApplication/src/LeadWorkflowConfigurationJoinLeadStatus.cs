@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application
 
                // The query is run here, inside the using block, so it executes before the context
                // is disposed.
-               return qry.Apply(Context);
+               return qry.Apply(Context, null);
 
 				}
 			}

@@ -437,7 +437,7 @@ namespace Galsanex.Platform.Application{
 			/// </summary>
 			/// <param name="SystemClassID">Optional SystemClassID filter that can be specified to limit results</param>
 			/// <returns></returns>
-			public static List<MultiPartForm.Full> GetWithRequests(Int32? SystemClassID)
+			public static List<MultiPartForm.Full> GetWithRequests(Int32? SystemClassID = null)
 			{
 				// ToList runs inside the using because the query cannot be enumerated after the
 				// context is disposed. A null SystemClassID returns forms of every class, always

@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application {
 
             #endregion
 
-            public static List<MultiPartFormRequestBatch.Full> GetWithRequests( int? SystemClassID )
+            public static List<MultiPartFormRequestBatch.Full> GetWithRequests( int? SystemClassID = null )
             {
                 using (var ctx = NewDataContext)
                 {

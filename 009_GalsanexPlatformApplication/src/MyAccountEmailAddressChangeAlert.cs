@@ -39,7 +39,7 @@ namespace Galsanex.Platform.Application
         // Compare models and prepare comparison text for body. If no changes, return early.
         var numChg = 0;
         // Values pass through the lambda, which HTML-encodes and bolds them.
-        var EmailAddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numChg, OldJoin, NewJoin, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
+        var EmailAddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numChg, OldJoin, NewJoin, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
           , "EmailTypeTitle", "Default");
         if (numChg == 0) return result;
 
@@ -117,7 +117,7 @@ namespace Galsanex.Platform.Application
         var serializer = new Common.Admin.FrameworkJavascriptSerializer();
         var numChg = 0;
 
-        var EmailAddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numChg, Deleted, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "ParentTitle", "EmailTypeTitle", "Default");
+        var EmailAddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numChg, Deleted, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "ParentTitle", "EmailTypeTitle", "Default");
 
         var message = new StringBuilder("An email address was deleted in My Account<br/><br/>");
         message.Append("<br/>");

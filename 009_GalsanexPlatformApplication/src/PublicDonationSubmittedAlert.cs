@@ -206,7 +206,7 @@ namespace Galsanex.Platform.Application
 
                 foreach(var d in data)
                 {
-                    result += string.Format("<div><b>{0}</b>: {1}</div>\r\n", d.Title, System.Net.WebUtility.HtmlEncode(d.Value));
+                    result += string.Format("<div><b>{0}</b>: {1}</div>\r\n", d.Title, System.Net.WebUtility.HtmlEncode(Convert.ToString(d.Value)));
                 }
             }
 

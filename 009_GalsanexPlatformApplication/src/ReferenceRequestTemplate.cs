@@ -304,7 +304,7 @@ namespace Galsanex.Platform.Application
         }
 
         if (continueWithSearch)
-          items = Search(modifier);
+          items = ReferenceRequestTemplate.App.Search(modifier);
 
         // An empty or missing result becomes a single "None to display" entry with a null value.
         // Callers never get an empty list and must treat a null value as no selection.
