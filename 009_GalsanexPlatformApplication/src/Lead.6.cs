@@ -19,6 +19,44 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<Lead, Galsanex.Platform.Application.Data.tw_Lead, Lead.Full, Guid, App>
         {
+            /// <summary>
+            /// The family types the leads hold, each once, in order.
+            /// </summary>
+            public static List<string> GetUniqueLeadFamilyTypes()
+            {
+                using (var ctx = Lead.NewDataContext)
+                    return ctx.tw_Leads.Select(l => l.FamilyType).Distinct().OrderBy(x => x).ToList();
+            }
+
+            /// <summary>
+            /// The lead sources the leads hold, each once, in order.
+            /// </summary>
+            public static List<string> GetUniqueLeadSources()
+            {
+                using (var ctx = Lead.NewDataContext)
+                    return ctx.tw_Leads.Select(l => l.LeadSource).Distinct().OrderBy(x => x).ToList();
+            }
+
+            /// <summary>
+            /// Leads that have no application yet, by last and first name.
+            /// </summary>
+            public static List<Lead> GetLeadsWithoutApplications()
+            {
+                using (var ctx = Lead.NewDataContext)
+                    return ctx.tw_Leads.Where(l => !ctx.tw_LeadApplications.Any(a => a.LeadID == l.LeadID))
+                        .OrderBy(l => l.Lastname).ThenBy(l => l.Firstname).Select(l => new Lead(l)).ToList();
+            }
+
+            /// <summary>
+            /// Leads that have no contract yet, by last and first name.
+            /// </summary>
+            public static List<Lead> GetLeadsWithoutContracts()
+            {
+                using (var ctx = Lead.NewDataContext)
+                    return ctx.tw_Leads.Where(l => !ctx.tw_LeadContracts.Any(c => c.LeadID == l.LeadID))
+                        .OrderBy(l => l.Lastname).ThenBy(l => l.Firstname).Select(l => new Lead(l)).ToList();
+            }
+
             public static PagedResult<Galsanex.Platform.Application.Lead.Full> GetForLoggedIn(QueryModifier modifier = null)
             {
                 var person = Galsanex.Platform.Application.Person.App.GetLoggedInPerson();
