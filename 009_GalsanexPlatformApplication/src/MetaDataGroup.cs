@@ -822,7 +822,7 @@ namespace  Galsanex.Platform.Application
 		        bool retrieve = true;
 
 				if (retrieve)
-					objs = Search(qm);
+					objs = MetaDataGroup.App.Search(qm);
 
 		        if (objs == null || objs.TotalRecords == 0)
 		        {

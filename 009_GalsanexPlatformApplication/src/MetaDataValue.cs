@@ -1484,6 +1484,22 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// Keys of the values stored on form instances that have requests (the additional
+            /// data MultiPartFormRequest.App saves on the instance).
+            /// </summary>
+            public static List<String> GetUniqueKeysForMultiPartFormRequests()
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var q = from md in ctx.tw_MetaDataValues
+                            where ctx.tw_MultiPartFormRequests.Any(r => r.MultiPartFormInstanceID == md.ParentID)
+                            select md.Key;
+
+                    return q.Distinct().OrderBy(x => x).ToList();
+                }
+            }
+
             public static List<String> GetUniqueKeysForLead()
             {
                 using (var ctx = NewDataContext)

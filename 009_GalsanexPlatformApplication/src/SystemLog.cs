@@ -130,7 +130,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Writes no username and leaves Occurred as set on creation.
             /// </summary>
-            public static void Quick(string Message, string StackTrace)
+            public static void Quick(string Message, string StackTrace = null)
             {
                 SystemLog log = New();
                 log.Message = Message;

@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application
                 return rtn;
             }
           
-            static public PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier)
+            static public PagedResult<Full> GetByMetaDataGroupID(Guid MetaDataGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("MetaDataGroupID", typeof(Guid).FullName, MetaDataGroupID.ToString()));
