@@ -204,6 +204,29 @@ namespace Galsanex.Platform.Application {
 				return result;
 			}
 
+			/// <summary>
+			/// The people joined to the lead.
+			/// </summary>
+			public static List<Person.Full> GetAnyoneRelatedToLead(Guid LeadID)
+			{
+				return GetByLeadID(LeadID).PagedData.Select(j => Person.App.GetFull(j.PersonID)).Where(p => p != null).ToList();
+			}
+
+			/// <summary>
+			/// Every address of the people joined to the lead, each once.
+			/// </summary>
+			public static List<Address> GetAnyAddressRelatedToLead(Guid LeadID)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var address_ids = from aj in ctx.tw_AddressJoins
+									  join lj in ctx.tw_LeadJoinPersons on aj.ParentID equals lj.PersonID
+									  where lj.LeadID == LeadID
+									  select aj.AddressID;
+					return ctx.tw_Addresses.Where(a => address_ids.Contains(a.AddressID)).Select(a => new Address(a)).ToList();
+				}
+			}
+
 			public static List<LeadJoinPerson.Full> GetFullByLeadID(Guid LeadID)
 			{
 				return GetByLeadID(LeadID).PagedData;
