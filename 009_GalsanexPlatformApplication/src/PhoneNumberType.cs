@@ -369,8 +369,8 @@ namespace Galsanex.Platform.Application
 	public class Full : PhoneNumberType, IExtend<PhoneNumberType, Full>
 	{
 		public Full() { }
-		public Full(object obj) { Apply(this, obj); }
-		public Full(object[] args) { Apply(this, args); }
+		public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+		public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 	}
 
 		public class PhoneNumberTypePickList : PickList

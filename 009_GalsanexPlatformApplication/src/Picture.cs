@@ -791,7 +791,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(tw_Picture obj, tw_Picture join)
             {
-                Apply(this, new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 // Target and Join keep the two source rows so they can be saved separately later.
                 Target = new Picture(obj);
                 Join = new Picture(join);
@@ -802,7 +802,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(Picture obj, Picture join)
             {
-                Apply(this, new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 Target = obj;
                 Join = join;
             }
@@ -848,7 +848,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Full( object obj )
             {
-                Apply(this, obj);
+                ApplicationCommon.Apply(this, obj);
 
             }
 
@@ -857,7 +857,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Full(object[] args)
             {
-                Apply(this, args);
+                ApplicationCommon.Apply(this, args);
             }
 
             #endregion // Constructors

@@ -72,7 +72,7 @@ namespace Galsanex.Platform.Application
             // Maps distribution list ID to student ID to that student's violations.
             var map = new Dictionary<Guid, Dictionary<Guid, List<TruancyRuleViolation>>>();
             // Caches each rule's alerts, so a rule shared by many violations is fetched once.
-            var rules = new Dictionary<Guid, PagedResult<Common.Lib.Application.Alert.Full>>();
+            var rules = new Dictionary<Guid, PagedResult<Galsanex.Platform.Application.Alert.Full>>();
             // Taken from the first alert whose ComparisonData is set and used for every list, even
             // when a list's own alert names another account.
             Guid? emailaccountid = null;
@@ -84,11 +84,11 @@ namespace Galsanex.Platform.Application
             //group the violations by rule (require alerts to be sent)
             return ValidationResultCollection.WhileSuccessfulForEachInTx(sorted_by_student_name, (v) =>
                 {
-                    PagedResult<Common.Lib.Application.Alert.Full> alerts = null;
+                    PagedResult<Galsanex.Platform.Application.Alert.Full> alerts = null;
 
                     if (!rules.ContainsKey(v.ViolatedRule.TruancyRuleID))
                     {
-                        alerts = Common.Lib.Application.Alert.App.GetByParentID(v.ViolatedRule.TruancyRuleID);
+                        alerts = Galsanex.Platform.Application.Alert.App.GetByParentID(v.ViolatedRule.TruancyRuleID);
                         rules.Add(v.ViolatedRule.TruancyRuleID, alerts);
                     }
                     else
@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application
 
                             // The list ID doubles as the record ID, paired with the distribution
                             // list class ID.
-                            return Common.Lib.Application.Alert.App.SendEmailAlert(subject, body_fmt, emailaccountid.Value, distrib_id, distrib_id, pscid);
+                            return Galsanex.Platform.Application.Alert.App.SendEmailAlert(subject, body_fmt, emailaccountid.Value, distrib_id, distrib_id, pscid);
                         }
                     }
 

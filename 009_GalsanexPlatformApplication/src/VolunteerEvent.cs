@@ -286,7 +286,7 @@ namespace Galsanex.Platform.Application
 				var items = new List<PickListItem>();
 				// Items are sorted by Title unless a modifier sets another order.
 				QueryModifier qm = QueryModifier.EnsureDefaultSorting(null, "Title");
-				var searchResult = Search(qm);
+				var searchResult = VolunteerEvent.App.Search(qm);
 				// An empty result still gives one "None to display" entry with a null value, so
 				// the list is never empty.
 				if (searchResult == null || searchResult.TotalRecords == 0)

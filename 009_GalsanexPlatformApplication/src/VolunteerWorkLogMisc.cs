@@ -448,7 +448,7 @@ namespace Galsanex.Platform.Application
                     if (v != null) modifier.AddSearch("VolunteerID", v.ToString());
                 }
 
-                if (SearchingForVolunteerWorkLogMiscs) domainObjs = Search(modifier);
+                if (SearchingForVolunteerWorkLogMiscs) domainObjs = VolunteerWorkLogMisc.App.Search(modifier);
 
                 if (domainObjs == null || domainObjs.TotalRecords == 0)
                 {

@@ -548,7 +548,7 @@ namespace Galsanex.Platform.Application
                             if(all_closed)
                             {
                                     var parent = Galsanex.Platform.Application.SystemClass.App.GetParent(ParentID, ParentSystemClassID);
-                                    var qualifiable = parent as Galsanex.Common.Lib.Application.IFilterQualifier;
+                                    var qualifiable = parent as Galsanex.Platform.Application.IFilterQualifier;
 
                                     // The parent's qualifier title names the new state, so a
                                     // parent that is missing or does not implement
@@ -582,7 +582,7 @@ namespace Galsanex.Platform.Application
                                 if (does_a_task_already_checkin)
                                 {
                                     var parent = Galsanex.Platform.Application.SystemClass.App.GetParent(ParentID, ParentSystemClassID);
-                                    var qualifiable = parent as Galsanex.Common.Lib.Application.IFilterQualifier;
+                                    var qualifiable = parent as Galsanex.Platform.Application.IFilterQualifier;
 
                                     if (qualifiable == null)
                                         throw new Exception("The parent of this workflow state does not extend IFilterQualifier or could not be found!");
