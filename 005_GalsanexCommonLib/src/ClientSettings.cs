@@ -35,7 +35,7 @@ namespace Galsanex.Common.Lib
             return TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(utc_date, DateTimeKind.Utc), TimeZone ?? TimeZoneInfo.Local);
         }
 
-        public static DateTime NormalizeFromClientTimezone(DateTime client_date)
+        public static DateTime NormalizeFromClientTimezone(this DateTime client_date)
         {
             return TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(client_date, DateTimeKind.Unspecified), TimeZone ?? TimeZoneInfo.Local);
         }

@@ -100,7 +100,7 @@ namespace Galsanex.Common.Lib
 		/// <param name="date"></param>
 		/// <returns></returns>
 		/// <example>DateTime:12/1/2010 11:30am => 1130</example>
-        public static int ExtractTime(DateTime date)
+        public static int ExtractTime(this DateTime date)
         {
             int time = (date.Hour * 100) + date.Minute;
             return time;
@@ -129,7 +129,7 @@ namespace Galsanex.Common.Lib
 		/// <param name="date"></param>
 		/// <param name="time"></param>
 		/// <returns></returns>
-        public static DateTime Combine(DateTime date, int time) {
+        public static DateTime Combine(this DateTime date, int time) {
             return ChangeTime(date, time);
         }
 
@@ -256,7 +256,7 @@ namespace Galsanex.Common.Lib
 			return new TimeSpan(hour, minute, 0);
 		}
 
-		public static DateTime ConvertClientTimeToUTC(DateTime datetime, TimeZoneInfo clienttimezone){
+		public static DateTime ConvertClientTimeToUTC(this DateTime datetime, TimeZoneInfo clienttimezone){
             // A null timezone falls back to the server's local zone, not UTC. ConvertTimeToUtc
             // throws if datetime's Kind conflicts with the given zone.
             clienttimezone = clienttimezone ?? System.TimeZoneInfo.Local;

@@ -593,12 +593,12 @@ namespace Galsanex.Platform.Application
 				{ 
 					// An empty result still yields one placeholder item whose Value is null.
 					// Callers always get at least one entry.
-					return new List<PickListItem>{ new PickListItem { Display = "None to display", Value = null } };
+					return new List<PickListItem>{ new PickListItem { Text = "None to display", Value = null } };
 				}
 				
 				foreach(Punishment.Full single in res)
 				{
-					items.Add( new PickListItem { Display = Convert.ToString(single.Reason), Value = Convert.ToString(single.PunishmentID) } );
+					items.Add( new PickListItem { Text = Convert.ToString(single.Reason), Value = Convert.ToString(single.PunishmentID) } );
 				}
 				return items;
 			}
