@@ -184,7 +184,7 @@ namespace Galsanex.Platform.Application
             /// finaltotal. Optional lines get a Total, but only opted-in or mandatory ones count
             /// toward the sums.
             /// </summary>
-            public static List<LeadContractLineItem.Full> OrderAndExtractTotalInfo(List<LeadContractLineItem.Full> AllLineItems, Dictionary<string, int> Types, out decimal subtotal, out decimal discounts, out decimal finaltotal, decimal? UseThisSubtotalInsteadForDiscounts, bool TheseAreSplits, List<LeadContractLineItem.Full> FamilyLineItems)
+            public static List<LeadContractLineItem.Full> OrderAndExtractTotalInfo(List<LeadContractLineItem.Full> AllLineItems, Dictionary<string, int> Types, out decimal subtotal, out decimal discounts, out decimal finaltotal, decimal? UseThisSubtotalInsteadForDiscounts = null, bool TheseAreSplits = false, List<LeadContractLineItem.Full> FamilyLineItems = null)
             {
                 var lineitems = AllLineItems.Where(x => Types.Keys.Contains(x.LineItemType)).OrderBy(x => Types[x.LineItemType]).ThenBy(x => x.Title).ToList();
 

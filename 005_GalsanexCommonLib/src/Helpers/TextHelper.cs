@@ -471,7 +471,7 @@ namespace Galsanex.Common.Lib.Helpers {
         }
 
 
-        public static int? GetTrailingNumber(string Value) {
+        public static int? GetTrailingNumber(this string Value) {
             if (string.IsNullOrEmpty(Value))
                 return null;
 
