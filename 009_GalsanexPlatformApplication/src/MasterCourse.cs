@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib.Application;
 using System.ComponentModel.DataAnnotations;
+using ValidationResult = Galsanex.Common.Lib.Validation.ValidationResult;
 using System.Linq;
 using Galsanex.Platform.Application.Data;
 using System.Xml.Serialization;

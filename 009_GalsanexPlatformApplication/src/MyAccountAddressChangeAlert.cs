@@ -41,11 +41,11 @@ namespace Galsanex.Platform.Application
         var numChg = 0;
         var numLines = 0;
         // Eleven address fields feed numChg, and the lambda HTML-encodes and bolds each value.
-        var AddressChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numChg, OldAddress, NewAddress, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
+        var AddressChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numChg, OldAddress, NewAddress, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
           , "SalutationFirstname", "SalutationLastname", "FamilySalutation", "Greeting", "Address1", "Address2", "City", "Region", "PostalCode", "CountryCode", "DoNotPublish");
         // Join fields count into numLines separately. Either counter being nonzero triggers a
         // message.
-        var AddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numLines, OldJoin, NewJoin, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
+        var AddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numLines, OldJoin, NewJoin, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
           , "AddressTypeTitle", "ReceiveMail", "SendOfficialDocs", "Default");
         // Saving without touching any compared field sends no mail and returns Success.
         if (numChg == 0 && numLines == 0) return result;
@@ -116,10 +116,10 @@ namespace Galsanex.Platform.Application
         var numChg = 0;
         var numLines = 0;
 
-        var AddressChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numChg, Removed, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
+        var AddressChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numChg, Removed, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
           , "SalutationFirstname", "SalutationLastname", "FamilySalutation", "Greeting", "Address1", "Address2", "City", "Region", "PostalCode", "CountryCode", "DoNotPublish");
         // ParentTitle is listed here but not in the update comparison.
-        var AddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numLines, Deleted, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "ParentTitle", "AddressTypeTitle"
+        var AddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numLines, Deleted, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "ParentTitle", "AddressTypeTitle"
           , "ReceiveMail", "SendOfficialDocs", "Default");
 
         var message = new StringBuilder("An address was deleted in My Account<br/><br/>");

@@ -42,8 +42,8 @@ namespace Galsanex.Platform.Application
         var numLines = 0;
         // The ref counters decide whether anything changed. Only the named properties are
         // compared, and each value is HTML-encoded and bolded by the lambda.
-        var PhoneNumberChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numChg, OldPhoneNumber, NewPhoneNumber, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "Number", "Active", "DoNotPublish");
-        var PhoneNumberJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numLines, OldJoin, NewJoin, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "PhoneNumberTypeTitle", "Default", "Note", "Emergency", "Extension");
+        var PhoneNumberChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numChg, OldPhoneNumber, NewPhoneNumber, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "Number", "Active", "DoNotPublish");
+        var PhoneNumberJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numLines, OldJoin, NewJoin, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "PhoneNumberTypeTitle", "Default", "Note", "Emergency", "Extension");
         // Saving without touching any compared field sends no mail and returns Success.
         if (numChg == 0 && numLines == 0) return result;
 
@@ -112,9 +112,9 @@ namespace Galsanex.Platform.Application
         var numChg = 0;
         var numLines = 0;
 
-        var PhoneNumberChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numChg, Removed, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "Number", "DoNotPublish");
+        var PhoneNumberChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numChg, Removed, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "Number", "DoNotPublish");
         // ParentTitle is listed here but not in the update comparison.
-        var PhoneNumberJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(ref numLines, Deleted, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "ParentTitle", "PhoneNumberTypeTitle", "Default");
+        var PhoneNumberJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numLines, Deleted, null, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x))), "ParentTitle", "PhoneNumberTypeTitle", "Default");
 
         var message = new StringBuilder("A phone number was deleted in My Account<br/><br/>");
         message.Append("<br/>");

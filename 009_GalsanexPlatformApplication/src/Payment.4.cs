@@ -120,7 +120,7 @@ namespace Galsanex.Platform.Application
                 obj.FamilyInvoices = invoices.Where(x => !x.IsCreditMemo && !x.PaidInFull && x.TypeCode != "JalmeVo").ToList();
                 // The credit is the absolute value of the net credit memo balance. For example,
                 // balances of -20 and -30 give 50.
-                obj.AvailableCredit = Math.Abs(invoices.Where(x => x.IsCreditMemo && x.TypeCode != "JalmeVo").Sum(x => x.Balance));
+                obj.AvailableCredit = Math.Abs(invoices.Where(x => x.IsCreditMemo && x.TypeCode != "JalmeVo").Sum(x => x.StillDue ?? 0));
                 // Populate address if possible
                 var inv = obj.FamilyInvoices.FirstOrDefault();
                 if (null != inv && !string.IsNullOrEmpty(inv.BillingAddress1))
