@@ -46,7 +46,7 @@ namespace Galsanex.Common.Lib
         /// <param name="BeginDateTime">The Beginning Date Time</param>
         /// <param name="EndDateTime">The Ending Date Time</param>
         /// <returns></returns>
-        public static string MakeOccurrenceSpanDisplayNormalizeTo(DateTime BeginDateTime, DateTime EndDateTime) {
+        public static string MakeOccurrenceSpanDisplayNormalizeTo(this DateTime BeginDateTime, DateTime EndDateTime) {
             // Both ends are converted before formatting so that the same-day test in
             // MakeOccurrenceSpanDisplay compares client-local dates, not the raw inputs.
             DateTime NormalizedBeginDateTime = ClientSettings.NormalizeToClientTimezone(BeginDateTime);
@@ -64,7 +64,7 @@ namespace Galsanex.Common.Lib
 		/// <param name="BeginDateTime">The Beginning Date Time</param>
 		/// <param name="EndDateTime">The Ending Date Time</param>
 		/// <returns></returns>
-        public static string MakeOccurrenceSpanDisplay(DateTime BeginDateTime, DateTime EndDateTime)
+        public static string MakeOccurrenceSpanDisplay(this DateTime BeginDateTime, DateTime EndDateTime)
         {
             string begin_str = BeginDateTime.ToProperString();
             string end_str = EndDateTime.ToProperString();
