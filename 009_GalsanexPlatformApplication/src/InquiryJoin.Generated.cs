@@ -171,6 +171,11 @@ namespace Galsanex.Platform.Application
 				return item;
 			}
 			
+			public static List<InquiryJoin.Full> GetFullByInquiryID(Guid InquiryID)
+			{
+				return GetByInquiryID(InquiryID).PagedData;
+			}
+
 			public static PagedResult<InquiryJoin.Full> GetByInquiryID(Guid InquiryID, QueryModifier modifier = null)
 			{
                 // A supplied modifier is changed in place here too, so reusing it keeps the
