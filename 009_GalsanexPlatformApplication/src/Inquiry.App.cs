@@ -25,6 +25,31 @@ namespace Galsanex.Platform.Application
 
 		public partial class App : GalsanexCrudApplicationLogic<Inquiry, tw_Inquiry, Inquiry.Full, Guid, App>
 		{
+			/// <summary>
+			/// The person joined to the inquiry who has this email address (matched without regard
+			/// to case), or null when none has it.
+			/// </summary>
+			public static RelatedPerson GetRelatedPersonByEmail(Inquiry.Full inquiry, string Email)
+			{
+				foreach (var join in InquiryJoin.App.GetFullByInquiryID(inquiry.InquiryID) ?? new List<InquiryJoin.Full>())
+				{
+					var emails = EmailAddress.App.GetByParentID(join.PersonID).PagedData ?? new List<EmailAddress.Full>();
+					if (!emails.Any(e => string.Equals(e.Email, Email, StringComparison.OrdinalIgnoreCase)))
+						continue;
+					var person = Person.App.Get(join.PersonID);
+					return new RelatedPerson
+					{
+						PersonID = join.PersonID,
+						RelationTypeID = join.RelativeTypeID ?? Guid.Empty,
+						Firstname = person == null ? null : person.Firstname,
+						Lastname = person == null ? null : person.Lastname,
+						Email = Email,
+						Relationship = join.RelativeTypeTitle
+					};
+				}
+				return null;
+			}
+
             public static PagedResult<Inquiry.Full> GetByUseExistingAdmissionID(Guid UseExistingAdmissionID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
