@@ -384,6 +384,20 @@ namespace Galsanex.Platform.Application
                 return App.Search( modifier );
             }
 
+            public static PagedResult<Full> GetByStatementTemplateID( Guid StatementTemplateID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "StatementTemplateID", "System.Guid", StatementTemplateID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static PagedResult<Full> GetByInvoiceTemplateID( Guid InvoiceTemplateID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "InvoiceTemplateID", "System.Guid", InvoiceTemplateID.ToString() ) );
+                return App.Search( modifier );
+            }
+
             public static Invoice NewWithFamilyID( Guid FamilyID )
             {
                 return App.New( new ParameterDictionary().AddTo( "FamilyID", FamilyID ) );

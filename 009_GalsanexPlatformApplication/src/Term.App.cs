@@ -244,7 +244,7 @@ namespace Galsanex.Platform.Application
 				return list;
 			}
 
-			public static PagedResult<Term.Full> SearchInDateRange(DateTime? BeginDate, DateTime? EndDate)
+			public static PagedResult<Term.Full> SearchInDateRange(DateTime? BeginDate, DateTime? EndDate = null)
 			{
 				using (PlatformDataContext ctx = NewDataContext)
 				{
