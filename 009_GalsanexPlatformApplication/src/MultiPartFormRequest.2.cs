@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
 
                     // Pages and their items are both sorted by Order.
                     ret.Pages = ctx.tw_MultiPartFormPages.Where(p => p.MultiPartFormID == instance.MultiPartFormID).OrderBy(p => p.Order).Select(p => new { Page = p, Items = p.tw_MultiPartFormPageItems.OrderBy(i => i.Order).Select(i => new { Item = i, Datas = i.tw_MultiPartFormPageItemDatas.Select(id => new MultiPartFormPageItemData(id)).ToList() }).ToList() }).ToList()
-                        .Select(x => new MultiPartFormPage.Full(x.Page) { PageItems = x.Items.Select(i => new MultiPartFormPageItem.Full(i.Item) { Datas = i.Datas }).ToList() }).ToList();
+                        .Select(x => new MultiPartFormPage.Full(x.Page) { PageItems = x.Items.Select(i => new MultiPartFormPageItem.Full(i.Item) { PageItemDatas = i.Datas, Datas = answers.Where(d => d.MultiPartFormPageItemID == i.Item.MultiPartFormPageItemID).Select(d => new MultiPartFormInstanceData(d)).ToList() }).ToList() }).ToList();
                 }
 
                 return ret;
