@@ -406,6 +406,32 @@ namespace Galsanex.Platform.Application
                 return _result;
             }
 
+            /// <summary>
+            /// The school days (of any parent) on this date.
+            /// </summary>
+            public static PagedResult<SchoolDay.Full> GetByDate(DateTime Day)
+            {
+                QueryModifier _qm = new QueryModifier();
+                _qm.AddColumnFilter(new ColumnFilter("Date", "System.String", Day.ToProperString()));
+                return Search(_qm);
+            }
+
+            /// <summary>
+            /// The first school day on or after Day whose type is not a day off, or null.
+            /// </summary>
+            public static SchoolDay GetNextWorkDay(DateTime Day)
+            {
+                var _from = Day.ToProperString();
+                using (var ctx = NewDataContext)
+                {
+                    return ctx.tw_SchoolDays
+                        .Where(d => string.Compare(d.Date, _from) >= 0 && !d.tw_SchoolDayType.DayOff)
+                        .OrderBy(d => d.Date)
+                        .Select(d => new SchoolDay(d))
+                        .FirstOrDefault();
+                }
+            }
+
             public static SchoolDay.Full Get(Guid ParentID, int ParentSystemClassID, DateTime Day)
             {
                 QueryModifier _qm = new QueryModifier();
