@@ -31,6 +31,18 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<Student, tw_Student, Student.Full, Guid, Student.App>
         {
             /// <summary>
+            /// The student a registration belongs to (through its enrollment and admission), or null.
+            /// </summary>
+            public static Student.Full GetStudentForRegistration(Guid RegistrationID)
+            {
+                Guid? studentID;
+                using (var ctx = Student.NewDataContext)
+                    studentID = ctx.tw_Registrations.Where(r => r.RegistrationID == RegistrationID)
+                        .Select(r => (Guid?)r.tw_Enrollment.tw_Admission.StudentID).FirstOrDefault();
+                return studentID == null ? null : GetFull(studentID.Value);
+            }
+
+            /// <summary>
             /// Returns null when the student does not exist. Otherwise fills the admission,
             /// enrollment and status texts and states, which are returned as HTML fragments.
             /// </summary>
