@@ -20,6 +20,23 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<Lead, Galsanex.Platform.Application.Data.tw_Lead, Lead.Full, Guid, App>
         {
             /// <summary>
+            /// The leads mapped to this outside system's ID by the import log, as
+            /// Person.App.GetByExternalDBID does for people.
+            /// </summary>
+            public static List<Lead.Full> GetByExternalDBID(string ExternalID, string ExternalDBName)
+            {
+                using (var dc = Lead.NewDataContext)
+                {
+                    var iq = from l in dc.tw_Leads
+                             join ilm in dc.tw_ImportLogMaps on l.LeadID equals ilm.OurID
+                             where ilm.OutsideSystemName == ExternalDBName &&
+                             ilm.OutsideSystemID == ExternalID
+                             select new Lead.Full(l);
+                    return iq.ToList();
+                }
+            }
+
+            /// <summary>
             /// The family types the leads hold, each once, in order.
             /// </summary>
             public static List<string> GetUniqueLeadFamilyTypes()

@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application
             qm.FilterID = FilterIDOrFilterConditionID;
             using (var ctx = NewDataContext)
             {
-                var query = search_query(ctx, qm);
+                var query = App.search_query(ctx, qm);
                 var opj = query.Apply(ctx, qm);
                 var count = opj.Count();
                 return count;

@@ -50,7 +50,7 @@ namespace Galsanex.Platform.Application
 		/// </summary>
 		public virtual Tvalue GetScrub(string SettingValue)
 		{
-			return (Tvalue)CoerceData.Coerce(typeof(Tvalue), SettingValue);
+			return (Tvalue)CoerceData.Coerce(typeof(Tvalue), SettingValue, null);
 		}
 
 		public virtual string SetScrub(Tvalue SettingValue)
