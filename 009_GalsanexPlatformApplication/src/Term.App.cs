@@ -78,6 +78,26 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
+			/// <summary>
+			/// The terms of the super term that the logged-in person is enrolled in as a student,
+			/// by begin date; empty when no one is logged in.
+			/// </summary>
+			public static List<Term.Full> GetForLoggedInStudent(Guid SuperTermID)
+			{
+				var person = Person.App.GetLoggedInPerson();
+				if (person == null)
+					return new List<Term.Full>();
+				using (PlatformDataContext ctx = NewDataContext)
+				{
+					var termIds = from e in ctx.tw_Enrollments
+								  where e.tw_Admission.tw_Student.PersonID == person.PersonID
+								  select e.tw_TermJoinProgram.TermID;
+					return App.search_query(ctx)
+						.Where(t => termIds.Contains(t.TermID) && t.SuperTermID == (Guid?)SuperTermID)
+						.OrderBy(x => x.BeginDate).ToList();
+				}
+			}
+
 			public static Term.Full GetActiveForLoggedInStudent(Guid SuperTermID)
 			{
 				var terms = GetForLoggedInStudent(SuperTermID);
