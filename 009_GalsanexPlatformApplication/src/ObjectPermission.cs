@@ -129,6 +129,50 @@ namespace Galsanex.Platform.Application
             return results;
         }
 
+        /// <summary>
+        /// The role's permission with this code on the object, or null when none is set. Access
+        /// reads ALLOW or DENY from the join's Deny flag.
+        /// </summary>
+        public static ObjectPermission GetByPrimaryKey(Guid ParentID, string RoleName, string PermissionCode)
+        {
+            using (PlatformDataContext DB = new PlatformDataContext(Connection.GetConnectionString()))
+            {
+                return (from pj in DB.tw_PermissionJoins
+                        join p in DB.tw_Permissions on pj.PermissionID equals p.PermissionID
+                        join pm in DB.tw_Permissionables on p.PermissionableID equals pm.PermissionableID
+                        where pm.ObjectID == ParentID && p.PermissionCode == PermissionCode && pj.ParentID == RoleName
+                        select new ObjectPermission
+                        {
+                            ParentID = ParentID,
+                            RoleName = RoleName,
+                            PermissionCode = PermissionCode,
+                            Access = pj.Deny ? "DENY" : "ALLOW",
+                            ParentTitle = pm.Title,
+                            ParentType = pm.Name
+                        }).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Removes the role's joins to the object's permission with this code.
+        /// </summary>
+        public static ValidationResultCollection DeleteByPrimaryKey(Guid ParentID, string RoleName, string PermissionCode)
+        {
+            var results = ValidationResultCollection.Success;
+            System.Collections.Generic.List<Guid> joinIDs;
+            using (PlatformDataContext DB = new PlatformDataContext(Connection.GetConnectionString()))
+            {
+                joinIDs = (from pj in DB.tw_PermissionJoins
+                           join p in DB.tw_Permissions on pj.PermissionID equals p.PermissionID
+                           join pm in DB.tw_Permissionables on p.PermissionableID equals pm.PermissionableID
+                           where pm.ObjectID == ParentID && p.PermissionCode == PermissionCode && pj.ParentID == RoleName
+                           select pj.PermissionJoinID).ToList();
+            }
+            foreach (var joinID in joinIDs)
+                results = results + GalsanexCrudApplicationLogic<PermissionJoin, tw_PermissionJoin, PermissionJoin.Full, Guid, PermissionJoin.App>.Delete(joinID, true);
+            return results;
+        }
+
         public string SecurableName { get { return "ObjectPermission"; } }
     }
 }
