@@ -160,6 +160,12 @@ namespace Galsanex.Platform.Application
             public Full() : base() { }
             public Full(object obj) { ApplicationCommon.Apply(this, new object[] { obj }); }
             public Full(object[] args) { ApplicationCommon.Apply(this, args); }
+
+            /// <summary>
+            /// For display: how far the lead is in this phase (the latest status type title in
+            /// lower case without spaces, completed, next or notyet).
+            /// </summary>
+            public string CurrentStatusType { get; set; }
         }
     }
 }

@@ -180,6 +180,27 @@ namespace Galsanex.Platform.Application
 				return selections;
 			}
 
+			/// <summary>
+			/// The active phases of the workflow configuration that applies to the lead (by its
+			/// super term, program and re-enrollment, as LeadWorkflowConfiguration.App finds it),
+			/// in order; empty when none applies.
+			/// </summary>
+			public static List<LeadPhase.Full> GetLeadPhasesForLead(Guid LeadID)
+			{
+				var lead = Lead.App.Get(LeadID);
+				if (lead == null) return new List<LeadPhase.Full>();
+				var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(lead.SuperTermID, lead.ProgramID, lead.IsReenrollment);
+				if (config == null) return new List<LeadPhase.Full>();
+				using (var ctx = NewDataContext)
+				{
+					return (from j in ctx.tw_LeadWorkflowConfigurationJoinLeadPhases
+							join p in ctx.tw_LeadPhases on j.LeadPhaseID equals p.LeadPhaseID
+							where j.LeadWorkflowConfigurationID == config.LeadWorkflowConfigurationID && p.Active
+							orderby p.Order
+							select new LeadPhase.Full(p)).ToList();
+				}
+			}
+
 			public static LeadWorkflowConfigurationJoinLeadPhase.Full Get(Guid LeadWorkflowConfigurationID, Guid LeadPhaseID) 
 			{
 				using(var ctx = NewDataContext)
