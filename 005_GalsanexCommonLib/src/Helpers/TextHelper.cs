@@ -571,7 +571,7 @@ namespace Galsanex.Common.Lib.Helpers {
         /// <param name="template">The template.</param>
         /// <param name="data">The data.</param>
         /// <returns></returns>
-        public static string PerformSimpleTemplating(string template, ParameterDictionary data) {
+        public static string PerformSimpleTemplating(this string template, ParameterDictionary data) {
             if (!string.IsNullOrEmpty(template)) {
                 Regex reTokens = new Regex("{{(.*?)}}");
                 MatchCollection matches = reTokens.Matches(template);
