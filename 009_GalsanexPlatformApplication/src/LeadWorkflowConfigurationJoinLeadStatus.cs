@@ -187,6 +187,26 @@ namespace Galsanex.Platform.Application
 			/// Gets the statuses of the workflow configuration and phase named by a workflow configuration phase link, ordered by status order.
 			/// </summary>
 			/// <param name="LeadWorkflowConfigurationJoinLeadPhaseID">The workflow configuration phase link.</param>
+			/// <summary>
+			/// The active statuses of the workflow configuration that applies to the lead (by its
+			/// super term, program and re-enrollment), in order; empty when none applies.
+			/// </summary>
+			public static List<LeadStatus.Full> GetForLead(Guid LeadID)
+			{
+				var lead = Lead.App.Get(LeadID);
+				if (lead == null) return new List<LeadStatus.Full>();
+				var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(lead.SuperTermID, lead.ProgramID, lead.IsReenrollment);
+				if (config == null) return new List<LeadStatus.Full>();
+				using (var ctx = NewDataContext)
+				{
+					return (from j in ctx.tw_LeadWorkflowConfigurationJoinLeadStatus
+							join st in ctx.tw_LeadStatus on j.LeadStatusID equals st.LeadStatusID
+							where j.LeadWorkflowConfigurationID == config.LeadWorkflowConfigurationID && st.Active
+							orderby st.Order
+							select new LeadStatus.Full(st)).ToList();
+				}
+			}
+
 			public static PagedResult<Full> GetForPhase(Guid LeadWorkflowConfigurationJoinLeadPhaseID)
 			{
 
