@@ -46,7 +46,7 @@ namespace Galsanex.Common.Lib
         /// <param name="BeginDateTime">The Beginning Date Time</param>
         /// <param name="EndDateTime">The Ending Date Time</param>
         /// <returns></returns>
-        public static string MakeOccurrenceSpanDisplayNormalizeTo(DateTime BeginDateTime, DateTime EndDateTime) {
+        public static string MakeOccurrenceSpanDisplayNormalizeTo(this DateTime BeginDateTime, DateTime EndDateTime) {
             // Both ends are converted before formatting so that the same-day test in
             // MakeOccurrenceSpanDisplay compares client-local dates, not the raw inputs.
             DateTime NormalizedBeginDateTime = ClientSettings.NormalizeToClientTimezone(BeginDateTime);
@@ -64,7 +64,7 @@ namespace Galsanex.Common.Lib
 		/// <param name="BeginDateTime">The Beginning Date Time</param>
 		/// <param name="EndDateTime">The Ending Date Time</param>
 		/// <returns></returns>
-        public static string MakeOccurrenceSpanDisplay(DateTime BeginDateTime, DateTime EndDateTime)
+        public static string MakeOccurrenceSpanDisplay(this DateTime BeginDateTime, DateTime EndDateTime)
         {
             string begin_str = BeginDateTime.ToProperString();
             string end_str = EndDateTime.ToProperString();
@@ -100,7 +100,7 @@ namespace Galsanex.Common.Lib
 		/// <param name="date"></param>
 		/// <returns></returns>
 		/// <example>DateTime:12/1/2010 11:30am => 1130</example>
-        public static int ExtractTime(DateTime date)
+        public static int ExtractTime(this DateTime date)
         {
             int time = (date.Hour * 100) + date.Minute;
             return time;
@@ -129,7 +129,7 @@ namespace Galsanex.Common.Lib
 		/// <param name="date"></param>
 		/// <param name="time"></param>
 		/// <returns></returns>
-        public static DateTime Combine(DateTime date, int time) {
+        public static DateTime Combine(this DateTime date, int time) {
             return ChangeTime(date, time);
         }
 
@@ -256,7 +256,7 @@ namespace Galsanex.Common.Lib
 			return new TimeSpan(hour, minute, 0);
 		}
 
-		public static DateTime ConvertClientTimeToUTC(DateTime datetime, TimeZoneInfo clienttimezone){
+		public static DateTime ConvertClientTimeToUTC(this DateTime datetime, TimeZoneInfo clienttimezone){
             // A null timezone falls back to the server's local zone, not UTC. ConvertTimeToUtc
             // throws if datetime's Kind conflicts with the given zone.
             clienttimezone = clienttimezone ?? System.TimeZoneInfo.Local;

@@ -161,7 +161,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<InvoiceLineItemJoin, tw_InvoiceLineItemJoin, Full, Guid, App>
         {
-           public static PagedResult<Full> GetByInvoiceLineItemID(Guid InvoiceLineItemID, Galsanex.Common.Lib.QueryModifier modifier )
+           public static PagedResult<Full> GetByInvoiceLineItemID(Guid InvoiceLineItemID, Galsanex.Common.Lib.QueryModifier modifier = null )
             {
                 // A null modifier is replaced with a new one. A supplied modifier is changed in
                 // place, because the column filter is added to the caller's own object.
@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             } 
             
-            public static PagedResult<Full> GetByParentID(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier )
+            public static PagedResult<Full> GetByParentID(Guid ParentID, Galsanex.Common.Lib.QueryModifier modifier = null )
             {
                 // As in GetByInvoiceLineItemID, a supplied modifier keeps the ParentID filter
                 // after this call returns.
@@ -491,7 +491,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(tw_InvoiceLineItem obj, tw_InvoiceLineItemJoin join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = new InvoiceLineItem(obj);
                 Join = new InvoiceLineItemJoin(join);
             }
@@ -502,7 +502,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(InvoiceLineItem obj, InvoiceLineItemJoin join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = obj;
                 this.Join = join;
             }
@@ -576,7 +576,7 @@ namespace Galsanex.Platform.Application
             /// <param name="obj">An tw_InvoiceLineItemJoin</param>
             public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
             /// <summary>
@@ -585,7 +585,7 @@ namespace Galsanex.Platform.Application
             /// <param name="args">An array of objects</param>
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
             
             [DataField]

@@ -89,6 +89,14 @@ namespace Galsanex.Platform.Application
         }
     }
     /// <summary>
+    /// The value type codes of MetaDataValueTypePickList under the names the callers use.
+    /// </summary>
+    public static class MetaDataValueType
+    {
+        public const int String = MetaDataValueTypePickList.TEXT;
+        public const int Guid = MetaDataValueTypePickList.GUID;
+    }
+    /// <summary>
     /// Item values are these numbers as text, for example "3" for Decimal. Renumbering a constant
     /// changes what an existing selection maps to.
     /// </summary>
@@ -100,6 +108,12 @@ namespace Galsanex.Platform.Application
         public const int INTEGER = 4;
         public const int BOOLEAN = 5;
         public const int GUID = 6;
+        public const int String = TEXT;
+        public const int DateTime = DATETIME;
+        public const int Decimal = DECIMAL;
+        public const int WholeNumber = INTEGER;
+        public const int Bool = BOOLEAN;
+        public const int Guid = GUID;
         public override List<PickListItem> GetItems(object key)
         {
             return new List<PickListItem> ()

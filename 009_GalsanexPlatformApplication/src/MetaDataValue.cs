@@ -176,8 +176,8 @@ namespace Galsanex.Platform.Application
         public class Full : MetaDataValue, IExtend<MetaDataValue, Full>
         {
             public Full() : base() { }
-            public Full(object obj) : base() { this.Apply(obj); }
-            public Full(object[] args) : base() { this.Apply(args); }
+            public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 
             [DataField]
             [NiceName("Parent System Class")]
@@ -209,7 +209,7 @@ namespace Galsanex.Platform.Application
 
             public Composite(tw_MetaDataValue obj, tw_MetaDataValue join) : base()
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = new MetaDataValue(obj);
                 Join = new MetaDataValue(join);
             }
@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application
             public Composite(MetaDataValue obj, MetaDataValue join)
                 : base()
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = obj;
                 Join = join;
             }
@@ -250,7 +250,7 @@ namespace Galsanex.Platform.Application
                 // Type checks run only when Type itself is valid and Value is not empty, so an
                 // empty Value passes for every type.
                 if (resp.WasSuccessful
-                    && This.Value.IsNotEmpty())
+                    && !string.IsNullOrEmpty(This.Value))
                 {
                     // String values need no conversion, so any text passes.
                     if (This.Type == MetaDataValueTypePickList.String)
@@ -338,7 +338,7 @@ namespace Galsanex.Platform.Application
                 {
                     string warning = "";
 
-                    if (!warning.IsNullOrEmpty() && resp.WasSuccessful)
+                    if (!string.IsNullOrEmpty(warning) && resp.WasSuccessful)
                         resp.AddResult(new ValidationResult()
                         {
                             ResultWarningLevel = ValidationResult.ValidateResultWarningLevelEnum.Confirmation,
@@ -668,7 +668,7 @@ namespace Galsanex.Platform.Application
             /// <param name="ParentSystemClassID">The SystemClassID of the parent for which this object is to be validated. This is how this class determined what SystemClassID.Name rules should be applied.</param>
             /// <param name="metadata">The set of MetaData being validated in a Dictionary form. If this contains an "MetaDatas" or "SelectedMetaDatas" key, their contents will ALSO be checked. (New objects will put the entirety of their metadata payload in this dictionary using typical form submits.)</param>
             /// <returns>A <see cref="ValidationResultCollection"/> with validation results and whether or not validation success was achieved.</returns>
-            public static ValidationResultCollection ValidateAndReconcile(Guid ParentID, int ParentSystemClassID, object ParentForDuplicationChecking, Guid MetaDataGroupID, ParameterDictionary metadata, bool PublicOnly)
+            public static ValidationResultCollection ValidateAndReconcile(Guid ParentID, int ParentSystemClassID, object ParentForDuplicationChecking, Guid MetaDataGroupID, ParameterDictionary metadata, bool PublicOnly = false)
             {
                 return ValidateAndReconcile(ParentID, ParentSystemClassID, ParentForDuplicationChecking, MetaDataGroupID, metadata, PublicOnly, false);
             }
@@ -1484,6 +1484,22 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// Keys of the values stored on form instances that have requests (the additional
+            /// data MultiPartFormRequest.App saves on the instance).
+            /// </summary>
+            public static List<String> GetUniqueKeysForMultiPartFormRequests()
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var q = from md in ctx.tw_MetaDataValues
+                            where ctx.tw_MultiPartFormRequests.Any(r => r.MultiPartFormInstanceID == md.ParentID)
+                            select md.Key;
+
+                    return q.Distinct().OrderBy(x => x).ToList();
+                }
+            }
+
             public static List<String> GetUniqueKeysForLead()
             {
                 using (var ctx = NewDataContext)
@@ -1506,7 +1522,7 @@ namespace Galsanex.Platform.Application
             {
                 var f = GetSingle(ParentID, key);
 
-                if (f == null || f.Value.IsNullOrEmpty())
+                if (f == null || string.IsNullOrEmpty(f.Value))
                 {
                     return null;
                 }
@@ -1768,7 +1784,7 @@ namespace Galsanex.Platform.Application
                         bool delete_original = true;
                         // A source field with an empty Value is never carried over;
                         // delete_original stays true and it is removed.
-                        if (from.Value.IsNotEmpty())
+                        if (!string.IsNullOrEmpty(from.Value))
                         {
                             // A match needs both the same Key and the same Type. A target record
                             // with the same Key but another Type does not count, so the moved
@@ -2440,9 +2456,9 @@ namespace Galsanex.Platform.Application
                 var value = Parameters.GetValueOr<DateTime>("Value", System.DateTime.Now);
 
                 // Only this filter rejects a missing Key or Operator before building the query.
-                if (key.IsNullOrEmpty())
+                if (string.IsNullOrEmpty(key))
                     throw new Exception("Please provide a value for Key.");
-                if (oper.IsNullOrEmpty())
+                if (string.IsNullOrEmpty(oper))
                     throw new Exception("Please provide a value for Operator.");
 
                 var q = Context.GetTable<tw_MetaDataValue>()

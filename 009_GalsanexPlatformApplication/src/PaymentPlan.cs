@@ -295,6 +295,14 @@ namespace Galsanex.Platform.Application
         #region Extender Class declaration
         public partial class App : GalsanexCrudApplicationLogic<PaymentPlan, tw_PaymentPlan, PaymentPlan.Full, System.Guid, PaymentPlan.App>
         {
+            /// <summary>
+            /// The Full rows as search_query gives them, for the queries that build on them.
+            /// </summary>
+            public static IQueryable<Full> search_query_full(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
+            {
+                return search_query(ctx, modifier);
+            }
+
             #region Query fucntions
             /// <summary>
             /// The passed modifier gains the filter itself, so reusing one modifier across calls
@@ -460,6 +468,21 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// A plan appears once for each matching financially responsible family row.
             /// </summary>
+            /// <summary>
+            /// The plans of the families the person belongs to.
+            /// </summary>
+            public static PagedResult<PaymentPlan.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
+            {
+                using (var ctx = PaymentPlan.NewDataContext)
+                {
+                    var Query = from pp in search_query(ctx, modifier)
+                                join fm in ctx.tw_FamilyMembers on pp.FamilyID equals fm.FamilyID
+                                where fm.PersonID == PersonID
+                                select pp;
+                    return Query.Apply(ctx, modifier);
+                }
+            }
+
             public static PagedResult<PaymentPlan.Full> GetByFinanciallyResponsiblePersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)

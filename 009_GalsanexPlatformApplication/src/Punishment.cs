@@ -454,13 +454,13 @@ namespace Galsanex.Platform.Application
 
             public Composite(tw_Punishment obj, tw_Punishment join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = new Punishment(obj);
                 Join = new Punishment(join);
             }
             public Composite(Punishment obj, Punishment join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = obj;
                 Join = join;
             }
@@ -542,11 +542,11 @@ namespace Galsanex.Platform.Application
 			}
 		    public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
 	    }		
 		#endregion	
@@ -593,12 +593,12 @@ namespace Galsanex.Platform.Application
 				{ 
 					// An empty result still yields one placeholder item whose Value is null.
 					// Callers always get at least one entry.
-					return new List<PickListItem>{ new PickListItem { Display = "None to display", Value = null } };
+					return new List<PickListItem>{ new PickListItem { Text = "None to display", Value = null } };
 				}
 				
 				foreach(Punishment.Full single in res)
 				{
-					items.Add( new PickListItem { Display = Convert.ToString(single.Reason), Value = Convert.ToString(single.PunishmentID) } );
+					items.Add( new PickListItem { Text = Convert.ToString(single.Reason), Value = Convert.ToString(single.PunishmentID) } );
 				}
 				return items;
 			}

@@ -266,7 +266,7 @@ namespace Galsanex.Platform.Application
 			public Full(object obj)
 				: base()
 			{
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 
 			/// <summary>
@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application
 			public Full(object[] args)
 				: base()
 			{
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 		}
 		#endregion
@@ -304,7 +304,7 @@ namespace Galsanex.Platform.Application
         }
 
         if (continueWithSearch)
-          items = Search(modifier);
+          items = ReferenceRequestTemplate.App.Search(modifier);
 
         // An empty or missing result becomes a single "None to display" entry with a null value.
         // Callers never get an empty list and must treat a null value as no selection.

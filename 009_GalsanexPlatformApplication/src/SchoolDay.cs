@@ -406,6 +406,32 @@ namespace Galsanex.Platform.Application
                 return _result;
             }
 
+            /// <summary>
+            /// The school days (of any parent) on this date.
+            /// </summary>
+            public static PagedResult<SchoolDay.Full> GetByDate(DateTime Day)
+            {
+                QueryModifier _qm = new QueryModifier();
+                _qm.AddColumnFilter(new ColumnFilter("Date", "System.String", Day.ToProperString()));
+                return Search(_qm);
+            }
+
+            /// <summary>
+            /// The first school day on or after Day whose type is not a day off, or null.
+            /// </summary>
+            public static SchoolDay GetNextWorkDay(DateTime Day)
+            {
+                var _from = Day.ToProperString();
+                using (var ctx = NewDataContext)
+                {
+                    return ctx.tw_SchoolDays
+                        .Where(d => string.Compare(d.Date, _from) >= 0 && !d.tw_SchoolDayType.DayOff)
+                        .OrderBy(d => d.Date)
+                        .Select(d => new SchoolDay(d))
+                        .FirstOrDefault();
+                }
+            }
+
             public static SchoolDay.Full Get(Guid ParentID, int ParentSystemClassID, DateTime Day)
             {
                 QueryModifier _qm = new QueryModifier();
@@ -753,14 +779,14 @@ namespace Galsanex.Platform.Application
             {
                 // Apply fills the flattened fields from both records, while Target and Join keep
                 // them as separate objects for saving.
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = new SchoolDay(obj);
                 this.Join = new SchoolDay(join);
             }
             public Composite(SchoolDay obj, SchoolDay join)
                 : base()
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = obj;
                 this.Join = join;
             }
@@ -859,8 +885,8 @@ namespace Galsanex.Platform.Application
         public class Full : SchoolDay, IExtend<SchoolDay, Full>
         {
             public Full() : base() { }
-            public Full(object obj) : base() { this.Apply(obj); }
-            public Full(object[] args) : base() { this.Apply(args); }
+            public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 
             [DataField()]
             [NiceName("School Day Type")]

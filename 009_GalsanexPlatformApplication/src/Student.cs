@@ -31,6 +31,18 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<Student, tw_Student, Student.Full, Guid, Student.App>
         {
             /// <summary>
+            /// The student a registration belongs to (through its enrollment and admission), or null.
+            /// </summary>
+            public static Student.Full GetStudentForRegistration(Guid RegistrationID)
+            {
+                Guid? studentID;
+                using (var ctx = Student.NewDataContext)
+                    studentID = ctx.tw_Registrations.Where(r => r.RegistrationID == RegistrationID)
+                        .Select(r => (Guid?)r.tw_Enrollment.tw_Admission.StudentID).FirstOrDefault();
+                return studentID == null ? null : GetFull(studentID.Value);
+            }
+
+            /// <summary>
             /// Returns null when the student does not exist. Otherwise fills the admission,
             /// enrollment and status texts and states, which are returned as HTML fragments.
             /// </summary>
@@ -260,7 +272,7 @@ namespace Galsanex.Platform.Application
 			/// Builds an unsaved student with the default STUDENT application role. When a PersonID
 			/// is passed, the add form's PersonTitle is shown as "Lastname, Firstname".
 			/// </summary>
-			public static Student.Full NewWithAppRole(ParameterDictionary Additionals)
+			public static Student.Full NewWithAppRole(ParameterDictionary Additionals = null)
 			{	
 					Student.Full obj = new Student.Full( New( Additionals ) );
 
@@ -472,7 +484,7 @@ namespace Galsanex.Platform.Application
 
 				// Timeline loading shares one data context. Null is returned when no student is
 				// found.
-				using (Student.NewDataContext())
+				using (Student.NewDataContext)
 				{
 					var student = App.GetFull( StudentID );
 					if ( student != null )

@@ -78,6 +78,26 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
+			/// <summary>
+			/// The terms of the super term that the logged-in person is enrolled in as a student,
+			/// by begin date; empty when no one is logged in.
+			/// </summary>
+			public static List<Term.Full> GetForLoggedInStudent(Guid SuperTermID)
+			{
+				var person = Person.App.GetLoggedInPerson();
+				if (person == null)
+					return new List<Term.Full>();
+				using (PlatformDataContext ctx = NewDataContext)
+				{
+					var termIds = from e in ctx.tw_Enrollments
+								  where e.tw_Admission.tw_Student.PersonID == person.PersonID
+								  select e.tw_TermJoinProgram.TermID;
+					return App.search_query(ctx)
+						.Where(t => termIds.Contains(t.TermID) && t.SuperTermID == (Guid?)SuperTermID)
+						.OrderBy(x => x.BeginDate).ToList();
+				}
+			}
+
 			public static Term.Full GetActiveForLoggedInStudent(Guid SuperTermID)
 			{
 				var terms = GetForLoggedInStudent(SuperTermID);
@@ -244,7 +264,7 @@ namespace Galsanex.Platform.Application
 				return list;
 			}
 
-			public static PagedResult<Term.Full> SearchInDateRange(DateTime? BeginDate, DateTime? EndDate)
+			public static PagedResult<Term.Full> SearchInDateRange(DateTime? BeginDate, DateTime? EndDate = null)
 			{
 				using (PlatformDataContext ctx = NewDataContext)
 				{
@@ -255,7 +275,7 @@ namespace Galsanex.Platform.Application
 					// BeginDate, or starting exactly at EndDate, is excluded.
 					if (BeginDate != null && EndDate != null) terms = terms.Where(t => BeginDate < Convert.ToDateTime(t.EndDate) && EndDate > Convert.ToDateTime(t.BeginDate));
 
-					return terms.OrderByDescending(x => x.EndDate).Apply(ctx);
+					return terms.OrderByDescending(x => x.EndDate).Apply(ctx, null);
 				}
 			}
 

@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application
             qm.FilterID = FilterIDOrFilterConditionID;
             using (var ctx = NewDataContext)
             {
-                var query = search_query(ctx, qm);
+                var query = App.search_query(ctx, qm);
                 var opj = query.Apply(ctx, qm);
                 var count = opj.Count();
                 return count;
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier )
+            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null )
             {
                 // A null modifier is replaced. The PersonID filter is added to the caller's
                 // modifier object, so a reused modifier keeps it.
@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application
 
 
 
-            public static PagedResult<Full> GetByUserName(string UserName, QueryModifier modifier )
+            public static PagedResult<Full> GetByUserName(string UserName, QueryModifier modifier = null )
             {
                 // The filter is added to the caller's modifier, as in GetByPersonID.
                 modifier = modifier ?? new QueryModifier();
@@ -925,11 +925,11 @@ namespace Galsanex.Platform.Application
                 // A single object is wrapped in an array so both constructors fill the object
                 // through the same Apply path.
                 object[] arr = { obj };
-                this.Apply(arr);
+                ApplicationCommon.Apply(this, arr);
             }
             public Full(Object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
             [DataField()]
             [NiceName("Person")]
