@@ -25,14 +25,6 @@ namespace Galsanex.Common.Lib
 	public static class Extension
 	{
 		/// <summary>
-		/// The name of the property the expression reads: (Person x) => x.Title gives "Title".
-		/// </summary>
-		public static string PropertyName<T, TProperty>(System.Linq.Expressions.Expression<Func<T, TProperty>> expression)
-		{
-			return ((System.Linq.Expressions.MemberExpression)expression.Body).Member.Name;
-		}
-
-		/// <summary>
 		/// The name of the property a lambda reads: PropertyName((Task x) => x.Title) gives "Title".
 		/// </summary>
 		public static string PropertyName<T, TValue>(System.Linq.Expressions.Expression<Func<T, TValue>> Property)
