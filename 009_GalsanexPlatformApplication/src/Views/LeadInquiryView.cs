@@ -12,6 +12,9 @@ using Galsanex.Platform.Application.Views;
 namespace Galsanex.Platform.Application.Views
 {
 	public class LeadInquiryView : CrudViewBaseSimple<LeadInquiry, LeadInquiry.Full, LeadInquiry.App, Data.tw_LeadInquiry, Guid> {
+		/// <summary>The name of the property the expression reads: PropertyNameOf(() => Title) gives "Title".</summary>
+		static string PropertyNameOf<T>(System.Linq.Expressions.Expression<Func<T>> property) => ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+
 
 		[DataField]
 		[Searchable]

@@ -21,6 +21,16 @@ namespace Galsanex.Platform.Application.Views
 	/// </summary>
 	public class MultiPartFormPageView : CrudViewBaseSimple<MultiPartFormPage, MultiPartFormPage.Full, MultiPartFormPage.App, Data.tw_MultiPartFormPage, Guid>
 	{
+		/// <summary>The column names of the MultiPartFormPage row that this view's maps and layouts name.</summary>
+		static class Tw
+		{
+			public static class MultiPartFormPage
+			{
+				public const string MultiPartFormPageID = nameof(MultiPartFormPageID), MultiPartFormID = nameof(MultiPartFormID), MultiPartFormPageTitle = nameof(MultiPartFormPageTitle),
+					MultiPartFormTitle = nameof(MultiPartFormTitle), Title = nameof(Title), Order = nameof(Order), Created = nameof(Created), CreatedBy = nameof(CreatedBy), Modified = nameof(Modified), ModifiedBy = nameof(ModifiedBy);
+			}
+		}
+
 
 		#region CrudView Overrides
 

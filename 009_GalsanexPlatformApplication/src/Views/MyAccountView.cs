@@ -17,6 +17,9 @@ namespace Galsanex.Platform.Application.Views
     [PublicView]
     public class MyAccountInvoiceView : InvoiceView
     {
+        /// <summary>The name of the property the expression reads: PropertyName(() => Title) gives "Title".</summary>
+        static string PropertyName<T>(System.Linq.Expressions.Expression<Func<T>> property) => ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+
         public string PermissionableName
         {
             get { return typeof(MyAccountInvoiceView).Name; }
@@ -137,6 +140,9 @@ namespace Galsanex.Platform.Application.Views
     [PublicView]
     public class LoginView : ViewConfiguration
     {
+        /// <summary>The name of the property the expression reads: PropertyName(() => Title) gives "Title".</summary>
+        static string PropertyName<T>(System.Linq.Expressions.Expression<Func<T>> property) => ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+
         public class UserLoginInformation
         {            
             public bool LoggedIn { get; set; }

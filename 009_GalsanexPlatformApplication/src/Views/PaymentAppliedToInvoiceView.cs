@@ -16,6 +16,12 @@ namespace Galsanex.Platform.Application.Views
    ************************/
   public class PaymentAppliedToInvoiceView : CrudViewBaseSimple<PaymentAppliedToInvoice, PaymentAppliedToInvoice.Full, PaymentAppliedToInvoice.App, Data.tw_PaymentAppliedToInvoice, Guid>
   {
+    /// <summary>The names of the states and actions this view's grid menus and toolbars point at.</summary>
+    static class ContextMenu
+    {
+      public enum NamesForAction { New, NewForInvoice, NewForPayment, Edit, EditForInvoice, EditForPayment, Delete, DeleteForInvoice, DeleteForPayment, SaveNewAndNew, SaveNewAndContinue }
+    }
+
     public PaymentAppliedToInvoiceView()
       : base()
     {

@@ -41,6 +41,9 @@ namespace Galsanex.Platform.Application.Views
 
         public partial class MergeView : ViewConfiguration
         {
+            /// <summary>The name of the property the expression reads: GetProperty(() => Title) gives "Title".</summary>
+            string GetProperty<T>(System.Linq.Expressions.Expression<Func<T>> property) => ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+
             // Fields
             [DataField]
             [NiceName("Delete Person")]

@@ -355,9 +355,9 @@ namespace Galsanex.Platform.Application.Views
                 // Rows in this grid are loaded by DefaultDegreeTypeID, so the degree type column
                 // would be the same on every row and is removed. Delete and double-click are
                 // rerouted to the ForDegreeType states, which use their own commands.
-                a.Items.ChangeBy(field => field is GridConfiguration, field =>
+                a.Items.ChangeBy(@field => @field is GridConfiguration, @field =>
                 {
-                    var have = field as GridConfiguration;
+                    var have = @field as GridConfiguration;
                     have.ColumnSetup.RemoveBy("DefaultDegreeTypeTitle");
 
                     have.ContextMenu.ChangeBy(x => x.PropertyName == "Delete",
@@ -577,9 +577,9 @@ namespace Galsanex.Platform.Application.Views
 
                 // Same grid changes as ForDegreeTypeForm, with the credit type column and the
                 // ForCreditType commands.
-                a.Items.ChangeBy(field => field is GridConfiguration, field =>
+                a.Items.ChangeBy(@field => @field is GridConfiguration, @field =>
                 {
-                    var have = field as GridConfiguration;
+                    var have = @field as GridConfiguration;
 
                     have.ColumnSetup.RemoveBy("DefaultCreditTypeTitle");
 

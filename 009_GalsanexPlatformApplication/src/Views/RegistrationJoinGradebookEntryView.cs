@@ -12,6 +12,9 @@ using Galsanex.Platform.Application.Data;
 namespace Galsanex.Platform.Application.Views {
     public class RegistrationJoinGradebookEntryView : CrudViewBaseSimple<RegistrationJoinGradebookEntry, RegistrationJoinGradebookEntry.Full, RegistrationJoinGradebookEntry.App, tw_RegistrationJoinGradebookEntry, Guid> {
 
+		/// <summary>Names a property from an expression: PropertyName.For(() => Title) gives "Title".</summary>
+		static class PropertyName { public static string For<T>(System.Linq.Expressions.Expression<Func<T>> property) => ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name; }
+
         /// <summary>
         /// Set to a new Guid on create and never entered by the user.
         /// </summary>

@@ -241,9 +241,9 @@ namespace Galsanex.Platform.Application.Views
             {
                 var layout = RunAdjustment(GridForm);
                 layout.LayoutCommand = "FORRESOURCEFORM";
-                layout.Items.ChangeBy(field => field is GridConfiguration, field =>
+                layout.Items.ChangeBy(@field => @field is GridConfiguration, @field =>
                 {
-                    var grid = field as GridConfiguration;
+                    var grid = @field as GridConfiguration;
                     // Every row in this grid shares the same resource, so its title column is
                     // dropped.
                     grid.ColumnSetup.RemoveBy("ResourceTitle");
@@ -404,9 +404,9 @@ namespace Galsanex.Platform.Application.Views
             {
                 var layout = RunAdjustment(GridForm);
                 layout.LayoutCommand = "FOROCCURRENCEFORM";
-                layout.Items.ChangeBy(field => field is GridConfiguration, field =>
+                layout.Items.ChangeBy(@field => @field is GridConfiguration, @field =>
                 {
-                    var grid = field as GridConfiguration;
+                    var grid = @field as GridConfiguration;
                     grid.ColumnSetup.RemoveBy("OccurrenceTitle");
                     grid.ContextMenu.ChangeBy(x => x.PropertyName == "Delete", x =>
                     {

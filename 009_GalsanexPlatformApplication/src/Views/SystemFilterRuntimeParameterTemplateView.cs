@@ -123,6 +123,14 @@ namespace Galsanex.Platform.Application.Views
 
 
 
+        /// <summary>The commands of this view's per-user states and the names of its per-user states and actions.</summary>
+        static class Command
+        {
+            public const string FORUSER = "FORUSER", FORUSERFORM = "FORUSERFORM", NEWFORUSER = "NEWFORUSER", NEWFORUSERFORM = "NEWFORUSERFORM",
+                EDITFORUSER = "EDITFORUSER", EDITFORUSERFORM = "EDITFORUSERFORM", DELETEFORUSER = "DELETEFORUSER";
+            public const string NewForUser = nameof(NewForUser), EditForUser = nameof(EditForUser), DeleteForUser = nameof(DeleteForUser), Tree = nameof(Tree), SaveNewAndNew = nameof(SaveNewAndNew);
+        }
+
         public virtual StateConfiguration ForUser
         {
             get

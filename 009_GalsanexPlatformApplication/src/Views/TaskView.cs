@@ -2819,10 +2819,10 @@ namespace Galsanex.Platform.Application.Views
                     "ClosedByTitle"
                 };
 
-                foreach (var field in extraFields)
+                foreach (var @field in extraFields)
                 {
-                    if (!dataFields.Contains(field))
-                        dataFields.Add(field);
+                    if (!dataFields.Contains(@field))
+                        dataFields.Add(@field);
                 }
 
                 return dataFields.ToArray();

@@ -514,10 +514,10 @@ namespace Galsanex.Platform.Application.Views
                     nameof(ActivityTimeSlotTitle),
                     nameof(OccurrenceTitle),
                 };
-                foreach (var field in extraFields)
+                foreach (var @field in extraFields)
                 {
-                    if (!fields.Contains(field))
-                        fields.Add(field);
+                    if (!fields.Contains(@field))
+                        fields.Add(@field);
                 }
                 return fields.ToArray();
             }

@@ -455,7 +455,7 @@ public class VolunteerWorkRequirementView : CrudViewBaseSimple<
 			// The header template goes first. This must happen before FirstFocusableField runs
 			// below so focus is chosen from the final item list.
 			x.Items.InsertAt(0, FieldConfiguration.TemplateField(nameof(NewForSuperTermTemplate)));
-			x.Items.ReplaceBy(field => field.PropertyName == nameof(VolunteerWorkRequirementID), new FieldSetConfiguration
+			x.Items.ReplaceBy(@field => @field.PropertyName == nameof(VolunteerWorkRequirementID), new FieldSetConfiguration
 				{
 					Label = LabelConfiguration.TextOnly("Find an existing Volunteer Work Requirement or create a new one..."),
 
@@ -652,7 +652,7 @@ public class VolunteerWorkRequirementView : CrudViewBaseSimple<
 			// The header template goes first. This must happen before FirstFocusableField runs
 			// below so focus is chosen from the final item list.
 			x.Items.InsertAt(0, FieldConfiguration.TemplateField(nameof(NewForVolunteerTemplate)));
-			x.Items.ReplaceBy(field => field.PropertyName == nameof(VolunteerWorkRequirementID), new FieldSetConfiguration
+			x.Items.ReplaceBy(@field => @field.PropertyName == nameof(VolunteerWorkRequirementID), new FieldSetConfiguration
 				{
 					Label = LabelConfiguration.TextOnly("Find an existing Volunteer Work Requirement or create a new one..."),
 

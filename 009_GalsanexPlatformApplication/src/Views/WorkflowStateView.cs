@@ -710,9 +710,9 @@ namespace Galsanex.Platform.Application.Views
             {
                 LayoutConfiguration layout = base.GridForm;
                 layout.LayoutCommand = "FORPARENTFORM";
-                layout.Items.ChangeBy(field => field is GridConfiguration, field =>
+                layout.Items.ChangeBy(@field => @field is GridConfiguration, @field =>
                 {
-                    GridConfiguration grid = field as GridConfiguration;
+                    GridConfiguration grid = @field as GridConfiguration;
                     grid.ColumnSetup.RemoveBy("ParentID");
                     grid.ColumnSetup.RemoveBy("ParentTitle");
                     grid.ColumnSetup.RemoveBy("ParentSystemClassTitle");
@@ -898,9 +898,9 @@ namespace Galsanex.Platform.Application.Views
             {
                 LayoutConfiguration layout = RunAdjustment(GridForm);
                 layout.LayoutCommand = "FORWORKFLOWFORM";
-                layout.Items.ChangeBy(field => field is GridConfiguration, field =>
+                layout.Items.ChangeBy(@field => @field is GridConfiguration, @field =>
                     {
-                        GridConfiguration grid = field as GridConfiguration;
+                        GridConfiguration grid = @field as GridConfiguration;
                         // The column is dropped because every row in this tab shares one workflow.
                         grid.ColumnSetup.RemoveBy("WorkflowTitle");
                         // Keeps the context menu in step with the toolbar rename below.
