@@ -13,6 +13,7 @@ using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
 using static Galsanex.Common.Admin.Views.Fast;
+using static Galsanex.Platform.Application.ImportColumnMap;
 #endregion
 namespace Galsanex.Platform.Application.Views
 {

@@ -7,6 +7,7 @@ using Galsanex.Platform.Application.Data;
 using static Galsanex.Platform.Application.LeadContract;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
+using Galsanex.Common.Lib.Application;
 
 namespace Galsanex.Platform.Application.Views
 {

@@ -18,6 +18,9 @@ namespace Galsanex.Platform.Application.Views
     [Serializable]
     public class MetaDataValueView : CrudViewBaseSimple<MetaDataValue, MetaDataValue.Full, MetaDataValue.App, tw_MetaDataValue, Guid>
     {
+        /// <summary>The MetaDataValue.App methods this view's states invoke by name.</summary>
+        enum DataMethod { GetForManaged, UpdateForManaged, GetByParentID }
+
 
         [DataField]
         [NiceName("Type")]

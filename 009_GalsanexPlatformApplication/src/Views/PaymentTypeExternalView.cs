@@ -9,6 +9,7 @@ using static Galsanex.Common.Lib.Extension;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Data;
+using static Galsanex.Platform.Application.PaymentTypeExternal;
 
 namespace Galsanex.Platform.Application.Views
 {

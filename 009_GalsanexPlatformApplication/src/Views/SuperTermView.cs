@@ -11,6 +11,7 @@ using FastHorizontal = Galsanex.Common.Admin.Views.Fast.Horizontal;
 
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Application;
+using static Galsanex.Platform.Application.SuperTerm;
 
 namespace Galsanex.Platform.Application.Views
 {
