@@ -36,7 +36,7 @@ namespace Galsanex.Platform.Application.Views
                     nameof(Invoice.ApplyCreditInvoices),
                     nameof(Invoice.InvoiceNumber),
                     nameof(Invoice.Amount),
-                    nameof(Invoice.StillDue),
+                    nameof(Invoice.Full.StillDue),
                     nameof(Invoice.FamilyID),
                     nameof(Invoice.InvoiceNumber),
                     nameof(Invoice.InvoiceDescription)
@@ -162,14 +162,14 @@ namespace Galsanex.Platform.Application.Views
                         nameof(Invoice.InvoiceDescription),
                         nameof(Invoice.Terms),
 
-                        nameof(Invoice.PersonID),
-                        nameof(Invoice.PersonTitle),
+                        nameof(PersonID),
+                        nameof(PersonTitle),
                         nameof(Invoice.Firstname),
                         nameof(Invoice.Lastname),
-                        nameof(Invoice.CompanyID),
-                        nameof(Invoice.CompanyTitle),
-                        nameof(Invoice.AddressID),
-                        nameof(Invoice.HasPayments),
+                        nameof(CompanyID),
+                        nameof(CompanyTitle),
+                        nameof(AddressID),
+                        nameof(HasPayments),
 
 
                     },
@@ -224,8 +224,8 @@ namespace Galsanex.Platform.Application.Views
                             // changes. A change to the owner class alone can also replace billing
                             // names the user has typed.
                             Trigger = new ReactionTriggerConfiguration(
-                                nameof(Invoice.PersonID),
-                                nameof(Invoice.CompanyID),
+                                nameof(PersonID),
+                                nameof(CompanyID),
                                 nameof(Invoice.OwnerSystemClassID)
                                 ),
                             ReactionMethod = MethodConfiguration.ReactionLambdaMethod("Change Invoice Billing FirstLast Method",
@@ -248,7 +248,7 @@ namespace Galsanex.Platform.Application.Views
                                         // PersonID and CompanyID are listed in DataFields but have
                                         // no field on this layout. They are listed so the reaction
                                         // can read them through p.
-                                        Guid? pid = p.GetValueOr<Guid?>(nameof(Invoice.PersonID));
+                                        Guid? pid = p.GetValueOr<Guid?>(nameof(PersonID));
                                         if(pid != null)
                                         {
                                             Person person = Person.Get(pid.Value);
@@ -258,7 +258,7 @@ namespace Galsanex.Platform.Application.Views
                                     }
                                     else if(ownerClass == new Company().GetSystemClassId())
                                     {
-                                        Guid? cid = p.GetValueOr<Guid?>(nameof(Invoice.CompanyID));
+                                        Guid? cid = p.GetValueOr<Guid?>(nameof(CompanyID));
                                         if(cid != null)
                                         {
                                             Company comp = Company.Get(cid.Value);
@@ -306,15 +306,15 @@ namespace Galsanex.Platform.Application.Views
                     DataFields = new List<String>()
                     {
                         nameof(Invoice.Invoices),
-                        nameof(Invoice.SettledAmount),
+                        nameof(SettledAmount),
                         nameof(Invoice.InvoiceNumber),
-                        nameof(Invoice.AmountToAttach),
-                        nameof(Invoice.SelectedInvoices),
-                        nameof(Invoice.TransactionDetailID),
-                        nameof(Invoice.RemainingAmount),
-                        nameof(Invoice.ExternalCustomerProfileID),
-                        nameof(Invoice.ExternalPaymentProfileID),
-                        nameof(Invoice.PersonIDs),
+                        nameof(AmountToAttach),
+                        nameof(SelectedInvoices),
+                        nameof(Invoice.Full.TransactionDetailID),
+                        nameof(RemainingAmount),
+                        nameof(ExternalCustomerProfileID),
+                        nameof(ExternalPaymentProfileID),
+                        nameof(PersonIDs),
                         nameof(Invoice.OwnerID),
                         nameof(Invoice.OwnerSystemClassID),
                     },
@@ -322,24 +322,24 @@ namespace Galsanex.Platform.Application.Views
                     {
 
                         FieldConfiguration.TemplateField("<h4>Amount of Payment</h4><p>{{money SettledAmount}}</p>"),
-                        FieldConfiguration.Auto(nameof(Invoice.ExternalCustomerProfileID)),
-                        FieldConfiguration.Auto(nameof(Invoice.ExternalPaymentProfileID)).WithDataAwareness(new DataAwareChangeConfiguration()
+                        FieldConfiguration.Auto(nameof(ExternalCustomerProfileID)),
+                        FieldConfiguration.Auto(nameof(ExternalPaymentProfileID)).WithDataAwareness(new DataAwareChangeConfiguration()
                         {
                             Type = DataAwareChangeTypeEnum.MeetsCondition,
                             Value = null,
-                            PropertyName = nameof(Invoice.ExternalCustomerProfileID)
+                            PropertyName = nameof(ExternalCustomerProfileID)
                         }),
                         FieldConfiguration.TemplateField("<h4>Selected invoices to distribute payment across</h4>"),
                         new InlineListConfiguration()
                         {
-                            PropertyName = nameof(Invoice.SelectedInvoices),
+                            PropertyName = nameof(SelectedInvoices),
                             Items = new List<LayoutFieldConfiguration>
                             {
                                 (new FFH()
                                 {
                                     FieldConfiguration.TemplateField("{{InvoiceNumber}}"),
                                     FieldConfiguration.TemplateField("Remaining amount on invoice: {{money RemainingAmount}}"),
-                                    FieldConfiguration.Auto(nameof(Invoice.AmountToAttach))
+                                    FieldConfiguration.Auto(nameof(AmountToAttach))
                                 }).ToHalfHeightWrapper()
                             }
                         }
@@ -428,14 +428,14 @@ namespace Galsanex.Platform.Application.Views
                 // changes but no column changes.
                 if (gc != null)
                 {
-                    gc.ColumnSetup.Add(GridColumnConfiguration.Simple(nameof(Invoice.TransactionDetailID), 100));
+                    gc.ColumnSetup.Add(GridColumnConfiguration.Simple(nameof(Invoice.Full.TransactionDetailID), 100));
                     gc.ColumnSetup.RemoveBy(nameof(Invoice.DueDate));
-                    gc.ColumnSetup.RemoveBy(nameof(Invoice.StatusCode));
+                    gc.ColumnSetup.RemoveBy(nameof(StatusCode));
                     gc.ColumnSetup.RemoveBy(nameof(Invoice.NextScheduledDate));
-                    gc.ColumnSetup.RemoveBy(nameof(Invoice.StatusCode));
+                    gc.ColumnSetup.RemoveBy(nameof(StatusCode));
                     gc.ColumnSetup.RemoveBy(nameof(Invoice.LastRemindedDate));
-                    gc.ColumnSetup.RemoveBy(nameof(Invoice.FullBillingName));
-                    gc.ColumnSetup.RemoveBy(nameof(Invoice.BillingAddress));
+                    gc.ColumnSetup.RemoveBy(nameof(FullBillingName));
+                    gc.ColumnSetup.RemoveBy(nameof(BillingAddress));
                     gc.ColumnSetup.RemoveBy(nameof(Invoice.BillingEmail));
                     // These columns have width 0, the same as the InvoiceID column in
                     // ForTransactionDetailWithForm.

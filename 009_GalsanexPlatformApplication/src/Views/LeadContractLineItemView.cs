@@ -610,7 +610,7 @@ namespace Galsanex.Platform.Application.Views
             layout.Items = new List<LayoutFieldConfiguration>()
             {
                 FieldConfiguration.TemplateField("NewFormHeaderTemplate"),
-                FieldConfiguration.Auto(nameof(LeadContractLineItem.LeadContractItemTypeTemplateID)),
+                FieldConfiguration.Auto(nameof(LeadContractItemTypeTemplateID)),
                 FieldConfiguration.Auto(nameof(LeadContractLineItem.Title)),
                 FieldConfiguration.RadioGroup(nameof(LeadContractLineItem.BehaviorType), "Choose", new RadioGroupConfiguration
                 {
@@ -700,7 +700,7 @@ namespace Galsanex.Platform.Application.Views
                 //Template Selected?
                 new ReactionConfiguration
                 {
-                    Trigger = new ReactionTriggerConfiguration(nameof(LeadContractLineItem.LeadContractItemTypeTemplateID)),
+                    Trigger = new ReactionTriggerConfiguration(nameof(LeadContractItemTypeTemplateID)),
 
                     TemplateRefreshes = new List<string> {nameof(NewFormHeaderTemplate)},
 
@@ -896,10 +896,10 @@ namespace Galsanex.Platform.Application.Views
 
         public LayoutConfiguration ChangeForParentForm(LayoutConfiguration layout)
         {
-            layout.DataFields.Add(nameof(LeadContractLineItem.Description));
-            layout.DataFields.Add(nameof(LeadContractLineItem.LineItemTypeTitleForView));
-            layout.DataFields.Add(nameof(LeadContractLineItem.AccountingItemTitle));
-            layout.DataFields.Add(nameof(LeadContractLineItem.AccountingClassTitle));
+            layout.DataFields.Add(nameof(Description));
+            layout.DataFields.Add(nameof(LineItemTypeTitleForView));
+            layout.DataFields.Add(nameof(AccountingItemTitle));
+            layout.DataFields.Add(nameof(AccountingClassTitle));
             layout.DataFields.Add("ContractHasInvoice");
             layout.DataFields.Add("ContractIsOfficial");
             layout.DataFields.Add("ContractHasInvoiceOrIsOfficial");
@@ -927,9 +927,9 @@ namespace Galsanex.Platform.Application.Views
                 grid.ColumnSetup = new List<GridColumnConfiguration>()
                     {
                         GC.Simple(nameof(LeadContractLineItem.Title), 150),
-                        GC.Simple(nameof(LeadContractLineItem.Description), 200),
-                        GC.Simple(nameof(LeadContractLineItem.AccountingItemTitle), 100),
-                        GC.Simple(nameof(LeadContractLineItem.AccountingClassTitle), 100),
+                        GC.Simple(nameof(Description), 200),
+                        GC.Simple(nameof(AccountingItemTitle), 100),
+                        GC.Simple(nameof(AccountingClassTitle), 100),
                     };
                 // Double-click opens Edit, which goes through EditMethodConfiguration and its
                 // invoice check.

@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application.Views
                 .Items
                 .GetFirstGrid()
                 .ColumnSetup
-                .RemoveBy(nameof(LeadContractPaymentSchedule.PaymentPlanPolicyTitle));
+                .RemoveBy(nameof(LeadContractPaymentSchedule.Full.PaymentPlanPolicyTitle));
             //==============================
             //Add Column
             layout
@@ -113,7 +113,7 @@ namespace Galsanex.Platform.Application.Views
                 .InsertAfter
                 (
                     l => l.PropertyName == nameof(LeadContractPaymentSchedule.Title),
-                    GridColumnConfiguration.Simple(nameof(LeadContractPaymentSchedule.PaymentPlanPolicyTitle), 200)
+                    GridColumnConfiguration.Simple(nameof(LeadContractPaymentSchedule.Full.PaymentPlanPolicyTitle), 200)
                 );
             //==============================
             return layout;
@@ -488,7 +488,7 @@ namespace Galsanex.Platform.Application.Views
                          // Every row in this list shares one academic year, so the year column
                          // would repeat a single value.
                          grid.ColumnSetup
-                             .RemoveBy(nameof(LeadContractPaymentSchedule.SuperTermTitle));
+                             .RemoveBy(nameof(LeadContractPaymentSchedule.Full.SuperTermTitle));
                          // Delete in this scoped list goes to DeleteForSuperTerm. The menu text
                          // becomes "Remove".
                          grid.ContextMenu
@@ -680,7 +680,7 @@ namespace Galsanex.Platform.Application.Views
                          // Every row here shares one policy, so the policy column is dropped even
                          // though AdjustGridForm placed it after Title.
                          grid.ColumnSetup
-                             .RemoveBy(nameof(LeadContractPaymentSchedule.PaymentPlanPolicyTitle));
+                             .RemoveBy(nameof(LeadContractPaymentSchedule.Full.PaymentPlanPolicyTitle));
                          grid.ContextMenu
                              .ChangeBy(x => x.PropertyName == "Delete", x =>
                              {
@@ -825,7 +825,7 @@ namespace Galsanex.Platform.Application.Views
                     { nameof(LeadContractPaymentSchedule.Title), 240 },
                     { nameof(LeadContractPaymentSchedule.LeadContractPaymentScheduleID), 0 },
                     { nameof(LeadContractPaymentSchedule.FeeAmount), 120 },
-                    { nameof(LeadContractPaymentSchedule.SuperTermTitle), 120 },
+                    { nameof(LeadContractPaymentSchedule.Full.SuperTermTitle), 120 },
                     { nameof(LeadContractPaymentSchedule.SuperTermID), 0 },
                     { nameof(LeadContractPaymentSchedule.Active), 54 },
                     { nameof(LeadContractPaymentSchedule.Order), 120 },
@@ -833,7 +833,7 @@ namespace Galsanex.Platform.Application.Views
                     { nameof(LeadContractPaymentSchedule.PercentageAppliedTo), 120 },
                     { nameof(LeadContractPaymentSchedule.InvoicedToJalmeVo), 144 },
                     { nameof(LeadContractPaymentSchedule.RoundToNearest), 120 },
-                    { nameof(LeadContractPaymentSchedule.PaymentPlanPolicyTitle), 120 },
+                    { nameof(LeadContractPaymentSchedule.Full.PaymentPlanPolicyTitle), 120 },
                     { nameof(LeadContractPaymentSchedule.PaymentPlanPolicyID), 0 },
                     { nameof(LeadContractPaymentSchedule.Default), 63 },
                     { nameof(LeadContractPaymentSchedule.RequireTuitionInsurance), 207 },
@@ -943,10 +943,10 @@ namespace Galsanex.Platform.Application.Views
                     list.Add(nameof(LeadContractPaymentSchedule.Modified));
                 if (!list.Contains(nameof(LeadContractPaymentSchedule.ModifiedBy)))
                     list.Add(nameof(LeadContractPaymentSchedule.ModifiedBy));
-                if (!list.Contains(nameof(LeadContractPaymentSchedule.SuperTermTitle)))
-                    list.Add(nameof(LeadContractPaymentSchedule.SuperTermTitle));
-                if (!list.Contains(nameof(LeadContractPaymentSchedule.PaymentPlanPolicyTitle)))
-                    list.Add(nameof(LeadContractPaymentSchedule.PaymentPlanPolicyTitle));
+                if (!list.Contains(nameof(LeadContractPaymentSchedule.Full.SuperTermTitle)))
+                    list.Add(nameof(LeadContractPaymentSchedule.Full.SuperTermTitle));
+                if (!list.Contains(nameof(LeadContractPaymentSchedule.Full.PaymentPlanPolicyTitle)))
+                    list.Add(nameof(LeadContractPaymentSchedule.Full.PaymentPlanPolicyTitle));
                 array = list.ToArray();
                 return array;
             }

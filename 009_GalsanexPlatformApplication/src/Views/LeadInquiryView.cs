@@ -14,6 +14,7 @@ namespace Galsanex.Platform.Application.Views
 	public class LeadInquiryView : CrudViewBaseSimple<LeadInquiry, LeadInquiry.Full, LeadInquiry.App, Data.tw_LeadInquiry, Guid> {
 		/// <summary>The name of the property the expression reads: PropertyNameOf(() => Title) gives "Title".</summary>
 		static string PropertyNameOf<T>(System.Linq.Expressions.Expression<Func<T>> property) => ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+		static string PropertyNameOf<T>(System.Linq.Expressions.Expression<Func<T, object>> property) => Galsanex.Common.Lib.Extension.PropertyName(property);
 
 
 		[DataField]

@@ -466,9 +466,9 @@ namespace Galsanex.Platform.Application.Views
                 // A width of 0 keeps the key in each grid row without showing it. The same applies
                 // to the two foreign keys below.
                 c.Add(nameof(LeadStatus.LeadStatusID), 0);
-                c.Add(nameof(LeadStatus.LeadPhaseTitle), 120);
+                c.Add(nameof(LeadStatus.Full.LeadPhaseTitle), 120);
                 c.Add(nameof(LeadStatus.LeadPhaseID), 0);
-                c.Add(nameof(LeadStatus.LeadStatusTypeTitle), 120);
+                c.Add(nameof(LeadStatus.Full.LeadStatusTypeTitle), 120);
                 c.Add(nameof(LeadStatus.LeadStatusTypeID), 0);
                 c.Add(nameof(LeadStatus.Code), 120);
                 c.Add(nameof(LeadStatus.DaysTillStalled), 120);

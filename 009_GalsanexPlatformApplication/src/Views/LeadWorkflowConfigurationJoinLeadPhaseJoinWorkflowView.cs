@@ -622,10 +622,10 @@ namespace Galsanex.Platform.Application.Views
 					list.Add(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.ModifiedBy)); //ModifiedBy
 
 				// The two display titles are sent with the Edit form data along with the IDs.
-				if (!list.Contains(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.LeadWorkflowConfigurationJoinLeadPhaseTitle)))
-					list.Add(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.LeadWorkflowConfigurationJoinLeadPhaseTitle)); //LeadWorkflowConfigurationJoinLeadPhaseTitle
-				if (!list.Contains(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.WorkflowTitle)))
-					list.Add(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.WorkflowTitle)); //WorkflowTitle
+				if (!list.Contains(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full.LeadWorkflowConfigurationJoinLeadPhaseTitle)))
+					list.Add(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full.LeadWorkflowConfigurationJoinLeadPhaseTitle)); //LeadWorkflowConfigurationJoinLeadPhaseTitle
+				if (!list.Contains(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full.WorkflowTitle)))
+					list.Add(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full.WorkflowTitle)); //WorkflowTitle
 
 				return list.ToArray();
 			}

@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application.Views
 		/// </summary>
 		[PicklistField(PicklistName = typeof(MultiPartFormInstance.MultiPartFormInstancePickList), Mode = PicklistMode.Editable)]
         [Sortable, IsRequired]
-        [ForeignKey(typeof(MultiPartFormInstance), nameof(MultiPartFormInstance.StartedOn), nameof(MultiPartFormInstance.MultiPartFormInstanceTitle), "Multi-Page Form Instance")]
+        [ForeignKey(typeof(MultiPartFormInstance), nameof(MultiPartFormInstance.StartedOn), nameof(MultiPartFormInstanceTitle), "Multi-Page Form Instance")]
         [NiceName("Multi-Page Form Instance")]
 		[DataField]
         [DoNotEncode]
@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application.Views
 		/// </summary>
 		[PicklistField(PicklistName = typeof(MultiPartFormPageItem.MultiPartFormPageItemPickList), Mode = PicklistMode.Editable)]
         [Sortable, IsRequired]
-        [ForeignKey(typeof(MultiPartFormPageItem), nameof(MultiPartFormPageItem.MultiPartFormPageItemID), nameof(MultiPartFormPageItem.MultiPartFormPageItemTitle), "Multi-Page Form Page Item")]
+        [ForeignKey(typeof(MultiPartFormPageItem), nameof(MultiPartFormPageItem.MultiPartFormPageItemID), nameof(MultiPartFormPageItemTitle), "Multi-Page Form Page Item")]
         [NiceName("Multi-Page Form Page Item (Widget)")]
 		[DataField]
         [DoNotEncode]
@@ -460,9 +460,9 @@ namespace Galsanex.Platform.Application.Views
 		public override List<GridColumnConfiguration> GridColumns => (List<GridColumnConfiguration>)new FastColumnList() 
             { 
                 { nameof(MultiPartFormInstanceData.MultiPartFormInstanceDataID), 0 },
-                { nameof(MultiPartFormInstanceData.MultiPartFormInstanceTitle), 120 },
+                { nameof(MultiPartFormInstanceData.Full.MultiPartFormInstanceTitle), 120 },
                 { nameof(MultiPartFormInstanceData.MultiPartFormInstanceID), 0 },
-                { nameof(MultiPartFormInstanceData.MultiPartFormPageItemTitle), 120 },
+                { nameof(MultiPartFormInstanceData.Full.MultiPartFormPageItemTitle), 120 },
                 { nameof(MultiPartFormInstanceData.MultiPartFormPageItemID), 0 },
                 { nameof(MultiPartFormInstanceData.PropertyName), 120 },
                 { nameof(MultiPartFormInstanceData.TextValue), 120 },
@@ -475,7 +475,7 @@ namespace Galsanex.Platform.Application.Views
 		/// Rows start sorted by instance title, A to Z.
 		/// </summary>
 		public override SortBy GridInitialSort => new SortBy 
-            { PropertyName = nameof(MultiPartFormInstanceData.MultiPartFormInstanceTitle), Direction = SortDirection.Ascending };
+            { PropertyName = nameof(MultiPartFormInstanceData.Full.MultiPartFormInstanceTitle), Direction = SortDirection.Ascending };
 		
 		public override String EditFormTitle => "Edit Multi Part Form Instance Data";
 		/// <summary>
@@ -506,8 +506,8 @@ namespace Galsanex.Platform.Application.Views
 				if (l.Contains(nameof(MultiPartFormInstanceData.CreatedBy)) == false) l.Add(nameof(MultiPartFormInstanceData.CreatedBy));
 				if (l.Contains(nameof(MultiPartFormInstanceData.Modified)) == false) l.Add(nameof(MultiPartFormInstanceData.Modified));
 				if (l.Contains(nameof(MultiPartFormInstanceData.ModifiedBy)) == false) l.Add(nameof(MultiPartFormInstanceData.ModifiedBy));
-				if (l.Contains(nameof(MultiPartFormInstanceData.MultiPartFormInstanceTitle)) == false) l.Add(nameof(MultiPartFormInstanceData.MultiPartFormInstanceTitle));
-				if (l.Contains(nameof(MultiPartFormInstanceData.MultiPartFormPageItemTitle)) == false) l.Add(nameof(MultiPartFormInstanceData.MultiPartFormPageItemTitle));
+				if (l.Contains(nameof(MultiPartFormInstanceData.Full.MultiPartFormInstanceTitle)) == false) l.Add(nameof(MultiPartFormInstanceData.Full.MultiPartFormInstanceTitle));
+				if (l.Contains(nameof(MultiPartFormInstanceData.Full.MultiPartFormPageItemTitle)) == false) l.Add(nameof(MultiPartFormInstanceData.Full.MultiPartFormPageItemTitle));
         		f = l.ToArray();
         		return f;
             }

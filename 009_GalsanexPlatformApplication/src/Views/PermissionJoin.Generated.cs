@@ -135,7 +135,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 		    var gridTopToolbar = base.GridTopToolbar();
 		    // The Active status picklist is inserted after the Tab item in the base toolbar.
-		    gridTopToolbar.InsertAfter(t => t.Type == ToolbarItemType.Tab, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(ActiveColumnFilter.Active), PrimitiveType.Bool, "By Active Status", 120, false, true, false, true, "true"));
+		    gridTopToolbar.InsertAfter(t => t.Type == ToolbarItemType.Tab, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Active), PrimitiveType.Bool, "By Active Status", 120, false, true, false, true, "true"));
 		    return gridTopToolbar;
 		}
 

@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application.Views
         /// columns; Email, SearchName, MaidenName, Nickname and ParentSystemClassID are loaded
         /// without a column of their own.
         /// </summary>
-        public override List<string> AdjustGridDataFields(List<string> DataFields) => DataFields.AddTo(nameof(Person.Name)).AddTo(nameof(Person.ParentSystemClassID)).AddTo(nameof(Person.Email)).AddTo(nameof(Person.SearchName)).AddTo(nameof(Person.DateOfBirth)).AddTo(nameof(Person.MaidenName)).AddTo(nameof(Person.Nickname));
+        public override List<string> AdjustGridDataFields(List<string> DataFields) => DataFields.AddTo(nameof(Person.Full.Name)).AddTo(nameof(ParentSystemClassID)).AddTo(nameof(Person.Full.Email)).AddTo(nameof(Person.Full.SearchName)).AddTo(nameof(Person.DateOfBirth)).AddTo(nameof(Person.MaidenName)).AddTo(nameof(Person.Nickname));
 
 
         /// <summary>
@@ -233,10 +233,10 @@ namespace Galsanex.Platform.Application.Views
         public override List<GridColumnConfiguration> OverrideGridColumns => new List<GridColumnConfiguration>
         {
             GridColumnConfiguration.Simple(nameof(Person.PersonID), 0),
-            GridColumnConfiguration.Simple(nameof(Person.Name), 180),
-            GridColumnConfiguration.Simple(nameof(Person.DefaultEmailAddressTitle), 200),
-            GridColumnConfiguration.Simple(nameof(Person.DefaultPhoneNumberTitle), 120),
-            GridColumnConfiguration.Simple(nameof(Person.DefaultAddressTitle), 300),
+            GridColumnConfiguration.Simple(nameof(Person.Full.Name), 180),
+            GridColumnConfiguration.Simple(nameof(Person.Full.DefaultEmailAddressTitle), 200),
+            GridColumnConfiguration.Simple(nameof(Person.Full.DefaultPhoneNumberTitle), 120),
+            GridColumnConfiguration.Simple(nameof(Person.Full.DefaultAddressTitle), 300),
             GridColumnConfiguration.Simple(nameof(Person.DateOfBirth), 300),
         };
 
@@ -245,7 +245,7 @@ namespace Galsanex.Platform.Application.Views
         /// <summary>
         /// Rows start sorted by the Name property, which the data field list above also adds.
         /// </summary>
-        public override string GridInitialSortProperty => nameof(Person.Name);
+        public override string GridInitialSortProperty => nameof(Person.Full.Name);
 
         /// <summary>
         /// This is the initial page size declared for the grid.
@@ -283,19 +283,19 @@ namespace Galsanex.Platform.Application.Views
             layout.TopToolbar = new List<ToolbarItemConfiguration>()
             {
                 ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("New","tw-icon-addnew"),nameof(Person.QuickNew),nameof(Person.StudentQuickAdd)),
-                ToolbarItemConfiguration.Action(nameof(Person.Edit)),
-                ToolbarItemConfiguration.Action(nameof(Person.QuickViewLaunch)).WithCtrlKey("Q"),
+                ToolbarItemConfiguration.Action(nameof(Edit)),
+                ToolbarItemConfiguration.Action(nameof(QuickViewLaunch)).WithCtrlKey("Q"),
                 ToolbarItemConfiguration.Action(nameof(Person.HealthInfoFullPersonReport)),
-                ToolbarItemConfiguration.Action(nameof(Person.LaunchImpersonate)).WithCtrlKey("I"),
+                ToolbarItemConfiguration.Action(nameof(LaunchImpersonate)).WithCtrlKey("I"),
                 ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("Communicate", "tw-icon-bullhorn"), CommunicateCommands.ToArray()),
                 ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("Other Actions", "tw-icon-advanced"),
-                    nameof(Person.Merge),
+                    nameof(Merge),
                     nameof(Person.ExportPeople),
                     nameof(Person.MassTag),
                     nameof(Person.MPFRequestForPerson),
                     nameof(Person.MPFRequestForGuardians),
-                    nameof(Person.AttachMetaDataGroup),
-                    nameof(Person.DeleteConfirm),
+                    nameof(AttachMetaDataGroup),
+                    nameof(DeleteConfirm),
                     nameof(Person.HealthInfoFullPersonReport)),
                 ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Boolean, "By Active Status", 120, false, true, false, true, trueValue: "true"),
                 ToolbarItemConfiguration.Picklist(typeof(AllApplicationRoleTypesWithAdmissionsPermissionPickList), "ApplicationRoleTypeID", PrimitiveType.Guid, "By Sub-Role", 100, false, true, true, true),
@@ -329,25 +329,25 @@ namespace Galsanex.Platform.Application.Views
                 // This finds the Edit action by PropertyName, so it still works after the next
                 // line relabels Edit. That relabel changes only the label and leaves PropertyName
                 // alone.
-                layout.TopToolbar.InsertBefore(item => item.PropertyName == nameof(Person.Edit), ToolbarItemConfiguration.Action(nameof(Person.EditNice)));
-                layout.TopToolbar.ChangeBy(nameof(Person.Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Advanced Edit", "tw-icon-advanced")));
+                layout.TopToolbar.InsertBefore(item => item.PropertyName == nameof(Edit), ToolbarItemConfiguration.Action(nameof(Person.EditNice)));
+                layout.TopToolbar.ChangeBy(nameof(Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Advanced Edit", "tw-icon-advanced")));
                 grid.DoubleClickPropertyName = nameof(Person.EditNice);
                 // The existing Edit entry is retargeted to EditNice rather than removed. The plain
                 // editor is then put back separately below, so both stay reachable from the
                 // context menu.
-                grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Person.Edit), x => { x.PropertyName = nameof(Person.EditNice); return x; });
+                grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Edit), x => { x.PropertyName = nameof(Person.EditNice); return x; });
                 // Index 1 places Advanced Edit directly after the first context menu entry. This
                 // relies on the menu already holding at least one item.
-                grid.ContextMenu.Insert(1, new ContextMenuConfiguration { PropertyName = nameof(Person.Edit), Title = "Advanced Edit", IconClass = "tw-icon-advanced" });
+                grid.ContextMenu.Insert(1, new ContextMenuConfiguration { PropertyName = nameof(Edit), Title = "Advanced Edit", IconClass = "tw-icon-advanced" });
             }
 
             // This check must stay after the UseNiceViews block. When UseNiceViewsOnPersonGrid is
             // off, double-click goes back to Edit even if UseNiceViews has just pointed it at
             // EditNice. When it is on, double-click keeps whatever the earlier steps left.
             if (!ClientSettingBase<bool, ClientSettings.UseNiceViewsOnPersonGrid>.GetValue())
-                grid.DoubleClickPropertyName = nameof(Person.Edit);
+                grid.DoubleClickPropertyName = nameof(Edit);
 
-            grid.ContextMenu.Add(new ContextMenuConfiguration { PropertyName = nameof(Person.QuickViewLaunch), Title = "Quick View", IconClass = "tw-icon-quick-view" });
+            grid.ContextMenu.Add(new ContextMenuConfiguration { PropertyName = nameof(QuickViewLaunch), Title = "Quick View", IconClass = "tw-icon-quick-view" });
 
 
 
@@ -376,13 +376,13 @@ namespace Galsanex.Platform.Application.Views
         /// Email is removed after all the additions. It stays out of the edit form even if the base
         /// list or an AddTo above would include it.
         /// </summary>
-        public override List<string> AdjustEditFormDataFields(List<string> DataFields) => DataFields.AddTo(nameof(Person.StudentID))
-            .AddTo(nameof(Person.ParentSystemClassID))
-            .AddTo(nameof(Person.MetaDatas))
-            .AddTo(nameof(Person.SystemMetaDatas))
-            .AddTo(nameof(Person.StudentIdentification))
-            .AddTo(nameof(Person.SystemMetaDataGroupID))
-            .AddTo(nameof(Person.PictureData))
-            .AddTo(nameof(Person.UploadedPicture)).RemoveBy(x => x == nameof(Person.Email));
+        public override List<string> AdjustEditFormDataFields(List<string> DataFields) => DataFields.AddTo(nameof(Person.Full.StudentID))
+            .AddTo(nameof(ParentSystemClassID))
+            .AddTo(nameof(Person.Full.MetaDatas))
+            .AddTo(nameof(Person.Full.SystemMetaDatas))
+            .AddTo(nameof(Person.Full.StudentIdentification))
+            .AddTo(nameof(SystemMetaDataGroupID))
+            .AddTo(nameof(Person.Full.PictureData))
+            .AddTo(nameof(UploadedPicture)).RemoveBy(x => x == nameof(Person.Full.Email));
     }
 }

@@ -43,6 +43,7 @@ namespace Galsanex.Platform.Application.Views
         {
             /// <summary>The name of the property the expression reads: GetProperty(() => Title) gives "Title".</summary>
             string GetProperty<T>(System.Linq.Expressions.Expression<Func<T>> property) => ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+            string GetProperty<TView, TValue>(System.Linq.Expressions.Expression<Func<TView, TValue>> property) => Galsanex.Common.Lib.Extension.PropertyName(property);
 
             // Fields
             [DataField]

@@ -686,11 +686,11 @@ namespace Galsanex.Platform.Application.Views
             new FastColumnList
             {
                 {nameof(RegistrationJoinAssessmentPeriod.RegistrationJoinAssessmentPeriodID), 0},
-                {nameof(RegistrationJoinAssessmentPeriod.AssessmentPeriodTitle), 120},
+                {nameof(RegistrationJoinAssessmentPeriod.Full.AssessmentPeriodTitle), 120},
                 {nameof(RegistrationJoinAssessmentPeriod.AssessmentPeriodID), 0},
-                {nameof(RegistrationJoinAssessmentPeriod.RegistrationTitle), 120},
+                {nameof(RegistrationJoinAssessmentPeriod.Full.RegistrationTitle), 120},
                 {nameof(RegistrationJoinAssessmentPeriod.RegistrationID), 0},
-                {nameof(RegistrationJoinAssessmentPeriod.AssessmentTitle), 120},
+                {nameof(RegistrationJoinAssessmentPeriod.Full.AssessmentTitle), 120},
                 {nameof(RegistrationJoinAssessmentPeriod.AssessmentID), 0},
                 {nameof(RegistrationJoinAssessmentPeriod.Score), 120},
                 {nameof(RegistrationJoinAssessmentPeriod.UnpublishedScore), 120},
@@ -765,9 +765,9 @@ namespace Galsanex.Platform.Application.Views
                 if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.CreatedBy))) list.Add(nameof(RegistrationJoinAssessmentPeriod.CreatedBy));
                 if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.Modified))) list.Add(nameof(RegistrationJoinAssessmentPeriod.Modified));
                 if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.ModifiedBy))) list.Add(nameof(RegistrationJoinAssessmentPeriod.ModifiedBy));
-				if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.AssessmentPeriodTitle))) list.Add(nameof(RegistrationJoinAssessmentPeriod.AssessmentPeriodTitle));
-				if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.RegistrationTitle))) list.Add(nameof(RegistrationJoinAssessmentPeriod.RegistrationTitle));
-				if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.AssessmentTitle))) list.Add(nameof(RegistrationJoinAssessmentPeriod.AssessmentTitle));
+				if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.Full.AssessmentPeriodTitle))) list.Add(nameof(RegistrationJoinAssessmentPeriod.Full.AssessmentPeriodTitle));
+				if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.Full.RegistrationTitle))) list.Add(nameof(RegistrationJoinAssessmentPeriod.Full.RegistrationTitle));
+				if (!list.Contains(nameof(RegistrationJoinAssessmentPeriod.Full.AssessmentTitle))) list.Add(nameof(RegistrationJoinAssessmentPeriod.Full.AssessmentTitle));
                 fields = list.ToArray();
                 return fields;
             }

@@ -856,15 +856,15 @@ namespace Galsanex.Platform.Application.Views {
 			get {
 				return new List<GridColumnConfiguration>() {
 					GridColumnConfiguration.Simple(nameof(Registration.RegistrationID)),
-					GridColumnConfiguration.Simple(nameof(Registration.EnrollmentTitle),300),
-					GridColumnConfiguration.Simple(nameof(Registration.CourseTitle),300),
+					GridColumnConfiguration.Simple(nameof(EnrollmentTitle),300),
+					GridColumnConfiguration.Simple(nameof(CourseTitle),300),
 				};
 			}
 		}
 
 		public override string GridInitialSortProperty {
 			get {
-				return nameof(Registration.CourseTitle);
+				return nameof(CourseTitle);
 			}
 		}
 
@@ -903,7 +903,7 @@ namespace Galsanex.Platform.Application.Views {
 			};
 			grid.Size = SizeConfiguration.WidthValue(300);
 			// SearchName and CourseID are added to the row data without being shown as columns.
-			grid.DataFields.Add(nameof(Registration.SearchName));
+			grid.DataFields.Add(nameof(SearchName));
 			grid.DataFields.Add(nameof(Registration.CourseID));
 
 			return grid;
@@ -969,7 +969,7 @@ namespace Galsanex.Platform.Application.Views {
 									})
 								}
 							},
-							SubviewConfiguration.SimpleAsFit("Notes", typeof(NoteView), "FORPARENT").WithMap(new ParameterMap(nameof(Registration.RegistrationID),"ParentID").AddTo(nameof(Registration.SystemClassID), "ParentSystemClassID")),
+							SubviewConfiguration.SimpleAsFit("Notes", typeof(NoteView), "FORPARENT").WithMap(new ParameterMap(nameof(Registration.RegistrationID),"ParentID").AddTo(nameof(SystemClassID), "ParentSystemClassID")),
 							SubviewConfiguration.SimpleAsFit("Gradebook Student Progress Items", typeof(GradebookStudentProgressItemView),"FORREGISTRATION"),
 							SubviewConfiguration.SimpleAsFit("Gradebook Entries in this Registration",typeof(RegistrationJoinGradebookEntryView),"FORREGISTRATION"),
 							SubviewConfiguration.SimpleAsFit("Assessment Periods in this Registration",typeof(RegistrationJoinAssessmentPeriodView), "FORREGISTRATION"),
@@ -995,7 +995,7 @@ namespace Galsanex.Platform.Application.Views {
 		/// SaveNewandNewForCourse.
 		/// </summary>
 		public override LayoutConfiguration AdjustNewForm(LayoutConfiguration layout) {
-			layout.DataFields.AddTo(nameof(Registration.CourseTitle));
+			layout.DataFields.AddTo(nameof(CourseTitle));
 			layout.TopToolbar.RemoveBy("SaveNewAndContinue");
 			layout.TopToolbar.RemoveBy("SaveNewAndClose");
 			layout.TopToolbar.InsertAt(0,ToolbarItemConfiguration.Action("SaveNewandNewForCourse"));
@@ -1048,21 +1048,21 @@ namespace Galsanex.Platform.Application.Views {
 		/// </summary>
 		public LayoutConfiguration ChangeForCourseForm(LayoutConfiguration form) {
 			form.DataFields.Add(nameof(Registration.PercentageOfCredit));
-			form.DataFields.Add(nameof(Registration.FinalAssessment));
-			form.DataFields.Add(nameof(Registration.AssessmentNarrativeText));
+			form.DataFields.Add(nameof(FinalAssessment));
+			form.DataFields.Add(nameof(AssessmentNarrativeText));
 			var grid = form.Items.GetFirstGrid();
 			grid.ColumnSetup = new List<GridColumnConfiguration>() {
 				GridColumnConfiguration.Simple(nameof(Registration.RegistrationID)),
-				GridColumnConfiguration.Simple(nameof(Registration.EnrollmentTitle), 200, "Registrant"),
+				GridColumnConfiguration.Simple(nameof(EnrollmentTitle), 200, "Registrant"),
 				GridColumnConfiguration.Simple(nameof(Registration.PercentageOfCredit), 150),
-				GridColumnConfiguration.Simple(nameof(Registration.FinalAssessment), 150),
-				GridColumnConfiguration.Simple(nameof(Registration.AssessmentNarrativeText), 200)
+				GridColumnConfiguration.Simple(nameof(FinalAssessment), 150),
+				GridColumnConfiguration.Simple(nameof(AssessmentNarrativeText), 200)
 			};
 			// The toolbar is cleaned up after NewForCourse is inserted. Search is added after the
 			// cleanup, so it always ends up last.
 			form.TopToolbar.InsertAt(0,ToolbarItemConfiguration.Action("NewForCourse"));
 			form.TopToolbar = ToolbarItemConfiguration.CleanupToolbarList(form.TopToolbar);
-			form.InitialSort = new Common.Lib.Linq.SortBy() { PropertyName = nameof(Registration.EnrollmentTitle),Direction = SortDirection.Ascending};
+			form.InitialSort = new Common.Lib.Linq.SortBy() { PropertyName = nameof(EnrollmentTitle),Direction = SortDirection.Ascending};
 			form.TopToolbar.Add(ToolbarItemConfiguration.Search);
 			// Both buttons go in front of Remove, in this order. The result reads
 			// LaunchAutoRegister, QuickAssessment, Remove.
@@ -1082,10 +1082,10 @@ namespace Galsanex.Platform.Application.Views {
 			layout = ChangeForCourseForm(ForCourseForm);
 			layout.LayoutCommand = "FORENROLLMENTFORM";
 			layout.DataFields.Add(nameof(Registration.CourseID));
-			layout.DataFields.Add(nameof(Registration.FinalAssessment));
-			layout.DataFields.Add(nameof(Registration.AssessmentNarrativeText));
+			layout.DataFields.Add(nameof(FinalAssessment));
+			layout.DataFields.Add(nameof(AssessmentNarrativeText));
 			layout.ListenForDataChanges = true;
-			layout.InitialSort = new Common.Lib.Linq.SortBy() { PropertyName = nameof(Registration.CourseTitle),Direction = SortDirection.Ascending};
+			layout.InitialSort = new Common.Lib.Linq.SortBy() { PropertyName = nameof(CourseTitle),Direction = SortDirection.Ascending};
 			layout.TopToolbar = new List<ToolbarItemConfiguration>() {
 				ToolbarItemConfiguration.Action("Edit").WithLabel(LabelConfiguration.TextAndIcon("Edit Registration","tw-icon-edit")),
 				ToolbarItemConfiguration.Action("EditClass"),
@@ -1095,8 +1095,8 @@ namespace Galsanex.Platform.Application.Views {
 			// The column ChangeForCourseForm set up for EnrollmentTitle is pointed at CourseTitle
 			// and given the title "Course". Each row of this screen then shows the course instead
 			// of the student.
-			grid.ColumnSetup.ChangePropertyName(nameof(Registration.EnrollmentTitle),nameof(Registration.CourseTitle));
-			grid.ColumnSetup.ChangeTitle(nameof(Registration.CourseTitle),"Course");
+			grid.ColumnSetup.ChangePropertyName(nameof(EnrollmentTitle),nameof(CourseTitle));
+			grid.ColumnSetup.ChangeTitle(nameof(CourseTitle),"Course");
 			return layout;
 		}
 

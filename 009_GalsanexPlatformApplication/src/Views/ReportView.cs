@@ -266,7 +266,7 @@ namespace Galsanex.Platform.Application.Views
 	
 		
 		[PicklistField(PicklistName = typeof(User.UserPickList), Mode = PicklistMode.AutoComplete)]
-		[ForeignKey(typeof(User), nameof(User.UserName), nameof(User.UserTitle), "User")]
+		[ForeignKey(typeof(User), nameof(User.UserName), nameof(UserTitle), "User")]
 		[NiceName("User")]
 		[Sortable]
 		[DataField]

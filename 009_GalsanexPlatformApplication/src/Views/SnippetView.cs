@@ -117,7 +117,7 @@ namespace Galsanex.Platform.Application.Views
             return new List<GridColumnConfiguration>()
             {
                 GridColumnConfiguration.Simple(nameof(Snippet.SnippetID)),
-                GridColumnConfiguration.Simple(nameof(Snippet.Title),300),
+                GridColumnConfiguration.Simple(nameof(Title),300),
                 GridColumnConfiguration.Simple(nameof(Snippet.Active),80),
                 GridColumnConfiguration.Simple(nameof(Snippet.UniqueCode), 200)
             };

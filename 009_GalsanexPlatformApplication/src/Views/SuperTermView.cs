@@ -403,7 +403,7 @@ namespace Galsanex.Platform.Application.Views
                     LayoutCommand = "DEEPCOPYFORM",
                     Label = LabelConfiguration.TextAndIcon("Deep Copy", "tw-icon-copy"),
                     Size = SizeConfiguration.Box(800, 1000),
-                    DataFields = new List<string> { nameof(SuperTerm.SuperTermID), nameof(SuperTerm.Title), nameof(SuperTerm.Description), nameof(SuperTerm.Code), nameof(SuperTerm.BeginDate), nameof(SuperTerm.EndDate), nameof(SuperTerm.WorkBeginDate), nameof(SuperTerm.WorkEndDate), nameof(SuperTerm.OriginalTitleForDeepCopy), nameof(SuperTerm.OriginalCodeForDeepCopy), nameof(CopyAssessmentPeriods) },
+                    DataFields = new List<string> { nameof(SuperTerm.SuperTermID), nameof(SuperTerm.Title), nameof(SuperTerm.Description), nameof(SuperTerm.Code), nameof(SuperTerm.BeginDate), nameof(SuperTerm.EndDate), nameof(SuperTerm.WorkBeginDate), nameof(SuperTerm.WorkEndDate), nameof(SuperTerm.Full.OriginalTitleForDeepCopy), nameof(SuperTerm.OriginalCodeForDeepCopy), nameof(CopyAssessmentPeriods) },
                     TopToolbar = new List<ToolbarItemConfiguration> { ToolbarItemConfiguration.Action("SaveDeepCopy"), ToolbarItemConfiguration.Action("Close") },
                     Items = new List<LayoutFieldConfiguration>
                     {
@@ -433,7 +433,7 @@ namespace Galsanex.Platform.Application.Views
                     LayoutCommand = "DEEPCOPYTERMSFORM",
                     Label = LabelConfiguration.TextAndIcon("Deep Copy", "tw-icon-copy"),
                     Size = SizeConfiguration.Box(800, 1000),
-                    DataFields = new List<string> { nameof(SuperTerm.SuperTermID), "TermID", nameof(Term.Title), nameof(Term.Description), nameof(Term.Code), nameof(Term.BeginDate), nameof(Term.EndDate), nameof(SuperTerm.OriginalTitleForDeepCopy) },
+                    DataFields = new List<string> { nameof(SuperTerm.SuperTermID), "TermID", nameof(Term.Title), nameof(Term.Description), nameof(Term.Code), nameof(Term.BeginDate), nameof(Term.EndDate), nameof(SuperTerm.Full.OriginalTitleForDeepCopy) },
                     Items = new List<LayoutFieldConfiguration>
                     {
                         new InlineListConfiguration

@@ -73,7 +73,7 @@ namespace Galsanex.Platform.Application.Views
         [IsRequired]
         [NiceName("User")]
         [PicklistField(PicklistName=typeof(User.UserPickList), Mode=PicklistMode.Search)]
-        [ForeignKey(typeof(User), nameof(User.UserName), nameof(User.UserTitle), nameof(User))]
+        [ForeignKey(typeof(User), nameof(User.UserName), nameof(UserTitle), nameof(User))]
         [Sortable]
         [DataField]
         [DoNotEncode]

@@ -318,8 +318,8 @@ namespace Galsanex.Platform.Application.Views
                 if (! adds.Contains(nameof(TagGroupJoinTag.CreatedBy))) adds.Add(nameof(TagGroupJoinTag.CreatedBy));
                 if (! adds.Contains(nameof(TagGroupJoinTag.Modified))) adds.Add(nameof(TagGroupJoinTag.Modified));
                 if (! adds.Contains(nameof(TagGroupJoinTag.ModifiedBy))) adds.Add(nameof(TagGroupJoinTag.ModifiedBy));
-                if (! adds.Contains(nameof(TagGroupJoinTag.TagGroupTitle))) adds.Add(nameof(TagGroupJoinTag.TagGroupTitle));
-                if (! adds.Contains(nameof(TagGroupJoinTag.TagTitle))) adds.Add(nameof(TagGroupJoinTag.TagTitle));
+                if (! adds.Contains(nameof(TagGroupJoinTag.Full.TagGroupTitle))) adds.Add(nameof(TagGroupJoinTag.Full.TagGroupTitle));
+                if (! adds.Contains(nameof(TagGroupJoinTag.Full.TagTitle))) adds.Add(nameof(TagGroupJoinTag.Full.TagTitle));
                 return adds.ToArray();
             }
         }

@@ -240,7 +240,7 @@ namespace Galsanex.Platform.Application.Views
                         return grid;
                     });
 
-                layout.TopToolbar.ChangePropertyName(nameof(GridConfiguration.New), nameof(NewForSuperTerm));
+                layout.TopToolbar.ChangePropertyName(nameof(New), nameof(NewForSuperTerm));
                 // The default sort is applied only when the grid layout carries none, so an
                 // existing sort is kept.
                 if (layout.InitialSort == null)

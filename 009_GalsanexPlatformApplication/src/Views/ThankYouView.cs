@@ -138,11 +138,11 @@ namespace Galsanex.Platform.Application.Views
                     Size = SizeConfiguration.Anchor95AndHeight(400),
                     Items = new List<LayoutFieldConfiguration>()
                     {
-                        SubviewConfiguration.SimpleAsFit("Donations using for Initial Thank You", typeof(DonationView), "FORTHANKYOU").WithMap(nameof(Donation.ThankYouID), nameof(Donation.InitialThankYouID)),
-                        SubviewConfiguration.SimpleAsFit("Donations using for Pledge Complete Thank You", typeof(DonationView), "FORTHANKYOU").WithMap(nameof(Donation.ThankYouID), nameof(Donation.PledgeCompleteThankYouID)),
-                        SubviewConfiguration.SimpleAsFit("Donations using for Year End Thank You", typeof(DonationView), "FORTHANKYOU").WithMap(nameof(Donation.ThankYouID), nameof(Donation.YearEndThankYouID)),
-                        SubviewConfiguration.SimpleAsFit("Donations using for Recurring Gift Thank You", typeof(DonationView), "FORTHANKYOU").WithMap(nameof(Donation.ThankYouID), nameof(Donation.RecurringGiftThankYouID)),
-                        GetModifiableTab(nameof(Donation.ThankYouID))
+                        SubviewConfiguration.SimpleAsFit("Donations using for Initial Thank You", typeof(DonationView), "FORTHANKYOU").WithMap(nameof(Donation.Full.ThankYouID), nameof(Donation.InitialThankYouID)),
+                        SubviewConfiguration.SimpleAsFit("Donations using for Pledge Complete Thank You", typeof(DonationView), "FORTHANKYOU").WithMap(nameof(Donation.Full.ThankYouID), nameof(Donation.PledgeCompleteThankYouID)),
+                        SubviewConfiguration.SimpleAsFit("Donations using for Year End Thank You", typeof(DonationView), "FORTHANKYOU").WithMap(nameof(Donation.Full.ThankYouID), nameof(Donation.YearEndThankYouID)),
+                        SubviewConfiguration.SimpleAsFit("Donations using for Recurring Gift Thank You", typeof(DonationView), "FORTHANKYOU").WithMap(nameof(Donation.Full.ThankYouID), nameof(Donation.RecurringGiftThankYouID)),
+                        GetModifiableTab(nameof(Donation.Full.ThankYouID))
                     }
                 });
                 return NewFieldsList;

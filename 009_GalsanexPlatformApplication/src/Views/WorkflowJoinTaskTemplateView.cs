@@ -726,8 +726,8 @@ namespace Galsanex.Platform.Application.Views
                 if (!Final.Contains("ModifiedBy")) Final.Add("ModifiedBy");
                 // HeaderForEdit binds {{TaskTemplateTitle}} and {{WorkflowTitle}}, so both titles
                 // must travel with the edit data or the header renders blank.
-                if (!Final.Contains(nameof(WorkflowJoinTaskTemplate.WorkflowTitle))) Final.Add(nameof(WorkflowJoinTaskTemplate.WorkflowTitle));
-                if (!Final.Contains(nameof(WorkflowJoinTaskTemplate.TaskTemplateTitle))) Final.Add(nameof(WorkflowJoinTaskTemplate.TaskTemplateTitle));
+                if (!Final.Contains(nameof(WorkflowJoinTaskTemplate.Full.WorkflowTitle))) Final.Add(nameof(WorkflowJoinTaskTemplate.Full.WorkflowTitle));
+                if (!Final.Contains(nameof(WorkflowJoinTaskTemplate.Full.TaskTemplateTitle))) Final.Add(nameof(WorkflowJoinTaskTemplate.Full.TaskTemplateTitle));
                 Original = Final.ToArray();
                 return Original;
             }
