@@ -100,9 +100,9 @@ namespace Galsanex.Platform.Application.Views
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(SuperTerm.SuperTermPickList), nameof(SuperTermID), PrimitiveType.Guid, "By Academic Year", 100, false, false, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Program.ProgramPickList), nameof(ProgramID), PrimitiveType.Guid, "By Program", 100, false, false, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ProgramGroup.ProgramGroupPickList), nameof(Galsanex.Platform.Application.ProgramGroup.Full.ProgramGroupID), PrimitiveType.Guid, "By Program Group", 100, false, false, false, true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadPhase.LeadPhasePickList), nameof(Views.LeadPhase.Full.LastLeadPhaseID), PrimitiveType.Guid, "By Phase", 100, false, false, false, true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadStatus.LeadStatusPickList), nameof(Galsanex.Platform.Application.LeadStatus.Full.LastLeadStatusID), PrimitiveType.Guid, "By Status", 100, false, false, false, true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadStatusType.LeadStatusTypePickList), nameof(Galsanex.Platform.Application.LeadStatusType.Full.LastStatusTypeID), PrimitiveType.Guid, "By Status Type", 100, false, false, false, true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadPhase.LeadPhasePickList), nameof(Lead.Full.LastLeadPhaseID), PrimitiveType.Guid, "By Phase", 100, false, false, false, true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadStatus.LeadStatusPickList), nameof(Lead.Full.LastLeadStatusID), PrimitiveType.Guid, "By Status", 100, false, false, false, true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadStatusType.LeadStatusTypePickList), nameof(Lead.Full.LastStatusTypeID), PrimitiveType.Guid, "By Status Type", 100, false, false, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(InitialLeadsWorkflowConfigurationsPickList), nameof(LeadWorkflowConfigurationID), PrimitiveType.Guid, "By Workflow Configuration", 100, false, false, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Action(nameof(Copy)));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Action(nameof(QuickView)).WithCtrlKey("Q"));

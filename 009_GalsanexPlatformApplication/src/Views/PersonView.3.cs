@@ -266,37 +266,37 @@ namespace Galsanex.Platform.Application.Views
                 nameof(PersonMailingLabelsParentsOfReport),
                 nameof(PersonWithParentsOfAllAddressesMailingLabelsReport),
                 nameof(PersonSendEmailView),
-                nameof(Person.GenerateUserCodes),
-                nameof(Person.MailMerge),
-                nameof(Person.HouseholdMailMergeInclude),
-                nameof(Person.HouseholdMailMergeOmit),
+                nameof(GenerateUserCodes),
+                nameof(MailMerge),
+                nameof(HouseholdMailMergeInclude),
+                nameof(HouseholdMailMergeOmit),
             };
 
             // Add this before the toolbar is built below. ToArray copies the list at that point,
             // so commands added afterwards would not show in the Communicate group.
             if (MailChimpConfig.HasMailChimp)
-                CommunicateCommands.Add(nameof(Person.SyncMailChimp));
+                CommunicateCommands.Add(nameof(SyncMailChimp));
 
 
             // This assignment replaces any toolbar the incoming layout carried. The help, filter
             // and EditNice additions below must therefore come after it.
             layout.TopToolbar = new List<ToolbarItemConfiguration>()
             {
-                ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("New","tw-icon-addnew"),nameof(Person.QuickNew),nameof(Person.StudentQuickAdd)),
+                ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("New","tw-icon-addnew"),nameof(QuickNew),nameof(StudentQuickAdd)),
                 ToolbarItemConfiguration.Action(nameof(Edit)),
                 ToolbarItemConfiguration.Action(nameof(QuickViewLaunch)).WithCtrlKey("Q"),
-                ToolbarItemConfiguration.Action(nameof(Person.HealthInfoFullPersonReport)),
+                ToolbarItemConfiguration.Action(nameof(HealthInfoFullPersonReport)),
                 ToolbarItemConfiguration.Action(nameof(LaunchImpersonate)).WithCtrlKey("I"),
                 ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("Communicate", "tw-icon-bullhorn"), CommunicateCommands.ToArray()),
                 ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("Other Actions", "tw-icon-advanced"),
                     nameof(Merge),
-                    nameof(Person.ExportPeople),
-                    nameof(Person.MassTag),
-                    nameof(Person.MPFRequestForPerson),
-                    nameof(Person.MPFRequestForGuardians),
+                    nameof(ExportPeople),
+                    nameof(MassTag),
+                    nameof(MPFRequestForPerson),
+                    nameof(MPFRequestForGuardians),
                     nameof(AttachMetaDataGroup),
                     nameof(DeleteConfirm),
-                    nameof(Person.HealthInfoFullPersonReport)),
+                    nameof(HealthInfoFullPersonReport)),
                 ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Boolean, "By Active Status", 120, false, true, false, true, trueValue: "true"),
                 ToolbarItemConfiguration.Picklist(typeof(AllApplicationRoleTypesWithAdmissionsPermissionPickList), "ApplicationRoleTypeID", PrimitiveType.Guid, "By Sub-Role", 100, false, true, true, true),
                 ToolbarItemConfiguration.Picklist(typeof(ApplicationRoleCodeWithAdmissionsPermissionPickList), "ApplicationRoleCode", PrimitiveType.Text, "By Role", 100, false, true, true, true),
@@ -329,13 +329,13 @@ namespace Galsanex.Platform.Application.Views
                 // This finds the Edit action by PropertyName, so it still works after the next
                 // line relabels Edit. That relabel changes only the label and leaves PropertyName
                 // alone.
-                layout.TopToolbar.InsertBefore(item => item.PropertyName == nameof(Edit), ToolbarItemConfiguration.Action(nameof(Person.EditNice)));
+                layout.TopToolbar.InsertBefore(item => item.PropertyName == nameof(Edit), ToolbarItemConfiguration.Action(nameof(EditNice)));
                 layout.TopToolbar.ChangeBy(nameof(Edit), x => x.WithLabel(LabelConfiguration.TextAndIcon("Advanced Edit", "tw-icon-advanced")));
-                grid.DoubleClickPropertyName = nameof(Person.EditNice);
+                grid.DoubleClickPropertyName = nameof(EditNice);
                 // The existing Edit entry is retargeted to EditNice rather than removed. The plain
                 // editor is then put back separately below, so both stay reachable from the
                 // context menu.
-                grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Edit), x => { x.PropertyName = nameof(Person.EditNice); return x; });
+                grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Edit), x => { x.PropertyName = nameof(EditNice); return x; });
                 // Index 1 places Advanced Edit directly after the first context menu entry. This
                 // relies on the menu already holding at least one item.
                 grid.ContextMenu.Insert(1, new ContextMenuConfiguration { PropertyName = nameof(Edit), Title = "Advanced Edit", IconClass = "tw-icon-advanced" });
