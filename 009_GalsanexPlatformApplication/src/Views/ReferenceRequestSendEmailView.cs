@@ -12,6 +12,7 @@ namespace Galsanex.Platform.Application.Views {
 	using System;
 	using System.Linq;
 	using System.Linq.Expressions;
+	using JalmeVo.APIs.App;
 
 	/// <summary>
 	/// The key is a string literal, unchecked by the compiler and unaffected by a class rename.
