@@ -13,6 +13,9 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class ReenrollLeadView : LeadView
     {
+        /// <summary>The name of the view property the expression reads: Key(v => v.IsReenrollmentLead) gives "IsReenrollmentLead".</summary>
+        string Key<TValue>(System.Linq.Expressions.Expression<System.Func<ReenrollLeadView, TValue>> property) => Galsanex.Common.Lib.Extension.PropertyName(property);
+
         [DataField]
         public override string ThingName
         {
