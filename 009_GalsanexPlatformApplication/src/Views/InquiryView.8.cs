@@ -275,47 +275,47 @@ namespace Galsanex.Platform.Application.Views {
         // Each field is added only if missing, so no duplicates appear. Starting from the three
         // new-form fields, twelve are appended, giving 15 in new-form order followed by these.
         List<string> l = NewFormAdditionalDataFields.ToList();
-        if (!l.Contains(nameof(Inquiry.NiceView.Created))) l.Add(nameof(Inquiry.NiceView.Created));
-        if (!l.Contains(nameof(Inquiry.NiceView.CreatedBy))) l.Add(nameof(Inquiry.NiceView.CreatedBy));
-        if (!l.Contains(nameof(Inquiry.NiceView.Modified))) l.Add(nameof(Inquiry.NiceView.Modified));
-        if (!l.Contains(nameof(Inquiry.NiceView.ModifiedBy))) l.Add(nameof(Inquiry.NiceView.ModifiedBy));
-        if (!l.Contains(nameof(Inquiry.NiceView.MetaDataGroupTitle))) l.Add(nameof(Inquiry.NiceView.MetaDataGroupTitle));
-        if (!l.Contains(nameof(Inquiry.NiceView.InquiryForTitle))) l.Add(nameof(Inquiry.NiceView.InquiryForTitle));
-        if (!l.Contains(nameof(Inquiry.NiceView.ParentWorkflowTitle))) l.Add(nameof(Inquiry.NiceView.ParentWorkflowTitle));
-        if (!l.Contains(nameof(Inquiry.NiceView.HeardAboutTitle))) l.Add(nameof(Inquiry.NiceView.HeardAboutTitle));
-        if (!l.Contains(nameof(Inquiry.NiceView.ClassOfTitle))) l.Add(nameof(Inquiry.NiceView.ClassOfTitle));
-        if (!l.Contains(nameof(Inquiry.NiceView.StudentTitle))) l.Add(nameof(Inquiry.NiceView.StudentTitle));
-        if (!l.Contains(nameof(Inquiry.NiceView.UseExistingAdmissionTitle))) l.Add(nameof(Inquiry.NiceView.UseExistingAdmissionTitle));
-        if (!l.Contains(nameof(Inquiry.NiceView.SuperTermTitle))) l.Add(nameof(Inquiry.NiceView.SuperTermTitle));
+        if (!l.Contains(nameof(InquiryView.NiceView.Created))) l.Add(nameof(InquiryView.NiceView.Created));
+        if (!l.Contains(nameof(InquiryView.NiceView.CreatedBy))) l.Add(nameof(InquiryView.NiceView.CreatedBy));
+        if (!l.Contains(nameof(InquiryView.NiceView.Modified))) l.Add(nameof(InquiryView.NiceView.Modified));
+        if (!l.Contains(nameof(InquiryView.NiceView.ModifiedBy))) l.Add(nameof(InquiryView.NiceView.ModifiedBy));
+        if (!l.Contains(nameof(InquiryView.NiceView.MetaDataGroupTitle))) l.Add(nameof(InquiryView.NiceView.MetaDataGroupTitle));
+        if (!l.Contains(nameof(InquiryView.NiceView.InquiryForTitle))) l.Add(nameof(InquiryView.NiceView.InquiryForTitle));
+        if (!l.Contains(nameof(InquiryView.NiceView.ParentWorkflowTitle))) l.Add(nameof(InquiryView.NiceView.ParentWorkflowTitle));
+        if (!l.Contains(nameof(InquiryView.NiceView.HeardAboutTitle))) l.Add(nameof(InquiryView.NiceView.HeardAboutTitle));
+        if (!l.Contains(nameof(InquiryView.NiceView.ClassOfTitle))) l.Add(nameof(InquiryView.NiceView.ClassOfTitle));
+        if (!l.Contains(nameof(InquiryView.NiceView.StudentTitle))) l.Add(nameof(InquiryView.NiceView.StudentTitle));
+        if (!l.Contains(nameof(InquiryView.NiceView.UseExistingAdmissionTitle))) l.Add(nameof(InquiryView.NiceView.UseExistingAdmissionTitle));
+        if (!l.Contains(nameof(InquiryView.NiceView.SuperTermTitle))) l.Add(nameof(InquiryView.NiceView.SuperTermTitle));
         return l.ToArray();
       }
     }
     public override string NewFormTitle => "Add Inquiry";
     public override List<LayoutFieldConfiguration> NewFormFields => new List<LayoutFieldConfiguration>() {
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.MetaDataGroupID)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.DateOfInquiry)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.InquiryType)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.InquiryFor)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.InquiryMethod)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.InquiryStatus)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.Firstname)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.Lastname)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.Gender)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.ParentWorkflowID)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.HeardAboutID)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.HeardAboutOther)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.HeardAboutDate)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.ClassOfID)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.StudentID)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.UseExistingAdmissionID)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.SuperTermID)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.DateOfBirth)),
-      FieldConfiguration.Auto(nameof(Inquiry.NiceView.TrackingData)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.MetaDataGroupID)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.DateOfInquiry)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.InquiryType)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.InquiryFor)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.InquiryMethod)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.InquiryStatus)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.Firstname)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.Lastname)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.Gender)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.ParentWorkflowID)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.HeardAboutID)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.HeardAboutOther)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.HeardAboutDate)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.ClassOfID)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.StudentID)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.UseExistingAdmissionID)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.SuperTermID)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.DateOfBirth)),
+      FieldConfiguration.Auto(nameof(InquiryView.NiceView.TrackingData)),
     };
 
     /// <summary>
     /// "ParentView" is a literal name, not a nameof, so renaming a member will not update it.
     /// </summary>
-    public override string[] NewFormAdditionalDataFields => new string[] { nameof(Inquiry.NiceView.InquiryID), "ParentView", nameof(Inquiry.NiceView.SystemClassID) };
+    public override string[] NewFormAdditionalDataFields => new string[] { nameof(InquiryView.NiceView.InquiryID), "ParentView", nameof(InquiryView.NiceView.SystemClassID) };
   }
 }
