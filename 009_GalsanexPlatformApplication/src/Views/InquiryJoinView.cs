@@ -245,7 +245,7 @@ namespace Galsanex.Platform.Application.Views {
 				var s = new ColumnSetup {
 					{ nameof(InquiryJoin.Full.InquiryID), 0 },
 					{ nameof(InquiryJoin.Full.InquiryJoinID), 0  },
-					{ nameof(InquiryView.NiceView.InquiryTitle), 200},
+					{ nameof(InquiryJoin.Full.InquiryTitle), 200},
 					{ "PersonTitle", 200, "Name"},
 					{ nameof(InquiryJoin.Full.PersonID), 0 },
 					{ "RelativeTypeTitle", 200, "Relation" },

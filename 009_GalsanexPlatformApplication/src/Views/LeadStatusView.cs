@@ -209,7 +209,7 @@ namespace Galsanex.Platform.Application.Views
                 state.TopToolbar.ChangePropertyName("Delete", nameof(DeleteForLeadStatusType));
                 state.Label = LabelConfiguration.TextOnly("Lead Statuses");
                 // The null-conditional covers a grid with no bottom toolbar.
-                state.BottomToolbar?.RemoveBy(nameof(StateConfiguration.Tree));
+                state.BottomToolbar?.RemoveBy(nameof(Tree));
                 // Focus is chosen after the items have been altered, so it points at a field that
                 // still exists.
                 state.FocusPropertyName = FirstFocusableField(state.Items);
@@ -361,7 +361,7 @@ namespace Galsanex.Platform.Application.Views
                 if (state.InitialSort == null) AdjustGridSort(state);
                 state.TopToolbar.ChangePropertyName("Delete", nameof(DeleteForLeadPhase));
                 state.Label = LabelConfiguration.TextOnly("Lead Statuses");
-                state.BottomToolbar?.RemoveBy(nameof(StateConfiguration.Tree));
+                state.BottomToolbar?.RemoveBy(nameof(Tree));
                 state.FocusPropertyName = FirstFocusableField(state.Items);
                 return state;
             }

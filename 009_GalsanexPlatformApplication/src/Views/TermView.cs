@@ -221,7 +221,7 @@ namespace Galsanex.Platform.Application.Views
                         // title "Remove". Edit is retitled as editing the relationship, and
                         // EditForSuperTerm is inserted after it. The later ChangeBy matches only
                         // the original Edit entry, so the inserted item keeps its own title.
-                        grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(GridConfiguration.Delete),
+                        grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Delete),
                             x =>
                             {
                                 x.PropertyName = nameof(DeleteForSuperTerm);
@@ -229,8 +229,8 @@ namespace Galsanex.Platform.Application.Views
                                 return x;
                             });
                         grid.DoubleClickPropertyName = nameof(EditForSuperTerm);
-                        grid.ContextMenu.InsertAfter(x => x.PropertyName == nameof(GridConfiguration.Edit), new ContextMenuConfiguration { PropertyName = nameof(EditForSuperTerm), Title = "Edit " });
-                        grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(GridConfiguration.Edit), x =>
+                        grid.ContextMenu.InsertAfter(x => x.PropertyName == nameof(Edit), new ContextMenuConfiguration { PropertyName = nameof(EditForSuperTerm), Title = "Edit " });
+                        grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Edit), x =>
                         {
                             x.Title = "Edit Relationship to ";
 
@@ -245,7 +245,7 @@ namespace Galsanex.Platform.Application.Views
                 // existing sort is kept.
                 if (layout.InitialSort == null)
                     AdjustGridSort(layout);
-                layout.TopToolbar.ChangePropertyName(nameof(GridConfiguration.Delete), nameof(DeleteForSuperTerm));
+                layout.TopToolbar.ChangePropertyName(nameof(Delete), nameof(DeleteForSuperTerm));
                 layout.Label = LabelConfiguration.TextOnly("Terms");
                 // The Tree button has no use inside the super-term listing and is removed.
                 layout.BottomToolbar?.RemoveBy("Tree");
