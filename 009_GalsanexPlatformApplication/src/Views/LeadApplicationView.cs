@@ -467,7 +467,7 @@ namespace Galsanex.Platform.Application.Views
                         // Only the existing instance is re-pointed at the new form; no new
                         // instance is created. An application without an instance is refused
                         // instead.
-                        LeadApplication.Full leadApp = LeadApplication.App.Get(leadAppID.Value);
+                        LeadApplication.Full leadApp = LeadApplication.App.GetFull(leadAppID.Value);
                         if (!leadApp.MultiPartFormInstanceID.HasValue)
                         {
                             results.AddResult("MPF", "No MPF exists for the lead application yet");

@@ -1339,7 +1339,7 @@ namespace Galsanex.Platform.Application.Views
 
                 // A preset initial sort is kept; the grid default applies only when none is set.
                 if (layout.InitialSort == null)
-					this.AdjustGridSort(layout);
+					AdjustGridSort(layout);
 
 
                 layout.TopToolbar.ChangePropertyName("Delete", "DeleteForRecurrenceRule");
@@ -1537,7 +1537,7 @@ namespace Galsanex.Platform.Application.Views
 
                 // A preset initial sort is kept; the grid default applies only when none is set.
                 if (layout.InitialSort == null)
-					this.AdjustGridSort(layout);
+					AdjustGridSort(layout);
 
 
                 layout.TopToolbar.ChangePropertyName("Delete", "DeleteForTemplate");
@@ -1739,7 +1739,7 @@ namespace Galsanex.Platform.Application.Views
                     });
 
 
-				this.AdjustGridSort(layout);
+				AdjustGridSort(layout);
                 var _dfs = layout.DataFields;
 				_dfs.Remove(@"ParentID");
 				_dfs.Remove(@"ParentTitle");
