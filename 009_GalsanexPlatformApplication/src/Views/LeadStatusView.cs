@@ -209,7 +209,7 @@ namespace Galsanex.Platform.Application.Views
                 state.TopToolbar.ChangePropertyName("Delete", nameof(DeleteForLeadStatusType));
                 state.Label = LabelConfiguration.TextOnly("Lead Statuses");
                 // The null-conditional covers a grid with no bottom toolbar.
-                state.BottomToolbar?.RemoveBy(nameof(StateConfiguration.Tree));
+                state.BottomToolbar?.RemoveBy(nameof(Tree));
                 // Focus is chosen after the items have been altered, so it points at a field that
                 // still exists.
                 state.FocusPropertyName = FirstFocusableField(state.Items);
@@ -361,7 +361,7 @@ namespace Galsanex.Platform.Application.Views
                 if (state.InitialSort == null) AdjustGridSort(state);
                 state.TopToolbar.ChangePropertyName("Delete", nameof(DeleteForLeadPhase));
                 state.Label = LabelConfiguration.TextOnly("Lead Statuses");
-                state.BottomToolbar?.RemoveBy(nameof(StateConfiguration.Tree));
+                state.BottomToolbar?.RemoveBy(nameof(Tree));
                 state.FocusPropertyName = FirstFocusableField(state.Items);
                 return state;
             }
@@ -466,9 +466,9 @@ namespace Galsanex.Platform.Application.Views
                 // A width of 0 keeps the key in each grid row without showing it. The same applies
                 // to the two foreign keys below.
                 c.Add(nameof(LeadStatus.LeadStatusID), 0);
-                c.Add(nameof(LeadStatus.LeadPhaseTitle), 120);
+                c.Add(nameof(LeadStatus.Full.LeadPhaseTitle), 120);
                 c.Add(nameof(LeadStatus.LeadPhaseID), 0);
-                c.Add(nameof(LeadStatus.LeadStatusTypeTitle), 120);
+                c.Add(nameof(LeadStatus.Full.LeadStatusTypeTitle), 120);
                 c.Add(nameof(LeadStatus.LeadStatusTypeID), 0);
                 c.Add(nameof(LeadStatus.Code), 120);
                 c.Add(nameof(LeadStatus.DaysTillStalled), 120);
