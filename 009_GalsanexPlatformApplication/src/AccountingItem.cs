@@ -21,6 +21,7 @@ namespace Galsanex.Platform.Application
     public class AccountingItem
         : GalsanexPlatformObject<AccountingItem, tw_AccountingItem>
     {
+        public static AccountingItem Get(System.Guid AccountingItemID) { return App.Get(AccountingItemID); }
         [IsRequired]
         [DataField]
         [NiceName("Accounting Item")]
@@ -335,7 +336,20 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public class App : GalsanexCrudApplicationLogic<AccountingItem, tw_AccountingItem, AccountingItem.Full, System.Guid, AccountingItem.App>
         {
-            public static PagedResult<AccountingItem.Full> GetByDefaultAccountingClassID(Guid DefaultAccountingClassID, QueryModifier modifier)
+            /// <summary>
+            /// The AccountingItem records for the sync tool: each with its mapping for the integration code, then
+            /// filtered by the synched/changed flags.
+            /// </summary>
+            public static List<ApiResult> SearchApi(QueryModifier modifier, string IntegrationCode, bool? IncludeSynched, bool? ShowOnlyChanged)
+            {
+                List<ApiResult> results;
+                using (var ctx = NewDataContext)
+                    results = search_query(ctx, modifier).ToList().Select(x => new ApiResult(x)).ToList();
+                IntegrationMapping.App.FillApiMappings(results, new AccountingItem().GetSystemClassId(), IntegrationCode);
+                results = results.AsQueryable().ApplyBasics(IncludeSynched, ShowOnlyChanged).ToList();
+                return results;
+            }
+            public static PagedResult<AccountingItem.Full> GetByDefaultAccountingClassID(Guid DefaultAccountingClassID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. The filter is added to the caller's modifier in
                 // place, so reusing one modifier across calls stacks filters.
@@ -475,7 +489,7 @@ namespace Galsanex.Platform.Application
                 return vrc;
             }
 
-            public static Common.Lib.PagedResult<AccountingItem.Full> GetByParentAccountingItemID(Guid AccountingItemID, QueryModifier modifier)
+            public static Common.Lib.PagedResult<AccountingItem.Full> GetByParentAccountingItemID(Guid AccountingItemID, QueryModifier modifier = null)
             {
                 // Same in-place filtering as above, here on the parent key, so it returns the
                 // direct children only.
@@ -547,7 +561,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static Common.Lib.PagedResult<AccountingItem.Full> GetByInvoiceLineItemType(String InvoiceLineItemType, QueryModifier modifier)
+            public static Common.Lib.PagedResult<AccountingItem.Full> GetByInvoiceLineItemType(String InvoiceLineItemType, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("InvoiceLineItemType", "System.String", InvoiceLineItemType));

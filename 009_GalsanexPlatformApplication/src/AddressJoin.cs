@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
 			/// The filter is added to the caller's modifier, which is changed in place. A null
 			/// modifier is replaced with a new one.
 			/// </summary>
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", typeof(System.Int32).ToString(), ParentSystemClassID.ToString()));
@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application
 				AddressJoin obj = New(new ParameterDictionary().AddTo("ParentSystemClassID", ParentSystemClassID));
 				return obj;
 			}
-			public static PagedResult<Full> GetByAddressTypeID(Guid AddressTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByAddressTypeID(Guid AddressTypeID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("AddressTypeID", typeof(System.Guid).ToString(), AddressTypeID.ToString()));
@@ -229,7 +229,7 @@ namespace Galsanex.Platform.Application
 				AddressJoin obj = New(new ParameterDictionary().AddTo("AddressTypeID", AddressTypeID));
 				return obj;
 			}
-			public static PagedResult<Full> GetByAddressID(Guid AddressID, QueryModifier modifier)
+			public static PagedResult<Full> GetByAddressID(Guid AddressID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("AddressID", typeof(System.Guid).ToString(), AddressID.ToString()));
@@ -250,7 +250,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 				
 			}
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", typeof(System.Guid).ToString(), ParentID.ToString()));
@@ -405,7 +405,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
 				{
@@ -420,7 +420,7 @@ namespace Galsanex.Platform.Application
 			/// This is an inner join, so a link whose address row is missing produces no composite.
 			/// Both source queries receive the same modifier.
 			/// </summary>
-			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				var join = search_query(ctx, modifier);
 				var source = Address.App.search_query(ctx, modifier);

@@ -18,6 +18,7 @@ namespace Galsanex.Platform.Application
     [ Admission.CascadingDelete ]
     public partial class Admission : GalsanexPlatformObject<Admission, tw_Admission>, IFilterable
     {
+        public static Admission Get(System.Guid AdmissionID) { return App.Get(AdmissionID); }
         /// <summary>
         /// The key is a fresh Guid assigned on creation. It is hidden and disabled, so editors
         /// never set it by hand.
@@ -337,11 +338,31 @@ namespace Galsanex.Platform.Application
 
     public partial class App : GalsanexCrudApplicationLogic<Admission, tw_Admission, Admission.Full, Guid, Admission.App>
     {
+        /// <summary>
+        /// The student's latest admission (the one admitted last), or null when the student has none.
+        /// </summary>
+        public static Admission.Full GetLatest(Guid StudentID)
+        {
+            return GetByStudentID(StudentID).OrderByDescending(x => x.AdmittedDate.ToDateTimeNullable()).FirstOrDefault();
+        }
+        /// <summary>
+        /// The admissions with an enrollment in the term (GetByTerm), or in the term for the program.
+        /// </summary>
+        public static List<Admission.Full> GetByTerm(Guid TermID) { return GetByTermAndProgram(TermID, null); }
+        public static List<Admission.Full> GetByTermAndProgram(Guid TermID, Guid? ProgramID)
+        {
+            using (PlatformDataContext ctx = NewDataContext)
+            {
+                var termJoinPrograms = ctx.tw_TermJoinPrograms.Where(t => t.TermID == TermID && (ProgramID == null || t.ProgramID == ProgramID)).Select(t => t.TermJoinProgramID);
+                var admissionIDs = ctx.tw_Enrollments.Where(e => termJoinPrograms.Contains(e.TermJoinProgramID)).Select(e => e.AdmissionID);
+                return search_query(ctx, null).Where(a => admissionIDs.Contains(a.AdmissionID)).ToList();
+            }
+        }
       
         
         /* Get an instance of Admission by the forign key idenifier for ClassOf.
          */         
-        public static PagedResult<Admission.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByClassOfID(Guid ClassOfID, QueryModifier modifier = null) {
             // A null modifier becomes an empty one. A modifier passed in is changed by this call,
             // not copied, so the column filter below stays on the caller's object.
             modifier = (modifier != null) ? modifier : new QueryModifier();
@@ -363,7 +384,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for DiplomaType.
          */         
-        public static PagedResult<Admission.Full> GetByDiplomaTypeID(Guid DiplomaTypeID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByDiplomaTypeID(Guid DiplomaTypeID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("DiplomaTypeID", DiplomaTypeID.GetType().FullName, DiplomaTypeID.ToString()));
             return Search(modifier);
@@ -379,7 +400,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for GraduationProgramOfStudy.
          */         
-        public static PagedResult<Admission.Full> GetByGraduationProgramOfStudyID(Guid GraduationProgramOfStudyID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByGraduationProgramOfStudyID(Guid GraduationProgramOfStudyID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("GraduationProgramOfStudyID", GraduationProgramOfStudyID.GetType().FullName, GraduationProgramOfStudyID.ToString()));
             return Search(modifier);
@@ -395,7 +416,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for SchoolDistrict.
          */         
-        public static PagedResult<Admission.Full> GetBySchoolDistrictID(Guid SchoolDistrictID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetBySchoolDistrictID(Guid SchoolDistrictID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("SchoolDistrictID", SchoolDistrictID.GetType().FullName, SchoolDistrictID.ToString()));
             return Search(modifier);
@@ -411,7 +432,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Student.
          */         
-        public static PagedResult<Admission.Full> GetByStudentID(Guid StudentID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("StudentID", StudentID.GetType().FullName, StudentID.ToString()));
             return Search(modifier);
@@ -427,7 +448,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Program.
          */         
-        public static PagedResult<Admission.Full> GetByAdmittedProgramID(Guid AdmittedProgramID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByAdmittedProgramID(Guid AdmittedProgramID, QueryModifier modifier = null) {
             // AdmittedProgramID is nullable on the record, so admissions with no admitted program
             // never match this filter.
             modifier = (modifier != null) ? modifier : new QueryModifier();
@@ -445,7 +466,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for CreditType.
          */         
-        public static PagedResult<Admission.Full> GetByDefaultCreditTypeID(Guid DefaultCreditTypeID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByDefaultCreditTypeID(Guid DefaultCreditTypeID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("DefaultCreditTypeID", DefaultCreditTypeID.GetType().FullName, DefaultCreditTypeID.ToString()));
             return Search(modifier);
@@ -459,7 +480,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Term.
          */         
-        public static PagedResult<Admission.Full> GetByAdmittedTermID(Guid AdmittedTermID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByAdmittedTermID(Guid AdmittedTermID, QueryModifier modifier = null) {
             modifier = (modifier != null) ? modifier : new QueryModifier();
             modifier.AddColumnFilter(new ColumnFilter("AdmittedTermID", AdmittedTermID.GetType().FullName, AdmittedTermID.ToString()));
             return Search(modifier);
@@ -475,7 +496,7 @@ namespace Galsanex.Platform.Application
         
         /* Get an instance of Admission by the forign key idenifier for Inquiry.
          */         
-        public static PagedResult<Admission.Full> GetByInquiryID(Guid InquiryID, QueryModifier modifier) {
+        public static PagedResult<Admission.Full> GetByInquiryID(Guid InquiryID, QueryModifier modifier = null) {
             // InquiryID is nullable on the record but the argument is a plain Guid. This lookup
             // only finds admissions linked to an inquiry and can never select rows with no
             // inquiry.

@@ -19,6 +19,7 @@ namespace Galsanex.Platform.Application {
     /// </summary>
     [AssessmentPeriod.CascadingDelete()]
     public class AssessmentPeriod: GalsanexPlatformObject<AssessmentPeriod, Platform.Application.Data.tw_AssessmentPeriod> {
+        public static AssessmentPeriod Get(System.Guid AssessmentPeriodID) { return App.Get(AssessmentPeriodID); }
 
         #region Properties
         [PrimaryKey(), NewValue(NewValue.SpecialValue.PrimaryKey), IsRequired()]
@@ -199,7 +200,7 @@ namespace Galsanex.Platform.Application {
         #region Subclasses
         public class App : GalsanexCrudApplicationLogic<AssessmentPeriod, Platform.Application.Data.tw_AssessmentPeriod, AssessmentPeriod.Full, Guid, AssessmentPeriod.App>
         {
-            public static PagedResult<Full> GetNotInRegistration(Guid RegistrationID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInRegistration(Guid RegistrationID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -213,7 +214,7 @@ namespace Galsanex.Platform.Application {
                     return results.Apply(ctx, modifier);
                 }
             }
-            public static PagedResult<Full> GetNotInCourse(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInCourse(Guid CourseID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -227,7 +228,7 @@ namespace Galsanex.Platform.Application {
                 }
             }
 
-            public static PagedResult<Full> GetByAssessmentPeriodTypeID(Guid AssessmentPeriodTypeID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAssessmentPeriodTypeID(Guid AssessmentPeriodTypeID, QueryModifier modifier = null)
             {
                 // The caller's modifier gets the TermID/type filter added to it, so reusing it
                 // afterwards keeps that filter. Null starts a fresh one.
@@ -240,7 +241,7 @@ namespace Galsanex.Platform.Application {
                 AssessmentPeriod r = New(new ParameterDictionary().AddTo("AssessmentPeriodTypeID", AssessmentPeriodTypeID));
                 return r;
             }
-            public static PagedResult<Full> GetByTermID(Guid TermID, QueryModifier modifier)
+            public static PagedResult<Full> GetByTermID(Guid TermID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("TermID", "System.Guid", TermID.ToString()));
@@ -267,7 +268,7 @@ namespace Galsanex.Platform.Application {
                 return ret;
             }
 
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier Modifier)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier Modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -307,7 +308,7 @@ namespace Galsanex.Platform.Application {
                 }
             }
 
-            public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier Modifier)
+            public static PagedResult<Full> GetBySuperTermID(Guid SuperTermID, QueryModifier Modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

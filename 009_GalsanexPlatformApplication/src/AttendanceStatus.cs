@@ -251,7 +251,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<AttendanceStatus, tw_AttendanceStatus, Full, Guid, App>
         {
-            public static PagedResult<Full> GetNotInTruancyRule(Guid TruancyRuleID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInTruancyRule(Guid TruancyRuleID, QueryModifier modifier = null)
             {
                 using (var dbx = NewDataContext as PlatformDataContext)
                 {
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application
                     return AttendanceStatus.Apply(dbx, modifier);
                 }
             }
-            public static PagedResult<Full> GetByAttendanceStatusGroupID(Guid AttendanceStatusGroupID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAttendanceStatusGroupID(Guid AttendanceStatusGroupID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier object, so a reused modifier keeps

@@ -19,6 +19,8 @@ namespace Galsanex.Platform.Application {
     [GenerateOrder(new String[]{"CourseID", "TermID", "Title", "Description", "DepartmentID", "CourseNumber", "Credits", "CourseTemplateID", "ProgramGroupID", "AutoRegister", "OnTranscript", "InGPA", "OnReport"})]
     [CascadingDelete]
     public partial class Course : GalsanexPlatformObject<Course,Data.tw_Course> , IFilterable, ITitleAndDescription {
+        public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier = null) { return App.search_query(ctx, modifier); }
+        public static Course Get(System.Guid CourseID) { return App.Get(CourseID); }
         
         // The primary key. New records take their value from the object ID in the cookie or
         // session, not from a new Guid. It is hidden and disabled, so users never edit it.
@@ -370,13 +372,29 @@ namespace Galsanex.Platform.Application {
         }
 
         public partial class App : GalsanexCrudApplicationLogic<Course,Data.tw_Course,Full,Guid,App>{
+            /// <summary>
+            /// The course in the term with this title, description, credits and honors flag whose default
+            /// teacher has this name (the name is not compared when none is given), or null.
+            /// </summary>
+            public static Course Find(string Title, string Description, Guid TermID, decimal Credits, bool IsHonors, string Teacher1_Firstname, string Teacher1_Lastname)
+            {
+                bool byTeacher = !string.IsNullOrEmpty(Teacher1_Firstname) || !string.IsNullOrEmpty(Teacher1_Lastname);
+                using (var ctx = NewDataContext)
+                {
+                    var found = ctx.tw_Courses.Where(c => c.TermID == TermID && c.Title == Title && c.Description == Description && c.Credits == Credits && c.IsHonors == IsHonors)
+                        .Where(c => !byTeacher || ctx.tw_CourseJoinTeachers.Any(j => j.CourseID == c.CourseID && j.Default
+                            && ctx.tw_Teachers.Any(t => t.TeacherID == j.TeacherID && t.tw_Person.Firstname == Teacher1_Firstname && t.tw_Person.Lastname == Teacher1_Lastname)))
+                        .FirstOrDefault();
+                    return found == null ? null : new Course(found);
+                }
+            }
 
             /// <summary>
             /// Returns courses passing the search and filter in modifier whose CourseID has no
             /// ProgramJoinCourse row for ProgramID. If the program has no rows, every matching
             /// course is returned. Duplicate join rows have no effect.
             /// </summary>
-            public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier) {
+            public static PagedResult<Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier = null) {
                 using(var db = NewDataContext){
                     var table = ProgramJoinCourse.App.table(db);
                     // LINQ to SQL turns the Contains over the subquery into a single SQL

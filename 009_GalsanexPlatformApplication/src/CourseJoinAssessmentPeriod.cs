@@ -18,6 +18,7 @@ namespace Galsanex.Platform.Application
     [CourseJoinAssessmentPeriod.CascadingDelete]
     public partial class CourseJoinAssessmentPeriod : GalsanexPlatformObject<CourseJoinAssessmentPeriod, tw_CourseJoinAssessmentPeriod>, ITitleExpression<tw_CourseJoinAssessmentPeriod>
     {
+        public static CourseJoinAssessmentPeriod Get(System.Guid CourseJoinAssessmentPeriodID) { return App.Get(CourseJoinAssessmentPeriodID); }
         #region "Instance Properties"
 
         /// <summary>
@@ -173,7 +174,7 @@ namespace Galsanex.Platform.Application
         {
             #region "Applications Methods"
 
-            public static PagedResult<Full> GetByAssessmentPeriodID(Guid AssessmentPeriodID, QueryModifier modifier)
+            public static PagedResult<Full> GetByAssessmentPeriodID(Guid AssessmentPeriodID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier, so a modifier reused for another
@@ -190,7 +191,7 @@ namespace Galsanex.Platform.Application
                 return New(dic);
             }
 
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("CourseID", typeof(Guid).ToString(), CourseID.ToString()));

@@ -9,6 +9,7 @@ using System.Data.Linq;
 using System.Xml.Serialization;
 using Galsanex.Common.Lib.Validation;
 using System.Transactions;
+using Linq = Galsanex.Common.Lib.Linq;
 
 namespace Galsanex.Platform.Application
 {
@@ -134,7 +135,7 @@ namespace Galsanex.Platform.Application
         #region Application Logic
         public class App : GalsanexCrudApplicationLogic<DistributionListJoinUser, Galsanex.Platform.Application.Data.tw_DistributionListJoinUser, DistributionListJoinUser.Full, System.Guid, DistributionListJoinUser.App>
         {
-            public static PagedResult<DistributionListJoinUser.Full> GetByDistributionListID(System.Guid DistributionListID, QueryModifier modifier)
+            public static PagedResult<DistributionListJoinUser.Full> GetByDistributionListID(System.Guid DistributionListID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier that is passed in gets the list filter
                 // added to the caller's own object, not to a copy.
@@ -150,7 +151,7 @@ namespace Galsanex.Platform.Application
                 var obj = New(new ParameterDictionary().AddTo("DistributionListID", DistributionListID));
                 return obj;
             }
-            public static PagedResult<DistributionListJoinUser.Full> GetByUserID(System.Guid UserID, QueryModifier modifier)
+            public static PagedResult<DistributionListJoinUser.Full> GetByUserID(System.Guid UserID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A modifier that is passed in gets the user filter
                 // added to the caller's own object, not to a copy.

@@ -203,6 +203,7 @@ namespace Galsanex.Platform.Application
     [CascadingDelete]
     public class DonationAppeal : GalsanexPlatformObject<DonationAppeal, Data.tw_DonationAppeal>, IFilterable
     {
+        public static Galsanex.Common.Lib.PagedResult<Full> Search() { return App.Search(null); }
         public DonationAppeal() { }
         public DonationAppeal(Data.tw_DonationAppeal obj) : base(obj) { }
 
@@ -376,7 +377,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<DonationAppeal, Data.tw_DonationAppeal, Full, Guid, App>
         {
-            public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier)
+            public static PagedResult<Full> GetByDonationCampaignID(Guid DonationCampaignID, QueryModifier modifier = null)
             {
                 // A null modifier means no extra paging, sorting or filters beyond the campaign
                 // filter.

@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application //cannot be changed
     public class App : Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<DonationRecurTemplateSchedule, Data.tw_DonationRecurTemplateSchedule, DonationRecurTemplateSchedule.Full, System.Guid, DonationRecurTemplateSchedule.App>
     {
     
-        public static PagedResult<DonationRecurTemplateSchedule.Full> GetByDonationID(System.Guid DonationID, QueryModifier modifier)
+        public static PagedResult<DonationRecurTemplateSchedule.Full> GetByDonationID(System.Guid DonationID, QueryModifier modifier = null)
         {
             // The caller's modifier is changed, not copied, so reusing it keeps this filter.
             modifier = modifier ?? new QueryModifier();
@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application //cannot be changed
             return item;
         }
 
-        public static PagedResult<DonationRecurTemplateSchedule.Full> GetByDonationRecurTemplateID(System.Guid DonationRecurTemplateID, QueryModifier modifier)
+        public static PagedResult<DonationRecurTemplateSchedule.Full> GetByDonationRecurTemplateID(System.Guid DonationRecurTemplateID, QueryModifier modifier = null)
         {
             // As in GetByDonationID, the filter is added to the caller's modifier.
             modifier = modifier ?? new QueryModifier();
@@ -234,7 +234,7 @@ namespace Galsanex.Platform.Application //cannot be changed
                      select new Full(s)).FirstOrDefault();
         }
 
-        public static PagedResult<DonationRecurTemplateSchedule.Full> SearchUnpaidOfflinePayments(QueryModifier modifier, System.Guid? DonationAppealID, System.Guid? FundID, System.Guid? DonationCampaignID, double? AddToNowDays)
+        public static PagedResult<DonationRecurTemplateSchedule.Full> SearchUnpaidOfflinePayments(QueryModifier modifier = null, System.Guid? DonationAppealID = null, System.Guid? FundID = null, System.Guid? DonationCampaignID = null, double? AddToNowDays = null)
         {
             using (PlatformDataContext ctx = NewDataContext)
             {
@@ -303,7 +303,7 @@ namespace Galsanex.Platform.Application //cannot be changed
             }
         }
 
-        public static int UpcomingOfflinePayments(int Days, QueryModifier modifier, System.Guid? DonationAppealID, System.Guid? FundID, System.Guid? DonationCampaignID)
+        public static int UpcomingOfflinePayments(int Days, QueryModifier modifier = null, System.Guid? DonationAppealID = null, System.Guid? FundID = null, System.Guid? DonationCampaignID = null)
         {
             using (PlatformDataContext ctx = NewDataContext)
             {
@@ -339,7 +339,7 @@ namespace Galsanex.Platform.Application //cannot be changed
             }
         }
 
-        public static PagedResult<DonationRecurTemplateSchedule.Full> SearchUnpaidManualOfflinePayments(QueryModifier modifier, System.Guid? DonationAppealID, System.Guid? FundID, System.Guid? DonationCampaignID, double? AddToDays)
+        public static PagedResult<DonationRecurTemplateSchedule.Full> SearchUnpaidManualOfflinePayments(QueryModifier modifier = null, System.Guid? DonationAppealID = null, System.Guid? FundID = null, System.Guid? DonationCampaignID = null, double? AddToDays = null)
         {
             using (PlatformDataContext ctx = NewDataContext)
             {
@@ -397,7 +397,7 @@ namespace Galsanex.Platform.Application //cannot be changed
             }
         }
 
-        public static int UpcomingManualOfflinePayments(int Days, QueryModifier modifier, System.Guid? DonationAppealID, System.Guid? FundID, System.Guid? DonationCampaignID)
+        public static int UpcomingManualOfflinePayments(int Days, QueryModifier modifier = null, System.Guid? DonationAppealID = null, System.Guid? FundID = null, System.Guid? DonationCampaignID = null)
         {
             using (PlatformDataContext ctx = NewDataContext)
             {

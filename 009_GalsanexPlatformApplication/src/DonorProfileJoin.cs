@@ -153,7 +153,7 @@ namespace Galsanex.Platform.Application
 		#region DonorProfileJoin.App
 		public class App : GalsanexCrudApplicationLogic<DonorProfileJoin, tw_DonorProfileJoin, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
 				return _obj;
 			}
 
-			public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+			public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));
@@ -179,7 +179,7 @@ namespace Galsanex.Platform.Application
 				return _obj;
 			}
 
-			public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier)
+			public static PagedResult<Full> GetByDonorProfileID(Guid DonorProfileID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("DonorProfileID", "System.Guid", DonorProfileID.ToString()));
@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application
 				return _obj;
 			}
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -211,7 +211,7 @@ namespace Galsanex.Platform.Application
 			/// If the parent already links to this profile, nothing changes and Success is
 			/// returned, even when MakeDefault differs from the stored flag.
 			/// </summary>
-			public static ValidationResultCollection AddTo(Guid DonorProfileID, Guid ParentID, int ParentSystemClassID, bool MakeDefault)
+			public static ValidationResultCollection AddTo(Guid DonorProfileID, Guid ParentID, int ParentSystemClassID, bool MakeDefault = false)
 			{
 				var is_already_added = false;
 				var profiles_per_parent = GetByParentID(ParentID, null);
@@ -330,7 +330,7 @@ namespace Galsanex.Platform.Application
 				return final_result;
 			}
 
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using(var ctx = DonorProfileJoin.NewDataContext)
 				{
@@ -341,7 +341,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				// Both queries receive the same modifier. The inner join drops any link whose
 				// profile row the profile query leaves out.

@@ -141,7 +141,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<ExportMapColumn, tw_ExportMapColumn, Full, Guid, App>
         {
-            public static PagedResult<Full> GetByExportMapID(Guid ExportMapID, QueryModifier modifier)
+            public static PagedResult<Full> GetByExportMapID(Guid ExportMapID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with a fresh one. A supplied modifier is changed in
                 // place, so the caller's instance keeps the ExportMap filter after this call.
@@ -183,10 +183,10 @@ namespace Galsanex.Platform.Application
                     {
                         // there is no way to decorate an actual linq to sql column with a NiceName attribute, hence the reflection
                         var niceAttrib = srccolumn
-                            .GetCustomAttributes(typeof(NiceName), true);
+                            .GetCustomAttributes(typeof(NiceNameAttribute), true);
                         if (niceAttrib != null && niceAttrib.Length > 0)
                         {
-                            var att = niceAttrib[0] as NiceName;
+                            var att = niceAttrib[0] as NiceNameAttribute;
                             // An empty NiceName text keeps the name derived from the property
                             // name.
                             if (!String.IsNullOrEmpty(att.Text))

@@ -131,7 +131,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<ExtendedCareSessionGroup, tw_ExtendedCareSessionGroup, ExtendedCareSessionGroup.Full, Guid, App>
         {
-            public static PagedResult<ExtendedCareSessionGroup.Full> GetNotInOccurrence(Guid OccurrenceID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSessionGroup.Full> GetNotInOccurrence(Guid OccurrenceID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<ExtendedCareSessionGroup.Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier)
+            public static PagedResult<ExtendedCareSessionGroup.Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A caller's modifier gets the session filter added
                 // to it, so reusing it afterwards keeps that filter.

@@ -164,7 +164,7 @@ namespace Galsanex.Platform.Application
 						/// <summary>
 			/// Predefined query "GetByExtendedCareSessionGroupID"		///</summary>
 			/// <returns>List of data</returns>
-			public static PagedResult<Full> GetByExtendedCareSessionGroupID(System.Guid ExtendedCareSessionGroupID, QueryModifier modifier)
+			public static PagedResult<Full> GetByExtendedCareSessionGroupID(System.Guid ExtendedCareSessionGroupID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. Otherwise the filter is added to the caller's own
 				// modifier, so a modifier reused across calls keeps the earlier filters.
@@ -188,7 +188,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Predefined query "GetByOccurrenceID"		///</summary>
 			/// <returns>List of data</returns>
-			public static PagedResult<Full> GetByOccurrenceID(System.Guid OccurrenceID, QueryModifier modifier)
+			public static PagedResult<Full> GetByOccurrenceID(System.Guid OccurrenceID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("OccurrenceID", "System.Guid", OccurrenceID.ToString()));

@@ -27,6 +27,7 @@ namespace Galsanex.Platform.Application
     public class ExtendedCareSessionSignupConfig 
         : GalsanexPlatformObject<ExtendedCareSessionSignupConfig, tw_ExtendedCareSessionSignupConfig>
     {
+        public static ExtendedCareSessionSignupConfig Get(System.Guid ExtendedCareSessionSignupConfigID) { return App.Get(ExtendedCareSessionSignupConfigID); }
         [PrimaryKey]
         [NewValue(NewValue.SpecialValue.NewGuid_StyleA)]
         [IsRequired]
@@ -164,7 +165,7 @@ namespace Galsanex.Platform.Application
             /// Lists the configs of one session. The caller's modifier still controls paging and
             /// sorting.
             /// </summary>
-            public static PagedResult<Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier)
+            public static PagedResult<Full> GetByExtendedCareSessionID(Guid ExtendedCareSessionID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced. A supplied one gets the session filter added to it,
                 // so the caller's object is changed and keeps the filter if reused.
@@ -350,7 +351,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Lists the configs a participant has at least one signup under.
             /// </summary>
-            public static List<Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier)
+            public static List<Full> GetByExtendedCareParticipantID(Guid ExtendedCareParticipantID, QueryModifier modifier = null)
                 {
                     using (PlatformDataContext ctx = ExtendedCareSessionSignupConfig.NewDataContext)
                     {

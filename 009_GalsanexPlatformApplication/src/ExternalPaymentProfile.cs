@@ -19,6 +19,7 @@ namespace Galsanex.Platform.Application
     [GenerateOrder(new[] { "ExternalCustomerProfileID", "Default", "Order" })]
     public partial class ExternalPaymentProfile : GalsanexPlatformObject<ExternalPaymentProfile, tw_ExternalPaymentProfile>
     {
+        public static ExternalPaymentProfile Get(System.Guid ExternalPaymentProfileID) { return App.Get(ExternalPaymentProfileID); }
         public class ExternalPaymentProfilePickList : PickList
         {
             public const String OFFLINE_PAYMENT_PLAN_GUID = "58b8993e-a2cf-476f-a5ca-0a8a009cc14a";
@@ -298,7 +299,7 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<ExternalPaymentProfile, tw_ExternalPaymentProfile, Full, System.Guid, App>
         {
-            public static PagedResult<Full> GetByExternalCustomerProfileID(Guid ExternalCustomerProfileID, QueryModifier modifier)
+            public static PagedResult<Full> GetByExternalCustomerProfileID(Guid ExternalCustomerProfileID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 // The filter is added to the caller's modifier, so a modifier that is reused keeps
@@ -313,7 +314,7 @@ namespace Galsanex.Platform.Application
                 return em;
             }
 
-            public static PagedResult<Full> GetByInvoiceContactInformationID(Guid InvoiceContactInformationID, QueryModifier modifier)
+            public static PagedResult<Full> GetByInvoiceContactInformationID(Guid InvoiceContactInformationID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Common.Lib.Linq.ColumnFilter("InvoiceContactInformationID", "System.Guid", InvoiceContactInformationID.ToString()));
@@ -355,7 +356,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static List<PaymentPlanBaseQuery> SearchTodaysPayments(DateTime? RunDate, string FamilyFilter, string PaymentPlanTypeFilter, QueryModifier modifier)
+            public static List<PaymentPlanBaseQuery> SearchTodaysPayments(DateTime? RunDate, string FamilyFilter, string PaymentPlanTypeFilter, QueryModifier modifier = null)
             {
                 // Without a run date there is nothing to search, and the method returns null
                 // rather than an empty list.
@@ -560,7 +561,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static List<Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier)
+            public static List<Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {

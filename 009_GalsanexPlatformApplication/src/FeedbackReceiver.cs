@@ -188,7 +188,7 @@ namespace Galsanex.Platform.Application
             /// The ParentID filter is added to the caller's own modifier. Reusing that modifier
             /// carries the filter into later queries.
             /// </summary>
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -298,7 +298,7 @@ namespace Galsanex.Platform.Application
 
 
 
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -316,7 +316,7 @@ namespace Galsanex.Platform.Application
             /// same row. Both sides use the same modifier, so its filters apply to each, and every
             /// field is taken from the left side.
             /// </summary>
-            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 var left_q = search_query(ctx, modifier);
                 var right_q = search_query(ctx, modifier);
@@ -517,7 +517,7 @@ namespace Galsanex.Platform.Application
             /// Both filters are added to the caller's modifier, and only course parents are
             /// returned. new Course().GetSystemClassId() supplies the class ID.
             /// </summary>
-            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier qm)
+            public static PagedResult<Full> GetByCourseID(Guid CourseID, QueryModifier qm = null)
             {
                 var modifier = qm ?? new QueryModifier();
 

@@ -25,6 +25,7 @@ namespace Galsanex.Platform.Application
 
     public class Filter : GalsanexPlatformObject<Filter, Data.tw_Filter>, IFilterProvider
     {
+        public static Filter Get(System.Guid FilterID) { return App.Get(FilterID); }
         #region Class Implementation
 
         #region Properties
@@ -320,7 +321,7 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<Filter, tw_Filter, Filter.Full, Guid, App>
         {
-            public static PagedResult<Filter.Full> GetByFilterCategoryID(Guid FilterCategoryID, QueryModifier modifier)
+            public static PagedResult<Filter.Full> GetByFilterCategoryID(Guid FilterCategoryID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
 
@@ -482,7 +483,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Filter.Full> SearchPublishedOrOwned(QueryModifier modifier)
+            public static PagedResult<Filter.Full> SearchPublishedOrOwned(QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 using (var db = Filter.NewDataContext)
@@ -493,7 +494,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Filter.Full> SearchPublished(QueryModifier modifier)
+            public static PagedResult<Filter.Full> SearchPublished(QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 using (var db = Filter.NewDataContext)
@@ -503,7 +504,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Filter.Full> Search(QueryModifier modifier)
+            public static PagedResult<Filter.Full> Search(QueryModifier modifier = null)
             {
                 var userid = PermissionHelper.CurrentUserID;
                 using (var db = Filter.NewDataContext)
@@ -806,7 +807,7 @@ namespace Galsanex.Platform.Application
                 return validation;
             }
 
-            public static PagedResult<Filter.Full> GetBySystemClassID(int SystemClassID, QueryModifier modifier)
+            public static PagedResult<Filter.Full> GetBySystemClassID(int SystemClassID, QueryModifier modifier = null)
             {
                 using (var db = Filter.NewDataContext)
                 {

@@ -128,11 +128,18 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<Guardian, tw_Guardian, Full, Guid, App>
         {
+            /// <summary>
+            /// The person's wards: the guardian links in which the person is the guardian.
+            /// </summary>
+            public static PagedResult<Full> GetWardsForPerson(Guid PersonID, QueryModifier modifier)
+            {
+                return GetByPersonID(PersonID, modifier);
+            }
 			/// <summary>
 			/// The given modifier is changed in place, so a caller that reuses it keeps the added
 			/// filter. GetByPersonID and GetByGuardianOfPersonID behave the same way.
 			/// </summary>
-			public static new PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier)
+			public static new PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ApplicationRoleTypeID", "System.Guid", ApplicationRoleTypeID.ToString()));
@@ -149,7 +156,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("PersonID", "System.Guid", PersonID.ToString()));
@@ -166,7 +173,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
 
-            public static PagedResult<Full> GetByGuardianOfPersonID(Guid GuardianOfPersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetByGuardianOfPersonID(Guid GuardianOfPersonID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("GuardianOfPersonID", "System.Guid", GuardianOfPersonID.ToString()));
@@ -272,7 +279,7 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
 
-            public static PagedResult<Full> GetAllForPerson(Guid PersonID, QueryModifier modifier)
+            public static PagedResult<Full> GetAllForPerson(Guid PersonID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
@@ -386,7 +393,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Guardian.Full> GetWardsForLoggedIn(QueryModifier modifier)
+            public static PagedResult<Guardian.Full> GetWardsForLoggedIn(QueryModifier modifier = null)
             {
                 var person = Person.App.GetLoggedInPerson();
                 // Null when nobody is logged in, rather than an empty page.

@@ -106,7 +106,7 @@ namespace Galsanex.Platform.Application
             ///<summary>
             ///Gets the HealthPermissionJoinHealthInfos by HealthInfoID
             ///</summary>
-            public static PagedResult<HealthPermissionJoinHealthInfo.Full> GetByHealthInfoID(Guid HealthInfoID, QueryModifier modifier)
+            public static PagedResult<HealthPermissionJoinHealthInfo.Full> GetByHealthInfoID(Guid HealthInfoID, QueryModifier modifier = null)
             {
                 // A caller-supplied modifier is changed in place. Reusing the same instance across
                 // calls adds one more HealthInfoID filter each time.
@@ -127,7 +127,7 @@ namespace Galsanex.Platform.Application
             ///<summary>
             ///Gets the HealthPermissionJoinHealthInfos by HealthPermissionID
             ///</summary>
-            public static PagedResult<HealthPermissionJoinHealthInfo.Full> GetByHealthPermissionID(Guid HealthPermissionID, QueryModifier modifier)
+            public static PagedResult<HealthPermissionJoinHealthInfo.Full> GetByHealthPermissionID(Guid HealthPermissionID, QueryModifier modifier = null)
             {
                 // A caller-supplied modifier is changed in place, as in GetByHealthInfoID.
                 modifier = modifier ?? new QueryModifier();

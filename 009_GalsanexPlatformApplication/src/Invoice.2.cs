@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application
                 {
                     // Summing an empty set in SQL gives null, so ?? 0 makes invoices with no
                     // payments count as unpaid.
-                    return dc.tw_Invoices.Where( x => ( x.tw_PaymentAppliedToInvoices.Sum( p => p.Amount ) ?? 0 ) < x.Amount ).Select( x => new Invoice( x ) ).ToList();
+                    return dc.tw_Invoices.Where( x => ( x.tw_PaymentAppliedToInvoices.Sum( p => (decimal?)p.Amount ) ?? 0 ) < x.Amount ).Select( x => new Invoice( x ) ).ToList();
                 }
             }
 
@@ -363,6 +363,58 @@ namespace Galsanex.Platform.Application
             }
 
 
+            public static PagedResult<Full> GetByFamilyID( Guid FamilyID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "FamilyID", "System.Guid", FamilyID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static PagedResult<Full> GetByBillingInvoiceContactInformationID( Guid BillingInvoiceContactInformationID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "BillingInvoiceContactInformationID", "System.Guid", BillingInvoiceContactInformationID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static PagedResult<Full> GetByShippingInvoiceContactInformationID( Guid ShippingInvoiceContactInformationID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "ShippingInvoiceContactInformationID", "System.Guid", ShippingInvoiceContactInformationID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static PagedResult<Full> GetByStatementTemplateID( Guid StatementTemplateID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "StatementTemplateID", "System.Guid", StatementTemplateID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static PagedResult<Full> GetByInvoiceTemplateID( Guid InvoiceTemplateID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "InvoiceTemplateID", "System.Guid", InvoiceTemplateID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            public static Invoice NewWithFamilyID( Guid FamilyID )
+            {
+                return App.New( new ParameterDictionary().AddTo( "FamilyID", FamilyID ) );
+            }
+
+            /// <summary>
+            /// The invoices owned by the object with this ID (for example a form instance).
+            /// </summary>
+            public static List<Invoice> GetByOwnerID( Guid OwnerID )
+            {
+                using ( var dc = NewDataContext )
+                {
+                    return ( from i in dc.tw_Invoices where i.OwnerID == OwnerID select new Invoice( i ) ).ToList();
+                }
+            }
+
+
             public static Invoice GetByInvoiceNumber( string number )
             {
                 using ( var dc = NewDataContext )
@@ -373,7 +425,7 @@ namespace Galsanex.Platform.Application
             }
 
 
-            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchWithOwner( Guid? OwnerID, string StatusCodeFilter, QueryModifier modifier)
+            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchWithOwner( Guid? OwnerID, string StatusCodeFilter = null, QueryModifier modifier = null)
             {
                
                 if (OwnerID.HasValue)
@@ -391,7 +443,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Searches for invoices and tags each result with the given transaction detail.
             /// </summary>
-            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchForTransactionDetailWithout(Guid? TransactionDetailID, string StatusCodeFilter, QueryModifier modifier)
+            public static Galsanex.Common.Lib.PagedResult<Invoice.Full> SearchForTransactionDetailWithout(Guid? TransactionDetailID, string StatusCodeFilter, QueryModifier modifier = null)
             {
                 using ( var dc = NewDataContext )
                 {

@@ -178,7 +178,7 @@ namespace Galsanex.Platform.Application {
 		#region Application Logic Class
 		new public class App : GalsanexCrudApplicationLogic<LeadJoinPerson,tw_LeadJoinPerson, LeadJoinPerson.Full,Guid,App>
 		{
-			public static PagedResult<LeadJoinPerson.Full> GetByRelativeTypeID(Guid RelativeTypeID, QueryModifier modifier)
+			public static PagedResult<LeadJoinPerson.Full> GetByRelativeTypeID(Guid RelativeTypeID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced. A caller's modifier gets the column filter added to
 				// it, so reusing one stacks filters.
@@ -192,7 +192,7 @@ namespace Galsanex.Platform.Application {
 				return result;
 			}
 
-			public static PagedResult<LeadJoinPerson.Full> GetByPersonID(Guid PersonID, QueryModifier modifier)
+			public static PagedResult<LeadJoinPerson.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("PersonID","System.Guid",PersonID.ToString()));
@@ -204,7 +204,35 @@ namespace Galsanex.Platform.Application {
 				return result;
 			}
 
-			public static PagedResult<LeadJoinPerson.Full> GetByLeadID(Guid LeadID, QueryModifier modifier)
+			/// <summary>
+			/// The people joined to the lead.
+			/// </summary>
+			public static List<Person.Full> GetAnyoneRelatedToLead(Guid LeadID)
+			{
+				return GetByLeadID(LeadID).PagedData.Select(j => Person.App.GetFull(j.PersonID)).Where(p => p != null).ToList();
+			}
+
+			/// <summary>
+			/// Every address of the people joined to the lead, each once.
+			/// </summary>
+			public static List<Address> GetAnyAddressRelatedToLead(Guid LeadID)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var address_ids = from aj in ctx.tw_AddressJoins
+									  join lj in ctx.tw_LeadJoinPersons on aj.ParentID equals lj.PersonID
+									  where lj.LeadID == LeadID
+									  select aj.AddressID;
+					return ctx.tw_Addresses.Where(a => address_ids.Contains(a.AddressID)).Select(a => new Address(a)).ToList();
+				}
+			}
+
+			public static List<LeadJoinPerson.Full> GetFullByLeadID(Guid LeadID)
+			{
+				return GetByLeadID(LeadID).PagedData;
+			}
+
+			public static PagedResult<LeadJoinPerson.Full> GetByLeadID(Guid LeadID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("LeadID","System.Guid",LeadID.ToString()));

@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
 		
 		public class App : GalsanexCrudApplicationLogic<LeadWorkflowConfigurationJoinLeadPhase,tw_LeadWorkflowConfigurationJoinLeadPhase,LeadWorkflowConfigurationJoinLeadPhase.Full, Guid, App>
 		{
-			public static PagedResult<Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier)
+			public static PagedResult<Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier = null)
 			{
 				using(var ctx = NewDataContext)
 				{
@@ -128,7 +128,7 @@ namespace Galsanex.Platform.Application
 					return query.Apply(ctx, modifier);
 				}
 			}
-						public static PagedResult<Full> GetNotInWorkflow(Guid WorkflowID, QueryModifier modifier)
+						public static PagedResult<Full> GetNotInWorkflow(Guid WorkflowID, QueryModifier modifier = null)
 			{
 				using(var ctx = NewDataContext)
 				{
@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application
 					return query.Apply(ctx, modifier);
 				}
 			}
-						public static PagedResult<Full> GetByLeadPhaseID(Guid LeadPhaseID, QueryModifier modifier)
+						public static PagedResult<Full> GetByLeadPhaseID(Guid LeadPhaseID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced so the filter can be added; a modifier passed in is
 				// changed in place and keeps this filter afterwards.
@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application
 			{
 				return New(new ParameterDictionary().AddTo("LeadPhaseID", LeadPhaseID));
 			}
-			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("LeadWorkflowConfigurationID", "System.Guid", LeadWorkflowConfigurationID.ToString()));
@@ -178,6 +178,27 @@ namespace Galsanex.Platform.Application
 				selections.Add("LeadPhaseOrder", x => x.tw_LeadPhase.Order);
 				selections.Add("TaskCount", x => x.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates.Count());
 				return selections;
+			}
+
+			/// <summary>
+			/// The active phases of the workflow configuration that applies to the lead (by its
+			/// super term, program and re-enrollment, as LeadWorkflowConfiguration.App finds it),
+			/// in order; empty when none applies.
+			/// </summary>
+			public static List<LeadPhase.Full> GetLeadPhasesForLead(Guid LeadID)
+			{
+				var lead = Lead.App.Get(LeadID);
+				if (lead == null) return new List<LeadPhase.Full>();
+				var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(lead.SuperTermID, lead.ProgramID, lead.IsReenrollment);
+				if (config == null) return new List<LeadPhase.Full>();
+				using (var ctx = NewDataContext)
+				{
+					return (from j in ctx.tw_LeadWorkflowConfigurationJoinLeadPhases
+							join p in ctx.tw_LeadPhases on j.LeadPhaseID equals p.LeadPhaseID
+							where j.LeadWorkflowConfigurationID == config.LeadWorkflowConfigurationID && p.Active
+							orderby p.Order
+							select new LeadPhase.Full(p)).ToList();
+				}
 			}
 
 			public static LeadWorkflowConfigurationJoinLeadPhase.Full Get(Guid LeadWorkflowConfigurationID, Guid LeadPhaseID) 

@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<LeadWorkflowConfigurationJoinLeadStatus, tw_LeadWorkflowConfigurationJoinLeadStatus, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetByLeadStatusID(Guid LeadStatusID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadStatusID(Guid LeadStatusID, QueryModifier modifier = null)
 			{
 				// A null modifier is replaced with a new one. Otherwise the filter is added to the
 				// caller's own modifier, so reusing it carries this filter into later searches.
@@ -119,7 +119,7 @@ namespace Galsanex.Platform.Application
 				return newObject;
 			}
 
-			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier)
+			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier = null)
 			{
 				// Same rule as GetByLeadStatusID: the caller's modifier gains the configuration
 				// filter.
@@ -187,6 +187,26 @@ namespace Galsanex.Platform.Application
 			/// Gets the statuses of the workflow configuration and phase named by a workflow configuration phase link, ordered by status order.
 			/// </summary>
 			/// <param name="LeadWorkflowConfigurationJoinLeadPhaseID">The workflow configuration phase link.</param>
+			/// <summary>
+			/// The active statuses of the workflow configuration that applies to the lead (by its
+			/// super term, program and re-enrollment), in order; empty when none applies.
+			/// </summary>
+			public static List<LeadStatus.Full> GetForLead(Guid LeadID)
+			{
+				var lead = Lead.App.Get(LeadID);
+				if (lead == null) return new List<LeadStatus.Full>();
+				var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(lead.SuperTermID, lead.ProgramID, lead.IsReenrollment);
+				if (config == null) return new List<LeadStatus.Full>();
+				using (var ctx = NewDataContext)
+				{
+					return (from j in ctx.tw_LeadWorkflowConfigurationJoinLeadStatus
+							join st in ctx.tw_LeadStatus on j.LeadStatusID equals st.LeadStatusID
+							where j.LeadWorkflowConfigurationID == config.LeadWorkflowConfigurationID && st.Active
+							orderby st.Order
+							select new LeadStatus.Full(st)).ToList();
+				}
+			}
+
 			public static PagedResult<Full> GetForPhase(Guid LeadWorkflowConfigurationJoinLeadPhaseID)
 			{
 
@@ -203,7 +223,7 @@ namespace Galsanex.Platform.Application
 
                // The query is run here, inside the using block, so it executes before the context
                // is disposed.
-               return qry.Apply(Context);
+               return qry.Apply(Context, null);
 
 				}
 			}

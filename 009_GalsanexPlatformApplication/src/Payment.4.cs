@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
         #region Business Logic class
         public partial class App : GalsanexCrudApplicationLogic<Payment, Data.tw_Payment, @Full, Guid, App>
         {
-            public static PagedResult<Payment.Full> SearchUnappliedForFamily(Guid FamilyID, QueryModifier modifier)
+            public static PagedResult<Payment.Full> SearchUnappliedForFamily(Guid FamilyID, QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {
@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static List<SystemClass> GetAllParentTypes(QueryModifier modifier)
+            public static List<SystemClass> GetAllParentTypes(QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {
@@ -120,7 +120,7 @@ namespace Galsanex.Platform.Application
                 obj.FamilyInvoices = invoices.Where(x => !x.IsCreditMemo && !x.PaidInFull && x.TypeCode != "JalmeVo").ToList();
                 // The credit is the absolute value of the net credit memo balance. For example,
                 // balances of -20 and -30 give 50.
-                obj.AvailableCredit = Math.Abs(invoices.Where(x => x.IsCreditMemo && x.TypeCode != "JalmeVo").Sum(x => x.Balance));
+                obj.AvailableCredit = Math.Abs(invoices.Where(x => x.IsCreditMemo && x.TypeCode != "JalmeVo").Sum(x => x.StillDue ?? 0));
                 // Populate address if possible
                 var inv = obj.FamilyInvoices.FirstOrDefault();
                 if (null != inv && !string.IsNullOrEmpty(inv.BillingAddress1))
@@ -133,7 +133,7 @@ namespace Galsanex.Platform.Application
                 return obj;
             }
             #endregion Method : AssignToFamily
-            public static List<Payment.Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier)
+            public static List<Payment.Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier = null)
             {
                 using (Data.PlatformDataContext ctx = NewDataContext)
                 {
@@ -205,7 +205,7 @@ namespace Galsanex.Platform.Application
             public ConsolidatedShape GetConsolidatedForTransactionId(string TransactionId)
             {
                 // Returns null when no payment has this transaction id.
-                var payment = this.GetByTransactionId(TransactionId);
+                var payment = GetByTransactionId(TransactionId);
                 if (null != payment)
                 {
                     return this.GetConsolidatedForPaymentID(payment.PaymentID, TransactionId);

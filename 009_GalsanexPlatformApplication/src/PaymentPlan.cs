@@ -295,12 +295,20 @@ namespace Galsanex.Platform.Application
         #region Extender Class declaration
         public partial class App : GalsanexCrudApplicationLogic<PaymentPlan, tw_PaymentPlan, PaymentPlan.Full, System.Guid, PaymentPlan.App>
         {
+            /// <summary>
+            /// The Full rows as search_query gives them, for the queries that build on them.
+            /// </summary>
+            public static IQueryable<Full> search_query_full(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
+            {
+                return search_query(ctx, modifier);
+            }
+
             #region Query fucntions
             /// <summary>
             /// The passed modifier gains the filter itself, so reusing one modifier across calls
             /// stacks the filters.
             /// </summary>
-            public static PagedResult<PaymentPlan.Full> GetByExternalPaymentProfileID(System.Guid ExternalPaymentProfileID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByExternalPaymentProfileID(System.Guid ExternalPaymentProfileID, QueryModifier modifier = null)
             {
 			    modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("ExternalPaymentProfileID", typeof(System.Guid).ToString(), ExternalPaymentProfileID.ToString()));
@@ -314,7 +322,7 @@ namespace Galsanex.Platform.Application
                 return newobj;
             }
 
-            public static PagedResult<PaymentPlan.Full> GetByFamilyID(System.Guid FamilyID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByFamilyID(System.Guid FamilyID, QueryModifier modifier = null)
             {
 			    modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("FamilyID", typeof(System.Guid).ToString(), FamilyID.ToString()));
@@ -328,7 +336,7 @@ namespace Galsanex.Platform.Application
                 return newobj;
             }
 
-            public static PagedResult<PaymentPlan.Full> GetByPaymentPlanPolicyID(System.Guid PaymentPlanPolicyID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByPaymentPlanPolicyID(System.Guid PaymentPlanPolicyID, QueryModifier modifier = null)
             {
 			    modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new ColumnFilter("PaymentPlanPolicyID", typeof(System.Guid).ToString(), PaymentPlanPolicyID.ToString()));
@@ -460,7 +468,22 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// A plan appears once for each matching financially responsible family row.
             /// </summary>
-            public static PagedResult<PaymentPlan.Full> GetByFinanciallyResponsiblePersonID(Guid PersonID, QueryModifier modifier)
+            /// <summary>
+            /// The plans of the families the person belongs to.
+            /// </summary>
+            public static PagedResult<PaymentPlan.Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
+            {
+                using (var ctx = PaymentPlan.NewDataContext)
+                {
+                    var Query = from pp in search_query(ctx, modifier)
+                                join fm in ctx.tw_FamilyMembers on pp.FamilyID equals fm.FamilyID
+                                where fm.PersonID == PersonID
+                                select pp;
+                    return Query.Apply(ctx, modifier);
+                }
+            }
+
+            public static PagedResult<PaymentPlan.Full> GetByFinanciallyResponsiblePersonID(Guid PersonID, QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
                 {
@@ -479,7 +502,7 @@ namespace Galsanex.Platform.Application
             /// With no ID this returns null rather than an empty result, so callers must check for
             /// null.
             /// </summary>
-            public static PagedResult<PaymentPlan.Full> GetByBackupExternalPaymentProfileID(Guid? BackupExternalPaymentProfileID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByBackupExternalPaymentProfileID(Guid? BackupExternalPaymentProfileID, QueryModifier modifier = null)
             {
                 if (!BackupExternalPaymentProfileID.HasValue)
                     return null;
@@ -494,7 +517,7 @@ namespace Galsanex.Platform.Application
             /// The inner join drops plans with no policy. Only the allow flags and the three method
             /// fees are filled; collection fees and the Require flags keep their defaults.
             /// </summary>
-            public static PagedResult<PaymentPlan.Full> GetByExternalPaymentProfileIDWithPolicy(Guid ExternalPaymentProfileID, QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> GetByExternalPaymentProfileIDWithPolicy(Guid ExternalPaymentProfileID, QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
                 {
@@ -524,7 +547,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<PaymentPlan.Full> Search(QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> Search(QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
                 {
@@ -533,7 +556,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<PaymentPlan.Full> SearchFull(QueryModifier modifier)
+            public static PagedResult<PaymentPlan.Full> SearchFull(QueryModifier modifier = null)
             {
                 using (var ctx = PaymentPlan.NewDataContext)
                 {

@@ -216,7 +216,7 @@ namespace Galsanex.Platform.Application
                 return n;
             }
 
-            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // A null modifier means no paging or sorting of its own, only the parent filter.
                 modifier = modifier ?? new QueryModifier();
@@ -791,7 +791,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(tw_Picture obj, tw_Picture join)
             {
-                Apply(this, new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 // Target and Join keep the two source rows so they can be saved separately later.
                 Target = new Picture(obj);
                 Join = new Picture(join);
@@ -802,7 +802,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Composite(Picture obj, Picture join)
             {
-                Apply(this, new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 Target = obj;
                 Join = join;
             }
@@ -848,7 +848,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Full( object obj )
             {
-                Apply(this, obj);
+                ApplicationCommon.Apply(this, obj);
 
             }
 
@@ -857,7 +857,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Full(object[] args)
             {
-                Apply(this, args);
+                ApplicationCommon.Apply(this, args);
             }
 
             #endregion // Constructors

@@ -130,7 +130,7 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<Punishment, tw_Punishment, Full, Guid, App>
 		{
-			public static PagedResult<Full> GetNotInAttendance(Guid AttendanceID, QueryModifier modifier)
+			public static PagedResult<Full> GetNotInAttendance(Guid AttendanceID, QueryModifier modifier = null)
 			{	
 				using (var ctx = NewDataContext)
 				{
@@ -144,7 +144,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 			/// <summary>Will return a result set filtered by PunishmentTypeID.</summary>	 
-			 public static PagedResult<Full> GetByPunishmentTypeID(Guid PunishmentTypeID, QueryModifier modifier)
+			 public static PagedResult<Full> GetByPunishmentTypeID(Guid PunishmentTypeID, QueryModifier modifier = null)
 			 {
 				// A null modifier is replaced with a new one. A modifier that was passed in is
 				// changed in place by the added filter, so a caller reusing it keeps the filter.
@@ -162,7 +162,7 @@ namespace Galsanex.Platform.Application
 			 }
 
 			/// <summary>Will return a result set filtered by ParentSystemClassID.</summary>	 
-			 public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			 public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			 {
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
@@ -186,7 +186,7 @@ namespace Galsanex.Platform.Application
 				return obj;
 			 }
 			 /// <summary>Will return a result set filtered by ParentID.</summary>
-			 public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			 public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			 {
 				modifier = modifier ?? new QueryModifier();
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
@@ -257,7 +257,7 @@ namespace Galsanex.Platform.Application
             }
 
 			#region Composite Queries
-            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
 			{
 				var query = search_query(ctx, modifier);
 				var join_query = search_query(ctx, modifier);
@@ -454,13 +454,13 @@ namespace Galsanex.Platform.Application
 
             public Composite(tw_Punishment obj, tw_Punishment join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = new Punishment(obj);
                 Join = new Punishment(join);
             }
             public Composite(Punishment obj, Punishment join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 Target = obj;
                 Join = join;
             }
@@ -542,11 +542,11 @@ namespace Galsanex.Platform.Application
 			}
 		    public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
 	    }		
 		#endregion	
@@ -593,12 +593,12 @@ namespace Galsanex.Platform.Application
 				{ 
 					// An empty result still yields one placeholder item whose Value is null.
 					// Callers always get at least one entry.
-					return new List<PickListItem>{ new PickListItem { Display = "None to display", Value = null } };
+					return new List<PickListItem>{ new PickListItem { Text = "None to display", Value = null } };
 				}
 				
 				foreach(Punishment.Full single in res)
 				{
-					items.Add( new PickListItem { Display = Convert.ToString(single.Reason), Value = Convert.ToString(single.PunishmentID) } );
+					items.Add( new PickListItem { Text = Convert.ToString(single.Reason), Value = Convert.ToString(single.PunishmentID) } );
 				}
 				return items;
 			}

@@ -170,7 +170,7 @@ namespace Galsanex.Platform.Application
       /// </summary>
       /// <param name="MetaDataGroupID">The internal persistent identifier for the element's MetaDataGroupID.</param>
       /// <param name="modifier">Defines the database joins, filters, sorting, etc. that will be performed.</param>
-      public static PagedResult<ReferenceRequestTemplate.Full> GetByMetaDataGroupID(System.Guid MetaDataGroupID, QueryModifier modifier)
+      public static PagedResult<ReferenceRequestTemplate.Full> GetByMetaDataGroupID(System.Guid MetaDataGroupID, QueryModifier modifier = null)
       {
         // A null modifier is replaced so the filter always has something to attach to.
         modifier = modifier ?? new QueryModifier();
@@ -266,7 +266,7 @@ namespace Galsanex.Platform.Application
 			public Full(object obj)
 				: base()
 			{
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 
 			/// <summary>
@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application
 			public Full(object[] args)
 				: base()
 			{
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 		}
 		#endregion
@@ -304,7 +304,7 @@ namespace Galsanex.Platform.Application
         }
 
         if (continueWithSearch)
-          items = Search(modifier);
+          items = ReferenceRequestTemplate.App.Search(modifier);
 
         // An empty or missing result becomes a single "None to display" entry with a null value.
         // Callers never get an empty list and must treat a null value as no selection.

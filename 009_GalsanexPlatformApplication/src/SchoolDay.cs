@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             /// <param name="SchoolDayTypeID">SchoolDayType to filter by.</param>
             /// <returns>PagedResult<SchoolDay.Full></returns>
-            public static PagedResult<SchoolDay.Full> GetBySchoolDayTypeID(Guid SchoolDayTypeID, QueryModifier modifier)
+            public static PagedResult<SchoolDay.Full> GetBySchoolDayTypeID(Guid SchoolDayTypeID, QueryModifier modifier = null)
             {
                 // get modifier and modify with FilterID
                 modifier = modifier ?? new QueryModifier();
@@ -207,7 +207,7 @@ namespace Galsanex.Platform.Application
             /// Uses default instance of QueryModifier if did not pass in.
             /// </summary>
             /// <returns>PagedResult<SchoolDay.Full></returns>
-            public static PagedResult<SchoolDay.Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<SchoolDay.Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
             {
                 // get modifier and modify with FilterID
                 modifier = modifier ?? new QueryModifier();
@@ -279,7 +279,7 @@ namespace Galsanex.Platform.Application
             /// Uses default instance of QueryModifier if did not pass in.
             /// </summary>
             /// <returns>PagedResult<SchoolDay.Composite></returns>
-            public static PagedResult<SchoolDay.Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+            public static PagedResult<SchoolDay.Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -292,7 +292,7 @@ namespace Galsanex.Platform.Application
                     return _result;
                 }
             }
-            public static IQueryable<SchoolDay.Composite> search_query_composite(DataContext ctx, QueryModifier modifier)
+            public static IQueryable<SchoolDay.Composite> search_query_composite(DataContext ctx, QueryModifier modifier = null)
             {
                 var _join = search_query(ctx, modifier);
                 var _target = search_query(ctx, modifier);
@@ -404,6 +404,32 @@ namespace Galsanex.Platform.Application
                 _result.Add("SearchDate", x => x.Date);
                 _result.Add("DayOff", x => x.tw_SchoolDayType.DayOff);
                 return _result;
+            }
+
+            /// <summary>
+            /// The school days (of any parent) on this date.
+            /// </summary>
+            public static PagedResult<SchoolDay.Full> GetByDate(DateTime Day)
+            {
+                QueryModifier _qm = new QueryModifier();
+                _qm.AddColumnFilter(new ColumnFilter("Date", "System.String", Day.ToProperString()));
+                return Search(_qm);
+            }
+
+            /// <summary>
+            /// The first school day on or after Day whose type is not a day off, or null.
+            /// </summary>
+            public static SchoolDay GetNextWorkDay(DateTime Day)
+            {
+                var _from = Day.ToProperString();
+                using (var ctx = NewDataContext)
+                {
+                    return ctx.tw_SchoolDays
+                        .Where(d => string.Compare(d.Date, _from) >= 0 && !d.tw_SchoolDayType.DayOff)
+                        .OrderBy(d => d.Date)
+                        .Select(d => new SchoolDay(d))
+                        .FirstOrDefault();
+                }
             }
 
             public static SchoolDay.Full Get(Guid ParentID, int ParentSystemClassID, DateTime Day)
@@ -753,14 +779,14 @@ namespace Galsanex.Platform.Application
             {
                 // Apply fills the flattened fields from both records, while Target and Join keep
                 // them as separate objects for saving.
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = new SchoolDay(obj);
                 this.Join = new SchoolDay(join);
             }
             public Composite(SchoolDay obj, SchoolDay join)
                 : base()
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = obj;
                 this.Join = join;
             }
@@ -859,8 +885,8 @@ namespace Galsanex.Platform.Application
         public class Full : SchoolDay, IExtend<SchoolDay, Full>
         {
             public Full() : base() { }
-            public Full(object obj) : base() { this.Apply(obj); }
-            public Full(object[] args) : base() { this.Apply(args); }
+            public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 
             [DataField()]
             [NiceName("School Day Type")]

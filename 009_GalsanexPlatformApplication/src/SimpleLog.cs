@@ -277,7 +277,7 @@ namespace Galsanex.Platform.Application
 		{
 			#region Methods 
 
-			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
 			{
 				// The filter is added to the modifier passed in, so reusing one modifier across
 				// calls accumulates filters.
@@ -303,7 +303,7 @@ namespace Galsanex.Platform.Application
 				return _SimpleLog;
 			}
 
-			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 
@@ -400,7 +400,7 @@ namespace Galsanex.Platform.Application
 				return vrc;
 			}
 
-			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier)
+			public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
 			{
 				using (PlatformDataContext ctx = NewDataContext)
 				{
@@ -418,7 +418,7 @@ namespace Galsanex.Platform.Application
 				}
 			}
 
-			public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier)
+			public static IQueryable<Composite> search_query_composite(System.Data.Linq.DataContext ctx, QueryModifier modifier = null)
 			{
 				var full_query = search_query(ctx, modifier);
 				var additional_query = search_query(ctx, modifier);
@@ -607,13 +607,13 @@ namespace Galsanex.Platform.Application
 			{
 				// The display fields are copied first, and then the rows are wrapped as Target and
 				// Join.
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 				Target = new SimpleLog(obj);
 				Join = new SimpleLog(join);
 			}
 			public Composite(SimpleLog obj, SimpleLog join)
 			{
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 				Target = obj;
 				Join = join;
 			}
@@ -676,12 +676,12 @@ namespace Galsanex.Platform.Application
 
 			public Full(object obj)
 			{
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 
 			public Full(object[] args)
 			{
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 
 			[DataField]

@@ -151,7 +151,7 @@ namespace Galsanex.Platform.Application
         {          
             #region Custom accessors go here
 
-            public static PagedResult<TaskGroup.Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier)
+            public static PagedResult<TaskGroup.Full> GetNotInTaskTemplate(Guid TaskTemplateID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -249,12 +249,12 @@ namespace Galsanex.Platform.Application
 
             public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
         }
         

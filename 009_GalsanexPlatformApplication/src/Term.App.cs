@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application
 		public partial class App : GalsanexCrudApplicationLogic<Term, tw_Term, Term.Full, Guid, Term.App>
 		{
 			#region Native methods
-		    public static PagedResult<Term.Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier)
+		    public static PagedResult<Term.Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier = null)
 		    {
                 using (var ctx = NewDataContext)
                 {
@@ -36,7 +36,7 @@ namespace Galsanex.Platform.Application
                 }
 		    }
 
-			public static PagedResult<Term.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier)
+			public static PagedResult<Term.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
 				// The filter is added to the caller's modifier, so a modifier reused after this
@@ -75,6 +75,26 @@ namespace Galsanex.Platform.Application
 											&& t.SuperTermID == (Guid?)SuperTermID);
 
 					return superTermTermIds.OrderBy(x => x.BeginDate).ToList();
+				}
+			}
+
+			/// <summary>
+			/// The terms of the super term that the logged-in person is enrolled in as a student,
+			/// by begin date; empty when no one is logged in.
+			/// </summary>
+			public static List<Term.Full> GetForLoggedInStudent(Guid SuperTermID)
+			{
+				var person = Person.App.GetLoggedInPerson();
+				if (person == null)
+					return new List<Term.Full>();
+				using (PlatformDataContext ctx = NewDataContext)
+				{
+					var termIds = from e in ctx.tw_Enrollments
+								  where e.tw_Admission.tw_Student.PersonID == person.PersonID
+								  select e.tw_TermJoinProgram.TermID;
+					return App.search_query(ctx)
+						.Where(t => termIds.Contains(t.TermID) && t.SuperTermID == (Guid?)SuperTermID)
+						.OrderBy(x => x.BeginDate).ToList();
 				}
 			}
 
@@ -244,7 +264,7 @@ namespace Galsanex.Platform.Application
 				return list;
 			}
 
-			public static PagedResult<Term.Full> SearchInDateRange(DateTime? BeginDate, DateTime? EndDate)
+			public static PagedResult<Term.Full> SearchInDateRange(DateTime? BeginDate, DateTime? EndDate = null)
 			{
 				using (PlatformDataContext ctx = NewDataContext)
 				{
@@ -255,11 +275,11 @@ namespace Galsanex.Platform.Application
 					// BeginDate, or starting exactly at EndDate, is excluded.
 					if (BeginDate != null && EndDate != null) terms = terms.Where(t => BeginDate < Convert.ToDateTime(t.EndDate) && EndDate > Convert.ToDateTime(t.BeginDate));
 
-					return terms.OrderByDescending(x => x.EndDate).Apply(ctx);
+					return terms.OrderByDescending(x => x.EndDate).Apply(ctx, null);
 				}
 			}
 
-			public static PagedResult<Full> GetBySuperTermIDForDeepCopy(Guid SuperTermID, QueryModifier modifier)
+			public static PagedResult<Full> GetBySuperTermIDForDeepCopy(Guid SuperTermID, QueryModifier modifier = null)
 			{
 				var terms = App.GetBySuperTermID(SuperTermID, null);
 				if (terms != null)

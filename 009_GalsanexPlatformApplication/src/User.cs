@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application
             qm.FilterID = FilterIDOrFilterConditionID;
             using (var ctx = NewDataContext)
             {
-                var query = search_query(ctx, qm);
+                var query = App.search_query(ctx, qm);
                 var opj = query.Apply(ctx, qm);
                 var count = opj.Count();
                 return count;
@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public class App : GalsanexCrudApplicationLogic<User, Data.tw_User, User.Full, Guid, User.App>
         {
-            public static PagedResult<Full> GetNotInDistributionList(Guid DistributionListID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInDistributionList(Guid DistributionListID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -162,7 +162,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetNotInEmailAccount(Guid EmailAccountID, QueryModifier modifier)
+            public static PagedResult<Full> GetNotInEmailAccount(Guid EmailAccountID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
                 {
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier )
+            public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null )
             {
                 // A null modifier is replaced. The PersonID filter is added to the caller's
                 // modifier object, so a reused modifier keeps it.
@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application
 
 
 
-            public static PagedResult<Full> GetByUserName(string UserName, QueryModifier modifier )
+            public static PagedResult<Full> GetByUserName(string UserName, QueryModifier modifier = null )
             {
                 // The filter is added to the caller's modifier, as in GetByPersonID.
                 modifier = modifier ?? new QueryModifier();
@@ -383,7 +383,7 @@ namespace Galsanex.Platform.Application
                 return GalsanexCrudApplicationLogic<User, Data.tw_User, User.Full, Guid, User.App>.Update(PrimaryKeyID, Changes);
             }
 
-            public static PagedResult<Full> Search(QueryModifier modifier)
+            public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 var result = GalsanexCrudApplicationLogicBase<User, Data.tw_User, User.Full, User.App>.Search(modifier);
 
@@ -925,11 +925,11 @@ namespace Galsanex.Platform.Application
                 // A single object is wrapped in an array so both constructors fill the object
                 // through the same Apply path.
                 object[] arr = { obj };
-                this.Apply(arr);
+                ApplicationCommon.Apply(this, arr);
             }
             public Full(Object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
             [DataField()]
             [NiceName("Person")]

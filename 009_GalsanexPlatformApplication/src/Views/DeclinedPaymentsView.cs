@@ -86,8 +86,8 @@ namespace Galsanex.Platform.Application.Views
                 {
                     Command = "UNRESOLVED",
                     LayoutCommand = "UNRESOLVEDFORM",
-                    Method = MethodConfiguration.MethodInvoke(typeof(App), "GetUnresolvedDeclines"),
-                    OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment.DeclinedPayment) },
+                    Method = MethodConfiguration.MethodInvoke(typeof(DeclinedPayment.App), "GetUnresolvedDeclines"),
+                    OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment) },
                 };
             }
         }
@@ -109,9 +109,9 @@ namespace Galsanex.Platform.Application.Views
                     Command = "MARKRESOLVED",
                     Selection = SelectionConfiguration.RequiredAndEnableOn(),
                     Label = LabelConfiguration.TextAndIcon("Mark as Resolved (Careful! Don't mark until certain)", "tw-icon-eraser"),
-                    Method = MethodConfiguration.MethodInvoke(typeof(App), "MarkAsResolved"),
+                    Method = MethodConfiguration.MethodInvoke(typeof(DeclinedPayment.App), "MarkAsResolved"),
                     CausesDataChange = true,
-                    OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment.DeclinedPayment) },
+                    OperatingOnTypes = new List<Type>() { typeof(DeclinedPayment) },
                 };
             }
         }

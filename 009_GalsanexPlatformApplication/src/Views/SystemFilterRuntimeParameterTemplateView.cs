@@ -73,7 +73,7 @@ namespace Galsanex.Platform.Application.Views
         [IsRequired]
         [NiceName("User")]
         [PicklistField(PicklistName=typeof(User.UserPickList), Mode=PicklistMode.Search)]
-        [ForeignKey(typeof(User), nameof(User.UserName), nameof(User.UserTitle), nameof(User))]
+        [ForeignKey(typeof(User), nameof(User.UserName), nameof(UserTitle), nameof(User))]
         [Sortable]
         [DataField]
         [DoNotEncode]
@@ -122,6 +122,14 @@ namespace Galsanex.Platform.Application.Views
         public virtual Guid? ModifiedBy { get; set; }
 
 
+
+        /// <summary>The commands of this view's per-user states and the names of its per-user states and actions.</summary>
+        static class Command
+        {
+            public const string FORUSER = "FORUSER", FORUSERFORM = "FORUSERFORM", NEWFORUSER = "NEWFORUSER", NEWFORUSERFORM = "NEWFORUSERFORM",
+                EDITFORUSER = "EDITFORUSER", EDITFORUSERFORM = "EDITFORUSERFORM", DELETEFORUSER = "DELETEFORUSER";
+            public const string NewForUser = nameof(NewForUser), EditForUser = nameof(EditForUser), DeleteForUser = nameof(DeleteForUser), Tree = nameof(Tree), SaveNewAndNew = nameof(SaveNewAndNew);
+        }
 
         public virtual StateConfiguration ForUser
         {
