@@ -29,7 +29,7 @@ namespace Galsanex.Common.Admin.Views
         /// The close button shows dirty_label with a cancel icon while there are unsaved changes,
         /// and close_button_label otherwise.
         /// </summary>
-        public static ActionConfiguration Close(string close_button_label, string dirty_label)
+        public static ActionConfiguration Close(string close_button_label = "Close", string dirty_label = "Cancel")
         {
             return new ActionConfiguration
             {

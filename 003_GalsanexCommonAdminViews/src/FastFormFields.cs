@@ -10,10 +10,14 @@ namespace Galsanex.Common.Admin.Views
     /// </summary>
     public class FastColumnList : List<KeyValuePair<string,int>>
     {
-        public void Add(string Key, int width)
+        // A key column given by name alone is hidden (width 0); Add returns the list so adds can chain.
+        public FastColumnList Add(string Key, int width = 0)
         {
             this.Add(new KeyValuePair<string, int>(Key, width));
+            return this;
         }
+
+        public FastColumnList Add<T>(System.Linq.Expressions.Expression<System.Func<T, object>> Property, int width) => Add(Galsanex.Common.Lib.Extension.PropertyName(Property), width);
 
         /// <summary>
         /// Converts each pair in order into a simple grid column, so { "Name", 120 } becomes a

@@ -593,6 +593,10 @@ namespace Galsanex.Common.Admin.Views
             };
         }
 
+        public static FieldConfiguration Auto<T>(System.Linq.Expressions.Expression<Func<T, object>> property, string label = null) => label == null ? Auto(Galsanex.Common.Lib.Extension.PropertyName(property)) : Auto(Galsanex.Common.Lib.Extension.PropertyName(property), label);
+
+        public static FieldConfiguration Auto(System.Linq.Expressions.Expression<Func<object>> property) => Auto(((System.Linq.Expressions.MemberExpression)(property.Body is System.Linq.Expressions.UnaryExpression u ? u.Operand : property.Body)).Member.Name);
+
         public static FieldConfiguration Auto(string propertyname, string label)
         {
             return new FieldConfiguration()

@@ -38,6 +38,11 @@ namespace Galsanex.Common.Admin.Views
             return new GridColumnConfiguration() { PropertyName = property_name, Width = width, Label = new LabelConfiguration() { Text = title }, Type = GridColumnType.Value };
         }
 
+        // Callers give key columns width 0 and leave the width out on shown ones: those take the common 120.
+        public static GridColumnConfiguration Simple(string property_name, int? columnWidth = null) => Simple(property_name, columnWidth ?? 120);
+
+        public static GridColumnConfiguration Simple<T>(System.Linq.Expressions.Expression<Func<T, object>> property, int width) => Simple(Galsanex.Common.Lib.Extension.PropertyName(property), width);
+
         
 
         /// <summary>

@@ -411,7 +411,7 @@ namespace Galsanex.Common.Admin.Views
 		DisableAndChangeTitle,
 		RefreshField,
 		// Other names callers give these members.
-		Visible = Show, Equal = Show, Visibility = Show, DependentShow = Show, Is = Show, ValueIsEqual = Show,
+		Visible = Show, Equal = Show, Equals = Show, Visibility = Show, DependentShow = Show, Is = Show, ValueIsEqual = Show,
 		DisplayWhenPropertyNameEqualsValue = Show, HideIfNotEqual = Show, MakeVisibleIfHaveValueElseMakeInvisible = Show, VisibilityToggle = Show, Value_Chosen_To = Show, LookupMatchValue = Show,
 		VisibilityIfValueEquals = Show, HasValue = Show, EqualTo = Show, ShowIf = Show, ShowWhenValueIs = Show, ShowWhenNotNull = Show,
 		ShowWhenEqual = Show, Value = Show, Ignore = Show, DisplayByValue = Show, RequiresMatchingProperty = Show, HideIfNot = Show,

@@ -26,6 +26,7 @@ namespace Galsanex.Common.Admin.Views
         /// </summary>
         private const string _database_access_type_key = "Galsanex.Framework.PicklistDatabaseAccessType";
         public abstract List<PickListItem> GetItems(object key = null);
+        public List<PickListItem> GetItems() => GetItems(null);
 
         /// <summary>
         /// Returns whatever GetItems yields for the key, unchanged; the serializer created here is

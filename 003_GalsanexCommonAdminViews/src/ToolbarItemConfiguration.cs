@@ -410,6 +410,9 @@ namespace Galsanex.Common.Admin.Views
             return Picklist(picklisttype, propertyname, property_type, label, width, show_clear_button, use_static_mode, false);
         }
         ///<summary>Returns the configured picklist in ajax mode.</summary>
+        // The short forms callers write: no clear button, the common 100 width.
+        public static ToolbarItemConfiguration Picklist(Type picklistype, string propertyname, PrimitiveType property_type = PrimitiveType.String, string label = null, int width = 100) => Picklist(picklistype, propertyname, property_type, label, width, false);
+
         public static ToolbarItemConfiguration Picklist(Type picklistype, string propertyname, PrimitiveType property_type, string label, int width, bool show_clear_button)
         {
             // Without use_static_mode the items are not loaded here, so the picklist stays in ajax

@@ -39,12 +39,12 @@ namespace Galsanex.Common.Lib
         /// <param name="throw_error">if the parameter is missing throw exception or return false?</param>
         /// <returns></returns>
         /// <remarks></remarks>
-        public static bool EnsureGuidIsNotEmpty<T>(Guid value, string parameter_name, string method_name, bool throw_error = true)
+        public static bool EnsureGuidIsNotEmpty<T>(Guid value, string parameter_name, string method_name, bool throw_error = true, bool includestack = false)
         {
             if (value == Guid.Empty)
             {
                 if (throw_error)
-                    throw new Exception(string.Format("The parameter {0} was an empty GUID {1} was called on {2}.", parameter_name, method_name, typeof(T).Name));
+                    throw new Exception(string.Format("The parameter {0} was an empty GUID {1} was called on {2}.", parameter_name, method_name, typeof(T).Name) + (includestack ? " " + Environment.StackTrace : ""));
 
                 return false;
             }
@@ -52,17 +52,17 @@ namespace Galsanex.Common.Lib
             return true;
         }
 
-        public static bool EnsureGuidIsNotEmpty<T>(Guid? value, string parameter_name, string method_name, bool throw_error = true)
+        public static bool EnsureGuidIsNotEmpty<T>(Guid? value, string parameter_name, string method_name, bool throw_error = true, bool includestack = false)
         {
-            return EnsureGuidIsNotEmpty<T>(value ?? Guid.Empty, parameter_name, method_name, throw_error);
+            return EnsureGuidIsNotEmpty<T>(value ?? Guid.Empty, parameter_name, method_name, throw_error, includestack);
         }
 
-        public static bool EnsureObjectIsNotNull<T>(object value, string parameter_name, string method_name, bool throw_error)
+        public static bool EnsureObjectIsNotNull<T>(object value, string parameter_name, string method_name, bool throw_error = true, bool includestack = false)
         {
             if (value == null)
             {
                 if (throw_error)
-                    throw new Exception("The parameter " + parameter_name + " was a null object.  " + method_name + " was called on " + typeof(T).Name + ".");
+                    throw new Exception("The parameter " + parameter_name + " was a null object.  " + method_name + " was called on " + typeof(T).Name + "." + (includestack ? " " + Environment.StackTrace : ""));
 
                 return false;
             }

@@ -177,7 +177,7 @@ namespace Galsanex.Common.Lib.Validation
             Error = Exception,
             Fatal,
             RequiresConfirmation,
-            Alert = RequiresConfirmation, AreYouSure = RequiresConfirmation, AreYouSureConfirmation = RequiresConfirmation,
+            Alert = RequiresConfirmation, Notification = RequiresConfirmation, AreYouSure = RequiresConfirmation, AreYouSureConfirmation = RequiresConfirmation,
             AreYouSureDelete = RequiresConfirmation, Are_you_sure_ = RequiresConfirmation, Attention = RequiresConfirmation,
             Banner = RequiresConfirmation, Block = RequiresConfirmation, CONFIRM = RequiresConfirmation, Cancel = RequiresConfirmation,
             Canceled = RequiresConfirmation, Caution = RequiresConfirmation, CheckAndLetUserDecide = RequiresConfirmation,
