@@ -15,7 +15,7 @@ namespace Galsanex.Common.Admin.Views
         /// serializer.
         /// </summary>
         public DataAwareChangeConfiguration() { }
-        public DataAwareChangeConfiguration(string PropertyName, object Value, DataAwareChangeTypeEnum Type)
+        public DataAwareChangeConfiguration(string PropertyName, object Value, DataAwareChangeTypeEnum Type = DataAwareChangeTypeEnum.Show)
         {
             this.PropertyName = PropertyName;
             this.Value = Value;

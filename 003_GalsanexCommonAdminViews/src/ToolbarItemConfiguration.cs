@@ -142,6 +142,8 @@ namespace Galsanex.Common.Admin.Views
                 PropertyName = property_name
             };
         }
+        public static ToolbarItemConfiguration Action<T>(System.Linq.Expressions.Expression<Func<T, object>> property) => Action(Galsanex.Common.Lib.Extension.PropertyName(property));
+
         ///<summary>Returns an action item with the specified layout command.</summary>
         public static ToolbarItemConfiguration Action(string property_name, string layout_command)
         {
