@@ -138,6 +138,9 @@ namespace Galsanex.Common.Admin.Views
 			public Horizontal() : this(new List<LayoutFieldConfiguration>()) { }
 			public Horizontal(params LayoutFieldConfiguration[] Items) : this(Items.ToList()) { }
 			public void Add(LayoutFieldConfiguration Item) { this.Items.Add(Item); }
+			// Names become automatic fields with flex 1, and a list adds its fields, as in Fields.Horizontal.
+			public void Add(string PropertyName) { this.Items.Add(FieldConfiguration.Auto(PropertyName).Flex(1)); }
+			public void Add(List<LayoutFieldConfiguration> Fields) { this.Items.AddRange(Fields); }
 			public IEnumerator<LayoutFieldConfiguration> GetEnumerator() { return this.Items.GetEnumerator(); }
 			System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
 			#region    1-Item List
