@@ -25,5 +25,23 @@ namespace Galsanex.Common.Admin.Views
         public static T With<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T _<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T AppendTo<T>(this T item, Action<T> change) where T : class => Then(item, change);
+        public static T RunAdjustment<T>(this T item, Action<T> change) where T : class => Then(item, change);
+        public static T AddState<T>(this T item, Action<T> change) where T : class => Then(item, change);
+        public static T AddLayout<T>(this T item, Action<T> change) where T : class => Then(item, change);
+
+        /// <summary>Gives a state or action another command: Save.SetCommand("SAVEFORX").</summary>
+        public static T SetCommand<T>(this T item, string command) where T : ActionableConfiguration
+        {
+            item.Command = command;
+            return item;
+        }
+        public static T WithCommand<T>(this T item, string command) where T : ActionableConfiguration => SetCommand(item, command);
+        /// <summary>A state's command and the layout command it opens: WithCommand("FORX", "FORXFORM").</summary>
+        public static StateConfiguration WithCommand(this StateConfiguration item, string command, string layout_command)
+        {
+            item.Command = command;
+            item.LayoutCommand = layout_command;
+            return item;
+        }
     }
 }

@@ -125,6 +125,8 @@ namespace Galsanex.Common.Admin.Views
             return this;
         }
 
+        public LayoutConfiguration SetFormCommand(string layout_command) => WithLayoutCommand(layout_command);
+
         public LayoutConfiguration WithLayoutCommand(string layout_command)
         {
             this.LayoutCommand = layout_command;
