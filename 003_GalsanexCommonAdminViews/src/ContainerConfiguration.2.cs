@@ -147,6 +147,8 @@ namespace Galsanex.Common.Admin.Views
             return this;
         }
 
+        public ContainerConfiguration WithDataAwareness(DataAwareChangeTypeEnum Type, string PropertyName, object Value) => WithDataAwareness(new DataAwareChangeConfiguration(PropertyName, Value, Type));
+
         public ContainerConfiguration WithDataAwareness(DataAwareChangeConfiguration aware)
         {
             DataAwareness = aware;

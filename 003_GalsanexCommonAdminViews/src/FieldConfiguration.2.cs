@@ -817,6 +817,8 @@ namespace Galsanex.Common.Admin.Views
             this.LabelWidth = width;
             return this;
         }
+        public FieldConfiguration WithDataAwareness(DataAwareChangeTypeEnum Type, string PropertyName, object Value) => WithDataAwareness(new DataAwareChangeConfiguration(PropertyName, Value, Type));
+
         public FieldConfiguration WithDataAwareness(DataAwareChangeConfiguration aware)
         {
             this.DataAwareness = aware;
