@@ -142,6 +142,8 @@ namespace Galsanex.Common.Admin.Views
                 PropertyName = property_name
             };
         }
+        public static ToolbarItemConfiguration Action<T>(System.Linq.Expressions.Expression<Func<T, object>> property) => Action(Galsanex.Common.Lib.Extension.PropertyName(property));
+
         ///<summary>Returns an action item with the specified layout command.</summary>
         public static ToolbarItemConfiguration Action(string property_name, string layout_command)
         {
@@ -410,6 +412,9 @@ namespace Galsanex.Common.Admin.Views
             return Picklist(picklisttype, propertyname, property_type, label, width, show_clear_button, use_static_mode, false);
         }
         ///<summary>Returns the configured picklist in ajax mode.</summary>
+        // The short forms callers write: no clear button, the common 100 width.
+        public static ToolbarItemConfiguration Picklist(Type picklistype, string propertyname, PrimitiveType property_type = PrimitiveType.String, string label = null, int width = 100) => Picklist(picklistype, propertyname, property_type, label, width, false);
+
         public static ToolbarItemConfiguration Picklist(Type picklistype, string propertyname, PrimitiveType property_type, string label, int width, bool show_clear_button)
         {
             // Without use_static_mode the items are not loaded here, so the picklist stays in ajax
