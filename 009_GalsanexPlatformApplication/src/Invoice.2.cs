@@ -415,6 +415,21 @@ namespace Galsanex.Platform.Application
             }
 
 
+            /// <summary>
+            /// The invoices that the payment of this transaction was applied to.
+            /// </summary>
+            public static List<Full> GetByTransactionDetailID( Guid TransactionDetailID )
+            {
+                using ( var dc = NewDataContext )
+                {
+                    var ids = ( from t in dc.tw_TransactionDetails
+                                join p in dc.tw_PaymentAppliedToInvoices on t.PaymentID equals p.PaymentID
+                                where t.TransactionDetailID == TransactionDetailID
+                                select p.InvoiceID ).Distinct().ToList();
+                    return ids.Select( id => GetFull( id ) ).ToList();
+                }
+            }
+
             public static Invoice GetByInvoiceNumber( string number )
             {
                 using ( var dc = NewDataContext )

@@ -258,6 +258,11 @@ namespace Galsanex.Platform.Application
 			public Full(object obj) { ApplicationCommon.Apply(this, obj); }
 			public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
+			/// <summary>
+			/// How much of the original payment of a referencing transaction was applied to this invoice.
+			/// </summary>
+			public decimal UnresolvedTransactionRefInvoiceAmountForPayment { get; set; }
+
 			[NiceName("Owner System Class")]
 			[DataField]
 			public string OwnerSystemClassTitle { get; set; }

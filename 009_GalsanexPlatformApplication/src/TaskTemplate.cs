@@ -224,7 +224,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static ValidationResultCollection PerformCompletedTaskOperations(Task completed_task, List<Guid> optional_include_tasks)
             {
-                ValidateParameter.EnsureObjectIsNotNull<TaskTemplate>(completed_task, "completed_task", "PerformCompletedTaskOperations", includestack: true);
+                ValidateParameter.EnsureObjectIsNotNull<TaskTemplate>(completed_task, "completed_task", "PerformCompletedTaskOperations", throw_error: true);
 
                 var ret = ValidationResultCollection.Success;
                 
@@ -282,7 +282,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static ValidationResultCollection PerformOnCreatedTaskOperations(Task new_task)
             {
-                ValidateParameter.EnsureObjectIsNotNull<TaskTemplate>(new_task, "new_task", "PerformOnCreatedTaskOperations", includestack: true);
+                ValidateParameter.EnsureObjectIsNotNull<TaskTemplate>(new_task, "new_task", "PerformOnCreatedTaskOperations", throw_error: true);
 
                 if (new_task.CreatedFromTaskTemplateID.HasValue)
                 {
@@ -384,7 +384,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static PagedResult<TaskTemplate.Full> TemplatesTriggeredBy(Guid TaskTemplateID, QueryModifier modifier = null)
             {
-                ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "TemplatesTriggeredBy", includestack: true);
+                ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "TemplatesTriggeredBy", throw_error: true);
                 
                 using (var ctx = NewDataContext)
                 {
@@ -415,7 +415,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static PagedResult<TaskTemplate.Full> TemplatesTriggeredFor(Guid TaskTemplateID, QueryModifier modifier = null)
             {
-                ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "TemplatesTriggeredBy", includestack: true);
+                ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "TemplatesTriggeredBy", throw_error: true);
 
                 using (var ctx = NewDataContext)
                 {
@@ -446,7 +446,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static ValidationResultCollection Copy(Guid TaskTemplateID, string Find, string Replace, bool DeepCopy)
             {
-                ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "Copy", includestack: true);
+                ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "Copy", throw_error: true);
 
                 // Get the Task Template being copied.
                 var task_template = Get(TaskTemplateID);
@@ -572,7 +572,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static int GetChildTaskCount(Task.App.TaskCompletenessEnum complete, Guid TaskTemplateID)
             {
-                ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "GetChildTaskCount", includestack: true);
+                ValidateParameter.EnsureGuidIsNotEmpty<TaskTemplate>(TaskTemplateID, "TaskTemplateID", "GetChildTaskCount", throw_error: true);
 
                 using (var ctx = NewDataContext)
                 {
@@ -591,7 +591,7 @@ namespace Galsanex.Platform.Application
 
             public static List<Task> GetTriggerTasks(Guid CreatedFromTaskTemplateID, bool? completed, Task related_task, List<Guid> optionals_to_include)
             {
-                ValidateParameter.EnsureObjectIsNotNull<TaskTemplate>(related_task, "related_task", "GetTriggerTasks", includestack: true);
+                ValidateParameter.EnsureObjectIsNotNull<TaskTemplate>(related_task, "related_task", "GetTriggerTasks", throw_error: true);
 
                 // Stays null when no trigger matches, so callers get null rather than an empty
                 // list.
