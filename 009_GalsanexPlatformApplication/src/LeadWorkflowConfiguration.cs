@@ -58,6 +58,14 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<LeadWorkflowConfiguration, tw_LeadWorkflowConfiguration, LeadWorkflowConfiguration.Full, Guid, LeadWorkflowConfiguration.App>
         {
+            /// <summary>
+            /// The configuration with this title (as named in an import), or null.
+            /// </summary>
+            public static LeadWorkflowConfiguration Get(string Title)
+            {
+                using (var ctx = NewDataContext) { return ctx.tw_LeadWorkflowConfigurations.Where(x => x.Title == Title).Select(x => new LeadWorkflowConfiguration(x)).FirstOrDefault(); }
+            }
+
             public static List<LeadWorkflowConfiguration> GetReenrollment()
             {
                 using (var ctx = NewDataContext) { return ctx.tw_LeadWorkflowConfigurations.Where(x => x.IsReenrollment).Select(x => new LeadWorkflowConfiguration(x)).ToList(); }

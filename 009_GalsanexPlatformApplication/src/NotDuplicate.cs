@@ -126,7 +126,7 @@ namespace Galsanex.Platform.Application {
 
    public static NotDuplicate.Composite NewComposite(Guid ParentID, int ParentSystemClassID, string From) {
     var comp = NewComposite(ParentID, ParentSystemClassID);
-    var expand = comp.Target.CreateOn<Galsanex.Common.Lib.Application.ExpandsTrait, NotDuplicate>();
+    var expand = TraitAttribute.CreateOn<Galsanex.Common.Lib.Application.ExpandsTrait, NotDuplicate>(comp.Target);
     // With no ExpandsTrait on the target, the composite comes back holding only its new-object
     // values.
     if(expand != null) comp.ApplyDictionary(expand.Expand(From));

@@ -105,7 +105,7 @@ namespace Galsanex.Platform.Application
 			using (PlatformDataContext ctx = NewDataContext)
 			{
 				var query = App.search_query(ctx, modifier);
-				query = query.Apply(ctx, modifier);
+				query = query.Apply(ctx, modifier).AsQueryable();
 				int Count = query.Count();
 				return Count;
 			}
@@ -311,7 +311,7 @@ namespace Galsanex.Platform.Application
                     // The ParentID and PunishmentID column filters are applied through Apply.
                     // FirstOrDefault returns null when no row matches.
                     var query = search_query_composite(ctx, modifier).Select(s => s);
-                    query = query.Apply(ctx, modifier);
+                    query = query.Apply(ctx, modifier).AsQueryable();
                     return query.FirstOrDefault();
                 }
             }

@@ -141,7 +141,7 @@ namespace Galsanex.Platform.Application
                 // Builds the normal search query and then narrows it by the given filter. Count
                 // runs against the database rather than loading rows.
                 var query = App.search_query(ctx, mod);
-                query = query.Apply(ctx, mod);
+                query = query.Apply(ctx, mod).AsQueryable();
                 var filter_count = query.Count();
                 return filter_count;
             }
