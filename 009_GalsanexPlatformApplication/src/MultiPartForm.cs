@@ -228,6 +228,20 @@ namespace Galsanex.Platform.Application{
 		public partial class App:GalsanexCrudApplicationLogic<MultiPartForm, tw_MultiPartForm, Full, Guid, App>{
 
 			/// <summary>
+			/// How many items (widgets) on this form's pages hold data stored by filled-out forms.
+			/// </summary>
+			public static int GetCountOfItemsWithInstanceData(Guid MultiPartFormID)
+			{
+				using(var ctx = NewDataContext)
+				{
+					return (from p in ctx.tw_MultiPartFormPages
+							join i in ctx.tw_MultiPartFormPageItems on p.MultiPartFormPageID equals i.MultiPartFormPageID
+							where p.MultiPartFormID == MultiPartFormID && ctx.tw_MultiPartFormPageItemDatas.Any(d => d.MultiPartFormPageItemID == i.MultiPartFormPageItemID)
+							select i).Count();
+				}
+			}
+
+			/// <summary>
 			/// Get MultiPartForms by SystemClass (Enrollment, EducationPlan, Person...)
 			/// </summary>
 			/// <param name="SystemClassID"></param>

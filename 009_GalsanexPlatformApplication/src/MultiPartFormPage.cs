@@ -112,6 +112,17 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<MultiPartFormPage, tw_MultiPartFormPage, Full, Guid, App>
         {
+            /// <summary>
+            /// How many items (widgets) of this page hold data stored by filled-out forms.
+            /// </summary>
+            public static int GetCountOfItemsWithInstanceData(Guid MultiPartFormPageID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    return ctx.tw_MultiPartFormPageItems.Count(i => i.MultiPartFormPageID == MultiPartFormPageID && ctx.tw_MultiPartFormPageItemDatas.Any(d => d.MultiPartFormPageItemID == i.MultiPartFormPageItemID));
+                }
+            }
+
             public static PagedResult<MultiPartFormPage.Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier = null)
             {
                 // A null modifier becomes a fresh one. Otherwise the form filter is added to the
