@@ -168,7 +168,7 @@ public class Permission : GalsanexPlatformObject<Permission, tw_Permission>
 			ValidationResultCollection v = GalsanexCrudApplicationLogic<Permission, tw_Permission, Full, Guid, App>.Update(PrimaryKeyID, Changes);
 			if(v.WasSuccessful)
 			{
-				Galsanex.Common.Admin.Providers.PermissionSqlMembershipProvider.DumpCaches();
+				PermissionSqlMembershipProvider.DumpCaches();
 			}
 			return v;
 		}

@@ -79,7 +79,7 @@ namespace Galsanex.Platform.Application
             // A new context is created on every read. Callers own it and dispose it with using.
             get
             {
-                NiceObject one = new RegistrationJoinAssessmentPeriod();
+                var one = new RegistrationJoinAssessmentPeriod();
                 return one.GetDataContext() as PlatformDataContext;
             }
         }

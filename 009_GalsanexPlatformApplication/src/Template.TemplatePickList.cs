@@ -61,7 +61,7 @@ namespace Galsanex.Platform.Application
             {
                 get
                 {
-                    return typeof(TemplateView);
+                    return typeof(Views.TemplateView);
                 }
             }
         }
