@@ -13,6 +13,19 @@ using L2S = Galsanex.Platform.Application.Data;
 namespace Galsanex.Platform.Application {
     public partial class MultiPartFormInstance : GalsanexPlatformObject<MultiPartFormInstance, L2S.tw_MultiPartFormInstance> {
         public partial class App : GalsanexCrudApplicationLogic<MultiPartFormInstance, L2S.tw_MultiPartFormInstance, MultiPartFormInstance.Full, System.Guid, MultiPartFormInstance.App> {
+            /// <summary>
+            /// True when the instance has signatories and each one has signed, or signed offline
+            /// (and is verified, where the client setting asks for that), as for lead contracts.
+            /// </summary>
+            public static bool CheckIfHasRequiredSignaturesAndAllCompleted(System.Guid MultiPartFormInstanceID) {
+                using (var ctx = NewDataContext) {
+                    var signatories = ctx.tw_MultiPartFormInstanceJoinPersons.Where(x => x.MultiPartFormInstanceID == MultiPartFormInstanceID).Select(x => new MultiPartFormInstanceJoinPerson(x)).ToList();
+                    if (signatories.Count == 0) return false;
+                    bool verify = RequireVerificationForOfflineSignaturesForLeadContracts.GetValue();
+                    return signatories.All(x => !String.IsNullOrEmpty(x.Signature) || (x.IsOffline.GetValueOrDefault() && (!verify || x.OfflineIsVerified.GetValueOrDefault())));
+                }
+            }
+
             public static ValidationResultCollection CheckIfFinalSignatureAndComplete(System.Guid MultiPartFormInstanceID, out bool ContractIsDone) {
                 ValidationResultCollection r = ValidationResultCollection.Success;
                 var insr = Get(MultiPartFormInstanceID);

@@ -369,7 +369,7 @@ namespace Galsanex.Platform.Application
                             v += Admission.App.Update(admission);
                             if (v.WasSuccessful)
                             {
-                                v += AdmissionLog.App.InsertForNewAdmission(admission.AdmissionID, admission.AdmittedDate, false);
+                                v += AdmissionLog.App.InsertForNewAdmission(admission.AdmissionID, admission.AdmittedDate, false, null);
                             }
                             if (v.WasSuccessful && TermID.HasValue)
                             {
