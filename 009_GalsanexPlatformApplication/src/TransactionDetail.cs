@@ -469,6 +469,15 @@ namespace Galsanex.Platform.Application
 			modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("PaymentID", "System.Guid", PaymentID.ToString()));
 			return Search(modifier);
 		}
+
+        /// <summary>
+        /// The first TransactionDetail of the payment with its logs attached, or null when it has none.
+        /// </summary>
+		public static TransactionDetail.Full GetByPaymentIDWithLog(Guid PaymentID)
+		{
+			var first = GetByPaymentID(PaymentID).PagedData.FirstOrDefault();
+			return first == null ? null : GetFull(first.TransactionDetailID);
+		}
 		
 			public static PagedResult<TransactionDetail.Full> SearchJalmeVoOnly(QueryModifier modifier = null)
 			{
@@ -1464,9 +1473,9 @@ namespace Galsanex.Platform.Application
 							}
 						}
 
-						string derivedTransactionType = Galsanex.Platform.Application.JalmeVo.TransactionDetailTransactionTypePickList.DeriveTransactionType(response.transaction);
+						string derivedTransactionType = Galsanex.Platform.Application.TransactionDetailTransactionTypePickList.DeriveTransactionType(response.transaction);
 
-						var derivedExternalPaymentBatchAmountType = Galsanex.Platform.Application.JalmeVo.ExternalPaymentBatchAmountTypePickList.DeriveForTransaction(response.transaction);
+						var derivedExternalPaymentBatchAmountType = Galsanex.Platform.Application.ExternalPaymentBatchAmountTypePickList.DeriveForTransaction(response.transaction);
 
 						// An existing row is found by the gateway's own transId, which decides
 						// between creating and refreshing.
@@ -1643,7 +1652,7 @@ namespace Galsanex.Platform.Application
 						}
 
 
-						dataline.TransactionType = Galsanex.Platform.Application.JalmeVo.TransactionDetailTransactionTypePickList.DeriveTransactionType(response.transaction);
+						dataline.TransactionType = Galsanex.Platform.Application.TransactionDetailTransactionTypePickList.DeriveTransactionType(response.transaction);
 
 						// The reference row normally exists here because of the recursive
 						// reconcile at the top. If it is still missing, the id stays null and is
@@ -1751,7 +1760,7 @@ namespace Galsanex.Platform.Application
 									{
 										// Each returned item code is mapped to a profile log type.
 										// An empty result means the code has no mapped type.
-										var logType = Galsanex.Platform.Application.JalmeVo.ExternalPaymentProfileLogTypePickList.GetFromAuthneteCheckReturnCode(referenceResponse.transaction.returnedItems[i].code);
+										var logType = Galsanex.Platform.Application.ExternalPaymentProfileLogTypePickList.GetFromAuthneteCheckReturnCode(referenceResponse.transaction.returnedItems[i].code);
 
 										string codeDescription = dataline.CurrentLogStatus + ": " + referenceResponse.transaction.returnedItems[i].description;
 										
