@@ -430,6 +430,23 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The first payment applied to the invoices of this owner (for example a form instance), or null.
+            /// </summary>
+            public static Payment.Full GetInitialPaymentInfoForOwner( Guid OwnerID )
+            {
+                using ( var dc = NewDataContext )
+                {
+                    var paymentID = ( from i in dc.tw_Invoices
+                                      join a in dc.tw_PaymentAppliedToInvoices on i.InvoiceID equals a.InvoiceID
+                                      join p in dc.tw_Payments on a.PaymentID equals p.PaymentID
+                                      where i.OwnerID == OwnerID
+                                      orderby p.Created
+                                      select (Guid?)p.PaymentID ).FirstOrDefault();
+                    return paymentID.HasValue ? Payment.App.GetFull( paymentID.Value ) : null;
+                }
+            }
+
             public static Invoice GetByInvoiceNumber( string number )
             {
                 using ( var dc = NewDataContext )
