@@ -679,23 +679,23 @@ namespace Galsanex.Platform.Application
                         ParameterDictionary tmp = new ParameterDictionary();
                         tmp["MultiPartFormPageID"] = p.GetValueOr<Guid?>("MultiPartFormPageID");
 
-                        foreach (var field in fields)
+                        foreach (var @field in fields)
                         {
                             MultiPartFormPageItemData.Full data = datas == null ? null :
-                                datas.Where(x => x.PropertyName == field).FirstOrDefault();
+                                datas.Where(x => x.PropertyName == @field).FirstOrDefault();
 
-                            // A design field with no saved row defaults to an empty string.
+                            // A design @field with no saved row defaults to an empty string.
                             if (data == null)
-                                tmp[field] = "";
+                                tmp[@field] = "";
                             else
                             {
-                                tmp[field] = data.TextValue;
+                                tmp[@field] = data.TextValue;
                                 // Only the exact strings "true" and "false" become Booleans. Other
                                 // values stay as text.
                                 if (data.TextValue == "true")
-                                    tmp[field] = true;
+                                    tmp[@field] = true;
                                 else if (data.TextValue == "false")
-                                    tmp[field] = false;
+                                    tmp[@field] = false;
                             }
                         }
                         return new List<Object>() { tmp };
