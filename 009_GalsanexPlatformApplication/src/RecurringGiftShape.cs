@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application
         public Guid? DeriveEmailAddressID()
         {
             Guid? donorProfileID = DonorProfileID;
-            var emailAddress = DonorProfile.App.GetActualEmailAddress(donorProfileID);
+            var emailAddress = DonorProfile.App.GetActualEmailAddress(donorProfileID.GetValueOrDefault());
             if (emailAddress != null) return emailAddress.EmailAddressID;
             return null;
         }
@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application
         public Guid? DeriveAddressID()
         {
             Guid? donorProfileID = DonorProfileID;
-            var fullAddress = DonorProfile.App.GetActualAddress(donorProfileID);
+            var fullAddress = DonorProfile.App.GetActualAddress(donorProfileID.GetValueOrDefault());
             if (fullAddress != null) return fullAddress.AddressID;
             return null;
         }
@@ -39,7 +39,7 @@ namespace Galsanex.Platform.Application
         public Guid? DerivePhoneNumberID()
         {
             Guid? donorProfileID = DonorProfileID;
-            var phoneNumber = DonorProfile.App.GetActualPhoneNumber(donorProfileID);
+            var phoneNumber = DonorProfile.App.GetActualPhoneNumber(donorProfileID.GetValueOrDefault());
             if (phoneNumber != null) return phoneNumber.PhoneNumberID;
             return null;
         }
@@ -57,7 +57,7 @@ namespace Galsanex.Platform.Application
                     {
                         // The full type name is stored beside the data so the JSON records which
                         // payment class it came from. Null members are kept.
-                        string outValue = (new { PaymentType = paymentObject.GetType().GetFullName(), PaymentInformation = paymentObject }).SerializeWithNullIntact();
+                        string outValue = SimpleJSON.SerializeWithNullIntact(new { PaymentType = paymentObject.GetType().GetFullName(), PaymentInformation = paymentObject });
                         return outValue;
                     }
                 }
