@@ -106,6 +106,24 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<TaskTemplate, Data.tw_TaskTemplate, Full, Guid, App>
         {
+            /// <summary>
+            /// The task templates placed in the phases of the lead workflow configuration set for
+            /// this program and super term; null when none is set.
+            /// </summary>
+            public static List<TaskTemplate> GetAllForLeadProgramAndSuperTerm(Guid ProgramID, Guid SuperTermID, bool IsReenrollment)
+            {
+                var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(SuperTermID, ProgramID, IsReenrollment);
+                if (config == null) return null;
+                using (var ctx = NewDataContext)
+                {
+                    return (from j in ctx.tw_LeadWorkflowConfigurationJoinLeadPhases
+                            join t in ctx.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplates on j.LeadWorkflowConfigurationJoinLeadPhaseID equals t.LeadWorkflowConfigurationJoinLeadPhaseID
+                            join tt in ctx.tw_TaskTemplates on t.TaskTemplateID equals tt.TaskTemplateID
+                            where j.LeadWorkflowConfigurationID == config.LeadWorkflowConfigurationID
+                            select tt).Distinct().ToList().Select(x => new TaskTemplate(x)).ToList();
+                }
+            }
+
             public class Finder
             {
                 public string ID { get; set; }
