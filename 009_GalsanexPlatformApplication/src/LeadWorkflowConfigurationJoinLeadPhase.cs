@@ -160,6 +160,16 @@ namespace Galsanex.Platform.Application
 			{
 				return New(new ParameterDictionary().AddTo("LeadPhaseID", LeadPhaseID));
 			}
+			/// <summary>
+			/// The phase joins of the workflow configuration set for the lead's super term and program;
+			/// an empty list when none is set.
+			/// </summary>
+			public static List<Full> GetForLead(Guid LeadID)
+			{
+				var config = LeadEnrollmentConfigurationJoinProgram.App.GetForLead(LeadID);
+				if (config == null) return new List<Full>();
+				return GetByLeadWorkflowConfigurationID(config.LeadWorkflowConfigurationID, null).PagedData;
+			}
 			public static PagedResult<Full> GetByLeadWorkflowConfigurationID(Guid LeadWorkflowConfigurationID, QueryModifier modifier = null)
 			{
 				modifier = modifier ?? new QueryModifier();
