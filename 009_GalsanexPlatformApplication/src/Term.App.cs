@@ -23,6 +23,27 @@ namespace Galsanex.Platform.Application
 	{
 		public partial class App : GalsanexCrudApplicationLogic<Term, tw_Term, Term.Full, Guid, Term.App>
 		{
+			/// <summary>
+			/// The terms holding a course taught by (a teacher row of) the signed-in person, by title;
+			/// empty when nobody is signed in.
+			/// </summary>
+			public static List<Term> GetLoggedInTeacherHasTaughtIn()
+			{
+				var person = Person.App.GetLoggedInPerson();
+				if (person == null) return new List<Term>();
+
+				using (var ctx = NewDataContext)
+				{
+					return ctx.tw_Terms.Where(t => ctx.tw_Courses
+											.Where(c => ctx.tw_CourseJoinTeachers
+												.Join(ctx.tw_Teachers, cjt => cjt.TeacherID, te => te.TeacherID, (cjt, te) => new { cjt, te })
+												.Where(h => h.te.PersonID == person.PersonID)
+												.Select(h => h.cjt.CourseID)
+												.Contains(c.CourseID))
+											.Any(c => c.TermID == t.TermID)).OrderBy(t => t.Title).Select(t => new Term(t)).ToList();
+				}
+			}
+
 			#region Native methods
 		    public static PagedResult<Term.Full> GetNotInProgram(Guid ProgramID, QueryModifier modifier = null)
 		    {
