@@ -19,6 +19,16 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static Full GetFullWithHtmlIntact(Guid MultiPartFormInstanceID)
             {
+                var result = GetFullWithOutHtmlIntact(MultiPartFormInstanceID);
+                // FillInHtml is only called when an instance was found.
+                return result == null ? null : FillInHtml(result);
+            }
+
+            /// <summary>
+            /// As GetFullWithHtmlIntact, without filling in the page HTML.
+            /// </summary>
+            public static Full GetFullWithOutHtmlIntact(Guid MultiPartFormInstanceID)
+            {
                 // The query is deferred until FirstOrDefault, so it must run inside this block
                 // before the context is disposed.
                 using (var ctx = NewDataContext)
@@ -67,9 +77,7 @@ namespace Galsanex.Platform.Application
 
 
                     // At most one instance row matches the ID, so only the first is kept.
-                    var result = query.FirstOrDefault();
-                    // FillInHtml is only called when an instance was found.
-                    return result == null ? null : FillInHtml(result);
+                    return query.FirstOrDefault();
                 }
 
 
