@@ -220,6 +220,21 @@ namespace Galsanex.Platform.Application
 
         public partial class App : GalsanexCrudApplicationLogic<LeadContractPaymentSchedule, Galsanex.Platform.Application.Data.tw_LeadContractPaymentSchedule, LeadContractPaymentSchedule.Full, Guid, App>
         {
+            /// <summary>
+            /// The active schedules of the super term (the lead's own when none is given), in Order.
+            /// </summary>
+            public static List<LeadContractPaymentSchedule.Full> GetApplicableForLead(Guid LeadID, Guid? SuperTermID)
+            {
+                if (SuperTermID == null)
+                {
+                    var lead = Lead.App.Get(LeadID);
+                    if (lead != null) SuperTermID = lead.SuperTermID;
+                }
+                var modifier = new QueryModifier();
+                if (SuperTermID != null) modifier.AddColumnFilter(new ColumnFilter("SuperTermID", typeof(Guid).FullName, SuperTermID.Value.ToString()));
+                return Search(modifier).PagedData.Where(x => x.Active).OrderBy(x => x.Order).ToList();
+            }
+
             public static PagedResult<LeadContractPaymentSchedule.Full> GetBySuperTermID(Guid SuperTermID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
