@@ -177,6 +177,29 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 
+			/// <summary>
+			/// Deletes the invoice's line items (Confirmed passed on to each delete) and saves the
+			/// invoice with the given ones instead, all in one scope.
+			/// </summary>
+			public static ValidationResultCollection ReplaceLineItems(Guid InvoiceID, List<InvoiceLineItem> items, bool? Confirmed)
+			{
+				var ret = ValidationResultCollection.Success;
+
+				using (var scope = TransactionHelper.NewReadCommitted())
+				{
+					foreach (var li in InvoiceLineItem.App.GetByInvoiceID(InvoiceID, null))
+						ret += InvoiceLineItem.App.Delete(li.InvoiceLineItemID, Confirmed ?? false);
+
+					if (ret.WasSuccessful)
+						ret += Update(Get(InvoiceID), items);
+
+					if (ret.WasSuccessful)
+						scope.Complete();
+				}
+
+				return ret;
+			}
+
 			public static ValidationResultCollection Update(Invoice invoice, List<InvoiceLineItem> items)
 			{
 				var ret = ValidationResultCollection.Success;
