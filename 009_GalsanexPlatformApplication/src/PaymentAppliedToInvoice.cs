@@ -273,6 +273,21 @@ namespace Galsanex.Platform.Application
             #endregion
 
 
+            /// <summary>
+            /// The applications of the payment, each with its invoice and the payment attached.
+            /// </summary>
+            public static List<PaymentAppliedToInvoice.Full> GetByPaymentIDWithInvoiceAndPayment(Guid PaymentID, QueryModifier modifier = null)
+            {
+                var list = GetByPaymentID(PaymentID, modifier).PagedData;
+                var payment = Payment.App.GetFull(PaymentID);
+                foreach (var x in list)
+                {
+                    x.Invoice = Invoice.App.GetFull(x.InvoiceID);
+                    x.Payment = payment;
+                }
+                return list;
+            }
+
             #region NewWithPaymentID
             /// <summary>
             /// Only PaymentID is preset; the other fields take their declared defaults, such as
