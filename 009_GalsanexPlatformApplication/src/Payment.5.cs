@@ -207,7 +207,7 @@ namespace Galsanex.Platform.Application
                 using (var ts = Galsanex.Common.Lib.TransactionHelper.NewReadCommitted())
                 {
                     Guid? pid;
-                    var results = ApplyNewPaymentToInvoice(out fnp, Amount, InvoiceID, null, null, PaymentType, ByCheck, ByCard, ByCash, ByOther, Adjustment, ByAch, PaymentDate, TransactionId, out pid, null, Description, ByExternal);
+                    var results = ApplyNewPaymentToInvoice(out fnp, Amount, InvoiceID, null, null, PaymentType, ByCheck, ByCard, ByCash, ByOther, Adjustment, ByAch, PaymentDate, TransactionId, out pid, null, Description, ByExternal, null, null);
 
                     // The authorization made inside the call is held at the gateway, outside the
                     // database transaction, so rolling back does not undo it. It has to be
