@@ -338,7 +338,7 @@ namespace Galsanex.Platform.Application
                     // record the attendance list belongs to.
                     var class_id = new SchoolDay().GetSystemClassId();
                     var school_days = SchoolDay.App.GetByParentID(superterm.SuperTermID);
-                    var vrc = school_days.WhileSuccessfulForEach(sd =>
+                    var vrc = ValidationResultCollection.WhileSuccessfulForEach(school_days, sd =>
                     {
                         try
                         {
