@@ -415,6 +415,38 @@ namespace Galsanex.Platform.Application
             }
 
 
+            /// <summary>
+            /// The invoices that the payment of this transaction was applied to.
+            /// </summary>
+            public static List<Full> GetByTransactionDetailID( Guid TransactionDetailID )
+            {
+                using ( var dc = NewDataContext )
+                {
+                    var ids = ( from t in dc.tw_TransactionDetails
+                                join p in dc.tw_PaymentAppliedToInvoices on t.PaymentID equals p.PaymentID
+                                where t.TransactionDetailID == TransactionDetailID
+                                select p.InvoiceID ).Distinct().ToList();
+                    return ids.Select( id => GetFull( id ) ).ToList();
+                }
+            }
+
+            /// <summary>
+            /// The first payment applied to the invoices of this owner (for example a form instance), or null.
+            /// </summary>
+            public static Payment.Full GetInitialPaymentInfoForOwner( Guid OwnerID )
+            {
+                using ( var dc = NewDataContext )
+                {
+                    var paymentID = ( from i in dc.tw_Invoices
+                                      join a in dc.tw_PaymentAppliedToInvoices on i.InvoiceID equals a.InvoiceID
+                                      join p in dc.tw_Payments on a.PaymentID equals p.PaymentID
+                                      where i.OwnerID == OwnerID
+                                      orderby p.Created
+                                      select (Guid?)p.PaymentID ).FirstOrDefault();
+                    return paymentID.HasValue ? Payment.App.GetFull( paymentID.Value ) : null;
+                }
+            }
+
             public static Invoice GetByInvoiceNumber( string number )
             {
                 using ( var dc = NewDataContext )
