@@ -59,7 +59,7 @@ namespace Galsanex.Platform.Application.Views
                 Size = SizeConfiguration.Anchor95AndHeight(400),
                 Items = new List<LayoutFieldConfiguration>()
                 {
-                    SubviewConfiguration.SimpleAsFit("Course Templates in this Curriculum", typeof(CurriculaJoinCourseTemplateView), commandName: "FORCURRICULAWITHOUTINACTIVE"),
+                    SubviewConfiguration.SimpleAsFit("Course Templates in this Curriculum", typeof(CurriculaJoinCourseTemplateView), "FORCURRICULAWITHOUTINACTIVE"),
                     GetModifiableTab("CurriculaID"),
                 }
             });
@@ -366,7 +366,7 @@ namespace Galsanex.Platform.Application.Views
                     Size = SizeConfiguration.Anchor95AndHeight(400),
                     Items = new List<LayoutFieldConfiguration>()
                     {
-                SubviewConfiguration.SimpleAsFit("Course Templates in this Curricula", typeof(CurriculaJoinCourseTemplateView), commandName: "FORCURRICULA"),
+                SubviewConfiguration.SimpleAsFit("Course Templates in this Curricula", typeof(CurriculaJoinCourseTemplateView), "FORCURRICULA"),
                 GetModifiableTab("CurriculaID"),
                     }
                 });

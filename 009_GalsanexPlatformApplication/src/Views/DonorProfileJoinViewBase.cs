@@ -121,8 +121,8 @@ namespace Galsanex.Platform.Application.Views
 			// Column titles are only changed when a grid is found.
 			if (grid != null)
 			{
-				grid.ColumnSetup.ChangeTitle("ParentTitle", title: "Donor Profile Member");
-				grid.ColumnSetup.ChangeTitle("ParentSystemClassTitle", title: "Member Type");
+				grid.ColumnSetup.ChangeTitle("ParentTitle", "Donor Profile Member");
+				grid.ColumnSetup.ChangeTitle("ParentSystemClassTitle", "Member Type");
 			}
 
 			return layout;

@@ -166,12 +166,12 @@ namespace Galsanex.Platform.Application.Views
         public override List<LayoutFieldConfiguration> DashboardItems {
             get {
                 var result = new List<LayoutFieldConfiguration>{ 
-                    SubviewConfiguration.SimpleAsFit("Dashboard", typeof(GalsanexPlatformAdminView), "DASHBOARD").WithDoNotRefreshOnParentDataChange()
+                    SubviewConfiguration.SimpleAsFit("Dashboard", typeof(GalsanexPlatformAdminView), "DASHBOARD").WithDoNotRefreshOnParentDataChange(true)
                 };
                 // The permission check runs first, so open tasks are only fetched for users who
                 // may view tasks. The task calendar shows only when at least one task is open.
                 if (PermissionHelper.UserHasPermission(new Task().SecurableName, "VIEW") && Task.App.GetOpenForCurrentUser().Count > 0)
-                    result.Add(SubviewConfiguration.SimpleAsFit("Assigned Tasks", typeof(TaskCalendar), "POPULATE").WithDoNotRefreshOnParentDataChange().WithClosable());
+                    result.Add(SubviewConfiguration.SimpleAsFit("Assigned Tasks", typeof(TaskCalendar), "POPULATE").WithDoNotRefreshOnParentDataChange(true).WithClosable());
                 return result;
             }
         }

@@ -51,31 +51,31 @@ namespace Galsanex.Platform.Application.Views
                 // Buttons appear in the order of these checks, whatever the section order. Each
                 // button's layoutCommand is the command the form receives when it is clicked.
                 if (ClientSettingBase<bool, PeopleShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardPeople", label: LabelConfiguration.TextAndIcon("People", "tw-icon-people")).WithCssClass("tw-metro-button btn-success longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardPeople", label: LabelConfiguration.TextAndIcon("People", "tw-icon-people")).WithCssClass("tw-metro-button btn-success longtxt"));
                 if (ClientSettingBase<bool, StudentsShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardStudent", label: LabelConfiguration.TextAndIcon("Students", "tw-icon-child")).WithCssClass("tw-metro-button btn-warning longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardStudent", label: LabelConfiguration.TextAndIcon("Students", "tw-icon-child")).WithCssClass("tw-metro-button btn-warning longtxt"));
                 if (ClientSettingBase<bool, EnrollmentsShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardEnrollment", label: LabelConfiguration.TextAndIcon("Enrollment Management", "tw-icon-school")).WithCssClass("tw-metro-button btn-pink longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardEnrollment", label: LabelConfiguration.TextAndIcon("Enrollment Management", "tw-icon-school")).WithCssClass("tw-metro-button btn-pink longtxt"));
                 if (ClientSettingBase<bool, NewDonationShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardNewDonation", label: LabelConfiguration.TextAndIcon("New Donation", "tw-icon-donation")).WithCssClass("tw-metro-button btn-purple longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardNewDonation", label: LabelConfiguration.TextAndIcon("New Donation", "tw-icon-donation")).WithCssClass("tw-metro-button btn-purple longtxt"));
                 if (ClientSettingBase<bool, DonorProfilesShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardDonorProfile", label: LabelConfiguration.TextAndIcon("Donor Profiles", "tw-icon-person")).WithCssClass("tw-metro-button btn-info longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardDonorProfile", label: LabelConfiguration.TextAndIcon("Donor Profiles", "tw-icon-person")).WithCssClass("tw-metro-button btn-info longtxt"));
                 if (ClientSettingBase<bool, DonationReportsShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardDonationReports", label: LabelConfiguration.TextAndIcon("Donation Reports", "tw-print-report")).WithCssClass("tw-metro-button btn-success longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardDonationReports", label: LabelConfiguration.TextAndIcon("Donation Reports", "tw-print-report")).WithCssClass("tw-metro-button btn-success longtxt"));
                 if (ClientSettingBase<bool, HandsOnShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardHandsOn", label: LabelConfiguration.TextAndIcon("Log Hands-On Donation Payments", "tw-icon-money")).WithCssClass("tw-metro-button btn-pink longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardHandsOn", label: LabelConfiguration.TextAndIcon("Log Hands-On Donation Payments", "tw-icon-money")).WithCssClass("tw-metro-button btn-pink longtxt"));
                 if (ClientSettingBase<bool, LeadsShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardLeads", label: LabelConfiguration.TextAndIcon("Leads", "tw-icon-map")).WithCssClass("tw-metro-button btn-primary longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardLeads", label: LabelConfiguration.TextAndIcon("Leads", "tw-icon-map")).WithCssClass("tw-metro-button btn-primary longtxt"));
                 if (ClientSettingBase<bool, NewLeadShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardQuickAddLead", label: LabelConfiguration.TextAndIcon("Quick Add New Lead", "tw-icon-quick-add")).WithCssClass("tw-metro-button btn-success longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardQuickAddLead", label: LabelConfiguration.TextAndIcon("Quick Add New Lead", "tw-icon-quick-add")).WithCssClass("tw-metro-button btn-success longtxt"));
                 if (ClientSettingBase<bool, SubmittedFormsShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardSubmittedForms", label: LabelConfiguration.TextAndIcon("Pending & Submitted Forms", "tw-icon-id-card")).WithCssClass("tw-metro-button btn-warning longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardSubmittedForms", label: LabelConfiguration.TextAndIcon("Pending & Submitted Forms", "tw-icon-id-card")).WithCssClass("tw-metro-button btn-warning longtxt"));
                 if (ClientSettingBase<bool, ApplicationsShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardApplications", label: LabelConfiguration.TextAndIcon("Pending & Submitted Applications", "tw-icon-id-card")).WithCssClass("tw-metro-button btn-purple longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardApplications", label: LabelConfiguration.TextAndIcon("Pending & Submitted Applications", "tw-icon-id-card")).WithCssClass("tw-metro-button btn-purple longtxt"));
                 if (ClientSettingBase<bool, ContractsShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardContracts", label: LabelConfiguration.TextAndIcon("Pending & Submitted Contracts", "tw-icon-id-card-o")).WithCssClass("tw-metro-button btn-yellow longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardContracts", label: LabelConfiguration.TextAndIcon("Pending & Submitted Contracts", "tw-icon-id-card-o")).WithCssClass("tw-metro-button btn-yellow longtxt"));
                 if (ClientSettingBase<bool, ExtendedCareCalendarShortcutButton>.GetValue())
-                    shortcutsSection.Add(FieldConfiguration.Button(layoutCommand: "DashboardExtendedCare", label: LabelConfiguration.TextAndIcon("Extended Care Calendar", "tw-icon-book")).WithCssClass("tw-metro-button btn-info longtxt"));
+                    shortcutsSection.Add(FieldConfiguration.Button(action_property_name: "DashboardExtendedCare", label: LabelConfiguration.TextAndIcon("Extended Care Calendar", "tw-icon-book")).WithCssClass("tw-metro-button btn-info longtxt"));
 
                 // Widgets use col-lg-6 col-md-6 col-xs-12. On large and medium screens two widgets
                 // share a row (6 + 6 = 12 columns), and on extra-small screens each takes a full

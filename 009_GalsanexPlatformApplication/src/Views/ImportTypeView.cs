@@ -130,8 +130,8 @@ namespace Galsanex.Platform.Application.Views
                         Size = SizeConfiguration.Anchor95AndHeight(400)
                         ,Items = new List<LayoutFieldConfiguration>()
                         {
-                             SubviewConfiguration.SimpleAsFit("Import Logs", typeof(ImportLogView), foreignKeyPropertyName: "FORIMPORTTYPE")
-                            ,SubviewConfiguration.SimpleAsFit("Import Column Maps", typeof(ImportColumnMapView), foreignKeyPropertyName: "FORIMPORTTYPE")
+                             SubviewConfiguration.SimpleAsFit("Import Logs", typeof(ImportLogView), "FORIMPORTTYPE")
+                            ,SubviewConfiguration.SimpleAsFit("Import Column Maps", typeof(ImportColumnMapView), "FORIMPORTTYPE")
                             ,GetModifiableTab("ImportTypeID")
                         }
                     }

@@ -871,7 +871,7 @@ namespace Galsanex.Platform.Application.Views
                                 },
                     TopToolbar = new List<ToolbarItemConfiguration>
                     {
-                        ToolbarItemConfiguration.Action("Close", null),
+                        ToolbarItemConfiguration.Action("Close", (string)null),
                     },
 
 
@@ -964,7 +964,7 @@ namespace Galsanex.Platform.Application.Views
 
                     TopToolbar = new List<ToolbarItemConfiguration>
                     {
-                        ToolbarItemConfiguration.Action("Close", null),
+                        ToolbarItemConfiguration.Action("Close", (string)null),
                     },
 
                     Items = new List<LayoutFieldConfiguration>
@@ -1196,7 +1196,7 @@ namespace Galsanex.Platform.Application.Views
                     DataFields = new List<string> { "SessionID" },
                     TopToolbar = new List<ToolbarItemConfiguration>
                 {
-                    ToolbarItemConfiguration.Action("Close", null)
+                    ToolbarItemConfiguration.Action("Close", (string)null)
                 },
                     Items = new List<LayoutFieldConfiguration>
                 {
