@@ -362,7 +362,7 @@ namespace Galsanex.Platform.Application.Views
                     DataFields = OverrideGridDataFields,
                     TopToolbar = new List<ToolbarItemConfiguration>()
                     {
-                        ToolbarItemConfiguration.Action(nameof(CrudApplicationLogicBase<Invoice, Invoice.Full, Invoice.App, tw_Invoice>.Edit))
+                        ToolbarItemConfiguration.Action(nameof(CrudViewBase<Invoice, Invoice.Full, Invoice.App, tw_Invoice>.Edit))
                     },
                     Items = new List<LayoutFieldConfiguration>
                     {
@@ -380,7 +380,7 @@ namespace Galsanex.Platform.Application.Views
                                 GridColumnConfiguration.Simple(nameof(Invoice.InvoiceDescription),150),
                                 GridColumnConfiguration.Simple(nameof(Invoice.InvoiceNumber),100),
                             },
-                            DoubleClickPropertyName = nameof(CrudApplicationLogicBase<Invoice, Invoice.Full, Invoice.App, tw_Invoice>.Edit)
+                            DoubleClickPropertyName = nameof(CrudViewBase<Invoice, Invoice.Full, Invoice.App, tw_Invoice>.Edit)
                         }
                     },
                     BottomToolbar = new List<ToolbarItemConfiguration>()
