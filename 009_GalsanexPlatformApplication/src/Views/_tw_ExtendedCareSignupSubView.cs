@@ -588,9 +588,9 @@ namespace Galsanex.Platform.Application.Views
                 // through ExtendedCareSessionID, so any type added here needs that property.
                 state.OperatingOnTypes = new System.Collections.Generic.List<System.Type>()
                 {
-                    typeof(Views.ExtendedCareSessionGroup),
-                    typeof(Views.Occurrence),
-                    typeof(Views.ExtendedCareSignup),
+                    typeof(ExtendedCareSessionGroup),
+                    typeof(Occurrence),
+                    typeof(ExtendedCareSignup),
                 };
                 return state;
             }
@@ -881,7 +881,7 @@ namespace Galsanex.Platform.Application.Views
                             r.ExtendedCareParticipantTitle = pt;
                             // From here on AttendanceType holds the picklist's display text
                             // instead of the stored code, for every row this grid shows.
-                            r.AttendanceType = Views.ExtendedCareAttendanceTypePicklist.GetDisplay(r.AttendanceType);
+                            r.AttendanceType = ExtendedCareAttendanceTypePicklist.GetDisplay(r.AttendanceType);
                         }
                         // LINQ's OrderBy is stable. Signups on the same weekday keep the order
                         // that the remaining query sorts gave them.
@@ -897,7 +897,7 @@ namespace Galsanex.Platform.Application.Views
                         {
                             r.DayOfWeek = r.BeginDateTime.DayOfWeek.ToString();
                             r.ExtendedCareParticipantTitle = pt;
-                            r.AttendanceType = Views.ExtendedCareAttendanceTypePicklist.GetDisplay(r.AttendanceType);
+                            r.AttendanceType = ExtendedCareAttendanceTypePicklist.GetDisplay(r.AttendanceType);
                         }
                         return bydow;
                     }
@@ -1645,9 +1645,9 @@ namespace Galsanex.Platform.Application.Views
                     { 
                         ToolbarItemConfiguration.Action("Prune"),
                         ToolbarItemConfiguration.Action("Edit"),
-                        ToolbarItemConfiguration.Picklist(typeof(Views.ExtendedCareSessionSignupConfigAllPickList), "ExtendedCareSessionSignupConfigID", PrimitiveType.Int, "By SessionConfig", 100, true, false, false, true),
-                        ToolbarItemConfiguration.Picklist(typeof(Views.ExtendedCareAttendanceTypePicklist), "AttendanceType", PrimitiveType.String, "By Attendance Type", 100, true, false, false, true),
-                        ToolbarItemConfiguration.Picklist(typeof(Views.ExtendedCareSession.ExtendedCareSessionNewPickList), "ExtendedCareSessionID", PrimitiveType.Int, "By Session", 100, true, false, false, true),
+                        ToolbarItemConfiguration.Picklist(typeof(ExtendedCareSessionSignupConfigAllPickList), "ExtendedCareSessionSignupConfigID", PrimitiveType.Int, "By SessionConfig", 100, true, false, false, true),
+                        ToolbarItemConfiguration.Picklist(typeof(ExtendedCareAttendanceTypePicklist), "AttendanceType", PrimitiveType.String, "By Attendance Type", 100, true, false, false, true),
+                        ToolbarItemConfiguration.Picklist(typeof(ExtendedCareSession.ExtendedCareSessionNewPickList), "ExtendedCareSessionID", PrimitiveType.Int, "By Session", 100, true, false, false, true),
                         ToolbarItemConfiguration.Filters(typeof(ExtendedCareSignup)),
                     };
                 // Prune deletes the selected rows with no confirmation step. The picklists and
