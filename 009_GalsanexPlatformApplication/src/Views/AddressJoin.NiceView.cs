@@ -10,6 +10,7 @@ using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
 
 using Galsanex.Common.Lib.Validation;
+using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views
 {
