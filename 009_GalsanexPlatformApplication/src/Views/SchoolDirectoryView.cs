@@ -12,6 +12,14 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class SchoolDirectoryView : ViewConfiguration
     {
+        public static class View
+        {
+            public static class ViewCommand
+            {
+                public const string GuardianList = "GuardianList", TeacherList = "TeacherList", ByParentProgramList = "ByParentProgramList";
+            }
+        }
+
         /// <summary>
         /// This is read per row by the Dynamic link as the name of the view to open.
         /// </summary>
