@@ -40,7 +40,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     // Full width at every breakpoint, so announcements always sit on their own row
                     // above all sections.
-                    specialAnnouncement.Add(SubviewConfiguration.Simple(subviewType: typeof(DashboardMessagesView), layoutCommand: "LIST").WithCssClass("col-lg-12 col-md-12 col-xs-12"));
+                    specialAnnouncement.Add(SubviewConfiguration.Simple(null, typeof(DashboardMessagesView), "LIST").WithCssClass("col-lg-12 col-md-12 col-xs-12"));
 
                 }
 
