@@ -648,7 +648,7 @@ namespace Galsanex.Platform.Application.Views
 
                         Method = MethodConfiguration.LambdaMethod(p =>
                         {
-                            var reportType = typeof(ReportNew.MultiPartForms.MultiPartFormsReport).GetFullName();
+                            var reportType = typeof(Reporting.ReportNew.MultiPartForms.MultiPartFormsReport).GetFullName();
 
                             ParameterDictionary parms = new ParameterDictionary();
                             Guid? id = p.GetValueOr<Guid?>("MultiPartFormInstanceID", null);
@@ -1220,7 +1220,7 @@ namespace Galsanex.Platform.Application.Views
         public ViewLinkConfiguration ViewReport => ReportActionLibrary
                     .LaunchReportSingleOnly(
                                     "ViewReport",
-                                    typeof(ReportNew.MultiPartForms.MultiPartFormsReport),
+                                    typeof(Reporting.ReportNew.MultiPartForms.MultiPartFormsReport),
                                     "View",
                                     runMethod: null,
                                     limitCountToOne: true

@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application.Views
                     {
                         // The full type name goes into both the caller's parameters and the report
                         // parameters below.
-                        var ReportType = typeof(ReportNew.EndOfSemester.EndOfSemesterStyle1Report).GetFullName();
+                        var ReportType = typeof(Reporting.ReportNew.EndOfSemester.EndOfSemesterStyle1Report).GetFullName();
 
                         p["ReportType"] = ReportType;
 
