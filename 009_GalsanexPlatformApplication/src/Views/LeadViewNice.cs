@@ -40,12 +40,12 @@ namespace Galsanex.Platform.Application.Views
                     // The two settings are independent and each adds its own pair of actions. With
                     // both on, the Add New group holds four entries, inquiry actions before self
                     // actions.
-                    if (ClientSettingBase<bool, ClientSettings.PortalAllowAddInquiry>.GetValue())
+                    if (ClientSettingBase<bool, global::Galsanex.Platform.Application.ClientSettings.PortalAllowAddInquiry>.GetValue())
                     {
                         gridActions.Add("NewInquiry");
                         gridActions.Add("NewApplication");
                     }
-                    if (ClientSettingBase<bool, ClientSettings.PortalAllowAddSelfInquiry>.GetValue())
+                    if (ClientSettingBase<bool, global::Galsanex.Platform.Application.ClientSettings.PortalAllowAddSelfInquiry>.GetValue())
                     {
                         gridActions.Add("NewInquirySelf");
                         gridActions.Add("NewApplicationSelf");
@@ -56,7 +56,7 @@ namespace Galsanex.Platform.Application.Views
                     var addActions = new List<ToolbarItemConfiguration>();
                     // The group is only built when at least one setting is on. This keeps an empty
                     // "Add New" group off the toolbar when both are off.
-                    if (ClientSettingBase<bool, ClientSettings.PortalAllowAddInquiry>.GetValue() || ClientSettingBase<bool, ClientSettings.PortalAllowAddSelfInquiry>.GetValue())
+                    if (ClientSettingBase<bool, global::Galsanex.Platform.Application.ClientSettings.PortalAllowAddInquiry>.GetValue() || ClientSettingBase<bool, global::Galsanex.Platform.Application.ClientSettings.PortalAllowAddSelfInquiry>.GetValue())
                     {
                         // Order matters for display: the Add New group comes first and
                         // ManageContacts second.
