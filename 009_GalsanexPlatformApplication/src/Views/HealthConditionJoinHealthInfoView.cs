@@ -677,7 +677,7 @@ namespace Galsanex.Platform.Application.Views
         public override string[] NewFormAdditionalDataFields => new string[]
                 {
                     nameof(HealthConditionJoinHealthInfoID),
-                    nameof(ParentView),
+                    "ParentView",
                     nameof(SystemClassID),
                 };
 

@@ -213,7 +213,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get {
         var x = RunAdjustment(base.NewForm);
-        var map = new ParameterMap(nameof(CourseExtended.Title), nameof(CourseTitle));
+        var map = new ParameterMap(nameof(Course.Title), nameof(CourseTitle));
         x.LayoutCommand="NEWFORPROGRAMFORM";
         // The form asks only for the course; the program shows only as the {{Title}} of __view in
         // the template header.
@@ -318,7 +318,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get {
         var x = RunAdjustment(base.NewForm);
-        var map = new ParameterMap(nameof(ProgramExtended.Title), nameof(ProgramTitle));
+        var map = new ParameterMap(nameof(Program.Title), nameof(ProgramTitle));
         x.LayoutCommand="NEWFORCOURSEFORM";
         // The form asks only for the program; the course shows only as the {{Title}} of __view in
         // the template header.
