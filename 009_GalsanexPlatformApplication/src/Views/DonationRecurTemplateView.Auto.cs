@@ -98,7 +98,7 @@ namespace Galsanex.Platform.Application.Views
 								{
 									PropertyName = nameof(MetaDataGroupID) ,
 									Type = DataAwareChangeTypeEnum.Changed
-								}).WithPropertyName("MetaDatas").WithMap(new ParameterMap(nameof(MetaData.DonationID),nameof(ParentID)).AddTo(nameof(MetaData.SystemClassID),nameof(this.ParentSystemClassID)))   
+								}).WithPropertyName("MetaDatas").WithMap(new ParameterMap("DonationID",nameof(ParentID)).AddTo("SystemClassID",nameof(this.ParentSystemClassID)))   
 							}
 						},
 						theScheduleFieldSet,
