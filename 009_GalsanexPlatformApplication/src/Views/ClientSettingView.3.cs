@@ -273,7 +273,7 @@ namespace Galsanex.Platform.Application.Views {
 		/// </summary>
 		[DataField]
 		[NiceName("Payment Plan Notification Email Template")]
-		[PicklistField(PicklistName = typeof(PaymentPlanReminderEmailsPickList), Mode = PicklistMode.Readonly, FinderNewReturnPropertyName = nameof(EmailReminder.ConfirmationEmailTemplateID), FinderEditMapJSON = "{ \"PaymentPlanNotificationEmailTemplateID\": \"ConfirmationEmailTemplateID\" }", FinderNewCommand = "NewForPaymentPlan")]
+		[PicklistField(PicklistName = typeof(PaymentPlanReminderEmailsPickList), Mode = PicklistMode.Readonly, FinderNewReturnPropertyName = "ConfirmationEmailTemplateID", FinderEditMapJSON = "{ \"PaymentPlanNotificationEmailTemplateID\": \"ConfirmationEmailTemplateID\" }", FinderNewCommand = "NewForPaymentPlan")]
 		public Guid? PaymentPlanNotificationEmailTemplateID { get; set; }
 
 		/// <summary>

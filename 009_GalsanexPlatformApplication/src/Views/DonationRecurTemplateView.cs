@@ -261,7 +261,7 @@ namespace Galsanex.Platform.Application.Views
                 config.Method = MethodConfiguration.MethodInvoke(typeof(DonationRecurTemplate.App), nameof(DonationRecurTemplate.App.GetFull));
                 // Maps the DonationRecurTemplateID parameter onto PrimaryKeyID so that GetFull
                 // receives the selected plan's key.
-                config.ParameterMapping = new ParameterMap("DonationRecurTemplateID", nameof(VirtualPrimaryKeyShape.PrimaryKeyID));
+                config.ParameterMapping = new ParameterMap("DonationRecurTemplateID", "PrimaryKeyID");
 
                 return config;
             }
@@ -280,7 +280,7 @@ namespace Galsanex.Platform.Application.Views
                 config.Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst();
                 config.Launch = LaunchConfiguration.InlineSlide;
                 config.Method = MethodConfiguration.MethodInvoke(typeof(DonationRecurTemplate.App), nameof(DonationRecurTemplate.App.GetFull));
-                config.ParameterMapping = new ParameterMap("DonationRecurTemplateID", nameof(VirtualPrimaryKeyShape.PrimaryKeyID));
+                config.ParameterMapping = new ParameterMap("DonationRecurTemplateID", "PrimaryKeyID");
 
                 return config;
             }
@@ -299,7 +299,7 @@ namespace Galsanex.Platform.Application.Views
                 config.Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst();
                 config.Launch = LaunchConfiguration.InlineSlide;
                 config.Method = MethodConfiguration.MethodInvoke(typeof(DonationRecurTemplate.App), nameof(DonationRecurTemplate.App.GetFull));
-                config.ParameterMapping = new ParameterMap("DonationRecurTemplateID", nameof(VirtualPrimaryKeyShape.PrimaryKeyID));
+                config.ParameterMapping = new ParameterMap("DonationRecurTemplateID", "PrimaryKeyID");
 
                 return config;
             }
@@ -334,7 +334,7 @@ namespace Galsanex.Platform.Application.Views
                 config.Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst();
                 config.Launch = LaunchConfiguration.InlineSlide;
                 config.Method = MethodConfiguration.MethodInvoke(typeof(DonationRecurTemplate.App), nameof(DonationRecurTemplate.App.GetFullForRestart));
-                config.ParameterMapping = new ParameterMap("DonationRecurTemplateID", nameof(VirtualPrimaryKeyShape.PrimaryKeyID));
+                config.ParameterMapping = new ParameterMap("DonationRecurTemplateID", "PrimaryKeyID");
 
                 return config;
             }

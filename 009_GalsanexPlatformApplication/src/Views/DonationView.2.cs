@@ -338,7 +338,7 @@ namespace Galsanex.Platform.Application.Views
 		/// Rows are matched by DonationID. As the label says, the export covers the checked rows or
 		/// all rows, and grid filters are not applied.
 		/// </summary>
-		public ViewLinkConfiguration ExportThankYous => ExportMapView.CreateFor("ExportThankYous", nameof(DonationFilteredGridQuery.DonationID), TextAndIcon("Export Checked or All (No Filtering)", "tw-icon-export"), "ThankYouLetterDataExport", new List<IGalsanexDatasource>()
+		public ViewLinkConfiguration ExportThankYous => ExportMapView.CreateFor("ExportThankYous", "DonationID", TextAndIcon("Export Checked or All (No Filtering)", "tw-icon-export"), "ThankYouLetterDataExport", new List<IGalsanexDatasource>()
 		{
 			new DonationThankYouQuery()
 		}, new DonationThankYouQuery());
@@ -346,16 +346,16 @@ namespace Galsanex.Platform.Application.Views
 		/// <summary>
 		/// Still keyed by DonationID, even though the letters are grouped per donor profile.
 		/// </summary>
-		public ViewLinkConfiguration ExportThankYousForDonorProfiles => ExportMapView.CreateFor("ExportThankYousForDonorProfiles", nameof(DonationFilteredGridQuery.DonationID), TextAndIcon("Export Checked or All for Donor Profiles", "tw-icon-export"), "ThankYouForDonorProfilesLetterDataExport", new List<IGalsanexDatasource>()
+		public ViewLinkConfiguration ExportThankYousForDonorProfiles => ExportMapView.CreateFor("ExportThankYousForDonorProfiles", "DonationID", TextAndIcon("Export Checked or All for Donor Profiles", "tw-icon-export"), "ThankYouForDonorProfilesLetterDataExport", new List<IGalsanexDatasource>()
 		{
 			new DonorProfilesThankYouQuery()
 		}, new DonorProfilesThankYouQuery());
 
-		public ViewLinkConfiguration MailMergeThankYous => new DonationThankYouMailMerge().CreateFor("MailMergeThankYous", nameof(DonationFilteredGridQuery.DonationID), TextAndIcon("Generate Letters (Per Donation)", "tw-icon-export"));
+		public ViewLinkConfiguration MailMergeThankYous => new DonationThankYouMailMerge().CreateFor("MailMergeThankYous", "DonationID", TextAndIcon("Generate Letters (Per Donation)", "tw-icon-export"));
 
-		public ViewLinkConfiguration MailMergeThankYousForDonorProfiles => new DonorProfilesThankYouMailMerge().CreateFor("MailMergeThankYousForDonorProfiles", nameof(DonationFilteredGridQuery.DonationID), TextAndIcon("Generate Letters (Per Donor Profile)", "tw-icon-export"));
+		public ViewLinkConfiguration MailMergeThankYousForDonorProfiles => new DonorProfilesThankYouMailMerge().CreateFor("MailMergeThankYousForDonorProfiles", "DonationID", TextAndIcon("Generate Letters (Per Donor Profile)", "tw-icon-export"));
 
-		public ViewLinkConfiguration ExportDonations => ExportMapView.CreateFor("ExportDonations", nameof(DonationFilteredGridQuery.DonationID), TextAndIcon("Export Donations", "tw-icon-export"), "DonationsExport", new List<IGalsanexDatasource>()
+		public ViewLinkConfiguration ExportDonations => ExportMapView.CreateFor("ExportDonations", "DonationID", TextAndIcon("Export Donations", "tw-icon-export"), "DonationsExport", new List<IGalsanexDatasource>()
 		{
 			new DonationFullQuery()
 		}, new DonationFullQuery());
@@ -364,7 +364,7 @@ namespace Galsanex.Platform.Application.Views
 		/// Shares the "ExportDonations" command and the "DonationsExport" map with ExportDonations.
 		/// It differs only in using the variant without select-all.
 		/// </summary>
-		public ViewLinkConfiguration ExportDonationsForDonor => ExportMapView.CreateForWithoutSelectAll("ExportDonations", nameof(DonationFilteredGridQuery.DonationID), TextAndIcon("Export Donations", "tw-icon-export"), "DonationsExport", new List<IGalsanexDatasource>()
+		public ViewLinkConfiguration ExportDonationsForDonor => ExportMapView.CreateForWithoutSelectAll("ExportDonations", "DonationID", TextAndIcon("Export Donations", "tw-icon-export"), "DonationsExport", new List<IGalsanexDatasource>()
 		{
 			new DonationFullQuery()
 		}, new DonationFullQuery());    
@@ -384,7 +384,7 @@ namespace Galsanex.Platform.Application.Views
 		/// Identical to MailMergeThankYous, including its command name, so both start the same
 		/// per-donation letter generation.
 		/// </summary>
-		public ViewLinkConfiguration MailMergeDonations => new DonationThankYouMailMerge().CreateFor("MailMergeThankYous", nameof(DonationFilteredGridQuery.DonationID), TextAndIcon("Generate Letters (Per Donation)", "tw-icon-export"));
+		public ViewLinkConfiguration MailMergeDonations => new DonationThankYouMailMerge().CreateFor("MailMergeThankYous", "DonationID", TextAndIcon("Generate Letters (Per Donation)", "tw-icon-export"));
 
 		/// <summary>
 		/// Accepts several selected rows and opens the email view in its own window.

@@ -31,13 +31,13 @@ namespace Galsanex.Platform.Application.Views
         /// </summary>
         public override string StarterFilenameWithExtension => null;
 
-        public override MethodConfiguration UploadFileMethod => MethodConfiguration.MethodInvoke(typeof(ICSImport), nameof(ICSImport.UploadFile));
+        public override MethodConfiguration UploadFileMethod => MethodConfiguration.MethodInvoke(typeof(ICSImport), "UploadFile");
 
-        public override MethodConfiguration UploadFileAndRunImmediatelyMethod => MethodConfiguration.MethodInvoke(typeof(ICSImport), nameof(ICSImport.UploadFileAndRun));
+        public override MethodConfiguration UploadFileAndRunImmediatelyMethod => MethodConfiguration.MethodInvoke(typeof(ICSImport), "UploadFileAndRun");
 
         public override Func<string> GetStarterFileMethod => null;
 
-        public override MethodConfiguration CommitChangesMethod => MethodConfiguration.MethodInvoke(typeof(ICSImport), nameof(ICSImport.CommitChanges));
+        public override MethodConfiguration CommitChangesMethod => MethodConfiguration.MethodInvoke(typeof(ICSImport), "CommitChanges");
 
         public override LayoutConfiguration UploadForm
         {

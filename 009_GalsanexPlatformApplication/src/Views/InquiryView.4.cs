@@ -129,7 +129,7 @@ namespace Galsanex.Platform.Application.Views
                             FieldConfiguration.Picklist("MetaDataGroupID").WithLabel(
                                 LabelConfiguration.TextOnly("Custom Inquiry Questions")),
                             SubviewConfiguration.Simple("", typeof(MetaDataGroupDynamicForm), "GRID")
-                                .WithMap(new string[] {"InquiryID", "ParentID"}).WithPropertyName(nameof(IMetaDataValueChildForm.MetaData))
+                                .WithMap(new string[] {"InquiryID", "ParentID"}).WithPropertyName("MetaData")
 								.WithSize(SizeConfiguration.AnchorValue(100)).WithForceLoad()
                                 .WithDataAwareness(new DataAwareChangeConfiguration
                                 {

@@ -523,7 +523,7 @@ namespace Galsanex.Platform.Application.Views
                     },
                     Items = new List<LayoutFieldConfiguration>()
                     {
-                        SubviewConfiguration.Simple("null",typeof(UnifiedPaymentItemsView),"NEWPAYMENTOPTIONS").WithPropertyName(nameof(UnifiedPaymentItems.PaymentOptions))
+                        SubviewConfiguration.Simple("null",typeof(UnifiedPaymentItemsView),"NEWPAYMENTOPTIONS").WithPropertyName("PaymentOptions")
                     }
                 };
 

@@ -21,17 +21,17 @@ namespace Galsanex.Platform.Application.Views
 
 		public override MethodConfiguration UploadFileMethod
 		{
-			get { return MethodConfiguration.MethodInvoke(typeof(LeadsReconcile), nameof(LeadsReconcile.UploadFile)); }
+			get { return MethodConfiguration.MethodInvoke(typeof(LeadsReconcile), "UploadFile"); }
 		}
 
 		public override MethodConfiguration UploadFileAndRunImmediatelyMethod
 		{
-			get { return MethodConfiguration.MethodInvoke(typeof(LeadsReconcile), nameof(LeadsReconcile.UploadFileAndRun)); }
+			get { return MethodConfiguration.MethodInvoke(typeof(LeadsReconcile), "UploadFileAndRun"); }
 		}
 
 		public override MethodConfiguration CommitChangesMethod
 		{
-			get { return MethodConfiguration.MethodInvoke(typeof(LeadsReconcile), nameof(LeadsReconcile.CommitChanges)); }
+			get { return MethodConfiguration.MethodInvoke(typeof(LeadsReconcile), "CommitChanges"); }
 		}
 
 		/// <summary>

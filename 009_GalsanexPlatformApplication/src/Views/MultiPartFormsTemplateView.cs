@@ -47,7 +47,7 @@ namespace Galsanex.Platform.Application.Views
                 // The intro form drops the class selector, the Active flag and every horizontal
                 // row.
                 defaultval.Items.RemoveBy(nameof(TemplateSystemClassID));
-                defaultval.Items.RemoveBy(nameof(Active));
+                defaultval.Items.RemoveBy("Active");
                 defaultval.Items.RemoveBy(x => x is Common.Admin.Views.Fast.Horizontal);
 
                 return defaultval;
@@ -107,7 +107,7 @@ namespace Galsanex.Platform.Application.Views
 
                 defaultval.Label = LabelConfiguration.TextOnly("Create new Success Text for Inquiry Template");
                 defaultval.Items.RemoveBy(nameof(TemplateSystemClassID));
-                defaultval.Items.RemoveBy(nameof(Active));
+                defaultval.Items.RemoveBy("Active");
                 defaultval.Items.RemoveBy(x => x is Common.Admin.Views.Fast.Horizontal);
 
                 return defaultval;

@@ -156,7 +156,7 @@ namespace Galsanex.Platform.Application.Views
 				var ret = OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
 				ret.InsertAt(0, ContainerConfiguration.Horizontal(SizeConfiguration.Anchor95AndHeight(70), new List<LayoutFieldConfiguration>
 				{
-					FieldConfiguration.Button(nameof(EditForForm)).WithSelection(SelectionConfiguration.IsRequiredAndAutoSelectFirst()),
+					FieldConfiguration.Button("EditForForm").WithSelection(SelectionConfiguration.IsRequiredAndAutoSelectFirst()),
 					FieldConfiguration.Button(nameof(EditForPermissionForm)).WithSelection(SelectionConfiguration.IsRequiredAndAutoSelectFirst())
 				}));
 				ret.InsertAt(0, FieldConfiguration.TemplateField(nameof(HeaderForEdit)));

@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application.Views
                 // form's data fields. The fieldset is placed after Title, and the class selector,
                 // horizontal rows and Active are removed.
                 defaultval.DataFields.Add(nameof(AvailableProperties));
-                defaultval.Items.InsertAfter(nameof(Title), new FieldSetConfiguration()
+                defaultval.Items.InsertAfter("Title", new FieldSetConfiguration()
                 {
                     Collapsed = false,
                     Collapsible = true,
@@ -41,7 +41,7 @@ namespace Galsanex.Platform.Application.Views
                     Items = new List<LayoutFieldConfiguration> { FieldConfiguration.TemplateField(@"{{AvailableProperties}}") }
                 });
 
-                defaultval.Items.RemoveBy(nameof(Active));
+                defaultval.Items.RemoveBy("Active");
 
                 return defaultval;
             } }

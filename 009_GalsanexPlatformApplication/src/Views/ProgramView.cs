@@ -482,8 +482,8 @@ namespace Galsanex.Platform.Application.Views
 
                 // Swaps save-and-continue for save-and-new and binds Enter to it, so several
                 // programs can be added to one degree type in a row.
-                a.TopToolbar.ChangePropertyName(nameof(TlcViewState.SaveNewAndContinue), nameof(CrudViewState.SaveNewAndNew));
-                a.TopToolbar.SetEnter(nameof(CrudViewState.SaveNewAndNew));
+                a.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
+                a.TopToolbar.SetEnter("SaveNewAndNew");
 
                 a.FocusPropertyName = FirstFocusableField(a.Items);
 
@@ -691,8 +691,8 @@ namespace Galsanex.Platform.Application.Views
                     });
 
 
-                a.TopToolbar.ChangePropertyName(nameof(TlcViewState.SaveNewAndContinue), nameof(CrudViewState.SaveNewAndNew));
-                a.TopToolbar.SetEnter(nameof(CrudViewState.SaveNewAndNew));
+                a.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
+                a.TopToolbar.SetEnter("SaveNewAndNew");
 
                 a.FocusPropertyName = FirstFocusableField(a.Items);
 

@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     Command = Platform.ClientCommand.NEW,
                     LayoutCommand = "NEWFORM",
-                    Method = MethodConfiguration.MethodInvoke(typeof(QuickPerson), nameof(QuickPerson.GetNew)),
+                    Method = MethodConfiguration.MethodInvoke(typeof(QuickPerson), "GetNew"),
                     OperatingOnTypes = new List<Type> { typeof(Person) },
                     IgnoreParameters = new List<string> { "*" },
                     Mask = "Loading..."
@@ -245,7 +245,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     Command = Platform.ClientCommand.SAVEANDCLOSE,
                     Label = LabelConfiguration.TextAndIcon("Save And Close", "tw-icon-saveandclose"),
-                    Method = MethodConfiguration.MethodInvokeWithSimpleApply(typeof(QuickPerson), nameof(QuickPerson.Save)),
+                    Method = MethodConfiguration.MethodInvokeWithSimpleApply(typeof(QuickPerson), "Save"),
                     CausesDataChange = true,
                     OperatingOnTypes = new List<Type> { typeof(Person), typeof(AddressJoin), typeof(EmailAddress), typeof(TagJoin), typeof(PhoneNumberJoin) },
                     ResetDirty = true,

@@ -36,17 +36,17 @@ namespace Galsanex.Platform.Application.Views
 
 		public override MethodConfiguration UploadFileMethod
 		{
-			get { return MethodConfiguration.MethodInvoke(typeof(RavennaLeadsImport), nameof(RavennaLeadsImport.UploadFile)); }
+			get { return MethodConfiguration.MethodInvoke(typeof(RavennaLeadsImport), "UploadFile"); }
 		}
 
 		public override MethodConfiguration UploadFileAndRunImmediatelyMethod
 		{
-			get { return MethodConfiguration.MethodInvoke(typeof(RavennaLeadsImport), nameof(RavennaLeadsImport.UploadFileAndRun)); }
+			get { return MethodConfiguration.MethodInvoke(typeof(RavennaLeadsImport), "UploadFileAndRun"); }
 		}
 
 		public override MethodConfiguration CommitChangesMethod
 		{
-			get { return MethodConfiguration.MethodInvoke(typeof(RavennaLeadsImport), nameof(RavennaLeadsImport.CommitChanges)); }
+			get { return MethodConfiguration.MethodInvoke(typeof(RavennaLeadsImport), "CommitChanges"); }
 		}
 
 		public override Func<string> GetStarterFileMethod

@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application.Views
                     results.LayoutCommand = "AddStudentFromCanvasForm";
                     results.DataFields = new List<string>()
                     {
-                        nameof(CourseID), nameof(CourseTitle), nameof(EnrollmentID), nameof(Student.Full.CanvasUserID), nameof(CanvasName)
+                        nameof(CourseID), nameof(CourseTitle), nameof(EnrollmentID), nameof(Student.Full.CanvasUserID), "CanvasName"
                     };
                     results.Label = LabelConfiguration.TextOnly("Add Student to Course");
                     results.FocusPropertyName = "EnrollmentID";
@@ -139,7 +139,7 @@ namespace Galsanex.Platform.Application.Views
                     results.DataFields = new List<string>()
                     {
                         nameof(StudentID), nameof(PersonTitle), "Firstname", "Lastname", nameof(CourseID), nameof(FinalReport),
-                        nameof(FinalAssessmentTitle), nameof(RegistrationID), nameof(DateOfBirth), nameof(ViewName), nameof(PersonID), nameof(IsPublic),
+                        nameof(FinalAssessmentTitle), nameof(RegistrationID), nameof(DateOfBirth), "ViewName", nameof(PersonID), nameof(IsPublic),
                         nameof(EnrollmentID), nameof(TermID), nameof(ProgramID), nameof(AssessmentPeriodID)
                     };
                     // Rows start sorted by last name, ascending, and are paged 50 at a time by the
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application.Views
                                 GridColumnConfiguration.Simple(nameof(FinalReport),200,"Final Report"),
                                 GridColumnConfiguration.Simple(nameof(DateOfBirth),100),
                                 GridColumnConfiguration.Simple(nameof(PersonID),0),
-                                GridColumnConfiguration.Simple(nameof(ViewName),0),
+                                GridColumnConfiguration.Simple("ViewName",0),
                                 GridColumnConfiguration.Simple(nameof(IsPublic),0),
                                 GridColumnConfiguration.Simple(nameof(EnrollmentID),0),
                                 GridColumnConfiguration.Simple(nameof(TermID),0),
@@ -248,7 +248,7 @@ namespace Galsanex.Platform.Application.Views
                             }
                         },
                         SubviewConfiguration.Simple("Course Documents", typeof(DocumentView.NiceView),
-                            nameof(RegistrationJoinCourse.Full.RegistrationJoinAssessmentPeriodReports))
+                            "RegistrationJoinAssessmentPeriodReports")
                     };
                     return results;
                 }

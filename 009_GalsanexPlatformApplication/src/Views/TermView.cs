@@ -298,8 +298,8 @@ namespace Galsanex.Platform.Application.Views
 
                 // Saving and continuing is swapped for save-and-new, and Enter triggers it. This
                 // lets several terms be added to the same year one after another.
-                layout.TopToolbar.ChangePropertyName(nameof(EditFormConfiguration.SaveNewAndContinue), nameof(EditFormConfiguration.SaveNewAndNew));
-                layout.TopToolbar.SetEnter(nameof(EditFormConfiguration.SaveNewAndNew));
+                layout.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
+                layout.TopToolbar.SetEnter("SaveNewAndNew");
                 // Focus goes to the first focusable field, after the template header was inserted
                 // at the top.
                 layout.FocusPropertyName = FirstFocusableField(layout.Items);

@@ -64,7 +64,7 @@ public class VolunteerWorkRequirementView : CrudViewBaseSimple<
 	/// <summary>
 	/// New records are built by App.NewFull rather than from attribute defaults alone.
 	/// </summary>
-	public override MethodConfiguration NewMethodConfiguration => MethodInvoke(typeof(VolunteerWorkRequirement.App), nameof(VolunteerWorkRequirement.App.NewFull));
+	public override MethodConfiguration NewMethodConfiguration => MethodInvoke(typeof(VolunteerWorkRequirement.App), "NewFull");
 	/// <summary>
 	/// The fields are grouped into side-by-side rows: academic year beside term, required beside
 	/// completed hours, and completed beside excused date.
@@ -352,7 +352,7 @@ public class VolunteerWorkRequirementView : CrudViewBaseSimple<
 			// Builds "FORSUPERTERMFORM". It must stay identical to the LayoutCommand set in
 			// ForSuperTermForm, since that string pairs this state with its layout.
 			x.LayoutCommand = $"{"FORSUPERTERM"}FORM";
-			x.Method = MethodInvoke(typeof(VolunteerWorkRequirement.App), nameof(VolunteerWorkRequirement.App.GetBySuperTermID));
+			x.Method = MethodInvoke(typeof(VolunteerWorkRequirement.App), "GetBySuperTermID");
 			// "SuperTermID" is a string literal, not nameof, so renaming that property will not be
 			// caught at compile time. It must name the property that links each row to the super
 			// term whose page shows this grid.
@@ -549,7 +549,7 @@ public class VolunteerWorkRequirementView : CrudViewBaseSimple<
 			// Builds "FORVOLUNTEERFORM". It must stay identical to the LayoutCommand set in
 			// ForVolunteerForm, since that string pairs this state with its layout.
 			x.LayoutCommand = $"{"FORVOLUNTEER"}FORM";
-			x.Method = MethodInvoke(typeof(VolunteerWorkRequirement.App), nameof(VolunteerWorkRequirement.App.GetByVolunteerID));
+			x.Method = MethodInvoke(typeof(VolunteerWorkRequirement.App), "GetByVolunteerID");
 			// "VolunteerID" is a string literal, not nameof, so renaming that property will not be
 			// caught at compile time. It must name the property that links each row to the
 			// volunteer whose page shows this grid.

@@ -110,7 +110,7 @@ namespace Galsanex.Platform.Application.Views
         {
             var grid = layout.Items.GetFirstGrid();
             // Widens the title column from the 120 set in GridColumns to 300.
-            grid.ColumnSetup.ChangeWidth(nameof(CDPWorkflowJoinTaskTemplate.TaskTemplateTitle), 300);
+            grid.ColumnSetup.ChangeWidth("TaskTemplateTitle", 300);
             // The selector matches on PropertyName "Edit", so only the relationship edit item is
             // relabelled and other menu items stay as they are.
             grid.ContextMenu.ChangeBy(x => x.PropertyName == "Edit", x =>
@@ -131,7 +131,7 @@ namespace Galsanex.Platform.Application.Views
         {
             var grid = layout.Items.GetFirstGrid();
             // Widens the title column from the 120 set in GridColumns to 300.
-            grid.ColumnSetup.ChangeWidth(nameof(CDPWorkflowJoinTaskTemplate.WorkflowTitle), 300);
+            grid.ColumnSetup.ChangeWidth("WorkflowTitle", 300);
             grid.ContextMenu.ChangeBy(x => x.PropertyName == "Edit", x =>
             {
                 x.Title = "Edit Order";
@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application.Views
                     var grid = a as GridConfiguration;
                     // Every row here belongs to the same workflow, so its title column carries no
                     // information and is dropped.
-                    grid.ColumnSetup.RemoveBy(nameof(CDPWorkflowJoinTaskTemplate.WorkflowTitle));
+                    grid.ColumnSetup.RemoveBy("WorkflowTitle");
                     grid.ContextMenu.ChangeBy(x => x.PropertyName == "Delete", x =>
                     {
                         // Repointing the menu item to DeleteForWorkflow makes it run the
@@ -264,7 +264,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var Final = RunAdjustment(NewForm);
-                var Mapping = new Common.Lib.ParameterMap(nameof(Workflow.Title), nameof(TaskTemplateJoinWorkflow.TaskTemplateTitle));
+                var Mapping = new Common.Lib.ParameterMap(nameof(Workflow.Title), "TaskTemplateTitle");
 
                 Final.LayoutCommand = "NEWFORWORKFLOWFORM";
                 // The workflow is fixed by the view this form opens from (see
@@ -381,7 +381,7 @@ namespace Galsanex.Platform.Application.Views
                     var grid = a as GridConfiguration;
                     // Every row here belongs to the same task template, so its title column is
                     // dropped.
-                    grid.ColumnSetup.RemoveBy(nameof(CDPWorkflowJoinTaskTemplate.TaskTemplateTitle));
+                    grid.ColumnSetup.RemoveBy("TaskTemplateTitle");
                     grid.ContextMenu.ChangeBy(x => x.PropertyName == "Delete", x =>
                     {
                         x.PropertyName = "DeleteForTaskTemplate";
@@ -449,7 +449,7 @@ namespace Galsanex.Platform.Application.Views
             {
 
                 var Final = RunAdjustment(NewForm);
-                var Mapping = new Common.Lib.ParameterMap(nameof(Workflow.Title), nameof(TaskTemplateJoinWorkflow.WorkflowTitle));
+                var Mapping = new Common.Lib.ParameterMap(nameof(Workflow.Title), "WorkflowTitle");
 
                 Final.LayoutCommand = "NEWFORTASKTEMPLATEFORM";
                 // The task template is fixed by the view this form opens from, so only the
@@ -545,7 +545,7 @@ namespace Galsanex.Platform.Application.Views
         public virtual System.Guid WorkflowJoinTaskTemplateID { get; set; }
 
         [PicklistField(PicklistName = typeof(Workflow.WorkflowPickList), Mode = PicklistMode.ChangeNotAppend)]
-        [ForeignKey(typeof(Workflow), nameof(Workflow.Title), nameof(CDPWorkflowJoinTaskTemplate.WorkflowTitle), nameof(WorkflowJoinTaskTemplate.Workflow))]
+        [ForeignKey(typeof(Workflow), nameof(Workflow.Title), "WorkflowTitle", nameof(WorkflowJoinTaskTemplate.Workflow))]
         [IsRequired]
         [NiceName("Workflow")]
         [Sortable]
@@ -560,7 +560,7 @@ namespace Galsanex.Platform.Application.Views
         public string WorkflowTitle { get; set; }
 
         [PicklistField(PicklistName = typeof(TaskTemplate.TaskTemplatePickList), Mode = PicklistMode.ChangeNotAppend)]
-        [ForeignKey(typeof(TaskTemplate), nameof(TaskTemplate.Title), nameof(CDPWorkflowJoinTaskTemplate.TaskTemplateTitle), nameof(WorkflowJoinTaskTemplate.TaskTemplate))]
+        [ForeignKey(typeof(TaskTemplate), nameof(TaskTemplate.Title), "TaskTemplateTitle", nameof(WorkflowJoinTaskTemplate.TaskTemplate))]
         [IsRequired]
         [NiceName("Task Template")]
         [Sortable]
@@ -637,9 +637,9 @@ namespace Galsanex.Platform.Application.Views
                 var Final = new FastColumnList
                 {
                     { nameof(WorkflowJoinTaskTemplate.WorkflowJoinTaskTemplateID), 0 },
-                    { nameof(CDPWorkflowJoinTaskTemplate.WorkflowTitle), 120 },
+                    { "WorkflowTitle", 120 },
                     { nameof(WorkflowJoinTaskTemplate.WorkflowID), 0 },
-                    { nameof(CDPWorkflowJoinTaskTemplate.TaskTemplateTitle), 120 },
+                    { "TaskTemplateTitle", 120 },
                     { nameof(WorkflowJoinTaskTemplate.TaskTemplateID), 0 },
                     { nameof(WorkflowJoinTaskTemplate.Order), 120 },
                 };
@@ -659,7 +659,7 @@ namespace Galsanex.Platform.Application.Views
                 // property; rows show in ascending sequence order.
                 return new SortBy
                 {
-                    PropertyName = nameof(TaskTemplateJoinWorkflow.Order),
+                    PropertyName = "Order",
                     Direction = SortDirection.Ascending,
                 };
             }
