@@ -560,7 +560,7 @@ namespace Galsanex.Platform.Application.Views
         public LayoutConfiguration ChangeForTermForm(LayoutConfiguration form)
         {
             // insert after the delete button
-            form.TopToolbar.InsertAfter(name: "DeleteForTerm", item: ToolbarItemConfiguration.Action("CopyInto"));
+            form.TopToolbar.InsertAfter(PropertyName: "DeleteForTerm", item: ToolbarItemConfiguration.Action("CopyInto"));
 
             //add associate due date
             form.DataFields.Add("AssociateDueDate");

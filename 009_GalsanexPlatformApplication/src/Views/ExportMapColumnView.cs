@@ -291,7 +291,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {   
                 LayoutConfiguration baseForm = RunAdjustment(NewForm);
-                ParameterMap ParamsMap = new ParameterMap(columnName: "ExportMapColumnTitle", argumentName: "ExportMapColumnTitle");
+                ParameterMap ParamsMap = new ParameterMap("ExportMapColumnTitle", "ExportMapColumnTitle");
                 
                 //Modify key Form properties
 
