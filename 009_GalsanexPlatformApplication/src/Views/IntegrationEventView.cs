@@ -212,7 +212,7 @@ namespace Galsanex.Platform.Application.Views {
                     Items = new List<LayoutFieldConfiguration>() {
                         SubviewConfiguration.SimpleAsFit("Integration Mapping Logs", typeof(IntegrationMappingLogView), "FORINTEGRATIONEVENT"),
                         GetModifiableTab(
-                            PrimaryKeyProperty: nameof(IntegrationEvent.IntegrationEventID)
+                            MapToPrimaryKeyID: nameof(IntegrationEvent.IntegrationEventID)
                         )
                     }
                 });
