@@ -140,7 +140,7 @@ namespace Galsanex.Platform.Application.Views
                     Items = new List<LayoutFieldConfiguration>()
                     {
                         SubviewConfiguration.SimpleAsFit("Tags in this Tag Group", typeof(TagGroupJoinTagView), "FORTAGGROUP"),
-                        GetModifiableTab( high_priority_field: "TagGroupID" )
+                        GetModifiableTab( MapToPrimaryKeyID: "TagGroupID" )
                     }
                 } );
                 return retVal;
