@@ -648,7 +648,7 @@ namespace Galsanex.Platform.Application.Views
 
                         Method = MethodConfiguration.LambdaMethod(p =>
                         {
-                            var reportType = typeof(ReportNew.MultiPartForms.MultiPartFormsReport).GetFullName();
+                            var reportType = typeof(Reporting.ReportNew.MultiPartForms.MultiPartFormsReport).GetFullName();
 
                             ParameterDictionary parms = new ParameterDictionary();
                             Guid? id = p.GetValueOr<Guid?>("MultiPartFormInstanceID", null);
@@ -871,7 +871,7 @@ namespace Galsanex.Platform.Application.Views
                                 },
                     TopToolbar = new List<ToolbarItemConfiguration>
                     {
-                        ToolbarItemConfiguration.Action("Close", null),
+                        ToolbarItemConfiguration.Action("Close", (string)null),
                     },
 
 
@@ -964,7 +964,7 @@ namespace Galsanex.Platform.Application.Views
 
                     TopToolbar = new List<ToolbarItemConfiguration>
                     {
-                        ToolbarItemConfiguration.Action("Close", null),
+                        ToolbarItemConfiguration.Action("Close", (string)null),
                     },
 
                     Items = new List<LayoutFieldConfiguration>
@@ -1196,7 +1196,7 @@ namespace Galsanex.Platform.Application.Views
                     DataFields = new List<string> { "SessionID" },
                     TopToolbar = new List<ToolbarItemConfiguration>
                 {
-                    ToolbarItemConfiguration.Action("Close", null)
+                    ToolbarItemConfiguration.Action("Close", (string)null)
                 },
                     Items = new List<LayoutFieldConfiguration>
                 {
@@ -1220,7 +1220,7 @@ namespace Galsanex.Platform.Application.Views
         public ViewLinkConfiguration ViewReport => ReportActionLibrary
                     .LaunchReportSingleOnly(
                                     "ViewReport",
-                                    typeof(ReportNew.MultiPartForms.MultiPartFormsReport),
+                                    typeof(Reporting.ReportNew.MultiPartForms.MultiPartFormsReport),
                                     "View",
                                     runMethod: null,
                                     limitCountToOne: true
