@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application
                         {
                             DonationType = d.DonationType,
                             Amount = d.Amount,
-                            Paid = ctx.tw_PaymentAppliedToInvoices.Where(pd => pd.InvoiceID == d.InvoiceID).Sum(pd => pd.Amount)
+                            Paid = ctx.tw_PaymentAppliedToInvoices.Where(pd => pd.InvoiceID == d.InvoiceID).Sum(pd => (decimal?)pd.Amount)
                         });
 
                     var CampaignRecurWithLack = from r in ctx.tw_DonationRecurTemplates

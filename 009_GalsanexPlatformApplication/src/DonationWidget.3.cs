@@ -56,7 +56,7 @@ namespace Galsanex.Platform.Application
                     // projection below counts runs up to and including this day.
                     var campaignenddate = campaignbegindate.AddYears(1).AddDays(-1);
                     var oneTimeDonationsAndGifts = from d in ctx.tw_Donations.Where(d => d.FundID == FundID)
-                                                   select new { d.DonationType, d.Amount, Paid = ctx.tw_PaymentAppliedToInvoices.Where(pd => pd.InvoiceID == d.InvoiceID).Sum(pd => pd.Amount) };
+                                                   select new { d.DonationType, d.Amount, Paid = ctx.tw_PaymentAppliedToInvoices.Where(pd => pd.InvoiceID == d.InvoiceID).Sum(pd => (decimal?)pd.Amount) };
 
                     // This query is deferred. Each ToList below sends its own query to the
                     // database.

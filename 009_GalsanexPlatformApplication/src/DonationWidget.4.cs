@@ -28,7 +28,7 @@ namespace Galsanex.Platform.Application
                         var appeal = GalsanexCrudApplicationLogic<DonationAppeal, Galsanex.Platform.Application.Data.tw_DonationAppeal, DonationAppeal.Full, System.Guid, DonationAppeal.App>.Get(DonationAppealID);
                         var donations = ctx.tw_Donations.Where(d => d.DonationAppealID == DonationAppealID);
                         //donation breakdown for all donations
-                        var breakdown = donations.Select(d => new { d.DonationType, d.Amount, Paid = ctx.tw_PaymentAppliedToInvoices.Where(pd => pd.InvoiceID == d.InvoiceID).Select(pd => pd.Amount).Sum() }).ToList();
+                        var breakdown = donations.Select(d => new { d.DonationType, d.Amount, Paid = ctx.tw_PaymentAppliedToInvoices.Where(pd => pd.InvoiceID == d.InvoiceID).Select(pd => (decimal?)pd.Amount).Sum() }).ToList();
 
                         //setup for getting recurring gifts
                         DateTime fsd;

@@ -110,6 +110,41 @@ namespace Galsanex.Platform.Application
                     return result;
                 }
             }
+
+            /// <summary>
+            /// The student's enrollment on the term-program link for TermID and ProgramID, or null
+            /// when the student has none.
+            /// </summary>
+            public static Enrollment GetForStudent(Guid StudentID, Guid TermID, Guid ProgramID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var EnrollmentID = (from e in ctx.tw_Enrollments
+                                        where e.tw_Admission.StudentID == StudentID
+                                            && e.tw_TermJoinProgram.TermID == TermID
+                                            && e.tw_TermJoinProgram.ProgramID == ProgramID
+                                        select (Guid?)e.EnrollmentID).FirstOrDefault();
+                    return EnrollmentID == null ? null : Get(EnrollmentID.Value);
+                }
+            }
+
+            /// <summary>
+            /// The student's enrollment that a registration in the course belongs to: one in the
+            /// course's term whose program is linked to the course. Null when there is none.
+            /// </summary>
+            public static Enrollment DeriveForRegistration(Guid StudentID, Guid CourseID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var EnrollmentID = (from e in ctx.tw_Enrollments
+                                        from c in ctx.tw_Courses
+                                        where c.CourseID == CourseID && c.TermID == e.tw_TermJoinProgram.TermID
+                                            && e.tw_Admission.StudentID == StudentID
+                                            && ctx.tw_ProgramJoinCourses.Any(pjc => pjc.CourseID == CourseID && pjc.ProgramID == e.tw_TermJoinProgram.ProgramID)
+                                        select (Guid?)e.EnrollmentID).FirstOrDefault();
+                    return EnrollmentID == null ? null : Get(EnrollmentID.Value);
+                }
+            }
         }
     }
 }

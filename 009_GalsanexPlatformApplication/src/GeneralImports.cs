@@ -41,14 +41,14 @@ namespace Galsanex.Platform.Application
             ActionTaken = string.Format("<h2>Errors occurred while {0}:</h2> {1}", ErrorActionDescription, ActionTaken);
 
             //Add an Action
-            var LineItemAction = ImportLogLineItemAction.New();
+            var LineItemAction = ImportLogLineItemAction.App.New();
             LineItemAction.ImportLogLineItemID = LineItem.ImportLogLineItemID;
             LineItemAction.Resolved = false;
             LineItemAction.Exception = true;
             LineItemAction.ActionTaken = ActionTaken;
 
             //Save, etc.
-            var LineItemActionResult = ImportLogLineItemAction.Update(LineItemAction);
+            var LineItemActionResult = ImportLogLineItemAction.App.Update(LineItemAction);
 
             // Stops the import with an exception, because errors that cannot be recorded would
             // otherwise be lost.
@@ -99,14 +99,14 @@ namespace Galsanex.Platform.Application
             ActionTaken = string.Format("<h2>Validations occurred on {0}:</h2>{1}", ErrorActionDescription, ActionTaken);
 
             //Add an Action
-            var LineItemAction = ImportLogLineItemAction.New();
+            var LineItemAction = ImportLogLineItemAction.App.New();
             LineItemAction.ImportLogLineItemID = LineItem.ImportLogLineItemID;
             LineItemAction.Resolved = false;
             LineItemAction.Exception = true;
             LineItemAction.ActionTaken = ActionTaken;
 
             //Save, etc.
-            var LineItemActionResult = ImportLogLineItemAction.Update(LineItemAction);
+            var LineItemActionResult = ImportLogLineItemAction.App.Update(LineItemAction);
 
             if (!LineItemActionResult.WasSuccessful)
                 throw new Exception("I am unable to save ImportLogLineItemActions, please resolve this before doing further imports: " + LineItemActionResult.ExceptionsWarningsAndFatals[0].Message);
