@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application
 
                 // A null Sum means no payments and is treated as 0.
                 exprs.Add("PaidInFull", d =>
-                    (d.tw_Invoice.tw_PaymentAppliedToInvoices.Select(x => x.Amount).Sum() ?? 0) >= d.tw_Invoice.Amount);
+                    (d.tw_Invoice.tw_PaymentAppliedToInvoices.Select(x => (decimal?)x.Amount).Sum() ?? 0) >= d.tw_Invoice.Amount);
 
                 exprs.Add("LastPaymentScheduleDueDate", d =>
                     d.tw_Invoice.tw_PaymentSchedules
@@ -50,7 +50,7 @@ namespace Galsanex.Platform.Application
                 exprs.Add("PercentComplete", d =>
                     d.DonationType == "Completed Pledge"
                         ? 100 : d.DonationType == "Open Pledge"
-                            ? (int)(((d.tw_Invoice.tw_PaymentAppliedToInvoices.Select(x => x.Amount).Sum() ?? 0) / d.Amount) * 100) : (int?)null);
+                            ? (int)(((d.tw_Invoice.tw_PaymentAppliedToInvoices.Select(x => (decimal?)x.Amount).Sum() ?? 0) / d.Amount) * 100) : (int?)null);
 
                 exprs.Add("AmountPaid", d =>
                     d.tw_Invoice.tw_PaymentAppliedToInvoices.Select(x => x.Amount).Sum());
@@ -84,9 +84,9 @@ namespace Galsanex.Platform.Application
                 exprs.Add("AmountDue", d =>
                     (Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.InvoiceID == d.InvoiceID).Count() == 0
                         ? d.Amount
-                        : (Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.InvoiceID == d.InvoiceID).Select(ps => ps.AmountDue).Sum() ?? 0))
+                        : (Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.InvoiceID == d.InvoiceID).Select(ps => (decimal?)ps.AmountDue).Sum() ?? 0))
                     -
-                    (Context.GetTable<tw_Invoice>().Join(Context.GetTable<tw_PaymentAppliedToInvoice>(), i => i.InvoiceID, pai => pai.InvoiceID, (i, pai) => new { i, pai }).Where(x => d.InvoiceID == x.i.InvoiceID).Select(x => x.pai.Amount).Sum() ?? 0)
+                    (Context.GetTable<tw_Invoice>().Join(Context.GetTable<tw_PaymentAppliedToInvoice>(), i => i.InvoiceID, pai => pai.InvoiceID, (i, pai) => new { i, pai }).Where(x => d.InvoiceID == x.i.InvoiceID).Select(x => (decimal?)x.pai.Amount).Sum() ?? 0)
                     );
 
 
@@ -94,9 +94,9 @@ namespace Galsanex.Platform.Application
                 // the invoice are subtracted. For example, 100 past due, 100 future and 150 paid
                 // gives -50, because early payments count against it.
                 exprs.Add("Overdue", d =>
-                    (Context.GetTable<tw_PaymentSchedule>().Where(ps => string.Compare(due, ps.PaymentDueDate) > 0 && ps.InvoiceID == d.InvoiceID).Select(ps => ps.AmountDue).Sum() ?? 0)
+                    (Context.GetTable<tw_PaymentSchedule>().Where(ps => string.Compare(due, ps.PaymentDueDate) > 0 && ps.InvoiceID == d.InvoiceID).Select(ps => (decimal?)ps.AmountDue).Sum() ?? 0)
                     -
-                    (Context.GetTable<tw_Invoice>().Join(Context.GetTable<tw_PaymentAppliedToInvoice>(), i => i.InvoiceID, pai => pai.InvoiceID, (i, pai) => new { i, pai }).Where(x => d.InvoiceID == x.i.InvoiceID).Select(x => x.pai.Amount).Sum() ?? 0)
+                    (Context.GetTable<tw_Invoice>().Join(Context.GetTable<tw_PaymentAppliedToInvoice>(), i => i.InvoiceID, pai => pai.InvoiceID, (i, pai) => new { i, pai }).Where(x => d.InvoiceID == x.i.InvoiceID).Select(x => (decimal?)x.pai.Amount).Sum() ?? 0)
                     );
 
                 return exprs;

@@ -37,12 +37,12 @@ namespace Galsanex.Platform.Application
                                 let amountdue =
                                     ((from ps in ctx.tw_PaymentSchedules
                                       where (Convert.ToDateTime(ps.PaymentDueDate) < due.AddDays((double)ps.NotifyDaysBefore)) && (ps.InvoiceID == d.InvoiceID)
-                                      select ps.AmountDue).Sum() ?? 0)
+                                      select (decimal?)ps.AmountDue).Sum() ?? 0)
                                     -
                                     ((from i in ctx.tw_Invoices
                                       join pai in ctx.tw_PaymentAppliedToInvoices on i.InvoiceID equals pai.InvoiceID
                                       where d.InvoiceID == i.InvoiceID
-                                      select pai.Amount).Sum() ?? 0)
+                                      select (decimal?)pai.Amount).Sum() ?? 0)
                                 where
                                     (
                                         from dpj in ctx.tw_DonorProfileJoins

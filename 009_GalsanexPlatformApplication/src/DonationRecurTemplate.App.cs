@@ -45,7 +45,7 @@
                     // instead of null.
                     results.Add("TotalDonated", x => Context.GetTable<tw_Donation>()
                         .Where(d => d.DonationRecurTemplateID == x.DonationRecurTemplateID)
-                        .Select(d => d.Amount)
+                        .Select(d => (decimal?)d.Amount)
                         .Sum() ?? (decimal)0
                     );
 

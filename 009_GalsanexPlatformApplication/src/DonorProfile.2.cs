@@ -41,19 +41,19 @@ namespace Galsanex.Platform.Application
                 // years. The decimal? cast makes an empty Sum give null, which becomes 0, instead
                 // of failing.
                 dict.Add("DonatedYearToDate", (tw_DonorProfile dp) => (
-                    (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Where(d => d.tw_Invoice.tw_PaymentSchedules.Count == 0).Where(d => d.DonatedOn.CompareTo(start_string) >= 0 && d.DonatedOn.CompareTo(enddate) <= 0).Select(d => d.Amount).Sum() ?? 0m) +
+                    (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Where(d => d.tw_Invoice.tw_PaymentSchedules.Count == 0).Where(d => d.DonatedOn.CompareTo(start_string) >= 0 && d.DonatedOn.CompareTo(enddate) <= 0).Select(d => (decimal?)d.Amount).Sum() ?? 0m) +
                     (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Join(Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(start_string) >= 0 && ps.PaymentDueDate.CompareTo(enddate) <= 0), d => d.InvoiceID, ps => ps.InvoiceID, (d1, ps1) => ps1.AmountDue).Sum(x => (decimal?)x) ?? 0m)
                     )
                 );
                 // Same shape as DonatedYearToDate, using last year's bounds.
                 dict.Add("DonatedLastYear", (tw_DonorProfile dp) => (
-                    (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Where(d => d.tw_Invoice.tw_PaymentSchedules.Count == 0).Where(d => d.DonatedOn.CompareTo(lastyear_start) >= 0 && d.DonatedOn.CompareTo(lastyear_end) <= 0).Select(d => d.Amount).Sum() ?? 0m) +
+                    (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Where(d => d.tw_Invoice.tw_PaymentSchedules.Count == 0).Where(d => d.DonatedOn.CompareTo(lastyear_start) >= 0 && d.DonatedOn.CompareTo(lastyear_end) <= 0).Select(d => (decimal?)d.Amount).Sum() ?? 0m) +
                     (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Join(Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(lastyear_start) >= 0 && ps.PaymentDueDate.CompareTo(lastyear_end) <= 0), d => d.InvoiceID, ps => ps.InvoiceID, (d1, ps1) => ps1.AmountDue).Sum(x => (decimal?)x) ?? 0m)
                     )
                 );
                 // Same shape again, using the three-year bounds.
                 dict.Add("DonatedPreviousThreeYears", (tw_DonorProfile dp) => (
-                    (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Where(d => d.tw_Invoice.tw_PaymentSchedules.Count == 0).Where(d => d.DonatedOn.CompareTo(previousthree_start) >= 0 && d.DonatedOn.CompareTo(previousthree_end) <= 0).Select(d => d.Amount).Sum() ?? 0m) +
+                    (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Where(d => d.tw_Invoice.tw_PaymentSchedules.Count == 0).Where(d => d.DonatedOn.CompareTo(previousthree_start) >= 0 && d.DonatedOn.CompareTo(previousthree_end) <= 0).Select(d => (decimal?)d.Amount).Sum() ?? 0m) +
                     (Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dp.DonorProfileID).Join(Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(previousthree_start) >= 0 && ps.PaymentDueDate.CompareTo(previousthree_end) <= 0), d => d.InvoiceID, ps => ps.InvoiceID, (d1, ps1) => ps1.AmountDue).Sum(x => (decimal?)x) ?? 0m)
                     )
                 );

@@ -69,7 +69,7 @@ namespace Galsanex.Platform.Application
                                                                                               where (fund == null || d.FundID == fund)
                                                                                               where d.DonorProfileID == dp.DonorProfileID
                                                                                               select ps).Where(ps => (startDate == null || startDate.CompareTo(ps.PaymentDueDate) <= 0) && (endDate == null || endDate.CompareTo(ps.PaymentDueDate) >= 0))
-                                                                                  select ps.AmountDue).Sum() ?? 0)
+                                                                                  select (decimal?)ps.AmountDue).Sum() ?? 0)
                                                                                  +
                                                                                  ((from d in Context.GetTable<tw_Donation>()
                                                                                    where (campaign == null || d.DonationCampaignID == campaign)
@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application
                                                                                                                                                                  where d.DonorProfileID == dp.DonorProfileID
                                                                                    where d.tw_Invoice.tw_PaymentSchedules.Count == 0
                                                                                    where (startDate == null || startDate.CompareTo(d.DonatedOn) <= 0) && (endDate == null || endDate.CompareTo(d.DonatedOn) >= 0)
-                                                                                   select d.Amount).Sum() ?? 0)
+                                                                                   select (decimal?)d.Amount).Sum() ?? 0)
                                                                                 };
 
                 // Operator names must match these cases exactly. Any other string throws rather
