@@ -264,7 +264,7 @@ namespace Galsanex.Platform.Application
                 // Only the named fields are compared, and they appear in the body in this order.
                 // changeCount receives the number of differing fields.
                 string changeList = TextHelper.MakeComparison(
-                    ref changeCount,
+                    out changeCount,
                     OldContact,
                     NewContact,
                     "<br/>",
@@ -378,7 +378,7 @@ namespace Galsanex.Platform.Application
                 // Comparing against null lists every named field of the removed contact. The field
                 // names give the order of the lines in the body.
                 string changeList = TextHelper.MakeComparison(
-                        ref i,
+                        out i,
                         Removed,
                         null,
                         "<br/>",

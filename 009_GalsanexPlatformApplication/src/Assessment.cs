@@ -145,7 +145,7 @@ namespace Galsanex.Platform.Application
       [IsRequired]
       [NiceName("Created")]
       [DataField][DoNotEncode][Disabled]
-      [NewValue(Special.Datetime)]
+      [NewValue(Special.DateTime)]
             [DatetimeDisplay(Display = DatetimeDisplayEnum.Both)]
       [Sortable]      public DateTime Created
             {
@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application
       [IsRequired]
       [NiceName("Modified")]
       [DataField][DoNotEncode][Disabled]
-      [NewValue(Special.Datetime)]
+      [NewValue(Special.DateTime)]
             [DatetimeDisplay(Display = DatetimeDisplayEnum.Both)]
       [Sortable]      public DateTime Modified
             {

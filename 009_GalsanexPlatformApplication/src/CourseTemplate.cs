@@ -859,7 +859,7 @@ namespace Galsanex.Platform.Application
                         if (Confirmed)
                         {
                             foreach (var record in cjct)
-                                errors += CurriculaJoinCourseTemplate.App.Delete(record.CurriculaJoinCourseTemplateID, suppress_cascade: true);
+                                errors += CurriculaJoinCourseTemplate.App.Delete(record.CurriculaJoinCourseTemplateID, deleteChildren: false);
                         }
                         else
                         {
@@ -877,7 +877,7 @@ namespace Galsanex.Platform.Application
                         if (Confirmed)
                         {
                             foreach (var record in ctjt)
-                                errors += CourseTemplateJoinTeacher.App.Delete(record.CourseTemplateJoinTeacherID, suppress_cascade: true);
+                                errors += CourseTemplateJoinTeacher.App.Delete(record.CourseTemplateJoinTeacherID, deleteChildren: false);
                         }
                         else
                         {

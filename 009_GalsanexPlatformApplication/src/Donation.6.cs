@@ -15,8 +15,8 @@ namespace Galsanex.Platform.Application
     {
       public static ValidationResultCollection RemoveFromThankYou(Guid ThankYouID, Guid DonationID)
       {
-        ValidateParameter.EnsureGuidIsNotEmpty<App>(ThankYouID, "ThankYouID", "RemoveFromThankYou", positionIsOneBased: true);
-        ValidateParameter.EnsureGuidIsNotEmpty<App>(DonationID, "DonationID", "RemoveFromThankYou", positionIsOneBased: true);
+        ValidateParameter.EnsureGuidIsNotEmpty<App>(ThankYouID, "ThankYouID", "RemoveFromThankYou");
+        ValidateParameter.EnsureGuidIsNotEmpty<App>(DonationID, "DonationID", "RemoveFromThankYou");
         var d = Get(DonationID);
         if (d != null)
         {

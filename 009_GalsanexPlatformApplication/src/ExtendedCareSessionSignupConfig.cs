@@ -399,7 +399,7 @@ namespace Galsanex.Platform.Application
                             $"Cannot delete because there are <b>{results.TotalRecords}</b> Signups using this Config.");
 
                     /// Confirm deletion if there are no validation errors so far. 
-                    if (!extra_message.IsNullOrEmpty() && vrc.WasSuccessful)
+                    if (!string.IsNullOrEmpty(extra_message) && vrc.WasSuccessful)
                         vrc.AddResult(
                             new ValidationResult()
                             {

@@ -344,7 +344,7 @@ namespace Galsanex.Platform.Application
                 // LogStatus and LogIsError come from the most recent log by LogDateTime. With no
                 // logs, or a null Error, LogIsError is false.
                 ret.Add("LogStatus", x => x.tw_ExternalPaymentProfileLogs.OrderByDescending(o=>o.LogDateTime).Select(s => s.Status).FirstOrDefault());
-                ret.Add("LogIsError", x => x.tw_ExternalPaymentProfileLogs.OrderByDescending(o=>o.LogDateTime).Select(s => s.Error).FirstOrDefault() ?? false);
+                ret.Add("LogIsError", x => x.tw_ExternalPaymentProfileLogs.OrderByDescending(o=>o.LogDateTime).Select(s => (bool?)s.Error).FirstOrDefault() ?? false);
 
                 return ret;
             }

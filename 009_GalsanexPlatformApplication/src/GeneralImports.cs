@@ -13,6 +13,25 @@ namespace Galsanex.Platform.Application
         public const string InternalSystemName = "Internal";
 
         /// <summary>
+        /// Adds the comma-separated tags of TagsList to the parent (existing tag joins are kept).
+        /// Nothing is saved unless Commit is true; either way the tags are logged on the line item.
+        /// </summary>
+        public static ValidationResultCollection ReconcileTags(string TagsList, Guid ParentID, int ParentSystemClassID, string ParentTitle, ImportLogLineItem LineItem, bool Commit)
+        {
+            var result = ValidationResultCollection.Success;
+            if (string.IsNullOrEmpty(TagsList))
+                return result;
+            var TagNames = TagsList.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            if (Commit)
+                result += Tag.App.ReconcileTagsFor(ParentID, ParentSystemClassID, TagNames);
+            var action = ImportLogLineItemAction.App.NewWithImportLogLineItemID(LineItem.ImportLogLineItemID);
+            action.ActionTaken = string.Format("Tagged {0} with {1}.", ParentTitle, string.Join(", ", TagNames));
+            action.Resolved = true;
+            ImportLogLineItemAction.App.Update(action);
+            return result;
+        }
+
+        /// <summary>
         /// Returns true only when the result carries errors and an unresolved exception action was
         /// saved against the line item. A null or successful result returns false.
         /// </summary>
