@@ -245,6 +245,26 @@ namespace Galsanex.Platform.Application
                 return Search(modifier);
             }
 
+            /// <summary>
+            /// The features under ParentFeatureID (null: the root features), each with its links
+            /// and procedures.
+            /// </summary>
+            public static PagedResult<Feature.Full> GetByParentFeature(Guid? ParentFeatureID, QueryModifier modifier = null)
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter(new ColumnFilter("ParentFeatureID", typeof(Guid).FullName, ParentFeatureID?.ToString()));
+                var to_return = Search(modifier);
+                if (to_return != null)
+                {
+                    foreach (Feature.Full f in to_return)
+                    {
+                        f.FeatureLinks = FeatureLink.App.GetByFeatureID(f.FeatureID).PagedData.ToList();
+                        f.FeatureProcedures = FeatureProcedure.App.GetByFeatureID(f.FeatureID).PagedData.ToList();
+                    }
+                }
+                return to_return;
+            }
+
             public static Feature NewWithFeatureVersionID(Guid FeatureVersionID)
             {
                 // Only FeatureVersionID is preset. Every other field takes its NewValue default.

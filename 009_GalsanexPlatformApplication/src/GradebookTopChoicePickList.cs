@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application
             var courseID = parameters.GetValueOr<Guid?>("CourseID", null);
             if (!courseID.HasValue) return null;
             // Unlike the gradebook list, this one is sorted only by title.
-            var gradebookCategories = GradebookCategory.App.GetByCourseID(courseID.Value);
+            var gradebookCategories = GradebookCategory.App.GetAllByCourseID(courseID.Value);
             return gradebookCategories.OrderBy(x => x.Title).Select(x => new PickListItem(x.Title, x.GradebookCategoryID.ToString())).ToList<PickListItem>();
         }
     }
