@@ -823,7 +823,7 @@ namespace Galsanex.Platform.Application
                             // projection, so the formatted text starts from the first address
                             // line. For example, "1 Main St" with "Apt 2", "Springfield", "IL",
                             // "62701", "US" becomes one line with no line breaks.
-                            c.ParentTitle = c.ParentTitle.MakeAddressForReportNoCrLf(c.Address2, c.City, c.Region, c.PostalCode, c.CountryCode);
+                            c.ParentTitle = AddressHelper.MakeAddressForReportNoCrLf(c.ParentTitle, c.Address2, c.City, c.Region, c.PostalCode, c.CountryCode);
                             c.ParentSystemClassTitle = "Address";
                         }
                     }
@@ -981,7 +981,7 @@ namespace Galsanex.Platform.Application
                         }
                         else
                         {
-                            c.ParentTitle = c.ParentTitle.MakeAddressForReportNoCrLf(c.Address2, c.City, c.Region, c.PostalCode, c.CountryCode);
+                            c.ParentTitle = AddressHelper.MakeAddressForReportNoCrLf(c.ParentTitle, c.Address2, c.City, c.Region, c.PostalCode, c.CountryCode);
                             c.ParentSystemClassTitle = "Address";
                         }
                     }

@@ -247,7 +247,7 @@ namespace Galsanex.Platform.Application
                             {
                                 IsMetaData = true,
                                 ExportMapColumnID = Guid.NewGuid(),
-                                DisplayTitle = $"{key.ToTitleCase()} (custom form data)",
+                                DisplayTitle = $"{TextHelper.ToTitleCase(key)} (custom form data)",
                                 SourceName = key,
                                 Order = order
                             });
@@ -285,7 +285,7 @@ namespace Galsanex.Platform.Application
                             {
                                 IsMetaData = false,
                                 ExportMapColumnID = Guid.NewGuid(),
-                                DisplayTitle = $"{qd.Question.ToTitleCase()} ({qd.MultiPartFormTitle} request data)",
+                                DisplayTitle = $"{TextHelper.ToTitleCase(qd.Question)} ({qd.MultiPartFormTitle} request data)",
                                 SourceName = qd.MultiPartFormPageItemID.ToString(),
                                 Order = order
                             });
