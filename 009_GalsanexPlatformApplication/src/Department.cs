@@ -96,7 +96,7 @@ namespace Galsanex.Platform.Application
 
 		                // Keeps only departments whose ID is absent from this person's join rows,
 		                // so a person with no links gets every department.
-		                var query = search_query(ctx, modifier, condition: a => !table.Where(b => b.PersonID == PersonID).Select(b => b.DepartmentID)
+		                var query = search_query(ctx, modifier).Where(a => !table.Where(b => b.PersonID == PersonID).Select(b => b.DepartmentID)
 		                                                .Contains(a.DepartmentID));
 
 		                return query.Apply(ctx, modifier);

@@ -426,8 +426,8 @@ var meta = DocumentsTrait.GetMetaDataFor(ParentSystemClassID.Value, Parameters);
 string Title = Parameters.GetValueOr("Title", file.FileName);
 // The ID is made here so the join below can reference the document before it is read back.
 var DocumentID = Guid.NewGuid();
-result += Document.App.UploadNewFile(DocumentID, Title, DocumentTypeID.Value, private_flag:false, internal_flag: false, publicf_flag: false,
-                                     owner_only_flag: ownerOnly, PostedFile: file, myMetaData:  meta);
+result += Document.App.UploadNewFile(DocumentID, Title, DocumentTypeID.Value, IsPrivate: false, Internal: false, IsPublic: false,
+                                     OwnerOnly: ownerOnly, File: file, MetaData: meta);
 // The link is written only after the file upload succeeded.
 if (result.WasSuccessful)
 {

@@ -136,9 +136,9 @@ namespace Galsanex.Platform.Application
         // The base search is narrowed by the filter or filter condition id before counting, so the
         // count matches what that filter would list.
         IQueryable<Full> query = App.search_query(ctx, mod);
-                query = query.Apply(ctx, mod);
+                var result = query.Apply(ctx, mod);
 
-                int count = query.Count();
+                int count = result.TotalRecords;
         return count;
       }
     }
