@@ -138,7 +138,7 @@ namespace Galsanex.Platform.Application
         IQueryable<Full> query = App.search_query(ctx, mod);
                 var result = query.Apply(ctx, mod);
 
-                int count = result.TotalRecords;
+                int count = result.GetTotal();
         return count;
       }
     }
