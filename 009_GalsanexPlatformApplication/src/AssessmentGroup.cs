@@ -141,6 +141,31 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The group of the registration's course, or null when the course has none.
+            /// </summary>
+            public static Full GetByRegistrationID(Guid RegistrationID)
+            {
+                using (var dataContext = NewDataContext)
+                {
+                    var groupID = dataContext.tw_Registrations.Where(r => r.RegistrationID == RegistrationID).Select(r => r.tw_Course.AssessmentGroupID).FirstOrDefault();
+                    return search_query(dataContext).Where(x => x.AssessmentGroupID == groupID).FirstOrDefault();
+                }
+            }
+
+            /// <summary>
+            /// The group of the course of the registration that the registration assessment period
+            /// belongs to, or null when there is none.
+            /// </summary>
+            public static Full GetForRegistrationJoinAssessmentPeriod(Guid RegistrationJoinAssessmentPeriodID)
+            {
+                using (var dataContext = NewDataContext)
+                {
+                    var groupID = dataContext.tw_RegistrationJoinAssessmentPeriods.Where(r => r.RegistrationJoinAssessmentPeriodID == RegistrationJoinAssessmentPeriodID).Select(r => r.tw_Registration.tw_Course.AssessmentGroupID).FirstOrDefault();
+                    return search_query(dataContext).Where(x => x.AssessmentGroupID == groupID).FirstOrDefault();
+                }
+            }
+
+            /// <summary>
             /// Returns the first group with Default set, or null when none has it. If several have
             /// it, which one comes back depends on query order.
             /// </summary>

@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application
                                     Outstanding = (decimal?)((d.Amount) - ((from i in ctx.tw_Invoices
                                                                            join pai in ctx.tw_PaymentAppliedToInvoices on i.InvoiceID equals pai.InvoiceID
                                                                            where d.InvoiceID == i.InvoiceID
-                                                                           select pai.Amount).Sum() ?? 0)),
+                                                                           select (decimal?)pai.Amount).Sum() ?? 0)),
                                     NextDueDate =
                                         (from ps in ctx.tw_PaymentSchedules
                                          where (Convert.ToDateTime(ps.PaymentDueDate) < due.AddDays((double)ps.NotifyDaysBefore)) && (ps.InvoiceID == d.InvoiceID)
