@@ -219,6 +219,30 @@ namespace Galsanex.Platform.Application
             }
 
 
+
+            /// <summary>
+            /// The students registered in the course of the course assessment period whose
+            /// registration is in that assessment period.
+            /// </summary>
+            public static List<Student.Full> GetStudentsForWriteReports(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var student_ids = from cjap in ctx.tw_CourseJoinAssessmentPeriods
+                                      where cjap.CourseJoinAssessmentPeriodID == CourseJoinAssessmentPeriodID
+                                      from r in ctx.tw_Registrations
+                                      where r.CourseID == cjap.CourseID
+                                          && ctx.tw_RegistrationJoinAssessmentPeriods.Any(rjap => rjap.RegistrationID == r.RegistrationID && rjap.AssessmentPeriodID == cjap.AssessmentPeriodID)
+                                      select r.tw_Enrollment.tw_Admission.StudentID;
+                    var students = Student.App.search_query(ctx, modifier).Where(s => student_ids.Contains(s.StudentID));
+                    return students.ToList();
+                }
+            }
+
+            public static List<Student.Full> GetStudentsForFeedbackImportExport(Guid CourseJoinAssessmentPeriodID)
+            {
+                return GetStudentsForWriteReports(CourseJoinAssessmentPeriodID, null);
+            }
         }
     }
 }
