@@ -174,13 +174,13 @@ namespace Galsanex.Platform.Application
             if (!string.IsNullOrEmpty(toEmailAddress))
             {
               result += ConfirmationEmailTemplate.App.SendConfirmationEmailForSuccessfulPublicDonation(
-                            confirmationEmailTemplateID: email.Value,
-                            endUserEmailAccountID: endUserEmailAccountID.Value,
-                            fromEntityID: CheckID.Value,
-                            fromSystemClassID: CheckSystemClassID.Value,
-                            toEmailAddress: toEmailAddress,
-                            specificCheckID: CheckID.Value,
-                            IsGiftMatching: IsGiftMatching);
+                            ConfirmationEmailTemplateID: email.Value,
+                            EmailAccountID: endUserEmailAccountID.Value,
+                            ParentID: CheckID.Value,
+                            ParentSystemClassID: CheckSystemClassID.Value,
+                            EmailAddress: toEmailAddress,
+                            SelectID: CheckID.Value,
+                            AppendGiftMatchingInstructions: IsGiftMatching);
               // result accumulates, so one failed send leaves didSendEmail false.
               if (result.WasSuccessful)
                 didSendEmail = true;
