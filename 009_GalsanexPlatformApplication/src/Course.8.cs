@@ -239,6 +239,21 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The courses of the current term (client setting) that the student is registered in.
+            /// </summary>
+            public static PagedResult<Course.Full> GetCurrentCoursesForStudentForPortal(Guid StudentID, QueryModifier modifier = null)
+            {
+                Guid? TermID = ClientSettingBase<Guid?, ClientSettings.CurrentTerm>.GetValue();
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var course_ids = from r in ctx.tw_Registrations
+                                     where r.tw_Enrollment.tw_Admission.StudentID == StudentID && r.tw_Course.TermID == TermID
+                                     select r.CourseID;
+                    return search_query(ctx, modifier).Where(c => course_ids.Contains(c.CourseID)).Apply(ctx, modifier);
+                }
+            }
+
             public static List<Student.Full> GetStudentsForFeedbackImportExport(Guid CourseJoinAssessmentPeriodID)
             {
                 return GetStudentsForWriteReports(CourseJoinAssessmentPeriodID, null);
