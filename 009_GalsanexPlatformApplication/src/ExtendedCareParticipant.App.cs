@@ -308,6 +308,17 @@ namespace Galsanex.Platform.Application
                 return ExtendedCareParticipant.App.Update(participant);
             }
 
+            /// <summary>
+            /// The first participant of the student's person, or null when there is none.
+            /// </summary>
+            public static ExtendedCareParticipant GetFirstForStudent(Guid StudentID)
+            {
+                var student = Student.App.Get(StudentID);
+                if (student == null) return null;
+                var first = GetByPersonID(student.PersonID, null).FirstOrDefault();
+                return first == null ? null : Get(first.ExtendedCareParticipantID);
+            }
+
 
            
 
