@@ -684,7 +684,7 @@ namespace Galsanex.Platform.Application
 
             public Composite(tw_Activity obj, tw_Activity join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
 
                 this.Target = new Activity(obj);
                 this.Join = new Activity(join);
@@ -692,7 +692,7 @@ namespace Galsanex.Platform.Application
 
             public Composite(Activity obj, Activity join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
 
                 this.Target = obj;
                 this.Join = join;
@@ -804,12 +804,12 @@ namespace Galsanex.Platform.Application
 
             public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
 
             #endregion

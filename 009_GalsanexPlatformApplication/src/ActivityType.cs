@@ -341,8 +341,8 @@ namespace Galsanex.Platform.Application
             /// Builds the extended view by applying obj over a fresh ActivityType, so any fields
             /// obj does not supply keep their new-object values.
             /// </summary>
-            public Full(object obj) : base() { this.Apply(obj); }
-            public Full(object[] args) : base() { this.Apply(args); }
+            public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 
             [DataField]
             public string SignupDisplay { get; set; }

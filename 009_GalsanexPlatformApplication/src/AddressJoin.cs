@@ -1048,7 +1048,7 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			public Composite(Data.tw_Address obj, Data.tw_AddressJoin join)
 			{
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 
 				Target = new Address(obj);
 				Join = new AddressJoin(join);
@@ -1056,7 +1056,7 @@ namespace Galsanex.Platform.Application
 
 			public Composite(Address obj, AddressJoin join)
 			{
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 
 				Target = obj;
 				Join = join;
@@ -1149,12 +1149,12 @@ namespace Galsanex.Platform.Application
 			{ }
 			public Full(object obj)
 			{
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 
 			public Full(object[] args)
 			{
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 
 

@@ -201,8 +201,8 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Copies matching values from the given object onto this one.
             /// </summary>
-            public Full(object obj) { this.Apply(obj); }
-            public Full(object[] args) { this.Apply(args); }
+            public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
         }
         #endregion
 

@@ -254,10 +254,10 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Full(object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
-            public Full(object[] args) { this.Apply(args); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
             #endregion
         }

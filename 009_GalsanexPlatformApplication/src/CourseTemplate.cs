@@ -918,8 +918,8 @@ namespace Galsanex.Platform.Application
         public class Full : CourseTemplate, IExtend<CourseTemplate, CourseTemplate.Full>
         {
             public Full() { }
-            public Full(object obj) { this.Apply(obj); }
-            public Full(object[] args) { this.Apply(args); }
+            public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
             [DataField]
             [NiceName("Department")]

@@ -15,8 +15,8 @@ namespace Galsanex.Platform.Application
         public class Full : DeclinedPayment, IExtend<DeclinedPayment, Full>
         {
             public Full() { }
-            public Full(object obj) { this.Apply(obj); }
-            public Full(object[] args) { this.Apply(args); }
+            public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
             [DataField]
             [NiceName("Parent")]
@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application
 
             public Composite(DeclinedPayment obj, DeclinedPayment join)
             {
-                this.Apply(obj, join);
+                ApplicationCommon.Apply(this, obj, join);
                 this.Target = obj;
                 this.Join = join;
             }

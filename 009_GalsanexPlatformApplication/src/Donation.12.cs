@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Application
             public Composite(tw_Donation obj, tw_Donation join)
                 : base()
             {
-                this.Apply(obj,join);
+                ApplicationCommon.Apply(this, obj,join);
                 this.Target = new Donation(obj);
                 this.Join = new Donation(join);
             }
@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application
             public Composite(Donation obj, Donation join)
                 : base()
             {
-                this.Apply(obj,join);
+                ApplicationCommon.Apply(this, obj,join);
                 this.Target = obj;
                 this.Join = join;
             }
@@ -327,8 +327,8 @@ namespace Galsanex.Platform.Application
             /// Apply copies matching values from the given object, or from the argument array in
             /// the overload below.
             /// </summary>
-            public Full(object obj) { this.Apply(obj); }
-            public Full(object[] args) { this.Apply(args); }
+            public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
 
             [DataField]

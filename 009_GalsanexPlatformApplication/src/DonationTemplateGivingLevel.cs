@@ -261,8 +261,8 @@ namespace Galsanex.Platform.Application
 		public class Full : DonationTemplateGivingLevel, IExtend<DonationTemplateGivingLevel, Full>
 		{
 			public Full() : base() { }
-			public Full(object obj) { this.Apply(obj); }
-			public Full(object[] args) { this.Apply(args); }
+			public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+			public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
             [DataField]
             [NiceName("Donation Template")]

@@ -147,8 +147,8 @@ namespace Galsanex.Platform.Application
 		public class Full : DonorGivingLevel, IExtend<DonorGivingLevel, Full>
 		{
 			public Full() : base() { }
-			public Full(object obj) { this.Apply(obj); }
-			public Full(object[] args) { this.Apply(args); }
+			public Full(object obj) { ApplicationCommon.Apply(this, obj); }
+			public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 		}
 		
 		public class DonorGivingLevelPickList : PickList

@@ -708,13 +708,13 @@ namespace Galsanex.Platform.Application
 			/// </summary>
 			public Composite(tw_DonorProfile obj, tw_DonorProfileJoin join) 
 			{ 
-				this.Apply(obj, join); 
+				ApplicationCommon.Apply(this, obj, join); 
 				Target = new DonorProfile(obj);
 				Join = new DonorProfileJoin(join);
 			}
 			public Composite(DonorProfile obj, DonorProfileJoin join) 
 			{
-				this.Apply(obj, join);
+				ApplicationCommon.Apply(this, obj, join);
 				Target = obj;
 				Join = join;
 			}
@@ -769,8 +769,8 @@ namespace Galsanex.Platform.Application
 		public class Full : DonorProfileJoin, IExtend<DonorProfileJoin, DonorProfileJoin.Full>
 		{
 			public Full() : base() { }
-			public Full(object obj) : base() { this.Apply(obj); }
-			public Full(object[] args) : base() { this.Apply(args); }
+			public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+			public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 			[DataField]
 			[NiceName("Parent System Class")]
 			public string ParentSystemClassTitle { get; set; }

@@ -1415,12 +1415,12 @@ namespace Galsanex.Platform.Application
 
             public Full(object obj)
             {
-                this.Apply(new object[] { obj });
+                ApplicationCommon.Apply(this, new object[] { obj });
             }
 
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
             #endregion // Constructors
         }
@@ -1436,13 +1436,13 @@ namespace Galsanex.Platform.Application
             }
             public Composite(Galsanex.Platform.Application.Data.tw_Email obj, Galsanex.Platform.Application.Data.tw_Email join)
             {
-                this.Apply(new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 this.Target = new Email(obj);
                 this.Join = new Email(join);
             }
             public Composite(Email obj, Email join)
             {
-                this.Apply(new object[] { obj, join });
+                ApplicationCommon.Apply(this, new object[] { obj, join });
                 this.Target = obj;
                 this.Join = join;
             }

@@ -1188,11 +1188,11 @@ namespace Galsanex.Platform.Application
 			}
 
 			public Full(object obj) {
-				this.Apply(obj);
+				ApplicationCommon.Apply(this, obj);
 			}
 
 			public Full(object[] args) {
-				this.Apply(args);
+				ApplicationCommon.Apply(this, args);
 			}
 
 			#region Mirrored Properties

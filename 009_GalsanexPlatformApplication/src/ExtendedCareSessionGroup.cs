@@ -253,12 +253,12 @@ namespace Galsanex.Platform.Application
 
             public Full(Object obj)
             {
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
             public Full(Object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
 
 

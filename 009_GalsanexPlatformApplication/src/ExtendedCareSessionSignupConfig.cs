@@ -428,8 +428,8 @@ namespace Galsanex.Platform.Application
         {
             public Full()   { }
 
-            public Full(object obj) : base() { this.Apply(obj); }
-            public Full(object[] args) : base() { this.Apply(args); }
+            public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 
             [DataField]
             [NiceName("Extended Care Session")]

@@ -30,7 +30,7 @@ namespace Galsanex.Platform.Application
             {
                 // GetAllForFilter relies on this to fill matching properties, HierarchyLevel
                 // included, from its query rows.
-                this.Apply(obj);
+                ApplicationCommon.Apply(this, obj);
             }
 
             /// <summary>
@@ -38,7 +38,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public Full(object[] args)
             {
-                this.Apply(args);
+                ApplicationCommon.Apply(this, args);
             }
 
             /// <summary>

@@ -479,8 +479,8 @@ namespace Galsanex.Platform.Application
 		public class Full : HealthVaccinationJoinHealthInfo, IExtend<HealthVaccinationJoinHealthInfo, Full>
 		{
 			public Full() { }
-			public Full(Object obj) { this.Apply(obj); }
-			public Full(object[] args) { this.Apply(args); }
+			public Full(Object obj) { ApplicationCommon.Apply(this, obj); }
+			public Full(object[] args) { ApplicationCommon.Apply(this, args); }
 
 
 
