@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application
                 {
                     // AttendedOn is stored as a string, so this day range is a string comparison.
                     // It only holds if ToProperString output sorts in date order.
-                    return search_query(dc).Where(a => a.AttendedOn.CompareTo(attendedon) >= 0 && a.AttendedOn.CompareTo(enddate) <= 0).Apply(dc);
+                    return search_query(dc).Where(a => a.AttendedOn.CompareTo(attendedon) >= 0 && a.AttendedOn.CompareTo(enddate) <= 0).Apply(dc, null);
                 }
 
             }
@@ -224,7 +224,7 @@ namespace Galsanex.Platform.Application
                 using (var dc = NewDataContext)
                 {
                     // Records with neither an arrival nor a departure status are left out.
-                    return search_query(dc).Where(a => a.ParentID == OccurrenceID && (a.ArrivalStatusID != null || a.DepartureStatusID != null)).Apply(dc);
+                    return search_query(dc).Where(a => a.ParentID == OccurrenceID && (a.ArrivalStatusID != null || a.DepartureStatusID != null)).Apply(dc, null);
                 }
             }
 
