@@ -600,7 +600,7 @@ namespace Galsanex.Platform.Application
 				}
 
 				if (getRecords)
-					records = Search(modifier);
+					records = App.Search(modifier);
 
 				// An empty result yields a single placeholder entry whose value is null.
 				if (records == null || records.TotalRecords == 0)
