@@ -340,6 +340,18 @@ public static GradebookScaleItemTemplate NewWithGradebookScaleTemplateID(System.
     var item = New(new ParameterDictionary().AddTo("GradebookScaleTemplateID", GradebookScaleTemplateID));
     return item;
 }
+/// <summary>
+/// The scale items of the gradebooks of the snapshot's course (see GetForCourse).
+/// </summary>
+public static List<GradebookScaleItemTemplate> GetForGradebookStudentProgress(System.Guid GradebookStudentProgressID)
+{
+    using (var ctx = NewDataContext)
+    {
+        var CourseID = ctx.tw_GradebookStudentProgresses.Where(p => p.GradebookStudentProgressID == GradebookStudentProgressID).Select(p => p.CourseID).FirstOrDefault();
+        return GetForCourse(CourseID);
+    }
+}
+
 public static List<GradebookScaleItemTemplate> GetForCourse(System.Guid CourseID)
 {
     using (var ctx = NewDataContext)
