@@ -314,6 +314,16 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<Address, tw_Address, Address.Full, System.Guid, Address.App>
         {
             /// <summary>
+            /// An address found similar to one being saved is used instead of it: Changes is
+            /// pointed at the existing address, as the other joins do on FoundSimilar.
+            /// </summary>
+            public static ValidationResultCollection TryAddressSimilarityConfirmation(ref ParameterDictionary Changes, FoundSimilar Similar, Address address)
+            {
+                Changes["AddressID"] = Similar.SimilarObject.GetValue<Guid>("AddressID");
+                return ValidationResultCollection.Success;
+            }
+
+            /// <summary>
             /// The default address of a person or company, or null when it has none.
             /// </summary>
             public static Address.Full GetDefaultForParent(Guid ParentID)
