@@ -219,6 +219,45 @@ namespace Galsanex.Platform.Application
             }
 
 
+
+            /// <summary>
+            /// The students registered in the course of the course assessment period whose
+            /// registration is in that assessment period.
+            /// </summary>
+            public static List<Student.Full> GetStudentsForWriteReports(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var student_ids = from cjap in ctx.tw_CourseJoinAssessmentPeriods
+                                      where cjap.CourseJoinAssessmentPeriodID == CourseJoinAssessmentPeriodID
+                                      from r in ctx.tw_Registrations
+                                      where r.CourseID == cjap.CourseID
+                                          && ctx.tw_RegistrationJoinAssessmentPeriods.Any(rjap => rjap.RegistrationID == r.RegistrationID && rjap.AssessmentPeriodID == cjap.AssessmentPeriodID)
+                                      select r.tw_Enrollment.tw_Admission.StudentID;
+                    var students = Student.App.search_query(ctx, modifier).Where(s => student_ids.Contains(s.StudentID));
+                    return students.ToList();
+                }
+            }
+
+            /// <summary>
+            /// The courses of the current term (client setting) that the student is registered in.
+            /// </summary>
+            public static PagedResult<Course.Full> GetCurrentCoursesForStudentForPortal(Guid StudentID, QueryModifier modifier = null)
+            {
+                Guid? TermID = ClientSettingBase<Guid?, ClientSettings.CurrentTerm>.GetValue();
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var course_ids = from r in ctx.tw_Registrations
+                                     where r.tw_Enrollment.tw_Admission.StudentID == StudentID && r.tw_Course.TermID == TermID
+                                     select r.CourseID;
+                    return search_query(ctx, modifier).Where(c => course_ids.Contains(c.CourseID)).Apply(ctx, modifier);
+                }
+            }
+
+            public static List<Student.Full> GetStudentsForFeedbackImportExport(Guid CourseJoinAssessmentPeriodID)
+            {
+                return GetStudentsForWriteReports(CourseJoinAssessmentPeriodID, null);
+            }
         }
     }
 }

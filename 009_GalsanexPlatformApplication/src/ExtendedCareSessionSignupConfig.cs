@@ -399,7 +399,7 @@ namespace Galsanex.Platform.Application
                             $"Cannot delete because there are <b>{results.TotalRecords}</b> Signups using this Config.");
 
                     /// Confirm deletion if there are no validation errors so far. 
-                    if (!extra_message.IsNullOrEmpty() && vrc.WasSuccessful)
+                    if (!string.IsNullOrEmpty(extra_message) && vrc.WasSuccessful)
                         vrc.AddResult(
                             new ValidationResult()
                             {
@@ -428,8 +428,8 @@ namespace Galsanex.Platform.Application
         {
             public Full()   { }
 
-            public Full(object obj) : base() { this.Apply(obj); }
-            public Full(object[] args) : base() { this.Apply(args); }
+            public Full(object obj) : base() { ApplicationCommon.Apply(this, obj); }
+            public Full(object[] args) : base() { ApplicationCommon.Apply(this, args); }
 
             [DataField]
             [NiceName("Extended Care Session")]
