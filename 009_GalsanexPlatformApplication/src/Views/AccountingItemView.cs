@@ -197,10 +197,10 @@ namespace Galsanex.Platform.Application.Views
         {
             // Each picklist filters the grid by the named property. The yes/no/ignore lists send
             // booleans as numbers.
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(InvoiceLineItemTypePickList),nameof(InvoiceLineItemType), label: "Line Item Type", width: 100, useCurrentValuePicklist: true ));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(AccountingClassParentPickList), nameof(DefaultAccountingClassID), Common.Admin.Views.PrimitiveType.Guid, label: "Default Accounting Class", width: 100, useCurrentValuePicklist: true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(YesNoIgnorePickList), nameof(IsSystem), Common.Admin.Views.PrimitiveType.BooleanAsNumber, label: "Is System", width: 100, useCurrentValuePicklist: true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(YesNoIgnorePickList), nameof(Default), Common.Admin.Views.PrimitiveType.BooleanAsNumber, label: "Default", width: 100, useCurrentValuePicklist: true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(InvoiceLineItemTypePickList),nameof(InvoiceLineItemType), label: "Line Item Type", width: 100));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(AccountingClassParentPickList), nameof(DefaultAccountingClassID), Common.Admin.Views.PrimitiveType.Guid, label: "Default Accounting Class", width: 100));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(YesNoIgnorePickList), nameof(IsSystem), Common.Admin.Views.PrimitiveType.BooleanAsNumber, label: "Is System", width: 100));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(YesNoIgnorePickList), nameof(Default), Common.Admin.Views.PrimitiveType.BooleanAsNumber, label: "Default", width: 100));
             // Replaces the whole bottom toolbar with paging at 100 rows per page.
             layout.BottomToolbar = new List<ToolbarItemConfiguration>() { new PagingConfiguration() {UsePaging = true, InitialPageSize = 100 } };
             return layout;

@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 c.Command = "ADMITLEAD";
                 c.LayoutCommand = "ADMITLEADFORM";
-                c.Method = MethodConfiguration.MethodInvoke<Admission.App>(nameof(Admission.App.NewFullForLead));
+                c.Method = MethodConfiguration.MethodInvoke(typeof(Admission.App), nameof(Admission.App.NewFullForLead));
             });
 
         public StateConfiguration Consolidated =>
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 Command = "CONSOLIDATED",
                 LayoutCommand = "CONSOLIDATEDFORM",
-                Method = MethodConfiguration.MethodInvoke<Admission.App>(nameof(Admission.App.GetConsolidatedForStudent))
+                Method = MethodConfiguration.MethodInvoke(typeof(Admission.App), nameof(Admission.App.GetConsolidatedForStudent))
             };
 
         public StateConfiguration Status =>
@@ -298,7 +298,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 Command = "MERGE",
                 LayoutCommand = "MERGEFORM",
-                Method = MethodConfiguration.MethodInvoke<Admission.App>(nameof(Admission.App.GetFull)),
+                Method = MethodConfiguration.MethodInvoke(typeof(Admission.App), nameof(Admission.App.GetFull)),
                 Label = LabelConfiguration.TextAndIcon("Merge", "tw-icon-merge"),
                 Selection = SelectionConfiguration.RequiredAndEnableOn(),
                 ParameterMapping = new ParameterMap("AdmissionID", "PrimaryKeyID"),
@@ -336,7 +336,7 @@ namespace Galsanex.Platform.Application.Views
                 c.Command = "SAVENEWFORLEAD";
                 // Admits the lead and updates it in one call. Lead is listed in the operating
                 // types because the lead record changes too.
-                c.Method = MethodConfiguration.MethodInvoke<Admission.App>(nameof(Admission.App.AdmitLeadWithUpdateForUI));
+                c.Method = MethodConfiguration.MethodInvoke(typeof(Admission.App), nameof(Admission.App.AdmitLeadWithUpdateForUI));
                 c.CausesDataChange = true;
                 c.OperatingOnTypes = new List<Type> { typeof(Admission), typeof(Lead) };
                 c.Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst();

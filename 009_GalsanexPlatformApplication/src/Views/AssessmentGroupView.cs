@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application.Views
             var toolbar = base.GridTopToolbar();
 
             toolbar.InsertAfter(t => t.Type == ToolbarItemType.ColumnPicker,
-                ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120, active: true, markEmptyFilter:true));
+                ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120));
 
             return toolbar;
         }

@@ -565,11 +565,11 @@ namespace Galsanex.Platform.Application.Views
 				PrimitiveType.PreJsonString,
 				"By Active Status",
 				120,
-				multiSelect: false,
-				hasClear: true,
-				isSearchBox: false,
-				hasCool: true,
-				static_DefaultKey: "true"
+				true,
+				false,
+				false,
+				true,
+				"true"
 			));
 			return items;
 		}

@@ -164,7 +164,7 @@ namespace Galsanex.Platform.Application.Views
             var grid_tbr = base.GridTopToolbar();
 
             grid_tbr.InsertAfter(t => t.Type == ToolbarItemType.PageSize, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter),
-                                                nameof(Calendar.Active), PrimitiveType.Boolean, "By Active Status", defValue: "true"));
+                                                nameof(Calendar.Active), PrimitiveType.Boolean, "By Active Status", 100, false, false, false, true, "true"));
 
             return grid_tbr;
         }

@@ -110,7 +110,7 @@ namespace Galsanex.Platform.Application.Views
 			var toolbar = base.GridTopToolbar();
 			// Placed right after the search box. The filter is not required and can be cleared by
 			// the user.
-			var i1 = ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Checkbox, "By Active Status", width: 120, fieldRequired: false, showClearIcon: true, editable: false, showInHeader: true, overrideNull: "true");
+			var i1 = ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Checkbox, "By Active Status", 120, true, false, false, true, "true");
 			toolbar.InsertAfter(t => t.Type == ToolbarItemType.SearchBox, i1);
 			return toolbar;
 		}

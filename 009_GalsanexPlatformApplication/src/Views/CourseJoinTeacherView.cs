@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application.Views
 
             var currentTermID = ClientSettingBase<Guid?, CurrentTerm>.GetOtherOrValue();
             var currentTermIDString = currentTermID == null ? (string)null : currentTermID.ToString();
-            layout.TopToolbar.InsertAfter(t => t.Type == ToolbarItemType.Label, ToolbarItemConfiguration.Picklist(typeof(Term.TermPickList), "TermID", PrimitiveType.Guid, "By Term", 300, selectFirstResult: true, autoCreate: false, alwaysReload: false, defaultSearchNoParam: true, dbSelectValue: currentTermIDString));
+            layout.TopToolbar.InsertAfter(t => t.Type == ToolbarItemType.Label, ToolbarItemConfiguration.Picklist(typeof(Term.TermPickList), "TermID", PrimitiveType.Guid, "By Term", 300, false, false, false, true, currentTermIDString));
             layout.DataFields.Add("TermTitle");
             layout.DataFields.Add("TermID");
 

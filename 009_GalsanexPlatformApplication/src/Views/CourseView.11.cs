@@ -98,7 +98,7 @@ namespace Galsanex.Platform.Application.Views
 						ToolbarItemConfiguration.Action("Close")};
 					layout.Items = new List<LayoutFieldConfiguration>
 						{
-						FieldConfiguration.HtmlEditor("Description","Description",HtmlEditorModeEnum.AdvancedWithImageUpload,height:400)
+						FieldConfiguration.HtmlEditor("Description","Description",HtmlEditorModeEnum.AdvancedWithImageUpload,null,400)
 						};
 					return layout;
 					}

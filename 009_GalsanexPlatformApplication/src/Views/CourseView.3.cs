@@ -49,7 +49,7 @@ namespace Galsanex.Platform.Application.Views
                                     FieldConfiguration.Auto(nameof(Title)),
                                     FieldConfiguration.Auto(nameof(ProgramGroupID))
                                 }),
-                                FieldConfiguration.HtmlEditor(nameof(Description), nameof(Description), HtmlEditorModeEnum.Full, height: 150),
+                                FieldConfiguration.HtmlEditor(nameof(Description), nameof(Description), HtmlEditorModeEnum.Full, null, 150),
                                 ContainerConfiguration.Horizontal(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration>
                                 {
                                     FieldConfiguration.NumberField(nameof(Credits), nameof(Credits), configuration: new NumberFieldConfiguration

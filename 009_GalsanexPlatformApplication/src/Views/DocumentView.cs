@@ -1733,7 +1733,7 @@ namespace Galsanex.Platform.Application.Views {
         public override List<ToolbarItemConfiguration> GridTopToolbar() {
             var mc = base.GridTopToolbar();
 
-            mc.InsertAfter(t => t.Type == ToolbarItemType.Namespace, ToolbarItemConfiguration.Picklist(typeof(Galsanex.Common.Admin.Views.ActiveColumnFilter), "Active", PrimitiveType.Bit, "By Active Status", width: 120, isAction: false, enableFilter: true, isTokenPicklist: false, isTokenPicklistDisabled: true, defaultValue: true));
+            mc.InsertAfter(t => t.Type == ToolbarItemType.Namespace, ToolbarItemConfiguration.Picklist(typeof(Galsanex.Common.Admin.Views.ActiveColumnFilter), "Active", PrimitiveType.Bit, "By Active Status", 120, false, false, false, true, "true"));
             return mc;
         }
 
@@ -2090,7 +2090,7 @@ namespace Galsanex.Platform.Application.Views {
                                                          },
                         Label = LabelConfiguration.TextOnly("Documents"),
                         TopToolbar = new List<ToolbarItemConfiguration>() {
-                            ToolbarItemConfiguration.Picklist(typeof(PublicDocumentTypesPickList), "DocumentTypeID", PrimitiveType.Guid, "By Document Type", 200, isFilterOnly: true),
+                            ToolbarItemConfiguration.Picklist(typeof(PublicDocumentTypesPickList), "DocumentTypeID", PrimitiveType.Guid, "By Document Type", 200),
                             ToolbarItemConfiguration.Search
                         },
                         InitialSort = new Galsanex.Common.Lib.Linq.SortBy() { Direction = Galsanex.Common.Lib.Linq.SortDirection.Ascending, PropertyName = "Title" },
@@ -2124,7 +2124,7 @@ namespace Galsanex.Platform.Application.Views {
                                                          },
                         Label = LabelConfiguration.TextOnly("Documents"),
                         TopToolbar = new List<ToolbarItemConfiguration>() {
-                            ToolbarItemConfiguration.Picklist(typeof(EmployeeDocumentTypesPickList), "DocumentTypeID", PrimitiveType.Guid, "By Document Type", 200, isFilterOnly: true),
+                            ToolbarItemConfiguration.Picklist(typeof(EmployeeDocumentTypesPickList), "DocumentTypeID", PrimitiveType.Guid, "By Document Type", 200),
                             ToolbarItemConfiguration.Search
                         },
                         InitialSort = new Galsanex.Common.Lib.Linq.SortBy() { Direction = Galsanex.Common.Lib.Linq.SortDirection.Ascending, PropertyName = "Title" },

@@ -261,12 +261,10 @@ namespace Galsanex.Platform.Application.Views {
                 t => t.Type == ToolbarItemType.Hr,
                 ToolbarItemConfiguration.Picklist(
                     typeof(ActiveColumnFilter),
-                    propertyName: "Active",
-                    picklistType: PrimitiveType.Bool,
-                    description: "By Active Status",
-                    objectWidth: 120,
-                    showEditButton: false,
-                    showNewButton: true
+                    "Active",
+                    PrimitiveType.Bool,
+                    "By Active Status",
+                    120
                 )
             );
             return list;

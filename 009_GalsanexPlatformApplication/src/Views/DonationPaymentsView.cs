@@ -142,7 +142,7 @@ namespace Galsanex.Platform.Application.Views
                         ToolbarItemConfiguration.DatePicker("BeginDate"),
                         ToolbarItemConfiguration.DatePicker("EndDate"),
                                     ToolbarItemConfiguration.Action("EditDonation"),
-                                    ToolbarItemConfiguration.Picklist(typeof(DonationTypePickList),"DonationType", PrimitiveType.String, "By Donation Type", defaultFocus: true),
+                                    ToolbarItemConfiguration.Picklist(typeof(DonationTypePickList),"DonationType", PrimitiveType.String, "By Donation Type"),
 
                         ToolbarItemConfiguration.Picklist(typeof(DonationCampaign.DonationCampaignPickList),"DonationCampaignID", PrimitiveType.Guid, "By Campaign"),
                         ToolbarItemConfiguration.Picklist(typeof(Fund.FundPickList),"FundID", PrimitiveType.Guid, "By Fund"),

@@ -439,7 +439,7 @@ namespace Galsanex.Platform.Application.Views
             // the grid opens showing only active levels, and it does not follow a parent filter.
             L.InsertAfter(t => t.Type == ToolbarItemType.Separator,
                 ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Active), PrimitiveType.BoolStringTrueIsChecked,
-                Title: "By Active Status", Width: 120, UseParentFilter: false, ParameterSubmit: true, ParameterNull: false, MakeDefault: true, DefaultValue: "true"
+                "By Active Status", 120, false, false, false, true, "true"
                 )
             );
             return L;

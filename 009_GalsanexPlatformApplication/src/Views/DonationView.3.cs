@@ -26,9 +26,9 @@ namespace Galsanex.Platform.Application.Views
         /// The property name doubles as the action key, which the Communicate group references
         /// through nameof.
         /// </summary>
-        public ViewLinkConfiguration DonorProfilePerHouseholdMailingLabelsReport => Reporting.ReportActionLibrary.LaunchReportAllowAll(nameof(DonorProfilePerHouseholdMailingLabelsReport), typeof(DonorProfilePerHouseholdFromDonationsMailingLabelsReport), "Per Household - Mailing Labels", "tw-icon-household-mailing-labels");
-        public ViewLinkConfiguration DonationThankYouPerDonorMailingLabels => Reporting.ReportActionLibrary.LaunchReportAllowAll(nameof(DonationThankYouPerDonorMailingLabels), typeof(DonationThankYouPerDonorMailingLabelsReport), "Per Donor - Mailing Labels", "tw-icon-mailing-labels");
-        public ViewLinkConfiguration DonationThankYouPerDonorProfileMailingLabels => Reporting.ReportActionLibrary.LaunchReportAllowAll(nameof(DonationThankYouPerDonorProfileMailingLabels), typeof(DonationThankYouPerDonorProfileMailingLabelsReport), "Per Donor Profile - Mailing Labels", "tw-icon-mailing-labels");
+        public ViewLinkConfiguration DonorProfilePerHouseholdMailingLabelsReport => Reporting.ReportActionLibrary.LaunchReportAllowAll(nameof(DonorProfilePerHouseholdMailingLabelsReport), typeof(DonorProfilePerHouseholdFromDonationsMailingLabelsReport), "Per Household - Mailing Labels", "tw-icon-household-mailing-labels", null);
+        public ViewLinkConfiguration DonationThankYouPerDonorMailingLabels => Reporting.ReportActionLibrary.LaunchReportAllowAll(nameof(DonationThankYouPerDonorMailingLabels), typeof(DonationThankYouPerDonorMailingLabelsReport), "Per Donor - Mailing Labels", "tw-icon-mailing-labels", null);
+        public ViewLinkConfiguration DonationThankYouPerDonorProfileMailingLabels => Reporting.ReportActionLibrary.LaunchReportAllowAll(nameof(DonationThankYouPerDonorProfileMailingLabels), typeof(DonationThankYouPerDonorProfileMailingLabelsReport), "Per Donor Profile - Mailing Labels", "tw-icon-mailing-labels", null);
 
         #endregion
 

@@ -214,7 +214,7 @@ namespace Galsanex.Platform.Application.Views
 				config.Command = "QUICKASSESSMENT";
 				config.LayoutCommand = "QUICKASSESSMENTFORM";
 				config.Label = LabelConfiguration.TextAndIcon("Quick Assessment", "tw-icon-quick-add");
-				config.Method = MethodConfiguration.MethodInvoke<Enrollment.App>(x => x.GetQuickAssessmentsFor());
+				config.Method = MethodConfiguration.MethodInvoke(typeof(Enrollment.App), nameof(Enrollment.App.GetQuickAssessmentsFor));
 				return config;
 			}
 		}
@@ -230,7 +230,7 @@ namespace Galsanex.Platform.Application.Views
 				var config = RunAdjustment(Grid);
 				config.Command = "FORSTUDENT";
 				config.LayoutCommand = "FORSTUDENTFORM";
-				config.Method = MethodConfiguration.MethodInvoke<Enrollment.App>(x => x.GetByStudentID());
+				config.Method = MethodConfiguration.MethodInvoke(typeof(Enrollment.App), nameof(Enrollment.App.GetByStudentID));
 				return config;
 			}
 		}
@@ -242,7 +242,7 @@ namespace Galsanex.Platform.Application.Views
 				var config = RunAdjustment(Grid);
 				config.Command = "FORPROGRAM";
 				config.LayoutCommand = "FORPROGRAMFORM";
-				config.Method = MethodConfiguration.MethodInvoke<Enrollment.App>(x => x.GetByProgramID());
+				config.Method = MethodConfiguration.MethodInvoke(typeof(Enrollment.App), nameof(Enrollment.App.GetByProgramID));
 				return config;
 			}
 		}
@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application.Views
 				config.LayoutCommand = "REENROLLMENTFORM";
 				config.Label = LabelConfiguration.TextOnly("Re-enrollment");
 				config.Mask = "Loading...";
-				config.Method = MethodConfiguration.LambdaMethod<dynamic>(p =>
+				config.Method = MethodConfiguration.LambdaMethod(p =>
 				{
 					// The same setting decides whether lead options appear on the form, so the
 					// leads checkbox starts ticked exactly when lead-based re-enrollment is on.
@@ -292,7 +292,7 @@ namespace Galsanex.Platform.Application.Views
 				config.LayoutCommand = "REENROLLMENTEXPLAINFORM";
 				config.Label = LabelConfiguration.TextOnly("View Re-enrollment Students");
 				config.Selection = SelectionConfiguration.IsRequired();
-				config.Method = MethodConfiguration.LambdaMethod<dynamic>
+				config.Method = MethodConfiguration.LambdaMethod
 					(p => new
 					{
 						ExistingTermID = ClientSettingBase<Guid?, CurrentTerm>.GetValue(),
@@ -316,7 +316,7 @@ namespace Galsanex.Platform.Application.Views
 				config.Command = "REENROLLMENTPROGRAMS";
 				config.LayoutCommand = "REENROLLMENTPROGRAMSFORM";
 				config.Mask = "Refreshing";
-				config.Method = MethodConfiguration.LambdaMethod<dynamic>(p =>
+				config.Method = MethodConfiguration.LambdaMethod(p =>
 				{
 					var existingTermId = p.GetValueOr<Guid?>("ExistingTermID", null);
 					var enrollInTermId = p.GetValueOr<Guid?>("EnrollInTermID", null);
@@ -355,7 +355,7 @@ namespace Galsanex.Platform.Application.Views
 				config.ResetDirty = true;
 				config.CausesDataChange = true;
 				config.OperatingOnTypes = new List<Type> { typeof(RegistrationJoinAssessmentPeriod) };
-				config.Method = MethodConfiguration.LambdaMethod<dynamic>(p =>
+				config.Method = MethodConfiguration.LambdaMethod(p =>
 				{
 					var arr = p.GetValueOr<object[]>("Assessments", null);
 					// With no rows posted, the method reports success without calling the update,
@@ -442,7 +442,7 @@ namespace Galsanex.Platform.Application.Views
 				config.Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst();
 				config.Label = LabelConfiguration.TextAndIcon("Process Re-enrollments", "tw-icon-addtobatch");
 				config.Mask = "Re-enrolling, please wait...";
-				config.Method = MethodConfiguration.LambdaMethod<dynamic>(p =>
+				config.Method = MethodConfiguration.LambdaMethod(p =>
 				{
 					ValidationResultCollection results = ValidationResultCollection.Success;
 
@@ -776,12 +776,12 @@ namespace Galsanex.Platform.Application.Views
 					// insert lands first. Resulting order: EnrollInTermID,
 					// CreateContractsImmediately, signatory radio, LeadsAlsoEnrollStudents, then
 					// ProgramAction.
-					form.Items.InsertAfter(nameof(EnrollmentView.EnrollInTermID), FieldConfiguration.CheckBox<EnrollmentView>(x => x.CreateContractsImmediately));
-					form.Items.InsertAfter(nameof(EnrollmentView.CreateContractsImmediately), FieldConfiguration.CheckBox<EnrollmentView>(x => x.LeadsAlsoEnrollStudents));
+					form.Items.InsertAfter(nameof(EnrollmentView.EnrollInTermID), FieldConfiguration.CheckBox(nameof(EnrollmentView.CreateContractsImmediately)));
+					form.Items.InsertAfter(nameof(EnrollmentView.CreateContractsImmediately), FieldConfiguration.CheckBox(nameof(EnrollmentView.LeadsAlsoEnrollStudents)));
 					// Shown only while CreateContractsImmediately is ticked. This matches
 					// ProcessReenrollments, which requires the choice only when contracts are
 					// created.
-					form.Items.InsertAfter(nameof(EnrollmentView.CreateContractsImmediately), FieldConfiguration.RadioGroup<EnrollmentView>(x => x.BulkAddRequiredSignatoriesChoice, "Require signatures from all guardians on contracts? (Ignores Leads that already have a contract: see help)", new RadioGroupConfiguration { Items = new LeadContractGuardianOnlySignaturePicklist().GetItems(null) }).WithQuickTip("This option is ignored if the Lead already has a Contract. This tool cannot override existing signatories (i.e., if a lead already has signatories, this tool will not override them, it will not add to them, and it will not delete them)! If you need to adjust signatories for existing Contracts, you will need to go to the Contract itself.").WithRequired().WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(EnrollmentView.CreateContractsImmediately), Value = true, Type = DataAwareChangeTypeEnum.Show }));
+					form.Items.InsertAfter(nameof(EnrollmentView.CreateContractsImmediately), FieldConfiguration.RadioGroup(nameof(EnrollmentView.BulkAddRequiredSignatoriesChoice), "Require signatures from all guardians on contracts? (Ignores Leads that already have a contract: see help)", new RadioGroupConfiguration { Items = new LeadContractGuardianOnlySignaturePicklist().GetItems(null) }).WithQuickTip("This option is ignored if the Lead already has a Contract. This tool cannot override existing signatories (i.e., if a lead already has signatories, this tool will not override them, it will not add to them, and it will not delete them)! If you need to adjust signatories for existing Contracts, you will need to go to the Contract itself.").WithRequired().WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(EnrollmentView.CreateContractsImmediately), Value = true, Type = DataAwareChangeTypeEnum.Show }));
 				}
 
 				//  add our help
@@ -995,7 +995,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			get
 			{
-				return ReportActionLibrary.LaunchReportWithMulti("GuardianMailingLabelsReport", typeof(GuardianMailingLabelsReport), "Mailing Labels - Parents (one per Parent)");
+				return ReportActionLibrary.LaunchReportWithMulti("GuardianMailingLabelsReport", typeof(GuardianMailingLabelsReport), "Mailing Labels - Parents (one per Parent)", null);
 			}
 		}
 
@@ -1003,7 +1003,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			get
 			{
-				return ReportActionLibrary.LaunchReportWithMulti("GuardianPerHouseholdMailingLabelsReport", typeof(GuardianPerHouseholdMailingLabelsReport), "Mailing Labels - Parents (one per Household)");
+				return ReportActionLibrary.LaunchReportWithMulti("GuardianPerHouseholdMailingLabelsReport", typeof(GuardianPerHouseholdMailingLabelsReport), "Mailing Labels - Parents (one per Household)", null);
 			}
 		}
 
@@ -1011,7 +1011,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			get
 			{
-				return ReportActionLibrary.LaunchReportWithMulti("StudentMailingLabelsReport", typeof(StudentMailingLabelsReport), "Mailing Labels - Students (one per Student)");
+				return ReportActionLibrary.LaunchReportWithMulti("StudentMailingLabelsReport", typeof(StudentMailingLabelsReport), "Mailing Labels - Students (one per Student)", null);
 			}
 		}
 
@@ -1019,7 +1019,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			get
 			{
-				return ReportActionLibrary.LaunchReportWithMulti("StudentMailingLabelsParentsOfReport", typeof(StudentWithParentsOfMailingLabelsReport), "Mailing Labels - Students (one per with Parents Of)");
+				return ReportActionLibrary.LaunchReportWithMulti("StudentMailingLabelsParentsOfReport", typeof(StudentWithParentsOfMailingLabelsReport), "Mailing Labels - Students (one per with Parents Of)", null);
 			}
 		}
 		
@@ -1027,7 +1027,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			get
 			{
-				return ReportActionLibrary.LaunchReportWithMulti("StudentPerHouseholdMailingLabelsReport", typeof(StudentPerHouseholdMailingLabelsReport), "Mailing Labels - Students (one per Household)");
+				return ReportActionLibrary.LaunchReportWithMulti("StudentPerHouseholdMailingLabelsReport", typeof(StudentPerHouseholdMailingLabelsReport), "Mailing Labels - Students (one per Household)", null);
 			}
 		}
 
@@ -1053,13 +1053,13 @@ namespace Galsanex.Platform.Application.Views
 			{
 				var columns = new FastColumnList();
 				columns.Add<Enrollment>(x => x.EnrollmentID, 0);
-				columns.Add<Enrollment>(x => x.AdmissionPersonTitle, 160);
+				columns.Add<Enrollment.Full>(x => x.AdmissionPersonTitle, 160);
 				columns.Add<Enrollment>(x => x.EnrollmentDate, 100);
-				columns.Add<Enrollment>(x => x.ProgramTitle, 160);
-				columns.Add<Enrollment>(x => x.TermTitle, 250);
+				columns.Add<Enrollment.Full>(x => x.ProgramTitle, 160);
+				columns.Add<Enrollment.Full>(x => x.TermTitle, 250);
 				columns.Add<Enrollment>(x => x.AutoRegister, 60);
-				columns.Add<Enrollment>(x => x.PersonID, 0);
-				columns.Add<Enrollment>(x => x.SearchName, 0);
+				columns.Add<Enrollment.Full>(x => x.PersonID, 0);
+				columns.Add<Enrollment.Full>(x => x.SearchName, 0);
 				return columns;
 			}
 		}
@@ -1130,7 +1130,7 @@ namespace Galsanex.Platform.Application.Views
 				layout.DataFields.Add("SystemMetaDataGroupID");
 				// The TermID picker is dropped from the edit form. The program is rendered through
 				// the {{ProgramTitle}} template below.
-				layout.Items.RemoveBy(x => x.PropertyName == nameof(Enrollment.TermID));
+				layout.Items.RemoveBy(x => x.PropertyName == nameof(Enrollment.Full.TermID));
 
 				// These toolbar inserts are chained: each one anchors on the button added by the
 				// line before it. The result is View Admission, View Person, View Student and
@@ -1143,7 +1143,7 @@ namespace Galsanex.Platform.Application.Views
 
 				// ProgramID is rendered through a {{ProgramTitle}} template, so the title must be
 				// among the data fields (see AdjustEditFormDataFields).
-				layout.Items.ChangeBy(nameof(Enrollment.ProgramID), x => ((FieldConfiguration)x).WithTemplate("{{ProgramTitle}}"));
+				layout.Items.ChangeBy(nameof(Enrollment.Full.ProgramID), x => ((FieldConfiguration)x).WithTemplate("{{ProgramTitle}}"));
 				
 				return layout;
 			}
@@ -1388,9 +1388,9 @@ namespace Galsanex.Platform.Application.Views
 		public LayoutConfiguration ChangeForAdmissionForm(LayoutConfiguration layout)
 		{
 			var grid = layout.Items.GetFirstGrid();
-			grid.ColumnSetup.RemoveBy(x => x.PropertyName == nameof(Enrollment.AdmissionPersonTitle));
+			grid.ColumnSetup.RemoveBy(x => x.PropertyName == nameof(Enrollment.Full.AdmissionPersonTitle));
 			layout.InitialSort = new SortBy { PropertyName = nameof(Enrollment.EnrollmentDate), Direction = SortDirection.Descending };
-			layout.TopToolbar.ChangeBy(nameof(Enrollment.TermID), pl => { pl.InitialValue = null; return pl; });
+			layout.TopToolbar.ChangeBy(nameof(Enrollment.Full.TermID), pl => { pl.InitialValue = null; return pl; });
 			return layout;
 		}
 
@@ -1400,7 +1400,7 @@ namespace Galsanex.Platform.Application.Views
 		/// </summary>
 		public LayoutConfiguration ChangeNewForAdmissionForm(LayoutConfiguration layout)
 		{
-			layout.DataFields.Add(nameof(Enrollment.AdmissionPersonTitle));
+			layout.DataFields.Add(nameof(Enrollment.Full.AdmissionPersonTitle));
 			var items = layout.Items;
 			items.RemoveAt(0);
 			items.InsertAt(0, FieldConfiguration.TemplateField("<div style=\"padding: 0 0 20px 0; font-size:16px\">Enrolling <b>{{AdmissionPersonTitle}}</b>...</div>"));
@@ -1742,7 +1742,7 @@ namespace Galsanex.Platform.Application.Views
 				var config = RunAdjustment(Grid);
 				config.Command = "FORADMISSION";
 				config.LayoutCommand = "FORADMISSIONFORM";
-				config.Method = MethodConfiguration.MethodInvoke<Enrollment.App>(x => x.GetByAdmissionID());
+				config.Method = MethodConfiguration.MethodInvoke(typeof(Enrollment.App), nameof(Enrollment.App.GetByAdmissionID));
 				config.OperatingOnTypeMatchPropertyName = "AdmissionID";
 				return config;
 			}
@@ -1884,7 +1884,7 @@ namespace Galsanex.Platform.Application.Views
 				var config = RunAdjustment(Grid);
 				config.Command = "FORCREDITTYPE";
 				config.LayoutCommand = "FORCREDITTYPEFORM";
-				config.Method = MethodConfiguration.MethodInvoke<Enrollment.App>(x => x.GetByCreditTypeID());
+				config.Method = MethodConfiguration.MethodInvoke(typeof(Enrollment.App), nameof(Enrollment.App.GetByCreditTypeID));
 				config.OperatingOnTypeMatchPropertyName = "CreditTypeID";
 				return config;
 			}
@@ -2010,7 +2010,7 @@ namespace Galsanex.Platform.Application.Views
 				var config = RunAdjustment(Grid);
 				config.Command = "FORSCHOOLDISTRICT";
 				config.LayoutCommand = "FORSCHOOLDISTRICTFORM";
-				config.Method = MethodConfiguration.MethodInvoke<Enrollment.App>(x => x.GetBySchoolDistrictID());
+				config.Method = MethodConfiguration.MethodInvoke(typeof(Enrollment.App), nameof(Enrollment.App.GetBySchoolDistrictID));
 				config.OperatingOnTypeMatchPropertyName = "SchoolDistrictID";
 				return config;
 			}
@@ -2136,7 +2136,7 @@ namespace Galsanex.Platform.Application.Views
 				var config = RunAdjustment(Grid);
 				config.Command = "FORTERMJOINPROGRAM";
 				config.LayoutCommand = "FORTERMJOINPROGRAMFORM";
-				config.Method = MethodConfiguration.MethodInvoke<Enrollment.App>(x => x.GetByTermJoinProgramID());
+				config.Method = MethodConfiguration.MethodInvoke(typeof(Enrollment.App), nameof(Enrollment.App.GetByTermJoinProgramID));
 				config.OperatingOnTypeMatchPropertyName = "TermJoinProgramID";
 				return config;
 			}
@@ -2262,7 +2262,7 @@ namespace Galsanex.Platform.Application.Views
 				var config = RunAdjustment(Grid);
 				config.Command = "FORLEAD";
 				config.LayoutCommand = "FORLEADFORM";
-				config.Method = MethodConfiguration.MethodInvoke<Enrollment.App>(x => x.GetByLeadID());
+				config.Method = MethodConfiguration.MethodInvoke(typeof(Enrollment.App), nameof(Enrollment.App.GetByLeadID));
 				config.OperatingOnTypeMatchPropertyName = "LeadID";
 				return config;
 			}
@@ -2394,13 +2394,13 @@ namespace Galsanex.Platform.Application.Views
 			{
 				var columns = new FastColumnList();
 				columns.Add<Enrollment>(x => x.EnrollmentID, 0);
-				columns.Add<Enrollment>(x => x.AdmissionTitle, 120);
+				columns.Add<Enrollment.Full>(x => x.AdmissionTitle, 120);
 				columns.Add<Enrollment>(x => x.AdmissionID, 0);
-				columns.Add<Enrollment>(x => x.TermJoinProgramTitle, 120);
+				columns.Add<Enrollment.Full>(x => x.TermJoinProgramTitle, 120);
 				columns.Add<Enrollment>(x => x.TermJoinProgramID, 0);
-				columns.Add<Enrollment>(x => x.CreditTypeTitle, 120);
+				columns.Add<Enrollment.Full>(x => x.CreditTypeTitle, 120);
 				columns.Add<Enrollment>(x => x.CreditTypeID, 0);
-				columns.Add<Enrollment>(x => x.SchoolDistrictTitle, 120);
+				columns.Add<Enrollment.Full>(x => x.SchoolDistrictTitle, 120);
 				columns.Add<Enrollment>(x => x.SchoolDistrictID, 0);
 				columns.Add<Enrollment>(x => x.EnrollmentDate, 120);
 				columns.Add<Enrollment>(x => x.AutoRegister, 108);
@@ -2418,7 +2418,7 @@ namespace Galsanex.Platform.Application.Views
 			get
 			{
 				var sort = new SortBy();
-				sort.PropertyName = nameof(Enrollment.AdmissionTitle);
+				sort.PropertyName = nameof(Enrollment.Full.AdmissionTitle);
 				sort.Direction = SortDirection.Ascending;
 				return sort;
 			}
@@ -2478,16 +2478,16 @@ namespace Galsanex.Platform.Application.Views
 					list.Add(nameof(Enrollment.Modified));
 				if (!list.Contains(nameof(Enrollment.ModifiedBy)))
 					list.Add(nameof(Enrollment.ModifiedBy));
-				if (!list.Contains(nameof(Enrollment.AdmissionTitle)))
-					list.Add(nameof(Enrollment.AdmissionTitle));
-				if (!list.Contains(nameof(Enrollment.TermJoinProgramTitle)))
-					list.Add(nameof(Enrollment.TermJoinProgramTitle));
-				if (!list.Contains(nameof(Enrollment.CreditTypeTitle)))
-					list.Add(nameof(Enrollment.CreditTypeTitle));
-				if (!list.Contains(nameof(Enrollment.SchoolDistrictTitle)))
-					list.Add(nameof(Enrollment.SchoolDistrictTitle));
-				if (!list.Contains(nameof(Enrollment.LeadTitle)))
-					list.Add(nameof(Enrollment.LeadTitle));
+				if (!list.Contains(nameof(Enrollment.Full.AdmissionTitle)))
+					list.Add(nameof(Enrollment.Full.AdmissionTitle));
+				if (!list.Contains(nameof(Enrollment.Full.TermJoinProgramTitle)))
+					list.Add(nameof(Enrollment.Full.TermJoinProgramTitle));
+				if (!list.Contains(nameof(Enrollment.Full.CreditTypeTitle)))
+					list.Add(nameof(Enrollment.Full.CreditTypeTitle));
+				if (!list.Contains(nameof(Enrollment.Full.SchoolDistrictTitle)))
+					list.Add(nameof(Enrollment.Full.SchoolDistrictTitle));
+				if (!list.Contains(nameof(Enrollment.Full.LeadTitle)))
+					list.Add(nameof(Enrollment.Full.LeadTitle));
 				additional = list.ToArray();
 				return additional;
 			}

@@ -898,7 +898,7 @@ namespace Galsanex.Platform.Application.Views
 			var top = base.GridTopToolbar();
 
 			// The Active filter goes right after the first field-type toolbar item.
-			top.InsertAfter(t => t.Type == ToolbarItemType.Field, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Integer, "By Active Status", 120, filterable: true));
+			top.InsertAfter(t => t.Type == ToolbarItemType.Field, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Integer, "By Active Status", 120));
 
 			// The generic New button is taken off the grid toolbar. Joins are added through the
 			// finder and course-search actions instead.

@@ -1528,9 +1528,8 @@ namespace Galsanex.Platform.Application.Views
 						   ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter),
 															 "Active",
 															 PrimitiveType.Bool,
-															 "By Active Status", defaultAllowNull: false,
-															 defaultOnStartup: true,
-															 defaultOtherValue: "true"));
+															 "By Active Status", 100, false, false, false, true,
+															 "true"));
 
             return tb;
         }

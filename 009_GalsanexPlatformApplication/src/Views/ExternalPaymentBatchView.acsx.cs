@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application.Views
             layout.TopToolbar.InsertAt(0, ToolbarItemConfiguration.Action(nameof(this.RunBatch)));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(AuthNetTransactionStatusPickList), nameof(ExternalPaymentBatch.Full.SettlementStatus), label: "Status"));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ExternalPaymentBatchPaymentMethodPickList), nameof(ExternalPaymentBatch.Full.PaymentMethod), label: "Payment Method"));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ExternalPaymentBatchTypeFilterPickList), "AmountTypeFilter", PrimitiveType.String, "Batch Type Filter", allowAsterisk: true, isMulti: true, autoPostBack: true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ExternalPaymentBatchTypeFilterPickList), "AmountTypeFilter", PrimitiveType.String, "Batch Type Filter"));
             layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ExternalPaymentBatchAmountTypePickList), nameof(ExternalPaymentBatch.Full.AmountType), label: "Amount Type Filter"));
 
 			layout.TopToolbar.Add(ToolbarItemConfiguration.Action(nameof(ExportPayments)));
