@@ -68,7 +68,7 @@ namespace Galsanex.Platform.Application.Views
                 x.Method = MethodConfiguration.LambdaMethod(p =>
                 {
                     List<QBOAccountingClass> classes = QBOAccountingClass.GetAllAccountingClasses();
-                    List<AccountingClass.ApiResult> existing = AccountingClass.App.SearchApi(null, "QUICKBOOKS_ONLINE", true).PagedData;
+                    List<AccountingClass.ApiResult> existing = AccountingClass.App.SearchApi(null, "QUICKBOOKS_ONLINE", true, null).PagedData;
                     // An incoming class counts as already present when its QbExternalValue equals
                     // the MappingExternalValue of an existing QUICKBOOKS_ONLINE mapping. The
                     // existing values are projected again for every incoming class.
@@ -458,7 +458,7 @@ namespace Galsanex.Platform.Application.Views
         {
             var s = base.GridTopToolbar();
             // The Active filter is inserted immediately after the search box.
-            s.InsertAfter(t => t.Type == ToolbarItemType.Search, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.String, "By Active Status", 120, false, true, false, true, StaticData.Active_Value_Active));
+            s.InsertAfter(t => t.Type == ToolbarItemType.Search, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.String, "By Active Status", 120, false, true, false, true, "true"));
             return s;
         }
 	

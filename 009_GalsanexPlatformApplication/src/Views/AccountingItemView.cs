@@ -61,7 +61,7 @@ namespace Galsanex.Platform.Application.Views
                 Method = MethodConfiguration.LambdaMethod(p =>
                 {
                     var items = QBOAccountingItem.GetAllAccountingItems();
-                    var existing = AccountingItem.App.SearchApi(null, "QUICKBOOKS_ONLINE", true).PagedData;
+                    var existing = AccountingItem.App.SearchApi(null, "QUICKBOOKS_ONLINE", true, null);
 
                     // Drops every QuickBooks Online item whose QbExternalValue already appears as
                     // the MappingExternalValue of an existing QUICKBOOKS_ONLINE mapping, so the
@@ -512,7 +512,7 @@ namespace Galsanex.Platform.Application.Views
 
         public virtual ActionConfiguration DeleteForAccountingClass =>
             this.RunAdjustment(Delete)
-            .AddAction(a =>
+            .Then(a =>
             {
                 a.Command = "DELETEFORACCOUNTINGCLASS";
                 // Same wording as the retitled grid menu entry.

@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 
  		[PrimaryKey]
- 		[NewValue(AssessmentPeriodType.AssessmentPeriodTypeIDNewValue)]
+ 		[NewValue(NewValue.SpecialValue.NewGuid)]
  		[IsRequired]
 		[NiceName("Assessment Period Type")]
 		[Sortable]
@@ -67,7 +67,7 @@ namespace Galsanex.Platform.Application.Views
 		[DoNotEncode]
 		[Disabled]
 		[DatetimeDisplay(Display= Galsanex.Common.Lib.DatetimeDisplayEnum.DateTimeString)]
-		[NewValue(AssessmentPeriodType.CreatedNewValue)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public virtual DateTime Created { get; set; }
 		[NiceName("Created By")]
 		[Sortable]
@@ -83,7 +83,7 @@ namespace Galsanex.Platform.Application.Views
 		[DoNotEncode]
 		[Disabled]
 		[DatetimeDisplay(Display= Galsanex.Common.Lib.DatetimeDisplayEnum.DateTimeString)]
-		[NewValue(AssessmentPeriodType.ModifiedNewValue)]
+		[NewValue(NewValue.SpecialValue.Now)]
 		public virtual DateTime Modified { get; set; }
 		[NiceName("Modified By")]
 		[Sortable]
@@ -129,7 +129,7 @@ namespace Galsanex.Platform.Application.Views
 				ToolbarItemConfiguration.Picklist(
 					typeof(ActiveColumnFilter), 
 					nameof(AssessmentPeriodType.Active),
-					PrimitiveType.Bool, "By Active Status",120,false,true,false,true,nameof(ActiveColumnFilter.OnlyActive)
+					PrimitiveType.Bool, "By Active Status",120,false,true,false,true,"true"
 				));
 			return lst;
 		}

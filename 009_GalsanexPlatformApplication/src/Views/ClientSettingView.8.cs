@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application.Views
                 // even for users who never see those tabs.
                 var form = new FormConfiguration
                 {
-                    LayoutCommand = ViewConfiguration.Command.FORM,
+                    LayoutCommand = "FORM",
                     Size = SizeConfiguration.Box(400,600),
                     DataFields = new List<string>
                     {

@@ -146,7 +146,7 @@ namespace Galsanex.Platform.Application.Views
         /// Foreign key to CoreRequirementJoin(CoreRequirementJoinID)
         /// </summary>
         [PicklistField(PicklistName = typeof(CoreRequirementJoin.CoreRequirementJoinPickList), Mode = PicklistMode.Server)]
-        [ForeignKey(typeof(CoreRequirementJoin), nameof(CoreRequirementJoin.CaptureType), nameof(CoreRequirementJoin.CoreRequirementJoinTitle), "Core Requirement Join")]
+        [ForeignKey(typeof(CoreRequirementJoin), nameof(CoreRequirementJoin.CaptureType), nameof(CoreRequirementJoinTitle), "Core Requirement Join")]
         [IsRequired]
         [NiceName("Core Requirement Join")]
         [Sortable]

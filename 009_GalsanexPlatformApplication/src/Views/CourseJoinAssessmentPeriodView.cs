@@ -509,7 +509,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                var view = this.RunAdjustment(this.Grid).SetCommand("FORASSESSMENTPERIOD").SetFormCommand("FORASSESSMENTPERIODFORM");
+                var view = this.RunAdjustment(this.Grid).WithCommand("FORASSESSMENTPERIOD", "FORASSESSMENTPERIODFORM");
 
                 // Rows are loaded through GetByAssessmentPeriodID, and matched against the opened
                 // record by AssessmentPeriodID.
@@ -604,7 +604,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                var view = this.RunAdjustment(this.New).SetCommand("NEWFORASSESSMENTPERIOD").SetFormCommand("NEWFORASSESSMENTPERIODFORM");
+                var view = this.RunAdjustment(this.New).WithCommand("NEWFORASSESSMENTPERIOD", "NEWFORASSESSMENTPERIODFORM");
 
                 view.Label = LabelConfiguration.TextAndIcon(icon: "tw-icon-addnew");
 
@@ -716,7 +716,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                var view = this.RunAdjustment(this.Grid).SetCommand("FORCOURSE").SetFormCommand("FORCOURSEFORM");
+                var view = this.RunAdjustment(this.Grid).WithCommand("FORCOURSE", "FORCOURSEFORM");
 
                 // Rows are loaded through GetByCourseID, and matched against the opened record by
                 // CourseID.
@@ -807,7 +807,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                var view = this.RunAdjustment(this.New).SetCommand("NEWFORCOURSE").SetFormCommand("NEWFORCOURSEFORM");
+                var view = this.RunAdjustment(this.New).WithCommand("NEWFORCOURSE", "NEWFORCOURSEFORM");
 
                 view.Label = LabelConfiguration.TextAndIcon(icon: "tw-icon-addnew");
 

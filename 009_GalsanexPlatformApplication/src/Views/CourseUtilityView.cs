@@ -247,8 +247,8 @@ namespace Galsanex.Platform.Application.Views
                 // DoCopyAssessments reads it from each submitted row.
                 config.DataFields = new List<string>()
                 {
-                    nameof(Course.DefaultView.Full.CourseID),
-                    nameof(Course.DefaultView.Full.Title),
+                    nameof(Course.Full.CourseID),
+                    nameof(Course.Full.Title),
                     nameof(RegistrationCount),
                     nameof(HasAssessmentCount),
                     nameof(LackingAssessmentCount),
@@ -258,7 +258,7 @@ namespace Galsanex.Platform.Application.Views
                 config.ListenForDataChanges = true;
                 config.InitialSort = new SortBy()
                 {
-                    PropertyName = nameof(Course.DefaultView.Full.Title)
+                    PropertyName = nameof(Course.Full.Title)
                 };
 
                 config.Items = FN.List<LayoutFieldConfiguration>(
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application.Views
                            DoubleClickPropertyName = nameof(EditCourse),
                            ColumnSetup = FN.List
                            (
-                            GridColumnConfiguration.Simple(nameof(Course.DefaultView.Full.Title), 200),
+                            GridColumnConfiguration.Simple(nameof(Course.Full.Title), 200),
                             GridColumnConfiguration.Simple(nameof(RegistrationCount), 100),
                             GridColumnConfiguration.Simple(nameof(HasAssessmentCount), 100),
                             GridColumnConfiguration.Simple(nameof(LackingAssessmentCount), 100)

@@ -52,7 +52,7 @@ namespace Galsanex.Platform.Application.Views
                                 FieldConfiguration.HtmlEditor(nameof(Description), nameof(Description), HtmlEditorModeEnum.Full, null, 150),
                                 ContainerConfiguration.Horizontal(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration>
                                 {
-                                    FieldConfiguration.NumberField(nameof(Credits), nameof(Credits), configuration: new NumberFieldConfiguration
+                                    FieldConfiguration.NumberField(nameof(Credits), nameof(Credits), new NumberFieldConfiguration
                                     {
                                         AllowNegatives = false,
                                         AllowDecimals = true,

@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application.Views
                     lc.Items.RemoveBy("CourseProgramOfStudyID");
                     lc.Label.Text = "Add Course to Course Program Of Study";
                     lc.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForCourseProgramOfStudyTemplate"));
-                    lc.Items.ReplaceBy(x => x.PropertyName == "CourseID", new FieldSetConfiguration { Label = LabelConfiguration.TextOnly("Find an existing Course or create a new one..."), Layout = Bordered, Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("CourseID").WithSize(SizeConfiguration.Anchor95) } });
+                    lc.Items.ReplaceBy(x => x.PropertyName == "CourseID", new FieldSetConfiguration { Label = LabelConfiguration.TextOnly("Find an existing Course or create a new one..."), Layout = FieldSetLayout.Form, Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("CourseID").WithSize(SizeConfiguration.Anchor95) } });
                     lc.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
                     lc.TopToolbar.SetEnter("SaveNewAndNew");
                     lc.FocusPropertyName = FirstFocusableField(lc.Items);
@@ -191,7 +191,7 @@ namespace Galsanex.Platform.Application.Views
                     lc.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForCourseTemplateTemplate"));
                     // CourseID stays on the form but is moved into a bordered field set with its
                     // own label.
-                    lc.Items.ReplaceBy(x => x.PropertyName == "CourseID", new FieldSetConfiguration { Label = LabelConfiguration.TextOnly("Find an existing Course or create a new one..."), Layout = Bordered, Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("CourseID").WithSize(SizeConfiguration.Anchor95) } });
+                    lc.Items.ReplaceBy(x => x.PropertyName == "CourseID", new FieldSetConfiguration { Label = LabelConfiguration.TextOnly("Find an existing Course or create a new one..."), Layout = FieldSetLayout.Form, Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("CourseID").WithSize(SizeConfiguration.Anchor95) } });
                     lc.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
                     // This must follow the rename above. Enter is bound by property name, so it
                     // only reaches the button once that button is called SaveNewAndNew.
@@ -328,7 +328,7 @@ namespace Galsanex.Platform.Application.Views
                     lc.Items.RemoveBy("DepartmentID");
                     lc.Label.Text = "Add Course to Department";
                     lc.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForDepartmentTemplate"));
-                    lc.Items.ReplaceBy(x => x.PropertyName == "CourseID", new FieldSetConfiguration { Label = LabelConfiguration.TextOnly("Find an existing Course or create a new one..."), Layout = Bordered, Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("CourseID").WithSize(SizeConfiguration.Anchor95) } });
+                    lc.Items.ReplaceBy(x => x.PropertyName == "CourseID", new FieldSetConfiguration { Label = LabelConfiguration.TextOnly("Find an existing Course or create a new one..."), Layout = FieldSetLayout.Form, Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("CourseID").WithSize(SizeConfiguration.Anchor95) } });
                     lc.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
                     // This must follow the rename above, because Enter is bound to the button by
                     // its new name.

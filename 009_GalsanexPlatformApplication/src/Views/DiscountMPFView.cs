@@ -67,8 +67,8 @@ namespace Galsanex.Platform.Application.Views {
             string DiscountTakenString = (AgreeAnswer == "Yes") ? "Yes" : "&lt;Payment step not complete&gt;";
 
             // The fourth arguments add up to 12 (6 + 6), as in the other steps' rows.
-            EmitRow row = new EmitRow(new EmitCell("Discount Amount", DiscountAmountString, 1, 6),
-                         new EmitCell("Agreed", AgreeAnswer, 1, 6));
+            EmitRow row = new EmitRow(new[] { new EmitCell("Discount Amount", DiscountAmountString, 1, 6),
+                         new EmitCell("Agreed", AgreeAnswer, 1, 6) });
 
             Output.Html = EmitTable(new EmitRow[] { row });
             Output.Controls.Add(EmitTableDevEx(new EmitRow[] { row }));

@@ -104,29 +104,29 @@ namespace Galsanex.Platform.Application.Views
                             // The guardian block below uses the same labels and cell numbers, so
                             // both kinds of contact print in the same layout.
                             var Rows = new List<EmitRow>();
-                            Rows.Add(new EmitRow(
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("First Name", item.FirstName, 1, 4),
                                 new EmitCell("Last Name", item.LastName, 2, 8)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Relation Type", item.RelationType, 1, 4),
                                 new EmitCell("Email Address", item.EmailAddress, 2, 8)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Is Emergency", YesNo(item.IsEmergency), 1, 4),
                                 new EmitCell("Can Pick Up", YesNo(item.CanPickup), 2, 8)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Address", NotEntered(CAddress), 3, 12)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Email Address", NotEntered(item.EmailAddress), 3, 12)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Home Phone Number", NotEntered(item.HomePhoneNumber), 1, 4),
                                 new EmitCell("Cell Phone Number", NotEntered(item.CellPhoneNumber), 1, 4),
                                 new EmitCell("Work Phone Number", NotEntered(item.WorkPhoneNumber), 1, 4)
-                                ));
+                                }));
 
                             var emitRows = Rows;
                             // The same rows feed the HTML view and the DevExpress report control,
@@ -171,32 +171,32 @@ namespace Galsanex.Platform.Application.Views
                             }
 
                             var Rows = new List<EmitRow>();
-                            Rows.Add(new EmitRow(
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("First Name", item.PersonFirstname, 1, 4),
                                 new EmitCell("Last Name", item.PersonLastname, 2, 8)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Relation Type", item.RelativeTypeTitle, 1, 4),
                                 new EmitCell("Email Address", item.DefaultEmailAddressTitle, 2, 8)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Is Emergency", YesNo(item.IsEmergency), 1, 4),
                                 new EmitCell("Can Pick Up", YesNo(item.CanPickup), 2, 8)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Address", NotEntered(CAddress), 3, 12)
-                                ));
-                            Rows.Add(new EmitRow(
+                                }));
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Email Address", NotEntered(item.DefaultEmailAddressTitle), 3, 12)
-                                ));
+                                }));
                             // Only the first number titled "Home", "Cell" or "Work" is shown, and
                             // other phone types are not displayed. A missing type passes null to
                             // NotEntered.
-                            Rows.Add(new EmitRow(
+                            Rows.Add(new EmitRow(new[] {
                                 new EmitCell("Home Phone Number", NotEntered(item.PhoneNumbers.Where(x => x.PhoneNumberTypeTitle == "Home").Select(x => x.PhoneNumberTitle).FirstOrDefault()), 1, 4),
                                 new EmitCell("Cell Phone Number", NotEntered(item.PhoneNumbers.Where(x => x.PhoneNumberTypeTitle == "Cell").Select(x => x.PhoneNumberTitle).FirstOrDefault()), 1, 4),
                                 new EmitCell("Work Phone Number", NotEntered(item.PhoneNumbers.Where(x => x.PhoneNumberTypeTitle == "Work").Select(x => x.PhoneNumberTitle).FirstOrDefault()), 1, 4)
-                                ));
+                                }));
 
                             var emitRows = Rows;
                             var partHTML = EmitTable(emitRows.ToArray());

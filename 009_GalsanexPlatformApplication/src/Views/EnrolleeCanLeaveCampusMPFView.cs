@@ -50,9 +50,9 @@ namespace Galsanex.Platform.Application.Views
 
             // A single cell of width 12 holds a fixed caption and the answer. The designer's
             // message is not repeated in the output.
-            var headerRow = new EmitRow(
+            var headerRow = new EmitRow(new[] {
                 new EmitCell("Enrollee can leave campus unattended?", ChoiceAnswer, 1, 12)
-                );
+                });
 
             ret.Html = EmitTable(new EmitRow[] { headerRow });
             // The same row feeds both the HTML and the report control, so the two show the same
@@ -92,7 +92,7 @@ namespace Galsanex.Platform.Application.Views
             new List<LayoutFieldConfiguration>()
             {
                 FieldConfiguration.TemplateField("{{Message}}"),
-                FieldConfiguration.RadioGroup("Choice", otherItems: new RadioGroupConfiguration()
+                FieldConfiguration.RadioGroup("Choice", null, new RadioGroupConfiguration()
                     {
                         Items = new List<PickListItem>()
                         {

@@ -224,7 +224,7 @@ namespace Galsanex.Platform.Application.Views {
                             }), 
                         ContainerConfiguration.Fieldset("Date and Time Details", new FieldSetConfiguration {
                             Items = new List<LayoutFieldConfiguration> {
-                                FieldConfiguration.RadioGroup("Choice", radio: new RadioGroupConfiguration { 
+                                FieldConfiguration.RadioGroup("Choice", null, new RadioGroupConfiguration { 
                                     Items = new List<PickListItem> {
                                         new PickListItem("Single Event", "SINGLE" ),
                                         new PickListItem("All Day Event", "ALLDAY" ),

@@ -408,13 +408,13 @@ namespace Galsanex.Platform.Application.Views
         public override List<ToolbarItemConfiguration> GridTopToolbar()
         {
             var items = base.GridTopToolbar();
-            items.InsertAfter(t => t.Type == ToolbarItemType.Sort, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", items: new ActiveColumnFilter(), selection: new ColumnFilterConfiguration().WithDataAwareness(
-                new DataAwareVisibleConfiguration
+            items.InsertAfter(t => t.Type == ToolbarItemType.Sort, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active").WithDataAwareness(
+                new DataAwareChangeConfiguration
                 {
-                    Type = DataAwareVisibleTypeEnum.NotEquals,
+                    Type = DataAwareChangeTypeEnum.NotEquals,
                     PropertyName = "Active",
                     Value = true
-                })));
+                }));
             return items;
         }
 

@@ -366,7 +366,7 @@ namespace Galsanex.Platform.Application.Views
                 // would change the meaning of every ByDay value already saved. The group is shown
                 // only while SignupModelCode equals "Selected Days", so that text must match the
                 // picklist value exactly.
-                form.Items.Add(FieldConfiguration.CheckboxGroup("ByDay", items: new CheckboxGroupConfiguration
+                form.Items.Add(FieldConfiguration.CheckboxGroup("ByDay", null, new CheckboxGroupConfiguration
                 {
                     Items = new List<PickListItem>
                     {
@@ -515,7 +515,7 @@ namespace Galsanex.Platform.Application.Views
                 // This uses the same day values and the same "Selected Days" rule as the add form.
                 // Keep the two lists identical, because records added with one form are reopened
                 // with the other.
-                form.Items.Add(FieldConfiguration.CheckboxGroup("ByDay", items: new CheckboxGroupConfiguration
+                form.Items.Add(FieldConfiguration.CheckboxGroup("ByDay", null, new CheckboxGroupConfiguration
                 {
                     Items = new List<PickListItem>
                     {
