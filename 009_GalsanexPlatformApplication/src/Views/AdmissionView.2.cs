@@ -36,7 +36,7 @@ namespace Galsanex.Platform.Application.Views
                     {
                         
                         nameof(Admission.Full.StudentID),
-                        nameof(Admission.Full.Rows)
+                        nameof(Rows)
                     },
                     
 
@@ -82,13 +82,13 @@ namespace Galsanex.Platform.Application.Views
                     DataFields = new List<string>()
                     {
                         nameof(Admission.Full.AdmissionID),
-                        nameof(Admission.Full.PrimaryKeyID),
+                        "PrimaryKeyID",
                         nameof(Admission.Full.CurrentlyLeft),
                         nameof(Admission.Full.MatriculationStatusTitle),
                         nameof(Admission.Full.HasFutureLeft),
                         nameof(Admission.Full.LastLeftDate),
                         nameof(Admission.Full.HasFutureReadmit),
-                        nameof(Admission.Full.HasFutureAnything),
+                        nameof(HasFutureAnything),
                         nameof(Admission.Full.NextReadmitDate)
                     },
 
@@ -107,7 +107,7 @@ namespace Galsanex.Platform.Application.Views
                                 FieldConfiguration.Button("Readmit", LabelConfiguration.TextAndIcon("Re-Admit", "tw-icon-addnew")).WithSize(SizeConfiguration.FlexValue(2))
                                     .WithSelection(SelectionConfiguration.IsRequiredAndAutoSelectFirst())
                                     .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.CurrentlyLeft), Value = true, Type = DataAwareChangeTypeEnum.HideIfNotEqual })
-                            }).WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.HasFutureAnything), Value = false, Type = DataAwareChangeTypeEnum.HideIfNotEqual })
+                            }).WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(HasFutureAnything), Value = false, Type = DataAwareChangeTypeEnum.HideIfNotEqual })
                         },
                         FieldConfiguration.TemplateField(@"<em>Note: This student has an <strong>attrition</strong> or <strong>graduation</strong> set in the future and thus cannot be re-admitted until that date has passed. The date of this attrition/graduation is {{date LastLeftDate ""m/d/Y""}}. For more information, view the student's admission record(s) and logs in the <strong>Logs</strong> tab below.</em>")
                             .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.HasFutureLeft), Value = true, Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
@@ -144,25 +144,25 @@ namespace Galsanex.Platform.Application.Views
                         nameof(Admission.Full.StudentTitle),
 
                         nameof(Admission.Full.ChangeChoice),
-                        nameof(Admission.Full.ContinueMatriculationStatusID),
-                        nameof(Admission.Full.LeftMatriculationStatusID),
-                        nameof(Admission.Full.LeftReason),
-                        nameof(Admission.Full.LeftDate),
+                        nameof(ContinueMatriculationStatusID),
+                        nameof(LeftMatriculationStatusID),
+                        nameof(LeftReason),
+                        nameof(LeftDate),
                         nameof(Admission.Full.GraduationDate),
                         nameof(Admission.Full.MatriculationStatusTitle),
-                        nameof(Admission.Full.DeferUntilDate),
-                        nameof(Admission.Full.DeferTermID),
-                        nameof(Admission.Full.DeferProgramID),
-                        nameof(Admission.Full.DeferredNote),
-                        nameof(Admission.Full.AttritionStatus),
-                        nameof(Admission.Full.SuperTerms),
-                        nameof(Admission.Full.Terms),
-                        nameof(Admission.Full.BadDate),
-                        nameof(Admission.Full.FutureEnrollments),
+                        nameof(DeferUntilDate),
+                        nameof(DeferTermID),
+                        nameof(DeferProgramID),
+                        nameof(DeferredNote),
+                        nameof(AttritionStatus),
+                        nameof(SuperTerms),
+                        nameof(Terms),
+                        nameof(BadDate),
+                        nameof(FutureEnrollments),
 
-                        nameof(Admission.Full.AlsoFutureEnroll),
-                        nameof(Admission.Full.CreateAlumni),
-                        nameof(Admission.Full.ApplicationRoleTypeID),
+                        nameof(AlsoFutureEnroll),
+                        nameof(CreateAlumni),
+                        nameof(ApplicationRoleTypeID),
                         nameof(Admission.Full.ClassOfID),
 
                     },
@@ -222,14 +222,14 @@ namespace Galsanex.Platform.Application.Views
                         },
                         new ReactionConfiguration
                         {
-                            Trigger = new ReactionTriggerConfiguration(nameof(Admission.Full.LeftDate)),
+                            Trigger = new ReactionTriggerConfiguration(nameof(LeftDate)),
                             TemplateRefreshes = new List<string> { "AttritionTemplate" },
                             ReactionMethod = MethodConfiguration.ReactionLambdaMethod("MethodForAttritionTerms", p =>
                             {
                                 // This follows the same contract as the graduation reaction, keyed
                                 // on LeftDate and refreshing AttritionTemplate. The parse check,
                                 // the catch and the tuple order behave identically.
-                                string leftDate = p.GetValueOr<string>(nameof(Admission.Full.LeftDate), null);
+                                string leftDate = p.GetValueOr<string>(nameof(LeftDate), null);
                                 Guid? admissionID = p.GetValueOr<Guid?>(nameof(Admission.Full.AdmissionID), null);
                                 try
                                 {
@@ -258,7 +258,7 @@ namespace Galsanex.Platform.Application.Views
                             PropertyName = nameof(Admission.Full.ChangeChoice),
                             Items = new AdmissionChangeChoicePickList().GetItems(null).RemoveBy(x => x.Value == "Defer Enrollment").ToList()
                         },
-                        FieldConfiguration.Auto(nameof(Admission.Full.ContinueMatriculationStatusID))
+                        FieldConfiguration.Auto(nameof(ContinueMatriculationStatusID))
                             .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.ChangeChoice), Value = "Select an Admitted/Re-Admitted Type", Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
                         FieldConfiguration.Auto(nameof(Admission.Full.GraduationDate))
                             .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.ChangeChoice), Value = "Select a Graduation Date", Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
@@ -266,7 +266,7 @@ namespace Galsanex.Platform.Application.Views
                             .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.ChangeChoice), Value = "Select a Graduation Date", Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
                         FieldConfiguration.CheckBox("CreateAlumniGraduated")
                             .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.ChangeChoice), Value = "Select a Graduation Date", Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
-                        FieldConfiguration.Auto(nameof(Admission.Full.ApplicationRoleTypeID))
+                        FieldConfiguration.Auto(nameof(ApplicationRoleTypeID))
                             .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "CreateAlumniGraduated", Type = DataAwareChangeTypeEnum.HideIfNotEqual, Value = true }),
                         ContainerConfiguration.SimpleContainer(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration>
                         {
@@ -274,18 +274,18 @@ namespace Galsanex.Platform.Application.Views
                         }).WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.ChangeChoice), Value = "Select a Graduation Date", Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
                         ContainerConfiguration.SimpleContainer(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration>
                         {
-                            FieldConfiguration.Auto(nameof(Admission.Full.LeftMatriculationStatusID)),
-                            FieldConfiguration.Auto(nameof(Admission.Full.LeftDate)),
-                            FieldConfiguration.Auto(nameof(Admission.Full.LeftReason))
+                            FieldConfiguration.Auto(nameof(LeftMatriculationStatusID)),
+                            FieldConfiguration.Auto(nameof(LeftDate)),
+                            FieldConfiguration.Auto(nameof(LeftReason))
                         }).WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.ChangeChoice), Value = "Select an Attrition Type", Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
                         FieldConfiguration.CheckBox("CreateAlumniLeft")
                                .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.ChangeChoice), Value = "Select an Attrition Type", Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
-                        FieldConfiguration.Auto(nameof(Admission.Full.ApplicationRoleTypeID))
+                        FieldConfiguration.Auto(nameof(ApplicationRoleTypeID))
                                .WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "CreateAlumniLeft", Type = DataAwareChangeTypeEnum.HideIfNotEqual, Value = true }),
                         ContainerConfiguration.SimpleContainer(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration>
                         {
                             FieldConfiguration.TemplateField("AttritionTemplate"),
-                            FieldConfiguration.Auto(nameof(Admission.Full.AttritionStatus))
+                            FieldConfiguration.Auto(nameof(AttritionStatus))
                         }).WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(Admission.Full.ChangeChoice), Value = "Select an Attrition Type", Type = DataAwareChangeTypeEnum.HideIfNotEqual }),
                         ContainerConfiguration.SimpleContainer(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration>
                         {
@@ -299,24 +299,24 @@ namespace Galsanex.Platform.Application.Views
                             FieldConfiguration.TemplateField("DeferredTemplate"),
                             new Horizontal
                             {
-                                FieldConfiguration.Auto(nameof(Admission.Full.DeferUntilDate))
+                                FieldConfiguration.Auto(nameof(DeferUntilDate))
                             },
                             new Horizontal
                             {
-                                FieldConfiguration.Auto(nameof(Admission.Full.DeferredNote))
+                                FieldConfiguration.Auto(nameof(DeferredNote))
                             },
-                            FieldConfiguration.CheckBox(nameof(Admission.Full.AlsoFutureEnroll)),
+                            FieldConfiguration.CheckBox(nameof(AlsoFutureEnroll)),
                             new FieldSetConfiguration
                             {
                                 Label = LabelConfiguration.TextOnly("Re-admit and Enroll the Student in a Future Term"),
                                 Items = new List<LayoutFieldConfiguration>
                                 {
-                                    FieldConfiguration.Auto(nameof(Admission.Full.DeferTermID)),
-                                    FieldConfiguration.Auto(nameof(Admission.Full.DeferProgramID))
+                                    FieldConfiguration.Auto(nameof(DeferTermID)),
+                                    FieldConfiguration.Auto(nameof(DeferProgramID))
                                 },
                                 DataAwareness = new DataAwareChangeConfiguration
                                 {
-                                    PropertyName = nameof(Admission.Full.AlsoFutureEnroll),
+                                    PropertyName = nameof(AlsoFutureEnroll),
                                     Value = true,
                                     Type = DataAwareChangeTypeEnum.HideIfNotEqual
                                 }
@@ -347,15 +347,15 @@ namespace Galsanex.Platform.Application.Views
                         nameof(Admission.Full.SearchName),
                         nameof(Admission.Full.StudentTitle),
 
-                        nameof(Admission.Full.ContinueMatriculationStatusID),
+                        nameof(ContinueMatriculationStatusID),
                         
                         nameof(Admission.Full.MatriculationStatusTitle),
-                        nameof(Admission.Full.ReadmitDate),
+                        nameof(ReadmitDate),
                         nameof(Admission.Full.LastLeftDate),
-                        nameof(Admission.Full.AttritionStatus),
-                        nameof(Admission.Full.SuperTerms),
-                        nameof(Admission.Full.Terms),
-                        nameof(Admission.Full.BadDate),
+                        nameof(AttritionStatus),
+                        nameof(SuperTerms),
+                        nameof(Terms),
+                        nameof(BadDate),
                         nameof(Admission.Full.LeadID)
                     },
                     Reactions = new List<ReactionConfiguration>
@@ -364,11 +364,11 @@ namespace Galsanex.Platform.Application.Views
                         {
                             // Changing ReadmitDate reloads the super terms and terms that apply on
                             // that date and refreshes ReadmitTemplate.
-                            Trigger = new ReactionTriggerConfiguration(nameof(Admission.Full.ReadmitDate)),
+                            Trigger = new ReactionTriggerConfiguration(nameof(ReadmitDate)),
                             TemplateRefreshes = new List<string> { "ReadmitTemplate" },
                             ReactionMethod = MethodConfiguration.ReactionLambdaMethod("MethodForAttritionTerms", p =>
                             {
-                                string readmitDate = p.GetValueOr<string>(nameof(Admission.Full.ReadmitDate), null);
+                                string readmitDate = p.GetValueOr<string>(nameof(ReadmitDate), null);
                                 Guid? admissionID = p.GetValueOr<Guid?>(nameof(Admission.Full.AdmissionID), null);
                                 try
                                 {
@@ -409,9 +409,9 @@ namespace Galsanex.Platform.Application.Views
                                                            " <em>earlier</em> than the date that the student last left/withdrew. Students may" +
                                                            " only be admitted/re-admitted on a date <em>later</em> than the date they left/withdrew."),
 
-                                FieldConfiguration.Auto(nameof(Admission.Full.ContinueMatriculationStatusID))
+                                FieldConfiguration.Auto(nameof(ContinueMatriculationStatusID))
                                     .WithCssClass("tw-re-admit-form-matriculation-type-field"),
-                                FieldConfiguration.Auto(nameof(Admission.Full.ReadmitDate)),
+                                FieldConfiguration.Auto(nameof(ReadmitDate)),
                                 FieldConfiguration.TemplateField("ReadmitTemplate"),
 
                                 new FieldSetConfiguration

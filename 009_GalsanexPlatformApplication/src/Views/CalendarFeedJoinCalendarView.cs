@@ -25,9 +25,9 @@ namespace Galsanex.Platform.Application.Views
                 var columns = new FastColumnList();
                 // ID columns are added with width 0 next to the 120-wide title columns.
                 columns.Add(nameof(CalendarFeedJoinCalendar.CalendarFeedJoinCalendarID), 0);
-                columns.Add(nameof(CalendarFeedJoinCalendar.CalendarFeedTitle), 120);
+                columns.Add(nameof(CalendarFeedJoinCalendar.Full.CalendarFeedTitle), 120);
                 columns.Add(nameof(CalendarFeedJoinCalendar.CalendarFeedID), 0);
-                columns.Add(nameof(CalendarFeedJoinCalendar.CalendarTitle), 120);
+                columns.Add(nameof(CalendarFeedJoinCalendar.Full.CalendarTitle), 120);
                 columns.Add(nameof(CalendarFeedJoinCalendar.CalendarID), 0);
                 return columns;
             }
@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application.Views
         #region Wrappers for Grid Elements
 
         public override string GridLabelText                                { get { return "Calendar Feed Join Calendars"; } }
-        public override SortBy GridInitialSort                              { get { return new SortBy() { PropertyName = nameof(CalendarFeedJoinCalendar.CalendarFeedTitle) }; } }
+        public override SortBy GridInitialSort                              { get { return new SortBy() { PropertyName = nameof(CalendarFeedJoinCalendar.Full.CalendarFeedTitle) }; } }
 
         #endregion
 
@@ -51,7 +51,7 @@ namespace Galsanex.Platform.Application.Views
         /// EditFormAdditionalDataFields.
         /// </summary>
         [TemplateField]
-        public string HeaderForEdit => $"<div style='padding: 10px;'>Calendar :&nbsp;&nbsp;<b>{{{{{nameof(CalendarFeedJoinCalendar.CalendarTitle)}}}}}</b><br/><br/>Calendar Feed:&nbsp;&nbsp;<b>{{{{{nameof(CalendarFeedJoinCalendar.CalendarFeedTitle)}}}}}</b></div>";
+        public string HeaderForEdit => $"<div style='padding: 10px;'>Calendar :&nbsp;&nbsp;<b>{{{{{nameof(CalendarFeedJoinCalendar.Full.CalendarTitle)}}}}}</b><br/><br/>Calendar Feed:&nbsp;&nbsp;<b>{{{{{nameof(CalendarFeedJoinCalendar.Full.CalendarFeedTitle)}}}}}</b></div>";
         public override List<LayoutFieldConfiguration> EditFormFields
         {
             get
@@ -92,8 +92,8 @@ namespace Galsanex.Platform.Application.Views
                 if(!newFields.Contains(nameof(CalendarFeedJoinCalendar.CreatedBy))) newFields.Add(nameof(CalendarFeedJoinCalendar.CreatedBy));
                 if(!newFields.Contains(nameof(CalendarFeedJoinCalendar.Modified))) newFields.Add(nameof(CalendarFeedJoinCalendar.Modified));
                 if(!newFields.Contains(nameof(CalendarFeedJoinCalendar.ModifiedBy))) newFields.Add(nameof(CalendarFeedJoinCalendar.ModifiedBy));
-                if(!newFields.Contains(nameof(CalendarFeedJoinCalendar.CalendarFeedTitle))) newFields.Add(nameof(CalendarFeedJoinCalendar.CalendarFeedTitle));
-                if (!newFields.Contains(nameof(CalendarFeedJoinCalendar.CalendarTitle))) newFields.Add(nameof(CalendarFeedJoinCalendar.CalendarTitle));
+                if(!newFields.Contains(nameof(CalendarFeedJoinCalendar.Full.CalendarFeedTitle))) newFields.Add(nameof(CalendarFeedJoinCalendar.Full.CalendarFeedTitle));
+                if (!newFields.Contains(nameof(CalendarFeedJoinCalendar.Full.CalendarTitle))) newFields.Add(nameof(CalendarFeedJoinCalendar.Full.CalendarTitle));
                 fields = newFields.ToArray();
                 return fields;
             }
@@ -185,7 +185,7 @@ namespace Galsanex.Platform.Application.Views
                 layout.Items.ChangeBy(item => item is GridConfiguration, item =>
                 {
                     var grid = item as GridConfiguration;
-                    grid.ColumnSetup.RemoveBy(nameof(CalendarFeedJoinCalendar.CalendarFeedTitle));
+                    grid.ColumnSetup.RemoveBy(nameof(CalendarFeedJoinCalendar.Full.CalendarFeedTitle));
                     // Remove in the context menu is pointed at DeleteForCalendarFeed so it runs
                     // "DELETEFORCALENDARFEED". The toolbar is rewired the same way below.
                     grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Delete), x =>
@@ -243,7 +243,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var layout = RunAdjustment(NewForm);
-                var destHasLabel = new ParameterMap(nameof(CalendarFeed.Title), nameof(CalendarFeedJoinCalendar.CalendarTitle));
+                var destHasLabel = new ParameterMap(nameof(CalendarFeed.Title), nameof(CalendarFeedJoinCalendar.Full.CalendarTitle));
                 layout.LayoutCommand = $"NEW{nameof(CalendarFeed).ToUpper()}FORM";
                 // The feed is not chosen on this form, so only the calendar picker stays.
                 layout.Items.RemoveBy(nameof(CalendarFeedJoinCalendar.CalendarFeedID));
@@ -328,7 +328,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     var grid = item as GridConfiguration;
                     // Rows here share one calendar, so the calendar title column is removed.
-                    grid.ColumnSetup.RemoveBy(nameof(CalendarFeedJoinCalendar.CalendarTitle));
+                    grid.ColumnSetup.RemoveBy(nameof(CalendarFeedJoinCalendar.Full.CalendarTitle));
                     grid.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Delete), x =>
                     {
                         x.PropertyName = nameof(DeleteForCalendar);
@@ -378,7 +378,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var layout = RunAdjustment(NewForm);
-                var destHasLabel = new ParameterMap(nameof(CalendarFeed.Title), nameof(CalendarFeedJoinCalendar.CalendarFeedTitle));
+                var destHasLabel = new ParameterMap(nameof(CalendarFeed.Title), nameof(CalendarFeedJoinCalendar.Full.CalendarFeedTitle));
                 layout.LayoutCommand = $"NEW{nameof(Calendar).ToUpper()}FORM";
                 layout.Items.RemoveBy(nameof(CalendarFeedJoinCalendar.CalendarID));
                 layout.Label.Text = "Add Calendar Feed to Calendar";

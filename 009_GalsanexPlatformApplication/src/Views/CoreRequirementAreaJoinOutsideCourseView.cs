@@ -266,7 +266,7 @@ namespace Galsanex.Platform.Application.Views
 		    layout.Items.RemoveBy("CoreRequirementAreaID");
 		
 		    // Add in select picklists and map the outputs to param for the relationship
-		    layout.Items.InsertAt(2,FieldConfiguration.Auto(PropertyName: "CoreRequirementID").WithLabel(LabelConfiguration.TextOnly("Core Requirement Track")));
+		    layout.Items.InsertAt(2,FieldConfiguration.Auto("CoreRequirementID").WithLabel(LabelConfiguration.TextOnly("Core Requirement Track")));
 		    // CoreRequirementJoinID is inserted after CoreRequirementID, so that field must be
 		    // inserted first. The join is cleared whenever the requirement goes back to null. Its
 		    // picklist is also filtered by CoreRequirementID through DynamicPropertyName, so a
@@ -274,7 +274,7 @@ namespace Galsanex.Platform.Application.Views
 		    layout.Items.InsertAfter("CoreRequirementID", FieldConfiguration.Auto("CoreRequirementJoinID").WithDataAwareness(new DataAwareChangeConfiguration{  PropertyName = "CoreRequirementID", Value = "null", Type=DataAwareChangeTypeEnum.ClearWhenEqual}));
 		    // This is the last link of the cascade: requirement, then join, then area. Clearing
 		    // the join clears the area chosen under it.
-		    layout.Items.InsertAfter("CoreRequirementJoinID", FieldConfiguration.Auto(PropertyName: "CoreRequirementAreaID").WithDataAwareness(new DataAwareChangeConfiguration{  PropertyName = "CoreRequirementJoinID", Value = "null", Type=DataAwareChangeTypeEnum.ClearWhenEqual}));
+		    layout.Items.InsertAfter("CoreRequirementJoinID", FieldConfiguration.Auto("CoreRequirementAreaID").WithDataAwareness(new DataAwareChangeConfiguration{  PropertyName = "CoreRequirementJoinID", Value = "null", Type=DataAwareChangeTypeEnum.ClearWhenEqual}));
 		
 		    return layout;
 		}
@@ -765,14 +765,14 @@ namespace Galsanex.Platform.Application.Views
 				// A width of 0 keeps a key column in the grid data without showing it.
 				return new FastColumnList
                 { 
-                      {Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaJoinOutsideCourseID_PropertyName, 0}
-                      ,{Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaTitle_PropertyName,120}
-                      ,{Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaID_PropertyName, 0}
-                      ,{Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.OutsideAssessmentTitle_PropertyName,120}
-                      ,{Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.OutsideAssessmentID_PropertyName, 0}
-                      ,{Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CreditsWorth_PropertyName,120}
-                      ,{Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.TermAbbreviation_PropertyName,120}
-                      ,{Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.TermNumber_PropertyName,120}
+                      {nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaJoinOutsideCourseID), 0}
+                      ,{nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaTitle),120}
+                      ,{nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaID), 0}
+                      ,{nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.OutsideAssessmentTitle),120}
+                      ,{nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.OutsideAssessmentID), 0}
+                      ,{nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CreditsWorth),120}
+                      ,{nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.TermAbbreviation),120}
+                      ,{nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.TermNumber),120}
 				};
 			}
 		}
@@ -791,7 +791,7 @@ namespace Galsanex.Platform.Application.Views
 			{
 				// Default order is by area title, ascending. The scoped grids only apply it when
 				// no InitialSort is already set.
-				return new SortBy { PropertyName = Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaTitle_PropertyName, Direction = SortDirection.Ascending };
+				return new SortBy { PropertyName = nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaTitle), Direction = SortDirection.Ascending };
 			}
 		}
 		#endregion
@@ -866,8 +866,8 @@ namespace Galsanex.Platform.Application.Views
 				if(!extrasList.Contains("ModifiedBy")) extrasList.Add("ModifiedBy");
 				// CoreRequirementAreaTitle is requested so HeaderForEdit can fill
 				// {{CoreRequirementAreaTitle}}.
-				if(!extrasList.Contains(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaTitle_PropertyName)) extrasList.Add(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaTitle_PropertyName);
-				if(!extrasList.Contains(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.OutsideAssessmentTitle_PropertyName)) extrasList.Add(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.OutsideAssessmentTitle_PropertyName);	extras = extrasList.ToArray();
+				if(!extrasList.Contains(nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaTitle))) extrasList.Add(nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaTitle));
+				if(!extrasList.Contains(nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.OutsideAssessmentTitle))) extrasList.Add(nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.OutsideAssessmentTitle));	extras = extrasList.ToArray();
 			
 				return extras;
 			}
@@ -915,7 +915,7 @@ namespace Galsanex.Platform.Application.Views
 			{
 				return new string[] 
 				{
-                    Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaJoinOutsideCourseID_PropertyName
+                    nameof(Galsanex.Platform.Application.CoreRequirementAreaJoinOutsideCourse.Full.CoreRequirementAreaJoinOutsideCourseID)
 				};
 			}
 		}

@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application.Views
 
         [DataField]
         [NiceName("Teacher to assign to courses missing a teacher in their course template (e.g., Main Lesson courses)")]
-        [PicklistField(PicklistName = typeof(ActiveTeacherPickList), Mode = PicklistMode.Required, FinderNewReturnPropertyName = nameof(Course.TeacherID))]
+        [PicklistField(PicklistName = typeof(ActiveTeacherPickList), Mode = PicklistMode.Required, FinderNewReturnPropertyName = "TeacherID")]
         public Guid? MissingTeacherID { get; set; }
 
         [DataField]
