@@ -678,6 +678,15 @@ namespace Galsanex.Common.Lib
 			return list;
 		}
 
+		/// <summary>
+		/// Returns this list plus the supplied items, in order.
+		/// </summary>
+		public static List<T> AddTo<T>(this List<T> list, params T[] items) {
+			if (list == null) return list;
+			list.AddRange(items);
+			return list;
+		}
+
 
         public static Dictionary<String, Object> AsDictionary(this object obj)
         {

@@ -49,7 +49,7 @@ namespace Galsanex.Platform.Application.Views
                 Command = "QuickBooksOnlineSynch",
                 LayoutCommand = "QuickBooksOnlineSynchForm",
                 Label = LabelConfiguration.TextAndIcon("Synch Accounting Items", "tw-icon-refresh"),
-                Method = MethodConfiguration.LambdaMethod(p=> new JsonResult<bool>(true))
+                Method = MethodConfiguration.LambdaMethod(p=> true)
             };
 
         public StateConfiguration QBOItems =>

@@ -222,10 +222,10 @@ namespace Galsanex.Platform.Application.Views
                         if (sysclassid == null || concernid == null) return Common.Lib.Validation.ValidationResult.Successful;
                         // New(p) fills the record from the returned parameters, then the parent
                         // fields are overwritten with the values just read.
-                        ApplicationRolePermission obj = ApplicationRolePermission.New(p);
+                        ApplicationRolePermission obj = ApplicationRolePermission.App.New(p);
                         obj.ParentID = concernid.Value;
                         obj.ParentSystemClassID = sysclassid.Value;
-                        return ApplicationRolePermission.Update(obj);              
+                        return ApplicationRolePermission.App.Update(obj);              
                     })
                 };
             }
@@ -603,11 +603,11 @@ namespace Galsanex.Platform.Application.Views
             {
                 // The picked parent overrides any parent values in Parameters. The record's ID is
                 // taken from "PrimaryKeyID", with Guid.Empty when that is absent.
-                var obj = ApplicationRolePermission.New(Parameters);
+                var obj = ApplicationRolePermission.App.New(Parameters);
                 obj.ParentID = ParentID;
                 obj.ParentSystemClassID = ParentSystemClassID;
                 obj.ApplicationRolePermissionID = Parameters.GetValueOr<Guid>("PrimaryKeyID", Guid.Empty);
-                return ApplicationRolePermission.Update(obj);
+                return ApplicationRolePermission.App.Update(obj);
             }
             
             public class CreateByPickList : CreateByPickListBase
@@ -728,7 +728,7 @@ namespace Galsanex.Platform.Application.Views
             /// </summary>
             public override Func<Guid, int, ApplicationRolePermissionJoin> MethodForNewJoinObject { get { return ApplicationRolePermissionJoin.App.New; } set { } }
 
-            public override Func<ApplicationRolePermissionJoin, Galsanex.Common.Lib.Validation.ValidationResultCollection> MethodForUpdateJoinObject { get { return ApplicationRolePermissionJoin.Update; } set { } }
+            public override Func<ApplicationRolePermissionJoin, Galsanex.Common.Lib.Validation.ValidationResultCollection> MethodForUpdateJoinObject { get { return ApplicationRolePermissionJoin.App.Update; } set { } }
             public override Func<Guid, int, string, ApplicationRolePermission.Composite> MethodForNewComposite { get { return ApplicationRolePermission.App.NewComposite; } set { } }
             public override Func<ApplicationRolePermission.Composite, Galsanex.Common.Lib.Validation.ValidationResultCollection> MethodForUpdateComposite { get { return ApplicationRolePermission.App.UpdateComposite; } set { } }
         }

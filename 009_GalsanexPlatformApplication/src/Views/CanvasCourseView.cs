@@ -257,7 +257,7 @@ namespace Galsanex.Platform.Application.Views {
                             if (newCanvasCourse.Id != 0) {
 
                                 //set up course id link
-                                IntegrationData data = IntegrationData.New();
+                                IntegrationData data = IntegrationData.App.New();
                                 data.Key = "id";
                                 data.Value = newCanvasCourse.Id.ToString();
                                 data.Type = 4;
@@ -270,7 +270,7 @@ namespace Galsanex.Platform.Application.Views {
                                 data.ParentSystemClassID = new Course().GetSystemClassId();
                                 // Results are combined, so a failed save is reported next to the
                                 // success message instead of replacing it.
-                                r += IntegrationData.Update(data);
+                                r += IntegrationData.App.Update(data);
 
                                 //set up teacher link
                                 if (p.GetValueOr<Guid?>("TeacherID", null).HasValue) {
@@ -291,14 +291,14 @@ namespace Galsanex.Platform.Application.Views {
                                     if (teacherData == null) {
                                         //create the teacher data
                                         //the authuser of the canvas client should be the teacher (since they must be logged in as the teacher account)
-                                        var newTData = IntegrationData.New();
+                                        var newTData = IntegrationData.App.New();
                                         newTData.Key = "id";
                                         newTData.Value = client.Auth.Session.AuthUser.Id.ToString();
                                         newTData.Type = 4;
                                         newTData.Namespace = typeof(User).FullName;
                                         newTData.ParentID = p.GetValueOr<Guid?>("TeacherID", null).Value;
                                         newTData.ParentSystemClassID = new Teacher().GetSystemClassId();
-                                        r += IntegrationData.Update(newTData);
+                                        r += IntegrationData.App.Update(newTData);
 
                                     }
                                 }
@@ -399,7 +399,7 @@ namespace Galsanex.Platform.Application.Views {
                     GridColumnConfiguration.Simple("NameCanvas",100),
                     GridColumnConfiguration.Simple("CanvasEnrollmentStatus",100),
                     GridColumnConfiguration.Simple("CanvasUserID",20),
-                    GridColumnConfiguration.Simple("TakeAction",100,nameOverRide:"Action"),
+                    GridColumnConfiguration.Simple("TakeAction",100,"Action"),
                     GridColumnConfiguration.Simple("JalmeVoEmail",0),
                     GridColumnConfiguration.Simple("CanvasCourseID",0),
                     GridColumnConfiguration.Simple("StudentID",0),
@@ -422,11 +422,11 @@ namespace Galsanex.Platform.Application.Views {
                 ToolbarItemConfiguration.Action("AddNewCourse")
             },
             Items = new List<LayoutFieldConfiguration>() {
-                new FH {
+                new Fast.Horizontal {
                     FieldConfiguration.Auto("Name"),
                     FieldConfiguration.Auto("CourseCode")
                 },
-                new FH {
+                new Fast.Horizontal {
                     FieldConfiguration.Auto("StartAt"),
                     FieldConfiguration.Auto("EndAt"),
                     FieldConfiguration.Auto("Licence")
@@ -438,20 +438,20 @@ namespace Galsanex.Platform.Application.Views {
                     Collapsible=true,
                     LabelWidth = 100,
                     Items = new List<LayoutFieldConfiguration> {
-                        new FH {
+                        new Fast.Horizontal {
                             FieldConfiguration.Auto("CanvasIsPublic"),
                             FieldConfiguration.Auto("IsPublicToAuthUsers"),
                             FieldConfiguration.Auto("PublicSyllabus"),
                             FieldConfiguration.Auto("PublicSyllabusForAuthenticated")
                         },
                         FieldConfiguration.Auto("SyllabusBody"),
-                        new FH {
+                        new Fast.Horizontal {
                             FieldConfiguration.Auto("AllowStudentWikiEdits"),
                             FieldConfiguration.Auto("AllowStudentForumAttachments"),
                             FieldConfiguration.Auto("OpenEnrollment"),
                             FieldConfiguration.Auto("SelfEnrollment")
                         },
-                        new FH {
+                        new Fast.Horizontal {
                             FieldConfiguration.Auto("AllowStudentWikiEdits"),
                             FieldConfiguration.Auto("HideFinalGrades"),
                             FieldConfiguration.Auto("CourseFormat"),

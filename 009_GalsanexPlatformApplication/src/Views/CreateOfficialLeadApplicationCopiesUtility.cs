@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application.Views {
 						var endDate = DateTime.Now.Date.AddYears(-1).AddDays(1).ToProperString();
 						var beginDate = DateTime.Now.Date.ToProperString();
 
-						return new TupleNormalized<string, string>( endDate, beginDate );
+						return new Tuple<string, string>( endDate, beginDate );
 					} )
 				};
 			}

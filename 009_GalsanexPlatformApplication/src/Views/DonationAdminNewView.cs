@@ -348,7 +348,7 @@ namespace Galsanex.Platform.Application.Views
                     }),
                     /* Anomynously */
                     FieldConfiguration.Auto("DonateAnonymously")
-                }.Add(UnifiedPaymentItemsView.ReadOnlyCondensed().Items).ToList()
+                }.AddTo(UnifiedPaymentItemsView.ReadOnlyCondensed().Items).ToList()
                 };
             }
         }
@@ -423,7 +423,7 @@ namespace Galsanex.Platform.Application.Views
                         }),
                         //Anomynously 
                         FieldConfiguration.Auto("DonateAnonymously")
-                    }.Add(UnifiedPaymentItemsView.ReadOnlyCondensed().Items).ToList()
+                    }.AddTo(UnifiedPaymentItemsView.ReadOnlyCondensed().Items).ToList()
             };
             }
         }
@@ -1416,7 +1416,7 @@ namespace Galsanex.Platform.Application.Views
                                 Label = LabelConfiguration.TextOnly("Giving Levels"),
                                 Items = new List<LayoutFieldConfiguration>{
                                                 FieldConfiguration.TemplateField("Choose a gift level, or choose Other and enter a custom amount below"),
-                                                FieldConfiguration.RadioGroup("DonationTemplateGivingLevelID", Donation.N_A, new RadioGroupConfiguration
+                                                FieldConfiguration.RadioGroup("DonationTemplateGivingLevelID", null, new RadioGroupConfiguration
                                                 {
                                                     GetItemsFromPropertyName = "GivingLevels",
                                                     GetItemsTextPropertyName = "DisplayText",
@@ -1444,7 +1444,7 @@ namespace Galsanex.Platform.Application.Views
                                 Label = LabelConfiguration.TextOnly("Giving Levels"),
                                 Items = new List<LayoutFieldConfiguration>{
                                                 FieldConfiguration.TemplateField("Choose a gift level, or choose Other and enter a custom amount below"),
-                                                FieldConfiguration.RadioGroup("DonationTemplateGivingLevelID", Donation.N_A, new RadioGroupConfiguration
+                                                FieldConfiguration.RadioGroup("DonationTemplateGivingLevelID", null, new RadioGroupConfiguration
                                                 {
                                                     GetItemsFromPropertyName = "GivingLevels",
                                                     GetItemsTextPropertyName = "DisplayText",

@@ -248,11 +248,11 @@ namespace Galsanex.Platform.Application.Views
             /// </summary>
             public override ValidationResultCollection OnSelect(Guid ParentID, int ParentSystemClassID, ParameterDictionary Parameters)
             {
-                var dataTransferObject = DonationRecurTemplate.New(Parameters);
+                var dataTransferObject = DonationRecurTemplate.App.New(Parameters);
                 dataTransferObject.ParentID = ParentID;
                 dataTransferObject.ParentSystemClassID = ParentSystemClassID;
                 dataTransferObject.DonationRecurTemplateID = Parameters.GetValueOr("PrimaryKeyID", Guid.Empty);
-                return DonationRecurTemplate.Update(dataTransferObject);
+                return DonationRecurTemplate.App.Update(dataTransferObject);
             }
             #endregion
             #region OperatingOnTypes

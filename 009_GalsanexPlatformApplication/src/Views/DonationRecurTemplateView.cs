@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application.Views
                 // filter.
                 var qm = new QueryModifier();
                 qm.AddSort("ScheduleDate", SortDirection.Descending);
-                qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid"));
+                qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid", null));
 
                 var schedule = DonationRecurTemplateSchedule.App.GetByDonationRecurTemplateID(drtGuid, qm).FirstOrDefault();
                 // A missing schedule throws here, while SkipNext and MakePayment return a
@@ -372,7 +372,7 @@ namespace Galsanex.Platform.Application.Views
                     // one that action would have reviewed.
                     var qm = new QueryModifier();
                     qm.AddSort("ScheduleDate", SortDirection.Descending);
-                    qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid"));
+                    qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid", null));
 
                     var schedule = DonationRecurTemplateSchedule.App.GetByDonationRecurTemplateID(drtGuid, qm).FirstOrDefault();
                     if(schedule == null)
@@ -383,7 +383,7 @@ namespace Galsanex.Platform.Application.Views
 
                     // The next recurrence dates are recalculated only after a successful delete.
                     // The recalculation covers every template, not just this one.
-                    result += DonationRecurTemplateSchedule.App.Delete(schedule);
+                    result += DonationRecurTemplateSchedule.App.Delete(schedule, false);
                     if(result.WasSuccessful) DonationRecurTemplate.App.RecalcAllNextRecurDates();
 
                     return result;
@@ -418,7 +418,7 @@ namespace Galsanex.Platform.Application.Views
                     // have removed.
                     var qm = new QueryModifier();
                     qm.AddSort("ScheduleDate", SortDirection.Descending);
-                    qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid"));
+                    qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid", null));
 
                     var schedule = DonationRecurTemplateSchedule.App.GetByDonationRecurTemplateID(drtGuid, qm).FirstOrDefault();
                     if (schedule == null)

@@ -160,7 +160,7 @@ namespace Galsanex.Platform.Application.Views
 			{
 				nameof(Donation.Full.DonationID),
 				nameof(Donation.Full.DonorProfileID),
-				nameof(Donation.Full.DonorProfileSystemClassID),
+				nameof(DonorProfileSystemClassID),
 				nameof(Donation.Full.ParentTitle),
 				nameof(Donation.Full.GivingName),
 				nameof(Donation.Full.DonatedOn),
@@ -243,7 +243,7 @@ namespace Galsanex.Platform.Application.Views
 				nameof(Donation.Full.AppealCode),
 				nameof(Donation.Full.CampaignCode),
 				nameof(Donation.Full.ThankYouID),
-				nameof(Donation.Full.DonationFilterType)
+				"DonationFilterType"
 			},
 			Label = TextOnly("<i class='icon-shopping-basket'></i> Bucket of Unthanked Donations"),
 			TopToolbar = new List<ToolbarItemConfiguration>
@@ -431,7 +431,7 @@ namespace Galsanex.Platform.Application.Views
 			Label = TextAndIconAndQtip("", "tw-icon-edit", "Edit Donor Profile"),
 			Launch = LaunchConfiguration.Window,
 			Selection = SelectionConfiguration.RequiredAndEnableOn(),
-			ParameterMapping = new ParameterMap(nameof(Donation.Full.DonorProfileID), nameof(Donation.Full.PrimaryKeyID))
+			ParameterMapping = new ParameterMap(nameof(Donation.Full.DonorProfileID), "PrimaryKeyID")
 		};
 	}
 }

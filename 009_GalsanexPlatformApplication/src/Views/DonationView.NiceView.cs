@@ -157,9 +157,9 @@ namespace Galsanex.Platform.Application.Views
                                     GridColumnConfiguration.Simple(nameof(Donation.DonatedOn), 200),
                                     GridColumnConfiguration.Simple(nameof(Donation.DonationType), 150),
                                     GridColumnConfiguration.Simple(nameof(Donation.Amount), 200),
-                                    GridColumnConfiguration.Simple(nameof(Donation.AmountDue), 200),
-                                    GridColumnConfiguration.Simple(nameof(Donation.Outstanding), 200),
-                                    GridColumnConfiguration.Simple(nameof(Donation.NextDueDate), 200)
+                                    GridColumnConfiguration.Simple(nameof(Donation.Full.AmountDue), 200),
+                                    GridColumnConfiguration.Simple(nameof(Donation.Full.Outstanding), 200),
+                                    GridColumnConfiguration.Simple(nameof(Donation.Full.NextDueDate), 200)
                                 }
                             }
                         }

@@ -221,7 +221,7 @@ namespace Galsanex.Platform.Application.Views {
 				{nameof(EmailSignature.Title), 240},
 				{nameof(EmailSignature.EmailSignatureID), 0},
 				{nameof(EmailSignature.SignatureHTML), 120},
-				{nameof(EmailSignature.OwnerUserTitle), 120},
+				{nameof(OwnerUserTitle), 120},
                 { nameof(EmailSignature.OwnerUserID), 0 },
 				{nameof(EmailSignature.Active), 54}
 			};

@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Application.Views.Emailing.Students
 
         public override string ParentIDPropertyName => nameof(StudentStandardQuery.PersonID);
 
-        public override string TargetIDPropertyName => nameof(StudentStandardQuery.EnrollmentID);
+        public override string TargetIDPropertyName => nameof(StudentStandardQuery.StudentID);
 
         public override int ParentSystemClassID => new Galsanex.Platform.Application.Person().GetSystemClassId();
 
