@@ -208,6 +208,7 @@ namespace Galsanex.Common.Lib.Validation
             WarningWithConfirmation = RequiresConfirmation, YESNO = RequiresConfirmation, Yellow = RequiresConfirmation, YesNo = RequiresConfirmation,
             YesNoBack = RequiresConfirmation, YesNoConfirmation = RequiresConfirmation, YesNoPrompt = RequiresConfirmation,
             Yikes = RequiresConfirmation, YouSURE = RequiresConfirmation, confirm = RequiresConfirmation, isConfirmation = RequiresConfirmation,
+            UltraCritical = RequiresConfirmation,
             AttentionDialog = Warning,
             Failure = Exception, Forbidden = Exception, Stop = Exception,
             FatalError = Fatal,
