@@ -444,7 +444,8 @@ namespace Galsanex.Platform.Application.Views
                             alsoFutureEnroll,
                             deferTermID,
                             deferProgramID,
-                            deferredNote);
+                            deferredNote,
+                            null);
                     }
 
                     // The alumnus is created before the admission status changes. If MakeAlumnus

@@ -19,6 +19,8 @@ namespace Galsanex.Platform.Application.Views
     [DoNotCacheView]
     public class AttendanceView : CrudViewBaseSimple<Attendance, Attendance.Full, Attendance.App, Data.tw_Attendance, Guid>
     {
+        // The class the nice views give their section headers.
+        private const string NiceViewHeaderCss = "tw-nice-section-header";
         #region Model
 
         [DataField]

@@ -46,7 +46,7 @@ namespace Galsanex.Platform.Application.Views
 
                     if (!result.WasSuccessful)
                     {
-                        transaction.CancelTransaction();
+                        transaction.CancelTransaction(null);
                         return result;
                     }
 
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application.Views
 
                         if (!result.WasSuccessful)
                         {
-                            transaction.CancelTransaction();
+                            transaction.CancelTransaction(null);
                             return result;
                         }
 
@@ -815,7 +815,7 @@ namespace Galsanex.Platform.Application.Views
 
                                 if (!result.WasSuccessful)
                                 {
-                                    transaction.CancelTransaction();
+                                    transaction.CancelTransaction(null);
                                     return result;
                                 }
 
