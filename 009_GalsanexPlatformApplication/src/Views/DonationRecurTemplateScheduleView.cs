@@ -648,7 +648,7 @@ namespace Galsanex.Platform.Application.Views {
                                     FieldConfiguration.TemplateField("Choose a gift level, or choose Other and enter a custom amount below"),
                                     FieldConfiguration.RadioGroup("DonationTemplateGivingLevelID", "null", new RadioGroupConfiguration {
                                         GetItemsFromPropertyName = "GivingLevels",
-                                        GetItemsTextPropertyName = nameof(DonationTemplateGivingLevel.DisplayText),
+                                        GetItemsTextPropertyName = nameof(DonationTemplateGivingLevel.Full.DisplayText),
                                         GetItemsValuePropertyName = "DonationTemplateGivingLevelID",
                                         NoneTitle = "Other (specify below)",
                                         ShowClearButton = true
