@@ -1773,7 +1773,7 @@ namespace Galsanex.Platform.Application.Views
 
         public virtual LayoutConfiguration NewForExternalCustomerProfileForm => RunAdjustment(NewForm).Override(t =>
         {
-            var nfm = new ParameterMap(nameof(this.ExternalPaymentProfileTitle), nameof(this.ExternalPaymentProfileTitle));
+            var nfm = new ParameterMap("ExternalPaymentProfileTitle", "ExternalPaymentProfileTitle");
             t.LayoutCommand = "NEWFOREXTERNALCUSTOMERPROFILEFORM";
             t.Items.RemoveBy(nameof(this.ExternalCustomerProfileID));
             t.Label.Text = "Add External Payment Profile to External Customer Profile";
@@ -1861,7 +1861,7 @@ namespace Galsanex.Platform.Application.Views
 
         public virtual LayoutConfiguration NewForInvoiceContactInformationForm => RunAdjustment(NewForm).Override(t =>
         {
-            var nfm = new ParameterMap(nameof(this.ExternalPaymentProfileTitle), nameof(this.ExternalPaymentProfileTitle));
+            var nfm = new ParameterMap("ExternalPaymentProfileTitle", "ExternalPaymentProfileTitle");
             t.LayoutCommand = "NEWFORINVOICECONTACTINFORMATIONFORM";
             t.Items.RemoveBy(nameof(this.InvoiceContactInformationID));
             t.Label.Text = "Add External Payment Profile to Invoice Contact Information";
