@@ -98,6 +98,43 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The matriculation status change tool's action for the admissions checked in its list
+            /// (drawn from TermID and ProgramID): each open log is changed as ChangeOpenToStatus
+            /// does for the choice, a graduation taking the graduated status and an attrition
+            /// LeftMatriculationStatusID. With CreateAlumni each student is first made an alumnus.
+            /// All run in one transaction; the first failure stops and undoes the run.
+            /// </summary>
+            public static ValidationResultCollection BulkChangeMatriculation(List<Guid> AdmissionIDs, Guid TermID, Guid ProgramID, string ChangeChoice, string GraduationDate,
+                Guid? LeftMatriculationStatusID, string LeftDate, string LeftReason, string AttritionStatus, bool CreateAlumni, Guid? ApplicationRoleTypeID)
+            {
+                var result = ValidationResultCollection.Success;
+                bool graduation = ChangeChoice == "Select a Graduation Date";
+                Guid? statusID = graduation ? MatriculationStatus.App.GetOrCreateGraduated().MatriculationStatusID : LeftMatriculationStatusID;
+                int changed = 0, alumni = 0;
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    foreach (var id in AdmissionIDs)
+                    {
+                        if (CreateAlumni)
+                        {
+                            int made;
+                            MakeAlumnus(ApplicationRoleTypeID, id, out made, ChangeChoice, GraduationDate);
+                            alumni += made;
+                        }
+                        result += ChangeOpenToStatus(id, statusID, ChangeChoice, GraduationDate, LeftDate, LeftReason, AttritionStatus, null);
+                        if (!result.WasSuccessful) break;
+                        changed++;
+                    }
+                    if (result.WasSuccessful)
+                    {
+                        result.Message = string.Format("{0} admissions were changed and {1} alumni records were created.", changed, alumni);
+                        scope.Complete();
+                    }
+                }
+                return result;
+            }
+
+            /// <summary>
             /// Merges the admission MergeAdmissionID into AdmissionID: its enrollments move over,
             /// and so do its logs unless DontKeepLogs (then they are deleted with it). The merged
             /// admission is deleted last. When logs are moved, the kept admission's logs must still
