@@ -98,6 +98,22 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The rows of the matriculation status change tool: the still open admissions enrolled
+            /// in the term's program, by student, each with its AdmissionID and StudentTitle. Empty
+            /// until both a term and a program are chosen.
+            /// </summary>
+            public static List<Admission.Full> GetForMatriculationStatusChangeTool(Guid? TermID, Guid? ProgramID)
+            {
+                if (!TermID.HasValue || !ProgramID.HasValue) return new List<Admission.Full>();
+                var tjp = TermJoinProgram.App.Get(TermID.Value, ProgramID.Value);
+                if (tjp == null) return new List<Admission.Full>();
+                var admissionIDs = Enrollment.App.GetByTermJoinProgramID(tjp.TermJoinProgramID).PagedData.Select(e => e.AdmissionID).Distinct().ToList();
+                return admissionIDs.Select(id => GetFull(id))
+                    .Where(a => a != null && AdmissionLog.App.IsLogOpen(AdmissionLog.App.GetLatest(a.AdmissionID)))
+                    .OrderBy(a => a.StudentTitle).ToList();
+            }
+
+            /// <summary>
             /// The matriculation status change tool's action for the admissions checked in its list
             /// (drawn from TermID and ProgramID): each open log is changed as ChangeOpenToStatus
             /// does for the choice, a graduation taking the graduated status and an attrition
