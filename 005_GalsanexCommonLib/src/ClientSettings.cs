@@ -19,10 +19,27 @@ namespace Galsanex.Common.Lib
         {
             get
             {
-                var provider_type = Type.GetType(ConfigurationManager.AppSettings[_SETTING_PROVIDER_KEY] ?? "");
-                var id = provider_type == null ? null : ((ISettingProvider)Activator.CreateInstance(provider_type)).Get("CLIENT", "dates.timezone");
+                var id = Setting("dates.timezone");
                 return string.IsNullOrEmpty(id) ? null : TimeZoneInfo.FindSystemTimeZoneById(id);
             }
+        }
+
+        private static string Setting(string key)
+        {
+            var provider_type = Type.GetType(ConfigurationManager.AppSettings[_SETTING_PROVIDER_KEY] ?? "");
+            return provider_type == null ? null : ((ISettingProvider)Activator.CreateInstance(provider_type)).Get("CLIENT", key);
+        }
+
+        /// <summary>
+        /// Sends a request that came in under another host name on to the same address on the
+        /// client's own domain (the CLIENT's "jalmevo.client.domain" setting); with no domain set
+        /// the request goes on as it is.
+        /// </summary>
+        public static void TryRedirect(System.Web.HttpRequest request, System.Web.HttpResponse response)
+        {
+            var domain = Setting("jalmevo.client.domain");
+            if (string.IsNullOrEmpty(domain) || string.Equals(request.Url.Host, domain, StringComparison.OrdinalIgnoreCase)) return;
+            response.Redirect(new UriBuilder(request.Url) { Host = domain }.Uri.ToString(), true);
         }
 
         public static DateTime ClientNow

@@ -8,7 +8,7 @@ using RestSharp;
 using Newtonsoft.Json;
 using System.Diagnostics;
 using System.Linq;
-using Galsanex.Common.Lib.Extensions;
+using Address = nsoftware.InQB.Address;
 using JalmeVo.Integrations.Tools.QuickBooks.Win.Forms;
 using System.Text.RegularExpressions;
 using System.Drawing;

@@ -5,11 +5,11 @@ using System.Linq;
 using System.Reflection;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Database;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application;
 using Galsanex.Common.Admin.Views;
 using System.Web;
+using Required = Newtonsoft.Json.Required;
 
 namespace Galsanex.Platform.Web.Api
 {

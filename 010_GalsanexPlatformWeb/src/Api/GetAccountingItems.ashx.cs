@@ -66,7 +66,7 @@ namespace Galsanex.Platform.Web.Api
 
         public bool IsReusable { get { return false; } }
 
-        public class Parameters : ApiGetParameters<AccountingItem.AccountingItem>
+        public class Parameters : ApiGetParameters<AccountingItem>
         {
             public Parameters() { }
 

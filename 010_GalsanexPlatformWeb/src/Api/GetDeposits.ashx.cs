@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Web.Api
 
         public bool IsReusable { get { return false; } }
 
-        public class Parameters : ApiGetParameters<ExternalPaymentBatch.ExternalPaymentBatch>
+        public class Parameters : ApiGetParameters<ExternalPaymentBatch>
         {
             public Parameters(){}
 

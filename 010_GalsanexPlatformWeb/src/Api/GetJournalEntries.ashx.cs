@@ -88,7 +88,7 @@ namespace Galsanex.Platform.Web.Api
 
         public bool IsReusable { get { return false; } }
 
-        public class Parameters : ApiGetParameters<Payment.Payment>
+        public class Parameters : ApiGetParameters<Payment>
         {
             /// <summary>
             /// InvoiceTypeCode defaults to "Client All" when the request leaves it out.

@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Web.Api
 
         public bool IsReusable { get { return false; } }
 
-        public class Parameters : ApiGetParameters<Payment.Payment>
+        public class Parameters : ApiGetParameters<Payment>
         {
             /// <summary>
             /// InvoiceTypeCode defaults to "Client All" when it is missing from the body.

@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Web.Api
 
         public bool IsReusable { get { return false; } }
 
-        public class Parameters : ApiGetParameters<TransactionDetail.TransactionDetail>
+        public class Parameters : ApiGetParameters<TransactionDetail>
         {
             public Parameters() { }
 

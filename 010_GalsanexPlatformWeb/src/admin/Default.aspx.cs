@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Scripts;
-using Galsanex.Common.Lib.Database;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application;
 

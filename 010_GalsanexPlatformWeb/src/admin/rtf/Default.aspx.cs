@@ -188,7 +188,7 @@ namespace Galsanex.Platform.Web.admin.rtf {
             bool shouldPushToStorage = this.chkPush.Visible && this.chkPush.Checked;
 
             Guid ticket = new Guid(Request["ticket"]);
-            ParameterDictionary pd = TicketOffice.Redeem(ticket, exteded: false, keepOriginal: true);
+            ParameterDictionary pd = TicketOffice.Redeem(ticket, IgnoreUser: false, DontRemoveTicket: true);
 
             if (pd == null) { throw new Exception("Sorry, your ticket has expired or was invalid."); }
 
@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Web.admin.rtf {
                 string errorMessage = "";
                 int idx = 0;
                 foreach (ParameterDictionary row in results) {
-                    ParameterDictionary row2 = MetaDataValue.App.AttachMetaDatas(row);
+                    ParameterDictionary row2 = MetaDataValue.App.AttachMetaDatas(row, null, null, null);
                     string actualText = MailMerge.App.PerformMailMergeWithDevEx(templateText, row2);
                     if (!string.IsNullOrEmpty(errorMessage)) {
                         phError.Visible = true;

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using DevExpress.XtraReports.UI;
 
 using Galsanex.Common.Lib.Application;
-using Galsanex.Common.Lib.Enums;
 
 using Galsanex.Platform.Application;
 
@@ -27,7 +26,7 @@ namespace Galsanex.Platform.Web.admin.reports.designer
                 var strId = Request["id"];
                 var objId = new Guid(strId);
 
-                Report objReport = Report.Get(objId);
+                Report objReport = Report.App.Get(objId);
                 if (objReport != null)
                 {
                     //Title
@@ -56,14 +55,14 @@ namespace Galsanex.Platform.Web.admin.reports.designer
             var strId = Request["id"];
             var objId = new Guid(strId);
 
-            Report objReport = Report.Get(objId);
+            Report objReport = Report.App.Get(objId);
             if (objReport != null)
             {
 
                 objReport.Title = title;
                 objReport.IsPublic = isPublic;
 
-                var result = Report.Update(objReport);
+                var result = Report.App.Update(objReport);
                 if (result.WasSuccessful)
                 {
                     phSaveSuccess.Visible = true;

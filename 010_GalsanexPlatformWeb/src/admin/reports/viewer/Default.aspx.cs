@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Web.admin.reports.viewer {
 
                 Guid ticket = new Guid(Request["ticket"]);
 
-                ParameterDictionary pd = Galsanex.Common.Lib.Tickets.TicketOffice.Redeem(ticket, exteded: false, keepOriginal: true);
+                ParameterDictionary pd = Galsanex.Common.Lib.Tickets.TicketOffice.Redeem(ticket, IgnoreUser: false, DontRemoveTicket: true);
                 if (pd == null) { throw new Exception("Sorry, your ticket has expired or was invalid."); }
 
                 string reportType = pd.GetValueOr("Report", pd.GetValueOr("ReportType", (string)null));
@@ -40,7 +40,7 @@ namespace Galsanex.Platform.Web.admin.reports.viewer {
                             ViewConfiguration viewConfiguration = null;
                             StateConfiguration stateConfiguration = null;
                             LayoutConfiguration layoutConfiguration = null;
-                            ViewConfiguration.ParseFromView(fromView, ref viewConfiguration, ref stateConfiguration, ref layoutConfiguration);
+                            ViewConfiguration.ParseFromView(fromView, out viewConfiguration, out stateConfiguration, out layoutConfiguration);
 
                             criteria = ActionRequestConfiguration.AdjustSearches(modifiers, criteria, viewConfiguration, layoutConfiguration);
                             criteria.Paging = null; //no use for paging for a rport
