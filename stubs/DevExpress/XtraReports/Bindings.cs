@@ -1,5 +1,5 @@
 // A plain stand-in for the DevExpress renderer: the data and expression bindings of report controls,
-// kept as the code sets them; nothing evaluates them.
+// kept as the code sets them; a Text binding to a plain field is filled from the current row when printed.
 using System;
 using System.Collections.Generic;
 

@@ -123,10 +123,39 @@ namespace DevExpress.XtraReports.UI
             return null;
         }
 
+        /// <summary>
+        /// Before printing: a Text binding to a field ("[Field]", "[Parameters.Name]" or a data
+        /// member) takes its value from the report's current row or parameters, then BeforePrint
+        /// runs; false when a handler cancels the control.
+        /// </summary>
+        internal bool Prepare()
+        {
+            var binding = ExpressionBindings.Find(b => b.PropertyName == "Text");
+            var plain = binding == null ? null : System.Text.RegularExpressions.Regex.Match(binding.Expression, @"^\s*\[([^\[\]]+)\]\s*$");
+            string field = binding == null ? DataBindings["Text"]?.DataMember : plain.Success ? plain.Groups[1].Value : null;
+            if (!string.IsNullOrEmpty(field))
+            {
+                object value;
+                if (field.StartsWith("Parameters."))
+                    value = RootReport?.Parameters[field.Substring("Parameters.".Length)]?.Value;
+                else
+                {
+                    var row = Report?.GetCurrentRow();
+                    var prop = row?.GetType().GetProperty(field.Substring(field.LastIndexOf('.') + 1));
+                    value = prop?.GetValue(row);
+                }
+                var format = DataBindings["Text"]?.FormatString ?? TextFormatString;
+                Text = value == null ? NullValueText : string.IsNullOrEmpty(format) ? value.ToString() : string.Format(format, value);
+            }
+            var e = new PrintEventArgs();
+            OnBeforePrint(e);
+            return !e.Cancel;
+        }
+
         /// <summary>Writes this control's own text and that of the controls inside it, one line each, skipping hidden ones.</summary>
         internal virtual void WriteText(List<string> lines)
         {
-            if (!Visible) return;
+            if (!Visible || !Prepare()) return;
             if (!string.IsNullOrEmpty(Text))
                 lines.Add(Text);
             foreach (XRControl c in Controls)
@@ -191,7 +220,7 @@ namespace DevExpress.XtraReports.UI
         public XRTableRowCollection Rows { get; }
         internal override void WriteText(List<string> lines)
         {
-            if (!Visible) return;
+            if (!Visible || !Prepare()) return;
             foreach (XRTableRow r in Rows) r.WriteText(lines);
         }
     }
@@ -211,10 +240,10 @@ namespace DevExpress.XtraReports.UI
         public XRTableCellCollection Cells { get; }
         internal override void WriteText(List<string> lines)
         {
-            if (!Visible) return;
+            if (!Visible || !Prepare()) return;
             var texts = new List<string>();
             foreach (XRTableCell c in Cells)
-                if (c.Visible) texts.Add(c.Text ?? "");
+                if (c.Visible && c.Prepare()) texts.Add(c.Text ?? "");
             lines.Add(string.Join("\t", texts));
         }
     }

@@ -1,6 +1,7 @@
 // A plain stand-in for the DevExpress renderer: XtraReport and its detail reports. A report keeps
 // what the code sets; creating its document asks for its data, raises its own BeforePrint, and
-// writes the text of its visible bands' controls as plain lines, one page. There is no layout engine.
+// writes the text of its visible bands' controls as plain lines (the detail band once a data row,
+// text bindings filled from the row), one page. There is no layout engine.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,16 +22,33 @@ namespace DevExpress.XtraReports.UI
         public object DataSource { get; set; }
         public string DataMember { get; set; }
 
-        /// <summary>The data row being printed: none, as the stand-in prints no data rows.</summary>
-        public object GetCurrentRow() { return null; }
+        private object currentRow;
+        private int currentRowIndex;
 
-        /// <summary>The index of the data row being printed: the first, as the stand-in prints no data rows.</summary>
-        public int CurrentRowIndex { get { return 0; } }
+        /// <summary>The data row being printed, or null outside the detail band.</summary>
+        public object GetCurrentRow() { return currentRow; }
 
+        /// <summary>The index of the data row being printed.</summary>
+        public int CurrentRowIndex { get { return currentRowIndex; } }
+
+        /// <summary>The detail band is written once for each row of the data source (a list), the other bands once.</summary>
         internal override void WriteText(List<string> lines)
         {
             if (!Visible) return;
-            foreach (Band b in Bands) b.WriteText(lines);
+            if (!(this is XtraReport) && !Prepare()) return;
+            var rows = DataSource as System.Collections.IEnumerable;
+            foreach (Band b in Bands)
+            {
+                if (!(b is DetailBand) || rows == null || DataSource is string) { b.WriteText(lines); continue; }
+                currentRowIndex = 0;
+                foreach (var row in rows)
+                {
+                    currentRow = row;
+                    b.WriteText(lines);
+                    currentRowIndex++;
+                }
+                currentRow = null;
+            }
         }
     }
 
