@@ -536,6 +536,9 @@ namespace Galsanex.Common.Admin.Views
             return config;
         }
 
+        // The short form callers write: the full (Advanced) editor.
+        public static FieldConfiguration HtmlEditor(string propertyname, string label) => HtmlEditor(propertyname, label, HtmlEditorModeEnum.Advanced);
+
         public static FieldConfiguration HtmlEditor(string propertyname, string label, HtmlEditorModeEnum mode)
         {
             // With no markers property, the default editor height of 200 is used.

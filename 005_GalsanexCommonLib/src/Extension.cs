@@ -25,6 +25,15 @@ namespace Galsanex.Common.Lib
 	public static class Extension
 	{
 		/// <summary>
+		/// Runs the action on the value and returns the same value, so a chain can go on.
+		/// </summary>
+		public static T Tap<T>(this T value, Action<T> action)
+		{
+			action(value);
+			return value;
+		}
+
+		/// <summary>
 		/// The name of the property a lambda reads: PropertyName((Task x) => x.Title) gives "Title".
 		/// </summary>
 		public static string PropertyName<T, TValue>(System.Linq.Expressions.Expression<Func<T, TValue>> Property)

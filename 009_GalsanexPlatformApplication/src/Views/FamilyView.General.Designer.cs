@@ -162,7 +162,7 @@ namespace Galsanex.Platform.Application.Views
 
 		public override List<ToolbarItemConfiguration> GridTopToolbar() {
 			List<ToolbarItemConfiguration> retval = base.GridTopToolbar();
-			retval.InsertAfter(t => t.Type == ToolbarItemType.Toolbar, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120, false, true, false, true, defaultValue:"true"));
+			retval.InsertAfter(t => t.Type == ToolbarItemType.Toolbar, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120, false, true, false, true, InitialValue:"true"));
 			return retval;
 			}
 

@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application.Views
                 // Rows come from GetByFeatureID and are matched on FeatureID, so only modules of
                 // the current feature are listed.
                 cfg.Method = MethodConfiguration.MethodInvoke(typeof(FeatureModule.App), "GetByFeatureID");
-                cfg.OperatingOnTypeMatchPropertyName = nameof(FeatureModule.App.FeatureID);
+                cfg.OperatingOnTypeMatchPropertyName = nameof(FeatureModule.FeatureID);
 
 
                 return cfg;

@@ -517,7 +517,7 @@ namespace Galsanex.Platform.Application.Views
                 columns.Add(nameof(FeatureProcedure.Title), 240);
                 // The key columns are listed with width 0, unlike the visible columns.
                 columns.Add(nameof(FeatureProcedure.FeatureProcedureID), 0);
-                columns.Add(nameof(FeatureProcedure.FeatureTitle), 120);
+                columns.Add(nameof(FeatureProcedure.Full.FeatureTitle), 120);
                 columns.Add(nameof(FeatureProcedure.FeatureID), 0);
                 columns.Add(nameof(FeatureProcedure.Html), 120);
                 columns.Add(nameof(FeatureProcedure.Href), 120);
@@ -588,7 +588,7 @@ namespace Galsanex.Platform.Application.Views
                 if (!resultList.Contains(nameof(FeatureProcedure.CreatedBy))) resultList.Add(nameof(FeatureProcedure.CreatedBy));
                 if (!resultList.Contains(nameof(FeatureProcedure.Modified))) resultList.Add(nameof(FeatureProcedure.Modified));
                 if (!resultList.Contains(nameof(FeatureProcedure.ModifiedBy))) resultList.Add(nameof(FeatureProcedure.ModifiedBy));
-                if (!resultList.Contains(nameof(FeatureProcedure.FeatureTitle))) resultList.Add(nameof(FeatureProcedure.FeatureTitle));
+                if (!resultList.Contains(nameof(FeatureProcedure.Full.FeatureTitle))) resultList.Add(nameof(FeatureProcedure.Full.FeatureTitle));
 
                 result = resultList.ToArray();
 

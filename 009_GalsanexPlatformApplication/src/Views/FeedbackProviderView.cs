@@ -305,11 +305,11 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 // Key columns get width 0. FeedbackReceiverTitle is named through
-                // FeedbackReceiver, but only the string name is used.
+                // FeedbackProvider.Full, but only the string name is used.
                 var columns = new FastColumnList();
 
                 columns.Add(nameof(FeedbackProviderID), 0);
-                columns.Add(nameof(FeedbackReceiver.FeedbackReceiverTitle), 120);
+                columns.Add(nameof(FeedbackProvider.Full.FeedbackReceiverTitle), 120);
                 columns.Add(nameof(FeedbackReceiverID), 0);
                 columns.Add(nameof(StudentTitle), 120);
                 columns.Add(nameof(StudentID), 0);

@@ -8,6 +8,7 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Validation;
 using TC = Galsanex.Common.Admin.Views.Extensions;
+using FeedbackReceiverLogic = Galsanex.Platform.Application.FeedbackReceiver.App;
 
 namespace Galsanex.Platform.Application.Views
 {

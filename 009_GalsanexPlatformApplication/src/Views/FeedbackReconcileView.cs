@@ -197,11 +197,11 @@ namespace Galsanex.Platform.Application.Views
 					Guid? courseJoinAssessmentPeriodID = p.GetValueOr<Guid?>(nameof(CourseJoinAssessmentPeriodID), null);
 					if (!(termID.HasValue && courseID.HasValue) || !courseJoinAssessmentPeriodID.HasValue)
 						return null;
-					var term = Galsanex.Platform.Application.Term.Get(termID.Value);
+					var term = Galsanex.Platform.Application.Term.App.Get(termID.Value);
 					var courseJoinAssessmentPeriod = CourseJoinAssessmentPeriod.Get(courseJoinAssessmentPeriodID.Value);
 					// The join row only carries the period ID, so the full period is loaded for
 					// its type title and due date.
-					var assessmentPeriod = AssessmentPeriod.GetFull(courseJoinAssessmentPeriod.AssessmentPeriodID);
+					var assessmentPeriod = AssessmentPeriod.App.GetFull(courseJoinAssessmentPeriod.AssessmentPeriodID);
 					var course = Course.Get(courseID.Value);
 					return new ParameterDictionary(new
 					{
@@ -238,8 +238,8 @@ namespace Galsanex.Platform.Application.Views
 					Guid? assessmentPeriodID = p.GetValueOr<Guid?>(nameof(AssessmentPeriodID), null);
 					if (!termID.HasValue || !assessmentPeriodID.HasValue)
 						return null;
-					var term = Platform.Application.Term.Get(termID.Value);
-					var assessmentPeriod = AssessmentPeriod.GetFull(assessmentPeriodID.Value);
+					var term = Platform.Application.Term.App.Get(termID.Value);
+					var assessmentPeriod = AssessmentPeriod.App.GetFull(assessmentPeriodID.Value);
 					return new ParameterDictionary(new
 					{
 						TermTitle = term.Title,

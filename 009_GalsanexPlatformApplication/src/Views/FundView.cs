@@ -50,7 +50,7 @@ namespace Galsanex.Platform.Application.Views
                 GridColumnConfiguration.Simple(nameof(Fund.Code), 80),
                 GridColumnConfiguration.Simple(nameof(Fund.Active), 80),
                 GridColumnConfiguration.Simple(nameof(Fund.IsPublic), 80),
-                GridColumnConfiguration.Simple(nameof(Fund.DonationCampaignTitle), 200),
+                GridColumnConfiguration.Simple(nameof(Fund.Full.DonationCampaignTitle), 200),
             };
         }
 

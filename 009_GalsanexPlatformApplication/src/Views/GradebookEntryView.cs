@@ -1110,8 +1110,8 @@ ToolbarItemConfiguration.Action("EditForCourse"),
 ToolbarItemConfiguration.Action("Copy"),
 ToolbarItemConfiguration.Action("Delete"),
 ToolbarItemConfiguration.Action("EnterGrades"),
-ToolbarItemConfiguration.Picklist(typeof(CourseJoinAssessmentPeriodsInCoursePickList), nameof(CourseJoinAssessmentPeriodID), PrimitiveType.Int, "By Grading Period", 100, isReadonly: false),
-ToolbarItemConfiguration.Picklist(typeof(GradebookCategoriesForCoursePickList), nameof(GradebookCategoryID), PrimitiveType.Int, "By Category", 100, isReadonly: false)
+ToolbarItemConfiguration.Picklist(typeof(CourseJoinAssessmentPeriodsInCoursePickList), nameof(CourseJoinAssessmentPeriodID), PrimitiveType.Int, "By Grading Period", 100),
+ToolbarItemConfiguration.Picklist(typeof(GradebookCategoriesForCoursePickList), nameof(GradebookCategoryID), PrimitiveType.Int, "By Category", 100)
     }
                         ),
                         InitialSort = new Galsanex.Common.Lib.Linq.SortBy { PropertyName = nameof(DueDate), Direction = Galsanex.Common.Lib.Linq.SortDirection.Descending },

@@ -79,7 +79,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			var toolbar = base.GridTopToolbar();
 			// Places the active-status filter right after the Add button.
-			toolbar.InsertAfter(t => t.Type == ToolbarItemType.AddButton, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120, includeActive: true, trueIsActive: true));
+			toolbar.InsertAfter(t => t.Type == ToolbarItemType.AddButton, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120));
 			return toolbar;
 		}
 		#endregion

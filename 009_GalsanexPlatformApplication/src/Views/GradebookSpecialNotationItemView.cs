@@ -315,7 +315,7 @@ namespace Galsanex.Platform.Application.Views
                 // ID columns get zero width, so they are in the grid data without taking visible
                 // space.
                 Columns.Add(nameof(GradebookSpecialNotationItem.GradebookSpecialNotationItemID), 0);
-                Columns.Add(nameof(GradebookSpecialNotationItem.GradebookTitle), 120);
+                Columns.Add(nameof(GradebookSpecialNotationItem.Full.GradebookTitle), 120);
                 Columns.Add(nameof(GradebookSpecialNotationItem.GradebookID), 0);
                 Columns.Add(nameof(GradebookSpecialNotationItem.Abbreviation), 120);
                 Columns.Add(nameof(GradebookSpecialNotationItem.Description), 120);
@@ -333,7 +333,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new SortBy
                 {
-                    PropertyName = nameof(GradebookSpecialNotationItem.GradebookTitle),
+                    PropertyName = nameof(GradebookSpecialNotationItem.Full.GradebookTitle),
                     Direction = SortDirection.Ascending
                 };
             }
@@ -365,7 +365,7 @@ namespace Galsanex.Platform.Application.Views
                 if (!FieldsList.Contains(nameof(Entity.GradebookSpecialNotationItem.CreatedBy))) FieldsList.Add(nameof(Entity.GradebookSpecialNotationItem.CreatedBy));
                 if (!FieldsList.Contains(nameof(Entity.GradebookSpecialNotationItem.Modified))) FieldsList.Add(nameof(Entity.GradebookSpecialNotationItem.Modified));
                 if (!FieldsList.Contains(nameof(Entity.GradebookSpecialNotationItem.ModifiedBy))) FieldsList.Add(nameof(Entity.GradebookSpecialNotationItem.ModifiedBy));
-                if (!FieldsList.Contains(nameof(Entity.GradebookSpecialNotationItem.GradebookTitle))) FieldsList.Add(nameof(Entity.GradebookSpecialNotationItem.GradebookTitle));
+                if (!FieldsList.Contains(nameof(Entity.GradebookSpecialNotationItem.Full.GradebookTitle))) FieldsList.Add(nameof(Entity.GradebookSpecialNotationItem.Full.GradebookTitle));
                 Fields = FieldsList.ToArray();
                 return Fields;
             }

@@ -86,7 +86,7 @@ namespace Galsanex.Platform.Application.Views
                         if (selectOption == "Whole Term")
                         {
 
-                            return GradebookStudentProgressItem.App.GetNewForEntry(courseID.Value);
+                            return GradebookStudentProgressItem.App.GetNewForEntry(courseID.Value, null, null, null, null);
                         }
                         else if (selectOption == "Date Range")
                         {
@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application.Views
                             var endDate = p.GetValueOr<DateTime?>("EndDate");
                             if (startDate == null || endDate == null) return null;
 
-                            return GradebookStudentProgressItem.App.GetNewForEntry(courseID.Value, startDate.Value, endDate.Value);
+                            return GradebookStudentProgressItem.App.GetNewForEntry(courseID.Value, startDate.Value, endDate.Value, null, null);
                         }
                         else if (selectOption == "Grading Period")
                         {
@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Application.Views
                             var courseJoinAssessmentPeriodID = p.GetValueOr<Guid?>("CourseJoinAssessmentPeriodID");
                             if (courseJoinAssessmentPeriodID == null) return null;
 
-                            return GradebookStudentProgressItem.App.GetNewForEntry(courseID.Value, null, null, courseJoinAssessmentPeriodID);
+                            return GradebookStudentProgressItem.App.GetNewForEntry(courseID.Value, null, null, courseJoinAssessmentPeriodID, null);
                         }
 
                         return null;

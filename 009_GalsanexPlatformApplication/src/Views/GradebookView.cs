@@ -875,7 +875,7 @@ namespace Galsanex.Platform.Application.Views
                         {
                             GridColumnConfiguration.Simple(nameof(Gradebook.GradebookID), 0),
                             GridColumnConfiguration.Simple(nameof(Gradebook.Title), 200),
-                            GridColumnConfiguration.Simple(nameof(Gradebook.GradebookScaleTemplateTitle), 200),
+                            GridColumnConfiguration.Simple(nameof(Gradebook.Full.GradebookScaleTemplateTitle), 200),
 
                         };
                      

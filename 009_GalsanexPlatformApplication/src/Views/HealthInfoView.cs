@@ -420,7 +420,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     SubviewConfiguration.Simple("null", typeof(MetaDataGroupDynamicForm), "GRIDNOEMPTY")
                                 .WithMap("HealthInfoID","ParentID","SystemMetaDataGroupID","MetaDataGroupID")
-                                .WithPropertyName(nameof(MetaDataGroupDynamicForm.MetaDatas))
+                                .WithPropertyName("MetaDatas")
 
                 }
                 , DataAwareness = new DataAwareChangeConfiguration { PropertyName = nameof(SystemMetaDataGroupID), Value = "null", Type = DataAwareChangeTypeEnum.ShowIfNotValue }

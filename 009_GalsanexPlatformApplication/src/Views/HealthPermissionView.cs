@@ -62,7 +62,7 @@ namespace Galsanex.Platform.Application.Views
             // The Active filter goes right after the dynamic action item and starts at "true".
             // allowBlank is false, so the picker can't be left empty. canBeNone still offers a
             // none choice.
-            result = result.InsertAfter(t => t.Type == ToolbarItemType.DynamicAction, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Active), PrimitiveType.String, "By Active Status", width: 120, allowBlank: false, consumesWidth: false, canBeNone: true, defaultValue: "true"));
+            result = result.InsertAfter(t => t.Type == ToolbarItemType.DynamicAction, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Active), PrimitiveType.String, "By Active Status", 120, false, false, false, false, "true"));
             return result;
         }
 

@@ -66,7 +66,7 @@ namespace Galsanex.Platform.Application.Views
                             // Falls back to "Active" when no status is posted, matching the
                             // initial value set by ByStatus.
                             var inquiryStatus = p.GetValueOr<string>("InquiryStatus", "Active");
-                            var data = InquiryWidget.App.GetByInquiryTopWorkflowByStatus(inquiryStatus: inquiryStatus);
+                            var data = InquiryWidget.App.GetByInquiryTopWorkflowByStatus(inquiryStatus, null);
 
                             return new List<object> { new { Data = data } };
                         })
@@ -90,7 +90,7 @@ namespace Galsanex.Platform.Application.Views
                             // OrderBy is stable, so ties keep the order GetByParentWorkflow
                             // returned. If that call returns null, the ID stays null.
                             Guid? topParentWorkflowId = null;
-                            var workflows = Workflow.App.GetByParentWorkflow();
+                            var workflows = Workflow.App.GetByParentWorkflow(null);
                             if (workflows != null)
                             {
                                 topParentWorkflowId = workflows.OrderBy(x => x.Order).Select(x => x.WorkflowID).FirstOrDefault();
@@ -117,7 +117,7 @@ namespace Galsanex.Platform.Application.Views
                         // parent stays null, and a missing status becomes "Active".
                         var parentWorkflowId = p.GetValueOr<Guid?>("ParentWorkflowID", null);
                         var inquiryStatus = p.GetValueOr<string>("InquiryStatus", "Active");
-                        var data = InquiryWidget.App.GetByInquiryTopWorkflowByStatus(inquiryStatus: inquiryStatus, parentWorkflowId: parentWorkflowId);
+                        var data = InquiryWidget.App.GetByInquiryTopWorkflowByStatus(inquiryStatus, parentWorkflowId);
 
                         return new List<object> { new { Data = data } };
                     })

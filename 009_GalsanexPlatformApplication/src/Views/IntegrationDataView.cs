@@ -866,7 +866,7 @@ namespace Galsanex.Platform.Application.Views
         public override List<ToolbarItemConfiguration> GridTopToolbar()
         {
             var result = base.GridTopToolbar();
-            result.RemoveBy(ToolbarType.New).Cleanup();
+            result.RemoveBy("New").Cleanup();
             return result;
         }
         #endregion
