@@ -316,8 +316,8 @@ namespace Galsanex.Platform.Application.Views
           btns.InsertAfter(t => t.Type == ToolbarItemType.Separator,
               ToolbarItemConfiguration.Picklist(typeof (ActiveColumnFilter), "Active",
                   PrimitiveType.Bool,
-                  "By Active Status", 120, searchOnClear: false, selectFirst: true, multiselect: false,
-                  onChangeSearchOnField: "true"));
+                  "By Active Status", 120, false, false, false, true,
+                  "true"));
 
           return btns;
       }

@@ -87,16 +87,16 @@ namespace Galsanex.Platform.Application.Views {
       x.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForSuperTermTemplate"));
       // InquiryID is wrapped in an anchored field set so one field can either pick an existing
       // inquiry or start a new one.
-      x.Items.ReplaceBy(x => x.PropertyName == nameof(Data.Inquiry.InquiryID), new FieldSetConfiguration() {
+      x.Items.ReplaceBy(x => x.PropertyName == nameof(Inquiry.InquiryID), new FieldSetConfiguration() {
         Label = LabelConfiguration.TextOnly("Find an existing Inquiry or create a new one..."),
         Layout = FieldSetLayout.Anchor,
         Items = new List<LayoutFieldConfiguration>() {
-          FieldConfiguration.Auto(nameof(Data.Inquiry.InquiryID)).WithSize(SizeConfiguration.Anchor95),
+          FieldConfiguration.Auto(nameof(Inquiry.InquiryID)).WithSize(SizeConfiguration.Anchor95),
         },
       });
-      x.TopToolbar.ChangePropertyName(nameof(TopToolbarButtons.SaveNewAndContinue), nameof(TopToolbarButtons.SaveNewAndNew));
+      x.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
       // Runs after the rename above, so Enter is bound to the button under its new name.
-      x.TopToolbar.SetEnter(nameof(TopToolbarButtons.SaveNewAndNew));
+      x.TopToolbar.SetEnter("SaveNewAndNew");
       // Runs after the template was inserted at index 0 and InquiryID was replaced by a field set,
       // so focus is chosen from the final item list.
       x.FocusPropertyName = FirstFocusableField(x.Items);
@@ -136,7 +136,7 @@ namespace Galsanex.Platform.Application.Views {
 	    x.LayoutCommand = "FORWORKFLOWFORM";
       x.Items.ChangeBy(a => a is GridConfiguration, a => { var y = a as GridConfiguration;
         // Rows are already limited to one workflow, so its title column is dropped.
-        y.ColumnSetup.RemoveBy(nameof(Data.Inquiry.ParentWorkflowTitle));
+        y.ColumnSetup.RemoveBy(nameof(Inquiry.Full.ParentWorkflowTitle));
         // On the context menu, Delete becomes the workflow-scoped remove action. The toolbar
         // button is swapped the same way further down, so both call DeleteForWorkflow.
         y.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Delete), x => { x.PropertyName = "DeleteForWorkflow"; x.Title = "Remove"; return x; });
@@ -146,10 +146,10 @@ namespace Galsanex.Platform.Application.Views {
         y.ContextMenu.ChangeBy(x => x.PropertyName == nameof(Edit), x => { x.Title = "Edit Relationship to "; return x; });
 	      return y;
 	    });
-      x.TopToolbar.ChangePropertyName(nameof(TopToolbarButtons.New), nameof(NewForWorkflow));
+      x.TopToolbar.ChangePropertyName("New", nameof(NewForWorkflow));
       // The default sort is only applied when the derived form has no initial sort of its own.
       if (x.InitialSort == null) AdjustGridSort(x);
-      x.TopToolbar.ChangePropertyName(nameof(TopToolbarButtons.Delete), nameof(DeleteForWorkflow));
+      x.TopToolbar.ChangePropertyName("Delete", nameof(DeleteForWorkflow));
       x.Label = LabelConfiguration.TextOnly("Inquiries");
       // BottomToolbar can be null, hence the conditional call.
       x.BottomToolbar?.RemoveBy("Tree");
@@ -170,15 +170,15 @@ namespace Galsanex.Platform.Application.Views {
       x.Items.RemoveBy("ParentWorkflowID");
       x.Label.Text = "Add Inquiry to Workflow";
       x.Items.InsertAt(0, FieldConfiguration.TemplateField(nameof(NewForWorkflowTemplate)));
-      x.Items.ReplaceBy(x => x.PropertyName == nameof(Data.Inquiry.InquiryID), new FieldSetConfiguration() {
+      x.Items.ReplaceBy(x => x.PropertyName == nameof(Inquiry.InquiryID), new FieldSetConfiguration() {
         Label = LabelConfiguration.TextOnly("Find an existing Inquiry or create a new one..."),
         Layout = FieldSetLayout.Anchor,
         Items = new List<LayoutFieldConfiguration>() {
-          FieldConfiguration.Auto(nameof(Data.Inquiry.InquiryID)).WithSize(SizeConfiguration.Anchor95),
+          FieldConfiguration.Auto(nameof(Inquiry.InquiryID)).WithSize(SizeConfiguration.Anchor95),
         },
       });
-      x.TopToolbar.ChangePropertyName(nameof(TopToolbarButtons.SaveNewAndContinue), nameof(TopToolbarButtons.SaveNewAndNew));
-      x.TopToolbar.SetEnter(nameof(TopToolbarButtons.SaveNewAndNew));
+      x.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
+      x.TopToolbar.SetEnter("SaveNewAndNew");
       // Runs after the template insert and the InquiryID replacement, so focus is chosen from the
       // final items.
       x.FocusPropertyName = FirstFocusableField(x.Items);
@@ -208,7 +208,7 @@ namespace Galsanex.Platform.Application.Views {
     /// </summary>
     public override List<GridColumnConfiguration> GridColumns => new FastColumnList {
         { nameof(Galsanex.Platform.Application.Inquiry.InquiryID), 0 },
-        { nameof(Galsanex.Platform.Application.Inquiry.MetaDataGroupTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Full.MetaDataGroupTitle), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.MetaDataGroupID), 0 },
         { nameof(Galsanex.Platform.Application.Inquiry.InquiryType), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.InquiryMethod), 120 },
@@ -216,19 +216,19 @@ namespace Galsanex.Platform.Application.Views {
         { nameof(Galsanex.Platform.Application.Inquiry.Firstname), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.Lastname), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.Gender), 120 },
-        { nameof(Galsanex.Platform.Application.Inquiry.InquiryForTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Full.InquiryForTitle), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.InquiryFor), 0 },
         { nameof(Galsanex.Platform.Application.Inquiry.DateOfInquiry), 120 },
-        { nameof(Galsanex.Platform.Application.Inquiry.ParentWorkflowTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Full.ParentWorkflowTitle), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.ParentWorkflowID), 0 },
-        { nameof(Galsanex.Platform.Application.Inquiry.HeardAboutTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Full.HeardAboutTitle), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.HeardAboutID), 0 },
         { nameof(Galsanex.Platform.Application.Inquiry.HeardAboutOther), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.HeardAboutDate), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.DateOfBirth), 120 },
-        { nameof(Galsanex.Platform.Application.Inquiry.StudentTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Full.StudentTitle), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.StudentID), 0 },
-        { nameof(Galsanex.Platform.Application.Inquiry.UseExistingAdmissionTitle), 120 },
+        { nameof(Galsanex.Platform.Application.Inquiry.Full.UseExistingAdmissionTitle), 120 },
         { nameof(Galsanex.Platform.Application.Inquiry.UseExistingAdmissionID), 0 },
       };
 
@@ -236,7 +236,7 @@ namespace Galsanex.Platform.Application.Views {
     /// <summary>
     /// The grid opens sorted by MetaDataGroupTitle, A to Z.
     /// </summary>
-    public override SortBy GridInitialSort => new SortBy() { PropertyName = nameof(Galsanex.Platform.Application.Inquiry.MetaDataGroupTitle), Direction = SortDirection.Ascending };
+    public override SortBy GridInitialSort => new SortBy() { PropertyName = nameof(Galsanex.Platform.Application.Inquiry.Full.MetaDataGroupTitle), Direction = SortDirection.Ascending };
 
     /// <summary>
     /// Saves from this view also operate on InquiryJoin records. A new list is built on every read.

@@ -416,7 +416,7 @@ namespace Galsanex.Platform.Application.Views
                     SubviewConfiguration.SimpleAsFit("Invoice Line Items", typeof(InvoiceLineItemView), "FORINVOICE"), 
                     SubviewConfiguration.SimpleAsFit("Payment Schedules", typeof(PaymentScheduleView), "FORINVOICE"),
                     SubviewConfiguration.SimpleAsFit("Donations", typeof(DonationView), "FORINVOICE"),
-                    GetModifiableTab("InvoiceID") as TabConfiguration
+                    GetModifiableTab("InvoiceID")
                         }});
 
                 return newItems;
