@@ -206,12 +206,12 @@ namespace Galsanex.Platform.Application.Views
                 // Each call gets its own InquiryStandardQuery instance for the list and for the
                 // export.
                 return ExportMapView.CreateFor(
-                     name: "Export",
-                     idProperty: "InquiryID",
-                     label: LabelConfiguration.TextAndIcon("Export Inquiry Data", "tw-icon-export"),
-                     mapName: "InquiryExport",
-                     target: new List<Datasources.IGalsanexDatasource> { new Datasources.InquiryStandardQuery() },
-                     exportTarget: new Datasources.InquiryStandardQuery()
+                     "Export",
+                     "InquiryID",
+                     LabelConfiguration.TextAndIcon("Export Inquiry Data", "tw-icon-export"),
+                     "InquiryExport",
+                     new List<Datasources.IGalsanexDatasource> { new Datasources.InquiryStandardQuery() },
+                     new Datasources.InquiryStandardQuery()
                 );
             }
         }
@@ -274,14 +274,14 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                return ReportActionLibrary.LaunchReportAllowAll("InquiryMailingLabelsReport", typeof(InquiryMailingLabelsReport), "Mailing Labels (one per person)", "tw-icon-mailing-labels");
+                return ReportActionLibrary.LaunchReportAllowAll("InquiryMailingLabelsReport", typeof(InquiryMailingLabelsReport), "Mailing Labels (one per person)", "tw-icon-mailing-labels", null);
             }
         }
         public ViewLinkConfiguration InquiryMailingLabelsReportPerHousehold
         {
             get
             {
-                return ReportActionLibrary.LaunchReportAllowAll("InquiryMailingLabelsReportPerHousehold", typeof(InquiryMailingLabelsReportPerHousehold), "Mailing Labels (one per household)", "tw-icon-household-mailing-labels");
+                return ReportActionLibrary.LaunchReportAllowAll("InquiryMailingLabelsReportPerHousehold", typeof(InquiryMailingLabelsReportPerHousehold), "Mailing Labels (one per household)", "tw-icon-household-mailing-labels", null);
             }
         }
         public ViewLinkConfiguration WorkflowStepsReport
