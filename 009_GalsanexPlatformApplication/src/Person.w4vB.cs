@@ -5,6 +5,19 @@ namespace Galsanex.Platform.Application
 {
     public partial class Person
     {
+        /// <summary>
+        /// The state commands the portals open person-related tabs with.
+        /// </summary>
+        public class Portal
+        {
+            public enum Commands { MAIN, MAINNOLOGOUT, FORGUARDIAN, FORGUARDIANS, FORLOGGEDIN, FORPORTAL }
+        }
+
+        /// <summary>
+        /// The application role codes the portals are secured with.
+        /// </summary>
+        public enum ApplicationRolesCore { GUARDIAN, DONOR }
+
         public partial class App
         {
             /// <summary>
