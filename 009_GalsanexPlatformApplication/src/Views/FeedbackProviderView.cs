@@ -330,7 +330,7 @@ namespace Galsanex.Platform.Application.Views
 
             // Placed right after the Filter item. The true default matches NewValue(true) on
             // Active.
-            toolbars.InsertAfter(t => t.Type == ToolbarItemType.Filter, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Active), PrimitiveType.Bool, "By Active Status", 120, autoWidth: true, forceSearch: true, forceUserSearch: false, newValue: true));
+            toolbars.InsertAfter(t => t.Type == ToolbarItemType.Filter, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Active), PrimitiveType.Bool, "By Active Status", 120, false, false, false, true, "true"));
 
             return toolbars;
         }
