@@ -373,6 +373,8 @@ namespace Galsanex.Common.Admin.Views
 			return Fields;
 		}
 
+		public static List<LayoutFieldConfiguration> MoveTabTo<TView>( this List<LayoutFieldConfiguration> Fields, int Position ) => MoveTabTo( Fields, typeof(TView), Position );
+		public static List<LayoutFieldConfiguration> ChangeTabTitle<TView>( this List<LayoutFieldConfiguration> Fields, string NewTitle ) => ChangeTabTitle( Fields, typeof(TView), NewTitle );
 		public static List<LayoutFieldConfiguration> MoveTabTo( this List<LayoutFieldConfiguration> Fields, Type ViewType, int Position )
 		{
 			// Each tab control found, at any depth, moves its subview for ViewType to Position.

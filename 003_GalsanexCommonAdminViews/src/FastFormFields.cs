@@ -19,6 +19,12 @@ namespace Galsanex.Common.Admin.Views
 
         public FastColumnList Add<T>(System.Linq.Expressions.Expression<System.Func<T, object>> Property, int width) => Add(Galsanex.Common.Lib.Extension.PropertyName(Property), width);
 
+        /// <summary>Reads the initializer's lambdas against T: new FastColumnList.Of{X.Full}() { { x => x.XID, 0 }, { x => x.Title } }; a column given no width takes the common 120.</summary>
+        public class Of<T> : FastColumnList
+        {
+            public FastColumnList Add(System.Linq.Expressions.Expression<System.Func<T, object>> Property, int width = 120) => Add(Galsanex.Common.Lib.Extension.PropertyName(Property), width);
+        }
+
         /// <summary>
         /// Converts each pair in order into a simple grid column, so { "Name", 120 } becomes a
         /// column for Name with value 120.

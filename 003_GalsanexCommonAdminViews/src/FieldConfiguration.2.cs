@@ -536,6 +536,9 @@ namespace Galsanex.Common.Admin.Views
             return config;
         }
 
+        // The short forms: the name (and label) only, with every editor tool (AllDefaults).
+        public static FieldConfiguration HtmlEditor(string propertyname, string label = null) => HtmlEditor(propertyname, label, HtmlEditorModeEnum.AllDefaults);
+
         public static FieldConfiguration HtmlEditor(string propertyname, string label, HtmlEditorModeEnum mode)
         {
             // With no markers property, the default editor height of 200 is used.

@@ -255,7 +255,7 @@ namespace Galsanex.Platform.Application.Views
 
 				layout.LayoutCommand = "EDITFORMETADATAGROUPFORM";
 				layout.Items.RemoveBy(nameof(MetaDataGroupID));
-				layout.Items.MarkFirstFocusField();
+				MarkFirstFocusField(layout.Items);
 				return layout;
 			}
 		}

@@ -391,7 +391,7 @@ namespace Galsanex.Platform.Application.Views {
 		/// columns by name. Renaming either property here must be matched in ForGradebookEntryForm
 		/// and ForRegistrationForm.
 		/// </summary>
-		public override List<GridColumnConfiguration> GridColumns { get { return new FastColumnList() { { x => x.RegistrationJoinGradebookEntryID, 0 }, { x => x.RegistrationTitle }, { x => x.RegistrationID, 0 }, { x=>x.GradebookEntryTitle  }, { x => x.GradebookEntryID, 0 }, { x => x.Points }, { x => x.GradebookScaleItemID }, { x => x.OutOfPoints }, { x => x.Percentage } }; } }
+		public override List<GridColumnConfiguration> GridColumns { get { return new FastColumnList.Of<RegistrationJoinGradebookEntry.Full>() { { x => x.RegistrationJoinGradebookEntryID, 0 }, { x => x.RegistrationTitle }, { x => x.RegistrationID, 0 }, { x=>x.GradebookEntryTitle  }, { x => x.GradebookEntryID, 0 }, { x => x.Points }, { x => x.GradebookScaleItemID }, { x => x.OutOfPoints }, { x => x.Percentage } }; } }
 
 		public override string GridLabelText { get { return "Registration Join Gradebook Entries"; } }
 

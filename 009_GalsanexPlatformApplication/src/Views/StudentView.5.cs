@@ -5,6 +5,7 @@ using System.Configuration;
 using System.Security.Principal;
 
 using Galsanex.Common.Admin.Views;
+using Galsanex.Common.Lib;
 using a = Galsanex.Platform.Application;
 using d = Galsanex.Platform.Application.Data;
 

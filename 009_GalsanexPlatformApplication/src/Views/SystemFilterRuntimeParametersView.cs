@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application.Views
                         {
                             FieldConfiguration.TemplateField("<b>{{RuntimeParameterTitle}}</b>"),
 
-                            SubviewConfiguration.Simple(typeof(SystemFilterParameterView), "WRAPPER")
+                            SubviewConfiguration.Simple(null, typeof(SystemFilterParameterView), "WRAPPER")
                                 .WithPropertyName("SystemFilterParameters")
                                 .WithDataAwareness(new DataAwareChangeConfiguration
                                 {
@@ -321,7 +321,7 @@ namespace Galsanex.Platform.Application.Views
                         { FieldConfiguration.TemplateField("<hr />"), 12 }
                     }),
 
-                    SubviewConfiguration.Simple(typeof(SystemFilterParameterView), "WRAPPER")
+                    SubviewConfiguration.Simple(null, typeof(SystemFilterParameterView), "WRAPPER")
                         .WithPropertyName("Conditions")
                         .WithDataAwareness(new DataAwareChangeConfiguration 
                         { 

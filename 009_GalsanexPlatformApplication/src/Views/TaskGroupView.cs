@@ -10,6 +10,8 @@ namespace Galsanex.Platform.Application.Views
 {
     public class TaskGroupView : CrudViewBaseSimple<TaskGroup, TaskGroup.Full, TaskGroup.App, Galsanex.Platform.Application.Data.tw_TaskGroup, Guid>
     {
+        // Property name of a TaskGroup member, for the column, tab and form lists below.
+        private static string SortablePropertyExpression<TValue>(System.Linq.Expressions.Expression<Func<TaskGroup, TValue>> Property) { return Extension.PropertyName(Property); }
 
         #region BaseEntity
         [PrimaryKey]

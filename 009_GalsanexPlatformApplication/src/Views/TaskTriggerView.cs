@@ -67,7 +67,7 @@ namespace Galsanex.Platform.Application.Views
 
                 // The grid on the followup side needs the triggering title, which the base grid
                 // form does not load as data.
-                fl.DataFields.Add(Extension.PropertyName((TaskTrigger x) => x.TriggeredTaskTemplateTitle));
+                fl.DataFields.Add(Extension.PropertyName((TaskTrigger.Full x) => x.TriggeredTaskTemplateTitle));
                 fl.LayoutCommand = "FORFOLLOWUPTASKTEMPLATEFORM";
 
                 // Routes the toolbar to the followup-side states so the forms use the reversed
@@ -159,7 +159,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     GridColumnConfiguration.Simple(Extension.PropertyName((TaskTrigger x) => x.TaskTriggerID), 0),
                     GridColumnConfiguration.Simple(Extension.PropertyName((TaskTrigger x) => x.TriggerOnCompletion), 150, "Triggers on Completion?"),
-                    GridColumnConfiguration.Simple(Extension.PropertyName((TaskTrigger x) => x.FollowupTaskTemplateTitle), 200, "Followup Task"),
+                    GridColumnConfiguration.Simple(Extension.PropertyName((TaskTrigger.Full x) => x.FollowupTaskTemplateTitle), 200, "Followup Task"),
                     GridColumnConfiguration.Simple(Extension.PropertyName((TaskTrigger x) => x.IsOptional), 150, "Optional?"),
                 };
             }
@@ -259,7 +259,7 @@ namespace Galsanex.Platform.Application.Views
                 l.Items.ChangeBy(a => a is GridConfiguration, a =>
                     {
                         var g = a as GridConfiguration;
-                        g.ColumnSetup.RemoveBy(Extension.PropertyName((TaskTrigger x) => x.TriggeredTaskTemplateTitle));
+                        g.ColumnSetup.RemoveBy(Extension.PropertyName((TaskTrigger.Full x) => x.TriggeredTaskTemplateTitle));
                         // Delete is routed to DeleteForTaskTemplate, and the toolbar is changed
                         // the same way below, so both entry points show "Remove".
                         g.ContextMenu.ChangeBy(x => x.PropertyName == "Delete", x =>
@@ -397,9 +397,9 @@ namespace Galsanex.Platform.Application.Views
                 var list = new FastColumnList();
 
                 list.Add(Extension.PropertyName((TaskTrigger x) => x.TaskTriggerID), 0);
-                list.Add(Extension.PropertyName((TaskTrigger x) => x.TriggeredTaskTemplateTitle), 120);
+                list.Add(Extension.PropertyName((TaskTrigger.Full x) => x.TriggeredTaskTemplateTitle), 120);
                 list.Add(Extension.PropertyName((TaskTrigger x) => x.TriggeredTaskTemplateID), 0);
-                list.Add(Extension.PropertyName((TaskTrigger x) => x.FollowupTaskTemplateTitle), 120);
+                list.Add(Extension.PropertyName((TaskTrigger.Full x) => x.FollowupTaskTemplateTitle), 120);
                 list.Add(Extension.PropertyName((TaskTrigger x) => x.FollowupTaskTemplateID), 0);
                 list.Add(Extension.PropertyName((TaskTrigger x) => x.TriggerOnCompletion), 171);
                 list.Add(Extension.PropertyName((TaskTrigger x) => x.IsOptional), 90);
@@ -412,7 +412,7 @@ namespace Galsanex.Platform.Application.Views
         /// <summary>
         /// Rows are sorted by the triggering task title, A to Z.
         /// </summary>
-        public override SortBy GridInitialSort { get { return new SortBy { PropertyName = Extension.PropertyName((TaskTrigger x) => x.TriggeredTaskTemplateTitle), Direction = SortDirection.Ascending }; } }
+        public override SortBy GridInitialSort { get { return new SortBy { PropertyName = Extension.PropertyName((TaskTrigger.Full x) => x.TriggeredTaskTemplateTitle), Direction = SortDirection.Ascending }; } }
 
         // Configuration for the Edit Form
         // -------------------------------
@@ -445,8 +445,8 @@ namespace Galsanex.Platform.Application.Views
                 if (!l.Contains(Extension.PropertyName((TaskTrigger x) => x.CreatedBy))) l.Add(Extension.PropertyName((TaskTrigger x) => x.CreatedBy));
                 if (!l.Contains(Extension.PropertyName((TaskTrigger x) => x.Modified))) l.Add(Extension.PropertyName((TaskTrigger x) => x.Modified));
                 if (!l.Contains(Extension.PropertyName((TaskTrigger x) => x.ModifiedBy))) l.Add(Extension.PropertyName((TaskTrigger x) => x.ModifiedBy));
-                if (!l.Contains(Extension.PropertyName((TaskTrigger x) => x.TriggeredTaskTemplateTitle))) l.Add(Extension.PropertyName((TaskTrigger x) => x.TriggeredTaskTemplateTitle));
-                if (!l.Contains(Extension.PropertyName((TaskTrigger x) => x.FollowupTaskTemplateTitle))) l.Add(Extension.PropertyName((TaskTrigger x) => x.FollowupTaskTemplateTitle));
+                if (!l.Contains(Extension.PropertyName((TaskTrigger.Full x) => x.TriggeredTaskTemplateTitle))) l.Add(Extension.PropertyName((TaskTrigger.Full x) => x.TriggeredTaskTemplateTitle));
+                if (!l.Contains(Extension.PropertyName((TaskTrigger.Full x) => x.FollowupTaskTemplateTitle))) l.Add(Extension.PropertyName((TaskTrigger.Full x) => x.FollowupTaskTemplateTitle));
 
                 p = l.ToArray();
 

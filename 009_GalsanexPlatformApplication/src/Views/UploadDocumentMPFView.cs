@@ -75,7 +75,7 @@ namespace Galsanex.Platform.Application.Views
                 emitCell.AttachDocumentHooks = true;
                 emitCell.DocumentID = documentID;
             }
-            var eRow = new EmitRow(emitCell);
+            var eRow = new EmitRow(new[] { emitCell });
             output.Html = EmitTable(eRow);
             output.Controls.Add(EmitTableDevEx(eRow));
             return output;

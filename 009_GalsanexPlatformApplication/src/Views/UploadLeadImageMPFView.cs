@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Views
                 cell.Picture = picture;
             }
 
-            var row = new EmitRow(cell);
+            var row = new EmitRow(new[] { cell });
             result.Html = EmitTable(row);
             result.Controls.Add(EmitTableDevEx(row));
             return result;

@@ -61,10 +61,10 @@ namespace Galsanex.Platform.Application.Views
                 Person.Full parent = Person.App.GetFull(new Guid(parentData.TextValue));
 
                 var rowsR = new List<EmitRow>();
-                rowsR.Add(new EmitRow(
+                rowsR.Add(new EmitRow(new[] {
                     new EmitCell("First Name", parent.Firstname, 1, 4),
                     new EmitCell("Last Name", parent.Lastname, 2, 8)
-                ));
+                }));
 
                 var rows = rowsR;
                 output.Controls.Add(EmitTableDevEx(rows.ToArray()));
@@ -84,13 +84,13 @@ namespace Galsanex.Platform.Application.Views
                         if (first)
                         {
                             first = false;
-                            rows.Add(new EmitRow(new EmitCell("Addresses", $"{(address.Default ? "(Default) " : "")}{address.AddressTypeTitle}: {theAddress}", 1, 12)));
+                            rows.Add(new EmitRow(new[] { new EmitCell("Addresses", $"{(address.Default ? "(Default) " : "")}{address.AddressTypeTitle}: {theAddress}", 1, 12) }));
                         }
                         else
                         {
                             // Later rows have a null label, so the entries read as one labelled
                             // block.
-                            rows.Add(new EmitRow(new EmitCell(null, $"{address.AddressTypeTitle}: {theAddress}", 1, 12)));
+                            rows.Add(new EmitRow(new[] { new EmitCell(null, $"{address.AddressTypeTitle}: {theAddress}", 1, 12) }));
                         }
                     }
 
@@ -112,11 +112,11 @@ namespace Galsanex.Platform.Application.Views
                         if (first)
                         {
                             first = false;
-                            rows.Add(new EmitRow(new EmitCell("Phone Numbers", $"{(phoneNumber.Default ? "(Default) " : "")}{phoneNumber.PhoneNumberTypeTitle}: {phoneNumber.PhoneNumberTitle}", 1, 12)));
+                            rows.Add(new EmitRow(new[] { new EmitCell("Phone Numbers", $"{(phoneNumber.Default ? "(Default) " : "")}{phoneNumber.PhoneNumberTypeTitle}: {phoneNumber.PhoneNumberTitle}", 1, 12) }));
                         }
                         else
                         {
-                            rows.Add(new EmitRow(new EmitCell(null, $"{phoneNumber.PhoneNumberTypeTitle}: {phoneNumber.PhoneNumberTitle}", 1, 12)));
+                            rows.Add(new EmitRow(new[] { new EmitCell(null, $"{phoneNumber.PhoneNumberTypeTitle}: {phoneNumber.PhoneNumberTitle}", 1, 12) }));
                         }
 
 
@@ -138,11 +138,11 @@ namespace Galsanex.Platform.Application.Views
                         if (first)
                         {
                             first = false;
-                            rows.Add(new EmitRow(new EmitCell("Email Addresses", $"{(ea.Default? "(Default) " : "")}{ea.EmailTypeTitle}: {ea.EmailAddressTitle}", 1, 12)));
+                            rows.Add(new EmitRow(new[] { new EmitCell("Email Addresses", $"{(ea.Default? "(Default) " : "")}{ea.EmailTypeTitle}: {ea.EmailAddressTitle}", 1, 12) }));
                         }
                         else
                         {
-                            rows.Add(new EmitRow(new EmitCell(null, $"{ea.EmailTypeTitle}: {ea.EmailAddressTitle}", 1, 12))); 
+                            rows.Add(new EmitRow(new[] { new EmitCell(null, $"{ea.EmailTypeTitle}: {ea.EmailAddressTitle}", 1, 12) })); 
                         }
 
  

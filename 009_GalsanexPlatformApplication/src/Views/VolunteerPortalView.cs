@@ -69,10 +69,10 @@ namespace Galsanex.Platform.Application.Views
                     // first tab.
                     var portalItems = new List<PortalItem>() {
                         new PortalItem(
-                            key: new Guid("45154DBE-EE04-40BE-ABDF-81A28507C54E"),
-                            caption: "Summary",
-                            viewType: typeof(VolunteerView.NiceView),
-                            launchCommand: "MYSUMMARY"),
+                            new Guid("45154DBE-EE04-40BE-ABDF-81A28507C54E"),
+                            "Summary",
+                            typeof(VolunteerView.NiceView),
+                            "MYSUMMARY"),
                     };
 
 
@@ -81,20 +81,20 @@ namespace Galsanex.Platform.Application.Views
                     if (!ClientSettingBase<bool, ClientSettings.VolunteersUseOnlyMisc>.GetValue())
                         portalItems.AddRange(new List<PortalItem>() {
                         new PortalItem(
-                            key: new Guid("FC6B57C7-3551-468E-AA07-07F74865244D"),
-                            caption: "My Signups Calendar",
-                            viewType: typeof(VolunteerMySignupsCalendar),
-                            launchCommand: "POPULATE"),
+                            new Guid("FC6B57C7-3551-468E-AA07-07F74865244D"),
+                            "My Signups Calendar",
+                            typeof(VolunteerMySignupsCalendar),
+                            "POPULATE"),
                         new PortalItem(
-                            key: new Guid("D1F750A5-8192-48F8-943E-3D4E5754114A"),
-                            caption: "Non-Date-Specific Opportunities",
-                            viewType: typeof(ActivityView.NiceView),
-                            launchCommand: "OPPORTUNITIES"),
+                            new Guid("D1F750A5-8192-48F8-943E-3D4E5754114A"),
+                            "Non-Date-Specific Opportunities",
+                            typeof(ActivityView.NiceView),
+                            "OPPORTUNITIES"),
                          new PortalItem(
-                            key: new Guid("E1B537D2-1662-4A2D-9140-CFDAE1975E9D"),
-                            caption: "Date-Specific Opportunities Calendar",
-                            viewType: typeof(VolunteerSignupCalendar),
-                            launchCommand: "POPULATE"),
+                            new Guid("E1B537D2-1662-4A2D-9140-CFDAE1975E9D"),
+                            "Date-Specific Opportunities Calendar",
+                            typeof(VolunteerSignupCalendar),
+                            "POPULATE"),
                     
                     
                     

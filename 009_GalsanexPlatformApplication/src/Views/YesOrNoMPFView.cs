@@ -36,9 +36,9 @@ namespace Galsanex.Platform.Application.Views
             new List<int>()
             {
                 new Galsanex.Platform.Application.Person().GetSystemClassId(),
-                new JalmeVo.Data.LeadApplication().GetSystemClassId(),
-                new JalmeVo.Data.Enrollment().GetSystemClassId(),
-                new JalmeVo.Data.LeadContract().GetSystemClassId()
+                new Galsanex.Platform.Application.LeadApplication().GetSystemClassId(),
+                new Galsanex.Platform.Application.Enrollment().GetSystemClassId(),
+                new Galsanex.Platform.Application.LeadContract().GetSystemClassId()
             };
 
         public override string ConstructQuestion(MultiPartFormPageItem Item, List<MultiPartFormPageItemData> PageData)
@@ -56,10 +56,10 @@ namespace Galsanex.Platform.Application.Views
             // If there is no Message entry, a placeholder is shown instead.
             string Question = (QuestionInstance == null) ? "*Unknown Message*" : QuestionInstance.TextValue;
             // Widths 8 and 4 add up to 12, the width of the enrollee view's single cell.
-            var headerRow = new EmitRow(
+            var headerRow = new EmitRow(new[] {
                 new EmitCell("Question", Question, 1, 8),
                 new EmitCell("Answer", ChoiceAnswer, 1, 4)
-                );
+                });
 
             ret.Html = EmitTable(new EmitRow[] { headerRow });
             ret.Controls = new List<DevExpress.XtraReports.UI.XRControl>() { EmitTableDevEx(new EmitRow[] { headerRow }) };
@@ -94,7 +94,7 @@ namespace Galsanex.Platform.Application.Views
             new List<LayoutFieldConfiguration>()
             {
                 FieldConfiguration.TemplateField("{{Message}}"),
-                FieldConfiguration.RadioGroup(_CHOICE_MARKER, otherItems: new RadioGroupConfiguration()
+                FieldConfiguration.RadioGroup(_CHOICE_MARKER, null, new RadioGroupConfiguration()
                     {
                         Items = new List<PickListItem>()
                         {

@@ -99,7 +99,7 @@ namespace Galsanex.Platform.Application.Views
             #endregion
 
             #region Row emission
-            var row = new EmitRow(cellQ, cellA);
+            var row = new EmitRow(new[] { cellQ, cellA });
             #endregion
 
             // One row feeds both the HTML output and the DevExpress control, so both outputs show

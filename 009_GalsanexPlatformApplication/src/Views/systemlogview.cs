@@ -11,17 +11,9 @@ using System.Linq.Expressions;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
-using Galsanex.Common.Admin.Controllers;
 using DevExpress.XtraRichEdit;
 using Galsanex.Common.Lib.Linq;
-using Galsanex.Common.Admin.EventHandlers;
-using Galsanex.Common.Admin.AuthNet;
-using Galsanex.Common.Admin.Controllers.Sis;
-using Galsanex.Platform.Application.Controllers;
-using Galsanex.Platform.Application.EventHandlers;
-using Galsanex.Platform.Application.Controllers.Sis;
 using Newtonsoft.Json;
-using QuickSIS.Applications.Modules;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Views
