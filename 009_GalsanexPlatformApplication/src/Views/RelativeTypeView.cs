@@ -202,7 +202,7 @@ namespace Galsanex.Platform.Application.Views
 				// The edit form starts from the new-form fields, with OverrideNewFormItems taking
 				// precedence when set, and then appends the usage tabs. Any field added to
 				// NewFormFields therefore shows on both forms.
-				var layout = base.OverrideNewFormItems ?? base.AdjustNewFormItems(base.NewFormFields);
+				var layout = base.OverrideNewFormItems ?? base.AdjustNewFormItems(this.NewFormFields);
 				layout.AddRange(new[] {
 					new TabConfiguration
 					{

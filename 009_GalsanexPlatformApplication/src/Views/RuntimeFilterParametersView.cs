@@ -295,7 +295,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 // Marked as a cancel, so closing does not run Apply.
-                var close = ActionLibrary.Close(text: "Cancel", cssClass: "Cancel");
+                var close = ActionLibrary.Close("Cancel", "Cancel");
                 close.Cancel = true;
                 return close;
             }

@@ -964,7 +964,7 @@ namespace Galsanex.Platform.Application.Views
                 get { return new List<Type>() { typeof(Galsanex.Platform.Application.SchoolDay) }; }
             }
 
-            public class CreateByPickList : Galsanex.Platform.Application.Views.ParentFinderView<Application.SchoolDay, Galsanex.Platform.Application.SchoolDay>.CreateByPickListBase
+            public class CreateByPickList : Galsanex.Platform.Application.CreateByPickListBase
             {
                 public override Type TargetType
                 {

@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application.Views
         public Guid? Username { get; set; }
 
 
-        public override StateConfiguration Main => new StateConfiguration()
+        public StateConfiguration Main => new StateConfiguration()
         {
             Command = "MAIN",
             LayoutCommand = "MAINFORM",
@@ -40,7 +40,7 @@ namespace Galsanex.Platform.Application.Views
 
         #region Step Time Actions
 
-        public override ActionConfiguration Close => ActionLibrary.Close();
+        public ActionConfiguration Close => ActionLibrary.Close();
 
         public  ActionConfiguration Download
         {

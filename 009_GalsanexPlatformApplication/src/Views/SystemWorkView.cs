@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application.Views
 			var rValue = base.GridTopToolbar();
 			// Placed after the first spacer, the Active picker has no "all" choice and starts at
 			// "true", so the grid opens showing only active jobs.
-			rValue.InsertAfter(t => t.Type == ToolbarItemType.Spacer, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter),nameof(Active) , filterType : PrimitiveType.Boolean , width:120,hideAllChoice : true, initialValue:"true" , wrapInQueryFilter : true));
+			rValue.InsertAfter(t => t.Type == ToolbarItemType.Spacer, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter),nameof(Active) , PrimitiveType.Boolean , null, 120, false, false, false, true, "true"));
 			return rValue;
 		}
 

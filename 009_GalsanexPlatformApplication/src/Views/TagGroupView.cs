@@ -123,7 +123,7 @@ namespace Galsanex.Platform.Application.Views
             var retVal = base.GridTopToolbar();
             // The Active picklist is placed straight after the text search box, whatever else the
             // base toolbar holds.
-            retVal.InsertAfter(t => t.Type == ToolbarItemType.TEXT_SEARCH_BOX, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.BOOL, "By Active Status", 120, enforce:true, enableCheckedColumn:true, primaryItem:true ));
+            retVal.InsertAfter(t => t.Type == ToolbarItemType.TEXT_SEARCH_BOX, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.BOOL, "By Active Status", 120 ));
             return retVal;
         }
         

@@ -269,7 +269,7 @@ namespace Galsanex.Platform.Application.Views
 				{
 					FieldConfiguration.Auto("Title"),
 					FieldConfiguration.Auto("TemplateSystemClassID"),
-					FieldConfiguration.Horizontal(
+					new Fast.Horizontal(
 						ContainerConfiguration.SimpleContainer(SizeConfiguration.FlexValue(6), new List<LayoutFieldConfiguration>{
 							FieldConfiguration.Auto("MetaDataGroupID"),
 							FieldConfiguration.TemplateField("MetaDataGroupMarkersTemplate")

@@ -219,11 +219,11 @@ namespace Galsanex.Platform.Application.Views
 		layout.DataFields.Add("SearchName");
 		// In addition to the implicit configuration provided by the CrudView defaults, 
 		// changes specific to just this View go here!
-		layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Term.TermPickList), "TermID", PrimitiveType.Guid, "By Term", 150, linkOnSelect: true, trackDirty: false, trackNotDirty: true,
+		layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Term.TermPickList), "TermID", PrimitiveType.Guid, "By Term", 150, false, false, false, true,
 			// We need to specify the default, since the label is replaced with the actual only after loading completes (which, if you take notice, is after the request fires off for the first
 			//  time)
-			defaultKeyValue: ClientSettingBase<Guid?, ClientSettings.CurrentTerm>.GetOtherOrValue().ToString()));
-		layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Program.ProgramPickList), "ProgramID", PrimitiveType.Guid, "By Program", 150, linkOnSelect: true, trackDirty: false, trackNotDirty: true));
+			ClientSettingBase<Guid?, ClientSettings.CurrentTerm>.GetOtherOrValue().ToString()));
+		layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Program.ProgramPickList), "ProgramID", PrimitiveType.Guid, "By Program", 150));
 		layout.TopToolbar.Add(ToolbarItemConfiguration.Action("Export"));
 		// The page size comes from a client setting rather than a fixed number.
 		layout.BottomToolbar = new List<ToolbarItemConfiguration> { PagingConfiguration.OnWithPageSize(ClientSettingBase<int, ClientSettings.RecordsPerPageAssociatesAdvisorsTable>.GetValue()) };
@@ -920,10 +920,7 @@ namespace Galsanex.Platform.Application.Views
 		var tb = base.GridTopToolbar();
 		// The Active filter goes directly after the toolbar spacer, and with the default below the
 		// grid opens on active records only.
-		tb.InsertAfter(t => t.Type == ToolbarItemType.Spacer, Lib.Admin.Views.ToolbarItemConfiguration.Picklist(typeof(Lib.Admin.Views.ActiveColumnFilter), "Active", Lib.Admin.Views.PrimitiveType.Boolean, "By Active Status", 120,
-		linkOnSelect: true,
-		trackDirty: false,
-		trackNotDirty: true,
+		tb.InsertAfter(t => t.Type == ToolbarItemType.Spacer, Lib.Admin.Views.ToolbarItemConfiguration.Picklist(typeof(Lib.Admin.Views.ActiveColumnFilter), "Active", Lib.Admin.Views.PrimitiveType.Boolean, "By Active Status", 120, false, false, false, true,
 		// By initializing this to true, we can start by filtering only on active;
 		// We can manually specify this to be fetched as unfiltered;  OR manually
 		// specify it as false to base it off whatever the existing html template state previously was;
@@ -931,7 +928,7 @@ namespace Galsanex.Platform.Application.Views
 		// manually sets the value for the first time, any state change vis the first time being manually
 		// set during the initial load that performs data fetching will be ignored...and you'll have all 
 		// records show, regardless of whether they are active or not!
-		defaultKeyValue: true.ToString()));
+		true.ToString()));
 		return tb;
 	}
 	

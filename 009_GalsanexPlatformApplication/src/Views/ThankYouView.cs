@@ -256,7 +256,7 @@ namespace Galsanex.Platform.Application.Views
 
             // The filter starts at "false", so the grid opens already filtered by that value
             // rather than listing every batch.
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ThankYouCompletedPickList), nameof(Complete), PrimitiveType.String, "By Completion Status", width: 160, defaultValue: "false"));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ThankYouCompletedPickList), nameof(Complete), PrimitiveType.String, "By Completion Status", 160, false, false, false, true, "false"));
 
             return layout;
         }

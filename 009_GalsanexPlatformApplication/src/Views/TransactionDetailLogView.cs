@@ -345,7 +345,7 @@ namespace Galsanex.Platform.Application.Views
 				fastColumns.Add("TransactionStatus", 120);
 				fastColumns.Add("LogDateTime", 120);
 
-				return (fastColumns as List<GridColumnConfiguration>);
+				return ((List<GridColumnConfiguration>)fastColumns);
 			}
 		}
 

@@ -42,12 +42,12 @@ namespace Galsanex.Platform.Application.Views
                 // map. The actionName and the JavaScript function name must stay in step with the
                 // toolbar entry added in AdjustGridForm.
                 return ExportMapView.CreateFor(
-                     actionName: "ExportVolunteerLogMisc",
-                     parameterName: "VolunteerWorkLogMiscID",
-                     label: LabelConfiguration.TextAndIcon("Export Volunteer Work Logs", "tw-icon-export"),
-                     jsButtonFunctionName: "ExportVolunteerLogMisc",
-                     datasources: new List<Platform.Application.Datasources.IGalsanexDatasource>() {  new Datasources.VolunteerWorkLogMiscQuery() },
-                     mapSetup: new Datasources.VolunteerWorkLogMiscQuery() 
+                     "ExportVolunteerLogMisc",
+                     "VolunteerWorkLogMiscID",
+                     LabelConfiguration.TextAndIcon("Export Volunteer Work Logs", "tw-icon-export"),
+                     "ExportVolunteerLogMisc",
+                     new List<Platform.Application.Datasources.IGalsanexDatasource>() {  new Datasources.VolunteerWorkLogMiscQuery() },
+                     new Datasources.VolunteerWorkLogMiscQuery() 
                  );
             }
         }
