@@ -29,7 +29,11 @@ namespace Galsanex.Common.Admin.Views
         public static T AddState<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T AddLayout<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T Set<T>(this T item, Action<T> change) where T : class => Then(item, change);
-        public static T IfThenApply<T>(this T item, Action<T> change) where T : class => Then(item, change);
+        public static T IfThenApply<T>(this T item, params Action<T>[] changes) where T : class
+        {
+            foreach (var change in changes) change(item);
+            return item;
+        }
 
         /// <summary>Gives a state or action another command: Save.SetCommand("SAVEFORX").</summary>
         public static T SetCommand<T>(this T item, string command) where T : ActionableConfiguration

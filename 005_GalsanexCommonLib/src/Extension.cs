@@ -543,6 +543,11 @@ namespace Galsanex.Common.Lib
 			return list;
 		}
 
+		/// <summary>The property read from obj, or the property type's default when obj is null.</summary>
+		public static TResult IfNotNullGetProperty<T, TResult>(this T obj, Func<T, TResult> property) where T : class {
+			return obj == null ? default(TResult) : property(obj);
+		}
+
 
 
 

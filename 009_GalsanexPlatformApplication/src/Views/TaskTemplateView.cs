@@ -399,7 +399,7 @@ namespace Galsanex.Platform.Application.Views
     {
       // An empty parent ID selects the top-level templates; otherwise the parent's child templates
       // are listed.
-      var task_templates = ParentTaskTemplateID == Guid.Empty ? TaskTemplate.App.GetTopLevel( true ) : TaskTemplate.App.GetListByParentTemplate( ParentTaskTemplateID, null ).PagedData;
+      var task_templates = ParentTaskTemplateID == Guid.Empty ? TaskTemplate.App.GetTopLevel( true ) : TaskTemplate.App.TemplatesTriggeredFor( ParentTaskTemplateID, null ).PagedData;
       var item_node_list = new List<TreeNode>();
 
       if (ParentTaskTemplateID != Guid.Empty)

@@ -184,7 +184,7 @@ namespace Galsanex.Platform.Application.Views {
 					if (!termID.HasValue) return ValidationResultCollection.CreateException("A TermID was not provided to CreateCourse.  It is required.");
 					// The argument order is template, term, program, which differs from the order
 					// of the checks above.
-					return Course.App.Create(courseTemplateID.Value,termID.Value,programID.Value);
+					return Course.App.Create(courseTemplateID.Value,termID.Value,programID.Value, null);
 				
 				}),
 				Mask = "Creating Courses..."

@@ -277,7 +277,7 @@ namespace Galsanex.Platform.Application.Views
 					Guid? id = item.GetValueOr<Guid?>("VolunteerWorkLogID", null);
 					if (!id.HasValue)
 						throw new Exception("A VolunteerWorkLogID is required to use Approve.");
-					return VolunteerWorkLog.App.Approve(id.Value);
+					return VolunteerWorkLog.App.Approve(id.Value, null);
 				});
 				return c;
 			}
@@ -1019,11 +1019,11 @@ FieldConfiguration.Auto(nameof(NiceView.Notes))
 							// from the clock fields.
 							DateTime inTime = new DateTime(clockDate.Value.Year, clockDate.Value.Month, clockDate.Value.Day);
 							if (clockedInTime.HasValue)
-								inTime = inTime.ChangeTime(clockedInTime.Value);
+								inTime = inTime.Combine(clockedInTime.Value);
 
 							DateTime outTime = new DateTime(clockDate.Value.Year, clockDate.Value.Month, clockDate.Value.Day);
 							if (clockedOutTime.HasValue)
-								outTime = outTime.ChangeTime(clockedOutTime.Value);
+								outTime = outTime.Combine(clockedOutTime.Value);
 
 							// Both times fall on the same date, so a shift that crosses midnight
 							// is rejected. Nothing has been saved at this point.

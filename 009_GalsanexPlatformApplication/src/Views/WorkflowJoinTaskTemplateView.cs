@@ -545,7 +545,7 @@ namespace Galsanex.Platform.Application.Views
         public virtual System.Guid WorkflowJoinTaskTemplateID { get; set; }
 
         [PicklistField(PicklistName = typeof(Workflow.WorkflowPickList), Mode = PicklistMode.ChangeNotAppend)]
-        [ForeignKey(typeof(Workflow), nameof(Workflow.Title), "WorkflowTitle", nameof(WorkflowJoinTaskTemplate.Workflow))]
+        [ForeignKey(typeof(Workflow), nameof(Workflow.Title), "WorkflowTitle", "Workflow")]
         [IsRequired]
         [NiceName("Workflow")]
         [Sortable]
@@ -560,7 +560,7 @@ namespace Galsanex.Platform.Application.Views
         public string WorkflowTitle { get; set; }
 
         [PicklistField(PicklistName = typeof(TaskTemplate.TaskTemplatePickList), Mode = PicklistMode.ChangeNotAppend)]
-        [ForeignKey(typeof(TaskTemplate), nameof(TaskTemplate.Title), "TaskTemplateTitle", nameof(WorkflowJoinTaskTemplate.TaskTemplate))]
+        [ForeignKey(typeof(TaskTemplate), nameof(TaskTemplate.Title), "TaskTemplateTitle", "TaskTemplate")]
         [IsRequired]
         [NiceName("Task Template")]
         [Sortable]
