@@ -357,11 +357,11 @@ namespace Galsanex.Platform.Application.Views
                     ParameterDictionary report_Output_Parameters = new ParameterDictionary(d3);
 
                     ViewLinkConfiguration result = ReportActionLibrary.LaunchReportDictionary(
-                        CommandName: "ViewAssessmentReport",
-                        reportTypeToGet: typeof(Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester.EndOfSemesterStyle1Report),
-                        Label: "View Assessment Report",
-                        Icon: "tw-icon-calculator",
-                        reportParameters: report_Output_Parameters);
+                        "ViewAssessmentReport",
+                        typeof(Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester.EndOfSemesterStyle1Report),
+                        "View Assessment Report",
+                        "tw-icon-calculator",
+                        report_Output_Parameters);
 
                     // The report needs a selected row, and the first row is picked automatically.
                     result.Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst();
