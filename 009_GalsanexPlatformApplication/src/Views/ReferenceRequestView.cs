@@ -181,11 +181,11 @@ namespace Galsanex.Platform.Application.Views
             return layout;
         }
         /// <summary>
-        /// Replaces the loading method with GetForLead and opens the list in a separate window.
+        /// Replaces the loading method with GetByLeadID and opens the list in a separate window.
         /// </summary>
         public StateConfiguration ChangeForLead(StateConfiguration state)
         {
-            state.Method = MethodConfiguration.MethodInvoke(typeof(ReferenceRequest.App), nameof(ReferenceRequest.App.GetForLead));
+            state.Method = MethodConfiguration.MethodInvoke(typeof(ReferenceRequest.App), nameof(ReferenceRequest.App.GetByLeadID));
             state.Label = LabelConfiguration.TextAndIcon("Reference Requests", "tw-icon-checklist");
             state.Launch = LaunchConfiguration.Window;
 

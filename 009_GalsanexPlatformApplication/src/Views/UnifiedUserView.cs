@@ -298,8 +298,8 @@ namespace Galsanex.Platform.Application.Views
                         ToolbarItemConfiguration.Action("Edit"),
                         ToolbarItemConfiguration.Action("Delete"),
                         ToolbarItemConfiguration.Action("Impersonate"),
-                        ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Boolean, "By Status", ArgIsRequired: true, ArgAutoSelect: true, ArgDisplayNone: false, ArgNoneValue:"true"),
-                        ToolbarItemConfiguration.Picklist(typeof(SingleSignOnProvidersPickList), "SingleSignOnProviderName", PrimitiveType.String, "By Single Sign On", ArgIsRequired: true, ArgAutoSelect: true, ArgDisplayNone: true, ArgNoneValue:"null"),
+                        ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Boolean, "By Status", 100, false, false, false, true, "true"),
+                        ToolbarItemConfiguration.Picklist(typeof(SingleSignOnProvidersPickList), "SingleSignOnProviderName", PrimitiveType.String, "By Single Sign On", 100, false, false, false, false, "null"),
                         ToolbarItemConfiguration.Search
                     },
                     Items = new List<LayoutFieldConfiguration> { 
