@@ -482,14 +482,14 @@ namespace Galsanex.Platform.Application.Views {
 							// filtered by TermID.
 							Label = LabelConfiguration.TextOnly("Required Fields"),
 							Items = new List<LayoutFieldConfiguration>() {
-								new Fast.Horizontal(new Fast.Fields() {"TermID","AssessmentPeriodID"})
+								new Fast.Horizontal(new Fast.Fields.Horizontal() {"TermID","AssessmentPeriodID"})
 							}
 						},
 						new FieldSetConfiguration() {
 							Label = Galsanex.Common.Admin.Views.LabelConfiguration.TextOnly("Filter Fields"),
 							Items = new List<LayoutFieldConfiguration>() {
-								new Fast.Horizontal(new Fast.Fields() {"AssessmentString","CourseID"}).WithCssClass("tw-not-required"),
-								new Fast.Horizontal(new Fast.Fields() {"TeacherID","StudentID"}),
+								new Fast.Horizontal(new Fast.Fields.Horizontal() {"AssessmentString","CourseID"}).WithCssClass("tw-not-required"),
+								new Fast.Horizontal(new Fast.Fields.Horizontal() {"TeacherID","StudentID"}),
 								new Fast.Horizontal(new List<LayoutFieldConfiguration>() {
 									FieldConfiguration.RadioGroup("ProgramType","Choose By Program or By Program Group", new RadioGroupConfiguration() {
 										Items = new List<PickListItem>() {
@@ -1010,20 +1010,20 @@ namespace Galsanex.Platform.Application.Views {
 		public override List<LayoutFieldConfiguration> AdjustNewFormItems(List<LayoutFieldConfiguration> Fields) {
 			return new List<LayoutFieldConfiguration>() {
 				FieldConfiguration.Auto(nameof(Registration.EnrollmentID)),
-				new Fast.Horizontal(new Fast.Fields() {
+				new Fast.Horizontal(new Fast.Fields.Horizontal() {
 					nameof(Registration.CreditTypeID),
 					nameof(Registration.PercentageOfCredit),
 				}),
 				FieldConfiguration.TemplateField("<h2>Course Registration Options for Transcripts</h2><hr /><p>The options selected below are taken from the default settings enabled in the course. You may edit these options here before registering the student. Any settings you change here will override all other settings for the student when you run a transcript. For example, while a course's default settings may have the 'Honors Course' option disabled, if you enable it for the student here, then when you run a transcript for the student, this course will be ultimately count as an honors course for this particular student regardless of what the course's default settings may be. If you need to change any of these settings later, you may do so by editing the student's registration for the course.</p>"),
-				new Fast.Horizontal(new Fast.Fields() {
+				new Fast.Horizontal(new Fast.Fields.Horizontal() {
 					nameof(Registration.InGPA),
 					nameof(Registration.InCollegeAdmissionGPA), 
 				}),
-				new Fast.Horizontal(new Fast.Fields() {
+				new Fast.Horizontal(new Fast.Fields.Horizontal() {
 					nameof(Registration.IsHonors),
 					nameof(Registration.IsWeighted)
 				}),
-				new Fast.Horizontal(new Fast.Fields() {
+				new Fast.Horizontal(new Fast.Fields.Horizontal() {
 					nameof(Registration.OnTranscript),
 					nameof(Registration.OnReport)
 				}),
