@@ -536,8 +536,8 @@ namespace Galsanex.Common.Admin.Views
             return config;
         }
 
-        // The short form callers write: the full (Advanced) editor.
-        public static FieldConfiguration HtmlEditor(string propertyname, string label) => HtmlEditor(propertyname, label, HtmlEditorModeEnum.Advanced);
+        // The short forms: the name (and label) only, with every editor tool (AllDefaults).
+        public static FieldConfiguration HtmlEditor(string propertyname, string label = null) => HtmlEditor(propertyname, label, HtmlEditorModeEnum.AllDefaults);
 
         public static FieldConfiguration HtmlEditor(string propertyname, string label, HtmlEditorModeEnum mode)
         {
