@@ -544,8 +544,6 @@ namespace Galsanex.Common.Admin.Views
             // With no markers property, the default editor height of 200 is used.
             return HtmlEditor(propertyname, label, mode, null);
         }
-        // The short forms callers write: the full editor.
-        public static FieldConfiguration HtmlEditor(string propertyname, string label = null) => HtmlEditor(propertyname, label, HtmlEditorModeEnum.Full);
         
         public static FieldConfiguration HtmlEditor(string propertyname, string label, HtmlEditorModeEnum mode,
              string AvailableMarkersPropertyName)

@@ -63,11 +63,11 @@ namespace Galsanex.Platform.Application.Views
                 // stay fixed.
                 var lst = new List<PortalItem>
                 {
-                    new PortalItem(new Guid("9D8F45C0-F5F8-477A-862D-D2A19AA72D0D"), "My Active Donations", typeof(MyActiveDonationsView), "MAIN"),
-                    new PortalItem(new Guid("92176C5A-77DB-4507-B7B7-5136CA3F8B85"), "Donate Now", typeof(PublicDonationFormView), "MAINNOLOGOUT"),
-                    new PortalItem(new Guid("FED09B2E-0DFF-43C3-A1EE-24E633D6628E"), "Donation History", typeof(DonationHistoryView), "MAIN"),
+                    new PortalItem(new Guid("9D8F45C0-F5F8-477A-862D-D2A19AA72D0D"), "My Active Donations", typeof(MyActiveDonationsView), Person.Portal.Commands.MAIN.ToString()),
+                    new PortalItem(new Guid("92176C5A-77DB-4507-B7B7-5136CA3F8B85"), "Donate Now", typeof(PublicDonationFormView), Person.Portal.Commands.MAINNOLOGOUT.ToString()),
+                    new PortalItem(new Guid("FED09B2E-0DFF-43C3-A1EE-24E633D6628E"), "Donation History", typeof(DonationHistoryView), Person.Portal.Commands.MAIN.ToString()),
                     new PortalItem(new Guid("18E34A71-4022-4644-833B-8D4CA718E571"), "Document", typeof(DocumentView.NiceView), "TaxReports"),
-                    new PortalItem(new Guid("2437269C-CCC5-4FD0-A09D-1813FA10EC63"), "Settings", typeof(SettingsView), "MAIN"),
+                    new PortalItem(new Guid("2437269C-CCC5-4FD0-A09D-1813FA10EC63"), "Settings", typeof(SettingsView), Person.Portal.Commands.MAIN.ToString()),
                 };
                 return lst;
             }
@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application.Views
         /// <summary>
         /// defines this portal
         /// </summary>
-        public override string SecureWithApplicationRole { get { return SystemApplicationRole.Donor; } }
+        public override string SecureWithApplicationRole { get { return Person.ApplicationRolesCore.DONOR.ToString(); } }
         /// <summary>
         /// defines this portal
         /// </summary>
