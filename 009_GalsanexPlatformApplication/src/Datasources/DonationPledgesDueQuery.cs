@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application.Datasources
         /// </summary>
         public override List<DonationPledgesDueQuery> GetRawData(ParameterDictionary Parameters, QueryModifier modifier, List<Guid> Selected)
         {
-            var res=DonationPayment.GetPledgePaymentsDue(Selected);
+            var res=DonationPayment.GetPledgePaymentsDue(Selected, null, null, null, null, null, null, null, null, false);
             return res.PagedData;
         }
 

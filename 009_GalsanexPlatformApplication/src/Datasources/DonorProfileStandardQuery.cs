@@ -98,9 +98,9 @@ namespace Galsanex.Platform.Application.Datasources
         /// </summary>
         private static Func<DonorProfile.Full, DonorProfile.Full> Finish()
         {
-            using (var ctx = new PlatformDataContext(new Guid()))
+            using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
             {
-                var fiscal = GeneralSetting.GetValue<string>(ctx, GeneralSetting.CommonKeys.FiscalYearFirstMonthDay);
+                var fiscal = FiscalYearStart.GetValue();
 
                 // Ten pairs, one per fiscal-year column. The first values step by 12 from 0 to
                 // 108. fiscalDates is indexed 0 to 9 below, so it must yield at least ten dates.

@@ -161,9 +161,9 @@ namespace Galsanex.Platform.Application.Datasources
 		/// </summary>
 		public override List<DonorProfilesThankYouQuery> GetRawData(ParameterDictionary Parameters, QueryModifier modifier, List<Guid> Selected)
 		{
-			DonorProfileFullQuery dprofiles = new DonorProfileFullQuery();
+			DonorProfileStandardQuery dprofiles = new DonorProfileStandardQuery();
 			List<ParameterDictionary> profiles = dprofiles.RunToDictionaries(Parameters, Selected);
-			ThankYouIndexQuery once = new ThankYouIndexQuery();
+			DonationThankYouQuery once = new DonationThankYouQuery();
 			// The thank-you index gets the same parameters and selection as the profile query.
 			List<ParameterDictionary> ytys = once.RunToDictionaries(Parameters, Selected);
 

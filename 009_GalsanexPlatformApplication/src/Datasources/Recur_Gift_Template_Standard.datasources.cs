@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application.Datasources
                                       r.TrackingData,
                                       SolicitorFirstName = ctx.tw_Persons.Where(x=>x.PersonID == r.SolicitorPersonID).Select(x=>x.Firstname).FirstOrDefault(),
                                       SolicitorLastName = ctx.tw_Persons.Where(x=>x.PersonID == r.SolicitorPersonID).Select(x=>x.Lastname).FirstOrDefault(),
-                                      TotalGiven = ctx.tw_Donations.Where(d=>d.DonationRecurTemplateID==r.DonationRecurTemplateID).Sum(d=>d.Amount) ?? 0m,
+                                      TotalGiven = ctx.tw_Donations.Where(d=>d.DonationRecurTemplateID==r.DonationRecurTemplateID).Sum(d=>(decimal?)d.Amount) ?? 0m,
                                       Campaign = ctx.tw_DonationCampaigns.Where(x=>x.DonationCampaignID == r.DonationCampaignID).Select(x => x.Title).FirstOrDefault(),
                                       Fund = ctx.tw_Funds.Where(x=>x.FundID == r.FundID).Select(x=>x.Title).FirstOrDefault(),
                                       Appeal = ctx.tw_DonationAppeals.Where(x=>x.DonationAppealID == r.DonationAppealID).Select(x=>x.Title).FirstOrDefault(),
