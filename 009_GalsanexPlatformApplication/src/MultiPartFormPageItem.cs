@@ -20,7 +20,7 @@ namespace Galsanex.Platform.Application
     [MultiPartFormPageItem.Validates]
     [OrderedTrait(OrderPerParentPropertyName = "MultiPartFormPageID")]
     [MultiPartFormPageItem.CascadingDelete]
-    public class MultiPartFormPageItem : GalsanexPlatformObject<MultiPartFormPageItem, tw_MultiPartFormPageItem>
+    public partial class MultiPartFormPageItem : GalsanexPlatformObject<MultiPartFormPageItem, tw_MultiPartFormPageItem>
     {
         #region Properties
 
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
 
         #region Embedded ApplicationLogic Class
 
-        public class App : GalsanexCrudApplicationLogic<MultiPartFormPageItem, tw_MultiPartFormPageItem, Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<MultiPartFormPageItem, tw_MultiPartFormPageItem, Full, Guid, App>
         {
             /// <summary>
             /// The property name under which MarkAsCompleted keeps a page's completion flag among
