@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JalmeVo.APIs.Reports.Development;
-using JalmeVo.APIs.Reports.Development.RoleSummary;
+using Parameters = JalmeVo.APIs.Reports.Development.RoleSummary.Parameters;
 using DevExpress.XtraReports.UI;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;

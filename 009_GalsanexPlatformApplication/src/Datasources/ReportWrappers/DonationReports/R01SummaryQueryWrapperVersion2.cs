@@ -5,6 +5,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
+using Parameters = JalmeVo.APIs.Reports.Development.RoleSummary.Parameters;
 using Galsanex.Platform.Application.Views;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

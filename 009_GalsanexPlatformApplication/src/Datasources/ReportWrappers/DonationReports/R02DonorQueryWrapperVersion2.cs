@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using Galsanex.Common.Lib;
 using JalmeVo.APIs.Reports.Development;
-using JalmeVo.APIs.Reports.Development.RoleSummary;
+using Parameters = JalmeVo.APIs.Reports.Development.RoleSummary.Parameters;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports

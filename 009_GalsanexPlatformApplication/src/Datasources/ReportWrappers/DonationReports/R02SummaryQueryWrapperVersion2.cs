@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries;
+using Parameters = JalmeVo.APIs.Reports.Development.RoleSummary.Parameters;
 using Galsanex.Common.Lib.Validation;
 
 namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports
