@@ -148,6 +148,7 @@ namespace Galsanex.Platform.Application
             public Full() : base() { }
             public Full(object obj) { ApplicationCommon.Apply(this, obj); }
             public Full(object[] args) { ApplicationCommon.Apply(this, args); }
+            public bool ExcludeCategory { get; set; }
         }
 
         /// <summary>
