@@ -180,8 +180,8 @@ namespace Galsanex.Platform.Application.Datasources.Office365
                 // The course and program queries both filter on this same enrollment set, so they
                 // cover the same students.
                 var enrollment_query = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(piDC,
-                    "By Academic Year", superTermID: supertermid,
-                    teacherAssignment: true, teacherPrimary: true);
+                    "By Academic Year", null, supertermid, null, null, null, null, null, null,
+                    true, true, true, false, false, false, false, false, false, false);
 
                 // One row per registration with no Distinct, so repeated registrations yield
                 // repeated rows. The super term check on the course's own term keeps out courses
