@@ -180,6 +180,10 @@ namespace Galsanex.Platform.Application
             public Full() : base() { }
             public Full(object obj) { ApplicationCommon.Apply(this, obj); }
             public Full(object[] args) { ApplicationCommon.Apply(this, args); }
+            public bool ExcludeVaccination { get; set; }
+            public string DoseCompletionStatus { get; set; }
+            public string DosesVerified { get; set; }
+            public string LatestDoseExpirationBefore { get; set; }
         }
 
         /// <summary>
