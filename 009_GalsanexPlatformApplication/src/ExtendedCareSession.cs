@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application
     SystemApplicationRole("EXTENDEDCARE", "Extended Care"),
     ExtendedCareSession.CascadingDelete
     ]
-    public class ExtendedCareSession : GalsanexPlatformObject<ExtendedCareSession,Data.tw_ExtendedCareSession>
+    public partial class ExtendedCareSession : GalsanexPlatformObject<ExtendedCareSession,Data.tw_ExtendedCareSession>
     {
         #region Properties
         [
@@ -319,7 +319,7 @@ namespace Galsanex.Platform.Application
         }
         #endregion
 
-        public class App : GalsanexCrudApplicationLogic<ExtendedCareSession, Data.tw_ExtendedCareSession, Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<ExtendedCareSession, Data.tw_ExtendedCareSession, Full, Guid, App>
         {
             #region CUSTOM: AdditionalSelections
             /// <summary>

@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Application;
+using Galsanex.Platform.Application.Data;
+
+namespace Galsanex.Platform.Application
+{
+    public partial class ExtendedCareSession
+    {
+        public partial class App : GalsanexCrudApplicationLogic<ExtendedCareSession, Data.tw_ExtendedCareSession, Full, Guid, App>
+        {
+            /// <summary>
+            /// One billing summary per participant for the signups whose occurrence begins between
+            /// BeginDate and EndDate (client dates, both days included), in the given sessions and
+            /// for the given participants (all when none are given). Each signup becomes a line
+            /// priced by its signup config through the ExtendedCareBillingLineItem calculations;
+            /// a per-session rate becomes one whole-session line per participant and session not
+            /// yet invoiced. Lines already joined to an invoice count as invoiced. The two Show
+            /// flags keep the whole-session and the per-day lines; the two Hide flags drop
+            /// summaries with a zero total or nothing left to invoice.
+            /// </summary>
+            public static List<ExtendedCareBillingSummaryInvoiceShape> GetAllBillingSummaries(string BeginDate, string EndDate, List<Guid> ExtendedCareParticipantIDs, List<Guid> ExtendedCareSessionIDs, bool HideZeroTotals, bool HideZeroUnInvoiced, bool ShowWholeSessionCharges, bool ShowSelectedDayCharges)
+            {
+                var begin = Convert.ToDateTime(BeginDate).Date;
+                var end = Convert.ToDateTime(EndDate).Date;
+                var from_utc = begin.NormalizeFromClientTimezone();
+                var to_utc = end.AddDays(1).NormalizeFromClientTimezone();
+                int signup_scid = new ExtendedCareSignup().GetSystemClassId();
+                int session_join_scid = new ExtendedCareParticipantJoinExtendedCareSession().GetSystemClassId();
+
+                List<ExtendedCareBillingQueryResultShape> results;
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var signups = from s in ctx.tw_ExtendedCareSignups
+                                  join o in ctx.tw_Occurrences on s.OccurrenceID equals o.OccurrenceID
+                                  join ep in ctx.tw_ExtendedCareParticipants on s.ExtendedCareParticipantID equals ep.ExtendedCareParticipantID
+                                  join p in ctx.tw_Persons on ep.PersonID equals p.PersonID
+                                  join es in ctx.tw_ExtendedCareSessions on s.ExtendedCareSessionID equals es.ExtendedCareSessionID
+                                  join c in ctx.tw_ExtendedCareSessionSignupConfigs on s.ExtendedCareSessionSignupConfigID equals c.ExtendedCareSessionSignupConfigID
+                                  where o.BeginDateTime >= from_utc && o.BeginDateTime < to_utc
+                                  let sessionJoin = ctx.tw_ExtendedCareParticipantJoinExtendedCareSessions.Where(j => j.ExtendedCareParticipantID == s.ExtendedCareParticipantID && j.ExtendedCareSessionID == s.ExtendedCareSessionID).FirstOrDefault()
+                                  let invoiceJoin = ctx.tw_InvoiceLineItemJoins.Where(j => j.ParentID == s.ExtendedCareSignupID).FirstOrDefault()
+                                  let wholeJoin = ctx.tw_InvoiceLineItemJoins.Where(j => sessionJoin != null && j.ParentID == sessionJoin.ExtendedCareParticipantJoinExtendedCareSessionID).FirstOrDefault()
+                                  select new { s, o, ep, p, es, c, sessionJoin, invoiceJoin, wholeJoin };
+                    if (ExtendedCareSessionIDs != null && ExtendedCareSessionIDs.Count > 0)
+                        signups = signups.Where(x => ExtendedCareSessionIDs.Contains(x.s.ExtendedCareSessionID));
+                    if (ExtendedCareParticipantIDs != null && ExtendedCareParticipantIDs.Count > 0)
+                        signups = signups.Where(x => ExtendedCareParticipantIDs.Contains(x.s.ExtendedCareParticipantID));
+
+                    results = signups.OrderBy(x => x.o.BeginDateTime).ToList().Select(x => new ExtendedCareBillingQueryResultShape
+                    {
+                        ExtendedCareParticipantID = x.s.ExtendedCareParticipantID,
+                        ExtendedCareSignupID = x.s.ExtendedCareSignupID,
+                        ExtendedCareSessionSignupConfigID = x.s.ExtendedCareSessionSignupConfigID,
+                        ExtendedCareSessionID = x.s.ExtendedCareSessionID,
+                        ExtendedCareParticipantJoinExtendedCareSessionID = x.sessionJoin != null ? x.sessionJoin.ExtendedCareParticipantJoinExtendedCareSessionID : Guid.Empty,
+                        OccurrenceID = x.s.OccurrenceID,
+                        InvoiceLineItemJoinID = x.invoiceJoin != null ? x.invoiceJoin.InvoiceLineItemJoinID : (Guid?)null,
+                        InvoiceLineItemJoinParentSystemClassID = signup_scid,
+                        Invoiced = x.invoiceJoin != null ? x.invoiceJoin.Total : 0,
+                        WholeSessionInvoiceLineItemJoinID = x.wholeJoin != null ? x.wholeJoin.InvoiceLineItemJoinID : (Guid?)null,
+                        WholeSessionInvoiced = x.wholeJoin != null ? x.wholeJoin.Total : 0,
+                        AttendanceType = x.s.AttendanceType,
+                        CheckedInTime = x.s.CheckInDateTime,
+                        CheckedOutTime = x.s.CheckOutDateTime,
+                        CheckedOutByParentID = x.s.CheckedOutByParentID,
+                        CheckedOutByName = x.s.CheckedOutByName,
+                        OccurrenceBeginTime = x.o.BeginDateTime,
+                        OccurrenceEndTime = x.o.EndDateTime,
+                        Name = (x.p.Firstname + " " + x.p.Lastname).Trim(),
+                        PersonID = x.p.PersonID,
+                        ExtendedCareSessionTitle = x.es.Title,
+                        SignupModelCode = x.c.SignupModelCode
+                    }).ToList();
+                }
+
+                // The rate settings are kept as metadata of each signup config.
+                foreach (var config in results.GroupBy(r => r.ExtendedCareSessionSignupConfigID))
+                {
+                    var shape = MetaDataValue.App.GetFilledExtendedCareShape(config.Key);
+                    foreach (var r in config)
+                    {
+                        r.RatePerType = shape.RatePerType;
+                        r.RatePerValue = Convert.ToString(shape.RatePerValue);
+                        r.CheckoutRoundingMinutes = Convert.ToString(shape.CheckoutRoundingMinutes);
+                        r.OvertimeRatePerType = shape.OvertimeRatePerType;
+                        r.OvertimeRatePerValue = Convert.ToString(shape.OvertimeRatePerValue);
+                        r.OvertimeCheckoutRoundingMinutes = Convert.ToString(shape.OvertimeCheckoutRoundingMinutes);
+                        r.BillingBeginTime = shape.BillingBeginTime;
+                        r.BillingEndTime = shape.BillingEndTime;
+                        r.BillingMinimumMinutsPerSession = Convert.ToString(shape.BillingMinimumMinutesPerSession);
+                        r.OptOutFee = Convert.ToString(shape.OptOutFee);
+                        r.OptOutCutOffMinutes = Convert.ToString(shape.OptOutCutOffMinutes);
+                        r.EarlyCancelationFee = Convert.ToString(shape.EarlyCancellationFee);
+                        r.EarlyCancelationCutOffMinutes = Convert.ToString(shape.EarlyCancellationCutOffMinutes);
+                        r.LastMinuteCancellationFee = Convert.ToString(shape.LastMinuteCancellationFee);
+                        r.LastMinuteCancellationCutOffMinutes = Convert.ToString(shape.LastMinuteCancellationCutOffMinutes);
+                        r.NoShowFee = Convert.ToString(shape.NoShowFee);
+                        r.SignupCutOffMinutes = Convert.ToString(shape.SignupCutOffMinutes);
+                        r.MinimumOccurrencesRequired = Convert.ToString(shape.MinimumOccurrencesRequired);
+                    }
+                }
+
+                var summaries = new List<ExtendedCareBillingSummaryInvoiceShape>();
+                foreach (var participant in results.GroupBy(r => r.ExtendedCareParticipantID))
+                {
+                    var lines = new List<ExtendedCareBillingLineItem>();
+                    var wholeSessionSet = new HashSet<Guid>();
+                    foreach (var r in participant)
+                    {
+                        var line = new ExtendedCareBillingLineItem
+                        {
+                            Name = r.Name,
+                            PersonID = r.PersonID,
+                            ExtendedCareSessionTitle = r.ExtendedCareSessionTitle,
+                            InvoiceLineItemJoinID = r.InvoiceLineItemJoinID,
+                            InvoiceLineItemJoinParentSystemClassID = signup_scid,
+                            CheckedOutBy = r.CheckedOutByName,
+                            SignupModelCode = r.SignupModelCode,
+                            RatePerType = r.RatePerType,
+                            PerType = r.RatePerType,
+                            BillingBeginDate = begin,
+                            BillingEndDate = end,
+                            SelectedDateRangeForDisplay = string.Format("{0:d} - {1:d}", begin, end)
+                        };
+                        line.AddDateTimeInfo(r);
+                        bool wholeSession = line.AddBillingCharge(r, wholeSessionSet);
+                        line.AddOvertimeCharge(r);
+                        line.AddOptOutCharge(r);
+                        line.Invoiced = r.Invoiced;
+                        line.NotInvoiced = line.InvoiceLineItemJoinID.HasValue ? 0 : line.LineTotal;
+                        line.AttendanceTypeForDisplay = ExtendedCareAttendanceTypePicklist.GetDisplay(line.AttendanceType);
+                        if (ShowSelectedDayCharges)
+                            lines.Add(line);
+                        if (wholeSession && ShowWholeSessionCharges)
+                            lines.Add(new ExtendedCareBillingLineItem
+                            {
+                                Name = r.Name,
+                                PersonID = r.PersonID,
+                                ExtendedCareParticipantID = r.ExtendedCareParticipantID,
+                                ExtendedCareSessionID = r.ExtendedCareSessionID,
+                                ExtendedCareSessionTitle = r.ExtendedCareSessionTitle,
+                                InvoiceLineItemJoinParentSystemClassID = session_join_scid,
+                                IsWholeSession = true,
+                                Charge = line.WholeSessionCharge,
+                                Description = line.WholeSessionDescription,
+                                WholeSessionCharge = line.WholeSessionCharge,
+                                WholeSessionDescription = line.WholeSessionDescription,
+                                NotInvoiced = line.WholeSessionCharge,
+                                SignupModelCode = r.SignupModelCode,
+                                BillingBeginDate = begin,
+                                BillingEndDate = end,
+                                SelectedDateRangeForDisplay = line.SelectedDateRangeForDisplay
+                            });
+                    }
+
+                    var wholeSessionInvoiced = participant.Where(r => r.WholeSessionInvoiceLineItemJoinID.HasValue).GroupBy(r => r.WholeSessionInvoiceLineItemJoinID).Sum(g => g.First().WholeSessionInvoiced);
+                    foreach (var line in lines)
+                    {
+                        line.AllChargeTotal = lines.Sum(x => x.Charge).RoundForMoney();
+                        line.AllFeeTotal = lines.Sum(x => x.Fees).RoundForMoney();
+                        line.AllOvertimeTotal = lines.Sum(x => x.OvertimeCharge).RoundForMoney();
+                        line.AllLineTotal = lines.Sum(x => x.LineTotal).RoundForMoney();
+                        line.AllInvoiced = (lines.Sum(x => x.Invoiced) + wholeSessionInvoiced).RoundForMoney();
+                        line.AllNotInvoiced = lines.Sum(x => x.NotInvoiced).RoundForMoney();
+                        line.WholeSessionInvoiced = wholeSessionInvoiced;
+                    }
+
+                    var first = participant.First();
+                    var summary = new ExtendedCareBillingSummaryInvoiceShape
+                    {
+                        ExtendedCareParticipantID = first.ExtendedCareParticipantID,
+                        ParticipantID = first.ExtendedCareParticipantID,
+                        ParticipantName = first.Name,
+                        PersonID = first.PersonID,
+                        ExtendedCareSessionID = first.ExtendedCareSessionID,
+                        ExtendedCareSessionTitle = string.Join(", ", participant.Select(r => r.ExtendedCareSessionTitle).Distinct()),
+                        ExtendedCareSessionSignupConfigID = first.ExtendedCareSessionSignupConfigID,
+                        SignupModelCode = first.SignupModelCode,
+                        TotalCharges = lines.Sum(x => x.Charge),
+                        TotalFees = lines.Sum(x => x.Fees),
+                        TotalOvertimeCharges = lines.Sum(x => x.OvertimeCharge),
+                        SumTotal = lines.Sum(x => x.LineTotal),
+                        Invoiced = lines.Sum(x => x.Invoiced) + wholeSessionInvoiced,
+                        NotInvoiced = lines.Sum(x => x.NotInvoiced),
+                        LineItems = lines
+                    };
+                    if (HideZeroTotals && summary.SumTotal == 0)
+                        continue;
+                    if (HideZeroUnInvoiced && summary.NotInvoiced == 0)
+                        continue;
+                    summaries.Add(summary);
+                }
+                return summaries.OrderBy(x => x.ParticipantName).ToList();
+            }
+        }
+    }
+}
