@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application
                                   where o.BeginDateTime >= from_utc && o.BeginDateTime < to_utc
                                   let sessionJoin = ctx.tw_ExtendedCareParticipantJoinExtendedCareSessions.Where(j => j.ExtendedCareParticipantID == s.ExtendedCareParticipantID && j.ExtendedCareSessionID == s.ExtendedCareSessionID).FirstOrDefault()
                                   let invoiceJoin = ctx.tw_InvoiceLineItemJoins.Where(j => j.ParentID == s.ExtendedCareSignupID).FirstOrDefault()
-                                  let wholeJoin = ctx.tw_InvoiceLineItemJoins.Where(j => sessionJoin != null && j.ParentID == sessionJoin.ExtendedCareParticipantJoinExtendedCareSessionID).FirstOrDefault()
+                                  let wholeJoin = ctx.tw_InvoiceLineItemJoins.Where(j => j.ParentID == sessionJoin.ExtendedCareParticipantJoinExtendedCareSessionID).FirstOrDefault()
                                   select new { s, o, ep, p, es, c, sessionJoin, invoiceJoin, wholeJoin };
                     if (ExtendedCareSessionIDs != null && ExtendedCareSessionIDs.Count > 0)
                         signups = signups.Where(x => ExtendedCareSessionIDs.Contains(x.s.ExtendedCareSessionID));

@@ -27,7 +27,7 @@ namespace Galsanex.Platform.Application
                     var q = from r in ctx.tw_Registrations
                             where r.tw_Course.TermID == TermID
                             let rjap = ctx.tw_RegistrationJoinAssessmentPeriods.Where(x => x.RegistrationID == r.RegistrationID && x.AssessmentPeriodID == AssessmentPeriodID).FirstOrDefault()
-                            let narrative = ctx.tw_AssessmentNarratives.Where(n => rjap != null && n.RegistrationJoinAssessmentPeriodID == rjap.RegistrationJoinAssessmentPeriodID && n.NarrativeText != null && n.NarrativeText != "").Select(n => n.NarrativeText).FirstOrDefault()
+                            let narrative = ctx.tw_AssessmentNarratives.Where(n => n.RegistrationJoinAssessmentPeriodID == rjap.RegistrationJoinAssessmentPeriodID && n.NarrativeText != null && n.NarrativeText != "").Select(n => n.NarrativeText).FirstOrDefault()
                             let teacher = ctx.tw_CourseJoinTeachers.Where(t => t.CourseID == r.CourseID).OrderByDescending(t => t.Default).Select(t => t.tw_Teacher).FirstOrDefault()
                             let student = r.tw_Enrollment.tw_Admission.tw_Student
                             select new { r, rjap, narrative, teacher, student };
