@@ -23,6 +23,9 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static List<ExtendedCareBillingSummaryInvoiceShape> GetAllBillingSummaries(string BeginDate, string EndDate, List<Guid> ExtendedCareParticipantIDs, List<Guid> ExtendedCareSessionIDs, bool HideZeroTotals, bool HideZeroUnInvoiced, bool ShowWholeSessionCharges, bool ShowSelectedDayCharges)
             {
+                // Without both dates there is no billing period, so nothing is summarised.
+                if (string.IsNullOrEmpty(BeginDate) || string.IsNullOrEmpty(EndDate))
+                    return new List<ExtendedCareBillingSummaryInvoiceShape>();
                 var begin = Convert.ToDateTime(BeginDate).Date;
                 var end = Convert.ToDateTime(EndDate).Date;
                 var from_utc = begin.NormalizeFromClientTimezone();
