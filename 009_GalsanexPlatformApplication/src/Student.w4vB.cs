@@ -57,47 +57,6 @@ namespace Galsanex.Platform.Application
                     return InBirthdayRange(rows, BirthdayBefore, BirthdayAfter).AsQueryable().Apply(ctx, modifier, f => f);
                 }
             }
-
-            /// <summary>
-            /// One row per active medication of each student enrolled by the term and program
-            /// choices, limited to the given medication categories (all when none are given) and
-            /// to the birthday range.
-            /// </summary>
-            public static PagedResult<Full> GetStudentsWithMedicationCategories(Guid? TermID, Guid? SuperTermID, Guid? ProgramID, string ChooseTermType, Guid? ProgramGroupID, Guid? StartProgramID, Guid? EndProgramID, string ChooseProgramType, string BirthdayBefore, string BirthdayAfter, List<HealthMedicationCategory.Full> MedicationCategories, QueryModifier modifier)
-            {
-                var categoryIDs = MedicationCategories == null || MedicationCategories.Count == 0 ? null : MedicationCategories.Select(x => x.HealthMedicationCategoryID).ToList();
-                using (var ctx = NewDataContext)
-                {
-                    var personIDs = EnrolledPersonIDs(ctx, TermID, SuperTermID, ProgramID, ChooseTermType, ProgramGroupID, StartProgramID, EndProgramID, ChooseProgramType);
-                    var rows = (from s in ctx.tw_Students
-                                join p in ctx.tw_Persons on s.PersonID equals p.PersonID
-                                join hi in ctx.tw_HealthInfos on s.PersonID equals hi.PersonID
-                                join j in ctx.tw_HealthMedicationCategoryJoinHealthInfos on hi.HealthInfoID equals j.HealthInfoID
-                                join c in ctx.tw_HealthMedicationCategories on j.HealthMedicationCategoryID equals c.HealthMedicationCategoryID
-                                where personIDs.Contains(s.PersonID) && j.Active && (categoryIDs == null || categoryIDs.Contains(c.HealthMedicationCategoryID))
-                                select new Full
-                                {
-                                    StudentID = s.StudentID,
-                                    PersonID = s.PersonID,
-                                    Firstname = p.Firstname,
-                                    Lastname = p.Lastname,
-                                    SearchName = s.SearchName,
-                                    DateOfBirth = p.DateOfBirth,
-                                    HealthInfoID = hi.HealthInfoID,
-                                    HealthMedicationCategoryJoinHealthInfoID = j.HealthMedicationCategoryJoinHealthInfoID,
-                                    HealthMedicationCategoryID = c.HealthMedicationCategoryID,
-                                    HealthMedicationCategoryTitle = c.Title,
-                                    HealthMedicationCategoryDescription = c.Description,
-                                    HealthMedicationCategoryMedicationName = j.MedicationName,
-                                    HealthMedicationCategoryType = j.Type,
-                                    HealthMedicationCategoryForm = j.Form,
-                                    HealthMedicationCategoryVerified = j.Verified,
-                                    HealthMedicationCategoryInstructions = j.Instructions
-                                }).ToList();
-                    return InBirthdayRange(rows, BirthdayBefore, BirthdayAfter).AsQueryable().Apply(ctx, modifier, f => f);
-                }
-            }
-
             /// <summary>
             /// The persons of the students whose enrollments match the term and program choices,
             /// narrowed by program or program group as EnrollmentDeepSearch does.
