@@ -49,6 +49,12 @@ namespace Galsanex.Common.Admin.Views
 			return Fields.ChangeBy( x => x.PropertyName == PropertyName, ChangeFunc );
 		}
 
+		/// <summary>Runs ChangeFunc over every field; it hands back the field (changed or not).</summary>
+		public static List<LayoutFieldConfiguration> ChangeBy(this List<LayoutFieldConfiguration> Fields, Func<LayoutFieldConfiguration, LayoutFieldConfiguration> ChangeFunc)
+		{
+			return Fields.ChangeBy(x => true, ChangeFunc);
+		}
+
 		public static List<LayoutFieldConfiguration> ChangeBy(this List<LayoutFieldConfiguration> Fields, Func<LayoutFieldConfiguration, bool> Compare, Func<LayoutFieldConfiguration, LayoutFieldConfiguration> ChangeFunc)
 		{
 			if (Fields == null) return Fields;

@@ -123,7 +123,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         protected class EmitRow
         {
-            public EmitRow(EmitCell[] cells)
+            public EmitRow(params EmitCell[] cells)
             {
                 Cells = cells;
             }

@@ -119,7 +119,7 @@ namespace Galsanex.Platform.Application.Views
 
 				return result;
 			});
-			layout.TopToolbar.ChangeBy("Edit", x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", IconStrings.Wrench)));
+			layout.TopToolbar.ChangeBy("Edit", x => x.WithLabel(LabelConfiguration.TextAndIcon("Edit Bridge", CssResources.FontWrench)));
 
 			return layout;
 		}
@@ -244,7 +244,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			result.Command = "NEWFORLEADWORKFLOWCONFIGURATIONJOINLEADPHASE";
 			result.LayoutCommand = "NEWFORLEADWORKFLOWCONFIGURATIONJOINLEADPHASEFORM";
-			result.Label = LabelConfiguration.TextAndIcon(null, IconStrings.AddNew);
+			result.Label = LabelConfiguration.TextAndIcon(null, IconSet.AddNew);
 		});
 		public virtual LayoutConfiguration NewForLeadWorkflowConfigurationJoinLeadPhaseForm => (RunAdjustment(NewForm) as LayoutConfiguration).AppendTo(result =>
 		{
@@ -285,7 +285,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			ViewName = typeof(LeadWorkflowConfigurationView),
 			Command = "EDIT",
-			Label = LabelConfiguration.TextAndIcon("Edit Lead Workflow Configuration", IconStrings.Edit),
+			Label = LabelConfiguration.TextAndIcon("Edit Lead Workflow Configuration", IconSet.Edit),
 			Launch = LaunchConfiguration.Window,
 			Selection = SelectionConfiguration.RequiredAndEnableOn()
 		};
@@ -296,7 +296,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			ViewName = typeof(LeadWorkflowConfigurationJoinLeadPhaseView),
 			Command = "NEW",
-			Label = LabelConfiguration.TextAndIcon("Create New Lead Workflow Configuration", IconStrings.Edit),
+			Label = LabelConfiguration.TextAndIcon("Create New Lead Workflow Configuration", IconSet.Edit),
 			Launch = LaunchConfiguration.Window,
 			IgnoreParameters = new List<string> { "*" }
 		};
@@ -370,7 +370,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			result.Command = "NEWFORTASKTEMPLATE";
 			result.LayoutCommand = "NEWFORTASKTEMPLATEFORM";
-			result.Label = LabelConfiguration.TextAndIcon(null, IconStrings.AddNew);
+			result.Label = LabelConfiguration.TextAndIcon(null, IconSet.AddNew);
 		});
 		public virtual LayoutConfiguration NewForTaskTemplateForm => (RunAdjustment(NewForm) as LayoutConfiguration).AppendTo(result =>
 		{
@@ -405,7 +405,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			ViewName = typeof(LeadWorkflowConfigurationView),
 			Command = "EDIT",
-			Label = LabelConfiguration.TextAndIcon("Edit Lead Workflow Configuration", IconStrings.Edit),
+			Label = LabelConfiguration.TextAndIcon("Edit Lead Workflow Configuration", IconSet.Edit),
 			Launch = LaunchConfiguration.Window,
 			Selection = SelectionConfiguration.RequiredAndEnableOn()
 		};
@@ -413,7 +413,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			ViewName = typeof(TaskTemplateView),
 			Command = "NEW",
-			Label = LabelConfiguration.TextAndIcon("Create New Lead Workflow Configuration", IconStrings.Edit),
+			Label = LabelConfiguration.TextAndIcon("Create New Lead Workflow Configuration", IconSet.Edit),
 			Launch = LaunchConfiguration.Window,
 			IgnoreParameters = new List<string> { "*" }
 		};
@@ -533,7 +533,7 @@ namespace Galsanex.Platform.Application.Views
 		#region Delete
 		public override LabelConfiguration DeleteLabel
 		{
-			get { return LabelConfiguration.TextAndIcon("Remove", IconStrings.Remove); }
+			get { return LabelConfiguration.TextAndIcon("Remove", IconSet.Remove); }
 		}
 		/// <summary>
 		/// The mask is set here, so every Remove action derived from Delete shows it.

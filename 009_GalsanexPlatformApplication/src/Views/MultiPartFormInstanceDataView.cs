@@ -11,6 +11,7 @@ using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application.Views
 {
+    using Extensions = Galsanex.Common.Admin.Views.Extensions;
     /// <summary>
     /// Admin view for instance data rows keyed by Guid. Beyond the standard grid and forms, it
     /// defines scoped copies for a parent page item and for a parent instance. Each copy has its

@@ -10,7 +10,7 @@ namespace Galsanex.Platform.Application.Views
     /// HTML templates for multi-part forms, with added state and form pairs for an intro text and a
     /// success text.
     /// </summary>
-    public class MultiPartFormsTemplateView : TemplateViewBase
+    public class MultiPartFormsTemplateView : TemplateView
     {
         public override int? TemplateSystemClassID => new MultiPartForm().GetSystemClassId();
 

@@ -6,7 +6,7 @@ namespace Galsanex.Platform.Application.Views
     using Common.Lib.Linq;
     using System.Collections.Generic;
 
-    public class PersonUserCodeTemplateView : TemplateViewBase
+    public class PersonUserCodeTemplateView : TemplateView
     {
         public override int? TemplateSystemClassID => new PersonUserCode().GetSystemClassId();
 

@@ -13,6 +13,7 @@ using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views
 {
+    using Extensions = Galsanex.Common.Admin.Views.Extensions;
 
     [PublicView]
     public class PublicLeadInquiryView : ViewConfiguration

@@ -11,6 +11,7 @@ using Tw = Galsanex.Platform.Application;
 
 namespace Galsanex.Platform.Application.Views
 {
+    using Extensions = Galsanex.Common.Admin.Views.Extensions;
     /// <summary>
     /// This view configures the punishment grid and forms. It also defines the variants scoped to a
     /// discipline type and to a parent, and the jump to the parent's own editor.
