@@ -255,7 +255,7 @@ namespace Galsanex.Platform.Application.Views
 				// Starts from the Grid state so the general grid settings carry over. Only the
 				// command, the loader method and the property used to match the parent form
 				// differ.
-				StateConfiguration config = this.RunAdjustment<StateConfiguration>(Grid);
+				StateConfiguration config = this.RunAdjustment(Grid);
 
 				config.Command = "FORMULTIPARTFORM";
 				// This must equal the LayoutCommand set in ForMultiPartFormForm, or the state and
@@ -279,7 +279,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-				LayoutConfiguration config = this.RunAdjustment<LayoutConfiguration>(GridForm);
+				LayoutConfiguration config = this.RunAdjustment(GridForm);
                 
 				config.LayoutCommand = "FORMULTIPARTFORMFORM";
 
@@ -367,7 +367,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-				StateConfiguration config = this.RunAdjustment<StateConfiguration>(New);
+				StateConfiguration config = this.RunAdjustment(New);
 				config.Command = "NEWFORMULTIPARTFORM";
 				// Must match the LayoutCommand of NewForMultiPartFormForm.
 				config.LayoutCommand = "NEWFORMULTIPARTFORMFORM";
@@ -386,7 +386,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-				LayoutConfiguration config = this.RunAdjustment<LayoutConfiguration>(NewForm);
+				LayoutConfiguration config = this.RunAdjustment(NewForm);
 				ParameterMap FieldMap = new ParameterMap("MultiPartFormRequestBatchTitle", "MultiPartFormRequestBatchTitle");
                 
 				config.LayoutCommand = "NEWFORMULTIPARTFORMFORM";
@@ -425,7 +425,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-				StateConfiguration config = this.RunAdjustment<StateConfiguration>(Edit);
+				StateConfiguration config = this.RunAdjustment(Edit);
                 
 				config.Command = "EDITFORMULTIPARTFORM";
 				// Must match the LayoutCommand of EditForMultiPartFormForm.
@@ -445,7 +445,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-				LayoutConfiguration config = this.RunAdjustment<LayoutConfiguration>(EditForm);
+				LayoutConfiguration config = this.RunAdjustment(EditForm);
 
 				config.LayoutCommand = "EDITFORMULTIPARTFORMFORM";
 				// The parent form cannot be changed from inside its own batch list.
@@ -465,7 +465,7 @@ namespace Galsanex.Platform.Application.Views
 		{
 			get
 			{
-				ActionConfiguration config = this.RunAdjustment<ActionConfiguration>(Delete);
+				ActionConfiguration config = this.RunAdjustment(Delete);
 
 				config.Command = "DELETEFORMULTIPARTFORM";
 				config.Label.Text = "Remove";
