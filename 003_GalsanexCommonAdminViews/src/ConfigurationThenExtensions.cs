@@ -29,6 +29,8 @@ namespace Galsanex.Common.Admin.Views
         public static T AddState<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T AddLayout<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T Apply<T>(this T item, Action<T> change) where T : class => Then(item, change);
+        /// <summary>The form whose lambda hands the item back: RunAdjustment(Grid).RunAdjustment(cfg => { ...; return cfg; }).</summary>
+        public static T RunAdjustment<T>(this T item, Func<T, T> change) where T : class => change(item);
 
         /// <summary>Gives a state or action another command: Save.SetCommand("SAVEFORX").</summary>
         public static T SetCommand<T>(this T item, string command) where T : ActionableConfiguration

@@ -536,6 +536,9 @@ namespace Galsanex.Common.Admin.Views
             return config;
         }
 
+        /// <summary>The short form: the mode a field has when none is set (the enum's first member).</summary>
+        public static FieldConfiguration HtmlEditor(string propertyname, string label = null) => HtmlEditor(propertyname, label, default(HtmlEditorModeEnum));
+
         public static FieldConfiguration HtmlEditor(string propertyname, string label, HtmlEditorModeEnum mode)
         {
             // With no markers property, the default editor height of 200 is used.

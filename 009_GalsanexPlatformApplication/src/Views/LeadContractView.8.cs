@@ -50,25 +50,25 @@ namespace Galsanex.Platform.Application.Views
                                                                       "MoveContract",
                                                                       "ChangeLeadContract"));
 
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(SuperTerm.SuperTermPickList), "SuperTermID", PrimitiveType.Guid, "By Academic Year", defaultDropdownSize: 100));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Program.ProgramPickList), "ProgramID", PrimitiveType.Guid, "By Program", defaultDropdownSize: 100));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadIsReenrollmentPickList), "IsReenrollment", PrimitiveType.Unknown, "By Lead Enrollment Type", defaultDropdownSize: 100, lockSelection: true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(MPFInstanceStatusPickList), "MPFInstanceStatus", PrimitiveType.Unknown, "By Multi Part Form Status", defaultDropdownSize: 100, lockSelection: true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(SuperTerm.SuperTermPickList), "SuperTermID", PrimitiveType.Guid, "By Academic Year", 100));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Program.ProgramPickList), "ProgramID", PrimitiveType.Guid, "By Program", 100));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadIsReenrollmentPickList), "IsReenrollment", PrimitiveType.Unknown, "By Lead Enrollment Type", 100, false, true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(MPFInstanceStatusPickList), "MPFInstanceStatus", PrimitiveType.Unknown, "By Multi Part Form Status", 100, false, true));
             layout.TopToolbar.Add(ToolbarItemConfiguration.SystemFilters(new LeadContract().GetSystemClassId()));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(MultiPartFormsForContractsPickList), "MultiPartFormID", PrimitiveType.Unknown, "By Multi Page Form", defaultDropdownSize: 100, lockSelection: false));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ResponsiblePersonPickList), "HasResponsiblePerson", PrimitiveType.Unknown, "By Responsible Person", defaultDropdownSize: 100, lockSelection: true));
-            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(FilterBySplitContractPickList), "SplitContract", PrimitiveType.Unknown, "By Split Contract", defaultDropdownSize: 100, lockSelection: true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(MultiPartFormsForContractsPickList), "MultiPartFormID", PrimitiveType.Unknown, "By Multi Page Form", 100, false, false));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ResponsiblePersonPickList), "HasResponsiblePerson", PrimitiveType.Unknown, "By Responsible Person", 100, false, true));
+            layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(FilterBySplitContractPickList), "SplitContract", PrimitiveType.Unknown, "By Split Contract", 100, false, true));
             
             // Only one payment filter is offered: the invoice status filter when tuition
             // management is on, otherwise the paid-status filter, which applies to completed
             // contracts only.
             if (ClientSettings.EnableTuitionManagement.GetValue())
             {
-                layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(TuitionInvoiceStatusFilterPickList), "TuitionInvoiceStatusFilter", PrimitiveType.Unknown, "By Tuition Invoice Status", defaultDropdownSize: 100, lockSelection: true));
+                layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(TuitionInvoiceStatusFilterPickList), "TuitionInvoiceStatusFilter", PrimitiveType.Unknown, "By Tuition Invoice Status", 100, false, true));
             }
             else
             {
-                layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(MPFInstancePaidPickList), "PaidFilter", PrimitiveType.Unknown, "By Paid Status (Completed Contracts Only)", defaultDropdownSize: 100, lockSelection: true));
+                layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(MPFInstancePaidPickList), "PaidFilter", PrimitiveType.Unknown, "By Paid Status (Completed Contracts Only)", 100, false, true));
             }
             
             // Newest contracts first.

@@ -1883,9 +1883,9 @@ namespace Galsanex.Platform.Application.Views
 				t => t.Type == ToolbarItemType.Separator,
 				
 				ToolbarItemConfiguration.Picklist(
-					dataSource: typeof(ActiveColumnFilter),
-					propertyName: nameof(Active),
-					dataType: PrimitiveType.String,
+					picklistype: typeof(ActiveColumnFilter),
+					propertyname: nameof(Active),
+					property_type: PrimitiveType.String,
 					label: "By Active Status",
 					width: 120
 				)

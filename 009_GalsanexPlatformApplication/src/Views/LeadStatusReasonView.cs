@@ -294,7 +294,7 @@ namespace Galsanex.Platform.Application.Views
             var toolbar = base.GridTopToolbar();
 
             // The active filter starts at true, so the grid first shows active reasons only.
-            toolbar.InsertAfter(t => t.Type == ToolbarItemType.Spacer, ToolbarItemConfiguration.Picklist<ActiveColumnFilter>("Active", PrimitiveType.Bool, label: "By Active Status", width: 120, update: true, includeNone: false, includeStar: true, defaultValue: "true" ));
+            toolbar.InsertAfter(t => t.Type == ToolbarItemType.Spacer, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120, false, true, false, true, "true" ));
 
             return toolbar;
         }

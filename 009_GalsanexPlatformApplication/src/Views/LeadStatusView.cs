@@ -182,7 +182,7 @@ namespace Galsanex.Platform.Application.Views
                     var g = a as GridConfiguration;
                     // Every row in this grid shares one Lead Status Type, so the column would
                     // repeat the same value.
-                    g.ColumnSetup.RemoveBy(nameof(Platform.Application.LeadStatusType.LeadStatus.LeadStatusTypeTitle));
+                    g.ColumnSetup.RemoveBy(nameof(Platform.Application.LeadStatus.Full.LeadStatusTypeTitle));
                     g.ContextMenu.ChangeBy(x => x.PropertyName == "Delete", x =>
                     {
                         x.PropertyName = nameof(DeleteForLeadStatusType);
@@ -341,7 +341,7 @@ namespace Galsanex.Platform.Application.Views
                     var g = a as GridConfiguration;
                     // Every row here shares one Lead Phase. The rest of this block mirrors the
                     // Lead Status Type variant, using its own commands.
-                    g.ColumnSetup.RemoveBy(nameof(Platform.Application.LeadPhase.LeadStatus.LeadPhaseTitle));
+                    g.ColumnSetup.RemoveBy(nameof(Platform.Application.LeadStatus.Full.LeadPhaseTitle));
                     g.ContextMenu.ChangeBy(x => x.PropertyName == "Delete", x =>
                     {
                         x.PropertyName = nameof(DeleteForLeadPhase);
@@ -500,7 +500,7 @@ namespace Galsanex.Platform.Application.Views
             // The Active filter sits right after the text search. It allows several values and
             // resubmits on each change, and a checked box sends "true".
             x.InsertAfter(t => t.Type == ToolbarItemType.TextSearch,
-                ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Active), PrimitiveType.Boolean, "By Active Status", 120, willUseTextSearch: false, canMultiSelect: true, enableSubmitOnChange: true, valueWhenChecked: "true"));
+                ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), nameof(Active), PrimitiveType.Boolean, "By Active Status", 120, false, true, false, true, "true"));
             return x;
         }
 
@@ -546,8 +546,8 @@ namespace Galsanex.Platform.Application.Views
                 // The ForeignKey attributes name LeadPhaseTitle and LeadStatusTypeTitle as the
                 // display properties, so loading them lets the edit form show the parent titles,
                 // not just the Guids.
-                if (!l.Contains(nameof(Platform.Application.LeadStatus.LeadPhaseTitle))) { l.Add(nameof(Platform.Application.LeadStatus.LeadPhaseTitle)); }
-                if (!l.Contains(nameof(Platform.Application.LeadStatus.LeadStatusTypeTitle))) { l.Add(nameof(Platform.Application.LeadStatus.LeadStatusTypeTitle)); }
+                if (!l.Contains(nameof(Platform.Application.LeadStatus.Full.LeadPhaseTitle))) { l.Add(nameof(Platform.Application.LeadStatus.Full.LeadPhaseTitle)); }
+                if (!l.Contains(nameof(Platform.Application.LeadStatus.Full.LeadStatusTypeTitle))) { l.Add(nameof(Platform.Application.LeadStatus.Full.LeadStatusTypeTitle)); }
                 x = l.ToArray();
                 return x;
             }

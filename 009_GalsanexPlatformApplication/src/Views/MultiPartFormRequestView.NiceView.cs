@@ -732,8 +732,8 @@ namespace Galsanex.Platform.Application.Views
                         },
                         TopToolbar = new List<ToolbarItemConfiguration>()
                         {
-                            ToolbarItemConfiguration.Picklist(typeof(MultiPartFormRequestCompletedPickList), "ShowCompleted", title: "By Completed"
-                                                                                                                                                 , sizeInPx: 200, showAllOption: false, allowMulti: true, autoSelectFirst: true, defaultValue: false.ToString()),
+                            ToolbarItemConfiguration.Picklist(typeof(MultiPartFormRequestCompletedPickList), "ShowCompleted", PrimitiveType.Unknown, "By Completed"
+                                                                                                                                                 , 200, false, true, true, true, false.ToString()),
                             ToolbarItemConfiguration.Search
                         },
                         Items = new List<LayoutFieldConfiguration>()

@@ -546,17 +546,17 @@ namespace Galsanex.Platform.Application.Views
                     ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("Exports", "tw-icon-bullhorn"), "ExportGuardians", "ExportStudents", "ExportPeople", "ExportFormData"),
                     ToolbarItemConfiguration.Action("MPFRequestResponsibleSendEmailView"),
                     ToolbarItemConfiguration.Action("Delete"),
-                    ToolbarItemConfiguration.Picklist(typeof(MPFInstanceStatusPickList), "MPFInstanceStatus", title: "By Form Status"
-                                                                                                                                                                                                 , sizeInPx: 100, showAllOption: false, allowMulti: true, autoSelectFirst: true),
-                        ToolbarItemConfiguration.Picklist(typeof(MultiPartFormsAnyWithRequestPickList), "MultiPartFormID", title: "By Form"
-                                                                                                                                                       , sizeInPx: 100, showAllOption: false, allowMulti: true, autoSelectFirst: true),
+                    ToolbarItemConfiguration.Picklist(typeof(MPFInstanceStatusPickList), "MPFInstanceStatus", PrimitiveType.Unknown, "By Form Status"
+                                                                                                                                                                                                 , 100, false, true, true, true),
+                        ToolbarItemConfiguration.Picklist(typeof(MultiPartFormsAnyWithRequestPickList), "MultiPartFormID", PrimitiveType.Unknown, "By Form"
+                                                                                                                                                       , 100, false, true, true, true),
 
-                        ToolbarItemConfiguration.Picklist(typeof(MPFRequestBatchAnyWithRequestPickList), "MultiPartFormRequestBatchID", title: "By Batch"
-                                                                                                                                                       , sizeInPx: 100, showAllOption: false, allowMulti: true, autoSelectFirst: true),
-                        ToolbarItemConfiguration.Picklist(typeof(ResponsiblePersonPickList), "HasResponsiblePerson", title: "By Responsible Person"
-                                                                                                                                                 , sizeInPx: 100, showAllOption: false, allowMulti: true, autoSelectFirst: true),
-                        ToolbarItemConfiguration.Picklist(typeof(MPFInstancePaidPickList), "PaidFilter", title: "By Paid Status (Completed MPFs Only)"
-                                                                                                                                                 , sizeInPx: 100, showAllOption: false, allowMulti: true, autoSelectFirst: true),
+                        ToolbarItemConfiguration.Picklist(typeof(MPFRequestBatchAnyWithRequestPickList), "MultiPartFormRequestBatchID", PrimitiveType.Unknown, "By Batch"
+                                                                                                                                                       , 100, false, true, true, true),
+                        ToolbarItemConfiguration.Picklist(typeof(ResponsiblePersonPickList), "HasResponsiblePerson", PrimitiveType.Unknown, "By Responsible Person"
+                                                                                                                                                 , 100, false, true, true, true),
+                        ToolbarItemConfiguration.Picklist(typeof(MPFInstancePaidPickList), "PaidFilter", PrimitiveType.Unknown, "By Paid Status (Completed MPFs Only)"
+                                                                                                                                                 , 100, false, true, true, true),
                         ToolbarItemConfiguration.Filters(typeof(MultiPartFormRequest)),
                         ToolbarItemConfiguration.Search
 

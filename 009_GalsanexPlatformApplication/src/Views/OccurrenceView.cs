@@ -2028,7 +2028,7 @@ namespace Galsanex.Platform.Application.Views
         {
             var list = base.GridTopToolbar();
             // The Active filter goes after the first splitter and offers no blank choice.
-            list.InsertAfter(t => t.Type == ToolbarItemType.Splitter, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.String, "By Active Status", 120, includeBlankItem: false));
+            list.InsertAfter(t => t.Type == ToolbarItemType.Splitter, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.String, "By Active Status", 120, false));
             list.RemoveBy("New").Cleanup();
             return list;
         }

@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application.Views
         var layout = RunAdjustment(GridForm);
         // Clear any preset toolbar values so this picker grid opens without a preset filter.
         foreach (var x in layout.TopToolbar) x.InitialValue = null;
-        layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ProgramGroup.ProgramGroupPickList), "ProgramGroupID", PrimitiveType.Int32, "By Program Group", 100, allowsMultipleSelection: true));
+        layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(ProgramGroup.ProgramGroupPickList), "ProgramGroupID", PrimitiveType.Int32, "By Program Group", 100, false, true));
         layout.TopToolbar.Add(ToolbarItemConfiguration.Filters(typeof(OutsideCourse)));
         var grid = layout.Items.GetFirstGrid();
         // Select-all is turned off, so rows are picked one by one. Each row's bulk check is bound

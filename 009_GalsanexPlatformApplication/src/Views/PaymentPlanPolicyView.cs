@@ -737,8 +737,8 @@ namespace Galsanex.Platform.Application.Views
                  Common.Admin.Views.ToolbarItemConfiguration.Picklist(typeof(Common.Admin.Views.ActiveColumnFilter)
                 , "Active"
                 , PrimitiveType.BooleanCombo
-                , "By Active Status", width: 120
-                , isClientFilter: false, forceSelection: true, typeAhead: false, editable: true, initialValue: "true"
+                , "By Active Status", 120
+                , false, true, false, true, "true"
                 )
             );
 

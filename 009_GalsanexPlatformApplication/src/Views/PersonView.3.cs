@@ -297,7 +297,7 @@ namespace Galsanex.Platform.Application.Views
                     nameof(AttachMetaDataGroup),
                     nameof(DeleteConfirm),
                     nameof(HealthInfoFullPersonReport)),
-                ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Boolean, "By Active Status", 120, false, true, false, true, trueValue: "true"),
+                ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Boolean, "By Active Status", 120, false, true, false, true, "true"),
                 ToolbarItemConfiguration.Picklist(typeof(AllApplicationRoleTypesWithAdmissionsPermissionPickList), "ApplicationRoleTypeID", PrimitiveType.Guid, "By Sub-Role", 100, false, true, true, true),
                 ToolbarItemConfiguration.Picklist(typeof(ApplicationRoleCodeWithAdmissionsPermissionPickList), "ApplicationRoleCode", PrimitiveType.Text, "By Role", 100, false, true, true, true),
                 ToolbarItemConfiguration.LaunchSystemFilter(LabelConfiguration.TextAndIcon("Enrollment Query", "tw-icon-query"), SystemFilter.ConstructName(typeof(Person.SystemFilters).GetMethod(nameof(Person.SystemFilters.EnrollmentDeepSearch)))),

@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application.Views
 /// Person.App.GetByHeardAboutID.
 /// </summary>
 public virtual StateConfiguration ForHeardAbout
-            => GetNextConfiguration(Grid).RunAdjustment(cfg =>
+            => RunAdjustment(Grid).RunAdjustment(cfg =>
             {
             cfg.Command = nameof(ForHeardAbout).ToUpper();
     // This must equal the LayoutCommand set in ForHeardAboutForm, or the state and its layout no
@@ -179,7 +179,7 @@ public virtual StateConfiguration ForHeardAbout
 				return cfg;
 		});
         public virtual LayoutConfiguration ForHeardAboutForm
-            => GetNextConfiguration(GridForm).RunAdjustment(cfg =>
+            => RunAdjustment(GridForm).RunAdjustment(cfg =>
             {
                 cfg.LayoutCommand = nameof(ForHeardAboutForm).ToUpper();
                 cfg.Items.ChangeBy(a => a is GridConfiguration, a => {
@@ -245,7 +245,7 @@ public virtual StateConfiguration ForHeardAbout
         }
 
         public virtual StateConfiguration NewForHeardAbout
-            => GetNextConfiguration(New).RunAdjustment(cfg =>
+            => RunAdjustment(New).RunAdjustment(cfg =>
             {
 				cfg.Command = nameof(NewForHeardAbout).ToUpper();
 				cfg.LayoutCommand = nameof(NewForHeardAboutForm).ToUpper();
@@ -254,10 +254,10 @@ public virtual StateConfiguration ForHeardAbout
 		});
 
         public virtual LayoutConfiguration NewForHeardAboutForm
-            => GetNextConfiguration(NewForm).RunAdjustment(cfg =>
+            => RunAdjustment(NewForm).RunAdjustment(cfg =>
             {
                 // The ParameterMap created here is never used in the rest of this method.
-                var map = new ParameterMap(nameof(Person.PersonTitle), nameof(Person.PersonTitle));
+                var map = new ParameterMap("PersonTitle", "PersonTitle");
                 cfg.LayoutCommand = nameof(NewForHeardAboutForm).ToUpper();
                 // The heard-about comes from the record the list was opened for, so the form does
                 // not ask for it.
@@ -284,7 +284,7 @@ public virtual StateConfiguration ForHeardAbout
 		});
 
 		public virtual StateConfiguration EditForHeardAbout
-			=> GetNextConfiguration(Edit).RunAdjustment(cfg =>
+			=> RunAdjustment(Edit).RunAdjustment(cfg =>
 			{
 				cfg.Command = nameof(EditForHeardAbout).ToUpper();
 				cfg.LayoutCommand = nameof(EditForHeardAboutForm).ToUpper();
@@ -293,7 +293,7 @@ public virtual StateConfiguration ForHeardAbout
 		});
 
         public virtual LayoutConfiguration EditForHeardAboutForm
-			=> GetNextConfiguration(EditForm).RunAdjustment(cfg =>
+			=> RunAdjustment(EditForm).RunAdjustment(cfg =>
 			{
 				cfg.LayoutCommand = nameof(EditForHeardAboutForm).ToUpper();
 				// As on the new form, the heard-about link stays fixed while a person is edited
@@ -304,7 +304,7 @@ public virtual StateConfiguration ForHeardAbout
 			});
 
         public virtual ActionConfiguration DeleteForHeardAbout
-			=> GetNextConfiguration(Delete).RunAdjustment(cfg =>
+			=> RunAdjustment(Delete).RunAdjustment(cfg =>
 			{
 				cfg.Command = nameof(DeleteForHeardAbout).ToUpper();
 				cfg.Label.Text = "Remove";

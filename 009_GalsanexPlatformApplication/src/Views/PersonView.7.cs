@@ -170,7 +170,7 @@ namespace Galsanex.Platform.Application.Views
                             // If an id is absent or no person is found, its title stays an empty
                             // string. A missing first or last name concatenates as empty, so only
                             // the other name and the space remain.
-                            var dupId = p.GetValueOr<Guid?>(() => this.DeletePersonID);
+                            var dupId = p.GetValueOr<Guid?>(GetProperty(() => this.DeletePersonID));
                             var DeletePersonTitle = "";
                             if (dupId.HasValue)
                             {
@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application.Views
                                     DeletePersonTitle = person.Firstname + " " + person.Lastname;
                                 }
                             }
-                            var keepId = p.GetValueOr<Guid?>(() => this.KeepPersonID);
+                            var keepId = p.GetValueOr<Guid?>(GetProperty(() => this.KeepPersonID));
                             var KeepPersonTitle = "";
                             if (keepId.HasValue)
                             {
@@ -231,8 +231,8 @@ namespace Galsanex.Platform.Application.Views
                         OperatingOnTypes = new List<Type>() { typeof(Person) },
                         Method = MethodConfiguration.LambdaMethod(p =>
                         {
-                            var dupId = p.GetValueOr<Guid?>(() => this.DeletePersonID);
-                            var keepId = p.GetValueOr<Guid?>(() => this.KeepPersonID);
+                            var dupId = p.GetValueOr<Guid?>(GetProperty(() => this.DeletePersonID));
+                            var keepId = p.GetValueOr<Guid?>(GetProperty(() => this.KeepPersonID));
                             // Both ids are required before Merge is called. A missing one stops
                             // the action with this message, and nothing is merged.
                             if (!dupId.HasValue) throw new Exception("Please provide the person to delete's PersonID!");
@@ -268,8 +268,8 @@ namespace Galsanex.Platform.Application.Views
                         Selection = SelectionConfiguration.RequiredAndEnableOnWithMulti(),
                         Method = MethodConfiguration.LambdaMethod(p =>
                         {
-                            var otherPersonID = p.GetValueOr<Guid?>(() => this.OtherPersonID);
-                            var personID = p.GetValueOr<Guid?>(() => this.PersonID);
+                            var otherPersonID = p.GetValueOr<Guid?>(GetProperty(() => this.OtherPersonID));
+                            var personID = p.GetValueOr<Guid?>(GetProperty(() => this.PersonID));
                             // Rows missing either id, or whose people cannot be loaded, are
                             // skipped without raising an error. This lets a multi-row selection
                             // carry on past them.
@@ -354,17 +354,17 @@ namespace Galsanex.Platform.Application.Views
                             // action only returns a Confirmation-level result asking the user.
                             // When it is sent again with Confirmed true, the pair is marked. If
                             // Confirmed is false, nothing is marked and Success is returned.
-                            if (p.GetValueOr<bool?>("Confirmed").IsNull())
+                            if (p.GetValueOr<bool?>("Confirmed") == null)
                             {
                                 results += new ValidationResult() { ResultWarningLevel = ValidationResult.ValidateResultWarningLevelEnum.Confirmation, Message = "Are you sure you want to mark the Person as Not a Duplicate?" };
                             }
-                            else if (p.GetValueOr<bool?>("Confirmed").IsTrue())
+                            else if (p.GetValueOr<bool?>("Confirmed") == true)
                             {
-                                var parentId = p.GetValueOr<Guid?>(() => this.PersonID);
+                                var parentId = p.GetValueOr<Guid?>(GetProperty(() => this.PersonID));
                                 // The parent class id is always the Person class id, taken from a
                                 // new Person. It is not read from the request.
                                 var pscid = (new Person()).GetSystemClassId();
-                                var otherPersonID = p.GetValueOr<Guid?>(() => this.OtherPersonID);
+                                var otherPersonID = p.GetValueOr<Guid?>(GetProperty(() => this.OtherPersonID));
                                 if (!parentId.HasValue) throw new Exception("Please provide a ParentID!");
                                 if (!otherPersonID.HasValue) throw new Exception("Please provide the Other Person's ID!");
 
@@ -431,7 +431,7 @@ namespace Galsanex.Platform.Application.Views
                             ToolbarItemConfiguration.Action("MarkNotDup"),
                             ToolbarItemConfiguration.Action("BulkMerge"),
                             ToolbarItemConfiguration.Search,
-                            ToolbarItemConfiguration.Picklist(typeof(CompareLengthPickList), this.GetProperty(() => CompareLength), PrimitiveType.String, "Compare Length", allowBlank: false, disabled: true, forceSelection:true, fireChangedEventOnBind: true)
+                            ToolbarItemConfiguration.Picklist(typeof(CompareLengthPickList), this.GetProperty(() => CompareLength), PrimitiveType.String, "Compare Length", 100, false, true, true, true)
                         },
                         BottomToolbar = new List<ToolbarItemConfiguration>()
                         {

@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application.Views
             list.InsertAfter(t => t.Type == ToolbarItemType.Search,
                 ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active",
                     PrimitiveType.Bool,
-                    "By Active Status", 120, false, true, false, true, default_value: "true"
+                    "By Active Status", 120, false, true, false, true, "true"
                 ));
 
             return list;
