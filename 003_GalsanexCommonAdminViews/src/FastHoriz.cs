@@ -16,6 +16,7 @@ namespace Galsanex.Common.Admin.Views
 
     public class FH : Fast.Horizontal
     {
+        public FH() : base() { }
         public FH(FFH items) : base(items)
         {
                 

@@ -1222,8 +1222,7 @@ namespace Galsanex.Platform.Application.Views
                                     "ViewReport",
                                     typeof(Reporting.ReportNew.MultiPartForms.MultiPartFormsReport),
                                     "View",
-                                    runMethod: null,
-                                    limitCountToOne: true
+                                    null
                             );
         public ViewLinkConfiguration LeadApplicationResponsibleSendEmailView =>
             new ViewLinkConfiguration
@@ -1334,7 +1333,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(global::Galsanex.Platform.Application.Views.MetaData.LeadView),
+                    ViewName = typeof(global::Galsanex.Platform.Application.Views.LeadView),
                     Command = "QUICKVIEW",
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
                     Label = LabelConfiguration.TextAndIcon("View Lead", "tw-icon-quick-view")
@@ -1348,7 +1347,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(global::Galsanex.Platform.Application.Views.MetaData.LeadView),
+                    ViewName = typeof(global::Galsanex.Platform.Application.Views.LeadView),
                     Command = "EDIT",
                     Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
                     Label = LabelConfiguration.TextAndIcon("Edit Lead", "tw-icon-editperson")
@@ -1406,8 +1405,8 @@ namespace Galsanex.Platform.Application.Views
             layout.TopToolbar.AddTo(ToolbarItemConfiguration.Action("Export"));
             layout.TopToolbar.AddTo(ToolbarItemConfiguration.GroupedActions(LabelConfiguration.TextAndIcon("Communicate", "tw-icon-sendnewemail"), "LeadApplicationResponsibleSendEmailView", "LeadApplicationGuardiansSendEmailView", "MailMerge"));
             layout.TopToolbar.AddTo(ToolbarItemConfiguration.Picklist(typeof(SuperTerm.SuperTermPickList), "SuperTermID", PrimitiveType.Auto, "By Academic Year"));
-            layout.TopToolbar.AddTo(ToolbarItemConfiguration.Picklist(typeof(global::Galsanex.Platform.Application.Views.MetaData.Program.ProgramPickList), "ProgramID", PrimitiveType.Auto, "By Program"));
-            layout.TopToolbar.AddTo(ToolbarItemConfiguration.Picklist(typeof(global::Galsanex.Platform.Application.Views.MetaData.LeadIsReenrollmentPickList), "IsReenrollment", PrimitiveType.Boolean, "By Lead Enrollment Type"));
+            layout.TopToolbar.AddTo(ToolbarItemConfiguration.Picklist(typeof(global::Galsanex.Platform.Application.Program.ProgramPickList), "ProgramID", PrimitiveType.Auto, "By Program"));
+            layout.TopToolbar.AddTo(ToolbarItemConfiguration.Picklist(typeof(global::Galsanex.Platform.Application.LeadIsReenrollmentPickList), "IsReenrollment", PrimitiveType.Boolean, "By Lead Enrollment Type"));
             layout.TopToolbar.AddTo(ToolbarItemConfiguration.Picklist(typeof(MPFInstanceStatusPickList), "MPFInstanceStatus", PrimitiveType.Boolean, "By Multi Part Form Status"));
             layout.TopToolbar.AddTo(ToolbarItemConfiguration.SystemFilters(new LeadApplication().GetSystemClassId()));
             layout.TopToolbar.AddTo(ToolbarItemConfiguration.Picklist(typeof(MultiPartFormsForApplicationPickList), nameof(MultiPartFormID), PrimitiveType.Boolean, "By Multi Page Form", 100, false, true));

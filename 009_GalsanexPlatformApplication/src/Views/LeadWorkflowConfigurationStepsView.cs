@@ -230,7 +230,7 @@ namespace Galsanex.Platform.Application.Views
                             if (isClosed.Value) results += Task.App.Reactivate(t);
                             else if (!t.IsClosed)
                             {
-                                results += Task.App.MarkComplete(t);
+                                results += Task.App.MarkComplete(t, null, null);
                             }
                         }
 
@@ -262,7 +262,7 @@ namespace Galsanex.Platform.Application.Views
                         // Completion only runs if the create/update succeeded. A failed save is
                         // returned without a further call.
                         if (results.WasSuccessful)
-                            results += Task.App.MarkComplete(task);
+                            results += Task.App.MarkComplete(task, null, null);
                     }
                 }
 
@@ -307,7 +307,7 @@ namespace Galsanex.Platform.Application.Views
                         {
                             if (!t.IsClosed)
                             {
-                                results += Task.App.MarkComplete(t);
+                                results += Task.App.MarkComplete(t, null, null);
                             }
                         }
 
@@ -333,7 +333,7 @@ namespace Galsanex.Platform.Application.Views
                             task = new Task.Full((object)ex.ExistingTask);
                         }
                         if (results.WasSuccessful)
-                            results += Task.App.MarkComplete(task);
+                            results += Task.App.MarkComplete(task, null, null);
                     }
                 }
 

@@ -1268,7 +1268,7 @@ namespace Galsanex.Platform.Application.Views
                                  if(!pid.HasValue || !stid.HasValue)
                                      return new { MetaDataGroupID = "" };
 
-                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value);
+                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value,false);
 
                                  if(config != null && config.InquiryMetaDataGroupID.HasValue)
                                  {
@@ -1484,7 +1484,7 @@ namespace Galsanex.Platform.Application.Views
                                  if(!pid.HasValue || !stid.HasValue)
                                      return new { MetaDataGroupID = "" };
 
-                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value);
+                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value,false);
 
                                  if(config != null && config.InquiryMetaDataGroupID.HasValue)
                                  {
@@ -1683,7 +1683,7 @@ namespace Galsanex.Platform.Application.Views
                                  if(!pid.HasValue || !stid.HasValue)
                                      return new { MetaDataGroupID = "" };
 
-                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value);
+                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value,false);
 
                                  if(config != null && config.InquiryMetaDataGroupID.HasValue)
                                  {
@@ -1823,7 +1823,7 @@ namespace Galsanex.Platform.Application.Views
                                  if(!pid.HasValue || !stid.HasValue)
                                      return new { MetaDataGroupID = "" };
 
-                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value);
+                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value,false);
 
                                  if(config != null && config.ApplicationMetaDataGroupID.HasValue)
                                  {
