@@ -61,6 +61,11 @@ namespace Galsanex.Common.Admin.Views
 				{
 					base.Add(Field.WithSize(SizeConfiguration.FlexValue(Flex)));
 				}
+				/// <summary>The row as one horizontal container that shows or hides as a whole.</summary>
+				public ContainerConfiguration WithDataAwareness(DataAwareChangeConfiguration aware)
+				{
+					return new Fast.Horizontal(this.ToArray()).WithDataAwareness(aware);
+				}
 			}
 			#endregion
 

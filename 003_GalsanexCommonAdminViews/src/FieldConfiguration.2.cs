@@ -599,6 +599,8 @@ namespace Galsanex.Common.Admin.Views
         public static FieldConfiguration Auto<T>(System.Linq.Expressions.Expression<Func<T, object>> property, string label = null) => label == null ? Auto(Galsanex.Common.Lib.Extension.PropertyName(property)) : Auto(Galsanex.Common.Lib.Extension.PropertyName(property), label);
 
         public static FieldConfiguration Auto(System.Linq.Expressions.Expression<Func<object>> property) => Auto(((System.Linq.Expressions.MemberExpression)(property.Body is System.Linq.Expressions.UnaryExpression u ? u.Operand : property.Body)).Member.Name);
+        public static FieldConfiguration TextBox(System.Linq.Expressions.Expression<Func<object>> property, string emptyText = null) => TextBox(((System.Linq.Expressions.MemberExpression)(property.Body is System.Linq.Expressions.UnaryExpression u ? u.Operand : property.Body)).Member.Name).WithEmptyText(emptyText);
+        public static FieldConfiguration Password(System.Linq.Expressions.Expression<Func<object>> property) => Password(((System.Linq.Expressions.MemberExpression)(property.Body is System.Linq.Expressions.UnaryExpression u ? u.Operand : property.Body)).Member.Name);
 
         public static FieldConfiguration Auto(string propertyname, string label)
         {

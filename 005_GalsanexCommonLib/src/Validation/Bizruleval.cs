@@ -198,6 +198,7 @@ namespace Galsanex.Common.Lib.Validation
             Promt = RequiresConfirmation, QUESTION = RequiresConfirmation, Query = RequiresConfirmation, Question = RequiresConfirmation,
             QuestionYesNo = RequiresConfirmation, Really = RequiresConfirmation, Red = RequiresConfirmation, RedirectMessage = RequiresConfirmation,
             RemoveWarning = RequiresConfirmation, RequestConfirm = RequiresConfirmation, RequestConfirmation = RequiresConfirmation,
+            OnSaveShowUserAlert = RequiresConfirmation,
             SOFT_WARNING = RequiresConfirmation, Safe = RequiresConfirmation, SecurityConfirmation = RequiresConfirmation,
             Severe = RequiresConfirmation, ShowQuestion = RequiresConfirmation, SimpleConfirmation = RequiresConfirmation, Soft = RequiresConfirmation,
             Think = RequiresConfirmation, UserConfirmableError = RequiresConfirmation, UserConfirmationRequired = RequiresConfirmation,

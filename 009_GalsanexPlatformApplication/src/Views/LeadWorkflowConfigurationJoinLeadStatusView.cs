@@ -320,7 +320,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var screen = RunAdjustment(NewForm);
-                var fieldMappings = new ParameterMap(new[] { "Title", "LeadWorkflowConfigurationTitle" });
+                var fieldMappings = new ParameterMap("Title", "LeadWorkflowConfigurationTitle");
                 screen.LayoutCommand = "NEWFORLEADSTATUSFORM";
 
                 // The lead status comes from the screen this form opens from, so its picker is
@@ -527,7 +527,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var screen = RunAdjustment(NewForm);
-                var fieldMappings = new ParameterMap(new[] { "Title", "LeadStatusTitle" });
+                var fieldMappings = new ParameterMap("Title", "LeadStatusTitle");
                 screen.LayoutCommand = "NEWFORLEADWORKFLOWCONFIGURATIONFORM";
 
                 // Mirror of the form above: the configuration comes from the opening screen, and

@@ -90,26 +90,26 @@ namespace Galsanex.Platform.Application.Views
                     var list = new List<PortalItem>();
 
                     list.Add(new PortalItem(
-                        key: new Guid("41DA04C5-5D4C-4404-8B5F-E896340161CE"),
-                        caption: "Admissions",
-                        viewType: typeof(LeadPortalView),
-                        launchCommand: "MAIN"));
+                        new Guid("41DA04C5-5D4C-4404-8B5F-E896340161CE"),
+                        "Admissions",
+                        typeof(LeadPortalView),
+                        "MAIN"));
 
                     list.Add(new PortalItem(
-                        key: new Guid("4326693C-FD99-46DD-AF9C-0C7F2F68EBFA"),
-                        caption: "Financial",
-                        viewType: typeof(FinancialPortalView),
-                        launchCommand: "MAIN")
+                        new Guid("4326693C-FD99-46DD-AF9C-0C7F2F68EBFA"),
+                        "Financial",
+                        typeof(FinancialPortalView),
+                        "MAIN")
                         .WithDontShowByDefault());
 
                    
 
                     // The launch command is marked not applicable for this tab.
                     list.Add(new PortalItem(
-                        key: new Guid("45EDA598-61AD-460F-9921-5CEF70DE30AD"),
-                        caption: "My Account",
-                        viewType: typeof(MyAccountView),
-                        launchCommand: "EDIT" /* N/A */)
+                        new Guid("45EDA598-61AD-460F-9921-5CEF70DE30AD"),
+                        "My Account",
+                        typeof(MyAccountView),
+                        "EDIT" /* N/A */)
                         .WithForceLaunchRoot());
 
 

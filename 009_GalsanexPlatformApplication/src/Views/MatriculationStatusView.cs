@@ -202,7 +202,7 @@ namespace Galsanex.Platform.Application.Views
             // The Active picklist is placed after the item that matches the separator predicate in
             // the base toolbar, so its position depends on that list containing a separator. Its
             // initial value member is "true".
-            config_items.InsertAfter(t => t.Type == ToolbarItemType.Separator, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Boolean, width: 120, nullsBlank: true, blankers: true, remote: true, initialValueMember: "true"));
+            config_items.InsertAfter(t => t.Type == ToolbarItemType.Separator, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Boolean, null, 120, false, true, false, true, "true"));
             return config_items;
         }
         public override string EditFormTitle

@@ -366,7 +366,7 @@ namespace Galsanex.Platform.Application.Views
       if (Validate)
       {
         // When validating, fields absent from the submitted answers keep their stored values.
-        retval += MetaDataValue.App.ValidateAndReconcile(parent.ParentID, parent.ParentSystemClassID, null, metagroupid.Value, new ParameterDictionary(mdata), ReconcileDontWipeMissing: true);
+        retval += MetaDataValue.App.ValidateAndReconcile(parent.ParentID, parent.ParentSystemClassID, null, metagroupid.Value, new ParameterDictionary(mdata), true);
       }
       else
       {

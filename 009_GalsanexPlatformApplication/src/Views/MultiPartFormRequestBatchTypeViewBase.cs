@@ -114,7 +114,7 @@ namespace Galsanex.Platform.Application.Views
 		public Candidates GetCandidates(List<Guid> TargetIDs, Guid? MultiPartformRequestBatchID, bool IncludeFullData)
 		{
 			var ds = BatchType.Datasource;
-			var res = ds.RunToDictionaries(TargetIDs: TargetIDs);
+			var res = ds.RunToDictionaries(null, TargetIDs);
 			// Existing requests are loaded once per call and only when a batch ID is given; with
 			// no batch ID, no candidate can land in AlreadyHas.
 			var MPForNotCandidateRowSearch = MultiPartformRequestBatchID.HasValue ? MultiPartFormRequest.App.GetByMultiPartFormRequestBatchID(MultiPartformRequestBatchID.Value, null).PagedData : null;

@@ -331,7 +331,7 @@ namespace Galsanex.Platform.Application.Views
                 viewConfig.Label = LabelConfiguration.TextOnly("Not Duplicates");
 
                 // all done
-                viewConfig.TopToolbar = viewConfig.TopToolbar.CleanupToolbarList();
+                viewConfig.TopToolbar = ToolbarItemConfiguration.CleanupToolbarList(viewConfig.TopToolbar);
                 // Some layouts have no bottom toolbar.
                 if (viewConfig.BottomToolbar != null)
                     viewConfig.BottomToolbar.RemoveBy("Tree");

@@ -109,7 +109,7 @@ namespace Galsanex.Platform.Application.Views
                 // tab with the notes subview and the modification details, so fields added to
                 // NewFormFields also appear when editing.
                 List<LayoutFieldConfiguration> items = OverrideNewFormItems ?? AdjustNewFormItems (NewFormFields);                
-                items.AddRange(
+                items.Add(
                     new TabConfiguration
                     {
                         Size = SizeConfiguration.Anchor95AndHeight(400),

@@ -382,7 +382,7 @@ namespace Galsanex.Platform.Application.Views
 					if (choice == "AllDay")
 					{
 						var tz = ClientSettingBase<TimeZoneInfo, Timezone>.GetValue();
-						var brd = dtBegin.ConvertUTCTimeToClientTime();
+						var brd = DateTimeHelper.ConvertUTCTimeToClientTime(dtBegin);
 						var bs = brd.MakeStartDate();
 						var be = brd.MakeEndDate();
 

@@ -17,6 +17,7 @@ using Extensions = Galsanex.Common.Admin.Views.Extensions;
 
 namespace Galsanex.Platform.Application.Views
 {
+    using Extensions = Galsanex.Common.Admin.Views.Extensions;
     public class PaymentScheduleView : CrudViewBaseSimple<PaymentSchedule, PaymentSchedule.Full, PaymentSchedule.App, tw_PaymentSchedule, System.Guid>
     {
         [DataField]

@@ -72,7 +72,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                return MethodConfiguration.MethodInvoke(typeof(Calendar.App), nameof(Calendar.App.GetActiveWithoutRegardToPermissions));
+                return MethodConfiguration.MethodInvoke(typeof(Calendar.App), nameof(Application.Calendar.App.GetActiveWithoutRegardToPermissions));
             }
         }
 

@@ -471,7 +471,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 // Referenced by the name "Close" from the HouseholdsForm and QuickViewForm
                 // toolbars.
-                return ActionLibrary.Close(caption: "Close", cancelCaption: "Cancel");
+                return ActionLibrary.Close("Close", "Cancel");
             }
         }
 

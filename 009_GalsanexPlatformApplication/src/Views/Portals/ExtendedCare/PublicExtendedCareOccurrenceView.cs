@@ -63,7 +63,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
 							 {
 								 Command = "UnSignup",
 								 Label = LabelConfiguration.TextAndIcon("Un Signup", "tw-icon-delete"),
-								 Method = MethodConfiguration.MethodInvoke(Common.Lib.Extension.GetMethodFlat(typeof (ExtendedCareSignup.App), "Delete", typeof (Guid), typeof (bool))),
+								 Method = MethodConfiguration.MethodInvoke(Common.Lib.Extension.GetMethodFlat(typeof (ExtendedCareSignup.App), "Delete", new[] { typeof (Guid), typeof (bool) })),
 								 CausesDataChange = true,
 								 OperatingOnTypes = new List<Type>() {typeof (ExtendedCareParticipant)},
 								 ResetDirty = true,
