@@ -39,6 +39,9 @@ namespace Galsanex.Common.Admin.Views
 
         public string OnSuccessChangeToCommand { get; set; }
 
+        /// <summary>The layout an action such as DONE hands on to (DONEFORM).</summary>
+        public string LayoutCommand { get; set; }
+
         public string OnSuccessChangeToViewName { get; set; }
 
         public string OnSuccessRedirectToUrlPropertyName { get; set; }

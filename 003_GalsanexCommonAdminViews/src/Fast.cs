@@ -66,6 +66,10 @@ namespace Galsanex.Common.Admin.Views
 				{
 					return new Fast.Horizontal(this.ToArray()).WithDataAwareness(aware);
 				}
+				public ContainerConfiguration WithCssClass(string CssClass)
+				{
+					return new Fast.Horizontal(this.ToArray()).WithCssClass(CssClass);
+				}
 			}
 			#endregion
 

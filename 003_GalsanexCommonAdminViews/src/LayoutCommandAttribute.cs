@@ -16,4 +16,13 @@ namespace Galsanex.Common.Admin.Views
             this.LayoutCommand = LayoutCommand;
         }
     }
+
+    /// <summary>
+    /// Marks a layout property that is built from another layout after its adjustment
+    /// (RunAdjustment); a marker, read by nothing else.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class LayoutAdjusterAttribute : Attribute
+    {
+    }
 }

@@ -300,7 +300,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     var resultCollection = ValidationResultCollection.Success;
                     var leadContractID = p.GetValueOr<Guid?>("LeadContractID");
-                    var leadContract = leadContractID.HasValue ? CrudApplicationLogic.Get(leadContractID.Value) : null;
+                    var leadContract = leadContractID.HasValue ? LeadContract.App.Get(leadContractID.Value) : null;
                     var claimedById = p.GetValueOr<Guid?>("ResponsiblePersonID");
                     Guid? mpfInstanceId = null;
                     if (leadContract != null)
@@ -326,7 +326,7 @@ namespace Galsanex.Platform.Application.Views
                     }
                     
                     leadContract.ApplyDictionary(p);
-                    resultCollection += CrudApplicationLogic.Update(leadContract);
+                    resultCollection += LeadContract.App.Update(leadContract);
                     return resultCollection;
                 });
             }

@@ -468,7 +468,7 @@ namespace Galsanex.Platform.Application.Views
             // Released, so when tuition management is on it sits between ResponsiblePersonTitle
             // and Released. Its data field is always requested in AdjustGridDataFields, even when
             // the column is not shown.
-            if (ClientSetting<EnableTuitionManagement>.GetValue())
+            if (ClientSettingBase<bool, EnableTuitionManagement>.GetValue())
                 Columns.InsertAfter(x => x.PropertyName == "ResponsiblePersonTitle", GridColumnConfiguration.Simple("InvoiceStatus", 100));
 
             return Columns;

@@ -169,7 +169,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration()
                 {
-                    Command = nameof(Galsanex.Common.Admin.Controls.CrudViewBaseCommands.MAIN),
+                    Command = "MAIN",
                     ViewName = typeof(ReferenceRequestSendEmailView),
                     Label = LabelConfiguration.TextAndIcon("Send Reference Requests", "tw-icon-sendnewemail"),
                     Launch = LaunchConfiguration.Window,

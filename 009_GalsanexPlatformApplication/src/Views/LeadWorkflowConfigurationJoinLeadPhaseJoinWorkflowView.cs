@@ -527,9 +527,9 @@ namespace Galsanex.Platform.Application.Views
 				// A width of 0 keeps the key columns in each row without showing them. Only the
 				// two title columns are visible, at 120 each.
 				fast.Add(nameof(Data.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflowID), 0);
-				fast.Add(nameof(Data.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.LeadWorkflowConfigurationJoinLeadPhaseTitle), 120);
+				fast.Add(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full.LeadWorkflowConfigurationJoinLeadPhaseTitle), 120);
 				fast.Add(nameof(Data.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.LeadWorkflowConfigurationJoinLeadPhaseID), 0);
-				fast.Add(nameof(Data.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.WorkflowTitle), 120);
+				fast.Add(nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full.WorkflowTitle), 120);
 				fast.Add(nameof(Data.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.WorkflowID), 0);
 				return fast;
 			}
@@ -545,7 +545,7 @@ namespace Galsanex.Platform.Application.Views
 		/// </summary>
 		public override SortBy GridInitialSort => new SortBy
 		{
-			PropertyName = nameof(Data.tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.LeadWorkflowConfigurationJoinLeadPhaseTitle),
+			PropertyName = nameof(LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow.Full.LeadWorkflowConfigurationJoinLeadPhaseTitle),
 			Direction = SortDirection.Ascending,
 		};
 

@@ -637,7 +637,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     new FH()
                     {
-                        FieldConfiguration.ContainerField(SizeConfiguration.FlexValue(6)
+                        ContainerConfiguration.SimpleContainer(SizeConfiguration.FlexValue(6)
                             , new List<LayoutFieldConfiguration>()
                             {
                                 FieldConfiguration.Auto("ResponsiblePersonID"),

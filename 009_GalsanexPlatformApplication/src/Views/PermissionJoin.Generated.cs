@@ -116,8 +116,8 @@ namespace Galsanex.Platform.Application.Views
 			{
 				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionJoinID),0},
 				{nameof(Galsanex.Platform.Application.PermissionJoin.ParentID),0},
-				{nameof(Galsanex.Platform.Application.PermissionJoin.ParentTitle),200},
-				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle),200},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.Full.ParentTitle),200},
+				{nameof(Galsanex.Platform.Application.PermissionJoin.Full.PermissionTitle),200},
 				{nameof(Galsanex.Platform.Application.PermissionJoin.PermissionID),0},
 				{nameof(Galsanex.Platform.Application.PermissionJoin.Deny),36},
 				{nameof(Galsanex.Platform.Application.PermissionJoin.Active),54},
@@ -180,7 +180,7 @@ namespace Galsanex.Platform.Application.Views
 			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.CreatedBy))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.CreatedBy));
 			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.Modified))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.Modified));
 			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.ModifiedBy))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.ModifiedBy));
-			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.PermissionTitle));
+			if(!additional.Contains(nameof(Galsanex.Platform.Application.PermissionJoin.Full.PermissionTitle))) additional.Add(nameof(Galsanex.Platform.Application.PermissionJoin.Full.PermissionTitle));
 			ret=additional.ToArray();
 			return ret; } }
 
