@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application.Views
         /// <summary>
         /// The columns displayed in the grid.
         /// </summary>
-        public override List<GridColumnConfiguration> GridColumns { get { return new FastColumnList { { Picklist.Fields.Title.Name(), 240 }, { Picklist.Fields.PicklistID.Name(), 0 }, { Picklist.Fields.Description.Name(), 120 } }; } }
+        public override List<GridColumnConfiguration> GridColumns { get { return new FastColumnList { { nameof(Picklist.Title), 240 }, { nameof(Picklist.PicklistID), 0 }, { nameof(Picklist.Description), 120 } }; } }
         /// <summary>
         /// The Grid Label
         /// </summary>
@@ -198,7 +198,7 @@ namespace Galsanex.Platform.Application.Views
         /// <summary>
         /// The Initial Sort of the Grid
         /// </summary>
-        public override SortBy GridInitialSort { get { return new SortBy { PropertyName = Picklist.Fields.Title.Name(), Direction = SortDirection.Asc }; } }
+        public override SortBy GridInitialSort { get { return new SortBy { PropertyName = nameof(Picklist.Title), Direction = SortDirection.Asc }; } }
         /// <summary>
         /// The Title of the Edit Form.  Use {{FieldNames}}.
         /// </summary>
@@ -220,8 +220,8 @@ namespace Galsanex.Platform.Application.Views
                             Size = SizeConfiguration.Anchor95AndHeight(400),
                             Items = new List<LayoutFieldConfiguration>
                             {
-                                SubviewConfiguration.SimpleAsFit("Picklist Items", typeof(PicklistItemView), Picklist.App.Commands.FORPICKLIST.ToString()),
-                                GetModifiableTab(Picklist.Fields.PicklistID.Name())
+                                SubviewConfiguration.SimpleAsFit("Picklist Items", typeof(PicklistItemView), "FORPICKLIST"),
+                                GetModifiableTab(nameof(Picklist.PicklistID))
                             }
                         }
                     );
@@ -240,10 +240,10 @@ namespace Galsanex.Platform.Application.Views
                 var list = NewFormAdditionalDataFields.ToList();
                 // Each Contains check skips a field that the new-form list already carries, so no
                 // name appears twice.
-                if (!list.Contains(Picklist.Fields.Created.Name())) list.Add(Picklist.Fields.Created.Name());
-                if (!list.Contains(Picklist.Fields.CreatedBy.Name())) list.Add(Picklist.Fields.CreatedBy.Name());
-                if (!list.Contains(Picklist.Fields.Modified.Name())) list.Add(Picklist.Fields.Modified.Name());
-                if (!list.Contains(Picklist.Fields.ModifiedBy.Name())) list.Add(Picklist.Fields.ModifiedBy.Name());
+                if (!list.Contains(nameof(Picklist.Created))) list.Add(nameof(Picklist.Created));
+                if (!list.Contains(nameof(Picklist.CreatedBy))) list.Add(nameof(Picklist.CreatedBy));
+                if (!list.Contains(nameof(Picklist.Modified))) list.Add(nameof(Picklist.Modified));
+                if (!list.Contains(nameof(Picklist.ModifiedBy))) list.Add(nameof(Picklist.ModifiedBy));
                 NewFormAdditionalDataFields = list.ToArray();
                 return NewFormAdditionalDataFields;
             }
@@ -262,15 +262,15 @@ namespace Galsanex.Platform.Application.Views
                 // Only Title and Description can be entered. PicklistID, Created and Modified are
                 // filled from their NewValue attributes.
                 return new List<LayoutFieldConfiguration> {
-                    FieldConfiguration.Auto(Picklist.Fields.Title.Name()),
-                    FieldConfiguration.Auto(Picklist.Fields.Description.Name())
+                    FieldConfiguration.Auto(nameof(Picklist.Title)),
+                    FieldConfiguration.Auto(nameof(Picklist.Description))
                    };
             }
         }
         /// <summary>
         /// Additional Data Fields required by the New Form.
         /// </summary>
-        public override string[] NewFormAdditionalDataFields { get { return new[] { Picklist.Fields.PicklistID.Name() }; } }
+        public override string[] NewFormAdditionalDataFields { get { return new[] { nameof(Picklist.PicklistID) }; } }
         #endregion
     }
 }
