@@ -22,6 +22,8 @@ namespace Galsanex.Common.Admin.Views
         public static T But<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T Derive<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T And<T>(this T item, Action<T> change) where T : class => Then(item, change);
+        /// <summary>Appends one more item to a field list and hands the list on: Fields.And(new TabConfiguration { ... }).</summary>
+        public static System.Collections.Generic.List<T> And<T>(this System.Collections.Generic.List<T> list, T item) { list.Add(item); return list; }
         public static T With<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T _<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T AppendTo<T>(this T item, Action<T> change) where T : class => Then(item, change);
