@@ -419,7 +419,7 @@ namespace Galsanex.Platform.Application.Views
                         throw new Exception("Please provide a PersonID to DeleteConfirm!");
                     }
 
-                    return new List<object>() { new QuickValue<Guid?>(PersonID) };
+                    return new List<object>() { new { PersonID = PersonID } };
                 }
             );
             return a;
@@ -453,7 +453,7 @@ namespace Galsanex.Platform.Application.Views
                   HttpContext.Current.Cache.Add(key.ToString(), o, null, DateTime.Now.AddDays(1), TimeSpan.Zero, System.Web.Caching.CacheItemPriority.Normal, null);
 
                   // tell the view to fly
-                  return new List<object>() { new QuickToken<Guid>(key) };
+                  return new List<object>() { new { SessionID = key } };
                 });
             return a;
          }
@@ -486,7 +486,7 @@ namespace Galsanex.Platform.Application.Views
                   HttpContext.Current.Cache.Add(key.ToString(), o, null, DateTime.Now.AddDays(1), TimeSpan.Zero, System.Web.Caching.CacheItemPriority.Normal, null);
 
                   // tell the view to fly
-                  return new List<object>() { new QuickToken<Guid>(key) };
+                  return new List<object>() { new { SessionID = key } };
                });
             return a;
          }
