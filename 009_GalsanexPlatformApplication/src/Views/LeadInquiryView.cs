@@ -125,9 +125,9 @@ namespace Galsanex.Platform.Application.Views
 			layout.TopToolbar.RemoveBy("New");
 			layout.TopToolbar.Add(ToolbarItemConfiguration.Action(PropertyNameOf(() => EditLead)).WithSelection(SelectionConfiguration.RequiredAndEnableOn()));
 			layout.TopToolbar.Add(ToolbarItemConfiguration.Action(PropertyNameOf(() => ViewLead)).WithSelection(SelectionConfiguration.RequiredAndEnableOn()));
-			layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(SuperTerm.SuperTermPickList), PropertyNameOf<LeadInquiry>(l => l.SuperTermID), PrimitiveType.Integer, caption: "By Academic Year", preferredWidth: 100));
-			layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Program.ProgramPickList), PropertyNameOf<LeadInquiry>(l => l.ProgramID), PrimitiveType.Integer, caption: "By Program", preferredWidth: 100));
-			layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadIsReenrollmentPickList), PropertyNameOf<LeadInquiry>(l => l.IsReenrollment), PrimitiveType.Boolean, "By Lead Enrollment Type", 100, false, true, true, true));
+			layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(SuperTerm.SuperTermPickList), PropertyNameOf<LeadInquiry.Full>(l => l.SuperTermID), PrimitiveType.Integer, "By Academic Year", 100));
+			layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(Program.ProgramPickList), PropertyNameOf<LeadInquiry.Full>(l => l.ProgramID), PrimitiveType.Integer, "By Program", 100));
+			layout.TopToolbar.Add(ToolbarItemConfiguration.Picklist(typeof(LeadIsReenrollmentPickList), PropertyNameOf<LeadInquiry.Full>(l => l.IsReenrollment), PrimitiveType.Boolean, "By Lead Enrollment Type", 100, false, true, true, true));
 			layout.TopToolbar.Add(ToolbarItemConfiguration.SystemFilters(new LeadInquiry().GetSystemClassId()));
 			// This sorts the grid newest inquiry first, replacing the LeadTitle ascending default
 			// from GridInitialSort when this layout is used.
@@ -145,7 +145,7 @@ namespace Galsanex.Platform.Application.Views
 				.InsertAfter(PropertyNameOf(() => DateOfInquiry), Common.Admin.Views.SubviewConfiguration
 					.Simple("Custom Inquiry Fields", typeof(MetaDataGroupDynamicForm), "GRID")
 					.WithMap(PropertyNameOf(() => LeadInquiryID), "ParentID", PropertyNameOf(() => SystemClassID), "ParentSystemClassID")
-					.WithPropertyName(PropertyNameOf<LeadInquiry>(e => e.MetaDatas))
+					.WithPropertyName("MetaDatas")
 				);
 			// Count - 2 assumes the first tab holds at least two items, or the index goes
 			// negative. If that tab is the one built in EditFormFields (Documents, Notes,
