@@ -179,7 +179,7 @@ namespace Galsanex.Platform.Application.Views {
 			
 			action.ForceToAnchor = true;
 			action.AnchorTemplate = "/private/documents/{{DocumentID}}";
-			action.DownloadMimeType = "pdf".GetMimeTypeByFileExtension();
+			action.DownloadMimeType = Common.Lib.Net.MimeTypes.GetMimeTypeByFileExtension("pdf");
 			action.IsFileDownload = true;
 			action.DownloadFilename = "{{Filename}}";
 			return action;

@@ -231,7 +231,7 @@ namespace Galsanex.Platform.Application.Views
         [WorldCountryPickList]
         public string BillingCountryCode
         {
-            get { return ClientSettings.CompanyCountry.GetValue() ?? "US"; }
+            get { return Application.ClientSettings.CompanyCountry.GetValue() ?? "US"; }
             set { }
         }
 
@@ -957,7 +957,7 @@ namespace Galsanex.Platform.Application.Views
                 // Missed data will otherwise not get picked in the payment log system... which is the primary target of this code.
                 var paymentDate = p.GetValueOr<string>("PaymentDate", null);
                 if (string.IsNullOrEmpty(paymentDate))
-                    paymentDate = ClientSettings.ClientSettingsHelper.NormalizeToClientTimezone(DateTime.UtcNow).ToProperString();
+                    paymentDate = Application.ClientSettings.ClientSettingsHelper.NormalizeToClientTimezone(DateTime.UtcNow).ToProperString();
 
                 var paymentDateValue = Convert.ToDateTime(paymentDate);
                 var invoice = Invoice.App.GetFull(invoiceID);
@@ -1065,7 +1065,7 @@ namespace Galsanex.Platform.Application.Views
                 // Missed data will otherwise not get picked in the payment log system... which is the primary target of this code.
                 var paymentDate = p.GetValueOr<string>("PaymentDate", null);
                 if (string.IsNullOrEmpty(paymentDate))
-                    paymentDate = ClientSettings.ClientSettingsHelper.NormalizeToClientTimezone(DateTime.UtcNow).ToProperString();
+                    paymentDate = Application.ClientSettings.ClientSettingsHelper.NormalizeToClientTimezone(DateTime.UtcNow).ToProperString();
                 var paymentDateValue = Convert.ToDateTime(paymentDate);
                 if (!invoiceID.HasValue)
                     throw new System.Exception("An InvoiceID was not provided so I cannot save and apply this payment.  Please contact tech support!");
