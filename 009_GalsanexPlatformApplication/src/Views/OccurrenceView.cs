@@ -382,7 +382,7 @@ namespace Galsanex.Platform.Application.Views
 					if (choice == "AllDay")
 					{
 						var tz = ClientSettingBase<TimeZoneInfo, Timezone>.GetValue();
-						var brd = dtBegin.ConvertUTCTimeToClientTime();
+						var brd = DateTimeHelper.ConvertUTCTimeToClientTime(dtBegin);
 						var bs = brd.MakeStartDate();
 						var be = brd.MakeEndDate();
 
@@ -2028,7 +2028,7 @@ namespace Galsanex.Platform.Application.Views
         {
             var list = base.GridTopToolbar();
             // The Active filter goes after the first splitter and offers no blank choice.
-            list.InsertAfter(t => t.Type == ToolbarItemType.Splitter, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.String, "By Active Status", 120, includeBlankItem: false));
+            list.InsertAfter(t => t.Type == ToolbarItemType.Splitter, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.String, "By Active Status", 120, false));
             list.RemoveBy("New").Cleanup();
             return list;
         }
