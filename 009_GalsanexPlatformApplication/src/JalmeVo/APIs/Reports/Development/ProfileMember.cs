@@ -11,6 +11,7 @@ namespace JalmeVo.APIs.Reports.Development
         public string Firstname { get; set; }
         public string Lastname { get; set; }
         public string Company { get; set; }
+        public int DonorSystemClassID { get; set; }
         public List<string> Tags { get; set; }
         public List<string> Roles { get; set; }
         public List<string> SubRoles { get; set; }
