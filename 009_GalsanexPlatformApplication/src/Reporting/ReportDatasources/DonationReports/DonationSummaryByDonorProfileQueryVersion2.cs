@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
             {
                 // A null list from the API counts as no gifts.
                 var donationsInDateRange = apiResult.DonationsInDateRange ?? new List<JalmeVo.Modules.Development.Donations.ForCounting>();
-                var donationsAlltime = apiResult.DonationsLifetime ?? new List<Donations.ForCounting>();
+                var donationsAlltime = apiResult.DonationsLifetime ?? new List<JalmeVo.Modules.Development.Donations.ForCounting>();
 
                 // A profile with lifetime gifts but none in the range is left out of the report
                 // entirely. So every row has NumberOfDonationsInDateRange of at least 1.
@@ -108,13 +108,13 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                 // OrderByDescending is stable, so on a tied amount the gift listed first wins. If
                 // a list is empty, the fallback object supplies default Amount and DonatedOn
                 // values.
-                var largestDonationInDateRangeObj = donationsInDateRange.OrderByDescending(x => x.Amount).FirstOrDefault() ?? new Donations.ForCounting();
-                var largestDonationAlltimeObj = donationsAlltime.OrderByDescending(x => x.Amount).FirstOrDefault() ?? new Donations.ForCounting();
+                var largestDonationInDateRangeObj = donationsInDateRange.OrderByDescending(x => x.Amount).FirstOrDefault() ?? new JalmeVo.Modules.Development.Donations.ForCounting();
+                var largestDonationAlltimeObj = donationsAlltime.OrderByDescending(x => x.Amount).FirstOrDefault() ?? new JalmeVo.Modules.Development.Donations.ForCounting();
                 // Ordering ascending and taking the last item gives the latest gift. On a tied
                 // DonatedOn this is the gift listed last, while the first gift is the one listed
                 // first.
-                var latestDonationObj = donationsAlltime.OrderBy(x => x.DonatedOn).LastOrDefault() ?? new Donations.ForCounting();
-                var firstDonationObj = donationsAlltime.OrderBy(x => x.DonatedOn).FirstOrDefault() ?? new Donations.ForCounting();
+                var latestDonationObj = donationsAlltime.OrderBy(x => x.DonatedOn).LastOrDefault() ?? new JalmeVo.Modules.Development.Donations.ForCounting();
+                var firstDonationObj = donationsAlltime.OrderBy(x => x.DonatedOn).FirstOrDefault() ?? new JalmeVo.Modules.Development.Donations.ForCounting();
 
 
                 // Pledge remaining is the pledged amount minus payments on pledges. For example,

@@ -71,7 +71,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
             var filterDesc = this.BuildFilterDescription(parameters);
 
 
-            int person_pscid = new JalmeVo.Modules.ApplicationRoles.Person().GetSystemClassId();
+            int person_pscid = new Person().GetSystemClassId();
             int company_pscid = new Company().GetSystemClassId();
             var result = new List<DonationsByPersonQueryVersion2>();
             foreach (DonationsByPersonReport x in rowsresult)
@@ -273,7 +273,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                     , parameters.CreditType
                     , parameters.DonatedOnBeginDate
                     , parameters.DonatedOnEndDate
-                    , nameof(JalmeVo.Modules.Financial.Payments.Donation)
+                    , nameof(Donation)
                     , this.PrimaryCustomFilter
                     , this.PrimarySystemFilter
                     , null

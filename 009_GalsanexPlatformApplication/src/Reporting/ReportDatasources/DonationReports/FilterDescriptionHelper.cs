@@ -17,6 +17,12 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
 	{
 		#region Single-GUID
 		
+		/// <summary>The same lines without the primary and secondary filter parts.</summary>
+		public static List<string> GetAllParts(Guid? FundID, Guid? CampaignID, Guid? AppealID, String InKindChoice, String AnonymousDonationChoice, String DonationType, String CreditType, DateTime? DonatedOnBeginDate, DateTime? DonatedOnEndDate)
+		{
+			return GetAllParts(FundID, CampaignID, AppealID, InKindChoice, AnonymousDonationChoice, DonationType, CreditType, DonatedOnBeginDate, DonatedOnEndDate, null, null, null, null, null, null);
+		}
+		
 		/// <summary>
 		/// Lines come out in call order: custom and system filters first, then fund, campaign and
 		/// appeal, then the remaining filters. The multi-select overload keeps the same order.

@@ -224,13 +224,4 @@ namespace JalmeVo.APIs.Reports.Development
             return GetPersonRoleTypes().ToDictionary(x => x.Key, x => x.Value.Where(codes.ContainsKey).Select(y => codes[y]).Distinct().ToList());
         }
     }
-
-    public static class ListExtensions
-    {
-        /// <summary>True when the list holds at least one item (false for null).</summary>
-        public static bool NotEmpty<T>(this IEnumerable<T> list)
-        {
-            return list != null && list.Any();
-        }
-    }
 }

@@ -69,7 +69,7 @@ namespace JalmeVo.APIs.Reports.Development
         {
             var run = new TSelf();
             var donorRoles = RoleSummary.GetDonorRoles(Parameters, run.HighestOnly, Priorities, RoleSummary.GetAllRoles());
-            var gifts = Gift.Load(Parameters.DonatedOnBeginDate, Parameters.DonatedOnEndDate, Parameters.FundID, Parameters.CampaignID, Parameters.AppealID, Parameters.InKindChoice, Parameters.AnonymousDonationChoice);
+            var gifts = Gift.Load(Parameters.DonatedOnBeginDate.ToDateTimeNullable(), Parameters.DonatedOnEndDate.ToDateTimeNullable(), Parameters.FundID, Parameters.CampaignID, Parameters.AppealID, Parameters.InKindChoice, Parameters.AnonymousDonationChoice);
             return gifts.SelectMany(g => g.CreditedTo(run.HardCreditOnly)).Distinct().Where(donorRoles.ContainsKey)
                 .Select(p => Gift.FillDonor(new RoleSummaryByDonor { DonorID = p, RolesCountedToward = donorRoles[p] }, gifts)).ToList();
         }
@@ -89,7 +89,7 @@ namespace JalmeVo.APIs.Reports.Development
         {
             var run = new TSelf();
             var donorRoles = RoleSummary.GetDonorRoles(Parameters, run.HighestOnly, Priorities, RoleSummary.GetAllRoles());
-            var gifts = Gift.Load(Parameters.DonatedOnBeginDate, Parameters.DonatedOnEndDate, Parameters.FundID, Parameters.CampaignID, Parameters.AppealID, Parameters.InKindChoice, Parameters.AnonymousDonationChoice);
+            var gifts = Gift.Load(Parameters.DonatedOnBeginDate.ToDateTimeNullable(), Parameters.DonatedOnEndDate.ToDateTimeNullable(), Parameters.FundID, Parameters.CampaignID, Parameters.AppealID, Parameters.InKindChoice, Parameters.AnonymousDonationChoice);
             return gifts.Select(g => new KeyValuePair<Gift, List<Role>>(g, Priorities.InOrder(g.CreditedTo(run.HardCreditOnly)
                 .Where(donorRoles.ContainsKey).SelectMany(p => donorRoles[p]).GroupBy(r => r.RoleID).Select(r => r.First()).ToList()))).ToList();
         }
@@ -119,7 +119,7 @@ namespace JalmeVo.APIs.Reports.Development
         {
             var run = new TSelf();
             var donorRoles = SubRoleSummary.GetDonorSubRoles(Parameters, run.HighestOnly, Priorities, SubRoleSummary.GetAllSubRoles());
-            var gifts = Gift.Load(Parameters.DonatedOnBeginDate, Parameters.DonatedOnEndDate, Parameters.FundID, Parameters.CampaignID, Parameters.AppealID, Parameters.InKindChoice, Parameters.AnonymousDonationChoice);
+            var gifts = Gift.Load(Parameters.DonatedOnBeginDate.ToDateTimeNullable(), Parameters.DonatedOnEndDate.ToDateTimeNullable(), Parameters.FundID, Parameters.CampaignID, Parameters.AppealID, Parameters.InKindChoice, Parameters.AnonymousDonationChoice);
             return gifts.SelectMany(g => g.CreditedTo(run.HardCreditOnly)).Distinct().Where(donorRoles.ContainsKey)
                 .Select(p => Gift.FillDonor(new SubRoleSummaryByDonor { DonorID = p, SubRolesCountedToward = donorRoles[p] }, gifts)).ToList();
         }
@@ -139,7 +139,7 @@ namespace JalmeVo.APIs.Reports.Development
         {
             var run = new TSelf();
             var donorRoles = SubRoleSummary.GetDonorSubRoles(Parameters, run.HighestOnly, Priorities, SubRoleSummary.GetAllSubRoles());
-            var gifts = Gift.Load(Parameters.DonatedOnBeginDate, Parameters.DonatedOnEndDate, Parameters.FundID, Parameters.CampaignID, Parameters.AppealID, Parameters.InKindChoice, Parameters.AnonymousDonationChoice);
+            var gifts = Gift.Load(Parameters.DonatedOnBeginDate.ToDateTimeNullable(), Parameters.DonatedOnEndDate.ToDateTimeNullable(), Parameters.FundID, Parameters.CampaignID, Parameters.AppealID, Parameters.InKindChoice, Parameters.AnonymousDonationChoice);
             return gifts.Select(g => new KeyValuePair<Gift, List<SubRole.Full>>(g, Priorities.InOrder(g.CreditedTo(run.HardCreditOnly)
                 .Where(donorRoles.ContainsKey).SelectMany(p => donorRoles[p]).GroupBy(r => r.SubRoleID).Select(r => r.First()).ToList()))).ToList();
         }
@@ -170,10 +170,10 @@ namespace JalmeVo.APIs.Reports.Development
             };
         }
 
-        public static List<Gift> Load(string BeginDate, string EndDate, Guid? FundID, Guid? CampaignID, Guid? AppealID, string InKindChoice, string AnonymousDonationChoice)
+        public static List<Gift> Load(DateTime? begin, DateTime? end, Guid? FundID, Guid? CampaignID, Guid? AppealID, string InKindChoice, string AnonymousDonationChoice, decimal? MinimumAmount = null, decimal? MaximumAmount = null)
         {
-            var begin = BeginDate.ToDateTimeNullable();
-            var end = EndDate.ToDateTimeNullable();
+            if (begin == DateTime.MinValue) begin = null;
+            if (end == DateTime.MinValue) end = null;
             using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
             {
                 var q = ctx.tw_Donations.AsQueryable();
@@ -184,6 +184,8 @@ namespace JalmeVo.APIs.Reports.Development
                 if (InKindChoice == "Only") q = q.Where(x => x.InKind);
                 if (AnonymousDonationChoice == "Exclude") q = q.Where(x => !x.Anonymous);
                 if (AnonymousDonationChoice == "Only") q = q.Where(x => x.Anonymous);
+                if (MinimumAmount.HasValue) q = q.Where(x => x.Amount >= MinimumAmount.Value);
+                if (MaximumAmount.HasValue) q = q.Where(x => x.Amount <= MaximumAmount.Value);
                 var donations = q.ToList().Where(x =>
                 {
                     var on = x.DonatedOn.ToDateTimeNullable();
@@ -225,6 +227,8 @@ namespace JalmeVo.APIs.Reports.Development
             var d = Donation;
             row.DonationID = d.DonationID;
             row.DonorID = d.ParentID;
+            row.ParentID = d.ParentID;
+            row.ParentSystemClassID = d.ParentSystemClassID;
             row.DonorProfileID = d.DonorProfileID;
             row.Amount = d.Amount;
             row.DonationType = d.DonationType;
@@ -253,8 +257,8 @@ namespace JalmeVo.APIs.Reports.Development
                 var person = ctx.tw_Persons.FirstOrDefault(x => x.PersonID == d.ParentID);
                 if (person != null)
                 {
-                    row.DonorFirstname = person.Firstname;
-                    row.DonorLastname = person.Lastname;
+                    row.DonorFirstname = row.ParentFirstname = person.Firstname;
+                    row.DonorLastname = row.ParentLastname = person.Lastname;
                     row.DonorCompany = person.Company;
                 }
                 else

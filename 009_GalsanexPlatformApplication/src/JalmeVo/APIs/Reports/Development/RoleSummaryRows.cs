@@ -105,6 +105,11 @@ namespace JalmeVo.APIs.Reports.Development
     public class DonationDetails : DonorProfileDetails
     {
         public Guid DonationID { get; set; }
+        public Guid ParentID { get; set; }
+        public int ParentSystemClassID { get; set; }
+        public string ParentFirstname { get; set; }
+        public string ParentLastname { get; set; }
+        public string CreditType { get; set; }
         public decimal Amount { get; set; }
         public string DonationType { get; set; }
         public string DonatedOn { get; set; }

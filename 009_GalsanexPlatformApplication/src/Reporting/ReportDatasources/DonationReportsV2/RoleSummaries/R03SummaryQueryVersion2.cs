@@ -1,7 +1,6 @@
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReportsV2.RoleSummaries
 {
     using JalmeVo.APIs.Reports.Development;
-    using JalmeVo.APIs.Reports.Development.RoleSummary;
     using System;
     using System.Collections.Generic;
     using Galsanex.Common.Lib.Validation;

@@ -120,7 +120,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
         /// This builds one row per item of RoleDonations, in the same count, sorted by donor last
         /// name and then first name.
         /// </summary>
-        public static List<RoleSummaryByDonations> Create(RoleSummary.Parameters Parameters, List<RoleSummaryByDonation> RoleDonations, string BeginDateProper, string EndDateProper, RolePriorities Priorities, List<Guid> SelectedIDs)
+        public static List<RoleSummaryByDonations> Create(RoleSummary.Parameters Parameters, List<RoleSummaryByDonation> RoleDonations, string BeginDateProper, string EndDateProper, RolePriorities Priorities, List<Guid> SelectedIDs = null)
         {
             var rqRoles = RoleSummary.GetAllRoles();
 

@@ -122,7 +122,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
         /// in-range figures come only from each entry's DonationsInDateRange list, and the lifetime
         /// figures only from DonationsLifetime.
         /// </summary>
-        public static List<RoleSummaryByDonorProfiles> Create(JalmeVo.APIs.Reports.Development.RoleSummary.Parameters Parameters, List<JalmeVo.APIs.Reports.Development.RoleSummaryByDonorProfile> RoleDonations, string BeginDateProper, string EndDateProper, JalmeVo.APIs.Reports.Development.RolePriorities Priorities, List<Guid> SelectedIDs)
+        public static List<RoleSummaryByDonorProfiles> Create(JalmeVo.APIs.Reports.Development.RoleSummary.Parameters Parameters, List<JalmeVo.APIs.Reports.Development.RoleSummaryByDonorProfile> RoleDonations, string BeginDateProper, string EndDateProper, JalmeVo.APIs.Reports.Development.RolePriorities Priorities, List<Guid> SelectedIDs = null)
         {
 
             var allRoles = JalmeVo.APIs.Reports.Development.RoleSummary.GetAllRoles();

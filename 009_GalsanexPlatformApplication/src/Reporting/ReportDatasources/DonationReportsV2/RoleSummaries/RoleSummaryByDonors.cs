@@ -51,7 +51,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
         /// <summary>
         /// Returns the rows sorted by last name, then first name, regardless of input order.
         /// </summary>
-        public static List<RoleSummaryByDonors> Create(JalmeVo.APIs.Reports.Development.RoleSummary.Parameters Parameters, List<RoleSummaryByDonor> RoleDonations, string BeginDateProper, string EndDateProper, RolePriorities Priorities, List<Guid> SelectedIDs)
+        public static List<RoleSummaryByDonors> Create(JalmeVo.APIs.Reports.Development.RoleSummary.Parameters Parameters, List<RoleSummaryByDonor> RoleDonations, string BeginDateProper, string EndDateProper, RolePriorities Priorities, List<Guid> SelectedIDs = null)
         {
             var hasSelectedIds = SelectedIDs != null && SelectedIDs.Count > 0;
 

@@ -179,7 +179,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
         /// </summary>
         public static string BuildFilterDescription(
             JalmeVo.APIs.Reports.Development.RoleSummary.Parameters parameters,
-            List<JalmeVo.Modules.ApplicationRoles.Role> AllRolesCache)
+            List<Role> AllRolesCache)
         {
             var parts = Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports.FilterDescriptionHelper.
                 GetAllParts(
