@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
+using JalmeVo.APIs.Reports.Development;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.ClientSettings;
 
@@ -394,24 +395,24 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
         {
             //build the filter parts
             var parts = FilterDescriptionHelper.GetAllParts(
-                    fundID: parameters.FundID,
-                    campaignID: parameters.CampaignID,
-                    appealID: parameters.AppealID,
-                    inKindChoice: parameters.InKindChoice,
-                    anonymousDonationChoice: parameters.AnonymousDonationChoice,
-                    donationType: parameters.DonationType,
-                    creditType: parameters.CreditType,
-                    beginDate: parameters.DonatedOnBeginDate,
-                    endDate: parameters.DonatedOnEndDate,
-                    entityName: "Donation",
+                    FundID: parameters.FundID,
+                    CampaignID: parameters.CampaignID,
+                    AppealID: parameters.AppealID,
+                    InKindChoice: parameters.InKindChoice,
+                    AnonymousDonationChoice: parameters.AnonymousDonationChoice,
+                    DonationType: parameters.DonationType,
+                    CreditType: parameters.CreditType,
+                    DonatedOnBeginDate: parameters.DonatedOnBeginDate,
+                    DonatedOnEndDate: parameters.DonatedOnEndDate,
+                    PrimaryName: "Donation",
 
-                    primaryCustomFilter: PrimaryCustomFilter,
-                    primarySystemFilter: PrimarySystemFilter,
-                    joinedCustomFilter: null,
-                    joinedCustomFilterConfig: null,
-                    joinedSystemFilterConfig: null,
-                    minimumDonationAmount: parameters.MinimumDonationAmount,
-                    maximumDonationAmount: parameters.MaximumDonationAmount
+                    PrimaryCustomFilter: PrimaryCustomFilter,
+                    PrimarySystemFilter: PrimarySystemFilter,
+                    SecondaryName: null,
+                    SecondaryCustomFilter: null,
+                    SecondarySystemFilter: null,
+                    MinimumDonationAmount: parameters.MinimumDonationAmount,
+                    MaximumDonationAmount: parameters.MaximumDonationAmount
             );
             var filterDescription = string.Join(", ", parts);
 

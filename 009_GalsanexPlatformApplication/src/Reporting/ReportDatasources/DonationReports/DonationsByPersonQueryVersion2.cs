@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Galsanex.Common.Lib;
+using JalmeVo.APIs.Reports.Development;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports
 {

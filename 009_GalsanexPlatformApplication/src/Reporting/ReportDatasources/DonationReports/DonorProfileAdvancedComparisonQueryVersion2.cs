@@ -74,8 +74,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                 // instead of throwing.
                 var my_donations_in_date_range = item.DonationsInDateRange ?? new List<ForCounting>();
                 var my_donations_lifetime = item.DonationsLifetime ?? new List<ForCounting>();
-                decimal my_lifetime_amountDonated = my_donations_lifetime.Select(x => x.Amount).Sum().GetValueOrDefault();
-                decimal my_lifetime_amountMatched = my_donations_lifetime.Select(x => x.MatchedAmount).Sum().GetValueOrDefault();
+                decimal my_lifetime_amountDonated = my_donations_lifetime.Select(x => x.Amount).Sum();
+                decimal my_lifetime_amountMatched = my_donations_lifetime.Select(x => x.MatchedAmount).Sum();
                 // Responsible means the donated amount plus matched money. Example: 500 donated
                 // and 250 matched gives 750.
                 decimal my_lifetime_amountResponsible = my_lifetime_amountDonated + my_lifetime_amountMatched;
@@ -84,22 +84,22 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                 decimal my_lifetime_averageDonation = my_donations_lifetime.Count == 0 ? 0.00M : my_lifetime_amountDonated / my_donations_lifetime.Count;
                 // Every donation must carry a non-null PaymentsAgainst, or this sum throws.
                 // Payments with no amount count as zero.
-                decimal my_lifetime_amountPaid = my_donations_lifetime.Sum(x => x.PaymentsAgainst.Select(p => p.Amount).Sum().GetValueOrDefault());
+                decimal my_lifetime_amountPaid = my_donations_lifetime.Sum(x => x.PaymentsAgainst.Select(p => p.Amount).Sum());
                 // Pledges are picked by exact Type text: only "Completed Pledge" and "Open Pledge"
                 // count.
-                decimal my_lifetime_pledgeAmountPaid = my_donations_lifetime.Where(x => x.Type == "Completed Pledge" || x.Type == "Open Pledge").Sum(x => x.PaymentsAgainst.Select(p => p.Amount).Sum().GetValueOrDefault());
+                decimal my_lifetime_pledgeAmountPaid = my_donations_lifetime.Where(x => x.Type == "Completed Pledge" || x.Type == "Open Pledge").Sum(x => x.PaymentsAgainst.Select(p => p.Amount).Sum());
                 // This holds the total pledged amount, not a balance. The remaining figure is this
                 // minus the pledge payments. Example: 1000 pledged with 400 paid gives 600
                 // remaining.
-                decimal my_lifetime_pledgeAmountUnpaid = my_donations_lifetime.Where(x => x.Type == "Completed Pledge" || x.Type == "Open Pledge").Select(x => x.Amount).Sum().GetValueOrDefault();
+                decimal my_lifetime_pledgeAmountUnpaid = my_donations_lifetime.Where(x => x.Type == "Completed Pledge" || x.Type == "Open Pledge").Select(x => x.Amount).Sum();
 
-                decimal my_dateRange_amountDonated = my_donations_in_date_range.Select(x => x.Amount).Sum().GetValueOrDefault();
-                decimal my_dateRange_amountMatched = my_donations_in_date_range.Select(x => x.MatchedAmount).Sum().GetValueOrDefault();
+                decimal my_dateRange_amountDonated = my_donations_in_date_range.Select(x => x.Amount).Sum();
+                decimal my_dateRange_amountMatched = my_donations_in_date_range.Select(x => x.MatchedAmount).Sum();
                 decimal my_dateRange_amountResponsible = my_dateRange_amountDonated + my_dateRange_amountMatched;
                 decimal my_dateRange_averageDonation = my_donations_in_date_range.Count == 0 ? 0.00M : my_dateRange_amountDonated / my_donations_in_date_range.Count;
-                decimal my_dateRange_amountPaid = my_donations_in_date_range.Sum(x => x.PaymentsAgainst.Select(p => p.Amount).Sum().GetValueOrDefault());
-                decimal my_dateRange_pledgeAmountPaid = my_donations_in_date_range.Where(x => x.Type == "Completed Pledge" || x.Type == "Open Pledge").Sum(x => x.PaymentsAgainst.Select(p => p.Amount).Sum().GetValueOrDefault());
-                decimal my_dateRange_pledgeAmountUnpaid = my_donations_in_date_range.Where(x => x.Type == "Completed Pledge" || x.Type == "Open Pledge").Select(x => x.Amount).Sum().GetValueOrDefault();
+                decimal my_dateRange_amountPaid = my_donations_in_date_range.Sum(x => x.PaymentsAgainst.Select(p => p.Amount).Sum());
+                decimal my_dateRange_pledgeAmountPaid = my_donations_in_date_range.Where(x => x.Type == "Completed Pledge" || x.Type == "Open Pledge").Sum(x => x.PaymentsAgainst.Select(p => p.Amount).Sum());
+                decimal my_dateRange_pledgeAmountUnpaid = my_donations_in_date_range.Where(x => x.Type == "Completed Pledge" || x.Type == "Open Pledge").Select(x => x.Amount).Sum();
 
                 // Ties on Amount keep source order, so the first of equal largest gifts wins. With
                 // an empty list, an empty ForCounting stands in.
@@ -137,7 +137,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                     amountOfDonationsFinal = my_donations_in_date_range
                         .Where(x => Convert.ToDateTime(x.DonatedOn) >= current_year_of_range_start && Convert.ToDateTime(x.DonatedOn) <= current_year_of_range_end)
                         .Select(x => x.Amount)
-                        .Sum().GetValueOrDefault();
+                        .Sum();
 
                     numberOfDonationsFinal = my_donations_in_date_range
                         .Where(x => Convert.ToDateTime(x.DonatedOn) >= current_year_of_range_start && Convert.ToDateTime(x.DonatedOn) <= current_year_of_range_end).Count();
