@@ -60,7 +60,7 @@ namespace Galsanex.Platform.Application.Reporting
             var SchoolZipCode = Galsanex.Platform.Application.ClientSettings.CompanyZipCode.GetValue();
             var SchoolPhoneNumber = Galsanex.Platform.Application.ClientSettings.CompanyPhoneNumber.GetValue();
             var TranscriptMessage = Galsanex.Platform.Application.ClientSettings.TranscriptMessage.GetValue();
-            var AssessmentSummary = Assessment.App.CreateSummaryOfInGPA(ShowWeightedHonors);
+            var AssessmentSummary = Assessment.App.CreateSummaryOfInGPA(ShowWeightedHonors, false);
             var ShowNotesFromAdmissionAndEnrollment = Galsanex.Platform.Application.ClientSettings.TranscriptShowNotesFromAdmissionAndEnrollment.GetValue();
 
             List<Transcript> output = new List<Transcript>();

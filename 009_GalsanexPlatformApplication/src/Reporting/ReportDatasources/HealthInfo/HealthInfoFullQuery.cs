@@ -340,7 +340,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.HealthInfo
                             string as_addr = AddressHelper.MakeAddressForReportNoCrLf(
                                 address.Address1, address.Address2, address.City,
                                 address.Region, address.PostalCode, address.CountryCode,
-                                countryCode
+                                countryCode, null
                             );
 
                             report.StudentAddress = as_addr;
@@ -736,7 +736,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.HealthInfo
                             // Stored values are keyed by this HealthInfo record, and the group
                             // call fills each item's Value from them.
                             var myMetaDatas = new ParameterDictionary(MetaDataValue.App.GetByParentIDAsDictionary(info.HealthInfoID));
-                            var metaDatas = !healthInfoMetaDataGroupID.HasValue ? null : MetaDataGroup.App.GetItemsForDisplayForParent(healthInfoMetaDataGroupID.Value, info.HealthInfoID, myMetaDatas);
+                            var metaDatas = !healthInfoMetaDataGroupID.HasValue ? null : MetaDataGroup.App.GetItemsForDisplayForParent(healthInfoMetaDataGroupID.Value, info.HealthInfoID, myMetaDatas, false);
                             var removeMetaDatas = new List<MetaDataGroupItem.Full>();
                             if (metaDatas != null)
                             {

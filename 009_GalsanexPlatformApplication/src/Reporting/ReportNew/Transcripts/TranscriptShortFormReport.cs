@@ -153,7 +153,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
         /// must be set, because its Value is read without a check.
         /// </summary>
         public static ValidationResultCollection DoWriteFor(object DataObject, ParameterDictionary Parameters, DevExpressReportWrapper THIS, string TitleWord) {
-            var transcriptRow = (DataObject as Transcript);
+            var transcriptRow = (DataObject as ReportDatasources.Transcripts.Transcript);
             var gatherTermID = Parameters.GetValueOr<Guid?>("GatherTermID");
             var term = Term.App.Get(gatherTermID.Value);
 
@@ -458,7 +458,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
         /// </summary>
         private void ReportFooter_BeforePrint(object sender, PrintEventArgs e) {
             var footer = (sender as DevExpress.XtraReports.UI.ReportFooterBand);
-            var transcript = (GetCurrentRow() as Transcript);
+            var transcript = (GetCurrentRow() as ReportDatasources.Transcripts.Transcript);
             var tableCore = ((XRControl)footer).FindControl("tblCoreRequirementLeft", true) as XRTable;
             tableCore.Rows.Clear();
 
@@ -702,7 +702,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts {
             var ShowStudentPrimaryAddressInHeader = Parameters["ShowStudentPrimaryAddressInHeader"].Value as bool?;
             if (ShowStudentPrimaryAddressInHeader == true) {
                 var theBand = sender as XRLabel;
-                var transcript = (GetCurrentRow() as Transcript);
+                var transcript = (GetCurrentRow() as ReportDatasources.Transcripts.Transcript);
                 if (string.IsNullOrEmpty(transcript.StudentPrimaryAddressForDisplay)) {
                     var labelStudentName = ((XRControl)theBand.Report).FindControl("txtStudentName", true) as XRLabel;
                     theBand.TopF = labelStudentName.BottomF + 2f;
