@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galsanex.Common.Admin;
+using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Excel.Lib;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.DonationReports;
 

@@ -146,7 +146,7 @@ namespace Galsanex.Platform.Application.Reporting.TranscriptReports.WithTransfer
             // The duplex step runs only when DuplexPrint is exactly true.
             if ((this.Parameters["DuplexPrint"].Value as bool?) == true)
             {
-                ((sender as DevExpressReportWrapper).DuplexAfterPrintStep());
+                (sender as DevExpressReportWrapper).DuplexAfterPrintStep();
             }
         }
 
