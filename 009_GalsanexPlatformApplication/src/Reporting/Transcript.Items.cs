@@ -88,7 +88,7 @@ namespace Galsanex.Platform.Application.Reporting
                         {
                             AdmissionID = admission.AdmissionID,
                             ProgramID = program.ProgramID,
-                            SuperTermID = term.SuperTermID,
+                            SuperTermID = term.SuperTermID ?? Guid.Empty,
                             ProgramTitle = program.Title,
                             ProgramOrder = program.Order,
                             DepartmentID = department == null ? Guid.Empty : department.DepartmentID,
