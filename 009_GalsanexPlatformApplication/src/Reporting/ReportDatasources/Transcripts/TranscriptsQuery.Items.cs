@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts
         /// StartProgramID to EndProgramID by program order). Each admission then gets every class
         /// it was registered in with a final assessment, limited to the terms IncludeStartTermID to
         /// IncludeEndTermID (by begin date) when given, with the student's identification, class,
-        /// and default (primary) and other (secondary) address. Credit and GPA rules are applied
+        /// default (primary) and other (secondary) address, and active guardians in their order. Credit and GPA rules are applied
         /// by the callers.
         /// </summary>
         public static List<TranscriptAdmission> GetTranscriptItems(Guid? AdmissionID, Guid? StartProgramID, Guid? EndProgramID, Guid? RunForProgramID,
@@ -157,7 +157,12 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts
                         GovernmentIdentification = student == null ? null : student.GovernmentIdentification,
                         ClassOfTitle = classOf == null ? null : classOf.Title,
                         ClassOfGraduationDate = classOf == null ? null : classOf.GraduationDate,
-                        IsGraduated = !string.IsNullOrEmpty(admission.GraduationDate)
+                        IsGraduated = !string.IsNullOrEmpty(admission.GraduationDate),
+                        Guardians = person == null ? null : (from g in ctx.tw_Guardians
+                                                             join gp in ctx.tw_Persons on g.PersonID equals gp.PersonID
+                                                             where g.GuardianOfPersonID == person.PersonID && g.Active
+                                                             orderby g.Order
+                                                             select gp).ToList().Select(gp => new Person(gp)).ToList()
                     });
                 }
                 return result;
