@@ -300,3 +300,65 @@ namespace JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByDepartmentAndProgram
         }
     }
 }
+
+namespace JalmeVo.APIs.Reports.Transcripts.TransferCredit.ByCoreRequirement
+{
+    /// <summary>
+    /// The transcript by core requirement area: the areas of the core requirements joined to the
+    /// program run for, in their order, each with the student's classes in its courses and the
+    /// transfer credit assessments counted toward it.
+    /// </summary>
+    public class TranscriptByCoreRequirementWithTransferCredit
+    {
+        public static List<TranscriptByCoreRequirement> Run(TranscriptAdmissionParameters Parameters)
+        {
+            List<tw_CoreRequirementArea> areas;
+            List<tw_CoreRequirementAreaJoinCourse> areaCourses;
+            List<tw_CoreRequirementAreaJoinOutsideCourse> areaOutside;
+            using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
+            {
+                var joinIDs = ctx.tw_CoreRequirementJoins.Where(j => j.ProgramID == Parameters.RunForProgramID).Select(j => j.CoreRequirementJoinID).ToList();
+                areas = ctx.tw_CoreRequirementAreas.Where(a => joinIDs.Contains(a.CoreRequirementJoinID)).OrderBy(a => a.Order).ToList();
+                var areaIDs = areas.Select(a => a.CoreRequirementAreaID).ToList();
+                areaCourses = ctx.tw_CoreRequirementAreaJoinCourses.Where(a => areaIDs.Contains(a.CoreRequirementAreaID)).ToList();
+                areaOutside = ctx.tw_CoreRequirementAreaJoinOutsideCourses.Where(a => areaIDs.Contains(a.CoreRequirementAreaID)).ToList();
+            }
+            return GatheredTranscript.Gather(Parameters).Select(g => g.Fill(new TranscriptByCoreRequirement
+            {
+                CoreRequirementAreas = areas.Select(area =>
+                {
+                    var courseIDs = areaCourses.Where(a => a.CoreRequirementAreaID == area.CoreRequirementAreaID).Select(a => a.CourseID).ToList();
+                    var items = g.Admission.Items.Where(x => x.RegOnTranscript && x.ClassOnTranscript && courseIDs.Contains(x.CourseID)).ToList();
+                    var lines = items.Select(x => new CourseLineGroup
+                    {
+                        CourseTitleDisplay = x.ClassTitle,
+                        CreditDisplay = GatheredTranscript.CreditsOf(x).ToString("0.00"),
+                        AssessmentDisplay = x.AssessmentAbbreviation,
+                        ProgramDisplay = g.ProgramTitleOf(x.ProgramID),
+                        TermDisplay = x.TermTranscriptAbbreviation ?? x.TermCode,
+                        SuperTermDateDisplay = g.SuperTermTitleOf(x.SuperTermID)
+                    }).ToList();
+                    foreach (var o in areaOutside.Where(a => a.CoreRequirementAreaID == area.CoreRequirementAreaID))
+                    {
+                        var assessment = g.OutsideAssessments.FirstOrDefault(a => a.OutsideAssessmentID == o.OutsideAssessmentID);
+                        if (assessment == null) continue;
+                        var course = g.OutsideCourses.First(c => c.OutsideCourseID == assessment.OutsideCourseID);
+                        var year = g.OutsideSuperTerms.First(s => s.OutsideSuperTermID == course.OutsideSuperTermID);
+                        lines.Add(new CourseLineGroup
+                        {
+                            CourseTitleDisplay = course.Title,
+                            CreditDisplay = o.CreditsWorth.ToString("0.00"),
+                            AssessmentDisplay = assessment.AssessmentDisplay,
+                            ProgramDisplay = year.SchoolName,
+                            TermDisplay = o.TermAbbreviation,
+                            SuperTermDateDisplay = g.SuperTermTitleOf(year.SuperTermID)
+                        });
+                    }
+                    var summary = g.Summary(items, new List<tw_OutsideSuperTerm>());
+                    summary.CreditsEarned += areaOutside.Where(a => a.CoreRequirementAreaID == area.CoreRequirementAreaID && g.OutsideAssessments.Any(x => x.OutsideAssessmentID == a.OutsideAssessmentID)).Sum(a => a.CreditsWorth);
+                    return new CoreRequirementAreaGroup { CoreRequirementAreaTitle = area.Title, CoreRequirementSummary = summary, Courses = lines };
+                }).ToList()
+            })).ToList();
+        }
+    }
+}
