@@ -170,13 +170,14 @@ namespace JalmeVo.APIs.Reports.Development
             };
         }
 
-        public static List<Gift> Load(DateTime? begin, DateTime? end, Guid? FundID, Guid? CampaignID, Guid? AppealID, string InKindChoice, string AnonymousDonationChoice, decimal? MinimumAmount = null, decimal? MaximumAmount = null)
+        public static List<Gift> Load(DateTime? begin, DateTime? end, Guid? FundID, Guid? CampaignID, Guid? AppealID, string InKindChoice, string AnonymousDonationChoice, decimal? MinimumAmount = null, decimal? MaximumAmount = null, Guid? DonorProfileID = null)
         {
             if (begin == DateTime.MinValue) begin = null;
             if (end == DateTime.MinValue) end = null;
             using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
             {
                 var q = ctx.tw_Donations.AsQueryable();
+                if (DonorProfileID.HasValue) q = q.Where(x => x.DonorProfileID == DonorProfileID.Value);
                 if (FundID.HasValue) q = q.Where(x => x.FundID == FundID);
                 if (CampaignID.HasValue) q = q.Where(x => x.DonationCampaignID == CampaignID);
                 if (AppealID.HasValue) q = q.Where(x => x.DonationAppealID == AppealID);
@@ -305,7 +306,7 @@ namespace JalmeVo.APIs.Reports.Development
                 row.Members = ctx.tw_Persons.Where(x => memberIDs.Contains(x.PersonID)).ToList()
                     .Select(x => new ProfileMember { Firstname = x.Firstname, Lastname = x.Lastname, Company = x.Company }).ToList();
             }
-            row.DonationsLifetime = Load(null, null, null, null, null, null, null).Where(g => g.Donation.DonorProfileID == row.DonorProfileID).Select(g => g.ForCounting()).ToList();
+            row.DonationsLifetime = Load(null, null, null, null, null, null, null, null, null, row.DonorProfileID).Select(g => g.ForCounting()).ToList();
             return row;
         }
     }
