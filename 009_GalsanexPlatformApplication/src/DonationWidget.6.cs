@@ -234,7 +234,7 @@ namespace Galsanex.Platform.Application
 
 					// Projected totals are limited only by last_year_end_date and by the cancel
 					// and expiry fields. DonationType and the window start do not filter them.
-					var results_pledges = ctx.pCampaignDonationPages.Where(x=>string.IsNullOrEmpty(x.CanceledDate) && string.IsNullOrEmpty(x.ExpiredDate) && x.DonatedOn <= last_year_end_date).Select(x => new
+					var results_pledges = ctx.pCampaignDonationPages.Where(x=>string.IsNullOrEmpty(x.CanceledDate) && string.IsNullOrEmpty(x.ExpiredDate) && Convert.ToDateTime(x.DonatedOn) <= last_year_end_date).Select(x => new
 					{
 						x.TotalProjected
 					}).ToList();
@@ -289,7 +289,7 @@ namespace Galsanex.Platform.Application
 
 					// Projected totals include every row that is not canceled or expired and is
 					// dated on or before previous_campaign_to_today, whatever its DonationType.
-					var results_pledges = ctx.pCampaignDonationPages.Where(x=>string.IsNullOrEmpty(x.CanceledDate) && string.IsNullOrEmpty(x.ExpiredDate) && x.DonatedOn <= previous_campaign_to_today).Select(x => new
+					var results_pledges = ctx.pCampaignDonationPages.Where(x=>string.IsNullOrEmpty(x.CanceledDate) && string.IsNullOrEmpty(x.ExpiredDate) && Convert.ToDateTime(x.DonatedOn) <= previous_campaign_to_today).Select(x => new
 					{
 						x.TotalProjected
 					}).ToList();

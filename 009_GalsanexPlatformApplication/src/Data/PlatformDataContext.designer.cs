@@ -6,7 +6,7 @@ namespace Galsanex.Platform.Application.Data
 	using System.Linq.Expressions;
 
 	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="sample_school_database")]
-	public class PlatformDataContext : System.Data.Linq.DataContext
+	public partial class PlatformDataContext : System.Data.Linq.DataContext
 	{
 		
 		private static System.Data.Linq.Mapping.MappingSource mappingSource = new AttributeMappingSource();
