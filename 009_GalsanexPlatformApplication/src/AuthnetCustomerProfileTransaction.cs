@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
         /// Runs at most once per instance, since TransactionCanceled guards both the void and the
         /// logging, so later calls do nothing.
         /// </summary>
-        public void CancelTransaction(string AuthnetErrorInfo)
+        public void CancelTransaction(string AuthnetErrorInfo = null)
         {
             //Cancelling the transaction means calling the Void Transaction nethod in the authnet lib
             //for the transaction that we currently have and logging the error

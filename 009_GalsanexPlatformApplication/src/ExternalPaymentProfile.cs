@@ -321,6 +321,21 @@ namespace Galsanex.Platform.Application
                 return Search(modifier);
             }
 
+            /// <summary>
+            /// The saved payment profiles of the family's members (through each profile's customer
+            /// profile person).
+            /// </summary>
+            public static PagedResult<Full> GetByFamilyID(Guid FamilyID, QueryModifier modifier = null)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var people = ctx.tw_FamilyMembers.Where(fm => fm.FamilyID == FamilyID).Select(fm => fm.PersonID);
+                    return new PagedResult<Full> { PagedData = search_query(ctx, modifier).Where(x => people.Contains(x.PersonID)).ToList() };
+                }
+            }
+
+            public static PagedResult<Full> GetForFamily(Guid FamilyID) { return GetByFamilyID(FamilyID); }
+
             public static ExternalPaymentProfile NewWithInvoiceContactInformationID(Guid InvoiceContactInformationID)
             {
                 var em = New(new ParameterDictionary().AddTo("InvoiceContactInformationID", InvoiceContactInformationID));
