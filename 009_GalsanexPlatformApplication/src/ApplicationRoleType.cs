@@ -365,6 +365,31 @@ public partial class ApplicationRoleType : GalsanexPlatformObject<ApplicationRol
 	        // true.
 	        return GetUserRolesForPerson(PersonID, false);
 	    }
+	    /// <summary>
+	    /// The ApplicationRoleCodes of the person's role records (employee, teacher, guardian,
+	    /// student, volunteer, alumnus); for the portal only the active ones.
+	    /// </summary>
+	    public static List<string> GetUserRolesForPerson(Guid PersonID, bool ForPortal)
+	    {
+	        var ids = GetUserApplicationRoleTypeIDForPerson(PersonID, ForPortal);
+	        using (var ctx = NewDataContext)
+	        {
+	            return ctx.tw_ApplicationRoleTypes.Where(x => ids.Contains(x.ApplicationRoleTypeID)).Select(x => x.ApplicationRoleCode).Distinct().ToList();
+	        }
+	    }
+	    public static List<Guid> GetUserApplicationRoleTypeIDForPerson(Guid PersonID, bool ActiveOnly = false)
+	    {
+	        using (var ctx = NewDataContext)
+	        {
+	            return ctx.tw_Employees.Where(x => x.PersonID == PersonID && (x.Active || !ActiveOnly)).Select(x => x.ApplicationRoleTypeID)
+	                .Union(ctx.tw_Teachers.Where(x => x.PersonID == PersonID && (x.Active || !ActiveOnly)).Select(x => x.ApplicationRoleTypeID))
+	                .Union(ctx.tw_Guardians.Where(x => x.PersonID == PersonID && (x.Active || !ActiveOnly)).Select(x => x.ApplicationRoleTypeID))
+	                .Union(ctx.tw_Alumnus.Where(x => x.PersonID == PersonID && (x.Active || !ActiveOnly)).Select(x => x.ApplicationRoleTypeID))
+	                .Union(ctx.tw_Students.Where(x => x.PersonID == PersonID).Select(x => x.ApplicationRoleTypeID))
+	                .Union(ctx.tw_Volunteers.Where(x => x.PersonID == PersonID).Select(x => x.ApplicationRoleTypeID))
+	                .ToList();
+	        }
+	    }
 	    #endregion
 	}
     #endregion

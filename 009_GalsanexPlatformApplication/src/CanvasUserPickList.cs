@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application
             List<PickListItem> pl = new List<PickListItem>();
             User u = User.App.GetLoggedIn();
             // When this is null the list holds only the no-auth message.
-            JalmeVo.Integrations.SDKs.Canvas.Lib.Client client = CanvasClient.Current;
+            JalmeVo.Integrations.SDKs.Canvas.Lib.Client client = Canvas.CanvasClient.Current;
 
             if (client != null)
             {

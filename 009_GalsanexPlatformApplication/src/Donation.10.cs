@@ -414,6 +414,30 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// Marks a fully paid open pledge as a "Completed Pledge".
+            /// </summary>
+            static ValidationResultCollection CompletePledge(Guid DonationID)
+            {
+                var donation = Get(DonationID);
+                donation.DonationType = "Completed Pledge";
+                return Update(donation);
+            }
+
+            /// <summary>
+            /// Stores on the donation how it is paid online (payment type, name on the card or
+            /// bank account, account type).
+            /// </summary>
+            static ValidationResultCollection ApplyOnlinePaymentInfoToDonationAndUpdate(Guid DonationID, PaymentOptionsShape payment)
+            {
+                var donation = Get(DonationID);
+                donation.OnlinePaymentType = payment.OnlinePaymentType;
+                donation.CreditCardNameOnCard = payment.NameOnCard;
+                donation.eCheckNameOnAccount = payment.eCheckNameOnAccount;
+                donation.eCheckTypeOfAccount = payment.eCheckTypeOfAccount;
+                return Update(donation);
+            }
+
+            /// <summary>
             /// Closes the pledge at what has been paid so far. For example, an Amount of 1200 with
             /// 400 paid becomes a "Completed Pledge" of 400, the invoice is changed to 400, and all
             /// subscriptions are canceled. The steps run in that order and stop at the first

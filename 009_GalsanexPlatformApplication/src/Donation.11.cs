@@ -49,9 +49,9 @@ namespace Galsanex.Platform.Application
                             parent.DonationID,
                             parent.InvoiceID.Value,
                             shape,
-                            updatedonation: false,
-                            startdate: shape.PledgeStartDate.ToDateTimeNullable(),
-                            removeoldschedule: true
+                            AttachPayment: false,
+                            DonatedOn: shape.PledgeStartDate.ToDateTimeNullable(),
+                            DontDeletePaidScheduleItemsAndCalculateAmountForReconcile: true
                         );
                     }
 

@@ -231,6 +231,39 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// Other donor profiles that look like the same donor: the same calculated giving name.
+            /// </summary>
+            public static List<DonorProfile> CheckForDuplicatesFor(Guid DonorProfileID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var name = ctx.tw_DonorProfiles.Where(x => x.DonorProfileID == DonorProfileID).Select(x => x.CalculatedGivingName).FirstOrDefault();
+                    if (String.IsNullOrEmpty(name)) return new List<DonorProfile>();
+                    return ctx.tw_DonorProfiles.Where(x => x.DonorProfileID != DonorProfileID && x.CalculatedGivingName == name)
+                        .ToList().Select(x => new DonorProfile(x)).ToList();
+                }
+            }
+
+            /// <summary>
+            /// Donor profiles, narrowed to those with a member in the given role type (or in any
+            /// role type of the given role code) and to anonymous or not anonymous donors.
+            /// </summary>
+            public static IQueryable<Full> BuildQuery(PlatformDataContext ctx, QueryModifier modifier, string ApplicationRoleCode, Guid? ApplicationRoleTypeID, string AnonymousFilter)
+            {
+                var query = search_query(ctx, modifier);
+                if (ApplicationRoleTypeID.HasValue)
+                    query = query.Where(dp => ctx.tw_DonorProfileJoins.Any(j => j.DonorProfileID == dp.DonorProfileID && j.ApplicationRoleTypeID == ApplicationRoleTypeID.Value));
+                else if (!String.IsNullOrEmpty(ApplicationRoleCode))
+                    query = query.Where(dp => ctx.tw_DonorProfileJoins.Any(j => j.DonorProfileID == dp.DonorProfileID
+                        && ctx.tw_ApplicationRoleTypes.Any(r => r.ApplicationRoleTypeID == j.ApplicationRoleTypeID && r.ApplicationRoleCode == ApplicationRoleCode)));
+                if (AnonymousFilter == "Anonymous")
+                    query = query.Where(dp => dp.DonateAnonymously);
+                else if (AnonymousFilter == "Not Anonymous")
+                    query = query.Where(dp => !dp.DonateAnonymously);
+                return query;
+            }
+
             public static PagedResult<Full> SearchFull(QueryModifier modifier, string ApplicationRoleCode, Guid? ApplicationRoleTypeID, string AnonymousFilter)
             {
                 using (PlatformDataContext dc = NewDataContext)

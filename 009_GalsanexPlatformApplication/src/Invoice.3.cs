@@ -15,6 +15,61 @@ namespace Galsanex.Platform.Application
 	{
 		public partial class App : GalsanexCrudApplicationLogic<Invoice, tw_Invoice, Full, Guid, App>
 		{
+			/// <summary>
+			/// The first payment (by payment date) applied to the invoice, or null.
+			/// </summary>
+			public static Payment GetInitialPaymentFor(Guid InvoiceID)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var paymentID = ctx.tw_PaymentAppliedToInvoices.Where(x => x.InvoiceID == InvoiceID)
+						.OrderBy(x => x.tw_Payment.PaymentDate).Select(x => (Guid?)x.PaymentID).FirstOrDefault();
+					return paymentID.HasValue ? Payment.App.Get(paymentID.Value) : null;
+				}
+			}
+
+			/// <summary>
+			/// The invoice's payments and schedule and where it stands today: paid in full, the
+			/// amount overdue (scheduled before today and not yet covered by payments), and the
+			/// next scheduled payment not yet covered.
+			/// </summary>
+			public static InvoiceLatestInformation GetLatestInfo(Guid InvoiceID)
+			{
+				var invoice = Get(InvoiceID);
+				var info = new InvoiceLatestInformation { InvoiceID = InvoiceID, FamilyID = invoice.FamilyID, InvoiceDate = invoice.InvoiceDate, InvoiceNumber = invoice.InvoiceNumber, Amount = invoice.Amount };
+				info.Payments = PaymentAppliedToInvoice.App.GetByInvoiceID(InvoiceID).PagedData ?? new List<PaymentAppliedToInvoice.Full>();
+				info.PaymentSchedules = (PaymentSchedule.App.GetByInvoiceID(InvoiceID).PagedData ?? new List<PaymentSchedule.Full>()).OrderBy(x => x.PaymentDueDate.ToDateTimeNullable()).ToList();
+				var paid = info.Payments.Sum(x => x.Amount);
+				info.AmountRemaining = info.Amount - paid;
+				info.PaidInFull = info.AmountRemaining <= 0;
+				var today = ClientSettings.ClientSettingsHelper.ClientNow().Date;
+				decimal scheduled = 0;
+				foreach (var ps in info.PaymentSchedules)
+				{
+					scheduled += ps.AmountDue;
+					if (scheduled <= paid) continue;
+					var due = ps.PaymentDueDate.ToDateTimeNullable();
+					if (due.HasValue && due.Value.Date < today)
+					{
+						info.Overdue = true;
+						info.OverdueAmount = scheduled - paid;
+					}
+					else if (!info.NextPaymentAmount.HasValue)
+					{
+						info.NextPaymentDate = ps.PaymentDueDate;
+						info.NextPaymentAmount = Math.Min(ps.AmountDue, scheduled - paid);
+						info.DueToday = due.HasValue && due.Value.Date == today;
+						if (info.DueToday) info.DueTodayAmount = info.NextPaymentAmount.Value;
+					}
+				}
+				info.MoreThanOnePayment = info.Payments.Count > 1;
+				info.MoreThanOnePaymentSchedule = info.PaymentSchedules.Count > 1;
+				info.CanMakePayment = !info.PaidInFull;
+				info.Status = new InvoiceLatestStatus { Status = info.PaidInFull ? InvoiceLatestStatusEnum.PaidInFull : InvoiceLatestStatusEnum.RequiresPayment, Amount = info.Amount, AmountPaid = paid, AmountRemaining = info.AmountRemaining };
+				info.StatusDescription = info.PaidInFull ? "Paid In Full" : (info.Overdue ? "Overdue" : "Requires Payment");
+				return info;
+			}
+
 			public static PagedResult<Full> SearchForIDs(List<Guid> InvoiceIDs, QueryModifier modifier = null)
 			{
 				using (var ctx = NewDataContext)
