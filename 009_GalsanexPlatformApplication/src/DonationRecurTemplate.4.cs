@@ -634,6 +634,55 @@ namespace Galsanex.Platform.Application
 		}
 
 
+		/// <summary>
+		/// Applies the shape's schedule to the template and rebuilds its offline schedule rows.
+		/// </summary>
+		static ValidationResultCollection ChangeSchedule(System.Guid DonationRecurTemplateID, RecurringGiftShape shape)
+		{
+			using (TransactionScope ts = TransactionHelper.NewReadCommitted())
+			{
+				var rec = shape.ApplyRecurChangesToRecur(Get(DonationRecurTemplateID));
+				var vrc = Update(rec);
+				if (vrc.WasSuccessful)
+					vrc += DonationRecurTemplateSchedule.App.ReconcileForRecur(DonationRecurTemplateID);
+				if (vrc.WasSuccessful) ts.Complete();
+				return vrc;
+			}
+		}
+
+		/// <summary>
+		/// Applies the shape's schedule and payment method (online or offline) to the template,
+		/// cancels its current subscriptions, then creates new ones (online) or rebuilds the
+		/// offline schedule rows.
+		/// </summary>
+		static ValidationResultCollection ChangePaymentAndScheduleForOnlineOrOffline(System.Guid DonationRecurTemplateID, RecurringGiftShape shape)
+		{
+			using (TransactionScope ts = TransactionHelper.NewReadCommitted())
+			{
+				var rec = shape.ApplyRecurChangesToRecur(Get(DonationRecurTemplateID));
+				rec = shape.PaymentOptions.PaymentMode == "Offline" ? shape.ApplyOfflinePaymentChangesToRecur(rec) : shape.ApplyOnlinePaymentChangesToRecur(rec);
+				var vrc = Update(rec);
+				if (vrc.WasSuccessful)
+					vrc += PaymentSubscription.App.CancelAllSubscriptions(DonationRecurTemplateID);
+				if (vrc.WasSuccessful)
+				{
+					if (!rec.OfflinePayments)
+						vrc += PaymentSubscription.App.CreateAllSubscriptionsForParentFromShape(DonationRecurTemplateID, new DonationRecurTemplate().GetSystemClassId(), shape);
+					else
+						vrc += DonationRecurTemplateSchedule.App.ReconcileForRecur(DonationRecurTemplateID);
+				}
+				if (vrc.WasSuccessful) ts.Complete();
+				return vrc;
+			}
+		}
+
+		static ValidationResultCollection UpdateWithMetaData(DonationRecurTemplate rec, ParameterDictionary MetaDatas)
+		{
+			var changes = new ParameterDictionary(rec);
+			changes["MetaDatas"] = MetaDatas;
+			return Update(rec.DonationRecurTemplateID, changes);
+		}
+
 		public static ValidationResultCollection CreateNew(RecurringGiftShape shape)
 		{
 

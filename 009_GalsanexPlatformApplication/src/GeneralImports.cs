@@ -31,6 +31,135 @@ namespace Galsanex.Platform.Application
             return result;
         }
 
+        private static void LogReconcileAction(ImportLogLineItem LineItem, string ActionTaken)
+        {
+            var action = ImportLogLineItemAction.App.NewWithImportLogLineItemID(LineItem.ImportLogLineItemID);
+            action.ActionTaken = ActionTaken;
+            action.Resolved = true;
+            ImportLogLineItemAction.App.Update(action);
+        }
+
+        /// <summary>
+        /// Adds the email address to the parent, or updates the parent's record of that address
+        /// (type, do not publish, do not email). Nothing is saved unless Commit is true.
+        /// </summary>
+        public static ValidationResultCollection ReconcileEmailAddress(string Email, string EmailTypeTitle, bool DoNotPublish, Guid ParentID, int ParentSystemClassID, string ParentTitle, ImportLogLineItem LineItem, bool Commit, bool DoNotEmail)
+        {
+            var result = ValidationResultCollection.Success;
+            if (string.IsNullOrEmpty(Email))
+                return result;
+            Email = Email.Trim();
+            if (Commit)
+            {
+                EmailAddress address = EmailAddress.App.Get(ParentID, ParentSystemClassID, Email) ?? EmailAddress.App.New(ParentID, ParentSystemClassID);
+                address.Email = Email;
+                if (EmailTypeTitle != null)
+                    address.EmailTypeID = EmailType.App.GetOrCreate(EmailTypeTitle).EmailTypeID;
+                address.DoNotPublish = DoNotPublish;
+                address.DoNotEmail = DoNotEmail;
+                result += EmailAddress.App.Update(address);
+            }
+            LogReconcileAction(LineItem, string.Format("Set email address {0} for {1}.", Email, ParentTitle));
+            return result;
+        }
+
+        /// <summary>
+        /// Adds the phone number (of the given type, else the default type) to the parent unless
+        /// the parent already has it; a given extension or do-not-publish flag is stored on the
+        /// number. Nothing is saved unless Commit is true.
+        /// </summary>
+        public static ValidationResultCollection ReconcilePhoneNumber(string Number, string Extension, bool? DoNotPublish, Guid ParentID, int ParentSystemClassID, string ParentTitle, ImportLogLineItem LineItem, bool Commit, string PhoneNumberTypeTitle = null)
+        {
+            var result = ValidationResultCollection.Success;
+            if (string.IsNullOrEmpty(Number))
+                return result;
+            if (Commit)
+            {
+                var typeID = string.IsNullOrEmpty(PhoneNumberTypeTitle) ? PhoneNumberType.App.GetDefaultID() : PhoneNumberType.App.GetOrCreateByTitle(PhoneNumberTypeTitle).PhoneNumberTypeID;
+                result += PhoneNumber.App.ReconcileNumberFor(ParentID, ParentSystemClassID, Number, typeID);
+                if (result.WasSuccessful && (!string.IsNullOrEmpty(Extension) || DoNotPublish.HasValue))
+                {
+                    var phone = PhoneNumber.App.GetOrCreate(Number.Replace("-", "").Replace("(", "").Replace(")", ""));
+                    if (!string.IsNullOrEmpty(Extension)) phone.Extension = Extension;
+                    if (DoNotPublish.HasValue) phone.DoNotPublish = DoNotPublish.Value;
+                    result += PhoneNumber.App.Update(phone);
+                }
+            }
+            LogReconcileAction(LineItem, string.Format("Set phone number {0} for {1}.", Number, ParentTitle));
+            return result;
+        }
+
+        /// <summary>
+        /// Adds the address to the parent. An address already imported for the same household
+        /// (HouseholdId in OutsideSystemName) is shared instead of created again. Nothing is saved
+        /// unless Commit is true.
+        /// </summary>
+        public static ValidationResultCollection ReconcileAddress(string OutsideSystemName, string HouseholdId, string AddressTypeTitle, string Address1, string Address2, string City, string Region, string PostalCode, string CountryCode,
+            bool? ReceiveMail, bool? DoNotPublish, bool MakeDefault, string SalutationFirstnameOverride, string SalutationLastnameOverride, string FamilySalutationOverride, string GreetingOverride,
+            Guid ParentID, int ParentSystemClassID, string ParentTitle, ImportLogLineItem LineItem, bool Commit)
+        {
+            var result = ValidationResultCollection.Success;
+            if (string.IsNullOrEmpty(Address1) && string.IsNullOrEmpty(City) && string.IsNullOrEmpty(PostalCode))
+                return result;
+            if (Commit)
+            {
+                Guid? addressID = null;
+                if (!string.IsNullOrEmpty(HouseholdId))
+                {
+                    var map = ImportLogMap.App.Get(HouseholdId, OutsideSystemName, "tw_Address");
+                    if (map != null) addressID = map.OurID;
+                }
+                if (!addressID.HasValue)
+                {
+                    var address = Address.App.New();
+                    address.Address1 = Address1;
+                    address.Address2 = Address2;
+                    address.City = City;
+                    address.Region = Region;
+                    address.PostalCode = PostalCode;
+                    address.CountryCode = CountryCode;
+                    address.DoNotPublish = DoNotPublish ?? false;
+                    address.SalutationFirstnameOverride = SalutationFirstnameOverride;
+                    address.SalutationLastnameOverride = SalutationLastnameOverride;
+                    address.FamilySalutationOverride = FamilySalutationOverride;
+                    address.GreetingOverride = GreetingOverride;
+                    result += Address.App.InsertWithoutSimilarityChecking(address);
+                    addressID = address.AddressID;
+                    if (result.WasSuccessful && !string.IsNullOrEmpty(HouseholdId))
+                        result += ImportLogMap.App.Force(HouseholdId, OutsideSystemName, "tw_Address", address.AddressID);
+                }
+                if (result.WasSuccessful)
+                    result += AddressJoin.App.Reconcile(ParentID, ParentSystemClassID, addressID.Value, MakeDefault);
+                if (result.WasSuccessful && (AddressTypeTitle != null || ReceiveMail.HasValue))
+                {
+                    var join = AddressJoin.App.GetByParentIDAndAddressID(ParentID, addressID.Value);
+                    if (AddressTypeTitle != null) join.AddressTypeID = AddressType.App.GetOrCreate(AddressTypeTitle).AddressTypeID;
+                    if (ReceiveMail.HasValue) join.ReceiveMail = ReceiveMail.Value;
+                    result += AddressJoin.App.Update(join);
+                }
+            }
+            LogReconcileAction(LineItem, string.Format("Set address {0}, {1} for {2}.", Address1, City, ParentTitle));
+            return result;
+        }
+
+        /// <summary>
+        /// Adds or updates each custom field value of MetaData on the parent; fields not listed are
+        /// kept. Nothing is saved unless Commit is true.
+        /// </summary>
+        public static ValidationResultCollection ReconcileMetaData(System.Collections.Generic.Dictionary<string, string> MetaData, Guid ParentID, int ParentSystemClassID, string ParentTitle, ImportLogLineItem LineItem, bool Commit)
+        {
+            var result = ValidationResultCollection.Success;
+            if (MetaData == null || MetaData.Count == 0)
+                return result;
+            if (Commit)
+            {
+                foreach (var kv in MetaData)
+                    result += MetaDataValue.App.Reconcile(MetaDataValue.App.New(ParentID, ParentSystemClassID, kv.Key, kv.Value, MetaDataValue.App.GetTypeFromObject(kv.Value)));
+            }
+            LogReconcileAction(LineItem, string.Format("Set {0} custom field(s) for {1}.", MetaData.Count, ParentTitle));
+            return result;
+        }
+
         /// <summary>
         /// Returns true only when the result carries errors and an unresolved exception action was
         /// saved against the line item. A null or successful result returns false.
