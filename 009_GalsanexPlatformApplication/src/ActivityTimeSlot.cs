@@ -1004,7 +1004,7 @@ namespace Galsanex.Platform.Application
                                 if (changed)
                                 {
                                     var worklogs = VolunteerWorkLog.App.GetByVolunteerSignupID(existing.VolunteerSignupID, null).PagedData;
-                                    var time = worklogs.Sum(x => x.MinutesWorked ?? 0);
+                                    var time = worklogs.Sum(x => (int?)x.MinutesWorked ?? 0);
                                     // Compared against the new total. Example: 90 minutes logged
                                     // against a new 120 clears CompletedOn; when the logged
                                     // minutes reach the total, CompletedOn is left as is.

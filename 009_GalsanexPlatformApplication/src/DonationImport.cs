@@ -1198,7 +1198,7 @@ namespace Galsanex.Platform.Application
                             if (ret2.WasSuccessful && !string.IsNullOrEmpty(Phone))
                             {
                                 PhoneNumber pn = PhoneNumber.App.GetOrCreate(Phone);
-                                ret += PhoneNumberJoin.App.AddTo(pn.PhoneNumberID, pID, pSCI);
+                                ret += PhoneNumberJoin.App.AddTo(pn.PhoneNumberID, pID, pSCI, true);
                             }
 
 

@@ -281,20 +281,20 @@ namespace Galsanex.Platform.Application
 				// the catch in DoImport.
 				result = Payment.App.ApplyNewPaymentToInvoice(out applyResult, Finder.Amount, donation.InvoiceID.Value, donation.DonationID, donation.GetSystemClassId(),
 						"Check", new PaymentTypeCheck { CheckNumber = Finder.CheckNumber, NameOnCheck = nameOC }, null, null, null, null, null,
-						paymentdate, null, notes);
+						paymentdate, null, notes, null, null, null);
 			}
 			else if(paymentType.Contains("cash"))
 			{
 				result = Payment.App.ApplyNewPaymentToInvoice(out applyResult, Finder.Amount, donation.InvoiceID.Value, donation.DonationID, donation.GetSystemClassId(),
 						"Cash", null, null, new PaymentTypeCash { GivenByName = Finder.CashGivenBy, TakenByName = Finder.CashTakenBy }, null, null, null,
-						paymentdate, null);
+						paymentdate, null, null, null, null, null);
 			}
 			else if(paymentType.Contains("card"))
 			{
 				var notes = string.Format("Imported Credit Card payment for {0}", Finder.NameOnCard);
 				result = Payment.App.ApplyNewPaymentToInvoice(out applyResult, Finder.Amount, donation.InvoiceID.Value, donation.DonationID, donation.GetSystemClassId(),
 						"Credit Card", null, new PaymentTypeCreditCard.Full { LastFour = Finder.LastFourOfCard, NameOnCard = Finder.NameOnCard }, null, null, null, null,
-						paymentdate, null, notes);
+						paymentdate, null, notes, null, null, null);
 			}
 			else if(paymentType.Contains("other"))
 			{
@@ -316,7 +316,7 @@ namespace Galsanex.Platform.Application
                             AccountNumber = Finder.OtherAccountNumber,
                             Name = Finder.OtherPaymentName ?? donation.GivingName
                         }, null, null,
-                        paymentdate, null, notes);
+                        paymentdate, null, notes, null, null, null);
 			}
             else if(paymentType.Contains("external"))
             {

@@ -187,6 +187,65 @@ namespace Galsanex.Platform.Application
                         true, true, true, false, false, true, true, true, false, false);
             }
 
+            /// <summary>
+            /// The IDs of the enrollments in the chosen terms ("By Term": TermID; "By Academic Year":
+            /// the terms of SuperTermID; "By Date": the terms running on RunOnDate) and programs
+            /// (Program.App.GetListOfProgramsManagedForProgramChoice; no choice means all). Unless
+            /// IgnoreAttrition, an enrollment is kept only when the flag for how its student went
+            /// through the term is set: no leaving during the term (completed and continued on), left
+            /// before the term's end (in the middle of the term), or left on its last day, graduated
+            /// or not. The "By Term" flags apply to "By Term", the others to the other choices.
+            /// </summary>
+            public static IQueryable<Guid> CreateSuperTermAndTermLogicForEnrollments(System.Data.Linq.DataContext Context,
+                string ChooseTermType, Guid? TermID, Guid? SuperTermID, string RunOnDate,
+                string ChooseProgramType, Guid? ProgramID, Guid? ProgramGroupID, Guid? StartProgramID, Guid? EndProgramID,
+                bool StudentswhoCompletedAcademicYearandContinuedOn, bool StudentswhoGraduatedatendofTermOrAcademicYear,
+                bool StudentleftafterCompletingAcademicSchoolYearDidntGraduate, bool Inmiddleofaterm,
+                bool Attheendofatermbutnotinnextterminacademic, bool StudentswhoCompletedTermandContinuedOn,
+                bool StudentswhoGraduatedatendofTerm, bool StudentleftaftercompletingTermDidntGraduate,
+                bool InmiddleoftheTerm, bool IgnoreAttrition)
+            {
+                var terms = Context.GetTable<tw_Term>().AsQueryable();
+                if (ChooseTermType == "By Term")
+                    terms = terms.Where(t => t.TermID == TermID);
+                else if (ChooseTermType == "By Academic Year")
+                    terms = terms.Where(t => t.SuperTermID == SuperTermID);
+                else if (ChooseTermType == "By Date")
+                {
+                    DateTime on = RunOnDate.ToDateTimeNullable() ?? ClientSettings.ClientSettingsHelper.ClientNow().Date;
+                    terms = terms.Where(t => Convert.ToDateTime(t.BeginDate) <= on && Convert.ToDateTime(t.EndDate) >= on);
+                }
+
+                var query = from e in Context.GetTable<tw_Enrollment>()
+                            join tjp in Context.GetTable<tw_TermJoinProgram>() on e.TermJoinProgramID equals tjp.TermJoinProgramID
+                            join t in terms on tjp.TermID equals t.TermID
+                            select new { e.EnrollmentID, e.AdmissionID, tjp.ProgramID, Begin = Convert.ToDateTime(t.BeginDate), End = Convert.ToDateTime(t.EndDate) };
+
+                var programs = Program.App.GetListOfProgramsManagedForProgramChoice(ChooseProgramType, ProgramID, ProgramGroupID, StartProgramID, EndProgramID);
+                if (programs != null)
+                    query = query.Where(x => programs.Contains(x.ProgramID));
+
+                if (!IgnoreAttrition)
+                {
+                    bool byTerm = ChooseTermType == "By Term";
+                    bool keepContinued = byTerm ? StudentswhoCompletedTermandContinuedOn : StudentswhoCompletedAcademicYearandContinuedOn;
+                    bool keepMiddle = byTerm ? InmiddleoftheTerm : Inmiddleofaterm;
+                    bool keepGraduated = byTerm ? StudentswhoGraduatedatendofTerm : StudentswhoGraduatedatendofTermOrAcademicYear;
+                    bool keepLeft = byTerm ? StudentleftaftercompletingTermDidntGraduate : (StudentleftafterCompletingAcademicSchoolYearDidntGraduate || Attheendofatermbutnotinnextterminacademic);
+                    var left = from l in Context.GetTable<tw_AdmissionLog>()
+                               join m in Context.GetTable<tw_MatriculationStatus>() on l.MatriculationStatusID equals m.MatriculationStatusID
+                               where l.LeftDate != null && l.LeftDate != ""
+                               select new { l.AdmissionID, Left = Convert.ToDateTime(l.LeftDate), m.Graduated };
+                    query = query.Where(x =>
+                        (keepContinued && !left.Any(l => l.AdmissionID == x.AdmissionID && l.Left >= x.Begin && l.Left <= x.End))
+                        || (keepMiddle && left.Any(l => l.AdmissionID == x.AdmissionID && l.Left >= x.Begin && l.Left < x.End))
+                        || (keepGraduated && left.Any(l => l.AdmissionID == x.AdmissionID && l.Left == x.End && l.Graduated))
+                        || (keepLeft && left.Any(l => l.AdmissionID == x.AdmissionID && l.Left == x.End && !l.Graduated)));
+                }
+
+                return query.Select(x => x.EnrollmentID);
+            }
+
             public static IQueryable<Guid> CreateSuperTermAndTermLogicForEnrollments(
                System.Data.Linq.DataContext Context, EnrollmentQueryParameterShape enr_shape, bool IgnoreAttrition)
             {
