@@ -373,6 +373,21 @@ namespace Galsanex.Platform.Application
                 return _new;
             }
             /// <summary>
+            /// The events of the feed's calendars between BeginDate and EndDate: only public events
+            /// for a public feed, also those the viewer may see for a personal one.
+            /// </summary>
+            public static List<CalendarItem> GetEvents(Guid CalendarFeedID, DateTime? BeginDate, DateTime? EndDate)
+            {
+                var feed = Get(CalendarFeedID);
+                if (feed == null) return new List<CalendarItem>();
+                List<Guid> calendars;
+                using (var ctx = NewDataContext)
+                    calendars = ctx.tw_CalendarFeedJoinCalendars.Where(x => x.CalendarFeedID == CalendarFeedID).Select(x => x.CalendarID).ToList();
+                var modifier = new QueryModifier { StartDate = BeginDate, EndDate = EndDate };
+                return CalendarUIHelper.GetEvents(calendars, modifier, feed.IsPublic, !feed.IsPublic, false, false);
+            }
+
+            /// <summary>
             /// An empty string is returned when the feed is missing, when it has no events in the
             /// range, or when the format is neither ICS nor RSS.
             /// </summary>

@@ -49,8 +49,8 @@ namespace Galsanex.Platform.Application
 
                 // All Include* switches are fixed to false here. Only the four outcome flags from
                 // the UI change which enrollments the term logic yields.
-                var attrition_logic = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(context, "By Term", TermID, null, null, ProgramChoice, ProgramID, ProgramGroupID, StartProgramID, EndProgramID, IncludeInactive: false, IncludeNotStarted: false, IncludeWithdrawDates: false, IncludeGraduated: false, IncludeRedo: false, 
-                                                                                                                                   StudentswhoCompletedTermandContinuedOn, StudentswhoGraduatedatendofTerm, StudentleftaftercompletingTermDidntGraduate, InmiddleoftheTerm, IncludeStudent: false);
+                var attrition_logic = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(context, "By Term", TermID, null, null, ProgramChoice, ProgramID, ProgramGroupID, StartProgramID, EndProgramID, false, false, false, false, false, 
+                                                                                                                                   StudentswhoCompletedTermandContinuedOn, StudentswhoGraduatedatendofTerm, StudentleftaftercompletingTermDidntGraduate, InmiddleoftheTerm, false);
                 // Re-selects through tw_Enrollment so only ids of existing enrollments come back.
                 // The query stays deferred, so callers can compose on it.
                 var results = from e in context.GetTable<tw_Enrollment>() where attrition_logic.Contains(e.EnrollmentID) select e.EnrollmentID;

@@ -246,6 +246,24 @@ namespace Galsanex.Platform.Application
                 return query.Select(x => x.EnrollmentID);
             }
 
+            /// <summary>
+            /// The programs of the person's student's current enrollments: in the terms running
+            /// today, or in the academic year SuperTermID when one is given.
+            /// </summary>
+            public static List<Program> GetCurrentEnrollmentsForPersonsStudent(Guid PersonID, Guid? SuperTermID = null)
+            {
+                using (PlatformDataContext ctx = Enrollment.NewDataContext)
+                {
+                    var enrollments = SuperTermID.HasValue
+                        ? CreateSuperTermAndTermLogicForEnrollments(ctx, "By Academic Year", null, SuperTermID, null, null, null, null, null, null,
+                            true, true, true, false, false, true, true, true, false, false)
+                        : CreateEnrollmentLogicForToday(ctx);
+                    return (from e in ctx.tw_Enrollments
+                            where enrollments.Contains(e.EnrollmentID) && e.tw_Admission.tw_Student.PersonID == PersonID
+                            select e.tw_TermJoinProgram.tw_Program).Distinct().ToList().Select(p => new Program(p)).ToList();
+                }
+            }
+
             public static IQueryable<Guid> CreateSuperTermAndTermLogicForEnrollments(
                System.Data.Linq.DataContext Context, EnrollmentQueryParameterShape enr_shape, bool IgnoreAttrition)
             {
