@@ -15,6 +15,20 @@ namespace Galsanex.Platform.Application
     {
         public partial class App : GalsanexCrudApplicationLogic<Course, tw_Course, Full, Guid, App>
         {
+            /// <summary>
+            /// Whether the person teaches the course (an associate may edit only their own courses).
+            /// </summary>
+            public static bool AssociateHasEditRights(Guid CourseID, Guid PersonID)
+            {
+                using (var db = NewDataContext)
+                {
+                    return (from cjt in db.tw_CourseJoinTeachers
+                            join t in db.tw_Teachers on cjt.TeacherID equals t.TeacherID
+                            where cjt.CourseID == CourseID && t.PersonID == PersonID
+                            select cjt).Any();
+                }
+            }
+
 
             public static Guid? GetSuperTermOfCourse(Guid CourseID)
             {

@@ -155,6 +155,24 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public class App : GalsanexCrudApplicationLogic<CourseJoinTeacher, Galsanex.Platform.Application.Data.tw_CourseJoinTeacher, CourseJoinTeacher.Full, System.Guid, CourseJoinTeacher.App>
         {
+            /// <summary>
+            /// The person's teaching assignments for courses whose term runs today.
+            /// </summary>
+            public static PagedResult<CourseJoinTeacher.Full> ForTeacherForToday(Guid PersonID)
+            {
+                DateTime today = ClientSettings.ClientSettingsHelper.ClientNow().Date;
+                using (var ctx = CourseJoinTeacher.NewDataContext)
+                {
+                    var ids = from cjt in ctx.tw_CourseJoinTeachers
+                              join t in ctx.tw_Teachers on cjt.TeacherID equals t.TeacherID
+                              join c in ctx.tw_Courses on cjt.CourseID equals c.CourseID
+                              where t.PersonID == PersonID
+                                  && Convert.ToDateTime(c.tw_Term.BeginDate) <= today && Convert.ToDateTime(c.tw_Term.EndDate) >= today
+                              select cjt.CourseJoinTeacherID;
+                    return new PagedResult<CourseJoinTeacher.Full> { PagedData = search_query(ctx).Where(x => ids.Contains(x.CourseJoinTeacherID)).ToList() };
+                }
+            }
+
             
             public static PagedResult<CourseJoinTeacher.Full> GetByTeacherID(System.Guid TeacherID, QueryModifier modifier = null)
             {

@@ -183,6 +183,37 @@ namespace Galsanex.Platform.Application
 		#region Search and CRUD methods
 		public partial class App : GalsanexCrudApplicationLogic<EvaluationMatrix, tw_EvaluationMatrix, EvaluationMatrix.Full, Guid, App>
 		{
+            /// <summary>
+            /// The registrations that have values entered for items of the matrix.
+            /// </summary>
+            public static List<Registration.Full> GetCountOfAssessmentsAgainstMatrix(Guid EvaluationMatrixID)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var registrationIDs = from v in ctx.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods
+                                          join i in ctx.tw_EvaluationMatrixItems on v.EvaluationMatrixItemID equals i.EvaluationMatrixItemID
+                                          join r in ctx.tw_RegistrationJoinAssessmentPeriods on v.RegistrationJoinAssessmentPeriodID equals r.RegistrationJoinAssessmentPeriodID
+                                          where i.EvaluationMatrixID == EvaluationMatrixID
+                                          select r.RegistrationID;
+                    return GalsanexCrudApplicationLogicBase<Registration, tw_Registration, Registration.Full, Registration.App>.search_query(ctx)
+                        .Where(x => registrationIDs.Contains(x.RegistrationID)).ToList();
+                }
+            }
+
+            /// <summary>
+            /// How many values are entered for items of the matrix.
+            /// </summary>
+            public static int GetCountOfAssessmentsUsingMatrix(Guid EvaluationMatrixID)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    return (from v in ctx.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods
+                            join i in ctx.tw_EvaluationMatrixItems on v.EvaluationMatrixItemID equals i.EvaluationMatrixItemID
+                            where i.EvaluationMatrixID == EvaluationMatrixID
+                            select v).Count();
+                }
+            }
+
             public static PagedResult<EvaluationMatrix.Full> GetNotInParent(Guid ParentID, QueryModifier modifier = null)
             {
                 using (PlatformDataContext ctx = NewDataContext)

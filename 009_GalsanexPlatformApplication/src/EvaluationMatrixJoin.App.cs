@@ -36,6 +36,29 @@ namespace Galsanex.Platform.Application
         #region tw_EvaluationMatrixJoin Traits Definition
         public partial class App : GalsanexCrudApplicationLogic<EvaluationMatrixJoin, tw_EvaluationMatrixJoin, EvaluationMatrixJoin.Full, Guid, App>
         {
+            /// <summary>
+            /// "Student in Course (Term)" for each registration, in the join's course (or the
+            /// courses of its course template), that has values entered for items of the matrix.
+            /// </summary>
+            public static List<string> GetAssessmentsAgainstMatrixForErrorMessage(Guid EvaluationMatrixJoinID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var join = ctx.tw_EvaluationMatrixJoins.FirstOrDefault(x => x.EvaluationMatrixJoinID == EvaluationMatrixJoinID);
+                    if (join == null) return new List<string>();
+                    var registrationIDs = from v in ctx.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods
+                                          join i in ctx.tw_EvaluationMatrixItems on v.EvaluationMatrixItemID equals i.EvaluationMatrixItemID
+                                          join r in ctx.tw_RegistrationJoinAssessmentPeriods on v.RegistrationJoinAssessmentPeriodID equals r.RegistrationJoinAssessmentPeriodID
+                                          join reg in ctx.tw_Registrations on r.RegistrationID equals reg.RegistrationID
+                                          join c in ctx.tw_Courses on reg.CourseID equals c.CourseID
+                                          where i.EvaluationMatrixID == join.EvaluationMatrixID && (c.CourseID == join.ParentID || c.CourseTemplateID == join.ParentID)
+                                          select r.RegistrationID;
+                    return GalsanexCrudApplicationLogicBase<Registration, tw_Registration, Registration.Full, Registration.App>.search_query(ctx)
+                        .Where(x => registrationIDs.Contains(x.RegistrationID)).ToList()
+                        .Select(x => string.Format("{0} in {1} ({2})", x.SearchName, x.CourseTitle, x.TermTitle)).ToList();
+                }
+            }
+
             #region Application Units
             /// <summary>
             /// The caller's modifier gets the filter added in place, so a modifier reused

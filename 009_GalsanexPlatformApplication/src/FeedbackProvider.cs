@@ -144,6 +144,28 @@ namespace Galsanex.Platform.Application
 
 		public class App : GalsanexCrudApplicationLogic<FeedbackProvider, tw_FeedbackProvider, FeedbackProvider.Full, Guid, App>
 		{
+            /// <summary>
+            /// The students registered in the course, who may be asked for feedback on it.
+            /// </summary>
+            public static List<PossibleProviderShape> GetPossibleFeedbackProvidersForCourse(Guid? CourseID, QueryModifier modifier)
+            {
+                if (!CourseID.HasValue) return new List<PossibleProviderShape>();
+                using (var ctx = NewDataContext)
+                {
+                    return (from reg in ctx.tw_Registrations
+                            where reg.CourseID == CourseID.Value
+                            let student = reg.tw_Enrollment.tw_Admission.tw_Student
+                            select new PossibleProviderShape
+                            {
+                                StudentID = student.StudentID,
+                                PersonID = student.PersonID,
+                                FirstName = student.tw_Person.Firstname,
+                                LastName = student.tw_Person.Lastname,
+                                Include = true
+                            }).Distinct().ToList().OrderBy(x => x.LastName).ThenBy(x => x.FirstName).ToList();
+                }
+            }
+
             public static PagedResult<FeedbackProvider.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced with an empty one. A supplied modifier is mutated,

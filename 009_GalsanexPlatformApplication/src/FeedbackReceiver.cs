@@ -169,6 +169,25 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<FeedbackReceiver, tw_FeedbackReceiver, Full, Guid, App>
         {
+            /// <summary>
+            /// The IDs of the teacher's courses in the current academic year that have no course
+            /// feedback yet, by course title.
+            /// </summary>
+            public static List<Guid> NewCourseFeedbackPortalView(Guid TeacherID, QueryModifier modifier)
+            {
+                Guid? superTermID = ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.CurrentSuperTerm>.GetValue();
+                using (var ctx = NewDataContext)
+                {
+                    return (from cjt in ctx.tw_CourseJoinTeachers
+                            join c in ctx.tw_Courses on cjt.CourseID equals c.CourseID
+                            where cjt.TeacherID == TeacherID
+                                && (superTermID == null || c.tw_Term.SuperTermID == superTermID)
+                                && !ctx.tw_FeedbackReceivers.Any(fr => fr.ParentID == c.CourseID)
+                            orderby c.Title
+                            select c.CourseID).Distinct().ToList();
+                }
+            }
+
 
             /// <summary>
             /// Only the parent fields are set here. Everything else keeps the defaults from New().
