@@ -288,6 +288,24 @@ namespace Galsanex.Platform.Application
             }
         public class App : GalsanexCrudApplicationLogic<Assessment, tw_Assessment, Assessment.Full, Guid, App>
         {
+            /// <summary>
+            /// The assessments (grades) already given to registrations of the course in the
+            /// assessment period of the link.
+            /// </summary>
+            public static List<Assessment.Full> GetByCourseJoinAssessmentPeriodID(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var used = from cjap in ctx.tw_CourseJoinAssessmentPeriods
+                               join reg in ctx.tw_Registrations on cjap.CourseID equals reg.CourseID
+                               join rjap in ctx.tw_RegistrationJoinAssessmentPeriods on reg.RegistrationID equals rjap.RegistrationID
+                               where cjap.CourseJoinAssessmentPeriodID == CourseJoinAssessmentPeriodID
+                                   && rjap.AssessmentPeriodID == cjap.AssessmentPeriodID && rjap.AssessmentID != null
+                               select rjap.AssessmentID.Value;
+                    return search_query(ctx, modifier).Where(a => used.Contains(a.AssessmentID)).ToList();
+                }
+            }
+
 
 
       /// <summary>

@@ -14,6 +14,7 @@ using System.Xml.Serialization;
 using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Helpers;
 using JalmeVo.APIs.Portal.Application.Users;
+using LinqKit;
 
 namespace Galsanex.Platform.Application
 {

@@ -1,0 +1,12 @@
+using Galsanex.Platform.Application.Data;
+
+namespace JalmeVo.Data
+{
+    /// <summary>
+    /// The data context of the earlier (JalmeVo) data layer, on the same database as the platform.
+    /// </summary>
+    public class JalmeVoDataContext : System.Data.Linq.DataContext
+    {
+        public JalmeVoDataContext() : base(Connection.GetConnectionString()) { }
+    }
+}
