@@ -16,7 +16,6 @@ using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Lib.Application;
 
 using Galsanex.Common.Admin.Views;
-using static JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Objects;
 
 // Finder type: Galsanex.Platform.Application.Views.DocumentTemplateJoinView
 namespace Galsanex.Platform.Application

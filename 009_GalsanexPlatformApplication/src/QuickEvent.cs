@@ -1,0 +1,70 @@
+using System;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Validation;
+
+namespace Galsanex.Platform.Application
+{
+    /// <summary>
+    /// A new event with its one occurrence, as entered on the short "Add Event" form or read by the
+    /// event import. Save creates both.
+    /// </summary>
+    public class QuickEvent
+    {
+        public Guid EventID { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public Guid? TemplateID { get; set; }
+        public bool AllDay { get; set; }
+        /// <summary>
+        /// Set when the event comes from an import rather than the form.
+        /// </summary>
+        public bool ForImport { get; set; }
+        public DateTime BeginDateTime { get; set; }
+        public DateTime EndDateTime { get; set; }
+
+        /// <summary>
+        /// A new quick event for the given times; without them, the coming hour.
+        /// </summary>
+        public static QuickEvent GetNew(DateTime? BeginDateTime, DateTime? EndDateTime)
+        {
+            var begin = BeginDateTime ?? DateTime.Now.Date.AddHours(DateTime.Now.Hour + 1);
+            return new QuickEvent { EventID = Guid.NewGuid(), BeginDateTime = begin, EndDateTime = EndDateTime ?? begin.AddHours(1) };
+        }
+
+        /// <summary>
+        /// Saves the event and its occurrence; nothing is kept unless both are saved.
+        /// </summary>
+        public ValidationResultCollection Save()
+        {
+            using (var ts = TransactionHelper.NewReadCommitted())
+            {
+                var ev = Event.App.New();
+                if (EventID != Guid.Empty) ev.EventID = EventID;
+                ev.Title = Title;
+                ev.Description = Description;
+                ev.TemplateID = TemplateID;
+                var results = Event.App.Update(ev);
+                EventID = ev.EventID;
+
+                if (results.WasSuccessful)
+                {
+                    var occurrence = Occurrence.App.New(ev.EventID, ev.GetSystemClassId());
+                    occurrence.Title = Title;
+                    occurrence.Description = Description;
+                    occurrence.TemplateID = TemplateID;
+                    occurrence.AllDay = AllDay;
+                    occurrence.BeginDateTime = BeginDateTime;
+                    occurrence.EndDateTime = EndDateTime;
+                    results += Occurrence.App.Update(occurrence);
+                }
+
+                if (results.WasSuccessful)
+                {
+                    results.Data = ev.EventID;
+                    ts.Complete();
+                }
+                return results;
+            }
+        }
+    }
+}
