@@ -223,6 +223,93 @@ namespace Galsanex.Platform.Application
           return result;
         }//END Send Public Alerts For
       
+      /// <summary>
+      /// Records an offline payment (check, cash, offline card or eCheck, other) of Amount on the
+      /// pledge's invoice, completes the pledge when it is then paid in full, and sends the pledge
+      /// payment confirmation email when asked.
+      /// </summary>
+      public static ValidationResultCollection ApplyOfflinePaymentToPledge(Guid DonationID, decimal Amount, PaymentOptionsShape Payment, string PaymentDate, bool SendConfirmationEmail, string Description)
+      {
+        var result = ValidationResultCollection.Success;
+        var donation = GetFull(DonationID);
+        if (donation == null || !donation.InvoiceID.HasValue)
+        {
+          result.AddResult("DonationID", "The pledge has no invoice to apply the payment to.");
+          return result;
+        }
+        Payment = Payment ?? new PaymentOptionsShape { PaymentMode = "Offline" };
+        string type = Payment.OfflinePaymentType ?? "";
+        PaymentTypeCheck byCheck = null;
+        PaymentTypeCreditCard.Full byCard = null;
+        PaymentTypeCash byCash = null;
+        PaymentTypeOther byOther = null;
+        PaymentTypeAch.Full byAch = null;
+        string paymentType;
+        if (type.Contains("Check"))
+        {
+          paymentType = "Check";
+          byCheck = new PaymentTypeCheck { CheckNumber = Payment.CheckNumber, NameOnCheck = Payment.NameOnCheck };
+        }
+        else if (type.Contains("Cash"))
+        {
+          paymentType = "Cash";
+          byCash = new PaymentTypeCash { GivenByName = Payment.GivenByName, TakenByName = Payment.TakenByName };
+        }
+        else if (type.Contains("Credit Card"))
+        {
+          paymentType = "Credit Card";
+          byCard = new PaymentTypeCreditCard.Full { LastFour = Payment.OfflineLastFourOnCreditCard, NameOnCard = Payment.OfflineNameOnCard };
+        }
+        else if (type.Contains("eCheck"))
+        {
+          paymentType = "eCheck";
+          byAch = new PaymentTypeAch.Full { NameOnAccount = Payment.eCheckNameOnAccount, AccountType = Payment.eCheckTypeOfAccount, BankName = Payment.eCheckBankName };
+        }
+        else
+        {
+          paymentType = "Other";
+          byOther = new PaymentTypeOther { OtherPaymentType = Payment.OtherType, AccountNumber = Payment.OtherAccountNumber, Name = Payment.OtherName };
+        }
+
+        using (var scope = TransactionHelper.NewReadCommitted())
+        {
+          FinalizeAuthNetTransactionPayload payload;
+          result += Galsanex.Platform.Application.Payment.App.ApplyNewPaymentToInvoice(out payload, Amount, donation.InvoiceID.Value, DonationID, donation.GetSystemClassId(),
+            paymentType, byCheck, byCard, byCash, byOther, null, byAch, PaymentDate.ToDateTimeNullable() ?? DateTime.Now, Payment.TransactionId, Description, null, null, null, true);
+          if (result.WasSuccessful && donation.DonationType == "Open Pledge")
+          {
+            var check = GetFull(DonationID);
+            if (check.AmountPaid >= check.Amount)
+              result += CompletePledge(DonationID);
+          }
+          if (result.WasSuccessful)
+            scope.Complete();
+        }
+
+        if (result.WasSuccessful && SendConfirmationEmail)
+          result += SendPaymentMadeConfirmationEmailForDonation(DonationID, ClientSettingBase<Guid?, DonationPledgePaymentConfirmationEmailTemplateID>.GetValue());
+        return result;
+      }
+
+      /// <summary>
+      /// Emails the donor (the donor profile's email address) the confirmation template for a
+      /// payment made on the donation. Without a template or an address nothing is sent.
+      /// </summary>
+      public static ValidationResultCollection SendPaymentMadeConfirmationEmailForDonation(Guid DonationID, Guid? ConfirmationEmailTemplateID)
+      {
+        var result = ValidationResultCollection.Success;
+        if (!ConfirmationEmailTemplateID.HasValue)
+          return result;
+        var endUserEmailAccountID = ClientSettingBase<Guid?, EndUserDonationNotificationEmailAccountID>.GetValue() ?? ClientSettingBase<Guid?, EndUserNotificationEmailAccountID>.GetValue();
+        if (!endUserEmailAccountID.HasValue)
+          throw new Exception("The end-user email account is not set.  Please set this account.");
+        var donation = Get(DonationID);
+        var email = DonorProfile.App.GetActualEmailAddress(donation.DonorProfileID);
+        if (email == null || string.IsNullOrEmpty(email.Email))
+          return result;
+        return ConfirmationEmailTemplate.App.SendConfirmationEmail(ConfirmationEmailTemplateID.Value, endUserEmailAccountID.Value, DonationID, donation.GetSystemClassId(), email.Email, DonationID);
+      }
+
       public static ValidationResultCollection UpdateWithMetaData(Donation donation,
         ParameterDictionary MetaDatas,
         Boolean IgnoreAmount,
