@@ -465,6 +465,46 @@ namespace Galsanex.Platform.Application
                 return wrapper;
             }
 
+            /// <summary>
+            /// The block counts of a block time slot for a volunteer: the slot's minimum, maximum
+            /// and needed blocks, the blocks all volunteers signed up for, and the range this
+            /// volunteer may choose (their own signup can be changed, so it is not counted against
+            /// them). Null when the slot does not exist.
+            /// </summary>
+            public static ActivityTimeSlotBlocksSummary GetBlockSummaryFor(Guid ActivityTimeSlotID, Guid VolunteerID)
+            {
+                var slot = Get(ActivityTimeSlotID);
+                if (slot == null) return null;
+                using (var ctx = NewDataContext)
+                {
+                    var signups = ctx.tw_VolunteerSignups.Where(x => x.ActivityTimeSlotID == ActivityTimeSlotID && x.WithdrawnOn == null);
+                    var all = signups.Sum(x => (int?)x.NumberOfBlocks) ?? 0;
+                    var yours = signups.Where(x => x.VolunteerID == VolunteerID).Sum(x => (int?)x.NumberOfBlocks) ?? 0;
+                    var logged = signups.Where(x => x.VolunteerID == VolunteerID && x.CompletedOn != null).Sum(x => (int?)x.NumberOfBlocks) ?? 0;
+                    int size = slot.BlockSizeInMinutes;
+                    var summary = new ActivityTimeSlotBlocksSummary
+                    {
+                        BlockSizeInMinutes = size,
+                        NeededBlocks = slot.NeededBlocks,
+                        TotalMin = slot.MinimumBlocks,
+                        TotalMax = slot.MaximumBlocks,
+                        AlreadySignedUp = all,
+                        AlreadyLogged = logged,
+                        BlocksLeft = Math.Max(0, slot.NeededBlocks - all),
+                        YourMin = Math.Max(1, slot.MinimumBlocks)
+                    };
+                    summary.YourMax = Math.Min(slot.MaximumBlocks > 0 ? slot.MaximumBlocks : int.MaxValue, summary.BlocksLeft + yours);
+                    summary.TotalMinDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.TotalMin * size, " hour", " minute");
+                    summary.TotalMaxDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.TotalMax * size, " hour", " minute");
+                    summary.YourMinDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.YourMin * size, " hour", " minute");
+                    summary.YourMaxDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.YourMax * size, " hour", " minute");
+                    summary.AlreadySignedUpDisplay = DateTimeHelper.MakeNiceMinutesDisplay(all * size, " hour", " minute");
+                    summary.AlreadyLoggedDisplay = DateTimeHelper.MakeNiceMinutesDisplay(logged * size, " hour", " minute");
+                    summary.NeededBlocksDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.NeededBlocks * size, " hour", " minute");
+                    return summary;
+                }
+            }
+
             public static List<Full> GetShapeForVolunteerEventForSingle(Guid VolunteerEventID, QueryModifier modifier, string FilterByDay, Guid? ActivityTypeID, string OccurrenceBeginDateTimeString, string OccurrenceEndDateTimeString, bool DontUseOccurrences)
             {
                 // Null when no volunteer is logged in or no group was built. Otherwise only the

@@ -202,6 +202,49 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<ActivityType, tw_ActivityType, Full, Guid, App>
         {
             /// <summary>
+            /// The volunteer event's time slots as ActivityTimeSlot.App.GetShapeForVolunteerEvent
+            /// groups them (one group per occurrence time, plus the general block slots), with
+            /// each group's slots further grouped by activity type in SubTypes. Null when no
+            /// volunteer is logged in.
+            /// </summary>
+            public static List<ActivityType.Full> GetShapeForVolunteerEvent(Guid VolunteerEventID, QueryModifier modifier, string FilterByDay, string OccurrenceBeginDateTimeString, string OccurrenceEndDateTimeString, Guid ActivityTypeID, bool DontUseOccurrences)
+            {
+                var groups = ActivityTimeSlot.App.GetShapeForVolunteerEvent(VolunteerEventID, modifier, FilterByDay, ActivityTypeID == Guid.Empty ? (Guid?)null : ActivityTypeID, OccurrenceBeginDateTimeString, OccurrenceEndDateTimeString, DontUseOccurrences);
+                if (groups == null) return null;
+                return groups.Select(g => new ActivityType.Full
+                {
+                    VolunteerEventID = VolunteerEventID,
+                    SignupDisplay = g.OccurrenceDateDisplay,
+                    OccurrenceBeginDateTime = g.OccurrenceBeginDateTime,
+                    OccurrenceEndDateTime = g.OccurrenceEndDateTime,
+                    OccurrenceBeginDateTimeString = g.OccurrenceBeginDateTimeString,
+                    OccurrenceEndDateTimeString = g.OccurrenceEndDateTimeString,
+                    DontUseOccurrences = DontUseOccurrences,
+                    SubTypes = (g.SubTimeSlots ?? new List<ActivityTimeSlot.Full>()).GroupBy(s => s.ActivityTypeID).Select(t => new ActivityType.Full
+                    {
+                        ActivityTypeID = t.Key ?? Guid.Empty,
+                        Title = t.First().ActivityTypeTitle,
+                        VolunteerEventID = VolunteerEventID,
+                        SubTimeSlots = t.ToList(),
+                        AlreadySignedUp = t.Sum(s => s.AlreadySignedUp),
+                        HasSignup = t.Any(s => s.HasSignup)
+                    }).ToList()
+                }).ToList();
+            }
+
+            /// <summary>
+            /// The activity types used by the volunteer event's activities.
+            /// </summary>
+            public static List<ActivityType.Full> GetShapeForVolunteerEvent(Guid VolunteerEventID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var typeIDs = ctx.tw_Activities.Where(a => a.VolunteerEventID == VolunteerEventID).Select(a => a.ActivityTypeID);
+                    return ctx.tw_ActivityTypes.Where(t => typeIDs.Contains(t.ActivityTypeID)).ToList().Select(t => new ActivityType.Full(t)).ToList();
+                }
+            }
+
+            /// <summary>
             /// Returns null, not an empty list, when the event shape has no records. Callers must
             /// check for null.
             /// </summary>
