@@ -44,14 +44,14 @@ namespace Galsanex.Platform.Application
             {
                 using (var ctx = NewDataContext)
                 {
-                    var join = ctx.tw_EvaluationMatrixJoins.FirstOrDefault(x => x.EvaluationMatrixJoinID == EvaluationMatrixJoinID);
-                    if (join == null) return new List<string>();
+                    var matrixJoin = ctx.tw_EvaluationMatrixJoins.FirstOrDefault(x => x.EvaluationMatrixJoinID == EvaluationMatrixJoinID);
+                    if (matrixJoin == null) return new List<string>();
                     var registrationIDs = from v in ctx.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods
                                           join i in ctx.tw_EvaluationMatrixItems on v.EvaluationMatrixItemID equals i.EvaluationMatrixItemID
                                           join r in ctx.tw_RegistrationJoinAssessmentPeriods on v.RegistrationJoinAssessmentPeriodID equals r.RegistrationJoinAssessmentPeriodID
                                           join reg in ctx.tw_Registrations on r.RegistrationID equals reg.RegistrationID
                                           join c in ctx.tw_Courses on reg.CourseID equals c.CourseID
-                                          where i.EvaluationMatrixID == join.EvaluationMatrixID && (c.CourseID == join.ParentID || c.CourseTemplateID == join.ParentID)
+                                          where i.EvaluationMatrixID == matrixJoin.EvaluationMatrixID && (c.CourseID == matrixJoin.ParentID || c.CourseTemplateID == matrixJoin.ParentID)
                                           select r.RegistrationID;
                     return GalsanexCrudApplicationLogicBase<Registration, tw_Registration, Registration.Full, Registration.App>.search_query(ctx)
                         .Where(x => registrationIDs.Contains(x.RegistrationID)).ToList()

@@ -7,6 +7,6 @@ namespace JalmeVo.Data
     /// </summary>
     public class JalmeVoDataContext : System.Data.Linq.DataContext
     {
-        public JalmeVoDataContext() : base(Connection.GetConnectionString()) { }
+        public JalmeVoDataContext() : base(Galsanex.Platform.Application.Data.Connection.GetConnectionString()) { }
     }
 }
