@@ -631,6 +631,21 @@ namespace Galsanex.Platform.Application
 			}
 
 
+			/// <summary>
+			/// The activities the volunteer has signed up for, through any of their time slots.
+			/// </summary>
+			public static PagedResult<Full> GetVolunteerOpportunities(Guid? VolunteerID, QueryModifier modifier = null)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var activityIDs = from s in ctx.tw_VolunteerSignups
+									  join t in ctx.tw_ActivityTimeSlots on s.ActivityTimeSlotID equals t.ActivityTimeSlotID
+									  where s.VolunteerID == VolunteerID
+									  select t.ActivityID;
+					return search_query(ctx, modifier).Where(a => activityIDs.Contains(a.ActivityID)).Apply(ctx, modifier);
+				}
+			}
+
 			public static string ExportActivitiesToCSV(Guid? VolunteerID)
 			{
 
