@@ -205,6 +205,58 @@ namespace Galsanex.Platform.Application
 
         public class App : GalsanexCrudApplicationLogic<CalendarJoinEvent, tw_CalendarJoinEvent, Full, Guid, CalendarJoinEvent.App>
         {
+            /// <summary>
+            /// The occurrences between StartDate and EndDate of the events in the given calendars,
+            /// one per calendar an event is in, by start time. Unless IncludeAllEventsRegardlessOfAnything,
+            /// inactive events and calendars and cancelled occurrences are left out and, with
+            /// PublicOnly, only public calendars count, plus (with IncludeNonPublicWithPermission)
+            /// those open to one of the current user's roles. AttachResources lists the
+            /// occurrence's resources in Resources.
+            /// </summary>
+            public static List<CalendarEvent> GetEventsFor(DateTime StartDate, DateTime EndDate, List<Guid> Calendars, bool PublicOnly, bool IncludeNonPublicWithPermission, bool IncludeAllEventsRegardlessOfAnything, bool AttachResources)
+            {
+                var roleIDs = (IncludeNonPublicWithPermission ? ApplicationRoleType.App.GetCurrentUserApplicationRoleTypeIDs() : null) ?? new List<Guid>();
+                using (var ctx = NewDataContext)
+                {
+                    var q = from cje in ctx.tw_CalendarJoinEvents
+                            join c in ctx.tw_Calendars on cje.CalendarID equals c.CalendarID
+                            join e in ctx.tw_Events on cje.EventID equals e.EventID
+                            join o in ctx.tw_Occurrences on e.EventID equals o.ParentID
+                            where Calendars.Contains(c.CalendarID) && o.BeginDateTime < EndDate && o.EndDateTime > StartDate
+                                && (IncludeAllEventsRegardlessOfAnything
+                                    || (e.Active && c.Active && !o.Cancelled
+                                        && (!PublicOnly || c.IsPublic
+                                            || (IncludeNonPublicWithPermission && ctx.tw_CalendarJoinApplicationRoleTypes.Any(r => r.CalendarID == c.CalendarID && roleIDs.Contains(r.ApplicationRoleTypeID))))))
+                            orderby o.BeginDateTime
+                            select new CalendarEvent
+                            {
+                                OccurrenceID = o.OccurrenceID,
+                                CalendarID = c.CalendarID.ToString(),
+                                CalendarTitle = c.Title,
+                                Title = o.Title != null && o.Title != "" ? o.Title : e.Title,
+                                Description = o.Description != null && o.Description != "" ? o.Description : e.Description,
+                                Link = e.Link,
+                                ParentID = e.EventID,
+                                ParentSystemClassID = o.ParentSystemClassID,
+                                StartDate = o.BeginDateTime,
+                                EndDate = o.EndDateTime,
+                                AllDay = o.AllDay
+                            };
+                    var list = q.ToList();
+                    if (AttachResources && list.Count > 0)
+                    {
+                        var occurrenceIDs = list.Select(x => x.OccurrenceID).Distinct().ToList();
+                        var resources = (from rjo in ctx.tw_ResourceJoinOccurrences
+                                         join r in ctx.tw_Resources on rjo.ResourceID equals r.ResourceID
+                                         where occurrenceIDs.Contains(rjo.OccurrenceID)
+                                         select new { rjo.OccurrenceID, r.Title }).ToList();
+                        foreach (var ev in list)
+                            ev.Resources = string.Join(", ", resources.Where(r => r.OccurrenceID == ev.OccurrenceID).Select(r => r.Title));
+                    }
+                    return list;
+                }
+            }
+
             public static PagedResult<Full> GetByCalendarID(Guid CalendarID, QueryModifier modifier = null)
             {
                 // A null modifier is replaced by a fresh one. A modifier the caller passes in gets
