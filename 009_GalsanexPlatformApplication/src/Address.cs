@@ -298,6 +298,20 @@ namespace Galsanex.Platform.Application
             get { return new Address().GetDataContext() as PlatformDataContext; }
         }
 
+        /// <summary>
+        /// Checks that the address has what Authorize.Net needs in a billing address: street,
+        /// city, region (state) and postal code.
+        /// </summary>
+        public ValidationResultCollection ValidateForAuthorizeNetBillingAddress()
+        {
+            var ret = ValidationResultCollection.Success;
+            if (string.IsNullOrEmpty(Address1)) ret.AddResult("Address1", "The billing street address is required.");
+            if (string.IsNullOrEmpty(City)) ret.AddResult("City", "The billing city is required.");
+            if (string.IsNullOrEmpty(Region)) ret.AddResult("Region", "The billing state or region is required.");
+            if (string.IsNullOrEmpty(PostalCode)) ret.AddResult("PostalCode", "The billing postal code is required.");
+            return ret;
+        }
+
         public override int GetSystemClassId()
         {
             int? id = SystemClass.App.GetClassID(typeof(Address));

@@ -336,6 +336,14 @@ namespace Galsanex.Platform.Application
 
             public static PagedResult<Full> GetForFamily(Guid FamilyID) { return GetByFamilyID(FamilyID); }
 
+            /// <summary>
+            /// The person's saved payment profiles; with ActiveOnly, only the active ones.
+            /// </summary>
+            public static List<Full> GetForPerson(Guid PersonID, bool ActiveOnly = false)
+            {
+                return GetByPersonID(PersonID).Where(x => x.Active || !ActiveOnly).ToList();
+            }
+
             public static ExternalPaymentProfile NewWithInvoiceContactInformationID(Guid InvoiceContactInformationID)
             {
                 var em = New(new ParameterDictionary().AddTo("InvoiceContactInformationID", InvoiceContactInformationID));
