@@ -21,6 +21,42 @@ namespace Galsanex.Platform.Application
         /// and syncs the child records. Every step is logged as an action on LineItem. PersonID is
         /// null when the row is rejected or the person update fails.
         /// </summary>
+        /// <summary>
+        /// Stores the given (non-empty) insurance and blood type values on the person's health
+        /// info (created when missing), and its custom fields from the finder's
+        /// HealthInfoMetaData. Nothing is saved unless Commit is true.
+        /// </summary>
+        public static ValidationResultCollection ReconcileHealthInformation(Guid PersonID, string HealthInsuranceCompany, string HealthInsurancePolicyNumber, string HealthInsurancePolicyExpiration, string BloodType, ImportLogLineItem LineItem, bool Commit, Person.App.FindPerson Finder)
+        {
+            var result = ValidationResultCollection.Success;
+            bool hasValues = !string.IsNullOrEmpty(HealthInsuranceCompany) || !string.IsNullOrEmpty(HealthInsurancePolicyNumber) || !string.IsNullOrEmpty(HealthInsurancePolicyExpiration) || !string.IsNullOrEmpty(BloodType);
+            bool hasMetaData = Finder != null && Finder.HealthInfoMetaData != null && Finder.HealthInfoMetaData.Count > 0;
+            if (!hasValues && !hasMetaData)
+                return result;
+            if (Commit)
+            {
+                HealthInfo info = HealthInfo.App.GetOrCreateForPerson(PersonID);
+                if (hasValues)
+                {
+                    if (!string.IsNullOrEmpty(HealthInsuranceCompany)) info.HealthInsuranceCompany = HealthInsuranceCompany;
+                    if (!string.IsNullOrEmpty(HealthInsurancePolicyNumber)) info.HealthInsurancePolicyNumber = HealthInsurancePolicyNumber;
+                    if (!string.IsNullOrEmpty(HealthInsurancePolicyExpiration)) info.HealthInsurancePolicyExpiration = HealthInsurancePolicyExpiration;
+                    if (!string.IsNullOrEmpty(BloodType)) info.BloodType = BloodType;
+                    result += HealthInfo.App.Update(info);
+                }
+                if (result.WasSuccessful && hasMetaData)
+                    result += ReconcileMetaData(Finder.HealthInfoMetaData, info.HealthInfoID, info.GetSystemClassId(), "Health Info", LineItem, Commit);
+            }
+            else
+            {
+                var action = ImportLogLineItemAction.App.NewWithImportLogLineItemID(LineItem.ImportLogLineItemID);
+                action.ActionTaken = "Set health information.";
+                action.Resolved = true;
+                ImportLogLineItemAction.App.Update(action);
+            }
+            return result;
+        }
+
         public static void ReconcilePerson(Person.App.FindPerson Finder, ImportLogLineItem LineItem, bool Commit, out Guid? PersonID, List<Person.App.FindPerson> AllFinders)
         {
             // Matching is by prefix, not case-sensitive, and female is checked first. "Female"
