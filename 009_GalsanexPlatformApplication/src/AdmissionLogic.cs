@@ -90,7 +90,7 @@ namespace Galsanex.Platform.Application
                         // status reflect them.
                         var lfull = Lead.App.GetFull(lead.LeadID);
                         var elphase = new EnrollmentLeadPhase();
-                        var lphase = LeadPhase.App.Get(elphase.UniqueCode);
+                        var lphase = LeadPhase.App.Search().FirstOrDefault(x => x.Code == elphase.UniqueCode);
                         // The status is moved only for leads whose last phase is the enrollment
                         // phase. Leads in any other phase keep their status.
                         if (lfull.LastLeadPhaseID == lphase.LeadPhaseID)

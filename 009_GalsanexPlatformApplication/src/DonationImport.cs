@@ -1131,7 +1131,7 @@ namespace Galsanex.Platform.Application
                     pf.Lastname = LastName;
                     pf.EmailAddress1 = EmailAddress;
 
-                    var persons = Person.App.FindPeople(pf);
+                    var persons = Person.App.FindPeople(pf, null);
 
                     if (persons != null && persons.Count > 0)
                     {

@@ -16,7 +16,7 @@ namespace Galsanex.Platform.Application
     {
         public static void ReconcileEnrollment(Student student, Dictionary<string, string> EnrollmentMetaData, string OutsideSystemName, string GradeAbbreviation, string ProgramTitle,
             Guid TermID, string EnrollmentDate, string EnrollmentSchoolDistrict, string ClassOf, ImportLogLineItem LineItem, string Firstname, string Lastname, 
-            Guid? ExistingAdmissionID, bool Commit, decimal? CommunityServiceHours, string AttendanceTableCSV, string EnrollmentTranscriptNotes, string EnrollmentAttendanceNotes)
+            Guid? ExistingAdmissionID, bool Commit, decimal? CommunityServiceHours = null, string AttendanceTableCSV = null, string EnrollmentTranscriptNotes = null, string EnrollmentAttendanceNotes = null)
         {
             // When Commit is false a null student is allowed: the method only logs the actions it
             // would take. Committing needs a real student.
