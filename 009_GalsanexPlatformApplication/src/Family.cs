@@ -337,7 +337,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static Family.Full GetOrCreateFamilyForLeadWithClaimedContract(Guid LeadID, Guid ResponsiblePersonID)
             {
-                Lead lead = Lead.App.Get(LeadID);
+                Lead.Full lead = Lead.App.GetFull(LeadID);
                 if (lead == null)
                     throw new Exception("No lead was found for " + LeadID + "!");
 
