@@ -37,6 +37,40 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<EvaluationMatrixJoin, tw_EvaluationMatrixJoin, EvaluationMatrixJoin.Full, Guid, App>
         {
             /// <summary>
+            /// The evaluation matrices of the course (set on the course or its course template),
+            /// each with its active items and the student's answers for the assessment period.
+            /// Empty when the student has no registration in the course for that period.
+            /// </summary>
+            public static List<Full> GetAssessmentShapeForCourse(Guid CourseID, Guid StudentID, Guid AssessmentPeriodID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var templateID = ctx.tw_Courses.Where(c => c.CourseID == CourseID).Select(c => c.CourseTemplateID).FirstOrDefault();
+                    var rjapID = (from r in ctx.tw_RegistrationJoinAssessmentPeriods
+                                  join reg in ctx.tw_Registrations on r.RegistrationID equals reg.RegistrationID
+                                  where reg.CourseID == CourseID && r.AssessmentPeriodID == AssessmentPeriodID && reg.tw_Enrollment.tw_Admission.StudentID == StudentID
+                                  select (Guid?)r.RegistrationJoinAssessmentPeriodID).FirstOrDefault();
+                    if (!rjapID.HasValue) return new List<Full>();
+
+                    var answers = ctx.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods.Where(a => a.RegistrationJoinAssessmentPeriodID == rjapID.Value).ToList();
+                    var joins = search_query(ctx).Where(j => j.Active && (j.ParentID == CourseID || (templateID != null && j.ParentID == templateID))).OrderBy(j => j.Order).ToList();
+                    foreach (var j in joins)
+                    {
+                        j.AssessmentPeriodID = AssessmentPeriodID;
+                        j.EvaluationMatrixItems = (EvaluationMatrixItem.App.GetByEvaluationMatrixID(j.EvaluationMatrixID).PagedData ?? new List<EvaluationMatrixItem.Full>()).Where(i => i.Active).ToList();
+                        foreach (var item in j.EvaluationMatrixItems)
+                        {
+                            var answer = answers.FirstOrDefault(a => a.EvaluationMatrixItemID == item.EvaluationMatrixItemID);
+                            item.RegistrationJoinAssessmentPeriodID = rjapID;
+                            item.AnswerDescription = answer == null ? null : answer.Description;
+                            item.AnswerEvaluationMatrixItemScaleID = answer == null ? null : answer.EvaluationMatrixScaleItemID;
+                        }
+                    }
+                    return joins;
+                }
+            }
+
+            /// <summary>
             /// "Student in Course (Term)" for each registration, in the join's course (or the
             /// courses of its course template), that has values entered for items of the matrix.
             /// </summary>
