@@ -16,6 +16,30 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<Course, tw_Course, Full, Guid, App>
         {
             /// <summary>
+            /// The course's assessment periods (only AssessmentPeriodID when given), each with the
+            /// period's assessment rows of the course's registrations in QuickAssessments.
+            /// </summary>
+            public static List<CourseJoinAssessmentPeriod.Full> GetQuickAssessmentsFor(Guid CourseID, Guid? AssessmentPeriodID = null)
+            {
+                var periods = CourseJoinAssessmentPeriod.App.GetByCourseID(CourseID).PagedData ?? new List<CourseJoinAssessmentPeriod.Full>();
+                if (AssessmentPeriodID.HasValue)
+                    periods = periods.Where(p => p.AssessmentPeriodID == AssessmentPeriodID.Value).ToList();
+                using (var db = NewDataContext)
+                {
+                    foreach (var period in periods)
+                    {
+                        var ids = (from r in db.tw_RegistrationJoinAssessmentPeriods
+                                   join reg in db.tw_Registrations on r.RegistrationID equals reg.RegistrationID
+                                   where reg.CourseID == CourseID && r.AssessmentPeriodID == period.AssessmentPeriodID
+                                   select r.RegistrationJoinAssessmentPeriodID).ToList();
+                        period.QuickAssessments = GalsanexCrudApplicationLogicBase<RegistrationJoinAssessmentPeriod, tw_RegistrationJoinAssessmentPeriod, RegistrationJoinAssessmentPeriod.Full, RegistrationJoinAssessmentPeriod.App>
+                            .search_query(db).Where(x => ids.Contains(x.RegistrationJoinAssessmentPeriodID)).ToList();
+                    }
+                }
+                return periods;
+            }
+
+            /// <summary>
             /// Whether the person teaches the course (an associate may edit only their own courses).
             /// </summary>
             public static bool AssociateHasEditRights(Guid CourseID, Guid PersonID)
