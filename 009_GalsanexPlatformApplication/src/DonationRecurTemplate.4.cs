@@ -676,6 +676,52 @@ namespace Galsanex.Platform.Application
 			}
 		}
 
+		/// <summary>
+		/// Applies the shape's payment method (online or offline) to the template, cancels its
+		/// current subscriptions, then creates new ones (online) or rebuilds the offline schedule.
+		/// </summary>
+		static ValidationResultCollection ChangePayment(System.Guid DonationRecurTemplateID, RecurringGiftShape shape)
+		{
+			using (TransactionScope ts = TransactionHelper.NewReadCommitted())
+			{
+				var rec = Get(DonationRecurTemplateID);
+				rec = shape.PaymentOptions.PaymentMode == "Offline" ? shape.ApplyOfflinePaymentChangesToRecur(rec) : shape.ApplyOnlinePaymentChangesToRecur(rec);
+				var vrc = Update(rec);
+				if (vrc.WasSuccessful)
+					vrc += PaymentSubscription.App.CancelAllSubscriptions(DonationRecurTemplateID);
+				if (vrc.WasSuccessful)
+				{
+					if (!rec.OfflinePayments)
+						vrc += PaymentSubscription.App.CreateAllSubscriptionsForParentFromShape(DonationRecurTemplateID, new DonationRecurTemplate().GetSystemClassId(), shape);
+					else
+						vrc += DonationRecurTemplateSchedule.App.ReconcileForRecur(DonationRecurTemplateID);
+				}
+				if (vrc.WasSuccessful) ts.Complete();
+				return vrc;
+			}
+		}
+
+		/// <summary>
+		/// Reopens a canceled template (its canceled date is cleared) with the shape's schedule
+		/// and payment method.
+		/// </summary>
+		static ValidationResultCollection RestartCanceled(System.Guid DonationRecurTemplateID, RecurringGiftShape shape)
+		{
+			var vrc = ValidateAndParsePaymentInfo(ref shape);
+			vrc += ValidateAndParseSchedule(ref shape);
+			if (!vrc.WasSuccessful) return vrc;
+			using (TransactionScope ts = TransactionHelper.NewReadCommitted())
+			{
+				var rec = Get(DonationRecurTemplateID);
+				rec.CanceledDate = null;
+				vrc += Update(rec);
+				if (vrc.WasSuccessful)
+					vrc += ChangePaymentAndScheduleForOnlineOrOffline(DonationRecurTemplateID, shape);
+				if (vrc.WasSuccessful) ts.Complete();
+				return vrc;
+			}
+		}
+
 		static ValidationResultCollection UpdateWithMetaData(DonationRecurTemplate rec, ParameterDictionary MetaDatas)
 		{
 			var changes = new ParameterDictionary(rec);
