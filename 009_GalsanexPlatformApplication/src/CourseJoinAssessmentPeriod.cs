@@ -387,6 +387,24 @@ namespace Galsanex.Platform.Application
                 return vrc;
             }
 
+            /// <summary>
+            /// The course as a one-item list, with its assessment periods in AssessmentPeriods by
+            /// due date (latest first when Reverse).
+            /// </summary>
+            public static List<Course.Full> GetFinalCourseAssessments(Guid CourseID, bool Reverse)
+            {
+                var course = Course.App.GetFull(CourseID);
+                if (course == null) return new List<Course.Full>();
+                using (var ctx = NewDataContext)
+                {
+                    var periodIDs = ctx.tw_CourseJoinAssessmentPeriods.Where(c => c.CourseID == CourseID).Select(c => c.AssessmentPeriodID);
+                    var periods = AssessmentPeriod.App.search_query(ctx).Where(p => periodIDs.Contains(p.AssessmentPeriodID)).OrderBy(p => p.AssessmentDueDate).ToList();
+                    if (Reverse) periods.Reverse();
+                    course.AssessmentPeriods = periods;
+                }
+                return new List<Course.Full> { course };
+            }
+
             public static List<Course.Full> GetFinalCourseAssessmentsReverseOrder(Guid CourseID)
             {
                 return GetFinalCourseAssessments(CourseID, true);
