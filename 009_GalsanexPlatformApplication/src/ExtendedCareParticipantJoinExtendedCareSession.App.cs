@@ -202,26 +202,13 @@ namespace Galsanex.Platform.Application
                     // Limits the list to students enrolled in the given super term and program.
                     // Inactive records and every other status flag are turned off.
                     var enrollments = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(
-                        ctx:              ctx,
-                        groupingoption1:  "By Academic Year",
-                        termid:           null,
-                        supertermid:      SuperTermID,
-                        includeTermList:  null,
-                        groupingoption2:  "By Program",
-                        programid:        ProgramID,
-                        faithuniteid:     null,
-                        enteringtermid:   null,
-                        showinactive:     false,
-                        users_only:       false,
-                        show_registered:  false,
-                        show_advisees:    false,
-                        show_first_time:  false,
-                        show_enrolled:    true,
-                        show_grad_exit:   false,
-                        show_excess_credit:     false,
-                        show_excess_enrollment: false,
-                        show_inactive_statuses: false,
-                        show_inactive_only:     false
+                        ctx,
+                        "By Academic Year", null, SuperTermID, null,
+                        "By Program", ProgramID, null, null, null,
+                        // only the students still enrolled (continued on) in the academic year
+                        true, false, false, false, false,
+                        false, false, false, false,
+                        false
                     );
                     var qry = ctx.tw_Enrollments.Where(e => enrollments.Contains(e.EnrollmentID));
                     // The sort happens in SQL before ToList. GroupBy then runs in memory, and LINQ
