@@ -1131,7 +1131,7 @@ namespace Galsanex.Platform.Application
                     pf.Lastname = LastName;
                     pf.EmailAddress1 = EmailAddress;
 
-                    var persons = Person.App.FindPeople(pf);
+                    var persons = Person.App.FindPeople(pf, null);
 
                     if (persons != null && persons.Count > 0)
                     {
@@ -1198,7 +1198,7 @@ namespace Galsanex.Platform.Application
                             if (ret2.WasSuccessful && !string.IsNullOrEmpty(Phone))
                             {
                                 PhoneNumber pn = PhoneNumber.App.GetOrCreate(Phone);
-                                ret += PhoneNumberJoin.App.AddTo(pn.PhoneNumberID, pID, pSCI);
+                                ret += PhoneNumberJoin.App.AddTo(pn.PhoneNumberID, pID, pSCI, true);
                             }
 
 

@@ -36,6 +36,63 @@ namespace Galsanex.Platform.Application
         #region tw_EvaluationMatrixJoin Traits Definition
         public partial class App : GalsanexCrudApplicationLogic<EvaluationMatrixJoin, tw_EvaluationMatrixJoin, EvaluationMatrixJoin.Full, Guid, App>
         {
+            /// <summary>
+            /// The evaluation matrices of the course (set on the course or its course template),
+            /// each with its active items and the student's answers for the assessment period.
+            /// Empty when the student has no registration in the course for that period.
+            /// </summary>
+            public static List<Full> GetAssessmentShapeForCourse(Guid CourseID, Guid StudentID, Guid AssessmentPeriodID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var templateID = ctx.tw_Courses.Where(c => c.CourseID == CourseID).Select(c => c.CourseTemplateID).FirstOrDefault();
+                    var rjapID = (from r in ctx.tw_RegistrationJoinAssessmentPeriods
+                                  join reg in ctx.tw_Registrations on r.RegistrationID equals reg.RegistrationID
+                                  where reg.CourseID == CourseID && r.AssessmentPeriodID == AssessmentPeriodID && reg.tw_Enrollment.tw_Admission.StudentID == StudentID
+                                  select (Guid?)r.RegistrationJoinAssessmentPeriodID).FirstOrDefault();
+                    if (!rjapID.HasValue) return new List<Full>();
+
+                    var answers = ctx.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods.Where(a => a.RegistrationJoinAssessmentPeriodID == rjapID.Value).ToList();
+                    var joins = search_query(ctx).Where(j => j.Active && (j.ParentID == CourseID || (templateID != null && j.ParentID == templateID))).OrderBy(j => j.Order).ToList();
+                    foreach (var j in joins)
+                    {
+                        j.AssessmentPeriodID = AssessmentPeriodID;
+                        j.EvaluationMatrixItems = (EvaluationMatrixItem.App.GetByEvaluationMatrixID(j.EvaluationMatrixID).PagedData ?? new List<EvaluationMatrixItem.Full>()).Where(i => i.Active).ToList();
+                        foreach (var item in j.EvaluationMatrixItems)
+                        {
+                            var answer = answers.FirstOrDefault(a => a.EvaluationMatrixItemID == item.EvaluationMatrixItemID);
+                            item.RegistrationJoinAssessmentPeriodID = rjapID;
+                            item.AnswerDescription = answer == null ? null : answer.Description;
+                            item.AnswerEvaluationMatrixItemScaleID = answer == null ? null : answer.EvaluationMatrixScaleItemID;
+                        }
+                    }
+                    return joins;
+                }
+            }
+
+            /// <summary>
+            /// "Student in Course (Term)" for each registration, in the join's course (or the
+            /// courses of its course template), that has values entered for items of the matrix.
+            /// </summary>
+            public static List<string> GetAssessmentsAgainstMatrixForErrorMessage(Guid EvaluationMatrixJoinID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var matrixJoin = ctx.tw_EvaluationMatrixJoins.FirstOrDefault(x => x.EvaluationMatrixJoinID == EvaluationMatrixJoinID);
+                    if (matrixJoin == null) return new List<string>();
+                    var registrationIDs = from v in ctx.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods
+                                          join i in ctx.tw_EvaluationMatrixItems on v.EvaluationMatrixItemID equals i.EvaluationMatrixItemID
+                                          join r in ctx.tw_RegistrationJoinAssessmentPeriods on v.RegistrationJoinAssessmentPeriodID equals r.RegistrationJoinAssessmentPeriodID
+                                          join reg in ctx.tw_Registrations on r.RegistrationID equals reg.RegistrationID
+                                          join c in ctx.tw_Courses on reg.CourseID equals c.CourseID
+                                          where i.EvaluationMatrixID == matrixJoin.EvaluationMatrixID && (c.CourseID == matrixJoin.ParentID || c.CourseTemplateID == matrixJoin.ParentID)
+                                          select r.RegistrationID;
+                    return GalsanexCrudApplicationLogicBase<Registration, tw_Registration, Registration.Full, Registration.App>.search_query(ctx)
+                        .Where(x => registrationIDs.Contains(x.RegistrationID)).ToList()
+                        .Select(x => string.Format("{0} in {1} ({2})", x.SearchName, x.CourseTitle, x.TermTitle)).ToList();
+                }
+            }
+
             #region Application Units
             /// <summary>
             /// The caller's modifier gets the filter added in place, so a modifier reused
