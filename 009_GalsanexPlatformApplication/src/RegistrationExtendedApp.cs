@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
     {
      
 		
-        public class App : GalsanexCrudApplicationLogic<Registration , Data.tw_Registration, Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<Registration , Data.tw_Registration, Full, Guid, App>
         {
         	
             /// <summary>

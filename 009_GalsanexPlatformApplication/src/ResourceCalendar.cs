@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application
 	/// Unlike CalendarEvent, ParentID here cannot be null and defaults to Guid.Empty.
 	/// FinishedContentTemplates starts empty, while MetaData stays null until set.
 	/// </summary>
-	public class CalendarResource
+	public partial class CalendarResource
     {
         public Guid OccurrenceID { get; set; }
 

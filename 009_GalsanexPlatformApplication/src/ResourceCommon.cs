@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application
 		/// <summary>
 		/// A class specifically to hold the implementations of the methods of the Resource class.
 		/// </summary>
-		public class App:GalsanexCrudApplicationLogic<Resource, Data.tw_Resource, Resource.Full, Guid, Resource.App>
+		public partial class App:GalsanexCrudApplicationLogic<Resource, Data.tw_Resource, Resource.Full, Guid, Resource.App>
 		{
 			/// <summary>
 			/// Lists resources not yet linked to the event. The exclusion is added before Apply, so

@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application
     [SuperTerm.Validates]
     [SchoolDaysTrait(typeof(TermJoinProgram.App), "GetAttendees")]
     [GenerateOrder("SuperTermID", "Title", "Description", "Code", "BeginDate", "EndDate")]
-    public class SuperTerm : GalsanexPlatformObject<SuperTerm, Data.tw_SuperTerm>, IFilterable
+    public partial class SuperTerm : GalsanexPlatformObject<SuperTerm, Data.tw_SuperTerm>, IFilterable
     {
         [PrimaryKey]
         [NewValue(NewValue.SpecialValue.Guid)]

@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application
 {
     [GenerateOrder("TaskTemplateID", "Title", "Description", "AssignedUserID", "TaskTypeID", "PriorityLevel", "MinutesTillDue", "IsPrivate", "Active")]
     [TaskTemplate.CascadingDelete]
-    public class TaskTemplate : GalsanexPlatformObject<TaskTemplate, Data.tw_TaskTemplate>, IFilterable
+    public partial class TaskTemplate : GalsanexPlatformObject<TaskTemplate, Data.tw_TaskTemplate>, IFilterable
     {
         [PrimaryKey, NewValue(NewValue.SpecialValue.NewGuid), IsRequired, NiceName("Task Template"), Sortable, DataField, DoNotEncode, TaskTemplate.TaskTemplatePickList]
         public Guid TaskTemplateID { get; set; }
@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
             }
         }
 
-        public class App : GalsanexCrudApplicationLogic<TaskTemplate, Data.tw_TaskTemplate, Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<TaskTemplate, Data.tw_TaskTemplate, Full, Guid, App>
         {
             /// <summary>
             /// The task templates placed in the phases of the lead workflow configuration set for

@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
     [Validates]
     [GenerateOrder("WorkflowID", "ParentWorkflowID", "CheckpointFilterID", "NextWorkflowID", "WorkflowType", "Title", "Description", "AverageTime", "IsStateful", "Color", "Active", "Order")]
     [CascadingDelete]
-    public class Workflow : GalsanexPlatformObject<Workflow, tw_Workflow>, IFilterable
+    public partial class Workflow : GalsanexPlatformObject<Workflow, tw_Workflow>, IFilterable
     {
         #region generated data properties
 
@@ -239,7 +239,7 @@ namespace Galsanex.Platform.Application
 
 		#region static methods
 
-        public class App : GalsanexCrudApplicationLogic<Workflow, tw_Workflow, Workflow.Full, Guid, Workflow.App>
+        public partial class App : GalsanexCrudApplicationLogic<Workflow, tw_Workflow, Workflow.Full, Guid, Workflow.App>
         {
             /// <summary>
             /// Lists workflows not yet joined to the given task template, narrowed by the modifier.
