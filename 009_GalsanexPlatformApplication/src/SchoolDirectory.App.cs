@@ -5,13 +5,13 @@ using Galsanex.Common.Lib;
 
 namespace Galsanex.Platform.Application
 {
-    public class SchoolDirectory
+    public partial class SchoolDirectory
     {
         /// <summary>
         /// Plain data carriers for the directory tree. Each program holds its students, and each
         /// student holds their guardians.
         /// </summary>
-        public class App
+        public partial class App
         {
             public class Program
             {
