@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application
 	[ActivityTimeSlot.Validates]
 	[GenerateOrder(nameof(ActivityTimeSlotID), nameof(ActivityID), nameof(RecurrenceRuleID), nameof(Title), nameof(TimeDescription), nameof(BeginDate), nameof(EndDate), nameof(NeededBlocks), nameof(BlockSizeInMinutes), nameof(MinimumBlocks), nameof(MaximumBlocks))]
 	[ActivityTimeSlot.CascadingDelete]
-	public class ActivityTimeSlot : GalsanexPlatformObject<ActivityTimeSlot, Data.tw_ActivityTimeSlot>, IFilterable
+	public partial class ActivityTimeSlot : GalsanexPlatformObject<ActivityTimeSlot, Data.tw_ActivityTimeSlot>, IFilterable
 	{
 		#region Generated Properties
 
@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application
             }
         }
 
-        public class App : GalsanexCrudApplicationLogic<ActivityTimeSlot, Data.tw_ActivityTimeSlot, Full, System.Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<ActivityTimeSlot, Data.tw_ActivityTimeSlot, Full, System.Guid, App>
 		{
             
 

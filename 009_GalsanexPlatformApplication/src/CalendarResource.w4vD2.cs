@@ -27,7 +27,7 @@ namespace Galsanex.Platform.Application
 
 		private static PagedResult<CalendarResource> GetList(DateTime StartDate, DateTime EndDate, System.Linq.Expressions.Expression<Func<tw_ResourceJoinOccurrence, bool>> filter)
 		{
-			using (var ctx = Galsanex.Platform.Application.Resource.NewDataContext)
+			using (var ctx = new Galsanex.Platform.Application.Resource().NewDataContext)
 			{
 				var items = ctx.tw_ResourceJoinOccurrences.Where(filter)
 					.Where(x => x.tw_Occurrence.BeginDateTime < EndDate && x.tw_Occurrence.EndDateTime > StartDate)

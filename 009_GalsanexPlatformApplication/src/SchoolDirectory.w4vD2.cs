@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application
             {
                 var termID = ClientSettings.CurrentTerm.GetValue();
 
-                using (var ctx = Person.NewDataContext)
+                using (var ctx = new Person().NewDataContext)
                 {
                     var programs = ctx.tw_Programs.Where(p => p.Active && !p.DontShowInPortal);
                     if (ByParent)

@@ -90,7 +90,7 @@ namespace Galsanex.Platform.Application {
     }
 
 
-    public class App : GalsanexCrudApplicationLogic<Volunteer,tw_Volunteer,Volunteer.Full,Guid,Volunteer.App>{ 
+    public partial class App : GalsanexCrudApplicationLogic<Volunteer,tw_Volunteer,Volunteer.Full,Guid,Volunteer.App>{ 
 
 
     /// <summary>
