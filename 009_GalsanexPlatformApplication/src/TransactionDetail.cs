@@ -19,7 +19,7 @@ using Galsanex.Common.Admin.Views;
 namespace Galsanex.Platform.Application
 {
 	[TransactionDetail.CascadingDelete]
-	public class TransactionDetail : GalsanexPlatformObject<TransactionDetail, tw_TransactionDetail>
+	public partial class TransactionDetail : GalsanexPlatformObject<TransactionDetail, tw_TransactionDetail>
 	{
 		// default constructor
 		public TransactionDetail() : base() { }
@@ -335,7 +335,7 @@ namespace Galsanex.Platform.Application
 
 		#region Application Logic
 
-		public class App : GalsanexCrudApplicationLogic<TransactionDetail, tw_TransactionDetail, TransactionDetail.Full, Guid, TransactionDetail.App>
+		public partial class App : GalsanexCrudApplicationLogic<TransactionDetail, tw_TransactionDetail, TransactionDetail.Full, Guid, TransactionDetail.App>
 		{
 
 
