@@ -20,6 +20,11 @@ namespace Galsanex.Common.Admin.Views
         {
                 
         } 
+        // Lets the row's fields be added by a builder: new FH(x => { x.Add(...); }).
+        public FH(System.Action<FFH> build) : this(new FFH())
+        {
+            build((FFH)this.Items);
+        }
     }
 
     /// <summary>

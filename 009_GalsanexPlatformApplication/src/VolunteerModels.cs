@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application
 		public string MiscMinutesWorkedDisplay { get; set; }
 	}
 
-	public static class VolunteerExports
+	public static partial class VolunteerExports
 	{
 	}
 
