@@ -388,7 +388,7 @@ namespace Galsanex.Platform.Application.Views
                                         {
                                             // The button command names the state property, which
                                             // opens that report's form.
-                                            y.Add(FieldConfiguration.Button(command: "HoursLoggedByVolunteers").WithLabel(LabelConfiguration.Html("<span class=\"btn btn-primary\">Go to report</span>")));
+                                            y.Add(FieldConfiguration.Button("HoursLoggedByVolunteers").WithLabel(LabelConfiguration.Html("<span class=\"btn btn-primary\">Go to report</span>")));
                                         })
                                     }
                                 });
@@ -400,7 +400,7 @@ namespace Galsanex.Platform.Application.Views
                                         FieldConfiguration.TemplateField("<p>Explain what this export does.</p>"),
                                         new FH(y =>
                                         {
-                                            y.Add(FieldConfiguration.Button(command: "HoursLoggedByGuardians").WithLabel(LabelConfiguration.Html("<span class=\"btn btn-primary\">Go to report</span>")));
+                                            y.Add(FieldConfiguration.Button("HoursLoggedByGuardians").WithLabel(LabelConfiguration.Html("<span class=\"btn btn-primary\">Go to report</span>")));
                                         })
                                     }
                                 });
