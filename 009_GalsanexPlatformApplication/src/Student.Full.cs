@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
         /// own XML namespace, so renaming the class does not change that XML name.
         /// </summary>
         [XmlType("StudentFull", Namespace = "https://www.schoolsystem.example/schemas/StudentFull")]
-        public class Full : Student,  IExtend<Student, Full>
+        public partial class Full : Student,  IExtend<Student, Full>
         {
             //methods
             public Full() { }

@@ -42,5 +42,18 @@ namespace Galsanex.Platform.Application
                 return GetListByCourseID(CourseID, modifier, CourseShowLeftPickList.HideAttrition, null);
             }
         }
+
+        public partial class Full
+        {
+            /// <summary>
+            /// The Canvas user a student is being added from (the add-from-Canvas form).
+            /// </summary>
+            public int? CanvasUserID { get; set; }
+
+            /// <summary>
+            /// The term of a course row in the student's course list.
+            /// </summary>
+            public string TermTitle { get; set; }
+        }
     }
 }
