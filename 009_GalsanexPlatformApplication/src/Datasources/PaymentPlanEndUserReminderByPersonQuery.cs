@@ -338,7 +338,7 @@ namespace Galsanex.Platform.Application.Datasources
         public string PaymentPlanPolicyNotes { get; set; }
     }
 
-    public class PaymentPlanEndUserReminderByInvoiceQuery : GalsanexDatasourceBase<PaymentSchedule, PaymentPlanEndUserReminderByPersonQuery, PaymentPlanEndUserReminderByInvoiceQuery>
+    public partial class PaymentPlanEndUserReminderByInvoiceQuery : GalsanexDatasourceBase<PaymentSchedule, PaymentPlanEndUserReminderByPersonQuery, PaymentPlanEndUserReminderByInvoiceQuery>
     {
 
         public override Guid DatasourceID()
