@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
 	[DocumentsTrait]
 	[GradebookEntry.Validates]
 	[GradebookEntry.CascadingDelete]
-	public class GradebookEntry : GalsanexPlatformObject<GradebookEntry, tw_GradebookEntry>
+	public partial class GradebookEntry : GalsanexPlatformObject<GradebookEntry, tw_GradebookEntry>
 	{
 
 		#region Database Fields
@@ -212,7 +212,7 @@ namespace Galsanex.Platform.Application
 
 		#region App
 
-		public class App : GalsanexCrudApplicationLogic<GradebookEntry, tw_GradebookEntry, GradebookEntry.Full, System.Guid, GradebookEntry.App>
+		public partial class App : GalsanexCrudApplicationLogic<GradebookEntry, tw_GradebookEntry, GradebookEntry.Full, System.Guid, GradebookEntry.App>
 		{
 			public static PagedResult<GradebookEntry.Full> GetNotInRegistration(Guid RegistrationID, QueryModifier modifier = null)
 			{

@@ -27,7 +27,7 @@ namespace Galsanex.Platform.Application
     [SystemApplicationRole("GUARDIAN", "Guardian")]
     [GenerateNiceView]
     [Guardian.CascadingDelete]
-    public class Guardian : GalsanexPlatformObject<Guardian, tw_Guardian>, IFilterable
+    public partial class Guardian : GalsanexPlatformObject<Guardian, tw_Guardian>, IFilterable
     {
 #region Mapped Properties
 

@@ -123,7 +123,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         protected class EmitRow
         {
-            public EmitRow(EmitCell[] cells)
+            public EmitRow(params EmitCell[] cells)
             {
                 Cells = cells;
             }
@@ -151,6 +151,12 @@ namespace Galsanex.Platform.Application
                 this.Flex12 = Flex12;
                 this.Style = style;
             }
+
+            /// <summary>
+            /// Cells given without a span take one column and half the line (6 twelfths).
+            /// </summary>
+            public EmitCell(string Title, string Value, decimal ColSpan = 1, decimal Flex12 = 6, Styling Styling = Styling.None)
+                : this(Title, Value, (Int32)ColSpan, (Int32)Flex12, Styling) { }
 
             public string Title { get; set; }
 
