@@ -142,7 +142,7 @@ namespace Galsanex.Platform.Application
 				return "FeedbackProvider"; }
 		}
 
-		public class App : GalsanexCrudApplicationLogic<FeedbackProvider, tw_FeedbackProvider, FeedbackProvider.Full, Guid, App>
+		public partial class App : GalsanexCrudApplicationLogic<FeedbackProvider, tw_FeedbackProvider, FeedbackProvider.Full, Guid, App>
 		{
             public static PagedResult<FeedbackProvider.Full> GetByStudentID(Guid StudentID, QueryModifier modifier = null)
             {

@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application
     /// A grading container for a student's grades for a course.
     /// </summary>
     [GradebookStudentProgressItem.CascadingDelete]
-    public class GradebookStudentProgressItem : GalsanexPlatformObject<GradebookStudentProgressItem, tw_GradebookStudentProgressItem>
+    public partial class GradebookStudentProgressItem : GalsanexPlatformObject<GradebookStudentProgressItem, tw_GradebookStudentProgressItem>
     {
         //========== GENERATED FIELDS - DO NOT MODIFY DIRECTLY ==========
         #region Fields
@@ -147,7 +147,7 @@ namespace Galsanex.Platform.Application
         ///<Summary>
         ///A grading container for a student's grades for a course.
         ///</Summary>
-        public class App : GalsanexCrudApplicationLogic<GradebookStudentProgressItem, tw_GradebookStudentProgressItem, Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<GradebookStudentProgressItem, tw_GradebookStudentProgressItem, Full, Guid, App>
         {
             public static PagedResult<Full> GetByGradebookStudentProgressID(Guid GradebookStudentProgressID, QueryModifier modifier = null)
             {

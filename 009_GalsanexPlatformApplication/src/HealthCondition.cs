@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application
     /// <summary>
     /// A health condition (an allergy, asthma ...) that a person's health info can list.
     /// </summary>
-    public class HealthCondition : GalsanexPlatformObject<HealthCondition, tw_HealthCondition>
+    public partial class HealthCondition : GalsanexPlatformObject<HealthCondition, tw_HealthCondition>
     {
         #region Fields
 
@@ -150,7 +150,7 @@ namespace Galsanex.Platform.Application
         }
 
         [XmlType("HealthConditionFull", Namespace = "https://www.vendor.example/schemas/HealthConditionFull")]
-        public class Full : HealthCondition, IExtend<HealthCondition, Full>
+        public partial class Full : HealthCondition, IExtend<HealthCondition, Full>
         {
             public Full() : base() { }
             public Full(object obj) { ApplicationCommon.Apply(this, obj); }

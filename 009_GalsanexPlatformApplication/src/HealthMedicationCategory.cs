@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application
     /// <summary>
     /// A category of medication that a person's health info can list medications under.
     /// </summary>
-    public class HealthMedicationCategory : GalsanexPlatformObject<HealthMedicationCategory, tw_HealthMedicationCategory>
+    public partial class HealthMedicationCategory : GalsanexPlatformObject<HealthMedicationCategory, tw_HealthMedicationCategory>
     {
         #region Fields
 
@@ -143,7 +143,7 @@ namespace Galsanex.Platform.Application
         }
 
         [XmlType("HealthMedicationCategoryFull", Namespace = "https://www.vendor.example/schemas/HealthMedicationCategoryFull")]
-        public class Full : HealthMedicationCategory, IExtend<HealthMedicationCategory, Full>
+        public partial class Full : HealthMedicationCategory, IExtend<HealthMedicationCategory, Full>
         {
             public Full() : base() { }
             public Full(object obj) { ApplicationCommon.Apply(this, obj); }

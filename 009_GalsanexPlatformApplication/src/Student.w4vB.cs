@@ -12,12 +12,12 @@ namespace Galsanex.Platform.Application
         {
             /// <summary>
             /// One row per active condition of each student enrolled by the term and program
-            /// choices, limited to the given conditions (all when none are given) and to the
+            /// choices, limited to the given conditions that are not marked ExcludeCondition (all when none are given) and to the
             /// birthday range (dates of birth are text, compared once read).
             /// </summary>
             public static PagedResult<Full> GetStudentsWithConditions(Guid? TermID, Guid? SuperTermID, Guid? ProgramID, string ChooseTermType, Guid? ProgramGroupID, Guid? StartProgramID, Guid? EndProgramID, string ChooseProgramType, string BirthdayBefore, string BirthdayAfter, List<HealthCondition.Full> HealthConditions, QueryModifier modifier)
             {
-                var conditionIDs = HealthConditions == null || HealthConditions.Count == 0 ? null : HealthConditions.Select(x => x.HealthConditionID).ToList();
+                var conditionIDs = HealthConditions == null || HealthConditions.Count == 0 ? null : HealthConditions.Where(x => !x.ExcludeCondition).Select(x => x.HealthConditionID).ToList();
                 var severities = new HealthConditionSeverityPickList().GetItems();
                 using (var ctx = NewDataContext)
                 {
@@ -60,12 +60,12 @@ namespace Galsanex.Platform.Application
 
             /// <summary>
             /// One row per active medication of each student enrolled by the term and program
-            /// choices, limited to the given medication categories (all when none are given) and
+            /// choices, limited to the given medication categories not marked ExcludeCategory (all when none are given) and
             /// to the birthday range.
             /// </summary>
             public static PagedResult<Full> GetStudentsWithMedicationCategories(Guid? TermID, Guid? SuperTermID, Guid? ProgramID, string ChooseTermType, Guid? ProgramGroupID, Guid? StartProgramID, Guid? EndProgramID, string ChooseProgramType, string BirthdayBefore, string BirthdayAfter, List<HealthMedicationCategory.Full> MedicationCategories, QueryModifier modifier)
             {
-                var categoryIDs = MedicationCategories == null || MedicationCategories.Count == 0 ? null : MedicationCategories.Select(x => x.HealthMedicationCategoryID).ToList();
+                var categoryIDs = MedicationCategories == null || MedicationCategories.Count == 0 ? null : MedicationCategories.Where(x => !x.ExcludeCategory).Select(x => x.HealthMedicationCategoryID).ToList();
                 using (var ctx = NewDataContext)
                 {
                     var personIDs = EnrolledPersonIDs(ctx, TermID, SuperTermID, ProgramID, ChooseTermType, ProgramGroupID, StartProgramID, EndProgramID, ChooseProgramType);
