@@ -252,7 +252,7 @@ namespace Galsanex.Platform.Application
 		}
 
 		[XmlType("InvoiceFull", Namespace = "https://www.schemas.example/schemas/InvoiceFull")]
-		public class Full : Invoice, IExtend<Invoice, Invoice.Full>
+		public partial class Full : Invoice, IExtend<Invoice, Invoice.Full>
 		{
 			public Full() { }
 			public Full(object obj) { ApplicationCommon.Apply(this, obj); }

@@ -252,6 +252,7 @@ namespace Galsanex.Platform.Application.Views
 					bool show_payment_info = false;
 					List<Guid> invoice_ids = ids.Select(x => x.InvoiceID).ToList();
 					List<Invoice.Full> loaded_invoices = Invoice.App.SearchForIDs(invoice_ids, null).Where(x => x.Balance > 0.00M).ToList();
+					foreach (var plan_invoice in loaded_invoices.Where(x => x.PaymentPlanID != null)) plan_invoice.PaymentPlanExternalPaymentProfileID = PaymentPlan.App.Get(plan_invoice.PaymentPlanID.Value).ExternalPaymentProfileID;
 					if (loaded_invoices.Count == 0) { p["NoOutstandingInvoices"] = true; return p; }
 					List<Invoice.Full> already_on_auto_pay = loaded_invoices.Where(x => x.PaymentPlanID != null && x.PaymentPlanExternalPaymentProfileID != null).ToList();
 					decimal sub_total = 0.00M;
