@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application
     /// <summary>
     /// A household billed as one account: its members (FamilyMember), payment plans and invoices.
     /// </summary>
-    public class Family : GalsanexPlatformObject<Family, tw_Family>
+    public partial class Family : GalsanexPlatformObject<Family, tw_Family>
     {
         #region Fields
 
@@ -182,7 +182,7 @@ namespace Galsanex.Platform.Application
             get { return "Family"; }
         }
 
-        public class App : GalsanexCrudApplicationLogic<Family, tw_Family, Family.Full, System.Guid, Family.App>
+        public partial class App : GalsanexCrudApplicationLogic<Family, tw_Family, Family.Full, System.Guid, Family.App>
         {
             /// <summary>
             /// The families for the sync tool (its customers): those whose IsClient matches, each with the
@@ -452,7 +452,7 @@ namespace Galsanex.Platform.Application
         }
 
         [XmlType("FamilyFull", Namespace = "https://www.vendor.example/schemas/FamilyFull")]
-        public class Full : Family, IExtend<Family, Full>
+        public partial class Full : Family, IExtend<Family, Full>
         {
             public Full() : base() { }
             public Full(object obj) { ApplicationCommon.Apply(this, obj); }
