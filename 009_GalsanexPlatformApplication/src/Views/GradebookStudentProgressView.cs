@@ -1002,26 +1002,26 @@ namespace Galsanex.Platform.Application.Views
                     layout.TopToolbar = new List<ToolbarItemConfiguration>()
                     {
                         ToolbarItemConfiguration.Picklist(
-                            picklist: typeof(Platform.Application.ActiveWardsForLoggedInGuardianPickList),
-                            fieldName: "StudentPersonID", 
-                            fieldType: PrimitiveType.Guid, 
-                            label: "By Student", 
-                            width: 100, 
-                            selectOnly: true, 
-                            foreignKeyRequired: false, 
-                            allowNoValue: true, 
-                            autoSelect: true),
+                            picklisttype: typeof(Platform.Application.ActiveWardsForLoggedInGuardianPickList),
+                            propertyname: "StudentPersonID",
+                            property_type: PrimitiveType.Guid,
+                            label: "By Student",
+                            width: 100,
+                            show_clear_button: true,
+                            use_static_mode: false,
+                            dont_use_col_filters: true,
+                            dont_include_when_none: false),
                         ToolbarItemConfiguration.Picklist(
-                            picklist: typeof(Platform.Application.SuperTermsWithSnapshotForLoggedInGuardianPickList),
-                            fieldName: "SuperTermID", 
-                            fieldType: PrimitiveType.Guid, 
-                            label: "By Academic Year", 
-                            width: 100, 
-                            selectOnly: true, 
-                            foreignKeyRequired: false, 
-                            allowNoValue: true, 
-                            autoSelect: true,
-                            parentValue: schoolSuperTermID == null ? null : schoolSuperTermID.ToString())
+                            picklisttype: typeof(Platform.Application.SuperTermsWithSnapshotForLoggedInGuardianPickList),
+                            propertyname: "SuperTermID",
+                            property_type: PrimitiveType.Guid,
+                            label: "By Academic Year",
+                            width: 100,
+                            show_clear_button: true,
+                            use_static_mode: false,
+                            dont_use_col_filters: true,
+                            dont_include_when_none: false,
+                            InitialValue: schoolSuperTermID == null ? null : schoolSuperTermID.ToString())
                     };
                     layout.InitialSort = new SortBy() {PropertyName = "StudentTitle", Direction = SortDirection.Ascending};
                     layout.EmptyDatasetText = "There are no student progress snapshots available at this time.";
@@ -1067,15 +1067,15 @@ namespace Galsanex.Platform.Application.Views
                     layout.TopToolbar = new List<ToolbarItemConfiguration>()
                     {
                         ToolbarItemConfiguration.Picklist(
-                            picklist: typeof(Platform.Application.ActiveTermsForStudentPortalPickList),
-                            fieldName: "TermID", 
-                            fieldType: PrimitiveType.Guid, 
-                            label: "By Term", 
-                            width: 100, 
-                            selectOnly: true, 
-                            foreignKeyRequired: false, 
-                            allowNoValue: true, 
-                            autoSelect: true)
+                            picklisttype: typeof(Platform.Application.ActiveTermsForStudentPortalPickList),
+                            propertyname: "TermID",
+                            property_type: PrimitiveType.Guid,
+                            label: "By Term",
+                            width: 100,
+                            show_clear_button: true,
+                            use_static_mode: false,
+                            dont_use_col_filters: true,
+                            dont_include_when_none: false)
                     };
                     layout.InitialSort = new SortBy() {PropertyName = "CourseTitle", Direction = SortDirection.Ascending};
                     layout.EmptyDatasetText = "There are no student progress snapshots available at this time.";
