@@ -142,7 +142,7 @@ namespace Galsanex.Platform.Application
 				return "FeedbackProvider"; }
 		}
 
-		public class App : GalsanexCrudApplicationLogic<FeedbackProvider, tw_FeedbackProvider, FeedbackProvider.Full, Guid, App>
+		public partial class App : GalsanexCrudApplicationLogic<FeedbackProvider, tw_FeedbackProvider, FeedbackProvider.Full, Guid, App>
 		{
             /// <summary>
             /// The students registered in the course, who may be asked for feedback on it.

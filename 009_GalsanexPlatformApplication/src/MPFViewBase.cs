@@ -152,6 +152,12 @@ namespace Galsanex.Platform.Application
                 this.Style = style;
             }
 
+            /// <summary>
+            /// Cells given without a span take one column and half the line (6 twelfths).
+            /// </summary>
+            public EmitCell(string Title, string Value, decimal ColSpan = 1, decimal Flex12 = 6, Styling Styling = Styling.None)
+                : this(Title, Value, (Int32)ColSpan, (Int32)Flex12, Styling) { }
+
             public string Title { get; set; }
 
             public string Value { get; set; }
