@@ -1,3 +1,6 @@
+// Files that use both Galsanex.Common.Lib and JalmeVo.Common mean the platform's ParameterDictionary;
+// the report APIs' own one is always named in full.
+global using ParameterDictionary = Galsanex.Common.Lib.ParameterDictionary;
 using System.Collections.Generic;
 
 namespace JalmeVo.Common
