@@ -471,7 +471,7 @@ namespace Galsanex.Platform.Application
                         Guid? personID;
                         // PersonID can come back null. The steps below then record "Try to"
                         // actions instead of writing.
-                        GeneralImports.ReconcilePerson(item, lineItem, TheRealDeal, out personID);
+                        GeneralImports.ReconcilePerson(item, lineItem, TheRealDeal, out personID, null);
                         item.PersonID = personID;
                         cache[key] = item;
                         if (enroll && string.IsNullOrEmpty(item.EnrollmentStatusName)) item.EnrollmentStatusName = "Enrolled";

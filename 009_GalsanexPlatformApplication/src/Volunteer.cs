@@ -402,7 +402,7 @@ public partial class Volunteer {
     Expression<Func<tw_Volunteer, string>> ITitleExpression<tw_Volunteer>.GetTitleExpression(DataContext ctx) {
       var p = Expression.Parameter(typeof(tw_Volunteer), "v");
 
-      var snargs = new[] {
+      var snargs = new Expression[] {
         Expression.Property(Expression.Property(p, typeof(tw_Volunteer).GetMethod("get_tw_Person")), typeof(tw_Person).GetMethod("get_Lastname")),
         Expression.Constant(", ",typeof(string)),   
         Expression.Property(Expression.Property(p, typeof(tw_Volunteer).GetMethod("get_tw_Person")), typeof(tw_Person).GetMethod("get_Firstname")),

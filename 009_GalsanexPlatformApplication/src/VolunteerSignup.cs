@@ -10,6 +10,7 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
+using Galsanex.Platform.Application.ClientSettings;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
@@ -468,7 +469,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 			public override Type OperatingOnType { get { return typeof(VolunteerSignup); } set { } }
-			public override Type FinderType { get { return typeof(Galsanex.Platform.Application.Views.VolunteerSignupView); } set { } }
+			public override Type FinderType { get { return typeof(Galsanex.Platform.Application.Views.VolunteerSignupView); } }
 		}
 	}
 }

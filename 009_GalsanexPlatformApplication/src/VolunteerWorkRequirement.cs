@@ -251,7 +251,7 @@ namespace Galsanex.Platform.Application
 				return ret;
 			}
 			public override Type OperatingOnType { get { return typeof(VolunteerWorkRequirement); } set { } }
-			public override Type FinderType { get { return typeof(Galsanex.Platform.Application.Views.VolunteerWorkRequirementView); } set { } }
+			public override Type FinderType { get { return typeof(Galsanex.Platform.Application.Views.VolunteerWorkRequirementView); } }
 		}
 	}
 }
