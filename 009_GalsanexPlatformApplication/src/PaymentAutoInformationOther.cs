@@ -145,6 +145,50 @@ namespace Galsanex.Platform.Application
 
 
             /// <summary>
+            /// The scheduled payments not yet covered on invoices paid externally (AutoPayments
+            /// on, with a linked record), one row per unpaid schedule item, soonest first. Payments
+            /// applied to an invoice cover its schedule items in due-date order; a partly covered
+            /// item is waiting for its remainder.
+            /// </summary>
+            public static PagedResult<Full> GetWaitingAutoPayments(QueryModifier modifier = null)
+            {
+                var rows = new List<Full>();
+                using (var ctx = new PaymentAutoInformationOther().GetDataContext() as PlatformDataContext)
+                {
+                    var invoices = (from i in ctx.tw_Invoices
+                                    join a in ctx.tw_PaymentAutoInformationOthers on i.AutoPaymentInformationID equals a.PaymentAutoInformationOtherID
+                                    where i.AutoPayments
+                                    select new { i, a }).ToList();
+                    foreach (var ia in invoices)
+                    {
+                        var paid = ctx.tw_PaymentAppliedToInvoices.Where(x => x.InvoiceID == ia.i.InvoiceID).Sum(x => (decimal?)x.Amount) ?? 0;
+                        var donation = ctx.tw_Donations.FirstOrDefault(x => x.InvoiceID == ia.i.InvoiceID);
+                        decimal scheduled = 0;
+                        foreach (var ps in ctx.tw_PaymentSchedules.Where(x => x.InvoiceID == ia.i.InvoiceID).ToList().OrderBy(x => Convert.ToDateTime(x.PaymentDueDate)))
+                        {
+                            scheduled += ps.AmountDue;
+                            if (scheduled <= paid) continue;
+                            var row = new Full(new PaymentAutoInformationOther(ia.a));
+                            row.InvoiceID = ia.i.InvoiceID;
+                            row.InvoiceNumber = ia.i.InvoiceNumber;
+                            row.NameOnInvoice = (ia.i.BillingFirstName + " " + ia.i.BillingLastName).Trim();
+                            row.PaymentAmount = Math.Min(ps.AmountDue, scheduled - paid);
+                            row.PaymentDue = Convert.ToDateTime(ps.PaymentDueDate);
+                            if (donation != null)
+                            {
+                                row.DonationID = donation.DonationID;
+                                row.DonationCampaignID = donation.DonationCampaignID ?? Guid.Empty;
+                                row.DonationAppealID = donation.DonationAppealID ?? Guid.Empty;
+                                row.FundID = donation.FundID ?? Guid.Empty;
+                            }
+                            rows.Add(row);
+                        }
+                    }
+                }
+                return rows.OrderBy(x => x.PaymentDue).AsQueryable().Apply(null, modifier);
+            }
+
+            /// <summary>
             /// Returns the invoice's external payment record and creates and links one when the
             /// invoice has none. The returned Full carries InvoiceID, which is not a stored field
             /// of the record.

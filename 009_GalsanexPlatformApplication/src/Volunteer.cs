@@ -306,6 +306,36 @@ namespace Galsanex.Platform.Application {
         return summary;
       }
 
+      /// <summary>
+      /// The logged-in volunteer's minutes for one year from the given date: work logged on
+      /// signups, misc work logged, and the minutes still owed on open signups. Null when the
+      /// user is not a volunteer.
+      /// </summary>
+      public static VolunteerTotalsShape GetTotalsForLoggedIn(string CheckOneYearFromDate) {
+        var volunteer = GetLoggedIn();
+        if (volunteer == null) return null;
+        var from = Convert.ToDateTime(CheckOneYearFromDate);
+        var to = from.AddYears(1);
+        var totals = new VolunteerTotalsShape() { CheckOneYearFromDate = CheckOneYearFromDate };
+        using (var ctx = NewDataContext) {
+          totals.TotalSignupsOnly = ctx.tw_VolunteerWorkLogs
+            .Where(x => x.tw_VolunteerSignup.VolunteerID == volunteer.VolunteerID && (x.ClockedIn ?? x.Created) >= from && (x.ClockedIn ?? x.Created) < to)
+            .Sum(x => (int?)x.MinutesWorked) ?? 0;
+          totals.TotalMisc = ctx.tw_VolunteerWorkLogMiscs
+            .Where(x => x.VolunteerID == volunteer.VolunteerID && x.ClockedOut >= from && x.ClockedOut < to)
+            .Sum(x => (int?)x.MinutesWorked) ?? 0;
+        }
+        var open = VolunteerSignup.App.GetFullIncompleteList(volunteer.VolunteerID, null).PagedData;
+        totals.Outstanding = open.Sum(x => x.MinutesRemaining);
+        totals.TotalOverallCompleted = totals.TotalSignupsOnly + totals.TotalMisc;
+        totals.VolunteerTotalsTitle = $"{volunteer.PersonTitle} from {from:MM/dd/yyyy} to {to:MM/dd/yyyy}";
+        totals.TotalOverallCompletedDisplay = DateTimeHelper.MakeHumanTimeSpanFromMinutesOmitLeadingZeros(totals.TotalOverallCompleted);
+        totals.TotalSignupsOnlyDisplay = DateTimeHelper.MakeHumanTimeSpanFromMinutesOmitLeadingZeros(totals.TotalSignupsOnly);
+        totals.TotalMiscDisplay = DateTimeHelper.MakeHumanTimeSpanFromMinutesOmitLeadingZeros(totals.TotalMisc);
+        totals.OutstandingDisplay = DateTimeHelper.MakeHumanTimeSpanFromMinutesOmitLeadingZeros(totals.Outstanding);
+        return totals;
+      }
+
 
 
  } 

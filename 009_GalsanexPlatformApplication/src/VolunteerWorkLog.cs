@@ -421,6 +421,7 @@ namespace Galsanex.Platform.Application
             /// once set. The approver is the UserID passed in, otherwise the logged-in user,
             /// otherwise an exception is thrown.
             /// </summary>
+            public static ValidationResultCollection Approve(Guid VolunteerWorkLogID) => Approve(VolunteerWorkLogID, null);
             public static ValidationResultCollection Approve(Guid VolunteerWorkLogID, Guid? UserID)
             {
                 VolunteerWorkLog log = VolunteerWorkLog.App.Get(VolunteerWorkLogID);
