@@ -431,7 +431,7 @@ namespace Galsanex.Platform.Application
                         var assignedsignatories = MultiPartFormInstanceJoinPerson.App.GetByMultiPartFormInstanceID(leadcontract.MultiPartFormInstanceID.Value, null);
 
                         foreach (var assignedsignatory in assignedsignatories)
-                            MultiPartFormInstanceJoinPerson.App.Delete(assignedsignatory, quicksave: true);
+                            MultiPartFormInstanceJoinPerson.App.Delete(assignedsignatory, Confirmed: true);
 
                         result += MultiPartFormInstanceJoinPerson.App.AddSignatoriesFromParameterDictionary(leadcontract.MultiPartFormInstanceID.Value, SelectedRelatedPersonsFirstContract);
 

@@ -340,7 +340,7 @@ namespace Galsanex.Platform.Application
 	                {
 	                    foreach (var ent in PhoneNumberJoins)
 	                        results +=
-	                            PhoneNumberJoin.App.Delete(ent.PhoneNumberJoinID, CurrentTC: true);
+	                            PhoneNumberJoin.App.Delete(ent.PhoneNumberJoinID, Confirmed: true);
 	                }
 	                else
 	                {
