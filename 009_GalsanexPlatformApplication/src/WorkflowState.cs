@@ -478,6 +478,22 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The open workflow states of inquiries, leaving out each inquiry's latest started
+            /// one.
+            /// </summary>
+            public static List<WorkflowState> GetAllButLastOpenInquiryWorkflowStates(QueryModifier modifier)
+            {
+                int inquiryClassID = new Inquiry().GetSystemClassId();
+                using (var ctx = NewDataContext)
+                {
+                    var open = ctx.tw_WorkflowStates.Where(x => x.ParentSystemClassID == inquiryClassID && x.CompletedDateTime == null).ToList();
+                    return open.GroupBy(x => x.ParentID)
+                        .SelectMany(g => g.OrderByDescending(x => x.StartedDateTime).Skip(1))
+                        .Select(x => new WorkflowState(x)).ToList();
+                }
+            }
+
+            /// <summary>
             /// Closes the inquiry states that are not the latest open one. They are processed
             /// oldest first, and only CompletedDateTime is set, so CompletedBy stays empty.
             /// </summary>

@@ -114,6 +114,12 @@ namespace Galsanex.Common.Lib.Application
 
         public abstract Dictionary<string, Expression<Func<Tdata, object>>> AdditionalSelections(DataContext Context);
 
+        /// <summary>
+        /// Runs on each row Search returns; a Tapp may override it to complete the row. Returns
+        /// the row unchanged by default.
+        /// </summary>
+        public virtual TFull PostExecute(TFull result) { return result; }
+
         private static Dictionary<string, Expression<Func<Tdata, object>>> AdditionalSelects()
         {
             return null;
@@ -369,6 +375,12 @@ namespace Galsanex.Common.Lib.Application
                 MethodBase a = DynamicLinq.GetGenericMethod(typeof(QueryModifier), "Apply", new Type[] { tfulltype }, new Type[] { typeof(DataContext), t, typeof(QueryModifier) }, BindingFlags.Public);
 
                 PagedResult<TFull> result = a.Invoke(null, new object[] { ctx, joiner, qm }) as PagedResult<TFull>;
+
+                // Each row of the page then passes through Tapp's PostExecute.
+                var app = Activator.CreateInstance(typeof(Tapp)) as GalsanexCrudApplicationLogicBase<T, Tdata, TFull, Tapp>;
+                if (app != null && result != null && result.PagedData != null)
+                    for (int k = 0; k < result.PagedData.Count; k++)
+                        result.PagedData[k] = app.PostExecute(result.PagedData[k]);
 
                 // The optional hook must be a static AdjustSearchResult on TFull returning
                 // PagedResult<TFull>. The private method with that name on this class is never
