@@ -157,6 +157,25 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The workflow's task templates, each with IsClosed set when the parent has tasks made
+            /// from it and all of them are closed.
+            /// </summary>
+            public static PagedResult<Full> GetListForWorkflow(Guid WorkflowID, Guid ParentID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var ids = WorkflowJoinTaskTemplate.App.table(ctx).Where(b => b.WorkflowID == WorkflowID).Select(b => b.TaskTemplateID);
+                    var result = TaskTemplate.App.search_query(ctx, null).Where(a => ids.Contains(a.TaskTemplateID)).Apply(ctx, null);
+                    foreach (var t in result.PagedData)
+                    {
+                        var tasks = ctx.tw_Tasks.Where(x => x.ParentID == ParentID && x.CreatedFromTaskTemplateID == t.TaskTemplateID);
+                        t.IsClosed = tasks.Any() && tasks.All(x => x.IsClosed);
+                    }
+                    return result;
+                }
+            }
+
             public static PagedResult<Full> GetNotInWorkflow(Guid WorkflowID, QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)
@@ -867,6 +886,7 @@ namespace Galsanex.Platform.Application
 
             [DataField, NiceName("Task Type")]
             public string TaskTypeTitle { get; set; }
+            public bool IsClosed { get; set; }
 
             [DataField, NiceName("Assigned User")]
             public string AssignedUserTitle { get; set; }
