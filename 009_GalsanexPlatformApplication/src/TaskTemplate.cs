@@ -158,22 +158,35 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// The workflow's task templates, each with IsClosed set when the parent has tasks made
-            /// from it and all of them are closed.
+            /// The workflow's task templates, each with the state of the parent's task made from
+            /// it (the newest one): IsClosed, due, completed and cancelled dates. A template with
+            /// no task for the parent is open.
             /// </summary>
-            public static PagedResult<Full> GetListForWorkflow(Guid WorkflowID, Guid ParentID)
+            public static PagedResult<TaskTemplateForWorkflow> GetListForWorkflow(Guid WorkflowID, Guid ParentID, QueryModifier modifier = null)
             {
+                var rows = new System.Collections.Generic.List<TaskTemplateForWorkflow>();
                 using (var ctx = NewDataContext)
                 {
                     var ids = WorkflowJoinTaskTemplate.App.table(ctx).Where(b => b.WorkflowID == WorkflowID).Select(b => b.TaskTemplateID);
-                    var result = TaskTemplate.App.search_query(ctx, null).Where(a => ids.Contains(a.TaskTemplateID)).Apply(ctx, null);
-                    foreach (var t in result.PagedData)
+                    foreach (var t in ctx.tw_TaskTemplates.Where(a => ids.Contains(a.TaskTemplateID)).ToList())
                     {
-                        var tasks = ctx.tw_Tasks.Where(x => x.ParentID == ParentID && x.CreatedFromTaskTemplateID == t.TaskTemplateID);
-                        t.IsClosed = tasks.Any() && tasks.All(x => x.IsClosed);
+                        var row = new TaskTemplateForWorkflow();
+                        row.CopyProperties(new TaskTemplate(t));
+                        var task = ctx.tw_Tasks.Where(x => x.ParentID == ParentID && x.CreatedFromTaskTemplateID == t.TaskTemplateID).OrderByDescending(x => x.Created).FirstOrDefault();
+                        if (task != null)
+                        {
+                            row.TaskID = task.TaskID;
+                            row.IsClosed = task.IsClosed;
+                            row.DueDate = task.DueDateTime;
+                            row.CompletedDateTime = task.CompletedDateTime;
+                            row.CancelledDateTime = task.CancelledDateTime;
+                            row.ParentID = task.ParentID;
+                            row.ParentSystemClassID = task.ParentSystemClassID;
+                        }
+                        rows.Add(row);
                     }
-                    return result;
                 }
+                return rows.AsQueryable().Apply(null, modifier);
             }
 
             public static PagedResult<Full> GetNotInWorkflow(Guid WorkflowID, QueryModifier modifier = null)
@@ -347,6 +360,19 @@ namespace Galsanex.Platform.Application
             /// Roots of trigger chains: templates that no trigger names as its follow-up, ordered
             /// by title.
             /// </summary>
+            /// <summary>
+            /// The follow-up templates that the given template triggers (its children in the
+            /// template tree).
+            /// </summary>
+            public static PagedResult<Full> GetListByParentTemplate(Guid ParentTaskTemplateID, QueryModifier modifier = null)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var ids = ctx.tw_TaskTriggers.Where(tr => tr.TriggeredTaskTemplateID == ParentTaskTemplateID).Select(tr => tr.FollowupTaskTemplateID);
+                    return search_query(ctx, modifier).Where(a => ids.Contains(a.TaskTemplateID)).Apply(ctx, modifier);
+                }
+            }
+
             public static List<TaskTemplate.Full> GetTopLevel(bool ActiveOnly)
             {
                 using (var ctx = NewDataContext)
@@ -886,7 +912,6 @@ namespace Galsanex.Platform.Application
 
             [DataField, NiceName("Task Type")]
             public string TaskTypeTitle { get; set; }
-            public bool IsClosed { get; set; }
 
             [DataField, NiceName("Assigned User")]
             public string AssignedUserTitle { get; set; }

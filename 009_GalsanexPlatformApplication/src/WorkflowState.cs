@@ -478,6 +478,17 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The workflow's states that are not completed.
+            /// </summary>
+            public static PagedResult<Full> GetIncompleteListForWorkflow(Guid WorkflowID, QueryModifier modifier = null)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    return search_query(ctx, modifier).Where(x => x.WorkflowID == WorkflowID && x.CompletedDateTime == null).Apply(ctx, modifier);
+                }
+            }
+
+            /// <summary>
             /// The open workflow states of inquiries, leaving out each inquiry's latest started
             /// one.
             /// </summary>
