@@ -293,6 +293,29 @@ namespace Galsanex.Platform.Application {
 				}
 				return result;
 			}
+
+			/// <summary>
+			/// The lead's related people, one row per family each belongs to (FamilyID and the
+			/// family's account title), or one row without a family for a person in none.
+			/// </summary>
+			public static List<LeadJoinPerson.Full> GetForLeadMissingFamily(Guid LeadID)
+			{
+				using (var ctx = new LeadJoinPerson().GetDataContext() as PlatformDataContext)
+				{
+					var query = from ljp in ctx.tw_LeadJoinPersons
+								where ljp.LeadID == LeadID
+								join fm in ctx.tw_FamilyMembers.Where(x => x.Active) on ljp.PersonID equals fm.PersonID into fms
+								from fm in fms.DefaultIfEmpty()
+								select new LeadJoinPerson.Full(ljp)
+								{
+									PersonFirstname = ljp.tw_Person.Firstname,
+									PersonLastname = ljp.tw_Person.Lastname,
+									FamilyID = fm == null ? (Guid?)null : fm.FamilyID,
+									PersonFamilyAccountTitle = fm == null ? null : ctx.tw_Families.Where(f => f.FamilyID == fm.FamilyID).Select(f => f.AccountTitle).FirstOrDefault(),
+								};
+					return query.ToList();
+				}
+			}
 		} // class App 
 		#endregion Application Logic Class
 

@@ -289,6 +289,14 @@ namespace Galsanex.Platform.Application
                 return GalsanexCrudApplicationLogicBase<Workflow, tw_Workflow, Workflow.Full, Workflow.App>.New(new Common.Lib.ParameterDictionary().AddTo("CheckpointFilterID", CheckpointFilterID));
             }
 
+		    /// <summary>
+		    /// The active child workflows (steps) of the parent workflow, in their order, for a
+		    /// record (ParentID) going through it.
+		    /// </summary>
+		    public static List<Workflow.Full> GetListOfChildrenForParent(Guid ParentID, Guid ParentWorkflowID) {
+			    return GetByParentWorkflow(ParentWorkflowID).PagedData.Where(x => x.Active).OrderBy(x => x.Order).ToList();
+		    }
+
 		    public static PagedResult<Workflow.Full> GetByParentWorkflow(Guid? ParentWorkflowID, QueryModifier modifier = null) {
 
 				// A null parent adds no filter, so this returns every workflow matching the
