@@ -3,7 +3,6 @@ using Galsanex.Common.Lib;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ImportType = JalmeVo.Modules.General.ImportType;
 
 namespace Galsanex.Platform.Application
 {

@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application
 
                 if (courseId != null)
                 {
-                    var enrollmentList = JalmeVo.Modules.Transcripts.Enrollment.App.GetNotRegisteredFor(courseId.Value);
+                    var enrollmentList = Enrollment.App.GetNotRegisteredFor(courseId.Value);
 
                     foreach (var enrollment in enrollmentList.OrderBy(x=>x.PersonTitle))
                     {
@@ -57,7 +57,7 @@ namespace Galsanex.Platform.Application
                 // with no term yields nothing.
                 if (termId != null && programId != null)
                 {
-                    var enrollmentList = JalmeVo.Modules.Transcripts.Enrollment.App.GetByTermAndProgram(termId.Value, programId.Value, null);
+                    var enrollmentList = Enrollment.App.GetByTermAndProgram(termId.Value, programId.Value, null);
                     
                     if (enrollmentList != null)
                     {
@@ -69,7 +69,7 @@ namespace Galsanex.Platform.Application
                 }
                 else if (termId != null)
                 {
-                    var enrollmentList = JalmeVo.Modules.Transcripts.Enrollment.App.GetByTerm(termId.Value);
+                    var enrollmentList = Enrollment.App.GetByTerm(termId.Value);
                     if (enrollmentList != null)
                     {
                         foreach (var enrollment in enrollmentList.OrderBy(x => x.AdmissionPersonTitle))
@@ -106,7 +106,7 @@ namespace Galsanex.Platform.Application
                         Direction = Galsanex.Common.Lib.Linq.SortDirection.DESC
                     });
 
-                    var enrollmentList = JalmeVo.Modules.Transcripts.Enrollment.App.GetByStudentID(studentId.Value, sortProgramOrder);
+                    var enrollmentList = Enrollment.App.GetByStudentID(studentId.Value, sortProgramOrder);
                     if (enrollmentList != null)
                     {
                         foreach (var enrollment in enrollmentList)
