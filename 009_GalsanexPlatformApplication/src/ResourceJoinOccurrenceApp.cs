@@ -72,6 +72,8 @@ namespace Galsanex.Platform.Application
                 var dict = new Dictionary<string, Expression<Func<tw_ResourceJoinOccurrence,object>>>();
                 dict.Add("BeginDateTime", x => x.tw_Occurrence.BeginDateTime);
                 dict.Add("EndDateTime", x => x.tw_Occurrence.EndDateTime);
+                dict.Add("SetupTime", x => (double)x.tw_Resource.DefaultSetupTime);
+                dict.Add("TeardownTime", x => (double)x.tw_Resource.DefaultTeardownTime);
                 return dict;
             }
             /// <summary>
@@ -211,6 +213,34 @@ namespace Galsanex.Platform.Application
                     });
                 }
                 return conflicts;
+            }
+
+            /// <summary>
+            /// The resource's bookings on other occurrences whose window, widened by the
+            /// resource's setup and teardown minutes, overlaps the given window.
+            /// </summary>
+            static List<ResourceConflict> CheckForConflicts(DateTime Start, DateTime End, Guid OccurrenceID, Guid ResourceID)
+            {
+                using (var ctx = ResourceJoinOccurrence.NewDataContext)
+                {
+                    var joins = ctx.tw_ResourceJoinOccurrences
+                        .Where(x => x.ResourceID == ResourceID && x.OccurrenceID != OccurrenceID)
+                        .Select(x => new { o = x.tw_Occurrence, r = x.tw_Resource })
+                        .ToList();
+                    return joins
+                        .Where(j => j.o.BeginDateTime.AddMinutes(-j.r.DefaultSetupTime) < End && j.o.EndDateTime.AddMinutes(j.r.DefaultTeardownTime) > Start)
+                        .Select(j => new ResourceConflict
+                        {
+                            StartDate = j.o.BeginDateTime,
+                            EndDate = j.o.EndDateTime,
+                            Title = j.o.Title,
+                            StartDateWithSetup = j.o.BeginDateTime.AddMinutes(-j.r.DefaultSetupTime),
+                            EndDateWithTeardown = j.o.EndDateTime.AddMinutes(j.r.DefaultTeardownTime),
+                            ResourceTitle = j.r.Title,
+                            SetupTimeInMinutes = j.r.DefaultSetupTime,
+                            TeardownTimeInMinutes = j.r.DefaultTeardownTime,
+                        }).ToList();
+                }
             }
 
             /// <summary>

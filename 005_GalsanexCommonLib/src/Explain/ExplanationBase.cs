@@ -141,6 +141,19 @@ namespace Galsanex.Common.Lib.Explain
         /// <param name="Parameter1">Left-hand property of the math expression</param>
         /// <param name="Parameter2">Right-hand property of the math expression</param>
         /// <returns></returns>
+        /// <summary>
+        /// The generic form callers write (DoMath.Now&lt;decimal, decimal&gt;(name:, displayLevel:,
+        /// mathFunction:, parameters:)): the two parameters are converted and handed to the
+        /// Decimal or Int32 form above.
+        /// </summary>
+        public static TResult Now<T, TResult>(string name, int displayLevel, System.Linq.Expressions.Expression<Func<T, T, TResult>> mathFunction, object[] parameters)
+        {
+            if (mathFunction is System.Linq.Expressions.Expression<Func<Decimal, Decimal, Decimal>> d)
+                return (TResult)(object)Now(name, displayLevel, d, Convert.ToDecimal(parameters[0]), Convert.ToDecimal(parameters[1]));
+            if (mathFunction is System.Linq.Expressions.Expression<Func<Int32, Int32, Int32>> i)
+                return (TResult)(object)Now(name, displayLevel, i, Convert.ToInt32(parameters[0]), Convert.ToInt32(parameters[1]));
+            throw new NotSupportedException("DoMath.Now supports Decimal and Int32 math only.");
+        }
         public static Decimal Now(string ResultVariableName, int Level, System.Linq.Expressions.Expression<Func<Decimal, Decimal, Decimal>> Lambda, Decimal Parameter1, Decimal Parameter2)
         {
 
