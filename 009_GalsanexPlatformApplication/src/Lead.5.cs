@@ -69,7 +69,7 @@ namespace Galsanex.Platform.Application
                                 DueDateOverride = a.DueDateOverride,
                                 SignaturesAllowed = a.tw_MultiPartFormInstance.tw_MultiPartForm.SignaturesAllowed,
                                 ReleaseToParents = a.ReleaseToParents,
-                                LeadRelatedPeople = ctx.tw_LeadJoinPersons.Where(b => b.LeadID == a.LeadID).Select(b => new LeadJoinPerson(b)).ToList(),
+                                LeadRelatedPeople = ctx.tw_LeadJoinPersons.Where(b => b.LeadID == a.LeadID).Select(b => new LeadJoinPerson(b) { IsActive = b.tw_Person.Active, IsStudent = ctx.tw_Students.Any(s => s.PersonID == b.PersonID) }).ToList(),
                                 RequiredSignatories = ctx.tw_MultiPartFormInstanceJoinPersons.Where(b => b.MultiPartFormInstanceID == a.MultiPartFormInstanceID).Select(b => new MultiPartFormInstanceJoinPerson(b)).ToList(),
                             })
 							.ToList();

@@ -88,6 +88,11 @@ namespace Galsanex.Platform.Application {
 		[NewValue(true)]
 		public bool IsGuardian { get; set; }
 
+		/// <summary>Whether the related person is active (filled by the lead portal summary).</summary>
+		public bool IsActive { get; set; }
+		/// <summary>Whether the related person is a student (filled by the lead portal summary).</summary>
+		public bool IsStudent { get; set; }
+
 		[IsRequired]
 		[NiceName("Created")]
 		[Sortable]
