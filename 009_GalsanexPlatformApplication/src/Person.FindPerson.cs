@@ -9,6 +9,19 @@ namespace Galsanex.Platform.Application
 		public partial class App
 		{
 			/// <summary>
+			/// The person's most recently created user account, or null (also for a null or empty
+			/// person ID).
+			/// </summary>
+			public static Guid? GetMostRecentUserIDByPersonID(Guid? PersonID)
+			{
+				if (PersonID == null || PersonID == Guid.Empty) return null;
+				using (var ctx = NewDataContext)
+				{
+					return ctx.tw_Users.Where(u => u.PersonID == PersonID).OrderByDescending(u => u.Created).Select(u => (Guid?)u.UserID).FirstOrDefault();
+				}
+			}
+
+			/// <summary>
 			/// Persons on file with the finder's first and last name (case ignored), scored by
 			/// FuzzySearch on the finder's email, phone and address. AllFinders (the other people
 			/// of the same import row) may be null.
