@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application
 			/// FuzzySearch on the finder's email, phone and address. AllFinders (the other people
 			/// of the same import row) may be null.
 			/// </summary>
-			public static List<Full> FindPeople(FindPerson Finder, List<FindPerson> AllFinders)
+			public static List<Full> FindPeople(FindPerson Finder, List<FindPerson> AllFinders = null)
 			{
 				if (string.IsNullOrEmpty(Finder.Firstname) || string.IsNullOrEmpty(Finder.Lastname))
 					return new List<Full>();

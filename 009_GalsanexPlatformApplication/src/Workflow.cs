@@ -297,6 +297,19 @@ namespace Galsanex.Platform.Application
 			    return GetByParentWorkflow(ParentWorkflowID).PagedData.Where(x => x.Active).OrderBy(x => x.Order).ToList();
 		    }
 
+		    /// <summary>
+		    /// GetListOfChildrenForParent with each step's task templates for the record and
+		    /// IsClosed set when the step has templates and all of them are closed.
+		    /// </summary>
+		    public static List<Workflow.Full> GetListOfChildrenForParentWithTasks(Guid ParentID, Guid ParentWorkflowID) {
+			    var children = GetListOfChildrenForParent(ParentID, ParentWorkflowID);
+			    foreach (var child in children) {
+				    child.TaskTemplates = TaskTemplate.App.GetListForWorkflow(child.WorkflowID, ParentID).PagedData ?? new List<TaskTemplateForWorkflow>();
+				    child.IsClosed = child.TaskTemplates.Count > 0 && child.TaskTemplates.All(t => t.IsClosed);
+			    }
+			    return children;
+		    }
+
 		    public static PagedResult<Workflow.Full> GetByParentWorkflow(Guid? ParentWorkflowID, QueryModifier modifier = null) {
 
 				// A null parent adds no filter, so this returns every workflow matching the
