@@ -30,6 +30,20 @@ namespace Galsanex.Platform.Application
         {
 
             /// <summary>
+            /// The payment status of the newest invoice the form instance owns, or null when it
+            /// has none yet.
+            /// </summary>
+            public static InvoiceLatestStatus GetLatestInvoiceStatus(Guid MultiPartFormInstanceID)
+            {
+                Guid? invoiceID;
+                using (var ctx = new MultiPartFormInstance().GetDataContext() as PlatformDataContext)
+                {
+                    invoiceID = ctx.tw_Invoices.Where(i => i.OwnerID == MultiPartFormInstanceID).OrderByDescending(i => i.Created).Select(i => (Guid?)i.InvoiceID).FirstOrDefault();
+                }
+                return invoiceID.HasValue ? Invoice.App.GetLatestStatus(invoiceID.Value) : null;
+            }
+
+            /// <summary>
             /// Lists instances with no join row for PersonID. The exclusion is a NOT IN subquery,
             /// so it runs in SQL before the modifier's paging is applied.
             /// </summary>
