@@ -67,6 +67,13 @@ namespace Galsanex.Platform.Application
         public bool AutoPayment { get; set; }
         public Guid? PaymentPlanPolicyID { get; set; }
 
+        /// <summary>The ways of paying offered on the form (label and value).</summary>
+        public System.Collections.Generic.List<Galsanex.Common.Admin.Views.PickListItem> PaymentModeOptions { get; set; }
+        /// <summary>Hides the "save this payment method" choice.</summary>
+        public bool DisableSavePaymentMethodForLater { get; set; }
+        /// <summary>The part of the account credit used toward this payment.</summary>
+        public decimal CreditThatWasApplied { get; set; }
+
         bool IsOnline { get { return PaymentMode == "AuthorizeNet"; } }
         bool IsOnlineCard { get { return IsOnline && OnlinePaymentType == "Credit Card"; } }
         bool IsOnlineECheck { get { return IsOnline && OnlinePaymentType == "eCheck"; } }

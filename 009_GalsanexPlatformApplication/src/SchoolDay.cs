@@ -432,6 +432,15 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The current term's school day on the given date (today when null), or null.
+            /// </summary>
+            public static SchoolDay.Full TodayForTerm(DateTime? Day)
+            {
+                var term = Term.App.GetCurrentTermWithException();
+                return Get(term.TermID, new Term().GetSystemClassId(), (Day ?? Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNow()).Date);
+            }
+
             public static SchoolDay.Full Get(Guid ParentID, int ParentSystemClassID, DateTime Day)
             {
                 QueryModifier _qm = new QueryModifier();

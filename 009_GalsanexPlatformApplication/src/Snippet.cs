@@ -103,6 +103,12 @@ namespace Galsanex.Platform.Application
 
         #region App
 
+        /// <summary>
+        /// The snippet code constants of App under the name the portal views use
+        /// (Snippet.Codes.PortalGuardianIntro).
+        /// </summary>
+        public class Codes : App { }
+
         public class App : GalsanexCrudApplicationLogic<Snippet, tw_Snippet, Full, Guid, Snippet.App>
         {
             public const string PortalGeneralInfo = "portal.generalinfo";
