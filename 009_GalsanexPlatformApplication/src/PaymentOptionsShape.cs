@@ -73,6 +73,53 @@ namespace Galsanex.Platform.Application
         public bool DisableSavePaymentMethodForLater { get; set; }
         /// <summary>The part of the account credit used toward this payment.</summary>
         public decimal CreditThatWasApplied { get; set; }
+        public System.Collections.Generic.List<Galsanex.Common.Admin.Views.PickListItem> PaymentTypesAvailable { get; set; }
+        public string PayByCheckText { get; set; }
+        public string BillingAddressLine2 { get; set; }
+        public Guid? PaymentPlanID { get; set; }
+        public bool HasPaymentPlan { get; set; }
+
+        /// <summary>Processing fees of the payment policy per way of paying, with their summaries.</summary>
+        public decimal CreditCardFlatFee { get; set; }
+        public decimal CreditCardPercentage { get; set; }
+        public decimal CreditCardPercentageAmount { get; set; }
+        public string CCFeeSummary { get; set; }
+        public decimal ACHFlatFee { get; set; }
+        public decimal ACHPercentage { get; set; }
+        public decimal ACHPercentageAmount { get; set; }
+        public string ACHFeeSummary { get; set; }
+        public decimal OfflineFlatFee { get; set; }
+        public decimal OfflinePercentage { get; set; }
+        public decimal OfflinePercentageAmount { get; set; }
+        public string OfflineFeeSummary { get; set; }
+
+        /// <summary>
+        /// Presets the way of paying from a recurring donation: offline when it is paid offline,
+        /// else the card or the bank account (eCheck) it is charged to.
+        /// </summary>
+        public void ApplyDonationRecurTemplate(DonationRecurTemplate drt)
+        {
+            if (drt == null) return;
+            if (drt.OfflinePayments)
+            {
+                PaymentMode = "Offline";
+                OtherNote = drt.OfflinePaymentInfo;
+            }
+            else if (!String.IsNullOrEmpty(drt.LastFourOnCard))
+            {
+                PaymentMode = "AuthorizeNet";
+                OnlinePaymentType = "Credit Card";
+                NameOnCard = drt.NameOnCard;
+            }
+            else if (!String.IsNullOrEmpty(drt.NameOnAccount))
+            {
+                PaymentMode = "AuthorizeNet";
+                OnlinePaymentType = "eCheck";
+                eCheckNameOnAccount = drt.NameOnAccount;
+                eCheckBankName = drt.BankName;
+                eCheckTypeOfAccount = drt.TypeOfAccount;
+            }
+        }
 
         bool IsOnline { get { return PaymentMode == "AuthorizeNet"; } }
         bool IsOnlineCard { get { return IsOnline && OnlinePaymentType == "Credit Card"; } }
