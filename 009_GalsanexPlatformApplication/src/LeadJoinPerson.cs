@@ -88,6 +88,11 @@ namespace Galsanex.Platform.Application {
 		[NewValue(true)]
 		public bool IsGuardian { get; set; }
 
+		/// <summary>Whether the related person is active (filled by the lead portal summary).</summary>
+		public bool IsActive { get; set; }
+		/// <summary>Whether the related person is a student (filled by the lead portal summary).</summary>
+		public bool IsStudent { get; set; }
+
 		[IsRequired]
 		[NiceName("Created")]
 		[Sortable]
@@ -292,6 +297,29 @@ namespace Galsanex.Platform.Application {
 					}
 				}
 				return result;
+			}
+
+			/// <summary>
+			/// The lead's related people, one row per family each belongs to (FamilyID and the
+			/// family's account title), or one row without a family for a person in none.
+			/// </summary>
+			public static List<LeadJoinPerson.Full> GetForLeadMissingFamily(Guid LeadID)
+			{
+				using (var ctx = new LeadJoinPerson().GetDataContext() as PlatformDataContext)
+				{
+					var query = from ljp in ctx.tw_LeadJoinPersons
+								where ljp.LeadID == LeadID
+								join fm in ctx.tw_FamilyMembers.Where(x => x.Active) on ljp.PersonID equals fm.PersonID into fms
+								from fm in fms.DefaultIfEmpty()
+								select new LeadJoinPerson.Full(ljp)
+								{
+									PersonFirstname = ljp.tw_Person.Firstname,
+									PersonLastname = ljp.tw_Person.Lastname,
+									FamilyID = fm == null ? (Guid?)null : fm.FamilyID,
+									PersonFamilyAccountTitle = fm == null ? null : ctx.tw_Families.Where(f => f.FamilyID == fm.FamilyID).Select(f => f.AccountTitle).FirstOrDefault(),
+								};
+					return query.ToList();
+				}
 			}
 		} // class App 
 		#endregion Application Logic Class
