@@ -16,7 +16,7 @@ namespace Galsanex.Platform.Application
     /// A postal address, shared by the people and companies joined to it (AddressJoin), with the
     /// salutations and greeting the system works out from who lives there.
     /// </summary>
-    public class Address : GalsanexPlatformObject<Address, tw_Address>
+    public partial class Address : GalsanexPlatformObject<Address, tw_Address>
     {
         /// <summary>
         /// The salutations and greeting the address goes out under: each override where one is set,
@@ -311,7 +311,7 @@ namespace Galsanex.Platform.Application
             get { return "Address"; }
         }
 
-        public class App : GalsanexCrudApplicationLogic<Address, tw_Address, Address.Full, System.Guid, Address.App>
+        public partial class App : GalsanexCrudApplicationLogic<Address, tw_Address, Address.Full, System.Guid, Address.App>
         {
             /// <summary>
             /// An address found similar to one being saved is used instead of it: Changes is

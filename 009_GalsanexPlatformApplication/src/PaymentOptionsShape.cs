@@ -10,7 +10,7 @@ namespace Galsanex.Platform.Application
     /// saved method through ExternalPaymentProfileID) or "Offline" (OfflinePaymentType: check,
     /// cash, other, offline card or eCheck).
     /// </summary>
-    public class PaymentOptionsShape
+    public partial class PaymentOptionsShape
     {
         public decimal UnappliedAccountCredit { get; set; }
         public bool UseAccountCredit { get; set; }

@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Application
 	)]
 	[Program.CascadingDelete]
 	[OrderedTrait]
-	public class Program : GalsanexPlatformObject<Program, tw_Program>, IFilterable
+	public partial class Program : GalsanexPlatformObject<Program, tw_Program>, IFilterable
 	{
 		// This attribute is used by the CRUDASPX page to automcatically generate a modify screen
 		// using Reflection.  There are many options, but the comments in the sections below will
@@ -507,7 +507,7 @@ namespace Galsanex.Platform.Application
 		}
 		
 		#region Galsanex Generated Section AppClass Don't Modify
-		public class App : GalsanexCrudApplicationLogic<Program, tw_Program, Program.Full, System.Guid, Program.App>
+		public partial class App : GalsanexCrudApplicationLogic<Program, tw_Program, Program.Full, System.Guid, Program.App>
 		{
 
 		

@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application
     [SuperTerm.Validates]
     [SchoolDaysTrait(typeof(TermJoinProgram.App), "GetAttendees")]
     [GenerateOrder("SuperTermID", "Title", "Description", "Code", "BeginDate", "EndDate")]
-    public class SuperTerm : GalsanexPlatformObject<SuperTerm, Data.tw_SuperTerm>, IFilterable
+    public partial class SuperTerm : GalsanexPlatformObject<SuperTerm, Data.tw_SuperTerm>, IFilterable
     {
         [PrimaryKey]
         [NewValue(NewValue.SpecialValue.Guid)]
@@ -295,7 +295,7 @@ namespace Galsanex.Platform.Application
         /// conditions for this record.  This class is only executed or called when you call Edit() or Update() in code, or click a [Save] button, etc.
         /// on this record.
         /// </summary>
-        public class App : GalsanexCrudApplicationLogic<SuperTerm, Data.tw_SuperTerm, Full, System.Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<SuperTerm, Data.tw_SuperTerm, Full, System.Guid, App>
         {
             #region "Special Update/Save override"
             public new static ValidationResultCollection Update(Guid PrimaryKeyID, ParameterDictionary Changes)
