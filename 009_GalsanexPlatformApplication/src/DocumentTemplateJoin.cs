@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application
 {
 	[OrderedTrait()]
 	[DocumentTemplateJoin.CascadingDelete()]
-	public class DocumentTemplateJoin : GalsanexPlatformObject<DocumentTemplateJoin, tw_DocumentTemplateJoin>
+	public partial class DocumentTemplateJoin : GalsanexPlatformObject<DocumentTemplateJoin, tw_DocumentTemplateJoin>
 	{
 		public override DataContext GetDataContext()
 		{
@@ -165,7 +165,7 @@ namespace Galsanex.Platform.Application
 		}
 
 		#region Application Object
-		public class App : GalsanexCrudApplicationLogic<DocumentTemplateJoin, tw_DocumentTemplateJoin, Full, Guid, App>
+		public partial class App : GalsanexCrudApplicationLogic<DocumentTemplateJoin, tw_DocumentTemplateJoin, Full, Guid, App>
 		{
 			public static PagedResult<Full> GetByDocumentTemplateID(Guid DocumentTemplateID, QueryModifier modifier = null)
 			{
