@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application
 	/// You should be aware of some differences between the ClassLogic and CRUD Application helpers provided.  Like the Full object and additional
 	/// table functionality.
 	/// </remarks>
-	public class App : GalsanexCrudApplicationLogic<ExtendedCareParticipantJoinExtendedCareSession, tw_ExtendedCareParticipantJoinExtendedCareSession, ExtendedCareParticipantJoinExtendedCareSession.Full, Guid, ExtendedCareParticipantJoinExtendedCareSession.App>
+	public partial class App : GalsanexCrudApplicationLogic<ExtendedCareParticipantJoinExtendedCareSession, tw_ExtendedCareParticipantJoinExtendedCareSession, ExtendedCareParticipantJoinExtendedCareSession.Full, Guid, ExtendedCareParticipantJoinExtendedCareSession.App>
 	{
 		#region Extra Search Methods (Context)
 		/// <summary>
