@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application
 
     [OrderedTrait]
     [GenerateOrder(new string[] { "ProgramGroupID", "Title", "Description", "Abbreviation", "Order", "ReportDueDate", "ReportGracePeriod", "ReportMessage" })]
-    [ProgramGroup.CascadingDelete] public class ProgramGroup : GalsanexPlatformObject<ProgramGroup, Galsanex.Platform.Application.Data.tw_ProgramGroup>, IFilterable
+    [ProgramGroup.CascadingDelete] public partial class ProgramGroup : GalsanexPlatformObject<ProgramGroup, Galsanex.Platform.Application.Data.tw_ProgramGroup>, IFilterable
     { 
         #region properties
         #region MasterGen
@@ -296,7 +296,7 @@ namespace Galsanex.Platform.Application
         /// <summary>
         /// Data container used for create/read/update/delete of objects of type <see cref="ProgramGroup"/>.
         /// </summary>
-        public class App : GalsanexCrudApplicationLogic<ProgramGroup, Galsanex.Platform.Application.Data.tw_ProgramGroup, Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<ProgramGroup, Galsanex.Platform.Application.Data.tw_ProgramGroup, Full, Guid, App>
         {
             #region Queries
 
