@@ -64,6 +64,77 @@ namespace Galsanex.Platform.Application
                     return IncludeAllCourses ? courses : courses.Where(c => c.AttendanceTakenToday).ToList();
                 }
             }
+
+            /// <summary>
+            /// The upload rows of a course's assessment period: for each student registered in the
+            /// course (by last and first name), one row per document template attached (and active)
+            /// to the course or to this course/period join, in the joins' order, with the student's
+            /// registration/period join and the document already uploaded for that template, if
+            /// any. IsFirst and IsLast mark each student's first and last row.
+            /// </summary>
+            public static List<Student.Full> GetStudentsForUploadReportDocuments(Guid CourseJoinAssessmentPeriodID)
+            {
+                var rows = new List<Student.Full>();
+                using (var ctx = NewDataContext)
+                {
+                    var cjap = ctx.tw_CourseJoinAssessmentPeriods.FirstOrDefault(x => x.CourseJoinAssessmentPeriodID == CourseJoinAssessmentPeriodID);
+                    if (cjap == null) return rows;
+
+                    var templates = (from dtj in ctx.tw_DocumentTemplateJoins
+                                     join dt in ctx.tw_DocumentTemplates on dtj.DocumentTemplateID equals dt.DocumentTemplateID
+                                     join ty in ctx.tw_DocumentTypes on dt.DocumentTypeID equals ty.DocumentTypeID
+                                     where (dtj.ParentID == cjap.CourseID || dtj.ParentID == cjap.CourseJoinAssessmentPeriodID) && dtj.Active && dt.Active
+                                     orderby dtj.Order
+                                     select new { dtj.IsRequired, dt.DocumentTemplateID, dt.DocumentTypeID, DocumentTypeTitle = ty.Title, dt.DefaultTitle, dt.UploadPrompt, dt.TitleIsEditable }).ToList();
+                    if (templates.Count == 0) return rows;
+
+                    var students = (from r in ctx.tw_Registrations
+                                    join e in ctx.tw_Enrollments on r.EnrollmentID equals e.EnrollmentID
+                                    join a in ctx.tw_Admissions on e.AdmissionID equals a.AdmissionID
+                                    join s in ctx.tw_Students on a.StudentID equals s.StudentID
+                                    join p in ctx.tw_Persons on s.PersonID equals p.PersonID
+                                    join rjap in ctx.tw_RegistrationJoinAssessmentPeriods on r.RegistrationID equals rjap.RegistrationID
+                                    where r.CourseID == cjap.CourseID && rjap.AssessmentPeriodID == cjap.AssessmentPeriodID
+                                    orderby p.Lastname, p.Firstname
+                                    select new { s, p.Firstname, p.Lastname, r.RegistrationID, rjap.RegistrationJoinAssessmentPeriodID }).ToList();
+
+                    var rjapIDs = students.Select(x => x.RegistrationJoinAssessmentPeriodID).ToList();
+                    var uploaded = (from dj in ctx.tw_DocumentJoins
+                                    join d in ctx.tw_Documents on dj.DocumentID equals d.DocumentID
+                                    where rjapIDs.Contains(dj.ParentID) && d.DocumentTemplateID != null
+                                    select new { dj.ParentID, d.DocumentID, d.DocumentTemplateID }).ToList();
+
+                    foreach (var st in students)
+                    {
+                        for (int i = 0; i < templates.Count; i++)
+                        {
+                            var t = templates[i];
+                            var doc = uploaded.FirstOrDefault(x => x.ParentID == st.RegistrationJoinAssessmentPeriodID && x.DocumentTemplateID == t.DocumentTemplateID);
+                            rows.Add(new Student.Full(st.s)
+                            {
+                                PersonTitle = st.Firstname + " " + st.Lastname,
+                                Firstname = st.Firstname,
+                                Lastname = st.Lastname,
+                                StudentIdentification = st.s.StudentIdentification,
+                                RegistrationID = st.RegistrationID,
+                                RegistrationJoinAssessmentPeriodID = st.RegistrationJoinAssessmentPeriodID,
+                                CourseJoinAssessmentPeriodID = CourseJoinAssessmentPeriodID,
+                                DocumentTemplateID = t.DocumentTemplateID,
+                                DocumentTypeID = t.DocumentTypeID,
+                                DocumentTypeTitle = t.DocumentTypeTitle,
+                                DefaultFileName = t.DefaultTitle,
+                                UploadPrompt = t.UploadPrompt,
+                                TitleIsEditable = t.TitleIsEditable,
+                                IsRequired = t.IsRequired,
+                                DocumentID = doc == null ? (Guid?)null : doc.DocumentID,
+                                IsFirst = i == 0,
+                                IsLast = i == templates.Count - 1,
+                            });
+                        }
+                    }
+                }
+                return rows;
+            }
         }
     }
 }

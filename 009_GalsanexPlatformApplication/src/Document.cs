@@ -26,7 +26,7 @@ namespace Galsanex.Platform.Application
 	[Document.Validates]
 	[TagsTrait]
 	[Document.CascadingDelete]
-    public class Document
+    public partial class Document
          : GalsanexPlatformObject<Document, tw_Document>
    {
 	
@@ -290,7 +290,7 @@ namespace Galsanex.Platform.Application
 
 		#region Application Logic
 
-		public class App
+		public partial class App
             : GalsanexCrudApplicationLogic<Document, tw_Document, Document.Full, Guid, App>
 		{
 
