@@ -16,10 +16,16 @@ namespace Galsanex.Common.Admin.Views
 
     public class FH : Fast.Horizontal
     {
+        public FH() : base() { }
         public FH(FFH items) : base(items)
         {
                 
         } 
+        // Lets the row's fields be added by a builder: new FH(x => { x.Add(...); }).
+        public FH(System.Action<FFH> build) : this(new FFH())
+        {
+            build((FFH)this.Items);
+        }
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ namespace Galsanex.Platform.Application
 	[ActivityTimeSlot.Validates]
 	[GenerateOrder(nameof(ActivityTimeSlotID), nameof(ActivityID), nameof(RecurrenceRuleID), nameof(Title), nameof(TimeDescription), nameof(BeginDate), nameof(EndDate), nameof(NeededBlocks), nameof(BlockSizeInMinutes), nameof(MinimumBlocks), nameof(MaximumBlocks))]
 	[ActivityTimeSlot.CascadingDelete]
-	public class ActivityTimeSlot : GalsanexPlatformObject<ActivityTimeSlot, Data.tw_ActivityTimeSlot>, IFilterable
+	public partial class ActivityTimeSlot : GalsanexPlatformObject<ActivityTimeSlot, Data.tw_ActivityTimeSlot>, IFilterable
 	{
 		#region Generated Properties
 
@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application
             }
         }
 
-        public class App : GalsanexCrudApplicationLogic<ActivityTimeSlot, Data.tw_ActivityTimeSlot, Full, System.Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<ActivityTimeSlot, Data.tw_ActivityTimeSlot, Full, System.Guid, App>
 		{
             
 
@@ -463,6 +463,46 @@ namespace Galsanex.Platform.Application
                     return ofd;
                 }).ToList();
                 return wrapper;
+            }
+
+            /// <summary>
+            /// The block counts of a block time slot for a volunteer: the slot's minimum, maximum
+            /// and needed blocks, the blocks all volunteers signed up for, and the range this
+            /// volunteer may choose (their own signup can be changed, so it is not counted against
+            /// them). Null when the slot does not exist.
+            /// </summary>
+            public static ActivityTimeSlotBlocksSummary GetBlockSummaryFor(Guid ActivityTimeSlotID, Guid VolunteerID)
+            {
+                var slot = Get(ActivityTimeSlotID);
+                if (slot == null) return null;
+                using (var ctx = NewDataContext)
+                {
+                    var signups = ctx.tw_VolunteerSignups.Where(x => x.ActivityTimeSlotID == ActivityTimeSlotID && x.WithdrawnOn == null);
+                    var all = signups.Sum(x => (int?)x.NumberOfBlocks) ?? 0;
+                    var yours = signups.Where(x => x.VolunteerID == VolunteerID).Sum(x => (int?)x.NumberOfBlocks) ?? 0;
+                    var logged = signups.Where(x => x.VolunteerID == VolunteerID && x.CompletedOn != null).Sum(x => (int?)x.NumberOfBlocks) ?? 0;
+                    int size = slot.BlockSizeInMinutes;
+                    var summary = new ActivityTimeSlotBlocksSummary
+                    {
+                        BlockSizeInMinutes = size,
+                        NeededBlocks = slot.NeededBlocks,
+                        TotalMin = slot.MinimumBlocks,
+                        TotalMax = slot.MaximumBlocks,
+                        AlreadySignedUp = all,
+                        AlreadyLogged = logged,
+                        BlocksLeft = Math.Max(0, slot.NeededBlocks - all),
+                        YourMin = Math.Max(1, slot.MinimumBlocks)
+                    };
+                    summary.YourMax = Math.Min(slot.MaximumBlocks > 0 ? slot.MaximumBlocks : int.MaxValue, summary.BlocksLeft + yours);
+                    summary.TotalMinDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.TotalMin * size, " hour", " minute");
+                    summary.TotalMaxDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.TotalMax * size, " hour", " minute");
+                    summary.YourMinDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.YourMin * size, " hour", " minute");
+                    summary.YourMaxDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.YourMax * size, " hour", " minute");
+                    summary.AlreadySignedUpDisplay = DateTimeHelper.MakeNiceMinutesDisplay(all * size, " hour", " minute");
+                    summary.AlreadyLoggedDisplay = DateTimeHelper.MakeNiceMinutesDisplay(logged * size, " hour", " minute");
+                    summary.NeededBlocksDisplay = DateTimeHelper.MakeNiceMinutesDisplay(summary.NeededBlocks * size, " hour", " minute");
+                    return summary;
+                }
             }
 
             public static List<Full> GetShapeForVolunteerEventForSingle(Guid VolunteerEventID, QueryModifier modifier, string FilterByDay, Guid? ActivityTypeID, string OccurrenceBeginDateTimeString, string OccurrenceEndDateTimeString, bool DontUseOccurrences)
@@ -1004,7 +1044,7 @@ namespace Galsanex.Platform.Application
                                 if (changed)
                                 {
                                     var worklogs = VolunteerWorkLog.App.GetByVolunteerSignupID(existing.VolunteerSignupID, null).PagedData;
-                                    var time = worklogs.Sum(x => x.MinutesWorked ?? 0);
+                                    var time = worklogs.Sum(x => (int?)x.MinutesWorked ?? 0);
                                     // Compared against the new total. Example: 90 minutes logged
                                     // against a new 120 clears CompletedOn; when the logged
                                     // minutes reach the total, CompletedOn is left as is.

@@ -13,6 +13,7 @@ using static Galsanex.Common.Admin.Views.Fast;
 
 namespace Galsanex.Platform.Application.Views
 {
+    using Extensions = Galsanex.Common.Admin.Views.Extensions;
 
     [PublicView]
     public class PublicLeadInquiryView : ViewConfiguration
@@ -1267,7 +1268,7 @@ namespace Galsanex.Platform.Application.Views
                                  if(!pid.HasValue || !stid.HasValue)
                                      return new { MetaDataGroupID = "" };
 
-                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value);
+                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value,false);
 
                                  if(config != null && config.InquiryMetaDataGroupID.HasValue)
                                  {
@@ -1483,7 +1484,7 @@ namespace Galsanex.Platform.Application.Views
                                  if(!pid.HasValue || !stid.HasValue)
                                      return new { MetaDataGroupID = "" };
 
-                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value);
+                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value,false);
 
                                  if(config != null && config.InquiryMetaDataGroupID.HasValue)
                                  {
@@ -1682,7 +1683,7 @@ namespace Galsanex.Platform.Application.Views
                                  if(!pid.HasValue || !stid.HasValue)
                                      return new { MetaDataGroupID = "" };
 
-                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value);
+                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value,false);
 
                                  if(config != null && config.InquiryMetaDataGroupID.HasValue)
                                  {
@@ -1822,7 +1823,7 @@ namespace Galsanex.Platform.Application.Views
                                  if(!pid.HasValue || !stid.HasValue)
                                      return new { MetaDataGroupID = "" };
 
-                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value);
+                                 var config = LeadEnrollmentConfigurationJoinProgram.App.GetFor(stid.Value,pid.Value,false);
 
                                  if(config != null && config.ApplicationMetaDataGroupID.HasValue)
                                  {
