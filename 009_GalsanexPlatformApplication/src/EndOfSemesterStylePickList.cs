@@ -5,6 +5,9 @@ namespace Galsanex.Platform.Application
 {
     public class EndOfSemesterStylePickList : PickList
     {
+        /// <summary>Style 1's value: block courses first, then by department.</summary>
+        public const string BlockClasses = "0";
+
         public override List<PickListItem> GetItems(object key)
         {
             // Values are the strings 0 to 3, one less than the style number in the text. For

@@ -9,6 +9,7 @@ namespace Galsanex.Platform.Application
         public const string SINGLE = "Single";
         public const string DOUBLE = "Double";
         public const string DOUBLEDOUBLE = "Double Double";
+        public const string Single = SINGLE;
 
         public override List<PickListItem> GetItems(object key)
         {

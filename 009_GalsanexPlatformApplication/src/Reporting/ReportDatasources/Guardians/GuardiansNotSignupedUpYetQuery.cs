@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Reporting.Objects.Guardians;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Guardians
@@ -23,6 +26,50 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Guardians
          if (!Parameters.SuperTermID.HasValue) { result.AddResult("SuperTermID", "Please indicate the Academic Year"); }
 
          return result;
+      }
+
+      /// <summary>
+      /// Students enrolled in a term of the academic year none of whose active guardians has a user
+      /// account, grouped into families of students sharing the same guardians (named by the first
+      /// student's last name).
+      /// </summary>
+      public override List<GuardianFamily> Run(Parameters Parameters)
+      {
+         using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
+         {
+            var studentPersonIDs = (from e in ctx.tw_Enrollments
+                                    join tjp in ctx.tw_TermJoinPrograms on e.TermJoinProgramID equals tjp.TermJoinProgramID
+                                    join t in ctx.tw_Terms on tjp.TermID equals t.TermID
+                                    join a in ctx.tw_Admissions on e.AdmissionID equals a.AdmissionID
+                                    join st in ctx.tw_Students on a.StudentID equals st.StudentID
+                                    where t.SuperTermID == Parameters.SuperTermID
+                                    select st.PersonID).Distinct().ToList();
+            var guardians = (from g in ctx.tw_Guardians
+                             where g.Active && studentPersonIDs.Contains(g.GuardianOfPersonID)
+                             select g).ToList();
+            var guardianPersonIDs = guardians.Select(g => g.PersonID).Distinct().ToList();
+            var withUser = ctx.tw_Users.Where(u => guardianPersonIDs.Contains(u.PersonID)).Select(u => u.PersonID).Distinct().ToList();
+            var personIDs = studentPersonIDs.Concat(guardianPersonIDs).Distinct().ToList();
+            var persons = ctx.tw_Persons.Where(p => personIDs.Contains(p.PersonID)).ToList().ToDictionary(p => p.PersonID);
+
+            var families = new List<GuardianFamily>();
+            var keys = new Dictionary<string, GuardianFamily>();
+            foreach (var studentPersonID in studentPersonIDs.Where(id => persons.ContainsKey(id)))
+            {
+               var mine = guardians.Where(g => g.GuardianOfPersonID == studentPersonID).OrderBy(g => g.Order).Select(g => g.PersonID).Distinct().Where(id => persons.ContainsKey(id)).ToList();
+               if (mine.Any(id => withUser.Contains(id))) continue;
+               var key = string.Join(",", mine.OrderBy(id => id));
+               GuardianFamily family;
+               if (mine.Count == 0 || !keys.TryGetValue(key, out family))
+               {
+                  family = new GuardianFamily { FamilyName = persons[studentPersonID].Lastname, Students = new List<Person>(), Guardians = mine.Select(id => new Person(persons[id])).ToList() };
+                  families.Add(family);
+                  if (mine.Count > 0) keys[key] = family;
+               }
+               family.Students.Add(new Person(persons[studentPersonID]));
+            }
+            return families.OrderBy(f => f.FamilyName).ToList();
+         }
       }
 
       /// <summary>
