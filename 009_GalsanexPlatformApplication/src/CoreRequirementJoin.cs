@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application
     /// </summary>
     [OrderedTrait(OrderPerParentPropertyName="CoreRequirementID", OrderPropertyName="Order")]
     [CoreRequirementJoin.CascadingDelete]
-    public class CoreRequirementJoin : GalsanexPlatformObject<CoreRequirementJoin, Data.tw_CoreRequirementJoin>
+    public partial class CoreRequirementJoin : GalsanexPlatformObject<CoreRequirementJoin, Data.tw_CoreRequirementJoin>
     {
         #region Properties
         [PrimaryKey, NewValue(NewValue.SpecialValue.Guid), IsRequired]
@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application
 
 
         #region Application Logic
-        public class App : GalsanexCrudApplicationLogic<CoreRequirementJoin, Data.tw_CoreRequirementJoin, CoreRequirementJoin.Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<CoreRequirementJoin, Data.tw_CoreRequirementJoin, CoreRequirementJoin.Full, Guid, App>
         {
             #region Methods
 

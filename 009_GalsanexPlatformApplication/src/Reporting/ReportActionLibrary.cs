@@ -11,7 +11,7 @@ namespace Galsanex.Platform.Application.Reporting
     /// </summary>
     public static class ReportActionLibrary
     {
-        public static ViewLinkConfiguration LaunchReport(string PropertyNameForBulks, Type ReportType, string ButtonTitle, string ButtonIconSet, ParameterMap ParameterMap, bool IsUnofficial = false)
+        public static ViewLinkConfiguration LaunchReport(string PropertyNameForBulks, Type ReportType, string ButtonTitle, string ButtonIconSet, ParameterMap ParameterMap = null, bool IsUnofficial = false, bool multiSelect = false)
         {
             // A map passed in is the same object that gets changed below, so the caller's map also
             // gains the BulkCandidates entry.
@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application.Reporting
                 Parameters = finalDict,
                 ParameterMapping = finalMap,
                 SendModifiers = true,
-                Selection = SelectionConfiguration.IsRequired()
+                Selection = multiSelect ? SelectionConfiguration.RequiredAndEnableOnWithMulti() : SelectionConfiguration.IsRequired()
             };
         }
 
@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application.Reporting
         /// The only launcher that sets CanAcceptSelectAll, so a select-all selection can open the
         /// report.
         /// </summary>
-        public static ViewLinkConfiguration LaunchReportAllowAll(string PropertyNameForBulks, Type ReportType, string ButtonTitle, string ButtonIconSet, ParameterMap ParameterMap)
+        public static ViewLinkConfiguration LaunchReportAllowAll(string PropertyNameForBulks, Type ReportType, string ButtonTitle, string ButtonIconSet, ParameterMap ParameterMap = null)
         {
             var finalMap = ParameterMap ?? new ParameterMap();
             finalMap.Add(PropertyNameForBulks, "BulkCandidates");

@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 						// Each role is formatted as "Code - Title", and roles are separated by
 						// commas.
 						row.Roles = string.Join(", ", roles.Select(x =>
-							string.Format("{0} - {1}", x.ApplicationRoleCode.ToTitleCase(), x.Title)));
+							string.Format("{0} - {1}", TextHelper.ToTitleCase(x.ApplicationRoleCode), x.Title)));
 					}
 
 					// description of the programs that all their wards of a given semester are in
