@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
 using Galsanex.Common.Lib.Validation;
@@ -47,6 +48,85 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Inquiries
 				results.AddResult(nameof(Parameters.ParentWorkflowID), "Please provide a Parent Workflow.");
 
 			return results;
+		}
+
+		/// <summary>
+		/// The parent workflow with each of its active steps (only WorkflowID when given), in
+		/// order: how many inquiries entered the step and how many completed it between the two
+		/// dates (whole days), optionally listing those inquiries and the same counts per program
+		/// the inquiries are for.
+		/// </summary>
+		public override List<TopWorkflowProcess> Run(Parameters Parameters)
+		{
+			var from = Parameters.BeginDate.Date;
+			var to = Parameters.EndDate.Date.AddDays(1);
+			Func<DateTime?, bool> inRange = d => d.HasValue && d.Value >= from && d.Value < to;
+			using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
+			{
+				var top = ctx.tw_Workflows.FirstOrDefault(w => w.WorkflowID == Parameters.ParentWorkflowID);
+				if (top == null) return new List<TopWorkflowProcess>();
+				var steps = ctx.tw_Workflows.Where(w => w.ParentWorkflowID == top.WorkflowID && w.Active && (!Parameters.WorkflowID.HasValue || w.WorkflowID == Parameters.WorkflowID.Value)).OrderBy(w => w.Order).ToList();
+				var stepIDs = steps.Select(w => w.WorkflowID).ToList();
+				var states = (from ws in ctx.tw_WorkflowStates
+							  join i in ctx.tw_Inquiries on ws.ParentID equals i.InquiryID
+							  where stepIDs.Contains(ws.WorkflowID)
+							  select new { ws.WorkflowID, ws.StartedDateTime, ws.CompletedDateTime, i.InquiryID, i.Firstname, i.Lastname, i.InquiryFor }).ToList()
+							 .Select(x => new
+							 {
+								 x.WorkflowID,
+								 x.InquiryFor,
+								 Inquiry = new WorkflowProcessInquiry
+								 {
+									 InquiryID = x.InquiryID,
+									 Firstname = x.Firstname,
+									 Lastname = x.Lastname,
+									 Fullname = string.Format("{0} {1}", x.Firstname, x.Lastname),
+									 Entered = x.StartedDateTime.ToDateTimeNullable(),
+									 Completed = x.CompletedDateTime.ToDateTimeNullable()
+								 }
+							 })
+							 .Where(x => inRange(x.Inquiry.Entered) || inRange(x.Inquiry.Completed)).ToList();
+				var programIDs = states.Select(x => x.InquiryFor).Distinct().ToList();
+				var programs = ctx.tw_Programs.Where(p => programIDs.Contains(p.ProgramID)).OrderBy(p => p.Order).ToList();
+
+				Func<IEnumerable<WorkflowProcessInquiry>, List<WorkflowProcessInquiry>> inquiriesOf = list => list.OrderBy(x => x.Lastname).ThenBy(x => x.Firstname).ToList();
+
+				return new List<TopWorkflowProcess>
+				{
+					new TopWorkflowProcess
+					{
+						WorkflowID = top.WorkflowID,
+						Title = top.Title,
+						Order = top.Order,
+						Workflows = steps.Select(w =>
+						{
+							var mine = states.Where(x => x.WorkflowID == w.WorkflowID).ToList();
+							return new SubWorkflowProcess
+							{
+								WorkflowID = w.WorkflowID,
+								Title = w.Title,
+								Order = w.Order,
+								EnteredCount = mine.Count(x => inRange(x.Inquiry.Entered)),
+								CompletedCount = mine.Count(x => inRange(x.Inquiry.Completed)),
+								Inquiries = Parameters.ListInquiriesInWorkflowProcesses ? inquiriesOf(mine.Select(x => x.Inquiry)) : null,
+								Programs = Parameters.ListPrograms ? programs.Where(p => mine.Any(x => x.InquiryFor == p.ProgramID)).Select(p =>
+								{
+									var inProgram = mine.Where(x => x.InquiryFor == p.ProgramID).ToList();
+									return new WorkflowProcessProgram
+									{
+										ProgramID = p.ProgramID,
+										Title = p.Title,
+										Order = p.Order,
+										EnteredCount = inProgram.Count(x => inRange(x.Inquiry.Entered)),
+										CompletedCount = inProgram.Count(x => inRange(x.Inquiry.Completed)),
+										Inquiries = Parameters.ListInquiriesInPrograms ? inquiriesOf(inProgram.Select(x => x.Inquiry)) : null
+									};
+								}).ToList() : null
+							};
+						}).ToList()
+					}
+				};
+			}
 		}
 	}
 
