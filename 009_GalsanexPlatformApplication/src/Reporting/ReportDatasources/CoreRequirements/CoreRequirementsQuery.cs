@@ -106,8 +106,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.CoreRequirem
 
                 return admissions.OrderBy(a => a.Person == null ? null : a.Person.Lastname).ThenBy(a => a.Person == null ? null : a.Person.Firstname).Select(a =>
                 {
-                    var items = (a.Items ?? new List<TranscriptItem>()).Where(x => x.RegOnTranscript && x.ClassOnTranscript).ToList();
-                    Func<TranscriptItem, decimal> creditsOf = x => x.CreditTypeEarnCredit && x.AssessmentEarnsCredit ? x.ClassCredits * x.RegPercentOfCredit / 100m : 0m;
+                    var items = (a.Items ?? new List<Transcripts.TranscriptItem>()).Where(x => x.RegOnTranscript && x.ClassOnTranscript).ToList();
+                    Func<Transcripts.TranscriptItem, decimal> creditsOf = x => x.CreditTypeEarnCredit && x.AssessmentEarnsCredit ? x.ClassCredits * x.RegPercentOfCredit / 100m : 0m;
                     var person = a.Person;
                     return new CoreRequirementStudent
                     {
