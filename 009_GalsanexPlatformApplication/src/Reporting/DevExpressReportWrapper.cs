@@ -225,6 +225,14 @@ namespace Galsanex.Platform.Application.Reporting
             return ValidationResultCollection.Success;
         }
 
+        /// <summary>
+        /// Files this (already created) report as a document; see DevExpressReportHelper.WriteReportToDocuments.
+        /// </summary>
+        public ValidationResultCollection WriteReportToDocuments(String DocumentTypeCode, String DocumentTitle, String DocumentFilename, Dictionary<String, String> MetaData)
+        {
+            return DevExpressReportHelper.WriteReportToDocuments(this, DocumentTypeCode, DocumentTitle, DocumentFilename, MetaData);
+        }
+
         public virtual ParameterDictionary AdjustReportParametersBeforeWriteToDisk(ParameterDictionary Parameters)
         {
             return Parameters;
