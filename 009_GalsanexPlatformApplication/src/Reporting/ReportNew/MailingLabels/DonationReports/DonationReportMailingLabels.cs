@@ -122,17 +122,26 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.Donati
         }
     }
 
-    public class DonationSummaryByDonorProfileMailingLabels : DonorProfileSelectionMailingLabels { }
     public class DonorProfileAdvancedComparisonByDonorProfileMailingLabels : DonorProfileSelectionMailingLabels { }
+    public class TopDonorsByDonorProfilesReportMailingLabels : DonorProfileSelectionMailingLabels { }
+    public class DonorProfileAdvancedComparisonByDonorProfileMemberMailingLabels : DonorProfileMemberSelectionMailingLabels { }
+    public class TopDonorsByDonorProfileMembersReportMailingLabels : DonorProfileMemberSelectionMailingLabels { }
+}
+
+// The donation reports' grid views name these labels through Galsanex.Platform.Application.Reporting.
+namespace Galsanex.Platform.Application.Reporting
+{
+    using Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.DonationReports;
+
+    public class DonationSummaryByDonorProfileMailingLabels : DonorProfileSelectionMailingLabels { }
+    public class DonorProfileAdvancedComparisonByDonorProfileMailingLabels : ReportNew.MailingLabels.DonationReports.DonorProfileAdvancedComparisonByDonorProfileMailingLabels { }
     public class DonorProfileSYBUNTByDonorProfileMailingLabels : DonorProfileSelectionMailingLabels { }
     public class DonorProfilesRecencyReportByDonorProfileMailingLabels : DonorProfileSelectionMailingLabels { }
-    public class TopDonorsByDonorProfilesReportMailingLabels : DonorProfileSelectionMailingLabels { }
 
     public class DonationSummaryByDonorProfileMemberMailingLabels : DonorProfileMemberSelectionMailingLabels { }
-    public class DonorProfileAdvancedComparisonByDonorProfileMemberMailingLabels : DonorProfileMemberSelectionMailingLabels { }
+    public class DonorProfileAdvancedComparisonByDonorProfileMemberMailingLabels : ReportNew.MailingLabels.DonationReports.DonorProfileAdvancedComparisonByDonorProfileMemberMailingLabels { }
     public class DonorProfileSYBUNTByDonorProfileMemberMailingLabels : DonorProfileMemberSelectionMailingLabels { }
     public class DonorProfilesRecencyReportByDonorProfileMemberMailingLabels : DonorProfileMemberSelectionMailingLabels { }
-    public class TopDonorsByDonorProfileMembersReportMailingLabels : DonorProfileMemberSelectionMailingLabels { }
 
     public class DonationSummaryByPersonMailingLabels : PersonSelectionMailingLabels { }
     public class TopDonorsByPersonReportMailingLabels : PersonSelectionMailingLabels { }
