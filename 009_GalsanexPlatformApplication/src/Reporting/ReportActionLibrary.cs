@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application.Reporting
         /// <summary>
         /// Accepts a multiple selection; no IsUnofficial parameter is sent.
         /// </summary>
-        public static ViewLinkConfiguration LaunchReportWithMulti(string PropertyNameForBulks, Type ReportType, string ButtonTitle, ParameterMap ParameterMap)
+        public static ViewLinkConfiguration LaunchReportWithMulti(string PropertyNameForBulks, Type ReportType, string ButtonTitle, ParameterMap ParameterMap = null)
         {
             var finalMap = ParameterMap ?? new ParameterMap();
             finalMap.Add(PropertyNameForBulks, "BulkCandidates");

@@ -144,5 +144,10 @@ namespace Galsanex.Platform.Application.Reporting
     public class DonorProfilesRecencyReportByDonorProfileMemberMailingLabels : DonorProfileMemberSelectionMailingLabels { }
 
     public class DonationSummaryByPersonMailingLabels : PersonSelectionMailingLabels { }
-    public class TopDonorsByPersonReportMailingLabels : PersonSelectionMailingLabels { }
+}
+
+// The top donors by person grid view names its labels through the donation report wrappers' namespace.
+namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationReports
+{
+    public class TopDonorsByPersonReportMailingLabels : Galsanex.Platform.Application.Reporting.ReportNew.MailingLabels.DonationReports.PersonSelectionMailingLabels { }
 }
