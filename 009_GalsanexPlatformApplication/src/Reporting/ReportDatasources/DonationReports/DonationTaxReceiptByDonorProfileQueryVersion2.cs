@@ -23,9 +23,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
 		/// <param name="Parameters">The parameters of the report</param>
 		public static List<Tuple<Guid, String>> GetDonorProfileIDsForZipping(ParameterDictionary Parameters)
 		{
-			// The report method takes JalmeVo.Common.ParameterDictionary, so each entry is copied
-			// into that type before the call.
-			var ConvParameters = new JalmeVo.Common.ParameterDictionary();
+			// Each entry is copied into a new dictionary before the call.
+			var ConvParameters = new Galsanex.Common.Lib.ParameterDictionary();
 			foreach (var keyValuePair in Parameters)
 			{
 				ConvParameters.Add(keyValuePair.Key, keyValuePair.Value);

@@ -112,7 +112,7 @@ namespace JalmeVo.APIs.Reports.Development.DonationPayment.TaxReceiptByDonorProf
         }
 
         /// <summary>Each donor profile that gets a receipt, with the name its file is given in the zip.</summary>
-        public static List<Tuple<Guid, string>> GetDonorProfileIDsForZipping(JalmeVo.Common.ParameterDictionary Parameters)
+        public static List<Tuple<Guid, string>> GetDonorProfileIDsForZipping(Galsanex.Common.Lib.ParameterDictionary Parameters)
         {
             var p = new TaxReceiptReportParameters();
             p.ApplyDictionary(Parameters);
