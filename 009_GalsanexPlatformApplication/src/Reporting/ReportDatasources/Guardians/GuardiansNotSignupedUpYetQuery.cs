@@ -37,20 +37,18 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Guardians
       {
          using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
          {
-            var studentPersonIDs = (from e in ctx.tw_Enrollments
+            var studentQuery = (from e in ctx.tw_Enrollments
                                     join tjp in ctx.tw_TermJoinPrograms on e.TermJoinProgramID equals tjp.TermJoinProgramID
                                     join t in ctx.tw_Terms on tjp.TermID equals t.TermID
                                     join a in ctx.tw_Admissions on e.AdmissionID equals a.AdmissionID
                                     join st in ctx.tw_Students on a.StudentID equals st.StudentID
                                     where t.SuperTermID == Parameters.SuperTermID
-                                    select st.PersonID).Distinct().ToList();
-            var guardians = (from g in ctx.tw_Guardians
-                             where g.Active && studentPersonIDs.Contains(g.GuardianOfPersonID)
-                             select g).ToList();
-            var guardianPersonIDs = guardians.Select(g => g.PersonID).Distinct().ToList();
-            var withUser = ctx.tw_Users.Where(u => guardianPersonIDs.Contains(u.PersonID)).Select(u => u.PersonID).Distinct().ToList();
-            var personIDs = studentPersonIDs.Concat(guardianPersonIDs).Distinct().ToList();
-            var persons = ctx.tw_Persons.Where(p => personIDs.Contains(p.PersonID)).ToList().ToDictionary(p => p.PersonID);
+                                    select st.PersonID).Distinct();
+            var guardianQuery = ctx.tw_Guardians.Where(g => g.Active && studentQuery.Contains(g.GuardianOfPersonID));
+            var studentPersonIDs = studentQuery.ToList();
+            var guardians = guardianQuery.ToList();
+            var withUser = ctx.tw_Users.Where(u => guardianQuery.Select(g => g.PersonID).Contains(u.PersonID)).Select(u => u.PersonID).Distinct().ToList();
+            var persons = ctx.tw_Persons.Where(p => studentQuery.Contains(p.PersonID) || guardianQuery.Select(g => g.PersonID).Contains(p.PersonID)).ToList().ToDictionary(p => p.PersonID);
 
             var families = new List<GuardianFamily>();
             var keys = new Dictionary<string, GuardianFamily>();
