@@ -18,7 +18,7 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
-    public class Canvas
+    public partial class Canvas
     {
         /// <summary>
         /// Each read creates a new context, which the caller must dispose. The 'as' cast yields
@@ -47,7 +47,7 @@ namespace Galsanex.Platform.Application
             }
         }
 
-        public class App
+        public partial class App
         {
             /// <summary>
             /// These two messages are joined with a space wherever Canvas is not connected.

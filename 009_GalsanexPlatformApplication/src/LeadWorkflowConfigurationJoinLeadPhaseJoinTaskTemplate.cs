@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
     /// </summary>
     [LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.CascadingDelete]
     [OrderedTrait]
-    public class LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate : GalsanexPlatformObject<LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate, tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate>
+    public partial class LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate : GalsanexPlatformObject<LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate, tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate>
     {
 
 
@@ -94,7 +94,7 @@ namespace Galsanex.Platform.Application
         /// Lookups and workflow actions for phase-to-template links. They create or cancel a lead's
         /// tasks and import templates from another workflow.
         /// </summary>
-        public class App : GalsanexCrudApplicationLogic<LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate, tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate, LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.Full, Guid, LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.App>
+        public partial class App : GalsanexCrudApplicationLogic<LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate, tw_LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate, LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.Full, Guid, LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplate.App>
         {
 
 
