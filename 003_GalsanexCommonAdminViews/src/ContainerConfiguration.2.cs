@@ -67,6 +67,8 @@ namespace Galsanex.Common.Admin.Views
             };
         }
 
+        public static ContainerConfiguration SimpleContainer(SizeConfiguration size, params LayoutFieldConfiguration[] items) => SimpleContainer(size, new List<LayoutFieldConfiguration>(items));
+
         public static ContainerConfiguration SimpleContainer(SizeConfiguration size, List<LayoutFieldConfiguration> items)
         {
             return new ContainerConfiguration()

@@ -133,6 +133,14 @@ namespace Galsanex.Common.Admin.Views
             return this;
         }
 
+        public LayoutConfiguration WithDataFields(params string[] fields) { this.DataFields = new List<string>(fields); return this; }
+        public LayoutConfiguration WithListenForDataChanges(bool listen) { this.ListenForDataChanges = listen; return this; }
+        public LayoutConfiguration WithTopToolbar(params ToolbarItemConfiguration[] items) { this.TopToolbar = new List<ToolbarItemConfiguration>(items); return this; }
+        public LayoutConfiguration WithCssClass(string cssClass) { this.CssClass = cssClass; return this; }
+        public LayoutConfiguration WithLabel(LabelConfiguration label) { this.Label = label; return this; }
+        public LayoutConfiguration WithItems(params LayoutFieldConfiguration[] items) { this.Items = new List<LayoutFieldConfiguration>(items); return this; }
+        public LayoutConfiguration WithReactions(params ReactionConfiguration[] reactions) { this.Reactions = new List<ReactionConfiguration>(reactions); return this; }
+
         public LayoutConfiguration WithUnstyled()
         {
             this.Unstyled = true;

@@ -8,6 +8,11 @@ namespace Galsanex.Common.Admin.Views
 {
     public class RadioGroupConfiguration : FieldConfiguration
     {
+        public RadioGroupConfiguration() { }
+        public RadioGroupConfiguration(string PropertyName) { this.PropertyName = PropertyName; }
+        public RadioGroupConfiguration WithGetItemsFromPropertyName(string PropertyName) { this.GetItemsFromPropertyName = PropertyName; return this; }
+        public RadioGroupConfiguration WithVertical(bool Vertical) { this.Vertical = Vertical; return this; }
+        public new RadioGroupConfiguration WithLabel(LabelConfiguration label) { base.WithLabel(label); return this; }
         private int _columns = 3;
         /// <summary>
         /// Columns and Vertical both use order 201, so their relative order in the JSON is not

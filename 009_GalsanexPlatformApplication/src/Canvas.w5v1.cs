@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JalmeVo.Integrations.SDKs.Canvas.Lib.Models;
 using Galsanex.Common.Lib;
+using CanvasEnrollment = JalmeVo.Integrations.SDKs.Canvas.Lib.Models.Enrollment;
 
 namespace Galsanex.Platform.Application
 {
@@ -26,9 +27,9 @@ namespace Galsanex.Platform.Application
                 int canvasCourseID = 0;
                 if (stored != null) int.TryParse(stored.Value, out canvasCourseID);
 
-                var enrollments = new List<Enrollment>();
+                var enrollments = new List<CanvasEnrollment>();
                 if (canvasCourseID != 0)
-                    enrollments = (client.CoursesManager.GetEnrollment(new EnrollmentRequest { CourseId = canvasCourseID }, 1, 500) ?? new List<Enrollment>()).ToList();
+                    enrollments = (client.CoursesManager.GetEnrollment(new EnrollmentRequest { CourseId = canvasCourseID }, 1, 500) ?? Enumerable.Empty<CanvasEnrollment>()).ToList();
 
                 var rows = new List<CanvasRosterItem>();
                 foreach (var s in Student.App.GetListByCourseID(CourseID))

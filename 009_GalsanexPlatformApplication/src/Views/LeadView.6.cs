@@ -71,7 +71,7 @@ namespace Galsanex.Platform.Application.Views
                         ),
                         new Galsanex.Common.Admin.Views.Fast.Horizontal(new Galsanex.Common.Admin.Views.Fast.Fields.Horizontal {
                             ContainerConfiguration.SimpleContainer(SizeConfiguration.FlexValue(3),
-                                Template.Clickable("doEditDate", "On", true, "StatusDate", @"{{#notEmpty StatusDate}}Status Date: {{StatusDate}}{{/notEmpty}}{{#empty StatusDate}}<span style=""cursor: pointer;color: #999;"">Click to Change Status Date..</span>{{/empty}}<br/>").WithCssClass("tw-current-status-date"),
+                                Galsanex.Common.Admin.Views.Fast.Fields.Template.Clickable("doEditDate", "On", true, "StatusDate", @"{{#notEmpty StatusDate}}Status Date: {{StatusDate}}{{/notEmpty}}{{#empty StatusDate}}<span style=""cursor: pointer;color: #999;"">Click to Change Status Date..</span>{{/empty}}<br/>").WithCssClass("tw-current-status-date"),
                                 FieldConfiguration.Auto("StatusDate").WithDataAwareness(DataAwareChangeTypeEnum.Enable, "doEditDate", "On")
                             )
                         }).WithDataAwareness(DataAwareChangeTypeEnum.Visibility, "InFailedStatus", true),
@@ -82,7 +82,7 @@ namespace Galsanex.Platform.Application.Views
                             .WithDataAwareness(DataAwareChangeTypeEnum.Visibility,"InFailedStatus", true),
                         FieldConfiguration.Auto("Reason").WithDataAwareness(DataAwareChangeTypeEnum.Enable,"HasReasons", true),
                         ContainerConfiguration.SimpleContainer(SizeConfiguration.Anchor100,
-                                Template.Clickable("doEditNote", "On", true, "Note", @"{{#empty Note}}<span class=""tw-current-status-add-note"">Click to Add Note..</span>{{/empty}}").WithSize(SizeConfiguration.FlexValue(9)),
+                                Galsanex.Common.Admin.Views.Fast.Fields.Template.Clickable("doEditNote", "On", true, "Note", @"{{#empty Note}}<span class=""tw-current-status-add-note"">Click to Add Note..</span>{{/empty}}").WithSize(SizeConfiguration.FlexValue(9)),
                                 FieldConfiguration.Auto("Note").WithDataAwareness(DataAwareChangeTypeEnum.Enable, "doEditNote", "On")
                         ),
                         FieldConfiguration.CheckBox("CancelRemaining").WithDataAwareness(DataAwareChangeTypeEnum.Enable, "IsCompletedOrSkipped", true),
@@ -272,7 +272,7 @@ namespace Galsanex.Platform.Application.Views
         /// The export is keyed on LeadID. LeadStandardQuery is offered in the list and also passed
         /// as the last argument, so change both together.
         /// </summary>
-        public override ViewLinkConfiguration Export
+        public virtual ViewLinkConfiguration Export
         {
             get
             {
