@@ -23,7 +23,7 @@ namespace Galsanex.Platform.Application
         /// Application logic for extended-care participants: lookups, portal updates, creation for
         /// students, and turning billing query rows into line items with running totals.
         /// </summary>
-        public class App : GalsanexCrudApplicationLogic<ExtendedCareParticipant, tw_ExtendedCareParticipant, Full, Guid, ExtendedCareParticipant.App>
+        public partial class App : GalsanexCrudApplicationLogic<ExtendedCareParticipant, tw_ExtendedCareParticipant, Full, Guid, ExtendedCareParticipant.App>
         {
             /// <summary>
             /// Returns participants that have no join row to the given session, after the caller's

@@ -63,7 +63,7 @@ namespace Galsanex.Platform.Application
 		{
 			get
 			{
-				return new LeadContractGuardianQuery();
+				return new LeadContractGuardiansStandardQuery();
 			}
 		}
 		public override bool CanWriteToDocumentCenter

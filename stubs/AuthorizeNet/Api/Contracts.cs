@@ -117,6 +117,13 @@ namespace AuthorizeNet.Api.Contracts.V1
         public paymentMaskedType payment { get; set; }
         public customerAddressType billTo { get; set; }
         public returnedItemType[] returnedItems { get; set; }
+        public customerProfileIdType profile { get; set; }
+    }
+
+    public class customerProfileIdType
+    {
+        public string customerProfileId { get; set; }
+        public string customerPaymentProfileId { get; set; }
     }
 
     // ---- settled batches and their transactions
@@ -136,7 +143,7 @@ namespace AuthorizeNet.Api.Contracts.V1
     public class batchDetailsType
     {
         public string batchId { get; set; }
-        public DateTime? settlementTimeUTC { get; set; }
+        public DateTime settlementTimeUTC { get; set; }
         public string settlementState { get; set; }
         public string paymentMethod { get; set; }
         public batchStatisticType[] statistics { get; set; }
