@@ -16,7 +16,6 @@ namespace Galsanex.Platform.Application
         public RelatedPersonViewQuick(bool require_address) { _require_address = require_address; }
 
         private bool _require_address = true;
-        public string PersonChoice { get; set; }
         public Guid? ExistingPersonID { get; set; }
         public string Firstname { get; set; }
         public string Lastname { get; set; }
