@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Galsanex.Platform.Application
+{
+    public partial class Gradebook
+    {
+        public partial class App
+        {
+            public static Gradebook.Full GetFullGradingShape(Guid GradebookID, Guid? CourseJoinAssessmentPeriodID, Guid? FilterGradebookCategoryID, Guid? RegistrationID)
+            {
+                return GetFullGradingShape(GradebookID, CourseJoinAssessmentPeriodID, FilterGradebookCategoryID, RegistrationID, null, null);
+            }
+
+            /// <summary>
+            /// The gradebook with its course's registrations (only RegistrationID's when given), each with
+            /// its grades on the gradebook's entries (those of the assessment period and the category when
+            /// given, due between StartDate and EndDate when given) and a summary: the points earned over
+            /// the points possible (extra credit adds to the earned side only), by category and averaged by
+            /// the categories' weights when the gradebook weights them, rounded to the gradebook's Rounding,
+            /// with the highest grade of its scale that the percentage reaches. A grade given as a scale
+            /// item earns that item's WhenEntered share of the entry's points, one given as a percentage
+            /// that share, and one given as points out of other points the same share.
+            /// </summary>
+            public static Gradebook.Full GetFullGradingShape(Guid GradebookID, Guid? CourseJoinAssessmentPeriodID, Guid? FilterGradebookCategoryID, Guid? RegistrationID, DateTime? StartDate, DateTime? EndDate)
+            {
+                var gradebook = GetFull(GradebookID);
+                if (gradebook == null)
+                    return null;
+                gradebook.CourseJoinAssessmentPeriodID = CourseJoinAssessmentPeriodID;
+                using (var ctx = NewDataContext)
+                {
+                    var entries = ctx.tw_GradebookEntries.Where(e => e.GradebookID == GradebookID
+                        && (CourseJoinAssessmentPeriodID == null || e.CourseJoinAssessmentPeriodID == CourseJoinAssessmentPeriodID)
+                        && (FilterGradebookCategoryID == null || e.GradebookCategoryID == FilterGradebookCategoryID)
+                        && (StartDate == null || e.DueDate >= StartDate) && (EndDate == null || e.DueDate <= EndDate))
+                        .OrderBy(e => e.DueDate).ToList();
+                    var entryIDs = entries.Select(e => e.GradebookEntryID).ToList();
+                    var grades = ctx.tw_RegistrationJoinGradebookEntries.Where(g => entryIDs.Contains(g.GradebookEntryID)).ToList();
+                    var scale = ctx.tw_GradebookScaleItems.Where(s => s.GradebookID == GradebookID).OrderByDescending(s => s.AtLeast).ToList();
+                    var weights = ctx.tw_GradebookCategories.Where(c => c.GradebookID == GradebookID).ToList()
+                        .ToDictionary(c => c.GradebookCategoryID, c => (decimal)(c.WeightPercentage ?? 0));
+
+                    gradebook.Registrations = ctx.tw_Registrations.Where(r => r.CourseID == gradebook.CourseID && (RegistrationID == null || r.RegistrationID == RegistrationID))
+                        .ToList().Select(r => new Registration.Full(new Registration(r))).ToList();
+                    foreach (var reg in gradebook.Registrations)
+                    {
+                        reg.UseGradebookCategories = gradebook.UseGradebookCategories;
+                        reg.Entries = new List<GradebookEntry.Full>();
+                        var earned = new Dictionary<Guid, decimal>();
+                        var possible = new Dictionary<Guid, decimal>();
+                        foreach (var e in entries)
+                        {
+                            var entry = new GradebookEntry.Full(new GradebookEntry(e)) { RegistrationID = reg.RegistrationID };
+                            var g = grades.FirstOrDefault(x => x.GradebookEntryID == e.GradebookEntryID && x.RegistrationID == reg.RegistrationID);
+                            reg.Entries.Add(entry);
+                            if (g == null)
+                                continue;
+                            entry.Entry = new RegistrationJoinGradebookEntry.Full(new RegistrationJoinGradebookEntry(g));
+                            decimal? share = g.GradebookScaleItemID != null ? scale.Where(s => s.GradebookScaleItemID == g.GradebookScaleItemID).Select(s => (decimal?)s.WhenEntered / 100).FirstOrDefault()
+                                : g.Percentage != null ? g.Percentage / 100
+                                : g.Points != null && g.OutOfPoints > 0 ? g.Points / g.OutOfPoints
+                                : g.Points != null && e.TotalPoints > 0 ? g.Points / e.TotalPoints : null;
+                            if (share == null)
+                                continue;
+                            entry.Points = share * e.TotalPoints;
+                            var category = gradebook.UseGradebookCategories && e.GradebookCategoryID != null ? e.GradebookCategoryID.Value : Guid.Empty;
+                            earned[category] = earned.ContainsKey(category) ? earned[category] + entry.Points.Value : entry.Points.Value;
+                            possible[category] = (possible.ContainsKey(category) ? possible[category] : 0) + (e.IsExtraCredit ? 0 : e.TotalPoints);
+                        }
+
+                        var summary = new GradebookEntry.Full { GradebookID = GradebookID, RegistrationID = reg.RegistrationID, Title = "" };
+                        summary.Points = earned.Values.Sum();
+                        summary.TotalPoints = (int)possible.Values.Sum();
+                        var graded = possible.Keys.Where(k => possible[k] > 0).ToList();
+                        if (gradebook.UseGradbookCategoryWeighting && graded.Any(k => weights.ContainsKey(k) && weights[k] > 0))
+                        {
+                            var weighted = graded.Where(k => weights.ContainsKey(k) && weights[k] > 0).ToList();
+                            summary.Percentage = weighted.Sum(k => earned[k] / possible[k] * 100 * weights[k]) / weighted.Sum(k => weights[k]);
+                        }
+                        else if (summary.TotalPoints > 0)
+                            summary.Percentage = summary.Points.Value / summary.TotalPoints * 100;
+                        summary.Percentage = Math.Round(summary.Percentage, gradebook.Rounding, MidpointRounding.AwayFromZero);
+                        summary.PercentageDisplay = graded.Count == 0 ? "" : summary.Percentage + "%";
+                        if (graded.Count > 0)
+                            summary.Title = scale.Where(s => s.AtLeast <= summary.Percentage).Select(s => s.Abbreviation).FirstOrDefault() ?? "";
+                        reg.Summary = summary;
+                    }
+                }
+                return gradebook;
+            }
+        }
+    }
+}
