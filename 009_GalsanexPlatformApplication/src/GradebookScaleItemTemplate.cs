@@ -20,7 +20,7 @@ namespace Galsanex.Platform.Application
     /// CascadingDelete.
     /// </summary>
     [GradebookScaleItemTemplate.Validates, GradebookScaleItemTemplate.CascadingDelete]
-    public class GradebookScaleItemTemplate : GalsanexPlatformObject<GradebookScaleItemTemplate, tw_GradebookScaleItemTemplate>
+    public partial class GradebookScaleItemTemplate : GalsanexPlatformObject<GradebookScaleItemTemplate, tw_GradebookScaleItemTemplate>
     {
         #region Property Members
 #region GradebookScaleItemTemplateID
@@ -319,7 +319,7 @@ public string GradebookScaleTemplateTitle
 
         #region App
 
-        public class App : GalsanexCrudApplicationLogic<Galsanex.Platform.Application.GradebookScaleItemTemplate, Galsanex.Platform.Application.Data.tw_GradebookScaleItemTemplate, Galsanex.Platform.Application.GradebookScaleItemTemplate.Full, System.Guid, GradebookScaleItemTemplate.App>
+        public partial class App : GalsanexCrudApplicationLogic<Galsanex.Platform.Application.GradebookScaleItemTemplate, Galsanex.Platform.Application.Data.tw_GradebookScaleItemTemplate, Galsanex.Platform.Application.GradebookScaleItemTemplate.Full, System.Guid, GradebookScaleItemTemplate.App>
         {
 
 public static PagedResult<GradebookScaleItemTemplate.Full> GetByGradebookScaleTemplateID (System.Guid GradebookScaleTemplateID, QueryModifier modifier = null)

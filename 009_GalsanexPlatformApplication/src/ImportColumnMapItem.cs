@@ -16,7 +16,7 @@ namespace Galsanex.Platform.Application
     /// overrides and static methods.
     /// </summary>
     [ImportColumnMapItem.CascadingDelete]
-    public class ImportColumnMapItem : GalsanexPlatformObject<ImportColumnMapItem, tw_ImportColumnMapItem>
+    public partial class ImportColumnMapItem : GalsanexPlatformObject<ImportColumnMapItem, tw_ImportColumnMapItem>
     {
         #region Properties
 
@@ -199,7 +199,7 @@ namespace Galsanex.Platform.Application
 
         #region Application Logic
         
-        public class App : GalsanexCrudApplicationLogic<ImportColumnMapItem, tw_ImportColumnMapItem, ImportColumnMapItem.Full, System.Guid, ImportColumnMapItem.App>
+        public partial class App : GalsanexCrudApplicationLogic<ImportColumnMapItem, tw_ImportColumnMapItem, ImportColumnMapItem.Full, System.Guid, ImportColumnMapItem.App>
         {
             public static PagedResult<ImportColumnMapItem.Full> GetByImportColumnMapID(System.Guid ImportColumnMapID, QueryModifier modifier = null)
             {

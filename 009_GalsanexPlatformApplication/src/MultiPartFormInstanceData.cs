@@ -13,7 +13,7 @@ using Galsanex.Platform.Application.Data;
 namespace Galsanex.Platform.Application
 {	
 	[MultiPartFormInstanceData.CascadingDelete()]
-	public class MultiPartFormInstanceData : GalsanexPlatformObject<MultiPartFormInstanceData,Galsanex.Platform.Application.Data.tw_MultiPartFormInstanceData>
+	public partial class MultiPartFormInstanceData : GalsanexPlatformObject<MultiPartFormInstanceData,Galsanex.Platform.Application.Data.tw_MultiPartFormInstanceData>
 	{
 		#region Fields
 
@@ -184,7 +184,7 @@ namespace Galsanex.Platform.Application
 		#endregion
 
 		#region ApplicationLogic
-		public class App : Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<MultiPartFormInstanceData, Data.tw_MultiPartFormInstanceData, Full, Guid, App>
+		public partial class App : Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<MultiPartFormInstanceData, Data.tw_MultiPartFormInstanceData, Full, Guid, App>
 		{
 			#region PagedResults
 			public static PagedResult<Full> GetByMultiPartFormPageItemID(Guid MultiPartFormPageItemID, QueryModifier modifier = null)

@@ -46,7 +46,7 @@ namespace Galsanex.Platform.Application
                 var ShowAttrition = Parameters.GetValueOr<Boolean>("ShowAttrition");
 
                 // get a list of enrollments given the super term with the other parameters provided
-                IQueryable<Guid> enrollment_query = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(context, selectedEnrollmentsOption: "By Academic Year", selectedSuperTermID: SuperTermID.Value, EnrolledAtLeastOnce: true, IncludeWithdrawn: true, IncludeCourseSchedule: true, IncludeCourseSection: true, ShowAttrition: ShowAttrition);
+                IQueryable<Guid> enrollment_query = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(context, "By Academic Year", null, SuperTermID.Value, null, null, null, null, null, null, true, true, true, true, true, true, true, true, true, ShowAttrition);
 
                 // This table is read twice: once for the guardians listed, and again for every
                 // guardian of the same student.

@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application
                 // Canceled, deleted and no-transfer enrollments are excluded, while left,
                 // transferring, pending and registered ones are kept. Only the attrition-as-active
                 // flag varies with the caller.
-                var enrollment_query = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(context, "By Academic Year", null, SuperTermID.Value, null, null, null, null, null, null, showActiveStudents: true, showLeftStudents: true, showTransferringStudents: true,showCanceledStudents: false, showDeletedStudents: false, showPendingStudents: true, showRegisteredStudents: true, showActiveTerms: true, showNoTransferStudents: false, showAttritionAsActive: showAttrition);
+                var enrollment_query = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(context, "By Academic Year", null, SuperTermID.Value, null, null, null, null, null, null, true, true, true, true, true, true, true, true, true, showAttrition);
                 // Keeps guardians with no tw_User row for their PersonID whose student has an
                 // enrollment in enrollment_query. Each tw_Guardian row yields one PersonID, so a
                 // guardian of two qualifying students appears twice.

@@ -127,7 +127,7 @@ namespace Galsanex.Platform.Application
 
     public override int GetSystemClassId()
     {
-      return (int)GalsanexObject.SystemClass.ProgramJoinCourse;
+      return 101;
     }
 
     public override string SecurableName

@@ -22,11 +22,11 @@ namespace Galsanex.Platform.Application
 
                 if (courseId != null)
                 {
-                    var enrollmentList = Enrollment.App.GetNotRegisteredFor(courseId.Value);
+                    var enrollmentList = Enrollment.App.GetCanRegisterForCourse(courseId.Value);
 
-                    foreach (var enrollment in enrollmentList.OrderBy(x=>x.PersonTitle))
+                    foreach (var enrollment in enrollmentList.OrderBy(x=>x.AdmissionPersonTitle))
                     {
-                        results.Add(new PickListItem(enrollment.PersonTitle, enrollment.EnrollmentID.ToString()));
+                        results.Add(new PickListItem(enrollment.AdmissionPersonTitle, enrollment.EnrollmentID.ToString()));
                     }
 
                     // The placeholder carries a null value.

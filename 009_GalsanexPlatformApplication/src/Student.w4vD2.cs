@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application
             /// everyone, "OnlyLeft" only students who have left, anything else hides them. Each row
             /// opens in the given view.
             /// </summary>
-            public static PagedResult<Full> GetListByCourseID(Guid CourseID, QueryModifier modifier, string ShowLeft, string ViewName)
+            public static PagedResult<Full> GetListByCourseID(Guid CourseID, QueryModifier modifier = null, string ShowLeft = null, string ViewName = null)
             {
                 using (var ctx = NewDataContext)
                 {

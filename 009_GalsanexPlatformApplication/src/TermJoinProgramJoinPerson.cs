@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
     [SystemApplicationRole("ADVISOR", "Advisor")]
     [HasDefaultTrait(DefaultPerPropertyName = "TermJoinProgramID")]
     [OrderedTrait(OrderPerParentPropertyName = "TermJoinProgramID")]
-    public class TermJoinProgramJoinPerson : GalsanexPlatformObject<TermJoinProgramJoinPerson, tw_TermJoinProgramJoinPerson>
+    public partial class TermJoinProgramJoinPerson : GalsanexPlatformObject<TermJoinProgramJoinPerson, tw_TermJoinProgramJoinPerson>
     {
         /// <summary>
         /// Access checks for these links use the "Term" securable, not a securable of their own.
@@ -30,7 +30,7 @@ namespace Galsanex.Platform.Application
             return 108;
         }
 
-        public class App : GalsanexCrudApplicationLogic<TermJoinProgramJoinPerson, tw_TermJoinProgramJoinPerson, TermJoinProgramJoinPerson.Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<TermJoinProgramJoinPerson, tw_TermJoinProgramJoinPerson, TermJoinProgramJoinPerson.Full, Guid, App>
         {
             public static PagedResult<TermJoinProgramJoinPerson.Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
             {
