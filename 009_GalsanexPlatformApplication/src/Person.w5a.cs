@@ -11,18 +11,18 @@ namespace Galsanex.Platform.Application
         public partial class App
         {
             /// <summary>
-            /// The people with an address that receives mail, each with those addresses in
-            /// Addresses (the default first); unless AllAddresses, only the first of them. A null
-            /// person_ids selects people by the role and user filters instead (as
-            /// GetHouseholdsThatReceiveMailForParents does).
+            /// The people (of person_ids when given, as SearchExport selects them) with an address
+            /// that receives mail, each with those addresses in Addresses (the default first);
+            /// unless AllAddresses, only the first of them.
             /// </summary>
             public static PagedResult<Full> GetListWithAddressesThatReceiveMail(List<Guid> person_ids, string ApplicationRoleCode, Guid? ApplicationRoleTypeID, bool? HasUser, QueryModifier modifier, bool AllAddresses)
             {
                 PagedResult<Full> result;
                 using (var ctx = NewDataContext)
                 {
-                    var query = person_ids == null ? BuildFullQuery(ctx, modifier, ApplicationRoleCode, ApplicationRoleTypeID, HasUser)
-                        : search_query(ctx, modifier).Where(p => person_ids.Contains(p.PersonID));
+                    var query = BuildFullQuery(ctx, modifier, ApplicationRoleCode, ApplicationRoleTypeID, HasUser);
+                    if (person_ids != null && person_ids.Count > 0)
+                        query = query.Where(p => person_ids.Contains(p.PersonID));
                     result = query.Where(p => ctx.tw_AddressJoins.Any(aj => aj.ParentID == p.PersonID && aj.ReceiveMail)).Apply(ctx, modifier);
                 }
                 foreach (var person in result.PagedData ?? new List<Full>())

@@ -21,8 +21,8 @@ namespace Galsanex.Platform.Application
                 {
                     var wards = ctx.tw_Guardians.Where(g => g.PersonID == person.PersonID && g.Active).Select(g => g.GuardianOfPersonID);
                     var courses = ctx.tw_Registrations.Where(r => wards.Contains(r.tw_Enrollment.tw_Admission.tw_Student.PersonID)).Select(r => r.CourseID);
-                    return ctx.tw_GradebookStudentProgresses.Where(s => s.ReleaseToParents && courses.Contains(s.CourseID))
-                        .Select(s => s.tw_Course.tw_Term.tw_SuperTerm).Distinct().ToList().Select(x => new SuperTerm(x)).ToList();
+                    var years = ctx.tw_GradebookStudentProgresses.Where(s => s.ReleaseToParents && courses.Contains(s.CourseID)).Select(s => s.tw_Course.tw_Term.SuperTermID);
+                    return ctx.tw_SuperTerms.Where(t => years.Contains((Guid?)t.SuperTermID)).ToList().Select(t => new SuperTerm(t)).ToList();
                 }
             }
         }
