@@ -20,7 +20,7 @@ using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application
 {
-  public class CalendarUIHelper
+  public partial class CalendarUIHelper
   {
 
     /// <summary>

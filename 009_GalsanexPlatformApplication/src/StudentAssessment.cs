@@ -12,9 +12,9 @@ namespace Galsanex.Platform.Application
     /// Builds report data for one student from rubric rows that are already loaded into in-memory
     /// lists.
     /// </summary>
-    public class StudentAssessment
+    public partial class StudentAssessment
     {
-        public static class App
+        public static partial class App
         {
             /// <summary>
             /// Single-period view. Returns one entry per active matrix join under the given parent,
