@@ -590,7 +590,7 @@ namespace Galsanex.Platform.Application
         }
 
         [XmlType("AddressFull", Namespace = "https://www.vendor.example/schemas/AddressFull")]
-        public class Full : Address, IExtend<Address, Full>
+        public partial class Full : Address, IExtend<Address, Full>
         {
             public Full() : base() { }
             public Full(object obj) { ApplicationCommon.Apply(this, obj); }

@@ -416,7 +416,7 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Marks a fully paid open pledge as a "Completed Pledge".
             /// </summary>
-            static ValidationResultCollection CompletePledge(Guid DonationID)
+            public static ValidationResultCollection CompletePledge(Guid DonationID)
             {
                 var donation = Get(DonationID);
                 donation.DonationType = "Completed Pledge";

@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application
         /// <summary>
         /// Contains application-level logic, validation, etc.
         /// </summary>
-        public class App : GalsanexCrudApplicationLogic<LeadContractLineItem, tw_LeadContractLineItem, LeadContractLineItem.Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<LeadContractLineItem, tw_LeadContractLineItem, LeadContractLineItem.Full, Guid, App>
         {
             /// <summary>
             /// Adds a ParentSystemClassID filter and runs the standard search. A modifier passed in

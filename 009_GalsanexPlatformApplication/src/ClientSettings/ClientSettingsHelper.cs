@@ -4,7 +4,7 @@ using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.ClientSettings
 {
-    public static class ClientSettingsHelper
+    public static partial class ClientSettingsHelper
     {
         public static DateTime NormalizeToClientTimezone(this DateTime utc_date)
         {
