@@ -61,7 +61,7 @@ public class PublicDonationShape :
 	/// Fills in donor, contact and profile-choice fields for the logged-in person only. Nothing
 	/// else is defaulted here.
 	/// </summary>
-	public static PublicDonationShape NewWithLoggedInPersonIntact(Guid? DonorProfileID, bool WithReconcile)
+	public static PublicDonationShape NewWithLoggedInPersonIntact(Guid? DonorProfileID, bool WithReconcile = false)
 	{
 		var shape = new PublicDonationShape();
 		
