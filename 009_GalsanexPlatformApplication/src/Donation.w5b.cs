@@ -120,6 +120,14 @@ namespace Galsanex.Platform.Application
                         rec.DonateAnonymously = Shape.DonateAnonymously;
                         rec.GiftMatchingName = Shape.GiftMatchingName;
                         rec.TrackingData = Shape.TrackingData;
+                        var admin = Shape as AdminDonationShape;
+                        if (admin != null)
+                        {
+                            rec.Note = admin.Note;
+                            rec.DonorsNote = admin.DonorsNote;
+                            rec.PersonalizedNote = admin.PersonalizedNote;
+                            rec.SolicitorPersonID = admin.SolicitorPersonID;
+                        }
                         var template = payment.PaymentMode == "Offline" ? rec.ApplyOfflinePaymentChangesToRecur(rec) : rec.ApplyOnlinePaymentChangesToRecur(rec);
                         var changes = new ParameterDictionary(template);
                         changes["MetaDatas"] = Shape.MetaDatas;
@@ -139,11 +147,19 @@ namespace Galsanex.Platform.Application
                         if (Shape.GiveOption == "InKind")
                             Shape.GiveOncePaymentScheduleChoice = choice = "PayNow";
                         bool gift = choice == "PayNow" || choice == "LogPastDonation";
-                        if (choice == "Future")
+                        bool billLater = choice == "BillMeLater";
+                        if (billLater)
                         {
-                            // A future payment is a pledge of one payment on the pay date.
+                            // Billed later: an open pledge of one offline payment, nothing paid now.
+                            Shape.GiveOncePaymentScheduleChoice = choice = "PaySomeNowAndInstallmentsOffline";
+                            Shape.PledgeInitialPaymentAmount = 0;
+                        }
+                        if (choice == "Future" || billLater)
+                        {
+                            // A future payment (or a bill for later) is a pledge of one payment.
                             Shape.PledgeScheduleType = "Periodic";
-                            Shape.PledgeStartDate = Shape.FuturePayDate;
+                            if (choice == "Future")
+                                Shape.PledgeStartDate = Shape.FuturePayDate;
                             Shape.PledgeEveryCount = 1;
                             Shape.PledgeEveryInterval = "MONTH";
                             Shape.PledgeForCount = 1;
