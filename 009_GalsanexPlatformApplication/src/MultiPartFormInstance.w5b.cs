@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib.Application;
@@ -49,9 +48,9 @@ namespace Galsanex.Platform.Application
                         Func<string, bool> answered = name => answers.Any(x => x.MultiPartFormPageItemID == item.MultiPartFormPageItemID && x.PropertyName == name && string.Equals(x.TextValue, "True", StringComparison.OrdinalIgnoreCase));
                         if (AgreedOnly && !answered("Agree"))
                             continue;
-                        decimal amount = string.IsNullOrEmpty(designValue("FeeAmount")) ? 0M : Convert.ToDecimal(designValue("FeeAmount"), CultureInfo.InvariantCulture);
+                        decimal amount = string.IsNullOrEmpty(designValue("FeeAmount")) ? 0M : Convert.ToDecimal(designValue("FeeAmount"));
                         if (item.MPFBaseID == fee_discount_base && answered("DiscountAgree") && !string.IsNullOrEmpty(designValue("DiscountAmount")))
-                            amount -= Convert.ToDecimal(designValue("DiscountAmount"), CultureInfo.InvariantCulture);
+                            amount -= Convert.ToDecimal(designValue("DiscountAmount"));
                         if (amount == 0)
                             continue;
                         retval.MPFAmount += amount;
