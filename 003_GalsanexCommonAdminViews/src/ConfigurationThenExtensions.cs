@@ -31,6 +31,12 @@ namespace Galsanex.Common.Admin.Views
         public static T AddState<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T AddLayout<T>(this T item, Action<T> change) where T : class => Then(item, change);
         public static T Apply<T>(this T item, Action<T> change) where T : class => Then(item, change);
+        public static T Set<T>(this T item, Action<T> change) where T : class => Then(item, change);
+        public static T IfThenApply<T>(this T item, params Action<T>[] changes) where T : class
+        {
+            foreach (var change in changes) change(item);
+            return item;
+        }
         /// <summary>The form whose lambda hands the item back: RunAdjustment(Grid).RunAdjustment(cfg => { ...; return cfg; }).</summary>
         public static T RunAdjustment<T>(this T item, Func<T, T> change) where T : class => change(item);
 

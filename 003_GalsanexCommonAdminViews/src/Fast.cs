@@ -7,6 +7,32 @@ namespace Galsanex.Common.Admin.Views
 
 	public static class Fast
 	{
+		/// <summary>
+		/// FlexFieldset(flex).OfInlineLists(perRow).Containing(forEachGroup: box): a fieldset of the
+		/// given flex holding an inline list over the form's rows, each row drawn as the box, a new
+		/// line after every perRow boxes.
+		/// </summary>
+		public static FlexFieldsetBuilder FlexFieldset(int Flex) => new FlexFieldsetBuilder { Flex = Flex };
+		public class FlexFieldsetBuilder
+		{
+			public int Flex { get; set; }
+			public int PerRow { get; set; }
+			public FlexFieldsetBuilder OfInlineLists(int PerRow) { this.PerRow = PerRow; return this; }
+			public LayoutFieldConfiguration Containing(LayoutFieldConfiguration forEachGroup) => new FieldSetConfiguration
+			{
+				Size = SizeConfiguration.FlexValue(Flex),
+				Items = new List<LayoutFieldConfiguration>
+				{
+					new InlineListConfiguration
+					{
+						Items = new List<LayoutFieldConfiguration> { forEachGroup },
+						NthListItemNumber = PerRow,
+						BreakOnNthListItem = PerRow > 0
+					}
+				}
+			};
+		}
+
 		#region Fields
 		public class Fields : List<LayoutFieldConfiguration>
 		{

@@ -19,6 +19,8 @@ namespace Galsanex.Common.Admin.Views
             }
         }
         public virtual string OriginCode { get; set; }
+        /// <summary>Layout commands the selector views name without a prefix.</summary>
+        public const string COMMAND_MAINFORM = "MAINFORM", COMMAND_CHOOSERFORM = "CHOOSERFORM";
         const string _CACHE_KEY_FORMAT = "Galsanex.Common.Admin.Views.ViewConfiguration_{0}";
         private bool? _is_cacheable = null;
         public bool IsCacheable

@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace Galsanex.Platform.Application
 {
-public class PublicDonationShape :
+public partial class PublicDonationShape :
 	IDonationShape, IPledgeShape
 {
 	/// <summary>

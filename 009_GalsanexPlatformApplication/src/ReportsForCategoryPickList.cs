@@ -15,7 +15,7 @@ namespace Galsanex.Platform.Application
     /// The key is a ParameterDictionary holding "ReportCategoryCode". Each item's value is a report
     /// type name; titles are for display only.
     /// </summary>
-    public class ReportsForCategoryPickList : PickList
+    public partial class ReportsForCategoryPickList : PickList
     {
         public override List<PickListItem> GetItems(object key)
         {

@@ -136,16 +136,16 @@ namespace Galsanex.Platform.Application.Views
                         }
 
                         return DonationPayment.GetPledgePaymentsDue(
-                            currentPerson: null, 
-                            beginDate: begin, 
-                            endDate: end, 
-                            donationCampaignID: p.GetValueOr<Guid?>("DonationCampaignID", null),
-                            fundID: p.GetValueOr<Guid?>("FundID", null),
-                            donationAppealID: p.GetValueOr<Guid?>("DonationAppealID", null),
-                            status: p.GetValueOr<string>("Status", null),
-                            queryModifier: queryModifier,
-                            statusWhenCompleted: null,
-                            downloadAllPledgePaymentsDue: false);
+                            SelectedIDs: null, 
+                            BeginDate: begin, 
+                            EndDate: end, 
+                            DonationCampaignID: p.GetValueOr<Guid?>("DonationCampaignID", null),
+                            FundID: p.GetValueOr<Guid?>("FundID", null),
+                            DonationAppealID: p.GetValueOr<Guid?>("DonationAppealID", null),
+                            Status: p.GetValueOr<string>("Status", null),
+                            modifier: queryModifier,
+                            DonationCampaignIDs: null,
+                            IncludeEmptyDonationCampaign: false);
                     })
                 };
             }
@@ -165,7 +165,7 @@ namespace Galsanex.Platform.Application.Views
                     Label = LabelConfiguration.TextAndIcon("Log Manual Pledge Payments", "tw-icon-payment"),
                     Method = MethodConfiguration.LambdaMethod(p =>
                     {
-                        return DonationPayment.GetManualPledgePaymentsDue(currentPerson: null, queryModifier: p.GetQueryModifiers());
+                        return DonationPayment.GetManualPledgePaymentsDue(SelectedIDs: null, modifier: p.GetQueryModifiers());
                     })
                 };
             }
