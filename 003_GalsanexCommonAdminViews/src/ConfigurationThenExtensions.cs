@@ -1,4 +1,6 @@
 using System;
+using Galsanex.Common.Lib;
+using System.Collections.Generic;
 
 namespace Galsanex.Common.Admin.Views
 {
@@ -47,6 +49,73 @@ namespace Galsanex.Common.Admin.Views
             return item;
         }
         public static T WithCommand<T>(this T item, string command) where T : ActionableConfiguration => SetCommand(item, command);
+        public static T ChangeCommand<T>(this T item, string command) where T : ActionableConfiguration => SetCommand(item, command);
+        /// <summary>A state's command and its layout command, the command plus "FORM": ChangeCommandAndLayoutCommand("FORX").</summary>
+        public static StateConfiguration ChangeCommandAndLayoutCommand(this StateConfiguration item, string command) => WithCommand(item, command, command + "FORM");
+        public static T WithMethod<T>(this T item, MethodConfiguration method) where T : ActionableConfiguration
+        {
+            item.Method = method;
+            return item;
+        }
+        public static StateConfiguration WithOperatingOnTypeMatchPropertyName(this StateConfiguration item, string property_name)
+        {
+            item.OperatingOnTypeMatchPropertyName = property_name;
+            return item;
+        }
+        /// <summary>Gives a state or action the label the lambda makes: SetLabel(x => x.TextAndIcon(null, "tw-icon-edit")).</summary>
+        public static T SetLabel<T>(this T item, Func<LabelConfiguration, LabelConfiguration> label) where T : ActionableConfiguration
+        {
+            item.Label = label(item.Label ?? new LabelConfiguration());
+            return item;
+        }
+        /// <summary>The instance form of LabelConfiguration.TextAndIcon, for SetLabel's lambda.</summary>
+        public static LabelConfiguration TextAndIcon(this LabelConfiguration label, string text, string icon_class) => LabelConfiguration.TextAndIcon(text, icon_class);
+
+        // Layout forms: each changes the layout in place and hands it on.
+        public static LayoutConfiguration ChangeLayoutCommand(this LayoutConfiguration layout, string layout_command) => layout.WithLayoutCommand(layout_command);
+        public static LayoutConfiguration ChangeBy(this LayoutConfiguration layout, Func<LayoutFieldConfiguration, bool> compare, Func<LayoutFieldConfiguration, LayoutFieldConfiguration> change)
+        {
+            layout.Items.ChangeBy(compare, change);
+            return layout;
+        }
+        public static LayoutConfiguration ChangePropertyName(this LayoutConfiguration layout, Func<LayoutConfiguration, List<ToolbarItemConfiguration>> toolbar, string old_property_name, string new_property_name)
+        {
+            toolbar(layout)?.ChangePropertyName(old_property_name, new_property_name);
+            return layout;
+        }
+        public static LayoutConfiguration RemoveBy<TItem>(this LayoutConfiguration layout, Func<LayoutConfiguration, List<TItem>> list, Func<TItem, bool> compare)
+        {
+            list(layout)?.RemoveBy(compare);
+            return layout;
+        }
+        public static LayoutConfiguration ReplaceBy<TItem>(this LayoutConfiguration layout, Func<LayoutConfiguration, List<TItem>> list, Func<TItem, bool> compare, TItem replacement)
+        {
+            list(layout)?.ReplaceBy(compare, replacement);
+            return layout;
+        }
+        public static LayoutConfiguration InsertFieldAt(this LayoutConfiguration layout, int at, LayoutFieldConfiguration field)
+        {
+            layout.Items.InsertAt(at, field);
+            return layout;
+        }
+        public static LayoutConfiguration WithLabelText(this LayoutConfiguration layout, string text)
+        {
+            if (layout.Label == null) layout.Label = LabelConfiguration.TextOnly(text);
+            else layout.Label.Text = text;
+            return layout;
+        }
+        public static LayoutConfiguration ChangeLabel(this LayoutConfiguration layout, Action<LabelConfiguration> change)
+        {
+            if (layout.Label == null) layout.Label = new LabelConfiguration();
+            change(layout.Label);
+            return layout;
+        }
+        /// <summary>Makes ENTER fire the top toolbar item of this property name (and no other).</summary>
+        public static LayoutConfiguration SetEnter(this LayoutConfiguration layout, string property_name)
+        {
+            layout.TopToolbar.SetEnter(property_name);
+            return layout;
+        }
         /// <summary>A state's command and the layout command it opens: WithCommand("FORX", "FORXFORM").</summary>
         public static StateConfiguration WithCommand(this StateConfiguration item, string command, string layout_command)
         {
