@@ -365,7 +365,7 @@ namespace Galsanex.Platform.Application.Views {
                 // The page size comes from a client setting, so each client can change it without
                 // a code change.
                 gridForm.BottomToolbar = new List<ToolbarItemConfiguration> {
-                    PagingConfiguration.OnWithPageSize(ClientSettings.RecordsPerPageSubmittedEnrollmentFormsTable.GetValue())
+                    PagingConfiguration.OnWithPageSize(Galsanex.Platform.Application.ClientSettings.RecordsPerPageSubmittedEnrollmentFormsTable.GetValue())
                 };
 
                 // Inserting at index 0 puts this warning above the grid. The markup is rendered
