@@ -60,18 +60,15 @@ namespace Galsanex.Platform.Application.Views
                 // Child keys come from a fresh instance of the same query type that is listed
                 // first in datasources.
                 return ExportMapView.CreateFor(
-                    name: "Export",
-                    idFieldName: "LeadID",
-                    label:
+                    "Export",
+                    "LeadID",
                         LabelConfiguration.TextAndIcon("Export Lead Data", "tw-icon-export"),
-                    exportExtractName: "LeadExport",
-                    datasources:
+                    "LeadExport",
                         new List<IGalsanexDatasource>()
                         {
                             new ReenrollLeadStandardQuery(),
                             new ReenrollLeadJoinPersonStandardQuery()
                         },
-                    datasourceChildKeys:
                         new ReenrollLeadStandardQuery());
             }
         }
