@@ -152,7 +152,7 @@ namespace Galsanex.Platform.Application.Views
 
                         using (var scope = TransactionHelper.NewReadCommitted())
                         {
-                            result += Document.App.UploadNewFile(documentID, name, docType.DocumentTypeID, false, false, true, false, file);
+                            result += Document.App.UploadNewFile(documentID, name, docType.DocumentTypeID, false, false, true, false, file, null);
 
                             if (!result.WasSuccessful)
                                 return result;
