@@ -20,7 +20,7 @@ using System.Transactions;
 
 	[GenerateOrder("ReferenceRequestID", "ReferenceRequestTemplateID", "ReferenceRequestTemplateJoinLeadID")]
 	[ReferenceRequest.CascadingDelete]
-	public class ReferenceRequest : GalsanexPlatformObject<ReferenceRequest, tw_ReferenceRequest>{
+	public partial class ReferenceRequest : GalsanexPlatformObject<ReferenceRequest, tw_ReferenceRequest>{
 
     		
         // Properties
@@ -373,7 +373,7 @@ using System.Transactions;
         with various AdminEngine Controls
 		</purpose>
 		*/
-        public class App : GalsanexCrudApplicationLogic<ReferenceRequest, tw_ReferenceRequest, ReferenceRequest.Full, Guid, ReferenceRequest.App>{
+        public partial class App : GalsanexCrudApplicationLogic<ReferenceRequest, tw_ReferenceRequest, ReferenceRequest.Full, Guid, ReferenceRequest.App>{
              
 			/// <summary>
 			/// Gets ReferenceRequest objects by ReferenceRequestTemplateID

@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application.Views
                                 FieldConfiguration.Auto(nameof(Position)).WithRequired()
                             }),
                             SubviewConfiguration.Simple("null", typeof(MetaDataGroupDynamicForm), "GRIDPUBLICONLY")
-                            .WithMap(nameof(MetaDataValue.ReferenceRequestID), nameof(MetaDataValue.ParentID))
+                            .WithMap("ReferenceRequestID", nameof(MetaDataValue.ParentID))
                             .WithPropertyName("MetaDatas").WithSize(SizeConfiguration.AnchorValue(99))
                         }
                     }),
