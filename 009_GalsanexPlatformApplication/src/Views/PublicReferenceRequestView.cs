@@ -152,7 +152,7 @@ namespace Galsanex.Platform.Application.Views
 
                         using (var scope = TransactionHelper.NewReadCommitted())
                         {
-                            result += Document.App.UploadNewFile(documentID, name, docType.DocumentTypeID, false, false, true, false, file);
+                            result += Document.App.UploadNewFile(documentID, name, docType.DocumentTypeID, false, false, true, false, file, null);
 
                             if (!result.WasSuccessful)
                                 return result;
@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application.Views
                                 FieldConfiguration.Auto(nameof(Position)).WithRequired()
                             }),
                             SubviewConfiguration.Simple("null", typeof(MetaDataGroupDynamicForm), "GRIDPUBLICONLY")
-                            .WithMap(nameof(MetaDataValue.ReferenceRequestID), nameof(MetaDataValue.ParentID))
+                            .WithMap("ReferenceRequestID", nameof(MetaDataValue.ParentID))
                             .WithPropertyName("MetaDatas").WithSize(SizeConfiguration.AnchorValue(99))
                         }
                     }),
