@@ -14,7 +14,7 @@ namespace Galsanex.Platform.Application
 {
     [SystemApplicationRole("ALUMNUS", "Alumnus")]
     [Alumnus.CascadingDelete]
-    public class Alumnus : GalsanexPlatformObject<Alumnus, tw_Alumnus>, IFilterable
+    public partial class Alumnus : GalsanexPlatformObject<Alumnus, tw_Alumnus>, IFilterable
     {
         #region Properties
 
@@ -238,7 +238,7 @@ namespace Galsanex.Platform.Application
         /// CRUD logic for alumni. It adds lookups by foreign key, saves metadata with edits, and
         /// converts a term's enrolled students into alumni.
         /// </summary>
-        public class App : GalsanexCrudApplicationLogic<Alumnus, tw_Alumnus, Full, Guid, App>
+        public partial class App : GalsanexCrudApplicationLogic<Alumnus, tw_Alumnus, Full, Guid, App>
         {
             #region Additionals, New Overrides, and Custom Methods
 

@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application
 
 	[MetaDataTrait(Order = 20)]
 	[GenerateOrder("CompanyID", "Title", "Website")]
-	public class Company : GalsanexPlatformObject<Company, tw_Company>, IFilterable, IInvoiceOwner
+	public partial class Company : GalsanexPlatformObject<Company, tw_Company>, IFilterable, IInvoiceOwner
 	{
 		public static System.Linq.IQueryable<Full> search_query(System.Data.Linq.DataContext ctx, Galsanex.Common.Lib.QueryModifier modifier = null) { return App.search_query(ctx, modifier); }
 		public static Company Get(System.Guid CompanyID) { return App.Get(CompanyID); }
@@ -192,7 +192,7 @@ namespace Galsanex.Platform.Application
 
 		#region Application Logic
 
-		public class App : GalsanexCrudApplicationLogic<Company, tw_Company, Company.Full, Guid, Company.App>
+		public partial class App : GalsanexCrudApplicationLogic<Company, tw_Company, Company.Full, Guid, Company.App>
 		{
 			public override Dictionary<string, Expression<Func<tw_Company, object>>> AdditionalSelections(DataContext Context)
 			{

@@ -20,7 +20,7 @@ namespace Galsanex.Platform.Application
 	/// ThankYou object used by the business logic layer (BLL).
 	/// </summary>
 	[ThankYou.CascadingDelete()]
-	public class ThankYou : GalsanexPlatformObject<ThankYou, tw_ThankYou>, IFilterable
+	public partial class ThankYou : GalsanexPlatformObject<ThankYou, tw_ThankYou>, IFilterable
 	{
 		#region Properties
 		
