@@ -5,6 +5,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew.Attendance;
+using Galsanex.Platform.Application.Reporting.ReportNew.Donations;
 using Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester;
 using Galsanex.Platform.Application.Reporting.ReportNew.Students;
 using Galsanex.Platform.Application.Reporting.ReportNew.Transcripts;
@@ -17,6 +18,8 @@ namespace Galsanex.Platform.Application
     /// </summary>
     public class ReportsForCategoryPickList : PickList
     {
+        public const string PROPERTY_REPORT_CATEGORY_CODE = "ReportCategoryCode";
+
         public override List<PickListItem> GetItems(object key)
         {
             //Initialize

@@ -1,0 +1,52 @@
+using System;
+using System.Linq;
+using DevExpress.XtraReports.UI;
+
+namespace Galsanex.Platform.Application.Reporting.ReportNew
+{
+    /// <summary>
+    /// The layout of the reports that came without a designer file: one detail band holding a
+    /// label per public property of the datasource's row type, each bound to that field.
+    /// </summary>
+    internal static class PlainDetailLayout
+    {
+        public static void Build(DevExpressReportWrapper report)
+        {
+            Type rowType = RowTypeOf(report.ReportDatasource?.GetType());
+            var detail = new DetailBand() { Name = "Detail" };
+            float top = 0F;
+            if (rowType != null)
+            {
+                foreach (var p in rowType.GetProperties().Where(x => x.GetIndexParameters().Length == 0 && IsPlain(x.PropertyType)))
+                {
+                    var label = new XRLabel()
+                    {
+                        Name = "lbl" + p.Name,
+                        LocationFloat = new DevExpress.Utils.PointFloat(0F, top),
+                        SizeF = new System.Drawing.SizeF(650F, 23F)
+                    };
+                    label.DataBindings.Add(new XRBinding("Text", null, p.Name));
+                    detail.Controls.Add(label);
+                    top += 23F;
+                }
+            }
+            detail.HeightF = top;
+            report.Bands.Add(detail);
+        }
+
+        // The row type is the second type argument of GalsanexReportDatasourceBase<,>.
+        private static Type RowTypeOf(Type datasource)
+        {
+            for (var t = datasource; t != null; t = t.BaseType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(GalsanexReportDatasourceBase<,>))
+                    return t.GetGenericArguments()[1];
+            return null;
+        }
+
+        private static bool IsPlain(Type t)
+        {
+            t = Nullable.GetUnderlyingType(t) ?? t;
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(Guid);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
+
+namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
+{
+    /// <summary>
+    /// School directory by program, with each family's address. Rows come from ByTermThenProgramQuery.
+    /// </summary>
+    public class ProgramListWithAddressReport : DevExpressReportWrapper
+    {
+        public override IReportDatasource ReportDatasource { get { return new ByTermThenProgramQuery(); } }
+
+        public ProgramListWithAddressReport()
+        {
+            PlainDetailLayout.Build(this);
+        }
+    }
+}

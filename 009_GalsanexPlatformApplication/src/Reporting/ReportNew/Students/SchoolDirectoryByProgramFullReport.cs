@@ -1,0 +1,17 @@
+using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
+
+namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
+{
+    /// <summary>
+    /// Full school directory by program, with relatives. Rows come from ByProgramFullQuery.
+    /// </summary>
+    public class SchoolDirectoryByProgramFullReport : DevExpressReportWrapper
+    {
+        public override IReportDatasource ReportDatasource { get { return new ByProgramFullQuery(); } }
+
+        public SchoolDirectoryByProgramFullReport()
+        {
+            PlainDetailLayout.Build(this);
+        }
+    }
+}
