@@ -18,8 +18,6 @@ namespace Galsanex.Platform.Application
     /// </summary>
     public class ReportsForCategoryPickList : PickList
     {
-        public const string PROPERTY_REPORT_CATEGORY_CODE = "ReportCategoryCode";
-
         public override List<PickListItem> GetItems(object key)
         {
             //Initialize
