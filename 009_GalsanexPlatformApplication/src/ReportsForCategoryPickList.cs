@@ -5,6 +5,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew.Attendance;
+using Galsanex.Platform.Application.Reporting.ReportNew.Donations;
 using Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester;
 using Galsanex.Platform.Application.Reporting.ReportNew.Students;
 using Galsanex.Platform.Application.Reporting.ReportNew.Transcripts;
