@@ -1,4 +1,6 @@
 using Galsanex.Platform.Application.Data;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Admin.Views;
 
 namespace Galsanex.Platform.Application.Views {
 

@@ -505,7 +505,7 @@ namespace Galsanex.Platform.Application.Views
 		public override List<ToolbarItemConfiguration> GridTopToolbar() 
 		{
 			var list = base.GridTopToolbar();
-			list.InsertAfter(t => t.Type == ToolbarItemType.Text, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.BOOL, "By Active Status", 120, falseValue: "true"));
+			list.InsertAfter(t => t.Type == ToolbarItemType.Text, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.BOOL, "By Active Status", 120, false, false, false, false, "true"));
 			return list;
 		}
 		

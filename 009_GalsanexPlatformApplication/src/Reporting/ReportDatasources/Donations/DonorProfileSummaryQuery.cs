@@ -15,6 +15,20 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
             return Results;
         }
 
+        /// <summary>The donor profile's summary row: its giving name, salutation and default contact details.</summary>
+        public override System.Collections.Generic.List<DonationSummary> Run(Parameters Parameters)
+        {
+            var profile = DonorProfile.App.GetFull(Parameters.DonorProfileID);
+            var rows = new System.Collections.Generic.List<DonationSummary>();
+            if (profile != null)
+            {
+                var row = new DonationSummary();
+                Galsanex.Common.Lib.Application.ApplicationCommon.Apply(row, profile);
+                rows.Add(row);
+            }
+            return rows;
+        }
+
         public class Parameters
         {
             public Guid DonorProfileID { get; set; }
