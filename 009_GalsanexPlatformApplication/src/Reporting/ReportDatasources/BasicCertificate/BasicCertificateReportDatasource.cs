@@ -69,5 +69,56 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.BasicCertifi
             if(!Parameters.SuperTermID.HasValue&&!Parameters.TermID.HasValue) _output.AddResult("TermID","Please select a school year or term.");
             return _output;
         }
+
+        /// <summary>
+        /// One certificate per student card (StudentIdentificationReportDatasource, in the order of
+        /// the directory's students), of the
+        /// students whose admission has GraduationProgramOfStudyID when one is chosen, with the
+        /// school (company) name and place, the admission's and alumni record's details, the
+        /// award date of AwardDateToUse and the title line of CertificateTitleSource and
+        /// ProgramTitleSource (the picklists of BasicCertificateReport).
+        /// </summary>
+        public override System.Collections.Generic.List<CertificateItem> Run(ByTermThenProgramQuery.Parameters Parameters)
+        {
+            var cards = new StudentIdentification.StudentIdentificationReportDatasource().Run(Parameters);
+            var ids = new ByTermThenProgramQuery().Run(Parameters).Select(x => x.StudentID.Value).Distinct().ToList();
+            using (PlatformDataContext ctx = new PlatformDataContext(Connection.GetConnectionString()))
+            {
+                var students = (from s in ctx.tw_Students
+                                where ids.Contains(s.StudentID)
+                                let a = s.tw_Admissions.OrderByDescending(x => x.Created).FirstOrDefault()
+                                let e = a.tw_Enrollments.OrderByDescending(x => x.Created).FirstOrDefault()
+                                select new
+                                {
+                                    s.StudentID, a.GraduationProgramOfStudyID, GraduationProgramOfStudy = a.tw_GraduationProgramOfStudy.Title,
+                                    DiplomaType = a.tw_DiplomaType.Title, AdmittedProgram = a.tw_Program.Title, a.ProgramTitleOverride, a.CumulativeGPA, a.TranscriptNotes, a.GraduationDate,
+                                    DegreeType = ctx.tw_DegreeTypes.Where(d => d.DegreeTypeID == e.tw_TermJoinProgram.tw_Program.DefaultDegreeTypeID).Select(d => d.Title).FirstOrDefault(),
+                                    AlumniGraduationDate = s.tw_Alumnus.Select(x => x.GraduationDate).FirstOrDefault()
+                                }).ToList();
+                string school = Galsanex.Platform.Application.ClientSettings.CompanyName.GetValue();
+                string place = Galsanex.Platform.Application.ClientSettings.CompanyCity.GetValue() + ", " + Galsanex.Platform.Application.ClientSettings.CompanyState.GetValue();
+                var result = new System.Collections.Generic.List<CertificateItem>();
+                for (int i = 0; i < cards.Count; i++)
+                {
+                    var card = cards[i];
+                    var s = students.First(x => x.StudentID == ids[i]);
+                    if (Parameters.GraduationProgramOfStudyID.HasValue && s.GraduationProgramOfStudyID != Parameters.GraduationProgramOfStudyID) continue;
+                    var item = ByTermThenProgramQuery.CopyTo<CertificateItem>(card);
+                    item.SchoolName = school; item.SchoolCityAndState = place; item.GraduationProgramOfStudy = s.GraduationProgramOfStudy;
+                    item.AdmissionDiplomaType = s.DiplomaType; item.AdmittedProgram = s.AdmittedProgram; item.AdmittedProgramOverride = s.ProgramTitleOverride; item.CumulativeGPA = s.CumulativeGPA;
+                    item.AdmissionTranscriptNotes = s.TranscriptNotes; item.AdmissionGraduationDate = s.GraduationDate; item.ProgramDegreeType = s.DegreeType; item.AlumniGraduationDate = s.AlumniGraduationDate;
+                    item.AwardDateDisplayTitle = Parameters.AwardDateToUse == "AdmissionGraduationDate" ? s.GraduationDate : Parameters.AwardDateToUse == "AlumniGraduationDate" ? s.AlumniGraduationDate
+                        : Parameters.AwardDateToUse == "Custom" ? Parameters.CustomAwardDate : Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNow().ToShortDateString();
+                    string degree = Parameters.CertificateTitleSource == "ProgramDegreeType" ? s.DegreeType : Parameters.CertificateTitleSource == "AdmissionDiplomaType" ? s.DiplomaType
+                        : Parameters.CertificateTitleSource == "Custom" ? Parameters.CustomCertificateTitle : null;
+                    string program = Parameters.ProgramTitleSource == "ProgramTitle" ? card.Program : Parameters.ProgramTitleSource == "GraduationProgramOfStudy" ? s.GraduationProgramOfStudy
+                        : Parameters.ProgramTitleSource == "AdmittedProgram" ? s.AdmittedProgram : Parameters.ProgramTitleSource == "AdmittedProgramTitleOverride" ? (string.IsNullOrEmpty(s.ProgramTitleOverride) ? s.AdmittedProgram : s.ProgramTitleOverride)
+                        : Parameters.ProgramTitleSource == "Custom" ? Parameters.CustomProgramTitle : null;
+                    item.DegreeAndProgramDisplayTitle = string.Join(" in ", new[] { degree, program }.Where(x => !string.IsNullOrEmpty(x)));
+                    result.Add(item);
+                }
+                return result;
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
@@ -36,6 +37,37 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Contacts
 			}
 			return _output;
 		}
+
+        /// <summary>
+        /// One entry per student of the directory rows (ByTermThenProgramQuery with these
+        /// parameters), holding its first row, with each of the student's relatives in Contacts and,
+        /// when asked for, the providers, releases and permissions, and allergies (conditions) on
+        /// the student's health info.
+        /// </summary>
+        public override List<EmergencyContactsQuery> Run(Parameters Parameters)
+        {
+            var rows = new SchoolDirectories.ByTermThenProgramQuery().Run(SchoolDirectories.ByTermThenProgramQuery.CopyTo<SchoolDirectories.ByTermThenProgramQuery.Parameters>(Parameters));
+            var result = new List<EmergencyContactsQuery>();
+            using (PlatformDataContext ctx = new PlatformDataContext(Connection.GetConnectionString()))
+                foreach (var student in rows.GroupBy(x => x.StudentID))
+                {
+                    var item = SchoolDirectories.ByTermThenProgramQuery.CopyTo<EmergencyContactsQuery>(student.First());
+                    Guid? health_info_id = (from s in ctx.tw_Students
+                                            where s.StudentID == student.Key
+                                            join h in ctx.tw_HealthInfos on s.PersonID equals h.PersonID
+                                            select (Guid?)h.HealthInfoID).FirstOrDefault();
+                    if (health_info_id.HasValue)
+                    {
+                        if (Parameters.DisplayPhysicianInformation) item.Providers = HealthCareProvider.App.GetByHealthInfoID(health_info_id.Value).ToList();
+                        if (Parameters.DisplayReleasesAndPermissions) item.Permissions = HealthPermissionJoinHealthInfo.App.GetByHealthInfoID(health_info_id.Value).ToList();
+                        if (Parameters.DisplayAllergies) item.Conditions = HealthConditionJoinHealthInfo.App.GetByHealthInfoID(health_info_id.Value).ToList();
+                    }
+                    item.Contacts = student.Where(x => x.ParentID.HasValue).Select(x => SchoolDirectories.ByTermThenProgramQuery.CopyTo<EmergencyContactParentQuery>(x)).ToList();
+                    item.Contacts.ForEach(c => { c.Providers = item.Providers; c.Permissions = item.Permissions; c.Conditions = item.Conditions; });
+                    result.Add(item);
+                }
+            return result;
+        }
 
         public string ProgramTitle { get; set; }
         public string TermTitle { get; set; }

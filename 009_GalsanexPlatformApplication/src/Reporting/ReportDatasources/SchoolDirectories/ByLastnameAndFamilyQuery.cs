@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data.SqlClient;
 
 
@@ -62,6 +64,48 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
             }
              
             return result;
+        }
+
+        /// <summary>
+        /// One group per household of the directory rows (ByTermThenProgramQuery, with this term
+        /// choice and these attrition flags) under its students' last name: the students and the
+        /// guardians with their phones and emails; the address stands once on the group when every
+        /// guardian shares it. A guardian of another last name also gets a "see also" group under
+        /// that name pointing at this one.
+        /// </summary>
+        public override List<ByLastnameAndFamilyObjects.MainGroup> Run(Parameters Parameters)
+        {
+            var rows = new ByTermThenProgramQuery().Run(ByTermThenProgramQuery.CopyTo<ByTermThenProgramQuery.Parameters>(Parameters));
+            var groups = new List<ByLastnameAndFamilyObjects.MainGroup>();
+            foreach (var household in rows.GroupBy(x => x.HouseholdAddressID ?? x.StudentID))
+            {
+                string lastname = household.First().StudentLastName ?? "";
+                var guardians = household.Where(x => x.ParentID.HasValue && x.IsGuardian).GroupBy(x => x.ParentID).Select(x => x.First()).Select((x, i) => new ByLastnameAndFamilyObjects.Guardian
+                {
+                    GuardianID = x.ParentID.Value, Fullname = x.ParentTitle, Lastname = x.ParentLastName, Firstname = x.ParentFirstName, Order = i, Address = x.ParentAddressDisplay,
+                    Phones = new[] { new { Type = "Home", Number = x.HomePhoneNumber }, new { Type = "Cell", Number = x.CellPhoneNumber }, new { Type = "Work", Number = x.WorkPhoneNumber } }
+                        .Where(p => !string.IsNullOrEmpty(p.Number)).Select(p => new ByLastnameAndFamilyObjects.Phone { Type = p.Type, Number = p.Number, PhoneNumberDisplay = p.Type + ": " + p.Number }).ToList(),
+                    EmailAddresses = string.IsNullOrEmpty(x.ParentPrimaryEmail) ? new List<ByLastnameAndFamilyObjects.EmailAddress>()
+                        : new List<ByLastnameAndFamilyObjects.EmailAddress> { new ByLastnameAndFamilyObjects.EmailAddress { Email = x.ParentPrimaryEmail, EmailDisplay = x.ParentPrimaryEmail } }
+                }).ToList();
+                bool shared = guardians.Count > 0 && guardians.All(g => g.Address == guardians[0].Address);
+                guardians.ForEach(g => { g.ShowAddress = !shared && !string.IsNullOrEmpty(g.Address); g.ShowPhones = g.Phones.Count > 0; g.ShowEmailAddresses = g.EmailAddresses.Count > 0; });
+                var group = new ByLastnameAndFamilyObjects.MainGroup
+                {
+                    GroupID = household.Key.ToString(), Lastname = lastname, FirstLetterOfLastName = lastname.Length > 0 ? lastname.Substring(0, 1).ToUpper() : "",
+                    ShowNormal = true, ShowGroupAddress = shared && !string.IsNullOrEmpty(guardians[0].Address), GroupAddress = shared ? guardians[0].Address : null, Guardians = guardians,
+                    Students = household.GroupBy(x => x.StudentID).Select(x => x.First()).Select(x => new ByLastnameAndFamilyObjects.Student
+                    { StudentID = x.StudentID.Value, Firstname = x.StudentFirstName, Program = x.ProgramTitle, ProgramOrder = x.ProgramOrder }).ToList()
+                };
+                group.Students.ForEach(s => s.Display = MakeStudentDisplay(s));
+                groups.Add(group);
+                groups.AddRange(guardians.Where(g => !string.IsNullOrEmpty(g.Lastname) && g.Lastname != lastname).Select(g => new ByLastnameAndFamilyObjects.MainGroup
+                {
+                    GroupID = household.Key.ToString(), Lastname = g.Lastname, FirstLetterOfLastName = g.Lastname.Substring(0, 1).ToUpper(),
+                    ShowSeeAlso = true, SeeAlsoDescription = $"{g.Firstname} {g.Lastname}, see {lastname}"
+                }));
+            }
+            return groups.OrderBy(x => x.Lastname).ThenBy(x => x.ShowSeeAlso).ToList();
         }
 
         string MakeStudentDisplay(ByLastnameAndFamilyObjects.Student student)

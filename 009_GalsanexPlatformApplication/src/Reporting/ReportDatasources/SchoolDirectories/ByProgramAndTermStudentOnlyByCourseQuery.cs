@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Common.Lib.Validation;
 
@@ -37,6 +39,42 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
                 results.AddResult("TermID", "Please select a term!");
             
             return results;
+        }
+
+        /// <summary>
+        /// One row per student of the term's chosen programs (ByProgramAndTermStudentOnlyQuery;
+        /// ShowAttritionStudents keeps those who left) and course of the term the student is in
+        /// (only CourseID when one is chosen), by course, then program and student.
+        /// </summary>
+        public override List<FlatCourseStudent> Run(Parameters Parameters)
+        {
+            var students = new ByProgramAndTermStudentOnlyQuery().Run(new ByTermThenProgramQuery.Parameters
+            {
+                ChooseTermType = "By Term", TermID = Parameters.TermID, ChooseProgramType = Parameters.ChooseProgramType, ProgramID = Parameters.ProgramID,
+                ProgramGroupID = Parameters.ProgramGroupID, StartProgramID = Parameters.StartProgramID, EndProgramID = Parameters.EndProgramID,
+                ShowStudentBirthday = Parameters.ShowStudentBirthday, ShowAttritionStudents = Parameters.ShowAttritionStudents, Month = Parameters.Month,
+                StudentswhoCompletedTermandContinuedOn = true, StudentswhoGraduatedatendofTerm = true, StudentleftaftercompletingTermDidntGraduate = true
+            });
+            using (PlatformDataContext ctx = new PlatformDataContext(Connection.GetConnectionString()))
+            {
+                var courses = (from c in ctx.tw_Courses
+                               where c.TermID == Parameters.TermID && (Parameters.CourseID == null || c.CourseID == Parameters.CourseID)
+                               join cj in ctx.tw_CourseJoinPersons on c.CourseID equals cj.CourseID
+                               join s in ctx.tw_Students on cj.PersonID equals s.PersonID
+                               where cj.Active
+                               select new { s.StudentID, c.CourseID, c.Title, cj.tw_Person.Nickname }).ToList().ToLookup(x => x.StudentID);
+                return (from s in students
+                        from c in courses[s.StudentID.Value]
+                        orderby c.Title, s.ProgramOrder, s.StudentLastName, s.StudentFirstName
+                        select new FlatCourseStudent
+                        {
+                            TermID = s.TermID, TermTitle = s.TermTitle, TermBeginDate = s.TermBeginDate, TermEndDate = s.TermEndDate,
+                            ProgramID = s.ProgramID, ProgramTitle = s.ProgramTitle, ProgramAbbreviation = s.ProgramAbbreviation, ProgramOrder = s.ProgramOrder,
+                            StudentProgramRowNumber = s.StudentProgramRowNumber, StudentDob = s.StudentDob, StudentDobString = s.StudentDob.HasValue ? s.StudentDob.Value.ToShortDateString() : null,
+                            StudentID = s.StudentID, StudentTitle = s.StudentTitle, StudentFirstName = s.StudentFirstName, StudentLastName = s.StudentLastName,
+                            CourseID = c.CourseID, CourseTitle = c.Title, StudentNickName = c.Nickname
+                        }).ToList();
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web;
 using System.Data.Linq;
 using Galsanex.Common.Lib.Validation;
+using Galsanex.Common.Lib;
 using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories
@@ -99,6 +100,114 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
             
 
             return Results;
+        }
+
+        /// <summary>
+        /// One row per student and relative (a student with none gets one row without parent
+        /// fields) for the enrollments of the chosen terms and programs
+        /// (Enrollment.App.CreateSuperTermAndTermLogicForEnrollments; ShowAttritionStudents keeps
+        /// every enrollment), ordered by program, student last and first name. With no term type
+        /// chosen, the term is used when given, else the school year, with the students who
+        /// completed it and continued on. People hidden from public directories are left out
+        /// unless IncludeDoNotPublish; SchoolDistrictID keeps the students of that district.
+        /// </summary>
+        public override List<FlatStudentParent> Run(Parameters Parameters)
+        {
+            if (string.IsNullOrEmpty(Parameters.ChooseTermType))
+            {
+                Parameters.ChooseTermType = Parameters.TermID.HasValue ? "By Term" : "By Academic Year";
+                Parameters.StudentswhoCompletedTermandContinuedOn = Parameters.StudentswhoCompletedAcademicYearandContinuedOn = true;
+            }
+            using (PlatformDataContext ctx = new PlatformDataContext(Connection.GetConnectionString()))
+            {
+                int person_class = new Person().GetSystemClassId();
+                var enrollment_ids = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(ctx, Parameters.ChooseTermType, Parameters.TermID, Parameters.SuperTermID, Parameters.RunOnDate,
+                    Parameters.ChooseProgramType, Parameters.ProgramID, Parameters.ProgramGroupID, Parameters.StartProgramID, Parameters.EndProgramID,
+                    Parameters.StudentswhoCompletedAcademicYearandContinuedOn, Parameters.StudentswhoGraduatedatendofTermOrAcademicYear,
+                    Parameters.StudentleftafterCompletingAcademicSchoolYearDidntGraduate, Parameters.Inmiddleofaterm,
+                    Parameters.Attheendofatermbutnotinnextterminacademic, Parameters.StudentswhoCompletedTermandContinuedOn,
+                    Parameters.StudentswhoGraduatedatendofTerm, Parameters.StudentleftaftercompletingTermDidntGraduate,
+                    Parameters.InmiddleoftheTerm, Parameters.ShowAttritionStudents == true);
+                var enrollments = ctx.tw_Enrollments.Where(e => enrollment_ids.Contains(e.EnrollmentID) && (Parameters.EnrollmentID == null || e.EnrollmentID == Parameters.EnrollmentID)
+                    && (Parameters.IncludeDoNotPublish || !e.tw_Admission.tw_Student.tw_Person.HideFromPublicDirectories)
+                    && (Parameters.SchoolDistrictID == null || e.tw_Admission.SchoolDistrictID == Parameters.SchoolDistrictID));
+                var relatives = ctx.tw_PersonJoins.Where(j => Parameters.IncludeDoNotPublish || !j.tw_Person.HideFromPublicDirectories);
+                var rows = (from e in enrollments
+                            let s = e.tw_Admission.tw_Student
+                            from pj in relatives.Where(j => j.OtherPersonID == s.PersonID).DefaultIfEmpty()
+                            select new
+                            {
+                                t = e.tw_TermJoinProgram.tw_Term, pr = e.tw_TermJoinProgram.tw_Program, s, sp = s.tw_Person, pj, pp = pj.tw_Person,
+                                st = ctx.tw_SuperTerms.FirstOrDefault(x => x.SuperTermID == e.tw_TermJoinProgram.tw_Term.SuperTermID),
+                                rel = ctx.tw_RelativeTypes.FirstOrDefault(x => x.RelativeTypeID == pj.RelativeTypeID),
+                                district = e.tw_Admission.tw_SchoolDistrict.Title
+                            }).ToList();
+                var students = enrollments.Select(e => e.tw_Admission.tw_Student.PersonID);
+                var people = students.Concat(relatives.Where(j => students.Contains(j.OtherPersonID)).Select(j => j.PersonID));
+                var addresses = ctx.tw_AddressJoins.Where(j => j.ParentSystemClassID == person_class && j.Default && people.Contains(j.ParentID)).Select(j => new { j.ParentID, j.tw_Address }).ToList().ToLookup(x => x.ParentID, x => x.tw_Address);
+                var phones = ctx.tw_PhoneNumberJoins.Where(j => j.ParentSystemClassID == person_class && j.tw_PhoneNumber.Active && people.Contains(j.ParentID)).OrderByDescending(j => j.Default)
+                    .Select(j => new { j.ParentID, j.tw_PhoneNumber, Type = j.tw_PhoneNumberType.Title }).ToList().ToLookup(x => x.ParentID);
+                var emails = ctx.tw_EmailAddresses.Where(m => m.ParentSystemClassID == person_class && people.Contains(m.ParentID)).OrderByDescending(m => m.Default).ToList().ToLookup(m => m.ParentID);
+                Func<string, string, string> phone = (n, x) => string.IsNullOrEmpty(x) ? n : n + " x" + x;
+                Func<tw_Address, string> display = a => a == null ? null : string.Join(", ", new[] { a.Address1, a.Address2, a.City, (a.Region + " " + a.PostalCode).Trim() }.Where(x => !string.IsNullOrEmpty(x)));
+                Func<Guid?, string, string> phone_of_type = (id, type) => id == null ? null : phones[id.Value].Where(x => x.Type == type).Select(x => phone(x.tw_PhoneNumber.Number, x.tw_PhoneNumber.Extension)).FirstOrDefault();
+
+                var result = new List<FlatStudentParent>();
+                foreach (var r in rows.OrderBy(r => r.pr.Order).ThenBy(r => r.sp.Lastname).ThenBy(r => r.sp.Firstname))
+                {
+                    Guid? parent_id = r.pp == null ? (Guid?)null : r.pp.PersonID;
+                    var sa = addresses[r.sp.PersonID].FirstOrDefault();
+                    var pa = parent_id == null ? null : addresses[parent_id.Value].FirstOrDefault();
+                    var household = sa ?? pa;
+                    if (Parameters.HideParentAddressIfIdenticalToStudentAddress && sa != null && pa != null && sa.AddressID == pa.AddressID) pa = null;
+                    var sphone = phones[r.sp.PersonID].FirstOrDefault();
+                    var pphone = parent_id == null ? null : phones[parent_id.Value].FirstOrDefault();
+                    var semail = emails[r.sp.PersonID].FirstOrDefault();
+                    var pemail = parent_id == null ? null : emails[parent_id.Value].FirstOrDefault();
+                    result.Add(new FlatStudentParent
+                    {
+                        SuperTermID = r.t.SuperTermID, SuperTermTitle = r.st == null ? null : r.st.Title,
+                        TermID = r.t.TermID, TermTitle = r.t.Title, TermCode = r.t.Code, TermBeginDate = r.t.BeginDate.ToDateTimeNullable(), TermEndDate = r.t.EndDate.ToDateTimeNullable(),
+                        ProgramID = r.pr.ProgramID, ProgramTitle = r.pr.Title, ProgramAbbreviation = r.pr.Abbreviation, ProgramOrder = r.pr.Order,
+                        StudentID = r.s.StudentID, StudentTitle = r.sp.Title, StudentFirstName = r.sp.Firstname, StudentLastName = r.sp.Lastname, StudentDob = r.sp.DateOfBirth.ToDateTimeNullable(),
+                        StudentAddressDisplay = display(sa), StudentAddress1 = sa?.Address1, StudentAddress2 = sa?.Address2, StudentCity = sa?.City, StudentRegion = sa?.Region,
+                        StudentPostalCode = sa?.PostalCode, StudentCountryCode = sa?.CountryCode, StudentAddressDoNotPublish = sa != null && sa.DoNotPublish,
+                        StudentPhonesDisplay = string.Join(", ", phones[r.sp.PersonID].Select(x => x.Type + ": " + phone(x.tw_PhoneNumber.Number, x.tw_PhoneNumber.Extension))),
+                        StudentPrimaryPhone = sphone == null ? null : phone(sphone.tw_PhoneNumber.Number, sphone.tw_PhoneNumber.Extension), StudentPhoneDoNotPublish = sphone != null && sphone.tw_PhoneNumber.DoNotPublish,
+                        StudentPrimaryEmail = semail?.Email, StudentEmailAddressDoNotPublish = semail != null && semail.DoNotPublish,
+                        ParentID = parent_id, ParentTitle = r.pp?.Title, ParentFirstName = r.pp?.Firstname, ParentLastName = r.pp?.Lastname, ParentDob = r.pp?.DateOfBirth.ToDateTimeNullable(),
+                        ParentAddressDisplay = display(pa), ParentAddress1 = pa?.Address1, ParentAddress2 = pa?.Address2, ParentCity = pa?.City, ParentRegion = pa?.Region,
+                        ParentPostalCode = pa?.PostalCode, ParentCountryCode = pa?.CountryCode, ParentAddressDoNotPublish = pa != null && pa.DoNotPublish,
+                        ParentPrimaryPhone = pphone == null ? null : phone(pphone.tw_PhoneNumber.Number, pphone.tw_PhoneNumber.Extension), ParentPrimaryPhoneType = pphone?.Type,
+                        ParentPrimaryPhoneDoNotPublish = pphone != null && pphone.tw_PhoneNumber.DoNotPublish, ParentPrimaryEmail = pemail?.Email, ParentPrimaryEmailDoNotPublish = pemail != null && pemail.DoNotPublish,
+                        HomePhoneNumber = phone_of_type(parent_id, "Home"), CellPhoneNumber = phone_of_type(parent_id, "Cell") ?? phone_of_type(parent_id, "Mobile"), WorkPhoneNumber = phone_of_type(parent_id, "Work"),
+                        ParentGuardianType = r.rel?.Title, RelationTitle = r.rel?.Title, IsGuardian = r.pj != null && r.pj.IsGuardian,
+                        IsEmergency = r.pj == null ? null : (r.pj.IsEmergency ? "Yes" : "No"), CanPickup = r.pj == null ? null : (r.pj.CanPickup ? "Yes" : "No"),
+                        HouseholdAddressID = household?.AddressID, SchoolDistrictTitle = r.district
+                    });
+                }
+                foreach (var program in result.GroupBy(x => x.ProgramID))
+                {
+                    var program_students = program.Select(x => x.StudentID).Distinct().ToList();
+                    foreach (var row in program) row.StudentProgramRowNumber = program_students.IndexOf(row.StudentID) + 1;
+                }
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// A new T with each of its writable properties set from the property of the same name on
+        /// From (the directory rows share their field names).
+        /// </summary>
+        internal static T CopyTo<T>(object From) where T : new()
+        {
+            var to = new T();
+            foreach (var p in typeof(T).GetProperties().Where(p => p.CanWrite))
+            {
+                var f = From.GetType().GetProperty(p.Name);
+                if (f != null && p.PropertyType.IsAssignableFrom(f.PropertyType)) p.SetValue(to, f.GetValue(From));
+            }
+            return to;
         }
     }
 
