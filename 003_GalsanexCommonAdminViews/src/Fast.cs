@@ -96,6 +96,11 @@ namespace Galsanex.Common.Admin.Views
 				{
 					return new Fast.Horizontal(this.ToArray()).WithCssClass(CssClass);
 				}
+				/// <summary>The row stands where one layout item is expected, as one horizontal container.</summary>
+				public static implicit operator LayoutFieldConfiguration(Horizontal Row)
+				{
+					return new Fast.Horizontal(Row.ToArray());
+				}
 			}
 			#endregion
 
@@ -176,6 +181,9 @@ namespace Galsanex.Common.Admin.Views
 			// Names become automatic fields with flex 1, and a list adds its fields, as in Fields.Horizontal.
 			public void Add(string PropertyName) { this.Items.Add(FieldConfiguration.Auto(PropertyName).Flex(1)); }
 			public void Add(List<LayoutFieldConfiguration> Fields) { this.Items.AddRange(Fields); }
+			// A Fields.Horizontal row (which also stands for one item) is taken as the row's list, as before.
+			public Horizontal(Fields.Horizontal Items) : this((List<LayoutFieldConfiguration>)Items) { }
+			public void Add(Fields.Horizontal Fields) { this.Items.AddRange(Fields); }
 			public IEnumerator<LayoutFieldConfiguration> GetEnumerator() { return this.Items.GetEnumerator(); }
 			System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
 			#region    1-Item List

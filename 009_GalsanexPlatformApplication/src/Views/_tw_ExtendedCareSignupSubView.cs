@@ -630,7 +630,7 @@ namespace Galsanex.Platform.Application.Views
                         throw new Exception("An ExtendedCareParticipantID was not provided! Please contact technical support.");
                     // Returns the participant's full record, not a new signup. The form's heading
                     // reads Firstname and Lastname from the data this returns.
-                    var dbo = ExtendedCareParticipant.GetFull(epId.Value);
+                    var dbo = ExtendedCareParticipant.App.GetFull(epId.Value);
                     return dbo;
                 });
                 return state;
@@ -658,7 +658,7 @@ namespace Galsanex.Platform.Application.Views
                         // The occurrence is loaded whenever an OccurrenceID arrives, but its
                         // ParentID is used only when no ExtendedCareSessionID was passed. A
                         // session ID passed in always wins over the occurrence's parent.
-                        var occ = Occurrence.Get(oId.Value);
+                        var occ = Occurrence.App.Get(oId.Value);
                         if (esId == null)
                             esId = occ.ParentID;
                     }
@@ -767,7 +767,7 @@ namespace Galsanex.Platform.Application.Views
                     // The occurrence is required because the proposed check-out time is built from
                     // it. Selection is required for this state.
                     Guid? esId = x.GetValueOr<Guid?>("OccurrenceID", null);
-                    var dbo = Occurrence.Get(esId.Value);
+                    var dbo = Occurrence.App.Get(esId.Value);
                     var now = DateTime.UtcNow;
                     // Pre-fills CheckOutForm with a time on the occurrence's end date instead of
                     // today's date, so a check-out recorded for an earlier occurrence lands on
@@ -829,7 +829,7 @@ namespace Galsanex.Platform.Application.Views
                     // When sorts are present that default is not added, so if DayOfWeek turns out
                     // to be the only sort, the query below runs with an empty sort list.
                     if (dbo.Sorts == null)
-                        dbo.AddSort("BeginDateTime");
+                        dbo.AddSort("BeginDateTime", SortDirection.Ascending);
                     else
                     {
                         //find if day of week is selected to sort, then we will sort in C#, but need to remove it from the dbo query modifiers.
@@ -1062,7 +1062,7 @@ namespace Galsanex.Platform.Application.Views
                     if(ExtendedCareAttendanceTypePicklist.DoNotPrune(attendanceType))
                         vrc.AddResult("AttendanceType", $"Signup on {bdt.ToDateTime().ToShortDateString()} counts towards billing and cannot be removed");
                     else
-                        vrc = ExtendedCareSignup.Delete(esId.Value, true);
+                        vrc = ExtendedCareSignup.App.Delete(esId.Value, true);
 
                     return vrc;
                 });
