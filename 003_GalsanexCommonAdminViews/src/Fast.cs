@@ -96,6 +96,11 @@ namespace Galsanex.Common.Admin.Views
 				{
 					return new Fast.Horizontal(this.ToArray()).WithCssClass(CssClass);
 				}
+				/// <summary>The row as one horizontal container as high as its fields, not a full-height row.</summary>
+				public ContainerConfiguration ToHalfHeightWrapper()
+				{
+					return new Fast.Horizontal(this.ToArray()).WithSize(SizeConfiguration.Anchor95.WithAutoHeight());
+				}
 			}
 			#endregion
 

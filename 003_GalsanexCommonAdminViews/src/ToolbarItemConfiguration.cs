@@ -144,6 +144,15 @@ namespace Galsanex.Common.Admin.Views
         }
         public static ToolbarItemConfiguration Action<T>(System.Linq.Expressions.Expression<Func<T, object>> property) => Action(Galsanex.Common.Lib.Extension.PropertyName(property));
 
+        ///<summary>Whether the item is listed among the toolbar items of the window that opened this one.</summary>
+        public bool InOtherWindowList { get; set; }
+        ///<summary>Returns an action item, listed in the opening window's toolbar list when inOtherWindowList.</summary>
+        public static ToolbarItemConfiguration Action(string property_name, bool inOtherWindowList)
+        {
+            ToolbarItemConfiguration itm = Action(property_name);
+            itm.InOtherWindowList = inOtherWindowList;
+            return itm;
+        }
         ///<summary>Returns an action item with the specified layout command.</summary>
         public static ToolbarItemConfiguration Action(string property_name, string layout_command)
         {

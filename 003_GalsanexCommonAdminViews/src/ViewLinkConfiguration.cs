@@ -33,6 +33,17 @@ namespace Galsanex.Common.Admin.Views
             return new ViewLinkConfiguration { Label = label, ViewName = view_name, ViewLinkCommand = view_link_command, Command = command };
         }
 
+        /// <summary>
+        /// A link labelled text that runs command with the parameters given as a query string (a=1&amp;b=2).
+        /// </summary>
+        public static ViewLinkConfiguration For(string text, string command, string query)
+        {
+            var parameters = new Galsanex.Common.Lib.ParameterDictionary();
+            var values = System.Web.HttpUtility.ParseQueryString(query ?? "");
+            foreach (string key in values) parameters[key] = values[key];
+            return new ViewLinkConfiguration { Command = command, Parameters = parameters }.WithText(text);
+        }
+
         public static ViewLinkConfiguration GenerateFile(string text)
         {
             return new ViewLinkConfiguration { IsFileDownload = true }.WithText(text);

@@ -87,15 +87,15 @@ namespace Galsanex.Platform.Application.Views
                                 if (invoiceMap.Count > 0)
                                 {
                                     var processingFeeInvoice = PaymentPlanPolicy.App.CreateProcessingFeeInvoice(
-                                        policyId: paymentPlan.PaymentPlanPolicyID.Value,
-                                        cardAcctType: paymentType,
-                                        cardAcctNum: paymentOptions.ExternalPaymentProfileID,
-                                        personId: loggedInPerson.PersonID,
-                                        invoiceMap: invoiceMap,
-                                        firstName: loggedInPerson.Firstname,
-                                        lastName: loggedInPerson.Lastname,
-                                        familyId: paymentPlan.FamilyID,
-                                        paymentPlanID: paymentPlan.PaymentPlanID);
+                                        PaymentPlanPolicyID: paymentPlan.PaymentPlanPolicyID.Value,
+                                        PaymentType: paymentType,
+                                        ExternalPaymentProfileID: paymentOptions.ExternalPaymentProfileID,
+                                        PersonID: loggedInPerson.PersonID,
+                                        InvoiceNumbersAndAmountsForPercentage: invoiceMap,
+                                        Firstname: loggedInPerson.Firstname,
+                                        Lastname: loggedInPerson.Lastname,
+                                        FamilyID: paymentPlan.FamilyID,
+                                        PaymentPlanID: paymentPlan.PaymentPlanID);
 
                                     if (processingFeeInvoice != null)
                                         processingFeeMap.Add(processingFeeInvoice.InvoiceID, processingFeeInvoice.Amount);
@@ -133,22 +133,22 @@ namespace Galsanex.Platform.Application.Views
                                 validationResult = Payment.App.ApplyNewPaymentToInvoice(
                                     out newPaymentFull, // Will be Null if Failed
                                      processingFeeMap.Sum(x => x.Value),
-                                    invoiceID: invoice.InvoiceID,
-                                    invoiceOwnerID: invoice.OwnerID,
-                                    invoiceOwnerSystemClassID: invoice.OwnerSystemClassID,
-                                    paymentType: paymentOptions.OnlinePaymentType,
-                                    checkDetail: null,
-                                    creditCardDetail: paymentOptions.AsPaymentTypeCreditCardFull,
-                                    cashDetail: null,
-                                    otherPaymentDetail: null,
-                                    adjustmentDetail: null,
-                                    onlineeCheckDetail: paymentOptions.AsOnlineECheck,
-                                    paymentDate: DateTime.Now,
-                                    sendReceiptToEmail: "",
-                                    paymentDescription: "Description",
-                                    externalPaymentDetail: paymentOptions.AsPaymentTypeExternalFull,
-                                    invoiceNumberMap: processingFeeMap,
-                                    invoiceNumber: invoice.InvoiceNumber);
+                                    InvoiceID: invoice.InvoiceID,
+                                    ParentID: invoice.OwnerID,
+                                    ParentSystemClassID: invoice.OwnerSystemClassID,
+                                    PaymentType: paymentOptions.OnlinePaymentType,
+                                    ByCheck: null,
+                                    ByCard: paymentOptions.AsPaymentTypeCreditCardFull,
+                                    ByCash: null,
+                                    ByOther: null,
+                                    Adjustment: null,
+                                    ByAch: paymentOptions.AsOnlineECheck,
+                                    PaymentDate: DateTime.Now,
+                                    TransactionId: "",
+                                    Description: "Description",
+                                    ByExternal: paymentOptions.AsPaymentTypeExternalFull,
+                                    InvoicesAndAmounts: processingFeeMap,
+                                    InvoiceNumber: invoice.InvoiceNumber);
                             }
 
                             ExternalPaymentProfile.Full externalPaymentProfileCreated = null;

@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     // The bulk check column is bound to Invoice.Selected, so each row's tick is
                     // carried in that property.
-                    gc.IncludeBulkCheckAsPropertyName = nameof(Invoice.Selected);
+                    gc.IncludeBulkCheckAsPropertyName = nameof(Invoice.Full.Selected);
                     
                     // Search always comes first. From GridForm's toolbar, only items of type User
                     // are carried over; items of any other type are left out.

@@ -26,6 +26,7 @@ namespace Galsanex.Common.Admin
     public class ResultConfiguration
     {
         #region Constructors
+        public ResultConfiguration() : this(null) { }
         public ResultConfiguration(object result)
         {
             if (result == null)
@@ -80,6 +81,9 @@ namespace Galsanex.Common.Admin
         public int Count { get; set; }
         public int Total { get; set; }
         public ValidationResultCollection Validations { get; set; }
+        /// <summary>What an action's method hands to its download (GetDownloadData), not sent to the browser.</summary>
+        [ScriptIgnore]
+        public object Data { get; set; }
         [ScriptIgnore]
         public ParameterMap ResultMap { get; set; }
 
