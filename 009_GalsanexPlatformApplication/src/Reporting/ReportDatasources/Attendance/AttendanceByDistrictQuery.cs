@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Galsanex.Platform.Application.Data;
 using System.Data.Linq.SqlClient;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
@@ -56,6 +58,102 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
             }
 
             return vrc;
+        }
+
+        /// <summary>
+        /// One row per student of the district with school-day attendance between StartDate and
+        /// EndDate (in the chosen terms and programs): the student's days, with each day's status
+        /// abbreviations and 1 when the arrival status is a present one, and per date the number
+        /// of the district's students present.
+        /// </summary>
+        public override List<AttendanceByDistrictQuery> Run(Parameters Parameters)
+        {
+            var school_day_class_id = new SchoolDay().GetSystemClassId();
+            var start = Parameters.StartDate.Value.Date;
+            var end = Parameters.EndDate.Value.Date;
+            using (var ctx = (PlatformDataContext)new Galsanex.Platform.Application.Attendance().GetDataContext())
+            {
+                var enrollment_ids = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(ctx, Parameters.ChooseTermType, Parameters.TermID, Parameters.SuperTermID, null,
+                    Parameters.ChooseProgramType, Parameters.ProgramID, Parameters.ProgramGroupID, Parameters.StartProgramID, Parameters.EndProgramID,
+                    true, true, true, true, true, true, true, true, true, true);
+                var present_ids = ctx.tw_AttendanceStatus.Where(x => x.Present).Select(x => x.AttendanceStatusID).ToList();
+                var gather = (from e in ctx.tw_Enrollments
+                              where enrollment_ids.Contains(e.EnrollmentID) && e.SchoolDistrictID == Parameters.SchoolDistrictID
+                              let tjp = e.tw_TermJoinProgram
+                              let s = e.tw_Admission.tw_Student
+                              where Parameters.StudentID == null || s.StudentID == Parameters.StudentID
+                              from a in ctx.tw_Attendances
+                              where a.AttendeeID == s.StudentID && a.ParentSystemClassID == school_day_class_id
+                                  && Convert.ToDateTime(a.AttendedOn) >= start && Convert.ToDateTime(a.AttendedOn) <= end
+                                  && Convert.ToDateTime(a.AttendedOn) >= Convert.ToDateTime(tjp.tw_Term.BeginDate) && Convert.ToDateTime(a.AttendedOn) <= Convert.ToDateTime(tjp.tw_Term.EndDate)
+                              select new AttendanceGather
+                              {
+                                  EnrollmentStartDate = e.EnrollmentDate,
+                                  EnrollmentEndDate = tjp.tw_Term.EndDate,
+                                  StudentName = s.tw_Person.Firstname + " " + s.tw_Person.Lastname,
+                                  StudentLastname = s.tw_Person.Lastname,
+                                  StudentFirstname = s.tw_Person.Firstname,
+                                  AttendanceID = a.AttendanceID,
+                                  ArrivalStatusTime = a.ArrivalTime,
+                                  DepartureStatusTime = a.DepartureTime,
+                                  ArrivalStatusID = a.ArrivalStatusID,
+                                  DepartureStatusID = a.DepartureStatusID,
+                                  OccurredOn = Convert.ToDateTime(a.AttendedOn),
+                                  ProgramID = tjp.ProgramID,
+                                  ProgramTitle = tjp.tw_Program.Title,
+                                  ProgramOrder = tjp.tw_Program.Order,
+                                  TermID = tjp.TermID,
+                                  TermTitle = tjp.tw_Term.Title,
+                                  ArrivalStatusText = a.tw_AttendanceStatusArrival.Abbreviation,
+                                  ArrivalStatusTitle = a.tw_AttendanceStatusArrival.Title,
+                                  DepartureStatusText = a.tw_AttendanceStatusDeparture.Abbreviation,
+                                  StudentID = s.StudentID,
+                                  Note = a.Note,
+                                  SuperTermTitle = tjp.tw_Term.tw_SuperTerm.Title,
+                                  SchoolDistrictID = e.SchoolDistrictID.Value,
+                                  SchoolDistrictTitle = ctx.tw_SchoolDistricts.Where(x => x.SchoolDistrictID == e.SchoolDistrictID).Select(x => x.Title).FirstOrDefault()
+                              }).ToList();
+
+                var month_days = Enumerable.Range(0, (end - start).Days + 1).Select(x => start.AddDays(x)).ToList();
+                var day_totals = month_days.Select(x => Tuple.Create(x, gather.Where(g => g.OccurredOn.Date == x && g.ArrivalStatusID.HasValue && present_ids.Contains(g.ArrivalStatusID.Value)).Select(g => g.StudentID).Distinct().Count())).ToList();
+                var types = gather.Where(x => x.ArrivalStatusID.HasValue).GroupBy(x => x.ArrivalStatusText).Select(x => x.First()).ToList();
+                var key = string.Join(", ", types.Select(x => string.Format("{0} = {1}", x.ArrivalStatusText, x.ArrivalStatusTitle)));
+                var c1 = ClientSettings.CompanyAddressLine1.GetValue(); var c2 = ClientSettings.CompanyAddressLine2.GetValue();
+                var city = ClientSettings.CompanyCity.GetValue(); var state = ClientSettings.CompanyState.GetValue(); var zip = ClientSettings.CompanyZipCode.GetValue();
+
+                return gather.GroupBy(x => x.StudentID).Select(g => g.OrderBy(x => x.OccurredOn).ToList()).OrderBy(g => g[0].StudentLastname).ThenBy(g => g[0].StudentFirstname)
+                    .Select(g => new AttendanceByDistrictQuery
+                    {
+                        Days = g.Select(x => new AttendanceDay
+                        {
+                            AttendanceID = x.AttendanceID, ArrivalStatusTime = x.ArrivalStatusTime, ArrivalStatusText = x.ArrivalStatusText,
+                            DepartureStatusTime = x.DepartureStatusTime, DepartureStatusText = x.DepartureStatusText, ArrivalStatusID = x.ArrivalStatusID,
+                            DepartureStatusID = x.DepartureStatusID, OccurredOn = x.OccurredOn, Note = x.Note, AttendanceDescription = x.ArrivalStatusTitle,
+                            DayTotal = x.ArrivalStatusID.HasValue && present_ids.Contains(x.ArrivalStatusID.Value) ? 1 : 0
+                        }).ToList(),
+                        AttendanceTypes = types.Select(x => x.ArrivalStatusText).ToList(),
+                        MonthDays = month_days,
+                        EnrollmentStartDate = g[0].EnrollmentStartDate,
+                        EnrollmentEndDate = g[0].EnrollmentEndDate,
+                        StudentName = g[0].StudentName,
+                        StudentLastname = g[0].StudentLastname,
+                        StudentFirstname = g[0].StudentFirstname,
+                        ProgramID = g[0].ProgramID,
+                        ProgramTitle = g[0].ProgramTitle,
+                        ProgramOrder = g[0].ProgramOrder,
+                        TermID = g[0].TermID,
+                        TermTitle = g[0].TermTitle,
+                        StudentID = g[0].StudentID,
+                        SuperTermTitle = g[0].SuperTermTitle,
+                        SchoolDistrictID = g[0].SchoolDistrictID,
+                        SchoolDistrictTitle = g[0].SchoolDistrictTitle,
+                        DayTotals = day_totals,
+                        SchoolName = ClientSettings.CompanyName.GetValue(),
+                        SchoolAddress = Galsanex.Common.Lib.Helpers.AddressHelper.MakeAddressForReportNoCrLf(c1, c2, city, state, zip, null),
+                        SchoolAddressMultiLine = Galsanex.Common.Lib.Helpers.AddressHelper.MakeAddressForReport(c1, c2, city, state, zip, null),
+                        AttendanceAbbreviationKey = key
+                    }).ToList();
+            }
         }
 
         public List<AttendanceDay> Days { get; set; }

@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
                     // The status title is appended only when it differs from its group title, so a
                     // status named like its group shows once.
                     if (d.ArrivalStatusGroupTitle != d.ArrivalStatusTitle) arrival_text += string.Format(" - {0}", d.ArrivalStatusTitle);
-                    if (d.ShowArrivalStatusTime && d.ArrivalStatusTime.HasValue) arrival_text += string.Format(" ({0})", d.ArrivalStatusTime.Value.MakeHumanTime());
+                    if (d.ShowArrivalStatusTime && d.ArrivalStatusTime.HasValue) arrival_text += string.Format(" ({0})", DateTimeHelper.MakeHumanTime(d.ArrivalStatusTime.Value));
 
                     var departure_text = "";
                     // Departure text stays empty unless the status is flagged for the report.
@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
                     {
                         departure_text = d.DepartureStatusGroupTitle;
                         if (d.DepartureStatusGroupTitle != d.DepartureStatusTitle) departure_text += string.Format(" - {0}", d.DepartureStatusTitle);
-                        if (d.ShowDepartureStatusTime && d.DepartureStatusTime.HasValue) departure_text += string.Format(" ({0})", d.DepartureStatusTime.Value.MakeHumanTime());
+                        if (d.ShowDepartureStatusTime && d.DepartureStatusTime.HasValue) departure_text += string.Format(" ({0})", DateTimeHelper.MakeHumanTime(d.DepartureStatusTime.Value));
                     }
 
                     // Records under an Occurrence parent are labelled with that parent's title so

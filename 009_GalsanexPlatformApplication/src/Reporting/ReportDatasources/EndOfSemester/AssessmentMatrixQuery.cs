@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application.Data;
@@ -84,6 +85,50 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
          // ChooseTermType decides whether TermID or SuperTermID is the ID that must be supplied.
          rtnValue += TermChoiceWithDatePickList.ValidateWithRequireWithThrow(Parameters.ChooseTermType, Parameters.TermID, Parameters.SuperTermID, null);
          return rtnValue;
+      }
+
+      /// <summary>
+      /// One row per student, course, matrix and matrix item recorded for the chosen enrollments,
+      /// with the value of each assessment period in due-date order: the scale item's title, else
+      /// the written description.
+      /// </summary>
+      public override List<AssessmentMatrixQuery> Run(Parameters Parameters)
+      {
+         using (var ctx = (PlatformDataContext)new EvaluationMatrix().GetDataContext())
+         {
+            var enrollment_ids = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(ctx, Parameters.ChooseTermType, Parameters.TermID, Parameters.SuperTermID, null,
+               Parameters.ChooseProgramType, Parameters.ProgramID, Parameters.ProgramGroupID, Parameters.StartProgramID, Parameters.EndProgramID,
+               true, true, true, true, true, true, true, true, true, true);
+            var values = (from r in ctx.tw_Registrations
+                          where enrollment_ids.Contains(r.EnrollmentID) && (Parameters.EnrollmentID == null || r.EnrollmentID == Parameters.EnrollmentID)
+                          let e = r.tw_Enrollment
+                          let p = e.tw_Admission.tw_Student.tw_Person
+                          let t = e.tw_TermJoinProgram.tw_Term
+                          from rjap in r.tw_RegistrationJoinAssessmentPeriods
+                          from v in rjap.tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriods
+                          join mi in ctx.tw_EvaluationMatrixItems on v.EvaluationMatrixItemID equals mi.EvaluationMatrixItemID
+                          join m in ctx.tw_EvaluationMatrixes on mi.EvaluationMatrixID equals m.EvaluationMatrixID
+                          let ap = rjap.tw_AssessmentPeriod
+                          orderby p.Lastname, p.Firstname, r.tw_Course.Title, m.Title, mi.Order, ap.AssessmentDueDate
+                          select new
+                          {
+                             p.PersonID, TermAbrev = t.TranscriptAbbreviation, TermBeginDate = t.BeginDate, p.Firstname, p.Lastname, r.RegistrationID, Course = r.tw_Course.Title,
+                             Matrix = m.DisplayTitle ?? m.Title, mi.EvaluationMatrixItemID, MatrixItem = mi.Title, ap.AssessmentPeriodID, AssessmentPeriodTitle = ap.tw_AssessmentPeriodType.Title, ap.AssessmentDueDate,
+                             Value = ctx.tw_EvaluationMatrixScaleItems.Where(si => si.EvaluationMatrixScaleItemID == v.EvaluationMatrixScaleItemID).Select(si => si.Title).FirstOrDefault() ?? v.Description
+                          }).ToList();
+            return values.GroupBy(x => new { x.RegistrationID, x.EvaluationMatrixItemID }).Select(g => new AssessmentMatrixQuery
+            {
+               PersonID = g.First().PersonID,
+               TermAbrev = g.First().TermAbrev,
+               TermBeginDate = g.First().TermBeginDate,
+               Firstname = g.First().Firstname,
+               Lastname = g.First().Lastname,
+               Course = g.First().Course,
+               Matrix = g.First().Matrix,
+               MatrixItem = g.First().MatrixItem,
+               Assessments = g.Select(x => new AssessmentPeriodItem { AssessmentPeriodID = x.AssessmentPeriodID, AssessmentPeriodTitle = x.AssessmentPeriodTitle, DueDate = x.AssessmentDueDate.ToShortDateString(), AssessmentValue = x.Value }).ToList()
+            }).ToList();
+         }
       }
 
       public Guid PersonID { get; set; }

@@ -1,6 +1,7 @@
 #region Imported Namespaces
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Transactions;
 
 using Galsanex.Platform.Application.Data;
@@ -123,6 +124,77 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
                 if (transcript_start == null) vrc.AddResult("TranscriptFullEndProgramID", "The Full Transcript End Program is required when Show Full Transcript is checked.");
             }
             return vrc;
+        }
+
+        /// <summary>
+        /// One report per enrollment of the term and program (narrowed to StudentID or
+        /// EnrollmentID), with one item per course registration on report (narrowed to CourseID):
+        /// its title, description when asked for, and its narratives for AssessmentPeriodID and
+        /// SecondAssessmentPeriodID; the attendance summaries when asked for; the school's name
+        /// and address.
+        /// </summary>
+        public override List<ByTermAndProgramQuery> Run(Parameters Parameters)
+        {
+            var c1 = ClientSettings.CompanyAddressLine1.GetValue(); var c2 = ClientSettings.CompanyAddressLine2.GetValue();
+            var city = ClientSettings.CompanyCity.GetValue(); var state = ClientSettings.CompanyState.GetValue(); var zip = ClientSettings.CompanyZipCode.GetValue();
+            using (var ctx = (PlatformDataContext)new Enrollment().GetDataContext())
+            {
+                var reports = (from e in ctx.tw_Enrollments
+                               let tjp = e.tw_TermJoinProgram
+                               let adm = e.tw_Admission
+                               let s = adm.tw_Student
+                               let p = s.tw_Person
+                               where tjp.TermID == Parameters.TermID && tjp.ProgramID == Parameters.ProgramID
+                                   && (Parameters.StudentID == null || s.StudentID == Parameters.StudentID) && (Parameters.EnrollmentID == null || e.EnrollmentID == Parameters.EnrollmentID)
+                               orderby p.Lastname, p.Firstname
+                               select new ByTermAndProgramQuery
+                               {
+                                   StudentID = s.StudentID, StudentFirstName = p.Firstname, StudentLastName = p.Lastname, StudentDisplayTitle = p.Firstname + " " + p.Lastname,
+                                   StudentDateOfBirth = p.DateOfBirth, StudentIdentification = s.StudentIdentification, GovernmentIdentification = s.GovernmentIdentification,
+                                   ProgramID = tjp.ProgramID, ProgramTitle = tjp.tw_Program.Title, TermID = tjp.TermID, TermTitle = tjp.tw_Term.Title,
+                                   TermAndProgramDisplayTitle = tjp.tw_Term.Title + " " + tjp.tw_Program.Title, TermProgramDisplay = tjp.tw_Term.Title + " - " + tjp.tw_Program.Title,
+                                   TermProgramDisplayShort = tjp.tw_Term.TranscriptAbbreviation + " " + tjp.tw_Program.Abbreviation,
+                                   AttendanceTableCSV = e.AttendanceTableCSV, EnrollmentID = e.EnrollmentID, AdmissionTranscriptNotes = adm.TranscriptNotes, EnrollmentTranscriptNotes = e.TranscriptNotes
+                               }).ToList();
+                var enrollment_ids = reports.Select(x => x.EnrollmentID).ToList();
+                var items = (from r in ctx.tw_Registrations
+                             where enrollment_ids.Contains(r.EnrollmentID) && r.OnReport && (Parameters.CourseID == null || r.CourseID == Parameters.CourseID)
+                             let c = r.tw_Course
+                             orderby c.Title
+                             select new
+                             {
+                                 r.EnrollmentID, c.CourseID, c.Title, c.Description, c.DepartmentID,
+                                 Narrative = r.tw_RegistrationJoinAssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.AssessmentPeriodID).SelectMany(x => x.tw_AssessmentNarratives).Select(x => x.NarrativeText).FirstOrDefault(),
+                                 SecondNarrative = r.tw_RegistrationJoinAssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.SecondAssessmentPeriodID).SelectMany(x => x.tw_AssessmentNarratives).Select(x => x.NarrativeText).FirstOrDefault()
+                             }).ToList();
+                var period = ctx.tw_AssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.AssessmentPeriodID).Select(x => x.tw_AssessmentPeriodType.Title).FirstOrDefault();
+                var second_period = ctx.tw_AssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.SecondAssessmentPeriodID).Select(x => x.tw_AssessmentPeriodType.Title).FirstOrDefault();
+                var number = 0;
+                foreach (var report in reports)
+                {
+                    report.OrderingNumber = ++number;
+                    report.AssessmentPeriodID = Parameters.AssessmentPeriodID.Value;
+                    report.UniqueDuplexerID = Guid.NewGuid();
+                    report.SchoolName = Parameters.ShowSchoolName ? ClientSettings.CompanyName.GetValue() : null;
+                    report.SchoolAddress = AddressHelper.MakeAddressForReportNoCrLf(c1, c2, city, state, zip, null);
+                    report.SchoolAddressMultiLine = AddressHelper.MakeAddressForReport(c1, c2, city, state, zip, null);
+                    report.SchoolAddressOnlyStreet = c1;
+                    report.SchoolAddressOnlyCity = city;
+                    report.SchoolAddressCityState = string.Format("{0}, {1}", city, state);
+                    report.SchoolAddressCityStateZip = string.Format("{0}, {1} {2}", city, state, zip);
+                    report.SchoolAddressFull = report.SchoolAddress;
+                    report.AttendanceSummary = string.IsNullOrEmpty(Parameters.ShowAttendance) ? null : Attendance.ByProgramQuery.GenerateAttendanceSummaryForTerm(report.StudentID, report.TermID, true);
+                    report.Items = items.Where(x => x.EnrollmentID == report.EnrollmentID).Select((x, i) => new EndOfSemesterItem
+                    {
+                        CourseID = x.CourseID, CourseTitle = x.Title, CourseDescription = Parameters.ShowCourseDescription ? x.Description : null, DepartmentID = x.DepartmentID, Order = i,
+                        AssessmentTitle = period, NarrativeText = Parameters.ShowNarrative ? x.Narrative : null,
+                        SecondNarrativeAssessmentTitle = second_period, SecondNarrativeText = Parameters.ShowNarrative ? x.SecondNarrative : null,
+                        TitleFont = Parameters.TitleFont, EnrollmentTranscriptNotes = report.EnrollmentTranscriptNotes, AdmissionTranscriptNotes = report.AdmissionTranscriptNotes,
+                        CourseAttendanceSummary = Parameters.ShowCourseAttendance ? Attendance.ByProgramQuery.GenerateAttendanceSummaryForCourse(report.StudentID, x.CourseID) : null
+                    }).ToList();
+                }
+                return reports;
+            }
         }
 
         #region Base Report Properties

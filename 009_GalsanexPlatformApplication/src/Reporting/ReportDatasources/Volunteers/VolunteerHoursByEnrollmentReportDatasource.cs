@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Helpers;
@@ -50,6 +52,27 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 			return results;
 		}
 
+
+		/// <summary>
+		/// The volunteer-hours rows (as VolunteerHoursByVolunteerReportDatasource gives them for
+		/// the dates) of the chosen enrollments' students and/or their guardians.
+		/// </summary>
+		public override List<VolunteerHoursByEnrollmentReportDatasource> Run(Parameters Parameters)
+		{
+			List<Guid> person_ids;
+			using (var ctx = (PlatformDataContext)new Volunteer().GetDataContext())
+			{
+				var enrollment_ids = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(ctx, Parameters.ChooseTermType, Parameters.TermID, Parameters.SuperTermID, null,
+					Parameters.ChooseProgramType, Parameters.ProgramID, Parameters.ProgramGroupID, Parameters.StartProgramID, Parameters.EndProgramID,
+					true, false, false, false, false, true, false, false, false, Parameters.ShowAttritionStudents);
+				var enrollments = ctx.tw_Enrollments.Where(e => enrollment_ids.Contains(e.EnrollmentID) && (Parameters.EnrollmentID == null || e.EnrollmentID == Parameters.EnrollmentID));
+				var students = enrollments.Select(e => e.tw_Admission.tw_Student.PersonID);
+				var guardians = ctx.tw_PersonJoins.Where(pj => pj.IsGuardian && students.Contains(pj.OtherPersonID)).Select(pj => pj.PersonID);
+				person_ids = ctx.tw_Persons.Where(p => (Parameters.IncludeStudents && students.Contains(p.PersonID)) || (Parameters.IncludeGuardians && guardians.Contains(p.PersonID))).Select(p => p.PersonID).ToList();
+			}
+			var hours = new VolunteerHoursByVolunteerReportDatasource().Run(new VolunteerHoursByVolunteerReportDatasource.Parameters { StartDate = Parameters.StartDate, EndDate = Parameters.EndDate });
+			return hours.Where(h => person_ids.Contains(h.PersonID)).Select(h => { var row = new VolunteerHoursByEnrollmentReportDatasource(); row.CopyProperties(h); return row; }).ToList();
+		}
 
 		[DoNotExport]
 		public Guid PersonID { get; set; }
