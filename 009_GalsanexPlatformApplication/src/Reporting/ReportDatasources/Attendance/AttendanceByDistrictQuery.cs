@@ -63,7 +63,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
         /// <summary>
         /// One row per student of the district with school-day attendance between StartDate and
         /// EndDate (in the chosen terms and programs): the student's days, with each day's status
-        /// abbreviations and 1 when the arrival status is a present one, and per date the number
+        /// titles and 1 when the arrival status is a present one, and per date the number
         /// of the district's students present.
         /// </summary>
         public override List<AttendanceByDistrictQuery> Run(Parameters Parameters)
@@ -83,7 +83,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
                               let s = e.tw_Admission.tw_Student
                               where Parameters.StudentID == null || s.StudentID == Parameters.StudentID
                               from a in ctx.tw_Attendances
-                              where a.AttendeeID == s.StudentID && a.ParentSystemClassID == school_day_class_id
+                              where a.AttendeeID == s.StudentID && a.ParentSystemClassID == school_day_class_id && a.ArrivalStatusID != null
                                   && Convert.ToDateTime(a.AttendedOn) >= start && Convert.ToDateTime(a.AttendedOn) <= end
                                   && Convert.ToDateTime(a.AttendedOn) >= Convert.ToDateTime(tjp.tw_Term.BeginDate) && Convert.ToDateTime(a.AttendedOn) <= Convert.ToDateTime(tjp.tw_Term.EndDate)
                               select new AttendanceGather
@@ -104,9 +104,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
                                   ProgramOrder = tjp.tw_Program.Order,
                                   TermID = tjp.TermID,
                                   TermTitle = tjp.tw_Term.Title,
-                                  ArrivalStatusText = a.tw_AttendanceStatusArrival.Abbreviation,
+                                  ArrivalStatusText = a.tw_AttendanceStatusArrival.Title,
                                   ArrivalStatusTitle = a.tw_AttendanceStatusArrival.Title,
-                                  DepartureStatusText = a.tw_AttendanceStatusDeparture.Abbreviation,
+                                  DepartureStatusText = a.tw_AttendanceStatusDeparture.Title,
                                   StudentID = s.StudentID,
                                   Note = a.Note,
                                   SuperTermTitle = tjp.tw_Term.tw_SuperTerm.Title,
@@ -116,8 +116,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
 
                 var month_days = Enumerable.Range(0, (end - start).Days + 1).Select(x => start.AddDays(x)).ToList();
                 var day_totals = month_days.Select(x => Tuple.Create(x, gather.Where(g => g.OccurredOn.Date == x && g.ArrivalStatusID.HasValue && present_ids.Contains(g.ArrivalStatusID.Value)).Select(g => g.StudentID).Distinct().Count())).ToList();
-                var types = gather.Where(x => x.ArrivalStatusID.HasValue).GroupBy(x => x.ArrivalStatusText).Select(x => x.First()).ToList();
-                var key = string.Join(", ", types.Select(x => string.Format("{0} = {1}", x.ArrivalStatusText, x.ArrivalStatusTitle)));
+                var types = gather.Select(x => x.ArrivalStatusText).Distinct().ToList();
+                var key = string.Join(", ", types.Select(x => string.Format("{0} = {1}", x.Substring(0, 1), x)));
                 var c1 = ClientSettings.CompanyAddressLine1.GetValue(); var c2 = ClientSettings.CompanyAddressLine2.GetValue();
                 var city = ClientSettings.CompanyCity.GetValue(); var state = ClientSettings.CompanyState.GetValue(); var zip = ClientSettings.CompanyZipCode.GetValue();
 
@@ -131,7 +131,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
                             DepartureStatusID = x.DepartureStatusID, OccurredOn = x.OccurredOn, Note = x.Note, AttendanceDescription = x.ArrivalStatusTitle,
                             DayTotal = x.ArrivalStatusID.HasValue && present_ids.Contains(x.ArrivalStatusID.Value) ? 1 : 0
                         }).ToList(),
-                        AttendanceTypes = types.Select(x => x.ArrivalStatusText).ToList(),
+                        AttendanceTypes = types,
                         MonthDays = month_days,
                         EnrollmentStartDate = g[0].EnrollmentStartDate,
                         EnrollmentEndDate = g[0].EnrollmentEndDate,
