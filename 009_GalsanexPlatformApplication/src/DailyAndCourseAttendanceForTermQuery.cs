@@ -114,7 +114,7 @@ namespace Galsanex.Platform. Application.Reporting.ReportDatasources.Attendance 
                                from o in ctx.tw_Occurrences.Where(o => o.OccurrenceID == a.ParentID).DefaultIfEmpty()
                                where a.ParentSystemClassID == school_day_class_id
                                    || (a.ParentSystemClassID == occurrence_class_id && o.ParentSystemClassID == course_class_id && (Parameters.CourseID == null || o.ParentID == Parameters.CourseID))
-                               select new { a.AttendeeID, tjp.TermID, IsCourse = a.ParentSystemClassID == occurrence_class_id, CourseID = (Guid?)o.ParentID, a.ArrivalStatusID, a.DepartureStatusID }).Distinct().ToList();
+                               select new { a.AttendanceID, a.AttendeeID, tjp.TermID, IsCourse = a.ParentSystemClassID == occurrence_class_id, CourseID = (Guid?)o.ParentID, a.ArrivalStatusID, a.DepartureStatusID }).Distinct().ToList();
                 var sides = records.SelectMany(r => new[] { arrivals ? r.ArrivalStatusID : null, departures ? r.DepartureStatusID : null }
                     .Select((id, i) => (r.AttendeeID, r.TermID, r.IsCourse, r.CourseID, Status: id.HasValue && statuses.ContainsKey(id.Value) ? statuses[id.Value] : null, IsArrival: i == 0)))
                     .Where(x => x.Status != null).ToList();

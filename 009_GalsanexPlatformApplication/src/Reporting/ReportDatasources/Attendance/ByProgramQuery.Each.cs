@@ -90,7 +90,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
                 if (Parameters.ArrivalStatusID.HasValue) query = query.Where(x => x.ArrivalStatusID == Parameters.ArrivalStatusID);
                 if (Parameters.DepartureStatusID.HasValue) query = query.Where(x => x.DepartureStatusID == Parameters.DepartureStatusID);
 
-                return query.ToList().GroupBy(x => x.StudentID).OrderBy(g => g.First().Lastname).ThenBy(g => g.First().Firstname)
+                // A record seen through two enrollments of the student is counted once.
+                return query.ToList().GroupBy(x => x.AttendanceID).Select(x => x.First()).GroupBy(x => x.StudentID).OrderBy(g => g.First().Lastname).ThenBy(g => g.First().Firstname)
                     .Select(Each).Where(x => x != null).SelectMany(x => x).ToList();
             }
         }

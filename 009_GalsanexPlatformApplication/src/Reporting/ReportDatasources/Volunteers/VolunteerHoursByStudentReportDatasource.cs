@@ -92,7 +92,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 			foreach (var row in rows)
 			{
 				var h = hours.FirstOrDefault(x => x.PersonID == row.PersonID);
-				if (h != null) row.CopyPropertiesIfNotExist(h);
+				if (h != null) row.CopyProperties(h);
 			}
 			return rows;
 		}
