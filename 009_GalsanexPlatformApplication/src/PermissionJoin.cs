@@ -263,6 +263,50 @@ namespace Galsanex.Platform.Application
 				return ValidationResultCollection.Success;
 			}
 
+			/// <summary>
+			/// Every permission with this ParentID's own choice as UIValue ("Allow", "Deny" or
+			/// "None"); for a user, RoleJoinDescription holds what each of the user's roles says.
+			/// </summary>
+			public static PagedResult<Full> GetDifferenceList(string ParentID, QueryModifier modifier = null)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var query =
+						from p in ctx.tw_Permissions
+						join pm in ctx.tw_Permissionables on p.PermissionableID equals pm.PermissionableID
+						join pj in ctx.tw_PermissionJoins.Where(j => j.ParentID == ParentID) on p.PermissionID equals pj.PermissionID into pjs
+						from pj in pjs.DefaultIfEmpty()
+						select new Full
+						{
+							PermissionJoinID = pj != null ? pj.PermissionJoinID : Guid.Empty,
+							PermissionID = p.PermissionID,
+							ParentID = ParentID,
+							Deny = pj != null && pj.Deny,
+							Active = pj != null && pj.Active,
+							PermissionCode = p.PermissionCode,
+							PermissionFriendlyName = p.FriendlyName,
+							PermissionableName = pm.Name,
+							PermissionableFriendlyName = pm.Title,
+							UIValue = pj == null ? "None" : (pj.Deny ? "Deny" : "Allow")
+						};
+					var result = QueryModifier.Apply<Full>(ctx, query, modifier);
+
+					Guid userKey;
+					var user = Guid.TryParse(ParentID, out userKey) ? System.Web.Security.Membership.GetUser(userKey) : null;
+					var roles = user != null ? PermissionSqlMembershipProvider.GetRolesForUser(user) : null;
+					if (roles != null && result.PagedData != null)
+					{
+						var ids = result.PagedData.Select(r => r.PermissionID).ToList();
+						var roleJoins = ctx.tw_PermissionJoins.Where(j => roles.Contains(j.ParentID) && ids.Contains(j.PermissionID)).ToList();
+						foreach (var row in result.PagedData)
+							row.RoleJoinDescription = roleJoins.Where(j => j.PermissionID == row.PermissionID)
+								.GroupBy(j => j.ParentID)
+								.ToDictionary(g => g.Key, g => g.Any(j => j.Deny) ? "Deny" : "Allow");
+					}
+					return result;
+				}
+			}
+
 			public static ValidationResultCollection Update(Guid PrimaryKeyID, ParameterDictionary Changes)
 			{
 				// Calls the base Update explicitly because this static method hides it. The caches

@@ -577,11 +577,11 @@ namespace Galsanex.Platform.Application.Views
 									.ChangingContextMenu(x => x.PropertyName == "Edit", x => x.WithTitle("Edit Relationship to "))
                 )
 			.ChangingTopToolbarPropertyName("New", "NewForImportLog")
-			.AdjustingGridSortFor(App)
+			.Tee(AdjustGridSort)
 			.ChangingTopToolbarPropertyName("Delete", "DeleteForImportLog")
 			.WithLabel(LabelConfiguration.TextOnly("Import Column Maps"))
 			.InsertPagerOnButton("FilterTree", "Tree")
-			.FocusOnFirstFocusableField();
+			.Tee(f => f.FocusPropertyName = FirstFocusableField(f.Items));
 		
 		[TemplateField]
 		public string NewForImportLogTemplate => "<div class='tw-info-header'>Add Import Column Map to Import Log <b>{{#with __view}}{{Filename}}{{/with}}</b></div>";
@@ -609,7 +609,7 @@ namespace Galsanex.Platform.Application.Views
 			})
 			.ChangingTopToolbarPropertyName("SaveNewAndContinue", "SaveNewAndNew")
 			.SettingEnterTo("SaveNewAndNew")
-			.FocusOnFirstFocusableField();
+			.Tee(f => f.FocusPropertyName = FirstFocusableField(f.Items));
 
 		public virtual StateConfiguration EditForImportLog => RunAdjustment(Edit).WithCommand("EDITFORIMPORTLOG", "EDITFORIMPORTLOGFORM")
 			.WithButtonIcon(ButtonIconType.Edit);
@@ -620,7 +620,7 @@ namespace Galsanex.Platform.Application.Views
 		public virtual LayoutConfiguration EditForImportLogForm => RunAdjustment(EditForm)
 			.WithLayoutCommand("EDITFORIMPORTLOGFORM")
 			.RemovingField("ImportLogID")
-			.MarkingFirstFieldFocus();
+			.Tee(b => MarkFirstFocusField(b.Items));
 		
 		public virtual ActionConfiguration DeleteForImportLog => RunAdjustment(Delete).WithCommand("DELETEFORIMPORTLOG")
 			.WithText("Remove");
@@ -647,11 +647,11 @@ namespace Galsanex.Platform.Application.Views
 									.ChangingContextMenu(x => x.PropertyName == "Edit", x => x.WithTitle("Edit Relationship to "))
                 )
 			.ChangingTopToolbarPropertyName("New", "NewForImportType")
-			.AdjustingGridSortFor(App)
+			.Tee(AdjustGridSort)
 			.ChangingTopToolbarPropertyName("Delete", "DeleteForImportType")
 			.WithLabel(LabelConfiguration.TextOnly("Import Column Maps"))
 			.InsertPagerOnButton("FilterTree", "Tree")
-			.FocusOnFirstFocusableField();
+			.Tee(f => f.FocusPropertyName = FirstFocusableField(f.Items));
 		
 		[TemplateField]
 		public string NewForImportTypeTemplate => "<div class='tw-info-header'>Add Import Column Map to Import Type <b>{{#with __view}}{{Title}}{{/with}}</b></div>";
@@ -679,7 +679,7 @@ namespace Galsanex.Platform.Application.Views
 			})
 			.ChangingTopToolbarPropertyName("SaveNewAndContinue", "SaveNewAndNew")
 			.SettingEnterTo("SaveNewAndNew")
-			.FocusOnFirstFocusableField();
+			.Tee(f => f.FocusPropertyName = FirstFocusableField(f.Items));
 
 		public virtual StateConfiguration EditForImportType => RunAdjustment(Edit).WithCommand("EDITFORIMPORTTYPE", "EDITFORIMPORTTYPEFORM")
 			.WithButtonIcon(ButtonIconType.Edit);
@@ -687,7 +687,7 @@ namespace Galsanex.Platform.Application.Views
 		public virtual LayoutConfiguration EditForImportTypeForm => RunAdjustment(EditForm)
 			.WithLayoutCommand("EDITFORIMPORTTYPEFORM")
 			.RemovingField("ImportTypeID")
-			.MarkingFirstFieldFocus();
+			.Tee(b => MarkFirstFocusField(b.Items));
 		
 		public virtual ActionConfiguration DeleteForImportType => RunAdjustment(Delete).WithCommand("DELETEFORIMPORTTYPE")
 			.WithText("Remove");
