@@ -69,8 +69,6 @@ namespace Galsanex.Common.Admin.Views
             layout.DataFields.AddingUnique(data_field);
             return layout;
         }
-        /// <summary>Leaves the layout as the base view builds it for an import record.</summary>
-        public static LayoutConfiguration ModifyForImport(this LayoutConfiguration layout) => layout;
 
         // Grids (inside ChangingChildrenBy)
         public static GridConfiguration RemovingColumn(this GridConfiguration grid, string property_name)
