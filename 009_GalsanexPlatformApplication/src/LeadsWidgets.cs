@@ -166,6 +166,11 @@ namespace Galsanex.Platform.Application
 				return leads;
 				}
 
+			private static bool IsTerminal(Lead.Full l)
+				{
+				return l.LastStatusTypeID.HasValue && TerminalStatusTypeIDs.Contains(l.LastStatusTypeID.Value);
+				}
+
 			private static bool IsEnrolled(Lead.Full l)
 				{
 				return l.LastStatusCode == "enrollment.completed" || l.LastStatusCode == "enrollment.skipped";
@@ -182,7 +187,7 @@ namespace Galsanex.Platform.Application
 			public static List<PieChartData> GetLeadsTerminalStatuses(Guid SuperTermID, string LeadType)
 				{
 				return LeadsOf(SuperTermID, LeadType)
-					.Where(l => l.LastStatusTypeID.HasValue && TerminalStatusTypeIDs.Contains(l.LastStatusTypeID.Value))
+					.Where(IsTerminal)
 					.GroupBy(l => l.LastStatusTitle)
 					.Select(g => new PieChartData { Category = g.Key, Data = g.Count(), Order = g.First().LastStatusOrder })
 					.OrderBy(d => d.Order)
@@ -219,8 +224,8 @@ namespace Galsanex.Platform.Application
 							TermDisplayTitle = term != null ? term.Title : "",
 							CurrentSuperTermTitle = currentSuperTerm != null ? currentSuperTerm.Title : "",
 							NextSuperTermTitle = nextSuperTerm != null ? nextSuperTerm.Title : "",
-							LeadWithdrawnCount = inProgram.Count(l => l.LastStatusTypeID == TerminalStatusTypeIDs[0]),
-							LeadFailedCount = inProgram.Count(l => l.LastStatusTypeID == TerminalStatusTypeIDs[1]),
+							LeadWithdrawnCount = inProgram.Count(l => IsTerminal(l) && l.LastStatusCode != null && l.LastStatusCode.Contains("withdrawn")),
+							LeadFailedCount = inProgram.Count(l => IsTerminal(l) && (l.LastStatusCode == null || !l.LastStatusCode.Contains("withdrawn"))),
 							LeadWaitlistCount = inProgram.Count(l => l.LastStatusTypeID == WaitlistedStatusTypeID),
 							LeadOnHoldCount = inProgram.Count(l => l.LastStatusTypeID == OnHoldStatusTypeID),
 							LeadContractReturnedCount = inProgram.Count(l => l.LastStatusPhaseCode == "contract" && l.LastStatusCode != null && l.LastStatusCode.Contains("returned")),
@@ -267,8 +272,14 @@ namespace Galsanex.Platform.Application
 					var phases = ctx.tw_LeadPhases.Where(p => p.Active).OrderBy(p => p.Order).ToList();
 					var decision = phases.FirstOrDefault(p => p.Code == "application.decision");
 					var accepted = decision == null ? new List<Lead.Full>() : leads.Where(l => l.HighestPhaseLastStatusPhaseOrder > decision.Order).ToList();
-					int failed = accepted.Count(l => l.LastStatusTypeID.HasValue && TerminalStatusTypeIDs.Contains(l.LastStatusTypeID.Value));
-					int deferred = accepted.Count(l => l.LastStatusCode != null && l.LastStatusCode.Contains("defer"));
+					int failed = accepted.Count(IsTerminal);
+					// Deferred: the accepted lead's admission carries the DEFERRED matriculation status.
+					var admissionIDs = accepted.Where(l => l.AdmissionID.HasValue).Select(l => l.AdmissionID.Value).ToList();
+					var deferredAdmissionIDs = (from ad in ctx.tw_AdmissionDetails
+												join ms in ctx.tw_MatriculationStatus on ad.MatriculationStatusID equals ms.MatriculationStatusID
+												where admissionIDs.Contains(ad.AdmissionID) && ms.UniqueCode == MatriculationStatus.App.Deferred
+												select ad.AdmissionID).Distinct().ToList();
+					int deferred = accepted.Count(l => l.AdmissionID.HasValue && deferredAdmissionIDs.Contains(l.AdmissionID.Value));
 					int enrolledCount = accepted.Count(IsEnrolled);
 					var items = new List<LeadEnrollmentFunnelItem>();
 					int? previous = null;
