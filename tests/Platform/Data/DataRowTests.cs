@@ -75,7 +75,8 @@ namespace Galsanex.Tests.Platform.Data
         [Fact]
         public void EveryRowClassMapsWithKeysItsAssociationsFind()
         {
-            var rows = typeof(PlatformDataContext).Assembly.GetTypes().Where(t => t.IsDefined(typeof(TableAttribute), false)).ToList();
+            // The tw_ tables; views such as pCampaignDonationPage are read only and need no key.
+            var rows = typeof(PlatformDataContext).Assembly.GetTypes().Where(t => t.IsDefined(typeof(TableAttribute), false) && t.Name.StartsWith("tw_")).ToList();
             Assert.Contains(typeof(tw_Lead), rows);
             foreach (var t in rows)
             {
