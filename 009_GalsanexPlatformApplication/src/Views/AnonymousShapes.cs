@@ -22,4 +22,14 @@ namespace Galsanex.Platform.Application
     public class bsh<T1> { public bsh(T1 item1) { Item1 = item1; } public T1 Item1 { get; } }
     public class bso<T1, T2, T3, T4, T5, T6> { public bso(T1 item1, T2 item2, T3 item3, T4 item4, T5 item5, T6 item6) { Item1 = item1; Item2 = item2; Item3 = item3; Item4 = item4; Item5 = item5; Item6 = item6; } public T1 Item1 { get; } public T2 Item2 { get; } public T3 Item3 { get; } public T4 Item4 { get; } public T5 Item5 { get; } public T6 Item6 { get; } }
     public class bsp<T1, T2> { public bsp(T1 item1, T2 item2) { Item1 = item1; Item2 = item2; } public T1 Item1 { get; } public T2 Item2 { get; } }
+    public class bth<T1> { public bth(T1 item1) { Item1 = item1; } public T1 Item1 { get; } }
+    public class bti<T1> { public bti(T1 item1) { Item1 = item1; } public T1 Item1 { get; } }
+
+    // Two views make such an object from a single value through an extension method named
+    // after its type.
+    public static class AnonymousShapeExtensions
+    {
+        public static bth<bool> ToBth(this bool item1) { return new bth<bool>(item1); }
+        public static bti<string> ToBti(this string item1) { return new bti<string>(item1); }
+    }
 }
