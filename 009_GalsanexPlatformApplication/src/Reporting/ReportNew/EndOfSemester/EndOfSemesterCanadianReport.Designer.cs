@@ -140,9 +140,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.txtCourseDescriptionHeader = new DevExpress.XtraReports.UI.XRLabel();
             this.rtStudentNarrativeUpper = new DevExpress.XtraReports.UI.XRRichText();
             this.xrPictureBox1 = new DevExpress.XtraReports.UI.XRPictureBox();
-            // 
             // Detail
-            // 
             this.Detail.Name = "Detail";
             this.Detail.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.picLogo1,
@@ -154,36 +152,18 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.xrPanel4,
             this.xrPanel6});
             this.Detail.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.Detail_BeforePrint);
-            // 
-            // picLogo1
-            // 
             this.picLogo1.Name = "picLogo1";
             this.picLogo1.Visible = false;
-            // 
-            // txtStudentTitle
-            // 
             this.txtStudentTitle.Name = "txtStudentTitle";
             this.txtStudentTitle.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "StudentDisplayTitle")});
-            // 
-            // xrLabel6
-            // 
             this.xrLabel6.Name = "xrLabel6";
             this.xrLabel6.Text = "[Parameters.ReportTitle]";
-            // 
-            // xrLabel7
-            // 
             this.xrLabel7.Name = "xrLabel7";
             this.xrLabel7.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "TermProgramDisplayShort")});
-            // 
-            // xrLabel24
-            // 
             // The student's government ID (under the GovernmentIDLabel parameter): no sibling layout binds this label, so its text is left at its default.
             this.xrLabel24.Name = "xrLabel24";
-            // 
-            // panelAbsent
-            // 
             this.panelAbsent.Name = "panelAbsent";
             this.panelAbsent.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel14,
@@ -191,51 +171,25 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.xrLabel15,
             this.xrLine3});
             this.panelAbsent.Visible = false;
-            // 
-            // xrLabel14
-            // 
             this.xrLabel14.Name = "xrLabel14";
             this.xrLabel14.Text = "Absent:";
-            // 
-            // xrLine2
-            // 
             this.xrLine2.Name = "xrLine2";
-            // 
-            // xrLabel15
-            // 
             this.xrLabel15.Name = "xrLabel15";
             this.xrLabel15.Text = "Tardy:";
-            // 
-            // xrLine3
-            // 
             this.xrLine3.Name = "xrLine3";
-            // 
-            // xrPanel4
-            // 
             this.xrPanel4.Name = "xrPanel4";
             this.xrPanel4.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel16});
-            // 
-            // xrLabel16
-            // 
             this.xrLabel16.Name = "xrLabel16";
             this.xrLabel16.Text = "[Parameters.ReportMessageHeader]";
-            // 
-            // xrPanel6
-            // 
             this.xrPanel6.Name = "xrPanel6";
             this.xrPanel6.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtAttendanceTop});
-            // 
-            // txtAttendanceTop
-            // 
             this.txtAttendanceTop.Name = "txtAttendanceTop";
             this.txtAttendanceTop.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "AttendanceSummary", "Attendance Notes: {0}")});
             this.txtAttendanceTop.Visible = false;
-            // 
             // headerStudent
-            // 
             this.headerStudent.Name = "headerStudent";
             this.headerStudent.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.picMainLogo,
@@ -250,80 +204,42 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.headerStudent.PageBreak = DevExpress.XtraReports.UI.PageBreak.BeforeBandExceptFirstEntry;
             this.headerStudent.SubBands.AddRange(new DevExpress.XtraReports.UI.SubBand[] {
             this.bandMatrixScaleKeys});
-            // 
-            // picMainLogo
-            // 
             this.picMainLogo.Name = "picMainLogo";
             this.picMainLogo.Visible = false;
-            // 
-            // txtCoverStudentTitle
-            // 
             this.txtCoverStudentTitle.Name = "txtCoverStudentTitle";
             this.txtCoverStudentTitle.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "StudentDisplayTitle")});
-            // 
-            // xrLabel22
-            // 
             this.xrLabel22.Name = "xrLabel22";
             this.xrLabel22.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "TermTitle")});
-            // 
-            // xrLabel23
-            // 
             this.xrLabel23.Name = "xrLabel23";
             this.xrLabel23.Text = "[Parameters.ReportTitle]";
-            // 
-            // txtCoverSchoolName
-            // 
             this.txtCoverSchoolName.Name = "txtCoverSchoolName";
             this.txtCoverSchoolName.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "SchoolName")});
-            // 
-            // txtCoverSchoolAddress
-            // 
             this.txtCoverSchoolAddress.Name = "txtCoverSchoolAddress";
             this.txtCoverSchoolAddress.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "SchoolAddress")});
-            // 
-            // txtCoverTermProgramDisplay
-            // 
             this.txtCoverTermProgramDisplay.Name = "txtCoverTermProgramDisplay";
             this.txtCoverTermProgramDisplay.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "TermProgramDisplay")});
-            // 
             // bandMatrixScaleKeys
-            // 
             this.bandMatrixScaleKeys.Name = "bandMatrixScaleKeys";
             this.bandMatrixScaleKeys.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel19,
             this.txtAllScaleKeys});
             this.bandMatrixScaleKeys.PageBreak = DevExpress.XtraReports.UI.PageBreak.BeforeBand;
-            // 
-            // xrLabel19
-            // 
             this.xrLabel19.Name = "xrLabel19";
             this.xrLabel19.Text = "Matrix Scale Keys";
-            // 
-            // txtAllScaleKeys
-            // 
             this.txtAllScaleKeys.Name = "txtAllScaleKeys";
-            // 
-            // objectDataSource1
-            // 
             this.objectDataSource1.Name = "objectDataSource1";
             this.objectDataSource1.DataSource = typeof(Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemester.ByTermAndProgramQuery);
-            // 
             // TopMargin
-            // 
             this.TopMargin.Name = "TopMargin";
             this.TopMargin.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.TopMargin_BeforePrint);
-            // 
             // BottomMargin
-            // 
             this.BottomMargin.Name = "BottomMargin";
-            // 
             // footerStudent
-            // 
             this.footerStudent.Name = "footerStudent";
             this.footerStudent.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrPanel10,
@@ -332,54 +248,31 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.xrPictureBox1});
             this.footerStudent.PageBreak = DevExpress.XtraReports.UI.PageBreak.AfterBandExceptLastEntry;
             this.footerStudent.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.footerStudent_BeforePrint);
-            // 
-            // xrPanel10
-            // 
             this.xrPanel10.Name = "xrPanel10";
             this.xrPanel10.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel10});
             this.xrPanel10.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Visible", "Iif(IsNullOrEmpty([TranscriptSummary]), \'False\', ?)")});
-            // 
-            // xrLabel10
-            // 
             this.xrLabel10.Name = "xrLabel10";
             this.xrLabel10.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "TranscriptSummary")});
-            // 
-            // xrPanel9
-            // 
             this.xrPanel9.Name = "xrPanel9";
             this.xrPanel9.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtAttendanceBottom});
             this.xrPanel9.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Visible", "Iif(IsNullOrEmpty([AttendanceSummary]), \'False\', ?)")});
-            // 
-            // txtAttendanceBottom
-            // 
             this.txtAttendanceBottom.Name = "txtAttendanceBottom";
             this.txtAttendanceBottom.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "AttendanceSummary", "Attendance Notes: {0}")});
             this.txtAttendanceBottom.Visible = false;
-            // 
-            // xrPanel5
-            // 
             this.xrPanel5.Name = "xrPanel5";
             this.xrPanel5.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel1});
-            // 
-            // xrLabel1
-            // 
             this.xrLabel1.Name = "xrLabel1";
             this.xrLabel1.Text = "[Parameters.ReportMessageFooter]";
-            // 
-            // xrPictureBox1
-            // 
             this.xrPictureBox1.Name = "xrPictureBox1";
             this.xrPictureBox1.Visible = false;
-            // 
             // DetailReportForItems
-            // 
             this.DetailReportForItems.Name = "DetailReportForItems";
             this.DetailReportForItems.Bands.AddRange(new DevExpress.XtraReports.UI.Band[] {
             this.Detail1,
@@ -391,9 +284,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.DetailReportForItems.DataMember = "Items";
             this.DetailReportForItems.DataSource = this.objectDataSource1;
             this.DetailReportForItems.Level = 0;
-            // 
             // Detail1
-            // 
             this.Detail1.Name = "Detail1";
             this.Detail1.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrPanel1,
@@ -407,96 +298,52 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             new DevExpress.XtraReports.UI.GroupField("DepartmentSubOrder", DevExpress.XtraReports.UI.XRColumnSortOrder.Ascending),
             new DevExpress.XtraReports.UI.GroupField("CourseTitle", DevExpress.XtraReports.UI.XRColumnSortOrder.Ascending)});
             this.Detail1.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.Detail1_BeforePrint);
-            // 
-            // xrPanel1
-            // 
             this.xrPanel1.Name = "xrPanel1";
             this.xrPanel1.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtCourseTitle,
             this.txtTeacherTitle});
-            // 
-            // txtCourseTitle
-            // 
             this.txtCourseTitle.Name = "txtCourseTitle";
             this.txtCourseTitle.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.CourseTitle")});
-            // 
-            // txtTeacherTitle
-            // 
             this.txtTeacherTitle.Name = "txtTeacherTitle";
             this.txtTeacherTitle.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.TeacherTitle")});
-            // 
-            // xrPanel11
-            // 
             this.xrPanel11.Name = "xrPanel11";
             this.xrPanel11.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel18});
-            // 
-            // xrLabel18
-            // 
             this.xrLabel18.Name = "xrLabel18";
             this.xrLabel18.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.CourseAttendanceSummary", "{0}")});
             this.xrLabel18.ProcessNullValues = DevExpress.XtraReports.UI.ValueSuppressType.SuppressAndShrink;
-            // 
-            // pnlAssessment
-            // 
             this.pnlAssessment.Name = "pnlAssessment";
             this.pnlAssessment.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtAssessment});
-            // 
-            // txtAssessment
-            // 
             this.txtAssessment.Name = "txtAssessment";
             this.txtAssessment.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.AssessmentTitle", "Assessment: {0}")});
-            // 
-            // pnlCourseDescription
-            // 
             this.pnlCourseDescription.Name = "pnlCourseDescription";
             this.pnlCourseDescription.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtCourseDescriptionHeader,
             this.rtCourseDescription});
-            // 
-            // txtCourseDescriptionHeader
-            // 
             this.txtCourseDescriptionHeader.Name = "txtCourseDescriptionHeader";
             this.txtCourseDescriptionHeader.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Parameters.CourseDescriptionHeader]")});
-            // 
-            // rtCourseDescription
-            // 
             this.rtCourseDescription.Name = "rtCourseDescription";
             this.rtCourseDescription.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Html", "[CourseDescription]")});
-            // 
-            // panelComments
-            // 
             this.panelComments.Name = "panelComments";
             this.panelComments.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel25});
             this.panelComments.Visible = false;
-            // 
-            // xrLabel25
-            // 
             this.xrLabel25.Name = "xrLabel25";
             this.xrLabel25.Text = "[Parameters.NarrativeHeader]";
-            // 
-            // pnlStudentNarrative
-            // 
             this.pnlStudentNarrative.Name = "pnlStudentNarrative";
             this.pnlStudentNarrative.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.rtStudentNarrativeUpper});
-            // 
-            // rtStudentNarrativeUpper
-            // 
             this.rtStudentNarrativeUpper.Name = "rtStudentNarrativeUpper";
             this.rtStudentNarrativeUpper.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Html", "[NarrativeText]")});
-            // 
             // headerDepartment
-            // 
             this.headerDepartment.Name = "headerDepartment";
             this.headerDepartment.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtDepartmentTitle});
@@ -504,15 +351,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             new DevExpress.XtraReports.UI.GroupField("DepartmentOrder", DevExpress.XtraReports.UI.XRColumnSortOrder.Ascending),
             new DevExpress.XtraReports.UI.GroupField("DepartmentID", DevExpress.XtraReports.UI.XRColumnSortOrder.Ascending)});
             this.headerDepartment.GroupUnion = DevExpress.XtraReports.UI.GroupUnion.WithFirstDetail;
-            // 
-            // txtDepartmentTitle
-            // 
             this.txtDepartmentTitle.Name = "txtDepartmentTitle";
             this.txtDepartmentTitle.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.DepartmentTitle")});
-            // 
             // DetailMatrix
-            // 
             this.DetailMatrix.Name = "DetailMatrix";
             this.DetailMatrix.Bands.AddRange(new DevExpress.XtraReports.UI.Band[] {
             this.Detail2,
@@ -521,9 +363,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.DetailMatrix.DataSource = this.objectDataSource1;
             this.DetailMatrix.Level = 0;
             this.DetailMatrix.Visible = false;
-            // 
             // Detail2
-            // 
             this.Detail2.Name = "Detail2";
             this.Detail2.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel21,
@@ -532,75 +372,41 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.pnlMatrixScaleDescriptionBottom});
             this.Detail2.KeepTogether = true;
             this.Detail2.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.Detail2_BeforePrint);
-            // 
-            // xrLabel21
-            // 
             this.xrLabel21.Name = "xrLabel21";
             this.xrLabel21.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[PublicDescription]")});
-            // 
-            // pnlMatrixScaleDescription
-            // 
             this.pnlMatrixScaleDescription.Name = "pnlMatrixScaleDescription";
             this.pnlMatrixScaleDescription.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtTopKey});
-            // 
-            // txtTopKey
-            // 
             this.txtTopKey.Name = "txtTopKey";
             this.txtTopKey.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ScaleDescription]"),
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Visible", "Iif( [Items.Matrices.ShowKey] == \'Above\', \'True\', ?)")});
             this.txtTopKey.Visible = false;
-            // 
-            // tableMatrix
-            // 
             this.tableMatrix.Name = "tableMatrix";
             this.tableMatrix.Rows.AddRange(new DevExpress.XtraReports.UI.XRTableRow[] {
             this.xrTableRow1});
-            // 
-            // xrTableRow1
-            // 
             this.xrTableRow1.Name = "xrTableRow1";
             this.xrTableRow1.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
             this.xrTableCell1,
             this.xrTableCell2,
             this.xrTableCell3});
-            // 
-            // xrTableCell1
-            // 
             this.xrTableCell1.Name = "xrTableCell1";
-            // 
-            // xrTableCell2
-            // 
             this.xrTableCell2.Name = "xrTableCell2";
-            // 
-            // xrTableCell3
-            // 
             this.xrTableCell3.Name = "xrTableCell3";
-            // 
-            // pnlMatrixScaleDescriptionBottom
-            // 
             this.pnlMatrixScaleDescriptionBottom.Name = "pnlMatrixScaleDescriptionBottom";
             this.pnlMatrixScaleDescriptionBottom.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtBottomKey});
-            // 
-            // txtBottomKey
-            // 
             this.txtBottomKey.Name = "txtBottomKey";
             this.txtBottomKey.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ScaleDescription]"),
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Visible", "Iif([Items.Matrices.ShowKey] == \'Below\', \'True\', ?)")});
             this.txtBottomKey.Visible = false;
-            // 
             // MatrixGroupHeader
-            // 
             this.MatrixGroupHeader.Name = "MatrixGroupHeader";
             this.MatrixGroupHeader.GroupUnion = DevExpress.XtraReports.UI.GroupUnion.WithFirstDetail;
             this.MatrixGroupHeader.KeepTogether = true;
-            // 
             // DetailReportGradebook
-            // 
             this.DetailReportGradebook.Name = "DetailReportGradebook";
             this.DetailReportGradebook.Bands.AddRange(new DevExpress.XtraReports.UI.Band[] {
             this.Detail3,
@@ -612,25 +418,16 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.DetailReportGradebook.Level = 2;
             this.DetailReportGradebook.Visible = false;
             this.DetailReportGradebook.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.DetailReportGradebook_BeforePrint);
-            // 
             // Detail3
-            // 
             this.Detail3.Name = "Detail3";
             this.Detail3.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel3});
-            // 
-            // xrLabel3
-            // 
             this.xrLabel3.Name = "xrLabel3";
             this.xrLabel3.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.GradebookCategories.Title")});
-            // 
             // ReportHeader
-            // 
             this.ReportHeader.Name = "ReportHeader";
-            // 
             // DetailReport1
-            // 
             this.DetailReport1.Name = "DetailReport1";
             this.DetailReport1.Bands.AddRange(new DevExpress.XtraReports.UI.Band[] {
             this.Detail4,
@@ -638,98 +435,57 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.DetailReport1.DataMember = "Items.GradebookCategories.Entries";
             this.DetailReport1.DataSource = this.objectDataSource1;
             this.DetailReport1.Level = 0;
-            // 
             // Detail4
-            // 
             this.Detail4.Name = "Detail4";
             this.Detail4.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrPanel2});
-            // 
-            // xrPanel2
-            // 
             this.xrPanel2.Name = "xrPanel2";
             this.xrPanel2.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel4,
             this.xrLabel5,
             this.xrLabel11});
-            // 
-            // xrLabel4
-            // 
             this.xrLabel4.Name = "xrLabel4";
             this.xrLabel4.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.GradebookCategories.Entries.Title")});
-            // 
-            // xrLabel5
-            // 
             this.xrLabel5.Name = "xrLabel5";
             this.xrLabel5.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.GradebookCategories.Entries.PointsDisplay", "{0:F0}")});
-            // 
-            // xrLabel11
-            // 
             this.xrLabel11.Name = "xrLabel11";
             this.xrLabel11.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.GradebookCategories.Entries.TotalPointsDisplay", "/ {0:F0}")});
-            // 
             // GradebookFooter
-            // 
             this.GradebookFooter.Name = "GradebookFooter";
             this.GradebookFooter.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLine1,
             this.xrPanel3});
-            // 
-            // xrLine1
-            // 
             this.xrLine1.Name = "xrLine1";
-            // 
-            // xrPanel3
-            // 
             this.xrPanel3.Name = "xrPanel3";
             this.xrPanel3.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel12,
             this.xrLabel8,
             this.xrLabel9,
             this.xrLabel13});
-            // 
-            // xrLabel12
-            // 
             this.xrLabel12.Name = "xrLabel12";
             this.xrLabel12.Text = "Overall Category Score:";
-            // 
-            // xrLabel8
-            // 
             this.xrLabel8.Name = "xrLabel8";
             this.xrLabel8.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.GradebookCategories.Points", "{0:F0}")});
-            // 
-            // xrLabel9
-            // 
             this.xrLabel9.Name = "xrLabel9";
             this.xrLabel9.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.GradebookCategories.TotalPoints", "/ {0:F0}")});
-            // 
-            // xrLabel13
-            // 
             this.xrLabel13.Name = "xrLabel13";
             this.xrLabel13.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.GradebookCategories.PercentDisplay", "({0})")});
-            // 
             // GradebookGroupHeader
-            // 
             this.GradebookGroupHeader.Name = "GradebookGroupHeader";
             this.GradebookGroupHeader.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel2});
             this.GradebookGroupHeader.GroupUnion = DevExpress.XtraReports.UI.GroupUnion.WholePage;
             this.GradebookGroupHeader.KeepTogether = true;
-            // 
-            // xrLabel2
-            // 
             this.xrLabel2.Name = "xrLabel2";
             this.xrLabel2.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "Items.GradebookOverallPercentageDisplay", "Overall Gradebook Score: {0}")});
-            // 
             // DetailComparisonMatrix
-            // 
             this.DetailComparisonMatrix.Name = "DetailComparisonMatrix";
             this.DetailComparisonMatrix.Bands.AddRange(new DevExpress.XtraReports.UI.Band[] {
             this.Detail6});
@@ -737,9 +493,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.DetailComparisonMatrix.DataSource = this.objectDataSource1;
             this.DetailComparisonMatrix.Level = 1;
             this.DetailComparisonMatrix.Visible = false;
-            // 
             // Detail6
-            // 
             this.Detail6.Name = "Detail6";
             this.Detail6.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel20,
@@ -748,100 +502,56 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.xrPanel8});
             this.Detail6.KeepTogether = true;
             this.Detail6.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.Detail6_BeforePrint);
-            // 
-            // xrLabel20
-            // 
             this.xrLabel20.Name = "xrLabel20";
             this.xrLabel20.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[PublicDescription]")});
-            // 
-            // xrPanel7
-            // 
             this.xrPanel7.Name = "xrPanel7";
             this.xrPanel7.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtTopKeyForComparison});
-            // 
-            // txtTopKeyForComparison
-            // 
             this.txtTopKeyForComparison.Name = "txtTopKeyForComparison";
             this.txtTopKeyForComparison.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ScaleDescription]"),
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Visible", "Iif( [Items.Matrices.ShowKey] == \'Above\', \'True\', ?)")});
             this.txtTopKeyForComparison.Visible = false;
-            // 
-            // tableComparisonMatrix
-            // 
             this.tableComparisonMatrix.Name = "tableComparisonMatrix";
             this.tableComparisonMatrix.Rows.AddRange(new DevExpress.XtraReports.UI.XRTableRow[] {
             this.xrTableRow2});
-            // 
-            // xrTableRow2
-            // 
             this.xrTableRow2.Name = "xrTableRow2";
             this.xrTableRow2.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
             this.xrTableCell4,
             this.xrTableCell5,
             this.xrTableCell6});
-            // 
-            // xrTableCell4
-            // 
             this.xrTableCell4.Name = "xrTableCell4";
-            // 
-            // xrTableCell5
-            // 
             this.xrTableCell5.Name = "xrTableCell5";
-            // 
-            // xrTableCell6
-            // 
             this.xrTableCell6.Name = "xrTableCell6";
-            // 
-            // xrPanel8
-            // 
             this.xrPanel8.Name = "xrPanel8";
             this.xrPanel8.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.txtBottomKeyForComparison});
-            // 
-            // txtBottomKeyForComparison
-            // 
             this.txtBottomKeyForComparison.Name = "txtBottomKeyForComparison";
             this.txtBottomKeyForComparison.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ScaleDescription]"),
             new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Visible", "Iif([Items.Matrices.ShowKey] == \'Below\', \'True\', ?)")});
             this.txtBottomKeyForComparison.Visible = false;
-            // 
             // CoursePageBreak
-            // 
             this.CoursePageBreak.Name = "CoursePageBreak";
             this.CoursePageBreak.Bands.AddRange(new DevExpress.XtraReports.UI.Band[] {
             this.Detail5});
             this.CoursePageBreak.Level = 3;
-            // 
             // Detail5
-            // 
             this.Detail5.Name = "Detail5";
-            // 
             // PageFooter
-            // 
             this.PageFooter.Name = "PageFooter";
             this.PageFooter.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {
             this.xrLabel17,
             this.xrPageInfo1});
-            // 
-            // xrLabel17
-            // 
             this.xrLabel17.Name = "xrLabel17";
             this.xrLabel17.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "StudentDisplayTitle")});
             this.xrLabel17.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.xrLabel17_BeforePrint);
-            // 
-            // xrPageInfo1
-            // 
             this.xrPageInfo1.Name = "xrPageInfo1";
             this.xrPageInfo1.RunningBand = this.headerStudent;
             this.xrPageInfo1.TextFormatString = "Page {0} of {1}";
-            // 
             // Styles
-            // 
             this.ReportTitles.Name = "ReportTitles";
             this.TopMarginStyle.Name = "TopMarginStyle";
             this.OddRow.Name = "OddRow";
@@ -873,9 +583,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
             this.TitleLarge.Name = "TitleLarge";
             this.GroupTextBigger.Name = "GroupTextBigger";
             this.GreyBackground.Name = "GreyBackground";
-            // 
             // EndOfSemesterCanadianReport
-            // 
             this.Bands.AddRange(new DevExpress.XtraReports.UI.Band[] {
             this.Detail,
             this.TopMargin,
