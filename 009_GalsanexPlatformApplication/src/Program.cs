@@ -506,6 +506,8 @@ namespace Galsanex.Platform.Application
 			
 		}
 		
+		public static PagedResult<Full> Search() { return App.Search(null); }
+
 		#region Galsanex Generated Section AppClass Don't Modify
 		public partial class App : GalsanexCrudApplicationLogic<Program, tw_Program, Program.Full, System.Guid, Program.App>
 		{
