@@ -16,7 +16,6 @@ namespace Galsanex.Platform.Application
     {
         public static string GetAsCSV(ParameterDictionary p)
         {
-            p = p ?? new ParameterDictionary();
             // "HUMANS" is comma separated for checking by eye; the state's format is separated by ASCII 1E.
             string sep = p.GetValueOr<string>("OutputChoice", XAPTranscriptOutputPickList.HumanReadable) == XAPTranscriptOutputPickList.HumanReadable ? "," : "\x1E";
             var transcripts = new TranscriptShortFormQuery().Run(new TranscriptsQuery.Parameters()
