@@ -166,15 +166,14 @@ namespace Galsanex.Platform.Application
         }
 
         /// <summary>
-        /// Payments and invoices name a family as their parent by this class ID, read from the
-        /// system class list.
+        /// Payments and invoices name a family as their parent by this class ID. Like its
+        /// neighbours' it is a constant: the sync tool sends it with every request
+        /// (ObjectSystemClassID) and has no database to look it up in. 6 is a guess, beside
+        /// FamilyMember's 7; no file states it.
         /// </summary>
         public override int GetSystemClassId()
         {
-            int? id = SystemClass.App.GetClassID(typeof(Family));
-            if (id == null)
-                throw new Exception("The type Family does not have its SystemClassId set!");
-            return id.Value;
+            return 6;
         }
 
         public override string SecurableName

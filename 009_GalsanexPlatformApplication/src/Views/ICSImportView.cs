@@ -46,11 +46,12 @@ namespace Galsanex.Platform.Application.Views
                 var form = base.UploadForm;
                 form.DataFields.Add(nameof(CalendarID));
                 form.DataFields.Add(nameof(CutoffDate));
+                form.DataFields.Add(nameof(DontUseUTCTime));
                 // Each InsertAt shifts later items down, so inserting at 1, 2 and 3 in this order
                 // puts these fields right after the base form's first item.
                 form.Items.InsertAt(1, FieldConfiguration.Auto(nameof(CalendarID)));
                 form.Items.InsertAt(2, FieldConfiguration.Auto(nameof(CutoffDate)));
-                form.Items.InsertAt(3, FieldConfiguration.CheckBox("UseUTCTime"));
+                form.Items.InsertAt(3, FieldConfiguration.CheckBox(nameof(DontUseUTCTime)));
                 return form;
             }
         }
