@@ -465,7 +465,7 @@ namespace Galsanex.Platform.Application.Views
                     // Each report row is copied field by field into the grid shape. A field added
                     // to the logic's result must also be added here, or it will not reach the
                     // grid.
-                    return TeacherReportLogic.GetStudentTeacherReportList(p.DataLayer, p, Client.Program, ref cachedStudent).Select(s => new ClientTeacherReportGridShape
+                    return TeacherReportLogic.GetStudentTeacherReportList(p.DataLayer(), p, Client.Program, ref cachedStudent).Select(s => new ClientTeacherReportGridShape
                     {
                         ActiveStatus = s.ActiveStatus,
                         CanDownloadCertificate = s.CanDownloadCertificate,
