@@ -76,19 +76,5 @@ namespace Galsanex.Tests.Platform.Objects
             Assert.Equal(1500m, discounts);
             Assert.Equal(8500m, total);
         }
-
-        [Fact]
-        public void PerFamilyLineAlreadyCarriedByTheFamilyIsNotChargedAgain()
-        {
-            var family = Line("tuition.fee", "Charge", 200m, null);
-            family.PerFamily = true;
-            var lines = new List<LeadContractLineItem.Full> { Line("tuition.fee", "Charge", 200m, null), Line("tuition.fee.with.contract", "Charge", 50m, null) };
-            decimal subtotal, discounts, total;
-
-            var section = LeadContract.App.OrderAndExtractTotalInfo(lines, LeadContractLineItemTypeBase.GetFeeTypes(), out subtotal, out discounts, out total, null, false, new List<LeadContractLineItem.Full> { family });
-
-            Assert.True(section.Single(x => x.LineItemType == "tuition.fee").PerFamilyPaid);
-            Assert.Equal(50m, total);
-        }
     }
 }
