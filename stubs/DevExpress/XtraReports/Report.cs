@@ -1,7 +1,8 @@
 // A plain stand-in for the DevExpress renderer: XtraReport and its detail reports. A report keeps
 // what the code sets; creating its document asks for its data, raises its own BeforePrint, and
 // writes the text of its visible bands' controls as plain lines (the detail band once a data row,
-// text bindings filled from the row), one page. There is no layout engine.
+// a detail report once an item of the list its DataMember names on that row, text bindings filled
+// from the row), one page. There is no layout engine.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -31,20 +32,28 @@ namespace DevExpress.XtraReports.UI
         /// <summary>The index of the data row being printed.</summary>
         public int CurrentRowIndex { get { return currentRowIndex; } }
 
-        /// <summary>The detail band is written once for each row of the data source (a list), the other bands once.</summary>
+        /// <summary>The rows the detail band is written for: the data source, when it is a list.</summary>
+        internal virtual System.Collections.IEnumerable Rows { get { return DataSource is string ? null : DataSource as System.Collections.IEnumerable; } }
+
+        /// <summary>
+        /// The detail band is written once for each row of the data source (a list), each detail
+        /// report after it for that row (by Level), the other bands once.
+        /// </summary>
         internal override void WriteText(List<string> lines)
         {
             if (!Visible) return;
             if (!(this is XtraReport) && !Prepare()) return;
-            var rows = DataSource as System.Collections.IEnumerable;
+            var rows = Rows;
             foreach (Band b in Bands)
             {
-                if (!(b is DetailBand) || rows == null || DataSource is string) { b.WriteText(lines); continue; }
+                if (b is DetailReportBand && rows != null) continue;
+                if (!(b is DetailBand) || rows == null) { b.WriteText(lines); continue; }
                 currentRowIndex = 0;
                 foreach (var row in rows)
                 {
                     currentRow = row;
                     b.WriteText(lines);
+                    foreach (var d in Bands.OfType<DetailReportBand>().OrderBy(d => d.Level)) d.WriteText(lines);
                     currentRowIndex++;
                 }
                 currentRow = null;
@@ -52,7 +61,20 @@ namespace DevExpress.XtraReports.UI
         }
     }
 
-    public class DetailReportBand : XtraReportBase { }
+    /// <summary>A detail report: its rows are the list its DataMember's last part names on the parent's current row (none when that is null).</summary>
+    public class DetailReportBand : XtraReportBase
+    {
+        internal override System.Collections.IEnumerable Rows
+        {
+            get
+            {
+                var parentRow = string.IsNullOrEmpty(DataMember) ? null : (Parent as XtraReportBase)?.GetCurrentRow();
+                if (parentRow == null) return base.Rows;
+                var member = parentRow.GetType().GetProperty(DataMember.Substring(DataMember.LastIndexOf('.') + 1));
+                return member?.GetValue(parentRow) as System.Collections.IEnumerable ?? new object[0];
+            }
+        }
+    }
 
     public class ReportPrintOptions
     {
