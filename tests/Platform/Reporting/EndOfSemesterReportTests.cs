@@ -9,8 +9,11 @@ namespace Galsanex.Tests.Platform.Reporting
 {
     public class EndOfSemesterReportTests
     {
-        /// <summary>Prints the Canadian end-of-semester report on one student's row with two courses, as the site does for a single report.</summary>
-        private static string Print(bool showGrades)
+        /// <summary>
+        /// Prints the Canadian end-of-semester report on one student's row with two courses (the
+        /// first with a gradebook category of two entries), as the site does for a single report.
+        /// </summary>
+        private static string Print(bool showGradesAndGradebooks)
         {
             var report = new EndOfSemesterCanadianReport { SingleReportOverrideMode = true };
             report.DataSource = new List<ByTermAndProgramQuery>
@@ -20,12 +23,17 @@ namespace Galsanex.Tests.Platform.Reporting
                     StudentDisplayTitle = "Ada Lovelace", TermProgramDisplayShort = "F26 G5",
                     Items = new List<EndOfSemesterItem>
                     {
-                        new EndOfSemesterItem { CourseTitle = "Algebra", TeacherTitle = "Mr. Babbage", AssessmentTitle = "Term 1", CourseDescription = "Equations" },
+                        new EndOfSemesterItem { CourseTitle = "Algebra", TeacherTitle = "Mr. Babbage", AssessmentTitle = "Term 1", CourseDescription = "Equations",
+                            GradebookCategories = new List<EOSGradebookCategory>
+                            {
+                                new EOSGradebookCategory { Title = "Homework", Entries = new List<EOSGradebookEntry> { new EOSGradebookEntry { Title = "Quiz 1" }, new EOSGradebookEntry { Title = "Quiz 2" } } }
+                            } },
                         new EndOfSemesterItem { CourseTitle = "Botany", TeacherTitle = "Ms. Somerville", AssessmentTitle = "Term 1", CourseDescription = "Plants" }
                     }
                 }
             };
-            report.Parameters["ShowGrades"].Value = showGrades;
+            report.Parameters["ShowGrades"].Value = showGradesAndGradebooks;
+            report.Parameters["ShowGradebooks"].Value = showGradesAndGradebooks;
             report.Parameters["ShowNarrative"].Value = true;
             report.Parameters["NarrativeHeader"].Value = "Comments:";
             using (var ms = new MemoryStream())
@@ -36,7 +44,7 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         [Fact]
-        public void EachCourseOfTheStudentPrintsUnderTheStudent()
+        public void EachCourseOfTheStudentPrintsUnderTheStudentWithItsOwnGradebook()
         {
             var text = Print(true);
             Assert.Contains("Ada Lovelace", text);
@@ -45,14 +53,18 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.Contains("Mr. Babbage", text);
             Assert.Contains("Ms. Somerville", text);
             Assert.Contains("Assessment: Term 1", text);
+            // The gradebook prints under the course that has one; the course without one has none.
+            Assert.True(text.IndexOf("Homework") > text.IndexOf("Algebra") && text.IndexOf("Quiz 2") > text.IndexOf("Quiz 1") && text.IndexOf("Quiz 2") < text.IndexOf("Botany"));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, "Overall Category Score:"));
         }
 
         [Fact]
-        public void GradesAreLeftOffWhenNotAskedFor()
+        public void GradesAndGradebooksAreLeftOffWhenNotAskedFor()
         {
             var text = Print(false);
             Assert.Contains("Botany", text);
             Assert.DoesNotContain("Assessment:", text);
+            Assert.DoesNotContain("Homework", text);
         }
     }
 }
