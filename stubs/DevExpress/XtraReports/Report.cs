@@ -53,7 +53,7 @@ namespace DevExpress.XtraReports.UI
                 {
                     currentRow = row;
                     b.WriteText(lines);
-                    foreach (var d in Bands.OfType<DetailReportBand>().OrderBy(d => d.Level)) d.WriteText(lines);
+                    foreach (var d in Bands.OfType<DetailReportBand>().OrderBy(x => x.Level)) d.WriteText(lines);
                     currentRowIndex++;
                 }
                 currentRow = null;
@@ -61,7 +61,7 @@ namespace DevExpress.XtraReports.UI
         }
     }
 
-    /// <summary>A detail report: its rows are the list its DataMember's last part names on the parent's current row (none when that is null).</summary>
+    /// <summary>A detail report: its rows are the list its DataMember's last part names on the parent's current row (none when that list is null), else its own data source.</summary>
     public class DetailReportBand : XtraReportBase
     {
         internal override System.Collections.IEnumerable Rows
