@@ -1,7 +1,11 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.Hosting;
+using System.Web.UI.HtmlControls;
+using System.Xml.Linq;
 using Galsanex.Platform.Web.Api;
 using Xunit;
 
@@ -31,6 +35,37 @@ namespace Galsanex.Tests.Web
             try { handler.ProcessRequest(context); status = context.Response.StatusCode; context.Response.Flush(); }
             finally { HttpContext.Current = null; }
             return output.ToString();
+        }
+
+        /// <summary>A GET of the site's /api/checkcredentials, as the sync tool sends it, with its Authorization header.</summary>
+        private class CredentialsRequest : SimpleWorkerRequest
+        {
+            private readonly string authorization;
+            public CredentialsRequest(string authorization, TextWriter output) : base("/", Path.GetTempPath(), "api/checkcredentials", "", output) { this.authorization = authorization; }
+            public override string GetKnownRequestHeader(int index) { return index == HeaderAuthorization ? authorization : base.GetKnownRequestHeader(index); }
+        }
+
+        /// <summary>The handler the site's web.config registers for api/*.</summary>
+        private static IHttpHandler SiteApiHandler()
+        {
+            var config = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../010_GalsanexPlatformWeb/web.config"));
+            var add = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(a => (string)a.Attribute("path") == "api/*");
+            return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)add.Attribute("type"), true));
+        }
+
+        [Theory]
+        [InlineData(null, "Authorization was not passed in via the headers.")]
+        [InlineData("Bearer abc", "Username or Password not properly provided with basic authentication.")]
+        [InlineData("Basic YW5uOnNlYzpyZXQ=", "Username or Password may not contain a colon (':').")] // ann:sec:ret
+        [InlineData("Basic YW5uOg==", "The login provided was incorrect.  Please provide a valid Username and Password.")] // ann: (no password)
+        public void CheckCredentialsRefusesBadCredentials(string authorization, string message)
+        {
+            var output = new StringWriter();
+            var context = new HttpContext(new CredentialsRequest(authorization, output));
+            HttpContext.Current = context;
+            try { SiteApiHandler().ProcessRequest(context); Assert.Equal(403, context.Response.StatusCode); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            Assert.Equal(message, output.ToString());
         }
 
         [Fact]
