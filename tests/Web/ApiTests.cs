@@ -88,4 +88,30 @@ namespace Galsanex.Tests.Web
             Assert.Contains("Returns only payments that have been re-run", body);
         }
     }
+
+    public class PageTests
+    {
+        // As in the Admin tests: Mono's System.Web reads settings only when the application's path is known.
+        static PageTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        [Fact]
+        public void FormsLandingPageLoadsWithThePortalTitleAndFrameworkScripts()
+        {
+            var output = new StringWriter();
+            var context = new HttpContext(new SimpleWorkerRequest("forms/Default.aspx", "", output));
+            HttpContext.Current = context;
+            var page = new Galsanex.Platform.Web.forms.Default();
+            page.Controls.Add(new HtmlHead()); // forms/Default.aspx: <head runat="server">
+            try { page.ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            var html = output.ToString();
+            Assert.Matches("<title>\\s*Portal - Integrated Student Information System - \\s*</title>", html);
+            Assert.Contains("<link rel=\"shortcut icon\"", html);
+            Assert.Contains("/dev/css/galsanex-framework-public-modern.localhost.min.css", html); // the framework bundle, local copy for a local request
+        }
+    }
 }
