@@ -586,6 +586,9 @@ namespace Galsanex.Common.Lib.Application
 			return Delete(obj.GetValue<TPrimaryKey>(PrimaryKeyName), Confirmed);
         }
 
+        // The views look this form up by its exact signature (CrudViewBase's Delete action).
+        public static ValidationResultCollection Delete(TPrimaryKey PrimaryKeyID, bool Confirmed) { return Delete(PrimaryKeyID, Confirmed, false, false); }
+
         /// <summary>
         /// Deletes the record with the given primary key.
         /// </summary>

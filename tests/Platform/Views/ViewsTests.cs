@@ -71,6 +71,17 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void PublicRecurringGiftChangeIsServedWithTheCrudViewItEmbeds()
+        {
+            // building DonationRecurTemplateView (a CrudViewBase) looks up its app logic's Delete(Guid, bool)
+            string json = View(typeof(PublicDonationChangeRecurView));
+
+            Assert.DoesNotContain("\"Failure\":true", json);
+            Assert.Contains("DonationRecurTemplateView,Galsanex.Platform.Application", json);
+            Assert.Contains("\"MAIN\"", json);
+        }
+
+        [Fact]
         public void AViewNotMarkedPublicAsksAVisitorToSignIn()
         {
             string json = View(typeof(ClientSettingView));
