@@ -33,7 +33,7 @@ namespace Galsanex.Tests.Platform.Handlers
             {
                 var wrapper = new HttpContextWrapper(context);
                 RouteData route = new Route("api/{module}/{action}", new GalsanexAPIRouteHandler()).GetRouteData(wrapper);
-                Assert.True(route != null, wrapper.Request.AppRelativeCurrentExecutionFilePath + "|" + wrapper.Request.PathInfo + "|" + wrapper.Request.FilePath);
+                Assert.NotNull(route);
                 route.RouteHandler.GetHttpHandler(new RequestContext(wrapper, route)).ProcessRequest(context);
                 context.Response.Flush();
             }
