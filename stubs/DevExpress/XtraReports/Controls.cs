@@ -135,15 +135,7 @@ namespace DevExpress.XtraReports.UI
             string field = binding == null ? DataBindings["Text"]?.DataMember : plain.Success ? plain.Groups[1].Value : null;
             if (!string.IsNullOrEmpty(field))
             {
-                object value;
-                if (field.StartsWith("Parameters."))
-                    value = RootReport?.Parameters[field.Substring("Parameters.".Length)]?.Value;
-                else
-                {
-                    var row = Report?.GetCurrentRow();
-                    var prop = row?.GetType().GetProperty(field.Substring(field.LastIndexOf('.') + 1));
-                    value = prop?.GetValue(row);
-                }
+                var value = ValueOf(field, out _);
                 var format = DataBindings["Text"]?.FormatString ?? TextFormatString;
                 Text = value == null ? NullValueText : string.IsNullOrEmpty(format) ? value.ToString() : string.Format(format, value);
             }
@@ -152,12 +144,34 @@ namespace DevExpress.XtraReports.UI
             return !e.Cancel;
         }
 
+        /// <summary>A field of the report's current row, or "Parameters.Name"; found is false when there is no such member.</summary>
+        private object ValueOf(string field, out bool found)
+        {
+            if (field.StartsWith("Parameters."))
+            {
+                var parameter = RootReport?.Parameters[field.Substring("Parameters.".Length)];
+                found = parameter != null;
+                return parameter?.Value;
+            }
+            var row = Report?.GetCurrentRow();
+            var prop = row?.GetType().GetProperty(field.Substring(field.LastIndexOf('.') + 1));
+            found = prop != null;
+            return prop?.GetValue(row);
+        }
+
+        /// <summary>The text as printed: each [Field] or [Parameters.Name] written in it is replaced by its value; other brackets stay.</summary>
+        internal string PrintedText => Text == null ? null : System.Text.RegularExpressions.Regex.Replace(Text, @"\[([^\[\]]+)\]", m =>
+        {
+            var value = ValueOf(m.Groups[1].Value, out var found);
+            return found ? Convert.ToString(value) : m.Value;
+        });
+
         /// <summary>Writes this control's own text and that of the controls inside it, one line each, skipping hidden ones.</summary>
         internal virtual void WriteText(List<string> lines)
         {
             if (!Visible || !Prepare()) return;
             if (!string.IsNullOrEmpty(Text))
-                lines.Add(Text);
+                lines.Add(PrintedText);
             foreach (XRControl c in Controls)
                 c.WriteText(lines);
         }
@@ -243,7 +257,7 @@ namespace DevExpress.XtraReports.UI
             if (!Visible || !Prepare()) return;
             var texts = new List<string>();
             foreach (XRTableCell c in Cells)
-                if (c.Visible && c.Prepare()) texts.Add(c.Text ?? "");
+                if (c.Visible && c.Prepare()) texts.Add(c.PrintedText ?? "");
             lines.Add(string.Join("\t", texts));
         }
     }

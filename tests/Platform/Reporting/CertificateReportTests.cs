@@ -20,6 +20,8 @@ namespace Galsanex.Tests.Platform.Reporting
             report.Parameters["HeaderType"].Value = "UseSchoolName";
             report.Parameters["DisplayCityAndState"].Value = displayCityAndState;
             report.Parameters["TextForAffiliation"].Value = "In affiliation with the Engine Society";
+            report.Parameters["DisplayLeftSignatureLine"].Value = true;
+            report.Parameters["LeftSignatureLabel"].Value = "Head of School";
             using (var ms = new MemoryStream())
             {
                 report.ExportToPdf(ms);
@@ -36,6 +38,7 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.Contains("Certificate of Mathematics", text);
             Assert.Contains("In affiliation with the Engine Society", text);
             Assert.Contains("Marylebone, London", text);
+            Assert.Contains("Head of School", text);
         }
 
         [Fact]
