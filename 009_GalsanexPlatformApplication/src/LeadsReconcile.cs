@@ -108,9 +108,18 @@ namespace Galsanex.Platform.Application
 					foreach (var act in ImportLogLineItemAction.App.GetByImportLogLineItemID(rec.ImportLogLineItemID, null)) ImportLogLineItemAction.App.Delete(act.ImportLogLineItemActionID, Confirmed: true);
 					// Every column is copied onto the finder by name, case aside (the "*" map of
 					// the sibling importers).
+					var data = ser.Deserialize<ParameterDictionary>(rec.RowData);
+					// The upload's academic year is kept on the row for the commit that follows a
+					// preview (the review form sends none).
+					if (SuperTermID.HasValue && !TheRealDeal)
+					{
+						data["SuperTermID"] = SuperTermID;
+						rec.RowData = ser.Serialize(data);
+						ImportLogLineItem.App.Update(rec);
+					}
 					var finder = new Finder();
-					finder.ApplyDictionary(ParameterDictionary.ToLowerCase(ser.Deserialize<ParameterDictionary>(rec.RowData)));
-					ReconcileLead(finder, SuperTermID, rec, TheRealDeal);
+					finder.ApplyDictionary(ParameterDictionary.ToLowerCase(data));
+					ReconcileLead(finder, SuperTermID ?? data.GetValueOr<Guid?>("SuperTermID", null), rec, TheRealDeal);
 				}
 				catch (Exception ex)
 				{
