@@ -10,6 +10,9 @@ using System.Data.Linq;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using JalmeVo.Common;
+using System.Linq;
+using Galsanex.Common.Lib.Validation;
+using System.Collections.Generic;
 
 namespace Galsanex.Platform.Application
 {
@@ -92,6 +95,109 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
             return d;
         }
 
+        /// <summary>
+        /// The lead for the portal's view form (VIEWLEAD maps the selected LeadID to
+        /// PrimaryKeyID). Only a lead the signed-in person is a guardian of is returned; with
+        /// nobody signed in, or another person's lead, the result is null.
+        /// </summary>
+        public static Lead.Full GetLeadForPortalView(Guid PrimaryKeyID)
+        {
+            var person = Person.App.GetLoggedInPerson();
+            if (person == null) return null;
+
+            using (var ctx = Lead.NewDataContext)
+            {
+                return search_query(ctx, null)
+                    .Where(l => l.LeadID == PrimaryKeyID)
+                    .Where(l => ctx.tw_LeadJoinPersons.Where(j => j.LeadID == l.LeadID).Where(j => j.IsGuardian).Select(j => j.PersonID).Contains(person.PersonID))
+                    .FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Moves the lead of each contract on the form instance into the contract returned
+        /// status once all of that contract's required signatures are done.
+        /// </summary>
+        public static ValidationResultCollection SetStatusIfContractCompleteFromMPFInstance(Guid MultiPartFormInstanceID)
+        {
+            var results = ValidationResultCollection.Success;
+            foreach (var contract in LeadContract.App.GetByMultiPartFormInstanceID(MultiPartFormInstanceID))
+            {
+                if (results.WasSuccessful && LeadContract.App.CheckIfContractHasRequiredSignaturesAndAllCompleted(contract.LeadContractID))
+                    results += new ContractReturnedLeadStatus().Enter(contract.LeadID);
+            }
+            return results;
+        }
+
+        // People joined to the given leads whose default address receives mail, by name.
+        public static PagedResult<Person.Full> GetListWithAddressesThatReceiveMail(List<Guid> LeadIDs, QueryModifier modifier = null)
+        {
+            using (PlatformDataContext ctx = NewDataContext)
+            {
+                var person_ids = ctx.tw_LeadJoinPersons.Where(j => LeadIDs.Contains(j.LeadID)).Select(j => j.PersonID);
+                return Person.App.search_query(ctx, modifier)
+                    .Where(p => person_ids.Contains(p.PersonID)
+                        && ctx.tw_AddressJoins.Any(aj => aj.ParentID == p.PersonID && aj.Default && aj.ReceiveMail))
+                    .OrderBy(p => p.Lastname).ThenBy(p => p.Firstname)
+                    .Apply(ctx, null);
+            }
+        }
+
+        // As above, one person per default address (household).
+        public static PagedResult<Person.Full> GetListWithAddressesThatReceiveMailPerHousehold(List<Guid> LeadIDs, QueryModifier modifier = null)
+        {
+            var all = GetListWithAddressesThatReceiveMail(LeadIDs, modifier);
+            var households = all.PagedData
+                .Where(p => p.DefaultAddress != null)
+                .GroupBy(p => p.DefaultAddress.AddressID)
+                .Select(g => g.First())
+                .ToList();
+            return new PagedResult<Person.Full>() { PagedData = households, TotalRecords = households.Count };
+        }
+
+        /// <summary>
+        /// The lead's households and guardians as UpdatePublicLeadContactShape last recorded
+        /// them in the lead's metadata, with each guardian's join flags and relation. Nothing is
+        /// guessed: a slot with no recorded value stays empty. Null when the lead does not exist.
+        /// </summary>
+        public static PublicLeadContactShape GetPublicLeadContactShapeNoGuessing(Guid LeadID)
+        {
+            if (Lead.App.Get(LeadID) == null) return null;
+
+            Func<string, string> value = key => MetaDataValue.App.GetSingle(LeadID, key)?.Value;
+            Func<string, Guid?> id = key => { Guid g; return Guid.TryParse(value(key), out g) ? g : (Guid?)null; };
+            var joins = LeadJoinPerson.App.GetByLeadID(LeadID, null).PagedData ?? new List<LeadJoinPerson.Full>();
+            Func<Guid?, LeadJoinPerson.Full> join = personID => personID == null ? null : joins.FirstOrDefault(x => x.PersonID == personID.Value);
+
+            var shape = new PublicLeadContactShape { LeadID = LeadID };
+
+            shape.Household1AddressID = id("Household1AddressID");
+            shape.Household1Choice = value("Household1Choice") ?? (shape.Household1AddressID.HasValue ? "Existing" : "None");
+            shape.Household2AddressID = id("Household2AddressID");
+            shape.Household2Choice = value("Household2Choice") ?? (shape.Household2AddressID.HasValue ? "Existing" : "None");
+
+            shape.Household1Guardian1PersonID = id("Household1Guardian1PersonID");
+            shape.Household1Guardian1Choice = value("Household1Guardian1Choice") ?? shape.Household1Guardian1Choice;
+            var j = join(shape.Household1Guardian1PersonID);
+            if (j != null) { shape.Household1Guardian1IsGuardian = j.IsGuardian; shape.Household1Guardian1ReceiveCommunication = j.ReceiveCommunication; shape.Household1Guardian1RelativeTypeID = j.RelativeTypeID; }
+
+            shape.Household1Guardian2PersonID = id("Household1Guardian2PersonID");
+            shape.Household1Guardian2Choice = value("Household1Guardian2Choice") ?? shape.Household1Guardian2Choice;
+            j = join(shape.Household1Guardian2PersonID);
+            if (j != null) { shape.Household1Guardian2IsGuardian = j.IsGuardian; shape.Household1Guardian2ReceiveCommunication = j.ReceiveCommunication; shape.Household1Guardian2RelativeTypeID = j.RelativeTypeID; }
+
+            shape.Household2Guardian1PersonID = id("Household2Guardian1PersonID");
+            shape.Household2Guardian1Choice = value("Household2Guardian1Choice") ?? shape.Household2Guardian1Choice;
+            j = join(shape.Household2Guardian1PersonID);
+            if (j != null) { shape.Household2Guardian1IsGuardian = j.IsGuardian; shape.Household2Guardian1ReceiveCommunication = j.ReceiveCommunication; shape.Household2Guardian1RelativeTypeID = j.RelativeTypeID; }
+
+            shape.Household2Guardian2PersonID = id("Household2Guardian2PersonID");
+            shape.Household2Guardian2Choice = value("Household2Guardian2Choice") ?? shape.Household2Guardian2Choice;
+            j = join(shape.Household2Guardian2PersonID);
+            if (j != null) { shape.Household2Guardian2IsGuardian = j.IsGuardian; shape.Household2Guardian2ReceiveCommunication = j.ReceiveCommunication; shape.Household2Guardian2RelativeTypeID = j.RelativeTypeID; }
+
+            return shape;
+        }
     }
 
 }

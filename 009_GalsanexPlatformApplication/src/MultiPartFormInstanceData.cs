@@ -425,6 +425,24 @@ namespace Galsanex.Platform.Application
                 return ValidationResults;
 			} // Ends the QuickSave Function
 
+            /// <summary>
+            /// The answers given on the multi-page forms of the system class, each with its
+            /// question (the page item's title) and form title.
+            /// </summary>
+            public static List<Full> GetMPFInstanceDataItemByMPFSystemClassIDs(int SystemClassID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    return (from d in ctx.tw_MultiPartFormInstanceDatas
+                            let form = d.tw_MultiPartFormPageItem.tw_MultiPartFormPage.tw_MultiPartForm
+                            where form.SystemClassID == SystemClassID
+                            select new Full(d)
+                            {
+                                MultiPartFormTitle = form.Title,
+                                Question = d.tw_MultiPartFormPageItem.Title
+                            }).ToList();
+                }
+            }
 		}
 		#region System Filters
 		public class SystemFilters

@@ -1008,6 +1008,14 @@ namespace Galsanex.Platform.Application
 
                 return results;
             }
+
+            /// <summary>
+            /// The plans of the families the person belongs to (GetByPersonID) as a list.
+            /// </summary>
+            public static List<PaymentPlan.Full> GetListByPersonID(Guid PersonID, QueryModifier modifier = null)
+            {
+                return GetByPersonID(PersonID, modifier).PagedData;
+            }
         }
         #endregion
 

@@ -719,6 +719,60 @@ namespace Galsanex.Platform.Application
                 catch (Exception ex) { retVal += ValidationResultCollection.CreateException(ex.Message); }
                 return retVal;
             }
+
+            /// <summary>
+            /// The instalments of person-owned invoices on active payment plans run against a saved
+            /// payment method, for the end-user payment reminders: as the offline variant, with the
+            /// plan's payment profile in place of the check.
+            /// </summary>
+            public static IQueryable<Full> BuildSearchFullForPaymentPlanReminder(PlatformDataContext ctx, QueryModifier modifier, DateTime Now)
+            {
+                int person_scid = new Person().GetSystemClassId();
+                return from ps in ctx.tw_PaymentSchedules
+                       join i in ctx.tw_Invoices on ps.InvoiceID equals i.InvoiceID
+                       from pp in ctx.tw_PaymentPlans
+                       where i.PaymentPlanID == pp.PaymentPlanID
+                       where pp.Active && !pp.Hidden && !pp.IsPaidOffline && !i.Deleted && !i.IsCreditMemo && i.OwnerSystemClassID == person_scid
+                       let policy = ctx.tw_PaymentPlanPolicies.Where(x => x.PaymentPlanPolicyID == pp.PaymentPlanPolicyID).FirstOrDefault()
+                       let epp = ctx.tw_ExternalPaymentProfiles.Where(x => x.ExternalPaymentProfileID == pp.ExternalPaymentProfileID).FirstOrDefault()
+                       let person = ctx.tw_Persons.Where(x => x.PersonID == i.OwnerID).FirstOrDefault()
+                       let applied = ctx.tw_PaymentAppliedToInvoices.Where(a => a.InvoiceID == i.InvoiceID && a.Created <= Now).Sum(a => (decimal?)a.Amount) ?? 0
+                       let due_through = ctx.tw_PaymentSchedules.Where(x => x.InvoiceID == i.InvoiceID && x.PaymentDueDate.CompareTo(ps.PaymentDueDate) <= 0).Sum(x => (decimal?)x.AmountDue) ?? 0
+                       select new Full(ps)
+                       {
+                           PaymentScheduleID = ps.PaymentScheduleID,
+                           InvoiceID = ps.InvoiceID,
+                           PaymentDueDate = ps.PaymentDueDate,
+                           AmountDue = ps.AmountDue,
+                           LastRemindedDate = ps.LastRemindedDate,
+                           Paid = due_through <= applied,
+                           AmountRemaining = due_through - applied >= ps.AmountDue ? ps.AmountDue : due_through - applied,
+                           InvoiceNumber = i.InvoiceNumber,
+                           InvoiceDescription = i.InvoiceDescription,
+                           InvoiceDate = i.InvoiceDate,
+                           InvoiceAmount = i.Amount,
+                           InvoiceBalanceToday = i.Amount - applied,
+                           PaymentPlanID = pp.PaymentPlanID,
+                           FamilyID = pp.FamilyID,
+                           PersonID = i.OwnerID,
+                           PersonFirstname = person.Firstname,
+                           PersonLastname = person.Lastname,
+                           PersonEmailAddress = ctx.tw_EmailAddresses.Where(e => e.ParentID == i.OwnerID && e.Default).Select(e => e.Email).FirstOrDefault(),
+                           ExternalPaymentProfileID = (Guid?)epp.ExternalPaymentProfileID ?? Guid.Empty,
+                           EPPTypeOfPayment = epp.TypeOfPayment,
+                           EPPNickname = epp.Nickname,
+                           EPPQuickIdentifier = epp.QuickIdentifier,
+                           EPPSubType = epp.SubType,
+                           PaymentPlanPolicyID = (Guid?)policy.PaymentPlanPolicyID ?? Guid.Empty,
+                           PaymentPlanPolicyNotes = policy.FeeNotePublic,
+                           OfflineFlatFee = (decimal?)policy.OfflineFlatFee ?? 0,
+                           OfflinePercentage = policy.OfflinePercentage,
+                           CreditCardFlatFee = (decimal?)policy.CreditCardFlatFee ?? 0,
+                           CreditCardPercentage = policy.CreditCardPercentage,
+                           ACHFlatFee = (decimal?)policy.ACHFlatFee ?? 0,
+                           ACHPercentage = policy.ACHPercentage
+                       };
+            }
         }
 
         public class SystemFilters

@@ -8,6 +8,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Lib.Linq;
+using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
@@ -395,6 +396,24 @@ namespace Galsanex.Platform.Application
                 var selectLeft = left.Provider.CreateQuery(selectExpr);
 
                 return selectLeft as IQueryable<Guid>;
+            }
+
+            /// <summary>
+            /// The persons of the students Student's Enrollment Query finds (IncludeStudents),
+            /// and/or those students' active guardians (IncludeGuardians); with neither, none.
+            /// </summary>
+            [SystemFilter(typeof(Person), Title = "Enrollment Query", AdvancedUIViewName = typeof(Galsanex.Platform.Application.Views.PersonSystemFilters), AdvancedUICommand = "ENROLLMENTDEEPSEARCH", TitleMethodType = typeof(SystemFilters), TitleMethodName = "EmitAdvancedEnrollmentSearchDescription")]
+            public static IQueryable<Guid> EnrollmentDeepSearch(DataContext context, ParameterDictionary Parameters)
+            {
+                var studentIDs = Student.SystemFilters.EnrollmentDeepSearch(context, Parameters);
+                var students = context.GetTable<tw_Student>().Where(s => studentIDs.Contains(s.StudentID)).Select(s => s.PersonID);
+                var guardians = context.GetTable<tw_Guardian>().Where(g => g.Active && students.Contains(g.GuardianOfPersonID)).Select(g => g.PersonID);
+                bool includeStudents = Parameters.GetValueOr<bool>("IncludeStudents", false);
+                bool includeGuardians = Parameters.GetValueOr<bool>("IncludeGuardians", false);
+                if (includeStudents && includeGuardians) return students.Union(guardians);
+                if (includeStudents) return students;
+                if (includeGuardians) return guardians;
+                return students.Where(x => false);
             }
         }
     }

@@ -368,5 +368,13 @@ namespace Galsanex.Platform.Application
             // GetQualifierTitle.
             return p => p.Lastname + ", " + p.Firstname;
         }
+
+        /// <summary>
+        /// The application role codes the portals are secured with.
+        /// </summary>
+        public enum ApplicationRolesCore { GUARDIAN, DONOR }
+
+        /// <summary>The short form the views call for Person.App.Get.</summary>
+        public static Person Get(Guid PersonID) => App.Get(PersonID);
     }
 }

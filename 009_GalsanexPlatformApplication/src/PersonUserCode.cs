@@ -17,6 +17,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Lib.Tickets;
 using Galsanex.Common.Excel;
+using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
@@ -456,6 +457,116 @@ namespace Galsanex.Platform.Application
 				public string Firstname { get; set; }
 				public string Lastname { get; set; }
 				public string DefaultEmailAddressTitle { get; set; }
+			}
+
+			/// <summary>
+			/// Gives each person a new signup code, good for the configured number of months, and
+			/// e-mails them IntroText with the signup link from EmailAccountID (to OverrideEmail
+			/// when given, else the person's default address; persons with neither are skipped).
+			/// With simulate nothing is saved or sent and Data holds the List&lt;Email.Full&gt;.
+			/// </summary>
+			public static ValidationResultCollection GenerateCodesAndSendFor(List<Guid> PersonIDs, Guid EmailAccountID, string Subject, string IntroText, bool simulate = false, bool UseLeadsRedirect = false, string OverrideEmail = null)
+			{
+				var vrc = ValidationResultCollection.Success;
+				var account = EmailAccount.App.Get(EmailAccountID);
+				if (account == null)
+					return ValidationResultCollection.CreateException("The email account indicated does not exist!");
+				var emails = new List<Email.Full>();
+				int person_scid = new Person().GetSystemClassId();
+				using (TransactionScope ts = TransactionHelper.NewReadCommitted())
+				{
+					foreach (var PersonID in PersonIDs)
+					{
+						var person = Person.App.GetFull(PersonID);
+						var to = OverrideEmail ?? (person != null ? person.DefaultEmailAddressTitle : null);
+						if (string.IsNullOrEmpty(to)) continue;
+
+						var code = NewWithPersonID(PersonID);
+						code.UserCode = GenerateUserCode();
+						code.Expiration = DateTime.UtcNow.AddMonths(ClientSettings.SignupInvitationExpirationInMonths.GetValue());
+						var link = string.Format("{0}?id={1}{2}", ClientSettings.SignupWithCodeUrl.GetValue(), code.PersonUserCodeID, UseLeadsRedirect ? "&isLeads=true" : "");
+
+						var email = new Email.Full(Email.App.GetSimpleEmail(to, account.FromEmailAddress, PersonID, person_scid));
+						email.EmailAccountID = EmailAccountID;
+						email.Subject = Subject;
+						email.IsHtml = true;
+						email.Body = string.Format("<p>{0}</p><p><a href=\"{1}\">{1}</a></p>", IntroText, link);
+						emails.Add(email);
+						if (simulate) continue;
+
+						vrc += Update(code);
+						if (vrc.WasSuccessful)
+							vrc += EmailAccount.App.SendEmailFrom(account, email, true, false);
+						if (!vrc.WasSuccessful) return vrc;
+					}
+					if (!simulate) ts.Complete();
+				}
+				vrc.Data = emails;
+				return vrc;
+			}
+
+			/// <summary>
+			/// Sorts the persons for the send-signup-link form: those already tied to a user
+			/// (AlreadyHas, with the user name), those without a default email (HasNoEmail) and the
+			/// rest (GenerateFor); HitCount is how many will be mailed.
+			/// </summary>
+			public static object GetCandidates(List<Guid> PersonIDs)
+			{
+				var generateFor = new List<Person.Full>();
+				var hasNoEmail = new List<Person.Full>();
+				var alreadyHas = new List<object>();
+				foreach (var personID in PersonIDs.Distinct())
+				{
+					var person = Person.App.GetFull(personID);
+					if (person == null) continue;
+					var users = User.App.GetByPersonID(personID).PagedData;
+					var user = users == null ? null : users.FirstOrDefault();
+					if (user != null)
+						alreadyHas.Add(new { person.PersonID, person.Firstname, person.Lastname, user.UserName });
+					else if (string.IsNullOrEmpty(person.DefaultEmailAddressTitle))
+						hasNoEmail.Add(person);
+					else
+						generateFor.Add(person);
+				}
+				return new { GenerateFor = generateFor, AlreadyHas = alreadyHas, HasNoEmail = hasNoEmail, HitCount = generateFor.Count };
+			}
+
+			/// <summary>The candidates among the active guardians of the leads' students.</summary>
+			public static object GetGuardianCandidatesForLeads(List<Guid> LeadIDs)
+			{
+				using (var ctx = new PlatformDataContext(Data.Connection.GetConnectionString()))
+				{
+					var students = ctx.tw_Leads.Where(l => LeadIDs.Contains(l.LeadID) && l.StudentID != null).Select(l => l.tw_Student.PersonID);
+					return GetCandidates(GuardiansOf(ctx, students));
+				}
+			}
+
+			/// <summary>The candidates among the active guardians of the enrolled students.</summary>
+			public static object GetGuardianCandidatesForEnrollments(List<Guid> EnrollmentIDs)
+			{
+				using (var ctx = new PlatformDataContext(Data.Connection.GetConnectionString()))
+				{
+					return GetCandidates(GuardiansOf(ctx, StudentsOf(ctx, EnrollmentIDs)));
+				}
+			}
+
+			/// <summary>The candidates among the enrolled students themselves.</summary>
+			public static object GetStudentCandidatesForEnrollments(List<Guid> EnrollmentIDs)
+			{
+				using (var ctx = new PlatformDataContext(Data.Connection.GetConnectionString()))
+				{
+					return GetCandidates(StudentsOf(ctx, EnrollmentIDs).Distinct().ToList());
+				}
+			}
+
+			static IQueryable<Guid> StudentsOf(PlatformDataContext ctx, List<Guid> EnrollmentIDs)
+			{
+				return ctx.tw_Enrollments.Where(e => EnrollmentIDs.Contains(e.EnrollmentID)).Select(e => e.tw_Admission.tw_Student.PersonID);
+			}
+
+			static List<Guid> GuardiansOf(PlatformDataContext ctx, IQueryable<Guid> StudentPersonIDs)
+			{
+				return ctx.tw_Guardians.Where(g => g.Active && StudentPersonIDs.Contains(g.GuardianOfPersonID)).Select(g => g.PersonID).Distinct().ToList();
 			}
 		}
 

@@ -867,5 +867,8 @@ public partial class PublicDonationShape :
 		};
 	}
 	#endregion
+
+	/// <summary>The form the public donation views call: WithReconcile off.</summary>
+	public static PublicDonationShape NewWithLoggedInPersonIntact(Guid? DonorProfileID) => NewWithLoggedInPersonIntact(DonorProfileID, false);
 }
 }

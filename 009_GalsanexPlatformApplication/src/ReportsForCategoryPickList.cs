@@ -198,5 +198,7 @@ namespace Galsanex.Platform.Application
             return Items;
         }
 
+        /// <summary>The key GetItems reads the category code from.</summary>
+        public const string PROPERTY_REPORT_CATEGORY_CODE = "ReportCategoryCode";
     }
 }

@@ -104,6 +104,18 @@ namespace Galsanex.Platform.Application
 			{
 				return new Type[] { typeof(Event), typeof(Occurrence) };
 			}
+
+			/// <summary>
+			/// Resource types that at least one resource belongs to: the resource calendar shows one
+			/// calendar per such type.
+			/// </summary>
+			public static List<ResourceType.Full> GetTypesWithAttachedResources()
+			{
+				using (Data.PlatformDataContext ctx = Resource.NewDataContext)
+				{
+					return ResourceType.App.search_query(ctx).Where(rt => ctx.tw_Resources.Any(r => r.ResourceTypeID == rt.ResourceTypeID)).ToList();
+				}
+			}
 		}
 
 		/// <summary>

@@ -964,5 +964,10 @@ namespace Galsanex.Platform.Application
         }
         #endregion
         #endregion
+
+        /// <summary>
+        /// The date a school-day list opens at; the academic year's form maps its BeginDate here.
+        /// </summary>
+        public string StartDate { get; set; }
     }
 }

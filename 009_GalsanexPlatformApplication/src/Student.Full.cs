@@ -924,6 +924,16 @@ namespace Galsanex.Platform.Application
                 get;
                 set;
             }
+
+            /// <summary>
+            /// The Canvas user a student is being added from (the add-from-Canvas form).
+            /// </summary>
+            public int? CanvasUserID { get; set; }
+
+            /// <summary>
+            /// The term of a course row in the student's course list.
+            /// </summary>
+            public string TermTitle { get; set; }
         }
     }
 }

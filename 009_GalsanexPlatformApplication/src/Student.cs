@@ -540,6 +540,171 @@ namespace Galsanex.Platform.Application
 
 				return null;
 			} /* GetTimeline */
+
+            /// <summary>
+            /// The students enrolled in the term, else in any term of the school year, else in any
+            /// term overlapping BeginDate to EndDate (an unset date is no bound), in programs from
+            /// StartProgramID to EndProgramID by program order and in the program group when given.
+            /// Without ShowAttritionStudents, students whose admission has left as of today (its
+            /// latest log has a leaving status and date on or before today, as SearchFull reads
+            /// it) are left out.
+            /// </summary>
+            public static List<Full> FindBy(Guid? TermID, Guid? SuperTermID, DateTime? BeginDate, DateTime? EndDate, Guid? StartProgramID, Guid? EndProgramID, Guid? ProgramGroupID, bool ShowAttritionStudents)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var termIDs = ctx.tw_Terms.ToList().Where(t =>
+                        TermID.HasValue ? t.TermID == TermID.Value
+                        : SuperTermID.HasValue ? t.SuperTermID == SuperTermID.Value
+                        : (!EndDate.HasValue || (t.BeginDate.ToDateTimeNullable() ?? DateTime.MinValue) <= EndDate.Value)
+                            && (!BeginDate.HasValue || (t.EndDate.ToDateTimeNullable() ?? DateTime.MaxValue) >= BeginDate.Value))
+                        .Select(t => t.TermID).ToList();
+
+                    var programs = ctx.tw_Programs.ToList();
+                    Func<Guid?, int?> orderOf = id => programs.Where(p => p.ProgramID == id).Select(p => (int?)p.Order).FirstOrDefault();
+                    var startOrder = orderOf(StartProgramID);
+                    var endOrder = orderOf(EndProgramID);
+                    var grouped = ProgramGroupID.HasValue ? ctx.GetTable<tw_ProgramGroupJoinProgram>().Where(g => g.ProgramGroupID == ProgramGroupID.Value).Select(g => g.ProgramID).ToList() : null;
+                    var programIDs = programs.Where(p => (!startOrder.HasValue || p.Order >= startOrder.Value) && (!endOrder.HasValue || p.Order <= endOrder.Value)
+                        && (grouped == null || grouped.Contains(p.ProgramID))).Select(p => p.ProgramID).ToList();
+
+                    var admissionIDs = from e in ctx.tw_Enrollments
+                                       join tjp in ctx.tw_TermJoinPrograms on e.TermJoinProgramID equals tjp.TermJoinProgramID
+                                       where termIDs.Contains(tjp.TermID) && programIDs.Contains(tjp.ProgramID)
+                                       select e.AdmissionID;
+                    if (!ShowAttritionStudents)
+                    {
+                        var today_str = Galsanex.Common.Lib.Extension.ToProperString(ClientSettingsHelper.ClientNow());
+                        var left = from a in ctx.tw_Admissions
+                                   let log = a.tw_AdmissionLogs.Where(al => string.Compare(al.BeginDate, today_str) <= 0).OrderByDescending(al => al.BeginDate).FirstOrDefault()
+                                   where log != null && log.LeftStatusID != null && log.LeftDate != null && log.LeftDate != "" && string.Compare(today_str, log.LeftDate) >= 0
+                                   select a.AdmissionID;
+                        admissionIDs = admissionIDs.Where(id => !left.Contains(id));
+                    }
+                    var studentIDs = ctx.tw_Admissions.Where(a => admissionIDs.Contains(a.AdmissionID)).Select(a => a.StudentID);
+                    return search_query(ctx, null).Where(s => studentIDs.Contains(s.StudentID)).ToList();
+                }
+            }
+
+            /// <summary>
+            /// One row per active condition of each student enrolled by the term and program
+            /// choices, limited to the given conditions that are not marked ExcludeCondition (all when none are given) and to the
+            /// birthday range (dates of birth are text, compared once read).
+            /// </summary>
+            public static PagedResult<Full> GetStudentsWithConditions(Guid? TermID, Guid? SuperTermID, Guid? ProgramID, string ChooseTermType, Guid? ProgramGroupID, Guid? StartProgramID, Guid? EndProgramID, string ChooseProgramType, string BirthdayBefore, string BirthdayAfter, List<HealthCondition.Full> HealthConditions, QueryModifier modifier)
+            {
+                var conditionIDs = HealthConditions == null || HealthConditions.Count == 0 ? null : HealthConditions.Where(x => !x.ExcludeCondition).Select(x => x.HealthConditionID).ToList();
+                var severities = new HealthConditionSeverityPickList().GetItems();
+                using (var ctx = NewDataContext)
+                {
+                    var personIDs = EnrolledPersonIDs(ctx, TermID, SuperTermID, ProgramID, ChooseTermType, ProgramGroupID, StartProgramID, EndProgramID, ChooseProgramType);
+                    var rows = (from s in ctx.tw_Students
+                                join p in ctx.tw_Persons on s.PersonID equals p.PersonID
+                                join hi in ctx.tw_HealthInfos on s.PersonID equals hi.PersonID
+                                join j in ctx.tw_HealthConditionJoinHealthInfos on hi.HealthInfoID equals j.HealthInfoID
+                                join c in ctx.tw_HealthConditions on j.HealthConditionID equals c.HealthConditionID
+                                where personIDs.Contains(s.PersonID) && j.Active && (conditionIDs == null || conditionIDs.Contains(c.HealthConditionID))
+                                select new Full
+                                {
+                                    StudentID = s.StudentID,
+                                    PersonID = s.PersonID,
+                                    Firstname = p.Firstname,
+                                    Lastname = p.Lastname,
+                                    SearchName = s.SearchName,
+                                    DateOfBirth = p.DateOfBirth,
+                                    HealthInfoID = hi.HealthInfoID,
+                                    HealthConditionJoinHealthInfoID = j.HealthConditionJoinHealthInfoID,
+                                    HealthConditionID = c.HealthConditionID,
+                                    HealthConditionTitle = c.Title,
+                                    HealthConditionType = c.Type,
+                                    HealthConditionDescription = c.Description,
+                                    HealthConditionSeverity = j.Severity,
+                                    HealthConditionSymptoms = j.Symptoms,
+                                    HealthConditionTreatment = j.Treatment,
+                                    HealthConditionVerified = j.Verified,
+                                    HealthConditionNotes = j.Notes,
+                                    HealthConditionContactPhysician = j.ContactPhysician,
+                                    HealthConditionContactGuardian = j.ContactGuardian,
+                                    HealthConditionActive = j.Active
+                                }).ToList();
+                    // Severity is shown by the pick list's text for its value.
+                    foreach (var row in rows)
+                        row.HealthConditionSeverityDisplay = severities.Where(x => x.Value == row.HealthConditionSeverity.ToString()).Select(x => x.Text).FirstOrDefault();
+                    return InBirthdayRange(rows, BirthdayBefore, BirthdayAfter).AsQueryable().Apply(ctx, modifier, f => f);
+                }
+            }
+            /// <summary>
+            /// The persons of the students whose enrollments match the term and program choices,
+            /// narrowed by program or program group as EnrollmentDeepSearch does.
+            /// </summary>
+            static IQueryable<Guid> EnrolledPersonIDs(PlatformDataContext ctx, Guid? TermID, Guid? SuperTermID, Guid? ProgramID, string ChooseTermType, Guid? ProgramGroupID, Guid? StartProgramID, Guid? EndProgramID, string ChooseProgramType)
+            {
+                var shape = new EnrollmentQueryParameterShape { TermID = TermID, SuperTermID = SuperTermID, ProgramID = ProgramID, ChooseTermType = ChooseTermType, ProgramGroupID = ProgramGroupID, StartProgramID = StartProgramID, EndProgramID = EndProgramID, ChooseProgramType = ChooseProgramType };
+                var enrollmentIDs = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(ctx, shape, false);
+                var enrollments = ctx.tw_Enrollments.Where(e => enrollmentIDs.Contains(e.EnrollmentID));
+                if (ChooseProgramType == "By Program" && ProgramID.HasValue) enrollments = enrollments.Where(x => x.tw_TermJoinProgram.ProgramID == ProgramID);
+                else if (ChooseProgramType == "By Program Group" && ProgramGroupID.HasValue) enrollments = enrollments.Where(x => ctx.GetTable<tw_ProgramGroupJoinProgram>().Where(pg => pg.ProgramGroupID == ProgramGroupID).Select(pg => pg.ProgramID).Contains(x.tw_TermJoinProgram.ProgramID));
+                return enrollments.Select(e => e.tw_Admission.tw_Student.PersonID);
+            }
+
+            /// <summary>
+            /// Keeps rows born before BirthdayBefore and after BirthdayAfter; an empty bound is no
+            /// bound, and a row whose date of birth does not read as a date is dropped by a bound.
+            /// </summary>
+            static List<Full> InBirthdayRange(List<Full> rows, string BirthdayBefore, string BirthdayAfter)
+            {
+                var before = BirthdayBefore.ToDateTimeNullable();
+                var after = BirthdayAfter.ToDateTimeNullable();
+                if (before == null && after == null)
+                    return rows;
+                return rows.Where(x =>
+                {
+                    DateTime dob;
+                    if (!DateTime.TryParse(x.DateOfBirth, out dob)) return false;
+                    return (before == null || dob < before) && (after == null || dob > after);
+                }).ToList();
+            }
+
+            /// <summary>
+            /// Students registered in the course. ShowLeft as in CourseShowLeftPickList: "Show" keeps
+            /// everyone, "OnlyLeft" only students who have left, anything else hides them. Each row
+            /// opens in the given view.
+            /// </summary>
+            public static PagedResult<Full> GetListByCourseID(Guid CourseID, QueryModifier modifier = null, string ShowLeft = null, string ViewName = null)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var studentIDs = ctx.tw_Registrations.Where(r => r.CourseID == CourseID).Select(r => r.tw_Enrollment.tw_Admission.StudentID).Distinct().ToList();
+                    var left = studentIDs.ToDictionary(id => id, id => IsCurrentlyLeft(id));
+
+                    if (ShowLeft == CourseShowLeftPickList.OnlyLeft) studentIDs = studentIDs.Where(id => left[id] != null).ToList();
+                    else if (ShowLeft != CourseShowLeftPickList.ShowLeft) studentIDs = studentIDs.Where(id => left[id] == null).ToList();
+
+                    return search_query(ctx, modifier).Where(s => studentIDs.Contains(s.StudentID)).Apply(ctx, modifier, s =>
+                    {
+                        s.LeftStatus = left[s.StudentID];
+                        s.Left = s.LeftStatus != null;
+                        s.ViewName = ViewName;
+                        return s;
+                    });
+                }
+            }
+
+            /// <summary>
+            /// The course's students for an associate: those who have left are hidden.
+            /// </summary>
+            public static PagedResult<Full> GetListByCourseIDForAssociate(Guid CourseID, QueryModifier modifier = null)
+            {
+                return GetListByCourseID(CourseID, modifier, CourseShowLeftPickList.HideAttrition, null);
+            }
+
+            /// <summary>
+            /// The course's current students (those who have left are hidden).
+            /// </summary>
+            public static PagedResult<Full> GetListByCourseID(Guid CourseID)
+            {
+                return GetListByCourseID(CourseID, null, CourseShowLeftPickList.HideAttrition, null);
+            }
         }
     }
 }

@@ -15,6 +15,7 @@ using Data = Galsanex.Platform.Application.Data;
 using System.Text.RegularExpressions;
 using System.Transactions;
 using Galsanex.Common.Admin;
+using Galsanex.Platform.Application.Data;
 
 namespace Galsanex.Platform.Application
 {
@@ -681,6 +682,65 @@ namespace Galsanex.Platform.Application
                 return st;
             }
 
+            /// <summary>
+            /// The academic years holding a term the admission is enrolled in.
+            /// </summary>
+            private static IQueryable<tw_SuperTerm> enrolled_super_terms(PlatformDataContext ctx, Guid AdmissionID)
+            {
+                return (from e in ctx.tw_Enrollments
+                        join tjp in ctx.tw_TermJoinPrograms on e.TermJoinProgramID equals tjp.TermJoinProgramID
+                        join t in ctx.tw_Terms on tjp.TermID equals t.TermID
+                        join st in ctx.tw_SuperTerms on t.SuperTermID equals st.SuperTermID
+                        where e.AdmissionID == AdmissionID
+                        select st).Distinct();
+            }
+
+            /// <summary>
+            /// Of the admission's academic years that have begun by the given date, the latest ones
+            /// (as Term.App.GetLatestFor does for terms). Dates are yyyy-MM-dd text.
+            /// </summary>
+            public static List<SuperTerm> GetLatestFor(Guid AdmissionID, string Date)
+            {
+                var date = Convert.ToDateTime(Date).ToProperString();
+                using (var ctx = NewDataContext)
+                {
+                    var begun = enrolled_super_terms(ctx, AdmissionID).Where(st => string.Compare(st.BeginDate, date) <= 0).ToList();
+                    var latest = begun.Select(st => st.BeginDate).OrderByDescending(d => d).FirstOrDefault();
+                    return begun.Where(st => st.BeginDate == latest).OrderBy(st => st.Title).Select(st => new SuperTerm(st)).ToList();
+                }
+            }
+
+            /// <summary>
+            /// The admission's academic years whose begin and end dates cover the given date.
+            /// </summary>
+            public static List<SuperTerm> GetByDateFor(Guid AdmissionID, string Date)
+            {
+                var date = Convert.ToDateTime(Date).ToProperString();
+                using (var ctx = NewDataContext)
+                {
+                    return enrolled_super_terms(ctx, AdmissionID)
+                        .Where(st => string.Compare(st.BeginDate, date) <= 0 && string.Compare(st.EndDate, date) >= 0)
+                        .ToList().OrderBy(st => st.Title).Select(st => new SuperTerm(st)).ToList();
+                }
+            }
+
+            /// <summary>
+            /// The academic years of the courses that have progress snapshots released to parents
+            /// and in which a ward of the logged-in guardian is registered. Null when nobody is
+            /// logged in.
+            /// </summary>
+            public static List<SuperTerm> GetUsedBySnapshotsForLoggedInGuardian()
+            {
+                var person = Person.App.GetLoggedInPerson();
+                if (person == null) return null;
+                using (var ctx = NewDataContext)
+                {
+                    var wards = ctx.tw_Guardians.Where(g => g.PersonID == person.PersonID && g.Active).Select(g => g.GuardianOfPersonID);
+                    var courses = ctx.tw_Registrations.Where(r => wards.Contains(r.tw_Enrollment.tw_Admission.tw_Student.PersonID)).Select(r => r.CourseID);
+                    var years = ctx.tw_GradebookStudentProgresses.Where(s => s.ReleaseToParents && courses.Contains(s.CourseID)).Select(s => s.tw_Course.tw_Term.SuperTermID);
+                    return ctx.tw_SuperTerms.Where(t => years.Contains((Guid?)t.SuperTermID)).ToList().Select(t => new SuperTerm(t)).ToList();
+                }
+            }
         }
 
 
@@ -811,5 +871,10 @@ namespace Galsanex.Platform.Application
             public override System.Type FinderType { get { return typeof(Views.SuperTermView); } }
             public override bool IsPublic { get { return true; } set { base.IsPublic = value; } }
         }
+
+        /// <summary>
+        /// Used for the Deep Copy screen: the code of the year being copied.
+        /// </summary>
+        public string OriginalCodeForDeepCopy { get; set; }
     }
 }
