@@ -6,7 +6,8 @@
 # this runs as root, since PostgreSQL refuses root), builds stubs/SqlServer when its sources are newer
 # than its build, starts it in the background (the replacement for SQL Server that speaks TDS on
 # 127.0.0.1:1433 and hands on to that PostgreSQL; log in obj/sqlserver.log) and waits until port 1433
-# answers. The databases (jalmevo, shared, features) are made in that cluster on first use.
+# answers. The connection strings' databases (jalmevo, shared, features) are made, where missing,
+# before it listens (--make), so that no login waits for one; any other is made on first use.
 # stop: ends both.
 set -euo pipefail
 
@@ -56,9 +57,9 @@ start() {
     dotnet build "$stub/SqlServer.csproj" -nologo -v:q -clp:ErrorsOnly >/dev/null
   fi
   nohup dotnet "$dll" --port $port --pg-host 127.0.0.1 --pg-port $pg_port --pg-user postgres \
-    --scripts "$root/009_GalsanexPlatformApplication/src/Data/Sql" >>"$log" 2>&1 </dev/null &
+    --scripts "$root/009_GalsanexPlatformApplication/src/Data/Sql" --make jalmevo,shared,features >>"$log" 2>&1 </dev/null &
   echo $! >"$pidfile"
-  for _ in $(seq 1 60); do
+  for _ in $(seq 1 600); do
     if answers $port; then
       echo "sqlserver.sh: listening on 127.0.0.1:$port (pid $(cat "$pidfile")), PostgreSQL on 127.0.0.1:$pg_port"
       return

@@ -6,6 +6,9 @@
 //
 //   dotnet SqlServer.dll [--port 1433] [--pg-host 127.0.0.1] [--pg-port 5433] [--pg-user postgres]
 //                        [--pg-password ""] [--scripts 009_GalsanexPlatformApplication/src/Data/Sql]
+//                        [--make jalmevo,shared,features]
+// --make: databases made (if missing) before it listens, so that no client's login (Connect Timeout=5)
+// waits for a database to be made.
 using System;
 using System.IO;
 using System.Net;
@@ -23,6 +26,7 @@ namespace SqlServer
             var pg = new NpgsqlConnectionStringBuilder { Host = "127.0.0.1", Port = 5433, Username = "postgres" };
             string stubFolder = FindUp(AppContext.BaseDirectory, "SqlServer.csproj") ?? AppContext.BaseDirectory;
             string root = FindUp(AppContext.BaseDirectory, "Galsanex.sln");
+            string make = null;
             string scripts = root == null ? null : Path.Combine(root, "009_GalsanexPlatformApplication", "src", "Data", "Sql");
             for (int i = 0; i < args.Length; i++)
             {
@@ -35,12 +39,15 @@ namespace SqlServer
                     case "--pg-user": pg.Username = value; i++; break;
                     case "--pg-password": pg.Password = value; i++; break;
                     case "--scripts": scripts = value; i++; break;
+                    case "--make": make = value; i++; break;
                     default:
-                        Console.Error.WriteLine("usage: SqlServer [--port N] [--pg-host H] [--pg-port N] [--pg-user U] [--pg-password P] [--scripts FOLDER]");
+                        Console.Error.WriteLine("usage: SqlServer [--port N] [--pg-host H] [--pg-port N] [--pg-user U] [--pg-password P] [--scripts FOLDER] [--make DB,DB…]");
                         return 2;
                 }
             }
             Databases.Configure(pg.ConnectionString, stubFolder, scripts);
+            foreach (string database in (make ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+                Databases.Open(database).Dispose();
 
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();

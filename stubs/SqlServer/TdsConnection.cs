@@ -273,13 +273,24 @@ namespace SqlServer
                     name = r.Unicode(nameLength);
                 r.UInt16();  // option flags
                 var parameters = new List<(SqlParam Param, TdsType Type)>();
-                while (!r.AtEnd && r.Peek() != 0x80 && r.Peek() != 0xFE && r.Peek() != 0xFF)
+                try
                 {
-                    string paramName = r.BVarChar();
-                    byte status = r.Byte();
-                    var type = TdsType.Read(r);
-                    object value = type.ReadValue(r);
-                    parameters.Add((new SqlParam { Name = paramName, TypeName = type.Name, Value = value, IsOutput = (status & 0x01) != 0 }, type));
+                    while (!r.AtEnd && r.Peek() != 0x80 && r.Peek() != 0xFE && r.Peek() != 0xFF)
+                    {
+                        string paramName = r.BVarChar();
+                        byte status = r.Byte();
+                        var type = TdsType.Read(r);
+                        object value = type.ReadValue(r);
+                        parameters.Add((new SqlParam { Name = paramName, TypeName = type.Name, Value = value, IsOutput = (status & 0x01) != 0 }, type));
+                    }
+                }
+                catch (NotSupportedException e)
+                {
+                    // A parameter of a kind this doesn't read (table-valued, CLR type …): the rest of the request can't be read either.
+                    var sink = new TdsSink(packets, true, answer) { Statement = name };
+                    sink.Error(50000, e.Message);
+                    sink.FinishProc(null, new List<(int, SqlParam, TdsType)>(), false);
+                    return;
                 }
                 if (!r.AtEnd)
                     r.Byte();

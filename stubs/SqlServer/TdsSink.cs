@@ -189,7 +189,7 @@ namespace SqlServer
             }
             foreach (var (ordinal, param, type) in outputs)
             {
-                var t = type.ForReturn();
+                var t = type.ForReturn(param.Value);
                 w.Byte(TokenReturnValue);
                 w.UInt16(ordinal);
                 w.BVarChar(param.Name);
@@ -197,7 +197,18 @@ namespace SqlServer
                 w.Int32(0);     // UserType
                 w.UInt16(0);    // Flags
                 t.WriteTypeInfo(w);
-                t.WriteValue(w, param.Value);
+                var value = new TdsWriter();
+                try
+                {
+                    t.WriteValue(value, param.Value);
+                }
+                catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException || e is InvalidOperationException)
+                {
+                    Program.Log($"output parameter {param.Name} ({param.TypeName}) can't take {param.Value}: {e.Message}; sent as NULL");
+                    value = new TdsWriter();
+                    t.WriteValue(value, null);
+                }
+                w.Bytes(value.Buffer, 0, value.Length);
             }
             WriteDone(w, TokenDoneProc, (HadError ? DoneError : 0) | (more ? DoneMore : 0), 0, 0);
             if (!more)

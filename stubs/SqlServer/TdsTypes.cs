@@ -344,9 +344,14 @@ namespace SqlServer
         }
 
         /// <summary>The type an output parameter's value goes back in: the one it came in, written with a
-        /// length where it came without one (the fixed kinds have no NULL).</summary>
-        public TdsType ForReturn()
+        /// length where it came without one (the fixed kinds have no NULL), max where the value is longer.</summary>
+        public TdsType ForReturn(object value)
         {
+            int length = value is string s ? s.Length * 2 : value is byte[] b ? b.Length : 0;
+            if (length > MaxLength && (Token == NVarChar || Token == NChar || Token == BigVarChar || Token == BigChar))
+                return new TdsType { Token = NVarChar, MaxLength = 0xFFFF, Collation = DefaultCollation, Name = "nvarchar(max)" };
+            if (length > MaxLength && (Token == BigVarBin || Token == BigBinary))
+                return new TdsType { Token = BigVarBin, MaxLength = 0xFFFF, Name = "varbinary(max)" };
             switch (Token)
             {
                 case Int1: case Int2: case Int4: case Int8: return new TdsType { Token = IntN, MaxLength = MaxLength, Name = Name };
