@@ -54,7 +54,7 @@ start() {
     return
   fi
   if [ ! -f "$dll" ] || [ -n "$(find "$stub" -maxdepth 1 \( -name '*.cs' -o -name '*.csproj' \) -newer "$dll" | head -n 1)" ]; then
-    dotnet build "$stub/SqlServer.csproj" -nologo -v:q -clp:ErrorsOnly >/dev/null
+    dotnet build "$stub/SqlServer.csproj" -nologo -v:q -clp:ErrorsOnly >"$root/obj/sqlserver-build.log" || { cat "$root/obj/sqlserver-build.log" >&2; exit 1; }
   fi
   nohup dotnet "$dll" --port $port --pg-host 127.0.0.1 --pg-port $pg_port --pg-user postgres \
     --scripts "$root/009_GalsanexPlatformApplication/src/Data/Sql" --make jalmevo,shared,features >>"$log" 2>&1 </dev/null &
