@@ -1,0 +1,394 @@
+// stubs/SqlServer (the SQL Server replacement): turns one parsed T-SQL fragment into PostgreSQL text.
+// The fragment's own tokens are copied, except for the nodes that differ between the two dialects
+// (names, variables, functions, types, TOP, APPLY, LIKE …), which are written anew. Names are
+// lower-cased and double-quoted; dbo is PostgreSQL's public schema. Variables become $n
+// parameters of the statement (or "@name" inside a function body).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+
+namespace SqlServer
+{
+    /// <summary>A variable of a batch (or a parameter of sp_executesql).</summary>
+    public sealed class Variable
+    {
+        public string Name;
+        public string TypeName;
+        public object Value;
+        public string TempTable;   // a table variable: the temp table that holds it
+        public SqlParam Param;     // the caller's parameter, for output values
+    }
+
+    /// <summary>Raised for T-SQL the translation can't carry; Number is SQL Server's error number.</summary>
+    public sealed class TsqlException : Exception
+    {
+        public readonly int Number;
+        public TsqlException(int number, string message) : base(message) { Number = number; }
+    }
+
+    public sealed partial class Translator
+    {
+        readonly IList<TSqlParserToken> toks;
+        readonly Dictionary<int, List<TSqlFragment>> starts = new Dictionary<int, List<TSqlFragment>>();
+        readonly HashSet<TSqlFragment> active = new HashSet<TSqlFragment>();
+        readonly Func<string, Variable> lookup;
+        StringBuilder sb = new StringBuilder();
+        /// <summary>Variables the text refers to, in $n order.</summary>
+        public readonly List<Variable> Used = new List<Variable>();
+        /// <summary>Inside a function body variables are written as "@name", not as $n.</summary>
+        public bool FunctionBody;
+        /// <summary>The last statement's row count, for @@ROWCOUNT.</summary>
+        public long RowCount;
+        /// <summary>The session's open transactions, for @@TRANCOUNT.</summary>
+        public int TranCount;
+
+        public Translator(TSqlFragment root, Func<string, Variable> lookup)
+        {
+            toks = root.ScriptTokenStream;
+            this.lookup = lookup;
+            root.Accept(new Collector(this));
+            foreach (var l in starts.Values) l.Sort((a, b) => b.LastTokenIndex - a.LastTokenIndex);
+        }
+
+        sealed class Collector : TSqlFragmentVisitor
+        {
+            readonly Translator t;
+            public Collector(Translator t) { this.t = t; }
+            public override void Visit(TSqlFragment f)
+            {
+                if (f.FirstTokenIndex < 0 || !IsSpecial(f)) return;
+                if (!t.starts.TryGetValue(f.FirstTokenIndex, out var l)) t.starts[f.FirstTokenIndex] = l = new List<TSqlFragment>();
+                l.Add(f);
+            }
+        }
+
+        static bool IsSpecial(TSqlFragment f)
+        {
+            switch (f)
+            {
+                case Identifier _: case SchemaObjectName _: case VariableReference _: case GlobalVariableExpression _:
+                case VariableTableReference _: case FunctionCall _: case ConvertCall _: case TryConvertCall _: case TryCastCall _:
+                case DataTypeReference _: case SelectScalarExpression _: case UnqualifiedJoin _: case NamedTableReference _:
+                case LikePredicate _: case IIfCall _: case ParameterlessCall _: case WithCtesAndXmlNamespaces _:
+                case ColumnReferenceExpression _: case LeftFunctionCall _: case RightFunctionCall _:
+                case AssignmentSetClause _: case OutputClause _: case SelectSetVariable _: case OutputIntoClause _:
+                case InsertSpecification _: case DeleteSpecification _: case UpdateSpecification _:
+                case SelectStatement _: case IntegerLiteral _: case StringLiteral _: case BinaryLiteral _: case MoneyLiteral _:
+                    return true;
+                case QuerySpecification q: return q.TopRowFilter != null;
+                default: return false;
+            }
+        }
+
+        /// <summary>The PostgreSQL text of a fragment.</summary>
+        public string Text(TSqlFragment f)
+        {
+            var keep = sb; sb = new StringBuilder();
+            Node(f);
+            var s = sb.ToString(); sb = keep;
+            return s.Trim().TrimEnd(';').Trim();
+        }
+
+        void Node(TSqlFragment f)
+        {
+            if (f == null) return;
+            if (f.FirstTokenIndex >= 0 && IsSpecial(f) && active.Add(f))
+            {
+                try { Special(f); } finally { active.Remove(f); }
+            }
+            else Tokens(f.FirstTokenIndex, f.LastTokenIndex);
+        }
+
+        void Tokens(int from, int to)
+        {
+            for (int i = from; i <= to && i >= 0;)
+            {
+                TSqlFragment g = null;
+                if (starts.TryGetValue(i, out var l)) g = l.FirstOrDefault(x => x.LastTokenIndex <= to && !active.Contains(x));
+                if (g != null) { Node(g); i = g.LastTokenIndex + 1; }
+                else Token(toks[i++]);
+            }
+        }
+
+        void Token(TSqlParserToken t)
+        {
+            switch (t.TokenType)
+            {
+                case TSqlTokenType.Semicolon: return;
+                case TSqlTokenType.UnicodeStringLiteral: sb.Append(t.Text.Substring(1)); return;
+                case TSqlTokenType.QuotedIdentifier: sb.Append(Quote(Unbracket(t.Text))); return;
+                case TSqlTokenType.SingleLineComment: sb.Append(t.Text.TrimEnd('\r', '\n')).Append('\n'); return;
+                default: sb.Append(t.Text); return;
+            }
+        }
+
+        void Between(TSqlFragment a, TSqlFragment b) => Tokens(a.LastTokenIndex + 1, b.FirstTokenIndex - 1);
+        void Append(string s) => sb.Append(s);
+
+        static string Unbracket(string s) =>
+            s.Length > 1 && (s[0] == '[' || s[0] == '"') ? s.Substring(1, s.Length - 2).Replace("]]", "]").Replace("\"\"", "\"") : s;
+
+        public static string Quote(string name) => "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
+
+        /// <summary>A table or function name: server, database and dbo dropped (dbo is public).</summary>
+        public static string Name(SchemaObjectName n)
+        {
+            var schema = n.SchemaIdentifier?.Value;
+            var b = n.BaseIdentifier.Value;
+            if (schema == null || schema.Equals("dbo", StringComparison.OrdinalIgnoreCase)) return Quote(b);
+            if (schema.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase)) return "sys." + Quote("information_schema_" + b);
+            return Quote(schema) + "." + Quote(b);
+        }
+
+        string Param(Variable v)
+        {
+            if (FunctionBody) return Quote(v.Name);
+            int i = Used.IndexOf(v);
+            if (i < 0) { Used.Add(v); i = Used.Count - 1; }
+            // Strings compare case-insensitively, as under SQL Server's default collation.
+            return v.TypeName != null && Types.IsString(Types.ToPg(v.TypeName)) || v.TypeName == null && v.Value is string
+                ? "($" + (i + 1) + " COLLATE tsql_ci)" : "$" + (i + 1);
+        }
+
+        public string ParamOf(Variable v) => Param(v);
+
+        public Variable Var(string name)
+        {
+            var v = lookup(name);
+            if (v == null) throw new TsqlException(137, "Must declare the scalar variable \"" + name + "\".");
+            return v;
+        }
+
+        void List(IEnumerable<TSqlFragment> items, string sep = ", ")
+        {
+            bool first = true;
+            foreach (var x in items) { if (!first) Append(sep); first = false; Node(x); }
+        }
+
+        void Special(TSqlFragment f)
+        {
+            switch (f)
+            {
+                case Identifier id: Append(Quote(id.Value)); break;
+                case SchemaObjectName n: Append(Name(n)); break;
+                case VariableReference v: Append(Param(Var(v.Name))); break;
+                case VariableTableReference vt:
+                    Append(Quote(Var(vt.Variable.Name).TempTable ?? throw new TsqlException(1087, "Must declare the table variable \"" + vt.Variable.Name + "\".")));
+                    if (vt.Alias != null) { Append(" AS "); Node(vt.Alias); }
+                    break;
+                case GlobalVariableExpression g: Append(Global(g.Name)); break;
+                case ColumnReferenceExpression c:
+                    var ids = c.MultiPartIdentifier?.Identifiers;
+                    if (ids != null && ids.Count > 2) { Node(ids[ids.Count - 2]); Append("."); Node(ids[ids.Count - 1]); }
+                    else Tokens(f.FirstTokenIndex, f.LastTokenIndex);
+                    break;
+                case IntegerLiteral i: Append(i.Value); break;
+                case StringLiteral s: Append("'" + s.Value.Replace("'", "''") + "'"); break;
+                case MoneyLiteral m: Append(m.Value.TrimStart('$')); break;
+                case BinaryLiteral b: Append("'\\x" + b.Value.Substring(2) + "'::bytea"); break;
+                case DataTypeReference d: Append(Types.ToPg(d)); break;
+                case FunctionCall fc: Function(fc); break;
+                case LeftFunctionCall l: Append("left("); List(l.Parameters); Append(")"); break;
+                case RightFunctionCall r: Append("right("); List(r.Parameters); Append(")"); break;
+                case ConvertCall cv: Convert(cv.DataType, cv.Parameter, cv.Style); break;
+                case TryConvertCall tc: Convert(tc.DataType, tc.Parameter, tc.Style); break;
+                case TryCastCall tcc: Convert(tcc.DataType, tcc.Parameter, null); break;
+                case IIfCall iif: Append("CASE WHEN "); Node(iif.Predicate); Append(" THEN "); Node(iif.ThenExpression); Append(" ELSE "); Node(iif.ElseExpression); Append(" END"); break;
+                case ParameterlessCall p:
+                    Append(p.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp ? "LOCALTIMESTAMP" : "'galsanex'");
+                    break;
+                case SelectScalarExpression se:
+                    Node(se.Expression);
+                    if (se.ColumnName != null) Append(" AS " + Quote(se.ColumnName.Value));
+                    break;
+                case UnqualifiedJoin uj:
+                    Node(uj.FirstTableReference);
+                    switch (uj.UnqualifiedJoinType)
+                    {
+                        case UnqualifiedJoinType.CrossApply: Append(" CROSS JOIN LATERAL "); Node(uj.SecondTableReference); break;
+                        case UnqualifiedJoinType.OuterApply: Append(" LEFT JOIN LATERAL "); Node(uj.SecondTableReference); Append(" ON TRUE"); break;
+                        default: Between(uj.FirstTableReference, uj.SecondTableReference); Node(uj.SecondTableReference); break;
+                    }
+                    break;
+                case NamedTableReference nt:
+                    Node(nt.SchemaObject);
+                    if (nt.Alias != null) { Append(" AS "); Node(nt.Alias); }
+                    break;
+                case LikePredicate lp:
+                    // SQL Server's default collation is case-insensitive: ILIKE, under the default collation
+                    // (PostgreSQL can't LIKE under the case-insensitive one the tables use).
+                    Append("("); Node(lp.FirstExpression); Append(") COLLATE \"default\"");
+                    Append(lp.NotDefined ? " NOT ILIKE (" : " ILIKE ("); Node(lp.SecondExpression); Append(") COLLATE \"default\"");
+                    if (lp.EscapeExpression != null) { Append(" ESCAPE "); Node(lp.EscapeExpression); }
+                    break;
+                case WithCtesAndXmlNamespaces w:
+                    Append("WITH RECURSIVE "); List(w.CommonTableExpressions);
+                    break;
+                case QuerySpecification q:
+                    // TOP (n) → LIMIT n at the end of the query.
+                    Tokens(q.FirstTokenIndex, q.TopRowFilter.FirstTokenIndex - 1);
+                    Tokens(q.TopRowFilter.LastTokenIndex + 1, q.LastTokenIndex);
+                    if (q.TopRowFilter.Percent) throw new TsqlException(50000, "TOP … PERCENT is not supported.");
+                    Append(" LIMIT "); Node(q.TopRowFilter.Expression);
+                    break;
+                case SelectStatement ss:
+                    if (ss.Into != null)
+                    {
+                        Tokens(ss.FirstTokenIndex, ss.Into.FirstTokenIndex - 1);
+                        if (ss.Into.BaseIdentifier.Value.StartsWith("#")) Append("TEMP ");
+                        Tokens(ss.Into.FirstTokenIndex, ss.LastTokenIndex);
+                    }
+                    else Tokens(ss.FirstTokenIndex, ss.LastTokenIndex);
+                    break;
+                case AssignmentSetClause a:
+                    if (a.Variable != null) throw new TsqlException(50000, "SET @variable = column = … is not supported.");
+                    var cids = a.Column.MultiPartIdentifier.Identifiers;
+                    Node(cids[cids.Count - 1]);
+                    Append(a.AssignmentKind == AssignmentKind.Equals ? " = " : " = " + Quote(cids[cids.Count - 1].Value) + " " + CompoundOp(a.AssignmentKind) + " ");
+                    Node(a.NewValue);
+                    break;
+                case InsertSpecification ins: Insert(ins); break;
+                case UpdateSpecification up: Update(up); break;
+                case DeleteSpecification del: Delete(del); break;
+                case OutputClause oc: Append(" RETURNING "); Returning(oc.SelectColumns); break;
+                case SelectSetVariable ssv:
+                    if (ssv.AssignmentKind != AssignmentKind.Equals) Append(Param(Var(ssv.Variable.Name)) + " " + CompoundOp(ssv.AssignmentKind) + " ");
+                    Append("("); Node(ssv.Expression); Append(")");
+                    break;
+                case OutputIntoClause _: break; // written by the statement (see Executor)
+                default: Tokens(f.FirstTokenIndex, f.LastTokenIndex); break;
+            }
+        }
+
+        public static string CompoundOp(AssignmentKind k)
+        {
+            switch (k)
+            {
+                case AssignmentKind.AddEquals: return "+";
+                case AssignmentKind.SubtractEquals: return "-";
+                case AssignmentKind.MultiplyEquals: return "*";
+                case AssignmentKind.DivideEquals: return "/";
+                case AssignmentKind.ModEquals: return "%";
+                case AssignmentKind.BitwiseAndEquals: return "&";
+                case AssignmentKind.BitwiseOrEquals: return "|";
+                default: return "#";
+            }
+        }
+
+        string Global(string name)
+        {
+            switch (name.ToUpperInvariant())
+            {
+                case "@@ROWCOUNT": return RowCount.ToString(CultureInfo.InvariantCulture);
+                case "@@IDENTITY": return "scope_identity()";
+                case "@@ERROR": return "0";
+                case "@@TRANCOUNT": return TranCount.ToString(CultureInfo.InvariantCulture);
+                case "@@VERSION": return "'Microsoft SQL Server 2019 (replacement on PostgreSQL)'";
+                case "@@SERVERNAME": case "@@SERVICENAME": return "'GALSANEX'";
+                case "@@SPID": return "pg_backend_pid()";
+                case "@@FETCH_STATUS": return "-1";
+                case "@@LANGID": return "0";
+                case "@@LANGUAGE": return "'us_english'";
+                case "@@DATEFIRST": return "7";
+                default: throw new TsqlException(50000, "Global variable " + name + " is not supported.");
+            }
+        }
+
+        /// <summary>OUTPUT INSERTED.x, DELETED.y … as a RETURNING list.</summary>
+        public void Returning(IList<SelectElement> cols)
+        {
+            bool first = true;
+            foreach (var c in cols)
+            {
+                if (!first) Append(", "); first = false;
+                if (c is SelectScalarExpression se && se.Expression is ColumnReferenceExpression cr)
+                {
+                    var ids = cr.MultiPartIdentifier?.Identifiers;
+                    if (ids != null && ids.Count == 2 && ids[0].Value.Equals("DELETED", StringComparison.OrdinalIgnoreCase))
+                        throw new TsqlException(50000, "OUTPUT DELETED is not supported.");
+                    if (cr.ColumnType == ColumnType.Wildcard) Append("*");
+                    else Node(ids[ids.Count - 1]);
+                    if (se.ColumnName != null) Append(" AS " + Quote(se.ColumnName.Value));
+                    else if (ids != null) Append(" AS " + Quote(ids[ids.Count - 1].Value));
+                }
+                else if (c is SelectStarExpression) Append("*");
+                else Node(c);
+            }
+        }
+
+        void Insert(InsertSpecification ins)
+        {
+            Append("INSERT INTO "); Node(ins.Target);
+            if (ins.Columns.Count > 0)
+            {
+                Append(" (");
+                bool first = true;
+                foreach (var c in ins.Columns) { if (!first) Append(", "); first = false; var ids = c.MultiPartIdentifier.Identifiers; Node(ids[ids.Count - 1]); }
+                Append(")");
+            }
+            Append(" ");
+            Node(ins.InsertSource);
+            if (ins.OutputClause != null) Node(ins.OutputClause);
+            else if (ins.OutputIntoClause != null) { Append(" RETURNING "); Returning(ins.OutputIntoClause.SelectColumns); }
+        }
+
+        void Update(UpdateSpecification up)
+        {
+            // UPDATE alias SET … FROM table AS alias …: PostgreSQL names the target table itself.
+            TableReference fromTarget = null;
+            if (up.FromClause != null && up.Target is NamedTableReference t && t.SchemaObject.SchemaIdentifier == null)
+                fromTarget = FindAliased(up.FromClause.TableReferences, t.SchemaObject.BaseIdentifier.Value);
+            Append("UPDATE "); Node(fromTarget ?? up.Target);
+            Append(" SET "); List(up.SetClauses);
+            if (up.FromClause != null)
+            {
+                var rest = up.FromClause.TableReferences.Where(x => x != fromTarget).ToList();
+                if (rest.Count > 0) { Append(" FROM "); List(rest); }
+            }
+            if (up.WhereClause != null) { Append(" "); Node(up.WhereClause); }
+            if (up.OutputClause != null) Node(up.OutputClause);
+            else if (up.OutputIntoClause != null) { Append(" RETURNING "); Returning(up.OutputIntoClause.SelectColumns); }
+        }
+
+        static TableReference FindAliased(IList<TableReference> refs, string alias)
+        {
+            foreach (var r in refs)
+                if (r is NamedTableReference n && n.Alias != null && n.Alias.Value.Equals(alias, StringComparison.OrdinalIgnoreCase)) return r;
+            return null;
+        }
+
+        void Delete(DeleteSpecification del)
+        {
+            Append("DELETE FROM ");
+            TableReference fromTarget = null;
+            if (del.FromClause != null && del.Target is NamedTableReference t && t.SchemaObject.SchemaIdentifier == null)
+                fromTarget = FindAliased(del.FromClause.TableReferences, t.SchemaObject.BaseIdentifier.Value);
+            if (fromTarget != null) Node(fromTarget); else Node(del.Target);
+            if (del.FromClause != null)
+            {
+                var rest = del.FromClause.TableReferences.Where(x => x != fromTarget).ToList();
+                if (fromTarget == null && rest.Count == 1 && rest[0] is NamedTableReference n && SameTable(n, del.Target)) rest.Clear();
+                if (rest.Count > 0) { Append(" USING "); List(rest); }
+            }
+            if (del.WhereClause != null) { Append(" "); Node(del.WhereClause); }
+            if (del.OutputClause != null) Node(del.OutputClause);
+        }
+
+        static bool SameTable(NamedTableReference a, TableReference b) =>
+            b is NamedTableReference nb && a.SchemaObject.BaseIdentifier.Value.Equals(nb.SchemaObject.BaseIdentifier.Value, StringComparison.OrdinalIgnoreCase);
+
+        void Convert(DataTypeReference type, ScalarExpression value, ScalarExpression style)
+        {
+            var pg = Types.ToPg(type);
+            if (style != null && (pg == "text" || pg.StartsWith("varchar") || pg.StartsWith("char")))
+            {
+                Append("tsql_style("); Node(value); Append(", "); Node(style); Append(")");
+                return;
+            }
+            Append("CAST("); Node(value); Append(" AS " + pg + ")");
+        }
+    }
+}
