@@ -331,7 +331,8 @@ namespace SqlServer
                 for (int i = 0; i < cols.Length; i++)
                 {
                     var (type, clr) = Types.FromPg(rd.GetDataTypeName(i));
-                    cols[i] = new ResultColumn { Name = names != null && i < names.Count ? names[i] : NameMap.Original(s, rd.GetName(i)), TypeName = type, ClrType = clr };
+                    cols[i] = new ResultColumn { Name = names != null && i < names.Count ? names[i]
+                        : t != null && t.Written.TryGetValue(rd.GetName(i), out var w) ? w : NameMap.Original(s, rd.GetName(i)), TypeName = type, ClrType = clr };
                 }
                 var rows = new List<object[]>();
                 while (rd.Read())

@@ -36,6 +36,8 @@ namespace SqlServer
         readonly HashSet<TSqlFragment> active = new HashSet<TSqlFragment>();
         readonly Func<string, Variable> lookup;
         StringBuilder sb = new StringBuilder();
+        /// <summary>The names the fragment writes, by their lower-case form (for result column names).</summary>
+        public readonly Dictionary<string, string> Written = new Dictionary<string, string>();
         /// <summary>Variables the text refers to, in $n order.</summary>
         public readonly List<Variable> Used = new List<Variable>();
         /// <summary>Inside a function body variables are written as "@name", not as $n.</summary>
@@ -59,6 +61,7 @@ namespace SqlServer
             public Collector(Translator t) { this.t = t; }
             public override void Visit(TSqlFragment f)
             {
+                if (f is Identifier id && !t.Written.ContainsKey(id.Value.ToLowerInvariant())) t.Written[id.Value.ToLowerInvariant()] = id.Value;
                 if (f.FirstTokenIndex < 0 || !IsSpecial(f)) return;
                 if (!t.starts.TryGetValue(f.FirstTokenIndex, out var l)) t.starts[f.FirstTokenIndex] = l = new List<TSqlFragment>();
                 l.Add(f);

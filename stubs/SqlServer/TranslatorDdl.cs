@@ -200,7 +200,7 @@ namespace SqlServer
                     returns = "TABLE (" + string.Join(", ", def.ColumnDefinitions.Select(c => Q(c.ColumnIdentifier.Value) + " " + Types.ToPg(c.DataType))) + ")";
                     names.AddRange(def.ColumnDefinitions.Select(c => c.ColumnIdentifier.Value));
                     language = "plpgsql";
-                    body = new FunctionWriter(fvars, tv.DeclareTableVariableBody.VariableName.Value).Write(fn.StatementList);
+                    body = new FunctionWriter(fvars, tv.DeclareTableVariableBody.VariableName.Value, def.ColumnDefinitions).Write(fn.StatementList);
                     break;
                 default: throw new TsqlException(50000, "This kind of function is not supported.");
             }
@@ -215,8 +215,10 @@ namespace SqlServer
         {
             readonly Dictionary<string, Variable> vars;
             readonly string returnTable;
+            readonly IList<ColumnDefinition> returnColumns;
             readonly StringBuilder decl = new StringBuilder(), body = new StringBuilder();
-            public FunctionWriter(Dictionary<string, Variable> vars, string returnTable) { this.vars = vars; this.returnTable = returnTable; }
+            public FunctionWriter(Dictionary<string, Variable> vars, string returnTable = null, IList<ColumnDefinition> returnColumns = null)
+            { this.vars = vars; this.returnTable = returnTable; this.returnColumns = returnColumns; }
 
             Translator T(TSqlFragment f) => new Translator(f, n => vars.TryGetValue(n, out var v) ? v : null) { FunctionBody = true };
             string X(TSqlFragment f) => T(f).Text(f);
@@ -260,8 +262,14 @@ namespace SqlServer
                     case ReturnStatement r: body.Append(r.Expression != null ? "RETURN (" + X(r.Expression) + ");\n" : "RETURN;\n"); break;
                     case InsertStatement ins when returnTable != null && ins.InsertSpecification.Target is VariableTableReference vt
                                                   && vt.Variable.Name.Equals(returnTable, StringComparison.OrdinalIgnoreCase):
+                        // INSERT INTO @result …: the rows are returned, each column cast to the declared type.
                         var src = ins.InsertSpecification.InsertSource;
-                        body.Append("RETURN QUERY " + (src is SelectInsertSource ss ? X(ss.Select) : X(src)) + ";\n");
+                        var given = ins.InsertSpecification.Columns.Select(c => c.MultiPartIdentifier.Identifiers.Last().Value.ToLowerInvariant()).ToList();
+                        if (given.Count == 0) given = returnColumns.Select(c => c.ColumnIdentifier.Value.ToLowerInvariant()).ToList();
+                        var select = returnColumns.Select(c => given.IndexOf(c.ColumnIdentifier.Value.ToLowerInvariant()))
+                            .Select((k, j) => "CAST(" + (k < 0 ? "NULL" : "q.c" + k) + " AS " + Types.ToPg(returnColumns[j].DataType) + ")");
+                        body.Append("RETURN QUERY SELECT " + string.Join(", ", select) + " FROM (" + (src is SelectInsertSource ss ? X(ss.Select) : X(src))
+                            + ") AS q(" + string.Join(", ", given.Select((_, k) => "c" + k)) + ");\n");
                         break;
                     case PredicateSetStatement _: case PrintStatement _: break;
                     default: body.Append(X(st) + ";\n"); break;

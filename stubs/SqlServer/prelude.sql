@@ -95,6 +95,13 @@ SELECT (CASE part
   WHEN 'millisecond' THEN floor(extract(epoch FROM date_trunc('milliseconds', b) - date_trunc('milliseconds', a)) * 1000)
   WHEN 'microsecond' THEN floor(extract(epoch FROM b - a) * 1000000)
   ELSE b::date - a::date END)::integer $$;
+-- The number 0 (and n) as a datetime: 1900-01-01 (plus n days).
+CREATE OR REPLACE FUNCTION dateadd(part text, n double precision, d integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS
+$$ SELECT dateadd(part, n, timestamp '1900-01-01' + d * interval '1 day') $$;
+CREATE OR REPLACE FUNCTION datediff(part text, a integer, b timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS
+$$ SELECT datediff(part, timestamp '1900-01-01' + a * interval '1 day', b) $$;
+CREATE OR REPLACE FUNCTION datediff(part text, a timestamp, b integer) RETURNS integer LANGUAGE sql IMMUTABLE AS
+$$ SELECT datediff(part, a, timestamp '1900-01-01' + b * interval '1 day') $$;
 CREATE OR REPLACE FUNCTION year(d timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT extract(year FROM d)::integer $$;
 CREATE OR REPLACE FUNCTION month(d timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT extract(month FROM d)::integer $$;
 CREATE OR REPLACE FUNCTION day(d timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT extract(day FROM d)::integer $$;
