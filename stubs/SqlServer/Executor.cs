@@ -37,6 +37,7 @@ namespace SqlServer
             catch (NpgsqlException e) { sink.Error(50000, e.Message, 20); }
             finally
             {
+                try { b.ReseedAll(); } catch (Exception) { }
                 b.DropTableVariables();
                 foreach (var v in b.Vars.Values)
                     if (v.Param != null && v.Param.IsOutput) v.Param.Value = v.Value;
@@ -85,7 +86,12 @@ namespace SqlServer
                     if (sv.Expression == null) throw new TsqlException(50000, "This form of SET @variable is not supported.");
                     Assign(T(sv).Var(sv.Variable.Name), sv.Expression, sv.AssignmentKind);
                     break;
-                case PredicateSetStatement _: case SetRowCountStatement _: case SetIdentityInsertStatement _:
+                case SetIdentityInsertStatement ii:
+                    // Rows given their identity values: the sequence goes on after the highest, as in SQL Server.
+                    var table = Translator.Name(ii.Table);
+                    if (ii.IsOn) identityInsert.Add(table); else { identityInsert.Remove(table); Reseed(table); }
+                    break;
+                case PredicateSetStatement _: case SetRowCountStatement _:
                 case SetTransactionIsolationLevelStatement _: case SetStatisticsStatement _:
                 case SetOffsetsStatement _: case SetCommandStatement _: case PrintStatement _: case SetErrorLevelStatement _:
                 case AlterTableConstraintModificationStatement _: case CheckpointStatement _:
@@ -167,6 +173,10 @@ namespace SqlServer
                     break;
             }
         }
+
+        readonly HashSet<string> identityInsert = new HashSet<string>();
+        void Reseed(string table) => Internal("SELECT tsql_reseed('" + table.Replace("'", "''") + "')");
+        public void ReseedAll() { foreach (var t in identityInsert) Reseed(t); }
 
         static string Device(IList<DeviceInfo> d) => d.Count > 0 && d[0].PhysicalDevice is StringLiteral l ? l.Value : "";
 

@@ -340,48 +340,65 @@ namespace SqlServer
 
         void Update(UpdateSpecification up)
         {
-            // UPDATE alias SET … FROM table AS alias …: PostgreSQL names the target table itself.
-            TableReference fromTarget = null;
-            if (up.FromClause != null && up.Target is NamedTableReference t && t.SchemaObject.SchemaIdentifier == null)
-                fromTarget = FindAliased(up.FromClause.TableReferences, t.SchemaObject.BaseIdentifier.Value);
-            Append("UPDATE "); Node(fromTarget ?? up.Target);
+            var (target, others, conds) = SplitFrom(up.Target, up.FromClause);
+            Append("UPDATE "); Node(target);
             Append(" SET "); List(up.SetClauses);
-            if (up.FromClause != null)
-            {
-                var rest = up.FromClause.TableReferences.Where(x => x != fromTarget).ToList();
-                if (rest.Count > 0) { Append(" FROM "); List(rest); }
-            }
-            if (up.WhereClause != null) { Append(" "); Node(up.WhereClause); }
+            if (others.Count > 0) { Append(" FROM "); List(others); }
+            Where(conds, up.WhereClause);
             if (up.OutputClause != null) Node(up.OutputClause);
             else if (up.OutputIntoClause != null) { Append(" RETURNING "); Returning(up.OutputIntoClause.SelectColumns); }
         }
 
-        static TableReference FindAliased(IList<TableReference> refs, string alias)
-        {
-            foreach (var r in refs)
-                if (r is NamedTableReference n && n.Alias != null && n.Alias.Value.Equals(alias, StringComparison.OrdinalIgnoreCase)) return r;
-            return null;
-        }
-
         void Delete(DeleteSpecification del)
         {
-            Append("DELETE FROM ");
-            TableReference fromTarget = null;
-            if (del.FromClause != null && del.Target is NamedTableReference t && t.SchemaObject.SchemaIdentifier == null)
-                fromTarget = FindAliased(del.FromClause.TableReferences, t.SchemaObject.BaseIdentifier.Value);
-            if (fromTarget != null) Node(fromTarget); else Node(del.Target);
-            if (del.FromClause != null)
-            {
-                var rest = del.FromClause.TableReferences.Where(x => x != fromTarget).ToList();
-                if (fromTarget == null && rest.Count == 1 && rest[0] is NamedTableReference n && SameTable(n, del.Target)) rest.Clear();
-                if (rest.Count > 0) { Append(" USING "); List(rest); }
-            }
-            if (del.WhereClause != null) { Append(" "); Node(del.WhereClause); }
+            var (target, others, conds) = SplitFrom(del.Target, del.FromClause);
+            Append("DELETE FROM "); Node(target);
+            if (others.Count > 0) { Append(" USING "); List(others); }
+            Where(conds, del.WhereClause);
             if (del.OutputClause != null) Node(del.OutputClause);
         }
 
-        static bool SameTable(NamedTableReference a, TableReference b) =>
-            b is NamedTableReference nb && a.SchemaObject.BaseIdentifier.Value.Equals(nb.SchemaObject.BaseIdentifier.Value, StringComparison.OrdinalIgnoreCase);
+        void Where(List<BooleanExpression> conds, WhereClause where)
+        {
+            if (where?.SearchCondition != null) conds.Add(where.SearchCondition);
+            if (where != null && where.Cursor != null) throw new TsqlException(50000, "WHERE CURRENT OF is not supported.");
+            if (conds.Count == 0) return;
+            Append(" WHERE ");
+            for (int i = 0; i < conds.Count; i++) { if (i > 0) Append(" AND "); Append("("); Node(conds[i]); Append(")"); }
+        }
+
+        /// <summary>UPDATE/DELETE … FROM: PostgreSQL names the target table after UPDATE / DELETE FROM and lists
+        /// only the other tables; T-SQL lists it in FROM too (by its alias or name). Inner joins are flattened,
+        /// their ON conditions going to WHERE.</summary>
+        (TableReference, List<TableReference>, List<BooleanExpression>) SplitFrom(TableReference target, FromClause from)
+        {
+            var tables = new List<TableReference>();
+            var conds = new List<BooleanExpression>();
+            if (from == null) return (target, tables, conds);
+            foreach (var r in from.TableReferences) Flatten(r, tables, conds);
+            var name = (target as NamedTableReference)?.SchemaObject.BaseIdentifier.Value;
+            var match = name == null ? null : tables.OfType<NamedTableReference>().FirstOrDefault(n =>
+                (n.Alias != null && n.Alias.Value.Equals(name, StringComparison.OrdinalIgnoreCase))
+                || (n.Alias == null && n.SchemaObject.BaseIdentifier.Value.Equals(name, StringComparison.OrdinalIgnoreCase)));
+            if (match == null)
+            {
+                if (conds.Count > 0) throw new TsqlException(50000, "UPDATE/DELETE … FROM with an outer join is not supported.");
+                return (target, tables, conds);
+            }
+            tables.Remove(match);
+            return (match, tables, conds);
+        }
+
+        static void Flatten(TableReference r, List<TableReference> tables, List<BooleanExpression> conds)
+        {
+            if (r is QualifiedJoin j && j.QualifiedJoinType == QualifiedJoinType.Inner)
+            {
+                Flatten(j.FirstTableReference, tables, conds); Flatten(j.SecondTableReference, tables, conds);
+                conds.Add(j.SearchCondition);
+            }
+            else if (r is JoinParenthesisTableReference p) Flatten(p.Join, tables, conds);
+            else tables.Add(r);
+        }
 
         void Convert(DataTypeReference type, ScalarExpression value, ScalarExpression style)
         {

@@ -18,6 +18,16 @@ CREATE SEQUENCE IF NOT EXISTS tsql_rowversion_seq;
 CREATE OR REPLACE FUNCTION tsql_rowversion() RETURNS bytea LANGUAGE sql VOLATILE AS
 $$ SELECT decode(lpad(to_hex(nextval('tsql_rowversion_seq')), 16, '0'), 'hex') $$;
 
+-- After rows were inserted with their own identity values (SET IDENTITY_INSERT … ON).
+CREATE OR REPLACE FUNCTION tsql_reseed(t regclass) RETURNS void LANGUAGE plpgsql AS $$
+DECLARE c name; m bigint;
+BEGIN
+  FOR c IN SELECT attname FROM pg_attribute WHERE attrelid = t AND attidentity <> '' AND NOT attisdropped LOOP
+    EXECUTE format('SELECT max(%I) FROM %s', c, t) INTO m;
+    IF m IS NOT NULL THEN PERFORM setval(pg_get_serial_sequence(t::text, c), m); END IF;
+  END LOOP;
+END $$;
+
 -- bit = 0/1
 CREATE OR REPLACE FUNCTION tsql_bool_eq_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1 = ($2 <> 0) $$;
 CREATE OR REPLACE FUNCTION tsql_bool_ne_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1 <> ($2 <> 0) $$;
