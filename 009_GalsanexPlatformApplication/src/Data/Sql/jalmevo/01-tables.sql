@@ -3,12 +3,16 @@
 -- pCampaignDonationPage), its columns with the types, NULL/NOT NULL and primary key its [Table] and
 -- [Column] attributes give. Generated from those attributes; no foreign keys (no association needs one).
 -- tw_AssessmentNarrative is mapped to the schema public (Name="public.tw_AssessmentNarrative") with
--- PostgreSQL's type names; here the schema is made and the types are SQL Server's (uuid ->
--- uniqueidentifier, text -> nvarchar(max), timestamp -> datetime, as its CLR types Guid, string
--- and DateTime take them).
+-- PostgreSQL's type names; here the schema is made (the error of a database that has it already
+-- is let go) and the types are SQL Server's (uuid -> uniqueidentifier, text -> nvarchar(max),
+-- timestamp -> datetime, as its CLR types Guid, string and DateTime take them).
 -- Batches are separated by GO.
 
-CREATE SCHEMA [public];
+BEGIN TRY
+    EXEC (N'CREATE SCHEMA [public]');
+END TRY
+BEGIN CATCH
+END CATCH
 GO
 
 CREATE TABLE [dbo].[pCampaignDonationPage] (
