@@ -8,14 +8,14 @@
 # 127.0.0.1:1433 and hands on to that PostgreSQL; log in obj/sqlserver.log) and waits until port 1433
 # answers. The connection strings' databases (jalmevo, shared, features) are made, where missing,
 # before it listens (--make), so that no login waits for one; any other is made on first use.
-# stop: ends both.
+# stop: ends both. SQLSERVER_PORT and SQLSERVER_PG_PORT, where set, give other ports.
 set -euo pipefail
 
 cd "$(dirname "$0")/.."
 root=$(pwd)
 data=$root/obj/pgdata
-pg_port=5433
-port=1433
+pg_port=${SQLSERVER_PG_PORT:-5433}
+port=${SQLSERVER_PORT:-1433}
 stub=stubs/SqlServer
 dll=$stub/bin/Debug/net10.0/SqlServer.dll
 pidfile=$root/obj/sqlserver.pid
