@@ -353,8 +353,14 @@ namespace Galsanex.Platform.Application
 				using (var ctx = NewDataContext)
 				{
 					var query = search_query(ctx, modifier)
-						.Where(pj => (pj.PersonID == PersonID || pj.OtherPersonID == PersonID)
-							&& (ExcludePersonID == null || (pj.PersonID != ExcludePersonID.Value && pj.OtherPersonID != ExcludePersonID.Value)));
+						.Where(pj => pj.PersonID == PersonID || pj.OtherPersonID == PersonID);
+					// Added only when there is one: LINQ to SQL reads every captured value it is given,
+					// so ExcludePersonID.Value inside the query throws for a null one.
+					if (ExcludePersonID != null)
+					{
+						var exclude = ExcludePersonID.Value;
+						query = query.Where(pj => pj.PersonID != exclude && pj.OtherPersonID != exclude);
+					}
 					result = query.Apply(ctx, modifier);
 				}
 				if (result.PagedData == null)
