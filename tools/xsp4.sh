@@ -36,4 +36,6 @@ fi
 # Mono.Security again, and must find the same two files there before the GAC.
 export MONO_PATH="$dir${MONO_PATH:+:$MONO_PATH}"
 # shellcheck disable=SC2086  # MONO_OPTIONS is split on purpose, as /usr/bin/xsp4 does
+# Saves in a TransactionScope need Mono's System.Transactions mended (see transactions-fix.sh).
+export MONO_PATH="$("$here/transactions-fix.sh" | tail -n 1)${MONO_PATH:+:$MONO_PATH}"
 exec mono ${MONO_OPTIONS:-} "$dir/xsp4.exe" "${args[@]}"

@@ -1,0 +1,55 @@
+#!/usr/bin/env bash
+# transactions-fix.sh: prepares a copy of Mono 6.8's System.Transactions.dll in which disposing a
+# Transaction no longer rolls it back, and prints its folder, to be put first on MONO_PATH.
+#
+# Why: in Mono's System.Transactions, Transaction.Dispose() rolls back a transaction that is still
+# active. SqlClient keeps a clone of the transaction a connection is enlisted in and disposes that
+# clone while it commits (its promotable single-phase commit), so every TransactionScope that a
+# SqlConnection enlists in (LINQ to SQL enlists its connection itself) fails at its end with
+# TransactionAbortedException / ObjectDisposedException 'SqlDelegatedTransaction', after the commit has
+# already reached the server (mono/mono#16440). On .NET Framework, Dispose only frees the object;
+# TransactionScope rolls back an incomplete scope itself (Mono's does too), so this copy does the same.
+#
+# What: the system's System.Transactions.dll (same name, version and public key; Mono doesn't check
+# strong-name signatures) through monodis, with Transaction.Dispose's body left as `ret`, back through
+# ilasm. Mono looks in MONO_PATH before the GAC. Idempotent: rebuilds only when the system assembly or
+# this script change.
+#
+# Usage: export MONO_PATH=$(tools/transactions-fix.sh)   (folder: obj/transactions-fix in the repo)
+set -euo pipefail
+
+repo=$(cd "$(dirname "$0")/.." && pwd)
+dir=${TRANSACTIONS_FIX_DIR:-$repo/obj/transactions-fix}
+dll=/usr/lib/mono/4.5/System.Transactions.dll
+
+for tool in monodis ilasm python3; do
+  command -v "$tool" >/dev/null || { echo "transactions-fix: $tool is missing (apt-get install mono-complete)" >&2; exit 1; }
+done
+
+stamp=$(cat "$dll" "$0" | sha256sum | cut -d' ' -f1)
+if [ -f "$dir/stamp" ] && [ "$(cat "$dir/stamp")" = "$stamp" ] && [ -f "$dir/System.Transactions.dll" ]; then
+  echo "$dir"
+  exit 0
+fi
+
+tmp=$(mktemp -d)
+trap 'rm -rf "$tmp"' EXIT
+monodis --output="$tmp/tx.il" "$dll"
+python3 - "$tmp/tx.il" <<'PY'
+import re, sys
+path = sys.argv[1]
+il = open(path).read()
+# Transaction::Dispose: everything between its maxstack and its end becomes a plain return.
+body = re.compile(r"(instance default void Dispose \(\)  cil managed \n    \{\n(?:[^\n]*\n)*?\t\.maxstack 8\n)(?:[^\n]*\n)*?(    \} // end of method Transaction::Dispose)")
+il, n = body.subn(r"\1\tIL_0000:  ret \n\2", il)
+if n != 1:
+    sys.exit("transactions-fix: Transaction::Dispose not found in the disassembly")
+# monodis writes declarative security that ilasm can't read back; Mono ignores it.
+il = re.sub(r"^\s*\.permissionset .*\n", "", il, flags=re.M)
+open(path, "w").write(il)
+PY
+ilasm -dll -quiet -output:"$tmp/System.Transactions.dll" "$tmp/tx.il" >/dev/null
+mkdir -p "$dir"
+cp "$tmp/System.Transactions.dll" "$dir/"
+echo "$stamp" > "$dir/stamp"
+echo "$dir"
