@@ -587,6 +587,48 @@ namespace Galsanex.Platform.Application
                 public bool ReceiveMail { get; set; }
                 public bool IsGuardian { get; set; }
             }
+
+            /// <summary>
+            /// Saves the changes to the address; when they name an AddressJoinID with an
+            /// AddressTypeID, that join's type is set too (as PhoneNumber.App.UpdateWithJoin does).
+            /// </summary>
+            public static ValidationResultCollection UpdateWithJoin(Guid PrimaryKeyID, ParameterDictionary Changes)
+            {
+                var join_id = Changes.GetValueOr<Guid?>("AddressJoinID", null);
+                var type_id = Changes.GetValueOr<Guid?>("AddressTypeID", null);
+                var result = ValidationResultCollection.Success;
+                if (join_id.HasValue && type_id.HasValue)
+                {
+                    var join = AddressJoin.App.Get(join_id.Value);
+                    if (join != null && join.AddressTypeID != type_id.Value)
+                    {
+                        join.AddressTypeID = type_id.Value;
+                        result += AddressJoin.App.Update(join);
+                        if (!result.WasSuccessful) return result;
+                    }
+                }
+                return result + Update(PrimaryKeyID, Changes);
+            }
+
+            /// <summary>
+            /// The households (addresses) new as of the academic year SuperTermID or the term
+            /// TermID: an address of a student enrolled in one of its terms where no one at the
+            /// address was enrolled in a term that began earlier. Neither given: none.
+            /// </summary>
+            public static PagedResult<Address.Full> FindMembersOfNewHouseholdsAsOf(Guid? SuperTermID, Guid? TermID, QueryModifier modifier)
+            {
+                using (PlatformDataContext ctx = Address.NewDataContext)
+                {
+                    var terms = ctx.tw_Terms.Where(t => (SuperTermID.HasValue && t.SuperTermID == SuperTermID) || (TermID.HasValue && t.TermID == TermID));
+                    string start = terms.Min(t => t.BeginDate);
+                    var termIDs = terms.Select(t => t.TermID);
+                    var enrolled = ctx.tw_Enrollments.Where(e => termIDs.Contains(e.tw_TermJoinProgram.TermID)).Select(e => e.tw_Admission.tw_Student.PersonID);
+                    var earlier = ctx.tw_Enrollments.Where(e => string.Compare(e.tw_TermJoinProgram.tw_Term.BeginDate, start) < 0).Select(e => e.tw_Admission.tw_Student.PersonID);
+                    var earlierHouseholds = ctx.tw_AddressJoins.Where(j => earlier.Contains(j.ParentID)).Select(j => j.AddressID);
+                    var households = ctx.tw_AddressJoins.Where(j => enrolled.Contains(j.ParentID) && !earlierHouseholds.Contains(j.AddressID)).Select(j => j.AddressID);
+                    return search_query(ctx, modifier).Where(a => households.Contains(a.AddressID)).Apply(ctx, modifier);
+                }
+            }
         }
 
         [XmlType("AddressFull", Namespace = "https://www.vendor.example/schemas/AddressFull")]
@@ -601,6 +643,17 @@ namespace Galsanex.Platform.Application
             public string ActualSalutationLastname => App.Pick(SalutationLastnameOverride, SalutationLastname);
             public string ActualFamilySalutation => App.Pick(FamilySalutationOverride, FamilySalutation);
             public string ActualGreeting => App.Pick(GreetingOverride, Greeting);
+
+            /// <summary>The title of the address's country (from its CountryCode), or null.</summary>
+            public string CountryName
+            {
+                get
+                {
+                    if (string.IsNullOrEmpty(CountryCode)) return null;
+                    var country = WorldCountry.GetByIsoCode(CountryCode);
+                    return country == null ? null : country.Title;
+                }
+            }
         }
 
         /// <summary>

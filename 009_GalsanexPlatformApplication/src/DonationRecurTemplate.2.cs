@@ -252,6 +252,17 @@ namespace Galsanex.Platform.Application
 				}
 			}
 			#endregion join methods
+
+			/// <summary>
+			/// The titles of the recurring gift's campaign, appeal and fund (null where it has none).
+			/// </summary>
+			public static Tuple<string, string, string> GetCampaignAppealFund(Guid DonationRecurTemplateID)
+			{
+				var t = GetFull(DonationRecurTemplateID);
+				if (t == null)
+					return Tuple.Create<string, string, string>(null, null, null);
+				return Tuple.Create(t.DonationCampaignTitle, t.DonationAppealTitle, t.FundTitle);
+			}
 		}
 		#endregion application logic
 	}

@@ -8,6 +8,7 @@ using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Application;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Views;
+using System.Collections.Generic;
 
 
 namespace Galsanex.Platform.Application
@@ -352,6 +353,74 @@ namespace Galsanex.Platform.Application
             {
                 var result = New(new ParameterDictionary().AddTo("LeadID", LeadID));
                 return result;
+            }
+
+            /// <summary>
+            /// The admission's enrollments in terms that begin after the given date: the ones a
+            /// graduation or attrition on that date leaves in the future (the change-status form
+            /// lists them). Term dates are stored as yyyy-MM-dd text, so they compare as text.
+            /// </summary>
+            public static List<Full> GetFutureEnrollmentsFor(Guid AdmissionID, string Date)
+            {
+                var date = Convert.ToDateTime(Date).ToProperString();
+                List<Guid> futureTermIDs;
+                using (var ctx = Enrollment.NewDataContext)
+                    futureTermIDs = ctx.tw_Terms.Where(t => string.Compare(t.BeginDate, date) > 0).Select(t => t.TermID).ToList();
+                return GetByAdmissionID(AdmissionID).PagedData.Where(e => e.TermID.HasValue && futureTermIDs.Contains(e.TermID.Value)).ToList();
+            }
+
+            /// <summary>
+            /// All the student's enrollments, each with its academic year's and term's codes.
+            /// </summary>
+            public static List<Full> GetListForStudent(Guid StudentID)
+            {
+                var enrollments = GetByStudentID(StudentID).PagedData ?? new List<Full>();
+                using (var ctx = NewDataContext)
+                {
+                    var codes = ctx.tw_Enrollments.Where(e => e.tw_Admission.StudentID == StudentID)
+                        .Select(e => new { e.EnrollmentID, SuperTermCode = e.tw_TermJoinProgram.tw_Term.tw_SuperTerm.Code, TermCode = e.tw_TermJoinProgram.tw_Term.Code })
+                        .ToDictionary(x => x.EnrollmentID);
+                    foreach (var e in enrollments.Where(e => codes.ContainsKey(e.EnrollmentID)))
+                    {
+                        e.SuperTermCode = codes[e.EnrollmentID].SuperTermCode;
+                        e.TermCode = codes[e.EnrollmentID].TermCode;
+                    }
+                }
+                return enrollments;
+            }
+
+            /// <summary>
+            /// The enrollments that can register in the course and have not yet: in the course's
+            /// term, with a program linked to the course (as DeriveForRegistration finds them).
+            /// </summary>
+            public static List<Full> GetCanRegisterForCourse(Guid CourseID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var ids = from e in ctx.tw_Enrollments
+                              from c in ctx.tw_Courses
+                              where c.CourseID == CourseID && c.TermID == e.tw_TermJoinProgram.TermID
+                                  && ctx.tw_ProgramJoinCourses.Any(pjc => pjc.CourseID == CourseID && pjc.ProgramID == e.tw_TermJoinProgram.ProgramID)
+                                  && !ctx.tw_Registrations.Any(r => r.CourseID == CourseID && r.EnrollmentID == e.EnrollmentID)
+                              select e.EnrollmentID;
+                    return search_query(ctx).Where(x => ids.Contains(x.EnrollmentID)).ToList();
+                }
+            }
+
+            /// <summary>
+            /// The programs of the current enrollments (terms running today) of the students the
+            /// person is an active guardian of; the wards' form of GetCurrentEnrollmentsForPersonsStudent.
+            /// </summary>
+            public static List<Program> GetCurrentEnrollmentsForWardsOfPerson(Guid PersonID)
+            {
+                using (PlatformDataContext ctx = Enrollment.NewDataContext)
+                {
+                    var enrollments = CreateEnrollmentLogicForToday(ctx);
+                    var wards = ctx.tw_Guardians.Where(g => g.PersonID == PersonID && g.Active).Select(g => g.GuardianOfPersonID);
+                    return (from e in ctx.tw_Enrollments
+                            where enrollments.Contains(e.EnrollmentID) && wards.Contains(e.tw_Admission.tw_Student.PersonID)
+                            select e.tw_TermJoinProgram.tw_Program).Distinct().ToList().Select(p => new Program(p)).ToList();
+                }
             }
         }
     }

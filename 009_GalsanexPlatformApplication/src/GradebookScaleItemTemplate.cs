@@ -371,6 +371,20 @@ public static List<GradebookScaleItemTemplate> GetForCourse(System.Guid CourseID
         return templates.OrderByDescending(x => x.AtLeast).ToList();
     }
 }
+
+            /// <summary>
+            /// The scale items of the gradebook the entry belongs to, highest minimum first (as
+            /// GetForCourse orders them).
+            /// </summary>
+            public static List<GradebookScaleItemTemplate> GetForEntry(Guid GradebookEntryID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var scales = ctx.tw_GradebookEntries.Where(e => e.GradebookEntryID == GradebookEntryID).Select(e => e.tw_Gradebook.GradebookScaleTemplateID);
+                    return ctx.tw_GradebookScaleItemTemplates.Where(i => scales.Contains(i.GradebookScaleTemplateID)).OrderByDescending(i => i.AtLeast)
+                        .Select(i => new GradebookScaleItemTemplate(i) { AtLeast = i.AtLeast }).ToList();
+                }
+            }
         }
 
         #endregion

@@ -18,6 +18,7 @@ using Galsanex.Common.Admin.Views;
 using Galsanex.Platform.Application.Data;
 
 using Galsanex.Platform.Application.Views;
+using Galsanex.Platform.Application.ClientSettings;
 
 namespace Galsanex.Platform.Application
 {
@@ -549,6 +550,38 @@ namespace Galsanex.Platform.Application
                 return ret;
             }
             
+            /// <summary>
+            /// True when the logged-in person is guardian of a ward enrolled in a program of the
+            /// current super term (the client setting CurrentSuperTerm).
+            /// </summary>
+            public static bool CurrentUserHasAddmitedStudentForCurrentSuperTerm()
+            {
+                var person = Person.App.GetLoggedInPerson();
+                Guid? superTermID = CurrentSuperTerm.GetValue();
+                if (person == null || !superTermID.HasValue)
+                    return false;
+                return GetWardsQuicklyInSuperTerm(person.PersonID, superTermID.Value).Any(w => !string.IsNullOrEmpty(w.Programs));
+            }
+
+            /// <summary>
+            /// The person's guardian links both ways (GetAllForPerson). IncludeContactInfo adds the
+            /// other person's addresses, phone numbers and email addresses: on a public view only
+            /// the default ones (as PersonJoin.App.GetListBothSides does).
+            /// </summary>
+            public static List<Full> GetAllFullForPerson(Guid PersonID, QueryModifier modifier, bool IsPublic, bool IncludeContactInfo)
+            {
+                var guardians = GetAllForPerson(PersonID, modifier).PagedData ?? new List<Full>();
+                if (IncludeContactInfo)
+                    foreach (var g in guardians)
+                    {
+                        Guid other = g.PersonID == PersonID ? g.GuardianOfPersonID : g.PersonID;
+                        g.Addresses = AddressJoin.App.GetByParentID(other).PagedData.Where(a => !IsPublic || a.Default).ToList();
+                        g.PhoneNumbers = PhoneNumberJoin.App.GetByParentID(other).PagedData.Where(p => !IsPublic || p.Default).ToList();
+                        var email = IsPublic ? EmailAddress.App.GetDefaultForParent(other) : null;
+                        g.EmailAddresses = !IsPublic ? EmailAddress.App.GetByParentID(other).PagedData : email == null ? new List<EmailAddress.Full>() : new List<EmailAddress.Full> { email };
+                    }
+                return guardians;
+            }
         }	// Application logic
 #endregion ApplicationLogic
 

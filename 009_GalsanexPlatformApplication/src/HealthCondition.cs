@@ -155,6 +155,9 @@ namespace Galsanex.Platform.Application
             public Full() : base() { }
             public Full(object obj) { ApplicationCommon.Apply(this, obj); }
             public Full(object[] args) { ApplicationCommon.Apply(this, args); }
+
+            /// <summary>Set on the report's parameters form: leave this condition out of the report.</summary>
+            public bool ExcludeCondition { get; set; }
         }
 
         /// <summary>

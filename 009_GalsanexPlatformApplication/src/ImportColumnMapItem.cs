@@ -10,6 +10,7 @@ namespace Galsanex.Platform.Application
     using Galsanex.Platform.Application.Data;
     using System.Transactions;
     using System.Collections.Generic;
+    using System.Linq;
 
     /// <summary>
     /// Object for ImportColumnMapItem.  This is the implementation for the CRUD object, including any
@@ -220,6 +221,21 @@ namespace Galsanex.Platform.Application
                 ImportColumnMapItem defaultRecord = GalsanexCrudApplicationLogicBase<ImportColumnMapItem, tw_ImportColumnMapItem, ImportColumnMapItem.Full, ImportColumnMapItem.App>.New(new ParameterDictionary()
                 .AddTo("ImportColumnMapID", ImportColumnMapID));
                 return defaultRecord;
+            }
+
+            /// <summary>
+            /// The code of the import type of the item's column map, or null when the item is unknown.
+            /// </summary>
+            public static string GetImportTypeCodeFor(Guid ImportColumnMapItemID)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    return (from i in ctx.tw_ImportColumnMapItems
+                            join m in ctx.tw_ImportColumnMaps on i.ImportColumnMapID equals m.ImportColumnMapID
+                            join t in ctx.tw_ImportTypes on m.ImportTypeID equals t.ImportTypeID
+                            where i.ImportColumnMapItemID == ImportColumnMapItemID
+                            select t.Code).FirstOrDefault();
+                }
             }
         }
 

@@ -490,6 +490,219 @@ namespace Galsanex.Platform.Application
                     } );
                 }
             }
+
+            /// <summary>
+            /// The full invoice with its payment schedules, earliest due first; null when no
+            /// invoice has the ID.
+            /// </summary>
+            public static Full GetByWithPaymentSchedules(Guid InvoiceID)
+            {
+                var invoice = GetFull(InvoiceID);
+                if (invoice == null)
+                    return null;
+                using (var ctx = NewDataContext)
+                {
+                    invoice.PaymentSchedules = PaymentSchedule.App.search_query_full(ctx).Where(ps => ps.InvoiceID == InvoiceID).OrderBy(ps => ps.PaymentDueDate).ToList();
+                }
+                return invoice;
+            }
+
+            /// <summary>
+            /// The invoice as the search reads it (what is paid and still due), with HasPayments set
+            /// when any payment is applied to it; null when no invoice has the ID.
+            /// </summary>
+            public static Full GetWithOverdue(Guid InvoiceID)
+            {
+                var invoice = SearchForIDs(new List<Guid> { InvoiceID }).FirstOrDefault();
+                if (invoice == null)
+                    return null;
+                var payments = PaymentAppliedToInvoice.App.GetByInvoiceID(InvoiceID).PagedData;
+                invoice.HasPayments = payments != null && payments.Count > 0;
+                return invoice;
+            }
+
+            /// <summary>
+            /// Fills the invoice's billing name, address, phone and email from the person's name
+            /// and default address, phone number and email address (APE).
+            /// </summary>
+            public static T ApplyAPEInformationToInvoice<T>(Guid PersonID, T invoice) where T : Invoice
+            {
+                var person = Person.App.Get(PersonID);
+                if (person != null)
+                {
+                    invoice.BillingFirstName = person.Firstname;
+                    invoice.BillingLastName = person.Lastname;
+                }
+                var address = Address.App.GetDefaultForParent(PersonID);
+                if (address != null)
+                {
+                    invoice.BillingAddress1 = address.Address1;
+                    invoice.BillingAddress2 = address.Address2;
+                    invoice.BillingCity = address.City;
+                    invoice.BillingRegion = address.Region;
+                    invoice.BillingPostalCode = address.PostalCode;
+                    invoice.BillingCountry = address.CountryCode;
+                }
+                var phone = PhoneNumberJoin.App.GetDefaultForParent(PersonID);
+                if (phone != null)
+                    invoice.BillingPhoneNumber = phone.Number;
+                var email = EmailAddress.App.GetDefaultForParent(PersonID);
+                if (email != null)
+                    invoice.BillingEmail = email.Email;
+                return invoice;
+            }
+
+            /// <summary>
+            /// Builds (unsaved) the tuition invoice of a lead contract for its responsible person:
+            /// line items from the contract summary, due on the contract's due date, with the
+            /// selected payment schedule's instalments; and, when the contract carries tuition
+            /// insurance, a separate insurance invoice due on the insurance due date.
+            /// UserConfigValuesSetupRequired is true when a payment plan policy is given but the
+            /// contract has no payment schedule chosen yet.
+            /// </summary>
+            public static Full CreateTuitionInvoice(out Full InsuranceInvoice, Guid LeadContractID, Guid ResponsiblePersonID, PaymentPlanPolicy ppp, out bool UserConfigValuesSetupRequired)
+            {
+                var summary = LeadContract.App.GetLeadContractSummary(LeadContractID);
+                var contract = LeadContract.App.GetFull(LeadContractID);
+                var person = Person.App.Get(ResponsiblePersonID);
+                var today = DateTime.Now.ToProperString();
+                UserConfigValuesSetupRequired = ppp != null && !contract.LeadContractPaymentScheduleID.HasValue;
+
+                var invoice = new Full(New(ResponsiblePersonID, person.GetSystemClassId(), person.Firstname + " " + person.Lastname));
+                invoice = ApplyAPEInformationToInvoice(ResponsiblePersonID, invoice);
+                invoice.FamilyID = summary.FamilyID;
+                invoice.InvoiceDate = today;
+                invoice.DueDate = !string.IsNullOrEmpty(contract.DueDateOverride) ? contract.DueDateOverride : contract.DefaultDueDate;
+                invoice.InvoiceDescription = $"Tuition for {summary.LeadFirstname} {summary.LeadLastname}";
+                invoice.LineItems = LeadContract.App.GetInvoiceLineItemsFromSummary(summary, invoice.InvoiceID);
+                invoice.SubTotal = invoice.Amount = invoice.LineItems.Sum(x => x.TotalAmount).RoundForMoney();
+                invoice.PaymentSchedules = new List<PaymentSchedule.Full>();
+                var schedule = summary.SelectedPaymentSchedule == null ? null : summary.SelectedPaymentSchedule.FirstOrDefault();
+                if (schedule != null && schedule.Items != null)
+                {
+                    foreach (var item in schedule.Items.Where(x => !x.IsPaymentScheduleItemForContractDepositPayment))
+                    {
+                        var ps = new PaymentSchedule.Full(PaymentSchedule.App.New());
+                        ps.InvoiceID = invoice.InvoiceID;
+                        ps.PaymentDueDate = item.DueDate;
+                        ps.AmountDue = item.Amount;
+                        ps.NotifyDaysBefore = ClientSettingBase<int, ClientSettings.PaymentReminderDays>.GetValue();
+                        invoice.PaymentSchedules.Add(ps);
+                    }
+                }
+
+                InsuranceInvoice = null;
+                if (summary.TuitionInsuranceTotal > 0 && summary.TuitionInsuranceSection != null)
+                {
+                    InsuranceInvoice = new Full(New(ResponsiblePersonID, person.GetSystemClassId(), person.Firstname + " " + person.Lastname));
+                    InsuranceInvoice = ApplyAPEInformationToInvoice(ResponsiblePersonID, InsuranceInvoice);
+                    InsuranceInvoice.FamilyID = summary.FamilyID;
+                    InsuranceInvoice.InvoiceDate = today;
+                    InsuranceInvoice.DueDate = !string.IsNullOrEmpty(summary.TuitionInsuranceDueDate) ? summary.TuitionInsuranceDueDate : contract.TuitionInsuranceDefaultDueDate;
+                    InsuranceInvoice.InvoiceDescription = $"Tuition insurance for {summary.LeadFirstname} {summary.LeadLastname}";
+                    InsuranceInvoice.LineItems = new List<InvoiceLineItem>();
+                    foreach (var lcli in summary.TuitionInsuranceSection.Where(x => !x.Optional || x.OptedIn))
+                    {
+                        var ili = InvoiceLineItem.App.NewWithInvoiceID(InsuranceInvoice.InvoiceID);
+                        ili.Quantity = 1;
+                        ili.Rate = lcli.Total;
+                        ili.TotalAmount = lcli.Total;
+                        ili.AccountingItemID = lcli.AccountingItemID;
+                        ili.AccountingClassID = lcli.AccountingClassID;
+                        ili.Description = lcli.Title;
+                        if (ili.TotalAmount != 0) InsuranceInvoice.LineItems.Add(ili);
+                    }
+                    InsuranceInvoice.SubTotal = InsuranceInvoice.Amount = InsuranceInvoice.LineItems.Sum(x => x.TotalAmount).RoundForMoney();
+                    InsuranceInvoice.PaymentSchedules = new List<PaymentSchedule.Full>();
+                }
+                return invoice;
+            }
+
+            /// <summary>
+            /// Takes Amount out of the invoice's schedule items due after PaymentDate (in equal shares,
+            /// or in proportion to each one's AmountDue when WeightedSchedule) and adds one item due on
+            /// PaymentDate for Amount, so the invoice's schedule still adds up to its amount. An invoice
+            /// with nothing left to come keeps its schedule.
+            /// </summary>
+            public static ValidationResultCollection SpreadOverSchedule(Guid InvoiceID, decimal Amount, DateTime PaymentDate, bool WeightedSchedule)
+            {
+                ValidationResultCollection retVal = ValidationResultCollection.Success;
+                var remaining = PaymentSchedule.App.GetByInvoiceID(InvoiceID).PagedData
+                    .Where(s => s.PaymentDueDate.ToDateTime() > PaymentDate).ToList();
+                if (Amount == 0 || remaining.Count == 0)
+                    return retVal;
+
+                decimal total = remaining.Sum(s => s.AmountDue);
+                decimal left = Amount;
+                for (int i = 0; i < remaining.Count; i++)
+                {
+                    // The last item takes what rounding left over.
+                    decimal share = i == remaining.Count - 1 ? left
+                        : Math.Round(WeightedSchedule && total != 0 ? Amount * remaining[i].AmountDue / total : Amount / remaining.Count, 2);
+                    remaining[i].AmountDue -= share;
+                    left -= share;
+                    retVal += PaymentSchedule.App.Update(remaining[i]);
+                }
+
+                var paidNow = PaymentSchedule.App.NewWithInvoiceID(InvoiceID);
+                paidNow.AmountDue = Amount;
+                paidNow.PaymentDueDate = PaymentDate.ToProperString();
+                retVal += PaymentSchedule.App.Update(paidNow);
+                return retVal;
+            }
+
+            /// <summary>
+            /// A new credit memo for the invoice's owner, family and billing details, with no lines yet
+            /// (they are entered on the memo's edit form, which opens on it).
+            /// </summary>
+            public static Invoice CreateCreditMemoFromInvoice(Guid InvoiceID)
+            {
+                var invoice = App.Get(InvoiceID);
+                if (invoice == null)
+                    throw new Exception("The invoice indicated does not exist!");
+
+                var memo = New(invoice.OwnerID, invoice.OwnerSystemClassID, invoice.OwnerDescription);
+                memo.IsCreditMemo = true;
+                memo.FamilyID = invoice.FamilyID;
+                memo.InvoiceDate = DateTime.Now.ToProperString();
+                memo.DueDate = DateTime.Now.ToProperString();
+                memo.Terms = "Due on Receipt";
+                memo.InvoiceDescription = "Credit Memo for Invoice " + invoice.InvoiceNumber;
+                memo.BillingFirstName = invoice.BillingFirstName;
+                memo.BillingLastName = invoice.BillingLastName;
+                memo.BillingCompany = invoice.BillingCompany;
+                memo.BillingPhoneNumber = invoice.BillingPhoneNumber;
+                memo.BillingEmail = invoice.BillingEmail;
+                memo.BillingAddress1 = invoice.BillingAddress1;
+                memo.BillingAddress2 = invoice.BillingAddress2;
+                memo.BillingCity = invoice.BillingCity;
+                memo.BillingRegion = invoice.BillingRegion;
+                memo.BillingPostalCode = invoice.BillingPostalCode;
+                memo.BillingCountry = invoice.BillingCountry;
+
+                var results = Update(memo, new List<InvoiceLineItem>());
+                if (!results.WasSuccessful)
+                    throw results.MakeNiceException();
+                return memo;
+            }
+
+            /// <summary>
+            /// The full invoice with its TrueAdjustments: the transaction details (resolved returns
+            /// and refunds) whose Adjustment payment is applied to it; null when no invoice has the ID.
+            /// </summary>
+            public static Full NEWGetFull(Guid InvoiceID)
+            {
+                var invoice = GetFull(InvoiceID);
+                if (invoice == null)
+                    return null;
+                using (var ctx = NewDataContext)
+                {
+                    invoice.TrueAdjustments = ctx.tw_TransactionDetails
+                        .Where(t => ctx.tw_PaymentAppliedToInvoices.Any(a => a.PaymentID == t.PaymentID && a.InvoiceID == InvoiceID && a.tw_Payment.PaymentType == "Adjustment"))
+                        .ToList().Select(t => new TransactionDetail(t)).ToList();
+                }
+                return invoice;
+            }
         }
     }
 }

@@ -308,6 +308,35 @@ namespace Galsanex.Platform.Application
 			public decimal LineItemQuantity5 { get; set; }
 			public string PaymentScheduleDateChoice { get; set; }
 			public string ScheduleTypeChoice { get; set; }
+
+			/// <summary>What the invoice still asks for: StillDue from the search, else Amount less TotalPaid.</summary>
+			public decimal Balance => StillDue ?? Amount - TotalPaid.GetValueOrDefault();
+			public decimal? RemainingAmount => Balance;
+			public decimal? TotalDue => Balance;
+
+			public bool HasPayments { get; set; }
+			public bool Selected { get; set; }
+
+			// Form values: applying a family's credit, attaching a transaction detail, splitting.
+			public decimal AvailableCredit { get; set; }
+			public decimal AmountToApply { get; set; }
+			public decimal AmountToAttach { get; set; }
+			public decimal OriginalPercentage { get; set; }
+			public decimal OriginalAmount { get; set; }
+			public Guid? NewFamilyID { get; set; }
+			public decimal NewPercentage { get; set; }
+
+			// The owner as a person or a company, and the person's address.
+			public Guid? PersonID { get; set; }
+			public string PersonTitle { get; set; }
+			public Guid? CompanyID { get; set; }
+			public string CompanyTitle { get; set; }
+			public Guid? AddressID { get; set; }
+
+			/// <summary>The payment profile of the invoice's payment plan (auto pay).</summary>
+			public Guid? PaymentPlanExternalPaymentProfileID { get; set; }
+
+			public List<TransactionDetail> TrueAdjustments { get; set; }
 		}
 
 		/// <summary>

@@ -4,6 +4,7 @@ using Galsanex.Common.Admin.Views;
 using TA = Galsanex.Common.Admin;
 using TB = Galsanex.Common.Lib;
 using System.ComponentModel;
+using System.Collections.Generic;
 
 namespace Galsanex.Platform.Application
 {
@@ -517,6 +518,55 @@ namespace Galsanex.Platform.Application
 		[DoNotEncode]
 		public Guid? BillingInvoiceContactInformationID { get; set; }
 		
+		// The fields the invoice view's forms bind beside the invoice's own columns: the credit to
+		// apply, the invoices attached, and the payment wizard's choices (as MPFDynamicView holds them).
+		public List<Guid> ApplyCreditInvoices { get; set; }
+		public List<Invoice.Full> Invoices { get; set; }
+		public DateTime? NextScheduledDate { get; set; }
+		public string Firstname { get; set; }
+		public string Lastname { get; set; }
+		public bool Completed { get; set; }
+		public Guid MultiPartFormInstanceID { get; set; }
+		public bool HasFee { get; set; }
+		public MultiPartFormFeeStructure FeeStructure { get; set; }
+		public Guid? PreviousStepID { get; set; }
+		public bool RequireSignature { get; set; }
+		public string Signature { get; set; }
+		public bool NoneShallPass { get; set; }
+		public string IncompleteText { get; set; }
+		public string SignatureChoice { get; set; }
+		public string PaymentChoice { get; set; }
+		public bool ShowSignatureChoice { get; set; }
+		public bool ShowPaymentChoice { get; set; }
+		public string PayByCheckText { get; set; }
+		public bool AlreadyCompleted { get; set; }
+		public bool ShowHelpUsCover { get; set; }
+		public string HelpUsCoverCostsTemplateText { get; set; }
+		public int HelpUsCoverCostsPercentage { get; set; }
+		public bool IWantToHelpCoverCosts { get; set; }
+		public decimal? AmountToDonate { get; set; }
+		public string GivingName { get; set; }
+		public string BillingFirstname { get; set; }
+		public string BillingLastname { get; set; }
+		public string BillingCountryCode { get; set; }
+		public string BillingAddressLine1 { get; set; }
+		public string BillingAddressLine2 { get; set; }
+		public bool BillingSameAsMailing { get; set; }
+		public bool HideAuthNetOption { get; set; }
+		public List<PickListItem> PaymentModeOptions { get; set; }
+		public string DefaultAddressTitle { get; set; }
+		public bool UseDefaultAddress { get; set; }
+		public Address DefaultAddress { get; set; }
+		public bool SavePaymentMethodForLater { get; set; }
+		public bool DisableSavePaymentMethodForLater { get; set; }
+		public Guid? PaymentPlanPolicyID { get; set; }
+		public decimal CreditCardFlatFee { get; set; }
+		public decimal CreditCardPercentage { get; set; }
+		public decimal ACHFlatFee { get; set; }
+		public decimal ACHPercentage { get; set; }
+		public decimal OfflineFlatFee { get; set; }
+		public decimal OfflinePercentage { get; set; }
+		public string PaymentPlanPolicyFeeNotePublic { get; set; }
 	}
 
 }

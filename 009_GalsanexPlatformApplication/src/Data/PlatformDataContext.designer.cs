@@ -4,6 +4,9 @@ namespace Galsanex.Platform.Application.Data
 	using System.Data.Linq.Mapping;
 	using System.Data;
 	using System.Linq.Expressions;
+	using System;
+	using System.Linq;
+	using System.Reflection;
 
 	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="sample_school_database")]
 	public partial class PlatformDataContext : System.Data.Linq.DataContext
@@ -2670,6 +2673,17 @@ namespace Galsanex.Platform.Application.Data
 			{
 				return this.GetTable<tw_Invoice>();
 			}
+		}
+
+		public Table<pCampaignDonationPage> pCampaignDonationPages
+		{
+			get { return this.GetTable<pCampaignDonationPage>(); }
+		}
+
+		[Function(Name = "dbo.WidgetDashboards_GetMonthRanges", IsComposable = true)]
+		public IQueryable<WidgetDashboards_GetMonthRangesResult> WidgetDashboards_GetMonthRanges([Parameter(DbType = "DateTime")] DateTime? begindate, [Parameter(DbType = "DateTime")] DateTime? enddate)
+		{
+			return this.CreateMethodCallQuery<WidgetDashboards_GetMonthRangesResult>(this, (MethodInfo)MethodInfo.GetCurrentMethod(), begindate, enddate);
 		}
 	}
 }
