@@ -77,7 +77,7 @@ namespace SqlServer
                 case DataTypeReference _: case SelectScalarExpression _: case UnqualifiedJoin _: case NamedTableReference _:
                 case LikePredicate _: case IIfCall _: case ParameterlessCall _: case WithCtesAndXmlNamespaces _:
                 case ColumnReferenceExpression _: case LeftFunctionCall _: case RightFunctionCall _:
-                case AssignmentSetClause _: case OutputClause _: case SelectSetVariable _: case OutputIntoClause _:
+                case AssignmentSetClause _: case OutputClause _: case SelectSetVariable _: case CoalesceExpression _: case OutputIntoClause _:
                 case InsertSpecification _: case DeleteSpecification _: case UpdateSpecification _:
                 case SelectStatement _: case IntegerLiteral _: case StringLiteral _: case BinaryLiteral _: case MoneyLiteral _:
                     return true;
@@ -153,7 +153,7 @@ namespace SqlServer
             if (i < 0) { Used.Add(v); i = Used.Count - 1; }
             // Strings compare case-insensitively, as under SQL Server's default collation.
             return v.TypeName != null && Types.IsString(Types.ToPg(v.TypeName)) || v.TypeName == null && v.Value is string
-                ? "($" + (i + 1) + " COLLATE tsql_ci)" : "$" + (i + 1);
+                ? "$" + (i + 1) + "::tsql_text" : "$" + (i + 1);
         }
 
         public string ParamOf(Variable v) => Param(v);
@@ -199,6 +199,10 @@ namespace SqlServer
                 case ConvertCall cv: Convert(cv.DataType, cv.Parameter, cv.Style); break;
                 case TryConvertCall tc: Convert(tc.DataType, tc.Parameter, tc.Style); break;
                 case TryCastCall tcc: Convert(tcc.DataType, tcc.Parameter, null); break;
+                case CoalesceExpression ce:
+                    // COALESCE(bit, 0): PostgreSQL has no common type for boolean and integer.
+                    Append(ce.Expressions.Count == 2 ? "tsql_coalesce(" : "coalesce("); List(ce.Expressions); Append(")");
+                    break;
                 case IIfCall iif: Append("CASE WHEN "); Node(iif.Predicate); Append(" THEN "); Node(iif.ThenExpression); Append(" ELSE "); Node(iif.ElseExpression); Append(" END"); break;
                 case ParameterlessCall p:
                     Append(p.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp ? "LOCALTIMESTAMP" : "'galsanex'");

@@ -72,6 +72,9 @@ namespace SqlServer
                     Append(" AS numeric)"); if (args.Count > 1) { Append(", "); Node(args[1]); }
                     Append(")");
                     return;
+                case "ISNULL":
+                    Append(args.Count == 2 ? "tsql_coalesce(" : "coalesce("); List(args); Append(")");
+                    return;
                 case "ERROR_MESSAGE": Append(ErrorMessage == null ? "CAST(NULL AS text)" : "'" + ErrorMessage.Replace("'", "''") + "'"); return;
                 case "ERROR_NUMBER": Append(ErrorMessage == null ? "CAST(NULL AS integer)" : ErrorNumber.ToString()); return;
                 case "ERROR_SEVERITY": Append(ErrorMessage == null ? "CAST(NULL AS integer)" : "16"); return;

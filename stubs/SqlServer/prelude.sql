@@ -9,6 +9,9 @@ CREATE COLLATION IF NOT EXISTS tsql_ci (provider = icu, locale = 'und-u-ks-level
 -- 0 and 1 are stored into bit (boolean) columns as SQL Server does (INSERT … VALUES (1), DEFAULT ((0))).
 UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
 
+-- String parameters and variables compare as the columns do.
+DO $$ BEGIN CREATE DOMAIN tsql_text AS text COLLATE tsql_ci; EXCEPTION WHEN duplicate_object THEN NULL; END $$;
+
 -- The original case of the names made by T-SQL (PostgreSQL keeps them lower case).
 CREATE TABLE IF NOT EXISTS tsql_names (lower_name text PRIMARY KEY, name text NOT NULL);
 CREATE OR REPLACE FUNCTION tsql_name(n name) RETURNS text LANGUAGE sql STABLE AS
@@ -37,6 +40,11 @@ CREATE OPERATOR = (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql_bool_e
 CREATE OPERATOR <> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql_bool_ne_int, COMMUTATOR = <>, NEGATOR = =);
 CREATE OPERATOR = (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql_int_eq_bool, COMMUTATOR = =, NEGATOR = <>);
 CREATE OPERATOR <> (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql_int_ne_bool, COMMUTATOR = <>, NEGATOR = =);
+
+-- COALESCE(bit, 0) / ISNULL(bit, 1)
+CREATE OR REPLACE FUNCTION tsql_coalesce(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2 <> 0) $$;
+CREATE OR REPLACE FUNCTION tsql_coalesce(integer, boolean) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2::integer) $$;
+CREATE OR REPLACE FUNCTION tsql_coalesce(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2) $$;
 
 -- string + string
 CREATE OPERATOR + (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
