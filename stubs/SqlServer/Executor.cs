@@ -195,14 +195,54 @@ namespace SqlServer
             s.Connection = c; s.Database = db;
         }
 
+        /// <summary>EXEC: sp_executesql runs its batch here; other procedures are Procedures' (the membership ones).</summary>
         void Execute(ExecuteStatement ex)
         {
-            var pr = (ex.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference)?.ProcedureReference?.ProcedureReference?.Name;
-            var name = pr?.BaseIdentifier.Value ?? "";
+            var pr = ex.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference;
+            var name = pr?.ProcedureReference?.ProcedureReference?.Name?.BaseIdentifier.Value
+                ?? throw new TsqlException(50000, "EXEC of a string or a procedure variable is not supported.");
             if (name.StartsWith("sp_add", StringComparison.OrdinalIgnoreCase) || name.StartsWith("sp_drop", StringComparison.OrdinalIgnoreCase)
                 || name.StartsWith("sp_change", StringComparison.OrdinalIgnoreCase) || name.StartsWith("sp_grant", StringComparison.OrdinalIgnoreCase))
                 throw new TsqlException(15247, "User does not have permission to perform this action.");
-            throw new TsqlException(2812, "Could not find stored procedure '" + name + "'.");
+            var args = pr.Parameters;
+            var list = new List<SqlParam>();
+            var given = new Dictionary<ExecuteParameter, SqlParam>();
+            int rv = 0;
+            if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+            {
+                var sql = Convert.ToString(Eval(args[0].ParameterValue));
+                var decls = args.Count > 1 ? Convert.ToString(Eval(args[1].ParameterValue)) : "";
+                var declared = decls.Split(',').Select(d => d.Trim()).Where(d => d != "").ToList();
+                for (int i = 0; i < declared.Count; i++)
+                {
+                    var parts = declared[i].Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                    var type = parts.Length > 1 ? parts[1].Trim() : null;
+                    bool output = type != null && (type.EndsWith(" OUTPUT", StringComparison.OrdinalIgnoreCase) || type.EndsWith(" OUT", StringComparison.OrdinalIgnoreCase));
+                    if (output) type = type.Substring(0, type.LastIndexOf(' ')).Trim();
+                    var arg = args.Skip(2).FirstOrDefault(a => a.Variable != null && a.Variable.Name.Equals(parts[0], StringComparison.OrdinalIgnoreCase))
+                        ?? (i + 2 < args.Count && args[i + 2].Variable == null ? args[i + 2] : null);
+                    list.Add(new SqlParam { Name = parts[0], TypeName = type, Value = arg == null ? null : Eval(arg.ParameterValue), IsOutput = output });
+                    if (arg != null) given[arg] = list.Last();
+                }
+                Executor.Run(s, sql, list, sink);
+            }
+            else
+            {
+                foreach (var a in args)
+                    list.Add(given[a] = new SqlParam
+                    {
+                        Name = a.Variable?.Name, IsOutput = a.IsOutput, Value = Eval(a.ParameterValue),
+                        TypeName = a.ParameterValue is VariableReference v ? T(a).Var(v.Name).TypeName : null,
+                    });
+                if (!Procedures.TryRun(s, name, list, sink, out rv)) throw new TsqlException(2812, "Could not find stored procedure '" + name + "'.");
+            }
+            foreach (var g in given)
+                if (g.Key.IsOutput && g.Key.ParameterValue is VariableReference v)
+                {
+                    var target = T(g.Key).Var(v.Name);
+                    target.Value = Coerce(g.Value.Value, target);
+                }
+            if (ex.ExecuteSpecification.Variable != null) Vars[ex.ExecuteSpecification.Variable.Name].Value = rv;
         }
 
         // ---- variables ----

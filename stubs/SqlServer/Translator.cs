@@ -242,13 +242,15 @@ namespace SqlServer
                     Append(" LIMIT "); Node(q.TopRowFilter.Expression);
                     break;
                 case SelectStatement ss:
+                    // OPTION (…) hints are dropped.
+                    int end = ss.OptimizerHints.Count > 0 ? ss.QueryExpression.LastTokenIndex : ss.LastTokenIndex;
                     if (ss.Into != null)
                     {
                         Tokens(ss.FirstTokenIndex, ss.Into.FirstTokenIndex - 1);
                         if (ss.Into.BaseIdentifier.Value.StartsWith("#")) Append("TEMP ");
-                        Tokens(ss.Into.FirstTokenIndex, ss.LastTokenIndex);
+                        Tokens(ss.Into.FirstTokenIndex, end);
                     }
-                    else Tokens(ss.FirstTokenIndex, ss.LastTokenIndex);
+                    else Tokens(ss.FirstTokenIndex, end);
                     break;
                 case AssignmentSetClause a:
                     if (a.Variable != null) throw new TsqlException(50000, "SET @variable = column = … is not supported.");
