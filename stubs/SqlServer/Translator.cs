@@ -77,7 +77,8 @@ namespace SqlServer
                 case DataTypeReference _: case SelectScalarExpression _: case UnqualifiedJoin _: case NamedTableReference _:
                 case LikePredicate _: case IIfCall _: case ParameterlessCall _: case WithCtesAndXmlNamespaces _:
                 case ColumnReferenceExpression _: case LeftFunctionCall _: case RightFunctionCall _:
-                case AssignmentSetClause _: case OutputClause _: case SelectSetVariable _: case CoalesceExpression _: case OutputIntoClause _:
+                case AssignmentSetClause _: case OutputClause _: case SelectSetVariable _: case CoalesceExpression _:
+                case ExpressionWithSortOrder _: case OutputIntoClause _:
                 case InsertSpecification _: case DeleteSpecification _: case UpdateSpecification _:
                 case SelectStatement _: case IntegerLiteral _: case StringLiteral _: case BinaryLiteral _: case MoneyLiteral _:
                     return true;
@@ -202,6 +203,11 @@ namespace SqlServer
                 case CoalesceExpression ce:
                     // COALESCE(bit, 0): PostgreSQL has no common type for boolean and integer.
                     Append(ce.Expressions.Count == 2 ? "tsql_coalesce(" : "coalesce("); List(ce.Expressions); Append(")");
+                    break;
+                case ExpressionWithSortOrder o:
+                    // SQL Server sorts NULL lowest.
+                    Node(o.Expression);
+                    Append(o.SortOrder == SortOrder.Descending ? " DESC NULLS LAST" : " NULLS FIRST");
                     break;
                 case IIfCall iif: Append("CASE WHEN "); Node(iif.Predicate); Append(" THEN "); Node(iif.ThenExpression); Append(" ELSE "); Node(iif.ElseExpression); Append(" END"); break;
                 case ParameterlessCall p:
