@@ -78,7 +78,7 @@ namespace SqlServer
                 case LikePredicate _: case IIfCall _: case ParameterlessCall _: case WithCtesAndXmlNamespaces _:
                 case ColumnReferenceExpression _: case LeftFunctionCall _: case RightFunctionCall _:
                 case AssignmentSetClause _: case OutputClause _: case SelectSetVariable _: case CoalesceExpression _:
-                case ExpressionWithSortOrder _: case OutputIntoClause _:
+                case ExpressionWithSortOrder _: case CastCall _: case OutputIntoClause _:
                 case InsertSpecification _: case DeleteSpecification _: case UpdateSpecification _:
                 case SelectStatement _: case IntegerLiteral _: case StringLiteral _: case BinaryLiteral _: case MoneyLiteral _:
                     return true;
@@ -200,6 +200,7 @@ namespace SqlServer
                 case ConvertCall cv: Convert(cv.DataType, cv.Parameter, cv.Style); break;
                 case TryConvertCall tc: Convert(tc.DataType, tc.Parameter, tc.Style); break;
                 case TryCastCall tcc: Convert(tcc.DataType, tcc.Parameter, null); break;
+                case CastCall cc: Convert(cc.DataType, cc.Parameter, null); break;
                 case CoalesceExpression ce:
                     // COALESCE(bit, 0): PostgreSQL has no common type for boolean and integer.
                     Append(ce.Expressions.Count == 2 ? "tsql_coalesce(" : "coalesce("); List(ce.Expressions); Append(")");
@@ -420,6 +421,8 @@ namespace SqlServer
                 Append("tsql_style("); Node(value); Append(", "); Node(style); Append(")");
                 return;
             }
+            // To a string: as SQL Server writes the value (datetime 'Jan  5 2024  3:04PM', uniqueidentifier upper case, bit 1/0).
+            if (Types.IsString(pg)) { Append("CAST(tsql_str("); Node(value); Append(") AS " + pg + ")"); return; }
             Append("CAST("); Node(value); Append(" AS " + pg + ")");
         }
     }

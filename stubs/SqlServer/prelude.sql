@@ -149,6 +149,14 @@ $$ SELECT CASE WHEN s COLLATE "C" ~ '^\s*[-+]?([0-9]+\.?[0-9]*|\.[0-9]+)([eE][-+
 CREATE OR REPLACE FUNCTION square(x double precision) RETURNS double precision LANGUAGE sql IMMUTABLE AS $$ SELECT x * x $$;
 CREATE OR REPLACE FUNCTION tsql_round(x numeric, n integer, f integer) RETURNS numeric LANGUAGE sql IMMUTABLE AS
 $$ SELECT CASE WHEN f <> 0 THEN trunc(x, n) ELSE round(x, n) END $$;
+-- CAST/CONVERT to a string type, written as SQL Server writes the value.
+CREATE OR REPLACE FUNCTION tsql_str(x text) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT x $$;
+CREATE OR REPLACE FUNCTION tsql_str(x timestamp) RETURNS text LANGUAGE sql IMMUTABLE AS
+$$ SELECT to_char(x, 'Mon ') || lpad(extract(day FROM x)::text, 2) || to_char(x, ' YYYY ') || lpad(to_char(x, 'FMHH12:MI'), 5) || to_char(x, 'AM') $$;
+CREATE OR REPLACE FUNCTION tsql_str(x uuid) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT upper(x::text) $$;
+CREATE OR REPLACE FUNCTION tsql_str(x boolean) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT CASE WHEN x THEN '1' WHEN NOT x THEN '0' END $$;
+CREATE OR REPLACE FUNCTION tsql_str(x anyelement) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT x::text $$;
+
 -- CONVERT(varchar, value, style)
 CREATE OR REPLACE FUNCTION tsql_style(d timestamp, style integer) RETURNS text LANGUAGE sql IMMUTABLE AS $$
 SELECT to_char(d, CASE style
