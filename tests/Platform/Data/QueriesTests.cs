@@ -1,0 +1,57 @@
+using System;
+using System.Configuration;
+using System.Linq;
+using Galsanex.Common.Lib.Data;
+using Galsanex.Platform.Application.Data;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Data
+{
+    /// <summary>
+    /// The platform's own SQL on the jalmevo database of the replacement for SQL Server that .ci/run
+    /// starts: LINQ to SQL's queries and saves, the dbo function PlatformDataContext maps, FindGuid's
+    /// catalog queries, and the backup the server can't make.
+    /// </summary>
+    public class QueriesTests
+    {
+        static string ConnectionString => ConfigurationManager.ConnectionStrings["jalmevo.com"].ConnectionString;
+
+        [Fact]
+        public void LinqToSqlReadsAndSaves()
+        {
+            var id = Guid.NewGuid();
+            using (var ctx = new PlatformDataContext(ConnectionString))
+            {
+                ctx.tw_Persons.InsertOnSubmit(new tw_Person { PersonID = id, Firstname = "Query", MiddleName = "", Lastname = "Tester", NamePrefix = "", NameSuffix = "", Title = "", BodyHTML = "", Website = "", Company = "", Active = true, Created = DateTime.Now, Modified = DateTime.Now });
+                ctx.SubmitChanges();
+                var person = ctx.tw_Persons.Single(p => p.PersonID == id);
+                person.Nickname = "Q";
+                ctx.SubmitChanges();
+            }
+            using (var ctx = new PlatformDataContext(ConnectionString))
+            {
+                // Strings compare case-insensitively, COUNT and SUM of int are int, paging by ROW_NUMBER.
+                Assert.Equal(1, ctx.tw_Persons.Count(p => p.Lastname == "TESTER" && p.Nickname == "q" && p.Active));
+                Assert.Equal(6, ctx.tw_Persons.Where(p => p.PersonID == id).Sum(p => p.Lastname.Length));
+                Assert.Contains("Tester", ctx.tw_Persons.OrderBy(p => p.Lastname).Skip(0).Take(50).Select(p => p.Lastname).ToList());
+                ctx.tw_Persons.DeleteOnSubmit(ctx.tw_Persons.Single(p => p.PersonID == id));
+                ctx.SubmitChanges();
+                Assert.False(ctx.tw_Persons.Any(p => p.PersonID == id));
+
+                var months = ctx.WidgetDashboards_GetMonthRanges(new DateTime(2024, 1, 5), new DateTime(2024, 3, 1)).ToList();
+                Assert.Equal(new[] { "January 2024", "February 2024", "March 2024" }, months.Select(m => m.month_name));
+
+                var admin = ctx.tw_Users.First().PersonID;
+                var found = FindGuid.Find(admin, ctx).Select(f => f.TableName + "." + f.PropertyName).ToList();
+                Assert.Contains("tw_Person.PersonID", found);
+            }
+        }
+
+        [Fact]
+        public void BackupEndsInTheServersMessage()
+        {
+            var result = Connection.BackupProduction();
+            Assert.False(result.WasSuccessful);
+        }
+    }
+}
