@@ -66,7 +66,7 @@ namespace SqlServer
         Variable Lookup(string name) => Vars.TryGetValue(name, out var v) ? v : null;
 
         Translator T(TSqlFragment f) =>
-            new Translator(f, Lookup) { RowCount = rowCount, TranCount = s.Transaction == null ? 0 : Count().Value, ErrorMessage = errorMessage, ErrorNumber = errorNumber };
+            new Translator(f, Lookup) { RowCount = rowCount, TranCount = s.Transaction == null ? 0 : Math.Max(Count().Value, 1), ErrorMessage = errorMessage, ErrorNumber = errorNumber };
 
         public void Exec(TSqlStatement st)
         {
@@ -97,12 +97,14 @@ namespace SqlServer
                 case AlterTableConstraintModificationStatement _: case CheckpointStatement _:
                     break;
                 case BeginTransactionStatement _:
-                    if (s.Transaction == null) { s.Transaction = s.Connection.BeginTransaction(); Count().Value = 0; }
-                    Count().Value++;
+                    // Nested: only @@TRANCOUNT grows (a transaction the client began counts as one).
+                    if (s.Transaction == null) { s.Transaction = s.Connection.BeginTransaction(); Count().Value = 1; }
+                    else Count().Value = Math.Max(Count().Value, 1) + 1;
                     break;
                 case CommitTransactionStatement _:
                     if (s.Transaction == null) throw new TsqlException(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-                    if (--Count().Value <= 0) { s.Transaction.Commit(); s.Transaction = null; }
+                    Count().Value = Math.Max(Count().Value, 1) - 1;
+                    if (Count().Value == 0) { s.Transaction.Commit(); s.Transaction = null; }
                     break;
                 case RollbackTransactionStatement rb:
                     if (s.Transaction == null) throw new TsqlException(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");

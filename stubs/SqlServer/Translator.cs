@@ -203,7 +203,7 @@ namespace SqlServer
                 case CastCall cc: Convert(cc.DataType, cc.Parameter, null); break;
                 case CoalesceExpression ce:
                     // COALESCE(bit, 0): PostgreSQL has no common type for boolean and integer.
-                    Append(ce.Expressions.Count == 2 ? "tsql_coalesce(" : "coalesce("); List(ce.Expressions); Append(")");
+                    Append(TwoTyped(ce.Expressions) ? "tsql_coalesce(" : "coalesce("); List(ce.Expressions); Append(")");
                     break;
                 case ExpressionWithSortOrder o:
                     // SQL Server sorts NULL lowest.
@@ -278,6 +278,10 @@ namespace SqlServer
                 default: Tokens(f.FirstTokenIndex, f.LastTokenIndex); break;
             }
         }
+
+        /// <summary>COALESCE/ISNULL of two values of known types (not NULL or a string literal): through tsql_coalesce,
+        /// which also takes bit with 0 and 1.</summary>
+        static bool TwoTyped(IList<ScalarExpression> e) => e.Count == 2 && !e.Any(x => x is NullLiteral || x is StringLiteral);
 
         public static string CompoundOp(AssignmentKind k)
         {

@@ -58,7 +58,13 @@ namespace SqlServer
                         : args[0] is Literal sl ? sl.Value : null;
                     if (part == null || !DateParts.TryGetValue(part, out var canon)) throw new TsqlException(155, "'" + part + "' is not a recognized " + name.ToLowerInvariant() + " option.");
                     Append(name.ToLowerInvariant().Replace("datediff_big", "datediff") + "('" + canon + "'");
-                    for (int i = 1; i < args.Count; i++) { Append(", "); Node(args[i]); }
+                    for (int i = 1; i < args.Count; i++)
+                    {
+                        Append(", ");
+                        // A date written as a string is a datetime here (not the number of days some overloads take).
+                        if (args[i] is StringLiteral) { Append("CAST("); Node(args[i]); Append(" AS timestamp)"); }
+                        else Node(args[i]);
+                    }
                     Append(")");
                     return;
                 case "REPLACE":
@@ -73,7 +79,7 @@ namespace SqlServer
                     Append(")");
                     return;
                 case "ISNULL":
-                    Append(args.Count == 2 ? "tsql_coalesce(" : "coalesce("); List(args); Append(")");
+                    Append(TwoTyped(args) ? "tsql_coalesce(" : "coalesce("); List(args); Append(")");
                     return;
                 case "ERROR_MESSAGE": Append(ErrorMessage == null ? "CAST(NULL AS text)" : "'" + ErrorMessage.Replace("'", "''") + "'"); return;
                 case "ERROR_NUMBER": Append(ErrorMessage == null ? "CAST(NULL AS integer)" : ErrorNumber.ToString()); return;

@@ -46,6 +46,12 @@ CREATE OR REPLACE FUNCTION tsql_coalesce(boolean, integer) RETURNS boolean LANGU
 CREATE OR REPLACE FUNCTION tsql_coalesce(integer, boolean) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2::integer) $$;
 CREATE OR REPLACE FUNCTION tsql_coalesce(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2) $$;
 
+-- datetime ± a number of days
+CREATE OR REPLACE FUNCTION tsql_ts_plus(timestamp, double precision) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT $1 + $2 * interval '1 day' $$;
+CREATE OR REPLACE FUNCTION tsql_ts_minus(timestamp, double precision) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT $1 - $2 * interval '1 day' $$;
+CREATE OPERATOR + (LEFTARG = timestamp, RIGHTARG = double precision, FUNCTION = tsql_ts_plus);
+CREATE OPERATOR - (LEFTARG = timestamp, RIGHTARG = double precision, FUNCTION = tsql_ts_minus);
+
 -- string + string
 CREATE OPERATOR + (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
 
