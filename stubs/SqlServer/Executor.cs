@@ -155,6 +155,11 @@ namespace SqlServer
                 case AlterTableAlterColumnStatement ac: AlterColumn(ac); break;
                 case ExecuteStatement ex: Execute(ex); break;
                 case DropIndexStatement di: DropIndex(di); break;
+                case ViewStatementBody vw:
+                    NonQuery((vw is CreateViewStatement ? "" : "DROP VIEW IF EXISTS " + Translator.Name(vw.SchemaObjectName) + "; ")
+                        + "CREATE VIEW" + T(vw).Text(vw).Substring(vw is CreateOrAlterViewStatement ? "CREATE OR ALTER VIEW".Length : vw is AlterViewStatement ? "ALTER VIEW".Length : "CREATE VIEW".Length), T(vw));
+                    NameMap.Register(this, s, new[] { vw.SchemaObjectName.BaseIdentifier.Value }.Concat(Names(First(vw.SelectStatement.QueryExpression)) ?? new List<string>()).Where(n => n != ""));
+                    break;
                 case BackupDatabaseStatement bd:
                     sink.Error(3201, "Cannot open backup device '" + Device(bd.Devices) + "'. Operating system error 3(The system cannot find the path specified.).");
                     throw new TsqlException(3013, "BACKUP DATABASE is terminating abnormally.");

@@ -245,7 +245,12 @@ namespace SqlServer
                     // TOP (n) → LIMIT n at the end of the query.
                     Tokens(q.FirstTokenIndex, q.TopRowFilter.FirstTokenIndex - 1);
                     Tokens(q.TopRowFilter.LastTokenIndex + 1, q.LastTokenIndex);
-                    if (q.TopRowFilter.Percent) throw new TsqlException(50000, "TOP … PERCENT is not supported.");
+                    if (q.TopRowFilter.Percent)
+                    {
+                        // TOP 100 PERCENT (as views were written to allow ORDER BY) is every row.
+                        if ((q.TopRowFilter.Expression as ParenthesisExpression)?.Expression is Literal l100 && l100.Value == "100" || q.TopRowFilter.Expression is Literal l && l.Value == "100") break;
+                        throw new TsqlException(50000, "TOP … PERCENT is not supported.");
+                    }
                     Append(" LIMIT "); Node(q.TopRowFilter.Expression);
                     break;
                 case SelectStatement ss:

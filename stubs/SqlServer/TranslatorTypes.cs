@@ -144,7 +144,7 @@ namespace SqlServer
                 case "smallint": return ("smallint", typeof(short));
                 case "integer": case "oid": return ("int", typeof(int));
                 case "bigint": return ("bigint", typeof(long));
-                case "numeric": return (pg == "numeric(19,4)" ? "money" : "decimal", typeof(decimal));
+                case "numeric": return (pg.Replace(" ", "") == "numeric(19,4)" ? "money" : "decimal", typeof(decimal));
                 case "double precision": return ("float", typeof(double));
                 case "real": return ("real", typeof(float));
                 case "timestamp without time zone": case "timestamp with time zone": return ("datetime", typeof(DateTime));
