@@ -77,7 +77,8 @@ namespace SqlServer
                 case DataTypeReference _: case SelectScalarExpression _: case UnqualifiedJoin _: case NamedTableReference _:
                 case LikePredicate _: case IIfCall _: case ParameterlessCall _: case WithCtesAndXmlNamespaces _:
                 case ColumnReferenceExpression _: case LeftFunctionCall _: case RightFunctionCall _:
-                case AssignmentSetClause _: case OutputClause _: case SelectSetVariable _: case OutputIntoClause _:
+                case AssignmentSetClause _: case OutputClause _: case SelectSetVariable _: case CoalesceExpression _:
+                case ExpressionWithSortOrder _: case CastCall _: case OutputIntoClause _:
                 case InsertSpecification _: case DeleteSpecification _: case UpdateSpecification _:
                 case SelectStatement _: case IntegerLiteral _: case StringLiteral _: case BinaryLiteral _: case MoneyLiteral _:
                     return true;
@@ -153,7 +154,7 @@ namespace SqlServer
             if (i < 0) { Used.Add(v); i = Used.Count - 1; }
             // Strings compare case-insensitively, as under SQL Server's default collation.
             return v.TypeName != null && Types.IsString(Types.ToPg(v.TypeName)) || v.TypeName == null && v.Value is string
-                ? "($" + (i + 1) + " COLLATE tsql_ci)" : "$" + (i + 1);
+                ? "$" + (i + 1) + "::tsql_text" : "$" + (i + 1);
         }
 
         public string ParamOf(Variable v) => Param(v);
@@ -199,6 +200,16 @@ namespace SqlServer
                 case ConvertCall cv: Convert(cv.DataType, cv.Parameter, cv.Style); break;
                 case TryConvertCall tc: Convert(tc.DataType, tc.Parameter, tc.Style); break;
                 case TryCastCall tcc: Convert(tcc.DataType, tcc.Parameter, null); break;
+                case CastCall cc: Convert(cc.DataType, cc.Parameter, null); break;
+                case CoalesceExpression ce:
+                    // COALESCE(bit, 0): PostgreSQL has no common type for boolean and integer.
+                    Append(TwoTyped(ce.Expressions) ? "tsql_coalesce(" : "coalesce("); List(ce.Expressions); Append(")");
+                    break;
+                case ExpressionWithSortOrder o:
+                    // SQL Server sorts NULL lowest.
+                    Node(o.Expression);
+                    Append(o.SortOrder == SortOrder.Descending ? " DESC NULLS LAST" : " NULLS FIRST");
+                    break;
                 case IIfCall iif: Append("CASE WHEN "); Node(iif.Predicate); Append(" THEN "); Node(iif.ThenExpression); Append(" ELSE "); Node(iif.ElseExpression); Append(" END"); break;
                 case ParameterlessCall p:
                     Append(p.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp ? "LOCALTIMESTAMP" : "'galsanex'");
@@ -234,17 +245,24 @@ namespace SqlServer
                     // TOP (n) → LIMIT n at the end of the query.
                     Tokens(q.FirstTokenIndex, q.TopRowFilter.FirstTokenIndex - 1);
                     Tokens(q.TopRowFilter.LastTokenIndex + 1, q.LastTokenIndex);
-                    if (q.TopRowFilter.Percent) throw new TsqlException(50000, "TOP … PERCENT is not supported.");
+                    if (q.TopRowFilter.Percent)
+                    {
+                        // TOP 100 PERCENT (as views were written to allow ORDER BY) is every row.
+                        if ((q.TopRowFilter.Expression as ParenthesisExpression)?.Expression is Literal l100 && l100.Value == "100" || q.TopRowFilter.Expression is Literal l && l.Value == "100") break;
+                        throw new TsqlException(50000, "TOP … PERCENT is not supported.");
+                    }
                     Append(" LIMIT "); Node(q.TopRowFilter.Expression);
                     break;
                 case SelectStatement ss:
+                    // OPTION (…) hints are dropped.
+                    int end = ss.OptimizerHints.Count > 0 ? ss.QueryExpression.LastTokenIndex : ss.LastTokenIndex;
                     if (ss.Into != null)
                     {
                         Tokens(ss.FirstTokenIndex, ss.Into.FirstTokenIndex - 1);
                         if (ss.Into.BaseIdentifier.Value.StartsWith("#")) Append("TEMP ");
-                        Tokens(ss.Into.FirstTokenIndex, ss.LastTokenIndex);
+                        Tokens(ss.Into.FirstTokenIndex, end);
                     }
-                    else Tokens(ss.FirstTokenIndex, ss.LastTokenIndex);
+                    else Tokens(ss.FirstTokenIndex, end);
                     break;
                 case AssignmentSetClause a:
                     if (a.Variable != null) throw new TsqlException(50000, "SET @variable = column = … is not supported.");
@@ -265,6 +283,10 @@ namespace SqlServer
                 default: Tokens(f.FirstTokenIndex, f.LastTokenIndex); break;
             }
         }
+
+        /// <summary>COALESCE/ISNULL of two values of known types (not NULL or a string literal): through tsql_coalesce,
+        /// which also takes bit with 0 and 1.</summary>
+        static bool TwoTyped(IList<ScalarExpression> e) => e.Count == 2 && !e.Any(x => x is NullLiteral || x is StringLiteral);
 
         public static string CompoundOp(AssignmentKind k)
         {
@@ -408,6 +430,8 @@ namespace SqlServer
                 Append("tsql_style("); Node(value); Append(", "); Node(style); Append(")");
                 return;
             }
+            // To a string: as SQL Server writes the value (datetime 'Jan  5 2024  3:04PM', uniqueidentifier upper case, bit 1/0).
+            if (Types.IsString(pg)) { Append("CAST(tsql_str("); Node(value); Append(") AS " + pg + ")"); return; }
             Append("CAST("); Node(value); Append(" AS " + pg + ")");
         }
     }

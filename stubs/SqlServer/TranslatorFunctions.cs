@@ -58,7 +58,13 @@ namespace SqlServer
                         : args[0] is Literal sl ? sl.Value : null;
                     if (part == null || !DateParts.TryGetValue(part, out var canon)) throw new TsqlException(155, "'" + part + "' is not a recognized " + name.ToLowerInvariant() + " option.");
                     Append(name.ToLowerInvariant().Replace("datediff_big", "datediff") + "('" + canon + "'");
-                    for (int i = 1; i < args.Count; i++) { Append(", "); Node(args[i]); }
+                    for (int i = 1; i < args.Count; i++)
+                    {
+                        Append(", ");
+                        // A date written as a string is a datetime here (not the number of days some overloads take).
+                        if (args[i] is StringLiteral) { Append("CAST("); Node(args[i]); Append(" AS timestamp)"); }
+                        else Node(args[i]);
+                    }
                     Append(")");
                     return;
                 case "REPLACE":
@@ -71,6 +77,9 @@ namespace SqlServer
                     if (args.Count == 3) { Append(", "); Node(args[1]); Append(", "); Node(args[2]); Append(")"); return; }
                     Append(" AS numeric)"); if (args.Count > 1) { Append(", "); Node(args[1]); }
                     Append(")");
+                    return;
+                case "ISNULL":
+                    Append(TwoTyped(args) ? "tsql_coalesce(" : "coalesce("); List(args); Append(")");
                     return;
                 case "ERROR_MESSAGE": Append(ErrorMessage == null ? "CAST(NULL AS text)" : "'" + ErrorMessage.Replace("'", "''") + "'"); return;
                 case "ERROR_NUMBER": Append(ErrorMessage == null ? "CAST(NULL AS integer)" : ErrorNumber.ToString()); return;

@@ -9,6 +9,9 @@ CREATE COLLATION IF NOT EXISTS tsql_ci (provider = icu, locale = 'und-u-ks-level
 -- 0 and 1 are stored into bit (boolean) columns as SQL Server does (INSERT … VALUES (1), DEFAULT ((0))).
 UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
 
+-- String parameters and variables compare as the columns do.
+DO $$ BEGIN CREATE DOMAIN tsql_text AS text COLLATE tsql_ci; EXCEPTION WHEN duplicate_object THEN NULL; END $$;
+
 -- The original case of the names made by T-SQL (PostgreSQL keeps them lower case).
 CREATE TABLE IF NOT EXISTS tsql_names (lower_name text PRIMARY KEY, name text NOT NULL);
 CREATE OR REPLACE FUNCTION tsql_name(n name) RETURNS text LANGUAGE sql STABLE AS
@@ -37,6 +40,17 @@ CREATE OPERATOR = (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql_bool_e
 CREATE OPERATOR <> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql_bool_ne_int, COMMUTATOR = <>, NEGATOR = =);
 CREATE OPERATOR = (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql_int_eq_bool, COMMUTATOR = =, NEGATOR = <>);
 CREATE OPERATOR <> (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql_int_ne_bool, COMMUTATOR = <>, NEGATOR = =);
+
+-- COALESCE(bit, 0) / ISNULL(bit, 1)
+CREATE OR REPLACE FUNCTION tsql_coalesce(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2 <> 0) $$;
+CREATE OR REPLACE FUNCTION tsql_coalesce(integer, boolean) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2::integer) $$;
+CREATE OR REPLACE FUNCTION tsql_coalesce(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2) $$;
+
+-- datetime ± a number of days
+CREATE OR REPLACE FUNCTION tsql_ts_plus(timestamp, double precision) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT $1 + $2 * interval '1 day' $$;
+CREATE OR REPLACE FUNCTION tsql_ts_minus(timestamp, double precision) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT $1 - $2 * interval '1 day' $$;
+CREATE OPERATOR + (LEFTARG = timestamp, RIGHTARG = double precision, FUNCTION = tsql_ts_plus);
+CREATE OPERATOR - (LEFTARG = timestamp, RIGHTARG = double precision, FUNCTION = tsql_ts_minus);
 
 -- string + string
 CREATE OPERATOR + (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
@@ -141,6 +155,14 @@ $$ SELECT CASE WHEN s COLLATE "C" ~ '^\s*[-+]?([0-9]+\.?[0-9]*|\.[0-9]+)([eE][-+
 CREATE OR REPLACE FUNCTION square(x double precision) RETURNS double precision LANGUAGE sql IMMUTABLE AS $$ SELECT x * x $$;
 CREATE OR REPLACE FUNCTION tsql_round(x numeric, n integer, f integer) RETURNS numeric LANGUAGE sql IMMUTABLE AS
 $$ SELECT CASE WHEN f <> 0 THEN trunc(x, n) ELSE round(x, n) END $$;
+-- CAST/CONVERT to a string type, written as SQL Server writes the value.
+CREATE OR REPLACE FUNCTION tsql_str(x text) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT x $$;
+CREATE OR REPLACE FUNCTION tsql_str(x timestamp) RETURNS text LANGUAGE sql IMMUTABLE AS
+$$ SELECT to_char(x, 'Mon ') || lpad(extract(day FROM x)::text, 2) || to_char(x, ' YYYY ') || lpad(to_char(x, 'FMHH12:MI'), 5) || to_char(x, 'AM') $$;
+CREATE OR REPLACE FUNCTION tsql_str(x uuid) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT upper(x::text) $$;
+CREATE OR REPLACE FUNCTION tsql_str(x boolean) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT CASE WHEN x THEN '1' WHEN NOT x THEN '0' END $$;
+CREATE OR REPLACE FUNCTION tsql_str(x anyelement) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT x::text $$;
+
 -- CONVERT(varchar, value, style)
 CREATE OR REPLACE FUNCTION tsql_style(d timestamp, style integer) RETURNS text LANGUAGE sql IMMUTABLE AS $$
 SELECT to_char(d, CASE style
