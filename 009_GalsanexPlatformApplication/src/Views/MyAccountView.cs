@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application.Views
 
                         try
                         {
-                            WebSecurity.Login(username, password);
+                            col += WebSecurity.Login(username, password);
                         }
                         catch(InvalidPasswordException ipex)
                         {
