@@ -24,6 +24,11 @@ namespace Galsanex.Common.Lib
                     System.Web.HttpContext.Current.Cache.Remove(string.Format("{0}-{1}", UserID, Key));
                 }
 
+                // The cache takes no null value; a null leaves the key absent, which Get reads
+                // back as null.
+                if (Obj == null)
+                    return;
+
                 System.Web.HttpContext.Current.Cache.Add(string.Format("{0}-{1}", UserID, Key),
                    Obj,
                    null,
