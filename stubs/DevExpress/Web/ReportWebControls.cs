@@ -1,6 +1,7 @@
 // A plain stand-in for the DevExpress report viewer and designer (DevExpress.XtraReports.Web): the
-// viewer shows its report's document as plain text; the designer keeps the report it was given.
-// The events are there for the pages' markup to wire; with no client side, nothing raises them.
+// viewer shows its report's document as plain text; the designer shows the layout of the report it
+// was given in a text box, and a post of its Save button raises SaveReportLayout with the posted
+// layout. The viewer's cache events are there for the page's markup to wire; nothing raises them.
 using System;
 using System.IO;
 using System.Text;
@@ -60,13 +61,42 @@ namespace DevExpress.XtraReports.Web
 
     public class CustomizeParameterEditorsEventArgs : EventArgs { }
 
-    public class ASPxReportDesigner : ASPxWebControl
+    public class ASPxReportDesigner : ASPxWebControl, IPostBackEventHandler
     {
         public XtraReport Report { get; private set; }
 
         public event EventHandler<SaveReportLayoutEventArgs> SaveReportLayout;
 
         public void OpenReport(XtraReport report) { Report = report; }
+
+        /// <summary>The layout (as SaveLayout writes it) in a text box named UniqueID$layout, and a Save button.</summary>
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            string layout = "";
+            if (Report != null)
+            {
+                var ms = new MemoryStream();
+                Report.SaveLayout(ms);
+                layout = Encoding.UTF8.GetString(ms.ToArray());
+            }
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID + "$layout");
+            writer.AddAttribute(HtmlTextWriterAttribute.Cols, "100");
+            writer.RenderBeginTag(HtmlTextWriterTag.Textarea);
+            writer.WriteEncodedText(layout);
+            writer.RenderEndTag();
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "submit");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, "Save");
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
+
+        /// <summary>The Save button was posted: the posted layout is saved.</summary>
+        public void RaisePostBackEvent(string eventArgument)
+        {
+            string layout = Page.Request.Form[UniqueID + "$layout"] ?? "";
+            SaveReportLayout?.Invoke(this, new SaveReportLayoutEventArgs(Encoding.UTF8.GetBytes(layout)));
+        }
     }
 
     public class SaveReportLayoutEventArgs : EventArgs
