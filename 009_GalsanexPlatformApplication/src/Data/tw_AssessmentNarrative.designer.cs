@@ -68,7 +68,7 @@ namespace Galsanex.Platform.Application.Data
 			OnCreated();
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AssessmentNarrativeID", AutoSync=AutoSync.OnInsert, DbType="uuid NOT NULL", IsPrimaryKey=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AssessmentNarrativeID", AutoSync=AutoSync.OnInsert, DbType="UniqueIdentifier NOT NULL", IsPrimaryKey=true)]
 		public System.Guid AssessmentNarrativeID
 		{
 			get
@@ -88,7 +88,7 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RegistrationJoinAssessmentPeriodID", DbType="uuid NOT NULL")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RegistrationJoinAssessmentPeriodID", DbType="UniqueIdentifier NOT NULL")]
 		public System.Guid RegistrationJoinAssessmentPeriodID
 		{
 			get
@@ -112,7 +112,7 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NarrativeText", DbType="text NOT NULL", CanBeNull=false)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NarrativeText", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
 		public string NarrativeText
 		{
 			get
@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AssessmentNarrativeTypeID", DbType="uuid NOT NULL")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AssessmentNarrativeTypeID", DbType="UniqueIdentifier NOT NULL")]
 		public System.Guid AssessmentNarrativeTypeID
 		{
 			get
@@ -156,7 +156,7 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Created", DbType="timestamp NOT NULL")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Created", DbType="DateTime NOT NULL")]
 		public System.DateTime Created
 		{
 			get
@@ -176,7 +176,7 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CreatedBy", DbType="uuid")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CreatedBy", DbType="UniqueIdentifier")]
 		public System.Nullable<System.Guid> CreatedBy
 		{
 			get
@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Modified", DbType="timestamp NOT NULL")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Modified", DbType="DateTime NOT NULL")]
 		public System.DateTime Modified
 		{
 			get
@@ -216,7 +216,7 @@ namespace Galsanex.Platform.Application.Data
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ModifiedBy", DbType="uuid")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ModifiedBy", DbType="UniqueIdentifier")]
 		public System.Nullable<System.Guid> ModifiedBy
 		{
 			get
