@@ -61,7 +61,7 @@ namespace Galsanex.Platform.Application.Reporting
                               .GetAssemblies().Where(x => !x.IsDynamic).SelectMany(x => x.GetTypes())
                               .FirstOrDefault(x => x.GetFullName() == reportName && typeof(XtraReport).IsAssignableFrom(x));
 
-            if (reportType != null && !typeof(XtraReport).IsAssignableFrom(reportType))
+            if (reportType == null || !typeof(XtraReport).IsAssignableFrom(reportType))
                 return null;
 
             return Activator.CreateInstance(reportType) as XtraReport;
