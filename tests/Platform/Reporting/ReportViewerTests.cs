@@ -1,0 +1,65 @@
+using System;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.IO;
+using System.Text;
+using Galsanex.Common.Lib;
+using Galsanex.Platform.Application.Reporting;
+using Galsanex.Platform.Application.Reporting.ReportNew.Employees;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Reporting
+{
+    /// <summary>
+    /// What /admin/reports/viewer runs for a ticket (DevExpressReportHelper.SetupAndPrepareReportForRun,
+    /// then the report's document), on the replacement for SQL Server that .ci/run starts.
+    /// </summary>
+    public class ReportViewerTests
+    {
+        /// <summary>
+        /// An employee of its own for the first person (the administrator of the first rows), written with
+        /// plain INSERTs: the data objects' saves stop in their TransactionScope here (the replacement
+        /// refuses the promotion SqlClient asks for).
+        /// </summary>
+        private static string NewEmployee()
+        {
+            var title = "Head of Computing " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var c = new SqlConnection(ConfigurationManager.ConnectionStrings["jalmevo.com"].ConnectionString))
+            {
+                c.Open();
+                Guid role = Guid.NewGuid();
+                var cmd = new SqlCommand("INSERT INTO [dbo].[tw_ApplicationRoleType] ([ApplicationRoleTypeID],[ApplicationRoleCode],[Title],[Default],[Order],[Active],[Created],[Modified]) VALUES (@role,@code,'Staff',0,1,1,GETDATE(),GETDATE());"
+                    + " INSERT INTO [dbo].[tw_Employee] ([EmployeeID],[PersonID],[Title],[ApplicationRoleTypeID],[ShowInDirectory],[Active],[Created],[Modified])"
+                    + " SELECT TOP 1 NEWID(),[PersonID],@title,@role,1,1,GETDATE(),GETDATE() FROM [dbo].[tw_Person] ORDER BY [Created]", c);
+                cmd.Parameters.AddWithValue("@role", role);
+                cmd.Parameters.AddWithValue("@code", "STAFF-" + role.ToString("N").Substring(0, 8));
+                cmd.Parameters.AddWithValue("@title", title);
+                cmd.ExecuteNonQuery();
+            }
+            return title;
+        }
+
+        [Fact]
+        public void EmployeeDirectoryPrintsTheEmployeesItsDatasourceReads()
+        {
+            var title = NewEmployee();
+
+            var report = DevExpressReportHelper.SetupAndPrepareReportForRun(typeof(EmployeeDirectoryReport).GetFullName(), new ParameterDictionary());
+            string text;
+            using (var ms = new MemoryStream())
+            {
+                report.ExportToPdf(ms);
+                text = Encoding.UTF8.GetString(ms.ToArray());
+            }
+
+            Assert.Contains(title, text);
+            Assert.Contains("Administrator", text);
+        }
+
+        [Fact]
+        public void AMissingReportGivesNoReportSoTheViewerShowsItsMessage()
+        {
+            Assert.Null(DevExpressReportHelper.SetupAndPrepareReportForRun("No.Such.Report", new ParameterDictionary()));
+        }
+    }
+}
