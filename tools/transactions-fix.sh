@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # transactions-fix.sh: prepares a copy of Mono 6.8's System.Transactions.dll in which disposing a
-# Transaction no longer rolls it back, and prints its folder, to be put first on MONO_PATH.
+# Transaction no longer rolls it back and TransactionInterop.GetExportCookie promotes the transaction
+# (see below), and prints its folder, to be put first on MONO_PATH.
 #
 # Why: in Mono's System.Transactions, Transaction.Dispose() rolls back a transaction that is still
 # active. SqlClient keeps a clone of the transaction a connection is enlisted in and disposes that
@@ -44,6 +45,13 @@ body = re.compile(r"(instance default void Dispose \(\)  cil managed \n    \{\n(
 il, n = body.subn(r"\1\tIL_0000:  ret \n\2", il)
 if n != 1:
     sys.exit("transactions-fix: Transaction::Dispose not found in the disassembly")
+# TransactionInterop::GetExportCookie (Mono: NotImplementedException): a second connection that enlists in a
+# transaction which a first one already holds asks for it; as MSDTC would, the first connection's
+# transaction is promoted, and its token (stubs/SqlServer names the transaction by it) is the cookie.
+body = re.compile(r"(default unsigned int8\[\] GetExportCookie \(class System.Transactions.Transaction transaction, unsigned int8\[\] whereabouts\)  cil managed \n    \{\n(?:[^\n]*\n)*?\t\.maxstack 8\n)(?:[^\n]*\n)*?(    \} // end of method TransactionInterop::GetExportCookie)")
+il, n = body.subn(r"\1\tIL_0000:  ldarg.0 \n\tIL_0001:  callvirt instance class System.Transactions.IPromotableSinglePhaseNotification class System.Transactions.Transaction::get_Pspe() \n\tIL_0006:  callvirt instance unsigned int8[] class System.Transactions.ITransactionPromoter::Promote() \n\tIL_000b:  ret \n\2", il)
+if n != 1:
+    sys.exit("transactions-fix: TransactionInterop::GetExportCookie not found in the disassembly")
 # monodis writes declarative security that ilasm can't read back; Mono ignores it.
 il = re.sub(r"^\s*\.permissionset .*\n", "", il, flags=re.M)
 open(path, "w").write(il)

@@ -31,6 +31,16 @@ namespace SqlServer
         long transactionId;
         byte[] descriptor = new byte[0];
 
+        // A System.Transactions transaction that a second connection enlists in (while the first
+        // holds it) is shared as MSDTC shares it: the holder's transaction is promoted (its token
+        // names it) and the second connection, given the token, runs in that same PostgreSQL
+        // transaction until the holder commits or rolls it back.
+        static readonly Dictionary<long, TdsConnection> promoted = new Dictionary<long, TdsConnection>();
+        readonly List<TdsConnection> joined = new List<TdsConnection>();
+        TdsConnection holder;
+        NpgsqlConnection ownConnection;
+        bool sharedEnded;
+
         public TdsConnection(TcpClient client, int spid)
         {
             this.client = client;
@@ -91,6 +101,9 @@ namespace SqlServer
             {
                 try
                 {
+                    if (holder != null)
+                        Leave();
+                    EndShared();
                     session.Transaction?.Dispose();
                     session.Connection?.Dispose();
                 }
@@ -195,7 +208,9 @@ namespace SqlServer
         {
             if ((status & TdsPackets.StatusResetConnection) != 0)
             {
-                if (session.Transaction != null)
+                // A connection that joined another's transaction stays in it: the client hands it on
+                // only within that transaction until the transaction ends.
+                if (session.Transaction != null && holder == null)
                 {
                     try { session.Transaction.Rollback(); } catch (Exception) { }
                     session.Transaction = null;
@@ -229,11 +244,13 @@ namespace SqlServer
         /// A change of database or transaction it made is told to the client (ENVCHANGE).</summary>
         void Execute(TdsSink sink, Action run)
         {
+            TellSharedEnded(sink.Writer);
             string database = session.Database;
             var transaction = session.Transaction;
             try
             {
-                run();
+                lock (session.Connection)
+                    run();
             }
             catch (Exception e)
             {
@@ -367,10 +384,35 @@ namespace SqlServer
             int request = r.UInt16();
             var sink = new TdsSink(packets, false) { Statement = "transaction request " + request };
             var w = sink.Writer;
+            TellSharedEnded(w);
             try
             {
                 switch (request)
                 {
+                    case 0:  // the DTC's address, which a connection asks before it joins another's transaction
+                        sink.Rows(new[] { new ResultColumn { Name = "address", ClrType = typeof(byte[]), TypeName = "varbinary" } },
+                                  new[] { new object[] { Encoding.ASCII.GetBytes("127.0.0.1") } });
+                        break;
+                    case 1:  // propagate: join the transaction that the token (from a promote) names
+                        byte[] token = r.Bytes(r.UInt16());
+                        Join(token, w);
+                        break;
+                    case 6:  // promote: the token that names this connection's transaction
+                        if (session.Transaction == null || holder != null)
+                            sink.Error(50000, "There is no transaction of this connection's own to promote.");
+                        else
+                        {
+                            lock (promoted)
+                                promoted[BitConverter.ToInt64(descriptor, 0)] = this;
+                            // ENVCHANGE 15, its token length as SqlClient counts it: without the type byte.
+                            w.Byte(TdsSink.TokenEnvChange);
+                            w.UInt16(4 + descriptor.Length + 1);
+                            w.Byte(15);
+                            w.Int32(descriptor.Length);
+                            w.Bytes(descriptor);
+                            w.Byte(0);
+                        }
+                        break;
                     case 5:  // begin
                         r.Byte();
                         r.BVarChar();
@@ -386,12 +428,20 @@ namespace SqlServer
                     case 8:  // rollback
                         r.BVarChar();
                         int flags = r.AtEnd ? 0 : r.Byte();
-                        if (session.Transaction == null)
+                        if (holder != null)
+                        {
+                            // A connection that joined another's transaction ends only its part in it.
+                            Leave();
+                            sharedEnded = false;
+                            EndTransaction(w, (byte)(request == 7 ? 9 : 10));
+                        }
+                        else if (session.Transaction == null)
                             sink.Error(request == 7 ? 3902 : 3903, $"The {(request == 7 ? "COMMIT" : "ROLLBACK")} TRANSACTION request has no corresponding BEGIN TRANSACTION.");
                         else
                         {
                             var transaction = session.Transaction;
                             session.Transaction = null;
+                            EndShared();
                             try
                             {
                                 if (request == 7)
@@ -428,6 +478,71 @@ namespace SqlServer
                 sink.Error(50000, e is PostgresException pg ? pg.MessageText : e.Message);
             }
             sink.FinishBatch();
+        }
+
+        /// <summary>Propagate: this connection runs in the transaction of the connection that promoted it
+        /// (ENVCHANGE 11 with its descriptor). A token of another database's transaction, which one
+        /// PostgreSQL transaction can't span, leaves this connection on its own.</summary>
+        void Join(byte[] token, TdsWriter w)
+        {
+            TdsConnection other = null;
+            if (token.Length == 8)
+                lock (promoted)
+                    promoted.TryGetValue(BitConverter.ToInt64(token, 0), out other);
+            if (other == null || other.session.Transaction == null)
+                throw new InvalidOperationException("The transaction to join has ended or is unknown.");
+            if (holder != null || session.Transaction != null)
+                throw new InvalidOperationException("This connection is in a transaction already.");
+            if (other.session.Database != session.Database)
+            {
+                Program.Log($"spid {spid}: joins no transaction of database {other.session.Database} from {session.Database}; it runs on its own");
+                return;
+            }
+            lock (other.joined)
+            {
+                other.joined.Add(this);
+                holder = other;
+                ownConnection = session.Connection;
+                session.Connection = other.session.Connection;
+                session.Transaction = other.session.Transaction;
+                descriptor = other.descriptor;
+            }
+            TdsSink.EnvChange(w, 11, descriptor, new byte[0]);
+        }
+
+        /// <summary>This connection leaves the transaction it joined, back on its own PostgreSQL connection.</summary>
+        void Leave()
+        {
+            var other = holder;
+            lock (other.joined)
+            {
+                other.joined.Remove(this);
+                holder = null;
+                session.Connection = ownConnection;
+                session.Transaction = null;
+                ownConnection = null;
+                sharedEnded = true;
+            }
+        }
+
+        /// <summary>The holder's transaction ended: the connections that joined it leave it.</summary>
+        void EndShared()
+        {
+            if (descriptor.Length == 8)
+                lock (promoted)
+                    promoted.Remove(BitConverter.ToInt64(descriptor, 0));
+            foreach (var j in joined.ToArray())
+                j.Leave();
+        }
+
+        /// <summary>A connection whose joined transaction ended is told so with its next answer (ENVCHANGE 17).</summary>
+        void TellSharedEnded(TdsWriter w)
+        {
+            if (!sharedEnded)
+                return;
+            sharedEnded = false;
+            TdsSink.EnvChange(w, 17, new byte[0], descriptor);
+            descriptor = new byte[0];
         }
 
         /// <summary>ENVCHANGE 8: a transaction began, with the descriptor the client sends back in ALL_HEADERS.</summary>
