@@ -446,7 +446,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 // ToList throws if the base returns null, so a non-null array is expected here.
-                var fields = base.NewFormAdditionalDataFields;
+                var fields = this.NewFormAdditionalDataFields;
                 var list = fields.ToList();
                 // Each name is added only if it is missing. Names the base already lists appear
                 // once, for example Created listed by the base stays a single entry.
