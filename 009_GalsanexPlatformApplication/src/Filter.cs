@@ -714,7 +714,7 @@ namespace Galsanex.Platform.Application
                     }
                     #endregion
 
-                    ret = App.Update(PrimaryKeyID, Changes);
+                    ret = GalsanexCrudApplicationLogic<Filter, tw_Filter, Filter.Full, Guid, App>.Update(PrimaryKeyID, Changes);
 
 
                     if (ret.WasSuccessful)
