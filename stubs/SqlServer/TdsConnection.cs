@@ -393,9 +393,16 @@ namespace SqlServer
                         sink.Rows(new[] { new ResultColumn { Name = "address", ClrType = typeof(byte[]), TypeName = "varbinary" } },
                                   new[] { new object[] { Encoding.ASCII.GetBytes("127.0.0.1") } });
                         break;
-                    case 1:  // propagate: join the transaction that the token (from a promote) names
+                    case 1:  // propagate: join the transaction that the token (from a promote) names; no token: leave it
                         byte[] token = r.Bytes(r.UInt16());
-                        Join(token, w);
+                        if (token.Length > 0)
+                            Join(token, w);
+                        else
+                        {
+                            if (holder != null)
+                                Leave();
+                            TellSharedEnded(w);
+                        }
                         break;
                     case 6:  // promote: the token that names this connection's transaction
                         if (session.Transaction == null || holder != null)
