@@ -47,7 +47,8 @@ namespace Galsanex.Common.Lib.Serialization
 			return builder.Append(val);
 		}
 
-        private static readonly TimeZoneInfo _client_timezone = ClientSettings.TimeZone;
+        // With no client time zone set, the server's, as ClientSettings.TimeZone asks of its callers.
+        private static readonly TimeZoneInfo _client_timezone = ClientSettings.TimeZone ?? TimeZoneInfo.Local;
         private static StringBuilder MakeProperty(string PropertyName, Object ToSerializeValue, StringBuilder Builder, bool IncludeNull)
         {
             if (ToSerializeValue == null && !IncludeNull)
