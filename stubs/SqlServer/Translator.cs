@@ -202,8 +202,9 @@ namespace SqlServer
                 case TryCastCall tcc: Convert(tcc.DataType, tcc.Parameter, null); break;
                 case CastCall cc: Convert(cc.DataType, cc.Parameter, null); break;
                 case CoalesceExpression ce:
-                    // COALESCE(bit, 0): PostgreSQL has no common type for boolean and integer.
-                    Append(TwoTyped(ce.Expressions) ? "tsql_coalesce(" : "coalesce("); List(ce.Expressions); Append(")");
+                    // COALESCE(bit, 0): PostgreSQL has no common type for boolean and integer; unlike ISNULL
+                    // the result has the type of higher precedence (int).
+                    Append(TwoTyped(ce.Expressions) ? "tsql_coalesce_p(" : "coalesce("); List(ce.Expressions); Append(")");
                     break;
                 case ExpressionWithSortOrder o:
                     // SQL Server sorts NULL lowest.

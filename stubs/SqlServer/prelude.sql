@@ -45,6 +45,10 @@ CREATE OPERATOR <> (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql_int_n
 CREATE OR REPLACE FUNCTION tsql_coalesce(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2 <> 0) $$;
 CREATE OR REPLACE FUNCTION tsql_coalesce(integer, boolean) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2::integer) $$;
 CREATE OR REPLACE FUNCTION tsql_coalesce(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2) $$;
+-- COALESCE (not ISNULL) takes the type of higher precedence: COALESCE(bit, int) is an int
+CREATE OR REPLACE FUNCTION tsql_coalesce_p(boolean, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1::integer, $2) $$;
+CREATE OR REPLACE FUNCTION tsql_coalesce_p(integer, boolean) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2::integer) $$;
+CREATE OR REPLACE FUNCTION tsql_coalesce_p(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce($1, $2) $$;
 
 -- datetime ± a number of days
 CREATE OR REPLACE FUNCTION tsql_ts_plus(timestamp, double precision) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT $1 + $2 * interval '1 day' $$;
