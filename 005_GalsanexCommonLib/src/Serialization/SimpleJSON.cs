@@ -47,7 +47,7 @@ namespace Galsanex.Common.Lib.Serialization
 			return builder.Append(val);
 		}
 
-        private static readonly TimeZoneInfo _client_timezone = ClientSettings.TimeZone;
+        private static readonly TimeZoneInfo _client_timezone = ClientSettings.TimeZone ?? TimeZoneInfo.Local;
         private static StringBuilder MakeProperty(string PropertyName, Object ToSerializeValue, StringBuilder Builder, bool IncludeNull)
         {
             if (ToSerializeValue == null && !IncludeNull)
