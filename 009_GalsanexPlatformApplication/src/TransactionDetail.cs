@@ -1332,7 +1332,7 @@ namespace Galsanex.Platform.Application
 			/// and check the API to insert the data
 			/// Create/Update PaymentTypeOther/CC/ECheck
 			/// </summary>
-			public static Galsanex.Common.Lib.Validation.ValidationResultCollection ReconcileAuthnetTransaction(string ExternalTransactionID, Guid? PaymentID, Guid? ExternalReferenceTransactionDetailID = null)
+			public static Galsanex.Common.Lib.Validation.ValidationResultCollection ReconcileAuthnetTransaction(string ExternalTransactionID, Guid? PaymentID = null, Guid? ExternalReferenceTransactionDetailID = null)
 			{
 				// Creates or refreshes the row for one gateway transaction, links payment,
 				// profile, batch and reference, then logs the status. It can recurse once per
@@ -1856,15 +1856,6 @@ namespace Galsanex.Platform.Application
 				public bool IsGraduated { get; set; }
 			}
 		
-			/// <summary>
-			/// Reconciles a gateway transaction that no payment is known for yet (the view's
-			/// reconcile action passes only the transaction identifier).
-			/// </summary>
-			public static Galsanex.Common.Lib.Validation.ValidationResultCollection ReconcileAuthnetTransaction(string ExternalTransactionID)
-			{
-				return ReconcileAuthnetTransaction(ExternalTransactionID, null);
-			}
-
 			/// <summary>
 			/// Refuses a transaction detail's adjustment whose amount applied to the invoice is
 			/// greater than the invoice's amount (InvoiceAmount).
