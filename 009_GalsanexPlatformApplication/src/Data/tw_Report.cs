@@ -20,6 +20,7 @@ namespace Galsanex.Platform.Application.Data
         private string _BasedOnNiceName;
         private Guid? _UserID;
         private bool _IsPublic;
+        private Binary _LayoutData;
         private DateTime _Created;
         private Guid? _CreatedBy;
         private DateTime _Modified;
@@ -54,6 +55,10 @@ namespace Galsanex.Platform.Application.Data
         [Column(Storage = "_IsPublic", DbType = "Bit NOT NULL")]
         public bool IsPublic
         { get { return _IsPublic; } set { if (_IsPublic != value) { SendPropertyChanging(); _IsPublic = value; SendPropertyChanged("IsPublic"); } } }
+
+        [Column(Storage = "_LayoutData", DbType = "VarBinary(MAX)", UpdateCheck = UpdateCheck.Never)]
+        public Binary LayoutData
+        { get { return _LayoutData; } set { if (_LayoutData != value) { SendPropertyChanging(); _LayoutData = value; SendPropertyChanged("LayoutData"); } } }
 
         [Column(Storage = "_Created", DbType = "DateTime NOT NULL")]
         public DateTime Created

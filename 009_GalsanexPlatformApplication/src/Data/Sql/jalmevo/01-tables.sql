@@ -4700,6 +4700,7 @@ CREATE TABLE [dbo].[tw_Report] (
     [BasedOnNiceName] nvarchar(100) NOT NULL,
     [UserID] uniqueidentifier NULL,
     [IsPublic] bit NOT NULL,
+    [LayoutData] varbinary(max) NULL,
     [Created] datetime NOT NULL,
     [CreatedBy] uniqueidentifier NULL,
     [Modified] datetime NOT NULL,
