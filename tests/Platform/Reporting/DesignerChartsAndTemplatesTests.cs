@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Principal;
+using System.Text;
+using System.IO;
+using System.Web;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Reporting;
+using Galsanex.Platform.Application.Reporting.ReportNew.Employees;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Reporting
+{
+    /// <summary>
+    /// What /admin/reports/designer, /admin/reports/charts and /admin/rtf do with the database, through
+    /// the data objects, on the replacement for SQL Server that .ci/run starts; the administrator is
+    /// the current user, as on the site.
+    /// </summary>
+    public class DesignerChartsAndTemplatesTests
+    {
+        static DesignerChartsAndTemplatesTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        /// <summary>A request of the signed-in administrator, as the pages run in.</summary>
+        static void SignedInAsAdministrator()
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/admin/", ""), new HttpResponse(new StringWriter()))
+            {
+                User = new GenericPrincipal(new GenericIdentity("admin"), new string[0])
+            };
+        }
+
+        static string Unique(string title) { return title + " " + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static void Saved(ValidationResultCollection result)
+        {
+            Assert.True(result.WasSuccessful, string.Join("; ", result.ExceptionsWarningsAndFatals.Select(x => x.PropertyCode + " " + x.Message + " " + x.AdditionalData)));
+        }
+
+        [Fact]
+        public void DesignerSaveKeepsTheLayoutAndListsTheReportForItsUser()
+        {
+            SignedInAsAdministrator();
+            string reportName = typeof(EmployeeDirectoryReport).FullName;
+            var id = Guid.NewGuid();
+            bool isCustom;
+            var layout = new System.IO.MemoryStream();
+            DevExpressReportHelper.LoadReport(reportName, out isCustom).SaveLayout(layout);
+
+            // The designer's Save (SaveReportLayout), then saved.aspx's title and public flag.
+            DevExpressReportHelper.SaveReportLayout(reportName, layout.ToArray(), id.ToString());
+            var report = Report.App.Get(id);
+            report.Title = Unique("Staff list");
+            report.IsPublic = true;
+            Saved(Report.App.Update(report));
+
+            Assert.Contains(Report.App.GetCustomReportsForCurrentUser(), x => x.ReportID == id && x.Title == report.Title && x.BasedOnNiceName == "Employee Directory Report");
+            Assert.IsType<EmployeeDirectoryReport>(DevExpressReportHelper.LoadReport(id.ToString(), out isCustom));
+            Assert.True(isCustom);
+        }
+
+        [Fact]
+        public void InquiryChartCountsTheLeadsThatWentIntoInquirySubmitted()
+        {
+            SignedInAsAdministrator();
+            var status = LeadStatus.App.GetByCode(new InquirySubmittedLeadStatus().UniqueCode);
+            if (status == null)
+            {
+                var type = LeadStatusType.App.New(); type.LeadStatusTypeID = Guid.NewGuid(); type.Title = "Open";
+                Saved(LeadStatusType.App.Update(type));
+                var phase = LeadPhase.App.New(); phase.Title = "Inquiry"; phase.Code = new InquiryLeadPhase().UniqueCode; phase.Order = 1; phase.Active = true;
+                Saved(LeadPhase.App.Update(phase));
+                status = LeadStatus.App.NewWithLeadPhaseID(phase.LeadPhaseID);
+                status.LeadStatusTypeID = type.LeadStatusTypeID; status.Code = new InquirySubmittedLeadStatus().UniqueCode; status.Title = "Inquiry Submitted"; status.Order = 1; status.Active = true;
+                Saved(LeadStatus.App.Update(status));
+            }
+
+            var year = SuperTerm.App.New(); year.Title = Unique("2026-2027"); year.Code = year.Title.Substring(10);
+            year.BeginDate = "08/15/2026"; year.EndDate = "06/15/2027"; year.WorkBeginDate = "08/01/2026"; year.WorkEndDate = "06/30/2027";
+            Saved(SuperTerm.App.Update(year));
+            var grade = Program.App.New(); grade.Title = Unique("Grade 5"); grade.Abbreviation = "G5"; grade.Description = "Fifth grade"; grade.Order = 5; grade.Active = true;
+            Saved(Program.App.Update(grade));
+            var workflow = LeadWorkflowConfiguration.App.New(); workflow.Title = Unique("Admissions");
+            Saved(LeadWorkflowConfiguration.App.Update(workflow));
+            var enrollment = LeadEnrollmentConfiguration.App.New(); enrollment.SuperTermID = year.SuperTermID; enrollment.Title = "Admissions 2026-2027"; enrollment.ClassSizeIdeal = 18; enrollment.ClassSizeMax = 22; enrollment.BeginDate = "09/01/2026"; enrollment.Active = true;
+            Saved(LeadEnrollmentConfiguration.App.Update(enrollment));
+            var offered = LeadEnrollmentConfigurationJoinProgram.App.NewWithLeadEnrollmentConfigurationID(enrollment.LeadEnrollmentConfigurationID); offered.ProgramID = grade.ProgramID; offered.LeadWorkflowConfigurationID = workflow.LeadWorkflowConfigurationID; offered.Active = true;
+            Saved(LeadEnrollmentConfigurationJoinProgram.App.Update(offered));
+            foreach (var name in new[] { "Ada", "Charles" })
+            {
+                var lead = Lead.App.New(); lead.SuperTermID = year.SuperTermID; lead.ProgramID = grade.ProgramID; lead.DateOfLead = "09/10/2026"; lead.Firstname = name; lead.Lastname = "Lovelace";
+                Saved(Lead.App.Update(lead));
+                Saved(LeadStatus.App.MoveLeadIntoStatus(lead.LeadID, status.LeadStatusID, new DateTime(2026, 9, 15)));
+            }
+
+            var chart = Chart.App.New(); chart.Title = Unique("Inquiries"); chart.Type = "Bar"; chart.Orientation = "time-x"; chart.GroupBy = "Data Columns";
+            Saved(Chart.App.Update(chart));
+            var range = ChartDateRange.App.New(); range.ChartID = chart.ChartID; range.Title = "September"; range.Order = 1; range.SuperTermID = year.SuperTermID;
+            range.SelectionType = "Range"; range.SelectionMode = "Went Into Status"; range.BeginDate = "09/01/2026"; range.EndDate = "09/30/2026";
+            Saved(ChartDateRange.App.Update(range));
+            var column = ChartDataColumn.App.New(); column.ChartID = chart.ChartID; column.DataColumnID = "3B99F31A-865B-4074-BA86-24213A3D16B4"; column.Order = 1;
+            Saved(ChartDataColumn.App.Update(column));
+
+            // What the charts page draws: a bar for each category of each series.
+            var drawn = Chart.App.GetFullWithData(chart.ChartID);
+            Assert.Equal("Inquiry Submitted", drawn.Categories.Single().Title);
+            Assert.Equal("September", drawn.Data.Single().Title);
+            Assert.Equal(2, Convert.ToInt32(drawn.Data.Single().Data.Single().Value));
+        }
+
+        [Fact]
+        public void RichTextTemplateIsSavedAndMergedWithAPersonsFields()
+        {
+            SignedInAsAdministrator();
+            var person = Person.App.New(); person.Firstname = "Ada"; person.Lastname = Unique("Lovelace");
+            Saved(Person.App.Update(person));
+
+            var merge = new PersonMailMerge();
+            var template = MailMerge.App.New(); template.Title = Unique("Welcome letter"); template.OwnerUserID = PermissionHelper.CurrentUserID.Value;
+            template.MailMergeBaseID = merge.MailMergeBaseID.ToString(); template.DocType = "rtf"; template.IsPublic = false; template.Text = @"{\rtf1\ansi Draft\par}";
+            Saved(MailMerge.App.Update(template));
+
+            // rtf/edit's Save: the editor's text into the template.
+            var edited = MailMerge.App.Get(template.MailMergeID);
+            edited.Text = @"{\rtf1\ansi {\fonttbl{\f0 Arial;}}\f0 Dear {\field{\*\fldinst MERGEFIELD Firstname }{\fldrslt <<Firstname>>}} {\field{\*\fldinst MERGEFIELD Lastname }{\fldrslt <<Lastname>>}},\par Welcome.\par}";
+            Saved(MailMerge.App.Update(edited));
+
+            // The rtf page's run: the template merged with each selected record of its datasource.
+            var text = MailMerge.App.Get(template.MailMergeID).Text;
+            var rows = merge.Datasource.RunToDictionaries(new ParameterDictionary(), new List<Guid> { person.PersonID });
+            var merged = MailMerge.App.PerformMailMergeWithDevEx(text, MetaDataValue.App.AttachMetaDatas(rows.Single(), null, null, null));
+            Assert.Contains("Dear Ada " + person.Lastname + ",", merged);
+            Assert.Contains("Welcome.", merged);
+        }
+    }
+}
