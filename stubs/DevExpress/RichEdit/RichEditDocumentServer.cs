@@ -153,6 +153,7 @@ namespace DevExpress.XtraRichEdit
                     if (skipDepth < 0)
                     {
                         if (m.Groups[3].Success && "\\{}".Contains(m.Groups[3].Value)) sb.Append(m.Groups[3].Value);
+                        else if (m.Groups[3].Value == "'" && i + 3 < rtf.Length && Uri.IsHexDigit(rtf[i + 2]) && Uri.IsHexDigit(rtf[i + 3])) { sb.Append((char)Convert.ToInt32(rtf.Substring(i + 2, 2), 16)); i += 2; }
                         else if (m.Groups[3].Value == "*" || word == "fonttbl" || word == "colortbl" || word == "stylesheet" || word == "info") skipDepth = depth;
                         else if (word == "par" || word == "line") sb.AppendLine();
                         else if (word == "tab") sb.Append('\t');

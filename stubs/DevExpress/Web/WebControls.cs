@@ -62,7 +62,7 @@ namespace DevExpress.Web.ASPxRichEdit
 
     /// <summary>
     /// The rich-text editor: holds the opened document and shows it (RTF) in a text box named
-    /// UniqueID; a post of that box is the document the page works on.
+    /// UniqueID (a less-than sign written as \'3c); a post of that box is the document the page works on.
     /// </summary>
     public class ASPxRichEdit : DevExpress.Web.ASPxWebControl, System.Web.UI.IPostBackDataHandler
     {
@@ -120,7 +120,8 @@ namespace DevExpress.Web.ASPxRichEdit
             writer.AddAttribute(HtmlTextWriterAttribute.Cols, "100");
             writer.AddAttribute(HtmlTextWriterAttribute.Rows, "10");
             writer.RenderBeginTag(HtmlTextWriterTag.Textarea);
-            writer.WriteEncodedText(server.Document.RtfText ?? "");
+            // '<' as RTF's \'3c, so the post passes the request validation as the real editor's does.
+            writer.WriteEncodedText((server.Document.RtfText ?? "").Replace("<", "\\'3c"));
             writer.RenderEndTag();
         }
     }
