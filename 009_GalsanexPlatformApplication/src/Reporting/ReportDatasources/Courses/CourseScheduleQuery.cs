@@ -56,7 +56,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Courses
                             join t in ctx.tw_Terms on tjp.TermID equals t.TermID
                             join p in ctx.tw_Programs on tjp.ProgramID equals p.ProgramID
                             join e in ctx.tw_Enrollments on tjp.TermJoinProgramID equals e.TermJoinProgramID
-                            where !Parameters.AdmissionID.HasValue || e.AdmissionID == Parameters.AdmissionID.Value
+                            where !Parameters.AdmissionID.HasValue || e.AdmissionID == Parameters.AdmissionID
                             join a in ctx.tw_Admissions on e.AdmissionID equals a.AdmissionID
                             join st in ctx.tw_Students on a.StudentID equals st.StudentID
                             join per in ctx.tw_Persons on st.PersonID equals per.PersonID

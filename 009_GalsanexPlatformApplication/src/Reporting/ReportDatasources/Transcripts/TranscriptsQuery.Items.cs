@@ -39,7 +39,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts
                     var endOrder = orderOf(EndProgramID);
                     var enrolled = (from e in ctx.tw_Enrollments
                                     join tjp in ctx.tw_TermJoinPrograms on e.TermJoinProgramID equals tjp.TermJoinProgramID
-                                    where !GatherTermID.HasValue || tjp.TermID == GatherTermID.Value
+                                    where !GatherTermID.HasValue || tjp.TermID == GatherTermID
                                     select new { e.AdmissionID, tjp.ProgramID }).ToList();
                     admissionIDs = enrolled.Where(x =>
                     {
