@@ -354,7 +354,7 @@ namespace Galsanex.Platform.Application
 				{
 					var query = search_query(ctx, modifier)
 						.Where(pj => (pj.PersonID == PersonID || pj.OtherPersonID == PersonID)
-							&& (ExcludePersonID == null || (pj.PersonID != ExcludePersonID.Value && pj.OtherPersonID != ExcludePersonID.Value)));
+							&& (ExcludePersonID == null || (pj.PersonID != ExcludePersonID && pj.OtherPersonID != ExcludePersonID)));
 					result = query.Apply(ctx, modifier);
 				}
 				if (result.PagedData == null)
