@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application
                     var oldP = Person.App.Get(PrimaryKeyID);
                     // This call sits outside the try, so an exception here leaves the method and
                     // the undisposed-complete scope rolls back.
-                    var result = Person.App.Update(PrimaryKeyID, Changes);
+                    var result = GalsanexCrudApplicationLogic<Person, tw_Person, Person.Full, Guid, Person.App>.Update(PrimaryKeyID, Changes);
                     try
                     {
                         if (result.WasSuccessful)
