@@ -243,6 +243,13 @@ namespace Galsanex.Platform.Application
 								c.AccountingClassMappingExternalTitle = m.Title;
 							}
 						}
+						// What the sync needs before it can send the invoice: its family's and each line's item mapping.
+						var missing = new List<string>();
+						if (string.IsNullOrEmpty(r.FamilyMappingExternalValue))
+							missing.Add("the family " + r.AccountTitle + " is not mapped");
+						missing.AddRange(r.Children.Where(c => string.IsNullOrEmpty(c.AccountingItemMappingExternalValue)).Select(c => "the accounting item of line '" + c.Description + "' is not mapped"));
+						r.MappingAllSynced = missing.Count == 0;
+						r.MappingSyncMessage = string.Join("; ", missing);
 					}
 				}
 
