@@ -292,10 +292,11 @@ namespace Galsanex.Platform.Application
                         r.DepositTotal = r.Amount;
                         r.DepositPaymentMethod = r.PaymentMethod;
                         r.DepositMemo = string.Format("{0} {1} batch {2}", r.ExternalSystemCode, r.PaymentMethod, r.BatchIdentification);
-                        var to = accounts.FirstOrDefault(m => m.Namespace == IntegrationMapping.IntegrationMappingPickList.DEFAULT_BANK_ACCOUNT);
+                        // The sync tool's account mappings are kept under their name in Title (CreateNewItem gives them the class's namespace).
+                        var to = accounts.FirstOrDefault(m => m.Namespace == IntegrationMapping.IntegrationMappingPickList.DEFAULT_BANK_ACCOUNT || m.Title == IntegrationMapping.IntegrationMappingPickList.DEFAULT_BANK_ACCOUNT);
                         var fromNamespace = r.PaymentMethod == "eCheck" ? IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_ECHECK
                             : r.PaymentMethod == "creditCard" ? IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_CREDIT_CARD : IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_OTHER;
-                        var from = accounts.FirstOrDefault(m => m.Namespace == fromNamespace);
+                        var from = accounts.FirstOrDefault(m => m.Namespace == fromNamespace || m.Title == fromNamespace);
                         if (to != null) { r.DepositToAccountKey = to.Key; r.DepositToAccountValue = to.Value; r.DepositToAccountTitle = to.Title; }
                         if (from != null) { r.DepositFromAccountKey = from.Key; r.DepositFromAccountValue = from.Value; r.DepositFromAccountTitle = from.Title; }
 

@@ -55,8 +55,9 @@ namespace Galsanex.Platform.Application
                     var familyMappings = IntegrationMapping.App.GetMappingsFor(new Family().GetSystemClassId(), IntegrationCode);
                     var invoiceMappings = IntegrationMapping.App.GetMappingsFor(new Invoice().GetSystemClassId(), IntegrationCode);
                     int mappingClassID = new IntegrationMapping().GetSystemClassId();
+                    // The sync tool's account mappings are kept under their name in Title (CreateNewItem gives them the class's namespace).
                     var arAccount = ctx.tw_IntegrationMappings.FirstOrDefault(m => m.ParentSystemClassID == mappingClassID && m.IntegrationCode == IntegrationCode
-                        && m.Namespace == IntegrationMapping.IntegrationMappingPickList.AR_ACCOUNT_ACCOUNTS_RECEIVABLE);
+                        && (m.Namespace == IntegrationMapping.IntegrationMappingPickList.AR_ACCOUNT_ACCOUNTS_RECEIVABLE || m.Title == IntegrationMapping.IntegrationMappingPickList.AR_ACCOUNT_ACCOUNTS_RECEIVABLE));
 
                     foreach (var r in results)
                     {
