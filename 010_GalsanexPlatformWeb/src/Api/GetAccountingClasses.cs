@@ -42,7 +42,9 @@ namespace Galsanex.Platform.Web.Api
                 // call the search method
                 Galsanex.Common.Lib.PagedResult<AccountingClass.ApiResult> result = Galsanex.Platform.Application.AccountingClass.App.SearchApi(params1.Modifier, params1.IntegrationCode, params1.IncludeSynched, params1.ShowOnlyChanged);
 
-                ApiHelper.SendResults(response, result);
+                // The sync tool reads a list, as every other /api search sends; PagedResult itself goes
+                // out as an object (TotalRecords, PagedData) for the admin grids.
+                ApiHelper.SendResults(response, result.PagedData);
                 return;
 
             }
