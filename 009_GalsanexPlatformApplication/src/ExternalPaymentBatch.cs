@@ -265,7 +265,7 @@ namespace Galsanex.Platform.Application
                 List<ApiResult> results;
                 using (PlatformDataContext ctx = NewDataContext)
                 {
-                    var query = search_query(ctx, modifier);
+                    var query = search_query(ctx, modifier).PrepareQueryWithSearches(ctx, modifier);
                     if (StartDate.HasValue)
                         query = query.Where(b => b.SettlementDateTime >= StartDate.Value);
                     if (EndDate.HasValue)

@@ -194,7 +194,7 @@ namespace Galsanex.Platform.Application
                 List<ApiResult> results;
                 using (PlatformDataContext ctx = NewDataContext)
                 {
-                    results = search_query(ctx, modifier).Where(f => f.IsClient == IsClient).ToList().Select(f => new ApiResult(f)).ToList();
+                    results = search_query(ctx, modifier).PrepareQueryWithSearches(ctx, modifier).Where(f => f.IsClient == IsClient).ToList().Select(f => new ApiResult(f)).ToList();
                     foreach (var r in results)
                     {
                         var people = ctx.tw_FamilyMembers.Where(m => m.FamilyID == r.FamilyID && m.Active && m.FinanciallyResponsible)

@@ -161,7 +161,8 @@ namespace Galsanex.Platform.Application
 				List<ApiResult> results;
 				using (var ctx = NewDataContext)
 				{
-					var query = BuildSearch(ctx, null, modifier);
+					// The modifier's column filters (the object the tool asks for by ID) and search apply here.
+					var query = BuildSearch(ctx, null, modifier).PrepareQueryWithSearches(ctx, modifier);
 
 					if (!IncludeInvoices)
 						query = query.Where(x => x.IsCreditMemo);

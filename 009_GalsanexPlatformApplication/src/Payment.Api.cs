@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application
                 List<ApiResult> results;
                 using (PlatformDataContext ctx = NewDataContext)
                 {
-                    var query = search_query(ctx, modifier).Where(x => (x.PaymentType == "Adjustment") == OnlyJournalEntries);
+                    var query = search_query(ctx, modifier).PrepareQueryWithSearches(ctx, modifier).Where(x => (x.PaymentType == "Adjustment") == OnlyJournalEntries);
                     if (ShowMisc == true)
                         query = query.Where(x => x.ParentID == unknownFamilyID);
                     else if (ShowMisc == false)
