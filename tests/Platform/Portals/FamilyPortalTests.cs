@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.Security;
+using Galsanex.Common.Admin.Handlers;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Views;
+using Galsanex.Platform.Application.Views.Portals.Donor;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Portals
+{
+    /// <summary>
+    /// The portal's pages for a signed-in guardian and a signed-in donor, as the framework handler
+    /// serves them, on records made through the platform's data objects.
+    /// </summary>
+    public class FamilyPortalTests
+    {
+        static FamilyPortalTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        /// <summary>Runs code as the given user, with a request of its own.</summary>
+        static T As<T>(string userName, Func<T> action)
+        {
+            var context = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "portal/", "", new StringWriter()));
+            context.User = new GenericPrincipal(new GenericIdentity(userName), new string[0]);
+            HttpContext.Current = context;
+            try { return action(); }
+            finally { HttpContext.Current = null; }
+        }
+
+        /// <summary>Saves a new record through its data object's logic, as the views do, and gives its id.</summary>
+        static Guid Save(Func<Guid, ParameterDictionary, ValidationResultCollection> update, string primaryKey, object values)
+        {
+            var changes = new ParameterDictionary(values);
+            if (!changes.ContainsKey(primaryKey)) changes[primaryKey] = Guid.NewGuid();
+            var id = (Guid)changes[primaryKey];
+            var result = As("admin", () => update(id, changes));
+            Assert.True(result.WasSuccessful, string.Join("; ", result.GetItems().Select(x => x.PropertyCode + ": " + x.Message)));
+            return id;
+        }
+
+        /// <summary>A person who can sign in: membership user and the platform's user record.</summary>
+        static Guid NewPersonWithUser(string firstname, string lastname, out string userName)
+        {
+            var personId = Save(Person.App.Update, "PersonID", new { Firstname = firstname, Lastname = lastname });
+            userName = "portal-" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            MembershipCreateStatus status;
+            var member = Membership.CreateUser(userName, "Pw7$Orchard-Gate", userName + "@example.org", "why?", "because", true, Guid.NewGuid(), out status);
+            Assert.Equal(MembershipCreateStatus.Success, status);
+            Save((id, changes) => User.App.Update(id, changes), "UserID", new { UserID = (Guid)member.ProviderUserKey, PersonID = personId, UserName = userName, Active = true });
+            return personId;
+        }
+
+        static Guid RoleType(string code)
+        {
+            var existing = As("admin", () => ApplicationRoleType.App.Search().PagedData.FirstOrDefault(x => x.ApplicationRoleCode == code));
+            if (existing != null) return existing.ApplicationRoleTypeID;
+            return Save(ApplicationRoleType.App.Update, "ApplicationRoleTypeID", new { ApplicationRoleCode = code, Title = code, Default = true, Order = 1, Active = true });
+        }
+
+        /// <summary>A framework action request from the signed-in user, as the portal's scripts send it.</summary>
+        static string Run(string userName, Type view, string command)
+        {
+            var output = new StringWriter();
+            string action = "{\"View\":\"" + view.AssemblyQualifiedName + "\",\"Command\":\"" + command + "\"}";
+            var context = new HttpContext(new HttpRequest("", "http://localhost/GalsanexFramework.ashx", "action=" + HttpUtility.UrlEncode(action)), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity(userName), new string[0]);
+            HttpContext.Current = context;
+            try { new GalsanexFrameworkHandler().ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void GuardiansChildrenTabListsHerStudents()
+        {
+            string userName;
+            var guardian = NewPersonWithUser("Maria", "Lindqvist", out userName);
+            var studentRole = RoleType("STUDENT");
+            var guardianRole = RoleType("GUARDIAN");
+            foreach (var name in new[] { "Oskar", "Elsa" })
+            {
+                var child = Save(Person.App.Update, "PersonID", new { Firstname = name, Lastname = "Lindqvist" });
+                Save(Student.App.Update, "StudentID", new { PersonID = child, StudentIdentification = "S-" + Guid.NewGuid().ToString("N").Substring(0, 8), ApplicationRoleTypeID = studentRole });
+                Save(Guardian.App.Update, "GuardianID", new { PersonID = guardian, GuardianOfPersonID = child, LegalGuardian = true, ApplicationRoleTypeID = guardianRole, Active = true, Order = 1 });
+            }
+
+            string json = Run(userName, typeof(GuardianView.NiceView), "WARDS").Replace(" ", "");
+            Assert.Contains("\"Count\":2", json);
+            Assert.Contains("\"GuardianOfPersonTitle\":\"Lindqvist,Oskar\"", json);
+            Assert.Contains("\"GuardianOfPersonTitle\":\"Lindqvist,Elsa\"", json);
+        }
+
+        [Fact]
+        public void DonorsHistoryListsHerGifts()
+        {
+            string userName;
+            var donor = NewPersonWithUser("Henrik", "Berg", out userName);
+            int personClass = new Person().GetSystemClassId();
+            var profile = Save(DonorProfile.App.Update, "DonorProfileID", new { CalculatedGivingName = "Henrik Berg", DonateAnonymously = false });
+            Save(DonorProfileJoin.App.Update, "DonorProfileJoinID", new { DonorProfileID = profile, ParentID = donor, ParentSystemClassID = personClass, ApplicationRoleTypeID = RoleType("DONOR"), ReceiveCommunication = true, Default = true });
+            Save(Donation.App.Update, "DonationID", new { DonationType = "Gift", ParentID = donor, ParentSystemClassID = personClass, DonorProfileID = profile, DonatedOn = DateTime.Today.AddDays(-20), Amount = 250m, GivingName = "Henrik Berg" });
+
+            string json = Run(userName, typeof(DonationHistoryView), "MAIN").Replace(" ", "");
+            Assert.Contains("\"Count\":1", json);
+            Assert.Contains("250", json);
+            Assert.Contains("Gift", json);
+        }
+    }
+}
