@@ -546,8 +546,6 @@ namespace Galsanex.Platform.Application
 		public bool IWantToHelpCoverCosts { get; set; }
 		public decimal? AmountToDonate { get; set; }
 		public string GivingName { get; set; }
-		public string BillingFirstname { get; set; }
-		public string BillingLastname { get; set; }
 		public string BillingCountryCode { get; set; }
 		public string BillingAddressLine1 { get; set; }
 		public string BillingAddressLine2 { get; set; }
