@@ -47,7 +47,8 @@ namespace Galsanex.Common.Lib.Serialization
 			return builder.Append(val);
 		}
 
-        private static readonly TimeZoneInfo _client_timezone = ClientSettings.TimeZone;
+        // ClientSettings.TimeZone is null when the client has no time zone; then the server's, as its other callers do.
+        private static readonly TimeZoneInfo _client_timezone = ClientSettings.TimeZone ?? TimeZoneInfo.Local;
         private static StringBuilder MakeProperty(string PropertyName, Object ToSerializeValue, StringBuilder Builder, bool IncludeNull)
         {
             if (ToSerializeValue == null && !IncludeNull)
