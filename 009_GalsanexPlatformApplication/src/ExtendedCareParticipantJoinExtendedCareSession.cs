@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Application
 		/// following properties.  		
 		/// </summary>
 		[PrimaryKey]
-		[NewValue(NewValue.SpecialValue.Empty)]
+		[NewValue(NewValue.SpecialValue.NewGuid)]
 		[IsRequired]
 		[NiceName("Extended Care Participant Join Extended Care Session")]
 		[Sortable]
