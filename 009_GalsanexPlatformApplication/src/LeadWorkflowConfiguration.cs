@@ -77,6 +77,45 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The grid of the first-enrollments screen: Search kept to configurations that are not
+            /// for reenrollment.
+            /// </summary>
+            public static PagedResult<Full> SearchEnrollmentOnly(QueryModifier modifier)
+            {
+                using (var ctx = NewDataContext) { return search_query(ctx, modifier).Where(x => !x.IsReenrollment).Apply(ctx, modifier); }
+            }
+
+            /// <summary>
+            /// The grid of the reenrollments screen: Search kept to reenrollment configurations.
+            /// </summary>
+            public static PagedResult<Full> SearchReenrollmentOnly(QueryModifier modifier)
+            {
+                using (var ctx = NewDataContext) { return search_query(ctx, modifier).Where(x => x.IsReenrollment).Apply(ctx, modifier); }
+            }
+
+            /// <summary>
+            /// Saves (new or edited) from the first-enrollments screen, whose forms leave out
+            /// IsReenrollment: the record is always a first-enrollment one.
+            /// </summary>
+            public static ValidationResultCollection UpdateEnrollmentOnly(Guid PrimaryKeyID, ParameterDictionary Changes)
+            {
+                Changes = Changes ?? new ParameterDictionary();
+                Changes["IsReenrollment"] = false;
+                return Update(PrimaryKeyID, Changes);
+            }
+
+            /// <summary>
+            /// Saves (new or edited) from the reenrollments screen: the record is always a
+            /// reenrollment one. (The name is the one the screen calls.)
+            /// </summary>
+            public static ValidationResultCollection UpdateReerollmentOnly(Guid PrimaryKeyID, ParameterDictionary Changes)
+            {
+                Changes = Changes ?? new ParameterDictionary();
+                Changes["IsReenrollment"] = true;
+                return Update(PrimaryKeyID, Changes);
+            }
+
+            /// <summary>
             /// The configuration with its phase joins in Phases, for the edit form.
             /// </summary>
             public static Full GetWithStatusesIntact(Guid LeadWorkflowConfigurationID)
