@@ -96,6 +96,22 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
         }
 
         /// <summary>
+        /// The Leads screen's grid: Search kept to leads for a first enrollment.
+        /// </summary>
+        public static PagedResult<Full> SearchInitialLeadsOnly(QueryModifier modifier)
+        {
+            using (var ctx = Lead.NewDataContext) { return search_query(ctx, modifier).Where(x => !x.IsReenrollment).Apply(ctx, modifier); }
+        }
+
+        /// <summary>
+        /// The Reenrollment Leads screen's grid: Search kept to reenrollment leads.
+        /// </summary>
+        public static PagedResult<Full> SearchReenrollmentLeadsOnly(QueryModifier modifier)
+        {
+            using (var ctx = Lead.NewDataContext) { return search_query(ctx, modifier).Where(x => x.IsReenrollment).Apply(ctx, modifier); }
+        }
+
+        /// <summary>
         /// The lead for the portal's view form (VIEWLEAD maps the selected LeadID to
         /// PrimaryKeyID). Only a lead the signed-in person is a guardian of is returned; with
         /// nobody signed in, or another person's lead, the result is null.
