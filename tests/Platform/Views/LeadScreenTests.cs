@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Views
+{
+    /// <summary>
+    /// A lead added as the admin screens' scripts do it, on a new installation: a program, an
+    /// academic year and its term, a workflow configuration saved on the first-enrollments screen
+    /// (with a phase and its opening status), the year's lead enrollment configuration offering
+    /// the program on that workflow, then the lead, saved and read back; each an action request
+    /// to the handler that 010's web.config registers for GalsanexFramework.ashx, signed in as
+    /// the administrator, on the replacement for SQL Server that .ci/run starts.
+    /// </summary>
+    public class LeadScreenTests
+    {
+        static LeadScreenTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        /// <summary>The handler type web.config names for the path (its system.web/httpHandlers entry).</summary>
+        static IHttpHandler SiteHandler(string path)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+                dir = dir.Parent;
+            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
+            return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
+        }
+
+        static Dictionary<string, object> Action(string view, string command, object parameters)
+        {
+            var json = new JavaScriptSerializer();
+            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+            var output = new StringWriter();
+            var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
+            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            return result;
+        }
+
+        static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
+        {
+            return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        static bool Saved(Dictionary<string, object> result)
+        {
+            return (bool)((Dictionary<string, object>)result["Validations"])["WasSuccessful"];
+        }
+
+        /// <summary>A new record of the view, filled and saved as new; its key.</summary>
+        static string Add(string view, string key, object fill)
+        {
+            var record = Rows(Action(view, "NEW", new { })).First();
+            var json = new JavaScriptSerializer();
+            foreach (var field in json.Deserialize<Dictionary<string, object>>(json.Serialize(fill)))
+                record[field.Key] = field.Value;
+            var result = Action(view, "SAVENEWANDCLOSE", record);
+            Assert.True(Saved(result), json.Serialize(result));
+            return (string)record[key];
+        }
+
+        [Fact]
+        public void ALeadAddedOnAnEnrollmentWorkflowConfiguration()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var periodType = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" });
+            Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = periodType, AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+
+            // The workflow configuration, saved on the first-enrollments screen, is listed there
+            // (not on the reenrollments screen), with its opening phase and status.
+            var workflow = Add("LeadWorkflowConfigurationForEnrollmentsView", "LeadWorkflowConfigurationID", new { Title = "Admissions " + stamp });
+            Assert.Contains(Rows(Action("LeadWorkflowConfigurationForEnrollmentsView", "GRID", new { })), x => (string)x["LeadWorkflowConfigurationID"] == workflow);
+            Assert.DoesNotContain(Rows(Action("LeadWorkflowConfigurationForReenrollmentsView", "GRID", new { })), x => (string)x["LeadWorkflowConfigurationID"] == workflow);
+            var phase = Add("LeadPhaseView", "LeadPhaseID", new { Title = "Initial Contact " + stamp, Code = "initial.contact", Order = 1 });
+            Add("LeadStatusView", "LeadStatusID", new { Title = "New Contact " + stamp, Code = "initialcontact", LeadPhaseID = phase, LeadStatusTypeID = "a5b0c1d2-0000-4000-8000-000000000301", Order = 1 });
+            Add("LeadWorkflowConfigurationJoinLeadPhaseView", "LeadWorkflowConfigurationJoinLeadPhaseID", new { LeadWorkflowConfigurationID = workflow, LeadPhaseID = phase });
+            var configuration = Add("LeadEnrollmentConfigurationView", "LeadEnrollmentConfigurationID", new
+            {
+                Title = "Admissions " + stamp, SuperTermID = year, BeginDate = "2026-01-01", ApplicationDueDate = "2026-03-01", TuitionInsuranceDueDate = "2026-04-01",
+                EnrollmentContractDueDate = "2026-04-01", ReenrollmentContractDueDate = "2026-04-01", ClassSizeIdeal = 15, ClassSizeMax = 20
+            });
+            Add("LeadEnrollmentConfigJoinProgramForEnrollmentsView", "LeadEnrollmentConfigurationJoinProgramID", new { LeadEnrollmentConfigurationID = configuration, ProgramID = program, LeadWorkflowConfigurationID = workflow });
+
+            var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new object[0] });
+            var read = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single();
+            Assert.Equal("Byron " + stamp, read["Lastname"]);
+            Assert.Equal(program, read["ProgramID"]);
+        }
+    }
+}
