@@ -14,6 +14,7 @@ namespace Galsanex.Platform.Application
     /// <summary>
     /// A kind of degree (diploma, certificate ...) a graduation program awards.
     /// </summary>
+    [HasDefaultTrait]
     public class DegreeType : GalsanexPlatformObject<DegreeType, tw_DegreeType>
     {
         #region Fields

@@ -226,7 +226,7 @@ namespace Galsanex.Platform.Application.Views
 			{
 				// Starts from the new-form extras, which are only RelativeTypeID. The Contains
 				// checks keep each name once, even if the base list later includes it.
-				var fields = base.NewFormAdditionalDataFields;
+				var fields = this.NewFormAdditionalDataFields;
 				var list = fields.ToList();
 				if (!list.Contains(@"Created")) list.Add(@"Created");
 				if (!list.Contains(@"CreatedBy")) list.Add(@"CreatedBy");
