@@ -16,3 +16,18 @@ GO
 INSERT INTO [dbo].[tw_SettingValue] ([SettingValueID], [SettingID], [ParentID], [ParentType], [Value], [Created], [CreatedBy], [Modified], [ModifiedBy])
 VALUES ('A5B0C1D2-0000-4000-8000-000000000103', 'A5B0C1D2-0000-4000-8000-000000000102', N'CLIENT', 'CLIENT', N'A5B0C1D2-0000-4000-8000-000000000101', GETDATE(), NULL, GETDATE(), NULL);
 GO
+
+-- The kinds of email address, phone number and address: each public form stores the contact it
+-- is given under the kind marked Default (EmailAddress.App.AddTo takes EmailType.App.GetDefault()'s
+-- EmailTypeID, as the phone and address saves take theirs), so a new installation has one of each.
+INSERT INTO [dbo].[tw_EmailType] ([EmailTypeID], [Title], [Default], [IsPublic], [Created], [CreatedBy], [Modified], [ModifiedBy])
+VALUES ('A5B0C1D2-0000-4000-8000-000000000111', N'Home', 1, 1, GETDATE(), NULL, GETDATE(), NULL);
+GO
+
+INSERT INTO [dbo].[tw_PhoneNumberType] ([PhoneNumberTypeID], [Title], [Default], [IsPublic], [Created], [CreatedBy], [Modified], [ModifiedBy])
+VALUES ('A5B0C1D2-0000-4000-8000-000000000112', N'Home', 1, 1, GETDATE(), NULL, GETDATE(), NULL);
+GO
+
+INSERT INTO [dbo].[tw_AddressType] ([AddressTypeID], [Title], [Default], [IsPublic], [Created], [CreatedBy], [Modified], [ModifiedBy])
+VALUES ('A5B0C1D2-0000-4000-8000-000000000113', N'Home', 1, 1, GETDATE(), NULL, GETDATE(), NULL);
+GO
