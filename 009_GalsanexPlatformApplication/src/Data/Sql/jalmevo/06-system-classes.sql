@@ -1,0 +1,98 @@
+-- The platform's system classes on a new installation: each data object that names its own
+-- SystemClassID (GetSystemClassId) with its type, as SystemClass.App maps a ParentID/ParentSystemClassID
+-- pair back to its object (GetParent, GetType) and a type to its id (GetClassID). Without them, saving
+-- anything attached to a parent by class (a public donation's donor profile for its person) stops with
+-- "... the class is not represented in SystemClass". Titles are the class names with spaces.
+-- Batches are separated by GO.
+
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (5, N'Galsanex.Platform.Application.MetaDataValue, Galsanex.Platform.Application', N'Meta Data Value');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6, N'Galsanex.Platform.Application.Family, Galsanex.Platform.Application', N'Family');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (7, N'Galsanex.Platform.Application.FamilyMember, Galsanex.Platform.Application', N'Family Member');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (9, N'Galsanex.Platform.Application.PersonUserCode, Galsanex.Platform.Application', N'Person User Code');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (10, N'Galsanex.Platform.Application.Person, Galsanex.Platform.Application', N'Person');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (11, N'Galsanex.Platform.Application.Student, Galsanex.Platform.Application', N'Student');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (12, N'Galsanex.Platform.Application.Teacher, Galsanex.Platform.Application', N'Teacher');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (13, N'Galsanex.Platform.Application.Employee, Galsanex.Platform.Application', N'Employee');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (15, N'Galsanex.Platform.Application.Tag, Galsanex.Platform.Application', N'Tag');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (18, N'Galsanex.Platform.Application.TagGroup, Galsanex.Platform.Application', N'Tag Group');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (19, N'Galsanex.Platform.Application.User, Galsanex.Platform.Application', N'User');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (20, N'Galsanex.Platform.Application.Company, Galsanex.Platform.Application', N'Company');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (30, N'Galsanex.Platform.Application.PhoneNumber, Galsanex.Platform.Application', N'Phone Number');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (70, N'Galsanex.Platform.Application.Task, Galsanex.Platform.Application', N'Task');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (80, N'Galsanex.Platform.Application.Template, Galsanex.Platform.Application', N'Template');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (100, N'Galsanex.Platform.Application.Course, Galsanex.Platform.Application', N'Course');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (101, N'Galsanex.Platform.Application.ProgramJoinCourse, Galsanex.Platform.Application', N'Program Join Course');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (102, N'Galsanex.Platform.Application.SuperTerm, Galsanex.Platform.Application', N'Super Term');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (103, N'Galsanex.Platform.Application.Program, Galsanex.Platform.Application', N'Program');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (104, N'Galsanex.Platform.Application.TermJoinProgram, Galsanex.Platform.Application', N'Term Join Program');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (105, N'Galsanex.Platform.Application.SchoolDay, Galsanex.Platform.Application', N'School Day');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (106, N'Galsanex.Platform.Application.CourseTemplate, Galsanex.Platform.Application', N'Course Template');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (107, N'Galsanex.Platform.Application.Alumnus, Galsanex.Platform.Application', N'Alumnus');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (108, N'Galsanex.Platform.Application.TermJoinProgramJoinPerson, Galsanex.Platform.Application', N'Term Join Program Join Person');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (109, N'Galsanex.Platform.Application.Term, Galsanex.Platform.Application', N'Term');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (110, N'Galsanex.Platform.Application.CourseJoinAssessmentPeriod, Galsanex.Platform.Application', N'Course Join Assessment Period');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (111, N'Galsanex.Platform.Application.RegistrationJoinAssessmentPeriod, Galsanex.Platform.Application', N'Registration Join Assessment Period');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (200, N'Galsanex.Platform.Application.Invoice, Galsanex.Platform.Application', N'Invoice');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (201, N'Galsanex.Platform.Application.InvoiceLineItem, Galsanex.Platform.Application', N'Invoice Line Item');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (202, N'Galsanex.Platform.Application.PaymentSchedule, Galsanex.Platform.Application', N'Payment Schedule');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (203, N'Galsanex.Platform.Application.AccountingItem, Galsanex.Platform.Application', N'Accounting Item');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (204, N'Galsanex.Platform.Application.AccountingClass, Galsanex.Platform.Application', N'Accounting Class');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (205, N'Galsanex.Platform.Application.TransactionDetail, Galsanex.Platform.Application', N'Transaction Detail');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (250, N'Galsanex.Platform.Application.Contact, Galsanex.Platform.Application', N'Contact');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (500, N'Galsanex.Platform.Application.Event, Galsanex.Platform.Application', N'Event');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (510, N'Galsanex.Platform.Application.Occurrence, Galsanex.Platform.Application', N'Occurrence');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (520, N'Galsanex.Platform.Application.RecurrenceRule, Galsanex.Platform.Application', N'Recurrence Rule');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (600, N'Galsanex.Platform.Application.Workflow, Galsanex.Platform.Application', N'Workflow');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (601, N'Galsanex.Platform.Application.WorkflowState, Galsanex.Platform.Application', N'Workflow State');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (701, N'Galsanex.Platform.Application.PersonJoin, Galsanex.Platform.Application', N'Person Join');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (800, N'Galsanex.Platform.Application.Filter, Galsanex.Platform.Application', N'Filter');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (801, N'Galsanex.Platform.Application.FilterCondition, Galsanex.Platform.Application', N'Filter Condition');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (900, N'Galsanex.Platform.Application.Email, Galsanex.Platform.Application', N'Email');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (920, N'Galsanex.Platform.Application.DistributionList, Galsanex.Platform.Application', N'Distribution List');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1000, N'Galsanex.Platform.Application.Inquiry, Galsanex.Platform.Application', N'Inquiry');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1001, N'Galsanex.Platform.Application.InquiryTemplate, Galsanex.Platform.Application', N'Inquiry Template');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1300, N'Galsanex.Platform.Application.Registration, Galsanex.Platform.Application', N'Registration');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1400, N'Galsanex.Platform.Application.Admission, Galsanex.Platform.Application', N'Admission');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1401, N'Galsanex.Platform.Application.AdmissionDetail, Galsanex.Platform.Application', N'Admission Detail');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1450, N'Galsanex.Platform.Application.Enrollment, Galsanex.Platform.Application', N'Enrollment');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1500, N'Galsanex.Platform.Application.Donation, Galsanex.Platform.Application', N'Donation');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1501, N'Galsanex.Platform.Application.DonationTemplate, Galsanex.Platform.Application', N'Donation Template');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1502, N'Galsanex.Platform.Application.DonorProfile, Galsanex.Platform.Application', N'Donor Profile');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1503, N'Galsanex.Platform.Application.DonationRecurTemplate, Galsanex.Platform.Application', N'Donation Recur Template');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1600, N'Galsanex.Platform.Application.Activity, Galsanex.Platform.Application', N'Activity');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1601, N'Galsanex.Platform.Application.ActivityTimeSlot, Galsanex.Platform.Application', N'Activity Time Slot');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1602, N'Galsanex.Platform.Application.VolunteerSignup, Galsanex.Platform.Application', N'Volunteer Signup');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1800, N'Galsanex.Platform.Application.Volunteer, Galsanex.Platform.Application', N'Volunteer');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (1900, N'Galsanex.Platform.Application.Note, Galsanex.Platform.Application', N'Note');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (2200, N'Galsanex.Platform.Application.Alert, Galsanex.Platform.Application', N'Alert');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (2300, N'Galsanex.Platform.Application.Payment, Galsanex.Platform.Application', N'Payment');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (2301, N'Galsanex.Platform.Application.ExternalPaymentBatch, Galsanex.Platform.Application', N'External Payment Batch');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (2302, N'Galsanex.Platform.Application.PaymentAppliedToInvoice, Galsanex.Platform.Application', N'Payment Applied To Invoice');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (3300, N'Galsanex.Platform.Application.Feature, Galsanex.Platform.Application', N'Feature');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (3400, N'Galsanex.Platform.Application.TruancyRule, Galsanex.Platform.Application', N'Truancy Rule');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (3500, N'Galsanex.Platform.Application.ImportLog, Galsanex.Platform.Application', N'Import Log');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (4000, N'Galsanex.Platform.Application.Document, Galsanex.Platform.Application', N'Document');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (5000, N'Galsanex.Platform.Application.GradebookEntry, Galsanex.Platform.Application', N'Gradebook Entry');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6000, N'Galsanex.Platform.Application.Lead, Galsanex.Platform.Application', N'Lead');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6001, N'Galsanex.Platform.Application.LeadInquiry, Galsanex.Platform.Application', N'Lead Inquiry');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6002, N'Galsanex.Platform.Application.LeadApplication, Galsanex.Platform.Application', N'Lead Application');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6003, N'Galsanex.Platform.Application.LeadContract, Galsanex.Platform.Application', N'Lead Contract');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6005, N'Galsanex.Platform.Application.LeadJoinPerson, Galsanex.Platform.Application', N'Lead Join Person');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6006, N'Galsanex.Platform.Application.LeadEnrollmentConfigurationJoinProgram, Galsanex.Platform.Application', N'Lead Enrollment Configuration Join Program');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6007, N'Galsanex.Platform.Application.ReferenceRequest, Galsanex.Platform.Application', N'Reference Request');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6500, N'Galsanex.Platform.Application.MultiPartFormInstance, Galsanex.Platform.Application', N'Multi Part Form Instance');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6501, N'Galsanex.Platform.Application.MultiPartFormPageItem, Galsanex.Platform.Application', N'Multi Part Form Page Item');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6503, N'Galsanex.Platform.Application.MultiPartFormInstanceData, Galsanex.Platform.Application', N'Multi Part Form Instance Data');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6506, N'Galsanex.Platform.Application.MultiPartFormInstanceJoinPerson, Galsanex.Platform.Application', N'Multi Part Form Instance Join Person');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (6510, N'Galsanex.Platform.Application.MultiPartForm, Galsanex.Platform.Application', N'Multi Part Form');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (7000, N'Galsanex.Platform.Application.HealthConditionJoinHealthInfo, Galsanex.Platform.Application', N'Health Condition Join Health Info');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (7001, N'Galsanex.Platform.Application.HealthMedicationCategoryJoinHealthInfo, Galsanex.Platform.Application', N'Health Medication Category Join Health Info');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (7002, N'Galsanex.Platform.Application.HealthVaccinationJoinHealthInfo, Galsanex.Platform.Application', N'Health Vaccination Join Health Info');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (8000, N'Galsanex.Platform.Application.ExtendedCareSignup, Galsanex.Platform.Application', N'Extended Care Signup');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (8001, N'Galsanex.Platform.Application.ExtendedCareSession, Galsanex.Platform.Application', N'Extended Care Session');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (8002, N'Galsanex.Platform.Application.ExtendedCareSessionSignupConfig, Galsanex.Platform.Application', N'Extended Care Session Signup Config');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (8003, N'Galsanex.Platform.Application.ExtendedCareParticipant, Galsanex.Platform.Application', N'Extended Care Participant');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (8004, N'Galsanex.Platform.Application.ExtendedCareParticipantJoinExtendedCareSession, Galsanex.Platform.Application', N'Extended Care Participant Join Extended Care Session');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (9000, N'Galsanex.Platform.Application.IntegrationSyncLog, Galsanex.Platform.Application', N'Integration Sync Log');
+INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title]) VALUES (9001, N'Galsanex.Platform.Application.IntegrationMapping, Galsanex.Platform.Application', N'Integration Mapping');
+GO
