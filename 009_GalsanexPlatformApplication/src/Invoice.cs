@@ -546,8 +546,11 @@ namespace Galsanex.Platform.Application
 		public bool IWantToHelpCoverCosts { get; set; }
 		public decimal? AmountToDonate { get; set; }
 		public string GivingName { get; set; }
-		public string BillingFirstname { get; set; }
-		public string BillingLastname { get; set; }
+		// The forms' billing name is the invoice's own (BillingFirstName/BillingLastName): a property
+		// of its own under a name differing only in case was applied over the column by the
+		// case-blind ApplyDictionary, and every new invoice went to its insert with a NULL name.
+		public string BillingFirstname { get { return BillingFirstName; } set { BillingFirstName = value; } }
+		public string BillingLastname { get { return BillingLastName; } set { BillingLastName = value; } }
 		public string BillingCountryCode { get; set; }
 		public string BillingAddressLine1 { get; set; }
 		public string BillingAddressLine2 { get; set; }
