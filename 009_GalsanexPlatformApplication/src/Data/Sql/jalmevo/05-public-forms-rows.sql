@@ -31,3 +31,14 @@ GO
 INSERT INTO [dbo].[tw_AddressType] ([AddressTypeID], [Title], [Default], [IsPublic], [Created], [CreatedBy], [Modified], [ModifiedBy])
 VALUES ('A5B0C1D2-0000-4000-8000-000000000113', N'Home', 1, 1, GETDATE(), NULL, GETDATE(), NULL);
 GO
+
+-- A public donation makes its invoice, and Invoice.App.GenerateInvoiceNumber takes the number from the
+-- client setting invoices.nextnumber's row itself ("Invoices are not configured for this site" without
+-- it), so a new installation has that setting at its default, 1000, as ClientSettingBase keeps it.
+INSERT INTO [dbo].[tw_Setting] ([SettingID], [Title], [Description], [Key], [SettingCategory], [PickListType], [Created], [CreatedBy], [Modified], [ModifiedBy])
+VALUES ('A5B0C1D2-0000-4000-8000-000000000121', N'Next Invoice Number', NULL, N'invoices.nextnumber', N'Invoices', NULL, GETDATE(), NULL, GETDATE(), NULL);
+GO
+
+INSERT INTO [dbo].[tw_SettingValue] ([SettingValueID], [SettingID], [ParentID], [ParentType], [Value], [Created], [CreatedBy], [Modified], [ModifiedBy])
+VALUES ('A5B0C1D2-0000-4000-8000-000000000122', 'A5B0C1D2-0000-4000-8000-000000000121', N'CLIENT', 'CLIENT', N'1000', GETDATE(), NULL, GETDATE(), NULL);
+GO
