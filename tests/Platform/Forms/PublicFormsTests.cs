@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Security.Principal;
+using System.Web;
+using Galsanex.Common.Admin.Handlers;
+using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Views;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Forms
+{
+    /// <summary>
+    /// The public forms (forms/inquiry, forms/account/register/id, forms/donation) as their scripts post
+    /// them: each view's actions through GalsanexFramework.ashx from a visitor not signed in, on the
+    /// replacement for SQL Server that .ci/run starts. What a school makes in its admin screens first
+    /// (a program, a relationship, a person's signup code) is made through the data objects.
+    /// </summary>
+    public class PublicFormsTests
+    {
+        static PublicFormsTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        /// <summary>One action of a view, as the framework's scripts post it; the answer without spaces.</summary>
+        static string Post(Type view, string command, string parameters)
+        {
+            string action = "{\"View\":\"" + view.AssemblyQualifiedName + "\",\"Command\":\"" + command + "\"}";
+            var output = new StringWriter();
+            // A request from a visitor's address (127.0.0.1), as the site's own requests come: the saves log it.
+            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx",
+                "action=" + HttpUtility.UrlEncode(action) + "&parameters=" + HttpUtility.UrlEncode(parameters), output));
+            context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
+            HttpContext.Current = context;
+            try { new GalsanexFrameworkHandler().ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            return output.ToString().Replace(" ", "");
+        }
+
+        /// <summary>A save made through the data objects as the administrator makes it in the admin screens
+        /// (within a request of the signed-in admin), with its messages when it fails.</summary>
+        static void Saved(Func<Galsanex.Common.Lib.Validation.ValidationResultCollection> save)
+        {
+            var context = new HttpContext(new HttpRequest("", "http://localhost/GalsanexFramework.ashx", ""), new HttpResponse(new StringWriter()));
+            context.User = new GenericPrincipal(new GenericIdentity("admin", "Forms"), new string[0]);
+            HttpContext.Current = context;
+            try
+            {
+                var result = save();
+                Assert.True(result.WasSuccessful, string.Join("; ", result.GetItems().ConvertAll(r => r.PropertyCode + ": " + r.Message)));
+            }
+            finally { HttpContext.Current = null; }
+        }
+
+        [Fact]
+        public void InquiryIsStoredAndOneWithoutTheParentsNameIsRefused()
+        {
+            var program = Program.App.New();
+            program.Title = "Lower School " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            program.Abbreviation = "LS";
+            Saved(() => Program.App.Update(program));
+            RelativeType parent = null;
+            Saved(() =>
+            {
+                parent = RelativeType.App.Create("Parent", "Mother", "Father");
+                parent.IsPublic = true;
+                return RelativeType.App.Update(parent);
+            });
+
+            string opened = Post(typeof(InquiryOnlineView), "NEW", "{}");
+            Guid inquiryID = Guid.Parse(opened.Substring(opened.IndexOf("\"InquiryID\":\"") + 13, 36));
+            string form = "{\"InquiryTemplateID\":\"a5b0c1d2-0000-4000-8000-000000000101\",\"InquiryType\":\"Unknown\",\"InquiryID\":\"" + inquiryID +
+                "\",\"InquiryFor\":\"" + program.ProgramID + "\",\"Firstname\":\"Ava\",\"Lastname\":\"Stone\",\"Gender\":\"F\",\"DateOfBirth\":\"2018-04-02\"," +
+                "\"RelativeTypeID\":\"" + parent.RelativeTypeID + "\",\"PersonFirstname\":\"{0}\",\"PersonLastname\":\"Stone\",\"PersonGender\":\"F\"," +
+                "\"EmailAddress\":\"maria.stone@example.org\",\"PhoneNumber\":\"555-0101\",\"CountryCode\":\"US\",\"Address1\":\"12 Oak Road\"," +
+                "\"City\":\"Springfield\",\"Region\":\"IL\",\"PostalCode\":\"62701\",\"UseAddressForOther\":false,\"UsePhoneNumberForOther\":false}";
+
+            string empty = Post(typeof(InquiryOnlineView), "SUBMIT", form.Replace("{0}", ""));
+            Assert.Contains("\"PropertyCode\":\"PersonFirstname\",\"Message\":\"Pleaseprovidetheparent\\u0027sfirstname.\"", empty);
+            Assert.Null(Inquiry.App.Get(inquiryID));
+
+            string saved = Post(typeof(InquiryOnlineView), "SUBMIT", form.Replace("{0}", "Maria"));
+            Assert.True(saved.Contains("\"Validations\":{\"ExceptionsWarningsAndFatals\":[],\"WasSuccessful\":true}"), saved);
+            var inquiry = Inquiry.App.Get(inquiryID);
+            Assert.Equal("Ava", inquiry.Firstname);
+            Assert.Equal(program.ProgramID, inquiry.InquiryFor);
+        }
+
+        [Fact]
+        public void AccountIsRegisteredWithItsSignupCodeAndNotWithoutAPassword()
+        {
+            var person = Person.App.New();
+            person.Firstname = "Robin";
+            person.Lastname = "Vale";
+            Saved(() => Person.App.Update(person));
+            Saved(() => EmailAddress.App.AddTo("robin.vale@example.org", person.PersonID, person.GetSystemClassId(), true));
+            var code = PersonUserCode.App.NewWithPersonID(person.PersonID);
+            code.UserCode = PersonUserCode.App.GenerateUserCode();
+            code.Expiration = DateTime.UtcNow.AddMonths(1);
+            Saved(() => PersonUserCode.App.Update(code));
+            string username = "rvale" + Guid.NewGuid().ToString("N").Substring(0, 6);
+
+            string opened = Post(typeof(UserSignupFormView), "PUBLICWITHID", "{\"id\":\"" + code.PersonUserCodeID + "\"}");
+            Assert.Contains("\"ShowSignup\":true", opened);
+
+            string form = "{\"PersonUserCodeID\":\"" + code.PersonUserCodeID + "\",\"Username\":\"" + username + "\",\"Password\":\"{0}\",\"Password2\":\"{0}\"}";
+            string empty = Post(typeof(UserSignupFormView), "SUBMITWITHID", form.Replace("{0}", ""));
+            Assert.Contains("\"PropertyCode\":\"Password\",\"Message\":\"Passwordisrequired.\"", empty);
+            Assert.Equal(0, User.App.GetByUserName(username).PagedData.Count);
+
+            string saved = Post(typeof(UserSignupFormView), "SUBMITWITHID", form.Replace("{0}", "Quiet-Meadow-8531"));
+            Assert.Contains("\"WasSuccessful\":true", saved);
+            Assert.Equal(person.PersonID, User.App.GetByUserName(username).PagedData[0].PersonID);
+        }
+    }
+}
