@@ -23,13 +23,20 @@ namespace Galsanex.Tests.Platform.Forms
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
         }
 
+        /// <summary>A visitor's request to the site at localhost, from 127.0.0.1 (the saves log the address; payments
+        /// go to the AuthorizeNet sandbox, the stand-in, for a site at localhost).</summary>
+        class VisitorRequest : System.Web.Hosting.SimpleWorkerRequest
+        {
+            public VisitorRequest(string page, string query, TextWriter output) : base(page, query, output) { }
+            public override string GetServerName() { return "localhost"; }
+        }
+
         /// <summary>One action of a view, as the framework's scripts post it; the answer without spaces.</summary>
         static string Post(Type view, string command, string parameters)
         {
             string action = "{\"View\":\"" + view.AssemblyQualifiedName + "\",\"Command\":\"" + command + "\"}";
             var output = new StringWriter();
-            // A request from a visitor's address (127.0.0.1), as the site's own requests come: the saves log it.
-            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx",
+            var context = new HttpContext(new VisitorRequest("GalsanexFramework.ashx",
                 "action=" + HttpUtility.UrlEncode(action) + "&parameters=" + HttpUtility.UrlEncode(parameters), output));
             context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
             HttpContext.Current = context;
@@ -112,6 +119,25 @@ namespace Galsanex.Tests.Platform.Forms
             string saved = Post(typeof(UserSignupFormView), "SUBMITWITHID", form.Replace("{0}", "Quiet-Meadow-8531"));
             Assert.Contains("\"WasSuccessful\":true", saved);
             Assert.Equal(person.PersonID, User.App.GetByUserName(username).PagedData[0].PersonID);
+        }
+
+        [Fact]
+        public void DonationByCardIsDeclinedAndNothingIsKeptAsPaid()
+        {
+            string opened = Post(typeof(PublicDonationFormView), "MAIN", "{}");
+            Guid donationID = Guid.Parse(opened.Substring(opened.IndexOf("\"DonationID\":\"") + 14, 36));
+            // A donor the installation hasn't seen yet (a known phone number or name is matched as similar).
+            string n = new Random().Next(1000, 9999).ToString();
+            string gift = "{\"QueryStringDictionary\":{},\"DonationID\":\"" + donationID + "\",\"GiveOption\":\"Once\",\"GiveOncePaymentScheduleChoice\":\"PayNow\"," +
+                "\"Amount\":25,\"OneTimeAmount\":25,\"DonorFirstName\":\"Dara\",\"DonorLastName\":\"Giver" + n + "\",\"GivingName\":\"Dara Giver" + n + "\",\"EmailAddressText\":\"dara.giver" + n + "@example.org\"," +
+                "\"PhoneNumberText\":\"555-" + n + "\",\"CountryCode\":\"US\",\"AddressLine1\":\"" + n + " Main St\",\"City\":\"Springfield\",\"Region\":\"IL\",\"PostalCode\":\"62701\"," +
+                "\"PaymentOptions\":{\"PaymentMode\":\"AuthorizeNet\",\"OnlinePaymentType\":\"Credit Card\",\"CardNumber\":\"4111111111111111\",\"NameOnCard\":\"Dara Giver" + n + "\"," +
+                "\"CVV2\":\"123\",\"ExpiryMonth\":12,\"ExpiryYear\":2030,\"BillingCountryCode\":\"US\",\"BillingAddressLine1\":\"1 Main St\",\"BillingCity\":\"Springfield\"," +
+                "\"BillingRegion\":\"IL\",\"BillingPostalCode\":\"62701\"}}";
+
+            string declined = Post(typeof(PublicDonationFormView), "SUBMITDONATION", gift);
+            Assert.True(declined.Contains("\"PropertyCode\":\"CardNumber\",\"Message\":\"Thistransactionhasbeendeclined.\""), declined);
+            Assert.Null(Donation.App.Get(donationID));
         }
     }
 }
