@@ -18,6 +18,9 @@
 # pool and PostgreSQL ran out. In this copy the handlers are kept on the TransactionInformation that a
 # transaction and its copies share, and called from there when the transaction ends.
 #
+# Also: Mono's Transaction.TransactionInformation throws once the current scope is complete, which
+# .NET's doesn't; SqlClient reads it while a connection closes after scope.Complete().
+#
 # What: the system's System.Transactions.dll (same name, version and public key; Mono doesn't check
 # strong-name signatures) through monodis, with Transaction.Dispose's body left as `ret`, back through
 # ilasm. Mono looks in MONO_PATH before the GAC. Idempotent: rebuilds only when the system assembly or
@@ -83,6 +86,12 @@ method("FireCompleted", "\tldarg.0 \n\t" + info + "\n\tldfld " + field + "\n\tbr
        "\tnewobj instance void class System.Transactions.TransactionEventArgs::'.ctor'(class System.Transactions.Transaction)\n"
        "\tcallvirt instance void class System.Transactions.TransactionCompletedEventHandler::Invoke(object, class System.Transactions.TransactionEventArgs)\n"
        "END:\tret \n")
+# Transaction::get_TransactionInformation: no check that the current scope is incomplete (.NET has none;
+# SqlClient reads the status while a connection closes after scope.Complete(), and Mono threw there).
+check = "\tIL_0000:  call void class System.Transactions.Transaction::EnsureIncompleteCurrentScope()\n\tIL_0005:  ldarg.0 \n\tIL_0006:  ldfld class System.Transactions.TransactionInformation System.Transactions.Transaction::info\n"
+if il.count(check) != 1:
+    sys.exit("transactions-fix: Transaction::get_TransactionInformation not found in the disassembly")
+il = il.replace(check, "\tIL_0005:  ldarg.0 \n\tIL_0006:  ldfld class System.Transactions.TransactionInformation System.Transactions.Transaction::info\n")
 # monodis writes declarative security that ilasm can't read back; Mono ignores it.
 il = re.sub(r"^\s*\.permissionset .*\n", "", il, flags=re.M)
 open(path, "w").write(il)
