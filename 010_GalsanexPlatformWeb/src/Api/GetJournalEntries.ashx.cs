@@ -34,7 +34,7 @@ namespace Galsanex.Platform.Web.Api
 
                 // Search is added as a ParentTitle filter before Validate runs, so it is applied
                 // even if validation then fails.
-                parameters.Modifier.AddSearch("ParentTitle",parameters.Search);
+                if (!string.IsNullOrEmpty(parameters.Search)) parameters.Modifier.AddSearch("ParentTitle",parameters.Search);
 
                 if (!parameters.Validate(context)) return;
             }

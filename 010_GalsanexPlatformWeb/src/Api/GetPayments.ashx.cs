@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Web.Api
 
                 // Search is added as a ParentTitle filter before validation, so it is applied even
                 // when validation fails.
-                parameters.Modifier.AddSearch("ParentTitle",parameters.Search);
+                if (!string.IsNullOrEmpty(parameters.Search)) parameters.Modifier.AddSearch("ParentTitle",parameters.Search);
 
                 if (!parameters.Validate(context)) { return; }
             }
