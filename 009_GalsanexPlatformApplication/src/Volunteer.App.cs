@@ -200,6 +200,16 @@ public partial class Volunteer : IFilterable {
 
       return sb.ToString();
     }
+
+    /// <summary>
+    /// The volunteers whose persons Person's Enrollment Query finds (the students and/or their
+    /// guardians, as chosen), through the same advanced form.
+    /// </summary>
+    [SystemFilter(typeof(Volunteer), Title = "Enrollment Query", AdvancedUIViewName = typeof(Galsanex.Platform.Application.Views.PersonSystemFilters), AdvancedUICommand = "ENROLLMENTDEEPSEARCH", TitleMethodType = typeof(SystemFilters), TitleMethodName = "EmitAdvancedEnrollmentSearchDescription")]
+    public static IQueryable<Guid> EnrollmentDeepSearch(DataContext context, ParameterDictionary Parameters) {
+      var people = Person.SystemFilters.EnrollmentDeepSearch(context, Parameters);
+      return context.GetTable<tw_Volunteer>().Where(v => people.Contains(v.PersonID)).Select(v => v.VolunteerID);
+    }
   }
 }
 
