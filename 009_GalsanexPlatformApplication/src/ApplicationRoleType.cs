@@ -368,7 +368,7 @@ public partial class ApplicationRoleType : GalsanexPlatformObject<ApplicationRol
 	    }
 	    /// <summary>
 	    /// The ApplicationRoleCodes of the person's role records (employee, teacher, guardian,
-	    /// student, volunteer, alumnus); for the portal only the active ones.
+	    /// student, volunteer, alumnus, donor); for the portal only the active ones.
 	    /// </summary>
 	    public static List<string> GetUserRolesForPerson(Guid PersonID, bool ForPortal)
 	    {
@@ -388,6 +388,7 @@ public partial class ApplicationRoleType : GalsanexPlatformObject<ApplicationRol
 	                .Union(ctx.tw_Alumnus.Where(x => x.PersonID == PersonID && (x.Active || !ActiveOnly)).Select(x => x.ApplicationRoleTypeID))
 	                .Union(ctx.tw_Students.Where(x => x.PersonID == PersonID).Select(x => x.ApplicationRoleTypeID))
 	                .Union(ctx.tw_Volunteers.Where(x => x.PersonID == PersonID).Select(x => x.ApplicationRoleTypeID))
+	                .Union(ctx.tw_DonorProfileJoins.Where(x => x.ParentID == PersonID).Select(x => x.ApplicationRoleTypeID))
 	                .ToList();
 	        }
 	    }
