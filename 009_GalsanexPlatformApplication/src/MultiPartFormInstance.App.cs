@@ -62,6 +62,25 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The forms the signed-in guardian is in (MultiPartFormInstanceJoinPerson) that are
+            /// still to fill out: neither completed nor canceled. Null when nobody is signed in.
+            /// </summary>
+            public static PagedResult<MultiPartFormInstance.Full> GetOutstandingForLoggedInGuardian(QueryModifier modifier = null)
+            {
+                var person = Person.App.GetLoggedInPerson();
+                if (person == null) return null;
+
+                using (PlatformDataContext Context = NewDataContext)
+                {
+                    var mine = MultiPartFormInstanceJoinPerson.App.table(Context).Where(b => b.PersonID == person.PersonID).Select(b => b.MultiPartFormInstanceID);
+                    var query = search_query(Context, modifier).Where(a => mine.Contains(a.MultiPartFormInstanceID)
+                        && (a.CompletedOn == null || a.CompletedOn == "") && (a.CanceledOn == null || a.CanceledOn == ""));
+
+                    return query.Apply(Context, modifier);
+                }
+            }
+
             public static PagedResult<MultiPartFormInstance.Full> GetByMultiPartFormID(Guid MultiPartFormID, QueryModifier modifier = null)
             {
                 // A null modifier gets a fresh one. Otherwise the caller's modifier is changed in
