@@ -93,6 +93,81 @@ namespace Galsanex.Platform.Application
                 
             }
 
+            /// <summary>
+            /// The requests the signed-in person sees in the portal: those of each request batch
+            /// type whose target (the request's person, or the student of the request's
+            /// enrollment) is one that type lets this person view (CanViewPersonIDsWhereClause);
+            /// a request made on its own, without a batch, as one sent to the person's guardians.
+            /// ShowCompleted (the grid's "By Completed" pick) gives the open ones for false, the
+            /// completed ones for true, all for null. Null when nobody is signed in.
+            /// </summary>
+            public static PagedResult<MultiPartFormRequest.Full> GetOutstandingForLoggedIn(QueryModifier modifier, bool? ShowCompleted)
+            {
+                var person = Person.App.GetLoggedInPerson();
+                if (person == null) return null;
+
+                int personClass = new Person().GetSystemClassId();
+                int enrollmentClass = new Enrollment().GetSystemClassId();
+                var types = MultiPartFormRequestBatchTypeHelper.GetForSystemClassID(personClass).Concat(MultiPartFormRequestBatchTypeHelper.GetForSystemClassID(enrollmentClass));
+
+                using (var ctx = NewDataContext)
+                {
+                    // The requests of these batches (null: made on their own) whose target is one
+                    // of these people or one of their enrollments.
+                    var visible = new List<Guid>();
+                    Action<Guid?, IQueryable<Guid>> about = (typeID, canView) =>
+                    {
+                        foreach (var personID in canView.ToList())
+                        {
+                            var enrollments = ctx.tw_Enrollments.Where(e => e.tw_Admission.tw_Student.PersonID == personID).Select(e => e.EnrollmentID).ToList();
+                            var targets = enrollments.Select(e => new { ID = e, Class = enrollmentClass }).Concat(new[] { new { ID = personID, Class = personClass } });
+                            foreach (var target in targets)
+                            {
+                                var requests = ctx.tw_MultiPartFormRequests.Where(r => r.ParentID == target.ID && r.ParentSystemClassID == target.Class);
+                                requests = typeID.HasValue ? requests.Where(r => r.tw_MultiPartFormRequestBatch.MultiPartFormRequestBatchTypeID == typeID.Value) : requests.Where(r => r.MultiPartFormRequestBatchID == null);
+                                visible.AddRange(requests.Select(r => r.MultiPartFormRequestID).ToList());
+                            }
+                        }
+                    };
+
+                    about(null, new PersonForGuardiansOfMPFRequestBatchType().CanViewPersonIDsWhereClause(ctx, person.PersonID));
+                    foreach (var type in types)
+                        about(type.MPFRequestBatchTypeID, type.CanViewPersonIDsWhereClause(ctx, person.PersonID));
+                    visible = visible.Distinct().ToList();
+
+                    var query = ctx.tw_MultiPartFormRequests.Where(r => visible.Contains(r.MultiPartFormRequestID));
+                    if (ShowCompleted == true) query = query.Where(r => r.tw_MultiPartFormInstance.CompletedOn != null && r.tw_MultiPartFormInstance.CompletedOn != "");
+                    else if (ShowCompleted == false) query = query.Where(r => r.tw_MultiPartFormInstance.CompletedOn == null || r.tw_MultiPartFormInstance.CompletedOn == "");
+
+                    return query.Select(r => new MultiPartFormRequest.Full
+                    {
+                        MultiPartFormRequestID = r.MultiPartFormRequestID,
+                        MultiPartFormInstanceID = r.MultiPartFormInstanceID,
+                        MultiPartFormRequestBatchID = r.MultiPartFormRequestBatchID,
+                        ParentID = r.ParentID,
+                        ParentSystemClassID = r.ParentSystemClassID,
+                        ResponsiblePersonID = r.ResponsiblePersonID,
+                        IsRequired = r.IsRequired,
+                        PublicDisplayTitle = r.tw_MultiPartFormRequestBatch.PublicDisplayTitle,
+                        Description = r.tw_MultiPartFormInstance.Description,
+                        DueDate = r.tw_MultiPartFormInstance.DueDate,
+                        CompletedOn = r.tw_MultiPartFormInstance.CompletedOn,
+                        ResponsiblePersonTitle = ctx.tw_Persons.Where(x => (Guid?)x.PersonID == r.ResponsiblePersonID).Select(x => x.Lastname + ", " + x.Firstname).FirstOrDefault()
+                    }).Apply(ctx, modifier, r =>
+                    {
+                        // Open and unclaimed, or claimed by this person: it can be filled out;
+                        // completed: it can be printed, and downloaded once its copy is pressed.
+                        bool completed = !string.IsNullOrEmpty(r.CompletedOn);
+                        r.CanEdit = !completed && (r.ResponsiblePersonID == null || r.ResponsiblePersonID == person.PersonID);
+                        r.CanPrint = completed;
+                        r.ViewStatusDisplay = completed ? "View Completed" : "View";
+                        var document = completed ? Document.App.GetDocumentIDForPressedWithoutFileCheckByMPFInstanceID(r.MultiPartFormInstanceID) : null;
+                        r.LabelForDownload = document != null && document != Guid.Empty ? "Download" : "";
+                        return r;
+                    });
+                }
+            }
+
             public static MultiPartFormRequest.Full GetFullForDisplay(Guid MultiPartFormRequestID)
             {
                 var ret = MultiPartFormRequest.App.GetFull(MultiPartFormRequestID);
