@@ -80,6 +80,39 @@ namespace Galsanex.Tests.Platform.Portals
             return output.ToString();
         }
 
+        /// <summary>A framework view request from the signed-in user, as the portal's scripts send it.</summary>
+        static string View(string userName, Type view)
+        {
+            var output = new StringWriter();
+            var context = new HttpContext(new HttpRequest("", "http://localhost/GalsanexFramework.ashx", "view=" + HttpUtility.UrlEncode("{\"View\":\"" + view.AssemblyQualifiedName + "\"}")), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity(userName), new string[0]);
+            HttpContext.Current = context;
+            try { new GalsanexFrameworkHandler().ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void GuardiansFormTabsListHerOutstandingFormAndRequest()
+        {
+            string userName;
+            var guardian = NewPersonWithUser("Maria", "Lindqvist", out userName);
+            int personClass = new Person().GetSystemClassId();
+            string due = DateTime.Today.AddDays(14).ToString("yyyy-MM-dd");
+            var form = Save(MultiPartForm.App.Update, "MultiPartFormID", new { Title = "Health Form", SystemClassID = personClass, RequireSignature = false, SignaturesAllowed = "Any", PaymentsAllowed = MultiPartFormsPaymentsAllowedPickList.Check });
+            var instance = Save(MultiPartFormInstance.App.Update, "MultiPartFormInstanceID", new { MultiPartFormID = form, Description = "Field trip permission", DueDate = due });
+            Save(MultiPartFormInstanceJoinPerson.App.Update, "MultiPartFormInstanceJoinPersonID", new { MultiPartFormInstanceID = instance, PersonID = guardian, Title = "Parent" });
+            var batch = As("admin", () => MultiPartFormRequestBatch.App.CreateOrAddToBatch(null, new PersonForPersonMPFRequestBatchType().MPFRequestBatchTypeID, false, "Parent info", "Parent Contact Update", form,
+                new System.Collections.Generic.List<Guid> { guardian }, personClass, (id, b, f) => "Maria Lindqvist", id => new ParameterDictionary(), due, true, null, null, null, null));
+            Assert.True(batch.WasSuccessful);
+
+            string forms = Run(userName, typeof(MultiPartFormInstanceView.NiceView), "FORGUARDIAN").Replace(" ", "");
+            Assert.Contains("\"Description\":\"Fieldtrippermission\"", forms);
+            string requests = Run(userName, typeof(MultiPartFormRequestView.NiceView), "FORLOGGEDIN").Replace(" ", "");
+            Assert.Contains("\"Count\":1", requests);
+            Assert.Contains("\"PublicDisplayTitle\":\"ParentContactUpdate\"", requests);
+        }
+
         [Fact]
         public void GuardiansChildrenTabListsHerStudents()
         {
@@ -114,6 +147,18 @@ namespace Galsanex.Tests.Platform.Portals
             Assert.Contains("\"Count\":1", json);
             Assert.Contains("250", json);
             Assert.Contains("Gift", json);
+        }
+
+        [Fact]
+        public void DonorSeesTheDonorsTab()
+        {
+            string userName;
+            var donor = NewPersonWithUser("Henrik", "Berg", out userName);
+            var profile = Save(DonorProfile.App.Update, "DonorProfileID", new { CalculatedGivingName = "Henrik Berg", DonateAnonymously = false });
+            Save(DonorProfileJoin.App.Update, "DonorProfileJoinID", new { DonorProfileID = profile, ParentID = donor, ParentSystemClassID = new Person().GetSystemClassId(), ApplicationRoleTypeID = RoleType("DONOR"), ReceiveCommunication = true, Default = true });
+            Assert.True(As("admin", () => PortalTab.App.UpdateOrCreate(new Guid("E34EDC4D-9EFA-4555-A586-7990A4F2263D"), null, true, null)).WasSuccessful);
+
+            Assert.Contains("Views.DonorPortalView,", View(userName, typeof(UserPortalView)));
         }
     }
 }
