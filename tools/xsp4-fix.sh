@@ -8,10 +8,11 @@
 # (mono/mono#18500, fixed upstream by mono/xsp#88, a fix Debian's 4.2 package doesn't have).
 #
 # What: a copy of the system Mono.Security.dll (same name, version and public key, so xsp4's reference
-# binds to it; Mono doesn't check strong-name signatures) with stub versions of those five types added
-# (monodis -> append IL of the stubs compiled with mcs -> ilasm), put beside a copy of xsp4.exe. Mono
+# binds to it; Mono doesn't check strong-name signatures) with those five types added back
+# (monodis -> append IL of the types compiled with mcs -> ilasm), put beside a copy of xsp4.exe. Mono
 # probes the program's own folder before the GAC, so that xsp4.exe gets the shim; run it with
-# `mono DIR/xsp4.exe` (tools/xsp4.sh does). Plain HTTP works; --https fails with NotSupportedException.
+# `mono DIR/xsp4.exe` (tools/xsp4.sh does). Plain HTTP works, and so does --https: the added
+# SslServerStream hands the TLS on to Mono's System.Net.Security.SslStream.
 # Needs only Debian's mono-complete and mono-xsp4. Idempotent: it rebuilds only when the system
 # Mono.Security.dll, xsp4.exe or this script change. Prints the folder.
 #
@@ -46,10 +47,13 @@ if has_tls "$sec_dll"; then
   : # this Mono still has the legacy TLS classes: the plain copy of xsp4.exe is enough
 else
   cat > "$tmp/stubs.cs" <<'CS'
-// Stubs of the Mono.Security.Protocol.Tls types that xsp4 4.2 references and Mono 6.8 removed.
-// Only their shape matters (xsp4's types and methods must load); using them for HTTPS throws.
+// The Mono.Security.Protocol.Tls types that xsp4 4.2 references and Mono 6.8 removed. SslServerStream
+// (xsp4 --https) hands the TLS on to System.Net.Security.SslStream, Mono's own TLS of today, with the
+// certificate xsp4 loaded (--cert, or --p12file) and the private key its callback gives (--pkfile).
 using System;
 using System.IO;
+using System.Net.Security;
+using System.Security.Authentication;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
@@ -63,35 +67,97 @@ namespace Mono.Security.Protocol.Tls
 
 	public abstract class SslStreamBase : Stream
 	{
-		internal static Exception Gone () { return new NotSupportedException ("xsp4 HTTPS needs Mono.Security.Protocol.Tls, which Mono 6.8 removed; this shim serves plain HTTP only"); }
-		public int CipherStrength { get { throw Gone (); } }
-		public int KeyExchangeStrength { get { throw Gone (); } }
-		public override bool CanRead { get { return false; } }
+		public abstract int CipherStrength { get; }
+		public abstract int KeyExchangeStrength { get; }
 		public override bool CanSeek { get { return false; } }
-		public override bool CanWrite { get { return false; } }
-		public override long Length { get { throw Gone (); } }
-		public override long Position { get { throw Gone (); } set { throw Gone (); } }
-		public override void Flush () { throw Gone (); }
-		public override int Read (byte[] buffer, int offset, int count) { throw Gone (); }
-		public override long Seek (long offset, SeekOrigin origin) { throw Gone (); }
-		public override void SetLength (long value) { throw Gone (); }
-		public override void Write (byte[] buffer, int offset, int count) { throw Gone (); }
+		public override long Length { get { throw new NotSupportedException (); } }
+		public override long Position { get { throw new NotSupportedException (); } set { throw new NotSupportedException (); } }
+		public override long Seek (long offset, SeekOrigin origin) { throw new NotSupportedException (); }
+		public override void SetLength (long value) { throw new NotSupportedException (); }
 	}
 
 	public class SslServerStream : SslStreamBase
 	{
-		public SslServerStream (Stream stream, X509Certificate certificate, bool clientCertificateRequired, bool ownsStream) { throw Gone (); }
-		public PrivateKeySelectionCallback PrivateKeyCertSelectionDelegate { get { throw Gone (); } set { throw Gone (); } }
-		public CertificateValidationCallback ClientCertValidationDelegate { get { throw Gone (); } set { throw Gone (); } }
+		readonly Stream inner;
+		readonly X509Certificate certificate;
+		readonly bool clientCertificateRequired, ownsStream;
+		SslStream ssl;
+
+		public SslServerStream (Stream stream, X509Certificate certificate, bool clientCertificateRequired, bool ownsStream)
+		{
+			this.inner = stream;
+			this.certificate = certificate;
+			this.clientCertificateRequired = clientCertificateRequired;
+			this.ownsStream = ownsStream;
+		}
+
+		public PrivateKeySelectionCallback PrivateKeyCertSelectionDelegate { get; set; }
+		public CertificateValidationCallback ClientCertValidationDelegate { get; set; }
+
+		// The handshake runs on the first read or write: xsp4 sets the callbacks after the constructor.
+		SslStream Ssl {
+			get {
+				lock (inner) {
+					if (ssl == null) {
+						var s = new SslStream (inner, !ownsStream, (sender, cert, chain, errors) =>
+							cert == null ? !clientCertificateRequired : ClientCertValidationDelegate == null || ClientCertValidationDelegate (cert, new int [0]));
+						s.AuthenticateAsServer (WithKey (), clientCertificateRequired, SslProtocols.Tls | SslProtocols.Tls11 | SslProtocols.Tls12, false);
+						ssl = s;
+					}
+					return ssl;
+				}
+			}
+		}
+
+		// SslStream takes the key only inside the certificate (Mono's X509Certificate2.PrivateKey can't
+		// be set): both go through an in-memory PKCS#12, made once for xsp4's one certificate.
+		static X509Certificate lastCertificate;
+		static X509Certificate2 lastWithKey;
+
+		X509Certificate2 WithKey ()
+		{
+			lock (typeof (SslServerStream)) {
+				if (lastCertificate != certificate) {
+					var pfx = new Mono.Security.X509.PKCS12 ();
+					pfx.Password = "xsp4";
+					pfx.AddCertificate (new Mono.Security.X509.X509Certificate (certificate.GetRawCertData ()));
+					if (PrivateKeyCertSelectionDelegate != null)
+						pfx.AddPkcs8ShroudedKeyBag (PrivateKeyCertSelectionDelegate (certificate, null));
+					lastWithKey = new X509Certificate2 (pfx.GetBytes (), "xsp4");
+					lastCertificate = certificate;
+				}
+				return lastWithKey;
+			}
+		}
+
+		public override int CipherStrength { get { return Ssl.CipherStrength; } }
+		public override int KeyExchangeStrength { get { return Ssl.KeyExchangeStrength; } }
+		public override bool CanRead { get { return inner.CanRead; } }
+		public override bool CanWrite { get { return inner.CanWrite; } }
+		public override void Flush () { Ssl.Flush (); }
+		public override int Read (byte[] buffer, int offset, int count) { return Ssl.Read (buffer, offset, count); }
+		public override void Write (byte[] buffer, int offset, int count) { Ssl.Write (buffer, offset, count); }
+
+		protected override void Dispose (bool disposing)
+		{
+			if (disposing) {
+				if (ssl != null)
+					ssl.Dispose ();
+				else if (ownsStream)
+					inner.Dispose ();
+			}
+			base.Dispose (disposing);
+		}
 	}
 }
 CS
-  mcs -nologo -target:library -out:"$tmp/stubs.dll" "$tmp/stubs.cs" >&2
+  mcs -nologo -target:library -r:System.dll -r:"$sec_dll" -out:"$tmp/stubs.dll" "$tmp/stubs.cs" >&2
   monodis --output="$tmp/stubs.il" "$tmp/stubs.dll"
   monodis --output="$tmp/Mono.Security.il" "$sec_dll"
   # The system assembly's IL (its name, version and public key), then the stubs' type definitions
-  # (everything from their first .namespace on; both refer to mscorlib only).
-  sed -n '/^\.namespace /,$p' "$tmp/stubs.il" >> "$tmp/Mono.Security.il"
+  # (everything from their first .namespace on; both refer to mscorlib and System, and the stubs'
+  # references to Mono.Security's own types become references inside it).
+  sed -n '/^\.namespace /,$p' "$tmp/stubs.il" | sed 's/\[Mono\.Security\]//g' >> "$tmp/Mono.Security.il"
   ilasm -dll -quiet -output:"$tmp/Mono.Security.dll" "$tmp/Mono.Security.il" >/dev/null
   has_tls "$tmp/Mono.Security.dll" || { echo "xsp4-fix: the rebuilt Mono.Security.dll lacks the stubs" >&2; exit 1; }
   rm -f "$tmp"/stubs.* "$tmp/Mono.Security.il"

@@ -6,7 +6,9 @@
 # field 'Mono.WebServer.XSP.Server:<>f__mg$cache1'" (its legacy TLS classes are gone from Mono.Security;
 # mono/mono#18500). tools/xsp4-fix.sh prepares (once) a copy of xsp4.exe beside a Mono.Security.dll
 # with stubs of those classes; this runs that copy with mono, as /usr/bin/xsp4 runs the original.
-# Plain HTTP only (--https fails).
+# With --https (as in README's Start, for the sync tool's https://<host>/api) it serves TLS through
+# Mono's own SslStream (see xsp4-fix.sh); unless --cert, --pkfile or --p12file is given, with the
+# self-signed certificate for 127.0.0.1/localhost that tools/site-cert.sh makes in obj/site-cert.
 #
 # Also: xsp4 4.2 maps the site to the current folder, not to --root (it only prints --root), so
 # unless --applications, --appconfigfile or --appconfigdir is given, this adds
@@ -16,12 +18,14 @@ set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 dir=$("$here/xsp4-fix.sh" | tail -n 1)
 
-args=() root= apps=
+args=() root= apps= https= cert=
 while [ $# -gt 0 ]; do
   case $1 in
     --root) root=${2:-}; args+=("$1" "${2:-}"); shift 2 || shift; continue ;;
     --root=*) root=${1#--root=} ;;
     --applications|--applications=*|--appconfigfile|--appconfigfile=*|--appconfigdir|--appconfigdir=*) apps=1 ;;
+    --https) https=1 ;;
+    --cert|--cert=*|--pkfile|--pkfile=*|--p12file|--p12file=*) cert=1 ;;
   esac
   args+=("$1")
   shift
@@ -30,6 +34,11 @@ done
 if [ -n "$root" ] && [ -z "$apps" ]; then
   [ -d "$root" ] || { echo "xsp4.sh: --root $root is not a folder" >&2; exit 1; }
   args+=(--applications "/:$(cd "$root" && pwd)")
+fi
+
+if [ -n "$https" ] && [ -z "$cert" ]; then
+  certs=$("$here/site-cert.sh" | tail -n 1)
+  args+=(--cert "$certs/site.cer" --pkfile "$certs/site.pvk")
 fi
 
 # MONO_PATH: the site runs in a second AppDomain whose base is the site folder; it loads xsp4 and
