@@ -6,6 +6,7 @@
 <body>
     <form id="JalmeVo_Form" runat="server">
         <%= GetDisplayName() %>
+        <div class="tw-view" viewname="Galsanex.Platform.Application.Views.GalsanexPlatformAdminView, Galsanex.Platform.Application" state="MAIN"></div>
     </form>
 </body>
 </html>

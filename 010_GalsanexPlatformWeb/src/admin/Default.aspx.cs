@@ -17,6 +17,7 @@ namespace Galsanex.Platform.Web.admin
 
             ClientSettings.TryRedirect(Request, Response);
             GalsanexScriptManager.Require(ScriptLibraries.Grid);
+            GalsanexScriptManager.Require(ScriptLibraries.GalsanexJqueryFrameworkForAdmin);
             GalsanexScriptManager.AttachScripts(Page);
             string title = RebrandingConfig.SystemName + " Admin - Integrated Student Information System - " + RebrandingConfig.MarketingUrl;
 

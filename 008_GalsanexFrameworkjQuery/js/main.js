@@ -1,0 +1,187 @@
+/* Galsanex.Framework.jQuery client, main: launches the views a page names
+   (<div class="tw-view" viewname=… state=… parameters=…>, as GalsanexFrameworkPage.ashx writes it),
+   runs a view's states, actions and view links (StateConfiguration, ActionConfiguration,
+   ViewLinkConfiguration) and opens what they launch in a window or in the tabs that listen for
+   launch signals. A page's view whose data says LoggedIn sends the visitor on to ?redirect= (or the
+   div's redirect attribute), as the login form asks. */
+$tw.findState = function (view, command) {
+    var first = null, found = null;
+    $.each(view.States || {}, function (k, s) {
+        first = first || s;
+        if (!found && command && String(s.Command).toUpperCase() === String(command).toUpperCase()) found = s;
+    });
+    return found || first || {};
+};
+
+$tw.findLayout = function (view, command) {
+    var found = null;
+    $.each(view.Layouts || {}, function (k, l) {
+        if (!found && String(l.LayoutCommand || k).toUpperCase() === String(command).toUpperCase()) found = l;
+    });
+    return found;
+};
+
+$tw.findActionable = function (view, name) {
+    if (view.Actions && view.Actions[name]) return view.Actions[name];
+    if (view.States && view.States[name]) return view.States[name];
+    return $.grep(view.ViewLinks || [], function (l) { return l.PropertyName === name; })[0] || null;
+};
+
+/* Only the plain values of a record go on as another view's parameters. */
+$tw.scalars = function (o) {
+    var r = {};
+    $.each(o || {}, function (k, v) { if (v === null || typeof v !== 'object') r[k] = v; });
+    return r;
+};
+
+$tw.launch = function (el, viewName, stateCommand, params, opts) {
+    opts = opts || {};
+    var inst = { el: $(el), viewName: viewName, params: params || {}, opener: opts.opener, window: opts.window,
+        page: opts.page, redirect: opts.redirect, modifiers: { Start: 0, Limit: 25 }, record: {} };
+    inst.el.html('<div class="tw-loading">Loading&hellip;</div>');
+    return $tw.getView(viewName).then(function (view) {
+        inst.view = view;
+        inst.state = $tw.findState(view, stateCommand);
+        inst.layout = $tw.findLayout(view, inst.state.LayoutCommand) || {};
+        if (inst.window && inst.layout.Label) inst.window.title(inst.layout.Label.Text);
+        return $tw.reload(inst);
+    }, function (r) {
+        inst.el.empty().append($('<div class="tw-message tw-error"></div>').html(($tw.messagesOf(r)[0]) || ('The view ' + viewName + ' could not be loaded.')));
+    });
+};
+
+$tw.reload = function (inst) {
+    var hasGrid = JSON.stringify(inst.layout.Items || []).indexOf('"Type":"grid"') >= 0;
+    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, hasGrid ? inst.modifiers : null).then(function (r) {
+        var msgs = $tw.messagesOf(r);
+        inst.data = r.List || [];
+        inst.total = r.Total || inst.data.length;
+        inst.record = inst.data[0] || {};
+        inst.selected = null;
+        $tw.render(inst);
+        if (msgs.length) $tw.showMessages(inst, msgs);
+        if (inst.page && inst.record.LoggedIn === true) {
+            var to = (/[?&]redirect=([^&]*)/.exec(window.location.search) || [])[1];
+            to = to ? decodeURIComponent(to) : inst.redirect;
+            if (to && to.charAt(0) === '/' && to.charAt(1) !== '/') window.location = to;
+        }
+        return inst;
+    });
+};
+
+$tw.showMessages = function (inst, msgs, info) {
+    var box = inst.validations && inst.validations.length ? inst.validations : inst.el;
+    box.empty();
+    $.each(msgs, function (i, m) { box.append($('<div class="tw-message"></div>').addClass(info ? 'tw-info' : 'tw-error').html(m)); });
+};
+
+/* The values of a form: the record it was given, with what the person typed over it (a field shown
+   wins over one of the same name in a collapsed part). */
+$tw.gather = function (inst) {
+    var values = {}, seen = {};
+    $.each(inst.record || {}, function (k, v) {
+        var m = /^new Date\((-?\d+)\)$/.exec(v);
+        values[k] = m ? new Date(+m[1]).toISOString().substring(0, 19) : v;
+    });
+    inst.el.find('[data-prop]').each(function () {
+        var f = $(this);
+        if (f.closest('.tw-view-root')[0] !== inst.el[0]) return;
+        var name = f.attr('data-prop');
+        if (seen[name] && !f.is(':visible')) return;
+        seen[name] = true;
+        if (f.is(':checkbox')) values[name] = f.is(':checked');
+        else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
+        else values[name] = f.val();
+    });
+    return values;
+};
+
+$tw.invoke = function (inst, name) {
+    var a = $tw.findActionable(inst.view, name);
+    if (!a) return;
+    var isGrid = inst.el.find('.tw-grid').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; }).length > 0;
+    var row = inst.selected;
+    if (isGrid && !row && a.Selection && a.Selection.Required) {
+        if (a.Selection.AutoSelectFirstRowIfNone && inst.data.length) row = inst.data[0];
+        else { $tw.showMessages(inst, ['Please select a row first.']); return; }
+    }
+    var params = $.extend({}, inst.params, isGrid ? (row || {}) : $tw.gather(inst));
+    var viewName = a.ViewName || inst.viewName;
+    if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
+        var title = $tw.labelOf(a);
+        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, a.Command, $tw.scalars(params), title, inst);
+        else $tw.launchWindow(viewName, a.Command, $tw.scalars(params), title, inst);
+        return;
+    }
+    if (a.Close && !a.HasMethod) { $tw.close(inst, false); return; }
+    if (a.Confirmation) {
+        if (!window.confirm(a.Confirmation.Message || 'Are you sure?')) return;
+        params.Confirmed = true;
+    }
+    $tw.showMessages(inst, [$tw.escape(a.Mask || 'Please wait...')], true);
+    $tw.runAction(viewName, a.Command, params, a.SendModifiers ? inst.modifiers : null).then(function (r) {
+        var msgs = $tw.messagesOf(r);
+        inst.el.find('.tw-invalid').removeClass('tw-invalid');
+        if (msgs.length) {
+            $.each((r.Validations && r.Validations.ExceptionsWarningsAndFatals) || [], function (i, x) {
+                if (x.PropertyCode) inst.el.find('[data-prop="' + x.PropertyCode + '"]').addClass('tw-invalid');
+            });
+            $tw.showMessages(inst, msgs);
+            return;
+        }
+        if (a.Close) { $tw.close(inst, true); return; }
+        if (a.CausesDataChange || a.Refresh) {
+            if (inst.window && inst.opener) $tw.reload(inst.opener);
+            if (/^SAVENEW/.test(a.Command) && r.List && r.List[0]) inst.params = $tw.scalars(r.List[0]);
+            $tw.reload(inst).then(function () {
+                if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);
+            });
+        } else {
+            $tw.showMessages(inst, r.Validations && r.Validations.Message ? [r.Validations.Message] : [], true);
+        }
+    });
+};
+
+/* A window over the page (a view launched with Launch.Type window). */
+$tw.openWindow = function (title) {
+    var w = $tw.tpl('container', 'modal', { Title: $tw.escape(title) }).appendTo(document.body);
+    return {
+        body: w.find('.tw-modal-body'),
+        title: function (t) { if (t) w.find('.tw-modal-title').text(t); },
+        close: function () { w.remove(); },
+        closer: w.find('.tw-modal-close')
+    };
+};
+
+$tw.launchWindow = function (viewName, command, params, title, opener) {
+    var w = $tw.openWindow(title);
+    var p = $tw.launch(w.body, viewName, command, params, { opener: opener, window: w });
+    w.closer.on('click', function () { w.close(); });
+    return p;
+};
+
+$tw.launchSignal = function (viewName, command, params, title, opener) {
+    if (!$tw.signalTarget || !$.contains(document, $tw.signalTarget.el[0])) return $tw.launchWindow(viewName, command, params, title, opener);
+    return $tw.launch($tw.signalTarget.add(title, true), viewName, command, params, { opener: opener });
+};
+
+$tw.close = function (inst, refreshOpener) {
+    if (inst.window) inst.window.close();
+    if (refreshOpener && inst.opener) $tw.reload(inst.opener);
+};
+
+/* Enter in a field runs the view's ENTER button, and never submits the page's form. */
+$(document).on('keydown', '.tw-view-root input', function (e) {
+    if (e.which !== 13) return;
+    e.preventDefault();
+    var inst = $(this).closest('.tw-view-root').data('tw-inst');
+    if (inst && inst.enter) $tw.invoke(inst, inst.enter);
+});
+
+$(function () {
+    $('div.tw-view').each(function () {
+        var d = $(this), params = {};
+        try { params = JSON.parse(d.attr('parameters') || '{}'); } catch (e) { }
+        $tw.launch(d, d.attr('viewname'), d.attr('state'), params, { page: true, redirect: d.attr('redirect') });
+    });
+});

@@ -1,0 +1,57 @@
+/* Galsanex.Framework.jQuery client, requestManager: the requests to GalsanexFramework.ashx.
+   view={"View"} gives a view's configuration (kept per page), action={"View","Command"} with
+   parameters= and modifiers= runs a state or an action, picklist={"Type"} gives a pick list's items,
+   security={...} signs out. A 402 answer (Login) sends the visitor to the login form and back. */
+$tw.viewCache = {};
+
+$tw.post = function (fields) {
+    var d = $.Deferred();
+    $.ajax({ url: $tw.handler, type: 'POST', data: fields, dataType: 'text' }).always(function (body, status, xhr) {
+        if (status !== 'success') { xhr = body; body = xhr.responseText; }
+        var r;
+        try { r = JSON.parse(body); } catch (e) { r = { Success: false, Failure: true, FailureMessage: 'The server answered: ' + String(body).substring(0, 300) }; }
+        if (r && r.Security && r.Login) {
+            window.location = '/forms/login/?redirect=' + encodeURIComponent(window.location.pathname + window.location.search);
+            return;
+        }
+        if (r && r.Security) r = { Failure: true, FailureMessage: 'You do not have access to ' + (r.ObjectName || 'this') + '.' };
+        d.resolve(r || {});
+    });
+    return d.promise();
+};
+
+$tw.getView = function (name) {
+    if (!$tw.viewCache[name]) {
+        $tw.viewCache[name] = $tw.post({ view: JSON.stringify({ View: name }) }).then(function (v) {
+            if (!v || !v.Layouts) { delete $tw.viewCache[name]; return $.Deferred().reject(v).promise(); }
+            return v;
+        });
+    }
+    return $tw.viewCache[name];
+};
+
+$tw.runAction = function (viewName, command, parameters, modifiers) {
+    var f = { action: JSON.stringify({ View: viewName, Command: command }), parameters: JSON.stringify(parameters || {}) };
+    if (modifiers) f.modifiers = JSON.stringify(modifiers);
+    return $tw.post(f);
+};
+
+$tw.getPicklist = function (type, parameters) {
+    return $tw.post({ picklist: JSON.stringify({ Type: type, Parameters: parameters || {} }) }).then(function (r) { return r.List || []; });
+};
+
+$tw.logout = function () {
+    return $tw.post({ security: JSON.stringify({ Logout: true }) });
+};
+
+/* The messages of an answer that failed: a failure, or validations that did not pass. */
+$tw.messagesOf = function (r) {
+    if (!r) return [];
+    if (r.Failure) return [r.FailureMessage || 'The request failed.'];
+    var v = r.Validations;
+    if (v && v.WasSuccessful === false) {
+        var m = $.map(v.ExceptionsWarningsAndFatals || [], function (x) { return x.Message; });
+        return m.length ? m : [v.Message || 'The request was not successful.'];
+    }
+    return [];
+};
