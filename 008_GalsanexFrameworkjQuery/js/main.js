@@ -89,7 +89,8 @@ $tw.gather = function (inst) {
         var name = f.attr('data-prop');
         if (seen[name] && !f.is(':visible')) return;
         seen[name] = true;
-        if (f.is(':checkbox')) values[name] = f.is(':checked');
+        if (f.is(':radio')) { if (f.is(':checked')) values[name] = f.val(); }
+        else if (f.is(':checkbox')) values[name] = f.is(':checked');
         else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
         else values[name] = f.val();
     });
@@ -130,6 +131,13 @@ $tw.invoke = function (inst, name) {
             return;
         }
         if (a.Close) { $tw.close(inst, true); return; }
+        if (a.OnSuccessChangeToCommand) {
+            inst.state = $tw.findState(inst.view, a.OnSuccessChangeToCommand);
+            inst.layout = $tw.findLayout(inst.view, inst.state.LayoutCommand) || {};
+            inst.params = $tw.scalars(params);
+            $tw.reload(inst);
+            return;
+        }
         if (a.CausesDataChange || a.Refresh) {
             if (inst.window && inst.opener) $tw.reload(inst.opener);
             if (/^SAVENEW/.test(a.Command) && r.List && r.List[0]) inst.params = $tw.scalars(r.List[0]);

@@ -10,9 +10,10 @@ $tw.tpl = function (kind, name, ctx) {
 
 $tw.render = function (inst) {
     var layout = inst.layout || {};
-    var panel = $tw.tpl('container', 'view', { Title: layout.Label && layout.Label.Text ? layout.Label.Text : '' });
+    var title = layout.Label && layout.Label.Text ? $tw.fill(layout.Label.Text, inst.record) : '';
+    var panel = $tw.tpl('container', 'view', { Title: title });
     panel.addClass(layout.CssClass || '');
-    if (!(layout.Label && layout.Label.Text)) panel.find('.tw-panel-title').remove();
+    if (!$.trim(title)) panel.find('.tw-panel-title').remove();
     inst.el.empty().append(panel).addClass('tw-view-root').data('tw-inst', inst);
     inst.enter = null;
     inst.body = panel.find('.tw-panel-body');
@@ -128,7 +129,8 @@ $tw.renderField = function (inst, item) {
         case 'logout':
             return $tw.tpl('field', 'logout', {}).on('click', function () { $tw.logout().then(function () { window.location.reload(); }); });
         case 'template':
-            var t = inst.view.Templates && inst.view.Templates[item.Template] != null ? inst.view.Templates[item.Template] : item.Template;
+            var t = item.UseDataAsTemplate ? inst.record[item.Template] :
+                inst.view.Templates && inst.view.Templates[item.Template] != null ? inst.view.Templates[item.Template] : item.Template;
             return $tw.tpl('field', 'template', { Html: $tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) });
         case 'label':
             return $tw.tpl('field', 'label', ctx);
@@ -138,6 +140,14 @@ $tw.renderField = function (inst, item) {
         case 'datepicker': case 'datetimepicker':
             ctx.Value = $tw.dateText(value);
             return $tw.tpl('field', 'datepicker', ctx);
+        case 'radiogroup':
+            var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios');
+            $.each(item.Items || [], function (i, x) {
+                var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: name + '-' + $.guid++, value: x.Value });
+                if (value != null && String(value) === String(x.Value)) r.prop('checked', true);
+                box.append($('<label></label>').append(r, ' ', $('<span></span>').text(x.Text)));
+            });
+            return rg;
         case 'picklist': case 'select':
             return $tw.renderPicklist(inst, item, field, ctx, value);
     }
