@@ -87,7 +87,7 @@ $tw.renderContainer = function (inst, item) {
     var el = $tw.tpl('container', $tw.containerTypes[kind] ? kind : 'container', { Title: title });
     var into = el.find('.tw-items').addBack('.tw-items').first();
     if (kind === 'menu') {
-        el.find('.tw-menu-label').html(title ? $tw.fill(title, { parameters: $.extend({}, inst.params, inst.record.ViewParameters) }) : '&#9776;');
+        el.find('.tw-menu-label').html(title ? $tw.fill(title, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) : '&#9776;');
         el.find('.tw-menu-label').on('click', function () { into.toggle(); });
     }
     if (kind === 'fieldset' && item.Collapsed) {

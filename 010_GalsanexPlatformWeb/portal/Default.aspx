@@ -5,6 +5,7 @@
 </head>
 <body>
     <form id="JalmeVo_Form" runat="server">
+        <div class="tw-view" viewname="Galsanex.Platform.Application.Views.UserPortalView, Galsanex.Platform.Application" state="MAIN"></div>
     </form>
 </body>
 </html>
