@@ -75,13 +75,13 @@ namespace Galsanex.Common.Admin.Handlers
 						@"<link href=""https://s3.amazonaws.com/galsanex/jQuery/timepicker/timepicker.css"" type=""text/css"" rel=""stylesheet""></link>" +
 						@"<link href=""https://s3.amazonaws.com/galsanex/jQuery/wysiwyg/bootstrap-wysihtml5.css"" type=""text/css"" rel=""stylesheet""></link>" +
 						@"<link href=""https://s3.amazonaws.com/galsanex/jQuery/wysiwyg/wysiwyg-color.css"" type=""text/css"" rel=""stylesheet""></link>" +
-						@"<link href=""https://s3.amazonaws.com/galsanex/jQuery/galsanex/tw-jquery.css"" type=""text/css"" rel=""stylesheet""></link>" +
+						@"<link href=""/dev/css/tw-shared-specific.css"" type=""text/css"" rel=""stylesheet""></link>" +
 						@"<link href=""https://s3.amazonaws.com/galsanex/themes/default/icons.css?v=1"" type=""text/css"" rel=""stylesheet""></link>" +
 						@"<link href=""https://s3.amazonaws.com/galsanex/jQuery/wysiwyg/bootstrap-wysihtml5.css"" type=""text/css"" rel=""stylesheet""></link>" +
 						@"<link href=""https://s3.amazonaws.com/galsanex/jQuery/wysiwyg/wysiwyg-color.css"" type=""text/css"" rel=""stylesheet""></link>";
 
 			var extFrameworkCode =
-				@"<script src='http://ajax.googleapis.com/ajax/libs/jquery/1.8.3/jquery.min.js' type='text/javascript'></script>" +
+				@"<script src='/dev/js/galsanex-framework-public-modern.localhost.min.js' type='text/javascript'></script>" +
 				@"<script src='//netdna.bootstrapcdn.com/twitter-bootstrap/2.2.2/js/bootstrap.min.js' type='text/javascript'></script>" +
 				@"<script src='http://ajax.googleapis.com/ajax/libs/jqueryui/1.9.2/jquery-ui.min.js' type='text/javascript'></script>" +
 				@"<script src='https://s3.amazonaws.com/galsanex/jQuery/datepicker/bootstrap-datepicker.js' type='text/javascript'></script>" +
