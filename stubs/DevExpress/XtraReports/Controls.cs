@@ -130,21 +130,22 @@ namespace DevExpress.XtraReports.UI
         /// </summary>
         internal bool Prepare()
         {
-            var binding = ExpressionBindings.Find(b => b.PropertyName == "Text");
+            var binding = ExpressionBindings.Find(b => b.PropertyName == "Text" || (b.PropertyName == "Html" && this is XRRichText));
             var plain = binding == null ? null : System.Text.RegularExpressions.Regex.Match(binding.Expression, @"^\s*\[([^\[\]]+)\]\s*$");
             string field = binding == null ? DataBindings["Text"]?.DataMember : plain.Success ? plain.Groups[1].Value : null;
             if (!string.IsNullOrEmpty(field))
             {
                 var value = ValueOf(field, out _);
                 var format = DataBindings["Text"]?.FormatString ?? TextFormatString;
-                Text = value == null ? NullValueText : string.IsNullOrEmpty(format) ? value.ToString() : string.Format(format, value);
+                var text = value == null ? NullValueText : string.IsNullOrEmpty(format) ? value.ToString() : string.Format(format, value);
+                if (binding != null && binding.PropertyName == "Html") ((XRRichText)this).Html = text; else Text = text;
             }
             var e = new PrintEventArgs();
             OnBeforePrint(e);
             return !e.Cancel;
         }
 
-        /// <summary>A field of the report's current row, or "Parameters.Name"; found is false when there is no such member.</summary>
+        /// <summary>A field of the current row (this report's, else an outer one's), or "Parameters.Name"; found is false when there is no such member.</summary>
         private object ValueOf(string field, out bool found)
         {
             if (field.StartsWith("Parameters."))
@@ -153,10 +154,23 @@ namespace DevExpress.XtraReports.UI
                 found = parameter != null;
                 return parameter?.Value;
             }
-            var row = Report?.GetCurrentRow();
-            var prop = row?.GetType().GetProperty(field.Substring(field.LastIndexOf('.') + 1));
-            found = prop != null;
-            return prop?.GetValue(row);
+            // The row of the report whose data member the path names (Items.Categories.Percent: the
+            // one of Items.Categories), else the nearest of this control's report and those around
+            // it whose row has that member.
+            var dot = field.LastIndexOf('.');
+            var name = field.Substring(dot + 1);
+            var reports = new List<XtraReportBase>();
+            for (var report = Report; report != null; report = report.Parent as XtraReportBase ?? report.Parent?.Report)
+                reports.Add(report);
+            var named = dot < 0 ? null : reports.Find(r => r.DataMember == field.Substring(0, dot));
+            foreach (var report in named == null ? reports : new List<XtraReportBase> { named })
+            {
+                var row = report.GetCurrentRow();
+                var prop = row?.GetType().GetProperty(name);
+                if (prop != null) { found = true; return prop.GetValue(row); }
+            }
+            found = false;
+            return null;
         }
 
         /// <summary>The text as printed: each [Field] or [Parameters.Name] written in it is replaced by its value; other brackets stay.</summary>
@@ -224,6 +238,13 @@ namespace DevExpress.XtraReports.UI
         public string SerializableRtfString { get; set; }
         public string Rtf { get { return SerializableRtfString; } set { SerializableRtfString = value; } }
         public string Html { get; set; }
+
+        /// <summary>Html (bound or set) is written as its text, without the tags.</summary>
+        public override string Text
+        {
+            get { return string.IsNullOrEmpty(Html) ? base.Text : System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(Html, "<[^>]*>", "")); }
+            set { base.Text = value; }
+        }
     }
 
     public class XRTable : XRControl, ISupportInitialize

@@ -37,17 +37,25 @@ namespace DevExpress.XtraReports.UI
 
         /// <summary>
         /// The detail band is written once for each row of the data source (a list), each detail
-        /// report after it for that row (by Level), the other bands once.
+        /// report after it for that row (by Level), the other bands once: a footer's fields from
+        /// the last row, the other bands' from the first (as DevExpress prints them).
         /// </summary>
         internal override void WriteText(List<string> lines)
         {
             if (!Visible) return;
             if (!(this is XtraReport) && !Prepare()) return;
-            var rows = Rows;
+            var rows = Rows?.Cast<object>().ToList();
             foreach (Band b in Bands)
             {
                 if (b is DetailReportBand && rows != null) continue;
-                if (!(b is DetailBand) || rows == null) { b.WriteText(lines); continue; }
+                if (!(b is DetailBand) || rows == null)
+                {
+                    bool footer = b is ReportFooterBand || b is GroupFooterBand || b is PageFooterBand;
+                    currentRow = rows == null || rows.Count == 0 ? null : footer ? rows[rows.Count - 1] : rows[0];
+                    b.WriteText(lines);
+                    currentRow = null;
+                    continue;
+                }
                 currentRowIndex = 0;
                 foreach (var row in rows)
                 {
