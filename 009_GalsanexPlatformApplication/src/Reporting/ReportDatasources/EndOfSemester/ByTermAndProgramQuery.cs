@@ -163,11 +163,23 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
                              orderby c.Title
                              select new
                              {
-                                 r.EnrollmentID, c.CourseID, c.Title, c.Description, c.DepartmentID,
+                                 r.EnrollmentID, r.RegistrationID, c.CourseID, c.Title, c.Description, c.DepartmentID,
+                                 Grade = ctx.tw_Assessments.Where(a => a.AssessmentID == r.tw_RegistrationJoinAssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.AssessmentPeriodID).Select(x => x.AssessmentID).FirstOrDefault()).Select(a => a.Title).FirstOrDefault(),
+                                 Teacher = c.tw_CourseJoinTeachers.OrderByDescending(t => t.Default).Select(t => t.tw_Teacher.tw_Person.Firstname + " " + t.tw_Teacher.tw_Person.Lastname).FirstOrDefault(),
                                  Narrative = r.tw_RegistrationJoinAssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.AssessmentPeriodID).SelectMany(x => x.tw_AssessmentNarratives).Select(x => x.NarrativeText).FirstOrDefault(),
                                  SecondNarrative = r.tw_RegistrationJoinAssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.SecondAssessmentPeriodID).SelectMany(x => x.tw_AssessmentNarratives).Select(x => x.NarrativeText).FirstOrDefault()
                              }).ToList();
-                var period = ctx.tw_AssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.AssessmentPeriodID).Select(x => x.tw_AssessmentPeriodType.Title).FirstOrDefault();
+                // The gradebook scores of those registrations for the period (or for no period), by category.
+                var registration_ids = items.Select(x => x.RegistrationID).ToList();
+                var scores = (from g in ctx.tw_RegistrationJoinGradebookEntries
+                              where registration_ids.Contains(g.RegistrationID)
+                              let ge = g.tw_GradebookEntry
+                              where ge.CourseJoinAssessmentPeriodID == null || ge.tw_CourseJoinAssessmentPeriod.AssessmentPeriodID == Parameters.AssessmentPeriodID
+                              orderby ge.DueDate, ge.Title
+                              select new { g.RegistrationID, ge.GradebookCategoryID, ge.Title, g.Points, ge.TotalPoints, ge.IsExtraCredit, ge.DueDate, g.Percentage }).ToList();
+                var category_ids = scores.Where(x => x.GradebookCategoryID.HasValue).Select(x => x.GradebookCategoryID.Value).Distinct().ToList();
+                var categories = ctx.tw_GradebookCategories.Where(x => category_ids.Contains(x.GradebookCategoryID)).ToDictionary(x => x.GradebookCategoryID, x => x);
+                Func<decimal?, decimal, string> percent = (points, total) => points.HasValue && total > 0 ? (points.Value * 100 / total).ToString("0.#") + "%" : null;
                 var second_period = ctx.tw_AssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.SecondAssessmentPeriodID).Select(x => x.tw_AssessmentPeriodType.Title).FirstOrDefault();
                 var number = 0;
                 foreach (var report in reports)
@@ -187,10 +199,24 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
                     report.Items = items.Where(x => x.EnrollmentID == report.EnrollmentID).Select((x, i) => new EndOfSemesterItem
                     {
                         CourseID = x.CourseID, CourseTitle = x.Title, CourseDescription = Parameters.ShowCourseDescription ? x.Description : null, DepartmentID = x.DepartmentID, Order = i,
-                        AssessmentTitle = period, NarrativeText = Parameters.ShowNarrative ? x.Narrative : null,
+                        AssessmentTitle = x.Grade, TeacherTitle = x.Teacher, NarrativeText = Parameters.ShowNarrative ? x.Narrative : null,
                         SecondNarrativeAssessmentTitle = second_period, SecondNarrativeText = Parameters.ShowNarrative ? x.SecondNarrative : null,
                         TitleFont = Parameters.TitleFont, EnrollmentTranscriptNotes = report.EnrollmentTranscriptNotes, AdmissionTranscriptNotes = report.AdmissionTranscriptNotes,
-                        CourseAttendanceSummary = Parameters.ShowCourseAttendance ? Attendance.ByProgramQuery.GenerateAttendanceSummaryForCourse(report.StudentID, x.CourseID) : null
+                        CourseAttendanceSummary = Parameters.ShowCourseAttendance ? Attendance.ByProgramQuery.GenerateAttendanceSummaryForCourse(report.StudentID, x.CourseID) : null,
+                        GradebookCategories = scores.Any(g => g.RegistrationID == x.RegistrationID) ? scores.Where(g => g.RegistrationID == x.RegistrationID).GroupBy(g => g.GradebookCategoryID).Select(g => new EOSGradebookCategory
+                        {
+                            Title = g.Key.HasValue && categories.ContainsKey(g.Key.Value) ? categories[g.Key.Value].Title : null,
+                            Points = g.Sum(e => e.Points), PointsDisplay = g.Sum(e => e.Points)?.ToString("0.##"),
+                            TotalPoints = g.Where(e => !e.IsExtraCredit).Sum(e => e.TotalPoints), TotalPointsDisplay = g.Where(e => !e.IsExtraCredit).Sum(e => e.TotalPoints).ToString(),
+                            PercentDisplay = percent(g.Sum(e => e.Points), g.Where(e => !e.IsExtraCredit).Sum(e => e.TotalPoints)),
+                            WeightPercentDisplay = g.Key.HasValue && categories.ContainsKey(g.Key.Value) && categories[g.Key.Value].WeightPercentage.HasValue ? categories[g.Key.Value].WeightPercentage + "%" : null,
+                            Entries = g.Select((e, n) => new EOSGradebookEntry
+                            {
+                                Title = e.Title, Points = e.Points, PointsDisplay = e.Points?.ToString("0.##"), TotalPoints = e.TotalPoints, TotalPointsDisplay = e.TotalPoints.ToString(),
+                                Order = n, IsExtraCredit = e.IsExtraCredit, DueDate = e.DueDate, Percentage = e.Percentage, PercentageDisplay = percent(e.Points, e.TotalPoints)
+                            }).ToList()
+                        }).ToList() : null,
+                        GradebookOverallPercentageDisplay = percent(scores.Where(g => g.RegistrationID == x.RegistrationID).Sum(g => g.Points), scores.Where(g => g.RegistrationID == x.RegistrationID && !g.IsExtraCredit).Sum(g => g.TotalPoints))
                     }).ToList();
                 }
                 return reports;
