@@ -139,6 +139,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts
                         });
                     }
 
+                    // Each item's program's terms for this admission, which its transcript summaries go by.
+                    foreach (var item in items)
+                        item.Terms = items.Where(i => i.ProgramID == item.ProgramID).Select(i => i.TermID).Distinct().Select(id => new Term(terms.First(t => t.TermID == id))).ToList();
+
                     var joins = person == null ? new List<tw_AddressJoin>() : ctx.tw_AddressJoins.Where(j => j.ParentID == person.PersonID).ToList();
                     var addressIDs = joins.Select(j => j.AddressID).ToList();
                     var addresses = ctx.tw_Addresses.Where(a => addressIDs.Contains(a.AddressID)).ToList();
