@@ -195,6 +195,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
                     report.SchoolAddressCityState = string.Format("{0}, {1}", city, state);
                     report.SchoolAddressCityStateZip = string.Format("{0}, {1} {2}", city, state, zip);
                     report.SchoolAddressFull = report.SchoolAddress;
+                    // No evaluation matrices are read here (the items' Matrices stay null), so there are no matrix scales.
+                    report.Scales = new List<EvaluationMatrixScale.Full>();
                     report.AttendanceSummary = string.IsNullOrEmpty(Parameters.ShowAttendance) ? null : Attendance.ByProgramQuery.GenerateAttendanceSummaryForTerm(report.StudentID, report.TermID, true);
                     report.Items = items.Where(x => x.EnrollmentID == report.EnrollmentID).Select((x, i) => new EndOfSemesterItem
                     {
