@@ -2,6 +2,7 @@
 // Controls keep what the code sets; nothing is laid out or drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -108,10 +109,11 @@ namespace DevExpress.XtraReports.UI
             }
         }
 
-        /// <summary>The control of that name inside this one (and, when deep, inside those), or null.</summary>
+        /// <summary>The control of that name inside this one (a report's bands and a band's sub-bands too; when deep, inside those), or null.</summary>
         public XRControl FindControl(string name, bool deep)
         {
-            foreach (XRControl c in Controls)
+            var inside = (this as XtraReportBase)?.Bands ?? (this as Band)?.SubBands;
+            foreach (XRControl c in inside == null ? (IEnumerable<XRControl>)Controls : Controls.Concat(inside))
             {
                 if (c.Name == name) return c;
                 if (deep)
