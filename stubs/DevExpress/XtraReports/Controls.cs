@@ -170,16 +170,26 @@ namespace DevExpress.XtraReports.UI
                 var row = report.GetCurrentRow();
                 var prop = row?.GetType().GetProperty(name);
                 if (prop != null) { found = true; return prop.GetValue(row); }
+                // A path of the row's own members (Payment.Amount: the row's Payment's Amount).
+                object value = row;
+                foreach (var part in named == null && dot > 0 ? field.Split('.') : new string[0])
+                {
+                    var member = value?.GetType().GetProperty(part);
+                    if (member == null) { value = row = null; break; }
+                    value = member.GetValue(value);
+                }
+                if (row != null && named == null && dot > 0) { found = true; return value; }
             }
             found = false;
             return null;
         }
 
-        /// <summary>The text as printed: each [Field] or [Parameters.Name] written in it is replaced by its value; other brackets stay.</summary>
-        internal string PrintedText => Text == null ? null : System.Text.RegularExpressions.Regex.Replace(Text, @"\[([^\[\]]+)\]", m =>
+        /// <summary>The text as printed: each [Field] or [Parameters.Name] (with !format, so formatted) written in it is replaced by its value; other brackets stay.</summary>
+        internal string PrintedText => Text == null ? null : System.Text.RegularExpressions.Regex.Replace(Text, @"\[([^\[\]!]+)(?:!([^\[\]]*))?\]", m =>
         {
+            // [Field!format] prints the value in that format.
             var value = ValueOf(m.Groups[1].Value, out var found);
-            return found ? Convert.ToString(value) : m.Value;
+            return !found ? m.Value : m.Groups[2].Success && value is IFormattable ? ((IFormattable)value).ToString(m.Groups[2].Value, null) : Convert.ToString(value);
         });
 
         /// <summary>Writes this control's own text and that of the controls inside it, one line each, skipping hidden ones.</summary>
