@@ -267,7 +267,7 @@ namespace JalmeVo.APIs.Reports.Development
                     row.DonorCompany = ctx.tw_Companies.Where(x => x.CompanyID == d.ParentID).Select(x => x.Title).FirstOrDefault();
                 }
                 var profile = ctx.tw_DonorProfiles.FirstOrDefault(x => x.DonorProfileID == d.DonorProfileID);
-                if (profile != null) row.DonorProfileGivingName = profile.GivingNameOverride ?? profile.CalculatedGivingName;
+                if (profile != null) row.DonorProfileGivingName = string.IsNullOrEmpty(profile.GivingNameOverride) ? profile.CalculatedGivingName : profile.GivingNameOverride;
             }
             return row;
         }
@@ -286,7 +286,7 @@ namespace JalmeVo.APIs.Reports.Development
                 }
                 var profileIDs = Gifts.Where(g => g.ProfileMembers.Contains(row.DonorID) || g.Donation.ParentID == row.DonorID).Select(g => g.Donation.DonorProfileID).Distinct().ToList();
                 row.DonorProfiles = ctx.tw_DonorProfiles.Where(x => profileIDs.Contains(x.DonorProfileID)).ToList()
-                    .Select(x => x.GivingNameOverride ?? x.CalculatedGivingName).ToList();
+                    .Select(x => string.IsNullOrEmpty(x.GivingNameOverride) ? x.CalculatedGivingName : x.GivingNameOverride).ToList();
             }
             return row;
         }
@@ -299,8 +299,8 @@ namespace JalmeVo.APIs.Reports.Development
                 var profile = ctx.tw_DonorProfiles.FirstOrDefault(x => x.DonorProfileID == row.DonorProfileID);
                 if (profile != null)
                 {
-                    row.DonorProfileGivingName = profile.GivingNameOverride ?? profile.CalculatedGivingName;
-                    row.DonorProfileGreeting = profile.GreetingOverride ?? profile.CalculatedGreeting;
+                    row.DonorProfileGivingName = string.IsNullOrEmpty(profile.GivingNameOverride) ? profile.CalculatedGivingName : profile.GivingNameOverride;
+                    row.DonorProfileGreeting = string.IsNullOrEmpty(profile.GreetingOverride) ? profile.CalculatedGreeting : profile.GreetingOverride;
                 }
                 var memberIDs = ctx.tw_DonorProfileJoins.Where(x => x.DonorProfileID == row.DonorProfileID).Select(x => x.ParentID).ToList();
                 row.Members = ctx.tw_Persons.Where(x => memberIDs.Contains(x.PersonID)).ToList()
