@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Text;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.Script.Serialization;
+using System.Xml.Linq;
+using Galsanex.Common.Lib;
+using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Reporting;
+using Galsanex.Platform.Application.Reporting.DonationReports.DonationPayment;
+using Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester;
+using Galsanex.Platform.Application.Reporting.ReportNew.Transcripts;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Reporting
+{
+    /// <summary>
+    /// The reports the admin prints for records made through the admin screens' requests (a graded
+    /// course of an enrolled student, an invoice with a payment, a donation), run as
+    /// /admin/reports/viewer runs them, on the replacement for SQL Server.
+    /// </summary>
+    public class GradedRecordsReportTests
+    {
+        static GradedRecordsReportTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
+        static readonly string Stamp = DateTime.Now.Ticks.ToString();
+
+        /// <summary>Runs code as the administrator, with a request of its own.</summary>
+        static T AsAdmin<T>(HttpContext context, Func<T> action)
+        {
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { return action(); }
+            finally { HttpContext.Current = null; }
+        }
+
+        /// <summary>A framework action request as the admin screens' scripts send it; the reply's JSON.</summary>
+        static Dictionary<string, object> Action(string view, string command, object parameters)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"))) dir = dir.Parent;
+            var entry = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")).Root.Element("system.web").Element("httpHandlers")
+                .Elements("add").Single(e => (string)e.Attribute("path") == "GalsanexFramework.ashx");
+            var handler = (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
+            var query = "action=" + HttpUtility.UrlEncode(Json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(Json.Serialize(parameters));
+            var output = new StringWriter();
+            AsAdmin(new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output)), () => { handler.ProcessRequest(HttpContext.Current); return 0; });
+            var result = Json.Deserialize<Dictionary<string, object>>(output.ToString());
+            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            return result;
+        }
+
+        static List<Dictionary<string, object>> List(Dictionary<string, object> result)
+        {
+            return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        static void Saved(Dictionary<string, object> result)
+        {
+            Assert.True((bool)((Dictionary<string, object>)result["Validations"])["WasSuccessful"], Json.Serialize(result));
+        }
+
+        /// <summary>The screen's new record, filled and saved; its key.</summary>
+        static string Add(string view, string key, object fill)
+        {
+            var record = List(Action(view, "NEW", new { })).First();
+            foreach (var field in Json.Deserialize<Dictionary<string, object>>(Json.Serialize(fill))) record[field.Key] = field.Value;
+            Saved(Action(view, "SAVENEWANDCLOSE", record));
+            return (string)record[key];
+        }
+
+        /// <summary>The report as the viewer prints it for these parameters.</summary>
+        static string Print(Type report, object parameters)
+        {
+            var pd = new ParameterDictionary();
+            foreach (var p in Json.Deserialize<Dictionary<string, object>>(Json.Serialize(parameters))) pd[p.Key] = p.Value;
+            return AsAdmin(new HttpContext(new HttpRequest("Default.aspx", "http://127.0.0.1/admin/reports/viewer/Default.aspx", ""), new HttpResponse(new StringWriter())), () =>
+            {
+                using (var ms = new MemoryStream())
+                {
+                    DevExpressReportHelper.SetupAndPrepareReportForRun(report.GetFullName(), pd).ExportToPdf(ms);
+                    return Encoding.UTF8.GetString(ms.ToArray());
+                }
+            });
+        }
+
+        [Fact]
+        public void AGradedCourseOfAnEnrolledStudentPrintsOnItsEndOfSemesterReportAndTranscript()
+        {
+            var program = Add("ProgramView", "ProgramID", new { Title = "Grade " + Stamp, Abbreviation = "G" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + Stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var period = Guid.NewGuid().ToString();
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + Stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = period, AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + Stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            Add("CreditTypeView", "CreditTypeID", new { Title = "Standard " + Stamp, Default = true });
+            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Grace", Lastname = "Hopper " + Stamp }) });
+            var admission = List(Action("AdmissionView", "NEW", new { })).First();
+            foreach (var f in new Dictionary<string, object> { { "StudentID", student }, { "AdmittedTermID", term }, { "AdmittedProgramID", program }, { "ClassOfID", Add("ClassOfView", "ClassOfID", new { Title = "Class of " + Stamp }) }, { "AlsoEnroll", true } })
+                admission[f.Key] = f.Value;
+            Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission));
+            var course = Add("CourseView", "CourseID", new { Title = "Analytical Engines " + Stamp, TermID = term, ProgramID = program, Credits = 1, AssessmentPeriodsSelections = period });
+            var enrollment = List(Action("EnrollmentView", "FORSTUDENT", new { StudentID = student })).First()["EnrollmentID"];
+            Saved(Action("RegistrationView", "ADD", new { CourseID = course, EnrollmentID = enrollment }));
+            var grade = Add("AssessmentView", "AssessmentID", new { Title = "A " + Stamp, Abbreviation = "A", Value = 4, AssessmentGroupID = Add("AssessmentGroupView", "AssessmentGroupID", new { Title = "Letters " + Stamp }) });
+            var assessments = List(Action("CourseView", "QUICKASSESSMENT", new { CourseID = course }));
+            foreach (var row in assessments)
+                foreach (Dictionary<string, object> q in (System.Collections.IEnumerable)row["QuickAssessments"]) { q["AssessmentID"] = grade; q["AssessmentPeriodDueDate"] = null; }
+            Saved(Action("CourseView", "SAVEQUICKASSESSMENT", new { CourseID = course, Assessments = assessments }));
+
+            var report = Print(typeof(EndOfSemesterStyle1Report), new { TermID = term, ProgramID = program, AssessmentPeriodID = period, ShowGrades = true });
+            Assert.Contains("Grace Hopper " + Stamp, report);
+            Assert.Contains("Analytical Engines " + Stamp, report);
+            Assert.Contains("Assessment: A " + Stamp, report);
+
+            var transcript = Print(typeof(TranscriptsReport), new { AdmissionID = admission["AdmissionID"] });
+            Assert.Contains("Detailed Transcript for: Grace Hopper " + Stamp, transcript);
+            Assert.True(transcript.IndexOf("Analytical Engines " + Stamp) > 0 && transcript.Contains("4.000"), transcript);
+        }
+
+        [Fact]
+        public void AnInvoicePrintsWhatWasPaidAndWhatIsStillDueAndADonationItsReceipt()
+        {
+            var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = "Somerville " + Stamp });
+            var invoice = Add("InvoiceView", "InvoiceID", new { OwnerID = person, OwnerSystemClassID = 10, SubTotal = 250, Amount = 250, InvoiceNumber = "INV-" + Stamp, BillingFirstName = "Mary", BillingLastName = "Somerville" });
+            var payment = List(Action("PaymentView", "APPLYTOINVOICE", new { InvoiceID = invoice, AmountDue = 60 })).First();
+            foreach (var f in new Dictionary<string, object> { { "PaymentType", "Check" }, { "Amount", 60 }, { "CheckNumber", "1843" }, { "NameOnCheck", "Mary Somerville" } }) payment[f.Key] = f.Value;
+            Saved(Action("PaymentView", "SAVEFORINVOICE", payment));
+
+            var printed = Print(typeof(SingleInvoiceReport), new { InvoiceID = invoice });
+            Assert.Contains("Invoice #INV-" + Stamp, printed);
+            Assert.Contains("Total: 250.0000", printed);
+            Assert.Contains("Paid: 60.0000", printed);
+            Assert.Contains("Still Due: 190.0000", printed);
+
+            // The donation screen's save (DonationAdminNewView's SAVE) on its new shape, from a request with
+            // the client's address, which the donation's activity log keeps.
+            var profile = AsAdmin(new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter())), () =>
+            {
+                var shape = Donation.App.GetNewAdminDonationShape(new Guid(person), 10, null);
+                shape.Amount = shape.OneTimeAmount = 500;
+                shape.OverrideDonatedOnDate = "2026-11-20";
+                shape.PaymentOptions = new PaymentOptionsShape { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "7711", NameOnCheck = "Mary Somerville" };
+                var result = Donation.App.SaveNewDonationFromShape(shape);
+                Assert.True(result.WasSuccessful, string.Join("; ", result.GetItems().Select(x => x.PropertyCode + ": " + x.Message)));
+                return shape.DonorProfileID;
+            });
+
+            var receipt = Print(typeof(DonationTaxReceiptByDonorProfileReport), new { DonorProfileID = profile });
+            Assert.Contains("Mary Somerville " + Stamp, receipt);
+            Assert.Contains("2026-11-20", receipt);
+            Assert.Contains("500.00", receipt);
+        }
+    }
+}
