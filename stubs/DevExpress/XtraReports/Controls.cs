@@ -2,6 +2,7 @@
 // Controls keep what the code sets; nothing is laid out or drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -108,10 +109,11 @@ namespace DevExpress.XtraReports.UI
             }
         }
 
-        /// <summary>The control of that name inside this one (and, when deep, inside those), or null.</summary>
+        /// <summary>The control of that name inside this one (a report's bands and a band's sub-bands too; when deep, inside those), or null.</summary>
         public XRControl FindControl(string name, bool deep)
         {
-            foreach (XRControl c in Controls)
+            var inside = (this as XtraReportBase)?.Bands ?? (this as Band)?.SubBands;
+            foreach (XRControl c in inside == null ? (IEnumerable<XRControl>)Controls : Controls.Concat(inside))
             {
                 if (c.Name == name) return c;
                 if (deep)
@@ -130,21 +132,22 @@ namespace DevExpress.XtraReports.UI
         /// </summary>
         internal bool Prepare()
         {
-            var binding = ExpressionBindings.Find(b => b.PropertyName == "Text");
+            var binding = ExpressionBindings.Find(b => b.PropertyName == "Text" || (b.PropertyName == "Html" && this is XRRichText));
             var plain = binding == null ? null : System.Text.RegularExpressions.Regex.Match(binding.Expression, @"^\s*\[([^\[\]]+)\]\s*$");
             string field = binding == null ? DataBindings["Text"]?.DataMember : plain.Success ? plain.Groups[1].Value : null;
             if (!string.IsNullOrEmpty(field))
             {
                 var value = ValueOf(field, out _);
                 var format = DataBindings["Text"]?.FormatString ?? TextFormatString;
-                Text = value == null ? NullValueText : string.IsNullOrEmpty(format) ? value.ToString() : string.Format(format, value);
+                var text = value == null ? NullValueText : string.IsNullOrEmpty(format) ? value.ToString() : string.Format(format, value);
+                if (binding != null && binding.PropertyName == "Html") ((XRRichText)this).Html = text; else Text = text;
             }
             var e = new PrintEventArgs();
             OnBeforePrint(e);
             return !e.Cancel;
         }
 
-        /// <summary>A field of the report's current row, or "Parameters.Name"; found is false when there is no such member.</summary>
+        /// <summary>A field of the current row (this report's, else an outer one's), or "Parameters.Name"; found is false when there is no such member.</summary>
         private object ValueOf(string field, out bool found)
         {
             if (field.StartsWith("Parameters."))
@@ -153,17 +156,40 @@ namespace DevExpress.XtraReports.UI
                 found = parameter != null;
                 return parameter?.Value;
             }
-            var row = Report?.GetCurrentRow();
-            var prop = row?.GetType().GetProperty(field.Substring(field.LastIndexOf('.') + 1));
-            found = prop != null;
-            return prop?.GetValue(row);
+            // The row of the report whose data member the path names (Items.Categories.Percent: the
+            // one of Items.Categories), else the nearest of this control's report and those around
+            // it whose row has that member.
+            var dot = field.LastIndexOf('.');
+            var name = field.Substring(dot + 1);
+            var reports = new List<XtraReportBase>();
+            for (var report = Report; report != null; report = report.Parent as XtraReportBase ?? report.Parent?.Report)
+                reports.Add(report);
+            var named = dot < 0 ? null : reports.Find(r => r.DataMember == field.Substring(0, dot));
+            foreach (var report in named == null ? reports : new List<XtraReportBase> { named })
+            {
+                var row = report.GetCurrentRow();
+                var prop = row?.GetType().GetProperty(name);
+                if (prop != null) { found = true; return prop.GetValue(row); }
+                // A path of the row's own members (Payment.Amount: the row's Payment's Amount).
+                object value = row;
+                foreach (var part in named == null && dot > 0 ? field.Split('.') : new string[0])
+                {
+                    var member = value?.GetType().GetProperty(part);
+                    if (member == null) { value = row = null; break; }
+                    value = member.GetValue(value);
+                }
+                if (row != null && named == null && dot > 0) { found = true; return value; }
+            }
+            found = false;
+            return null;
         }
 
-        /// <summary>The text as printed: each [Field] or [Parameters.Name] written in it is replaced by its value; other brackets stay.</summary>
-        internal string PrintedText => Text == null ? null : System.Text.RegularExpressions.Regex.Replace(Text, @"\[([^\[\]]+)\]", m =>
+        /// <summary>The text as printed: each [Field] or [Parameters.Name] (with !format, so formatted) written in it is replaced by its value; other brackets stay.</summary>
+        internal string PrintedText => Text == null ? null : System.Text.RegularExpressions.Regex.Replace(Text, @"\[([^\[\]!]+)(?:!([^\[\]]*))?\]", m =>
         {
+            // [Field!format] prints the value in that format.
             var value = ValueOf(m.Groups[1].Value, out var found);
-            return found ? Convert.ToString(value) : m.Value;
+            return !found ? m.Value : m.Groups[2].Success && value is IFormattable ? ((IFormattable)value).ToString(m.Groups[2].Value, null) : Convert.ToString(value);
         });
 
         /// <summary>Writes this control's own text and that of the controls inside it, one line each, skipping hidden ones.</summary>
@@ -224,6 +250,13 @@ namespace DevExpress.XtraReports.UI
         public string SerializableRtfString { get; set; }
         public string Rtf { get { return SerializableRtfString; } set { SerializableRtfString = value; } }
         public string Html { get; set; }
+
+        /// <summary>Html (bound or set) is written as its text, without the tags.</summary>
+        public override string Text
+        {
+            get { return string.IsNullOrEmpty(Html) ? base.Text : System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(Html, "<[^>]*>", "")); }
+            set { base.Text = value; }
+        }
     }
 
     public class XRTable : XRControl, ISupportInitialize
