@@ -115,8 +115,9 @@ namespace Galsanex.Platform.Application
                     inquiry.DateOfInquiry = DateTime.UtcNow.ToProperString();
                     LeadInquiryID = inquiry.LeadInquiryID;
                     result += LeadInquiry.App.Update(inquiry);
+                    // LeadInquiry.App.Update reads the answers as a Dictionary<string, object>, as the forms send them.
                     if (result.WasSuccessful && MetaDatas != null)
-                        result += LeadInquiry.App.Update(LeadInquiryID, new ParameterDictionary().AddTo("MetaDatas", MetaDatas));
+                        result += LeadInquiry.App.Update(LeadInquiryID, new ParameterDictionary().AddTo("MetaDatas", new System.Collections.Generic.Dictionary<string, object>(MetaDatas)));
                     if (!result.WasSuccessful) return result;
 
                     Guid? addressID, phoneNumberID;
