@@ -37,6 +37,28 @@ namespace Galsanex.Common.Lib.Security
 
 
         /// <summary>
+        /// Resets without an answer where none is required (requiresQuestionAndAnswer="false"): an empty
+        /// answer, which .NET's SqlMembershipProvider treats as none, because Mono's hashes the answer it is
+        /// given and throws on a null one (MembershipUser.ResetPassword()).
+        /// </summary>
+        public override string ResetPassword(string username, string answer)
+        {
+            return base.ResetPassword(username, answer ?? (RequiresQuestionAndAnswer ? null : ""));
+        }
+
+        /// <summary>
+        /// The base provider's generated password, drawn again while it holds a comma: a reset password is
+        /// the old password of the ChangePassword that follows it, and Mono's provider refuses a password
+        /// parameter with a comma ("invalid format for oldPassword").
+        /// </summary>
+        public override string GeneratePassword()
+        {
+            string password;
+            do password = base.GeneratePassword(); while (password.IndexOf(',') >= 0);
+            return password;
+        }
+
+        /// <summary>
         /// Forwards unchanged to SqlMembershipProvider.
         /// </summary>
         public override MembershipUser GetUser(object providerUserKey, bool userIsOnline)
