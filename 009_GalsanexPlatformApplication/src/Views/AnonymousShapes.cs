@@ -18,7 +18,9 @@ namespace Galsanex.Platform.Application
     public class bpq<T1> { public bpq(T1 item1) { Item1 = item1; } public T1 Item1 { get; } }
     public class brx<T1> { public brx(T1 item1) { Item1 = item1; } public T1 Item1 { get; } }
     public class bsb<T1> { public bsb(T1 item1) { Item1 = item1; } public T1 Item1 { get; } }
-    public class bsg<T1, T2, T3, T4> { public bsg(T1 item1, T2 item2, T3 item3, T4 item4) { Item1 = item1; Item2 = item2; Item3 = item3; Item4 = item4; } public T1 Item1 { get; } public T2 Item2 { get; } public T3 Item3 { get; } public T4 Item4 { get; } }
+    // MyAccountView's RESETPASSWORD state makes this one for the reset form, which reads its values by
+    // the names of the form's fields (RESETPASSWORDFORM's DataFields).
+    public class bsg<T1, T2, T3, T4> { public bsg(T1 item1, T2 item2, T3 item3, T4 item4) { NewPassword1 = item1; NewPassword2 = item2; TicketID = item3; AlreadyMessage = item4; } public T1 NewPassword1 { get; } public T2 NewPassword2 { get; } public T3 TicketID { get; } public T4 AlreadyMessage { get; } }
     public class bsh<T1> { public bsh(T1 item1) { Item1 = item1; } public T1 Item1 { get; } }
     public class bso<T1, T2, T3, T4, T5, T6> { public bso(T1 item1, T2 item2, T3 item3, T4 item4, T5 item5, T6 item6) { Item1 = item1; Item2 = item2; Item3 = item3; Item4 = item4; Item5 = item5; Item6 = item6; } public T1 Item1 { get; } public T2 Item2 { get; } public T3 Item3 { get; } public T4 Item4 { get; } public T5 Item5 { get; } public T6 Item6 { get; } }
     public class bsp<T1, T2> { public bsp(T1 item1, T2 item2) { Item1 = item1; Item2 = item2; } public T1 Item1 { get; } public T2 Item2 { get; } }
