@@ -10,7 +10,7 @@ using Xunit;
 namespace Galsanex.Tests.Platform.Forms
 {
     /// <summary>
-    /// The public forms (forms/inquiry, forms/account/register/id, forms/donation) as their scripts post
+    /// The public forms (forms/inquiry, forms/leadinquiry, forms/account/register/id, forms/donation) as their scripts post
     /// them: each view's actions through GalsanexFramework.ashx from a visitor not signed in, on the
     /// replacement for SQL Server that .ci/run starts. What a school makes in its admin screens first
     /// (a program, a relationship, a person's signup code) is made through the data objects.
@@ -92,6 +92,81 @@ namespace Galsanex.Tests.Platform.Forms
             var inquiry = Inquiry.App.Get(inquiryID);
             Assert.Equal("Ava", inquiry.Firstname);
             Assert.Equal(program.ProgramID, inquiry.InquiryFor);
+        }
+
+        [Fact]
+        public void LeadInquiryIsStoredAndOneWithoutTheStudentsNameIsRefused()
+        {
+            // The inquiry phase's submitted status, which a school makes on its lead workflow screens.
+            if (LeadStatus.App.GetByCode("inquiry.submitted") == null)
+            {
+                var phase = LeadPhase.App.New();
+                phase.Title = "Inquiry";
+                phase.Code = "inquiry";
+                phase.Order = 2;
+                Saved(() => LeadPhase.App.Update(phase));
+                var submitted = LeadStatus.App.New();
+                submitted.Title = "Inquiry Submitted";
+                submitted.Code = "inquiry.submitted";
+                submitted.LeadPhaseID = phase.LeadPhaseID;
+                submitted.LeadStatusTypeID = new Guid("a5b0c1d2-0000-4000-8000-000000000301");
+                submitted.Order = 1;
+                Saved(() => LeadStatus.App.Update(submitted));
+            }
+            var program = Program.App.New();
+            program.Title = "Lower School " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            program.Abbreviation = "LS";
+            Saved(() => Program.App.Update(program));
+            var year = SuperTerm.App.New();
+            year.Title = "2027-2028 " + program.Title;
+            year.Code = "Y";
+            year.BeginDate = year.WorkBeginDate = "2027-08-15";
+            year.EndDate = year.WorkEndDate = "2028-06-15";
+            Saved(() => SuperTerm.App.Update(year));
+            // The year's lead enrollment configuration, offering the program on a first-enrollments workflow.
+            var workflow = LeadWorkflowConfiguration.App.New();
+            workflow.Title = "Admissions " + program.Title;
+            workflow.Active = true;
+            Saved(() => LeadWorkflowConfiguration.App.Update(workflow));
+            var configuration = LeadEnrollmentConfiguration.App.NewWithSuperTermID(year.SuperTermID);
+            configuration.Title = workflow.Title;
+            configuration.BeginDate = "2027-01-01";
+            configuration.ApplicationDueDate = "2027-03-01";
+            configuration.TuitionInsuranceDueDate = configuration.EnrollmentContractDueDate = configuration.ReenrollmentContractDueDate = "2027-04-01";
+            configuration.ClassSizeIdeal = 15;
+            configuration.ClassSizeMax = 20;
+            configuration.Active = true;
+            Saved(() => LeadEnrollmentConfiguration.App.Update(configuration));
+            var offered = LeadEnrollmentConfigurationJoinProgram.App.New();
+            offered.LeadEnrollmentConfigurationID = configuration.LeadEnrollmentConfigurationID;
+            offered.ProgramID = program.ProgramID;
+            offered.LeadWorkflowConfigurationID = workflow.LeadWorkflowConfigurationID;
+            offered.Active = true;
+            Saved(() => LeadEnrollmentConfigurationJoinProgram.App.Update(offered));
+            RelativeType parent = null;
+            Saved(() =>
+            {
+                parent = RelativeType.App.Create("Parent", "Mother", "Father");
+                parent.IsPublic = true;
+                return RelativeType.App.Update(parent);
+            });
+
+            string opened = Post(typeof(PublicLeadInquiryView), "NEW", "{}");
+            Guid leadID = Guid.Parse(opened.Substring(opened.IndexOf("\"LeadID\":\"") + 10, 36));
+            string n = new Random().Next(1000, 9999).ToString();
+            string form = "{\"QueryStringDictionary\":{},\"LeadID\":\"" + leadID + "\",\"SuperTermID\":\"" + year.SuperTermID + "\",\"ProgramID\":\"" + program.ProgramID + "\",\"Firstname\":\"{0}\",\"Lastname\":\"Lee" + n + "\",\"Gender\":\"F\"," +
+                "\"RelativeTypeID\":\"" + parent.RelativeTypeID + "\",\"PersonFirstname\":\"Mina\",\"PersonLastname\":\"Lee" + n + "\",\"PersonGender\":\"F\"," +
+                "\"EmailAddress\":\"mina.lee" + n + "@example.org\",\"PhoneNumber\":\"555-" + n + "\",\"CountryCode\":\"US\",\"Address1\":\"" + n + " Elm St\"," +
+                "\"City\":\"Springfield\",\"Region\":\"IL\",\"PostalCode\":\"62701\"}";
+
+            string empty = Post(typeof(PublicLeadInquiryView), "SUBMIT", form.Replace("{0}", ""));
+            Assert.Contains("\"PropertyCode\":\"Firstname\",\"Message\":\"Pleaseprovidethestudent\\u0027sfirstname.\"", empty);
+            Assert.Null(Lead.App.Get(leadID));
+
+            string saved = Post(typeof(PublicLeadInquiryView), "SUBMIT", form.Replace("{0}", "Ivy"));
+            Assert.True(saved.Contains("\"Validations\":{\"ExceptionsWarningsAndFatals\":[],\"WasSuccessful\":true}"), saved);
+            Assert.Equal(program.ProgramID, Lead.App.Get(leadID).ProgramID);
+            Assert.Equal(leadID, LeadInquiry.App.GetSingleForLead(leadID).LeadID);
         }
 
         [Fact]
