@@ -202,46 +202,47 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<ActivityType, tw_ActivityType, Full, Guid, App>
         {
             /// <summary>
-            /// The volunteer event's time slots as ActivityTimeSlot.App.GetShapeForVolunteerEvent
-            /// groups them (one group per occurrence time, plus the general block slots), with
-            /// each group's slots further grouped by activity type in SubTypes. Null when no
-            /// volunteer is logged in.
+            /// The volunteer event's activity types (By Activity Type's first level, the By Type
+            /// picklist's items), each with its time slots grouped by occurrence as
+            /// ActivityTimeSlot.App.GetShapeForVolunteerEvent groups them (SubTimeSlots) and its
+            /// slots as sign-up rows (SubTypes). Empty when no volunteer is logged in.
             /// </summary>
-            public static List<ActivityType.Full> GetShapeForVolunteerEvent(Guid VolunteerEventID, QueryModifier modifier, string FilterByDay, string OccurrenceBeginDateTimeString, string OccurrenceEndDateTimeString, Guid ActivityTypeID, bool DontUseOccurrences)
+            public static List<ActivityType.Full> GetShapeForVolunteerEvent(Guid VolunteerEventID, QueryModifier modifier = null, string FilterByDay = null, string OccurrenceBeginDateTimeString = null, string OccurrenceEndDateTimeString = null, Guid ActivityTypeID = default(Guid), bool DontUseOccurrences = false)
             {
-                var groups = ActivityTimeSlot.App.GetShapeForVolunteerEvent(VolunteerEventID, modifier, FilterByDay, ActivityTypeID == Guid.Empty ? (Guid?)null : ActivityTypeID, OccurrenceBeginDateTimeString, OccurrenceEndDateTimeString, DontUseOccurrences);
-                if (groups == null) return null;
-                return groups.Select(g => new ActivityType.Full
+                var groups = ActivityTimeSlot.App.GetShapeForVolunteerEvent(VolunteerEventID, modifier, FilterByDay, ActivityTypeID == Guid.Empty ? (Guid?)null : ActivityTypeID, OccurrenceBeginDateTimeString, OccurrenceEndDateTimeString, DontUseOccurrences) ?? new List<ActivityTimeSlot.Full>();
+                return groups.SelectMany(g => g.SubTimeSlots).GroupBy(s => s.ActivityTypeID).Select(t => new ActivityType.Full
                 {
+                    ActivityTypeID = t.Key ?? Guid.Empty,
+                    Title = t.First().ActivityTypeTitle,
                     VolunteerEventID = VolunteerEventID,
-                    SignupDisplay = g.OccurrenceDateDisplay,
-                    OccurrenceBeginDateTime = g.OccurrenceBeginDateTime,
-                    OccurrenceEndDateTime = g.OccurrenceEndDateTime,
-                    OccurrenceBeginDateTimeString = g.OccurrenceBeginDateTimeString,
-                    OccurrenceEndDateTimeString = g.OccurrenceEndDateTimeString,
-                    DontUseOccurrences = DontUseOccurrences,
-                    SubTypes = (g.SubTimeSlots ?? new List<ActivityTimeSlot.Full>()).GroupBy(s => s.ActivityTypeID).Select(t => new ActivityType.Full
+                    SubTimeSlots = groups.Where(g => g.SubTimeSlots.Any(s => s.ActivityTypeID == t.Key)).Select(g => new ActivityTimeSlot.Full
+                    {
+                        VolunteerEventID = VolunteerEventID,
+                        ActivityTypeID = t.Key,
+                        OccurrenceDateDisplay = g.OccurrenceDateDisplay,
+                        OccurrenceBeginDateTime = g.OccurrenceBeginDateTime,
+                        OccurrenceEndDateTime = g.OccurrenceEndDateTime,
+                        OccurrenceBeginDateTimeString = g.OccurrenceBeginDateTimeString,
+                        OccurrenceEndDateTimeString = g.OccurrenceEndDateTimeString,
+                        SubTimeSlots = g.SubTimeSlots.Where(s => s.ActivityTypeID == t.Key).ToList()
+                    }).ToList(),
+                    SubTypes = t.Select(s => new ActivityType.Full
                     {
                         ActivityTypeID = t.Key ?? Guid.Empty,
-                        Title = t.First().ActivityTypeTitle,
+                        Title = s.ActivityTypeTitle,
                         VolunteerEventID = VolunteerEventID,
-                        SubTimeSlots = t.ToList(),
-                        AlreadySignedUp = t.Sum(s => s.AlreadySignedUp),
-                        HasSignup = t.Any(s => s.HasSignup)
+                        ActivityID = s.ActivityID,
+                        ActivityTitle = s.ActivityTitle,
+                        ActivityTimeSlotID = s.ActivityTimeSlotID,
+                        ActivityTimeSlotTitle = s.Title,
+                        OccurrenceID = s.OccurrenceID,
+                        AlreadySignedUp = s.AlreadySignedUp,
+                        HasSignup = s.HasSignup,
+                        NeededBlocks = s.NeededBlocks,
+                        SignupDisplay = s.SignupDisplay,
+                        DontUseOccurrences = s.DontUseOccurrences
                     }).ToList()
                 }).ToList();
-            }
-
-            /// <summary>
-            /// The activity types used by the volunteer event's activities.
-            /// </summary>
-            public static List<ActivityType.Full> GetShapeForVolunteerEvent(Guid VolunteerEventID)
-            {
-                using (var ctx = NewDataContext)
-                {
-                    var typeIDs = ctx.tw_Activities.Where(a => a.VolunteerEventID == VolunteerEventID).Select(a => a.ActivityTypeID);
-                    return ctx.tw_ActivityTypes.Where(t => typeIDs.Contains(t.ActivityTypeID)).ToList().Select(t => new ActivityType.Full(t)).ToList();
-                }
             }
 
             /// <summary>
