@@ -568,6 +568,17 @@ namespace Galsanex.Platform.Application
         
         public class SystemFilters {
         /// <summary>
+        /// The assessment period joins of the registrations whose enrollments Enrollment's
+        /// Enrollment Query finds, through the same advanced form.
+        /// </summary>
+        [SystemFilter(typeof(RegistrationJoinAssessmentPeriod), Title = "Enrollment Query", AdvancedUIViewName = typeof(Galsanex.Platform.Application.Views.PersonSystemFilters), AdvancedUICommand = "ENROLLMENTDEEPSEARCHFORENROLLMENT", TitleMethodType = typeof(SystemFilters), TitleMethodName = "EmitAdvancedEnrollmentSearchDescription")]
+        public static IQueryable<Guid> EnrollmentDeepSearch(DataContext context, ParameterDictionary Parameters)
+        {
+            var enrollments = Enrollment.SystemFilters.EnrollmentDeepSearch(context, Parameters);
+            return context.GetTable<tw_RegistrationJoinAssessmentPeriod>().Where(j => enrollments.Contains(j.tw_Registration.EnrollmentID)).Select(j => j.RegistrationJoinAssessmentPeriodID);
+        }
+
+        /// <summary>
         /// Builds an HTML fragment with one "&lt;br/&gt;"-terminated line per chosen filter.
         /// Without a TermID it returns only the prompt text.
         /// </summary>
