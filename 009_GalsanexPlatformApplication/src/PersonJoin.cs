@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
 	{
 		#region Properties
 		[PrimaryKey]
-		[NewValue(NewValue.SpecialValue.GuidEmpty)]
+		[NewValue(NewValue.SpecialValue.NewGuid)]
 		[IsRequired]
 		[NiceName("Person Join")]
 		[Sortable]
