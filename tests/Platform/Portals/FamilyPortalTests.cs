@@ -4,6 +4,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Hosting;
+using System.Web.Script.Serialization;
 using System.Web.Security;
 using Galsanex.Common.Admin.Handlers;
 using Galsanex.Common.Lib;
@@ -68,11 +69,12 @@ namespace Galsanex.Tests.Platform.Portals
         }
 
         /// <summary>A framework action request from the signed-in user, as the portal's scripts send it.</summary>
-        static string Run(string userName, Type view, string command)
+        static string Run(string userName, Type view, string command, object parameters = null)
         {
             var output = new StringWriter();
             string action = "{\"View\":\"" + view.AssemblyQualifiedName + "\",\"Command\":\"" + command + "\"}";
-            var context = new HttpContext(new HttpRequest("", "http://localhost/GalsanexFramework.ashx", "action=" + HttpUtility.UrlEncode(action)), new HttpResponse(output));
+            string query = "action=" + HttpUtility.UrlEncode(action) + (parameters == null ? "" : "&parameters=" + HttpUtility.UrlEncode(new JavaScriptSerializer().Serialize(parameters)));
+            var context = new HttpContext(new HttpRequest("", "http://localhost/GalsanexFramework.ashx", query), new HttpResponse(output));
             context.User = new GenericPrincipal(new GenericIdentity(userName), new string[0]);
             HttpContext.Current = context;
             try { new GalsanexFrameworkHandler().ProcessRequest(context); }
@@ -159,6 +161,42 @@ namespace Galsanex.Tests.Platform.Portals
             Assert.True(As("admin", () => PortalTab.App.UpdateOrCreate(new Guid("E34EDC4D-9EFA-4555-A586-7990A4F2263D"), null, true, null)).WasSuccessful);
 
             Assert.Contains("Views.DonorPortalView,", View(userName, typeof(UserPortalView)));
+        }
+
+        [Fact]
+        public void PortalSetupsActivateAllSwitchesOnEveryTab()
+        {
+            string json = Run("admin", typeof(PortalSetupView), "ACTIVATEALL").Replace(" ", "");
+            Assert.DoesNotContain("FailureMessage", json);
+            Assert.All(As("admin", () => Portal.App.GetFullPortalTabShape()), tab => Assert.True(As("admin", () => PortalTab.App.Get(tab.PortalTabID)) != null, tab.Title));
+        }
+
+        [Fact]
+        public void AssessmentPeriodJoinsOfferTheEnrollmentQuery()
+        {
+            Assert.Contains("RegistrationJoinAssessmentPeriod+SystemFilters, Galsanex.Platform.Application|EnrollmentDeepSearch", View("admin", typeof(RegistrationJoinAssessmentPeriodView)));
+        }
+
+        [Fact]
+        public void GuardianMadeInRelatedPeopleSeesHerChildsRequest()
+        {
+            string userName;
+            var guardian = NewPersonWithUser("Astrid", "Berglund", out userName);
+            var child = Save(Person.App.Update, "PersonID", new { Firstname = "Emil", Lastname = "Berglund" });
+            var mother = Save(RelativeType.App.Update, "RelativeTypeID", new { Title = "Mother" });
+            var form = Save(MultiPartForm.App.Update, "MultiPartFormID", new { Title = "Allergy Update", SystemClassID = new Person().GetSystemClassId(), RequireSignature = false, SignaturesAllowed = "Any", PaymentsAllowed = MultiPartFormsPaymentsAllowedPickList.Check });
+
+            var json = new JavaScriptSerializer();
+            var join = json.Deserialize<System.Collections.Generic.Dictionary<string, object>>(Run("admin", typeof(PersonJoinView), "MANAGEDNEW", new { PersonID = child }));
+            var values = ((System.Collections.ArrayList)join["List"]).Cast<System.Collections.Generic.Dictionary<string, object>>().Single();
+            values["OtherPersonID"] = guardian.ToString();
+            values["RelativeTypeID"] = mother.ToString();
+            values["Guardianship"] = "Guardian";
+            Assert.Contains("\"WasSuccessful\":true", Run("admin", typeof(PersonJoinView), "SAVENEWANDCLOSE", values));
+            Run("admin", typeof(MultiPartFormRequestBatchTypePeopleSendToGuardiansView), "DOGENERATE", new { MultiPartFormID = form, BatchTitle = "Allergies", BatchPublicDisplayTitle = "Allergy Update", DueDate = DateTime.Today.AddDays(14).ToString("yyyy-MM-dd"), IsRequired = true, SendAlerts = false, TargetIDs = new[] { child } });
+
+            string requests = Run(userName, typeof(MultiPartFormRequestView.NiceView), "FORLOGGEDIN").Replace(" ", "");
+            Assert.Contains("\"PublicDisplayTitle\":\"AllergyUpdate\"", requests);
         }
     }
 }
