@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application
                 List<Guid> roleTypeIDs = ApplicationRoleType.App.GetCurrentUserApplicationRoleTypeIDs() ?? new List<Guid>();
                 using (PlatformDataContext context = NewDataContext)
                 {
-                    var permitted = context.tw_CalendarJoinApplicationRoleTypes.Where(j => roleTypeIDs.Contains(j.ApplicationRoleTypeID)).Select(j => j.CalendarID);
+                    var permitted = context.tw_CalendarJoinApplicationRoleTypes.Where(j => roleTypeIDs.Contains(j.ApplicationRoleTypeID)).Select(j => j.CalendarID).Inline();
                     return ToUI(search_query(context, null).Where(c => c.Active && (c.IsPublic || permitted.Contains(c.CalendarID))));
                 }
             }

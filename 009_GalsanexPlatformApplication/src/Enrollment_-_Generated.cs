@@ -243,7 +243,7 @@ namespace Galsanex.Platform.Application
                         || (keepLeft && left.Any(l => l.AdmissionID == x.AdmissionID && l.Left == x.End && !l.Graduated)));
                 }
 
-                return query.Select(x => x.EnrollmentID);
+                return query.Select(x => x.EnrollmentID).Inline();
             }
 
             /// <summary>

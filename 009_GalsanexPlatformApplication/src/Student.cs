@@ -581,7 +581,7 @@ namespace Galsanex.Platform.Application
                                    select a.AdmissionID;
                         admissionIDs = admissionIDs.Where(id => !left.Contains(id));
                     }
-                    var studentIDs = ctx.tw_Admissions.Where(a => admissionIDs.Contains(a.AdmissionID)).Select(a => a.StudentID);
+                    var studentIDs = ctx.tw_Admissions.Where(a => admissionIDs.Contains(a.AdmissionID)).Select(a => a.StudentID).Inline();
                     return search_query(ctx, null).Where(s => studentIDs.Contains(s.StudentID)).ToList();
                 }
             }

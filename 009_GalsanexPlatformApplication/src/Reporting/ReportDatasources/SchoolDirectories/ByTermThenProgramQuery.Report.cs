@@ -143,7 +143,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
                                 district = e.tw_Admission.tw_SchoolDistrict.Title
                             }).ToList();
                 var students = enrollments.Select(e => e.tw_Admission.tw_Student.PersonID);
-                var people = students.Concat(relatives.Where(j => students.Contains(j.OtherPersonID)).Select(j => j.PersonID));
+                var people = students.Concat(relatives.Where(j => students.Contains(j.OtherPersonID)).Select(j => j.PersonID)).Inline();
                 var addresses = ctx.tw_AddressJoins.Where(j => j.ParentSystemClassID == person_class && j.Default && people.Contains(j.ParentID)).Select(j => new { j.ParentID, j.tw_Address }).ToList().ToLookup(x => x.ParentID, x => x.tw_Address);
                 var phones = ctx.tw_PhoneNumberJoins.Where(j => j.ParentSystemClassID == person_class && j.tw_PhoneNumber.Active && people.Contains(j.ParentID)).OrderByDescending(j => j.Default)
                     .Select(j => new { j.ParentID, j.tw_PhoneNumber, Type = j.tw_PhoneNumberType.Title }).ToList().ToLookup(x => x.ParentID);
