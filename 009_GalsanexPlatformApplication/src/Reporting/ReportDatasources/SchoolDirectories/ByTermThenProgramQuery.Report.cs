@@ -131,7 +131,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
                 var enrollments = ctx.tw_Enrollments.Where(e => enrollment_ids.Contains(e.EnrollmentID) && (Parameters.EnrollmentID == null || e.EnrollmentID == Parameters.EnrollmentID)
                     && (Parameters.IncludeDoNotPublish || !e.tw_Admission.tw_Student.tw_Person.HideFromPublicDirectories)
                     && (Parameters.SchoolDistrictID == null || e.tw_Admission.SchoolDistrictID == Parameters.SchoolDistrictID));
-                var relatives = ctx.tw_PersonJoins.Where(j => Parameters.IncludeDoNotPublish || !j.tw_Person.HideFromPublicDirectories);
+                // Not j.tw_Person here: LINQ to SQL would reuse that join for pj.tw_Person below, without the outer join's null test.
+                var relatives = ctx.tw_PersonJoins.Where(j => Parameters.IncludeDoNotPublish || !ctx.tw_Persons.Any(p => p.PersonID == j.PersonID && p.HideFromPublicDirectories));
                 var rows = (from e in enrollments
                             let s = e.tw_Admission.tw_Student
                             from pj in relatives.Where(j => j.OtherPersonID == s.PersonID).DefaultIfEmpty()
