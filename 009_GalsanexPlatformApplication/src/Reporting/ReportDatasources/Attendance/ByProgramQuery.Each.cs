@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance
                             where a.AttendeeID == s.StudentID
                             from o in ctx.tw_Occurrences.Where(o => o.OccurrenceID == a.ParentID).DefaultIfEmpty()
                             where Parameters.CourseID.HasValue
-                                ? (a.ParentSystemClassID == occurrence_class_id && o.ParentID == Parameters.CourseID.Value)
+                                ? (a.ParentSystemClassID == occurrence_class_id && o.ParentID == Parameters.CourseID)
                                 : (a.ParentSystemClassID == school_day_class_id
                                     && Convert.ToDateTime(a.AttendedOn) >= Convert.ToDateTime(tjp.tw_Term.BeginDate)
                                     && Convert.ToDateTime(a.AttendedOn) <= Convert.ToDateTime(tjp.tw_Term.EndDate))
