@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Hosting;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
+using Xunit;
+using AttendanceByProgram = Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance.ByProgramQuery;
+
+namespace Galsanex.Tests.Platform.Reporting
+{
+    /// <summary>
+    /// Queries held in a variable and used inside another query (the enrollments of a term, the
+    /// calendars a user may see), on the replacement for SQL Server that .ci/run starts, with records
+    /// saved through the data objects as the admin screens save them.
+    /// </summary>
+    public class HeldQueryTests
+    {
+        static HeldQueryTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        static void AsAdministrator(Action run)
+        {
+            HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter()));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            try { run(); }
+            finally { HttpContext.Current = null; }
+        }
+
+        static void Saved(ValidationResultCollection result)
+        {
+            Assert.True(result.WasSuccessful, string.Join(" | ", result.ExceptionsWarningsAndFatals.Select(r => r.PropertyCode + ": " + r.Message)));
+        }
+
+        /// <summary>A student enrolled in a new term and program; the term's ID.</summary>
+        static Guid EnrollStudent(string lastname)
+        {
+            string u = Guid.NewGuid().ToString("N").Substring(0, 6);
+            var year = SuperTerm.App.New(); year.Title = "Year " + u; year.Code = "Y" + u; year.BeginDate = "08/15/2026"; year.EndDate = "06/15/2027"; year.WorkBeginDate = "08/01/2026"; year.WorkEndDate = "06/30/2027"; Saved(SuperTerm.App.Update(year));
+            var term = Term.App.New(); term.Title = "Fall " + u; term.Code = "F" + u; term.Description = "Fall"; term.TranscriptAbbreviation = "F"; term.SuperTermID = year.SuperTermID; term.BeginDate = "08/20/2026"; term.EndDate = "12/18/2026"; Saved(Term.App.Update(term));
+            var program = Program.App.New(); program.Title = "Grade 5 " + u; program.Abbreviation = "G5"; program.Description = "Fifth grade"; program.Order = 5; program.Active = true; Saved(Program.App.Update(program));
+            var tjp = TermJoinProgram.App.New(); tjp.TermID = term.TermID; tjp.ProgramID = program.ProgramID; Saved(TermJoinProgram.App.Update(tjp));
+            var classOf = ClassOf.App.New(); classOf.Title = "Class of " + u; classOf.Description = u; Saved(ClassOf.App.Update(classOf));
+            var role = ApplicationRoleType.App.New(); role.ApplicationRoleCode = "STUDENT" + u; role.Title = "Student"; role.Order = 2; role.Active = true; Saved(ApplicationRoleType.App.Update(role));
+            var person = Person.App.New(); person.Firstname = "Ada"; person.Lastname = lastname; Saved(Person.App.Update(person));
+            var student = Student.App.New(); student.PersonID = person.PersonID; student.StudentIdentification = "S" + u; student.ApplicationRoleTypeID = role.ApplicationRoleTypeID; Saved(Student.App.Update(student));
+            var admission = Admission.App.New(); admission.StudentID = student.StudentID; admission.ClassOfID = classOf.ClassOfID; admission.AdmittedTermID = term.TermID; admission.AdmittedDate = "08/20/2026"; Saved(Admission.App.Update(admission));
+            var enrollment = Enrollment.App.New(); enrollment.AdmissionID = admission.AdmissionID; enrollment.TermJoinProgramID = tjp.TermJoinProgramID; enrollment.EnrollmentDate = "08/20/2026"; Saved(Enrollment.App.Update(enrollment));
+            return term.TermID;
+        }
+
+        [Fact]
+        public void TheDirectoryOfATermListsItsEnrolledStudent()
+        {
+            AsAdministrator(() =>
+            {
+                string lastname = "Held" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Guid termID = EnrollStudent(lastname);
+
+                var rows = new ByTermThenProgramQuery().Run(new ByTermThenProgramQuery.Parameters { TermID = termID });
+
+                var row = Assert.Single(rows);
+                Assert.Equal(lastname, row.StudentLastName);
+                Assert.Null(row.ParentID);
+            });
+        }
+
+        [Fact]
+        public void AttendanceByProgramRunsWithoutACourse()
+        {
+            AsAdministrator(() =>
+            {
+                Guid termID = EnrollStudent("Held" + Guid.NewGuid().ToString("N").Substring(0, 8));
+
+                Assert.Empty(new AttendanceByProgram().Run(new AttendanceByProgram.Parameters { ChooseTermType = "By Term", TermID = termID }));
+            });
+        }
+
+        [Fact]
+        public void ThePublicCalendarsIncludeANewPublicCalendar()
+        {
+            AsAdministrator(() =>
+            {
+                var calendar = Calendar.App.New();
+                calendar.Title = "Held " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                calendar.Active = true;
+                calendar.IsPublic = true;
+                Saved(Calendar.App.Update(calendar));
+
+                Assert.Contains(Calendar.App.GetPublicAndWithPermission(), c => c.Title == calendar.Title);
+            });
+        }
+    }
+}
