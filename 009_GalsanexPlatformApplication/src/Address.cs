@@ -625,7 +625,7 @@ namespace Galsanex.Platform.Application
                     var enrolled = ctx.tw_Enrollments.Where(e => termIDs.Contains(e.tw_TermJoinProgram.TermID)).Select(e => e.tw_Admission.tw_Student.PersonID);
                     var earlier = ctx.tw_Enrollments.Where(e => string.Compare(e.tw_TermJoinProgram.tw_Term.BeginDate, start) < 0).Select(e => e.tw_Admission.tw_Student.PersonID);
                     var earlierHouseholds = ctx.tw_AddressJoins.Where(j => earlier.Contains(j.ParentID)).Select(j => j.AddressID);
-                    var households = ctx.tw_AddressJoins.Where(j => enrolled.Contains(j.ParentID) && !earlierHouseholds.Contains(j.AddressID)).Select(j => j.AddressID);
+                    var households = ctx.tw_AddressJoins.Where(j => enrolled.Contains(j.ParentID) && !earlierHouseholds.Contains(j.AddressID)).Select(j => j.AddressID).Inline();
                     return search_query(ctx, modifier).Where(a => households.Contains(a.AddressID)).Apply(ctx, modifier);
                 }
             }

@@ -356,7 +356,7 @@ namespace Galsanex.Platform.Application
             using (PlatformDataContext ctx = NewDataContext)
             {
                 var termJoinPrograms = ctx.tw_TermJoinPrograms.Where(t => t.TermID == TermID && (ProgramID == null || t.ProgramID == ProgramID)).Select(t => t.TermJoinProgramID);
-                var admissionIDs = ctx.tw_Enrollments.Where(e => termJoinPrograms.Contains(e.TermJoinProgramID)).Select(e => e.AdmissionID);
+                var admissionIDs = ctx.tw_Enrollments.Where(e => termJoinPrograms.Contains(e.TermJoinProgramID)).Select(e => e.AdmissionID).Inline();
                 return search_query(ctx, null).Where(a => admissionIDs.Contains(a.AdmissionID)).ToList();
             }
         }

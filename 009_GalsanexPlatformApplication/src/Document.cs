@@ -1410,7 +1410,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             private static List<Document.Full> student_reports(PlatformDataContext ctx, IQueryable<Guid> PersonIDs, QueryModifier modifier)
             {
-                var studentIDs = ctx.tw_Students.Where(s => PersonIDs.Contains(s.PersonID)).Select(s => s.StudentID.ToString());
+                var studentIDs = ctx.tw_Students.Where(s => PersonIDs.Contains(s.PersonID)).Select(s => s.StudentID.ToString()).Inline();
                 var qry = from d in search_query(ctx, modifier)
                           join dt in ctx.tw_DocumentTypes on d.DocumentTypeID equals dt.DocumentTypeID
                           where dt.Code == "STUDENTREPORT" &&

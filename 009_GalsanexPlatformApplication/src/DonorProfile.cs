@@ -423,7 +423,7 @@ namespace Galsanex.Platform.Application
 					var ids = search_query(ctx, modifier).Where(dp => DonorProfileIDs.Contains(dp.DonorProfileID)).Select(dp => dp.DonorProfileID);
 					var members = ctx.tw_DonorProfileJoins
 						.Where(dpj => ids.Contains(dpj.DonorProfileID) && (!UseOnlyIfMarketable || dpj.ReceiveCommunication))
-						.Select(dpj => dpj.ParentID);
+						.Select(dpj => dpj.ParentID).Inline();
 
 					var addresses = Address.App.search_query(ctx, null)
 						.Where(a => ctx.tw_AddressJoins

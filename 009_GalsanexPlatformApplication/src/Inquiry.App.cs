@@ -1003,7 +1003,7 @@ namespace Galsanex.Platform.Application
 			{
 				using (PlatformDataContext ctx = NewDataContext)
 				{
-					var person_ids = ctx.tw_InquiryJoins.Where(j => InquiryIDs.Contains(j.InquiryID)).Select(j => j.PersonID);
+					var person_ids = ctx.tw_InquiryJoins.Where(j => InquiryIDs.Contains(j.InquiryID)).Select(j => j.PersonID).Inline();
 					return Person.App.search_query(ctx, modifier)
 						.Where(p => person_ids.Contains(p.PersonID)
 							&& ctx.tw_AddressJoins.Any(aj => aj.ParentID == p.PersonID && aj.Default && aj.ReceiveMail))

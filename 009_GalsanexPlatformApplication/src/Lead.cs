@@ -150,7 +150,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
         {
             using (PlatformDataContext ctx = NewDataContext)
             {
-                var person_ids = ctx.tw_LeadJoinPersons.Where(j => LeadIDs.Contains(j.LeadID)).Select(j => j.PersonID);
+                var person_ids = ctx.tw_LeadJoinPersons.Where(j => LeadIDs.Contains(j.LeadID)).Select(j => j.PersonID).Inline();
                 return Person.App.search_query(ctx, modifier)
                     .Where(p => person_ids.Contains(p.PersonID)
                         && ctx.tw_AddressJoins.Any(aj => aj.ParentID == p.PersonID && aj.Default && aj.ReceiveMail))

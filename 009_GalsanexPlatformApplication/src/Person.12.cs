@@ -406,8 +406,8 @@ namespace Galsanex.Platform.Application
             public static IQueryable<Guid> EnrollmentDeepSearch(DataContext context, ParameterDictionary Parameters)
             {
                 var studentIDs = Student.SystemFilters.EnrollmentDeepSearch(context, Parameters);
-                var students = context.GetTable<tw_Student>().Where(s => studentIDs.Contains(s.StudentID)).Select(s => s.PersonID);
-                var guardians = context.GetTable<tw_Guardian>().Where(g => g.Active && students.Contains(g.GuardianOfPersonID)).Select(g => g.PersonID);
+                var students = context.GetTable<tw_Student>().Where(s => studentIDs.Contains(s.StudentID)).Select(s => s.PersonID).Inline();
+                var guardians = context.GetTable<tw_Guardian>().Where(g => g.Active && students.Contains(g.GuardianOfPersonID)).Select(g => g.PersonID).Inline();
                 bool includeStudents = Parameters.GetValueOr<bool>("IncludeStudents", false);
                 bool includeGuardians = Parameters.GetValueOr<bool>("IncludeGuardians", false);
                 if (includeStudents && includeGuardians) return students.Union(guardians);

@@ -737,7 +737,7 @@ namespace Galsanex.Platform.Application
                 {
                     var wards = ctx.tw_Guardians.Where(g => g.PersonID == person.PersonID && g.Active).Select(g => g.GuardianOfPersonID);
                     var courses = ctx.tw_Registrations.Where(r => wards.Contains(r.tw_Enrollment.tw_Admission.tw_Student.PersonID)).Select(r => r.CourseID);
-                    var years = ctx.tw_GradebookStudentProgresses.Where(s => s.ReleaseToParents && courses.Contains(s.CourseID)).Select(s => s.tw_Course.tw_Term.SuperTermID);
+                    var years = ctx.tw_GradebookStudentProgresses.Where(s => s.ReleaseToParents && courses.Contains(s.CourseID)).Select(s => s.tw_Course.tw_Term.SuperTermID).Inline();
                     return ctx.tw_SuperTerms.Where(t => years.Contains((Guid?)t.SuperTermID)).ToList().Select(t => new SuperTerm(t)).ToList();
                 }
             }

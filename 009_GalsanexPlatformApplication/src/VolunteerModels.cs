@@ -139,7 +139,7 @@ namespace Galsanex.Platform.Application
 			{
 				var students = StudentPersonIDs(ctx, Shape);
 				var guardians = ctx.tw_PersonJoins.Where(pj => pj.IsGuardian && students.Contains(pj.OtherPersonID)).Select(pj => pj.PersonID);
-				var personIDs = ctx.tw_Persons.Where(p => (IncludeStudents && students.Contains(p.PersonID)) || (IncludeGuardians && guardians.Contains(p.PersonID))).Select(p => p.PersonID);
+				var personIDs = ctx.tw_Persons.Where(p => (IncludeStudents && students.Contains(p.PersonID)) || (IncludeGuardians && guardians.Contains(p.PersonID))).Select(p => p.PersonID).Inline();
 
 				var rows = MinutesFor(ctx, personIDs, StartDate, EndDate).OrderBy(x => x.Lastname).ThenBy(x => x.Firstname)
 					.Select(x => new Dictionary<string, object>
@@ -166,7 +166,7 @@ namespace Galsanex.Platform.Application
 				var students = StudentPersonIDs(ctx, Shape);
 				var studentRows = ctx.tw_Persons.Where(p => students.Contains(p.PersonID)).Select(p => new { p.PersonID, p.Firstname, p.Lastname }).ToList();
 				var joins = ctx.tw_PersonJoins.Where(pj => pj.IsGuardian && students.Contains(pj.OtherPersonID)).Select(pj => new { pj.PersonID, pj.OtherPersonID }).ToList();
-				var guardianIDs = ctx.tw_PersonJoins.Where(pj => pj.IsGuardian && students.Contains(pj.OtherPersonID)).Select(pj => pj.PersonID);
+				var guardianIDs = ctx.tw_PersonJoins.Where(pj => pj.IsGuardian && students.Contains(pj.OtherPersonID)).Select(pj => pj.PersonID).Inline();
 				var minutes = MinutesFor(ctx, guardianIDs, StartDate, EndDate);
 
 				var rows = studentRows.OrderBy(s => s.Lastname).ThenBy(s => s.Firstname).Select(s =>
@@ -201,7 +201,7 @@ namespace Galsanex.Platform.Application
 		static IQueryable<Guid> StudentPersonIDs(PlatformDataContext ctx, EnrollmentQueryParameterShape Shape)
 		{
 			var enrollmentIDs = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(ctx, Shape, false);
-			return ctx.tw_Enrollments.Where(e => enrollmentIDs.Contains(e.EnrollmentID)).Select(e => e.tw_Admission.tw_Student.PersonID).Distinct();
+			return ctx.tw_Enrollments.Where(e => enrollmentIDs.Contains(e.EnrollmentID)).Select(e => e.tw_Admission.tw_Student.PersonID).Distinct().Inline();
 		}
 
 		static List<VolunteerMinutes> MinutesFor(PlatformDataContext ctx, IQueryable<Guid> PersonIDs, string StartDate, string EndDate)

@@ -66,8 +66,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
 					Parameters.ChooseProgramType, Parameters.ProgramID, Parameters.ProgramGroupID, Parameters.StartProgramID, Parameters.EndProgramID,
 					true, false, false, false, false, true, false, false, false, Parameters.ShowAttritionStudents);
 				var enrollments = ctx.tw_Enrollments.Where(e => enrollment_ids.Contains(e.EnrollmentID) && (Parameters.EnrollmentID == null || e.EnrollmentID == Parameters.EnrollmentID));
-				var students = enrollments.Select(e => e.tw_Admission.tw_Student.PersonID);
-				var guardians = ctx.tw_PersonJoins.Where(pj => pj.IsGuardian && students.Contains(pj.OtherPersonID)).Select(pj => pj.PersonID);
+				var students = enrollments.Select(e => e.tw_Admission.tw_Student.PersonID).Inline();
+				var guardians = ctx.tw_PersonJoins.Where(pj => pj.IsGuardian && students.Contains(pj.OtherPersonID)).Select(pj => pj.PersonID).Inline();
 				person_ids = ctx.tw_Persons.Where(p => (Parameters.IncludeStudents && students.Contains(p.PersonID)) || (Parameters.IncludeGuardians && guardians.Contains(p.PersonID))).Select(p => p.PersonID).ToList();
 			}
 			var hours = new VolunteerHoursByVolunteerReportDatasource().Run(new VolunteerHoursByVolunteerReportDatasource.Parameters { StartDate = Parameters.StartDate, EndDate = Parameters.EndDate });
