@@ -359,5 +359,59 @@ namespace Galsanex.Platform.Application
                 return rawList.AsQueryable().Apply(ctx, modifier);
             }
         }
+            /// <summary>
+        /// The payments applied to donations' invoices (the Completed Donation Payments list and
+        /// its export): one row per payment applied to an invoice, kept to the payment dates in
+        /// the range and to the toolbar's type, campaign, fund and appeal; with
+        /// PaymentAppliedToInvoiceIDs only those rows (the export's selection).
+        /// </summary>
+        public static PagedResult<DonationPayment> Search(List<Guid> PaymentAppliedToInvoiceIDs, DateTime? BeginDate, DateTime? EndDate, string DonationType, Guid? DonationCampaignID, Guid? FundID, Guid? DonationAppealID, QueryModifier modifier = null)
+        {
+            using (PlatformDataContext ctx = new PlatformDataContext(Data.Connection.GetConnectionString()))
+            {
+                string begin = BeginDate.ToProperString();
+                string end = EndDate.ToProperString();
+
+                // As the pledge lists above: donations and payments are loaded, then joined in memory.
+                var donations = Donation.App.search_query(ctx, null).Where(d => d.InvoiceID != null).ToList();
+                var applied = (from pai in ctx.tw_PaymentAppliedToInvoices
+                               join p in ctx.tw_Payments on pai.PaymentID equals p.PaymentID
+                               join i in ctx.tw_Invoices on pai.InvoiceID equals i.InvoiceID
+                               select new { pai, p, i.InvoiceNumber }).ToList();
+
+                var query = from d in donations
+                            join a in applied on d.InvoiceID equals a.pai.InvoiceID
+                            where (begin == null || string.Compare(a.p.PaymentDate, begin) >= 0) &&
+                            (end == null || string.Compare(a.p.PaymentDate, end) <= 0) &&
+                            (string.IsNullOrEmpty(DonationType) || d.DonationType == DonationType) &&
+                            (DonationCampaignID == null || DonationCampaignID == d.DonationCampaignID) &&
+                            (FundID == null || FundID == d.FundID) &&
+                            (DonationAppealID == null || DonationAppealID == d.DonationAppealID) &&
+                            (PaymentAppliedToInvoiceIDs == null || PaymentAppliedToInvoiceIDs.Count == 0 || PaymentAppliedToInvoiceIDs.Contains(a.pai.PaymentAppliedToInvoiceID))
+                            select new DonationPayment
+                            {
+                                DonationID = d.DonationID,
+                                DonationType = d.DonationType,
+                                PaymentDate = a.p.PaymentDate,
+                                InvoiceNumber = a.InvoiceNumber,
+                                DonorTitle = d.ParentTitle,
+                                PaymentType = a.p.PaymentType,
+                                Amount = a.pai.Amount,
+                                DonorProfileTitle = d.DonorProfileTitle,
+                                FundID = d.FundID,
+                                FundTitle = d.FundTitle,
+                                DonationCampaignID = d.DonationCampaignID,
+                                DonationCampaignTitle = d.DonationCampaignTitle,
+                                DonationAppealID = d.DonationAppealID,
+                                DonationAppealTitle = d.DonationAppealTitle,
+                                DonatedOn = d.DonatedOn.ToDateTime(),
+                                DonationAmount = d.Amount,
+                                PaymentAppliedToInvoiceID = a.pai.PaymentAppliedToInvoiceID,
+                                InvoicesAppliedTo = a.InvoiceNumber
+                            };
+
+                return query.AsQueryable().Apply(ctx, modifier);
+            }
+        }
     }
 }
