@@ -567,6 +567,19 @@ namespace Galsanex.Platform.Application
 			}
 
 			/// <summary>
+			/// The Renewable Pledges list: pledges (open or completed) marked Renewable that no
+			/// donation has been renewed from yet.
+			/// </summary>
+			public static PagedResult<Donation.Full> SearchRenewablePledges(QueryModifier modifier)
+			{
+				using (var dc = NewDataContext)
+				{
+					var renewed = dc.tw_Donations.Where(x => x.RenewedFromDonationID != null).Select(x => x.RenewedFromDonationID.Value);
+					return search_query(dc, modifier).Where(d => d.Renewable && (d.DonationType == "Open Pledge" || d.DonationType == "Completed Pledge") && !renewed.Contains(d.DonationID)).Apply(dc, modifier);
+				}
+			}
+
+			/// <summary>
 			/// Records the gift for one settled payment of an online recurring gift: a new gift on
 			/// the recurring gift, paid by the settled transaction.
 			/// </summary>
