@@ -167,6 +167,52 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The Donor Profile Merge Utility's list: pairs of profiles that share a member or
+            /// have the same calculated giving name, each pair once, leaving out pairs marked not
+            /// duplicates. As the form's headings name them, LeftMembers holds what matched and
+            /// RightMembers the type of merge (Simple when a profile has one member or none,
+            /// otherwise Complex).
+            /// </summary>
+            public static PagedResult<Duplicate> GetPossibleDuplicates(QueryModifier modifier = null)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var names = ctx.tw_DonorProfiles.ToDictionary(x => x.DonorProfileID, x => x.CalculatedGivingName);
+                    var members = ctx.tw_DonorProfileJoins.Select(j => new
+                    {
+                        j.DonorProfileID,
+                        j.ParentID,
+                        Title = ctx.tw_Persons.Where(p => p.PersonID == j.ParentID).Select(p => p.Firstname + " " + p.Lastname).FirstOrDefault()
+                            ?? ctx.tw_Companies.Where(c => c.CompanyID == j.ParentID).Select(c => c.Title).FirstOrDefault()
+                    }).ToList();
+                    var not_dups = ctx.tw_NotDuplicates.ToList();
+
+                    var keys = names.Where(x => !string.IsNullOrEmpty(x.Value)).Select(x => new { DonorProfileID = x.Key, Key = x.Value.Trim().ToLower(), MatchedOn = "Giving Name" })
+                        .Concat(members.Select(m => new { m.DonorProfileID, Key = m.ParentID.ToString(), MatchedOn = "Member: " + m.Title })).ToList();
+                    Func<Guid, int> count = id => members.Count(m => m.DonorProfileID == id);
+
+                    var pairs = keys.Join(keys, a => a.Key, b => b.Key, (a, b) => new { a, b })
+                        .Where(x => x.a.DonorProfileID.CompareTo(x.b.DonorProfileID) < 0)
+                        .Where(x => !not_dups.Any(nd => (nd.ParentID == x.a.DonorProfileID && nd.OtherID == x.b.DonorProfileID) || (nd.ParentID == x.b.DonorProfileID && nd.OtherID == x.a.DonorProfileID)))
+                        .DistinctBy(x => x.a.DonorProfileID.ToString() + x.b.DonorProfileID.ToString())
+                        .Select(x => new Duplicate
+                        {
+                            DistinctKey = x.a.DonorProfileID.ToString() + x.b.DonorProfileID.ToString(),
+                            LeftDonorProfileID = x.a.DonorProfileID,
+                            LeftGivingName = names[x.a.DonorProfileID],
+                            LeftMemberCount = count(x.a.DonorProfileID),
+                            LeftMembers = x.a.MatchedOn,
+                            RightDonorProfileID = x.b.DonorProfileID,
+                            RightGivingName = names[x.b.DonorProfileID],
+                            RightMemberCount = count(x.b.DonorProfileID),
+                        }).ToList();
+                    pairs.ForEach(x => x.RightMembers = x.LeftMemberCount <= 1 || x.RightMemberCount <= 1 ? "Simple" : "Complex");
+
+                    return pairs.AsQueryable().Apply(ctx, modifier);
+                }
+            }
+
+            /// <summary>
             /// Returns one entry per input ID, in input order, with ActualAddress filled in so
             /// labels need no further lookup.
             /// </summary>
