@@ -116,6 +116,18 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// Saves a new configuration from the base screen, whose new form has no phase list,
+            /// filled with every active lead phase (as a lead without a configuration goes through
+            /// them), so the new workflow has its phases before they are edited.
+            /// </summary>
+            public static ValidationResultCollection SaveNewWithFill(Guid PrimaryKeyID, ParameterDictionary Values)
+            {
+                List<Guid> active;
+                using (var ctx = NewDataContext) { active = ctx.tw_LeadPhases.Where(x => x.Active).Select(x => x.LeadPhaseID).ToList(); }
+                return SaveWithPhases(PrimaryKeyID, Values, active.Select(x => new LeadWorkflowConfigurationJoinLeadPhase.Full(LeadWorkflowConfigurationJoinLeadPhase.App.NewWithLeadPhaseID(x))).ToList());
+            }
+
+            /// <summary>
             /// The configuration with its phase joins in Phases, for the edit form.
             /// </summary>
             public static Full GetWithStatusesIntact(Guid LeadWorkflowConfigurationID)
