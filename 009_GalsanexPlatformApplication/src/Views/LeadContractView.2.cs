@@ -13,20 +13,16 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class LeadContractView : CrudViewBaseSimple<LeadContract, LeadContract.Full, LeadContract.App, tw_LeadContract, System.Guid>
     {
-        public override ActionConfiguration Close //must go to Done (Action Method)
+        /// <summary>
+        /// Closing marks LeadPhaseView as changed even when nothing was saved, so that screen
+        /// refreshes. (The Close of the piece beside the Done state had Done's command DONE, which
+        /// left the view unserved; this is the other piece's Close.)
+        /// </summary>
+        public override ActionConfiguration Close => base.Close.Modify(x =>
         {
-            get
-            {
-                return new ActionConfiguration()
-                {
-                    Command = "DONE",
-                    LayoutCommand = "DONEFORM",
-                    Method = MethodConfiguration.LambdaMethod(
-                        (p) => { return new List<object> { p }; }
-                     )
-                };
-            }
-        }
+            x.CausesDataChange = true;
+            x.OperatingOnTypes = new List<Type> {typeof(LeadPhaseView)};
+        });
 
         #region Actions
 
