@@ -24,7 +24,8 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Persons on file with the finder's first and last name (case ignored), scored by
 			/// FuzzySearch on the finder's email, phone and address. AllFinders (the other people
-			/// of the same import row) may be null.
+			/// of the same import row) may be null. A row without a phone gives "" (LINQ to SQL
+			/// cannot make a LIKE pattern of the null FuzzySearch's phone test would take).
 			/// </summary>
 			public static List<Full> FindPeople(FindPerson Finder, List<FindPerson> AllFinders = null)
 			{
@@ -32,7 +33,7 @@ namespace Galsanex.Platform.Application
 					return new List<Full>();
 				Func<string, string> v = x => string.IsNullOrEmpty(x) ? null : x;
 				var found = FuzzySearch(Finder.Firstname, Finder.Lastname, v(Finder.Address1), v(Finder.City), v(Finder.Region), v(Finder.PostalCode),
-					v(Finder.EmailAddress1), v(Finder.PhoneNumber) ?? v(Finder.HomePhoneNumber) ?? v(Finder.CellPhoneNumber)).PagedData ?? new List<Full>();
+					v(Finder.EmailAddress1), v(Finder.PhoneNumber) ?? v(Finder.HomePhoneNumber) ?? v(Finder.CellPhoneNumber) ?? "").PagedData ?? new List<Full>();
 				return found.Where(x => string.Equals(x.Firstname, Finder.Firstname, StringComparison.OrdinalIgnoreCase)
 					&& string.Equals(x.Lastname, Finder.Lastname, StringComparison.OrdinalIgnoreCase)).ToList();
 			}
