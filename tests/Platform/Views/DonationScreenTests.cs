@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Views
+{
+    /// <summary>
+    /// The admin's donation and lead setup screens whose lists call members the views name by
+    /// string (Completed Donation Payments, Renewable Pledges, Donor Profile Merge, the base Lead
+    /// Workflow Configuration screen's save), each an action request to the handler that 010's web.config registers for GalsanexFramework.ashx,
+    /// signed in as the administrator, on the replacement for SQL Server that .ci/run starts.
+    /// </summary>
+    public class DonationScreenTests
+    {
+        static DonationScreenTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        /// <summary>The handler type web.config names for the path (its system.web/httpHandlers entry).</summary>
+        static IHttpHandler SiteHandler(string path)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+                dir = dir.Parent;
+            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
+            return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
+        }
+
+        static Dictionary<string, object> Action(string view, string command, object parameters)
+        {
+            var json = new JavaScriptSerializer();
+            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+            // A worker request, so the request has the address that a donation's activity log keeps.
+            var output = new StringWriter();
+            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", query, output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
+            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            return result;
+        }
+
+        static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
+        {
+            return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        static Dictionary<string, object> Validations(Dictionary<string, object> result)
+        {
+            return (Dictionary<string, object>)result["Validations"];
+        }
+
+        /// <summary>A new record of the view, filled and saved with the given command; its key.</summary>
+        static string Add(string view, string key, object fill, string command = "SAVENEWANDCLOSE", object open = null)
+        {
+            var record = Rows(Action(view, open == null ? "NEW" : "MAIN", open ?? new { })).First();
+            var json = new JavaScriptSerializer();
+            foreach (var field in json.Deserialize<Dictionary<string, object>>(json.Serialize(fill)))
+                record[field.Key] = field.Value;
+            var result = Action(view, command, record);
+            Assert.True((bool)Validations(result)["WasSuccessful"], json.Serialize(result));
+            return (string)record[key];
+        }
+
+        static string Donor(string lastname)
+        {
+            return Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = lastname });
+        }
+
+        [Fact]
+        public void ACheckGiftIsAmongTheCompletedDonationPayments()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            Add("DonationAdminNewView", "DonationID", new
+            {
+                Amount = 250, OneTimeAmount = 250, GivingName = "Mary " + stamp,
+                PaymentOptions = new { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "1842", NameOnCheck = "Mary " + stamp }
+            }, "SAVE", new { ParentID = Donor(stamp), ParentSystemClassID = 10 });
+
+            var payment = Rows(Action("DonationPaymentsView", "FORDONATIONS", new { DonationType = "Gift" })).Single(x => (string)x["DonorTitle"] == stamp + ", Mary");
+            Assert.Equal("Check", payment["PaymentType"]);
+            Assert.Equal(250m, Convert.ToDecimal(payment["Amount"]));
+        }
+
+        [Fact]
+        public void ARenewablePledgeAndTwoProfilesOfOneGivingNameAreListed()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            Add("DonationAdminNewView", "DonationID", new
+            {
+                Amount = 1200, OneTimeAmount = 1200, GivingName = "Mary " + stamp, GiveOption = "Once", GiveOncePaymentScheduleChoice = "PaySomeNowAndInstallmentsOffline",
+                PledgeScheduleType = "Periodic", PledgeEveryCount = 1, PledgeEveryInterval = "MONTH", PledgeForCount = 1, PledgeForInterval = "YEAR", PledgeStartDate = "2026-12-13",
+                MakeInitialPayment = true, PledgeInitialPaymentAmount = 100,
+                PaymentOptions = new { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "1843", NameOnCheck = "Mary " + stamp }
+            }, "SAVE", new { ParentID = Donor(stamp), ParentSystemClassID = 10 });
+            var pledge = (string)Rows(Action("DonationPaymentsView", "FORDONATIONS", new { DonationType = "Open Pledge" })).Single(x => (string)x["DonorTitle"] == stamp + ", Mary")["DonationID"];
+            var donation = Rows(Action("DonationView", "EDIT", new { DonationID = pledge })).Single();
+            donation["Renewable"] = true;
+            Assert.True((bool)Validations(Action("DonationView", "SAVE", donation))["WasSuccessful"]);
+            Assert.Contains(Rows(Action("DonationView", "RENEWABLEPLEDGES", new { })), x => (string)x["DonationID"] == pledge);
+
+            var first = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "The " + stamp + " Family" });
+            var second = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "The " + stamp + " Family" });
+            Assert.Contains(Rows(Action("DonorProfileView", "DUPLICATES", new { })), x => new[] { first, second }.Contains((string)x["LeftDonorProfileID"]) && new[] { first, second }.Contains((string)x["RightDonorProfileID"]));
+        }
+
+        [Fact]
+        public void AWorkflowConfigurationSavedOnTheBaseScreenHasTheActivePhases()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var phase = Add("LeadPhaseView", "LeadPhaseID", new { Title = "Interview " + stamp, Code = "interview", Order = 3, Active = true });
+            var workflow = Add("LeadWorkflowConfigurationView", "LeadWorkflowConfigurationID", new { Title = "Admissions " + stamp });
+
+            var read = Rows(Action("LeadWorkflowConfigurationView", "EDIT", new { LeadWorkflowConfigurationID = workflow })).Single();
+            Assert.Contains(((System.Collections.IEnumerable)read["Phases"]).Cast<Dictionary<string, object>>(), x => (string)x["LeadPhaseID"] == phase);
+        }
+    }
+}
