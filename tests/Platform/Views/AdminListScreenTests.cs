@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Views
+{
+    /// <summary>
+    /// Admin screens a new installation could not open (Submitted/Pending Contracts, Quick Add
+    /// Student) and the People Reconcile import's search for a person on file, each an action
+    /// request to the handler that 010's web.config registers for GalsanexFramework.ashx, signed
+    /// in as the administrator, on the replacement for SQL Server that .ci/run starts.
+    /// </summary>
+    public class AdminListScreenTests
+    {
+        static AdminListScreenTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        /// <summary>The handler type web.config names for the path (its system.web/httpHandlers entry).</summary>
+        static IHttpHandler SiteHandler(string path)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+                dir = dir.Parent;
+            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
+            return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
+        }
+
+        static Dictionary<string, object> Action(string view, string command, object parameters)
+        {
+            var json = new JavaScriptSerializer();
+            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+            // A worker request, so the request has the address that a donation's activity log keeps.
+            var output = new StringWriter();
+            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", query, output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
+            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            return result;
+        }
+
+        static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
+        {
+            return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        static Dictionary<string, object> Validations(Dictionary<string, object> result)
+        {
+            return (Dictionary<string, object>)result["Validations"];
+        }
+
+        /// <summary>A new record of the view, filled and saved with the given command; its key.</summary>
+        static string Add(string view, string key, object fill, string command = "SAVENEWANDCLOSE", object open = null)
+        {
+            var record = Rows(Action(view, open == null ? "NEW" : "MAIN", open ?? new { })).First();
+            var json = new JavaScriptSerializer();
+            foreach (var field in json.Deserialize<Dictionary<string, object>>(json.Serialize(fill)))
+                record[field.Key] = field.Value;
+            var result = Action(view, command, record);
+            Assert.True((bool)Validations(result)["WasSuccessful"], json.Serialize(result));
+            return (string)record[key];
+        }
+
+        [Fact]
+        public void TheContractsListAndTheQuickAddStudentFormOpen()
+        {
+            Assert.True(Action("LeadContractView", "GRID", new { }).ContainsKey("List"));
+            var student = Rows(Action("StudentView+QuickAdd", "NEW", new { })).Single();
+            Assert.NotNull(student["Parent1RelativeTypeID"]);
+        }
+
+        [Fact]
+        public void AnImportRowWithoutAPhoneFindsThePersonOnFile()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Grace", Lastname = stamp });
+
+            var found = Galsanex.Platform.Application.Person.App.FindPeople(new Galsanex.Platform.Application.Person.App.FindPerson { Firstname = "Grace", Lastname = stamp });
+            Assert.Equal(person, found.Single().PersonID.ToString());
+        }
+    }
+}
