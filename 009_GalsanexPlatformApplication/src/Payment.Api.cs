@@ -51,13 +51,15 @@ namespace Galsanex.Platform.Application
                                    join i in ctx.tw_Invoices on a.InvoiceID equals i.InvoiceID
                                    select new { a, i }).ToList();
                     var familyIDs = results.Select(x => x.ParentID).Distinct().ToList();
-                    var families = ctx.tw_Families.Where(f => familyIDs.Contains(f.FamilyID)).ToList().ToDictionary(f => f.FamilyID, f => new Family(f).FamilyName);
+                    var families = ctx.tw_Families.Where(f => familyIDs.Contains(f.FamilyID)).ToList().ToDictionary(f => f.FamilyID);
                     var familyMappings = IntegrationMapping.App.GetMappingsFor(new Family().GetSystemClassId(), IntegrationCode);
                     var invoiceMappings = IntegrationMapping.App.GetMappingsFor(new Invoice().GetSystemClassId(), IntegrationCode);
                     int mappingClassID = new IntegrationMapping().GetSystemClassId();
                     // The sync tool's account mappings are kept under their name in Title (CreateNewItem gives them the class's namespace).
-                    var arAccount = ctx.tw_IntegrationMappings.FirstOrDefault(m => m.ParentSystemClassID == mappingClassID && m.IntegrationCode == IntegrationCode
-                        && (m.Namespace == IntegrationMapping.IntegrationMappingPickList.AR_ACCOUNT_ACCOUNTS_RECEIVABLE || m.Title == IntegrationMapping.IntegrationMappingPickList.AR_ACCOUNT_ACCOUNTS_RECEIVABLE));
+                    var accounts = ctx.tw_IntegrationMappings.Where(m => m.ParentSystemClassID == mappingClassID && m.IntegrationCode == IntegrationCode).ToList();
+                    Func<string, tw_IntegrationMapping> account = name => accounts.FirstOrDefault(m => m.Namespace == name || m.Title == name);
+                    var arAccount = account(IntegrationMapping.IntegrationMappingPickList.AR_ACCOUNT_ACCOUNTS_RECEIVABLE);
+                    var paymentMethod = account(IntegrationMapping.IntegrationMappingPickList.JALMEVO_PAYMENT_METHOD);
 
                     foreach (var r in results)
                     {
@@ -73,9 +75,20 @@ namespace Galsanex.Platform.Application
                         r.TransactionDate = r.PaymentDate;
                         r.PaymentAmount = r.Amount;
                         r.PaymentMethod = r.PaymentType;
-                        string name;
-                        if (families.TryGetValue(r.ParentID, out name))
-                            r.FamilyName = name;
+                        // The tool sends these as the QuickBooks payment's method and deposit account: a payment waits in
+                        // the undeposited account of its kind until its batch is deposited from there (as ExternalPaymentBatch's SearchApi has it).
+                        if (paymentMethod != null) { r.JalmeVoPaymentMethodKey = paymentMethod.Key; r.JalmeVoPaymentMethodValue = paymentMethod.Value; r.JalmeVoPaymentMethodTitle = paymentMethod.Title; }
+                        var depositTo = account(r.PaymentType == "eCheck" ? IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_ECHECK
+                            : r.PaymentType == "Credit Card" ? IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_CREDIT_CARD : IntegrationMapping.IntegrationMappingPickList.OCA_ACCOUNT_PAYMENTS_OTHER);
+                        if (depositTo != null) { r.DepositToAccountKey = depositTo.Key; r.DepositToAccountValue = depositTo.Value; r.DepositToAccountTitle = depositTo.Title; }
+                        tw_Family family;
+                        if (families.TryGetValue(r.ParentID, out family))
+                        {
+                            r.FamilyName = new Family(family).FamilyName;
+                            // The tool's Family/Customer column and its details show the family's account title.
+                            r.FamilyAccountTitle = family.AccountTitle;
+                            r.FamilyMappingParentID = family.FamilyID;
+                        }
                         IntegrationMapping familyMapping;
                         if (familyMappings.TryGetValue(r.ParentID, out familyMapping))
                             r.FamilyMappingExternalValue = familyMapping.Value;
