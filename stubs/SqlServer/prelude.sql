@@ -78,8 +78,13 @@ CREATE AGGREGATE tsql_avg(numeric) (sfunc = numeric_avg_accum, stype = internal,
 CREATE AGGREGATE tsql_avg(double precision) (sfunc = float8_accum, stype = double precision[], finalfunc = float8_avg, initcond = '{0,0,0}');
 
 -- Date and time
-CREATE OR REPLACE FUNCTION getdate() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT statement_timestamp()::timestamp $$;
-CREATE OR REPLACE FUNCTION getutcdate() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT statement_timestamp() AT TIME ZONE 'UTC' $$;
+-- GETDATE() is a datetime: 1/300 s steps, kept as the same microseconds that a datetime parameter of
+-- that value is stored as (TdsTypes' decoding), so a row made with GETDATE() matches its own value
+-- in an update's WHERE.
+CREATE OR REPLACE FUNCTION tsql_datetime(t timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$
+SELECT date_trunc('day', t) + ((round(extract(epoch FROM t - date_trunc('day', t)) * 300)::bigint * 10000000 + 150) / 300 / 10) * interval '1 microsecond' $$;
+CREATE OR REPLACE FUNCTION getdate() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT tsql_datetime(statement_timestamp()::timestamp) $$;
+CREATE OR REPLACE FUNCTION getutcdate() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT tsql_datetime((statement_timestamp() AT TIME ZONE 'UTC')::timestamp) $$;
 CREATE OR REPLACE FUNCTION dateadd(part text, n double precision, d timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$
 SELECT CASE part
   WHEN 'year' THEN d + make_interval(years => trunc(n)::int)

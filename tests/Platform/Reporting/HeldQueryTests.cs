@@ -46,6 +46,7 @@ namespace Galsanex.Tests.Platform.Reporting
             var term = Term.App.New(); term.Title = "Fall " + u; term.Code = "F" + u; term.Description = "Fall"; term.TranscriptAbbreviation = "F"; term.SuperTermID = year.SuperTermID; term.BeginDate = "08/20/2026"; term.EndDate = "12/18/2026"; Saved(Term.App.Update(term));
             var program = Program.App.New(); program.Title = "Grade 5 " + u; program.Abbreviation = "G5"; program.Description = "Fifth grade"; program.Order = 5; program.Active = true; Saved(Program.App.Update(program));
             var tjp = TermJoinProgram.App.New(); tjp.TermID = term.TermID; tjp.ProgramID = program.ProgramID; Saved(TermJoinProgram.App.Update(tjp));
+            var credit = CreditType.App.New(); credit.Title = "Standard " + u; credit.Default = true; Saved(CreditType.App.Update(credit));
             var classOf = ClassOf.App.New(); classOf.Title = "Class of " + u; classOf.Description = u; Saved(ClassOf.App.Update(classOf));
             var role = ApplicationRoleType.App.New(); role.ApplicationRoleCode = "STUDENT" + u; role.Title = "Student"; role.Order = 2; role.Active = true; Saved(ApplicationRoleType.App.Update(role));
             var person = Person.App.New(); person.Firstname = "Ada"; person.Lastname = lastname; Saved(Person.App.Update(person));
