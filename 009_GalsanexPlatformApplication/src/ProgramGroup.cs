@@ -40,7 +40,7 @@ namespace Galsanex.Platform.Application
         /// uniqueidentifier, not null, PRIMARY KEY
         /// </code>
         /// </remarks>
-        [PrimaryKey] [NewValue(NewValue.SpecialValue.GUIDEMPTY)] [IsRequired][NiceName("Program Group")] [Sortable][DataField][DoNotEncode]
+        [PrimaryKey] [NewValue(NewValue.SpecialValue.NewGuid)] [IsRequired][NiceName("Program Group")] [Sortable][DataField][DoNotEncode]
         [Hidden]
         [Disabled]
         public Guid ProgramGroupID { get; set; }
