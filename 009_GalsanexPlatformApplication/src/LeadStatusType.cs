@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application {
     [LeadStatusType.CascadingDelete]
     public class LeadStatusType : GalsanexPlatformObject<LeadStatusType, Data.tw_LeadStatusType> {
         [NiceName("Lead Status Type")]
-        [PrimaryKey(), IsRequired, Sortable(), DoNotEncode, Disabled, Hidden, DataField, NewValue(NewValue.SpecialValue.EmptyGuid)]
+        [PrimaryKey(), IsRequired, Sortable(), DoNotEncode, Disabled, Hidden, DataField, NewValue(NewValue.SpecialValue.NewGuid)]
         public Guid LeadStatusTypeID {get;set;}
         [NiceName("Title")]
         [IsRequired, Sortable(), Searchable(), DoNotEncode, DataField, NewValue(""), StringLength(100)]
