@@ -24,7 +24,7 @@ namespace Galsanex.Platform.Application
     public class Tag : GalsanexPlatformObject<Tag, tw_Tag>, IFilterable
     {
         [PrimaryKey]
-        [NewValue(NewValue.SpecialValue.NotUsed)]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
         [IsRequired]
         [NiceName("Tag")]
         [Sortable]
