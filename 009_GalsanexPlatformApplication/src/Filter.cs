@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application
         #region Properties
 
         [PrimaryKey]
-        [NewValue(NewValue.SpecialValue.NsLight_GuidEmptyValue)]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
         [IsRequired]
         [NiceName("Filter")]
         [Sortable]
