@@ -23,7 +23,7 @@ public partial class FeatureModule: GalsanexPlatformObject<FeatureModule,tw_Feat
         
     
 [PrimaryKey()]
-[NewValue(NewValue.SpecialValue.Guid_Empty)]
+[NewValue(NewValue.SpecialValue.NewGuid)]
 [Galsanex.Common.Lib.Application.IsRequired()]
 [Galsanex.Common.Admin.Views.NiceName("Feature Module")]
 [Galsanex.Common.Admin.Views.Sortable()]
