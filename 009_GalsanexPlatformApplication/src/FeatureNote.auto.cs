@@ -23,7 +23,7 @@ public partial class FeatureNote: GalsanexPlatformObject<FeatureNote,tw_FeatureN
         
     
 [PrimaryKey()]
-[NewValue(NewValue.SpecialValue.Guid_Empty)]
+[NewValue(NewValue.SpecialValue.NewGuid)]
 [Galsanex.Common.Lib.Application.IsRequired()]
 [Galsanex.Common.Admin.Views.NiceName("Feature Note")]
 [Galsanex.Common.Admin.Views.Sortable()]
