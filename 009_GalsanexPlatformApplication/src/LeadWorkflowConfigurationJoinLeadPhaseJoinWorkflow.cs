@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
     public partial class LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow : GalsanexPlatformObject<LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow, tw_LeadWorkflowConfigurationJoinLeadPhaseJoinWorkflow>
     {
         [PrimaryKey]
-        [NewValue(NewValue.SpecialValue.GUID_EMPTY)]
+        [NewValue(NewValue.SpecialValue.NewGuid)]
         [IsRequired]
         [NiceName("Lead Workflow Configuration Join Lead Phase Join Workflow")]
         [Sortable]
