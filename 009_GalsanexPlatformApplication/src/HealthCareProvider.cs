@@ -28,7 +28,7 @@ namespace Galsanex.Platform.Application
 		[NiceName("Health Care Provider")]
 		[Sortable]
 		[PrimaryKey]
-		[NewValue(NewValue.SpecialValue.EmptyGuid)]
+		[NewValue(NewValue.SpecialValue.NewGuid)]
 		[IsRequired]
 		[Hidden]
 		[Disabled]
