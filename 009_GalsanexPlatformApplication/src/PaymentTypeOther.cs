@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application {
 		#endregion
 		
 		#region Properties
-		[PrimaryKey, NewValue(NewValue.SpecialValue.DatabaseAssigned)]
+		[PrimaryKey, NewValue(NewValue.SpecialValue.NewGuid)]
 		[IsRequired]
 		[NiceName("Payment Type Other")]
 		[Sortable]
