@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application
 		#region SimpleLogID [pk]
 
 		[PrimaryKey]
-		[NewValue(NewValue.SpecialValue.UseDefaultDataContextValue)]
+		[NewValue(NewValue.SpecialValue.NewGuid)]
 		[IsRequired]
 		[NiceName("Simple Log")]
 		[Sortable]
