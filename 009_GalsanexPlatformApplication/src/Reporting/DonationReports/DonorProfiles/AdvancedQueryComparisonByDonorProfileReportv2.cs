@@ -18,11 +18,21 @@ namespace Galsanex.Platform.Application.Reporting.DonationReports.DonorProfiles
 
         public override string NiceReportTitle { get { return "Advanced Donor Profile Comparison"; } }
 
+        /// <summary>
+        /// No designed layout: one line per field of the derived report's datasource rows.
+        /// </summary>
+        public AdvancedQueryComparisonByDonorProfileReportv2()
+        {
+            ReportNew.PlainDetailLayout.Build(this);
+        }
+
         public override Dictionary<string, string> PropertyNiceNameMap { get { return base.PropertyNiceNameMap ?? new Dictionary<string, string>(); } }
 
         public override Dictionary<string, object> InitialValues { get { return base.InitialValues ?? new Dictionary<string, object>(); } }
 
         public override Dictionary<string, List<PickListItem>> RadioGroups { get { return base.RadioGroups ?? new Dictionary<string, List<PickListItem>>(); } }
+
+        public override Dictionary<string, Type> PropertyPickListMap { get { return base.PropertyPickListMap ?? new Dictionary<string, Type>(); } }
 
         public override LantaDexBuilder GetExportBuilder(object ObjectData)
         {
