@@ -181,6 +181,19 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
                 var categories = ctx.tw_GradebookCategories.Where(x => category_ids.Contains(x.GradebookCategoryID)).ToDictionary(x => x.GradebookCategoryID, x => x);
                 Func<decimal?, decimal, string> percent = (points, total) => points.HasValue && total > 0 ? (points.Value * 100 / total).ToString("0.#") + "%" : null;
                 var second_period = ctx.tw_AssessmentPeriods.Where(x => x.AssessmentPeriodID == Parameters.SecondAssessmentPeriodID).Select(x => x.tw_AssessmentPeriodType.Title).FirstOrDefault();
+                // The students' active guardians' default addresses that receive mail, first guardian first, for the
+                // mailing labels: the household's salutation (or the guardian's name) and the address.
+                var student_ids = reports.Select(x => x.StudentID).ToList();
+                var households = (from st in ctx.tw_Students
+                                  where student_ids.Contains(st.StudentID)
+                                  from g in ctx.tw_Guardians
+                                  where g.GuardianOfPersonID == st.PersonID && g.Active
+                                  from aj in ctx.tw_AddressJoins
+                                  where aj.ParentID == g.PersonID && aj.Default && aj.ReceiveMail
+                                  orderby g.Order
+                                  select new { st.StudentID, aj.tw_Address, g.tw_Person.Firstname, g.tw_Person.Lastname }).ToList();
+                var company_country = ClientSettings.CompanyCountry.GetValue();
+                var countries = WorldCountry.GetCountriesAsDictionary();
                 var number = 0;
                 foreach (var report in reports)
                 {
@@ -195,6 +208,14 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
                     report.SchoolAddressCityState = string.Format("{0}, {1}", city, state);
                     report.SchoolAddressCityStateZip = string.Format("{0}, {1} {2}", city, state, zip);
                     report.SchoolAddressFull = report.SchoolAddress;
+                    var household = households.FirstOrDefault(x => x.StudentID == report.StudentID);
+                    if (household != null)
+                    {
+                        var salutation = Address.App.GetAddressSalutation(household.tw_Address.AddressID);
+                        report.ParentSalutation = string.IsNullOrEmpty(salutation) ? (household.Firstname + " " + household.Lastname).Trim() : salutation;
+                        report.ParentAddress = AddressHelper.MakeAddressForReport(household.tw_Address.Address1, household.tw_Address.Address2, household.tw_Address.City, household.tw_Address.Region,
+                            household.tw_Address.PostalCode, household.tw_Address.CountryCode, company_country, countries);
+                    }
                     // No evaluation matrices are read here (the items' Matrices stay null), so there are no matrix scales.
                     report.Scales = new List<EvaluationMatrixScale.Full>();
                     report.AttendanceSummary = string.IsNullOrEmpty(Parameters.ShowAttendance) ? null : Attendance.ByProgramQuery.GenerateAttendanceSummaryForTerm(report.StudentID, report.TermID, true);
