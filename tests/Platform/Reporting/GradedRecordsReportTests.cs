@@ -107,7 +107,8 @@ namespace Galsanex.Tests.Platform.Reporting
                 Program = new { ProgramID = program }
             });
             Add("CreditTypeView", "CreditTypeID", new { Title = "Standard " + Stamp, Default = true });
-            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Grace", Lastname = "Hopper " + Stamp }) });
+            var studentPerson = Add("PersonView", "PersonID", new { Firstname = "Grace", Lastname = "Hopper " + Stamp });
+            var student = Add("StudentView", "StudentID", new { PersonID = studentPerson });
             var admission = List(Action("AdmissionView", "NEW", new { })).First();
             foreach (var f in new Dictionary<string, object> { { "StudentID", student }, { "AdmittedTermID", term }, { "AdmittedProgramID", program }, { "ClassOfID", Add("ClassOfView", "ClassOfID", new { Title = "Class of " + Stamp }) }, { "AlsoEnroll", true } })
                 admission[f.Key] = f.Value;
@@ -129,6 +130,21 @@ namespace Galsanex.Tests.Platform.Reporting
             var transcript = Print(typeof(TranscriptsReport), new { AdmissionID = admission["AdmissionID"] });
             Assert.Contains("Detailed Transcript for: Grace Hopper " + Stamp, transcript);
             Assert.True(transcript.IndexOf("Analytical Engines " + Stamp) > 0 && transcript.Contains("4.000"), transcript);
+
+            // A guardian with a mailing address, through the guardian and address screens: the mailing labels print them.
+            var guardian = Add("PersonView", "PersonID", new { Firstname = "Walter", Lastname = "Hopper " + Stamp });
+            Add("GuardianView", "GuardianID", new { PersonID = guardian, GuardianOfPersonID = studentPerson, LegalGuardian = true, Active = true,
+                ApplicationRoleTypeID = Add("ApplicationRoleTypeView", "ApplicationRoleTypeID", new { Title = "Parent " + Stamp, ApplicationRoleCode = "P" + Stamp, Active = true }) });
+            var address = Add("AddressView", "AddressID", new { Address1 = Stamp + " Harbor Road", City = "Arlington", Region = "VA", PostalCode = "22201", CountryCode = "US" });
+            var join = List(Action("AddressJoinView", "NEW", new { })).First();
+            foreach (var f in new Dictionary<string, object> { { "ParentID", guardian }, { "ParentSystemClassID", 10 }, { "AddressID", address }, { "Default", true }, { "ReceiveMail", true } }) join[f.Key] = f.Value;
+            // The address screen's save (UpdateWithCreateAddress), from a request with the client's address, which the join's activity log keeps.
+            var joined = AsAdmin(new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter())),
+                () => AddressJoin.App.UpdateWithCreateAddress(new Guid((string)join["AddressJoinID"]), new ParameterDictionary(join)));
+            Assert.True(joined.WasSuccessful, string.Join("; ", joined.GetItems().Select(x => x.PropertyCode + ": " + x.Message)));
+            var labels = Print(typeof(EndOfSemesterMailingLabelsReport), new { TermID = term, ProgramID = program, AssessmentPeriodID = period });
+            Assert.Contains("Walter Hopper " + Stamp, labels);
+            Assert.Contains(Stamp + " Harbor Road", labels);
         }
 
         [Fact]
@@ -163,6 +179,10 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.Contains("Mary Somerville " + Stamp, receipt);
             Assert.Contains("2026-11-20", receipt);
             Assert.Contains("500.00", receipt);
+
+            // The SYBUNT report's chooser gets its parameters (its years pick from past years).
+            var grid = List(Action("DevExpressReportParameters", "GRID", new { ReportType = typeof(Galsanex.Platform.Application.Reporting.DonationReports.DonorProfiles.DonorProfilesSYBUNTReportv2).FullName }));
+            Assert.Contains(grid, x => (string)x["Key"] == "DonatedOnSomeYear" && x["PickListItems"] != null);
         }
     }
 }
