@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application
     [PaymentTypeAdjustment.CascadingDelete]
     public class PaymentTypeAdjustment : GalsanexPlatformObject<PaymentTypeAdjustment, Galsanex.Platform.Application.Data.tw_PaymentTypeAdjustment>
     {
-        [PrimaryKey, NewValue(NewValue.SpecialValue.Guid_Empty), IsRequired]
+        [PrimaryKey, NewValue(NewValue.SpecialValue.NewGuid), IsRequired]
         [NiceName("Payment Type Adjustment"), Sortable, DataField, DoNotEncode, Hidden, Disabled]
         public System.Guid PaymentTypeAdjustmentID  { get; set; }
 

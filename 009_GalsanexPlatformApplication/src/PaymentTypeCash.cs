@@ -15,7 +15,7 @@ namespace Galsanex.Platform.Application
     [PaymentTypeCash.CascadingDelete]
     public class PaymentTypeCash : GalsanexPlatformObject<PaymentTypeCash, Galsanex.Platform.Application.Data.tw_PaymentTypeCash>
     {
-        [PrimaryKey, NewValue(NewValue.SpecialValue.Guid_Empty), IsRequired]
+        [PrimaryKey, NewValue(NewValue.SpecialValue.NewGuid), IsRequired]
         [NiceName("Payment Type Cash"), Sortable, DataField, DoNotEncode, Hidden, Disabled]
         public System.Guid PaymentTypeCashID  { get; set; }
 
