@@ -330,7 +330,7 @@ namespace Galsanex.Platform.Application.Views
                 
                 config.Label.Text = "Add User to Person";
                 config.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForPersonTemplate"));
-                config.Items.ReplaceBy(x => x.PropertyName == "UserID", new FieldSetConfiguration{ Label = LabelConfiguration.TextOnly("Find an existing User or create a new one..."), Layout=FieldSetLayout.Simple, Items = { FieldConfiguration.Auto("UserID").WithSize(SizeConfiguration.Anchor95) } });
+                config.Items.ReplaceBy(x => x.PropertyName == "UserID", new FieldSetConfiguration{ Label = LabelConfiguration.TextOnly("Find an existing User or create a new one..."), Layout=FieldSetLayout.Simple, Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("UserID").WithSize(SizeConfiguration.Anchor95) } });
                 config.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
                 config.TopToolbar.SetEnter("SaveNewAndNew");
                 
@@ -419,7 +419,7 @@ namespace Galsanex.Platform.Application.Views
                 fields.Add(new TabConfiguration() {
 
                     Size = SizeConfiguration.Anchor95AndHeight(400),
-                    Items = { SubviewConfiguration.SimpleAsFit("Belongs to Distribution Lists", typeof(DistributionListJoinUserView), "FORUSER"),
+                    Items = new List<LayoutFieldConfiguration> { SubviewConfiguration.SimpleAsFit("Belongs to Distribution Lists", typeof(DistributionListJoinUserView), "FORUSER"),
                            SubviewConfiguration.SimpleAsFit("Email Accounts in this User", typeof(UserJoinEmailAccountView), "FORUSER"),
                            SubviewConfiguration.SimpleAsFit("Activity Logs", typeof(ActivityLogView), "FORUSER"),
                            SubviewConfiguration.SimpleAsFit("Import Logs", typeof(ImportLogView), "FORUSER"),

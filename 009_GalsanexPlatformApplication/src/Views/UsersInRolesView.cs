@@ -52,7 +52,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     Command = "GRIDFORUSER",
                     LayoutCommand = "GRIDFORUSERFORM",
-                    OperatingOnTypes = { typeof(UsersInRolesView) },
+                    OperatingOnTypes = new List<Type> { typeof(UsersInRolesView) },
                     Mask = "Loading...",
                     Method = MethodConfiguration.LambdaMethod(
                         p =>
@@ -210,10 +210,10 @@ namespace Galsanex.Platform.Application.Views
                 return new FormConfiguration
                 {
                     LayoutCommand = "BIGSISROLESUMMARYFORM",
-                    DataFields = { "UserDatas" },
+                    DataFields = new List<string> { "UserDatas" },
                     Label = LabelConfiguration.TextOnly("JalmeVo User's Role Summary"),
-                    TopToolbar = { ToolbarItemConfiguration.Action("Close") },
-                    Items =
+                    TopToolbar = new List<ToolbarItemConfiguration> { ToolbarItemConfiguration.Action("Close") },
+                    Items = new List<LayoutFieldConfiguration>
                     {
                         FieldConfiguration.TemplateField(
 @"<table class=""table tw-jalmevo-role-summary-table"">
@@ -274,14 +274,14 @@ namespace Galsanex.Platform.Application.Views
                     LayoutCommand = "GRIDFORUSERFORM",
                     Label = LabelConfiguration.TextOnly("Roles"),
                     ListenForDataChanges = true,
-                    DataFields = { "ProviderUserKey", "RoleName", "InRole" },
+                    DataFields = new List<string> { "ProviderUserKey", "RoleName", "InRole" },
                     Unstyled = true,
                     CssClass = "tw-users-in-roles-view",
-                    Items =
+                    Items = new List<LayoutFieldConfiguration>
                     { new InlineListConfiguration
                     {
                         // Each row is a tick box and a role label, splitting the width 20 to 80.
-                        Items =
+                        Items = new List<LayoutFieldConfiguration>
                         {
                             ContainerConfiguration.Horizontal(SizeConfiguration.Anchor95,
                                 new List<LayoutFieldConfiguration>
