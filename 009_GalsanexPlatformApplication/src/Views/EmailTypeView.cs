@@ -169,8 +169,8 @@ namespace Galsanex.Platform.Application.Views
 		{
 			get
 			{
-				// This starts from the base class's new-form list, not the override below.
-				var array = base.NewFormAdditionalDataFields;
+				// Starts from the new form's extra fields (the key), as the other type views do.
+				var array = NewFormAdditionalDataFields;
 
 				var list = array.ToList();
 				// Each audit field is added only if absent, so none appears twice whatever the
