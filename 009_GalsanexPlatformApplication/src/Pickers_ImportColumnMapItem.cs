@@ -33,7 +33,8 @@ namespace Galsanex.Platform.Application
 
             List<PickListItem> results = new List<PickListItem>();
             string search = queryParameters.GetValueOr<string>("Search", null);
-            var availableColumnNames = ImportType.App.GetColumnsFor(inputTypeCode);
+            // An import type without a column list (or none given) offers no names.
+            var availableColumnNames = ImportType.App.GetColumnsFor(inputTypeCode) ?? new List<string>();
 
             // A missing or empty search keeps every name.
             if (!string.IsNullOrEmpty(search))
