@@ -323,6 +323,8 @@ namespace Galsanex.Common.Admin.Views
 		Static,
 		/// <remarks/>
 		Dynamic,
+		// Items that follow another field (DynamicPropertyName), so asked for when that field changes.
+		Alter = Dynamic,
 		/// <remarks/>
 		JIT,
 		/// <remarks/>
@@ -336,7 +338,7 @@ namespace Galsanex.Common.Admin.Views
 		SingleSelect = Static, Fixed = Static, ConfigOverride = Static, DisplayOnly = Static, Picker = Static, Default = Static,
 		Selector = Static, ListOnly = Static, OfflineSearchFromEmpty = Static, PickOnly = Static, ComboBox = Static, ChangeGridView = Static,
 		NoSearchNotFreeForm = Static, DropDownList = Static, OnlyExisting = Static, SingleSelectEditable = Static, Free = Static, ChangeOnly = Static,
-		Inline = Static, LimitItems = Static, Alter = Static, OpenText = Static, QuickAdd = Static, New = Static,
+		Inline = Static, LimitItems = Static, OpenText = Static, QuickAdd = Static, New = Static,
 		OneClick = Static, ID = Static, E = Static, ReadWrite = Static, DropWithHidden = Static, AddLink = Static,
 		DISPLAY = Static, ForeignKeyIntKey = Static, GetText = Static, SelectOne = Static, ForeignKeyReadOnlyIfNotNew = Static, Linq = Static,
 		Display = Static, ForeignKeyCheck = Static, Admin = Static, Create = Static, ManyToOne = Static, Key = Static,
