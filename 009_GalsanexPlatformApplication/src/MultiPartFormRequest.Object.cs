@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
         [Hidden]
         public Guid MultiPartFormRequestID { get; set; }
 
-        [ForeignKey(typeof(MultiPartFormInstance), "Title", "MultiPartFormInstanceTitle", "Form")]
+        [ForeignKey(typeof(MultiPartFormInstance), "Description", "MultiPartFormInstanceTitle", "Form")]
         [IsRequired]
         [NiceName("Form")]
         [DataField]
