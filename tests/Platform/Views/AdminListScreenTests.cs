@@ -35,11 +35,12 @@ namespace Galsanex.Tests.Platform.Views
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
 
-        static Dictionary<string, object> Action(string view, string command, object parameters)
+        static Dictionary<string, object> Action(string view, string command, object parameters, object modifiers = null)
         {
             var json = new JavaScriptSerializer();
             var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
-                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters))
+                      + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(modifiers)));
             // A worker request, so the request has the address that a donation's activity log keeps.
             var output = new StringWriter();
             var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", query, output));
@@ -50,6 +51,21 @@ namespace Galsanex.Tests.Platform.Views
             var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
             Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
             return result;
+        }
+
+        /// <summary>The view request a menu entry sends first (the view's layouts, states and picklists), as its text.</summary>
+        static string View(string view)
+        {
+            var json = new JavaScriptSerializer();
+            var output = new StringWriter();
+            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx",
+                "view=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application" })), output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            Assert.DoesNotContain("\"Failure\":true", output.ToString());
+            return output.ToString();
         }
 
         static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
@@ -90,6 +106,56 @@ namespace Galsanex.Tests.Platform.Views
 
             var found = Galsanex.Platform.Application.Person.App.FindPeople(new Galsanex.Platform.Application.Person.App.FindPerson { Firstname = "Grace", Lastname = stamp });
             Assert.Equal(person, found.Single().PersonID.ToString());
+        }
+
+        [Fact]
+        public void TheUserScreensOpen()
+        {
+            foreach (var view in new[] { "UsersInRolesView", "MembershipUserView", "UserView" }) View(view);
+            Assert.True(Action("UsersInRolesView", "BIGSISROLESUMMARY", new { }).ContainsKey("List"));
+            Assert.Contains(Rows(Action("MembershipUserView", "GRID", new { }, new { Start = 0, Limit = 100 })), r => (string)r["UserName"] == "admin");
+            Assert.NotEmpty(Rows(Action("UserView", "GRID", new { })));
+        }
+
+        [Fact]
+        public void TheEmailTypesAndImportColumnMapScreensOpen()
+        {
+            View("EmailTypeView");
+            View("ImportColumnMapView");
+            Assert.True(Action("EmailTypeView", "GRID", new { }).ContainsKey("List"));
+        }
+
+        [Fact]
+        public void TheSubmittedFormsGridsList()
+        {
+            foreach (var view in new[] { "MPFEnrollmentBatchRequestView", "MPFPeopleBatchRequestView", "MultiPartFormRequestView" })
+                Assert.True(Action(view, "GRID", new { }).ContainsKey("List"));
+        }
+
+        [Fact]
+        public void AssessmentAveragingOpensBeforeAnAcademicYearIsChosen()
+        {
+            Assert.Contains("TermsInSuperTermPickList", View("AssessmentAveragingUtilityView"));
+        }
+
+        [Fact]
+        public void AMembershipUserIsAddedChangedAndDeleted()
+        {
+            var name = "member" + DateTime.Now.Ticks;
+            var refused = Validations(Action("MembershipUserView", "SAVENEW", new { UserName = "", Password = "Pass-1234", PasswordConfirm = "Pass-1234" }));
+            Assert.False((bool)refused["WasSuccessful"]);
+
+            Assert.True((bool)Validations(Action("MembershipUserView", "SAVENEW", new { UserName = name, Password = "Pass-1234", PasswordConfirm = "Pass-1234" }))["WasSuccessful"]);
+            var key = (string)Rows(Action("MembershipUserView", "GRID", new { }, new { Start = 0, Limit = 100 })).Single(r => (string)r["UserName"] == name)["ProviderUserKey"];
+
+            Action("MembershipUserView", "LOCKOUT", new { ProviderUserKey = key });
+            Assert.True((bool)Rows(Action("MembershipUserView", "EDIT", new { ProviderUserKey = key })).Single()["LockedOut"]);
+            Action("MembershipUserView", "SAVE", new { ProviderUserKey = key, Roles = new[] { new { RoleName = "Galsanex Administrator", InRole = true } } });
+            Assert.True((bool)Rows(Action("UsersInRolesView", "GRIDFORUSER", new { ProviderUserKey = key })).Single(r => (string)r["RoleName"] == "Galsanex Administrator")["InRole"]);
+
+            // The screen has no delete: Manage Users' Delete removes the membership user.
+            Action("UnifiedUserView", "DELETE", new { UserID = key, Confirmed = true });
+            Assert.DoesNotContain(Rows(Action("MembershipUserView", "GRID", new { }, new { Start = 0, Limit = 100 })), r => (string)r["UserName"] == name);
         }
     }
 }
