@@ -155,5 +155,13 @@ namespace Galsanex.Tests.Platform.Forms
                 Settings(accountBefore, urlBefore);
             }
         }
+
+        [Fact]
+        public void ResetSuccessPageGivesItsLinkUnderTheNameTheFormReads()
+        {
+            // RESETPASSWORDSUCCESSFORM's template reads {{AdminLink}}.
+            string success = Post(typeof(MyAccountView), "RESETPASSWORDSUCCESS", "{\"Location\":\"/portal\"}");
+            Assert.True(success.Contains("\"AdminLink\":\"\\u003cahref=\\u0027/portal\\u0027\\u003e"), success);
+        }
     }
 }
