@@ -33,12 +33,13 @@ namespace Galsanex.Common.Lib
         /// <summary>
         /// Sends a request that came in under another host name on to the same address on the
         /// client's own domain (the CLIENT's "jalmevo.client.domain" setting); with no domain set
-        /// the request goes on as it is.
+        /// the request goes on as it is. "client_domain_not_set" is what ClientSettingView's SAVE
+        /// stores when no domain is given, so it counts as no domain.
         /// </summary>
         public static void TryRedirect(System.Web.HttpRequest request, System.Web.HttpResponse response)
         {
             var domain = Setting("jalmevo.client.domain");
-            if (string.IsNullOrEmpty(domain) || string.Equals(request.Url.Host, domain, StringComparison.OrdinalIgnoreCase)) return;
+            if (string.IsNullOrEmpty(domain) || domain == "client_domain_not_set" || string.Equals(request.Url.Host, domain, StringComparison.OrdinalIgnoreCase)) return;
             response.Redirect(new UriBuilder(request.Url) { Host = domain }.Uri.ToString(), true);
         }
 

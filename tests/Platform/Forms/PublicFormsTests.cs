@@ -214,5 +214,23 @@ namespace Galsanex.Tests.Platform.Forms
             Assert.True(declined.Contains("\"PropertyCode\":\"CardNumber\",\"Message\":\"Thistransactionhasbeendeclined.\""), declined);
             Assert.Null(Donation.App.Get(donationID));
         }
+
+        [Fact]
+        public void PublicPageStaysWhereItIsWhileTheClientDomainIsNotSet()
+        {
+            // What the client settings screen's SAVE stores when no client domain is given.
+            Galsanex.Tests.Platform.Settings.TestSettingStore.Stored = new System.Collections.Generic.Dictionary<string, string> { { "CLIENT/jalmevo.client.domain", "client_domain_not_set" } };
+            try
+            {
+                var response = new HttpResponse(new StringWriter());
+                Galsanex.Common.Lib.ClientSettings.TryRedirect(new HttpRequest("", "http://localhost/forms/account/register/", ""), response);
+                Assert.Null(response.RedirectLocation);
+                Assert.Equal(200, response.StatusCode);
+            }
+            finally
+            {
+                Galsanex.Tests.Platform.Settings.TestSettingStore.Stored = null;
+            }
+        }
     }
 }
