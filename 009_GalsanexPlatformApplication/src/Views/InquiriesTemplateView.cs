@@ -4,9 +4,10 @@ namespace Galsanex.Platform.Application.Views
 
     /// <summary>
     /// HTML templates for inquiries: the template view kept to the Inquiry system class. The
-    /// inquiry template picklist opens it as its finder.
+    /// inquiry template picklist opens it as its finder, under the NEWINTRO/EDITINTRO and
+    /// NEWSUCCESS/EDITSUCCESS states that MultiPartFormsTemplateView holds.
     /// </summary>
-    public class InquiriesTemplateView : TemplateView
+    public class InquiriesTemplateView : MultiPartFormsTemplateView
     {
         public override int? TemplateSystemClassID => new Inquiry().GetSystemClassId();
 
