@@ -331,7 +331,7 @@ namespace Galsanex.Common.Admin.Views
 		Dropdown = Static, DropDown = Static, Select = Static, Single = Static, Combo = Static, Local = Static,
 		Required = Static, RecordToPicklist = Static, Editable = Static, Simple = Static, List = Static, Edit = Static,
 		ReadOnly = Static, SelectList = Static, UserPickable = Static, ForeignKey = Static, SelectIdOnly = Static, ListAndEdit = Static,
-		Readonly = Static, Normal = Static, SelectOnly = Static, Strict = Static, ByID = Static, Optional = Static,
+		Readonly = Static, Normal = Static, SelectOnly = Static, Strict = Static, ByID = Static,
 		Selectable = Static, Read = Static, Picklist = Static, PrimaryKey = Static, Override = Static, ForEdit = Static,
 		SingleSelect = Static, Fixed = Static, ConfigOverride = Static, DisplayOnly = Static, Picker = Static, Default = Static,
 		Selector = Static, ListOnly = Static, OfflineSearchFromEmpty = Static, PickOnly = Static, ComboBox = Static, ChangeGridView = Static,
@@ -366,7 +366,7 @@ namespace Galsanex.Common.Admin.Views
 		NonSortableNonSearchableNonMultipleGrid = Static, MapToCorrespondingReferenceProperty = Static, ValueIsTextNotID = Static, Named = Static, PickList = Static, Many_To_One = Static,
 		Object = Static, CreateOnRead = Static, DROPDOWNLIST = Static, SingleOption = Static, EditingOnly = Static, ComboDropdown = Static,
 		// Other names callers give the Dynamic mode.
-		DynamicPostback = Dynamic, GridAwareAutoFilter = Dynamic, Master = Dynamic, AjaxWithDynamicProperty = Dynamic, DynamicList = Dynamic, Dependent = Dynamic,
+		Optional = Dynamic, DynamicPostback = Dynamic, GridAwareAutoFilter = Dynamic, Master = Dynamic, AjaxWithDynamicProperty = Dynamic, DynamicList = Dynamic, Dependent = Dynamic,
 		Tree = Dynamic, PropertyFilter = Dynamic, DataDependent = Dynamic, FilterResults = Dynamic, Hierarchy = Dynamic, Linked = Dynamic,
 		OnlyShowRelatedItemsMode = Dynamic, LinkedDynamic = Dynamic, PostBack = Dynamic, DynamicProperty = Dynamic, DynamicFilter = Dynamic, Mastered = Dynamic,
 		FilterOnly = Dynamic, Negotiated = Dynamic, HiddenFilterable = Dynamic, Cascade = Dynamic, OnlyShowForeignKeyAfterRetrievingForDisplay = Dynamic, Relational = Dynamic,
