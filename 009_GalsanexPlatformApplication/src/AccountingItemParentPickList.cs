@@ -11,7 +11,7 @@ namespace Galsanex.Platform.Application
         public override List<PickListItem> GetItems(Object key)
         {
             List<PickListItem> result = new List<PickListItem>();
-            ParameterDictionary queryParms = key as ParameterDictionary;
+            ParameterDictionary queryParms = key as ParameterDictionary ?? new ParameterDictionary();
             string InvoiceLineItemType = queryParms.GetValueOr<string>("InvoiceLineItemType", null);
             List<AccountingItem.Full> allAccountingItems;
             if (!String.IsNullOrEmpty(InvoiceLineItemType))
