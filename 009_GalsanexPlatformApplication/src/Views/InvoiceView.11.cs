@@ -41,7 +41,7 @@ namespace Galsanex.Platform.Application.Views
                         // Replace strips every "/admin/" in the setting, not only a trailing one.
                         // That way the logo path, which starts with a slash, is appended to the
                         // site root and not to the admin path.
-                        String adminUrl = ClientSettingBase<String, AdminUrl>.GetValue().Replace("/admin/", "");
+                        String adminUrl = (ClientSettingBase<String, AdminUrl>.GetValue() ?? "").Replace("/admin/", "");
                         _invoice_header_template = "\r\n" +
                             "                                        <section class=\"tw-invoice-row\">\r\n" +
                             "                                            <div class=\"tw-invoice-column-one\"><img src='" + adminUrl + "/client-assets/images/logos/logo-admin-wide-sm.png' /></div>\r\n" +
