@@ -43,6 +43,7 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
         inst.view = view;
         inst.state = $tw.findState(view, stateCommand);
         inst.layout = $tw.findLayout(view, inst.state.LayoutCommand) || {};
+        if (inst.state.IncludeQueryString) inst.params = $.extend($tw.query(), inst.params);
         if (inst.window && inst.layout.Label) inst.window.title(inst.layout.Label.Text);
         return $tw.reload(inst);
     }, function (r) {
@@ -89,6 +90,7 @@ $tw.gather = function (inst) {
         var name = f.attr('data-prop');
         if (seen[name] && !f.is(':visible')) return;
         seen[name] = true;
+        if (f.is(':file')) return;
         if (f.is(':radio')) { if (f.is(':checked')) values[name] = f.val(); }
         else if (f.is(':checkbox')) values[name] = f.is(':checked');
         else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
@@ -120,7 +122,9 @@ $tw.invoke = function (inst, name) {
         params.Confirmed = true;
     }
     $tw.showMessages(inst, [$tw.escape(a.Mask || 'Please wait...')], true);
-    $tw.runAction(viewName, a.Command, params, a.SendModifiers ? inst.modifiers : null).then(function (r) {
+    if (a.IncludeQueryStringAsPropertyName) params[a.IncludeQueryStringAsPropertyName] = $tw.query();
+    var files = inst.el.find('input[type=file][data-prop]').map(function () { return this.files && this.files[0] ? { name: $(this).attr('data-prop'), file: this.files[0] } : null; }).get();
+    $tw.runAction(viewName, a.Command, params, a.SendModifiers ? inst.modifiers : null, files).then(function (r) {
         var msgs = $tw.messagesOf(r);
         inst.el.find('.tw-invalid').removeClass('tw-invalid');
         if (msgs.length) {

@@ -116,6 +116,14 @@ $tw.dateText = function (v) {
     return v ? String(v).substring(0, 10) : '';
 };
 
+/* A time as the serializer writes it (a date, or hh:mm:ss) to hh:mm. */
+$tw.timeText = function (v) {
+    var m = /Date\((-?\d+)\)/.exec(v || '');
+    if (m) { var d = new Date(+m[1]); return ('0' + d.getHours()).slice(-2) + ':' + ('0' + d.getMinutes()).slice(-2); }
+    m = /(\d{1,2}):(\d{2})/.exec(v || '');
+    return m ? ('0' + m[1]).slice(-2) + ':' + m[2] : '';
+};
+
 $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
     var kind = $tw.fieldKind(item, field), value = inst.record[name];
@@ -150,6 +158,17 @@ $tw.renderField = function (inst, item) {
             return rg;
         case 'picklist': case 'select':
             return $tw.renderPicklist(inst, item, field, ctx, value);
+        case 'captcha':
+            var cap = $tw.tpl('field', 'captcha', ctx);
+            $tw.post({ captcha: true }).then(function (r) {
+                cap.find('.tw-captcha-image').attr('src', 'data:image/jpeg;base64,' + (r.ImageData || ''));
+                cap.find('.tw-captcha-token').val(r.Token || '');
+            });
+            return cap;
+        case 'timefield': case 'timepicker':
+            kind = 'timefield';
+            ctx.Value = $tw.timeText(value);
+            break;
     }
     var el = $tw.tpl('field', $tw.fieldTypes[kind] ? kind : 'textbox', ctx);
     if (a.Disabled || item.Disabled) el.find('.tw-input').prop('disabled', true);

@@ -1,12 +1,13 @@
 /* Galsanex.Framework.jQuery client, requestManager: the requests to GalsanexFramework.ashx.
    view={"View"} gives a view's configuration (kept per page), action={"View","Command"} with
    parameters= and modifiers= runs a state or an action, picklist={"Type"} gives a pick list's items,
-   security={...} signs out. A 402 answer (Login) sends the visitor to the login form and back. */
+   security={...} signs out, captcha= gives a captcha. A 402 answer (Login) sends the visitor to the login form and back. */
 $tw.viewCache = {};
 
 $tw.post = function (fields) {
     var d = $.Deferred();
-    $.ajax({ url: $tw.handler, type: 'POST', data: fields, dataType: 'text' }).always(function (body, status, xhr) {
+    var multipart = window.FormData && fields instanceof FormData;
+    $.ajax({ url: $tw.handler, type: 'POST', data: fields, dataType: 'text', processData: !multipart, contentType: multipart ? false : undefined }).always(function (body, status, xhr) {
         if (status !== 'success') { xhr = body; body = xhr.responseText; }
         var r;
         try { r = JSON.parse(body); } catch (e) { r = { Success: false, Failure: true, FailureMessage: 'The server answered: ' + String(body).substring(0, 300) }; }
@@ -30,10 +31,27 @@ $tw.getView = function (name) {
     return $tw.viewCache[name];
 };
 
-$tw.runAction = function (viewName, command, parameters, modifiers) {
+/* files: [{ name, file }] of a form's file fields; with any, the action goes as multipart. */
+$tw.runAction = function (viewName, command, parameters, modifiers, files) {
     var f = { action: JSON.stringify({ View: viewName, Command: command }), parameters: JSON.stringify(parameters || {}) };
     if (modifiers) f.modifiers = JSON.stringify(modifiers);
+    if (files && files.length) {
+        var fd = new FormData();
+        $.each(f, function (k, v) { fd.append(k, v); });
+        $.each(files, function (i, x) { fd.append(x.name, x.file); });
+        return $tw.post(fd);
+    }
     return $tw.post(f);
+};
+
+/* The page's query string, for states with IncludeQueryString. */
+$tw.query = function () {
+    var q = {};
+    $.each(window.location.search.substring(1).split('&'), function (i, kv) {
+        var m = /^([^=]+)=?(.*)$/.exec(kv);
+        if (m) q[decodeURIComponent(m[1])] = decodeURIComponent(m[2].replace(/\+/g, ' '));
+    });
+    return q;
 };
 
 $tw.getPicklist = function (type, parameters) {
