@@ -4,5 +4,6 @@
 <head runat="server">
 </head>
 <body>
+    <form runat="server"><div class="tw-view" viewname="Galsanex.Platform.Application.Views.FormsPortalView, Galsanex.Platform.Application" state="MAIN"></div></form>
 </body>
 </html>

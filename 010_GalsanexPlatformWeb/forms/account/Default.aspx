@@ -4,5 +4,6 @@
 <head runat="server">
 </head>
 <body>
+    <form runat="server"><div class="tw-view" viewname="Galsanex.Platform.Application.Views.MyAccountView, Galsanex.Platform.Application" state="EDIT"></div></form>
 </body>
 </html>

@@ -2,5 +2,6 @@
 <asp:Content ContentPlaceHolderID="cntTitle" runat="server"><asp:Literal ID="OurTitle" runat="server" /></asp:Content>
 <asp:Content ContentPlaceHolderID="cntPageHeader" runat="server"><asp:Literal ID="OurPageHeader" runat="server" /></asp:Content>
 <asp:Content ContentPlaceHolderID="cntBody" runat="server">
+    <div class="tw-view" viewname="Galsanex.Platform.Application.Views.PublicDonationFormView, Galsanex.Platform.Application" state="MAIN" parameters='{"DonationTemplateID": <%= DonationTemplateDisplay %>}'></div>
     <script type="text/javascript">var DonationTemplateID = <%= DonationTemplateDisplay %>;</script>
 </asp:Content>

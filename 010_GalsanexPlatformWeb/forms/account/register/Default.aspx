@@ -4,5 +4,6 @@
 <head runat="server">
 </head>
 <body>
+    <form runat="server"><div class="tw-view" viewname="Galsanex.Platform.Application.Views.UserSignupFormView, Galsanex.Platform.Application" state="PUBLICWITHID"></div></form>
 </body>
 </html>

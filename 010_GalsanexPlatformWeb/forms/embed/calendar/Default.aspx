@@ -5,6 +5,7 @@
 </head>
 <body>
     <form id="frmJalmeVoEmbeddedForm" runat="server">
+        <div class="tw-view" viewname="Galsanex.Platform.Application.Views.PublicEventCalendarView, Galsanex.Platform.Application" state="CALENDARS"></div>
     </form>
 </body>
 </html>

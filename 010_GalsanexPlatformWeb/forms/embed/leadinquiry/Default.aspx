@@ -5,6 +5,7 @@
 </head>
 <body>
     <form id="frmJalmeVoEmbeddedForm" runat="server">
+        <div class="tw-view" viewname="Galsanex.Platform.Application.Views.PublicLeadInquiryView, Galsanex.Platform.Application" state="NEW"></div>
     </form>
 </body>
 </html>

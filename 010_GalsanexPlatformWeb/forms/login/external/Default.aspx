@@ -5,6 +5,7 @@
 </head>
 <body>
     <form id="JalmeVo_Form" runat="server">
+        <div class="tw-view" viewname="Galsanex.Platform.Application.Views.LoginView, Galsanex.Platform.Application" state="GRID" redirect="<%= Request.Url.PathAndQuery %>"></div>
     </form>
 </body>
 </html>

@@ -6,6 +6,7 @@
 <body>
     <form id="JalmeVo_Form" runat="server">
         <%= GetDisplayName() %>
+        <div class="tw-view" viewname="Galsanex.Platform.Application.Views.LoginView, Galsanex.Platform.Application" state="GRID" redirect="/admin/"></div>
     </form>
 </body>
 </html>

@@ -11,6 +11,7 @@ namespace Galsanex.Platform.Web.forms.account
         protected void Page_Load(object sender, EventArgs e)
         {
             Galsanex.Common.Lib.ClientSettings.TryRedirect(Request, Response); GalsanexScriptManager.Require(ScriptLibraries.MultiSelect);
+            GalsanexScriptManager.Require(ScriptLibraries.GalsanexFramework);
             GalsanexScriptManager.AttachScripts(this.Page);
 
             string meta = Galsanex.Common.Lib.RebrandingConfig.SystemName+" Portal - Integrated Student Information System - " + Galsanex.Common.Lib.RebrandingConfig.MarketingUrl;

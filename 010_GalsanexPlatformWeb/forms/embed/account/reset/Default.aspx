@@ -5,6 +5,7 @@
 </head>
 <body>
     <form id="frmJalmeVoEmbeddedForm" runat="server">
+        <div class="tw-view" viewname="Galsanex.Platform.Application.Views.MyAccountView, Galsanex.Platform.Application" state="RESETPASSWORD"></div>
     </form>
 </body>
 </html>

@@ -5,6 +5,7 @@
 </head>
 <body>
     <form id="frmJalmeVoEmbeddedForm" runat="server">
+        <div class="tw-view" viewname="Galsanex.Platform.Application.Views.UserSignupFormView, Galsanex.Platform.Application" state="PUBLICWITHID"></div>
     </form>
 </body>
 </html>
