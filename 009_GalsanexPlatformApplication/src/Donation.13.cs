@@ -448,7 +448,7 @@ namespace Galsanex.Platform.Application
                     var donationAppeals = App.search_query(ctx, null)
                         .Where(x => x.Active && x.IsPublic)
                         .Where(x => DonationCampaignID == null || x.DonationCampaignID == DonationCampaignID)
-                        .OrderByDescending(x => string.IsNullOrWhiteSpace(x.Title))
+                        .OrderByDescending(x => x.Title == null || x.Title.Trim() == "")
                         .ThenBy(x => x.Title)
                         .ToList();
 
