@@ -1589,7 +1589,7 @@ namespace Galsanex.Platform.Application.Views
                     var result = new StateConfiguration();
                     result.Command = "BYACTIVITYTYPE";
                     result.LayoutCommand = "BYACTIVITYTYPEFORM";
-                    result.Method = MethodConfiguration.MethodInvoke(typeof(ActivityType.App), "GetShapeForVolunteerEvent");
+                    result.Method = MethodConfiguration.MethodInvoke(typeof(ActivityType.App).GetMethods().First(m => m.Name == "GetShapeForVolunteerEvent" && m.GetParameters().Length > 1));
                     return result;
                 }
             }
