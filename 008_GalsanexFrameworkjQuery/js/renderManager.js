@@ -136,6 +136,8 @@ $tw.renderField = function (inst, item) {
             return name ? $tw.actionButton(inst, name, item.Label) : null;
         case 'logout':
             return $tw.tpl('field', 'logout', {}).on('click', function () { $tw.logout().then(function () { window.location.reload(); }); });
+        case 'login':
+            return $tw.tpl('field', 'login', {}).attr('href', '/forms/login/?redirect=' + encodeURIComponent(window.location.pathname + window.location.search));
         case 'template':
             var t = item.UseDataAsTemplate ? inst.record[item.Template] :
                 inst.view.Templates && inst.view.Templates[item.Template] != null ? inst.view.Templates[item.Template] : item.Template;
@@ -184,14 +186,24 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(x.Text)); });
         if (value != null) sel.val(String(value));
     }
+    /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */
+    var dyn = p.DynamicPropertyName, ev = 'change.twdyn' + (item.PropertyName || '');
+    function load() {
+        var params = $.extend({}, inst.params), src = inst.el.find('[data-prop="' + dyn + '"]');
+        if (dyn) params[dyn] = src.length ? (src.is(':radio') ? src.filter(':checked').val() : src.val()) : inst.record[dyn];
+        $tw.getPicklist(p.PicklistName, params).then(fill);
+    }
     if (conf.Items && conf.Items.length) fill(conf.Items);
-    else if (p.PicklistName) $tw.getPicklist(p.PicklistName, inst.params).then(fill);
+    else if (p.PicklistName) {
+        load();
+        if (dyn) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
+    }
     return el;
 };
 
 /* A view inside a layout: launched with its state, given the record it sits in as parameters. */
 $tw.renderSubview = function (inst, item) {
-    var el = $('<div class="tw-subview"></div>');
+    var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
     $tw.launch(el, item.ViewName, item.StateCommand, $tw.scalars($.extend({}, inst.params, inst.record)), { opener: inst, label: $tw.labelOf(item) });
     return el;
 };
