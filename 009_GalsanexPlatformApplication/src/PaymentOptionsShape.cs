@@ -16,7 +16,16 @@ namespace Galsanex.Platform.Application
         public bool UseAccountCredit { get; set; }
         public decimal CreditToUseAmount { get; set; }
 
-        public string PaymentMode { get; set; }
+        /// <summary>
+        /// Unset, it follows OnlinePaymentType as the payment forms' reaction sets it: a card, eCheck
+        /// or saved method is "AuthorizeNet" (the public online-only form sends only OnlinePaymentType).
+        /// </summary>
+        public string PaymentMode
+        {
+            get { return _PaymentMode ?? (OnlinePaymentType == "Credit Card" || OnlinePaymentType == "eCheck" || OnlinePaymentType == "Saved Payment Method" ? "AuthorizeNet" : null); }
+            set { _PaymentMode = value; }
+        }
+        string _PaymentMode;
         public string OfflinePaymentType { get; set; }
         public string OnlinePaymentType { get; set; }
 
