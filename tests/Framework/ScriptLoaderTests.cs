@@ -28,6 +28,11 @@ namespace Galsanex.Tests.Framework
                 "fieldTypes.textbox", "fieldTypes.password", "fieldTypes.button", "fieldTypes.template", "fieldTypes.logout" })
                 Assert.Contains("$tw." + type + ".tpl = '<", bundle);
             Assert.Contains("data-prop=\"{{Name}}\"", bundle);
+
+            // The public forms' own field kinds: the donation form's captcha and sign-in link, the
+            // reference request's file, a time of day.
+            foreach (var type in new[] { "captcha", "fileupload", "timefield", "login" })
+                Assert.Contains("$tw.fieldTypes." + type + ".tpl = '<", bundle);
         }
     }
 }
