@@ -129,6 +129,7 @@ $tw.invoke = function (inst, name) {
     $tw.showMessages(inst, [$tw.escape(a.Mask || 'Please wait...')], true);
     if (a.IncludeQueryStringAsPropertyName) params[a.IncludeQueryStringAsPropertyName] = $tw.query();
     var files = inst.el.find('input[type=file][data-prop]').map(function () { return this.files && this.files[0] ? { name: $(this).attr('data-prop'), file: this.files[0] } : null; }).get();
+    inst = inst.owner || inst;
     $tw.runAction(viewName, a.Command, params, a.SendModifiers ? inst.modifiers : null, files).then(function (r) {
         var msgs = $tw.messagesOf(r);
         inst.el.find('.tw-invalid').removeClass('tw-invalid');

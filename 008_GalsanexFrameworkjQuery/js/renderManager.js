@@ -84,6 +84,8 @@ $tw.renderItem = function (inst, item) {
 $tw.renderContainer = function (inst, item) {
     var kind = item.ContainerType, title = $tw.labelOf(item);
     if (kind === 'tabs') return $tw.renderTabs(inst, item);
+    if (kind === 'boxform') kind = 'fieldset';
+    title = $tw.fill(title, inst.record);
     var el = $tw.tpl('container', $tw.containerTypes[kind] ? kind : 'container', { Title: title });
     var into = el.find('.tw-items').addBack('.tw-items').first();
     if (kind === 'menu') {
@@ -231,11 +233,14 @@ $tw.renderGrid = function (inst, item) {
     return el;
 };
 
+/* A list: its items once a row (the view's rows, or the record's list that PropertyName names); each
+   row is a form of its own, so a button in it runs with that row's values and reloads the view. */
 $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>');
-    $.each(inst.data || [], function (i, row) {
-        var sub = $.extend({}, inst, { record: row });
-        var part = $('<div class="tw-list-item"></div>').appendTo(el);
+    $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
+        var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst });
+        part.data('tw-inst', sub);
         $tw.renderItems(sub, item.Items || [], part);
     });
     return el;
