@@ -34,6 +34,9 @@ namespace Galsanex.Common.Lib
                 // count as no value.
                 if (from is string && (string)from == "null") from = null;
                 if (from is DBNull) from = null;
+                // A value that already is of the target type (a ParameterDictionary for a
+                // Dictionary<string, object>) goes through as it is.
+                if (from != null && !(from is string) && ToType.IsInstanceOfType(from)) return from;
                 if (ToType != typeof(string) && from != null && from.GetType() == typeof(string) && (string)from == "") from = null;
                 
                 if (from == null)
