@@ -125,7 +125,7 @@ namespace Galsanex.Platform.Application.Views
                                 Expired = false,
                                 ShowUrls = true,
                                 ShowLogout = true,
-                                Message = $"You are already logged in as <b>{currentUser}</b>. <br/><br/>",
+                                AlreadyMessage = $"You are already logged in as <b>{currentUser}</b>. <br/><br/>",
                                 Username = currentUser
                             };
                         }
@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application.Views
 							return new
 							{
 								Expired = false,
-								Message = message,
+								AlreadyMessage = message,
 								Username = ex.Username,
 								AlreadyUsed = true
 							};
@@ -177,7 +177,7 @@ namespace Galsanex.Platform.Application.Views
 							return new
 							{
 								Expired = false,
-								Message = "The Access Code has already Expired.  Please contact your school to get a new access code."
+								AlreadyMessage = "The Access Code has already Expired.  Please contact your school to get a new access code."
 							};
 						}
 					}),
