@@ -84,6 +84,8 @@ $tw.renderItem = function (inst, item) {
 $tw.renderContainer = function (inst, item) {
     var kind = item.ContainerType, title = $tw.labelOf(item);
     if (kind === 'tabs') return $tw.renderTabs(inst, item);
+    if (kind === 'boxform') kind = 'fieldset';
+    title = $tw.fill(title, inst.record);
     var el = $tw.tpl('container', $tw.containerTypes[kind] ? kind : 'container', { Title: title });
     var into = el.find('.tw-items').addBack('.tw-items').first();
     if (kind === 'menu') {
@@ -116,6 +118,14 @@ $tw.dateText = function (v) {
     return v ? String(v).substring(0, 10) : '';
 };
 
+/* A time as the serializer writes it (a date, or hh:mm:ss) to hh:mm. */
+$tw.timeText = function (v) {
+    var m = /Date\((-?\d+)\)/.exec(v || '');
+    if (m) { var d = new Date(+m[1]); return ('0' + d.getHours()).slice(-2) + ':' + ('0' + d.getMinutes()).slice(-2); }
+    m = /(\d{1,2}):(\d{2})/.exec(v || '');
+    return m ? ('0' + m[1]).slice(-2) + ':' + m[2] : '';
+};
+
 $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
     var kind = $tw.fieldKind(item, field), value = inst.record[name];
@@ -128,6 +138,8 @@ $tw.renderField = function (inst, item) {
             return name ? $tw.actionButton(inst, name, item.Label) : null;
         case 'logout':
             return $tw.tpl('field', 'logout', {}).on('click', function () { $tw.logout().then(function () { window.location.reload(); }); });
+        case 'login':
+            return $tw.tpl('field', 'login', {}).attr('href', '/forms/login/?redirect=' + encodeURIComponent(window.location.pathname + window.location.search));
         case 'template':
             var t = item.UseDataAsTemplate ? inst.record[item.Template] :
                 inst.view.Templates && inst.view.Templates[item.Template] != null ? inst.view.Templates[item.Template] : item.Template;
@@ -150,6 +162,17 @@ $tw.renderField = function (inst, item) {
             return rg;
         case 'picklist': case 'select':
             return $tw.renderPicklist(inst, item, field, ctx, value);
+        case 'captcha':
+            var cap = $tw.tpl('field', 'captcha', ctx);
+            $tw.post({ captcha: true }).then(function (r) {
+                cap.find('.tw-captcha-image').attr('src', 'data:image/jpeg;base64,' + (r.ImageData || ''));
+                cap.find('.tw-captcha-token').val(r.Token || '');
+            });
+            return cap;
+        case 'timefield': case 'timepicker':
+            kind = 'timefield';
+            ctx.Value = $tw.timeText(value);
+            break;
     }
     var el = $tw.tpl('field', $tw.fieldTypes[kind] ? kind : 'textbox', ctx);
     if (a.Disabled || item.Disabled) el.find('.tw-input').prop('disabled', true);
@@ -165,14 +188,24 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(x.Text)); });
         if (value != null) sel.val(String(value));
     }
+    /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */
+    var dyn = p.DynamicPropertyName, ev = 'change.twdyn' + (item.PropertyName || '');
+    function load() {
+        var params = $.extend({}, inst.params), src = inst.el.find('[data-prop="' + dyn + '"]');
+        if (dyn) params[dyn] = src.length ? (src.is(':radio') ? src.filter(':checked').val() : src.val()) : inst.record[dyn];
+        $tw.getPicklist(p.PicklistName, params).then(fill);
+    }
     if (conf.Items && conf.Items.length) fill(conf.Items);
-    else if (p.PicklistName) $tw.getPicklist(p.PicklistName, inst.params).then(fill);
+    else if (p.PicklistName) {
+        load();
+        if (dyn) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
+    }
     return el;
 };
 
 /* A view inside a layout: launched with its state, given the record it sits in as parameters. */
 $tw.renderSubview = function (inst, item) {
-    var el = $('<div class="tw-subview"></div>');
+    var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
     $tw.launch(el, item.ViewName, item.StateCommand, $tw.scalars($.extend({}, inst.params, inst.record)), { opener: inst, label: $tw.labelOf(item) });
     return el;
 };
@@ -200,11 +233,14 @@ $tw.renderGrid = function (inst, item) {
     return el;
 };
 
+/* A list: its items once a row (the view's rows, or the record's list that PropertyName names); each
+   row is a form of its own, so a button in it runs with that row's values and reloads the view. */
 $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>');
-    $.each(inst.data || [], function (i, row) {
-        var sub = $.extend({}, inst, { record: row });
-        var part = $('<div class="tw-list-item"></div>').appendTo(el);
+    $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
+        var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst });
+        part.data('tw-inst', sub);
         $tw.renderItems(sub, item.Items || [], part);
     });
     return el;
