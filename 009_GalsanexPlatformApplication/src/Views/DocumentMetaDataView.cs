@@ -206,7 +206,7 @@ namespace Galsanex.Platform.Application.Views {
 				configuration.Items.ReplaceBy(x => x.PropertyName == "DocumentMetaDataID", (LayoutFieldConfiguration) new FieldSetConfiguration() {
 					Label = LabelConfiguration.TextOnly("Find an existing Document Meta Data or create a new one..."),
 					Layout = FieldSetLayout.Anchor,
-					Items = { FieldConfiguration.Auto("DocumentMetaDataID").WithSize(SizeConfiguration.Anchor95) }
+					Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("DocumentMetaDataID").WithSize(SizeConfiguration.Anchor95) }
 				});
 			
 				//	Modify a Toolbar operation

@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                var result = new FormConfiguration();
+                var result = new FormConfiguration { LayoutCommand = "BULKACTIONSFORM" };
                 return result;
             }
         }
@@ -270,7 +270,7 @@ namespace Galsanex.Platform.Application.Views
 		{  	
 			Label = LabelConfiguration.TextOnly("Find an existing Occurrence or create a new one..."),
 			Layout = FieldSetLayout.Anchor,
-                	Items = 
+                	Items = new List<LayoutFieldConfiguration>
 			{
 				FieldConfiguration.Auto("OccurrenceID").WithSize(SizeConfiguration.Anchor95)
 			}
@@ -441,7 +441,7 @@ namespace Galsanex.Platform.Application.Views
 		{  	
 			Label = LabelConfiguration.TextOnly("Find an existing Extended Care Session Group or create a new one..."),
 			Layout = FieldSetLayout.Anchor,
-                	Items = 
+                	Items = new List<LayoutFieldConfiguration>
 			{
 				FieldConfiguration.Auto("ExtendedCareSessionGroupID").WithSize(SizeConfiguration.Anchor95)
 			}

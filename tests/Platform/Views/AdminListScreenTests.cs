@@ -118,6 +118,13 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void TheDocumentMetaDataAndSessionGroupOccurrenceSubviewsOpen()
+        {
+            Assert.Contains("NEWFORDOCUMENTFORM", View("DocumentMetaDataView"));
+            Assert.Contains("NEWFOROCCURRENCEFORM", View("ExtendedCareSessionGroupJoinOccurrenceView"));
+        }
+
+        [Fact]
         public void TheEmailTypesAndImportColumnMapScreensOpen()
         {
             View("EmailTypeView");
