@@ -19,7 +19,9 @@ $tw.lookup = function (ctx, name) {
 $tw.fill = function (tpl, ctx) {
     if (tpl == null) return '';
     ctx = ctx || {};
-    var out = String(tpl).replace(/\{\{#(\w+)\s*([^}]*)\}\}([\s\S]*?)\{\{\/\1\}\}/g, function (m, block, arg, inner) {
+    /* A block holding one of its own name is left for the next pass, once the inner one is filled. */
+    var out = String(tpl), prev;
+    do { prev = out; out = out.replace(/\{\{#(\w+)\s*([^}]*)\}\}((?:(?!\{\{#\1[\s}])[\s\S])*?)\{\{\/\1\}\}/g, function (m, block, arg, inner) {
         var v = $tw.lookup(ctx, $.trim(arg));
         var has = v !== undefined && v !== null && v !== '' && v !== false && !($.isArray(v) && !v.length);
         switch (block) {
@@ -29,7 +31,7 @@ $tw.fill = function (tpl, ctx) {
             case 'unless': return has ? '' : $tw.fill(inner, ctx);
             default: return has ? $tw.fill(inner, ctx) : '';
         }
-    });
+    }); } while (out !== prev);
     return out.replace(/\{\{\{?\s*([\w.]+)\s*\}?\}\}/g, function (m, name) {
         var v = $tw.lookup(ctx, name);
         return v === undefined || v === null ? '' : String(v);
