@@ -84,6 +84,7 @@ $tw.renderItem = function (inst, item) {
 $tw.renderContainer = function (inst, item) {
     var kind = item.ContainerType, title = $tw.labelOf(item);
     if (kind === 'tabs') return $tw.renderTabs(inst, item);
+    if (kind === 'calendar') return $tw.renderCalendar(inst, item);
     if (kind === 'boxform') kind = 'fieldset';
     title = $tw.fill(title, inst.record);
     var el = $tw.tpl('container', $tw.containerTypes[kind] ? kind : 'container', { Title: title });
@@ -97,6 +98,30 @@ $tw.renderContainer = function (inst, item) {
         el.find('legend').on('click', function () { into.toggle(); });
     }
     $tw.renderItems(inst, item.Items || [], into);
+    return el;
+};
+
+/* A calendar: its calendars (the data of the state CalendarStateCommand names, the one launched) and
+   their events of the shown month (the view's POPULATE state, given the calendars' ids as Calendars
+   and the month as the modifiers' StartDate and EndDate), listed by date. */
+$tw.renderCalendar = function (inst, item) {
+    var el = $tw.tpl('container', 'calendar', {}), cals = inst.data || [], now = new Date(), days = el.find('.tw-calendar-days');
+    var month = inst.month = inst.month || new Date(now.getFullYear(), now.getMonth(), 1);
+    function iso(d) { return d.getFullYear() + '-' + ('0' + (d.getMonth() + 1)).slice(-2) + '-01T00:00:00'; }
+    function go(n) { return $('<button type="button"></button>').text(n < 0 ? '<' : '>').on('click', function () { inst.month = new Date(month.getFullYear(), month.getMonth() + n, 1); $tw.render(inst); }); }
+    el.find('.tw-calendar-month').append(go(-1), ' ', $('<span></span>').text(iso(month).substring(0, 7)), ' ', go(1));
+    $.each(cals, function (i, c) { el.find('.tw-calendar-list').append($('<li></li>').text(c.Title)); });
+    var ids = $.map(cals, function (c) { return c.CalendarID; });
+    $tw.runAction(inst.viewName, 'POPULATE', $.extend({}, inst.params, { Calendars: ids }), { StartDate: iso(month), EndDate: iso(new Date(month.getFullYear(), month.getMonth() + 1, 1)) }).then(function (r) {
+        var byDay = {};
+        $.each(r.List || [], function (i, e) { var d = $tw.dateText(e.StartDate); (byDay[d] = byDay[d] || []).push(e); });
+        $.each(Object.keys(byDay).sort(), function (i, d) {
+            var ul = $('<ul></ul>');
+            $.each(byDay[d], function (j, e) { ul.append($('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (e.CalendarTitle ? ' (' + e.CalendarTitle + ')' : ''))); });
+            days.append($('<div class="tw-calendar-day"></div>').text(d), ul);
+        });
+        if (!days.children().length) days.append($('<div class="tw-message"></div>').html($tw.messagesOf(r)[0] || 'No events this month.'));
+    });
     return el;
 };
 

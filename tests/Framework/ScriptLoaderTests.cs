@@ -33,6 +33,9 @@ namespace Galsanex.Tests.Framework
             // reference request's file, a time of day.
             foreach (var type in new[] { "captcha", "fileupload", "timefield", "login" })
                 Assert.Contains("$tw.fieldTypes." + type + ".tpl = '<", bundle);
+
+            // forms/calendar's calendar container (PublicEventCalendarView's CALENDAR layout).
+            Assert.Contains("$tw.containerTypes.calendar.tpl = '<", bundle);
         }
     }
 }
