@@ -376,7 +376,9 @@ namespace Galsanex.Common.Admin.Views
                                         }
                                     }
                                 }
-                                if (val is Array)
+                                // Mono's JavaScriptSerializer gives a JSON array as an ArrayList where .NET's gives
+                                // object[]; either stays an array, which CoerceData turns into a List<T>.
+                                if (val is Array || val is System.Collections.ArrayList)
                                     val = newVal.ToArray();
                                 else
                                     val = newVal;
