@@ -76,19 +76,25 @@ $tw.showMessages = function (inst, msgs, info) {
     $.each(msgs, function (i, m) { box.append($('<div class="tw-message"></div>').addClass(info ? 'tw-info' : 'tw-error').html(m)); });
 };
 
-/* The values of a form: the record it was given, with what the person typed over it (a field shown
-   wins over one of the same name in a collapsed part). */
-$tw.gather = function (inst) {
-    var values = {}, seen = {};
-    $.each(inst.record || {}, function (k, v) {
+/* A record's values as they go back: "new Date(ms)", as the serializer writes dates, as a date. */
+$tw.unserialize = function (o) {
+    var values = {};
+    $.each(o || {}, function (k, v) {
         var m = /^new Date\((-?\d+)\)$/.exec(v);
         values[k] = m ? new Date(+m[1]).toISOString().substring(0, 19) : v;
     });
+    return values;
+};
+
+/* The values of a form: the record it was given, with what the person typed over it (a field shown
+   wins over one of the same name in a collapsed part). */
+$tw.gather = function (inst) {
+    var values = $tw.unserialize(inst.record), seen = {};
     inst.el.find('[data-prop]').each(function () {
         var f = $(this);
         if (f.closest('.tw-view-root')[0] !== inst.el[0]) return;
         var name = f.attr('data-prop');
-        if (seen[name] && !f.is(':visible')) return;
+        if (!name || (seen[name] && !f.is(':visible'))) return;
         seen[name] = true;
         if (f.is(':file')) return;
         if (f.is(':radio')) { if (f.is(':checked')) values[name] = f.val(); }
@@ -96,10 +102,15 @@ $tw.gather = function (inst) {
         else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
         else values[name] = f.val();
     });
-    /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own values. */
+    /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own
+       values; one that lists its rows goes on as the list of its rows, each with its own values. */
     inst.el.find('[data-subview]').each(function () {
         var s = $(this), sub = s.data('tw-inst');
-        if (sub && s.parent().closest('.tw-view-root')[0] === inst.el[0]) values[s.attr('data-subview')] = $tw.gather(sub);
+        if (!sub || s.parent().closest('.tw-view-root')[0] !== inst.el[0]) return;
+        var own = function () { return $(this).parent().closest('.tw-view-root')[0] === sub.el[0]; };
+        var rows = sub.el.find('.tw-list').filter(own).children('.tw-list-item');
+        values[s.attr('data-subview')] = sub.el.find('.tw-list').filter(own).length ?
+            rows.map(function () { return $tw.gather($(this).data('tw-inst')); }).get() : $tw.gather(sub);
     });
     return values;
 };
@@ -113,12 +124,18 @@ $tw.invoke = function (inst, name) {
         if (a.Selection.AutoSelectFirstRowIfNone && inst.data.length) row = inst.data[0];
         else { $tw.showMessages(inst, ['Please select a row first.']); return; }
     }
-    var params = $.extend({}, inst.params, isGrid ? (row || {}) : $tw.gather(inst));
-    var viewName = a.ViewName || inst.viewName;
+    var params = $.extend({}, inst.params, isGrid ? $tw.unserialize(row) : $tw.gather(inst));
+    /* The view and command may be named by the row (GetViewNameFromPropertyName, GetCommandFromPropertyName). */
+    var viewName = (a.GetViewNameFromPropertyName && params[a.GetViewNameFromPropertyName]) || a.ViewName || inst.viewName;
+    var command = (a.GetCommandFromPropertyName && params[a.GetCommandFromPropertyName]) || a.Command;
     if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
-        var title = $tw.labelOf(a);
-        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, a.Command, $tw.scalars(params), title, inst);
-        else $tw.launchWindow(viewName, a.Command, $tw.scalars(params), title, inst);
+        /* A link's ParameterMapping copies a value under its mapped name (as ParameterDictionary.ApplyMap
+           does), and its own Parameters go on whole, lists too. */
+        var launched = $tw.scalars(params), title = $tw.labelOf(a);
+        $.each(a.ParameterMapping || {}, function (from, to) { if (from in params) launched[to] = params[from]; });
+        $.extend(launched, a.Parameters);
+        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, launched, title, inst);
+        else $tw.launchWindow(viewName, command, launched, title, inst);
         return;
     }
     if (a.Close && !a.HasMethod) { $tw.close(inst, false); return; }
@@ -126,13 +143,31 @@ $tw.invoke = function (inst, name) {
         if (!window.confirm(a.Confirmation.Message || 'Are you sure?')) return;
         params.Confirmed = true;
     }
-    $tw.showMessages(inst, [$tw.escape(a.Mask || 'Please wait...')], true);
     if (a.IncludeQueryStringAsPropertyName) params[a.IncludeQueryStringAsPropertyName] = $tw.query();
     var files = inst.el.find('input[type=file][data-prop]').map(function () { return this.files && this.files[0] ? { name: $(this).attr('data-prop'), file: this.files[0] } : null; }).get();
     inst = inst.owner || inst;
-    $tw.runAction(viewName, a.Command, params, a.SendModifiers ? inst.modifiers : null, files).then(function (r) {
+    /* A file the server answers with (IsFileDownload) is the browser's to save. */
+    if (a.IsFileDownload) {
+        $tw.download(viewName, command, params, a.SendModifiers ? inst.modifiers : null).then(function (r) { $tw.showMessages(inst, $tw.messagesOf(r)); });
+        return;
+    }
+    $tw.showMessages(inst, [$tw.escape(a.Mask || 'Please wait...')], true);
+    $tw.runAction(viewName, command, params, a.SendModifiers ? inst.modifiers : null, files).then(function answered(r) {
         var msgs = $tw.messagesOf(r);
         inst.el.find('.tw-invalid').removeClass('tw-invalid');
+        /* A confirmation the server asks for: its message with answer buttons; the answer goes back
+           as Confirmed (a No only where ReturnAnyConfirmationResult asks for it). */
+        var ask = $.grep((r.Validations && r.Validations.ExceptionsWarningsAndFatals) || [], function (x) {
+            return x.ResultWarningLevel === 6 || String(x.ResultWarningLevel).toLowerCase() === 'requiresconfirmation';
+        })[0];
+        if (ask) {
+            $tw.confirmWith(ask.Message, function (yes) {
+                if (!yes && !ask.ReturnAnyConfirmationResult) { $tw.showMessages(inst, []); return; }
+                params = $.extend({}, params, { Confirmed: yes });
+                $tw.runAction(viewName, command, params, a.SendModifiers ? inst.modifiers : null, files).then(answered);
+            });
+            return;
+        }
         if (msgs.length) {
             $.each((r.Validations && r.Validations.ExceptionsWarningsAndFatals) || [], function (i, x) {
                 if (x.PropertyCode) inst.el.find('[data-prop="' + x.PropertyCode + '"]').addClass('tw-invalid');
@@ -144,6 +179,9 @@ $tw.invoke = function (inst, name) {
         if (a.OnSuccessChangeToCommand) {
             inst.state = $tw.findState(inst.view, a.OnSuccessChangeToCommand);
             inst.layout = $tw.findLayout(inst.view, inst.state.LayoutCommand) || {};
+            /* The saved record's key (ApplyParametersOnReturn) from what the save answered. */
+            var saved = (r.Validations && r.Validations.Data) || (r.List && r.List[0]) || {};
+            $.each(a.ApplyParametersOnReturn || [], function (i, k) { if (k in saved) params[k] = saved[k]; });
             inst.params = $tw.scalars(params);
             $tw.reload(inst);
             return;
@@ -169,6 +207,17 @@ $tw.openWindow = function (title) {
         close: function () { w.remove(); },
         closer: w.find('.tw-modal-close')
     };
+};
+
+/* A confirmation the server asks for: its message in a window with Yes and No; answer(true/false). */
+$tw.confirmWith = function (message, answer) {
+    var w = $tw.openWindow('Please confirm');
+    w.body.append($('<div class="tw-message tw-info"></div>').html(message || 'Are you sure?'));
+    $.each([['Yes', true], ['No', false]], function (i, b) {
+        w.body.append($tw.tpl('field', 'button', { Text: b[0], Name: b[0] }).on('click', function () { w.close(); answer(b[1]); }));
+    });
+    w.closer.on('click', function () { w.close(); answer(false); });
+    return w;
 };
 
 $tw.launchWindow = function (viewName, command, params, title, opener) {

@@ -44,6 +44,27 @@ $tw.runAction = function (viewName, command, parameters, modifiers, files) {
     return $tw.post(f);
 };
 
+/* An action whose answer is a file (IsFileDownload): the same fields posted by a form into a hidden
+   frame, so the browser saves what comes back; an answer that is no file (a failure) is given back. */
+$tw.download = function (viewName, command, parameters, modifiers) {
+    var d = $.Deferred(), name = 'tw-download-' + $.guid++;
+    var frame = $('<iframe style="display:none"></iframe>').attr('name', name).appendTo(document.body);
+    var form = $('<form method="post" style="display:none"></form>').attr({ action: $tw.handler, target: name }).appendTo(document.body);
+    var f = { action: JSON.stringify({ View: viewName, Command: command }), parameters: JSON.stringify(parameters || {}) };
+    if (modifiers) f.modifiers = JSON.stringify(modifiers);
+    $.each(f, function (k, v) { form.append($('<input type="hidden" />').attr('name', k).val(v)); });
+    frame.on('load', function () {
+        var body = '';
+        try { body = $(frame[0].contentDocument.body).text(); } catch (e) { }
+        var r = {};
+        try { r = JSON.parse(body); } catch (e) { }
+        d.resolve(r);
+    });
+    form[0].submit();
+    form.remove();
+    return d.promise();
+};
+
 /* The page's query string, for states with IncludeQueryString. */
 $tw.query = function () {
     var q = {};

@@ -1,0 +1,99 @@
+/* What the client sends the handler (main.js's $tw.gather and $tw.invoke, requestManager.js), as the
+   server's views expect it. */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+const tick = () => new Promise(r => setTimeout(r, 30));
+
+/* A view as the handler gives it: one state (its layout F) and the actions named. */
+function view(items, actions, extra) {
+    return Object.assign({ Layouts: { F: { LayoutCommand: 'F', Items: items, TopToolbar: Object.keys(actions || {}).map(n => ({ Type: 'button', PropertyName: n })) } },
+        States: { START: { Command: 'START', LayoutCommand: 'F', ActionType: 'state' } }, Actions: actions || {}, DataFields: {} }, extra);
+}
+
+/* The client with these views, each state answering data[View + ' ' + Command] (a function of the parameters, or a value). */
+function client(views, data) {
+    const c = load(f => {
+        if (f.view) return views[JSON.parse(f.view).View];
+        const a = JSON.parse(f.action), d = data[a.View + ' ' + a.Command];
+        return typeof d === 'function' ? d(JSON.parse(f.parameters)) : d;
+    });
+    c.actions = () => c.posts.filter(f => f.action).map(f => Object.assign(JSON.parse(f.action), { Parameters: JSON.parse(f.parameters) }));
+    c.start = async name => { await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), name, 'START', {}); await tick(); };
+    return c;
+}
+
+test('a subview that lists its rows goes on as a list of rows, each with its own typed values', async () => {
+    const c = client({
+        Outer: view([{ Type: 'view', ViewName: 'Rows', StateCommand: 'START', PropertyName: 'RelatedPersons' }], { SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true } }),
+        Rows: view([{ Type: 'list', Items: [{ Type: 'field', PropertyName: 'UsePrimary', FieldType: 'checkbox' }] }])
+    }, { 'Outer START': { List: [{ StudentID: 's' }] }, 'Rows START': { List: [{ Firstname: 'Ann', UsePrimary: false }, { Firstname: 'Bob', UsePrimary: true }] } });
+    await c.start('Outer');
+    c.$('[data-action=SAVE]').click(); await tick();
+    assert.deepStrictEqual(c.actions().pop().Parameters.RelatedPersons, [{ Firstname: 'Ann', UsePrimary: false }, { Firstname: 'Bob', UsePrimary: true }]);
+});
+
+test("a link sends its ParameterMapping and Parameters, and opens the view and command its row names", async () => {
+    const c = client({
+        Wards: view([{ Type: 'list', Items: [{ Type: 'field', PropertyName: 'View', FieldType: 'button' }, { Type: 'field', PropertyName: 'Load', FieldType: 'button' }] }], {},
+            { ViewLinks: [{ PropertyName: 'View', ActionType: 'viewlink', ViewName: 'Portal', Command: 'VIEW', ParameterMapping: { GuardianOfPersonID: 'PersonID' }, Parameters: { Datasources: ['d1', 'd2'] } },
+                { PropertyName: 'Load', ActionType: 'viewlink', GetViewNameFromPropertyName: 'LaunchViewName', GetCommandFromPropertyName: 'LaunchCommand' }] }),
+        Portal: view([], {}, { States: { VIEW: { Command: 'VIEW', LayoutCommand: 'F' } } }), Report: view([], {}, { States: { STANDALONE: { Command: 'STANDALONE', LayoutCommand: 'F' } } })
+    }, { 'Wards START': { List: [{ PersonID: 'guardian', GuardianOfPersonID: 'ward', LaunchViewName: 'Report', LaunchCommand: 'STANDALONE' }] } });
+    await c.start('Wards');
+    c.$('[data-action=View]').click(); await tick();
+    c.$('[data-action=Load]').click(); await tick();
+    const [portal, report] = c.actions().slice(1);
+    assert.deepStrictEqual([portal.View, portal.Command, portal.Parameters.PersonID, portal.Parameters.Datasources], ['Portal', 'VIEW', 'ward', ['d1', 'd2']]);
+    assert.deepStrictEqual([report.View, report.Command], ['Report', 'STANDALONE']);
+});
+
+test('dates of a list row go back as dates', async () => {
+    const c = client({ Grid: view([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Start' }] }], { REMOVE: { Command: 'REMOVE', ActionType: 'action', HasMethod: true, Selection: { Required: true } } }) },
+        { 'Grid START': { List: [{ TaskID: 't', Start: 'new Date(1700000000000)' }] } });
+    await c.start('Grid');
+    c.$('tr.tw-row').click(); c.$('[data-action=REMOVE]').click(); await tick();
+    assert.strictEqual(c.actions().pop().Parameters.Start, '2023-11-14T22:13:20');
+});
+
+test('no field with an empty name is posted', async () => {
+    const c = client({ Form: view([{ Type: 'field', PropertyName: '', FieldType: 'hidden' }, { Type: 'field', PropertyName: 'Title' }], { SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true } }) },
+        { 'Form START': { List: [{ Title: 'T' }] } });
+    await c.start('Form');
+    c.$('[data-action=SAVE]').click(); await tick();
+    assert.deepStrictEqual(Object.keys(c.actions().pop().Parameters), ['Title']);
+});
+
+test('a confirmation the server asks for is shown with its answer buttons and the answer sent back', async () => {
+    const ask = { Validations: { WasSuccessful: false, ExceptionsWarningsAndFatals: [{ ResultWarningLevel: 6, ReturnAnyConfirmationResult: true, Message: 'Are you sure you want to Delete this user?' }] } };
+    const c = client({ Users: view([{ Type: 'field', PropertyName: 'UserID' }], { DELETE: { Command: 'DELETE', ActionType: 'action', HasMethod: true } }) },
+        { 'Users START': { List: [{ UserID: 'u' }] }, 'Users DELETE': p => p.Confirmed ? { Validations: { WasSuccessful: true } } : ask });
+    await c.start('Users');
+    c.$('[data-action=DELETE]').click(); await tick();
+    assert.match(c.$('.tw-modal').text(), /Are you sure you want to Delete this user\?/);
+    c.$('.tw-modal [data-action=Yes]').click(); await tick();
+    assert.strictEqual(c.actions().pop().Parameters.Confirmed, true);
+});
+
+test('a file the server answers with is posted for the browser to save', async () => {
+    const c = client({ Docs: view([{ Type: 'field', PropertyName: 'DocumentID' }], { DOWNLOAD: { Command: 'DOWNLOAD', ActionType: 'action', HasMethod: true, IsFileDownload: true } }) },
+        { 'Docs START': { List: [{ DocumentID: 'd' }] } });
+    await c.start('Docs');
+    let sent = null;
+    c.window.HTMLFormElement.prototype.submit = function () { sent = { target: this.target, action: this.elements.action.value, parameters: this.elements.parameters.value }; };
+    c.$('[data-action=DOWNLOAD]').click(); await tick();
+    assert.strictEqual(c.actions().length, 1);
+    assert.strictEqual(c.$('iframe[name="' + sent.target + '"]').length, 1);
+    assert.deepStrictEqual([JSON.parse(sent.action).Command, JSON.parse(sent.parameters).DocumentID], ['DOWNLOAD', 'd']);
+});
+
+test('after a save the next state is loaded with the saved record\'s key', async () => {
+    const c = client({ Gift: view([{ Type: 'field', PropertyName: 'Amount' }], { SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true, OnSuccessChangeToCommand: 'COMPLETE', ApplyParametersOnReturn: ['DonationID'] } },
+        { States: { START: { Command: 'START', LayoutCommand: 'F' }, COMPLETE: { Command: 'COMPLETE', LayoutCommand: 'F' } } }) },
+        { 'Gift START': { List: [{ DonationID: 'pre-made', Amount: 5 }] }, 'Gift SAVE': { Validations: { WasSuccessful: true, Data: { DonationID: 'saved' } } }, 'Gift COMPLETE': { List: [{}] } });
+    await c.start('Gift');
+    c.$('[data-action=SAVE]').click(); await tick();
+    const complete = c.actions().pop();
+    assert.deepStrictEqual([complete.Command, complete.Parameters.DonationID], ['COMPLETE', 'saved']);
+});
