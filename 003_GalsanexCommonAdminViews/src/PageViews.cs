@@ -325,6 +325,8 @@ namespace Galsanex.Common.Admin.Views
 		Dynamic,
 		// Items that follow another field (DynamicPropertyName), so asked for when that field changes.
 		Alter = Dynamic,
+		// A report's filter lists (DevExpressReportChooser), asked for with the report's keys, not built at view load.
+		ChangeGridView = Dynamic,
 		/// <remarks/>
 		JIT,
 		/// <remarks/>
@@ -336,7 +338,7 @@ namespace Galsanex.Common.Admin.Views
 		Readonly = Static, Normal = Static, SelectOnly = Static, Strict = Static, ByID = Static,
 		Selectable = Static, Read = Static, Picklist = Static, PrimaryKey = Static, Override = Static, ForEdit = Static,
 		SingleSelect = Static, Fixed = Static, ConfigOverride = Static, DisplayOnly = Static, Picker = Static, Default = Static,
-		Selector = Static, ListOnly = Static, OfflineSearchFromEmpty = Static, PickOnly = Static, ComboBox = Static, ChangeGridView = Static,
+		Selector = Static, ListOnly = Static, OfflineSearchFromEmpty = Static, PickOnly = Static, ComboBox = Static,
 		NoSearchNotFreeForm = Static, DropDownList = Static, OnlyExisting = Static, SingleSelectEditable = Static, Free = Static, ChangeOnly = Static,
 		Inline = Static, LimitItems = Static, OpenText = Static, QuickAdd = Static, New = Static,
 		OneClick = Static, ID = Static, E = Static, ReadWrite = Static, DropWithHidden = Static, AddLink = Static,

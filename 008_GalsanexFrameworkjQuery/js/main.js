@@ -103,14 +103,20 @@ $tw.gather = function (inst) {
         else values[name] = f.val();
     });
     /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own
-       values; one that lists its rows goes on as the list of its rows, each with its own values. */
+       values; one that lists its rows (a list, a grid) goes on as the list of its rows, each with its own
+       values (a grid's rows with their bulk check as IncludeBulkCheckAsPropertyName). */
     inst.el.find('[data-subview]').each(function () {
         var s = $(this), sub = s.data('tw-inst');
         if (!sub || s.parent().closest('.tw-view-root')[0] !== inst.el[0]) return;
         var own = function () { return $(this).parent().closest('.tw-view-root')[0] === sub.el[0]; };
-        var rows = sub.el.find('.tw-list').filter(own).children('.tw-list-item');
-        values[s.attr('data-subview')] = sub.el.find('.tw-list').filter(own).length ?
-            rows.map(function () { return $tw.gather($(this).data('tw-inst')); }).get() : $tw.gather(sub);
+        var list = sub.el.find('.tw-list').filter(own), grid = sub.el.find('.tw-grid').filter(own);
+        var bulk = $.grep((sub.layout && sub.layout.Items) || [], function (x) { return x.Type === 'grid'; })[0] || {};
+        values[s.attr('data-subview')] = list.length ? list.children('.tw-list-item').map(function () { return $tw.gather($(this).data('tw-inst')); }).get() :
+            grid.length ? $.map(sub.data || [], function (row, i) {
+                var v = $tw.unserialize(row), box = grid.find('tr.tw-row').eq(i).find(':checkbox');
+                if (bulk.IncludeBulkCheckAsPropertyName) v[bulk.IncludeBulkCheckAsPropertyName] = box.length ? box.is(':checked') : !!bulk.BulkActionsStartChecked;
+                return v;
+            }) : $tw.gather(sub);
     });
     return values;
 };
@@ -158,7 +164,7 @@ $tw.invoke = function (inst, name) {
         /* A confirmation the server asks for: its message with answer buttons; the answer goes back
            as Confirmed (a No only where ReturnAnyConfirmationResult asks for it). */
         var ask = $.grep((r.Validations && r.Validations.ExceptionsWarningsAndFatals) || [], function (x) {
-            return x.ResultWarningLevel === 6 || String(x.ResultWarningLevel).toLowerCase() === 'requiresconfirmation';
+            return String(x.ResultWarningLevel) === '5' || String(x.ResultWarningLevel).toLowerCase() === 'requiresconfirmation';
         })[0];
         if (ask) {
             $tw.confirmWith(ask.Message, function (yes) {

@@ -52,10 +52,11 @@ $tw.actionButton = function (inst, name, label) {
     return b.on('click', function () { $tw.invoke(inst, name); });
 };
 
-/* Data-aware items (DataAwareness show/hide) are drawn only when the record's value matches. */
+/* Data-aware items (DataAwareness show/hide) are drawn only when the record's value matches; one that
+   is refreshed when the value changes (refreshsubview) is always drawn. */
 $tw.isShown = function (inst, item) {
     var da = item.DataAwareness;
-    if (!da || !da.PropertyName) return true;
+    if (!da || !da.PropertyName || da.Type === 'refreshsubview') return true;
     var v = String(inst.record[da.PropertyName]).toLowerCase() === String(da.Value).toLowerCase();
     return (da.Type === 'hide') ? !v : v;
 };

@@ -66,7 +66,7 @@ test('no field with an empty name is posted', async () => {
 });
 
 test('a confirmation the server asks for is shown with its answer buttons and the answer sent back', async () => {
-    const ask = { Validations: { WasSuccessful: false, ExceptionsWarningsAndFatals: [{ ResultWarningLevel: 6, ReturnAnyConfirmationResult: true, Message: 'Are you sure you want to Delete this user?' }] } };
+    const ask = { Validations: { WasSuccessful: false, ExceptionsWarningsAndFatals: [{ ResultWarningLevel: '5', ReturnAnyConfirmationResult: true, Message: 'Are you sure you want to Delete this user?' }] } };
     const c = client({ Users: view([{ Type: 'field', PropertyName: 'UserID' }], { DELETE: { Command: 'DELETE', ActionType: 'action', HasMethod: true } }) },
         { 'Users START': { List: [{ UserID: 'u' }] }, 'Users DELETE': p => p.Confirmed ? { Validations: { WasSuccessful: true } } : ask });
     await c.start('Users');
