@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Principal;
@@ -154,6 +155,18 @@ namespace Galsanex.Tests.Platform.Forms
                 listener.Stop();
                 Settings(accountBefore, urlBefore);
             }
+        }
+
+        [Fact]
+        public void SignupMailIsKeptByTheMailServerWithTheLinkToTheSite()
+        {
+            // The first rows' notification account sends to the mail server of tools/mail.sh, which keeps it in obj/mail.
+            string email = "nell" + Guid.NewGuid().ToString("N").Substring(0, 6) + "@example.org";
+            Assert.Contains("\"WasSuccessful\":true", Post(typeof(PublicLeadInquiryView), "SIGNUPSELF", "{\"Firstname\":\"Nell\",\"Lastname\":\"Park\",\"EmailAddress\":\"" + email + "\"}"));
+            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(root.FullName, "tools", "mail.sh"))) root = root.Parent;
+            string mail = Directory.GetFiles(Path.Combine(root.FullName, "obj", "mail", "new")).Select(File.ReadAllText).Single(x => x.Contains("To: " + email));
+            Assert.Contains("href=\"http://localhost:8080/forms/account/register/id/?id=", mail);
         }
 
         [Fact]
