@@ -83,6 +83,7 @@ namespace Galsanex.Platform.Application
                 if (String.IsNullOrEmpty(PersonFirstname)) PersonFirstname = Firstname;
                 if (String.IsNullOrEmpty(PersonLastname)) PersonLastname = Lastname;
                 if (String.IsNullOrEmpty(PersonGender)) PersonGender = Gender;
+                if (RelativeTypeID == Guid.Empty) RelativeTypeID = RelativeType.App.Create("Self", "Self", "Self").RelativeTypeID;
             }
             if (String.IsNullOrEmpty(EmailAddress) && String.IsNullOrEmpty(PhoneNumber))
                 result += ValidationResult.InvalidField("PhoneNumber", "Please provide a Phone Number OR Email Address so we can contact you!");
