@@ -343,6 +343,8 @@ namespace Galsanex.Platform.Application
 
     public class PublicHeardAboutPickList : PickList
     {
+        public override bool IsPublic { get { return true; } set { } }
+
         public override List<PickListItem> GetItems(object key)
         {
             List<PickListItem> results = new List<PickListItem>();
