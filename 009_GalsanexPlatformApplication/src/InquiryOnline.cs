@@ -285,6 +285,8 @@ namespace Galsanex.Platform.Application {
                         null, 
                         SuperTermID
                         );
+                    // A refused inquiry has ended the transaction (its own scope was left uncompleted): nothing more is read in it.
+                    if (!result.WasSuccessful) return result;
                     if (String.IsNullOrEmpty(EmailAddress) && String.IsNullOrEmpty(PhoneNumber))
                         result += ValidationResult.InvalidField("PhoneNumber", "Please provide a Phone Number OR Email Address so we can contact you!");
                     if (ClientSettings.OnlineInquiryRequireDateOfBirth.GetValue() && DateOfBirth == null)
