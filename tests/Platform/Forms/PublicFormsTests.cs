@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Principal;
 using System.Web;
 using Galsanex.Common.Admin.Handlers;
@@ -60,42 +61,8 @@ namespace Galsanex.Tests.Platform.Forms
             finally { HttpContext.Current = null; }
         }
 
-        [Fact]
-        public void InquiryIsStoredAndOneWithoutTheParentsNameIsRefused()
-        {
-            var program = Program.App.New();
-            program.Title = "Lower School " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            program.Abbreviation = "LS";
-            Saved(() => Program.App.Update(program));
-            RelativeType parent = null;
-            Saved(() =>
-            {
-                parent = RelativeType.App.Create("Parent", "Mother", "Father");
-                parent.IsPublic = true;
-                return RelativeType.App.Update(parent);
-            });
-
-            string opened = Post(typeof(InquiryOnlineView), "NEW", "{}");
-            Guid inquiryID = Guid.Parse(opened.Substring(opened.IndexOf("\"InquiryID\":\"") + 13, 36));
-            string form = "{\"InquiryTemplateID\":\"a5b0c1d2-0000-4000-8000-000000000101\",\"InquiryType\":\"Unknown\",\"InquiryID\":\"" + inquiryID +
-                "\",\"InquiryFor\":\"" + program.ProgramID + "\",\"Firstname\":\"Ava\",\"Lastname\":\"Stone\",\"Gender\":\"F\",\"DateOfBirth\":\"2018-04-02\"," +
-                "\"RelativeTypeID\":\"" + parent.RelativeTypeID + "\",\"PersonFirstname\":\"{0}\",\"PersonLastname\":\"Stone\",\"PersonGender\":\"F\"," +
-                "\"EmailAddress\":\"maria.stone@example.org\",\"PhoneNumber\":\"555-0101\",\"CountryCode\":\"US\",\"Address1\":\"12 Oak Road\"," +
-                "\"City\":\"Springfield\",\"Region\":\"IL\",\"PostalCode\":\"62701\",\"UseAddressForOther\":false,\"UsePhoneNumberForOther\":false}";
-
-            string empty = Post(typeof(InquiryOnlineView), "SUBMIT", form.Replace("{0}", ""));
-            Assert.Contains("\"PropertyCode\":\"PersonFirstname\",\"Message\":\"Pleaseprovidetheparent\\u0027sfirstname.\"", empty);
-            Assert.Null(Inquiry.App.Get(inquiryID));
-
-            string saved = Post(typeof(InquiryOnlineView), "SUBMIT", form.Replace("{0}", "Maria"));
-            Assert.True(saved.Contains("\"Validations\":{\"ExceptionsWarningsAndFatals\":[],\"WasSuccessful\":true}"), saved);
-            var inquiry = Inquiry.App.Get(inquiryID);
-            Assert.Equal("Ava", inquiry.Firstname);
-            Assert.Equal(program.ProgramID, inquiry.InquiryFor);
-        }
-
-        [Fact]
-        public void LeadInquiryIsStoredAndOneWithoutTheStudentsNameIsRefused()
+        /// <summary>A program that a year offers to leads, as a school sets up its admissions on its lead screens.</summary>
+        static (Program, SuperTerm) OfferedProgram()
         {
             // The inquiry phase's submitted status, which a school makes on its lead workflow screens.
             if (LeadStatus.App.GetByCode("inquiry.submitted") == null)
@@ -143,6 +110,47 @@ namespace Galsanex.Tests.Platform.Forms
             offered.LeadWorkflowConfigurationID = workflow.LeadWorkflowConfigurationID;
             offered.Active = true;
             Saved(() => LeadEnrollmentConfigurationJoinProgram.App.Update(offered));
+            return (program, year);
+        }
+
+        [Fact]
+        public void InquiryIsStoredAndOneWithoutTheParentsNameIsRefused()
+        {
+            var program = Program.App.New();
+            program.Title = "Lower School " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            program.Abbreviation = "LS";
+            Saved(() => Program.App.Update(program));
+            RelativeType parent = null;
+            Saved(() =>
+            {
+                parent = RelativeType.App.Create("Parent", "Mother", "Father");
+                parent.IsPublic = true;
+                return RelativeType.App.Update(parent);
+            });
+
+            string opened = Post(typeof(InquiryOnlineView), "NEW", "{}");
+            Guid inquiryID = Guid.Parse(opened.Substring(opened.IndexOf("\"InquiryID\":\"") + 13, 36));
+            string form = "{\"InquiryTemplateID\":\"a5b0c1d2-0000-4000-8000-000000000101\",\"InquiryType\":\"Unknown\",\"InquiryID\":\"" + inquiryID +
+                "\",\"InquiryFor\":\"" + program.ProgramID + "\",\"Firstname\":\"Ava\",\"Lastname\":\"Stone\",\"Gender\":\"F\",\"DateOfBirth\":\"2018-04-02\"," +
+                "\"RelativeTypeID\":\"" + parent.RelativeTypeID + "\",\"PersonFirstname\":\"{0}\",\"PersonLastname\":\"Stone\",\"PersonGender\":\"F\"," +
+                "\"EmailAddress\":\"maria.stone@example.org\",\"PhoneNumber\":\"555-0101\",\"CountryCode\":\"US\",\"Address1\":\"12 Oak Road\"," +
+                "\"City\":\"Springfield\",\"Region\":\"IL\",\"PostalCode\":\"62701\",\"UseAddressForOther\":false,\"UsePhoneNumberForOther\":false}";
+
+            string empty = Post(typeof(InquiryOnlineView), "SUBMIT", form.Replace("{0}", ""));
+            Assert.Contains("\"PropertyCode\":\"PersonFirstname\",\"Message\":\"Pleaseprovidetheparent\\u0027sfirstname.\"", empty);
+            Assert.Null(Inquiry.App.Get(inquiryID));
+
+            string saved = Post(typeof(InquiryOnlineView), "SUBMIT", form.Replace("{0}", "Maria"));
+            Assert.True(saved.Contains("\"Validations\":{\"ExceptionsWarningsAndFatals\":[],\"WasSuccessful\":true}"), saved);
+            var inquiry = Inquiry.App.Get(inquiryID);
+            Assert.Equal("Ava", inquiry.Firstname);
+            Assert.Equal(program.ProgramID, inquiry.InquiryFor);
+        }
+
+        [Fact]
+        public void LeadInquiryIsStoredAndOneWithoutTheStudentsNameIsRefused()
+        {
+            var (program, year) = OfferedProgram();
             RelativeType parent = null;
             Saved(() =>
             {
@@ -167,6 +175,44 @@ namespace Galsanex.Tests.Platform.Forms
             Assert.True(saved.Contains("\"Validations\":{\"ExceptionsWarningsAndFatals\":[],\"WasSuccessful\":true}"), saved);
             Assert.Equal(program.ProgramID, Lead.App.Get(leadID).ProgramID);
             Assert.Equal(leadID, LeadInquiry.App.GetSingleForLead(leadID).LeadID);
+        }
+
+        [Fact]
+        public void SelfApplicantLeadIsKeptWithTheApplicantAsItsOwnContact()
+        {
+            var (program, year) = OfferedProgram();
+            string opened = Post(typeof(PublicLeadInquiryView), "SELFAPPLICANT", "{}");
+            Guid leadID = Guid.Parse(opened.Substring(opened.IndexOf("\"LeadID\":\"") + 10, 36));
+            string saved = Post(typeof(PublicLeadInquiryView), "SUBMITSELFAPPLICANT", "{\"QueryStringDictionary\":{},\"LeadID\":\"" + leadID + "\",\"SuperTermID\":\"" + year.SuperTermID +
+                "\",\"ProgramID\":\"" + program.ProgramID + "\",\"Firstname\":\"Rosa\",\"Lastname\":\"Lind\",\"Gender\":\"F\",\"EmailAddress\":\"rosa.lind@example.org\",\"CountryCode\":\"US\"}");
+            Assert.True(saved.Contains("\"Validations\":{\"ExceptionsWarningsAndFatals\":[],\"WasSuccessful\":true}"), saved);
+            Assert.True(Lead.App.Get(leadID).IsSelfApplicant);
+            Assert.Equal("Self", RelativeType.App.Get(LeadJoinPerson.App.GetByLeadID(leadID, null).Single().RelativeTypeID).Title);
+        }
+
+        [Fact]
+        public void HeardAboutListIsGivenToAVisitor()
+        {
+            var heard = HeardAbout.App.New();
+            heard.Title = "Radio " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            heard.IsPublic = true;
+            Saved(() => HeardAbout.App.Update(heard));
+            var output = new StringWriter();
+            var context = new HttpContext(new VisitorRequest("GalsanexFramework.ashx", "picklist=" + HttpUtility.UrlEncode("{\"Type\":\"" + typeof(PublicHeardAboutPickList).AssemblyQualifiedName + "\",\"Parameters\":{}}"), output));
+            context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
+            HttpContext.Current = context;
+            try { new GalsanexFrameworkHandler().ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            Assert.Contains("{\"Text\":\"" + heard.Title + "\",\"Value\":\"" + heard.HeardAboutID + "\"", output.ToString());
+        }
+
+        [Fact]
+        public void InquiryWithoutTheStudentsNameIsRefusedAndNothingElseIsSaid()
+        {
+            string refused = Post(typeof(InquiryOnlineView), "SUBMIT", "{\"InquiryTemplateID\":\"a5b0c1d2-0000-4000-8000-000000000101\",\"InquiryType\":\"Unknown\",\"InquiryID\":\"" + Guid.NewGuid() +
+                "\",\"Firstname\":\"\",\"Lastname\":\"Moss\",\"PersonFirstname\":\"Ada\",\"PersonLastname\":\"Moss\",\"EmailAddress\":\"ada.moss@example.org\",\"CountryCode\":\"US\"}");
+            Assert.Contains("\"PropertyCode\":\"Firstname\",\"Message\":\"Cannotbeempty.\"", refused);
+            Assert.DoesNotContain("disposed", refused);
         }
 
         [Fact]
