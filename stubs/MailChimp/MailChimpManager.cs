@@ -1,8 +1,13 @@
 // Stand-in for the MailChimp client library (not served by NuGet): the account's lists, their
 // static segments and members live in memory (one account per API key, for the life of the
-// process), and each call does what it asks to them. Only the calls 006 makes are here.
+// process), and each call does what it asks to them. Only the calls 006 makes are here. An account
+// starts with the lists (Id, Name) of the JSON file that the appSetting MailChimp.ListsFile names
+// (a path from the program's folder; sample-lists.json shows the form), as a school makes its lists
+// on MailChimp's own site.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using MailChimp.Helper;
@@ -28,7 +33,13 @@ namespace MailChimp
             lock (Accounts)
             {
                 if (!Accounts.TryGetValue(apiKey, out Lists))
+                {
                     Accounts[apiKey] = Lists = new List<StoredList>();
+                    var file = ConfigurationManager.AppSettings["MailChimp.ListsFile"];
+                    if (!String.IsNullOrEmpty(file))
+                        foreach (var info in new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<List<ListInfo>>(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file))))
+                            Lists.Add(new StoredList { Info = info });
+                }
             }
         }
 

@@ -24,6 +24,19 @@ namespace Galsanex.Tests.MailChimp
         }
 
         [Fact]
+        public void AListOfTheAccountsFileIsSyncedWithItsMembers()
+        {
+            // App.config's MailChimp.ListsFile names stubs/MailChimp/sample-lists.json, the lists the school made on MailChimp's site.
+            var listId = "a1b2c3d4e5";
+            Assert.Equal("Parents", ListManagement.GetList(listId).Name);
+
+            var result = App.PerformSync(new List<ChimpTarget> { new ChimpTarget { FirstName = "Dee", LastName = "Fox", EmailAddress = "dee@school.test" } }, listId, null, "Grade 6");
+
+            Assert.True(result.WasSuccessful);
+            Assert.Contains("dee@school.test", UserManager.GetUsersInList(listId).Select(x => x.Email));
+        }
+
+        [Fact]
         public void SyncStopsBeforeTheSegmentWhenASubscriptionFails()
         {
             var listId = General.GetManager().AddList("Staff").Id;
