@@ -94,5 +94,44 @@ namespace Galsanex.Tests.Platform.SignIn
             }
             finally { Membership.DeleteUser(user.UserName, true); }
         }
+
+        [Fact]
+        public void CanvasReturnsCodeIsTradedForItsSessionAtTheTokenCall()
+        {
+            // Canvas can't be had here: a listener answers its token call as Canvas does, and tells what it was sent.
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var sent = System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                using (var stream = client.GetStream())
+                {
+                    var reader = new StreamReader(stream);
+                    string request = reader.ReadLine(), line;
+                    int length = 0;
+                    while ((line = reader.ReadLine()) != "")
+                        if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(line.Substring(15));
+                    var body = new char[length];
+                    reader.ReadBlock(body, 0, length);
+                    var answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nConnection: close\r\n\r\n" +
+                        "{\"access_token\":\"t-1\",\"token_type\":\"Bearer\",\"refresh_token\":\"r-1\",\"expires_in\":3600,\"user\":{\"id\":42,\"name\":\"Jo Fry\"}}");
+                    stream.Write(answer, 0, answer.Length);
+                    return request + " " + new string(body);
+                }
+            });
+            var canvas = new JalmeVo.Integrations.SDKs.Canvas.Lib.Auth.AuthRepository(
+                new JalmeVo.Integrations.SDKs.Canvas.Lib.Config.CanvasConfig("http://127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port, "site", "secret", new Uri("http://localhost:8080/admin/auth/Canvas.aspx")),
+                new JalmeVo.Integrations.SDKs.Canvas.Lib.Services.RequestService(new JalmeVo.Integrations.SDKs.Canvas.Lib.Request.HttpRequestHandler()),
+                new JalmeVo.Integrations.SDKs.Canvas.Lib.Converter.JsonConverter(), null);
+
+            var session = canvas.Authenticate("code-7");
+            listener.Stop();
+
+            Assert.StartsWith("POST /login/oauth2/token ", sent.Result);
+            Assert.Contains("\"grant_type\":\"authorization_code\",\"client_id\":\"site\",\"client_secret\":\"secret\"", sent.Result);
+            Assert.Contains("\"code\":\"code-7\"", sent.Result);
+            Assert.Equal("t-1", session.AccessToken);
+            Assert.Equal(42, session.AuthUser.Id);
+        }
     }
 }

@@ -25,13 +25,18 @@ namespace JalmeVo.Integrations.SDKs.Canvas.Lib.Auth
         public JsonConverter Converter { get; private set; }
         public OAuth2Session Session { get; set; }
 
-        /// <summary>
-        /// Trades the code Canvas sent back for tokens. Canvas sign-in is a sign-in service that is
-        /// not available here, so the exchange is refused and no session is granted.
-        /// </summary>
+        /// <summary>Trades the code Canvas sent back for tokens (Canvas's /login/oauth2/token); the session they make.</summary>
         public OAuth2Session Authenticate(string code)
         {
-            throw new InvalidOperationException("The Canvas sign-in service is not available.");
+            var json = RequestService.Send("POST", Config.BaseUrl + "/login/oauth2/token", null, Converter.Serialize(new
+            {
+                GrantType = "authorization_code", ClientId = Config.ClientId, ClientSecret = Config.ClientSecret,
+                RedirectUri = Config.RedirectUri == null ? null : Config.RedirectUri.ToString(), Code = code
+            }));
+            var answer = Newtonsoft.Json.Linq.JObject.Parse(json);
+            Session = new OAuth2Session((string)answer["access_token"], (string)answer["refresh_token"], (int?)answer["expires_in"] ?? 0,
+                (string)answer["token_type"], answer["user"] == null ? null : Converter.Deserialize<User>(answer["user"].ToString()));
+            return Session;
         }
 
         /// <summary>Sends one REST call under the configured domain with the session's token; the answer read as T.</summary>
