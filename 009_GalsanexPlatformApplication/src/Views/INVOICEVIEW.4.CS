@@ -80,9 +80,13 @@ namespace Galsanex.Platform.Application.Views
 			{ 
 				var state = base.New;
 				state.DoNotConvertDatesForClientUtcOffset = true;
+				state.Method = MethodConfiguration.MethodInvoke(typeof(Invoice.App), nameof(Invoice.App.NewAdHoc));
 				return state; 
 			} 
 		}
+
+		/// <summary>A new invoice is saved as a change is (SaveChange): its owner from the person chosen, with its line items.</summary>
+		public override MethodConfiguration SaveNewMethodConfiguration => SaveChange.Method;
 
 		public StateConfiguration Print
 		{

@@ -403,6 +403,7 @@ namespace Galsanex.Platform.Application.Views
             // next is the toolbar way to reload it.
             EditForm.ListenForDataChanges = false;
             EditForm.TopToolbar.Add(ToolbarItemConfiguration.Action("Refresh"));
+            EditForm.TopToolbar.Add(ToolbarItemConfiguration.Action(nameof(SingleInvoiceReport)));
             //Payment jalmeVo custom Logic
             EditForm.DataFields.AddRange(new string[] { "DonationID", "EditViewName", "EditCommand", "ShowApplyPayment", "IsARB", "IsGiftPaidInFull", "IsRecurGift", "InvoiceDescription", "IsCreditMemo",
                                                         "FamilyID", "HasPayments", "OwnerID" });

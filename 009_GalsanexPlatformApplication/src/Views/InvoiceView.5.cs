@@ -472,8 +472,28 @@ namespace Galsanex.Platform.Application.Views
                             p["BillingPostalCode"] = address.PostalCode ?? "";
                             p["BillingCountry"] = address.County ?? "";
                         }
-                        var resultCollection = Invoice.App.Update(p.GetValueOr<Guid>("InvoiceID", Guid.Empty), p);
-                        return resultCollection;
+                        var invoiceID = p.GetValueOr<Guid>("InvoiceID", Guid.Empty);
+                        using (var tran = TransactionHelper.NewReadCommitted())
+                        {
+                            var resultCollection = Invoice.App.Update(invoiceID, p);
+                            // The new form's line rows (LineItem..., then the same fields ending 2 to 5) become the invoice's line items.
+                            foreach (var n in new[] { "", "2", "3", "4", "5" })
+                            {
+                                var accountingItemID = p.GetValueOr<Guid?>("LineItemAccountingItemID" + n, null);
+                                if (!accountingItemID.HasValue || !resultCollection.WasSuccessful) continue;
+                                var item = InvoiceLineItem.App.NewWithAccountingItemID(accountingItemID.Value);
+                                item.InvoiceID = invoiceID;
+                                item.AccountingClassID = p.GetValueOr<Guid?>("LineItemAccountingClassID" + n, null);
+                                item.Description = p.GetValueOr<string>("LineItemDescription" + n, "");
+                                item.Quantity = p.GetValueOr<decimal>("LineItemQuantity" + n, 0m);
+                                item.Rate = p.GetValueOr<decimal>("LineItemRate" + n, 0m);
+                                item.TotalAmount = item.Quantity * item.Rate;
+                                item.Order = n == "" ? 1 : int.Parse(n);
+                                resultCollection += InvoiceLineItem.App.Update(item);
+                            }
+                            if (resultCollection.WasSuccessful) tran.Complete();
+                            return resultCollection;
+                        }
                     })
                 };
             }

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Views
+{
+    /// <summary>
+    /// Invoices > New as its form sends it (the person chosen, the line rows, the total the rows give), an action
+    /// request to the handler that 010's web.config registers, signed in as the administrator.
+    /// </summary>
+    public class InvoiceScreenTests
+    {
+        static InvoiceScreenTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        /// <summary>The handler type web.config names for the path (its system.web/httpHandlers entry).</summary>
+        static IHttpHandler SiteHandler(string path)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+                dir = dir.Parent;
+            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
+            return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
+        }
+
+        static Dictionary<string, object> Action(string view, string command, object parameters)
+        {
+            var json = new JavaScriptSerializer();
+            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+            var output = new StringWriter();
+            var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
+            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            return result;
+        }
+
+        static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
+        {
+            return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        static bool Saved(Dictionary<string, object> result)
+        {
+            return (bool)((Dictionary<string, object>)result["Validations"])["WasSuccessful"];
+        }
+
+        /// <summary>A new record of the view, filled and saved as new; its key.</summary>
+        static string Add(string view, string key, object fill)
+        {
+            var record = Rows(Action(view, "NEW", new { })).First();
+            var json = new JavaScriptSerializer();
+            foreach (var field in json.Deserialize<Dictionary<string, object>>(json.Serialize(fill)))
+                record[field.Key] = field.Value;
+            var result = Action(view, "SAVENEWANDCLOSE", record);
+            Assert.True(Saved(result), json.Serialize(result));
+            return (string)record[key];
+        }
+
+        [Fact]
+        public void ANewInvoiceIsTheChosenPersonsWithItsNumberAndLineItems()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Payer " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var invoice = Rows(Action("InvoiceView", "NEW", new { })).First();
+            Assert.NotEqual("", invoice["InvoiceNumber"]);
+            invoice["PersonID"] = person;
+            invoice["LineItemAccountingItemID"] = item;
+            invoice["LineItemDescription"] = "Fall tuition";
+            invoice["LineItemRate"] = 100;
+            invoice["LineItemAccountingItemID2"] = item;
+            invoice["LineItemDescription2"] = "Books";
+            invoice["LineItemQuantity2"] = 2;
+            invoice["LineItemRate2"] = 25;
+            invoice["Amount"] = 150;
+            Assert.True(Saved(Action("InvoiceView", "SAVENEWANDCLOSE", invoice)));
+
+            var saved = Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice["InvoiceID"] })).Single();
+            Assert.Equal(person, saved["OwnerID"]);
+            Assert.Equal(invoice["InvoiceNumber"], saved["InvoiceNumber"]);
+            var lines = Rows(Action("InvoiceLineItemView", "FORINVOICE", new { InvoiceID = invoice["InvoiceID"] }));
+            Assert.Equal(new[] { 50m, 100m }, lines.Select(l => Convert.ToDecimal(l["TotalAmount"])).OrderBy(x => x));
+        }
+    }
+}
