@@ -331,8 +331,8 @@ namespace Galsanex.Platform.Application
 
             /// <summary>
             /// The responsible person's family for a lead whose contract they claimed, with the
-            /// lead's person joined to it as a dependent. FamilyWasCreated tells whether the family
-            /// is new.
+            /// lead's person joined to it as a dependent. FamilyWasCreated is true when the family
+            /// already existed (FamilyView's SaveNewFromUI then says no new one was created).
             /// </summary>
             public static Family.Full GetOrCreateFamilyForLeadWithClaimedContract(Guid LeadID, Guid ResponsiblePersonID)
             {
@@ -344,7 +344,7 @@ namespace Galsanex.Platform.Application
                 if (family == null)
                 {
                     family = CreateFor(ResponsiblePersonID, lead.PersonID);
-                    family.FamilyWasCreated = true;
+                    family.FamilyWasCreated = false;
                     return family;
                 }
 
@@ -355,7 +355,7 @@ namespace Galsanex.Platform.Application
                         throw new Exception("The lead's person could not be added to the family: " + results.ToString());
                     family = GetFull(family.FamilyID);
                 }
-                family.FamilyWasCreated = false;
+                family.FamilyWasCreated = true;
                 return family;
             }
 

@@ -970,12 +970,12 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
                 if (IsExact)
                 {
                     // Exact matching uses the entity name for customers and items, and the
-                    // reference number for invoices, credit memos and payments.
+                    // reference number for invoices, credit memos, payments and journal entries.
                     if (QueryType == ObjsearchQueryTypes.qtCustomer)
                     {
                         objSearch.SearchCriteria.EntityName = ItemName;
                     }
-                    else if (QueryType == ObjsearchQueryTypes.qtInvoice || QueryType == ObjsearchQueryTypes.qtCreditmemo || QueryType == ObjsearchQueryTypes.qtReceivepayment)
+                    else if (QueryType == ObjsearchQueryTypes.qtInvoice || QueryType == ObjsearchQueryTypes.qtCreditmemo || QueryType == ObjsearchQueryTypes.qtReceivepayment || QueryType == ObjsearchQueryTypes.qtJournalentry)
                     {
                         objSearch.SearchCriteria.RefNumber = ItemName;
                     }

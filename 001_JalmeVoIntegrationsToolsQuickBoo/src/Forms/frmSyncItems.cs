@@ -123,7 +123,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     break;
 
                 case "JournalEntries":
-                    queryType = ObjsearchQueryTypes.qbQueryPayment;
+                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry;
                     itemTypeFriendly = "Journal Entry";
                     itemTypesFriendly = "Journal Entries";
                     itemGetRoute = "journalentries";
