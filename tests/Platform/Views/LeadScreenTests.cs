@@ -108,6 +108,11 @@ namespace Galsanex.Tests.Platform.Views
             var read = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single();
             Assert.Equal("Byron " + stamp, read["Lastname"]);
             Assert.Equal(program, read["ProgramID"]);
+
+            // Families > New for the lead: the first save makes the family without a word, a second finds it already made.
+            var family = new { LeadID = lead, ResponsiblePersonID = Add("PersonView", "PersonID", new { Firstname = "Ann", Lastname = "Byron " + stamp }) };
+            Assert.DoesNotContain("Already Existes", new JavaScriptSerializer().Serialize(Action("FamilyView", "SaveNewFromUI", family)));
+            Assert.Contains("Already Existes", new JavaScriptSerializer().Serialize(Action("FamilyView", "SaveNewFromUI", family)));
         }
     }
 }
