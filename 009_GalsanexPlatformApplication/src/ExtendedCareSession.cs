@@ -1029,13 +1029,10 @@ namespace Galsanex.Platform.Application
                                     if (item.IsApproved)
                                     {
                                         var session = ExtendedCareSession.App.Get(item.ExtendedCareSessionID);
-                                        if (session.SuperTermID == ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.SchoolDirectorySuperTermID>.GetValue() && session.Active && session.ExtendedCareSessionID != item.ExtendedCareSessionID)
+                                        // The pre-approved sessions are offered: each is joined already, so no
+                                        // check for an existing join here.
+                                        if (session.SuperTermID == ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.SchoolDirectorySuperTermID>.GetValue() && session.Active)
                                         {
-                                            if (participantid.HasValue)
-                                            {
-                                                var cnt = ExtendedCareParticipantJoinExtendedCareSession.App.GetByExtendedCareSessionID(session.ExtendedCareSessionID, null).Where(x => x.ExtendedCareParticipantID == participantid).Count();
-                                                if (cnt > 0) continue;
-                                            }
                                             results.Add(new PickListItem(String.Format("{0} ({1})", session.Title, session.Abbreviation), session.ExtendedCareSessionID.ToString()));
                                         }
                                     }

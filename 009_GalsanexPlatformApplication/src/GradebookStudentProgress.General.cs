@@ -446,6 +446,99 @@ namespace Galsanex.Platform.Application
 				return assessments;
 			}
 
+			/// <summary>
+			/// The signed-in guardian's active wards' courses that have snapshots released to
+			/// parents, one row per registration with its latest snapshot; narrowed to one ward
+			/// (by person) and one academic year when given.
+			/// </summary>
+			public static PagedResult<GuardianStudentProgress> GetCurrentForGuardian(Guid? StudentPersonID, Guid? SuperTermID, QueryModifier modifier = null)
+			{
+				var person = Person.App.GetLoggedInPerson();
+				if (person == null) return null;
+				using (var ctx = NewDataContext)
+				{
+					var wards = ctx.tw_Guardians.Where(g => g.PersonID == person.PersonID && g.Active).Select(g => g.GuardianOfPersonID);
+					if (StudentPersonID.HasValue) wards = wards.Where(w => w == StudentPersonID.Value);
+					var items = ctx.tw_GradebookStudentProgressItems.Where(i => i.tw_GradebookStudentProgress.ReleaseToParents && wards.Contains(i.tw_Registration.tw_Enrollment.tw_Admission.tw_Student.PersonID));
+					if (SuperTermID.HasValue) items = items.Where(i => i.tw_GradebookStudentProgress.tw_Course.tw_Term.SuperTermID == SuperTermID.Value);
+					return ByRegistration(ctx, items, modifier);
+				}
+			}
+
+			/// <summary>
+			/// The signed-in student's courses that have released snapshots, one row per
+			/// registration with its latest snapshot; narrowed to one term when given.
+			/// </summary>
+			public static PagedResult<GuardianStudentProgress> GetCurrentForStudent(Guid? TermID, QueryModifier modifier = null)
+			{
+				var person = Person.App.GetLoggedInPerson();
+				if (person == null) return null;
+				using (var ctx = NewDataContext)
+				{
+					var items = ctx.tw_GradebookStudentProgressItems.Where(i => i.tw_GradebookStudentProgress.ReleaseToParents && i.tw_Registration.tw_Enrollment.tw_Admission.tw_Student.PersonID == person.PersonID);
+					if (TermID.HasValue) items = items.Where(i => i.tw_GradebookStudentProgress.tw_Course.TermID == TermID.Value);
+					return ByRegistration(ctx, items, modifier);
+				}
+			}
+
+			static PagedResult<GuardianStudentProgress> ByRegistration(PlatformDataContext ctx, IQueryable<tw_GradebookStudentProgressItem> items, QueryModifier modifier)
+			{
+				var rows = items.Select(i => new
+				{
+					i.RegistrationID,
+					StudentID = i.tw_Registration.tw_Enrollment.tw_Admission.StudentID,
+					i.tw_GradebookStudentProgress.CourseID,
+					StudentTitle = i.tw_Registration.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Lastname + ", " + i.tw_Registration.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Firstname,
+					CourseTitle = i.tw_GradebookStudentProgress.tw_Course.Title,
+					TermID = i.tw_GradebookStudentProgress.tw_Course.TermID,
+					TermTitle = i.tw_GradebookStudentProgress.tw_Course.tw_Term.Title,
+					i.tw_GradebookStudentProgress.AsOfDate,
+					i.tw_GradebookStudentProgress.Created,
+					SnapshotTitle = i.tw_GradebookStudentProgress.Title,
+					Grade = i.OverrideGrade ?? i.CalculatedGrade
+				}).ToList();
+				var list = rows.GroupBy(r => r.RegistrationID).Select(g =>
+				{
+					var latest = g.OrderByDescending(r => r.AsOfDate).ThenByDescending(r => r.Created).First();
+					return new GuardianStudentProgress
+					{
+						StudentID = latest.StudentID, RegistrationID = latest.RegistrationID, CourseID = latest.CourseID,
+						StudentTitle = latest.StudentTitle, CourseTitle = latest.CourseTitle, TermID = latest.TermID, TermTitle = latest.TermTitle,
+						LatestGrade = latest.Grade, LatestSnapshotTitle = latest.SnapshotTitle, NumberOfSnapshots = g.Count()
+					};
+				}).ToList();
+				return list.AsQueryable().Apply(ctx, modifier);
+			}
+
+			/// <summary>
+			/// The released snapshots of one registration in a course, newest first, each with the
+			/// registration's item and its grade.
+			/// </summary>
+			public static PagedResult<Full> GetByCourseAndRegistration(Guid CourseID, Guid RegistrationID, QueryModifier modifier = null)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var rows = (from i in ctx.tw_GradebookStudentProgressItems
+								where i.RegistrationID == RegistrationID && i.tw_GradebookStudentProgress.CourseID == CourseID && i.tw_GradebookStudentProgress.ReleaseToParents
+								select new
+								{
+									Snapshot = i.tw_GradebookStudentProgress,
+									i.GradebookStudentProgressItemID,
+									Grade = i.OverrideGrade ?? i.CalculatedGrade,
+									StudentTitle = i.tw_Registration.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Lastname + ", " + i.tw_Registration.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Firstname,
+									CourseTitle = i.tw_GradebookStudentProgress.tw_Course.Title
+								}).ToList();
+					var query = rows.OrderByDescending(r => r.Snapshot.AsOfDate).Select(r => new Full(r.Snapshot)
+					{
+						GradebookStudentProgressItemID = r.GradebookStudentProgressItemID,
+						Grade = r.Grade,
+						StudentTitle = r.StudentTitle,
+						CourseTitle = r.CourseTitle
+					}).AsQueryable();
+					return query.Apply(ctx, modifier);
+				}
+			}
+
 			public class GuardianStudentProgress
 			{
 				public Guid StudentID { get; set; }

@@ -269,6 +269,68 @@ namespace Galsanex.Platform.Application
       }
 
       /// <summary>
+      /// The contracts released to parents whose lead has the signed-in person as a guardian or
+      /// whose form has them as a signatory, each with its portal buttons: fill out (the
+      /// responsible person, or anyone when none is set), sign, and download.
+      /// </summary>
+      public static PagedResult<LeadContract.Full> GetForLoggedIn(QueryModifier modifier = null)
+      {
+        Person loggedInPerson = Person.App.GetLoggedInPerson();
+        if (loggedInPerson == null) return null;
+        var me = loggedInPerson.PersonID;
+        var viewName = Galsanex.Common.Lib.Extension.GetFullName(typeof(Galsanex.Platform.Application.Views.LeadContractView));
+
+        using (var ctx = NewDataContext)
+        {
+          var result = search_query(ctx)
+            .Where(c => c.ReleaseToParents
+              && (ctx.tw_LeadJoinPersons.Any(j => j.LeadID == c.LeadID && j.IsGuardian && j.PersonID == me)
+                || ctx.tw_MultiPartFormInstanceJoinPersons.Any(m => m.MultiPartFormInstanceID == c.MultiPartFormInstanceID && m.PersonID == me)))
+            .Apply(ctx, modifier);
+
+          foreach (var rec in result)
+          {
+            var signatory = rec.MultiPartFormInstanceID.HasValue ? MultiPartFormInstanceJoinPerson.App.GetByMultiPartFormInstanceIDAndPersonID(rec.MultiPartFormInstanceID.Value, me) : null;
+            var documentID = Document.App.GetDocumentIDForPressedWithoutFileCheckByMPFInstanceID(rec.MultiPartFormInstanceID ?? Guid.Empty);
+            var hasDocument = documentID.HasValue && documentID != Guid.Empty;
+            var open = String.IsNullOrEmpty(rec.CompletedOn) && String.IsNullOrEmpty(rec.CanceledOn) && !hasDocument;
+
+            rec.CompletedDate = rec.CompletedOn;
+            rec.CanceledDate = rec.CanceledOn;
+            rec.DueDateOverrideDisplay = rec.DueDateOverride;
+
+            rec.AppButtonReadOnly = true;
+            if (!String.IsNullOrEmpty(rec.CanceledOn)) rec.AppButtonTitle = "<em>Canceled</em>";
+            else if (!open) rec.AppButtonTitle = "<em style='color: green'>Completed</em>";
+            else if (rec.ResponsiblePersonID == null || rec.ResponsiblePersonID == me)
+            {
+              rec.AppButtonTitle = "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-primary'>Fill Out Contract</button>";
+              rec.CommandForAction = "VIEWFORPORTAL";
+              rec.ViewNameForAction = viewName;
+              rec.AppButtonReadOnly = false;
+            }
+            else rec.AppButtonTitle = String.Format("<em>Contract assigned to:<br />{0}</em>", HttpUtility.HtmlEncode(rec.ResponsiblePersonTitleForward));
+
+            rec.SignatoryButtonReadOnly = true;
+            if (signatory == null) rec.SignatoryButtonTitle = "<em>Signature not required</em>";
+            else if (!String.IsNullOrEmpty(signatory.Signature) || signatory.IsOffline == true) rec.SignatoryButtonTitle = "<em style='color: green'>Signed</em>";
+            else if (hasDocument)
+            {
+              rec.SignatoryButtonTitle = "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-pink'>Sign Contract</button>";
+              rec.CommandForSignatoryAction = "SIGNATUREVIEWFORPORTAL";
+              rec.ViewNameForSignatoryAction = viewName;
+              rec.SignatoryButtonReadOnly = false;
+            }
+            else rec.SignatoryButtonTitle = "<em>Sign after the contract is completed</em>";
+
+            rec.DownloadButtonReadOnly = !hasDocument;
+            rec.LabelForDownload = hasDocument ? "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-purple'>Download Contract</button>" : "<em>Not yet available</em>";
+          }
+          return result;
+        }
+      }
+
+      /// <summary>
       /// Returns false when the form has no signers. An unsigned online signer fails the check. An
       /// unsigned offline signer passes unless the client setting requires verification and that
       /// signer is not verified.

@@ -538,18 +538,25 @@ namespace Galsanex.Platform.Application
 
             /// <summary>
             /// The extended care participant records of the logged-in person and of the people
-            /// related to them (either side of a person join). Empty when nobody is logged in.
+            /// related to them (either side of a person join), one row per session the participant
+            /// is joined to (one row with no session when none), each with its relation to the
+            /// logged-in person and its portal actions: sign up for an approved session, enroll
+            /// when in none, and, when a setting lets portal users pick any session, enroll in
+            /// another. Empty when nobody is logged in.
             /// </summary>
             public static List<ExtendedCareParticipantPortalShape> GetRelatedForExtendedCareForLoggedInPerson()
             {
                 var person = GetLoggedInPerson();
                 if (person == null) return new List<ExtendedCareParticipantPortalShape>();
+                var view = Galsanex.Common.Lib.Extension.GetFullName(typeof(Views.Portals.ExtendedCare.PublicExtendedCareParticipantView));
+                var enrollAny = ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionEvenUnapproved.GetValue() || ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionThatIsAutoApproved.GetValue();
                 using (var ctx = NewDataContext)
                 {
-                    var ids = ctx.tw_PersonJoins.Where(j => j.PersonID == person.PersonID).Select(j => j.OtherPersonID)
-                        .Concat(ctx.tw_PersonJoins.Where(j => j.OtherPersonID == person.PersonID).Select(j => j.PersonID)).ToList();
+                    var joins = ctx.tw_PersonJoins.Where(j => j.PersonID == person.PersonID || j.OtherPersonID == person.PersonID).ToList();
+                    var types = ctx.tw_RelativeTypes.ToList();
+                    var ids = joins.Select(j => j.PersonID == person.PersonID ? j.OtherPersonID : j.PersonID).ToList();
                     ids.Add(person.PersonID);
-                    return ctx.tw_ExtendedCareParticipants.Where(p => ids.Contains(p.PersonID)).Select(p => new ExtendedCareParticipantPortalShape
+                    var participants = ctx.tw_ExtendedCareParticipants.Where(p => ids.Contains(p.PersonID)).Select(p => new ExtendedCareParticipantPortalShape
                     {
                         PersonID = p.PersonID,
                         ExtendedCareParticipantID = p.ExtendedCareParticipantID,
@@ -558,6 +565,54 @@ namespace Galsanex.Platform.Application
                         Active = p.Active,
                         HasSignups = p.tw_ExtendedCareSignups.Any()
                     }).ToList();
+                    var participantIDs = participants.Select(p => p.ExtendedCareParticipantID.Value).ToList();
+                    var sessions = ctx.tw_ExtendedCareParticipantJoinExtendedCareSessions.Where(s => participantIDs.Contains(s.ExtendedCareParticipantID) && s.tw_ExtendedCareSession.Active)
+                        .Select(s => new { s.ExtendedCareParticipantID, s.ExtendedCareSessionID, s.tw_ExtendedCareSession.Title, s.IsApproved }).ToList();
+
+                    var rows = new List<ExtendedCareParticipantPortalShape>();
+                    foreach (var p in participants)
+                    {
+                        // A join's type tells what its PersonID is to its OtherPersonID.
+                        var join = joins.FirstOrDefault(j => j.PersonID == p.PersonID || j.OtherPersonID == p.PersonID);
+                        var type = join == null ? null : types.FirstOrDefault(t => t.RelativeTypeID == join.RelativeTypeID);
+                        if (type != null && join.PersonID != p.PersonID) type = types.FirstOrDefault(t => t.RelativeTypeID == type.CounterpartRelativeTypeID);
+                        p.Relation = p.PersonID == person.PersonID ? "Self" : type == null ? null : type.Title;
+                        if (enrollAny)
+                        {
+                            p.AppSecondButtonTitle = "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-info'>Enroll in a Session</button>";
+                            p.CommandForSecondAction = "NewForPortal";
+                            p.ViewNameForSecondAction = view;
+                        }
+                        var mine = sessions.Where(s => s.ExtendedCareParticipantID == p.ExtendedCareParticipantID).ToList();
+                        if (mine.Count == 0)
+                        {
+                            p.AppButtonTitle = "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-info'>Enroll</button>";
+                            p.CommandForAction = "NewForPortal";
+                            p.ViewNameForAction = view;
+                            rows.Add(p);
+                            continue;
+                        }
+                        foreach (var s in mine)
+                        {
+                            var row = new ExtendedCareParticipantPortalShape
+                            {
+                                PersonID = p.PersonID, ExtendedCareParticipantID = p.ExtendedCareParticipantID, Firstname = p.Firstname, Lastname = p.Lastname,
+                                Active = p.Active, HasSignups = p.HasSignups, Relation = p.Relation,
+                                AppSecondButtonTitle = p.AppSecondButtonTitle, CommandForSecondAction = p.CommandForSecondAction, ViewNameForSecondAction = p.ViewNameForSecondAction,
+                                ExtendedCareSessionID = s.ExtendedCareSessionID, ExtendedCareSessionTitle = s.Title
+                            };
+                            if (s.IsApproved)
+                            {
+                                row.AppButtonTitle = "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-primary'>Sign Up</button>";
+                                row.CommandForAction = "EditForPortal";
+                                row.ViewNameForAction = view;
+                            }
+                            else
+                                row.AppButtonTitle = "<em>Awaiting approval</em>";
+                            rows.Add(row);
+                        }
+                    }
+                    return rows;
                 }
             }
         }

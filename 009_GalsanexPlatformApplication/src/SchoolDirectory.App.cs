@@ -75,6 +75,41 @@ namespace Galsanex.Platform.Application
                 return Build(ProgramID, true);
             }
 
+            /// <summary>
+            /// The people of the directory, one row each: the students enrolled in the current
+            /// term in active programs shown in the portal, their guardians, and the teachers of
+            /// those programs' courses in that term; narrowed by program, program group and role
+            /// (STUDENT, GUARDIAN, TEACHER) when given.
+            /// </summary>
+            public static PagedResult<Person.Full> Search(QueryModifier modifier, Guid? ProgramID, Guid? ProgramGroupID, string ApplicationRoleCode)
+            {
+                var termID = ClientSettings.CurrentTerm.GetValue();
+
+                using (var ctx = new Person().NewDataContext)
+                {
+                    var programs = ctx.tw_Programs.Where(p => p.Active && !p.DontShowInPortal).Select(p => p.ProgramID);
+                    if (ProgramID.HasValue) programs = programs.Where(p => p == ProgramID.Value);
+                    if (ProgramGroupID.HasValue) programs = programs.Where(p => ctx.tw_ProgramGroupJoinPrograms.Any(g => g.ProgramGroupID == ProgramGroupID.Value && g.ProgramID == p));
+
+                    var students = ctx.tw_Enrollments.Where(e => e.tw_TermJoinProgram.TermID == termID && programs.Contains(e.tw_TermJoinProgram.ProgramID))
+                        .Select(e => e.tw_Admission.tw_Student.PersonID).Distinct().ToList();
+                    var guardians = ctx.tw_PersonJoins.Where(pj => pj.IsGuardian && students.Contains(pj.OtherPersonID)).Select(pj => pj.PersonID).Distinct().ToList();
+                    var teachers = ctx.tw_CourseJoinTeachers.Where(t => t.tw_Course.TermID == termID && t.tw_Course.tw_ProgramJoinCourses.Any(pc => programs.Contains(pc.ProgramID)))
+                        .Select(t => t.tw_Teacher.PersonID).Distinct().ToList();
+
+                    var people = new List<Guid>();
+                    if (string.IsNullOrEmpty(ApplicationRoleCode) || ApplicationRoleCode == "STUDENT") people.AddRange(students);
+                    if (string.IsNullOrEmpty(ApplicationRoleCode) || ApplicationRoleCode == "GUARDIAN") people.AddRange(guardians);
+                    if (string.IsNullOrEmpty(ApplicationRoleCode) || ApplicationRoleCode == "TEACHER") people.AddRange(teachers);
+                    people = people.Distinct().ToList();
+
+                    var result = Person.App.search_query(ctx).Where(p => people.Contains(p.PersonID)).Apply(ctx, modifier);
+                    foreach (var p in result)
+                        p.ApplicationRolesDescription = string.Join(", ", new[] { students.Contains(p.PersonID) ? "Student" : null, guardians.Contains(p.PersonID) ? "Guardian" : null, teachers.Contains(p.PersonID) ? "Teacher" : null }.Where(r => r != null));
+                    return result;
+                }
+            }
+
             private static List<Program> Build(Guid? ProgramID, bool ByParent)
             {
                 var termID = ClientSettings.CurrentTerm.GetValue();

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.Script.Serialization;
+using System.Web.Security;
+using Galsanex.Common.Admin.Handlers;
+using Galsanex.Common.Lib;
+using Galsanex.Common.Lib.Validation;
+using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Views;
+using Galsanex.Platform.Application.Views.Portals.ExtendedCare;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Portals
+{
+    /// <summary>
+    /// The portal lists a signed-in guardian and student read (Assessment Snapshots, School
+    /// Directory, Extended Care), as the framework handler serves them, on a child enrolled in a
+    /// course through the admin screens' requests.
+    /// </summary>
+    public class GuardianPortalListsTests
+    {
+        static GuardianPortalListsTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
+        static readonly string Stamp = DateTime.Now.Ticks.ToString();
+
+        /// <summary>A framework action request from the user, as the admin screens' and portal's scripts send it.</summary>
+        static string Run(string userName, string view, string command, object parameters)
+        {
+            var output = new StringWriter();
+            string action = Json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command });
+            var context = new HttpContext(new HttpRequest("", "http://localhost/GalsanexFramework.ashx", "action=" + HttpUtility.UrlEncode(action) + "&parameters=" + HttpUtility.UrlEncode(Json.Serialize(parameters))), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity(userName), new string[0]);
+            HttpContext.Current = context;
+            try { new GalsanexFrameworkHandler().ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            Assert.False(output.ToString().Contains("FailureMessage"), output.ToString());
+            return output.ToString();
+        }
+
+        static List<Dictionary<string, object>> Rows(string userName, string view, string command, object parameters)
+        {
+            return ((System.Collections.IEnumerable)Json.Deserialize<Dictionary<string, object>>(Run(userName, view, command, parameters))["List"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        /// <summary>The admin screen's new record, filled and saved; its key.</summary>
+        static string Add(string view, string key, object fill, string command = "SAVENEWANDCLOSE")
+        {
+            var record = Rows("admin", view, "NEW", new { }).First();
+            foreach (var field in Json.Deserialize<Dictionary<string, object>>(Json.Serialize(fill))) record[field.Key] = field.Value;
+            var saved = Json.Deserialize<Dictionary<string, object>>(Run("admin", view, command, record));
+            Assert.True((bool)((Dictionary<string, object>)saved["Validations"])["WasSuccessful"], Json.Serialize(saved));
+            return (string)record[key];
+        }
+
+        /// <summary>Runs code as the administrator, with a request of its own.</summary>
+        static T AsAdmin<T>(Func<T> action)
+        {
+            var context = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter()));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { return action(); }
+            finally { HttpContext.Current = null; }
+        }
+
+        /// <summary>Saves a record through its data object's logic as the admin; its id.</summary>
+        static Guid Save(Func<Guid, ParameterDictionary, ValidationResultCollection> update, string primaryKey, object values)
+        {
+            var changes = new ParameterDictionary(values);
+            if (!changes.ContainsKey(primaryKey)) changes[primaryKey] = Guid.NewGuid();
+            var id = (Guid)changes[primaryKey];
+            var result = AsAdmin(() => update(id, changes));
+            Assert.True(result.WasSuccessful, string.Join("; ", result.GetItems().Select(x => x.Message)));
+            return id;
+        }
+
+        /// <summary>Sets a client setting as the client settings screen does; the value it had.</summary>
+        static TValue Setting<TValue, TSetting>(TValue value) where TSetting : Galsanex.Platform.Application.ClientSettingBase<TValue, TSetting>
+        {
+            return AsAdmin(() => { var old = Galsanex.Platform.Application.ClientSettingBase<TValue, TSetting>.GetValue(); Galsanex.Platform.Application.ClientSettingBase<TValue, TSetting>.SetValue(value); return old; });
+        }
+
+        /// <summary>A sign-in for the person: membership user and the platform's user record; its user name.</summary>
+        static string UserFor(string personId)
+        {
+            var userName = "portal-" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            MembershipCreateStatus status;
+            var member = Membership.CreateUser(userName, "Pw7$Orchard-Gate", userName + "@example.org", "why?", "because", true, Guid.NewGuid(), out status);
+            Assert.Equal(MembershipCreateStatus.Success, status);
+            Save((id, changes) => User.App.Update(id, changes), "UserID", new { UserID = (Guid)member.ProviderUserKey, PersonID = new Guid(personId), UserName = userName, Active = true });
+            return userName;
+        }
+
+        /// <summary>A child enrolled in a course of the current term, with her guardian; the ids.</summary>
+        static Dictionary<string, string> EnrolledChild()
+        {
+            var ids = new Dictionary<string, string>();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Grade " + Stamp, Abbreviation = "G", Active = true });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + Stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var period = Guid.NewGuid().ToString();
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + Stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = period, AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + Stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            Add("CreditTypeView", "CreditTypeID", new { Title = "Standard " + Stamp, Default = true });
+            ids["Child"] = Add("PersonView", "PersonID", new { Firstname = "Ivy", Lastname = "Quill " + Stamp });
+            var student = Add("StudentView", "StudentID", new { PersonID = ids["Child"] });
+            var admission = Rows("admin", "AdmissionView", "NEW", new { }).First();
+            foreach (var f in new Dictionary<string, object> { { "StudentID", student }, { "AdmittedTermID", term }, { "AdmittedProgramID", program }, { "ClassOfID", Add("ClassOfView", "ClassOfID", new { Title = "Class of " + Stamp }) }, { "AlsoEnroll", true } })
+                admission[f.Key] = f.Value;
+            Run("admin", "AdmissionView", "SAVENEWANDCLOSE", admission);
+            ids["Course"] = Add("CourseView", "CourseID", new { Title = "Botany " + Stamp, TermID = term, ProgramID = program, Credits = 1, AssessmentPeriodsSelections = period });
+            var enrollment = Rows("admin", "EnrollmentView", "FORSTUDENT", new { StudentID = student }).First()["EnrollmentID"];
+            Run("admin", "RegistrationView", "ADD", new { CourseID = ids["Course"], EnrollmentID = enrollment });
+            ids["Registration"] = (string)Rows("admin", "RegistrationView", "FORCOURSE", new { CourseID = ids["Course"] }).First()["RegistrationID"];
+            ids["Term"] = term;
+            ids["Year"] = year;
+            ids["Program"] = program;
+            // The guardian as a related person of the child (her parent): its guardian record follows.
+            ids["Guardian"] = Add("PersonView", "PersonID", new { Firstname = "Rose", Lastname = "Quill " + Stamp });
+            Save(PersonJoin.App.Update, "PersonJoinID", new { PersonID = new Guid(ids["Guardian"]), OtherPersonID = new Guid(ids["Child"]), RelativeTypeID = new Guid("A5B0C1D2-0000-4000-8000-000000000401"), IsGuardian = true });
+            return ids;
+        }
+
+        [Fact]
+        public void GuardianAndStudentSeeTheReleasedSnapshotOfTheCourse()
+        {
+            var ids = EnrolledChild();
+            var snapshot = Save(GradebookStudentProgress.App.Update, "GradebookStudentProgressID", new { CourseID = new Guid(ids["Course"]), Title = "Midterm " + Stamp, ReleaseToParents = true, AsOfDate = "2026-10-15" });
+            Save(GradebookStudentProgressItem.App.Update, "GradebookStudentProgressItemID", new { GradebookStudentProgressID = snapshot, RegistrationID = new Guid(ids["Registration"]), TotalPossiblePoints = 100m, CalculatedPoints = 88m, CalculatedGrade = "B+" });
+
+            var guardian = UserFor(ids["Guardian"]);
+            var row = Rows(guardian, "GradebookStudentProgressView+NiceView", "FORGUARDIAN", new { }).Single();
+            Assert.Equal("Botany " + Stamp, row["CourseTitle"]);
+            Assert.Equal("B+", row["LatestGrade"]);
+            Assert.Equal("Midterm " + Stamp, row["LatestSnapshotTitle"]);
+            var all = Rows(guardian, "GradebookStudentProgressView+NiceView", "STUDENTCOURSESNAPSHOTS", new { CourseID = ids["Course"], RegistrationID = ids["Registration"] }).Single();
+            Assert.Equal("B+", all["Grade"]);
+
+            var student = Rows(UserFor(ids["Child"]), "GradebookStudentProgressView+NiceView", "FORSTUDENT", new { }).Single();
+            Assert.Equal("B+", student["LatestGrade"]);
+        }
+
+        [Fact]
+        public void GuardianFindsHerChildInTheSchoolDirectory()
+        {
+            var ids = EnrolledChild();
+            var current = Setting<Guid?, Galsanex.Platform.Application.ClientSettings.CurrentTerm>(new Guid(ids["Term"]));
+            try
+            {
+                var guardian = UserFor(ids["Guardian"]);
+                var rows = Rows(guardian, "SchoolDirectoryView", "MAIN", new { ProgramID = ids["Program"] });
+                Assert.Equal("Student", rows.Single(x => (string)x["PersonID"] == ids["Child"])["ApplicationRolesDescription"]);
+                Assert.Equal("Guardian", rows.Single(x => (string)x["PersonID"] == ids["Guardian"])["ApplicationRolesDescription"]);
+                Assert.Equal(ids["Child"], (string)Rows(guardian, "SchoolDirectoryView", "MAIN", new { ProgramID = ids["Program"], ApplicationRoleCode = "STUDENT" }).Single()["PersonID"]);
+            }
+            finally { Setting<Guid?, Galsanex.Platform.Application.ClientSettings.CurrentTerm>(current); }
+        }
+
+        [Fact]
+        public void GuardianEnrollsHerChildInASessionAndIsOfferedItsSignups()
+        {
+            var ids = EnrolledChild();
+            var year = Setting<Guid?, Galsanex.Platform.Application.ClientSettings.SchoolDirectorySuperTermID>(new Guid(ids["Year"]));
+            var any = Setting<bool, Galsanex.Platform.Application.ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionEvenUnapproved>(false);
+            var autoApproved = Setting<bool, Galsanex.Platform.Application.ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionThatIsAutoApproved>(true);
+            try
+            {
+                var session = Save(ExtendedCareSession.App.Update, "ExtendedCareSessionID", new { Title = "After School " + Stamp, Abbreviation = "AS", BeginDate = "2026-08-15", EndDate = "2027-06-15", SuperTermID = new Guid(ids["Year"]), SignupsEnabled = true, AutoApproveSignups = true, Active = true });
+                var participant = Save(ExtendedCareParticipant.App.Update, "ExtendedCareParticipantID", new { PersonID = new Guid(ids["Child"]), Active = true });
+                var guardian = UserFor(ids["Guardian"]);
+
+                // Not in a session yet: her row offers to enroll; the enrollment form offers the session.
+                var row = Rows(guardian, "Portals.ExtendedCare.PublicExtendedCareParticipantView", "MainSub", new { }).Single();
+                Assert.Equal("Child", row["Relation"]);
+                Assert.Equal("NewForPortal", row["CommandForAction"]);
+                var enroll = Rows(guardian, "Portals.ExtendedCare.PublicExtendedCareParticipantView", "NewForPortal", new { PersonID = ids["Child"] }).Single();
+                Assert.Contains(AsAdmin(() => new ExtendedCareSession.ExtendedCareSessionPickList().GetItems(new ParameterDictionary(enroll))), x => x.Value == session.ToString());
+                enroll["ExtendedCareSessionID"] = session.ToString();
+                Run(guardian, "Portals.ExtendedCare.PublicExtendedCareParticipantView", "SaveAndClose", enroll);
+
+                // Enrolled (approved): her row names the session and opens its signups.
+                row = Rows(guardian, "Portals.ExtendedCare.PublicExtendedCareParticipantView", "MainSub", new { }).Single();
+                Assert.Equal("After School " + Stamp, row["ExtendedCareSessionTitle"]);
+                Assert.Equal("EditForPortal", row["CommandForAction"]);
+                var signups = Rows(guardian, "Portals.ExtendedCare.PublicExtendedCareParticipantView", "EditForPortal", new { ExtendedCareParticipantID = row["ExtendedCareParticipantID"], ExtendedCareSessionID = row["ExtendedCareSessionID"] }).Single();
+                Assert.Equal(true, signups["ExtendedCareParticipantActive"]);
+
+                // With pre-approval only, the approved session is what the enrollment form offers.
+                Setting<bool, Galsanex.Platform.Application.ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionThatIsAutoApproved>(false);
+                Assert.Contains(AsAdmin(() => new ExtendedCareSession.ExtendedCareSessionPickList().GetItems(new ParameterDictionary().AddTo("ExtendedCareParticipantID", participant))), x => x.Value == session.ToString());
+            }
+            finally
+            {
+                Setting<Guid?, Galsanex.Platform.Application.ClientSettings.SchoolDirectorySuperTermID>(year);
+                Setting<bool, Galsanex.Platform.Application.ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionEvenUnapproved>(any);
+                Setting<bool, Galsanex.Platform.Application.ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionThatIsAutoApproved>(autoApproved);
+            }
+        }
+    }
+}
