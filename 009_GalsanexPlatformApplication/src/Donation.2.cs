@@ -580,6 +580,48 @@ namespace Galsanex.Platform.Application
 			}
 
 			/// <summary>
+			/// Renews a pledge from the Renewable Pledges list: a new open pledge for the same
+			/// donor, giving name, amount, fund, campaign, appeal and payment terms, starting today
+			/// and paid offline, itself renewable and renewed from the pledge (which so leaves the
+			/// list).
+			/// </summary>
+			public static ValidationResultCollection Renew(Guid DonationID)
+			{
+				var pledge = Get(DonationID);
+				if (pledge == null)
+					return ValidationResultCollection.CreateException("The pledge does not exist!");
+
+				var shape = new AdminDonationShape(pledge.DonorProfileID, pledge.ParentID, pledge.ParentSystemClassID);
+				shape.GiveOption = "Once";
+				shape.GiveOncePaymentScheduleChoice = "PaySomeNowAndInstallmentsOffline";
+				shape.OneTimeAmount = shape.Amount = pledge.Amount;
+				shape.GivingName = pledge.GivingName;
+				shape.DonationTemplateID = pledge.DonationTemplateID;
+				shape.FundID = pledge.FundID;
+				shape.DonationCampaignID = pledge.DonationCampaignID;
+				shape.DonationAppealID = pledge.DonationAppealID;
+				shape.SolicitorPersonID = pledge.SolicitorPersonID;
+				if (pledge.PledgeEveryCount.HasValue && pledge.PledgeForCount.HasValue)
+				{
+					shape.PledgeEveryCount = pledge.PledgeEveryCount.Value;
+					shape.PledgeEveryInterval = pledge.PledgeEveryInterval;
+					shape.PledgeForCount = pledge.PledgeForCount.Value;
+					shape.PledgeForInterval = pledge.PledgeForInterval;
+				}
+
+				using (var scope = TransactionHelper.NewReadCommitted())
+				{
+					var rtn = SaveNewDonationFromShape(shape);
+					var renewalID = rtn.WasSuccessful ? (rtn.Data as ParameterDictionary).GetValueOr<Guid?>("DonationID", null) : null;
+					if (renewalID.HasValue)
+						rtn += Update(renewalID.Value, new ParameterDictionary().AddTo("Renewable", true).AddTo("RenewedFromDonationID", (Guid?)DonationID));
+					if (rtn.WasSuccessful)
+						scope.Complete();
+					return rtn;
+				}
+			}
+
+			/// <summary>
 			/// Records the gift for one settled payment of an online recurring gift: a new gift on
 			/// the recurring gift, paid by the settled transaction.
 			/// </summary>

@@ -279,6 +279,39 @@ namespace Galsanex.Platform.Application
                 
             }
 
+            /// <summary>
+            /// The payment profiles whose latest log entry is a reported error (a later entry, such
+            /// as the one Resolve writes, clears it) and that an active payment plan of an
+            /// outstanding invoice charges: that entry once per such invoice, with the invoice
+            /// number, the plan and its owner.
+            /// </summary>
+            public static PagedResult<Full> GetErrorProfilesWithOutstandingInvoices(QueryModifier modifier = null)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var errors = search_query(ctx, null)
+                        .Where(l => l.Error && !l.DoNotReport && !ctx.tw_ExternalPaymentProfileLogs.Any(x => x.ExternalPaymentProfileID == l.ExternalPaymentProfileID && x.LogDateTime > l.LogDateTime))
+                        .ToList();
+                    var profileIDs = errors.Select(l => l.ExternalPaymentProfileID).Distinct().ToList();
+                    var invoices = (from i in ctx.tw_Invoices
+                                    join pp in ctx.tw_PaymentPlans on i.PaymentPlanID equals pp.PaymentPlanID
+                                    where pp.Active && !i.Deleted && pp.ExternalPaymentProfileID != null && profileIDs.Contains(pp.ExternalPaymentProfileID.Value)
+                                    where i.Amount > (ctx.tw_PaymentAppliedToInvoices.Where(a => a.InvoiceID == i.InvoiceID).Sum(a => (decimal?)a.Amount) ?? 0)
+                                    select new
+                                    {
+                                        i.InvoiceID,
+                                        i.InvoiceNumber,
+                                        ExternalPaymentProfileID = pp.ExternalPaymentProfileID.Value,
+                                        PaymentPlanTitle = pp.Title,
+                                        PersonTitle = ctx.tw_Persons.Where(p => p.PersonID == i.OwnerID).Select(p => p.Firstname + " " + p.Lastname).FirstOrDefault()
+                                    }).ToList();
+                    var rows = from l in errors
+                               join i in invoices on l.ExternalPaymentProfileID equals i.ExternalPaymentProfileID
+                               select new Full(l) { InvoiceID = i.InvoiceID, InvoiceNumber = i.InvoiceNumber, PaymentPlanTitle = i.PaymentPlanTitle, PersonTitle = i.PersonTitle };
+                    return rows.ToList().AsQueryable().Apply(ctx, modifier);
+                }
+            }
+
             public static PagedResult<Full> GetByTransactionDetailID(Guid TransactionDetailID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();

@@ -439,6 +439,57 @@ namespace Galsanex.Platform.Application
                 return family;
             }
 
+            /// <summary>
+            /// Recalculates the family's name and greetings from its active heads of household (its
+            /// financially responsible members when it has none), the default one first: "Smith
+            /// Family", "John Smith", and for all of them "John and Jane Smith", or "John Smith and
+            /// Jane Doe" when their last names differ. A family with neither keeps its own.
+            /// </summary>
+            public static ValidationResultCollection SetCalculatedNameAndGreetingsByID(Guid FamilyID)
+            {
+                Family family = Get(FamilyID);
+                if (family == null)
+                    return ValidationResultCollection.CreateException("The family does not exist!");
+                var members = (FamilyMember.App.GetByFamilyID(FamilyID, null).PagedData ?? new List<FamilyMember.Full>()).Where(m => m.Active).ToList();
+                var heads = members.Where(m => m.Role == FamilyMemberRolePickList.HEADOFHOUSEHOLD).ToList();
+                if (heads.Count == 0)
+                    heads = members.Where(m => m.FinanciallyResponsible).ToList();
+                var people = heads.OrderByDescending(m => m.Default).Select(m => Person.App.Get(m.PersonID)).Where(p => p != null).ToList();
+                if (people.Count == 0)
+                    return ValidationResultCollection.Success;
+
+                Func<Person, string> name = p => ((p.Firstname ?? "") + " " + (p.Lastname ?? "")).Trim();
+                family.FamilyNameCalculated = (string.IsNullOrEmpty(people[0].Lastname) ? name(people[0]) : people[0].Lastname) + " Family";
+                family.FamilyGreetingPrimaryCalculated = name(people[0]);
+                family.FamilyGreetingAllCalculated = people.Count > 1 && people.All(p => p.Lastname == people[0].Lastname)
+                    ? string.Join(" and ", people.Select(p => p.Firstname)) + " " + people[0].Lastname
+                    : string.Join(" and ", people.Select(name));
+                return Update(family);
+            }
+
+            /// <summary>
+            /// Pays the family's balance from what it has paid and not applied: its outstanding
+            /// invoices, the earliest due first, each as far as the unapplied payments reach.
+            /// </summary>
+            public static ValidationResultCollection PayBalance(Guid FamilyID)
+            {
+                decimal available = GetUnappliedBalance(FamilyID);
+                if (available <= 0M)
+                    return ValidationResultCollection.CreateException("The family has no unapplied payments to pay its balance with.");
+                var owed = new Dictionary<Guid, decimal>();
+                var outstanding = (Invoice.App.GetByFamilyID(FamilyID).PagedData ?? new List<Invoice.Full>())
+                    .Where(i => !i.Deleted && !i.IsCreditMemo && i.StillDue > 0M).OrderBy(i => i.DueDate);
+                foreach (var invoice in outstanding)
+                {
+                    if (available <= 0M) break;
+                    decimal amount = Math.Min(available, invoice.StillDue.Value);
+                    owed.Add(invoice.InvoiceID, amount);
+                    available -= amount;
+                }
+                Dictionary<Guid, decimal> applied;
+                return Payment.App.ApplyUnappliedCreditsAcrossMultiple(FamilyID, owed, out applied);
+            }
+
             private static ValidationResultCollection AddMember(Guid FamilyID, Guid PersonID, string Role, bool FinanciallyResponsible, bool Default)
             {
                 FamilyMember member = FamilyMember.App.NewWithFamilyID(FamilyID);

@@ -558,6 +558,34 @@ namespace Galsanex.Platform.Application
 			}
 
 			/// <summary>
+			/// The entry as the assignment calendar's detail shows it: with its course, the
+			/// course's teachers and its documents; null when no entry has the ID.
+			/// </summary>
+			public static Full GetDetailsForCalendar(Guid GradebookEntryID)
+			{
+				using (var ctx = NewDataContext)
+				{
+					var found = (from ge in ctx.tw_GradebookEntries
+								 where ge.GradebookEntryID == GradebookEntryID
+								 join gb in ctx.tw_Gradebooks on ge.GradebookID equals gb.GradebookID
+								 join c in ctx.tw_Courses on gb.CourseID equals c.CourseID
+								 select new { ge, c.CourseID, CourseTitle = c.Title, GradebookTitle = gb.Title }).FirstOrDefault();
+					if (found == null)
+						return null;
+					var teachers = ctx.tw_CourseJoinTeachers.Where(t => t.CourseID == found.CourseID)
+						.Select(t => t.tw_Teacher.tw_Person.Firstname + " " + t.tw_Teacher.tw_Person.Lastname).ToList();
+					return new Full(found.ge)
+					{
+						CourseID = found.CourseID,
+						CourseTitle = found.CourseTitle,
+						GradebookTitle = found.GradebookTitle,
+						TeacherTitle = string.Join(", ", teachers),
+						Documents = DocumentJoin.App.GetByParentID(GradebookEntryID, null).PagedData
+					};
+				}
+			}
+
+			/// <summary>
 			/// The entries due between Start and End in the courses the persons (students) are
 			/// registered in, one per person and entry, with PersonID, course and registration set.
 			/// </summary>

@@ -180,6 +180,29 @@ public class InformationalJoin : GalsanexPlatformObject<InformationalJoin,tw_Inf
         
         
         /// <summary>
+        /// The joins between the invoice and other invoices (the invoice on either side), each
+        /// with the other invoice's ID and both sides' invoice numbers.
+        /// </summary>
+        public static PagedResult<InformationalJoin.Full> RelatedInvoices( Guid InvoiceID, QueryModifier modifier = null )
+        {
+            using ( var ctx = NewDataContext )
+            {
+                var rows = ( from j in ctx.tw_InformationalJoins
+                             where j.LeftObjectID == InvoiceID || j.RightObjectID == InvoiceID
+                             let left = ctx.tw_Invoices.Where( i => i.InvoiceID == j.LeftObjectID ).Select( i => i.InvoiceNumber ).FirstOrDefault()
+                             let right = ctx.tw_Invoices.Where( i => i.InvoiceID == j.RightObjectID ).Select( i => i.InvoiceNumber ).FirstOrDefault()
+                             where left != null && right != null
+                             select new { j, left, right } ).ToList();
+                return rows.Select( x => new InformationalJoin.Full( x.j )
+                {
+                    LeftTitle = x.left,
+                    RightTitle = x.right,
+                    OtherInvoiceID = x.j.LeftObjectID == InvoiceID ? x.j.RightObjectID : x.j.LeftObjectID
+                } ).AsQueryable().Apply( ctx, modifier );
+            }
+        }
+
+        /// <summary>
         /// Gets the Informational Join for a Right Object (Like an Order)
         /// </summary>
         public static List< InformationalJoin > GetListForRightObject( Guid RightObjectID )

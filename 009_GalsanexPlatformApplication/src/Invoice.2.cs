@@ -398,6 +398,31 @@ namespace Galsanex.Platform.Application
                 return App.Search( modifier );
             }
 
+            public static PagedResult<Full> GetByPaymentPlanID( Guid PaymentPlanID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "PaymentPlanID", "System.Guid", PaymentPlanID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            /// <summary>
+            /// The invoices a credit memo's credit can go to: those of its family (of its owner when
+            /// it has no family) that are not credit memos or deleted and still have something due.
+            /// </summary>
+            public static PagedResult<Full> GetForCreditMemoApply( Guid InvoiceID, QueryModifier modifier = null )
+            {
+                var memo = Get( InvoiceID );
+                if ( memo == null )
+                    return null;
+                using ( var ctx = NewDataContext )
+                {
+                    var query = BuildSearch( ctx, null, modifier )
+                        .Where( x => x.InvoiceID != InvoiceID && !x.IsCreditMemo && !x.Deleted && x.StillDue > 0 );
+                    query = memo.FamilyID.HasValue ? query.Where( x => x.FamilyID == memo.FamilyID ) : query.Where( x => x.OwnerID == memo.OwnerID );
+                    return query.Apply( ctx, modifier, f => f );
+                }
+            }
+
             public static Invoice NewWithFamilyID( Guid FamilyID )
             {
                 return App.New( new ParameterDictionary().AddTo( "FamilyID", FamilyID ) );
@@ -624,6 +649,35 @@ namespace Galsanex.Platform.Application
             /// PaymentDate for Amount, so the invoice's schedule still adds up to its amount. An invoice
             /// with nothing left to come keeps its schedule.
             /// </summary>
+            /// <summary>
+            /// Applies AmountToApply of the family's unapplied payments to the invoice (oldest
+            /// payment first), spreading it over the invoice's remaining schedule when ScheduleChoice
+            /// says so; no more than the invoice still owes or the family has available.
+            /// </summary>
+            public static ValidationResultCollection ApplyAvailableCredit(Guid InvoiceID, Guid FamilyID, decimal AmountToApply, string ScheduleChoice)
+            {
+                ValidationResultCollection results = ValidationResultCollection.Success;
+                var invoice = GetPaymentInformation(InvoiceID);
+                var available = (Payment.App.GetListForFamilyWithAppliedInfo(FamilyID) ?? new List<Payment.Full>()).Where(x => x.AmountUnapplied > 0M).Sum(x => x.AmountUnapplied);
+                if (AmountToApply <= 0M) results.AddResult("AmountToApply", "Please enter an amount to apply.");
+                else if (AmountToApply > invoice.StillDue) results.AddResult("AmountToApply", string.Format("The invoice only has {0:C} outstanding.", invoice.StillDue));
+                else if (AmountToApply > available) results.AddResult("AmountToApply", string.Format("The family only has {0:C} of credit available.", available));
+                if (!results.WasSuccessful)
+                    return results;
+
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    if (ScheduleChoice == PaymentScheduleApplyChoicePickList.SPREAD_OVER_SCHEDULE)
+                        results += SpreadOverSchedule(InvoiceID, AmountToApply, ClientSettings.ClientSettingsHelper.ClientNow(), true);
+                    Dictionary<Guid, decimal> applied;
+                    if (results.WasSuccessful)
+                        results += Payment.App.ApplyUnappliedCredits(FamilyID, InvoiceID, AmountToApply, out applied);
+                    if (results.WasSuccessful)
+                        scope.Complete();
+                    return results;
+                }
+            }
+
             public static ValidationResultCollection SpreadOverSchedule(Guid InvoiceID, decimal Amount, DateTime PaymentDate, bool WeightedSchedule)
             {
                 ValidationResultCollection retVal = ValidationResultCollection.Success;

@@ -214,6 +214,55 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
 
             return shape;
         }
+
+        /// <summary>
+        /// The shape for the households form: what is recorded, or, for a lead with nothing
+        /// recorded yet, its guardians guessed into the household slots (those sharing the first
+        /// guardian's default address, or with none, in household 1; the others in household 2),
+        /// each household an existing address; no new address is filled in. Null when the lead
+        /// does not exist.
+        /// </summary>
+        public static PublicLeadContactShape GetPublicLeadContactShapeNoAddresses(Guid LeadID)
+        {
+            var shape = GetPublicLeadContactShapeNoGuessing(LeadID);
+            if (shape == null || MetaDataValue.App.GetSingle(LeadID, "Household1Choice") != null) return shape;
+
+            var guardians = (LeadJoinPerson.App.GetByLeadID(LeadID, null).PagedData ?? new List<LeadJoinPerson.Full>()).Where(x => x.IsGuardian).ToList();
+            var home = new List<LeadJoinPerson.Full>();
+            var away = new List<LeadJoinPerson.Full>();
+            Guid? homeAddressID = null, awayAddressID = null;
+            foreach (var g in guardians)
+            {
+                var address = AddressJoin.App.GetDefaultForParent(g.PersonID);
+                Guid? addressID = address == null ? (Guid?)null : address.AddressID;
+                if (home.Count == 0) homeAddressID = addressID;
+                if (home.Count < 2 && (addressID == null || addressID == homeAddressID)) home.Add(g);
+                else if (away.Count < 2) { if (away.Count == 0) awayAddressID = addressID; away.Add(g); }
+            }
+            shape.Household1Choice = homeAddressID.HasValue ? "Existing" : "New";
+            shape.Household1AddressID = homeAddressID;
+            shape.Household2Choice = awayAddressID.HasValue ? "Existing" : "None";
+            shape.Household2AddressID = awayAddressID;
+            if (home.Count > 0) { shape.Household1Guardian1PersonID = home[0].PersonID; shape.Household1Guardian1RelativeTypeID = home[0].RelativeTypeID; shape.Household1Guardian1IsGuardian = true; shape.Household1Guardian1ReceiveCommunication = home[0].ReceiveCommunication; }
+            if (home.Count > 1) { shape.Household1Guardian2PersonID = home[1].PersonID; shape.Household1Guardian2RelativeTypeID = home[1].RelativeTypeID; shape.Household1Guardian2IsGuardian = true; shape.Household1Guardian2ReceiveCommunication = home[1].ReceiveCommunication; }
+            if (away.Count > 0) { shape.Household2Guardian1PersonID = away[0].PersonID; shape.Household2Guardian1RelativeTypeID = away[0].RelativeTypeID; shape.Household2Guardian1IsGuardian = true; shape.Household2Guardian1ReceiveCommunication = away[0].ReceiveCommunication; }
+            if (away.Count > 1) { shape.Household2Guardian2PersonID = away[1].PersonID; shape.Household2Guardian2RelativeTypeID = away[1].RelativeTypeID; shape.Household2Guardian2IsGuardian = true; shape.Household2Guardian2ReceiveCommunication = away[1].ReceiveCommunication; }
+            return shape;
+        }
+
+        /// <summary>
+        /// The recorded shape; the first time (nothing recorded yet, and the lead has a guardian)
+        /// the guess of GetPublicLeadContactShapeNoAddresses is recorded first. Null when the
+        /// lead does not exist.
+        /// </summary>
+        public static PublicLeadContactShape GetPublicLeadContactShapeWithSetFirstTime(Guid LeadID)
+        {
+            var shape = GetPublicLeadContactShapeNoAddresses(LeadID);
+            if (shape == null || MetaDataValue.App.GetSingle(LeadID, "Household1Choice") != null || shape.Household1Guardian1PersonID == null) return shape;
+            var results = UpdatePublicLeadContactShape(shape);
+            if (!results.WasSuccessful) throw new Exception("The lead's contacts could not be recorded: " + results.ToString());
+            return GetPublicLeadContactShapeNoGuessing(LeadID);
+        }
     }
 
 }

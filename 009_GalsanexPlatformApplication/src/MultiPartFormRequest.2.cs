@@ -94,6 +94,31 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The open requests made on the enrollments of the signed-in person (as a student) or
+            /// of their active wards. Null when nobody is signed in.
+            /// </summary>
+            public static List<MultiPartFormRequest.Full> GetOutstandingForLoggedInForEnrollments()
+            {
+                var person = Person.App.GetLoggedInPerson();
+                if (person == null) return null;
+                int enrollmentClass = new Enrollment().GetSystemClassId();
+
+                using (var ctx = NewDataContext)
+                {
+                    var students = ctx.tw_Guardians.Where(g => g.PersonID == person.PersonID && g.Active).Select(g => g.GuardianOfPersonID).ToList();
+                    students.Add(person.PersonID);
+                    var enrollments = ctx.tw_Enrollments.Where(e => students.Contains(e.tw_Admission.tw_Student.PersonID)).Select(e => e.EnrollmentID).ToList();
+                    return ctx.tw_MultiPartFormRequests.Where(r => r.ParentSystemClassID == enrollmentClass && enrollments.Contains(r.ParentID) && r.tw_MultiPartFormInstance.CompletedOn == null).Select(r => new MultiPartFormRequest.Full(r) {
+                        MultiPartFormRequestID = r.MultiPartFormRequestID,
+                        ParentID = r.ParentID,
+                        Description = r.tw_MultiPartFormInstance.Description,
+                        DueDate = r.tw_MultiPartFormInstance.DueDate,
+                        ResponsiblePersonTitle = ctx.tw_Persons.Where(x => (Guid?)x.PersonID == r.ResponsiblePersonID).Select(x => x.Lastname + ", " + x.Firstname).FirstOrDefault()
+                    }).ToList();
+                }
+            }
+
+            /// <summary>
             /// The requests the signed-in person sees in the portal: those of each request batch
             /// type whose target (the request's person, or the student of the request's
             /// enrollment) is one that type lets this person view (CanViewPersonIDsWhereClause);
@@ -165,6 +190,29 @@ namespace Galsanex.Platform.Application
                         r.LabelForDownload = document != null && document != Guid.Empty ? "Download" : "";
                         return r;
                     });
+                }
+            }
+
+            /// <summary>
+            /// Saves the request's edit form: its responsible person, and the completion date of its
+            /// form instance (cleared when empty).
+            /// </summary>
+            public static ValidationResultCollection SaveFull(Guid MultiPartFormRequestID, Guid? ResponsiblePersonID, string CompletedOn)
+            {
+                var request = Get(MultiPartFormRequestID);
+                if (request == null) return ValidationResultCollection.CreateException("The request does not exist!");
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    request.ResponsiblePersonID = ResponsiblePersonID;
+                    var results = Update(request);
+                    var instance = MultiPartFormInstance.App.Get(request.MultiPartFormInstanceID);
+                    if (results.WasSuccessful && instance != null)
+                    {
+                        instance.CompletedOn = string.IsNullOrEmpty(CompletedOn) ? null : CompletedOn;
+                        results += MultiPartFormInstance.App.Update(instance);
+                    }
+                    if (results.WasSuccessful) scope.Complete();
+                    return results;
                 }
             }
 

@@ -219,6 +219,24 @@ namespace Galsanex.Platform.Application
                 System.Threading.Thread.Sleep(15000);
                 return TransactionDetail.App.ReconcileAuthnetTransaction(TransactionId, PaymentID);
             }
+
+            /// <summary>
+            /// Refreshes from the gateway each unresolved transaction whose latest status is still
+            /// pending (or has none yet), so its settlement, decline or return reaches the logs.
+            /// </summary>
+            public static ValidationResultCollection UpdateAuthnetTransactionStatus()
+            {
+                var results = ValidationResultCollection.Success;
+                List<string> pending;
+                using (var ctx = NewDataContext)
+                {
+                    pending = TransactionDetail.App.search_query(ctx).Where(x => !x.Resolved && (x.CurrentLogStatus == null || x.CurrentLogStatus.Contains("Pending")))
+                        .Select(x => x.ExternalTransactionID).ToList();
+                }
+                foreach (var id in pending.Where(x => !string.IsNullOrEmpty(x)).Distinct())
+                    results += TransactionDetail.App.ReconcileAuthnetTransaction(id);
+                return results;
+            }
             #endregion Transaction Detail Methods...
         }
 

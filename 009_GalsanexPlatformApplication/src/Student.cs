@@ -43,6 +43,41 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The student as the quick view shows them: default address, phone and email, the
+            /// program of their enrollment in the current term, and their active guardians with
+            /// theirs. Null when the student does not exist.
+            /// </summary>
+            public static Student.Full GetForQuickView(Guid StudentID)
+            {
+                var student = App.GetFull(StudentID);
+                if (student == null) return null;
+                var termID = ClientSettings.CurrentTerm.GetValue();
+                using (var ctx = Student.NewDataContext)
+                {
+                    var guardianIDs = ctx.tw_Guardians.Where(g => g.GuardianOfPersonID == student.PersonID && g.Active).Select(g => g.PersonID).ToList();
+                    var people = Person.App.search_query(ctx).Where(p => p.PersonID == student.PersonID || guardianIDs.Contains(p.PersonID)).ToList();
+                    var self = people.FirstOrDefault(p => p.PersonID == student.PersonID);
+                    if (self != null)
+                    {
+                        student.DefaultAddressTitle = self.DefaultAddressTitle;
+                        student.DefaultEmailAddressTitle = self.DefaultEmailAddressTitle;
+                        student.DefaultPhoneNumberTitle = self.DefaultPhoneNumberTitle;
+                    }
+                    student.CurrentProgram = ctx.tw_Enrollments.Where(e => e.tw_Admission.StudentID == StudentID && e.tw_TermJoinProgram.TermID == termID)
+                        .Select(e => e.tw_TermJoinProgram.tw_Program.Title).FirstOrDefault();
+                    student.Guardians = people.Where(p => guardianIDs.Contains(p.PersonID)).Select(p => new Student.Full
+                    {
+                        PersonID = p.PersonID,
+                        PersonTitle = p.Lastname + ", " + p.Firstname,
+                        DefaultAddressTitle = p.DefaultAddressTitle,
+                        DefaultEmailAddressTitle = p.DefaultEmailAddressTitle,
+                        DefaultPhoneNumberTitle = p.DefaultPhoneNumberTitle
+                    }).ToList();
+                }
+                return student;
+            }
+
+            /// <summary>
             /// Returns null when the student does not exist. Otherwise fills the admission,
             /// enrollment and status texts and states, which are returned as HTML fragments.
             /// </summary>

@@ -544,6 +544,22 @@ namespace Galsanex.Platform.Application.Views
             }
         }
 
+        public ActionConfiguration Renew
+        {
+            get
+            {
+                var config = new ActionConfiguration();
+                config.Command = "RENEW";
+                config.Label = LabelConfiguration.TextAndIcon("Renew", "tw-icon-addnew");
+                config.Selection = SelectionConfiguration.RequiredAndEnableOn();
+                config.OperatingOnTypes = new List<Type>() { typeof(Donation) };
+                config.CausesDataChange = true;
+                config.Method = MethodConfiguration.MethodInvoke(typeof(Donation.App), "Renew");
+                config.Refresh = true;
+                return config;
+            }
+        }
+
         public ActionConfiguration AddDonationsToThankYou
         {
             get

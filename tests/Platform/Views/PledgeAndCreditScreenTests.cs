@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Views
+{
+    /// <summary>
+    /// The admin's Renewable Pledges screen and its Renew button, as action requests to the handler
+    /// that 010's web.config registers for GalsanexFramework.ashx, signed in as the administrator.
+    /// </summary>
+    public class PledgeAndCreditScreenTests
+    {
+        static PledgeAndCreditScreenTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
+
+        static Dictionary<string, object> Action(string view, string command, object parameters)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"))) dir = dir.Parent;
+            var entry = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")).Root.Element("system.web").Element("httpHandlers")
+                .Elements("add").Single(e => (string)e.Attribute("path") == "GalsanexFramework.ashx");
+            var query = "action=" + HttpUtility.UrlEncode(Json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(Json.Serialize(parameters));
+            var output = new StringWriter();
+            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", query, output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { ((IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true))).ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            var result = Json.Deserialize<Dictionary<string, object>>(output.ToString());
+            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            return result;
+        }
+
+        static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
+        {
+            return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        static void Saved(Dictionary<string, object> result)
+        {
+            Assert.True((bool)((Dictionary<string, object>)result["Validations"])["WasSuccessful"], Json.Serialize(result));
+        }
+
+        [Fact]
+        public void ARenewedPledgeLeavesTheRenewablePledgesForItsRenewal()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var donor = Rows(Action("PersonView", "NEW", new { })).First();
+            donor["Firstname"] = "Mary"; donor["Lastname"] = stamp;
+            Saved(Action("PersonView", "SAVENEWANDCLOSE", donor));
+            var pledge = Rows(Action("DonationAdminNewView", "MAIN", new { ParentID = donor["PersonID"], ParentSystemClassID = 10 })).First();
+            foreach (var f in Json.Deserialize<Dictionary<string, object>>(Json.Serialize(new
+            {
+                Amount = 1200, OneTimeAmount = 1200, GivingName = "Mary " + stamp, GiveOption = "Once", GiveOncePaymentScheduleChoice = "PaySomeNowAndInstallmentsOffline",
+                PledgeScheduleType = "Periodic", PledgeEveryCount = 1, PledgeEveryInterval = "MONTH", PledgeForCount = 1, PledgeForInterval = "YEAR", PledgeStartDate = "2026-12-13",
+                MakeInitialPayment = true, PledgeInitialPaymentAmount = 100,
+                PaymentOptions = new { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "1843", NameOnCheck = "Mary " + stamp }
+            }))) pledge[f.Key] = f.Value;
+            Saved(Action("DonationAdminNewView", "SAVE", pledge));
+            var id = (string)Rows(Action("DonationPaymentsView", "FORDONATIONS", new { DonationType = "Open Pledge" })).Single(x => (string)x["DonorTitle"] == stamp + ", Mary")["DonationID"];
+            var donation = Rows(Action("DonationView", "EDIT", new { DonationID = id })).Single();
+            donation["Renewable"] = true;
+            Saved(Action("DonationView", "SAVE", donation));
+
+            Saved(Action("DonationView", "RENEW", new { DonationID = id }));
+            var renewables = Rows(Action("DonationView", "RENEWABLEPLEDGES", new { }));
+            Assert.DoesNotContain(renewables, x => (string)x["DonationID"] == id);
+            var renewal = renewables.Single(x => (string)x["ParentTitle"] == "Mary " + stamp || ((string)x["ParentTitle"] ?? "").Contains(stamp));
+            Assert.Equal(1200m, Convert.ToDecimal(renewal["Amount"]));
+        }
+    }
+}
