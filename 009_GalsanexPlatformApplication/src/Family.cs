@@ -440,6 +440,18 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// Deactivates the family (the families grid's Deactivate, in place of delete).
+            /// </summary>
+            public static ValidationResultCollection Deactivate(Guid PrimaryKeyID)
+            {
+                Family family = Get(PrimaryKeyID);
+                if (family == null)
+                    return ValidationResultCollection.CreateException("The family does not exist!");
+                family.Active = false;
+                return Update(family);
+            }
+
+            /// <summary>
             /// Recalculates the family's name and greetings from its active heads of household (its
             /// financially responsible members when it has none), the default one first: "Smith
             /// Family", "John Smith", and for all of them "John and Jane Smith", or "John Smith and

@@ -197,6 +197,16 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The student's (their person's) health info; created for them when they have none.
+            /// Null when the student does not exist.
+            /// </summary>
+            public static HealthInfo.Full GetOrCreateForStudent(Guid StudentID)
+            {
+                var student = Student.App.Get(StudentID);
+                return student == null ? null : GetOrCreateForPerson(student.PersonID);
+            }
+
+            /// <summary>
             /// The health info of the person a multi-part form instance was requested for: the
             /// request's person, or the student of the request's enrollment.
             /// </summary>

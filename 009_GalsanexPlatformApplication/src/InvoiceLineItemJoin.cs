@@ -195,6 +195,18 @@ namespace Galsanex.Platform.Application
                 return InvoiceLineItemJoin.App.Search(modifier);
             }
 
+            /// <summary>
+            /// The joins of the invoice's line items.
+            /// </summary>
+            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, Galsanex.Common.Lib.QueryModifier modifier = null )
+            {
+                using (var ctx = NewDataContext)
+                {
+                    var lineItems = ctx.tw_InvoiceLineItems.Where(li => li.InvoiceID == InvoiceID).Select(li => li.InvoiceLineItemID);
+                    return search_query(ctx, modifier).Where(j => lineItems.Contains(j.InvoiceLineItemID)).Apply(ctx, modifier);
+                }
+            }
+
             public static ValidationResultCollection AddTo(Guid InvoiceLineItemID, Guid ParentID, int ParentSystemClassID)
             {
                 // Nothing is written when this parent already links to the line item, which keeps

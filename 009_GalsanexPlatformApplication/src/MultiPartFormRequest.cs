@@ -28,6 +28,18 @@ namespace Galsanex.Platform.Application
 			{
 				return App.New(new ParameterDictionary().AddTo("MultiPartFormInstanceID", MultiPartFormInstanceID));
 			}
+			public static PagedResult<Full> GetByParentID(Guid ParentID, QueryModifier modifier = null)
+			{
+				if (modifier == null) { modifier = new QueryModifier(); }
+				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
+				return App.Search(modifier);
+			}
+			public static PagedResult<Full> GetByResponsiblePersonID(Guid ResponsiblePersonID, QueryModifier modifier = null)
+			{
+				if (modifier == null) { modifier = new QueryModifier(); }
+				modifier.AddColumnFilter(new ColumnFilter("ResponsiblePersonID", "System.Guid", ResponsiblePersonID.ToString()));
+				return App.Search(modifier);
+			}
 			public static PagedResult<Full> GetByMultiPartFormRequestBatchID(Guid MultiPartFormRequestBatchID, QueryModifier modifier = null)
 			{
 				if (modifier == null) { modifier = new QueryModifier(); }

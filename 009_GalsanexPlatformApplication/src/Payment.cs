@@ -586,6 +586,14 @@ namespace Galsanex.Platform.Application
                 return obj;
 			}
 			
+			/// <summary>
+			/// The payments made to the family (their parent is the family).
+			/// </summary>
+			public static PagedResult<Full> GetByFamilyID(System.Guid FamilyID, QueryModifier modifier = null)
+			{
+				return GetByParentID(FamilyID, modifier);
+			}
+
 			public static PagedResult<Full> GetByParentID(System.Guid ParentID, QueryModifier modifier = null)
 			{
 				// The caller's modifier is changed in place. Passing it again adds a second
