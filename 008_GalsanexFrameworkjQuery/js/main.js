@@ -113,7 +113,8 @@ $tw.invoke = function (inst, name) {
         if (a.Selection.AutoSelectFirstRowIfNone && inst.data.length) row = inst.data[0];
         else { $tw.showMessages(inst, ['Please select a row first.']); return; }
     }
-    var params = $.extend({}, inst.params, isGrid ? (row || {}) : $tw.gather(inst));
+    /* A grid's row goes on as a form's record does: its dates as the handler reads them back. */
+    var params = $.extend({}, inst.params, isGrid ? $tw.gather({ record: row || {}, el: $() }) : $tw.gather(inst));
     var viewName = a.ViewName || inst.viewName;
     if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
         var title = $tw.labelOf(a);
