@@ -540,9 +540,10 @@ namespace Galsanex.Platform.Application
             /// The extended care participant records of the logged-in person and of the people
             /// related to them (either side of a person join), one row per session the participant
             /// is joined to (one row with no session when none), each with its relation to the
-            /// logged-in person and its portal actions: sign up for an approved session, enroll
-            /// when in none, and, when a setting lets portal users pick any session, enroll in
-            /// another. Empty when nobody is logged in.
+            /// logged-in person and its portal actions (titled in plain text, which the view
+            /// encodes): sign up for an approved session, enroll when in none, and, when a setting
+            /// lets portal users pick any session, enroll in another. Empty when nobody is logged
+            /// in.
             /// </summary>
             public static List<ExtendedCareParticipantPortalShape> GetRelatedForExtendedCareForLoggedInPerson()
             {
@@ -579,14 +580,14 @@ namespace Galsanex.Platform.Application
                         p.Relation = p.PersonID == person.PersonID ? "Self" : type == null ? null : type.Title;
                         if (enrollAny)
                         {
-                            p.AppSecondButtonTitle = "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-info'>Enroll in a Session</button>";
+                            p.AppSecondButtonTitle = "Enroll in a Session";
                             p.CommandForSecondAction = "NewForPortal";
                             p.ViewNameForSecondAction = view;
                         }
                         var mine = sessions.Where(s => s.ExtendedCareParticipantID == p.ExtendedCareParticipantID).ToList();
                         if (mine.Count == 0)
                         {
-                            p.AppButtonTitle = "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-info'>Enroll</button>";
+                            p.AppButtonTitle = "Enroll";
                             p.CommandForAction = "NewForPortal";
                             p.ViewNameForAction = view;
                             rows.Add(p);
@@ -603,12 +604,12 @@ namespace Galsanex.Platform.Application
                             };
                             if (s.IsApproved)
                             {
-                                row.AppButtonTitle = "<button style='min-width: 124px; width: auto; min-height: 33px; padding: 0px 8px; margin: 0px;' class='btn btn-app btn-xs btn-primary'>Sign Up</button>";
+                                row.AppButtonTitle = "Sign Up";
                                 row.CommandForAction = "EditForPortal";
                                 row.ViewNameForAction = view;
                             }
                             else
-                                row.AppButtonTitle = "<em>Awaiting approval</em>";
+                                row.AppButtonTitle = "Awaiting approval";
                             rows.Add(row);
                         }
                     }
