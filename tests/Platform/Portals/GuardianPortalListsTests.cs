@@ -31,7 +31,7 @@ namespace Galsanex.Tests.Platform.Portals
         }
 
         static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
-        static readonly string Stamp = DateTime.Now.Ticks.ToString();
+        readonly string Stamp = DateTime.Now.Ticks.ToString();
 
         /// <summary>A framework action request from the user, as the admin screens' and portal's scripts send it.</summary>
         static string Run(string userName, string view, string command, object parameters)
@@ -101,7 +101,7 @@ namespace Galsanex.Tests.Platform.Portals
         }
 
         /// <summary>A child enrolled in a course of the current term, with her guardian; the ids.</summary>
-        static Dictionary<string, string> EnrolledChild()
+        Dictionary<string, string> EnrolledChild()
         {
             var ids = new Dictionary<string, string>();
             var program = Add("ProgramView", "ProgramID", new { Title = "Grade " + Stamp, Abbreviation = "G", Active = true });
@@ -166,6 +166,32 @@ namespace Galsanex.Tests.Platform.Portals
                 Assert.Equal(ids["Child"], (string)Rows(guardian, "SchoolDirectoryView", "MAIN", new { ProgramID = ids["Program"], ApplicationRoleCode = "STUDENT" }).Single()["PersonID"]);
             }
             finally { Setting<Guid?, Galsanex.Platform.Application.ClientSettings.CurrentTerm>(current); }
+        }
+
+        [Fact]
+        public void GuardianSeesHerLeadsContractToFillOut()
+        {
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + Stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + Stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var workflow = Add("LeadWorkflowConfigurationForEnrollmentsView", "LeadWorkflowConfigurationID", new { Title = "Admissions " + Stamp });
+            var phase = Add("LeadPhaseView", "LeadPhaseID", new { Title = "Initial Contact " + Stamp, Code = "initial.contact", Order = 1 });
+            Add("LeadStatusView", "LeadStatusID", new { Title = "New Contact " + Stamp, Code = "initialcontact", LeadPhaseID = phase, LeadStatusTypeID = "a5b0c1d2-0000-4000-8000-000000000301", Order = 1 });
+            Add("LeadWorkflowConfigurationJoinLeadPhaseView", "LeadWorkflowConfigurationJoinLeadPhaseID", new { LeadWorkflowConfigurationID = workflow, LeadPhaseID = phase });
+            var configuration = Add("LeadEnrollmentConfigurationView", "LeadEnrollmentConfigurationID", new
+            {
+                Title = "Admissions " + Stamp, SuperTermID = year, BeginDate = "2026-01-01", ApplicationDueDate = "2026-03-01", TuitionInsuranceDueDate = "2026-04-01",
+                EnrollmentContractDueDate = "2026-04-01", ReenrollmentContractDueDate = "2026-04-01", ClassSizeIdeal = 15, ClassSizeMax = 20
+            });
+            Add("LeadEnrollmentConfigJoinProgramForEnrollmentsView", "LeadEnrollmentConfigurationJoinProgramID", new { LeadEnrollmentConfigurationID = configuration, ProgramID = program, LeadWorkflowConfigurationID = workflow });
+            var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + Stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new object[0] });
+            var mother = Add("PersonView", "PersonID", new { Firstname = "Anne", Lastname = "Byron " + Stamp });
+            Save(LeadJoinPerson.App.Update, "LeadJoinPersonID", new { LeadID = new Guid(lead), PersonID = new Guid(mother), RelativeTypeID = new Guid("A5B0C1D2-0000-4000-8000-000000000401"), IsGuardian = true, ReceiveCommunication = true });
+            Save(LeadContract.App.Update, "LeadContractID", new { LeadID = new Guid(lead), DateOfContract = "2026-03-01", DueDateOverride = "2026-04-01", ReleaseToParents = true });
+
+            var contract = Rows(UserFor(mother), "LeadContractView", "FORLOGGEDIN", new { }).Single();
+            Assert.Equal("Byron " + Stamp + ", Ada", contract["GridName"]);
+            Assert.Equal("VIEWFORPORTAL", contract["CommandForAction"]);
+            Assert.Contains("Fill Out Contract", (string)contract["AppButtonTitle"]);
         }
 
         [Fact]
