@@ -706,6 +706,80 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// Splits an invoice that has no payments: NewPercentage of each line, of its amounts and
+            /// of each payment due goes to a new invoice (for the new owner, as a person, and family
+            /// when given, else the invoice's own; on the payment plan given), the rest stays.
+            /// </summary>
+            public static ValidationResultCollection Split(Guid InvoiceID, decimal NewPercentage, Guid? NewFamilyID, Guid? NewOwnerID, Guid? PaymentPlanID)
+            {
+                var results = ValidationResultCollection.Success;
+                var invoice = GetPaymentInformation(InvoiceID);
+                if (invoice.TotalPaid != 0M) results.AddResult("", "Invoice Has Payments and cannot be split");
+                if (NewPercentage <= 0M || NewPercentage >= 100M) results.AddResult("NewPercentage", "Please choose a percentage between 0 and 100 for the new invoice.");
+                if (!results.WasSuccessful)
+                    return results;
+                decimal share = NewPercentage / 100M;
+                Func<decimal, decimal> part = x => Math.Round(x * share, 2);
+
+                var owner = NewOwnerID.HasValue ? Person.App.Get(NewOwnerID.Value) : null;
+                var split = owner == null ? New(invoice.OwnerID, invoice.OwnerSystemClassID, invoice.OwnerDescription) : New(owner.PersonID, owner.GetSystemClassId(), owner.Firstname + " " + owner.Lastname);
+                split.FamilyID = NewFamilyID ?? invoice.FamilyID;
+                split.PaymentPlanID = PaymentPlanID;
+                split.InvoiceDate = invoice.InvoiceDate;
+                split.DueDate = invoice.DueDate;
+                split.Terms = invoice.Terms;
+                split.InvoiceDescription = invoice.InvoiceDescription;
+                split.SubTotal = part(invoice.SubTotal);
+                split.TaxAmount1 = part(invoice.TaxAmount1);
+                split.TaxAmount2 = part(invoice.TaxAmount2);
+                split.ShippingAmount = part(invoice.ShippingAmount);
+                split.Amount = part(invoice.Amount);
+                Invoice kept = Get(InvoiceID);
+                kept.SubTotal -= split.SubTotal;
+                kept.TaxAmount1 -= split.TaxAmount1;
+                kept.TaxAmount2 -= split.TaxAmount2;
+                kept.ShippingAmount -= split.ShippingAmount;
+                kept.Amount -= split.Amount;
+
+                var keptItems = InvoiceLineItem.App.GetByInvoiceID(InvoiceID).PagedData.Select(x => (InvoiceLineItem)x).ToList();
+                var splitItems = new List<InvoiceLineItem>();
+                foreach (var item in keptItems)
+                {
+                    var copy = InvoiceLineItem.App.NewWithInvoiceID(split.InvoiceID);
+                    copy.Description = item.Description;
+                    copy.Quantity = item.Quantity;
+                    copy.Rate = part(item.Rate);
+                    copy.TotalAmount = part(item.TotalAmount);
+                    copy.AccountingItemID = item.AccountingItemID;
+                    copy.AccountingClassID = item.AccountingClassID;
+                    item.Rate -= copy.Rate;
+                    item.TotalAmount -= copy.TotalAmount;
+                    splitItems.Add(copy);
+                }
+
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    results += Update(split, splitItems);
+                    if (results.WasSuccessful)
+                        results += Update(kept, keptItems);
+                    foreach (var due in PaymentSchedule.App.GetByInvoiceID(InvoiceID).PagedData)
+                    {
+                        if (!results.WasSuccessful) break;
+                        var copy = PaymentSchedule.App.NewWithInvoiceID(split.InvoiceID);
+                        copy.PaymentDueDate = due.PaymentDueDate;
+                        copy.AmountDue = part(due.AmountDue);
+                        due.AmountDue -= copy.AmountDue;
+                        results += PaymentSchedule.App.Update(copy);
+                        results += PaymentSchedule.App.Update((PaymentSchedule)due);
+                    }
+                    if (results.WasSuccessful)
+                        scope.Complete();
+                }
+                results.Data = split.InvoiceID;
+                return results;
+            }
+
+            /// <summary>
             /// A new credit memo for the invoice's owner, family and billing details, with no lines yet
             /// (they are entered on the memo's edit form, which opens on it).
             /// </summary>

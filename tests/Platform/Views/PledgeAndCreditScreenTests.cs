@@ -11,7 +11,8 @@ using Xunit;
 namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
-    /// The admin's Renewable Pledges screen and its Renew button, as action requests to the handler
+    /// The admin's Renewable Pledges screen and its Renew button, and the family invoices' Split
+    /// Invoice screen, as action requests to the handler
     /// that 010's web.config registers for GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
     public class PledgeAndCreditScreenTests
@@ -51,6 +52,33 @@ namespace Galsanex.Tests.Platform.Views
         static void Saved(Dictionary<string, object> result)
         {
             Assert.True((bool)((Dictionary<string, object>)result["Validations"])["WasSuccessful"], Json.Serialize(result));
+        }
+
+        /// <summary>The screen's new record, filled and saved; its key.</summary>
+        static string Add(string view, string key, object fill)
+        {
+            var record = Rows(Action(view, "NEW", new { })).First();
+            foreach (var f in Json.Deserialize<Dictionary<string, object>>(Json.Serialize(fill))) record[f.Key] = f.Value;
+            Saved(Action(view, "SAVENEWANDCLOSE", record));
+            return (string)record[key];
+        }
+
+        [Fact]
+        public void AFamilyInvoiceIsSplitInTwoByThePercentageChosen()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = stamp });
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            var invoice = Add("InvoiceView", "InvoiceID", new { OwnerID = person, OwnerSystemClassID = 10, FamilyID = family, SubTotal = 250, Amount = 250, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
+
+            var form = Rows(Action("InvoiceView", "SplitInvoiceForFamily", new { InvoiceID = invoice, FamilyID = family })).Single();
+            Assert.Equal(100m, Convert.ToDecimal(form["OriginalPercentage"]));
+            var split = Action("InvoiceView", "DoSplit", new { InvoiceID = invoice, NewPercentage = 40, NewFamilyID = family });
+            Saved(split);
+            Assert.Equal(150m, Convert.ToDecimal(Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single()["Amount"]));
+            var other = Rows(Action("InvoiceView", "EDIT", new { InvoiceID = ((Dictionary<string, object>)split["Validations"])["Data"] })).Single();
+            Assert.Equal(100m, Convert.ToDecimal(other["Amount"]));
+            Assert.Equal(family, other["FamilyID"]);
         }
 
         [Fact]
