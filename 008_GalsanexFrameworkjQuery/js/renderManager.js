@@ -18,9 +18,13 @@ $tw.render = function (inst) {
     inst.enter = null;
     inst.body = panel.find('.tw-panel-body');
     inst.validations = panel.find('.tw-validations');
+    inst.aware = [];
     $tw.renderToolbar(inst, layout.TopToolbar, panel.find('.tw-toolbar-top'));
     $tw.renderToolbar(inst, layout.BottomToolbar, panel.find('.tw-toolbar-bottom'));
     $tw.renderItems(inst, layout.Items || [], inst.body);
+    inst.el.off('change.twreact').on('change.twreact', '[data-prop]', function () {
+        if ($(this).closest('.tw-view-root')[0] === inst.el[0]) $tw.react(inst, $(this).attr('data-prop'));
+    });
     if (layout.FocusPropertyName) inst.body.find('[data-prop="' + layout.FocusPropertyName + '"]').first().focus();
 };
 
@@ -39,6 +43,16 @@ $tw.renderToolbar = function (inst, items, bar) {
                 var name = sel.val(); sel.val('');
                 if (name) $tw.invoke(inst, name);
             }));
+        } else if ((t.Type === 'datepicker' || t.Type === 'picklist') && t.PropertyName) {
+            /* A field in the toolbar: its value goes with the view's parameters, so Go (a Refresh) runs the state with it. */
+            var f = $tw.renderField(inst, $.extend({ FieldType: t.Type, Items: t.PickListItems }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
+            var keep = function () {
+                var v = f.find('[data-prop]').val();
+                if (v) inst.params[t.PropertyName] = t.Type === 'datepicker' ? v + 'T00:00:00' : v;
+                else delete inst.params[t.PropertyName];
+            };
+            bar.append(f.on('change', keep));
+            keep();
         }
     });
     if (!bar.children().length) bar.remove();
@@ -52,19 +66,57 @@ $tw.actionButton = function (inst, name, label) {
     return b.on('click', function () { $tw.invoke(inst, name); });
 };
 
-/* Data-aware items (DataAwareness show/hide) are drawn only when the record's value matches. */
-$tw.isShown = function (inst, item) {
+/* Data-aware items (DataAwareness show/hide) are shown only while the form's value matches (a value
+   not given or empty matches null); they are drawn hidden and shown again as the fields change. */
+$tw.isShown = function (inst, item, values) {
     var da = item.DataAwareness;
-    if (!da || !da.PropertyName) return true;
-    var v = String(inst.record[da.PropertyName]).toLowerCase() === String(da.Value).toLowerCase();
+    if (!da || !da.PropertyName || (da.Type !== 'show' && da.Type !== 'hide')) return true;
+    var v = (values || inst.record)[da.PropertyName];
+    v = String(v == null || v === '' ? null : v).toLowerCase() === String(da.Value).toLowerCase();
     return (da.Type === 'hide') ? !v : v;
 };
 
 $tw.renderItems = function (inst, items, into) {
     $.each(items, function (i, item) {
-        if (!$tw.isShown(inst, item)) return;
         var el = $tw.renderItem(inst, item);
-        if (el) into.append(el.addClass(item.CssClass || ''));
+        if (!el) return;
+        into.append(el.addClass(item.CssClass || ''));
+        if (item.DataAwareness && item.DataAwareness.PropertyName) {
+            if (inst.aware) inst.aware.push({ item: item, el: el });
+            if (!$tw.isShown(inst, item)) el.hide();
+        }
+    });
+};
+
+/* A field of the form changed: the data-aware items are shown or hidden by the form's values, a
+   data-aware subview whose property changed is launched again with them, and the layout's reactions
+   that watch the field run their method (reaction=) and put the values it answers into the form. */
+$tw.react = function (inst, name) {
+    var values = $tw.gather(inst);
+    $.each(inst.aware || [], function (i, x) {
+        x.el.toggle($tw.isShown(inst, x.item, values));
+        if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(',')) >= 0)
+            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, $tw.scalars($.extend({}, inst.params, values)), { opener: inst, label: $tw.labelOf(x.item) });
+    });
+    $.each((name && inst.layout.Reactions) || [], function (i, r) {
+        if (!r.ReactionMethod || !r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
+        $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, values).then(function (res) {
+            var changed = [];
+            $.each((res.List || [])[0] || {}, function (k, v) {
+                inst.record[k] = v;
+                inst.el.find('[data-prop="' + k + '"]').each(function () {
+                    var f = $(this), old = f.is(':checkbox') || f.is(':radio') ? f.prop('checked') : f.val();
+                    if (f.is(':checkbox')) f.prop('checked', v === true || v === 'true');
+                    else if (f.is(':radio')) f.prop('checked', v != null && String(v) === f.val());
+                    else if (f.attr('type') === 'date') f.val($tw.dateText(v));
+                    else if (f.attr('type') === 'time') f.val($tw.timeText(v));
+                    else f.val(v == null ? '' : String(v));
+                    if (old !== (f.is(':checkbox') || f.is(':radio') ? f.prop('checked') : f.val())) changed.push(f[0]);
+                });
+            });
+            if (changed.length) $(changed).trigger('change');
+            else $tw.react(inst, null);
+        });
     });
 };
 
@@ -136,10 +188,12 @@ $tw.fieldKind = function (item, field) {
     return 'textbox';
 };
 
-/* "new Date(ms)" or "/Date(ms)/", as the serializer writes dates, to yyyy-mm-dd. */
+/* "new Date(ms)" or "/Date(ms)/", as the serializer writes dates, or m/d/yyyy (a toolbar's InitialValue), to yyyy-mm-dd. */
 $tw.dateText = function (v) {
     var m = /Date\((-?\d+)\)/.exec(v || '');
     if (m) { var d = new Date(+m[1]); return d.getFullYear() + '-' + ('0' + (d.getMonth() + 1)).slice(-2) + '-' + ('0' + d.getDate()).slice(-2); }
+    m = /^(\d{1,2})\/(\d{1,2})\/(\d{4})/.exec(v || '');
+    if (m) return m[3] + '-' + ('0' + m[1]).slice(-2) + '-' + ('0' + m[2]).slice(-2);
     return v ? String(v).substring(0, 10) : '';
 };
 
@@ -153,7 +207,7 @@ $tw.timeText = function (v) {
 
 $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
-    var kind = $tw.fieldKind(item, field), value = inst.record[name];
+    var kind = $tw.fieldKind(item, field), value = inst.record[name] == null ? item.InitialValue : inst.record[name];
     if (a.Hidden && kind !== 'template') return null;
     var ctx = { Name: name, Label: $tw.escape($tw.labelOf(item, field)), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
@@ -179,7 +233,11 @@ $tw.renderField = function (inst, item) {
             return $tw.tpl('field', 'datepicker', ctx);
         case 'radiogroup':
             var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios');
-            $.each(item.Items || [], function (i, x) {
+            /* The choices: the layout's Items, or the record's list that GetItemsFromPropertyName names. */
+            var choices = item.GetItemsFromPropertyName ? $.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
+                return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
+            }) : item.Items;
+            $.each(choices || [], function (i, x) {
                 var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: name + '-' + $.guid++, value: x.Value });
                 if (value != null && String(value) === String(x.Value)) r.prop('checked', true);
                 box.append($('<label></label>').append(r, ' ', $('<span></span>').text(x.Text)));
@@ -215,10 +273,17 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     }
     /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */
     var dyn = p.DynamicPropertyName, ev = 'change.twdyn' + (item.PropertyName || '');
+    /* One that answers nothing unasked (it lists only what a Search term finds) gets a box for the term. */
+    var search = null, timer = null;
     function load() {
         var params = $.extend({}, inst.params), src = inst.el.find('[data-prop="' + dyn + '"]');
         if (dyn) params[dyn] = src.length ? (src.is(':radio') ? src.filter(':checked').val() : src.val()) : inst.record[dyn];
-        $tw.getPicklist(p.PicklistName, params).then(fill);
+        if (search) params.Search = search.val();
+        $tw.getPicklist(p.PicklistName, params).then(function (items) {
+            if (!items.length && !search && !dyn) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
+                .on('input', function () { clearTimeout(timer); timer = setTimeout(load, 300); });
+            fill(items);
+        });
     }
     if (conf.Items && conf.Items.length) fill(conf.Items);
     else if (p.PicklistName) {

@@ -1,6 +1,7 @@
 /* Galsanex.Framework.jQuery client, requestManager: the requests to GalsanexFramework.ashx.
    view={"View"} gives a view's configuration (kept per page), action={"View","Command"} with
-   parameters= and modifiers= runs a state or an action, picklist={"Type"} gives a pick list's items,
+   parameters= and modifiers= runs a state or an action, reaction={"View","LayoutCommand","MethodName"}
+   runs a layout's reaction, picklist={"Type"} gives a pick list's items,
    security={...} signs out, captcha= gives a captcha. A 402 answer (Login) sends the visitor to the login form and back. */
 $tw.viewCache = {};
 
@@ -42,6 +43,11 @@ $tw.runAction = function (viewName, command, parameters, modifiers, files) {
         return $tw.post(fd);
     }
     return $tw.post(f);
+};
+
+/* A layout's reaction: reaction={"View","LayoutCommand","MethodName"} with the form's values as parameters=. */
+$tw.runReaction = function (viewName, layoutCommand, methodName, parameters) {
+    return $tw.post({ reaction: JSON.stringify({ View: viewName, LayoutCommand: layoutCommand, MethodName: methodName }), parameters: JSON.stringify(parameters || {}) });
 };
 
 /* The page's query string, for states with IncludeQueryString. */

@@ -1,0 +1,67 @@
+/* The fields a layout configures, drawn and working: toolbar fields, choices from the record,
+   data-aware parts and reactions, pick lists asked by a search term (issue 34, items 1, 2, 3, 8). */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+const tick = (ms) => new Promise(r => setTimeout(r, ms || 20));
+
+/* A view V with one state S drawn by layout L, whose record is given; other requests answered by more(fields). */
+function open(layout, record, views, more) {
+    const view = Object.assign({ DataFields: {}, States: { S: { Command: 'S', LayoutCommand: 'L' } }, Layouts: { L: Object.assign({ LayoutCommand: 'L' }, layout) } }, views);
+    const c = load(f => f.view ? view : (more && more(f)) || (f.action ? { List: [record] } : { List: [] }));
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    c.$tw.launch(el, 'V', 'S', {});
+    return Object.assign(c, { el });
+}
+
+test('a date in the toolbar goes with Go, so the state runs for that date', async () => {
+    const c = open({ TopToolbar: [{ Type: 'datepicker', PropertyName: 'Date', InitialValue: '12/13/2026' }, { Type: 'button', PropertyName: 'Refresh' }] }, {},
+        { Actions: { Refresh: { ActionType: 'action', Command: 'REFRESH', Refresh: true, Label: { Text: 'Go' } } } });
+    await tick();
+    c.el.find('input[data-prop="Date"]').val('2026-12-14').trigger('change');
+    c.el.find('button').filter((i, b) => c.$(b).text().trim() === 'Go').click();
+    await tick(50);
+    const last = c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'S').pop();
+    assert.strictEqual(JSON.parse(last.parameters).Date, '2026-12-14T00:00:00');
+});
+
+test('a choice whose options are a field of the record offers them', async () => {
+    const c = open({ Items: [{ Type: 'field', FieldType: 'radiogroup', PropertyName: 'PaymentMode', GetItemsFromPropertyName: 'PaymentModeOptions', GetItemsTextPropertyName: 'Text', GetItemsValuePropertyName: 'Value' }] },
+        { PaymentModeOptions: [{ Text: 'Offline Payment', Value: 'Check' }] });
+    await tick();
+    assert.strictEqual(c.el.find('input[type=radio][data-prop="PaymentMode"]').val(), 'Check');
+});
+
+test('a data-aware part follows the field it watches, and one watching a value not given is shown', async () => {
+    const c = open({ Items: [
+        { Type: 'field', FieldType: 'radiogroup', PropertyName: 'Choice', Items: [{ Text: 'Single Event', Value: 'SINGLE' }] },
+        { Type: 'container', ContainerType: 'fieldset', Label: { Text: 'Single Event' }, DataAwareness: { PropertyName: 'Choice', Value: 'SINGLE', Type: 'show' }, Items: [] },
+        { Type: 'container', Label: { Text: 'Reset' }, DataAwareness: { PropertyName: 'AlreadyMessage', Value: 'null', Type: 'show' }, Items: [] }] }, {});
+    await tick();
+    const parts = c.el.find('.tw-panel-body').children();
+    assert.strictEqual(parts.eq(1).css('display'), 'none');
+    assert.notStrictEqual(parts.eq(2).css('display'), 'none');
+    c.el.find('input[type=radio]').prop('checked', true).trigger('change');
+    assert.notStrictEqual(parts.eq(1).css('display'), 'none');
+});
+
+test('a reaction on a field runs its method and puts what it answers into the form', async () => {
+    const c = open({ Reactions: [{ Trigger: { PropertyNames: ['BeginDate'] }, ReactionMethod: { Name: 'Dates' } }],
+        Items: [{ Type: 'field', FieldType: 'datepicker', PropertyName: 'BeginDate' }, { Type: 'field', FieldType: 'datepicker', PropertyName: 'EndDate' }] }, {}, {},
+        f => f.reaction && JSON.parse(f.reaction).MethodName === 'Dates' ? { List: [{ EndDate: JSON.parse(f.parameters).BeginDate }] } : null);
+    await tick();
+    c.el.find('input[data-prop="BeginDate"]').val('2026-12-20').trigger('change');
+    await tick();
+    assert.strictEqual(c.el.find('input[data-prop="EndDate"]').val(), '2026-12-20');
+});
+
+test('a pick list that lists only what a search term finds is asked with what the user types', async () => {
+    const c = open({ Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'LeadID' }] }, {},
+        { DataFields: { LeadID: { PropertyName: 'LeadID', Type: 'guid', Attributes: { PicklistField: { PicklistName: 'Leads' } } } } },
+        f => f.picklist ? { List: JSON.parse(f.picklist).Parameters.Search === 'Lee' ? [{ Text: 'Ann Lee', Value: '7' }] : [] } : null);
+    await tick();
+    c.el.find('.tw-picklist-search').val('Lee').trigger('input');
+    await tick(400);
+    assert.strictEqual(c.el.find('select[data-prop="LeadID"] option').last().text(), 'Ann Lee');
+});
