@@ -96,10 +96,14 @@ $tw.gather = function (inst) {
         else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
         else values[name] = f.val();
     });
-    /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own values. */
+    /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own values
+       (a shown one wins over a hidden one of the same name, as fields do). */
+    var subs = {};
     inst.el.find('[data-subview]').each(function () {
-        var s = $(this), sub = s.data('tw-inst');
-        if (sub && s.parent().closest('.tw-view-root')[0] === inst.el[0]) values[s.attr('data-subview')] = $tw.gather(sub);
+        var s = $(this), sub = s.data('tw-inst'), name = s.attr('data-subview');
+        if (!sub || s.parent().closest('.tw-view-root')[0] !== inst.el[0] || (subs[name] && !s.is(':visible'))) return;
+        subs[name] = true;
+        values[name] = $tw.gather(sub);
     });
     return values;
 };

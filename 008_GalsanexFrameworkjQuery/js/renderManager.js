@@ -19,6 +19,7 @@ $tw.render = function (inst) {
     inst.body = panel.find('.tw-panel-body');
     inst.validations = panel.find('.tw-validations');
     inst.aware = [];
+    inst.reacted = {};
     $tw.renderToolbar(inst, layout.TopToolbar, panel.find('.tw-toolbar-top'));
     $tw.renderToolbar(inst, layout.BottomToolbar, panel.find('.tw-toolbar-bottom'));
     $tw.renderItems(inst, layout.Items || [], inst.body);
@@ -66,13 +67,14 @@ $tw.actionButton = function (inst, name, label) {
     return b.on('click', function () { $tw.invoke(inst, name); });
 };
 
-/* Data-aware items (DataAwareness show/hide) are shown only while the form's value matches (a value
-   not given or empty matches null); they are drawn hidden and shown again as the fields change. */
+/* Data-aware items (DataAwareness show/hide) are shown only while the form's value matches one of
+   the Values ("a||b"; a value not given or empty matches null); they are drawn hidden and shown
+   again as the fields change. */
 $tw.isShown = function (inst, item, values) {
     var da = item.DataAwareness;
     if (!da || !da.PropertyName || (da.Type !== 'show' && da.Type !== 'hide')) return true;
     var v = (values || inst.record)[da.PropertyName];
-    v = String(v == null || v === '' ? null : v).toLowerCase() === String(da.Value).toLowerCase();
+    v = $.inArray(String(v == null || v === '' ? null : v).toLowerCase(), String(da.Value == null ? null : da.Value).toLowerCase().split('||')) >= 0;
     return (da.Type === 'hide') ? !v : v;
 };
 
@@ -90,21 +92,23 @@ $tw.renderItems = function (inst, items, into) {
 
 /* A field of the form changed: the data-aware items are shown or hidden by the form's values, a
    data-aware subview whose property changed is launched again with them, and the layout's reactions
-   that watch the field run their method (reaction=) and put the values it answers into the form. */
+   that watch the field run their method (reaction=) and put the values it answers into the form
+   (one that is no field nor of the record is kept aside, for the data-aware items only). */
 $tw.react = function (inst, name) {
-    var values = $tw.gather(inst);
+    var form = $tw.gather(inst), values = $.extend({}, form, inst.reacted);
     $.each(inst.aware || [], function (i, x) {
         x.el.toggle($tw.isShown(inst, x.item, values));
         if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(',')) >= 0)
-            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, $tw.scalars($.extend({}, inst.params, values)), { opener: inst, label: $tw.labelOf(x.item) });
+            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, $tw.scalars($.extend({}, inst.params, form)), { opener: inst, label: $tw.labelOf(x.item) });
     });
     $.each((name && inst.layout.Reactions) || [], function (i, r) {
         if (!r.ReactionMethod || !r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
-        $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, values).then(function (res) {
+        $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, form).then(function (res) {
             var changed = [];
             $.each((res.List || [])[0] || {}, function (k, v) {
-                inst.record[k] = v;
-                inst.el.find('[data-prop="' + k + '"]').each(function () {
+                var fields = inst.el.find('[data-prop="' + k + '"]').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; });
+                if (fields.length || k in inst.record) inst.record[k] = v; else inst.reacted[k] = v;
+                fields.each(function () {
                     var f = $(this), old = f.is(':checkbox') || f.is(':radio') ? f.prop('checked') : f.val();
                     if (f.is(':checkbox')) f.prop('checked', v === true || v === 'true');
                     else if (f.is(':radio')) f.prop('checked', v != null && String(v) === f.val());

@@ -23,6 +23,18 @@ namespace Galsanex.Platform.Application
         public DateTime EndDateTime { get; set; }
 
         /// <summary>
+        /// The form's parts of the times: the day and the time of day of the beginning and of the end,
+        /// each setting its part of BeginDateTime or EndDateTime; with Choice "ALLDAY" the event is
+        /// the whole of AllDayDate.
+        /// </summary>
+        public string Choice { get; set; }
+        public DateTime? AllDayDate { get; set; }
+        public DateTime? BeginDate { get { return BeginDateTime.Date; } set { if (value.HasValue) BeginDateTime = value.Value.Date + BeginDateTime.TimeOfDay; } }
+        public DateTime? BeginTime { get { return BeginDateTime; } set { if (value.HasValue) BeginDateTime = BeginDateTime.Date + value.Value.TimeOfDay; } }
+        public DateTime? EndDate { get { return EndDateTime.Date; } set { if (value.HasValue) EndDateTime = value.Value.Date + EndDateTime.TimeOfDay; } }
+        public DateTime? EndTime { get { return EndDateTime; } set { if (value.HasValue) EndDateTime = EndDateTime.Date + value.Value.TimeOfDay; } }
+
+        /// <summary>
         /// A new quick event for the given times; without them, the coming hour.
         /// </summary>
         public static QuickEvent GetNew(DateTime? BeginDateTime, DateTime? EndDateTime)
@@ -36,6 +48,11 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public ValidationResultCollection Save()
         {
+            if (Choice == "ALLDAY" && AllDayDate.HasValue)
+            {
+                AllDay = true;
+                BeginDateTime = EndDateTime = AllDayDate.Value.Date;
+            }
             using (var ts = TransactionHelper.NewReadCommitted())
             {
                 var ev = Event.App.New();
