@@ -333,7 +333,7 @@ $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>');
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: null });
         part.data('tw-inst', sub);
         $tw.renderItems(sub, item.Items || [], part);
     });

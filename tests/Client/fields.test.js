@@ -4,7 +4,10 @@ const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
 
-const tick = (ms) => new Promise(r => setTimeout(r, ms || 20));
+/* Waits (up to 3 s, the machine may be busy) until ok() holds. */
+async function until(ok) {
+    for (let i = 0; i < 150 && !ok(); i++) await new Promise(r => setTimeout(r, 20));
+}
 
 /* A view V with one state S drawn by layout L, whose record is given; other requests answered by more(fields). */
 function open(layout, record, views, more) {
@@ -18,18 +21,19 @@ function open(layout, record, views, more) {
 test('a date in the toolbar goes with Go, so the state runs for that date', async () => {
     const c = open({ TopToolbar: [{ Type: 'datepicker', PropertyName: 'Date', InitialValue: '12/13/2026' }, { Type: 'button', PropertyName: 'Refresh' }] }, {},
         { Actions: { Refresh: { ActionType: 'action', Command: 'REFRESH', Refresh: true, Label: { Text: 'Go' } } } });
-    await tick();
+    await until(() => c.el.find('input[data-prop="Date"]').length);
     c.el.find('input[data-prop="Date"]').val('2026-12-14').trigger('change');
     c.el.find('button').filter((i, b) => c.$(b).text().trim() === 'Go').click();
-    await tick(50);
-    const last = c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'S').pop();
+    const reloads = () => c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'S');
+    await until(() => reloads().length > 1);
+    const last = reloads().pop();
     assert.strictEqual(JSON.parse(last.parameters).Date, '2026-12-14T00:00:00');
 });
 
 test('a choice whose options are a field of the record offers them', async () => {
     const c = open({ Items: [{ Type: 'field', FieldType: 'radiogroup', PropertyName: 'PaymentMode', GetItemsFromPropertyName: 'PaymentModeOptions', GetItemsTextPropertyName: 'Text', GetItemsValuePropertyName: 'Value' }] },
         { PaymentModeOptions: [{ Text: 'Offline Payment', Value: 'Check' }] });
-    await tick();
+    await until(() => c.el.find('.tw-panel-body').length);
     assert.strictEqual(c.el.find('input[type=radio][data-prop="PaymentMode"]').val(), 'Check');
 });
 
@@ -38,7 +42,7 @@ test('a data-aware part follows the field it watches, and one watching a value n
         { Type: 'field', FieldType: 'radiogroup', PropertyName: 'Choice', Items: [{ Text: 'Single Event', Value: 'SINGLE' }] },
         { Type: 'container', ContainerType: 'fieldset', Label: { Text: 'Single Event' }, DataAwareness: { PropertyName: 'Choice', Value: 'SINGLE', Type: 'show' }, Items: [] },
         { Type: 'container', Label: { Text: 'Reset' }, DataAwareness: { PropertyName: 'AlreadyMessage', Value: 'null', Type: 'show' }, Items: [] }] }, {});
-    await tick();
+    await until(() => c.el.find('.tw-panel-body').length);
     const parts = c.el.find('.tw-panel-body').children();
     assert.strictEqual(parts.eq(1).css('display'), 'none');
     assert.notStrictEqual(parts.eq(2).css('display'), 'none');
@@ -50,9 +54,9 @@ test('a reaction on a field runs its method and puts what it answers into the fo
     const c = open({ Reactions: [{ Trigger: { PropertyNames: ['BeginDate'] }, ReactionMethod: { Name: 'Dates' } }],
         Items: [{ Type: 'field', FieldType: 'datepicker', PropertyName: 'BeginDate' }, { Type: 'field', FieldType: 'datepicker', PropertyName: 'EndDate' }] }, {}, {},
         f => f.reaction && JSON.parse(f.reaction).MethodName === 'Dates' ? { List: [{ EndDate: JSON.parse(f.parameters).BeginDate }] } : null);
-    await tick();
+    await until(() => c.el.find('input[data-prop="BeginDate"]').length);
     c.el.find('input[data-prop="BeginDate"]').val('2026-12-20').trigger('change');
-    await tick();
+    await until(() => c.el.find('input[data-prop="EndDate"]').val());
     assert.strictEqual(c.el.find('input[data-prop="EndDate"]').val(), '2026-12-20');
 });
 
@@ -60,8 +64,8 @@ test('a pick list that lists only what a search term finds is asked with what th
     const c = open({ Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'LeadID' }] }, {},
         { DataFields: { LeadID: { PropertyName: 'LeadID', Type: 'guid', Attributes: { PicklistField: { PicklistName: 'Leads' } } } } },
         f => f.picklist ? { List: JSON.parse(f.picklist).Parameters.Search === 'Lee' ? [{ Text: 'Ann Lee', Value: '7' }] : [] } : null);
-    await tick();
+    await until(() => c.el.find('.tw-picklist-search').length);
     c.el.find('.tw-picklist-search').val('Lee').trigger('input');
-    await tick(400);
+    await until(() => c.el.find('select[data-prop="LeadID"] option').length > 1);
     assert.strictEqual(c.el.find('select[data-prop="LeadID"] option').last().text(), 'Ann Lee');
 });
