@@ -44,7 +44,6 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
         inst.state = $tw.findState(view, stateCommand);
         inst.layout = $tw.findLayout(view, inst.state.LayoutCommand) || {};
         if (inst.state.IncludeQueryString) inst.params = $.extend($tw.query(), inst.params);
-        if (inst.window && inst.layout.Label) inst.window.title(inst.layout.Label.Text);
         return $tw.reload(inst);
     }, function (r) {
         inst.el.empty().append($('<div class="tw-message tw-error"></div>').html(($tw.messagesOf(r)[0]) || ('The view ' + viewName + ' could not be loaded.')));
@@ -52,8 +51,10 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
 };
 
 $tw.reload = function (inst) {
-    var hasGrid = JSON.stringify(inst.layout.Items || []).indexOf('"Type":"grid"') >= 0;
-    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, hasGrid ? inst.modifiers : null).then(function (r) {
+    var items = JSON.stringify(inst.layout.Items || []), hasGrid = items.indexOf('"Type":"grid"') >= 0;
+    /* A calendar's state is asked for the shown month, as its POPULATE is. */
+    var mods = hasGrid ? inst.modifiers : items.indexOf('"ContainerType":"calendar"') >= 0 ? $tw.monthModifiers(inst) : null;
+    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, mods).then(function (r) {
         var msgs = $tw.messagesOf(r);
         inst.data = r.List || [];
         inst.total = r.Total || inst.data.length;
@@ -114,11 +115,12 @@ $tw.invoke = function (inst, name) {
         else { $tw.showMessages(inst, ['Please select a row first.']); return; }
     }
     var params = $.extend({}, inst.params, isGrid ? (row || {}) : $tw.gather(inst));
-    var viewName = a.ViewName || inst.viewName;
+    /* A view link may take its view and command from the row's fields (GetViewNameFromPropertyName). */
+    var viewName = params[a.GetViewNameFromPropertyName] || a.ViewName || inst.viewName, command = params[a.GetCommandFromPropertyName] || a.Command;
     if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
-        var title = $tw.labelOf(a);
-        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, a.Command, $tw.scalars(params), title, inst);
-        else $tw.launchWindow(viewName, a.Command, $tw.scalars(params), title, inst);
+        var title = $tw.fill($tw.labelOf(a), params);
+        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, $tw.scalars(params), title, inst);
+        else $tw.launchWindow(viewName, command, $tw.scalars(params), title, inst);
         return;
     }
     if (a.Close && !a.HasMethod) { $tw.close(inst, false); return; }

@@ -14,6 +14,7 @@ $tw.render = function (inst) {
     var panel = $tw.tpl('container', 'view', { Title: title });
     panel.addClass(layout.CssClass || '');
     if (!$.trim(title)) panel.find('.tw-panel-title').remove();
+    else if (inst.window) inst.window.title(title);
     inst.el.empty().append(panel).addClass('tw-view-root').data('tw-inst', inst);
     inst.enter = null;
     inst.body = panel.find('.tw-panel-body');
@@ -47,8 +48,8 @@ $tw.renderToolbar = function (inst, items, bar) {
 $tw.actionButton = function (inst, name, label) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return null;
-    var l = label && label.Text ? label : a.Label || {};
-    var b = $tw.tpl('field', 'button', { Text: $tw.escape(l.Text || l.QuickTip || name), IconClass: l.IconClass || '', Name: name });
+    var l = label && (label.Text || label.HtmlOverride) ? label : a.Label || {};
+    var b = $tw.tpl('field', 'button', { Text: $tw.fill(l.HtmlOverride || l.Text || $tw.escape(l.QuickTip || name), inst.record), IconClass: l.IconClass || '', Name: name });
     return b.on('click', function () { $tw.invoke(inst, name); });
 };
 
@@ -77,6 +78,7 @@ $tw.renderItem = function (inst, item) {
         case 'list': return $tw.renderList(inst, item);
         case 'menutree': case 'tree': return $tw.renderTree(inst, item);
         case 'viewport': return $tw.renderViewport(inst, item);
+        case 'iframe': return $tw.renderIFrame(inst, item);
     }
     return null;
 };
@@ -101,26 +103,35 @@ $tw.renderContainer = function (inst, item) {
     return el;
 };
 
-/* A calendar: its calendars (the data of the state CalendarStateCommand names, the one launched) and
-   their events of the shown month (the view's POPULATE state, given the calendars' ids as Calendars
-   and the month as the modifiers' StartDate and EndDate), listed by date. */
-$tw.renderCalendar = function (inst, item) {
-    var el = $tw.tpl('container', 'calendar', {}), cals = inst.data || [], now = new Date(), days = el.find('.tw-calendar-days');
-    var month = inst.month = inst.month || new Date(now.getFullYear(), now.getMonth(), 1);
+/* The shown month of a calendar (this month at first) as the modifiers' StartDate and EndDate. */
+$tw.monthModifiers = function (inst) {
+    var now = new Date(), month = inst.month = inst.month || new Date(now.getFullYear(), now.getMonth(), 1);
     function iso(d) { return d.getFullYear() + '-' + ('0' + (d.getMonth() + 1)).slice(-2) + '-01T00:00:00'; }
+    return { StartDate: iso(month), EndDate: iso(new Date(month.getFullYear(), month.getMonth() + 1, 1)) };
+};
+
+/* A calendar: its calendars (the data of the state CalendarStateCommand names, asked for when the one
+   launched is another) and their events of the shown month (the view's POPULATE state, given the
+   calendars' ids as Calendars and the month as the modifiers' StartDate and EndDate), listed by date. */
+$tw.renderCalendar = function (inst, item) {
+    var el = $tw.tpl('container', 'calendar', {}), days = el.find('.tw-calendar-days'), mods = $tw.monthModifiers(inst), month = inst.month;
     function go(n) { return $('<button type="button"></button>').text(n < 0 ? '<' : '>').on('click', function () { inst.month = new Date(month.getFullYear(), month.getMonth() + n, 1); $tw.render(inst); }); }
-    el.find('.tw-calendar-month').append(go(-1), ' ', $('<span></span>').text(iso(month).substring(0, 7)), ' ', go(1));
-    $.each(cals, function (i, c) { el.find('.tw-calendar-list').append($('<li></li>').text(c.Title)); });
-    var ids = $.map(cals, function (c) { return c.CalendarID; });
-    $tw.runAction(inst.viewName, 'POPULATE', $.extend({}, inst.params, { Calendars: ids }), { StartDate: iso(month), EndDate: iso(new Date(month.getFullYear(), month.getMonth() + 1, 1)) }).then(function (r) {
-        var byDay = {};
-        $.each(r.List || [], function (i, e) { var d = $tw.dateText(e.StartDate); (byDay[d] = byDay[d] || []).push(e); });
-        $.each(Object.keys(byDay).sort(), function (i, d) {
-            var ul = $('<ul></ul>');
-            $.each(byDay[d], function (j, e) { ul.append($('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (e.CalendarTitle ? ' (' + e.CalendarTitle + ')' : ''))); });
-            days.append($('<div class="tw-calendar-day"></div>').text(d), ul);
+    el.find('.tw-calendar-month').append(go(-1), ' ', $('<span></span>').text(mods.StartDate.substring(0, 7)), ' ', go(1));
+    var own = !item.CalendarStateCommand || String(item.CalendarStateCommand).toUpperCase() === String(inst.state.Command).toUpperCase();
+    (own ? $.Deferred().resolve({ List: inst.data }).promise() : $tw.runAction(inst.viewName, item.CalendarStateCommand, inst.params)).then(function (rc) {
+        var cals = rc.List || [];
+        $.each(cals, function (i, c) { el.find('.tw-calendar-list').append($('<li></li>').text(c.Title)); });
+        var ids = $.map(cals, function (c) { return c.CalendarID; });
+        $tw.runAction(inst.viewName, 'POPULATE', $.extend({}, inst.params, { Calendars: ids }), mods).then(function (r) {
+            var byDay = {};
+            $.each(r.List || [], function (i, e) { var d = $tw.dateText(e.StartDate); (byDay[d] = byDay[d] || []).push(e); });
+            $.each(Object.keys(byDay).sort(), function (i, d) {
+                var ul = $('<ul></ul>');
+                $.each(byDay[d], function (j, e) { ul.append($('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (e.CalendarTitle ? ' (' + e.CalendarTitle + ')' : ''))); });
+                days.append($('<div class="tw-calendar-day"></div>').text(d), ul);
+            });
+            if (!days.children().length) days.append($('<div class="tw-message"></div>').html($tw.messagesOf(r)[0] || 'No events this month.'));
         });
-        if (!days.children().length) days.append($('<div class="tw-message"></div>').html($tw.messagesOf(r)[0] || 'No events this month.'));
     });
     return el;
 };
@@ -228,22 +239,47 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     return el;
 };
 
-/* A view inside a layout: launched with its state, given the record it sits in as parameters. */
+/* A view inside a layout: launched with its state, given the record it sits in as parameters, each
+   one its Map names also under the name it maps to ({"PersonID":"ParentID"}). */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
-    $tw.launch(el, item.ViewName, item.StateCommand, $tw.scalars($.extend({}, inst.params, inst.record)), { opener: inst, label: $tw.labelOf(item) });
+    var params = $tw.scalars($.extend({}, inst.params, inst.record));
+    $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
+    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: $tw.labelOf(item) });
+    return el;
+};
+
+/* An iframe: its Src, with UseTicket given ?ticket= of a ticket that holds the record (the page it
+   loads redeems it; the record keeps it as __ticketid for the view's actions); LoadingHtml until it loads. */
+$tw.renderIFrame = function (inst, item) {
+    var el = $('<div class="tw-iframe"></div>'), loading = $('<div class="tw-iframe-loading"></div>').html(item.LoadingHtml || '').appendTo(el);
+    function show(src) {
+        $('<iframe frameborder="0" style="width:100%;height:800px"></iframe>').on('load', function () { loading.remove(); }).attr('src', src).appendTo(el);
+    }
+    if (!item.UseTicket) show(item.Src);
+    else $tw.post({ ticket: JSON.stringify({ Parameters: $.extend({}, inst.params, inst.record) }) }).then(function (r) {
+        var id = inst.record.__ticketid = ((r.List || [])[0] || {}).ID;
+        show(item.Src + (item.Src.indexOf('?') < 0 ? '?' : '&') + 'ticket=' + encodeURIComponent(id || ''));
+    });
     return el;
 };
 
 $tw.renderGrid = function (inst, item) {
     var el = $tw.tpl('container', 'grid', {}), head = el.find('thead'), body = el.find('tbody');
-    var cols = item.ColumnSetup && item.ColumnSetup.length ? item.ColumnSetup : $.map(inst.layout.DataFields || [], function (n) { return { PropertyName: n }; });
+    var cols = item.ColumnSetup && item.ColumnSetup.length ? $.grep(item.ColumnSetup, function (c) { return c.Width !== 0; }) : $.map(inst.layout.DataFields || [], function (n) { return { PropertyName: n }; });
     var hr = $('<tr></tr>').appendTo(head);
-    $.each(cols, function (i, c) { hr.append($('<th></th>').text($tw.labelOf({ PropertyName: c.PropertyName }, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
+    $.each(cols, function (i, c) { hr.append($('<th></th>').text($tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
     $.each(inst.data || [], function (r, row) {
         var tr = $('<tr class="tw-row"></tr>').appendTo(body);
         $.each(cols, function (i, c) {
             var v = row[c.PropertyName], f = inst.view.DataFields[c.PropertyName];
+            /* A button column, or one that names an action, state or view link: its button, labelled from the row (none when that is empty). */
+            if (c.Type === 'button' || (!f && $tw.findActionable(inst.view, c.PropertyName))) {
+                var b = $tw.actionButton($.extend({}, inst, { record: row }), c.PropertyName);
+                if (b && !$.trim(b.text()) && !b.find('i').attr('class')) b = null;
+                tr.append($('<td></td>').append(b ? b.off('click').on('click', function () { inst.selected = row; $tw.invoke(inst, c.PropertyName); }) : null));
+                return;
+            }
             if (f && f.Attributes && (f.Attributes.ManagedDate || f.Type === 'datetime')) v = $tw.dateText(v);
             if (typeof v === 'boolean') v = v ? 'Yes' : 'No';
             tr.append($('<td></td>').html(v == null ? '' : String(v)));

@@ -1,0 +1,78 @@
+/* What a view's layout configures is drawn (issue 34): a subview's Map, the iframe, grid columns that
+   are view links, labels and titles filled from the record, a calendar's first POPULATE. */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+/* A client whose views are views[name] and whose actions answer actions[view + ' ' + command](parameters, modifiers). */
+function client(views, actions) {
+    return load(f => {
+        if (f.view) return views[JSON.parse(f.view).View];
+        if (f.ticket) return { List: [{ ID: 'T1' }] };
+        const a = JSON.parse(f.action), run = actions[a.View + ' ' + a.Command];
+        return { List: run ? run(JSON.parse(f.parameters), f.modifiers && JSON.parse(f.modifiers)) : [] };
+    });
+}
+const settle = () => new Promise(r => setTimeout(r, 50));
+const form = (items, more) => ({ DataFields: {}, States: { Main: { Command: 'MAIN', LayoutCommand: 'F' } }, Layouts: { F: Object.assign({ LayoutCommand: 'F', Items: items }, more) } });
+
+test('a subview gets the record\'s values under the names its Map gives (My Account\'s addresses)', async () => {
+    const got = [];
+    const { $, $tw } = client({
+        A: form([{ Type: 'view', ViewName: 'B', StateCommand: 'NICE', Map: { PersonID: 'ParentID', SystemClassID: 'ParentSystemClassID' } }]),
+        B: { DataFields: {}, States: { Nice: { Command: 'NICE', LayoutCommand: 'F' } }, Layouts: { F: { LayoutCommand: 'F', Items: [] } } }
+    }, { 'A MAIN': () => [{ PersonID: 'p1', SystemClassID: 3 }], 'B NICE': p => { got.push(p); return []; } });
+    $tw.launch($('<div></div>').appendTo('body'), 'A', 'MAIN', {});
+    await settle();
+    assert.strictEqual(got[0].ParentID, 'p1');
+    assert.strictEqual(got[0].ParentSystemClassID, 3);
+});
+
+test('an iframe with UseTicket loads its Src with a ticket of the record (the report window)', async () => {
+    const { $, $tw, posts } = client({ R: form([{ Type: 'iframe', Src: '/admin/reports/viewer/Default.aspx', UseTicket: true }]) },
+        { 'R MAIN': () => [{ ReportType: 'Some.Report' }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'R', 'MAIN', {});
+    await settle();
+    assert.strictEqual(JSON.parse(posts.find(p => p.ticket).ticket).Parameters.ReportType, 'Some.Report');
+    assert.strictEqual(el.find('iframe').attr('src'), '/admin/reports/viewer/Default.aspx?ticket=T1');
+});
+
+test('a grid column naming a view link is the row\'s button, which opens the row\'s view (extended-care sign-up)', async () => {
+    const view = form([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Id', Width: 0, Type: 'value' }, { PropertyName: 'Firstname', Width: 50, Type: 'value' }, { PropertyName: 'TakeAction', Width: 50, Type: 'value', Label: { Text: '' } }] }]);
+    view.DataFields.Firstname = { Type: 'string' };
+    view.ViewLinks = [{ ActionType: 'viewlink', ViewName: 'P', PropertyName: 'TakeAction', Label: { Text: '{{AppButtonTitle}}' }, GetViewNameFromPropertyName: 'ViewNameForAction', GetCommandFromPropertyName: 'CommandForAction' }];
+    const { $, $tw, posts } = client({ P: view, S: Object.assign(form([]), { States: { Signup: { Command: 'SIGNUP', LayoutCommand: 'F' } } }) },
+        { 'P MAIN': () => [{ Id: 'x', Firstname: 'Ann', AppButtonTitle: 'Sign Up', ViewNameForAction: 'S', CommandForAction: 'SIGNUP' }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'P', 'MAIN', {});
+    await settle();
+    assert.strictEqual(el.find('th').map((i, th) => $(th).text()).get().join('|'), 'Firstname|');
+    el.find('td button').trigger('click');
+    await settle();
+    assert.deepStrictEqual(JSON.parse(posts[posts.length - 1].action), { View: 'S', Command: 'SIGNUP' });
+});
+
+test('labels and titles are filled from the record: HtmlOverride buttons, money, window titles', async () => {
+    const view = form([{ Type: 'list', Items: [{ Type: 'field', FieldType: 'button', PropertyName: 'Load', Label: { HtmlOverride: '{{Title}}<br />now' } }] },
+        { Type: 'field', FieldType: 'template', Template: '<p>{{money BigBalance}}{{#empty BigBalance}}$0{{/empty}}</p>' }], { Label: { Text: 'Student: {{PersonTitle}}' } });
+    view.Actions = { Load: { ActionType: 'action', Command: 'LOAD' } };
+    const { $, $tw } = client({ V: view }, { 'V MAIN': () => [{ Title: 'Class List', BigBalance: 1234.5, PersonTitle: 'Ann Lee' }] });
+    $tw.launchWindow('V', 'MAIN', {}, 'Student: {{PersonTitle}}');
+    await settle();
+    assert.strictEqual($('.tw-list button').html(), '<i class=""></i>Class List<br>now');
+    assert.strictEqual($('.tw-template').text(), '$1,234.50');
+    assert.strictEqual($('.tw-modal-title').text(), 'Student: Ann Lee');
+});
+
+test('a calendar launched with POPULATE asks it for the shown month and lists the CALENDARS state\'s calendars', async () => {
+    const mods = [];
+    const view = { DataFields: {}, States: { Calendars: { Command: 'CALENDARS', LayoutCommand: 'CALENDAR' }, Items: { Command: 'POPULATE', LayoutCommand: 'CALENDAR' } },
+        Layouts: { CALENDAR: { LayoutCommand: 'CALENDAR', Items: [{ Type: 'container', ContainerType: 'calendar', CalendarStateCommand: 'CALENDARS' }] } } };
+    const { $, $tw } = client({ C: view }, { 'C CALENDARS': () => [{ CalendarID: 'r1', Title: 'Rooms' }], 'C POPULATE': (p, m) => { mods.push(m); return []; } });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'C', 'POPULATE', {});
+    await settle();
+    assert.ok(mods.length === 2 && mods.every(m => m && /^\d{4}-\d\d-01T/.test(m.StartDate)));
+    assert.strictEqual(el.find('.tw-calendar-list li').text(), 'Rooms');
+});
