@@ -15,7 +15,7 @@ namespace Galsanex.Platform.Application
     {
         public override List<PickListItem> GetItems(object key)
         {
-            var pl = key as ParameterDictionary;
+            var pl = key as ParameterDictionary ?? new ParameterDictionary();
             var userid = Galsanex.Common.Lib.PermissionHelper.CurrentUserID;
             int systemClassID = pl.GetValueOr<int>("PrimaryFilterSystemClassID", 0);
 
@@ -52,7 +52,7 @@ namespace Galsanex.Platform.Application
     {
         public override List<PickListItem> GetItems(object key)
         {
-            var pl = key as ParameterDictionary;
+            var pl = key as ParameterDictionary ?? new ParameterDictionary();
 
             // ForPrimary picks which key holds the class ID and defaults to the secondary one. A
             // class ID of 0 or a missing ID returns null.

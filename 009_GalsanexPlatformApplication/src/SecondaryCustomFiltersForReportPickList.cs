@@ -11,7 +11,7 @@ namespace Galsanex.Platform.Application
     {
         public override List<PickListItem> GetItems(object key)
         {
-            ParameterDictionary param = key as ParameterDictionary;
+            ParameterDictionary param = key as ParameterDictionary ?? new ParameterDictionary();
             var userid = PermissionHelper.CurrentUserID;
             int systemclassid = param.GetValueOr("SecondaryFilterSystemClassID", 0);
             // A missing or zero filter class ID, or no signed-in user, yields null instead of an
