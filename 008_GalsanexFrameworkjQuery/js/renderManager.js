@@ -209,6 +209,9 @@ $tw.renderField = function (inst, item) {
             kind = 'timefield';
             ctx.Value = $tw.timeText(value);
             break;
+        case 'hidden': return null;
+        case 'htmleditor': kind = 'textarea'; break;
+        case 'moneyfield': kind = 'numberfield'; break;
     }
     var el = $tw.tpl('field', $tw.fieldTypes[kind] ? kind : 'textbox', ctx);
     if (a.Disabled || item.Disabled) el.find('.tw-input').prop('disabled', true);
