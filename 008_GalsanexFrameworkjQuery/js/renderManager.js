@@ -22,6 +22,7 @@ $tw.render = function (inst) {
     $tw.renderToolbar(inst, layout.TopToolbar, panel.find('.tw-toolbar-top'));
     $tw.renderToolbar(inst, layout.BottomToolbar, panel.find('.tw-toolbar-bottom'));
     $tw.renderItems(inst, layout.Items || [], inst.body);
+    if (inst.state.AppendResultAsComponents) $tw.renderComponents(inst, inst.body);
     if (layout.FocusPropertyName) inst.body.find('[data-prop="' + layout.FocusPropertyName + '"]').first().focus();
 };
 
@@ -59,6 +60,19 @@ $tw.isShown = function (inst, item) {
     if (!da || !da.PropertyName) return true;
     var v = String(inst.record[da.PropertyName]).toLowerCase() === String(da.Value).toLowerCase();
     return (da.Type === 'hide') ? !v : v;
+};
+
+/* A state with AppendResultAsComponents gives the form's fields as its rows (a report's parameters):
+   each row's Key, Title, Type, choices (PickListItems, or the pick list PickListType names), Value and
+   DataAwareness, which follows the other rows' values. */
+$tw.renderComponents = function (inst, into) {
+    var values = {}, items = $.map(inst.data || [], function (p) {
+        var kind = p.Type === 'string_radio' ? 'radiogroup' : p.PickListType || (p.PickListItems && p.PickListItems.length) ? 'picklist' :
+            /bool/i.test(p.Type) ? 'checkbox' : /date/i.test(p.Type) ? 'datepicker' : /int|decimal/i.test(p.Type) ? 'numberfield' : 'textbox';
+        values[p.Key] = kind === 'datepicker' && p.Value ? $tw.formatDate(p.Value, 'Y-m-d') : p.Value;
+        return { Type: 'field', FieldType: kind, PropertyName: p.Key, Label: { Text: p.Title }, Items: kind === 'picklist' && p.PickListType ? null : p.PickListItems, PicklistName: p.PickListType, DataAwareness: p.DataAwareness };
+    });
+    $tw.renderItems($.extend({}, inst, { record: values, view: $.extend({}, inst.view, { DataFields: {} }) }), items, into);
 };
 
 $tw.renderItems = function (inst, items, into) {
@@ -166,7 +180,7 @@ $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
     var kind = $tw.fieldKind(item, field), value = inst.record[name];
     if (a.Hidden && kind !== 'template') return null;
-    var ctx = { Name: name, Label: $tw.escape($tw.labelOf(item, field)), EmptyText: $tw.escape(item.EmptyText || ''),
+    var ctx = { Name: name, Label: $tw.labelOf(item, field), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
     switch (kind) {
         case 'button': case 'simplebutton':

@@ -53,9 +53,10 @@ test('a grid column naming a view link is the row\'s button, which opens the row
     assert.deepStrictEqual(JSON.parse(posts[posts.length - 1].action), { View: 'S', Command: 'SIGNUP' });
 });
 
-test('labels and titles are filled from the record: HtmlOverride buttons, money, window titles', async () => {
+test('labels and titles are filled from the record and drawn as HTML: HtmlOverride buttons, money, window titles, field labels', async () => {
     const view = form([{ Type: 'list', Items: [{ Type: 'field', FieldType: 'button', PropertyName: 'Load', Label: { HtmlOverride: '{{Title}}<br />now' } }] },
-        { Type: 'field', FieldType: 'template', Template: '<p>{{money BigBalance}}{{#empty BigBalance}}$0{{/empty}}</p>' }], { Label: { Text: 'Student: {{PersonTitle}}' } });
+        { Type: 'field', FieldType: 'template', Template: '<p>{{money BigBalance}}{{#empty BigBalance}}$0{{/empty}}</p>' },
+        { Type: 'field', FieldType: 'checkbox', PropertyName: 'RequireSignature', Label: { Text: 'Require Signature<br />(Note)' } }], { Label: { Text: 'Student: {{PersonTitle}}' } });
     view.Actions = { Load: { ActionType: 'action', Command: 'LOAD' } };
     const { $, $tw } = client({ V: view }, { 'V MAIN': () => [{ Title: 'Class List', BigBalance: 1234.5, PersonTitle: 'Ann Lee' }] });
     $tw.launchWindow('V', 'MAIN', {}, 'Student: {{PersonTitle}}');
@@ -63,6 +64,7 @@ test('labels and titles are filled from the record: HtmlOverride buttons, money,
     assert.strictEqual($('.tw-list button').html(), '<i class=""></i>Class List<br>now');
     assert.strictEqual($('.tw-template').text(), '$1,234.50');
     assert.strictEqual($('.tw-modal-title').text(), 'Student: Ann Lee');
+    assert.strictEqual($('.tw-field-check label').text().trim(), 'Require Signature(Note)');
 });
 
 test('a calendar launched with POPULATE asks it for the shown month and lists the CALENDARS state\'s calendars', async () => {
@@ -75,4 +77,16 @@ test('a calendar launched with POPULATE asks it for the shown month and lists th
     await settle();
     assert.ok(mods.length === 2 && mods.every(m => m && /^\d{4}-\d\d-01T/.test(m.StartDate)));
     assert.strictEqual(el.find('.tw-calendar-list li').text(), 'Rooms');
+});
+
+test('a state with AppendResultAsComponents draws its rows as fields (a report\'s parameters)', async () => {
+    const view = { DataFields: {}, States: { Grid: { Command: 'GRID', LayoutCommand: 'LIST', AppendResultAsComponents: true } }, Layouts: { LIST: { LayoutCommand: 'LIST' } } };
+    const { $, $tw } = client({ P: view }, { 'P GRID': () => [
+        { Key: 'ChooseTermType', Title: 'Choose Term Type', Type: 'string_radio', PickListItems: [{ Text: 'By Term', Value: 'By Term' }, { Text: 'By Date', Value: 'By Date' }], Value: 'By Date' },
+        { Key: 'StartDate', Title: 'Start Date', Type: 'DateTime', Value: '12/14/2026', DataAwareness: { PropertyName: 'ChooseTermType', Value: 'By Date', Type: 'show' } }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'P', 'GRID', {});
+    await settle();
+    assert.strictEqual(el.find('[data-prop="ChooseTermType"]:checked').val(), 'By Date');
+    assert.strictEqual(el.find('[data-prop="StartDate"]').val(), '2026-12-14');
 });
