@@ -102,11 +102,11 @@ $tw.renderContainer = function (inst, item) {
     if (kind === 'tabs') return $tw.renderTabs(inst, item);
     if (kind === 'calendar') return $tw.renderCalendar(inst, item);
     if (kind === 'boxform') kind = 'fieldset';
-    title = $tw.fill(title, inst.record);
+    title = $tw.fill(title, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record));
     var el = $tw.tpl('container', $tw.containerTypes[kind] ? kind : 'container', { Title: title });
     var into = el.find('.tw-items').addBack('.tw-items').first();
     if (kind === 'menu') {
-        el.find('.tw-menu-label').html(title ? $tw.fill(title, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) : '&#9776;');
+        el.find('.tw-menu-label').html(title || '&#9776;');
         el.find('.tw-menu-label').on('click', function () { into.toggle(); });
     }
     if (kind === 'fieldset' && item.Collapsed) {
