@@ -207,7 +207,7 @@ $tw.renderField = function (inst, item) {
             $.each(item.Items || [], function (i, x) {
                 var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: name + '-' + $.guid++, value: x.Value });
                 if (value != null && String(value) === String(x.Value)) r.prop('checked', true);
-                box.append($('<label></label>').append(r, ' ', $('<span></span>').text(x.Text)));
+                box.append($('<label></label>').append(r, ' ', $('<span></span>').html(x.Text)));
             });
             return rg;
         case 'picklist': case 'select':
@@ -285,7 +285,7 @@ $tw.renderGrid = function (inst, item) {
     var el = $tw.tpl('container', 'grid', {}), head = el.find('thead'), body = el.find('tbody');
     var cols = item.ColumnSetup && item.ColumnSetup.length ? $.grep(item.ColumnSetup, function (c) { return c.Width !== 0; }) : $.map(inst.layout.DataFields || [], function (n) { return { PropertyName: n }; });
     var hr = $('<tr></tr>').appendTo(head);
-    $.each(cols, function (i, c) { hr.append($('<th></th>').text($tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
+    $.each(cols, function (i, c) { hr.append($('<th></th>').html($tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
     $.each(inst.data || [], function (r, row) {
         var tr = $('<tr class="tw-row"></tr>').appendTo(body);
         $.each(cols, function (i, c) {
