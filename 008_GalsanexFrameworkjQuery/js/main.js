@@ -37,7 +37,7 @@ $tw.scalars = function (o) {
 $tw.launch = function (el, viewName, stateCommand, params, opts) {
     opts = opts || {};
     var inst = { el: $(el), viewName: viewName, params: params || {}, opener: opts.opener, window: opts.window,
-        page: opts.page, redirect: opts.redirect, modifiers: { Start: 0, Limit: 25 }, record: {} };
+        page: opts.page, redirect: opts.redirect, label: opts.label, modifiers: { Start: 0, Limit: 25 }, record: {} };
     inst.el.html('<div class="tw-loading">Loading&hellip;</div>');
     return $tw.getView(viewName).then(function (view) {
         inst.view = view;

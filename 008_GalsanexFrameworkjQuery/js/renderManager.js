@@ -10,7 +10,7 @@ $tw.tpl = function (kind, name, ctx) {
 
 $tw.render = function (inst) {
     var layout = inst.layout || {};
-    var title = layout.Label && layout.Label.Text ? $tw.fill(layout.Label.Text, inst.record) : '';
+    var title = $.trim(inst.label) ? inst.label : layout.Label && layout.Label.Text ? $tw.fill(layout.Label.Text, inst.record) : '';
     var panel = $tw.tpl('container', 'view', { Title: title });
     panel.addClass(layout.CssClass || '');
     if (!$.trim(title)) panel.find('.tw-panel-title').remove();
@@ -257,12 +257,13 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
 };
 
 /* A view inside a layout: launched with its state, given the record it sits in as parameters, each
-   one its Map names also under the name it maps to ({"PersonID":"ParentID"}). */
+   one its Map names also under the name it maps to ({"PersonID":"ParentID"}); its Label is the title
+   of the view's panel (in tabs, the tab's title instead). */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
     var params = $tw.scalars($.extend({}, inst.params, inst.record));
     $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
-    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: $tw.labelOf(item) });
+    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: item.Label && item.Label.Text ? $tw.fill(item.Label.Text, inst.record) : '' });
     return el;
 };
 
@@ -378,7 +379,7 @@ $tw.renderTabs = function (inst, item) {
     };
     $.each(item.Items || [], function (i, sub) {
         var pane = tabs.add($tw.labelOf(sub), false);
-        var el = $tw.renderItem(inst, sub);
+        var el = $tw.renderItem(inst, sub.Type === 'view' ? $.extend({}, sub, { Label: null }) : sub);
         if (el) pane.append(el);
     });
     if (item.ListenForLaunchSignals) $tw.signalTarget = tabs;

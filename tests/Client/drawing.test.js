@@ -16,14 +16,16 @@ function client(views, actions) {
 const settle = () => new Promise(r => setTimeout(r, 50));
 const form = (items, more) => ({ DataFields: {}, States: { Main: { Command: 'MAIN', LayoutCommand: 'F' } }, Layouts: { F: Object.assign({ LayoutCommand: 'F', Items: items }, more) } });
 
-test('a subview gets the record\'s values under the names its Map gives (My Account\'s addresses)', async () => {
+test('a subview is titled by its Label and gets the record\'s values under the names its Map gives (My Account\'s addresses)', async () => {
     const got = [];
     const { $, $tw } = client({
-        A: form([{ Type: 'view', ViewName: 'B', StateCommand: 'NICE', Map: { PersonID: 'ParentID', SystemClassID: 'ParentSystemClassID' } }]),
+        A: form([{ Type: 'view', ViewName: 'B', StateCommand: 'NICE', Label: { Text: 'Addresses' }, Map: { PersonID: 'ParentID', SystemClassID: 'ParentSystemClassID' } }]),
         B: { DataFields: {}, States: { Nice: { Command: 'NICE', LayoutCommand: 'F' } }, Layouts: { F: { LayoutCommand: 'F', Items: [] } } }
     }, { 'A MAIN': () => [{ PersonID: 'p1', SystemClassID: 3 }], 'B NICE': p => { got.push(p); return []; } });
-    $tw.launch($('<div></div>').appendTo('body'), 'A', 'MAIN', {});
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'A', 'MAIN', {});
     await settle();
+    assert.strictEqual(el.find('.tw-subview .tw-panel-title').text(), 'Addresses');
     assert.strictEqual(got[0].ParentID, 'p1');
     assert.strictEqual(got[0].ParentSystemClassID, 3);
 });
