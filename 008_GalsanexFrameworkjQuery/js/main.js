@@ -37,14 +37,13 @@ $tw.scalars = function (o) {
 $tw.launch = function (el, viewName, stateCommand, params, opts) {
     opts = opts || {};
     var inst = { el: $(el), viewName: viewName, params: params || {}, opener: opts.opener, window: opts.window,
-        page: opts.page, redirect: opts.redirect, modifiers: { Start: 0, Limit: 25 }, record: {} };
+        page: opts.page, redirect: opts.redirect, label: opts.label, modifiers: { Start: 0, Limit: 25 }, record: {} };
     inst.el.html('<div class="tw-loading">Loading&hellip;</div>');
     return $tw.getView(viewName).then(function (view) {
         inst.view = view;
         inst.state = $tw.findState(view, stateCommand);
         inst.layout = $tw.findLayout(view, inst.state.LayoutCommand) || {};
         if (inst.state.IncludeQueryString) inst.params = $.extend($tw.query(), inst.params);
-        if (inst.window && inst.layout.Label) inst.window.title(inst.layout.Label.Text);
         return $tw.reload(inst);
     }, function (r) {
         inst.el.empty().append($('<div class="tw-message tw-error"></div>').html(($tw.messagesOf(r)[0]) || ('The view ' + viewName + ' could not be loaded.')));
@@ -52,8 +51,10 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
 };
 
 $tw.reload = function (inst) {
-    var hasGrid = JSON.stringify(inst.layout.Items || []).indexOf('"Type":"grid"') >= 0;
-    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, hasGrid ? inst.modifiers : null).then(function (r) {
+    var items = JSON.stringify(inst.layout.Items || []), hasGrid = items.indexOf('"Type":"grid"') >= 0;
+    /* A calendar's state is asked for the shown month, as its POPULATE is. */
+    var mods = hasGrid ? inst.modifiers : items.indexOf('"ContainerType":"calendar"') >= 0 ? $tw.monthModifiers(inst) : null;
+    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, mods).then(function (r) {
         var msgs = $tw.messagesOf(r);
         inst.data = r.List || [];
         inst.total = r.Total || inst.data.length;
@@ -119,11 +120,12 @@ $tw.invoke = function (inst, name) {
     }
     /* A grid's row goes on as a form's record does: its dates as the handler reads them back. */
     var params = $.extend({}, inst.params, isGrid ? $tw.gather({ record: row || {}, el: $() }) : $tw.gather(inst));
-    var viewName = a.ViewName || inst.viewName;
+    /* A view link may take its view and command from the row's fields (GetViewNameFromPropertyName). */
+    var viewName = params[a.GetViewNameFromPropertyName] || a.ViewName || inst.viewName, command = params[a.GetCommandFromPropertyName] || a.Command;
     if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
-        var title = $tw.labelOf(a);
-        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, a.Command, $tw.scalars(params), title, inst);
-        else $tw.launchWindow(viewName, a.Command, $tw.scalars(params), title, inst);
+        var title = $tw.fill($tw.labelOf(a), params);
+        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, $tw.scalars(params), title, inst);
+        else $tw.launchWindow(viewName, command, $tw.scalars(params), title, inst);
         return;
     }
     if (a.Close && !a.HasMethod) { $tw.close(inst, false); return; }
