@@ -151,7 +151,7 @@ namespace Galsanex.Tests.Platform.Reporting
         public void AnInvoicePrintsWhatWasPaidAndWhatIsStillDueAndADonationItsReceipt()
         {
             var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = "Somerville " + Stamp });
-            var invoice = Add("InvoiceView", "InvoiceID", new { OwnerID = person, OwnerSystemClassID = 10, SubTotal = 250, Amount = 250, InvoiceNumber = "INV-" + Stamp, BillingFirstName = "Mary", BillingLastName = "Somerville" });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, OwnerSystemClassID = 10, SubTotal = 250, Amount = 250, InvoiceNumber = "INV-" + Stamp, BillingFirstName = "Mary", BillingLastName = "Somerville" });
             var payment = List(Action("PaymentView", "APPLYTOINVOICE", new { InvoiceID = invoice, AmountDue = 60 })).First();
             foreach (var f in new Dictionary<string, object> { { "PaymentType", "Check" }, { "Amount", 60 }, { "CheckNumber", "1843" }, { "NameOnCheck", "Mary Somerville" } }) payment[f.Key] = f.Value;
             Saved(Action("PaymentView", "SAVEFORINVOICE", payment));
