@@ -108,17 +108,22 @@ $tw.invoke = function (inst, name) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return;
     var isGrid = inst.el.find('.tw-grid').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; }).length > 0;
-    var row = inst.selected;
+    var row = inst.selected || (inst.ticked || []).slice(-1)[0];
     if (isGrid && !row && a.Selection && a.Selection.Required) {
         if (a.Selection.AutoSelectFirstRowIfNone && inst.data.length) row = inst.data[0];
         else { $tw.showMessages(inst, ['Please select a row first.']); return; }
     }
     var params = $.extend({}, inst.params, isGrid ? (row || {}) : $tw.gather(inst));
+    /* A multi-selection is the ticked rows (else the clicked one), sent as the list the action's name names,
+       each Confirmed; an action that is no file nor SendBulkTogether runs once a row, with that row's values. */
+    var bulk = {}, rows = isGrid && row && a.Selection && a.Selection.Type === 'multi' ? $.map(inst.ticked && inst.ticked.length ? inst.ticked : [row], $tw.scalars) : null;
+    if (rows) params[name] = bulk[name] = $.map(rows, function (r) { return $.extend({}, r, { Confirmed: true }); });
+    var each = rows && a.ActionType === 'action' && !a.SendBulkTogether && !a.IsFileDownload ? rows : [{}];
     var viewName = a.ViewName || inst.viewName;
     if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
         var title = $tw.labelOf(a);
-        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, a.Command, $tw.scalars(params), title, inst);
-        else $tw.launchWindow(viewName, a.Command, $tw.scalars(params), title, inst);
+        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, a.Command, $.extend($tw.scalars(params), bulk), title, inst);
+        else $tw.launchWindow(viewName, a.Command, $.extend($tw.scalars(params), bulk), title, inst);
         return;
     }
     if (a.Close && !a.HasMethod) { $tw.close(inst, false); return; }
@@ -130,8 +135,9 @@ $tw.invoke = function (inst, name) {
     if (a.IncludeQueryStringAsPropertyName) params[a.IncludeQueryStringAsPropertyName] = $tw.query();
     var files = inst.el.find('input[type=file][data-prop]').map(function () { return this.files && this.files[0] ? { name: $(this).attr('data-prop'), file: this.files[0] } : null; }).get();
     inst = inst.owner || inst;
-    $tw.runAction(viewName, a.Command, params, a.SendModifiers ? inst.modifiers : null, files).then(function (r) {
+    $tw.runAction(viewName, a.Command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(function answered(r) {
         var msgs = $tw.messagesOf(r);
+        if (each.length && !msgs.length) { $tw.runAction(viewName, a.Command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(answered); return; }
         inst.el.find('.tw-invalid').removeClass('tw-invalid');
         if (msgs.length) {
             $.each((r.Validations && r.Validations.ExceptionsWarningsAndFatals) || [], function (i, x) {

@@ -239,9 +239,13 @@ $tw.renderGrid = function (inst, item) {
     var el = $tw.tpl('container', 'grid', {}), head = el.find('thead'), body = el.find('tbody');
     var cols = item.ColumnSetup && item.ColumnSetup.length ? item.ColumnSetup : $.map(inst.layout.DataFields || [], function (n) { return { PropertyName: n }; });
     var hr = $('<tr></tr>').appendTo(head);
+    /* Each row's tick (unless HideCheckmarks): the ticked rows are the selection a multi-selection action takes. */
+    var tick = function () { inst.ticked = $.grep(inst.data || [], function (row, r) { return body.children().eq(r).find('.tw-tick').prop('checked'); }); };
+    if (!item.HideCheckmarks) hr.append('<th></th>');
     $.each(cols, function (i, c) { hr.append($('<th></th>').text($tw.labelOf({ PropertyName: c.PropertyName }, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
     $.each(inst.data || [], function (r, row) {
         var tr = $('<tr class="tw-row"></tr>').appendTo(body);
+        if (!item.HideCheckmarks) $('<td></td>').append($('<input type="checkbox" class="tw-tick" />').prop('checked', !!item.BulkActionsStartChecked).on('change', tick)).appendTo(tr);
         $.each(cols, function (i, c) {
             var v = row[c.PropertyName], f = inst.view.DataFields[c.PropertyName];
             if (f && f.Attributes && (f.Attributes.ManagedDate || f.Type === 'datetime')) v = $tw.dateText(v);
@@ -251,6 +255,7 @@ $tw.renderGrid = function (inst, item) {
         tr.on('click', function () { body.find('tr').removeClass('tw-selected'); tr.addClass('tw-selected'); inst.selected = row; });
         if (item.DoubleClickPropertyName) tr.on('dblclick', function () { inst.selected = row; $tw.invoke(inst, item.DoubleClickPropertyName); });
     });
+    tick();
     var m = inst.modifiers, paging = el.find('.tw-paging');
     paging.text((inst.total ? (m.Start + 1) + '-' + (m.Start + (inst.data || []).length) : '0') + ' of ' + (inst.total || 0) + ' ');
     if (m.Start > 0) paging.append($('<button type="button">&lt;</button>').on('click', function () { m.Start = Math.max(0, m.Start - m.Limit); $tw.reload(inst); }));
