@@ -119,6 +119,8 @@ $tw.invoke = function (inst, name) {
     var bulk = {}, rows = isGrid && row && a.Selection && a.Selection.Type === 'multi' ? $.map(inst.ticked && inst.ticked.length ? inst.ticked : [row], $tw.scalars) : null;
     if (rows) params[name] = bulk[name] = $.map(rows, function (r) { return $.extend({}, r, { Confirmed: true }); });
     var each = rows && a.ActionType === 'action' && !a.SendBulkTogether && !a.IsFileDownload ? rows : [{}];
+    /* The values a form's layout carries between states (its DataFields: the prepared Targets) go to a state it launches whole, lists too. */
+    if (!isGrid) $.each(inst.layout.DataFields || [], function (i, k) { if (k in params) bulk[k] = params[k]; });
     var viewName = a.ViewName || inst.viewName;
     if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
         var title = $tw.labelOf(a);
