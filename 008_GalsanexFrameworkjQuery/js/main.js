@@ -113,10 +113,11 @@ $tw.invoke = function (inst, name) {
         if (a.Selection.AutoSelectFirstRowIfNone && inst.data.length) row = inst.data[0];
         else { $tw.showMessages(inst, ['Please select a row first.']); return; }
     }
-    var params = $.extend({}, inst.params, isGrid ? (row || {}) : $tw.gather(inst));
+    /* A grid's row goes on as a form's record does: its dates as the handler reads them back. */
+    var params = $.extend({}, inst.params, isGrid ? $tw.gather({ record: row || {}, el: $() }) : $tw.gather(inst));
     /* A multi-selection is the ticked rows (else the clicked one), sent as the list the action's name names,
        each Confirmed; an action that is no file nor SendBulkTogether runs once a row, with that row's values. */
-    var bulk = {}, rows = isGrid && row && a.Selection && a.Selection.Type === 'multi' ? $.map(inst.ticked && inst.ticked.length ? inst.ticked : [row], $tw.scalars) : null;
+    var bulk = {}, rows = isGrid && row && a.Selection && a.Selection.Type === 'multi' ? $.map(inst.ticked && inst.ticked.length ? inst.ticked : [row], function (r) { return $tw.scalars($tw.gather({ record: r, el: $() })); }) : null;
     if (rows) params[name] = bulk[name] = $.map(rows, function (r) { return $.extend({}, r, { Confirmed: true }); });
     var each = rows && a.ActionType === 'action' && !a.SendBulkTogether && !a.IsFileDownload ? rows : [{}];
     /* The values a form's layout carries between states (its DataFields: the prepared Targets) go to a state it launches whole, lists too. */

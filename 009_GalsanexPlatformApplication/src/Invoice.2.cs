@@ -398,6 +398,31 @@ namespace Galsanex.Platform.Application
                 return App.Search( modifier );
             }
 
+            public static PagedResult<Full> GetByPaymentPlanID( Guid PaymentPlanID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "PaymentPlanID", "System.Guid", PaymentPlanID.ToString() ) );
+                return App.Search( modifier );
+            }
+
+            /// <summary>
+            /// The invoices a credit memo's credit can go to: those of its family (of its owner when
+            /// it has no family) that are not credit memos or deleted and still have something due.
+            /// </summary>
+            public static PagedResult<Full> GetForCreditMemoApply( Guid InvoiceID, QueryModifier modifier = null )
+            {
+                var memo = Get( InvoiceID );
+                if ( memo == null )
+                    return null;
+                using ( var ctx = NewDataContext )
+                {
+                    var query = BuildSearch( ctx, null, modifier )
+                        .Where( x => x.InvoiceID != InvoiceID && !x.IsCreditMemo && !x.Deleted && x.StillDue > 0 );
+                    query = memo.FamilyID.HasValue ? query.Where( x => x.FamilyID == memo.FamilyID ) : query.Where( x => x.OwnerID == memo.OwnerID );
+                    return query.Apply( ctx, modifier, f => f );
+                }
+            }
+
             public static Invoice NewWithFamilyID( Guid FamilyID )
             {
                 return App.New( new ParameterDictionary().AddTo( "FamilyID", FamilyID ) );
@@ -624,6 +649,35 @@ namespace Galsanex.Platform.Application
             /// PaymentDate for Amount, so the invoice's schedule still adds up to its amount. An invoice
             /// with nothing left to come keeps its schedule.
             /// </summary>
+            /// <summary>
+            /// Applies AmountToApply of the family's unapplied payments to the invoice (oldest
+            /// payment first), spreading it over the invoice's remaining schedule when ScheduleChoice
+            /// says so; no more than the invoice still owes or the family has available.
+            /// </summary>
+            public static ValidationResultCollection ApplyAvailableCredit(Guid InvoiceID, Guid FamilyID, decimal AmountToApply, string ScheduleChoice)
+            {
+                ValidationResultCollection results = ValidationResultCollection.Success;
+                var invoice = GetPaymentInformation(InvoiceID);
+                var available = (Payment.App.GetListForFamilyWithAppliedInfo(FamilyID) ?? new List<Payment.Full>()).Where(x => x.AmountUnapplied > 0M).Sum(x => x.AmountUnapplied);
+                if (AmountToApply <= 0M) results.AddResult("AmountToApply", "Please enter an amount to apply.");
+                else if (AmountToApply > invoice.StillDue) results.AddResult("AmountToApply", string.Format("The invoice only has {0:C} outstanding.", invoice.StillDue));
+                else if (AmountToApply > available) results.AddResult("AmountToApply", string.Format("The family only has {0:C} of credit available.", available));
+                if (!results.WasSuccessful)
+                    return results;
+
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    if (ScheduleChoice == PaymentScheduleApplyChoicePickList.SPREAD_OVER_SCHEDULE)
+                        results += SpreadOverSchedule(InvoiceID, AmountToApply, ClientSettings.ClientSettingsHelper.ClientNow(), true);
+                    Dictionary<Guid, decimal> applied;
+                    if (results.WasSuccessful)
+                        results += Payment.App.ApplyUnappliedCredits(FamilyID, InvoiceID, AmountToApply, out applied);
+                    if (results.WasSuccessful)
+                        scope.Complete();
+                    return results;
+                }
+            }
+
             public static ValidationResultCollection SpreadOverSchedule(Guid InvoiceID, decimal Amount, DateTime PaymentDate, bool WeightedSchedule)
             {
                 ValidationResultCollection retVal = ValidationResultCollection.Success;
@@ -649,6 +703,80 @@ namespace Galsanex.Platform.Application
                 paidNow.PaymentDueDate = PaymentDate.ToProperString();
                 retVal += PaymentSchedule.App.Update(paidNow);
                 return retVal;
+            }
+
+            /// <summary>
+            /// Splits an invoice that has no payments: NewPercentage of each line, of its amounts and
+            /// of each payment due goes to a new invoice (for the new owner, as a person, and family
+            /// when given, else the invoice's own; on the payment plan given), the rest stays.
+            /// </summary>
+            public static ValidationResultCollection Split(Guid InvoiceID, decimal NewPercentage, Guid? NewFamilyID, Guid? NewOwnerID, Guid? PaymentPlanID)
+            {
+                var results = ValidationResultCollection.Success;
+                var invoice = GetPaymentInformation(InvoiceID);
+                if (invoice.TotalPaid != 0M) results.AddResult("", "Invoice Has Payments and cannot be split");
+                if (NewPercentage <= 0M || NewPercentage >= 100M) results.AddResult("NewPercentage", "Please choose a percentage between 0 and 100 for the new invoice.");
+                if (!results.WasSuccessful)
+                    return results;
+                decimal share = NewPercentage / 100M;
+                Func<decimal, decimal> part = x => Math.Round(x * share, 2);
+
+                var owner = NewOwnerID.HasValue ? Person.App.Get(NewOwnerID.Value) : null;
+                var split = owner == null ? New(invoice.OwnerID, invoice.OwnerSystemClassID, invoice.OwnerDescription) : New(owner.PersonID, owner.GetSystemClassId(), owner.Firstname + " " + owner.Lastname);
+                split.FamilyID = NewFamilyID ?? invoice.FamilyID;
+                split.PaymentPlanID = PaymentPlanID;
+                split.InvoiceDate = invoice.InvoiceDate;
+                split.DueDate = invoice.DueDate;
+                split.Terms = invoice.Terms;
+                split.InvoiceDescription = invoice.InvoiceDescription;
+                split.SubTotal = part(invoice.SubTotal);
+                split.TaxAmount1 = part(invoice.TaxAmount1);
+                split.TaxAmount2 = part(invoice.TaxAmount2);
+                split.ShippingAmount = part(invoice.ShippingAmount);
+                split.Amount = part(invoice.Amount);
+                Invoice kept = Get(InvoiceID);
+                kept.SubTotal -= split.SubTotal;
+                kept.TaxAmount1 -= split.TaxAmount1;
+                kept.TaxAmount2 -= split.TaxAmount2;
+                kept.ShippingAmount -= split.ShippingAmount;
+                kept.Amount -= split.Amount;
+
+                var keptItems = InvoiceLineItem.App.GetByInvoiceID(InvoiceID).PagedData.Select(x => (InvoiceLineItem)x).ToList();
+                var splitItems = new List<InvoiceLineItem>();
+                foreach (var item in keptItems)
+                {
+                    var copy = InvoiceLineItem.App.NewWithInvoiceID(split.InvoiceID);
+                    copy.Description = item.Description;
+                    copy.Quantity = item.Quantity;
+                    copy.Rate = part(item.Rate);
+                    copy.TotalAmount = part(item.TotalAmount);
+                    copy.AccountingItemID = item.AccountingItemID;
+                    copy.AccountingClassID = item.AccountingClassID;
+                    item.Rate -= copy.Rate;
+                    item.TotalAmount -= copy.TotalAmount;
+                    splitItems.Add(copy);
+                }
+
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    results += Update(split, splitItems);
+                    if (results.WasSuccessful)
+                        results += Update(kept, keptItems);
+                    foreach (var due in PaymentSchedule.App.GetByInvoiceID(InvoiceID).PagedData)
+                    {
+                        if (!results.WasSuccessful) break;
+                        var copy = PaymentSchedule.App.NewWithInvoiceID(split.InvoiceID);
+                        copy.PaymentDueDate = due.PaymentDueDate;
+                        copy.AmountDue = part(due.AmountDue);
+                        due.AmountDue -= copy.AmountDue;
+                        results += PaymentSchedule.App.Update(copy);
+                        results += PaymentSchedule.App.Update((PaymentSchedule)due);
+                    }
+                    if (results.WasSuccessful)
+                        scope.Complete();
+                }
+                results.Data = split.InvoiceID;
+                return results;
             }
 
             /// <summary>
