@@ -113,7 +113,7 @@ $tw.invoke = function (inst, name) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return;
     var isGrid = inst.el.find('.tw-grid').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; }).length > 0;
-    var row = inst.selected;
+    var row = inst.selected || (inst.ticked || []).slice(-1)[0];
     if (isGrid && !row && a.Selection && a.Selection.Required) {
         if (a.Selection.AutoSelectFirstRowIfNone && inst.data.length) row = inst.data[0];
         else { $tw.showMessages(inst, ['Please select a row first.']); return; }
@@ -122,10 +122,17 @@ $tw.invoke = function (inst, name) {
     var params = $.extend({}, inst.params, isGrid ? $tw.gather({ record: row || {}, el: $() }) : $tw.gather(inst));
     /* A view link may take its view and command from the row's fields (GetViewNameFromPropertyName). */
     var viewName = params[a.GetViewNameFromPropertyName] || a.ViewName || inst.viewName, command = params[a.GetCommandFromPropertyName] || a.Command;
+    /* A multi-selection is the ticked rows (else the clicked one), sent as the list the action's name names,
+       each Confirmed; an action that is no file nor SendBulkTogether runs once a row, with that row's values. */
+    var bulk = {}, rows = isGrid && row && a.Selection && a.Selection.Type === 'multi' ? $.map(inst.ticked && inst.ticked.length ? inst.ticked : [row], function (r) { return $tw.scalars($tw.gather({ record: r, el: $() })); }) : null;
+    if (rows) params[name] = bulk[name] = $.map(rows, function (r) { return $.extend({}, r, { Confirmed: true }); });
+    var each = rows && a.ActionType === 'action' && !a.SendBulkTogether && !a.IsFileDownload ? rows : [{}];
+    /* The values a form's layout carries between states (its DataFields: the prepared Targets) go to a state it launches whole, lists too. */
+    if (!isGrid) $.each(inst.layout.DataFields || [], function (i, k) { if (k in params) bulk[k] = params[k]; });
     if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
         var title = $tw.fill($tw.labelOf(a), params);
-        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, $tw.scalars(params), title, inst);
-        else $tw.launchWindow(viewName, command, $tw.scalars(params), title, inst);
+        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, $.extend($tw.scalars(params), bulk), title, inst);
+        else $tw.launchWindow(viewName, command, $.extend($tw.scalars(params), bulk), title, inst);
         return;
     }
     if (a.Close && !a.HasMethod) { $tw.close(inst, false); return; }
@@ -137,8 +144,9 @@ $tw.invoke = function (inst, name) {
     if (a.IncludeQueryStringAsPropertyName) params[a.IncludeQueryStringAsPropertyName] = $tw.query();
     var files = inst.el.find('input[type=file][data-prop]').map(function () { return this.files && this.files[0] ? { name: $(this).attr('data-prop'), file: this.files[0] } : null; }).get();
     inst = inst.owner || inst;
-    $tw.runAction(viewName, a.Command, params, a.SendModifiers ? inst.modifiers : null, files).then(function (r) {
+    $tw.runAction(viewName, a.Command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(function answered(r) {
         var msgs = $tw.messagesOf(r);
+        if (each.length && !msgs.length) { $tw.runAction(viewName, a.Command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(answered); return; }
         inst.el.find('.tw-invalid').removeClass('tw-invalid');
         if (msgs.length) {
             $.each((r.Validations && r.Validations.ExceptionsWarningsAndFatals) || [], function (i, x) {
