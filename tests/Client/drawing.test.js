@@ -49,7 +49,7 @@ test('a grid column naming a view link is the row\'s button, which opens the row
     const el = $('<div></div>').appendTo('body');
     $tw.launch(el, 'P', 'MAIN', {});
     await settle();
-    assert.strictEqual(el.find('th').map((i, th) => $(th).text()).get().join('|'), 'Firstname|');
+    assert.strictEqual(el.find('th').map((i, th) => $(th).text()).get().join('|'), '|Firstname|');
     el.find('td button').trigger('click');
     await settle();
     assert.deepStrictEqual(JSON.parse(posts[posts.length - 1].action), { View: 'S', Command: 'SIGNUP' });
