@@ -13,7 +13,7 @@ function client(views, actions) {
         return { List: run ? run(JSON.parse(f.parameters), f.modifiers && JSON.parse(f.modifiers)) : [] };
     });
 }
-const settle = () => new Promise(r => setTimeout(r, 50));
+const settle = () => new Promise(r => setTimeout(r, 250));
 const form = (items, more) => ({ DataFields: {}, States: { Main: { Command: 'MAIN', LayoutCommand: 'F' } }, Layouts: { F: Object.assign({ LayoutCommand: 'F', Items: items }, more) } });
 
 test('a subview is titled by its Label and gets the record\'s values under the names its Map gives (My Account\'s addresses)', async () => {

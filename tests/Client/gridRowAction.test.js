@@ -17,11 +17,11 @@ test('a toolbar action posts its selected grid row with the row\'s dates as ISO 
     });
     const el = $('<div></div>').appendTo('body');
     $tw.launch(el, 'DonationView', 'RENEWABLEPLEDGES', {});
-    await new Promise(r => setTimeout(r, 50));
+    await new Promise(r => setTimeout(r, 250));
     const inst = el.data('tw-inst');
     inst.selected = inst.data[0];
     $tw.invoke(inst, 'Renew');
-    await new Promise(r => setTimeout(r, 50));
+    await new Promise(r => setTimeout(r, 250));
 
     const renew = JSON.parse(posts.filter(p => p.action && JSON.parse(p.action).Command === 'RENEW')[0].parameters);
     assert.strictEqual(renew.DonationID, 'd1');

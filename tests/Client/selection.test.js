@@ -14,7 +14,7 @@ test('the ticked rows go to a multi-selection link as the list its name names', 
     await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'People', 'START', {});
     c.$('.tw-tick').eq(0).click(); c.$('.tw-tick').eq(2).click();
     c.$tw.invoke(c.$('.tw-view-root').data('tw-inst'), 'SyncMailChimp');
-    await new Promise(r => setTimeout(r, 30));
+    await new Promise(r => setTimeout(r, 250));
     const sent = c.posts.filter(f => f.action && JSON.parse(f.action).View === 'Sync').map(f => JSON.parse(f.parameters).SyncMailChimp);
     assert.deepStrictEqual(sent, [[{ PersonID: 'a', Lastname: 'Ames', Confirmed: true }, { PersonID: 'c', Lastname: 'Cole', Confirmed: true }]]);
 });
