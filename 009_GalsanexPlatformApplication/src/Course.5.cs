@@ -33,6 +33,17 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The courses under no master course, for a master course's Mass Add.
+            /// </summary>
+            public static PagedResult<Full> GetWithoutMasterCourse(QueryModifier modifier = null)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    return BuildSearch(ctx, modifier).Where(x => x.MasterCourseID == null).Apply(ctx, modifier);
+                }
+            }
+
             public static PagedResult<Full> Search(QueryModifier modifier = null)
             {
                 using (var ctx = NewDataContext)

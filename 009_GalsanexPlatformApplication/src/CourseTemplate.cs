@@ -478,6 +478,17 @@ namespace Galsanex.Platform.Application
                 return additional;
             }
 
+            /// <summary>
+            /// The templates under no master course, for a master course's Mass Add.
+            /// </summary>
+            public static PagedResult<Full> GetWithoutMasterCourse(QueryModifier modifier = null)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    return BuildSearch(ctx, modifier).Where(x => x.MasterCourseID == null).Apply(ctx, modifier);
+                }
+            }
+
             public static PagedResult<Full> SearchNotInCoreRequirementArea(QueryModifier modifier, Guid CoreRequirementAreaID)
             {
                 using (PlatformDataContext ctx = NewDataContext)

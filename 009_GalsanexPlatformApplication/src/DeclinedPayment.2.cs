@@ -60,6 +60,34 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The payments applied to the invoice of a returned eCheck, one of which the check
+            /// returned; each row carries the decline for ReconcileDeclinedECheck.
+            /// </summary>
+            public static List<object> GetPaymentsForReturnedECheckInvoice(Guid DeclinedPaymentID)
+            {
+                using (var dc = NewDataContext)
+                {
+                    var InvoiceID = dc.tw_DeclinedPayments.Where(d => d.DeclinedPaymentID == DeclinedPaymentID).Select(d => (Guid?)d.ParentID).FirstOrDefault();
+                    var query = from pai in dc.tw_PaymentAppliedToInvoices
+                                join p in dc.tw_Payments on pai.PaymentID equals p.PaymentID
+                                join i in dc.tw_Invoices on pai.InvoiceID equals i.InvoiceID
+                                where pai.InvoiceID == InvoiceID
+                                select new
+                                {
+                                    PaymentID = p.PaymentID,
+                                    PaymentType = p.PaymentType,
+                                    PaymentDate = p.PaymentDate,
+                                    Amount = pai.Amount,
+                                    InvoiceID = pai.InvoiceID,
+                                    DeclinedPaymentID = DeclinedPaymentID,
+                                    InvoiceNumber = i.InvoiceNumber,
+                                    otid = p.TransactionId
+                                };
+                    return query.ToList<object>();
+                }
+            }
+
             public static ValidationResultCollection ReconcileDeclinedECheck(Guid DeclinedPaymentID, Guid PaymentID)
             {
                 // The resolve, the link to the replacement payment and the removal of the old

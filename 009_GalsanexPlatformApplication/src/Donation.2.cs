@@ -440,6 +440,21 @@ namespace Galsanex.Platform.Application
 				return Search(modifier);
 			}
 
+			/// <summary>
+			/// The donor's donations: those given in its name and those of every donor profile it
+			/// is joined to (a person's or a company's Donations tab).
+			/// </summary>
+			public static PagedResult<Donation.Full> GetAllForDonor(Guid ParentID, QueryModifier modifier = null)
+			{
+				using (var ctx = NewDataContext)
+				{
+					return search_query(ctx, modifier)
+						.Where(x => x.ParentID == ParentID
+							|| ctx.tw_DonorProfileJoins.Where(j => j.ParentID == ParentID).Select(j => j.DonorProfileID).Contains(x.DonorProfileID))
+						.Apply(ctx, modifier);
+				}
+			}
+
 			public static ValidationResultCollection AddTo(Guid DonationID, Guid ParentID, int ParentSystemClassID)
 			{
 				// Duplicates are detected by DonationID among the rows GetByParentID returns for

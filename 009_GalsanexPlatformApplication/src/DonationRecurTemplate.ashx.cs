@@ -458,6 +458,48 @@ namespace Galsanex.Platform.Application
                 return result;
             }
 
+            /// <summary>
+            /// The gateway's default range of settled and failed transactions: each is checked
+            /// against the recurring gifts and invoices, then the reconcile report is sent.
+            /// </summary>
+            public static ValidationResultCollection PerformDailyAuthNetTasks()
+            {
+                return PerformAuthNetTasks(null, null);
+            }
+
+            public static ValidationResultCollection PerformAuthNetTasksForPastSixMonths()
+            {
+                return PerformAuthNetTasks(ClientSettingsHelper.ClientNow().AddMonths(-6), ClientSettingsHelper.ClientNow());
+            }
+
+            public static ValidationResultCollection PerformAuthNetTasksForPastOneYear()
+            {
+                return PerformAuthNetTasks(ClientSettingsHelper.ClientNow().AddYears(-1), ClientSettingsHelper.ClientNow());
+            }
+
+            public static ValidationResultCollection PerformAuthNetTasksForPastTwoYears()
+            {
+                return PerformAuthNetTasks(ClientSettingsHelper.ClientNow().AddYears(-2), ClientSettingsHelper.ClientNow());
+            }
+
+            public static ValidationResultCollection PerformAuthNetTasksForPastThreeYears()
+            {
+                return PerformAuthNetTasks(ClientSettingsHelper.ClientNow().AddYears(-3), ClientSettingsHelper.ClientNow());
+            }
+
+            private static ValidationResultCollection PerformAuthNetTasks(DateTime? begin, DateTime? end)
+            {
+                ValidationResultCollection result = ValidationResultCollection.Success;
+                List<RefundShape> refunds;
+                var settled = SubscriptionActions.GetSettled(begin, end, out refunds);
+                if (settled != null)
+                    foreach (var t in settled)
+                        result += CheckSettledPaymentFromAuthNet(t.TransactionId, t.SubscriptionId, t.DateSubmitted, t.Type, t.Amount,
+                            t.Unsuccessful, t.Status, t.IsReturnedECheck, t.InvoiceNumber, t.Description);
+                result += SendAuthnetReconcileEmailReport(refunds);
+                return result;
+            }
+
         }
     }
 }

@@ -372,6 +372,20 @@ public partial class DonorProfile : GalsanexPlatformObject<DonorProfile, tw_Dono
             }
         }
 
+        /// <summary>
+        /// The donor profiles whose greeting is not the greeting of the address they use.
+        /// </summary>
+        public static PagedResult<Full> GetSalutationDoesntMatchDefaultAddress(QueryModifier modifier = null)
+        {
+            using (var ctx = NewDataContext)
+            {
+                return search_query(ctx, modifier)
+                    .Join(ctx.tw_Addresses, dp => dp.ActualAddressID, a => (Guid?)a.AddressID, (dp, a) => new { dp, a })
+                    .Where(x => x.dp.ActualGreeting != (x.a.GreetingOverride != null && x.a.GreetingOverride != "" ? x.a.GreetingOverride : x.a.Greeting))
+                    .Select(x => x.dp)
+                    .Apply(ctx, modifier);
+            }
+        }
 
         public static List<Person.Full> GetDonorProfilesLackingSpouse(QueryModifier modifier = null)
         {

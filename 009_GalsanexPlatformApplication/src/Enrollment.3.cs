@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Data.Linq;
 using System.Data;
@@ -144,6 +145,51 @@ namespace Galsanex.Platform.Application
                                         select (Guid?)e.EnrollmentID).FirstOrDefault();
                     return EnrollmentID == null ? null : Get(EnrollmentID.Value);
                 }
+            }
+
+            /// <summary>
+            /// The programs of the term that have auto-register courses and auto-register
+            /// enrollments in it, with their counts: the rows the Auto-Register screen offers.
+            /// </summary>
+            public static List<AutoRegisterProgram> GetQualifyingAutoRegisters(Guid TermID)
+            {
+                List<Guid> ProgramIDs;
+                using (var ctx = NewDataContext)
+                {
+                    ProgramIDs = (from tjp in ctx.tw_TermJoinPrograms
+                                  join p in ctx.tw_Programs on tjp.ProgramID equals p.ProgramID
+                                  where tjp.TermID == TermID
+                                  orderby p.Order
+                                  select p.ProgramID).ToList();
+                }
+                return ProgramIDs.Select(p => GetForAutoRegister(p, TermID))
+                    .Where(x => x != null && x.Courses.Count > 0 && x.Enrollments.Count > 0)
+                    .Select(x => new AutoRegisterProgram { ProgramID = x.ProgramID, ProgramTitle = x.ProgramTitle, CourseCount = x.Courses.Count, StudentCount = x.Enrollments.Count })
+                    .ToList();
+            }
+
+            /// <summary>
+            /// The programs tied to an auto-register course that have auto-register enrollments in
+            /// the course's term, with their counts.
+            /// </summary>
+            public static List<AutoRegisterProgram> GetQualifyingAutoRegistersForCourse(Guid CourseID)
+            {
+                List<Guid> ProgramIDs;
+                Guid? TermID;
+                using (var ctx = NewDataContext)
+                {
+                    TermID = ctx.tw_Courses.Where(c => c.CourseID == CourseID).Select(c => c.TermID).FirstOrDefault();
+                    ProgramIDs = (from pjc in ctx.tw_ProgramJoinCourses
+                                  join p in ctx.tw_Programs on pjc.ProgramID equals p.ProgramID
+                                  where pjc.CourseID == CourseID
+                                  orderby p.Order
+                                  select p.ProgramID).ToList();
+                }
+                if (TermID == null) return new List<AutoRegisterProgram>();
+                return ProgramIDs.Select(p => GetForAutoRegister(p, TermID.Value))
+                    .Where(x => x != null && x.Courses.Any(c => c.CourseID == CourseID) && x.Enrollments.Count > 0)
+                    .Select(x => new AutoRegisterProgram { ProgramID = x.ProgramID, ProgramTitle = x.ProgramTitle, CourseCount = 1, StudentCount = x.Enrollments.Count })
+                    .ToList();
             }
         }
     }
