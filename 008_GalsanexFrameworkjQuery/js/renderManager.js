@@ -231,7 +231,12 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
 /* A view inside a layout: launched with its state, given the record it sits in as parameters. */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
-    $tw.launch(el, item.ViewName, item.StateCommand, $tw.scalars($.extend({}, inst.params, inst.record)), { opener: inst, label: $tw.labelOf(item) });
+    var load = function (values) { $tw.launch(el, item.ViewName, item.StateCommand, $tw.scalars($.extend({}, inst.params, values)), { opener: inst, label: $tw.labelOf(item) }); };
+    load(inst.record);
+    /* A subview that refreshes on the form's fields (DataAwareness RefreshSubview) is asked again with the form's values when one changes. */
+    var da = item.DataAwareness, ev = 'change.twsub' + (item.PropertyName || '');
+    if (da && da.Type === 'refreshsubview' && da.PropertyName)
+        inst.el.off(ev).on(ev, $.map(da.PropertyName.split(','), function (n) { return '[data-prop="' + $.trim(n) + '"]'; }).join(','), function () { load($tw.gather(inst)); });
     return el;
 };
 

@@ -1,0 +1,28 @@
+/* A subview that refreshes on a field of its form (DataAwareness RefreshSubview, as Auto-Register's
+   programs on its term) is run again with the form's values when that field changes. */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+test('a refreshing subview is asked again with the changed field', async () => {
+    const view = {
+        DataFields: { TermID: { PropertyName: 'TermID' } },
+        States: { Main: { Command: 'MAIN', LayoutCommand: 'MAINFORM' }, Programs: { Command: 'PROGRAMS', LayoutCommand: 'PROGRAMSFORM' } },
+        Layouts: {
+            MAINFORM: { LayoutCommand: 'MAINFORM', Items: [
+                { Type: 'field', PropertyName: 'TermID' },
+                { Type: 'view', ViewName: 'V', StateCommand: 'PROGRAMS', PropertyName: 'IncludePrograms', DataAwareness: { PropertyName: 'TermID', Type: 'refreshsubview' } }] },
+            PROGRAMSFORM: { LayoutCommand: 'PROGRAMSFORM', Items: [] }
+        }
+    };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [{}] });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'V', 'MAIN', {});
+    await new Promise(r => setTimeout(r, 50));
+    const programs = () => posts.filter(p => p.action && JSON.parse(p.action).Command === 'PROGRAMS').map(p => JSON.parse(p.parameters));
+    assert.strictEqual(programs().length, 1);
+    root.find('[data-prop="TermID"]').val('T1').trigger('change');
+    await new Promise(r => setTimeout(r, 50));
+    assert.strictEqual(programs().length, 2);
+    assert.strictEqual(programs()[1].TermID, 'T1');
+});
