@@ -95,6 +95,21 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AGiftIsOnItsDonorsTabAndTheGreetingsListOpens()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var donor = Donor(stamp);
+            Add("DonationAdminNewView", "DonationID", new
+            {
+                Amount = 75, OneTimeAmount = 75, GivingName = "Mary " + stamp,
+                PaymentOptions = new { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "1844", NameOnCheck = "Mary " + stamp }
+            }, "SAVE", new { ParentID = donor, ParentSystemClassID = 10 });
+
+            Assert.Equal(75m, Convert.ToDecimal(Rows(Action("DonationView", "FORDONOR", new { ParentID = donor, ParentSystemClassID = 10 })).Single()["Amount"]));
+            Assert.NotNull(Rows(Action("DonationUtilityView", "SETDONORPROFILEGREETINGS", new { })));
+        }
+
+        [Fact]
         public void ARenewablePledgeAndTwoProfilesOfOneGivingNameAreListed()
         {
             var stamp = DateTime.Now.Ticks.ToString();
