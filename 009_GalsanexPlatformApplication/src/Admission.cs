@@ -616,6 +616,31 @@ namespace Galsanex.Platform.Application
         }
 
         /// <summary>
+        /// The rows of Update Matriculation Status Based On Latest Enrollment: the admissions whose
+        /// status is MatriculationStatusID and whose latest enrollment is in the academic year (and
+        /// the program, when one is chosen), by student. Empty until a status and a year are chosen.
+        /// </summary>
+        public static List<Admission.Full> GetForStatusChange(Guid? SuperTermID, Guid? ProgramID, Guid? MatriculationStatusID)
+        {
+            if (!SuperTermID.HasValue || !MatriculationStatusID.HasValue) return new List<Admission.Full>();
+            List<Guid> admissionIDs;
+            using (var ctx = NewDataContext)
+            {
+                admissionIDs = ctx.tw_Enrollments.Where(e => e.tw_TermJoinProgram.tw_Term.SuperTermID == SuperTermID)
+                    .Select(e => e.AdmissionID).Distinct().ToList();
+            }
+            return admissionIDs
+                .Where(id =>
+                {
+                    var latest = Enrollment.App.GetByAdmissionID(id).PagedData.OrderByDescending(e => e.EnrollmentDate).First();
+                    var log = AdmissionLog.App.GetLatest(id);
+                    return latest.SuperTermID == SuperTermID && (!ProgramID.HasValue || ProgramID == Guid.Empty || latest.ProgramID == ProgramID)
+                        && log != null && log.MatriculationStatusID == MatriculationStatusID;
+                })
+                .Select(id => GetFull(id)).OrderBy(a => a.StudentTitle).ToList();
+        }
+
+        /// <summary>
         /// The matriculation status change tool's action for the admissions checked in its list
         /// (drawn from TermID and ProgramID): each open log is changed as ChangeOpenToStatus
         /// does for the choice, a graduation taking the graduated status and an attrition

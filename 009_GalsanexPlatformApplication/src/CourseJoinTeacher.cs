@@ -173,6 +173,63 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The portal's Current Courses: the logged-in teacher's courses whose term runs today.
+            /// </summary>
+            public static PagedResult<CourseJoinTeacher.Full> CurrentCoursesForPortal()
+            {
+                var person = Person.App.GetLoggedInPerson();
+                return person == null ? new PagedResult<CourseJoinTeacher.Full> { PagedData = new List<CourseJoinTeacher.Full>() } : ForTeacherForToday(person.PersonID);
+            }
+
+            /// <summary>
+            /// The associate portal's Current Courses: as CurrentCoursesForPortal, each row titled
+            /// with its course.
+            /// </summary>
+            public static List<object> CurrentCoursesForPortalForAssociate()
+            {
+                return CurrentCoursesForPortal().PagedData.Select(r => (object)new
+                {
+                    Title = r.CourseTitle, r.CourseJoinTeacherID, r.CourseID, r.TeacherID, r.TermID, r.TermTitle,
+                    r.TakeAttendance, r.TodayOccurrenceID, r.IsBlock, r.ProgramTitles, SystemClassID = r.GetSystemClassId()
+                }).ToList();
+            }
+
+            /// <summary>
+            /// The portal's Past Courses: the logged-in teacher's courses whose term has ended, by
+            /// academic year (Title, Terms) and term (Title, Courses: Title, CourseID), latest first.
+            /// </summary>
+            public static List<object> ForTeacherPast()
+            {
+                var person = Person.App.GetLoggedInPerson();
+                if (person == null) return new List<object>();
+                DateTime today = ClientSettings.ClientSettingsHelper.ClientNow().Date;
+                using (var ctx = CourseJoinTeacher.NewDataContext)
+                {
+                    var courses = (from cjt in ctx.tw_CourseJoinTeachers
+                                   join t in ctx.tw_Teachers on cjt.TeacherID equals t.TeacherID
+                                   join c in ctx.tw_Courses on cjt.CourseID equals c.CourseID
+                                   where t.PersonID == person.PersonID
+                                   select new { c.CourseID, c.Title, TermTitle = c.tw_Term.Title, c.tw_Term.BeginDate, c.tw_Term.EndDate, YearTitle = c.tw_Term.tw_SuperTerm.Title })
+                                   .ToList().Where(c => Convert.ToDateTime(c.EndDate) < today).Distinct().ToList();
+                    return courses.GroupBy(c => c.YearTitle).OrderByDescending(y => y.Max(c => Convert.ToDateTime(c.BeginDate)))
+                        .Select(y => (object)new
+                        {
+                            Title = y.Key,
+                            Terms = y.GroupBy(c => c.TermTitle).OrderByDescending(t => t.Max(c => Convert.ToDateTime(c.BeginDate)))
+                                .Select(t => new { Title = t.Key, Courses = t.OrderBy(c => c.Title).Select(c => new { c.Title, c.CourseID }).ToList() }).ToList()
+                        }).ToList();
+                }
+            }
+
+            /// <summary>
+            /// The associate portal's Past Courses, as ForTeacherPast.
+            /// </summary>
+            public static List<object> ForAssociatePast()
+            {
+                return ForTeacherPast();
+            }
+
             
             public static PagedResult<CourseJoinTeacher.Full> GetByTeacherID(System.Guid TeacherID, QueryModifier modifier = null)
             {
