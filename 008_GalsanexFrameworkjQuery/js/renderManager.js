@@ -231,7 +231,12 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
 /* A view inside a layout: launched with its state, given the record it sits in as parameters. */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
-    var load = function (values) { $tw.launch(el, item.ViewName, item.StateCommand, $tw.scalars($.extend({}, inst.params, values)), { opener: inst, label: $tw.labelOf(item) }); };
+    /* Map gives the subview a value of the form under its own name (a person's PersonID as the donations' ParentID). */
+    var load = function (values) {
+        var params = $.extend({}, inst.params, values);
+        $.each(item.Map || {}, function (from, to) { params[to] = params[from]; });
+        $tw.launch(el, item.ViewName, item.StateCommand, $tw.scalars(params), { opener: inst, label: $tw.labelOf(item) });
+    };
     load(inst.record);
     /* A subview that refreshes on the form's fields (DataAwareness RefreshSubview) is asked again with the form's values when one changes. */
     var da = item.DataAwareness, ev = 'change.twsub' + (item.PropertyName || '');

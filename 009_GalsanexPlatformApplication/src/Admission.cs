@@ -629,15 +629,21 @@ namespace Galsanex.Platform.Application
                 admissionIDs = ctx.tw_Enrollments.Where(e => e.tw_TermJoinProgram.tw_Term.SuperTermID == SuperTermID)
                     .Select(e => e.AdmissionID).Distinct().ToList();
             }
-            return admissionIDs
-                .Where(id =>
+            var result = new List<Admission.Full>();
+            foreach (var id in admissionIDs)
+            {
+                var latest = Enrollment.App.GetByAdmissionID(id).PagedData.OrderByDescending(e => e.EnrollmentDate).First();
+                var log = AdmissionLog.App.GetLatest(id);
+                if (latest.SuperTermID == SuperTermID && (!ProgramID.HasValue || ProgramID == Guid.Empty || latest.ProgramID == ProgramID)
+                    && log != null && log.MatriculationStatusID == MatriculationStatusID)
                 {
-                    var latest = Enrollment.App.GetByAdmissionID(id).PagedData.OrderByDescending(e => e.EnrollmentDate).First();
-                    var log = AdmissionLog.App.GetLatest(id);
-                    return latest.SuperTermID == SuperTermID && (!ProgramID.HasValue || ProgramID == Guid.Empty || latest.ProgramID == ProgramID)
-                        && log != null && log.MatriculationStatusID == MatriculationStatusID;
-                })
-                .Select(id => GetFull(id)).OrderBy(a => a.StudentTitle).ToList();
+                    var admission = GetFull(id);
+                    // The list's program column is the last enrolled program.
+                    admission.AdmittedProgramTitle = latest.ProgramTitle;
+                    result.Add(admission);
+                }
+            }
+            return result.OrderBy(a => a.StudentTitle).ToList();
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
-/* A subview that refreshes on a field of its form (DataAwareness RefreshSubview, as Auto-Register's
-   programs on its term) is run again with the form's values when that field changes. */
+/* A subview (a view inside a form's layout): its Map names the form's values under the subview's own
+   names (a person's PersonID as the donations' ParentID), and one that refreshes on a field of its
+   form (DataAwareness RefreshSubview, as Auto-Register's programs on its term) is run again with the
+   form's values when that field changes. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -25,4 +27,20 @@ test('a refreshing subview is asked again with the changed field', async () => {
     await new Promise(r => setTimeout(r, 50));
     assert.strictEqual(programs().length, 2);
     assert.strictEqual(programs()[1].TermID, 'T1');
+});
+
+test("a subview gets the form's values under the names its Map gives", async () => {
+    const view = {
+        DataFields: {},
+        States: { Main: { Command: 'MAIN', LayoutCommand: 'MAINFORM' }, ForDonor: { Command: 'FORDONOR', LayoutCommand: 'LIST' } },
+        Layouts: {
+            MAINFORM: { LayoutCommand: 'MAINFORM', Items: [{ Type: 'view', ViewName: 'V', StateCommand: 'FORDONOR', Map: { PersonID: 'ParentID' } }] },
+            LIST: { LayoutCommand: 'LIST', Items: [] }
+        }
+    };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [{ PersonID: 'P1' }] });
+    await $tw.launch($('<div></div>').appendTo('body'), 'V', 'MAIN', {});
+    await new Promise(r => setTimeout(r, 50));
+    const donor = posts.filter(p => p.action && JSON.parse(p.action).Command === 'FORDONOR').map(p => JSON.parse(p.parameters));
+    assert.strictEqual(donor[0].ParentID, 'P1');
 });
