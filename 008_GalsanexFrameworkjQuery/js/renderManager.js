@@ -113,8 +113,11 @@ $tw.react = function (inst, name) {
     var form = $tw.gather(inst), values = $.extend({}, form, inst.reacted);
     $.each(inst.aware || [], function (i, x) {
         x.el.toggle($tw.isShown(inst, x.item, values));
-        if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(',')) >= 0)
-            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, $tw.scalars($.extend({}, inst.params, form)), { opener: inst, label: $tw.labelOf(x.item) });
+        if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(',')) >= 0) {
+            var p = $tw.scalars($.extend({}, inst.params, form));
+            $.each(x.item.Map || {}, function (from, to) { if (from in p) p[to] = p[from]; });
+            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item) });
+        }
     });
     $.each((name && inst.layout.Reactions) || [], function (i, r) {
         if (!r.ReactionMethod || !r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;

@@ -1,0 +1,46 @@
+/* A subview (a view inside a form's layout): its Map names the form's values under the subview's own
+   names (a person's PersonID as the donations' ParentID), and one that refreshes on a field of its
+   form (DataAwareness RefreshSubview, as Auto-Register's programs on its term) is run again with the
+   form's values when that field changes. */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+test('a refreshing subview is asked again with the changed field', async () => {
+    const view = {
+        DataFields: { TermID: { PropertyName: 'TermID' } },
+        States: { Main: { Command: 'MAIN', LayoutCommand: 'MAINFORM' }, Programs: { Command: 'PROGRAMS', LayoutCommand: 'PROGRAMSFORM' } },
+        Layouts: {
+            MAINFORM: { LayoutCommand: 'MAINFORM', Items: [
+                { Type: 'field', PropertyName: 'TermID' },
+                { Type: 'view', ViewName: 'V', StateCommand: 'PROGRAMS', PropertyName: 'IncludePrograms', DataAwareness: { PropertyName: 'TermID', Type: 'refreshsubview' } }] },
+            PROGRAMSFORM: { LayoutCommand: 'PROGRAMSFORM', Items: [] }
+        }
+    };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [{}] });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'V', 'MAIN', {});
+    await new Promise(r => setTimeout(r, 50));
+    const programs = () => posts.filter(p => p.action && JSON.parse(p.action).Command === 'PROGRAMS').map(p => JSON.parse(p.parameters));
+    assert.strictEqual(programs().length, 1);
+    root.find('[data-prop="TermID"]').val('T1').trigger('change');
+    await new Promise(r => setTimeout(r, 50));
+    assert.strictEqual(programs().length, 2);
+    assert.strictEqual(programs()[1].TermID, 'T1');
+});
+
+test("a subview gets the form's values under the names its Map gives", async () => {
+    const view = {
+        DataFields: {},
+        States: { Main: { Command: 'MAIN', LayoutCommand: 'MAINFORM' }, ForDonor: { Command: 'FORDONOR', LayoutCommand: 'LIST' } },
+        Layouts: {
+            MAINFORM: { LayoutCommand: 'MAINFORM', Items: [{ Type: 'view', ViewName: 'V', StateCommand: 'FORDONOR', Map: { PersonID: 'ParentID' } }] },
+            LIST: { LayoutCommand: 'LIST', Items: [] }
+        }
+    };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [{ PersonID: 'P1' }] });
+    await $tw.launch($('<div></div>').appendTo('body'), 'V', 'MAIN', {});
+    await new Promise(r => setTimeout(r, 50));
+    const donor = posts.filter(p => p.action && JSON.parse(p.action).Command === 'FORDONOR').map(p => JSON.parse(p.parameters));
+    assert.strictEqual(donor[0].ParentID, 'P1');
+});
