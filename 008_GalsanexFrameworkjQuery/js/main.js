@@ -37,14 +37,13 @@ $tw.scalars = function (o) {
 $tw.launch = function (el, viewName, stateCommand, params, opts) {
     opts = opts || {};
     var inst = { el: $(el), viewName: viewName, params: params || {}, opener: opts.opener, window: opts.window,
-        page: opts.page, redirect: opts.redirect, modifiers: { Start: 0, Limit: 25 }, record: {} };
+        page: opts.page, redirect: opts.redirect, label: opts.label, modifiers: { Start: 0, Limit: 25 }, record: {} };
     inst.el.html('<div class="tw-loading">Loading&hellip;</div>');
     return $tw.getView(viewName).then(function (view) {
         inst.view = view;
         inst.state = $tw.findState(view, stateCommand);
         inst.layout = $tw.findLayout(view, inst.state.LayoutCommand) || {};
         if (inst.state.IncludeQueryString) inst.params = $.extend($tw.query(), inst.params);
-        if (inst.window && inst.layout.Label) inst.window.title(inst.layout.Label.Text);
         return $tw.reload(inst);
     }, function (r) {
         inst.el.empty().append($('<div class="tw-message tw-error"></div>').html(($tw.messagesOf(r)[0]) || ('The view ' + viewName + ' could not be loaded.')));
@@ -52,8 +51,10 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
 };
 
 $tw.reload = function (inst) {
-    var hasGrid = JSON.stringify(inst.layout.Items || []).indexOf('"Type":"grid"') >= 0;
-    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, hasGrid ? inst.modifiers : null).then(function (r) {
+    var items = JSON.stringify(inst.layout.Items || []), hasGrid = items.indexOf('"Type":"grid"') >= 0;
+    /* A calendar's state is asked for the shown month, as its POPULATE is. */
+    var mods = hasGrid ? inst.modifiers : items.indexOf('"ContainerType":"calendar"') >= 0 ? $tw.monthModifiers(inst) : null;
+    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, mods).then(function (r) {
         var msgs = $tw.messagesOf(r);
         inst.data = r.List || [];
         inst.total = r.Total || inst.data.length;
@@ -102,18 +103,21 @@ $tw.gather = function (inst) {
         else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
         else values[name] = f.val();
     });
-    /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own
-       values; one that lists its rows (a list, a grid) goes on as the list of its rows, each with its own
-       values (a grid's rows with their bulk check as IncludeBulkCheckAsPropertyName). */
+    /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own values
+       (a shown one wins over a hidden one of the same name, as fields do); one that lists its rows (a list,
+       a grid) goes on as the list of its rows, each with its own values (a grid's rows with their tick as
+       IncludeBulkCheckAsPropertyName). */
+    var subs = {};
     inst.el.find('[data-subview]').each(function () {
-        var s = $(this), sub = s.data('tw-inst');
-        if (!sub || s.parent().closest('.tw-view-root')[0] !== inst.el[0]) return;
+        var s = $(this), sub = s.data('tw-inst'), name = s.attr('data-subview');
+        if (!sub || s.parent().closest('.tw-view-root')[0] !== inst.el[0] || (subs[name] && !s.is(':visible'))) return;
+        subs[name] = true;
         var own = function () { return $(this).parent().closest('.tw-view-root')[0] === sub.el[0]; };
         var list = sub.el.find('.tw-list').filter(own), grid = sub.el.find('.tw-grid').filter(own);
         var bulk = $.grep((sub.layout && sub.layout.Items) || [], function (x) { return x.Type === 'grid'; })[0] || {};
-        values[s.attr('data-subview')] = list.length ? list.children('.tw-list-item').map(function () { return $tw.gather($(this).data('tw-inst')); }).get() :
+        values[name] = list.length ? list.children('.tw-list-item').map(function () { return $tw.gather($(this).data('tw-inst')); }).get() :
             grid.length ? $.map(sub.data || [], function (row, i) {
-                var v = $tw.unserialize(row), box = grid.find('tr.tw-row').eq(i).find(':checkbox');
+                var v = $tw.unserialize(row), box = grid.find('tr.tw-row').eq(i).find('.tw-tick');
                 if (bulk.IncludeBulkCheckAsPropertyName) v[bulk.IncludeBulkCheckAsPropertyName] = box.length ? box.is(':checked') : !!bulk.BulkActionsStartChecked;
                 return v;
             }) : $tw.gather(sub);
@@ -125,19 +129,26 @@ $tw.invoke = function (inst, name) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return;
     var isGrid = inst.el.find('.tw-grid').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; }).length > 0;
-    var row = inst.selected;
+    var row = inst.selected || (inst.ticked || []).slice(-1)[0];
     if (isGrid && !row && a.Selection && a.Selection.Required) {
         if (a.Selection.AutoSelectFirstRowIfNone && inst.data.length) row = inst.data[0];
         else { $tw.showMessages(inst, ['Please select a row first.']); return; }
     }
-    var params = $.extend({}, inst.params, isGrid ? $tw.unserialize(row) : $tw.gather(inst));
-    /* The view and command may be named by the row (GetViewNameFromPropertyName, GetCommandFromPropertyName). */
-    var viewName = (a.GetViewNameFromPropertyName && params[a.GetViewNameFromPropertyName]) || a.ViewName || inst.viewName;
-    var command = (a.GetCommandFromPropertyName && params[a.GetCommandFromPropertyName]) || a.Command;
+    /* A grid's row goes on as a form's record does: its dates as the handler reads them back. */
+    var params = $.extend({}, inst.params, isGrid ? $tw.gather({ record: row || {}, el: $() }) : $tw.gather(inst));
+    /* A view link may take its view and command from the row's fields (GetViewNameFromPropertyName). */
+    var viewName = params[a.GetViewNameFromPropertyName] || a.ViewName || inst.viewName, command = params[a.GetCommandFromPropertyName] || a.Command;
+    /* A multi-selection is the ticked rows (else the clicked one), sent as the list the action's name names,
+       each Confirmed; an action that is no file nor SendBulkTogether runs once a row, with that row's values. */
+    var bulk = {}, rows = isGrid && row && a.Selection && a.Selection.Type === 'multi' ? $.map(inst.ticked && inst.ticked.length ? inst.ticked : [row], function (r) { return $tw.scalars($tw.gather({ record: r, el: $() })); }) : null;
+    if (rows) params[name] = bulk[name] = $.map(rows, function (r) { return $.extend({}, r, { Confirmed: true }); });
+    var each = rows && a.ActionType === 'action' && !a.SendBulkTogether && !a.IsFileDownload ? rows : [{}];
+    /* The values a form's layout carries between states (its DataFields: the prepared Targets) go to a state it launches whole, lists too. */
+    if (!isGrid) $.each(inst.layout.DataFields || [], function (i, k) { if (k in params) bulk[k] = params[k]; });
     if (a.ActionType === 'state' || a.ActionType === 'viewlink') {
         /* A link's ParameterMapping copies a value under its mapped name (as ParameterDictionary.ApplyMap
            does), and its own Parameters go on whole, lists too. */
-        var launched = $tw.scalars(params), title = $tw.labelOf(a);
+        var title = $tw.fill($tw.labelOf(a), params), launched = $.extend($tw.scalars(params), bulk);
         $.each(a.ParameterMapping || {}, function (from, to) { if (from in params) launched[to] = params[from]; });
         $.extend(launched, a.Parameters);
         if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, launched, title, inst);
@@ -158,8 +169,9 @@ $tw.invoke = function (inst, name) {
         return;
     }
     $tw.showMessages(inst, [$tw.escape(a.Mask || 'Please wait...')], true);
-    $tw.runAction(viewName, command, params, a.SendModifiers ? inst.modifiers : null, files).then(function answered(r) {
+    $tw.runAction(viewName, command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(function answered(r) {
         var msgs = $tw.messagesOf(r);
+        if (each.length && !msgs.length) { $tw.runAction(viewName, a.Command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(answered); return; }
         inst.el.find('.tw-invalid').removeClass('tw-invalid');
         /* A confirmation the server asks for: its message with answer buttons; the answer goes back
            as Confirmed (a No only where ReturnAnyConfirmationResult asks for it). */

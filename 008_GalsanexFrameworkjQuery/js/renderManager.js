@@ -10,17 +10,24 @@ $tw.tpl = function (kind, name, ctx) {
 
 $tw.render = function (inst) {
     var layout = inst.layout || {};
-    var title = layout.Label && layout.Label.Text ? $tw.fill(layout.Label.Text, inst.record) : '';
+    var title = $.trim(inst.label) ? inst.label : layout.Label && layout.Label.Text ? $tw.fill(layout.Label.Text, inst.record) : '';
     var panel = $tw.tpl('container', 'view', { Title: title });
     panel.addClass(layout.CssClass || '');
     if (!$.trim(title)) panel.find('.tw-panel-title').remove();
+    else if (inst.window) inst.window.title(title);
     inst.el.empty().append(panel).addClass('tw-view-root').data('tw-inst', inst);
     inst.enter = null;
     inst.body = panel.find('.tw-panel-body');
     inst.validations = panel.find('.tw-validations');
+    inst.aware = [];
+    inst.reacted = {};
     $tw.renderToolbar(inst, layout.TopToolbar, panel.find('.tw-toolbar-top'));
     $tw.renderToolbar(inst, layout.BottomToolbar, panel.find('.tw-toolbar-bottom'));
     $tw.renderItems(inst, layout.Items || [], inst.body);
+    inst.el.off('change.twreact').on('change.twreact', '[data-prop]', function () {
+        if ($(this).closest('.tw-view-root')[0] === inst.el[0]) $tw.react(inst, $(this).attr('data-prop'));
+    });
+    if (inst.state.AppendResultAsComponents) $tw.renderComponents(inst, inst.body);
     if (layout.FocusPropertyName) inst.body.find('[data-prop="' + layout.FocusPropertyName + '"]').first().focus();
 };
 
@@ -39,6 +46,16 @@ $tw.renderToolbar = function (inst, items, bar) {
                 var name = sel.val(); sel.val('');
                 if (name) $tw.invoke(inst, name);
             }));
+        } else if ((t.Type === 'datepicker' || t.Type === 'picklist') && t.PropertyName) {
+            /* A field in the toolbar: its value goes with the view's parameters, so Go (a Refresh) runs the state with it. */
+            var f = $tw.renderField(inst, $.extend({ FieldType: t.Type, Items: t.PickListItems }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
+            var keep = function () {
+                var v = f.find('[data-prop]').val();
+                if (v) inst.params[t.PropertyName] = t.Type === 'datepicker' ? v + 'T00:00:00' : v;
+                else delete inst.params[t.PropertyName];
+            };
+            bar.append(f.on('change', keep));
+            keep();
         }
     });
     if (!bar.children().length) bar.remove();
@@ -47,25 +64,81 @@ $tw.renderToolbar = function (inst, items, bar) {
 $tw.actionButton = function (inst, name, label) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return null;
-    var l = label && label.Text ? label : a.Label || {};
-    var b = $tw.tpl('field', 'button', { Text: $tw.escape(l.Text || l.QuickTip || name), IconClass: l.IconClass || '', Name: name });
+    var l = label && (label.Text || label.HtmlOverride) ? label : a.Label || {};
+    var b = $tw.tpl('field', 'button', { Text: $tw.fill(l.HtmlOverride || l.Text || $tw.escape(l.QuickTip || name), inst.record), IconClass: l.IconClass || '', Name: name });
     return b.on('click', function () { $tw.invoke(inst, name); });
 };
 
-/* Data-aware items (DataAwareness show/hide) are drawn only when the record's value matches; one that
-   is refreshed when the value changes (refreshsubview) is always drawn. */
-$tw.isShown = function (inst, item) {
+/* Data-aware items (DataAwareness show/hide) are shown only while the form's value matches one of
+   the Values ("a||b"; a value not given or empty matches null); they are drawn hidden and shown
+   again as the fields change. */
+$tw.isShown = function (inst, item, values) {
     var da = item.DataAwareness;
-    if (!da || !da.PropertyName || da.Type === 'refreshsubview') return true;
-    var v = String(inst.record[da.PropertyName]).toLowerCase() === String(da.Value).toLowerCase();
+    if (!da || !da.PropertyName || (da.Type !== 'show' && da.Type !== 'hide')) return true;
+    var v = (values || inst.record)[da.PropertyName];
+    v = $.inArray(String(v == null || v === '' ? null : v).toLowerCase(), String(da.Value == null ? null : da.Value).toLowerCase().split('||')) >= 0;
     return (da.Type === 'hide') ? !v : v;
+};
+
+/* A state with AppendResultAsComponents gives the form's fields as its rows (a report's parameters):
+   each row's Key, Title, Type, choices (PickListItems, or the pick list PickListType names), Value and
+   DataAwareness, which follows the other rows' values. */
+$tw.renderComponents = function (inst, into) {
+    var values = {}, items = $.map(inst.data || [], function (p) {
+        var kind = p.Type === 'string_radio' ? 'radiogroup' : p.PickListType || (p.PickListItems && p.PickListItems.length) ? 'picklist' :
+            /bool/i.test(p.Type) ? 'checkbox' : /date/i.test(p.Type) ? 'datepicker' : /int|decimal/i.test(p.Type) ? 'numberfield' : 'textbox';
+        values[p.Key] = kind === 'datepicker' && p.Value ? $tw.formatDate(p.Value, 'Y-m-d') : p.Value;
+        return { Type: 'field', FieldType: kind, PropertyName: p.Key, Label: { Text: p.Title }, Items: kind === 'picklist' && p.PickListType ? null : p.PickListItems, PicklistName: p.PickListType, DataAwareness: p.DataAwareness };
+    });
+    $tw.renderItems($.extend({}, inst, { record: values, view: $.extend({}, inst.view, { DataFields: {} }) }), items, into);
 };
 
 $tw.renderItems = function (inst, items, into) {
     $.each(items, function (i, item) {
-        if (!$tw.isShown(inst, item)) return;
         var el = $tw.renderItem(inst, item);
-        if (el) into.append(el.addClass(item.CssClass || ''));
+        if (!el) return;
+        into.append(el.addClass(item.CssClass || ''));
+        if (item.DataAwareness && item.DataAwareness.PropertyName) {
+            if (inst.aware) inst.aware.push({ item: item, el: el });
+            if (!$tw.isShown(inst, item)) el.hide();
+        }
+    });
+};
+
+/* A field of the form changed: the data-aware items are shown or hidden by the form's values, a
+   data-aware subview whose property changed is launched again with them, and the layout's reactions
+   that watch the field run their method (reaction=) and put the values it answers into the form
+   (one that is no field nor of the record is kept aside, for the data-aware items only). */
+$tw.react = function (inst, name) {
+    var form = $tw.gather(inst), values = $.extend({}, form, inst.reacted);
+    $.each(inst.aware || [], function (i, x) {
+        x.el.toggle($tw.isShown(inst, x.item, values));
+        if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(',')) >= 0) {
+            var p = $tw.scalars($.extend({}, inst.params, form));
+            $.each(x.item.Map || {}, function (from, to) { if (from in p) p[to] = p[from]; });
+            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item) });
+        }
+    });
+    $.each((name && inst.layout.Reactions) || [], function (i, r) {
+        if (!r.ReactionMethod || !r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
+        $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, form).then(function (res) {
+            var changed = [];
+            $.each((res.List || [])[0] || {}, function (k, v) {
+                var fields = inst.el.find('[data-prop="' + k + '"]').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; });
+                if (fields.length || k in inst.record) inst.record[k] = v; else inst.reacted[k] = v;
+                fields.each(function () {
+                    var f = $(this), old = f.is(':checkbox') || f.is(':radio') ? f.prop('checked') : f.val();
+                    if (f.is(':checkbox')) f.prop('checked', v === true || v === 'true');
+                    else if (f.is(':radio')) f.prop('checked', v != null && String(v) === f.val());
+                    else if (f.attr('type') === 'date') f.val($tw.dateText(v));
+                    else if (f.attr('type') === 'time') f.val($tw.timeText(v));
+                    else f.val(v == null ? '' : String(v));
+                    if (old !== (f.is(':checkbox') || f.is(':radio') ? f.prop('checked') : f.val())) changed.push(f[0]);
+                });
+            });
+            if (changed.length) $(changed).trigger('change');
+            else $tw.react(inst, null);
+        });
     });
 };
 
@@ -78,6 +151,7 @@ $tw.renderItem = function (inst, item) {
         case 'list': return $tw.renderList(inst, item);
         case 'menutree': case 'tree': return $tw.renderTree(inst, item);
         case 'viewport': return $tw.renderViewport(inst, item);
+        case 'iframe': return $tw.renderIFrame(inst, item);
     }
     return null;
 };
@@ -87,11 +161,11 @@ $tw.renderContainer = function (inst, item) {
     if (kind === 'tabs') return $tw.renderTabs(inst, item);
     if (kind === 'calendar') return $tw.renderCalendar(inst, item);
     if (kind === 'boxform') kind = 'fieldset';
-    title = $tw.fill(title, inst.record);
+    title = $tw.fill(title, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record));
     var el = $tw.tpl('container', $tw.containerTypes[kind] ? kind : 'container', { Title: title });
     var into = el.find('.tw-items').addBack('.tw-items').first();
     if (kind === 'menu') {
-        el.find('.tw-menu-label').html(title ? $tw.fill(title, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) : '&#9776;');
+        el.find('.tw-menu-label').html(title || '&#9776;');
         el.find('.tw-menu-label').on('click', function () { into.toggle(); });
     }
     if (kind === 'fieldset' && item.Collapsed) {
@@ -102,26 +176,35 @@ $tw.renderContainer = function (inst, item) {
     return el;
 };
 
-/* A calendar: its calendars (the data of the state CalendarStateCommand names, the one launched) and
-   their events of the shown month (the view's POPULATE state, given the calendars' ids as Calendars
-   and the month as the modifiers' StartDate and EndDate), listed by date. */
-$tw.renderCalendar = function (inst, item) {
-    var el = $tw.tpl('container', 'calendar', {}), cals = inst.data || [], now = new Date(), days = el.find('.tw-calendar-days');
-    var month = inst.month = inst.month || new Date(now.getFullYear(), now.getMonth(), 1);
+/* The shown month of a calendar (this month at first) as the modifiers' StartDate and EndDate. */
+$tw.monthModifiers = function (inst) {
+    var now = new Date(), month = inst.month = inst.month || new Date(now.getFullYear(), now.getMonth(), 1);
     function iso(d) { return d.getFullYear() + '-' + ('0' + (d.getMonth() + 1)).slice(-2) + '-01T00:00:00'; }
+    return { StartDate: iso(month), EndDate: iso(new Date(month.getFullYear(), month.getMonth() + 1, 1)) };
+};
+
+/* A calendar: its calendars (the data of the state CalendarStateCommand names, asked for when the one
+   launched is another) and their events of the shown month (the view's POPULATE state, given the
+   calendars' ids as Calendars and the month as the modifiers' StartDate and EndDate), listed by date. */
+$tw.renderCalendar = function (inst, item) {
+    var el = $tw.tpl('container', 'calendar', {}), days = el.find('.tw-calendar-days'), mods = $tw.monthModifiers(inst), month = inst.month;
     function go(n) { return $('<button type="button"></button>').text(n < 0 ? '<' : '>').on('click', function () { inst.month = new Date(month.getFullYear(), month.getMonth() + n, 1); $tw.render(inst); }); }
-    el.find('.tw-calendar-month').append(go(-1), ' ', $('<span></span>').text(iso(month).substring(0, 7)), ' ', go(1));
-    $.each(cals, function (i, c) { el.find('.tw-calendar-list').append($('<li></li>').text(c.Title)); });
-    var ids = $.map(cals, function (c) { return c.CalendarID; });
-    $tw.runAction(inst.viewName, 'POPULATE', $.extend({}, inst.params, { Calendars: ids }), { StartDate: iso(month), EndDate: iso(new Date(month.getFullYear(), month.getMonth() + 1, 1)) }).then(function (r) {
-        var byDay = {};
-        $.each(r.List || [], function (i, e) { var d = $tw.dateText(e.StartDate); (byDay[d] = byDay[d] || []).push(e); });
-        $.each(Object.keys(byDay).sort(), function (i, d) {
-            var ul = $('<ul></ul>');
-            $.each(byDay[d], function (j, e) { ul.append($('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (e.CalendarTitle ? ' (' + e.CalendarTitle + ')' : ''))); });
-            days.append($('<div class="tw-calendar-day"></div>').text(d), ul);
+    el.find('.tw-calendar-month').append(go(-1), ' ', $('<span></span>').text(mods.StartDate.substring(0, 7)), ' ', go(1));
+    var own = !item.CalendarStateCommand || String(item.CalendarStateCommand).toUpperCase() === String(inst.state.Command).toUpperCase();
+    (own ? $.Deferred().resolve({ List: inst.data }).promise() : $tw.runAction(inst.viewName, item.CalendarStateCommand, inst.params)).then(function (rc) {
+        var cals = rc.List || [];
+        $.each(cals, function (i, c) { el.find('.tw-calendar-list').append($('<li></li>').text(c.Title)); });
+        var ids = $.map(cals, function (c) { return c.CalendarID; });
+        $tw.runAction(inst.viewName, 'POPULATE', $.extend({}, inst.params, { Calendars: ids }), mods).then(function (r) {
+            var byDay = {};
+            $.each(r.List || [], function (i, e) { var d = $tw.dateText(e.StartDate); (byDay[d] = byDay[d] || []).push(e); });
+            $.each(Object.keys(byDay).sort(), function (i, d) {
+                var ul = $('<ul></ul>');
+                $.each(byDay[d], function (j, e) { ul.append($('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (e.CalendarTitle ? ' (' + e.CalendarTitle + ')' : ''))); });
+                days.append($('<div class="tw-calendar-day"></div>').text(d), ul);
+            });
+            if (!days.children().length) days.append($('<div class="tw-message"></div>').html($tw.messagesOf(r)[0] || 'No events this month.'));
         });
-        if (!days.children().length) days.append($('<div class="tw-message"></div>').html($tw.messagesOf(r)[0] || 'No events this month.'));
     });
     return el;
 };
@@ -137,10 +220,12 @@ $tw.fieldKind = function (item, field) {
     return 'textbox';
 };
 
-/* "new Date(ms)" or "/Date(ms)/", as the serializer writes dates, to yyyy-mm-dd. */
+/* "new Date(ms)" or "/Date(ms)/", as the serializer writes dates, or m/d/yyyy (a toolbar's InitialValue), to yyyy-mm-dd. */
 $tw.dateText = function (v) {
     var m = /Date\((-?\d+)\)/.exec(v || '');
     if (m) { var d = new Date(+m[1]); return d.getFullYear() + '-' + ('0' + (d.getMonth() + 1)).slice(-2) + '-' + ('0' + d.getDate()).slice(-2); }
+    m = /^(\d{1,2})\/(\d{1,2})\/(\d{4})/.exec(v || '');
+    if (m) return m[3] + '-' + ('0' + m[1]).slice(-2) + '-' + ('0' + m[2]).slice(-2);
     return v ? String(v).substring(0, 10) : '';
 };
 
@@ -154,9 +239,9 @@ $tw.timeText = function (v) {
 
 $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
-    var kind = $tw.fieldKind(item, field), value = inst.record[name];
+    var kind = $tw.fieldKind(item, field), value = inst.record[name] == null ? item.InitialValue : inst.record[name];
     if (a.Hidden && kind !== 'template') return null;
-    var ctx = { Name: name, Label: $tw.escape($tw.labelOf(item, field)), EmptyText: $tw.escape(item.EmptyText || ''),
+    var ctx = { Name: name, Label: $tw.labelOf(item, field), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
     switch (kind) {
         case 'button': case 'simplebutton':
@@ -180,10 +265,14 @@ $tw.renderField = function (inst, item) {
             return $tw.tpl('field', 'datepicker', ctx);
         case 'radiogroup':
             var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios');
-            $.each(item.Items || [], function (i, x) {
+            /* The choices: the layout's Items, or the record's list that GetItemsFromPropertyName names. */
+            var choices = item.GetItemsFromPropertyName ? $.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
+                return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
+            }) : item.Items;
+            $.each(choices || [], function (i, x) {
                 var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: name + '-' + $.guid++, value: x.Value });
                 if (value != null && String(value) === String(x.Value)) r.prop('checked', true);
-                box.append($('<label></label>').append(r, ' ', $('<span></span>').text(x.Text)));
+                box.append($('<label></label>').append(r, ' ', $('<span></span>').html(x.Text)));
             });
             return rg;
         case 'picklist': case 'select':
@@ -199,6 +288,9 @@ $tw.renderField = function (inst, item) {
             kind = 'timefield';
             ctx.Value = $tw.timeText(value);
             break;
+        case 'hidden': return null;
+        case 'htmleditor': kind = 'textarea'; break;
+        case 'moneyfield': kind = 'numberfield'; break;
     }
     var el = $tw.tpl('field', $tw.fieldTypes[kind] ? kind : 'textbox', ctx);
     if (a.Disabled || item.Disabled) el.find('.tw-input').prop('disabled', true);
@@ -216,10 +308,17 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     }
     /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */
     var dyn = p.DynamicPropertyName, ev = 'change.twdyn' + (item.PropertyName || '');
+    /* One that answers nothing unasked (it lists only what a Search term finds) gets a box for the term. */
+    var search = null, timer = null;
     function load() {
         var params = $.extend({}, inst.params), src = inst.el.find('[data-prop="' + dyn + '"]');
         if (dyn) params[dyn] = src.length ? (src.is(':radio') ? src.filter(':checked').val() : src.val()) : inst.record[dyn];
-        $tw.getPicklist(p.PicklistName, params).then(fill);
+        if (search) params.Search = search.val();
+        $tw.getPicklist(p.PicklistName, params).then(function (items) {
+            if (!items.length && !search && !dyn) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
+                .on('input', function () { clearTimeout(timer); timer = setTimeout(load, 300); });
+            fill(items);
+        });
     }
     if (conf.Items && conf.Items.length) fill(conf.Items);
     else if (p.PicklistName) {
@@ -229,22 +328,52 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     return el;
 };
 
-/* A view inside a layout: launched with its state, given the record it sits in as parameters. */
+/* A view inside a layout: launched with its state, given the record it sits in as parameters, each
+   one its Map names also under the name it maps to ({"PersonID":"ParentID"}); its Label is the title
+   of the view's panel (in tabs, the tab's title instead). */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
-    $tw.launch(el, item.ViewName, item.StateCommand, $tw.scalars($.extend({}, inst.params, inst.record)), { opener: inst, label: $tw.labelOf(item) });
+    var params = $tw.scalars($.extend({}, inst.params, inst.record));
+    $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
+    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: item.Label && item.Label.Text ? $tw.fill(item.Label.Text, inst.record) : '' });
+    return el;
+};
+
+/* An iframe: its Src, with UseTicket given ?ticket= of a ticket that holds the record (the page it
+   loads redeems it; the record keeps it as __ticketid for the view's actions); LoadingHtml until it loads. */
+$tw.renderIFrame = function (inst, item) {
+    var el = $('<div class="tw-iframe"></div>'), loading = $('<div class="tw-iframe-loading"></div>').html(item.LoadingHtml || '').appendTo(el);
+    function show(src) {
+        $('<iframe frameborder="0" style="width:100%;height:800px"></iframe>').on('load', function () { loading.remove(); }).attr('src', src).appendTo(el);
+    }
+    if (!item.UseTicket) show(item.Src);
+    else $tw.post({ ticket: JSON.stringify({ Parameters: $.extend({}, inst.params, inst.record) }) }).then(function (r) {
+        var id = inst.record.__ticketid = ((r.List || [])[0] || {}).ID;
+        show(item.Src + (item.Src.indexOf('?') < 0 ? '?' : '&') + 'ticket=' + encodeURIComponent(id || ''));
+    });
     return el;
 };
 
 $tw.renderGrid = function (inst, item) {
     var el = $tw.tpl('container', 'grid', {}), head = el.find('thead'), body = el.find('tbody');
-    var cols = item.ColumnSetup && item.ColumnSetup.length ? item.ColumnSetup : $.map(inst.layout.DataFields || [], function (n) { return { PropertyName: n }; });
+    var cols = item.ColumnSetup && item.ColumnSetup.length ? $.grep(item.ColumnSetup, function (c) { return c.Width !== 0; }) : $.map(inst.layout.DataFields || [], function (n) { return { PropertyName: n }; });
     var hr = $('<tr></tr>').appendTo(head);
-    $.each(cols, function (i, c) { hr.append($('<th></th>').text($tw.labelOf({ PropertyName: c.PropertyName }, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
+    /* Each row's tick (unless HideCheckmarks): the ticked rows are the selection a multi-selection action takes. */
+    var tick = function () { inst.ticked = $.grep(inst.data || [], function (row, r) { return body.children().eq(r).find('.tw-tick').prop('checked'); }); };
+    if (!item.HideCheckmarks) hr.append('<th></th>');
+    $.each(cols, function (i, c) { hr.append($('<th></th>').html($tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
     $.each(inst.data || [], function (r, row) {
         var tr = $('<tr class="tw-row"></tr>').appendTo(body);
+        if (!item.HideCheckmarks) $('<td></td>').append($('<input type="checkbox" class="tw-tick" />').prop('checked', !!item.BulkActionsStartChecked).on('change', tick)).appendTo(tr);
         $.each(cols, function (i, c) {
             var v = row[c.PropertyName], f = inst.view.DataFields[c.PropertyName];
+            /* A button column, or one that names an action, state or view link: its button, labelled from the row (none when that is empty). */
+            if (c.Type === 'button' || (!f && $tw.findActionable(inst.view, c.PropertyName))) {
+                var b = $tw.actionButton($.extend({}, inst, { record: row }), c.PropertyName);
+                if (b && !$.trim(b.text()) && !b.find('i').attr('class')) b = null;
+                tr.append($('<td></td>').append(b ? b.off('click').on('click', function () { inst.selected = row; $tw.invoke(inst, c.PropertyName); }) : null));
+                return;
+            }
             if (f && f.Attributes && (f.Attributes.ManagedDate || f.Type === 'datetime')) v = $tw.dateText(v);
             if (typeof v === 'boolean') v = v ? 'Yes' : 'No';
             tr.append($('<td></td>').html(v == null ? '' : String(v)));
@@ -252,6 +381,7 @@ $tw.renderGrid = function (inst, item) {
         tr.on('click', function () { body.find('tr').removeClass('tw-selected'); tr.addClass('tw-selected'); inst.selected = row; });
         if (item.DoubleClickPropertyName) tr.on('dblclick', function () { inst.selected = row; $tw.invoke(inst, item.DoubleClickPropertyName); });
     });
+    tick();
     var m = inst.modifiers, paging = el.find('.tw-paging');
     paging.text((inst.total ? (m.Start + 1) + '-' + (m.Start + (inst.data || []).length) : '0') + ' of ' + (inst.total || 0) + ' ');
     if (m.Start > 0) paging.append($('<button type="button">&lt;</button>').on('click', function () { m.Start = Math.max(0, m.Start - m.Limit); $tw.reload(inst); }));
@@ -265,7 +395,7 @@ $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>');
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: null });
         part.data('tw-inst', sub);
         $tw.renderItems(sub, item.Items || [], part);
     });
@@ -326,7 +456,7 @@ $tw.renderTabs = function (inst, item) {
     };
     $.each(item.Items || [], function (i, sub) {
         var pane = tabs.add($tw.labelOf(sub), false);
-        var el = $tw.renderItem(inst, sub);
+        var el = $tw.renderItem(inst, sub.Type === 'view' ? $.extend({}, sub, { Label: null }) : sub);
         if (el) pane.append(el);
     });
     if (item.ListenForLaunchSignals) $tw.signalTarget = tabs;

@@ -440,6 +440,21 @@ namespace Galsanex.Platform.Application
 				return Search(modifier);
 			}
 
+			/// <summary>
+			/// The donor's donations: those given in its name and those of every donor profile it
+			/// is joined to (a person's or a company's Donations tab).
+			/// </summary>
+			public static PagedResult<Donation.Full> GetAllForDonor(Guid ParentID, QueryModifier modifier = null)
+			{
+				using (var ctx = NewDataContext)
+				{
+					return search_query(ctx, modifier)
+						.Where(x => x.ParentID == ParentID
+							|| ctx.tw_DonorProfileJoins.Where(j => j.ParentID == ParentID).Select(j => j.DonorProfileID).Contains(x.DonorProfileID))
+						.Apply(ctx, modifier);
+				}
+			}
+
 			public static ValidationResultCollection AddTo(Guid DonationID, Guid ParentID, int ParentSystemClassID)
 			{
 				// Duplicates are detected by DonationID among the rows GetByParentID returns for
@@ -576,6 +591,48 @@ namespace Galsanex.Platform.Application
 				{
 					var renewed = dc.tw_Donations.Where(x => x.RenewedFromDonationID != null).Select(x => x.RenewedFromDonationID.Value);
 					return search_query(dc, modifier).Where(d => d.Renewable && (d.DonationType == "Open Pledge" || d.DonationType == "Completed Pledge") && !renewed.Contains(d.DonationID)).Apply(dc, modifier);
+				}
+			}
+
+			/// <summary>
+			/// Renews a pledge from the Renewable Pledges list: a new open pledge for the same
+			/// donor, giving name, amount, fund, campaign, appeal and payment terms, starting today
+			/// and paid offline, itself renewable and renewed from the pledge (which so leaves the
+			/// list).
+			/// </summary>
+			public static ValidationResultCollection Renew(Guid DonationID)
+			{
+				var pledge = Get(DonationID);
+				if (pledge == null)
+					return ValidationResultCollection.CreateException("The pledge does not exist!");
+
+				var shape = new AdminDonationShape(pledge.DonorProfileID, pledge.ParentID, pledge.ParentSystemClassID);
+				shape.GiveOption = "Once";
+				shape.GiveOncePaymentScheduleChoice = "PaySomeNowAndInstallmentsOffline";
+				shape.OneTimeAmount = shape.Amount = pledge.Amount;
+				shape.GivingName = pledge.GivingName;
+				shape.DonationTemplateID = pledge.DonationTemplateID;
+				shape.FundID = pledge.FundID;
+				shape.DonationCampaignID = pledge.DonationCampaignID;
+				shape.DonationAppealID = pledge.DonationAppealID;
+				shape.SolicitorPersonID = pledge.SolicitorPersonID;
+				if (pledge.PledgeEveryCount.HasValue && pledge.PledgeForCount.HasValue)
+				{
+					shape.PledgeEveryCount = pledge.PledgeEveryCount.Value;
+					shape.PledgeEveryInterval = pledge.PledgeEveryInterval;
+					shape.PledgeForCount = pledge.PledgeForCount.Value;
+					shape.PledgeForInterval = pledge.PledgeForInterval;
+				}
+
+				using (var scope = TransactionHelper.NewReadCommitted())
+				{
+					var rtn = SaveNewDonationFromShape(shape);
+					var renewalID = rtn.WasSuccessful ? (rtn.Data as ParameterDictionary).GetValueOr<Guid?>("DonationID", null) : null;
+					if (renewalID.HasValue)
+						rtn += Update(renewalID.Value, new ParameterDictionary().AddTo("Renewable", true).AddTo("RenewedFromDonationID", (Guid?)DonationID));
+					if (rtn.WasSuccessful)
+						scope.Complete();
+					return rtn;
 				}
 			}
 
