@@ -254,6 +254,72 @@ namespace Galsanex.Platform.Application
                 }
             }
 
+            /// <summary>
+            /// The courses of the enrollment's term that it is not registered for, each carrying
+            /// the EnrollmentID (AddClass reads it); only those of the enrollment's program unless
+            /// ShowAll is "true" (ShowAllRegistrationPickList).
+            /// </summary>
+            public static PagedResult<Course.Full> GetAvailableCoursesButNotRegisteredFor(Guid EnrollmentID, string ShowAll = null, QueryModifier modifier = null)
+            {
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var tjp = (from e in ctx.tw_Enrollments
+                               join t in ctx.tw_TermJoinPrograms on e.TermJoinProgramID equals t.TermJoinProgramID
+                               where e.EnrollmentID == EnrollmentID
+                               select new { t.TermID, t.ProgramID }).FirstOrDefault();
+                    if (tjp == null) return null;
+                    var registered = ctx.tw_Registrations.Where(r => r.EnrollmentID == EnrollmentID).Select(r => r.CourseID);
+                    var query = search_query(ctx, modifier).Where(c => c.TermID == tjp.TermID && !registered.Contains(c.CourseID));
+                    if (ShowAll != "true")
+                    {
+                        var inProgram = ctx.tw_ProgramJoinCourses.Where(pjc => pjc.ProgramID == tjp.ProgramID).Select(pjc => pjc.CourseID);
+                        query = query.Where(c => inProgram.Contains(c.CourseID));
+                    }
+                    return query.Apply(ctx, modifier, c => { c.EnrollmentID = EnrollmentID; return c; });
+                }
+            }
+
+            /// <summary>
+            /// GetStudentsForWriteReports for an associate: only when the logged-in person teaches
+            /// the course of the course assessment period; otherwise none.
+            /// </summary>
+            public static List<Student.Full> GetStudentsForWriteReportsForLoggedInAssociate(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier)
+            {
+                Person loggedIn = Person.App.GetLoggedInPerson();
+                if (loggedIn == null) return new List<Student.Full>();
+                Guid? CourseID;
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    CourseID = ctx.tw_CourseJoinAssessmentPeriods.Where(cjap => cjap.CourseJoinAssessmentPeriodID == CourseJoinAssessmentPeriodID).Select(cjap => (Guid?)cjap.CourseID).FirstOrDefault();
+                }
+                if (!CourseID.HasValue || !AssociateHasEditRights(CourseID.Value, loggedIn.PersonID)) return new List<Student.Full>();
+                return GetStudentsForWriteReports(CourseJoinAssessmentPeriodID, modifier);
+            }
+
+            /// <summary>
+            /// The calendars of the student portal's assignment calendar: one per course of the term
+            /// (the current term when none is given) that the logged-in student is registered in.
+            /// </summary>
+            public static List<CalendarUI> GetForLoggedInStudentByTermForCalendar(Guid? TermID = null)
+            {
+                Person loggedIn = Person.App.GetLoggedInPerson();
+                if (loggedIn == null) return null;
+                TermID = TermID ?? ClientSettingBase<Guid?, ClientSettings.CurrentTerm>.GetValue();
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var courses = (from r in ctx.tw_Registrations
+                                   where r.tw_Enrollment.tw_Admission.tw_Student.PersonID == loggedIn.PersonID && r.tw_Course.TermID == TermID
+                                   select new { r.CourseID, r.tw_Course.Title }).Distinct().ToList();
+                    Random rand = new Random(DateTime.Now.Millisecond);
+                    return courses.OrderBy(x => x.Title).Select(x => new CalendarUI
+                    {
+                        Title = x.Title,
+                        CalendarID = x.CourseID.ToString(),
+                        Color = Galsanex.Common.Lib.Charts.ChartColors.GenerateRandomRGBColor(rand)
+                    }).ToList();
+                }
+            }
+
             public static List<Student.Full> GetStudentsForFeedbackImportExport(Guid CourseJoinAssessmentPeriodID)
             {
                 return GetStudentsForWriteReports(CourseJoinAssessmentPeriodID, null);
