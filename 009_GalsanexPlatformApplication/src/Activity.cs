@@ -700,6 +700,48 @@ namespace Galsanex.Platform.Application
 					});
 				}
 			}
+
+			/// <summary>
+			/// The activity for the portal's signup form: its block time slots (slots not using
+			/// occurrences), each with the signups on it and, for the logged-in volunteer, the
+			/// block summary (GetBlockSummaryFor), their blocks and whether they logged work on it.
+			/// </summary>
+			public static Full GetFullNonOccurrenceWithTimeSlotSummary(Guid ActivityID)
+			{
+				var volunteer = Volunteer.App.GetLoggedIn();
+				using (var ctx = NewDataContext)
+				{
+					var activity = search_query(ctx, null).FirstOrDefault(a => a.ActivityID == ActivityID);
+					if (activity == null) return null;
+					activity.Slots = ActivityTimeSlot.App.search_query(ctx, null).Where(ts => ts.ActivityID == ActivityID && !ts.UseOccurrences).OrderBy(ts => ts.Title).ToList();
+					foreach (var slot in activity.Slots)
+					{
+						slot.Signups = VolunteerSignup.App.search_query(ctx, null).Where(s => s.ActivityTimeSlotID == slot.ActivityTimeSlotID && s.OccurrenceID == null && s.WithdrawnOn == null).ToList();
+						if (volunteer == null) continue;
+						var summary = ActivityTimeSlot.App.GetBlockSummaryFor(slot.ActivityTimeSlotID, volunteer.VolunteerID);
+						slot.TotalMin = summary.TotalMin;
+						slot.TotalMax = summary.TotalMax;
+						slot.YourMin = summary.YourMin;
+						slot.YourMax = summary.YourMax;
+						slot.AlreadySignedUp = summary.AlreadySignedUp;
+						slot.AlreadyLogged = summary.AlreadyLogged;
+						slot.TotalMinDisplay = summary.TotalMinDisplay;
+						slot.TotalMaxDisplay = summary.TotalMaxDisplay;
+						slot.YourMinDisplay = summary.YourMinDisplay;
+						slot.YourMaxDisplay = summary.YourMaxDisplay;
+						slot.AlreadySignedUpDisplay = summary.AlreadySignedUpDisplay;
+						slot.AlreadyLoggedDisplay = summary.AlreadyLoggedDisplay;
+						slot.NeededBlocksDisplay = summary.NeededBlocksDisplay;
+						var mine = slot.Signups.FirstOrDefault(s => s.VolunteerID == volunteer.VolunteerID);
+						slot.HasSignup = mine != null;
+						slot.Blocks = mine == null ? (int?)null : mine.NumberOfBlocks;
+						slot.HasWorked = summary.AlreadyLogged > 0;
+					}
+					activity.HasSignups = activity.Slots.Any(s => s.HasSignup);
+					activity.SignupButtonTitle = activity.HasSignups ? "Change Signup" : "Signup for Time Slots";
+					return activity;
+				}
+			}
 		}
 		#region SystemClasses
 		public class SystemFilters
