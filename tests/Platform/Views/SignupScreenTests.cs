@@ -11,13 +11,14 @@ using Xunit;
 namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
-    /// An enrollment's Registration tab: its Available Courses list (the courses of its term that
-    /// it is not registered for); action requests to the handler that 010's web.config registers
+    /// The lists a sign-up is made from: an enrollment's Available Courses (the courses of its
+    /// term that it is not registered for) and the volunteer portal's signup form of an activity
+    /// (its block time slots); action requests to the handler that 010's web.config registers
     /// for GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
-    public class RegistrationScreenTests
+    public class SignupScreenTests
     {
-        static RegistrationScreenTests()
+        static SignupScreenTests()
         {
             AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
@@ -79,7 +80,7 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
-        public void AvailableCoursesAreTheTermsCoursesOfTheProgramNotYetRegisteredFor()
+        public void AvailableCoursesAndTheActivitysSignupFormListWhatCanBeSignedUpFor()
         {
             var stamp = DateTime.Now.Ticks.ToString();
             var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
@@ -105,6 +106,12 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new[] { "Art " + stamp, "Math " + stamp }, Available(enrollment, "true").OrderBy(x => x));
             Assert.True(Saved(Action("RegistrationView", "ADD", new { CourseID = math, EnrollmentID = enrollment })));
             Assert.Empty(Available(enrollment, "null"));
+
+            var activity = Add("ActivityView", "ActivityID", new { Title = "Paint " + stamp, ActivityTypeID = Add("ActivityTypeView", "ActivityTypeID", new { Title = "Grounds " + stamp }), DefaultBlockSizeMinutes = 60 });
+            Add("ActivityTimeSlotView", "ActivityTimeSlotID", new { ActivityID = activity, Title = "Saturday", TypeChoice = "Use Blocks", NeededBlocks = 3, MinimumBlocks = 1, MaximumBlocks = 2 });
+            var form = First(Action("ActivityView+NiceView", "SIGNUP", new { ActivityID = activity }));
+            Assert.Equal("Paint " + stamp, form["Title"]);
+            Assert.Equal("Saturday", ((System.Collections.IEnumerable)form["Slots"]).Cast<Dictionary<string, object>>().Single()["Title"]);
         }
     }
 }
