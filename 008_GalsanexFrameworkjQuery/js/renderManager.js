@@ -335,7 +335,7 @@ $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
     var params = $tw.scalars($.extend({}, inst.params, inst.record));
     $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
-    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: item.Label && item.Label.Text ? $tw.fill(item.Label.Text, inst.record) : '' });
+    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
     return el;
 };
 
