@@ -47,12 +47,13 @@ $tw.renderToolbar = function (inst, items, bar) {
                 if (name) $tw.invoke(inst, name);
             }));
         } else if ((t.Type === 'datepicker' || t.Type === 'picklist') && t.PropertyName) {
-            /* A field in the toolbar: its value goes with the view's parameters, so Go (a Refresh) runs the state with it. */
+            /* A field in the toolbar: its value goes with the view's parameters, so Go (a Refresh) runs the state with it
+               (a pick list not yet filled keeps the one the view was given, as a subview's Map gives its ParentID). */
             var f = $tw.renderField(inst, $.extend({ FieldType: t.Type, Items: t.PickListItems }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
-            var keep = function () {
+            var keep = function (e) {
                 var v = f.find('[data-prop]').val();
                 if (v) inst.params[t.PropertyName] = t.Type === 'datepicker' ? v + 'T00:00:00' : v;
-                else delete inst.params[t.PropertyName];
+                else if (e) delete inst.params[t.PropertyName];
             };
             bar.append(f.on('change', keep));
             keep();
