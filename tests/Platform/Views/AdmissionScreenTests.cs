@@ -110,5 +110,29 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("InvoiceView", "DoConfirmedDelete", new { InvoiceID = invoice, DeleteConfirmText = "DELETE" })));
             Assert.Null(First(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })));
         }
+
+        [Fact]
+        public void AStudentAdmittedNowAndAlsoEnrolledTakesTheDefaultCreditType()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var periodType = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" });
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = periodType, AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron " + stamp }) });
+
+            // Admit Now with 'also enroll' (Student Records > Admit Student): the enrollment needs the credit type marked Default.
+            var admission = First(Action("AdmissionView", "NEW", new { }));
+            admission["StudentID"] = student; admission["AdmittedTermID"] = term; admission["AdmittedProgramID"] = program;
+            admission["ClassOfID"] = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp });
+            admission["NewChoice"] = "Admit Now"; admission["AlsoEnroll"] = true;
+            Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
+            Assert.Equal(1, Galsanex.Platform.Application.Enrollment.App.GetByAdmissionID(new Guid((string)admission["AdmissionID"])).TotalRecords);
+        }
     }
 }
