@@ -433,12 +433,13 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// The current term's school day on the given date (today when null), or null.
+            /// The current term's school day on the given date (today when null), or null: school days
+            /// are kept under the term's academic year (ReconcileDaysFor, Attendance.App).
             /// </summary>
             public static SchoolDay.Full TodayForTerm(DateTime? Day)
             {
                 var term = Term.App.GetCurrentTermWithException();
-                return Get(term.TermID, new Term().GetSystemClassId(), (Day ?? Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNow()).Date);
+                return Get(term.SuperTermID.GetValueOrDefault(), new SuperTerm().GetSystemClassId(), (Day ?? Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNow()).Date);
             }
 
             public static SchoolDay.Full Get(Guid ParentID, int ParentSystemClassID, DateTime Day)
