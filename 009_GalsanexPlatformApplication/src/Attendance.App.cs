@@ -369,6 +369,22 @@ namespace Galsanex.Platform.Application
 			}
 
 			#endregion
+
+			/// <summary>
+			/// A school day's attendees (SchoolDay's AttendanceTakenForTrait): the students enrolled in the
+			/// current term.
+			/// </summary>
+			public static System.Collections.Generic.List<AttendanceTakenForTrait.Attendee> GetAttendeesForSchoolDay(DateTime Day, Guid? ParentID, bool Force)
+			{
+				var term = Term.App.GetCurrentTermWithException();
+				int studentClassID = new Student().GetSystemClassId();
+				using (var ctx = NewDataContext)
+				{
+					return ctx.tw_Enrollments.Where(e => e.tw_TermJoinProgram.TermID == term.TermID)
+						.Select(e => new { e.tw_Admission.StudentID, e.tw_Admission.tw_Student.tw_Person.Firstname, e.tw_Admission.tw_Student.tw_Person.Lastname }).Distinct().ToList()
+						.Select(x => new AttendanceTakenForTrait.Attendee { AttendeeID = x.StudentID, AttendeeSystemClassID = studentClassID, AttendeeTitle = x.Lastname + ", " + x.Firstname }).ToList();
+				}
+			}
 		}
 		#endregion
 	}
