@@ -110,5 +110,52 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("InvoiceView", "DoConfirmedDelete", new { InvoiceID = invoice, DeleteConfirmText = "DELETE" })));
             Assert.Null(First(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })));
         }
+
+        [Fact]
+        public void AStudentAdmittedNowAndAlsoEnrolledTakesTheDefaultCreditType()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var periodType = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" });
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = periodType, AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron " + stamp }) });
+
+            // Admit Now with 'also enroll' (Student Records > Admit Student): the enrollment needs the credit type marked Default.
+            var admission = First(Action("AdmissionView", "NEW", new { }));
+            admission["StudentID"] = student; admission["AdmittedTermID"] = term; admission["AdmittedProgramID"] = program;
+            admission["ClassOfID"] = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp });
+            admission["NewChoice"] = "Admit Now"; admission["AlsoEnroll"] = true;
+            Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
+            Assert.Equal(1, Galsanex.Platform.Application.Enrollment.App.GetByAdmissionID(new Guid((string)admission["AdmissionID"])).TotalRecords);
+        }
+
+        [Fact]
+        public void DailyAttendanceFindsTheSchoolDayMadeForTheCurrentTermsAcademicYear()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-12-07", EndDate = "2026-12-11", WorkBeginDate = "2026-12-07", WorkEndDate = "2026-12-11" });
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Week " + stamp, Code = "W", SuperTermID = year, BeginDate = "2026-12-07", EndDate = "2026-12-11",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Week " + stamp, Abbreviation = "W" }), AssessmentDueDate = "2026-12-11T00:00:00" },
+                Program = new { ProgramID = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" }) }
+            });
+            // The year's School Days tab: Create All School Days; then the term is made the current one (Client Settings).
+            Assert.True(Saved(Action("SchoolDayView", "RECONCILEFORPARENT", new { ParentID = year, ParentSystemClassID = new Galsanex.Platform.Application.SuperTerm().GetSystemClassId() })));
+            var current = Galsanex.Platform.Application.ClientSettings.CurrentTerm.GetValue();
+            Galsanex.Platform.Application.ClientSettings.CurrentTerm.SetValue(new Guid(term));
+            try
+            {
+                var day = Action("AttendanceView", "SCHOOLDAYATTENDANCEPROGRAMGROUPS", new { Date = "2026-12-10T00:00:00" });
+                Assert.False(day.ContainsKey("Validations") && (string)((Dictionary<string, object>)day["Validations"])["Message"] == "A School Day for this date does not exist.");
+            }
+            finally { Galsanex.Platform.Application.ClientSettings.CurrentTerm.SetValue(current); }
+        }
     }
 }
