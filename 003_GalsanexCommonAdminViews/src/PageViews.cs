@@ -336,7 +336,7 @@ namespace Galsanex.Common.Admin.Views
 		Readonly = Static, Normal = Static, SelectOnly = Static, Strict = Static, ByID = Static,
 		Selectable = Static, Read = Static, Picklist = Static, PrimaryKey = Static, Override = Static, ForEdit = Static,
 		SingleSelect = Static, Fixed = Static, ConfigOverride = Static, DisplayOnly = Static, Picker = Static, Default = Static,
-		Selector = Static, ListOnly = Static, OfflineSearchFromEmpty = Static, PickOnly = Static, ComboBox = Static, ChangeGridView = Static,
+		Selector = Static, ListOnly = Static, OfflineSearchFromEmpty = Static, PickOnly = Static, ComboBox = Static,
 		NoSearchNotFreeForm = Static, DropDownList = Static, OnlyExisting = Static, SingleSelectEditable = Static, Free = Static, ChangeOnly = Static,
 		Inline = Static, LimitItems = Static, OpenText = Static, QuickAdd = Static, New = Static,
 		OneClick = Static, ID = Static, E = Static, ReadWrite = Static, DropWithHidden = Static, AddLink = Static,
@@ -372,7 +372,7 @@ namespace Galsanex.Common.Admin.Views
 		Tree = Dynamic, PropertyFilter = Dynamic, DataDependent = Dynamic, FilterResults = Dynamic, Hierarchy = Dynamic, Linked = Dynamic,
 		OnlyShowRelatedItemsMode = Dynamic, LinkedDynamic = Dynamic, PostBack = Dynamic, DynamicProperty = Dynamic, DynamicFilter = Dynamic, Mastered = Dynamic,
 		FilterOnly = Dynamic, Negotiated = Dynamic, HiddenFilterable = Dynamic, Cascade = Dynamic, OnlyShowForeignKeyAfterRetrievingForDisplay = Dynamic, Relational = Dynamic,
-		DataSource = Dynamic, WaterfallableAttachToSibling = Dynamic, FilterableSelect = Dynamic, DataAware = Dynamic, DynamicByAnotherProperty = Dynamic, DynamicLoadTypeDown = Dynamic,
+		DataSource = Dynamic, WaterfallableAttachToSibling = Dynamic, FilterableSelect = Dynamic, DataAware = Dynamic, DynamicByAnotherProperty = Dynamic, DynamicLoadTypeDown = Dynamic, ChangeGridView = Dynamic,
 		// Other names callers give the JIT mode.
 		Remote = JIT, Search = JIT, AutoComplete = JIT, Autocomplete = JIT, SearchAndShow = JIT, Lookup = JIT,
 		Auto = JIT, AlwaysQuery = JIT, TransparentQuery = JIT, AutoCompleteOnly = JIT, TypeAheadAndPick = JIT, QueryList = JIT,

@@ -120,6 +120,7 @@ namespace Galsanex.Platform.Application
                             break;
                     }
                 }
+                items = AddCustom(items, Report.App.GetCustomReportsForCurrentUser());
                 // Runs for every code, including ones with no case, and its result replaces the
                 // list. Whatever it returns, null included, goes back to the caller.
                 items = CommonReportHelper.AdjustReportTypesPickListItems(reportCategoryCode, items);

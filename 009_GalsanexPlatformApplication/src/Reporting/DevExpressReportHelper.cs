@@ -32,6 +32,7 @@ namespace Galsanex.Platform.Application.Reporting
         public static XtraReport LoadReport(String reportName, out Boolean IsCustomReport)
         {
             IsCustomReport = false;
+            if (String.IsNullOrEmpty(reportName)) return null;
 
             try
             {

@@ -920,7 +920,7 @@ namespace Galsanex.Platform.Application.Views
 						ContainerConfiguration.SimpleContainer(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration> {
 							FieldConfiguration.TemplateField(@"<span style='display: inline-block; margin: 5px 0; font-size: 15px; font-weight: bold;'>Run Report OR Save As Template For Future Use</span>")
 								.WithQuickTip(@"Below, you fill find options on how to run this report. If you click the ""Run,"" ""Download as Pdf,"" or other run button, the report will run. You may also save all the choices you selected above as a 'template' so you can use it in the future. This will save you from having to re-enter all your choices the next time you want to run this report."),							
-							FieldConfiguration.CheckBox("UpdateTemplate").WithQuickTip(@"If you check this box and then hit the ""Run"" or ""Download as Pdf"" buttons, the template you currently have loaded will be updated with the latest values you entered above for the report parameters. Do not check this box if you intend to save a brand new template, check this box only if you intend to update the existing (and currently loaded) template.").WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "ReportParameterTemplateID",  Value = "null", Type = DataAwareChangeTypeEnum.DisplayWhenPropertyNameEqualsValue }),
+							FieldConfiguration.CheckBox("UpdateTemplate").WithQuickTip(@"If you check this box and then hit the ""Run"" or ""Download as Pdf"" buttons, the template you currently have loaded will be updated with the latest values you entered above for the report parameters. Do not check this box if you intend to save a brand new template, check this box only if you intend to update the existing (and currently loaded) template.").WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "ReportParameterTemplateID",  Value = "null", Type = DataAwareChangeTypeEnum.HideWhenPropertyNameEqualsValue }),
 							new FieldSetConfiguration {
 								Label = LabelConfiguration.TextOnly("<span class='icon-save'></span> Click here to save selections as a template"),
 								Collapsed = true,
@@ -933,8 +933,8 @@ namespace Galsanex.Platform.Application.Views
 								}
 							},
 							ContainerConfiguration.Horizontal(SizeConfiguration.AnchorValue(100), new List<LayoutFieldConfiguration> {
-								FieldConfiguration.Button("Run").WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "HidePreview", Value = true, Type = DataAwareChangeTypeEnum.DisplayWhenPropertyNameEqualsValue }),
-								FieldConfiguration.Button("DownloadAsPdf").WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "HidePreview", Value = true, Type = DataAwareChangeTypeEnum.DisplayWhenPropertyNameEqualsValue }),
+								FieldConfiguration.Button("Run").WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "HidePreview", Value = true, Type = DataAwareChangeTypeEnum.HideWhenPropertyNameEqualsValue }),
+								FieldConfiguration.Button("DownloadAsPdf").WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "HidePreview", Value = true, Type = DataAwareChangeTypeEnum.HideWhenPropertyNameEqualsValue }),
 								FieldConfiguration.Button("Publish").WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "ShowPublish", Value = "true", Type = DataAwareChangeTypeEnum.DisplayWhenPropertyNameEqualsValue }),
 								FieldConfiguration.Button("ExportToExcel").WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "ShowExcel", Value = "true", Type = DataAwareChangeTypeEnum.DisplayWhenPropertyNameEqualsValue }),
 							}).WithCssClass("tw-report-action-buttons-row")

@@ -47,6 +47,17 @@ namespace Galsanex.Platform.Application.Views
             })
         };
 
+        /// <summary>
+        /// A saved report (its ReportID, from the row) opened in the designer, which loads it by id.
+        /// </summary>
+        public StateConfiguration Design => new StateConfiguration
+        {
+            Command = "DESIGN",
+            LayoutCommand = "DEVEXPRESSDESIGNER",
+            Launch = LaunchConfiguration.Inline,
+            Method = MethodConfiguration.LambdaMethod(p => new List<object> { p })
+        };
+
         public ActionConfiguration Close => new ActionConfiguration
         {
             Label = LabelConfiguration.TextAndIcon("Close", "tw-icon-close"),
@@ -93,6 +104,23 @@ namespace Galsanex.Platform.Application.Views
                 return stringwriter.ToString();
             })
         };
+        /// <summary>
+        /// The designer of /admin/reports/designer: it opens the report of the id (a saved one) or
+        /// else of the type, and its Save keeps the layout under that id.
+        /// </summary>
+        public LayoutConfiguration DevExpressDesigner => new FormConfiguration
+        {
+            LayoutCommand = "DEVEXPRESSDESIGNER",
+            DataFields = new List<string>() { "ReportType", "ReportID" },
+            Size = SizeConfiguration.Box(1000, 1200),
+            Label = LabelConfiguration.TextAndIcon("Design Report", "tw-icon-advanced"),
+            TopToolbar = new List<ToolbarItemConfiguration> { ToolbarItemConfiguration.Action("Close") },
+            Items = new List<LayoutFieldConfiguration>
+            {
+                IFrameConfiguration.Simple("/admin/reports/designer/Default.aspx?reportName={{ReportType}}&id={{ReportID}}")
+            }
+        };
+
         public LayoutConfiguration DevExpressViewer
         {
             get
