@@ -314,6 +314,8 @@ namespace Galsanex.Platform.Application {
       public static VolunteerTotalsShape GetTotalsForLoggedIn(string CheckOneYearFromDate) {
         var volunteer = GetLoggedIn();
         if (volunteer == null) return null;
+        // The summary opens on the year up to today, until a date is chosen.
+        if (string.IsNullOrEmpty(CheckOneYearFromDate)) CheckOneYearFromDate = DateTime.Today.AddYears(-1).ToShortDateString();
         var from = Convert.ToDateTime(CheckOneYearFromDate);
         var to = from.AddYears(1);
         var totals = new VolunteerTotalsShape() { CheckOneYearFromDate = CheckOneYearFromDate };
