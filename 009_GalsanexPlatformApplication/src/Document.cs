@@ -911,8 +911,8 @@ namespace Galsanex.Platform.Application
 			}
 
             /// <summary>
-            /// This method does not verify that a file exists, or creates a history stating who came in and signed it..
-            /// However, it does perform a virus scan if the HttpPostedFile is not null
+            /// This method does not create a history stating who came in and signed it..
+            /// It refuses a call with no file (neither posted nor given as bytes), and performs a virus scan if the HttpPostedFile is not null
             /// </summary>
             public static ValidationResultCollection UploadNewFile(Guid DocumentID, string Title, Guid DocumentTypeID, bool IsPublic, bool IsPrivate,
                                     bool Internal, bool OwnerOnly, HttpPostedFile File,
@@ -925,7 +925,12 @@ namespace Galsanex.Platform.Application
                 // stored only for new documents.
                 var results = ValidationResultCollection.Success;
 
-				if (File != null && VirusScan.HasVirus(File))
+				if (File == null && UseFileBytesInsteadOfPostedFile == null)
+				{
+					results.AddResult("File", "No File Provided, please select a file");
+					return results;
+				}
+				else if (File != null && VirusScan.HasVirus(File))
 				{
 					results.AddResult("File", "The file has a virus, or the virus scanner was unable to run!  Could not save the file!");
 					return results;
