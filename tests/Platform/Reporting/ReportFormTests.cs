@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Script.Serialization;
+using Galsanex.Common.Admin.Handlers;
+using Galsanex.Common.Lib;
+using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Reporting;
+using Galsanex.Platform.Application.Reporting.ReportNew.Employees;
+using Galsanex.Platform.Application.Views;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Reporting
+{
+    /// <summary>
+    /// Report Viewer as the framework handler serves it to the signed-in administrator: a report's
+    /// form (DevExpressReportChooser), and a layout the designer saved listed among the reports.
+    /// </summary>
+    public class ReportFormTests
+    {
+        static ReportFormTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        static T AsAdministrator<T>(string query, Func<HttpContext, T> action)
+        {
+            var context = new HttpContext(new HttpRequest("", "http://localhost/GalsanexFramework.ashx", query), new HttpResponse(new StringWriter()));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { return action(context); }
+            finally { HttpContext.Current = null; }
+        }
+
+        /// <summary>A request to the framework handler, as Report Viewer's scripts send it.</summary>
+        static string Post(string key, object value)
+        {
+            var output = new StringWriter();
+            var query = key + "=" + HttpUtility.UrlEncode(new JavaScriptSerializer().Serialize(value));
+            return AsAdministrator(query, context =>
+            {
+                var response = new HttpContext(context.Request, new HttpResponse(output)) { User = context.User };
+                HttpContext.Current = response;
+                new GalsanexFrameworkHandler().ProcessRequest(response);
+                return output.ToString();
+            });
+        }
+
+        [Fact]
+        public void AReportsFormOpensAndTheDesignersSavedLayoutIsListedUnderItsReport()
+        {
+            var form = Post("view", new { View = typeof(DevExpressReportChooser).AssemblyQualifiedName });
+            Assert.DoesNotContain("FailureMessage", form);
+            Assert.Contains("\"STANDALONEFORM\"", form);
+
+            // The designer's Save, opened from a report type with a new id (Edit New Copy).
+            var id = Guid.NewGuid();
+            var title = "Staff list " + id.ToString("N").Substring(0, 8);
+            AsAdministrator("", context =>
+            {
+                bool isCustom;
+                Assert.Null(DevExpressReportHelper.LoadReport(null, out isCustom));
+                var layout = new MemoryStream();
+                DevExpressReportHelper.LoadReport(typeof(EmployeeDirectoryReport).GetFullName(), out isCustom).SaveLayout(layout);
+                DevExpressReportHelper.SaveReportLayout(typeof(EmployeeDirectoryReport).GetFullName(), layout.ToArray(), id.ToString());
+                var report = Report.App.Get(id);
+                report.Title = title;
+                return Report.App.Update(report).WasSuccessful;
+            });
+
+            var reports = Post("action", new { View = typeof(ReportSelectorView).AssemblyQualifiedName, Command = "MAIN" });
+            Assert.Contains("\"ReportType\":\"" + id + "\"", reports);
+            Assert.Contains("Custom: " + title, reports);
+        }
+    }
+}
