@@ -374,7 +374,7 @@ namespace Galsanex.Common.Admin.Views
 		Tree = Dynamic, PropertyFilter = Dynamic, DataDependent = Dynamic, FilterResults = Dynamic, Hierarchy = Dynamic, Linked = Dynamic,
 		OnlyShowRelatedItemsMode = Dynamic, LinkedDynamic = Dynamic, PostBack = Dynamic, DynamicProperty = Dynamic, DynamicFilter = Dynamic, Mastered = Dynamic,
 		FilterOnly = Dynamic, Negotiated = Dynamic, HiddenFilterable = Dynamic, Cascade = Dynamic, OnlyShowForeignKeyAfterRetrievingForDisplay = Dynamic, Relational = Dynamic,
-		DataSource = Dynamic, WaterfallableAttachToSibling = Dynamic, FilterableSelect = Dynamic, DataAware = Dynamic, DynamicByAnotherProperty = Dynamic, DynamicLoadTypeDown = Dynamic,
+		DataSource = Dynamic, WaterfallableAttachToSibling = Dynamic, FilterableSelect = Dynamic, DataAware = Dynamic, DynamicByAnotherProperty = Dynamic, DynamicLoadTypeDown = Dynamic, ChangeGridView = Dynamic,
 		// Other names callers give the JIT mode.
 		Remote = JIT, Search = JIT, AutoComplete = JIT, Autocomplete = JIT, SearchAndShow = JIT, Lookup = JIT,
 		Auto = JIT, AlwaysQuery = JIT, TransparentQuery = JIT, AutoCompleteOnly = JIT, TypeAheadAndPick = JIT, QueryList = JIT,
