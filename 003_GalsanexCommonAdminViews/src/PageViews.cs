@@ -325,8 +325,6 @@ namespace Galsanex.Common.Admin.Views
 		Dynamic,
 		// Items that follow another field (DynamicPropertyName), so asked for when that field changes.
 		Alter = Dynamic,
-		// A report's filter lists (DevExpressReportChooser), asked for with the report's keys, not built at view load.
-		ChangeGridView = Dynamic,
 		/// <remarks/>
 		JIT,
 		/// <remarks/>
