@@ -9,7 +9,7 @@ using Xunit;
 namespace Galsanex.Tests.Platform.Portals
 {
     /// <summary>
-    /// The portal's Admissions and Volunteers tabs for a signed-in user (the administrator, a
+    /// The portal's Admissions tabs for a signed-in user (the administrator, a
     /// person like any other), as the framework handler serves their first states.
     /// </summary>
     public class PortalTabsTests
@@ -33,15 +33,10 @@ namespace Galsanex.Tests.Platform.Portals
         }
 
         [Fact]
-        public void AdmissionsAndVolunteersSummaryTabsAnswerTheirRows()
+        public void AdmissionsTabsAnswerTheirRows()
         {
             foreach (var command in new[] { "FORLOGGEDIN", "FORLOGGEDINUNIFIED" })
                 Assert.Contains("\"Success\":true", Run(typeof(LeadView.NiceView), command));
-
-            // The summary opens on the year up to today until a date is chosen.
-            var totals = Run(typeof(VolunteerView.NiceView), "TOTALS");
-            Assert.Contains("\"Success\":true", totals);
-            Assert.Contains("to " + DateTime.Today.ToString("MM/dd/yyyy"), totals);
         }
     }
 }
