@@ -69,7 +69,7 @@ namespace Galsanex.Tests.Platform.Views
             var stamp = DateTime.Now.Ticks.ToString();
             var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = stamp });
             var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
-            var invoice = Add("InvoiceView", "InvoiceID", new { OwnerID = person, OwnerSystemClassID = 10, FamilyID = family, SubTotal = 250, Amount = 250, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, OwnerSystemClassID = 10, FamilyID = family, SubTotal = 250, Amount = 250, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
 
             var form = Rows(Action("InvoiceView", "SplitInvoiceForFamily", new { InvoiceID = invoice, FamilyID = family })).Single();
             Assert.Equal(100m, Convert.ToDecimal(form["OriginalPercentage"]));
