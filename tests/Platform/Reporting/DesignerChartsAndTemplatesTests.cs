@@ -106,12 +106,15 @@ namespace Galsanex.Tests.Platform.Reporting
             Saved(ChartDateRange.App.Update(range));
             var column = ChartDataColumn.App.New(); column.ChartID = chart.ChartID; column.DataColumnID = "3B99F31A-865B-4074-BA86-24213A3D16B4"; column.Order = 1;
             Saved(ChartDataColumn.App.Update(column));
+            // A column on a status that only the first rows hold (Application Submitted).
+            var applications = ChartDataColumn.App.New(); applications.ChartID = chart.ChartID; applications.DataColumnID = "28A574A6-32D5-4E86-97A0-7B1401369423"; applications.Order = 2;
+            Saved(ChartDataColumn.App.Update(applications));
 
             // What the charts page draws: a bar for each category of each series.
             var drawn = Chart.App.GetFullWithData(chart.ChartID);
-            Assert.Equal("Inquiry Submitted", drawn.Categories.Single().Title);
+            Assert.Equal(new[] { "Inquiry Submitted", "Application Submitted" }, drawn.Categories.Select(c => c.Title).ToArray());
             Assert.Equal("September", drawn.Data.Single().Title);
-            Assert.Equal(2, Convert.ToInt32(drawn.Data.Single().Data.Single().Value));
+            Assert.Equal(new[] { 2, 0 }, drawn.Data.Single().Data.Select(d => Convert.ToInt32(d.Value)).ToArray());
         }
 
         [Fact]

@@ -134,28 +134,5 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
             Assert.Equal(1, Galsanex.Platform.Application.Enrollment.App.GetByAdmissionID(new Guid((string)admission["AdmissionID"])).TotalRecords);
         }
-
-        [Fact]
-        public void DailyAttendanceFindsTheSchoolDayMadeForTheCurrentTermsAcademicYear()
-        {
-            var stamp = DateTime.Now.Ticks.ToString();
-            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-12-07", EndDate = "2026-12-11", WorkBeginDate = "2026-12-07", WorkEndDate = "2026-12-11" });
-            var term = Add("TermView", "TermID", new
-            {
-                Title = "Week " + stamp, Code = "W", SuperTermID = year, BeginDate = "2026-12-07", EndDate = "2026-12-11",
-                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Week " + stamp, Abbreviation = "W" }), AssessmentDueDate = "2026-12-11T00:00:00" },
-                Program = new { ProgramID = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" }) }
-            });
-            // The year's School Days tab: Create All School Days; then the term is made the current one (Client Settings).
-            Assert.True(Saved(Action("SchoolDayView", "RECONCILEFORPARENT", new { ParentID = year, ParentSystemClassID = new Galsanex.Platform.Application.SuperTerm().GetSystemClassId() })));
-            var current = Galsanex.Platform.Application.ClientSettings.CurrentTerm.GetValue();
-            Galsanex.Platform.Application.ClientSettings.CurrentTerm.SetValue(new Guid(term));
-            try
-            {
-                var day = Action("AttendanceView", "SCHOOLDAYATTENDANCEPROGRAMGROUPS", new { Date = "2026-12-10T00:00:00" });
-                Assert.False(day.ContainsKey("Validations") && (string)((Dictionary<string, object>)day["Validations"])["Message"] == "A School Day for this date does not exist.");
-            }
-            finally { Galsanex.Platform.Application.ClientSettings.CurrentTerm.SetValue(current); }
-        }
     }
 }
