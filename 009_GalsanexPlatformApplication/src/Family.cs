@@ -280,6 +280,16 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// The person's family for the Family tab of their record: the first family they are
+            /// a member of, or one with NoFamily set when they belong to none.
+            /// </summary>
+            public static Family.Full GetForPerson(Guid PersonID)
+            {
+                var family = GetByPersonID(PersonID).PagedData.OrderBy(f => f.Created).FirstOrDefault();
+                return family ?? new Family.Full { NoFamily = true };
+            }
+
+            /// <summary>
             /// The active family in which the person is financially responsible, or null.
             /// </summary>
             public static Family.Full GetForResponsiblePerson(Guid PersonID)
@@ -701,6 +711,9 @@ namespace Galsanex.Platform.Application
 
             /// <summary>Set by GetOrCreateFamilyForLeadWithClaimedContract.</summary>
             public bool? FamilyWasCreated { get; set; }
+
+            /// <summary>Set by GetForPerson when the person belongs to no family.</summary>
+            public bool NoFamily { get; set; }
 
             // The grid's summary strip, written on the first row (FamilyView).
             public string BigStatus { get; set; }
