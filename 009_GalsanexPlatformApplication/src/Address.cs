@@ -611,6 +611,131 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
+            /// Addresses that no join and no donor profile override uses (as PhoneNumber.App's
+            /// GetUnused).
+            /// </summary>
+            public static PagedResult<Address> GetUnused(QueryModifier modifier = null)
+            {
+                using (var ctx = NewDataContext)
+                {
+                    return ctx.tw_Addresses.Where(a => !ctx.tw_AddressJoins.Any(x => x.AddressID == a.AddressID)
+                        && !ctx.tw_DonorProfiles.Any(x => x.OverrideAddressID == a.AddressID))
+                        .Select(a => new Address(a))
+                        .Apply(ctx, modifier);
+                }
+            }
+
+            /// <summary>
+            /// Person Utilities' "Unused Addresses": deletes the unused addresses and says how many.
+            /// </summary>
+            public static ValidationResultCollection DeleteUnused()
+            {
+                var unused = GetUnused(null);
+                if (unused == null || unused.Count == 0)
+                    return new ValidationResultCollection() { Message = "There were no unused Addresses to delete." };
+
+                int deleted = 0, undeleted = 0;
+                foreach (var address in unused)
+                {
+                    if (App.Delete(address, true).WasSuccessful) deleted++;
+                    else undeleted++;
+                }
+                var output = string.Format("Found {0} unused Addresses.  Deleted {1} unused Addresses.", unused.Count, deleted);
+                if (undeleted != 0) output += string.Format("  I was UNABLE to delete {0} Addresses!", undeleted);
+                return new ValidationResultCollection() { Message = output };
+            }
+
+            /// <summary>
+            /// A pair of addresses that may be the same one (Find Duplicate Addresses).
+            /// </summary>
+            public class Duplicate
+            {
+                public Guid LeftAddressID { get; set; }
+                public string LeftAddressTitle { get; set; }
+                public string LeftAddress1 { get; set; }
+                public string LeftAddress2 { get; set; }
+                public string LeftCity { get; set; }
+                public string LeftRegion { get; set; }
+                public string LeftPostalCode { get; set; }
+                public string LeftCountryCode { get; set; }
+                public string LeftSalutationFirstName { get; set; }
+                public string LeftSalutationLastName { get; set; }
+                public string LeftFamilySalutation { get; set; }
+                public string LeftGreeting { get; set; }
+                public Guid RightAddressID { get; set; }
+                public string RightAddressTitle { get; set; }
+                public string RightAddress1 { get; set; }
+                public string RightAddress2 { get; set; }
+                public string RightCity { get; set; }
+                public string RightRegion { get; set; }
+                public string RightPostalCode { get; set; }
+                public string RightCountryCode { get; set; }
+                public string RightSalutationFirstName { get; set; }
+                public string RightSalutationLastName { get; set; }
+                public string RightFamilySalutation { get; set; }
+                public string RightGreeting { get; set; }
+            }
+
+            /// <summary>
+            /// Pairs of addresses with the same street line and postal code (the first
+            /// CompareLength letters of the street line when given), both ways round, as Person's
+            /// duplicate list shows them, leaving out pairs marked not duplicates.
+            /// </summary>
+            public static PagedResult<Duplicate> GetPossibleDuplicates(QueryModifier modifier, int? CompareLength)
+            {
+                int length = CompareLength.HasValue && CompareLength.Value > 0 ? CompareLength.Value : 100;
+                using (var ctx = NewDataContext)
+                {
+                    var addresses = ctx.tw_Addresses.ToList().Select(a => new Address(a)).ToList();
+                    Func<Address, string> key = a => new string((a.Address1 ?? "").ToLower().Where(char.IsLetterOrDigit).Take(length).ToArray()) + "|" + (a.PostalCode ?? "").Trim().ToLower();
+                    var not_dups = ctx.tw_NotDuplicates.ToList();
+
+                    var pairs = addresses.Where(a => !string.IsNullOrEmpty(a.Address1))
+                        .Join(addresses, key, key, (l, r) => new { l, r })
+                        .Where(x => x.l.AddressID != x.r.AddressID)
+                        .Where(x => !not_dups.Any(nd => (nd.ParentID == x.l.AddressID && nd.OtherID == x.r.AddressID) || (nd.ParentID == x.r.AddressID && nd.OtherID == x.l.AddressID)))
+                        .Select(x => new Duplicate
+                        {
+                            LeftAddressID = x.l.AddressID, LeftAddressTitle = MakeNiceTitle(x.l).Replace("<br/>", ", "),
+                            LeftAddress1 = x.l.Address1, LeftAddress2 = x.l.Address2, LeftCity = x.l.City, LeftRegion = x.l.Region,
+                            LeftPostalCode = x.l.PostalCode, LeftCountryCode = x.l.CountryCode,
+                            LeftSalutationFirstName = x.l.ActualSalutationFirstname, LeftSalutationLastName = x.l.ActualSalutationLastname,
+                            LeftFamilySalutation = x.l.ActualFamilySalutation, LeftGreeting = x.l.ActualGreeting,
+                            RightAddressID = x.r.AddressID, RightAddressTitle = MakeNiceTitle(x.r).Replace("<br/>", ", "),
+                            RightAddress1 = x.r.Address1, RightAddress2 = x.r.Address2, RightCity = x.r.City, RightRegion = x.r.Region,
+                            RightPostalCode = x.r.PostalCode, RightCountryCode = x.r.CountryCode,
+                            RightSalutationFirstName = x.r.ActualSalutationFirstname, RightSalutationLastName = x.r.ActualSalutationLastname,
+                            RightFamilySalutation = x.r.ActualFamilySalutation, RightGreeting = x.r.ActualGreeting
+                        });
+
+                    return pairs.AsQueryable().Apply(ctx, modifier);
+                }
+            }
+
+            /// <summary>
+            /// Saves an address from the portal's My Account page, as PhoneNumber.App's
+            /// UpdateFromMyAccount does, and tells the staff alerted of such changes what changed.
+            /// </summary>
+            public static ValidationResultCollection UpdateFromMyAccount(Guid PrimaryKeyID, ParameterDictionary Changes)
+            {
+                var address = App.Get(PrimaryKeyID);
+                var join_id = Changes.GetValueOr<Guid?>("AddressJoinID", null);
+                var join_original = join_id.HasValue ? AddressJoin.App.GetFull(join_id.Value) : null;
+
+                var result = UpdateWithJoin(PrimaryKeyID, Changes);
+                if (result.WasSuccessful)
+                {
+                    var new_address = App.Get(PrimaryKeyID);
+                    var join_new = join_id.HasValue ? AddressJoin.App.GetFull(join_id.Value) : null;
+                    if (address != null)
+                        MyAccountAddressChangeAlert.SendUpdateAlerts(false, new_address, address, join_new, join_original);
+                    else
+                        MyAccountAddressChangeAlert.SendUpdateAlerts(true, new_address, null, join_new, null);
+                }
+                return result;
+            }
+
+            /// <summary>
             /// The households (addresses) new as of the academic year SuperTermID or the term
             /// TermID: an address of a student enrolled in one of its terms where no one at the
             /// address was enrolled in a term that began earlier. Neither given: none.
