@@ -219,6 +219,41 @@ namespace Galsanex.Platform.Application
                 return Search(modifier);
             }
 
+            /// <summary>
+            /// The student's truant attendance records (Truancies tab): those whose arrival or
+            /// departure status a truancy rule counts (the rule TruancyRuleID, or any), taken on a
+            /// day of the term TermID when one is given. Each carries the punishments made from it;
+            /// it is cleared when one of them clears the violation.
+            /// </summary>
+            public static PagedResult<Full> GetTruanciesForAttendee(Guid AttendeeID, Guid? TermID, bool? IsCleared, Guid? TruancyRuleID, QueryModifier modifier = null)
+            {
+                var term = TermID.HasValue ? Term.App.Get(TermID.Value) : null;
+                using (var dc = NewDataContext)
+                {
+                    var statuses = dc.tw_TruancyRuleJoinAttendanceStatus.Where(j => TruancyRuleID == null || j.TruancyRuleID == TruancyRuleID).Select(j => (Guid?)j.AttendanceStatusID);
+                    var rows = search_query(dc).Where(a => a.AttendeeID == AttendeeID && (statuses.Contains(a.ArrivalStatusID) || statuses.Contains(a.DepartureStatusID))).ToList();
+                    if (term != null)
+                        rows = rows.Where(a => a.AttendedOn.ToDateTime().Date >= term.BeginDate.ToDateTime().Date && a.AttendedOn.ToDateTime().Date <= term.EndDate.ToDateTime().Date).ToList();
+
+                    var ids = rows.Select(a => a.AttendanceID).ToList();
+                    var punishments = (from j in dc.tw_AttendanceJoinPunishments
+                                       where ids.Contains(j.AttendanceID)
+                                       join p in dc.tw_Punishments on j.PunishmentID equals p.PunishmentID
+                                       join t in dc.tw_PunishmentTypes on p.PunishmentTypeID equals t.PunishmentTypeID
+                                       select new { j.AttendanceID, p.ClearsViolation, t.Title }).ToList();
+                    foreach (var a in rows)
+                    {
+                        var mine = punishments.Where(x => x.AttendanceID == a.AttendanceID).ToList();
+                        a.IsCleared = mine.Any(x => x.ClearsViolation);
+                        a.PunishmentsDescription = string.Join(", ", mine.Select(x => x.Title));
+                    }
+                    if (IsCleared.HasValue)
+                        rows = rows.Where(a => a.IsCleared == IsCleared.Value).ToList();
+
+                    return rows.AsQueryable().Apply(dc, modifier);
+                }
+            }
+
             public static PagedResult<Full> GetAttendanceRecordsWithStatusesForOccurrence(Guid OccurrenceID)
             {
                 using (var dc = NewDataContext)
