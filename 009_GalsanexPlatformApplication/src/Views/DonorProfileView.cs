@@ -2199,6 +2199,17 @@ namespace Galsanex.Platform.Application.Views
                 return config;
             }
         }
+        /// <summary>
+        /// The donor profiles that use an address, email address or phone number as their
+        /// override: the tabs of those records' edit forms, in the grid's layout.
+        /// </summary>
+        public StateConfiguration ForAddress => RunAdjustment(Grid).WithCommand("FORADDRESS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(DonorProfile.App), "GetByOverrideAddressID"));
+        public StateConfiguration ForEmailAddress => RunAdjustment(Grid).WithCommand("FOREMAILADDRESS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(DonorProfile.App), "GetByOverrideEmailAddressID"));
+        public StateConfiguration ForPhoneNumber => RunAdjustment(Grid).WithCommand("FORPHONENUMBER")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(DonorProfile.App), "GetByOverridePhoneNumberID"));
+
         public override LayoutConfiguration GridForm
         {
             get

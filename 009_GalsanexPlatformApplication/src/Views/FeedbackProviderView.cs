@@ -128,6 +128,22 @@ namespace Galsanex.Platform.Application.Views
         public virtual Guid? ModifiedBy { get; set; }
 
 
+        /// <summary>
+        /// The providers of one feedback receiver: the tab of the receiver's edit form, in the
+        /// grid's layout.
+        /// </summary>
+        public virtual StateConfiguration ForFeedbackReceiver
+        {
+            get
+            {
+                var state = this.RunAdjustment(base.Grid);
+                state.Command = "FORFEEDBACKRECEIVER";
+                state.Method = MethodConfiguration.MethodInvoke(typeof(FeedbackProvider.App), nameof(FeedbackProvider.App.GetByFeedbackReceiverID));
+                state.OperatingOnTypeMatchPropertyName = nameof(FeedbackProvider.FeedbackReceiverID);
+                return state;
+            }
+        }
+
         // FeedbackProvider for Student command
 
         public virtual StateConfiguration ForStudent

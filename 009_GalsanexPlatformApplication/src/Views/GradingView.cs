@@ -323,6 +323,19 @@ namespace Galsanex.Platform.Application.Views
                 return state;
             }
         }
+        /// <summary>
+        /// The gradebook's "Switch to Entry View": the grades of the gradebook's course, as
+        /// ByCourse shows them (the gradebook row carries its CourseID).
+        /// </summary>
+        public StateConfiguration ByGradebook
+        {
+            get
+            {
+                var state = this.ByCourse;
+                state.Command = "BYGRADEBOOK";
+                return state;
+            }
+        }
         public StateConfiguration ByCourse
         {
             get
