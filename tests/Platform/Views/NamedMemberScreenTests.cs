@@ -95,7 +95,14 @@ namespace Galsanex.Tests.Platform.Views
         [Fact]
         public void TheCommandsTabsAndLinksNameAnswer()
         {
-            Assert.Empty(Rows(Action("DonorProfileView", "FORADDRESS", new { OverrideAddressID = Guid.NewGuid() }, new { Start = 0, Limit = 25 })));
+            // An address's tab lists the donor profile that uses it as its override.
+            var address = NewAddress("9 Linden Court");
+            var profile = Rows(Action("DonorProfileView", "NEW", new { })).First();
+            profile["CalculatedGivingName"] = "The Linden Family";
+            profile["OverrideAddressID"] = address;
+            Action("DonorProfileView", "SAVENEWANDCLOSE", profile);
+            Assert.Equal(profile["DonorProfileID"], Rows(Action("DonorProfileView", "FORADDRESS", new { OverrideAddressID = address }, new { Start = 0, Limit = 25 })).Single()["DonorProfileID"]);
+
             Assert.Empty(Rows(Action("DonorProfileView", "FOREMAILADDRESS", new { OverrideEmailAddressID = Guid.NewGuid() }, new { Start = 0, Limit = 25 })));
             Assert.Empty(Rows(Action("DonorProfileView", "FORPHONENUMBER", new { OverridePhoneNumberID = Guid.NewGuid() }, new { Start = 0, Limit = 25 })));
             Assert.Empty(Rows(Action("FeedbackProviderView", "FORFEEDBACKRECEIVER", new { FeedbackReceiverID = Guid.NewGuid() }, new { Start = 0, Limit = 25 })));
