@@ -363,6 +363,13 @@ namespace Galsanex.Platform.Application
             }
 
 
+            public static PagedResult<Full> GetByOwnerSystemClassID( int OwnerSystemClassID, QueryModifier modifier = null )
+            {
+                modifier = modifier ?? new QueryModifier();
+                modifier.AddColumnFilter( new ColumnFilter( "OwnerSystemClassID", "System.Int32", OwnerSystemClassID.ToString() ) );
+                return App.Search( modifier );
+            }
+
             public static PagedResult<Full> GetByFamilyID( Guid FamilyID, QueryModifier modifier = null )
             {
                 modifier = modifier ?? new QueryModifier();

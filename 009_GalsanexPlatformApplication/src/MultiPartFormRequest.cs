@@ -34,6 +34,12 @@ namespace Galsanex.Platform.Application
 				modifier.AddColumnFilter(new ColumnFilter("ParentID", "System.Guid", ParentID.ToString()));
 				return App.Search(modifier);
 			}
+			public static PagedResult<Full> GetByParentSystemClassID(int ParentSystemClassID, QueryModifier modifier = null)
+			{
+				if (modifier == null) { modifier = new QueryModifier(); }
+				modifier.AddColumnFilter(new ColumnFilter("ParentSystemClassID", "System.Int32", ParentSystemClassID.ToString()));
+				return App.Search(modifier);
+			}
 			public static PagedResult<Full> GetByResponsiblePersonID(Guid ResponsiblePersonID, QueryModifier modifier = null)
 			{
 				if (modifier == null) { modifier = new QueryModifier(); }

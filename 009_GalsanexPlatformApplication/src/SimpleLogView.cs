@@ -14,6 +14,10 @@ namespace Galsanex.Platform.Application
 	{
 		public class SimpleLogView : CrudViewBaseSimple<SimpleLog, SimpleLog.Full, SimpleLog.App, tw_SimpleLog, Guid>
 		{
+			/// <summary>The SimpleLog records of one system class: a tab of System Class's edit form.</summary>
+			public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+			    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.SimpleLog.App), "GetByParentSystemClassID"));
+
 			#region Main Screens
 			/// <summary>
 			/// Entries are loaded for a single parent through GetByParentID.

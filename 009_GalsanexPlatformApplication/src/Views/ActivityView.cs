@@ -18,6 +18,10 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class ActivityView : CrudViewBaseSimple<Activity,Activity.Full,Activity.App,Data.tw_Activity,Guid>
     {
+        /// <summary>The Activity records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Activity.App), "GetByParentSystemClassID"));
+
         #region Actionable Properties
 
         /// <summary>

@@ -13,6 +13,10 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class AddressJoinView
     {
+        /// <summary>The AddressJoin records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.AddressJoin.App), "GetByParentSystemClassID"));
+
         /// <summary>
         /// Primary key. Each new join gets a new Guid, and the field stays hidden and read-only.
         /// </summary>

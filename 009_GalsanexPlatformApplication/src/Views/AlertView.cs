@@ -13,6 +13,10 @@ namespace Galsanex.Platform.Application.Views
 
     public class AlertView : CrudViewBaseSimple<Alert, Alert.Full, Alert.App, Galsanex.Platform.Application.Data.tw_Alert, Guid>
     {
+        /// <summary>The Alert records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Alert.App), "GetByParentSystemClassID"));
+
         /// <summary>
         /// Loaded once for each view instance. SystemAlertTitle searches this list rather than
         /// querying per row.

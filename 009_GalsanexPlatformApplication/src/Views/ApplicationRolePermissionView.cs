@@ -25,6 +25,10 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class ApplicationRolePermissionView : CrudViewBaseSimple<ApplicationRolePermissionJoin, ApplicationRolePermission.Full, ApplicationRolePermission.App, ApplicationRolePermissionTable, System.Guid>
     {
+        /// <summary>The ApplicationRolePermission records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.ApplicationRolePermission.App), "GetByParentSystemClassID"));
+
 
         #region View Properties
 

@@ -14,6 +14,10 @@ namespace Galsanex.Platform.Application.Views
 
     public class ContactView : CrudViewBaseSimple<Contact, Contact.Full, Contact.App, Data.tw_Contact, Guid>
     {
+        /// <summary>The Contact records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Contact.App), "GetByParentSystemClassID"));
+
 
         #region New-for-person / portal
 

@@ -14,6 +14,10 @@ namespace Galsanex.Platform.Application.Views {
     using Galsanex.Common.Admin.Views;
     
     public partial class DocumentJoinView : CrudViewBaseSimple<DocumentJoin,DocumentJoin.Full,DocumentJoin.App,Data.tw_DocumentJoin,System.Guid> {
+        /// <summary>The DocumentJoin records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.DocumentJoin.App), "GetByParentSystemClassID"));
+
 
         [DataField]
         [Sortable]

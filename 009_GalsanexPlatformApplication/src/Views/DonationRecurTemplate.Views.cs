@@ -15,6 +15,10 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public partial class DonationRecurTemplateView : CrudViewBaseSimple<DonationRecurTemplate, DonationRecurTemplate.Full, DonationRecurTemplate.App, tw_DonationRecurTemplate, Guid>
     {
+        /// <summary>The DonationRecurTemplate records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.DonationRecurTemplate.App), "GetByParentSystemClassID"));
+
         #region Main Shapes
         #endregion
         #region Actions

@@ -10,6 +10,10 @@ namespace Galsanex.Platform.Application.Views
 
 	public partial class DonationView : CrudViewBaseSimple<Donation, Donation.Full, Donation.App, Data.tw_Donation, System.Guid>
 	{
+		/// <summary>The Donation records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Donation.App), "GetByParentSystemClassID"));
+
 		public partial class NiceView : NiceOpenJoinCrudViewBase<Donation, Donation.Full, Donation.App, Data.tw_Donation, System.Guid, Donation, Donation.Composite, System.Guid, NiceView>
         {
             /// <summary>

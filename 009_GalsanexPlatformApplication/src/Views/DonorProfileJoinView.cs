@@ -14,6 +14,10 @@ namespace Galsanex.Platform.Application.Views
 {
 	public partial class DonorProfileJoinView
 	{
+		/// <summary>The DonorProfileJoin records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.DonorProfileJoin.App), "GetByParentSystemClassID"));
+
 		/// <summary>
 		/// This is the join editor between a DonorProfileJoin and its DonorProfile, working on
 		/// DonorProfileJoin.Composite rows keyed by Guid.

@@ -14,6 +14,10 @@ namespace Galsanex.Platform.Application.Views {
 	/// a chosen parent.
 	/// </summary>
 	public class EmailAddressView : CrudViewBaseSimple<EmailAddress, EmailAddress.Full, EmailAddress.App, Galsanex.Platform.Application.Data.tw_EmailAddress, System.Guid> {
+		/// <summary>The EmailAddress records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.EmailAddress.App), "GetByParentSystemClassID"));
+
 		#region class EmailAddressView : Action & View Methods
 		/// <summary>
 		/// Accepts a selection of EmailAddress, Person or Company rows and hands it to

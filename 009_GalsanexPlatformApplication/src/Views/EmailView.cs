@@ -19,6 +19,10 @@ namespace Galsanex.Platform.Application.Views
         tw_Email,
         Guid>
     {
+        /// <summary>The Email records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Email.App), "GetByParentSystemClassID"));
+
         #region ChangeFor Session Calendar
         [DataField]
         [Searchable]

@@ -12,6 +12,10 @@ namespace Galsanex.Platform.Application.Views
 {
 	public partial class EvaluationMatrixJoinView : CrudViewBaseSimple<EvaluationMatrixJoin, EvaluationMatrixJoin.Full, EvaluationMatrixJoin.App, Data.tw_EvaluationMatrixJoin, Guid>
 	{
+		/// <summary>The EvaluationMatrixJoin records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.EvaluationMatrixJoin.App), "GetByParentSystemClassID"));
+
 		[DataField]
 		[NiceName("Matrix Active")]
 		[BoolDisplay("Active", "Inactive", "Unknown")]

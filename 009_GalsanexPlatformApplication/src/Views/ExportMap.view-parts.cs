@@ -13,6 +13,10 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class ExportMapView
     {
+		/// <summary>The ExportMap records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.ExportMap.App), "GetBySystemClassID"));
+
 		/// <summary>
 		/// Reduced wizard used by CreateForPortal: column picker and CSV export only.
 		/// </summary>

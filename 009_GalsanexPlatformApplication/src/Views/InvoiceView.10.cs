@@ -11,6 +11,10 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class InvoiceView
     {
+        /// <summary>The Invoice records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Invoice.App), "GetByOwnerSystemClassID"));
+
         /// <summary>
         /// This is a small form for changing only the invoice's display note. InvoiceID is loaded
         /// with the note even though only DisplayNote has an input field.

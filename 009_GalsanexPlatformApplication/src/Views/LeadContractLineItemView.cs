@@ -21,6 +21,10 @@ namespace Galsanex.Platform.Application.Views
 	public class LeadContractLineItemView : 
 		CrudViewBaseSimple<LeadContractLineItem, LeadContractLineItem.Full, LeadContractLineItem.App, tw_LeadContractLineItem, Guid>
 	{
+        /// <summary>The LeadContractLineItem records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.LeadContractLineItem.App), "GetByParentSystemClassID"));
+
         [DataField]
         public bool ShowExcludeFromTuitionSubtotal { get; set; }
 

@@ -18,6 +18,10 @@ namespace Galsanex.Platform.Application.Views
     [Serializable]
     public class MetaDataValueView : CrudViewBaseSimple<MetaDataValue, MetaDataValue.Full, MetaDataValue.App, tw_MetaDataValue, Guid>
     {
+        /// <summary>The MetaDataValue records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.MetaDataValue.App), "GetByParentSystemClassID"));
+
         /// <summary>The MetaDataValue.App methods this view's states invoke by name.</summary>
         enum DataMethod { GetForManaged, UpdateForManaged, GetByParentID }
 

@@ -14,6 +14,10 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class MultiPartFormRequestView
     {
+        /// <summary>The MultiPartFormRequest records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.MultiPartFormRequest.App), "GetByParentSystemClassID"));
+
         public class NiceView : NiceOpenJoinCrudViewBase
         <
             MultiPartFormRequest, // Concern

@@ -16,6 +16,10 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class MultiPartFormView : CrudViewBaseSimple<MultiPartForm, MultiPartForm.Full, MultiPartForm.App, Data.tw_MultiPartForm, Guid>
     {
+        /// <summary>The MultiPartForm records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.MultiPartForm.App), "GetBySystemClassID"));
+
         [DataField]
         public int MultiPartFormSystemClassID
         {

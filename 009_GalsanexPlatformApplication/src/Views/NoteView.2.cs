@@ -13,6 +13,10 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class NoteView : CrudViewBaseSimple<Note, Note.Full, Note.App, tw_Note, Guid>
     {
+        /// <summary>The Note records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Note.App), "GetByParentSystemClassID"));
+
         #region Fields defined in base Data_Note class
 
         #region NoteID (pk)

@@ -39,6 +39,10 @@ namespace Galsanex.Platform.Application.Views
 	/// <seealso cref="System.Guid" />
 	public class OccurrenceView : CrudViewBaseSimple<Occurrence, Occurrence.Full, Occurrence.App, tw_Occurrence, System.Guid>
 	{
+		/// <summary>The Occurrence records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Occurrence.App), "GetByParentSystemClassID"));
+
 		//------------------------------------------------------------------------------------
 		#region Extended Care
 

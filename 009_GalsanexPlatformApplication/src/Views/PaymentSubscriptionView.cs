@@ -16,6 +16,10 @@ namespace Galsanex.Platform.Application.Views {
 	// Scope: PaymentSubscription
 	public class PaymentSubscriptionView : CrudViewBaseSimple<Galsanex.Platform.Application.PaymentSubscription,Galsanex.Platform.Application.PaymentSubscription.Full,Galsanex.Platform.Application.PaymentSubscription.App,Galsanex.Platform.Application.Data.tw_PaymentSubscription,System.Guid>
 	{
+		/// <summary>The PaymentSubscription records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.PaymentSubscription.App), "GetByParentSystemClassID"));
+
 
 		[DataField]
 		[Sortable]

@@ -19,6 +19,10 @@ namespace Galsanex.Platform.Application.Views
 
     public class PaymentView : CrudViewBaseSimple<Payment, Payment.Full, Payment.App, tw_Payment, Guid>
     {
+        /// <summary>The Payment records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Payment.App), "GetByParentSystemClassID"));
+
         #region Transformed properties
 
         [NiceName("Unapplied Credit")]

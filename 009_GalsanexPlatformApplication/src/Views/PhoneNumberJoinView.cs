@@ -29,6 +29,10 @@ namespace Galsanex.Platform.Application.Views
       System.Guid
     >
   {
+    /// <summary>The PhoneNumberJoin records of one system class: a tab of System Class's edit form.</summary>
+    public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+        .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.PhoneNumberJoin.App), "GetByParentSystemClassID"));
+
     /// <summary>
     /// AllowNew lets the user type a number not yet in the list. ChangeNewForParentForm shows this
     /// field in place of the PhoneNumberID picker.

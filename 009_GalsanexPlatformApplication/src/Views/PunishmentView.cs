@@ -18,6 +18,10 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class PunishmentView : CrudViewBaseSimple<Punishment, Punishment.Full, Punishment.App, tw_Punishment, System.Guid>
     {
+    /// <summary>The Punishment records of one system class: a tab of System Class's edit form.</summary>
+    public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+        .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Punishment.App), "GetByParentSystemClassID"));
+
 
     [DataField]
     [NiceName("Truancy Description")]

@@ -19,6 +19,10 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class RecurrenceRuleView : CrudViewBaseSimple<RecurrenceRule, RecurrenceRule.Full, RecurrenceRule.App, tw_RecurrenceRule, Guid>
     {
+        /// <summary>The RecurrenceRule records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.RecurrenceRule.App), "GetByParentSystemClassID"));
+
         [DataField]
         public Guid? EventID
         {

@@ -17,6 +17,10 @@ namespace Galsanex.Platform.Application.Views
 		,Guid
 	>
 	 {
+		/// <summary>The TagJoin records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.TagJoin.App), "GetByParentSystemClassID"));
+
 		#region custom code
 		#region GlobalActions
 		/// <summary>

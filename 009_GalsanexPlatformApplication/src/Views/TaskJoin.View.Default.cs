@@ -12,6 +12,10 @@ namespace Galsanex.Platform.Application.Views
 {
     public partial class TaskJoinView : Galsanex.Common.Admin.Views.CrudViewBaseSimple<TaskJoin, TaskJoin.Full, TaskJoin.App, Galsanex.Platform.Application.Data.tw_TaskJoin, System.Guid>
     {
+        /// <summary>The TaskJoin records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.TaskJoin.App), "GetByParentSystemClassID"));
+
 		
         public virtual StateConfiguration ForTask
         {

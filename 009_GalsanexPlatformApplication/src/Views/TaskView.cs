@@ -20,6 +20,10 @@ namespace Galsanex.Platform.Application.Views
     /// </summary>
     public class TaskView : CrudViewBaseSimple<Task, Task.Full, Task.App, tw_Task, Guid>
     {
+        /// <summary>The Task records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Task.App), "GetByParentSystemClassID"));
+
         #region Data fields
         [DataField]
         [Sortable]

@@ -24,6 +24,10 @@ namespace Galsanex.Platform.Application.Views
 		Guid
 	>
 	{
+		/// <summary>The Template records of one system class: a tab of System Class's edit form.</summary>
+		public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+		    .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Template.App), "GetByTemplateSystemClassID"));
+
 		//@@TAKE_NOTE
 		//New properties added to views need to have special consideration taken when coding.
 		//For example, say you created a view several months ago and now come back to modify it.

@@ -13,6 +13,10 @@ namespace Galsanex.Platform.Application.Views
 {
     public class WorkflowStateView : CrudViewBaseSimple<WorkflowState, WorkflowState.Full, WorkflowState.App, tw_WorkflowState, Guid>
     {
+        /// <summary>The WorkflowState records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.WorkflowState.App), "GetByParentSystemClassID"));
+
         #region Base Trait
 
         [DataField]

@@ -93,6 +93,29 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void SystemClassTabsListTheirRecords()
+        {
+            // System Class's edit form: each tab asks its view for FORSYSTEMCLASS with the class's
+            // ID under the column the tab maps it to; the Person class (10) owns the admin's address join.
+            // (Left out: ContactView, whose forms ask Address for a system class the first rows lack, and
+            // EvaluationMatrixJoinView, whose forms need a current term.)
+            var tabs = new Dictionary<string, string> {
+                { "AlertView", "ParentSystemClassID" }, { "RecurrenceRuleView", "ParentSystemClassID" }, { "TagJoinView", "ParentSystemClassID" },
+                { "TaskJoinView", "ParentSystemClassID" }, { "ApplicationRolePermissionView", "ParentSystemClassID" }, { "PhoneNumberJoinView", "ParentSystemClassID" },
+                { "DonorProfileJoinView", "ParentSystemClassID" }, { "PunishmentView", "ParentSystemClassID" }, { "EmailView", "ParentSystemClassID" },
+                { "WorkflowStateView", "ParentSystemClassID" }, { "DocumentJoinView", "ParentSystemClassID" }, { "NoteView", "ParentSystemClassID" },
+                { "TemplateView", "TemplateSystemClassID" }, { "MultiPartFormRequestView", "ParentSystemClassID" },
+                { "ActivityView", "ParentSystemClassID" }, { "MetaDataValueView", "ParentSystemClassID" }, { "EmailAddressView", "ParentSystemClassID" },
+                { "SimpleLogView", "ParentSystemClassID" }, { "PaymentView", "ParentSystemClassID" },
+                { "OccurrenceView", "ParentSystemClassID" }, { "TaskView", "ParentSystemClassID" }, { "PaymentSubscriptionView", "ParentSystemClassID" },
+                { "DonationView", "ParentSystemClassID" }, { "DonationRecurTemplateView", "ParentSystemClassID" }, { "LeadContractLineItemView", "ParentSystemClassID" },
+                { "InvoiceView", "OwnerSystemClassID" }, { "ExportMapView", "SystemClassID" }, { "MultiPartFormView", "SystemClassID" } };
+            foreach (var tab in tabs)
+                Action(tab.Key, "FORSYSTEMCLASS", new Dictionary<string, object> { { tab.Value, 10 } }, new { Start = 0, Limit = 25 });
+            Assert.NotEmpty(Rows(Action("AddressJoinView", "FORSYSTEMCLASS", new { ParentSystemClassID = 10 }, new { Start = 0, Limit = 25 })));
+        }
+
+        [Fact]
         public void TheCommandsTabsAndLinksNameAnswer()
         {
             // An address's tab lists the donor profile that uses it as its override.
