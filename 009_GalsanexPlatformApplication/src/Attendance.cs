@@ -359,6 +359,16 @@ namespace Galsanex.Platform.Application
 			}
 	
 			/// <summary>
+			/// System Class's two attendance tabs: the records of the class as the thing attended
+			/// (ParentSystemClassID) or as the attendee (AttendeeParentSystemClassID), whichever
+			/// the tab sends.
+			/// </summary>
+			public static Galsanex.Common.Lib.PagedResult<Full> GetBySystemClass(int? ParentSystemClassID, int? AttendeeParentSystemClassID, Galsanex.Common.Lib.QueryModifier modifier = null)
+			{
+				return AttendeeParentSystemClassID.HasValue ? GetByAttendeeParentSystemClassID(AttendeeParentSystemClassID.Value, modifier) : GetByParentSystemClassID(ParentSystemClassID ?? 0, modifier);
+			}
+
+			/// <summary>
 			/// Returns a new Attendance created with a given AttendeeParentSystemClassID
 			/// </summary>
 			/// <param name="AttendeeParentSystemClassID"></param>

@@ -19,6 +19,10 @@ namespace Galsanex.Platform.Application.Views
     [DoNotCacheView]
     public class AttendanceView : CrudViewBaseSimple<Attendance, Attendance.Full, Attendance.App, Data.tw_Attendance, Guid>
     {
+        /// <summary>The Attendance records of one system class: a tab of System Class's edit form.</summary>
+        public StateConfiguration ForSystemClass => RunAdjustment(Grid).WithCommand("FORSYSTEMCLASS")
+            .WithMethod(MethodConfiguration.MethodInvoke(typeof(Galsanex.Platform.Application.Attendance.App), "GetBySystemClass"));
+
         // The class the nice views give their section headers.
         private const string NiceViewHeaderCss = "tw-nice-section-header";
         #region Model

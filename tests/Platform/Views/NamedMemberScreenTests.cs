@@ -112,6 +112,8 @@ namespace Galsanex.Tests.Platform.Views
                 { "InvoiceView", "OwnerSystemClassID" }, { "ExportMapView", "SystemClassID" }, { "MultiPartFormView", "SystemClassID" } };
             foreach (var tab in tabs)
                 Action(tab.Key, "FORSYSTEMCLASS", new Dictionary<string, object> { { tab.Value, 10 } }, new { Start = 0, Limit = 25 });
+            Action("AttendanceView", "FORSYSTEMCLASS", new { ParentSystemClassID = 10 }, new { Start = 0, Limit = 25 });
+            Action("AttendanceView", "FORSYSTEMCLASS", new { AttendeeParentSystemClassID = 10 }, new { Start = 0, Limit = 25 });
             Assert.NotEmpty(Rows(Action("AddressJoinView", "FORSYSTEMCLASS", new { ParentSystemClassID = 10 }, new { Start = 0, Limit = 25 })));
         }
 
