@@ -42,6 +42,8 @@ namespace Galsanex.Platform.Application.Views
             } 
         }
 
+        public ActionConfiguration Close => ActionLibrary.Close("Close", "Cancel");
+
         public LayoutConfiguration DevExpressViewer
         {
             get

@@ -329,6 +329,24 @@ namespace Galsanex.Platform.Application.Views
             }
         }
 
+        /// <summary>
+        /// Opens the workflow of the selected row of the Workflows list (its WorkflowID).
+        /// </summary>
+        public virtual ViewLinkConfiguration EditWorkflow
+        {
+            get
+            {
+                return new ViewLinkConfiguration
+                {
+                    ViewName = typeof(WorkflowView),
+                    Command = "EDIT",
+                    Label = LabelConfiguration.TextAndIcon("Edit Workflow", "tw-icon-edit"),
+                    Launch = LaunchConfiguration.Window,
+                    Selection = SelectionConfiguration.RequiredAndEnableOn(),
+                };
+            }
+        }
+
         public virtual ViewLinkConfiguration NewTaskTemplateForWorkflow
         {
             get
