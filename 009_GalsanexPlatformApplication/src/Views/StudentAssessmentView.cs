@@ -336,6 +336,21 @@ namespace Galsanex.Platform.Application.Views
             }
         }
 
+        /// <summary>
+        /// A registration's assessments opened from its assessment-period row ("Assessments and
+        /// Evaluations"), as EditInIFrameForRegistration opens them.
+        /// </summary>
+        public StateConfiguration EditInIFrame
+        {
+            get
+            {
+                var conf = EditInIFrameForRegistration;
+                conf.Command = "EDITINIFRAME";
+                conf.LayoutCommand = "EDITFORMINIFRAME";
+                return conf;
+            }
+        }
+
         public StateConfiguration EditForRegistration
         {
             get
@@ -1526,6 +1541,15 @@ namespace Galsanex.Platform.Application.Views
                         IFrameConfiguration.SimpleWithTicket("/GalsanexFrameworkPage.ashx?viewname=Galsanex.Platform.Application.Views.StudentAssessmentView,%20Galsanex.Platform.Application&state=EDITFORREGISTRATION&framework=jquery")
                     }
                 };
+            }
+        }
+        public LayoutConfiguration EditFormInIFrame
+        {
+            get
+            {
+                var conf = EditFormInIFrameForRegistration;
+                conf.LayoutCommand = "EDITFORMINIFRAME";
+                return conf;
             }
         }
         public LayoutConfiguration EditFormForRegistration

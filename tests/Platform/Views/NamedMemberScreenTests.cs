@@ -132,6 +132,8 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Empty(Rows(Action("DonorProfileView", "FORPHONENUMBER", new { OverridePhoneNumberID = Guid.NewGuid() }, new { Start = 0, Limit = 25 })));
             Assert.Empty(Rows(Action("FeedbackProviderView", "FORFEEDBACKRECEIVER", new { FeedbackReceiverID = Guid.NewGuid() }, new { Start = 0, Limit = 25 })));
             Assert.Empty(Rows(Action("AttendanceView", "TRUANCYFORATTENDEE", new { AttendeeID = Guid.NewGuid(), IsCleared = false }, new { Start = 0, Limit = 25 })));
+            var registration = Guid.NewGuid().ToString();
+            Assert.Equal(registration, Rows(Action("StudentAssessmentView", "EDITINIFRAME", new { RegistrationID = registration })).Single()["RegistrationID"]);
             // The gradebook's Switch to Entry View shows its course's grades, as ByCourse does.
             Assert.Contains("The course is not setup for grading yet!", Answer("GradingView", "BYGRADEBOOK", new { CourseID = Guid.NewGuid() }));
         }
