@@ -307,6 +307,7 @@ namespace Galsanex.Platform.Application.Views
 
             [Common.Admin.Views.DataField()]
             [Common.Admin.Views.NiceName("Admit to Program")]
+            [Common.Admin.Views.PicklistField(PicklistName = typeof(Program.ProgramPickList), Mode = Common.Admin.Views.PicklistMode.Required)]
             public Guid? AdmittedProgramID { get; set; }
 
             /// <summary>
