@@ -286,13 +286,14 @@ namespace Galsanex.Platform.Application.Views
                     var customRole2FilterID = p.GetValueOr<Guid?>("CustomRole2FilterID", null);
                     var customRole3FilterID = p.GetValueOr<Guid?>("CustomRole3FilterID", null);
 
-                    var timeZone = p.GetValueOr("TimeZone", TimeZoneInfo.Local.Id);
+                    var timeZone = p.GetValueOr<string>("TimeZone", null) ?? TimeZoneInfo.Local.Id;
                     var allowAssessmentOverride =  p.GetValueOr("AllowAssessmentOverride", true);
                     // FindSystemTimeZoneById throws TimeZoneNotFoundException when the id is not
                     // known on this machine. Because this runs before any SetValue below, an
                     // unknown id stops the save before any setting in this method has been
                     // written. The default is the server's own local zone id, so a request without
-                    // TimeZone stores the server's zone.
+                    // TimeZone, or with none chosen (the list may not hold the server's zone), stores
+                    // the server's zone.
                     var @default = TimeZoneInfo.FindSystemTimeZoneById(timeZone);
                     var useNicknameInsteadOfFirstname =  p.GetValueOr("UseNicknameInsteadOfFirstnameInPortalSchoolDirectory", false);
                     var showEmployeeDateOfBirth = p.GetValueOr("ShowEmployeeDateOfBirth", false);
