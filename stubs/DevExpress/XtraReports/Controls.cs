@@ -51,7 +51,9 @@ namespace DevExpress.XtraReports.UI
 
         public PaddingInfo Padding { get; set; }
         public TextAlignment TextAlignment { get; set; }
-        public Font Font { get; set; }
+        Font font;
+        /// <summary>The control's own font, else its parent's; a report's own is Times New Roman 9.75.</summary>
+        public Font Font { get { return font ?? (Parent != null ? Parent.Font : new Font("Times New Roman", 9.75f)); } set { font = value; } }
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
         public Color BorderColor { get; set; }
