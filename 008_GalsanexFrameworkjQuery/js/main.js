@@ -161,6 +161,9 @@ $tw.invoke = function (inst, name) {
         params.Confirmed = true;
     }
     if (a.IncludeQueryStringAsPropertyName) params[a.IncludeQueryStringAsPropertyName] = $tw.query();
+    /* SelectAllAs: every row of the form's list, each with its own values (of a grid, its rows), goes as that list. */
+    if (a.Selection && a.Selection.SelectAllAs) params[a.Selection.SelectAllAs] = isGrid ? $.map(inst.data || [], function (r) { return $tw.gather({ record: r, el: $() }); }) :
+        inst.el.find('.tw-list-item').map(function () { return $tw.gather($(this).data('tw-inst')); }).get();
     var files = inst.el.find('input[type=file][data-prop]').map(function () { return this.files && this.files[0] ? { name: $(this).attr('data-prop'), file: this.files[0] } : null; }).get();
     inst = inst.owner || inst;
     /* A file the server answers with (IsFileDownload) is the browser's to save. */

@@ -66,7 +66,9 @@ $tw.actionButton = function (inst, name, label) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return null;
     var l = label && (label.Text || label.HtmlOverride) ? label : a.Label || {};
-    var b = $tw.tpl('field', 'button', { Text: $tw.fill(l.HtmlOverride || l.Text || $tw.escape(l.QuickTip || name), inst.record), IconClass: l.IconClass || '', Name: name });
+    /* An icon-only label (an icon and no text) is drawn as its icon, its QuickTip as the button's title. */
+    var b = $tw.tpl('field', 'button', { Text: $tw.fill(l.HtmlOverride || l.Text || (l.IconClass ? '' : $tw.escape(l.QuickTip || name)), inst.record), IconClass: l.IconClass || '', Name: name });
+    if (l.QuickTip) b.attr('title', l.QuickTip);
     return b.on('click', function () { $tw.invoke(inst, name); });
 };
 
@@ -121,7 +123,14 @@ $tw.react = function (inst, name) {
         }
     });
     $.each((name && inst.layout.Reactions) || [], function (i, r) {
-        if (!r.ReactionMethod || !r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
+        if (!r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
+        /* A local result: the values the view gives for the field's new value, set at once (each one changed reacts in turn). */
+        $.each(r.LocalResult || [], function (j, lr) {
+            $.each((lr.PropertyName === name && (lr.Result || {})[String(values[name]).toLowerCase()]) || {}, function (k, v) {
+                if (String(inst.record[k]) !== String(v)) { inst.record[k] = v; $tw.react(inst, k); }
+            });
+        });
+        if (!r.ReactionMethod) return;
         $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, form).then(function (res) {
             var changed = [];
             $.each((res.List || [])[0] || {}, function (k, v) {
@@ -255,7 +264,13 @@ $tw.renderField = function (inst, item) {
         case 'template':
             var t = item.UseDataAsTemplate ? inst.record[item.Template] :
                 inst.view.Templates && inst.view.Templates[item.Template] != null ? inst.view.Templates[item.Template] : item.Template;
-            return $tw.tpl('field', 'template', { Html: $tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) });
+            var tf = $tw.tpl('field', 'template', { Html: $tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) });
+            /* A QuickSet: a click sets its property to its value, as a changed field would. */
+            if (item.QuickSet && item.QuickSet.PropertyName) tf.css('cursor', 'pointer').on('click', function () {
+                inst.record[item.QuickSet.PropertyName] = item.QuickSet.Value;
+                $tw.react(inst, item.QuickSet.PropertyName);
+            });
+            return tf;
         case 'label':
             return $tw.tpl('field', 'label', ctx);
         case 'checkbox':
@@ -304,7 +319,8 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     var conf = (inst.view.Picklists || {})[p.PicklistName] || p;
     function fill(items) {
         sel.empty().append('<option value=""></option>');
-        $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(x.Text)); });
+        /* An option's text given as HTML (a coloured status) is shown as the text it holds. */
+        $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
         if (value != null) sel.val(String(value));
     }
     /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */
@@ -396,7 +412,7 @@ $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>');
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: null });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [] });
         part.data('tw-inst', sub);
         $tw.renderItems(sub, item.Items || [], part);
     });

@@ -1,0 +1,41 @@
+/* Daily Attendance's Arrival/Departure choices (issue 34): a status's QuickSet click shows the next one and its
+   LocalResult's values, Save Attendance sends every row (SelectAllAs); pick list options given as HTML; icon-only buttons. */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+const settle = () => new Promise(r => setTimeout(r, 100));
+const status = (id, next, text) => ({ Type: 'field', FieldType: 'template', Template: text, QuickSet: { PropertyName: 'StatusID', Value: next }, DataAwareness: { PropertyName: 'StatusID', Value: id, Type: 'show' } });
+
+test('a status click shows the next status, its local result shows the time, and Save Attendance sends the rows', async () => {
+    const view = { DataFields: {}, States: { L: { Command: 'LIST', LayoutCommand: 'F' } },
+        Actions: { SaveAttendance: { ActionType: 'action', Command: 'SAVE', Label: { Text: 'Save' }, Selection: { SelectAllAs: 'Attendances' } } },
+        Layouts: { F: { LayoutCommand: 'F', TopToolbar: [{ Type: 'button', PropertyName: 'SaveAttendance' }],
+            Reactions: [{ Trigger: { PropertyNames: ['StatusID'] }, LocalResult: [{ PropertyName: 'StatusID', Result: { s2: { ShowTime: 'True' } } }] }],
+            Items: [{ Type: 'list', Items: [status('s1', 's2', 'Present'), status('s2', 's1', 'Tardy'),
+                { Type: 'field', FieldType: 'timefield', PropertyName: 'Time', DataAwareness: { PropertyName: 'ShowTime', Value: 'true', Type: 'show' } }] }] } } };
+    const c = load(f => f.view ? view : { List: JSON.parse(f.action).Command === 'LIST' ? [{ AttendanceID: 'a1', StatusID: 's1' }, { AttendanceID: 'a2', StatusID: 's1' }] : [] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    await c.$tw.launch(el, 'A', 'LIST', {});
+    const row = el.find('.tw-list-item').first(), shown = () => row.find('.tw-template, .tw-field').filter(function () { return this.style.display !== 'none'; }).text();
+    assert.strictEqual(shown(), 'Present');
+    row.find('.tw-template').first().click(); await settle();
+    assert.strictEqual(shown(), 'TardyTime');
+    el.find('[data-action=SaveAttendance]').click(); await settle();
+    const sent = JSON.parse(c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'SAVE')[0].parameters).Attendances;
+    assert.deepStrictEqual(sent.map(a => a.StatusID), ['s2', 's1']);
+});
+
+test('a pick list option given as HTML shows its text; an icon-only button shows its icon and QuickTip, not its name', async () => {
+    const view = { DataFields: { StatusID: { Attributes: { PicklistField: { PicklistName: 'P' } } } }, States: { E: { Command: 'EDIT', LayoutCommand: 'F' } },
+        Actions: { NewForParent: { ActionType: 'action', Command: 'N', Label: { Text: '', IconClass: 'tw-icon-addnew' } },
+            Remove: { ActionType: 'action', Command: 'R', Label: { IconClass: 'tw-icon-delete', QuickTip: 'Remove' } } },
+        Layouts: { F: { LayoutCommand: 'F', TopToolbar: [{ Type: 'button', PropertyName: 'NewForParent' }, { Type: 'button', PropertyName: 'Remove' }],
+            Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'StatusID' }] } } };
+    const c = load(f => f.view ? view : f.picklist ? { List: [{ Text: '<div style="color:#2a7">Present</div>', Value: 's1' }] } : { List: [{ StatusID: 's1' }] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    await c.$tw.launch(el, 'A', 'EDIT', {}); await settle();
+    assert.strictEqual(el.find('select option:selected').text(), 'Present');
+    assert.strictEqual(el.find('.tw-button').map(function () { return c.$(this).text() + '|' + c.$(this).find('i').attr('class') + '|' + (this.title || ''); }).get().join(' '),
+        '|tw-icon-addnew| |tw-icon-delete|Remove');
+});
