@@ -291,6 +291,31 @@ $tw.renderField = function (inst, item) {
                 box.append($('<label></label>').append(r, ' ', $('<span></span>').html(x.Text)));
             });
             return rg;
+        case 'checkboxgroup':
+            var cg = $tw.tpl('field', 'checkboxgroup', ctx), keep = cg.find('[data-prop]'), ticked = {};
+            try { ticked = typeof value === 'string' ? JSON.parse(value || '{}') : value || {}; } catch (e) { }
+            function tick(items) {
+                $.each(items || [], function (i, x) {
+                    var c = $('<input type="checkbox" />').attr('value', x.Value).prop('checked', String(x.Value) in ticked).on('change', function () {
+                        var o = {};
+                        cg.find('.tw-checks :checked').each(function () { o[this.value] = true; });
+                        keep.val(JSON.stringify(o)).trigger('change');
+                    });
+                    cg.find('.tw-checks').append($('<label></label>').append(c, ' ', $('<span></span>').html(x.Text)));
+                });
+            }
+            /* The choices: the record's list that GetItemsFromPropertyName names, or the pick list PicklistName names. */
+            if (item.GetItemsFromPropertyName) tick($.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
+                return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
+            }));
+            else if (item.PicklistName) $tw.getPicklist(item.PicklistName, inst.params).then(tick);
+            return cg;
+        case 'colorpicker':
+            /* #abc is #aabbcc to the swatch; picking a colour writes its text. */
+            ctx.Swatch = /^#[0-9a-f]{3}$/i.test(value) ? value.replace(/[0-9a-f]/gi, '$&$&') : /^#[0-9a-f]{6}$/i.test(value) ? value : '#999999';
+            var cp = $tw.tpl('field', 'colorpicker', ctx);
+            cp.find('.tw-color').on('input change', function () { cp.find('[data-prop]').val(this.value).trigger('change'); });
+            return cp;
         case 'picklist': case 'select':
             return $tw.renderPicklist(inst, item, field, ctx, value);
         case 'captcha':

@@ -1,5 +1,5 @@
-/* Daily Attendance's Arrival/Departure choices (issue 34): a status's QuickSet click shows the next one and its
-   LocalResult's values, Save Attendance sends every row (SelectAllAs); pick list options given as HTML; icon-only buttons. */
+/* Drawn as the views configure them (issue 34): Daily Attendance's Arrival/Departure choices (a status's QuickSet click shows the next one and its
+   LocalResult's values, Save Attendance sends every row: SelectAllAs), pick list options given as HTML, icon-only buttons, check-box groups, colour pickers. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -38,4 +38,20 @@ test('a pick list option given as HTML shows its text; an icon-only button shows
     assert.strictEqual(el.find('select option:selected').text(), 'Present');
     assert.strictEqual(el.find('.tw-button').map(function () { return c.$(this).text() + '|' + c.$(this).find('i').attr('class') + '|' + (this.title || ''); }).get().join(' '),
         '|tw-icon-addnew| |tw-icon-delete|Remove');
+});
+
+test('a check-box group ticks the record\'s choices and sends the ticked ones as a JSON object; a colour picker writes the colour picked', async () => {
+    const view = { DataFields: {}, States: { E: { Command: 'EDIT', LayoutCommand: 'F' } }, Actions: { Save: { ActionType: 'action', Command: 'SAVE' } },
+        Layouts: { F: { LayoutCommand: 'F', TopToolbar: [{ Type: 'button', PropertyName: 'Save' }], Items: [{ Type: 'field', FieldType: 'colorpicker', PropertyName: 'Color' },
+            { Type: 'field', FieldType: 'checkboxgroup', PropertyName: 'IncludeCalendars', GetItemsFromPropertyName: 'Calendars', GetItemsTextPropertyName: 'Title', GetItemsValuePropertyName: 'CalendarID' }] } } };
+    const c = load(f => f.view ? view : { List: [{ Color: '#2a7', IncludeCalendars: '{"c1":"1"}', Calendars: [{ Title: 'School', CalendarID: 'c1' }, { Title: 'Sports', CalendarID: 'c2' }] }] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    await c.$tw.launch(el, 'A', 'EDIT', {});
+    assert.strictEqual(el.find('.tw-color').val(), '#22aa77');
+    assert.strictEqual(el.find('.tw-checks :checked').parent().text(), ' School');
+    el.find('.tw-checks input').eq(1).prop('checked', true).trigger('change');
+    el.find('.tw-color').val('#cc3300').trigger('input');
+    el.find('[data-action=Save]').click(); await settle();
+    const sent = JSON.parse(c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'SAVE')[0].parameters);
+    assert.strictEqual(sent.IncludeCalendars + ' ' + sent.Color, '{"c1":true,"c2":true} #cc3300');
 });
