@@ -363,10 +363,9 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         });
     }
     if (conf.Items && conf.Items.length) fill(conf.Items);
-    else if (p.PicklistName) {
-        load();
-        if (dyn) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
-    }
+    else if (p.PicklistName) load();
+    /* (its first items may come with the view, as Families > New's Responsible Person's "Select a Lead" does) */
+    if (dyn && p.PicklistName) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
     return el;
 };
 

@@ -55,3 +55,14 @@ test('a check-box group ticks the record\'s choices and sends the ticked ones as
     const sent = JSON.parse(c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'SAVE')[0].parameters);
     assert.strictEqual(sent.IncludeCalendars + ' ' + sent.Color, '{"c1":true,"c2":true} #cc3300');
 });
+
+test('a dynamic pick list whose first items come with the view is asked again when its field changes (Families > New\'s Responsible Person)', async () => {
+    const view = { DataFields: { LeadID: { Attributes: { PicklistField: { PicklistName: 'Leads' } } }, PersonID: { Attributes: { PicklistField: { PicklistName: 'People', DynamicPropertyName: 'LeadID' } } } },
+        Picklists: { People: { Items: [{ Text: 'Select a Lead', Value: null }] } }, States: { N: { Command: 'NEW', LayoutCommand: 'F' } },
+        Layouts: { F: { LayoutCommand: 'F', Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'LeadID' }, { Type: 'field', FieldType: 'auto', PropertyName: 'PersonID' }] } } };
+    const c = load(f => f.view ? view : f.picklist ? { List: JSON.parse(f.picklist).Type === 'Leads' ? [{ Text: 'Noah Rivera', Value: 'l1' }] : JSON.parse(f.picklist).Parameters.LeadID === 'l1' ? [{ Text: 'Elena Rivera', Value: 'p1' }] : [] } : { List: [{}] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    await c.$tw.launch(el, 'A', 'NEW', {}); await settle();
+    el.find('[data-prop=LeadID]').val('l1').trigger('change'); await settle();
+    assert.strictEqual(el.find('[data-prop=PersonID] option').last().text(), 'Elena Rivera');
+});
