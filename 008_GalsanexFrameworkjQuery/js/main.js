@@ -122,6 +122,11 @@ $tw.gather = function (inst) {
                 return v;
             }) : $tw.gather(sub);
     });
+    /* A list of the record's (PropertyName) goes on as the list of its rows, each with its own values. */
+    inst.el.find('.tw-list[data-list]').each(function () {
+        var l = $(this);
+        if (l.parent().closest('.tw-view-root')[0] === inst.el[0]) values[l.attr('data-list')] = l.children('.tw-list-item').map(function () { return $tw.gather($(this).data('tw-inst')); }).get();
+    });
     return values;
 };
 
@@ -161,9 +166,11 @@ $tw.invoke = function (inst, name) {
         params.Confirmed = true;
     }
     if (a.IncludeQueryStringAsPropertyName) params[a.IncludeQueryStringAsPropertyName] = $tw.query();
+    /* ForceToList: a property gathered as one form (a subview not drawn as rows) goes as a list of it. */
+    $.each(a.ForceToList || [], function (i, k) { if (params[k] != null && !$.isArray(params[k])) params[k] = [params[k]]; });
     /* SelectAllAs: every row of the form's list, each with its own values (of a grid, its rows), goes as that list. */
     if (a.Selection && a.Selection.SelectAllAs) params[a.Selection.SelectAllAs] = isGrid ? $.map(inst.data || [], function (r) { return $tw.gather({ record: r, el: $() }); }) :
-        inst.el.find('.tw-list-item').map(function () { return $tw.gather($(this).data('tw-inst')); }).get();
+        inst.el.find('.tw-list-item').filter(function () { return $(this).parent().closest('.tw-view-root')[0] === inst.el[0]; }).map(function () { return $tw.gather($(this).data('tw-inst')); }).get();
     var files = inst.el.find('input[type=file][data-prop]').map(function () { return this.files && this.files[0] ? { name: $(this).attr('data-prop'), file: this.files[0] } : null; }).get();
     inst = inst.owner || inst;
     /* A file the server answers with (IsFileDownload) is the browser's to save. */

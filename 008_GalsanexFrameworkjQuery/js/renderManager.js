@@ -79,6 +79,9 @@ $tw.isShown = function (inst, item, values) {
     var da = item.DataAwareness;
     if (!da || !da.PropertyName || (da.Type !== 'show' && da.Type !== 'hide')) return true;
     var v = (values || inst.record)[da.PropertyName];
+    /* A list row that lacks the property takes it from its form: the form's record, else the view's parameters
+       (Quick Assessment's rows show the grade field of the course's AssessmentEntryType). */
+    if (v === undefined && inst.owner) v = $.extend({}, inst.owner.params, inst.owner.record)[da.PropertyName];
     v = $.inArray(String(v == null || v === '' ? null : v).toLowerCase(), String(da.Value == null ? null : da.Value).toLowerCase().split('||')) >= 0;
     return (da.Type === 'hide') ? !v : v;
 };
@@ -433,7 +436,7 @@ $tw.renderGrid = function (inst, item) {
 /* A list: its items once a row (the view's rows, or the record's list that PropertyName names); each
    row is a form of its own, so a button in it runs with that row's values and reloads the view. */
 $tw.renderList = function (inst, item) {
-    var el = $('<div class="tw-list"></div>');
+    var el = $('<div class="tw-list"></div>').attr('data-list', item.PropertyName || null);
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
         var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [] });

@@ -1,5 +1,6 @@
 /* Drawn as the views configure them (issue 34): Daily Attendance's Arrival/Departure choices (a status's QuickSet click shows the next one and its
-   LocalResult's values, Save Attendance sends every row: SelectAllAs), pick list options given as HTML, icon-only buttons, check-box groups, colour pickers. */
+   LocalResult's values, Save Attendance sends every row: SelectAllAs), pick list options given as HTML, icon-only buttons, check-box groups, colour pickers,
+   a dynamic pick list asked again (Families > New), Quick Assessment's grade fields and its rows sent (nested lists, ForceToList). */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -65,4 +66,20 @@ test('a dynamic pick list whose first items come with the view is asked again wh
     await c.$tw.launch(el, 'A', 'NEW', {}); await settle();
     el.find('[data-prop=LeadID]').val('l1').trigger('change'); await settle();
     assert.strictEqual(el.find('[data-prop=PersonID] option').last().text(), 'Elena Rivera');
+});
+
+test('Quick Assessment: a row shows the grade field of the form\'s AssessmentEntryType and Save Assessments sends each period with its rows', async () => {
+    const grade = (name, type) => ({ Type: 'field', FieldType: 'numberfield', PropertyName: name, DataAwareness: { PropertyName: 'AssessmentEntryType', Value: type, Type: 'show' } });
+    const view = { DataFields: {}, States: { Q: { Command: 'QUICKASSESSMENT', LayoutCommand: 'F' } },
+        Actions: { Save: { ActionType: 'action', Command: 'SAVE', Selection: { SelectAllAs: 'Assessments' }, ForceToList: ['Blocks'] } },
+        Layouts: { F: { LayoutCommand: 'F', TopToolbar: [{ Type: 'button', PropertyName: 'Save' }],
+            Items: [{ Type: 'list', Items: [{ Type: 'list', PropertyName: 'QuickAssessments', Items: [grade('AssessmentID', 'LetterGrade'), grade('PercentageEntered', 'Percentage')] }] }] } } };
+    const c = load(f => f.view ? view : { List: JSON.parse(f.action).Command === 'SAVE' ? [] : [{ PeriodID: 'ap1', QuickAssessments: [{ RegistrationID: 'r1' }] }] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    await c.$tw.launch(el, 'C', 'QUICKASSESSMENT', { AssessmentEntryType: 'Percentage', Blocks: { Include: false } });
+    assert.strictEqual(el.find('[data-prop]').filter(function () { return this.parentNode.style.display !== 'none'; }).attr('data-prop'), 'PercentageEntered');
+    el.find('[data-prop=PercentageEntered]').val('91.5');
+    el.find('[data-action=Save]').click(); await settle();
+    const sent = JSON.parse(c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'SAVE')[0].parameters);
+    assert.strictEqual(JSON.stringify([sent.Assessments.map(a => [a.PeriodID, a.QuickAssessments.map(q => q.RegistrationID + ' ' + q.PercentageEntered)]), sent.Blocks]), '[[["ap1",["r1 91.5"]]],[{"Include":false}]]');
 });
