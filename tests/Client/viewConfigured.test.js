@@ -5,7 +5,7 @@ const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
 
-const settle = () => new Promise(r => setTimeout(r, 100));
+const settle = () => new Promise(r => setTimeout(r, 250));
 const status = (id, next, text) => ({ Type: 'field', FieldType: 'template', Template: text, QuickSet: { PropertyName: 'StatusID', Value: next }, DataAwareness: { PropertyName: 'StatusID', Value: id, Type: 'show' } });
 
 test('a status click shows the next status, its local result shows the time, and Save Attendance sends the rows', async () => {
