@@ -66,7 +66,9 @@ $tw.actionButton = function (inst, name, label) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return null;
     var l = label && (label.Text || label.HtmlOverride) ? label : a.Label || {};
-    var b = $tw.tpl('field', 'button', { Text: $tw.fill(l.HtmlOverride || l.Text || $tw.escape(l.QuickTip || name), inst.record), IconClass: l.IconClass || '', Name: name });
+    /* An icon-only label (an icon and no text) is drawn as its icon, its QuickTip as the button's title. */
+    var b = $tw.tpl('field', 'button', { Text: $tw.fill(l.HtmlOverride || l.Text || (l.IconClass ? '' : $tw.escape(l.QuickTip || name)), inst.record), IconClass: l.IconClass || '', Name: name });
+    if (l.QuickTip) b.attr('title', l.QuickTip);
     return b.on('click', function () { $tw.invoke(inst, name); });
 };
 
@@ -77,6 +79,9 @@ $tw.isShown = function (inst, item, values) {
     var da = item.DataAwareness;
     if (!da || !da.PropertyName || (da.Type !== 'show' && da.Type !== 'hide')) return true;
     var v = (values || inst.record)[da.PropertyName];
+    /* A list row that lacks the property takes it from its form: the form's record, else the view's parameters
+       (Quick Assessment's rows show the grade field of the course's AssessmentEntryType). */
+    if (v === undefined && inst.owner) v = $.extend({}, inst.owner.params, inst.owner.record)[da.PropertyName];
     v = $.inArray(String(v == null || v === '' ? null : v).toLowerCase(), String(da.Value == null ? null : da.Value).toLowerCase().split('||')) >= 0;
     return (da.Type === 'hide') ? !v : v;
 };
@@ -121,7 +126,14 @@ $tw.react = function (inst, name) {
         }
     });
     $.each((name && inst.layout.Reactions) || [], function (i, r) {
-        if (!r.ReactionMethod || !r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
+        if (!r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
+        /* A local result: the values the view gives for the field's new value, set at once (each one changed reacts in turn). */
+        $.each(r.LocalResult || [], function (j, lr) {
+            $.each((lr.PropertyName === name && (lr.Result || {})[String(values[name]).toLowerCase()]) || {}, function (k, v) {
+                if (String(inst.record[k]) !== String(v)) { inst.record[k] = v; $tw.react(inst, k); }
+            });
+        });
+        if (!r.ReactionMethod) return;
         $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, form).then(function (res) {
             var changed = [];
             $.each((res.List || [])[0] || {}, function (k, v) {
@@ -255,7 +267,13 @@ $tw.renderField = function (inst, item) {
         case 'template':
             var t = item.UseDataAsTemplate ? inst.record[item.Template] :
                 inst.view.Templates && inst.view.Templates[item.Template] != null ? inst.view.Templates[item.Template] : item.Template;
-            return $tw.tpl('field', 'template', { Html: $tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) });
+            var tf = $tw.tpl('field', 'template', { Html: $tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) });
+            /* A QuickSet: a click sets its property to its value, as a changed field would. */
+            if (item.QuickSet && item.QuickSet.PropertyName) tf.css('cursor', 'pointer').on('click', function () {
+                inst.record[item.QuickSet.PropertyName] = item.QuickSet.Value;
+                $tw.react(inst, item.QuickSet.PropertyName);
+            });
+            return tf;
         case 'label':
             return $tw.tpl('field', 'label', ctx);
         case 'checkbox':
@@ -276,6 +294,31 @@ $tw.renderField = function (inst, item) {
                 box.append($('<label></label>').append(r, ' ', $('<span></span>').html(x.Text)));
             });
             return rg;
+        case 'checkboxgroup':
+            var cg = $tw.tpl('field', 'checkboxgroup', ctx), keep = cg.find('[data-prop]'), ticked = {};
+            try { ticked = typeof value === 'string' ? JSON.parse(value || '{}') : value || {}; } catch (e) { }
+            function tick(items) {
+                $.each(items || [], function (i, x) {
+                    var c = $('<input type="checkbox" />').attr('value', x.Value).prop('checked', String(x.Value) in ticked).on('change', function () {
+                        var o = {};
+                        cg.find('.tw-checks :checked').each(function () { o[this.value] = true; });
+                        keep.val(JSON.stringify(o)).trigger('change');
+                    });
+                    cg.find('.tw-checks').append($('<label></label>').append(c, ' ', $('<span></span>').html(x.Text)));
+                });
+            }
+            /* The choices: the record's list that GetItemsFromPropertyName names, or the pick list PicklistName names. */
+            if (item.GetItemsFromPropertyName) tick($.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
+                return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
+            }));
+            else if (item.PicklistName) $tw.getPicklist(item.PicklistName, inst.params).then(tick);
+            return cg;
+        case 'colorpicker':
+            /* #abc is #aabbcc to the swatch; picking a colour writes its text. */
+            ctx.Swatch = /^#[0-9a-f]{3}$/i.test(value) ? value.replace(/[0-9a-f]/gi, '$&$&') : /^#[0-9a-f]{6}$/i.test(value) ? value : '#999999';
+            var cp = $tw.tpl('field', 'colorpicker', ctx);
+            cp.find('.tw-color').on('input change', function () { cp.find('[data-prop]').val(this.value).trigger('change'); });
+            return cp;
         case 'picklist': case 'select':
             return $tw.renderPicklist(inst, item, field, ctx, value);
         case 'captcha':
@@ -304,7 +347,8 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     var conf = (inst.view.Picklists || {})[p.PicklistName] || p;
     function fill(items) {
         sel.empty().append('<option value=""></option>');
-        $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(x.Text)); });
+        /* An option's text given as HTML (a coloured status) is shown as the text it holds. */
+        $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
         if (value != null) sel.val(String(value));
     }
     /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */
@@ -322,10 +366,9 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         });
     }
     if (conf.Items && conf.Items.length) fill(conf.Items);
-    else if (p.PicklistName) {
-        load();
-        if (dyn) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
-    }
+    else if (p.PicklistName) load();
+    /* (its first items may come with the view, as Families > New's Responsible Person's "Select a Lead" does) */
+    if (dyn && p.PicklistName) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
     return el;
 };
 
@@ -393,10 +436,10 @@ $tw.renderGrid = function (inst, item) {
 /* A list: its items once a row (the view's rows, or the record's list that PropertyName names); each
    row is a form of its own, so a button in it runs with that row's values and reloads the view. */
 $tw.renderList = function (inst, item) {
-    var el = $('<div class="tw-list"></div>');
+    var el = $('<div class="tw-list"></div>').attr('data-list', item.PropertyName || null);
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: null });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [] });
         part.data('tw-inst', sub);
         $tw.renderItems(sub, item.Items || [], part);
     });
