@@ -170,6 +170,13 @@ namespace Galsanex.Tests.Platform.Forms
         }
 
         [Fact]
+        public void FirstRowsNotificationAccountSavesFromItsScreen()
+        {
+            // Email Accounts' Save and Close checks the from address (the admin's join to the account is made there).
+            Saved(() => EmailAccount.App.Update(EmailAccount.App.Get(new Guid("a5b0c1d2-0000-4000-8000-000000000501"))));
+        }
+
+        [Fact]
         public void ResetSuccessPageGivesItsLinkUnderTheNameTheFormReads()
         {
             // RESETPASSWORDSUCCESSFORM's template reads {{AdminLink}}.

@@ -10,7 +10,7 @@
 -- tw_Setting row as ClientSettingBase makes it. Batches are separated by GO.
 
 INSERT INTO [dbo].[tw_EmailAccount] ([EmailAccountID], [Title], [OutgoingType], [OutgoingMailServer], [OutgoingUseSSL], [OutgoingPort], [IncomingType], [IncomingMailServer], [IncomingUseSSL], [IncomingPort], [Username], [Password], [FromEmailAddress], [DisplayName], [MaxRecipients], [BccOnSend], [Created], [CreatedBy], [Modified], [ModifiedBy], [EmailSignatureID], [IsEnabled])
-VALUES ('A5B0C1D2-0000-4000-8000-000000000501', N'School Office', '', N'127.0.0.1', 0, 2525, 'IMAP', N'127.0.0.1', 0, NULL, N'site', N'site-mail', N'office@localhost', N'School Office', 50, NULL, GETDATE(), NULL, GETDATE(), NULL, NULL, 1);
+VALUES ('A5B0C1D2-0000-4000-8000-000000000501', N'School Office', '', N'127.0.0.1', 0, 2525, 'IMAP', N'127.0.0.1', 0, NULL, N'site', N'site-mail', N'office@school.example', N'School Office', 50, NULL, GETDATE(), NULL, GETDATE(), NULL, NULL, 1);
 GO
 
 INSERT INTO [dbo].[tw_Setting] ([SettingID], [Title], [Description], [Key], [SettingCategory], [PickListType], [Created], [CreatedBy], [Modified], [ModifiedBy])
