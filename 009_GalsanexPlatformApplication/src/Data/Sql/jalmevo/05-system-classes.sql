@@ -1,7 +1,8 @@
 -- The tw_SystemClass rows a new installation needs: each data object's class ID (its GetSystemClassId)
 -- and type, which SystemClass.GetParent and GetType read to find the object a mapping, log, note or
 -- document names by ParentID and ParentSystemClassID (the sync tool's /api/results and create* calls
--- among them). One row for each data object that states its ID; the title is its name spelled out.
+-- among them). One row for each data object that states its ID, and Address, which finds its own by its
+-- type (Address.GetSystemClassId); the title is its name spelled out.
 -- Batches are separated by GO.
 
 INSERT INTO [dbo].[tw_SystemClass] ([SystemClassID], [FullyQualifiedTypeName], [Title])
@@ -19,6 +20,7 @@ VALUES
     (19, 'Galsanex.Platform.Application.User, Galsanex.Platform.Application', 'User'),
     (20, 'Galsanex.Platform.Application.Company, Galsanex.Platform.Application', 'Company'),
     (30, 'Galsanex.Platform.Application.PhoneNumber, Galsanex.Platform.Application', 'Phone Number'),
+    (31, 'Galsanex.Platform.Application.Address, Galsanex.Platform.Application', 'Address'),
     (70, 'Galsanex.Platform.Application.Task, Galsanex.Platform.Application', 'Task'),
     (80, 'Galsanex.Platform.Application.Template, Galsanex.Platform.Application', 'Template'),
     (100, 'Galsanex.Platform.Application.Course, Galsanex.Platform.Application', 'Course'),
