@@ -396,8 +396,12 @@ $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>');
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: null });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: null, reacted: {} });
         part.data('tw-inst', sub);
+        /* A row's own field runs the layout's reactions with the row's values (a gradebook cell saves its grade). */
+        part.on('change.twreact', '[data-prop]', function () {
+            if ($(this).closest('.tw-view-root')[0] === part[0]) $tw.react(sub, $(this).attr('data-prop'));
+        });
         $tw.renderItems(sub, item.Items || [], part);
     });
     return el;

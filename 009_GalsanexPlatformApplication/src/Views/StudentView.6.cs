@@ -307,6 +307,7 @@ namespace Galsanex.Platform.Application.Views
 
             [Common.Admin.Views.DataField()]
             [Common.Admin.Views.NiceName("Admit to Program")]
+            [Program.ProgramPickList]
             public Guid? AdmittedProgramID { get; set; }
 
             /// <summary>
