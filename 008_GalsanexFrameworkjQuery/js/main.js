@@ -205,7 +205,7 @@ $tw.invoke = function (inst, name) {
             return;
         }
         if (a.CausesDataChange || a.Refresh) {
-            if (inst.window && inst.opener) $tw.reload(inst.opener);
+            if (inst.window && inst.opener) $tw.refresh(inst.opener);
             if (/^SAVENEW/.test(a.Command) && r.List && r.List[0]) inst.params = $tw.scalars(r.List[0]);
             $tw.reload(inst).then(function () {
                 if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);
@@ -252,7 +252,12 @@ $tw.launchSignal = function (viewName, command, params, title, opener) {
 
 $tw.close = function (inst, refreshOpener) {
     if (inst.window) inst.window.close();
-    if (refreshOpener && inst.opener) $tw.reload(inst.opener);
+    if (refreshOpener && inst.opener) $tw.refresh(inst.opener);
+};
+
+/* What opened a window is loaded again after it saves (a pick list's finder asks its list again). */
+$tw.refresh = function (opener) {
+    return opener.refresh ? opener.refresh() : $tw.reload(opener);
 };
 
 /* Enter in a field runs the view's ENTER button, and never submits the page's form. */

@@ -315,11 +315,25 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         var params = $.extend({}, inst.params), src = inst.el.find('[data-prop="' + dyn + '"]');
         if (dyn) params[dyn] = src.length ? (src.is(':radio') ? src.filter(':checked').val() : src.val()) : inst.record[dyn];
         if (search) params.Search = search.val();
-        $tw.getPicklist(p.PicklistName, params).then(function (items) {
+        return $tw.getPicklist(p.PicklistName, params).then(function (items) {
             if (!items.length && !search && !dyn) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
                 .on('input', function () { clearTimeout(timer); timer = setTimeout(load, 300); });
             fill(items);
         });
+    }
+    /* Its FinderNew (the view and state that make a new one) is a New beside it: once that window saves,
+       the list is asked again and the one it did not have before is chosen. */
+    var finder = conf.FinderNew || p.FinderNew;
+    if (finder && finder.ViewName && p.PicklistName && !(a.Disabled || item.Disabled)) {
+        el.append($tw.tpl('field', 'button', { Text: 'New', Name: '' }).addClass('tw-finder-new').on('click', function () {
+            var had = sel.find('option').map(function () { return this.value; }).get();
+            $tw.launchWindow(finder.ViewName, finder.StateCommand, {}, 'New', { refresh: function () {
+                return load().then(function () {
+                    var added = sel.find('option').filter(function () { return this.value && $.inArray(this.value, had) < 0; }).first();
+                    if (added.length) sel.val(added.val()).trigger('change');
+                });
+            } });
+        }));
     }
     if (conf.Items && conf.Items.length) fill(conf.Items);
     else if (p.PicklistName) {

@@ -1,0 +1,31 @@
+/* A pick list whose FinderNew names a view and state gets a New beside it: its window saves, the list
+   is asked again and the new one is chosen (Lead Enrollment Configuration's program takes a Lead
+   Workflow Configuration made there). */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+test("a pick list's New opens its finder and chooses what it saved", async () => {
+    const pl = 'WorkflowPickList';
+    const view = {
+        DataFields: { WorkflowID: { PropertyName: 'WorkflowID', Attributes: { PicklistField: { PicklistName: pl } } }, Title: { PropertyName: 'Title' } },
+        Picklists: { [pl]: { PicklistName: pl, FinderNew: { ViewName: 'W', StateCommand: 'NEW' } } },
+        States: { New: { Command: 'NEW', LayoutCommand: 'NEWFORM' } },
+        Actions: { SaveNewAndClose: { ActionType: 'action', Command: 'SAVENEWANDCLOSE', Close: true, HasMethod: true } },
+        Layouts: { NEWFORM: { LayoutCommand: 'NEWFORM', Items: [{ Type: 'field', PropertyName: 'WorkflowID' }, { Type: 'field', PropertyName: 'Title' }], TopToolbar: [{ Type: 'button', PropertyName: 'SaveNewAndClose' }] } }
+    };
+    let items = [];
+    const { $, $tw, posts } = load(f => f.view ? view : f.picklist ? { List: items } : { List: [{ Title: '' }] });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'V', 'NEW', {});
+    root.find('[data-prop="Title"]').val('Kept');
+    root.find('.tw-finder-new').trigger('click');
+    await new Promise(r => setTimeout(r, 50));
+    const win = $('.tw-modal').last();
+    assert.strictEqual(JSON.parse(posts.filter(p => p.action).pop().action).Command, 'NEW');
+    items = [{ Text: 'Standard', Value: 'W1' }];
+    win.find('[data-action="SaveNewAndClose"]').trigger('click');
+    await new Promise(r => setTimeout(r, 50));
+    assert.strictEqual(root.find('[data-prop="WorkflowID"]').val(), 'W1');
+    assert.strictEqual(root.find('[data-prop="Title"]').val(), 'Kept');
+});
