@@ -8,7 +8,7 @@ namespace Galsanex.Tests.QuickBooks
     /// <summary>
     /// Sync Adjustments' check for a duplicate before it adds a journal entry (frmSyncItems' JournalEntries query, through
     /// Helper.DoQbSearchByName), on a company file of the InQB stand-in: a journal entry is found by its reference number,
-    /// and a receive payment of that number is no journal entry.
+    /// a receive payment of that number is no journal entry, and an adjustment with no reference has no duplicate.
     /// </summary>
     public class JournalEntrySyncTests
     {
@@ -23,6 +23,8 @@ namespace Galsanex.Tests.QuickBooks
 
             Assert.Single(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry, settings, "ADJ-7", true).Results);
             Assert.Null(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry, settings, "CHK-7", true));
+            // An adjustment made from the screens carries no reference (no gateway transaction): it has no duplicate.
+            Assert.Null(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry, settings, null, true));
         }
     }
 }

@@ -977,6 +977,8 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
                     }
                     else if (QueryType == ObjsearchQueryTypes.qtInvoice || QueryType == ObjsearchQueryTypes.qtCreditmemo || QueryType == ObjsearchQueryTypes.qtReceivepayment || QueryType == ObjsearchQueryTypes.qtJournalentry)
                     {
+                        // A record with no reference number (a payment or adjustment made by hand) matches none: an empty one would ask for every record of the kind.
+                        if (string.IsNullOrEmpty(ItemName)) return null;
                         objSearch.SearchCriteria.RefNumber = ItemName;
                     }
                     else if (QueryType == ObjsearchQueryTypes.qtDeposit)
