@@ -307,7 +307,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(x.Text)); });
         if (value != null) sel.val(String(value));
     }
-    /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */
+    /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes, one whose first items came with the view too. */
     var dyn = p.DynamicPropertyName, ev = 'change.twdyn' + (item.PropertyName || '');
     /* One that answers nothing unasked (it lists only what a Search term finds) gets a box for the term. */
     var search = null, timer = null;
@@ -322,10 +322,8 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         });
     }
     if (conf.Items && conf.Items.length) fill(conf.Items);
-    else if (p.PicklistName) {
-        load();
-        if (dyn) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
-    }
+    else if (p.PicklistName) load();
+    if (dyn && p.PicklistName) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
     return el;
 };
 
