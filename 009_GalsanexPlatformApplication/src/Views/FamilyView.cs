@@ -362,7 +362,7 @@ namespace Galsanex.Platform.Application.Views
 
             /// <summary>
             /// This variant differs only in staying open and moving to EDIT on success. The Data
-            /// returned by SaveNewFromUI carries the family for that move.
+            /// returned by SaveNewFromUI carries the family, whose FamilyID that move opens.
             /// </summary>
             new public ActionConfiguration SaveNewFromUIAndContinue {
             get {
@@ -373,6 +373,7 @@ namespace Galsanex.Platform.Application.Views
                     retval.Command = "SaveNewFromUIAndContinue";
                     retval.Label = LabelConfiguration.TextAndIconAndQtip("Save and Continue", "tw-icon-saveandcontinue", "Save the new record and move to the edit View");
                     retval.OnSuccessChangeToCommand = "EDIT";
+                    retval.ApplyParametersOnReturn = new List<string> { "FamilyID" };
                     retval.Close = false;
 
                     return retval;

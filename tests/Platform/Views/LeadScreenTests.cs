@@ -111,7 +111,11 @@ namespace Galsanex.Tests.Platform.Views
 
             // Families > New for the lead: the first save makes the family without a word, a second finds it already made.
             var family = new { LeadID = lead, ResponsiblePersonID = Add("PersonView", "PersonID", new { Firstname = "Ann", Lastname = "Byron " + stamp }) };
-            Assert.DoesNotContain("Already Existes", new JavaScriptSerializer().Serialize(Action("FamilyView", "SaveNewFromUI", family)));
+            var made = Action("FamilyView", "SaveNewFromUIAndContinue", family);
+            Assert.DoesNotContain("Already Existes", new JavaScriptSerializer().Serialize(made));
+            // Save and Continue opens the family made, not the new form's unsaved key.
+            Assert.Contains("FamilyID", new Galsanex.Platform.Application.Views.FamilyView().SaveNewFromUIAndContinue.ApplyParametersOnReturn);
+            Assert.Equal("Byron " + stamp + ", Ann", Rows(Action("FamilyView", "EDIT", new { FamilyID = ((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["FamilyID"] })).Single()["AccountTitle"]);
             Assert.Contains("Already Existes", new JavaScriptSerializer().Serialize(Action("FamilyView", "SaveNewFromUI", family)));
         }
     }
