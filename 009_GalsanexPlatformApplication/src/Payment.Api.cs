@@ -97,7 +97,7 @@ namespace Galsanex.Platform.Application
                         r.InvoiceTypeCode = invoices.Select(x => x.i.TypeCode).FirstOrDefault();
                         r.IsJalmeVo = r.InvoiceTypeCode == InvoiceTypeCodePickList.JALMEVO;
                         r.IsCreditMemo = invoices.Any(x => x.i.IsCreditMemo);
-                        r.Children = invoices.Select(x =>
+                        r.Children = invoices.SelectMany(x =>
                         {
                             var child = new PaymentAppliedToInvoice.ApiResult(new PaymentAppliedToInvoice(x.a))
                             {
@@ -117,8 +117,13 @@ namespace Galsanex.Platform.Application
                                 child.JournalEntryCreditOrDebit = x.a.Amount < 0 ? "Debit" : "Credit";
                                 child.JournalEntryCreditAmount = x.a.Amount < 0 ? 0 : x.a.Amount;
                                 child.JournalEntryDebitAmount = x.a.Amount < 0 ? -x.a.Amount : 0;
+                                // The other side, so that the entry balances: the account this kind of payment goes to.
+                                var other = new PaymentAppliedToInvoice.ApiResult(new PaymentAppliedToInvoice(x.a)) { IntegrationCode = IntegrationCode, InvoiceNumber = x.i.InvoiceNumber, IsJournalEntry = true,
+                                    JournalEntryAccount = depositTo?.Value, JournalEntryCreditOrDebit = x.a.Amount < 0 ? "Credit" : "Debit",
+                                    JournalEntryCreditAmount = child.JournalEntryDebitAmount, JournalEntryDebitAmount = child.JournalEntryCreditAmount };
+                                return new[] { child, other };
                             }
-                            return child;
+                            return new[] { child };
                         }).ToList();
                     }
                 }
