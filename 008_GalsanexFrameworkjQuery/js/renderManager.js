@@ -332,12 +332,40 @@ $tw.renderField = function (inst, item) {
             kind = 'timefield';
             ctx.Value = $tw.timeText(value);
             break;
+        case 'barchart': case 'linechart': case 'piechart':
+            return $tw.renderChart(inst, item, ctx.Label);
         case 'hidden': return null;
         case 'htmleditor': kind = 'textarea'; break;
         case 'moneyfield': kind = 'numberfield'; break;
     }
     var el = $tw.tpl('field', $tw.fieldTypes[kind] ? kind : 'textbox', ctx);
     if (a.Disabled || item.Disabled) el.find('.tw-input').prop('disabled', true);
+    return el;
+};
+
+/* A chart as bars: the record's DataPropertyName holds series ({Title, Data: [{DateTimeInTicks: a category's ID,
+   Value}]}) drawn under each category of CategoryPropertyName ({ID, Title}), or points ({Category, Data, Color})
+   drawn one bar each. A bar's length is its value against the largest. */
+$tw.renderChart = function (inst, item, label) {
+    var data = inst.record[item.DataPropertyName] || [], cats = inst.record[item.CategoryPropertyName] || [], rows = [];
+    if (data.length && $.isArray(data[0].Data)) $.each($.isArray(cats) ? cats : [], function (i, c) {
+        $.each(data, function (j, s) {
+            var v = 0;
+            $.each(s.Data, function (k, d) { if (d.DateTimeInTicks === c.ID) v = d.Value; });
+            rows.push({ Group: c.Title, Title: s.Title, Value: v, Color: c.Color });
+        });
+    });
+    else $.each(data, function (i, d) { rows.push({ Title: d.Category || d.Title, Value: d.Data != null ? d.Data : d.Value, Color: d.Color }); });
+    var max = Math.max.apply(null, $.map(rows, function (r) { return +r.Value || 0; }).concat([1]));
+    var el = $('<div class="tw-field tw-chart"></div>').append(label ? $('<label></label>').html(label) : null), group = null;
+    $.each(rows, function (i, r) {
+        if (r.Group != null && r.Group !== group) el.append($('<div class="tw-chart-group"></div>').css('font-weight', 'bold').text(group = r.Group));
+        el.append($('<div class="tw-chart-row"></div>').css({ display: 'flex', alignItems: 'center', margin: '2px 0' }).append(
+            $('<span class="tw-chart-label"></span>').css({ width: '12em' }).text(r.Title),
+            $('<span class="tw-chart-bar"></span>').css({ display: 'inline-block', height: '1em', width: Math.round(300 * (+r.Value || 0) / max) + 'px', background: r.Color || '#4a7ebb', marginRight: '4px' }),
+            $('<span class="tw-chart-value"></span>').text(r.Value)));
+    });
+    if (!rows.length) el.append($('<div class="tw-chart-empty"></div>').text(item.EmptyText || 'No data'));
     return el;
 };
 
