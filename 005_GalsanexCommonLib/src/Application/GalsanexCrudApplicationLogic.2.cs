@@ -71,8 +71,8 @@ namespace Galsanex.Common.Lib.Application
 		/// <param name="Context">The DataContext to use.</param>
 		public override Dictionary<string, System.Linq.Expressions.Expression<Func<Tdata, object>>> AdditionalSelections(DataContext Context)
 		{
-			// indicates this class has no MacroSelections()
-			return null;
+			// none of its own: an empty dictionary, which an override adds its selections to
+			return new Dictionary<string, System.Linq.Expressions.Expression<Func<Tdata, object>>>();
 		}
 
         /// <summary>

@@ -11,8 +11,8 @@ using Xunit;
 namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
-    /// The admin's Renewable Pledges screen and its Renew button, and the family invoices' Split
-    /// Invoice screen, as action requests to the handler
+    /// The admin's Renewable Pledges screen and its Renew button, the family invoices' Split
+    /// Invoice screen and the family's Payment Methods tab, as action requests to the handler
     /// that 010's web.config registers for GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
     public class PledgeAndCreditScreenTests
@@ -79,6 +79,15 @@ namespace Galsanex.Tests.Platform.Views
             var other = Rows(Action("InvoiceView", "EDIT", new { InvoiceID = ((Dictionary<string, object>)split["Validations"])["Data"] })).Single();
             Assert.Equal(100m, Convert.ToDecimal(other["Amount"]));
             Assert.Equal(family, other["FamilyID"]);
+        }
+
+        [Fact]
+        public void AFamilysPaymentMethodsTabListsNoneForANewFamily()
+        {
+            // The family form's Payment Methods tab: its rows' selections are added to the base's (an empty set, not null).
+            var stamp = DateTime.Now.Ticks.ToString();
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            Assert.Empty(Rows(Action("ExternalPaymentProfileView", "ForFamily", new { FamilyID = family })));
         }
 
         [Fact]
