@@ -42,7 +42,8 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
     return $tw.getView(viewName).then(function (view) {
         inst.view = view;
         inst.state = $tw.findState(view, stateCommand);
-        inst.layout = $tw.findLayout(view, inst.state.LayoutCommand) || {};
+        /* A view link's own LayoutCommand shows its state's answer in that layout. */
+        inst.layout = $tw.findLayout(view, opts.layout || inst.state.LayoutCommand) || {};
         if (inst.state.IncludeQueryString) inst.params = $.extend($tw.query(), inst.params);
         return $tw.reload(inst);
     }, function (r) {
@@ -157,7 +158,7 @@ $tw.invoke = function (inst, name) {
         $.each(a.ParameterMapping || {}, function (from, to) { if (from in params) launched[to] = params[from]; });
         $.extend(launched, a.Parameters);
         if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, launched, title, inst);
-        else $tw.launchWindow(viewName, command, launched, title, inst);
+        else $tw.launchWindow(viewName, command, launched, title, inst, a.LayoutCommand);
         return;
     }
     if (a.Close && !a.HasMethod) { $tw.close(inst, false); return; }
@@ -248,9 +249,9 @@ $tw.confirmWith = function (message, answer) {
     return w;
 };
 
-$tw.launchWindow = function (viewName, command, params, title, opener) {
+$tw.launchWindow = function (viewName, command, params, title, opener, layout) {
     var w = $tw.openWindow(title);
-    var p = $tw.launch(w.body, viewName, command, params, { opener: opener, window: w });
+    var p = $tw.launch(w.body, viewName, command, params, { opener: opener, window: w, layout: layout });
     w.closer.on('click', function () { w.close(); });
     return p;
 };
