@@ -55,7 +55,9 @@ $tw.reload = function (inst) {
     var items = JSON.stringify(inst.layout.Items || []), hasGrid = items.indexOf('"Type":"grid"') >= 0;
     /* A calendar's state is asked for the shown month, as its POPULATE is. */
     var mods = hasGrid ? inst.modifiers : items.indexOf('"ContainerType":"calendar"') >= 0 ? $tw.monthModifiers(inst) : null;
-    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, mods).then(function (r) {
+    /* A view link's own layout is named in the action: the answer is written with its DataFields. */
+    var own = inst.layout.LayoutCommand !== inst.state.LayoutCommand ? inst.layout.LayoutCommand : undefined;
+    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, mods, null, own).then(function (r) {
         var msgs = $tw.messagesOf(r);
         inst.data = r.List || [];
         inst.total = r.Total || inst.data.length;

@@ -1,5 +1,5 @@
 /* Galsanex.Framework.jQuery client, requestManager: the requests to GalsanexFramework.ashx.
-   view={"View"} gives a view's configuration (kept per page), action={"View","Command"} with
+   view={"View"} gives a view's configuration (kept per page), action={"View","Command"[,"LayoutCommand"]} with
    parameters= and modifiers= runs a state or an action, reaction={"View","LayoutCommand","MethodName"}
    runs a layout's reaction, picklist={"Type"} gives a pick list's items,
    security={...} signs out, captcha= gives a captcha. A 402 answer (Login) sends the visitor to the login form and back. */
@@ -33,8 +33,8 @@ $tw.getView = function (name) {
 };
 
 /* files: [{ name, file }] of a form's file fields; with any, the action goes as multipart. */
-$tw.runAction = function (viewName, command, parameters, modifiers, files) {
-    var f = { action: JSON.stringify({ View: viewName, Command: command }), parameters: JSON.stringify(parameters || {}) };
+$tw.runAction = function (viewName, command, parameters, modifiers, files, layoutCommand) {
+    var f = { action: JSON.stringify({ View: viewName, Command: command, LayoutCommand: layoutCommand }), parameters: JSON.stringify(parameters || {}) };
     if (modifiers) f.modifiers = JSON.stringify(modifiers);
     if (files && files.length) {
         var fd = new FormData();

@@ -15,7 +15,7 @@ test('a view link with a LayoutCommand opens its state in that layout', async ()
             DESIGNER: { LayoutCommand: 'DESIGNER', Label: { Text: 'Design Report' }, Items: [{ Type: 'template', Template: 'designer' }] }
         }
     };
-    const { $, $tw } = load(fields => fields.view ? view : { List: [{ Title: 'By Program' }], Count: 1 });
+    const { $, $tw, posts } = load(fields => fields.view ? view : { List: [{ Title: 'By Program' }], Count: 1 });
     const el = $('<div></div>').appendTo('body');
     $tw.launch(el, 'ReportView', 'GRID', {});
     await new Promise(r => setTimeout(r, 250));
@@ -25,4 +25,6 @@ test('a view link with a LayoutCommand opens its state in that layout', async ()
     await new Promise(r => setTimeout(r, 250));
     const opened = $('.tw-view-root').last().data('tw-inst');
     assert.strictEqual(opened.layout.LayoutCommand, 'DESIGNER');
+    /* the server writes the answer with the layout's DataFields (the designer's ReportID) */
+    assert.strictEqual(JSON.parse(posts.filter(p => p.action).pop().action).LayoutCommand, 'DESIGNER');
 });
