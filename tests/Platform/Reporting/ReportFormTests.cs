@@ -55,8 +55,9 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.DoesNotContain("FailureMessage", form);
             Assert.Contains("\"STANDALONEFORM\"", form);
 
-            // The designer's Save, opened from a report type with a new id (Edit New Copy).
-            var id = Guid.NewGuid();
+            // The designer's Save, opened from a report type with the new id of Edit New Copy's answer.
+            var copy = Post("action", new { View = typeof(DevExpressReportViewerView).AssemblyQualifiedName, Command = "DEVEXPRESS", LayoutCommand = "DEVEXPRESSDESIGNER" });
+            var id = new Guid(System.Text.RegularExpressions.Regex.Match(copy, "\"ReportID\":\"([^\"]+)\"").Groups[1].Value);
             var title = "Staff list " + id.ToString("N").Substring(0, 8);
             AsAdministrator("", context =>
             {
