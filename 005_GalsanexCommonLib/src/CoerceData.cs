@@ -200,6 +200,9 @@ namespace Galsanex.Common.Lib
                 }
                 if (ToType == typeof(System.Type) && from is string)
                     return Type.GetType(from as String);
+                // A time field's text ("15:00") goes to an int time as its military number (1500).
+                if (ToType == typeof(Int32) && from is string && System.Text.RegularExpressions.Regex.IsMatch((string)from, @"^\d{1,2}:\d{2}$"))
+                    from = ((string)from).Replace(":", "");
                 return Convert.ChangeType(from, ToType);
             }
             catch (OverflowException)

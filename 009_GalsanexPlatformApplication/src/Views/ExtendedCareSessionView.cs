@@ -381,6 +381,10 @@ namespace Galsanex.Platform.Application.Views
 			    {
 				    "ExtendedCareSessionID"
 			    };
+			    form.TopToolbar = new List<ToolbarItemConfiguration>
+			    {
+				    ToolbarItemConfiguration.Action("GenerateOccurrences")
+			    };
 			    form.Items = new List<LayoutFieldConfiguration>
 			    {
 				    SubviewConfiguration.Simple("null",
@@ -439,6 +443,49 @@ namespace Galsanex.Platform.Application.Views
 		    }
 	    }
 
+
+	    /// <summary>
+	    /// Opens ReviewOccurrencesForm for one session, its Until date taken from the session's End
+	    /// Date.
+	    /// </summary>
+	    public StateConfiguration GenerateOccurrences
+	    {
+		    get
+		    {
+			    var config = new StateConfiguration();
+			    config.Command = "GenerateOccurrences";
+			    config.LayoutCommand = "ReviewOccurrencesForm";
+			    config.Label = LabelConfiguration.TextAndIcon("Generate Occurrences", "tw-icon-calendar");
+			    config.Method = MethodConfiguration.MethodInvoke(typeof(ExtendedCareSession.App), "GenerateOccurrences");
+			    return config;
+		    }
+	    }
+
+	    /// <summary>
+	    /// Saves the reviewed rule on the session, which makes its occurrences, and closes.
+	    /// </summary>
+	    public ActionConfiguration FinalizeOccurrences
+	    {
+		    get
+		    {
+			    return new ActionConfiguration
+			    {
+				    Command = "FinalizeOccurrences",
+				    Label = LabelConfiguration.TextAndIcon("Finalize Occurrences", "tw-icon-saveandclose"),
+				    Method = MethodConfiguration.LambdaMethod(
+					    p =>
+					    {
+						    var sessionID = p.GetValueOr<Guid>("ExtendedCareSessionID");
+						    var rule = RecurrenceRule.App.New(sessionID, SystemClassID);
+						    p.AddTo("RecurrenceRuleID", rule.RecurrenceRuleID).AddTo("ParentID", sessionID).AddTo("ParentSystemClassID", SystemClassID);
+						    return RecurrenceRule.App.UpdateForExtendedCare(rule.RecurrenceRuleID, p, sessionID, false);
+					    }),
+				    Close = true,
+				    CausesDataChange = true,
+				    OperatingOnTypes = new List<Type> {typeof (Occurrence), typeof (RecurrenceRule)}
+			    };
+		    }
+	    }
 
 	    /// <summary>
 	    /// Second step of adding recurring occurrences: the generated dates are reviewed and then

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Views
+{
+    /// <summary>
+    /// An extended-care session's Occurrences tab (issue 36): Generate Occurrences opens the review form and
+    /// Finalize Occurrences gives the session its dates. Action requests to the handler that 010's web.config
+    /// registers for GalsanexFramework.ashx, signed in as the administrator.
+    /// </summary>
+    public class ExtendedCareScreenTests
+    {
+        static ExtendedCareScreenTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
+
+        /// <summary>The handler type web.config names for the path (its system.web/httpHandlers entry).</summary>
+        static IHttpHandler SiteHandler(string path)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+                dir = dir.Parent;
+            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
+            return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
+        }
+
+        static Dictionary<string, object> Action(string view, string command, object parameters)
+        {
+            var query = "action=" + HttpUtility.UrlEncode(Json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(Json.Serialize(parameters));
+            var output = new StringWriter();
+            var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            var result = Json.Deserialize<Dictionary<string, object>>(output.ToString());
+            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            return result;
+        }
+
+        static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
+        {
+            return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        /// <summary>A new record of the view, filled and saved as new; its key.</summary>
+        static string Add(string view, string key, object fill)
+        {
+            var record = Rows(Action(view, "NEW", new { })).First();
+            foreach (var field in Json.Deserialize<Dictionary<string, object>>(Json.Serialize(fill)))
+                record[field.Key] = field.Value;
+            var result = Action(view, "SAVENEWANDCLOSE", record);
+            Assert.True((bool)((Dictionary<string, object>)result["Validations"])["WasSuccessful"], Json.Serialize(result));
+            return (string)record[key];
+        }
+
+        [Fact]
+        public void GeneratedAndFinalizedOccurrencesGiveTheSessionItsDates()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var session = Add("ExtendedCareSessionView", "ExtendedCareSessionID", new { Title = "After School " + stamp, Abbreviation = "AS", BeginDate = "2027-01-04", EndDate = "2027-01-15", SuperTermID = year, Active = true });
+            var launched = new Dictionary<string, object> { { "ExtendedCareSessionID", session }, { "SystemClassID", 8001 } };
+
+            // The review form starts from the session: its first day, and Until its last.
+            var review = Rows(Action("ExtendedCareSessionView", "GenerateOccurrences", launched)).Single();
+            Assert.Equal("2027-01-04", review["BeginDate"]);
+            foreach (var value in new Dictionary<string, object> { { "BeginDate", "2027-01-04T00:00:00" }, { "UntilDateTime", "2027-01-15T00:00:00" }, { "BeginTime", "15:00" },
+                     { "EndTime", "18:00" }, { "Frequency", "week" }, { "Interval", "1" }, { "ByDay", "{\"1\":true,\"3\":true}" } })
+                launched[value.Key] = value.Value;
+            Assert.True((bool)((Dictionary<string, object>)Action("ExtendedCareSessionView", "FinalizeOccurrences", launched)["Validations"])["WasSuccessful"]);
+
+            // Mondays and Wednesdays of the two weeks, on the Occurrences tab's calendar.
+            var dates = Rows(Action("ExtendedCareSessionOccurrencesCalendar", "POPULATE", new { Calendars = new[] { "Active|" + session } }));
+            Assert.Equal(4, dates.Count);
+        }
+    }
+}
