@@ -288,8 +288,10 @@ $tw.renderField = function (inst, item) {
             var choices = item.GetItemsFromPropertyName ? $.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
                 return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
             }) : item.Items;
+            /* One name for the group's radios, so choosing one clears the others. */
+            var group = name + '-' + $.guid++;
             $.each(choices || [], function (i, x) {
-                var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: name + '-' + $.guid++, value: x.Value });
+                var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: group, value: x.Value });
                 if (value != null && String(value) === String(x.Value)) r.prop('checked', true);
                 box.append($('<label></label>').append(r, ' ', $('<span></span>').html(x.Text)));
             });
@@ -307,11 +309,12 @@ $tw.renderField = function (inst, item) {
                     cg.find('.tw-checks').append($('<label></label>').append(c, ' ', $('<span></span>').html(x.Text)));
                 });
             }
-            /* The choices: the record's list that GetItemsFromPropertyName names, or the pick list PicklistName names. */
+            /* The choices: the record's list that GetItemsFromPropertyName names, the pick list PicklistName names, or the group's own Items. */
             if (item.GetItemsFromPropertyName) tick($.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
                 return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
             }));
             else if (item.PicklistName) $tw.getPicklist(item.PicklistName, inst.params).then(tick);
+            else tick(item.Items);
             return cg;
         case 'colorpicker':
             /* #abc is #aabbcc to the swatch; picking a colour writes its text. */
