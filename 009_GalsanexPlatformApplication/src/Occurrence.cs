@@ -885,6 +885,7 @@ namespace Galsanex.Platform.Application
                         Title = o.Title,
                         Description = o.Description,
                         Capacity = o.Capacity,
+                        Active = o.Active,
                         BeginDateTime = o.BeginDateTime,
                         EndDateTime = o.EndDateTime,
                         SignupsCount = ctx.tw_ExtendedCareSignups.Where(x => x.AttendanceType == "SIGNED_UP" || x.AttendanceType == "CHECKED_IN" || x.AttendanceType == "CHECKED_OUT")
