@@ -67,16 +67,17 @@ $tw.args = function (ctx, arg) {
     });
 };
 
-/* A date ("new Date(ms)", "/Date(ms)/" or ISO text) in a format of d j m n Y y H G h g i s a A; any
-   other letter is written as it is. */
+/* A date ("new Date(ms)", "/Date(ms)/" or ISO text) in a format of d j m n M Y y H G h g i s a A (mm, dd
+   and yyyy as m, d and Y); any other letter is written as it is. */
 $tw.formatDate = function (v, format) {
     var m = /Date\((-?\d+)\)/.exec(v), d = m ? new Date(+m[1]) : new Date(v);
     if (isNaN(d.getTime())) return String(v);
     function two(n) { return ('0' + n).slice(-2); }
     var h = d.getHours(), parts = { d: two(d.getDate()), j: d.getDate(), m: two(d.getMonth() + 1), n: d.getMonth() + 1,
         Y: d.getFullYear(), y: String(d.getFullYear()).slice(-2), H: two(h), G: h, h: two(h % 12 || 12), g: h % 12 || 12,
-        i: two(d.getMinutes()), s: two(d.getSeconds()), a: h < 12 ? 'am' : 'pm', A: h < 12 ? 'AM' : 'PM' };
-    return format.replace(/[djmnYyHGhgisaA]/g, function (c) { return String(parts[c]); });
+        i: two(d.getMinutes()), s: two(d.getSeconds()), a: h < 12 ? 'am' : 'pm', A: h < 12 ? 'AM' : 'PM',
+        M: 'JanFebMarAprMayJunJulAugSepOctNovDec'.substr(d.getMonth() * 3, 3) };
+    return format.replace(/yyyy/g, 'Y').replace(/([md])\1/g, '$1').replace(/[djmnMYyHGhgisaA]/g, function (c) { return String(parts[c]); });
 };
 
 $tw.escape = function (s) {

@@ -415,13 +415,13 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
 };
 
 /* A view inside a layout: launched with its state, given the record it sits in as parameters, each
-   one its Map names also under the name it maps to ({"PersonID":"ParentID"}); its Label is the title
-   of the view's panel (in tabs, the tab's title instead). */
+   one its Map names also under the name it maps to ({"PersonID":"ParentID"}), and drawn in its own
+   LayoutCommand where it names one; its Label is the title of the view's panel (in tabs, the tab's title instead). */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
     var params = $tw.scalars($.extend({}, inst.params, inst.record));
     $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
-    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
+    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, layout: item.LayoutCommand, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
     return el;
 };
 
@@ -448,7 +448,8 @@ $tw.renderGrid = function (inst, item) {
     /* Each row's tick (unless HideCheckmarks): the ticked rows are the selection a multi-selection action takes. */
     var tick = function () { inst.ticked = $.grep(inst.data || [], function (row, r) { return body.children().eq(r).find('.tw-tick').prop('checked'); }); };
     if (!item.HideCheckmarks) hr.append('<th></th>');
-    $.each(cols, function (i, c) { hr.append($('<th></th>').html($tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
+    /* A column titled "null" has no header (a download button's column). */
+    $.each(cols, function (i, c) { hr.append($('<th></th>').html(c.Label && c.Label.Text === 'null' ? '' : $tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
     $.each(inst.data || [], function (r, row) {
         var tr = $('<tr class="tw-row"></tr>').appendTo(body);
         if (!item.HideCheckmarks) $('<td></td>').append($('<input type="checkbox" class="tw-tick" />').prop('checked', !!item.BulkActionsStartChecked).on('change', tick)).appendTo(tr);
@@ -461,7 +462,9 @@ $tw.renderGrid = function (inst, item) {
                 tr.append($('<td></td>').append(b ? b.off('click').on('click', function () { inst.selected = row; $tw.invoke(inst, c.PropertyName); }) : null));
                 return;
             }
-            if (f && f.Attributes && (f.Attributes.ManagedDate || f.Type === 'datetime')) v = $tw.dateText(v);
+            /* A field's TemplateColumnDisplay draws its cell from the row ("{{money Amount}}"). */
+            if (f && f.Attributes && f.Attributes.TemplateColumnDisplay) v = $tw.fill(f.Attributes.TemplateColumnDisplay.TemplateText, row);
+            else if (f && f.Attributes && (f.Attributes.ManagedDate || f.Type === 'datetime')) v = $tw.dateText(v);
             if (typeof v === 'boolean') v = v ? 'Yes' : 'No';
             tr.append($('<td></td>').html(v == null ? '' : String(v)));
         });
@@ -532,7 +535,7 @@ $tw.renderViewport = function (inst, item) {
 $tw.renderTabs = function (inst, item) {
     var el = $tw.tpl('container', 'tabs', {}), tabs = { el: el, heads: el.find('.tw-tab-heads'), panes: el.find('.tw-tab-panes') };
     tabs.add = function (title, closable) {
-        var head = $('<li class="tw-tab-head"></li>').append($('<span></span>').text(title || '')), pane = $('<div class="tw-tab-pane"></div>');
+        var head = $('<li class="tw-tab-head"></li>').append($('<span></span>').html(title || '')), pane = $('<div class="tw-tab-pane"></div>');
         tabs.heads.append(head); tabs.panes.append(pane);
         head.on('click', function () { tabs.show(head, pane); });
         if (closable) head.append($('<span class="tw-tab-close">&times;</span>').on('click', function (e) {

@@ -1,0 +1,51 @@
+/* What the portal's tabs configure and the client drew otherwise: a subview's own LayoutCommand (Financial's
+   payment-method warning), a grid cell's TemplateColumnDisplay (Donation History's "{{money Amount}}"), a column
+   titled "null" (Documents' download buttons), the date helper's mm-dd-Y (Volunteers' misc. work) and a tab's
+   title given as HTML (Extended Care's "Signups<br/>Calendar"). */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+const tick = () => new Promise(r => setTimeout(r, 250));
+
+function show(layout, data, fields) {
+    const view = { DataFields: fields || {}, States: { MAIN: { Command: 'MAIN', LayoutCommand: 'MAINFORM' } }, Layouts: { MAINFORM: Object.assign({ LayoutCommand: 'MAINFORM' }, layout) } };
+    const sub = { DataFields: {}, States: { ERRORS: { Command: 'ERRORS', LayoutCommand: 'GRIDFORM' } }, Layouts: {
+        GRIDFORM: { LayoutCommand: 'GRIDFORM', Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'ErrorString' }] }] },
+        NOGRIDFORM: { LayoutCommand: 'NOGRIDFORM', Items: [{ Type: 'field', FieldType: 'template', Template: 'Flagged on the {{PaymentPlanTabTitle}} tab' }] } } };
+    const r = load(f => f.view ? (/Sub/.test(f.view) ? sub : view) : { List: data || [{}], Count: (data || [{}]).length });
+    const el = r.$('<div></div>').appendTo('body');
+    r.$tw.launch(el, 'Main', 'MAIN', {});
+    return Object.assign(r, { el });
+}
+
+test('a subview is drawn in the LayoutCommand its item names', async () => {
+    const { el } = show({ Items: [{ Type: 'view', ViewName: 'Sub', StateCommand: 'ERRORS', LayoutCommand: 'NOGRIDFORM' }] }, [{ PaymentPlanTabTitle: 'Payment Plans' }]);
+    await tick();
+    assert.strictEqual(el.find('table').length, 0);
+    assert.match(el.text(), /Flagged on the Payment Plans tab/);
+});
+
+test("a grid cell is drawn by its field's TemplateColumnDisplay", async () => {
+    const fields = { Amount: { PropertyName: 'Amount', Type: 'float', Attributes: { TemplateColumnDisplay: { TemplateText: '{{money Amount}}' } } } };
+    const { el } = show({ Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Amount' }] }] }, [{ Amount: 150 }], fields);
+    await tick();
+    assert.strictEqual(el.find('td').last().text(), '$150.00');
+});
+
+test('a grid column titled "null" has no header', async () => {
+    const { el } = show({ Items: [{ Type: 'grid', HideCheckmarks: true, ColumnSetup: [{ PropertyName: 'DownloadInGrid', Label: { Text: 'null' } }, { PropertyName: 'Title' }] }] });
+    await tick();
+    assert.deepStrictEqual([...el.find('th')].map(th => th.textContent), ['', 'Title']);
+});
+
+test('the date helper takes mm-dd-Y, yyyy and M as the views write them', () => {
+    const { $tw } = load(() => ({}));
+    assert.strictEqual($tw.fill('since {{date Misc.Since "mm-dd-Y"}}', { Misc: { Since: '/Date(' + new Date(2026, 0, 1).getTime() + ')/' } }), 'since 01-01-2026');
+    assert.strictEqual($tw.formatDate('2026-03-05T12:00:00', 'd/m/yyyy M'), '05/03/2026 Mar');
+});
+
+test("a tab's title given as HTML is drawn as HTML", async () => {
+    const { el } = show({ Items: [{ Type: 'container', ContainerType: 'tabs', Items: [{ Type: 'container', ContainerType: 'container', Label: { Text: 'Signups<br/>Calendar' }, Items: [] }] }] });
+    await tick();
+    assert.strictEqual(el.find('.tw-tab-head span').first().html(), 'Signups<br>Calendar');
+});
