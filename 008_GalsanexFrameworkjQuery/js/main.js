@@ -217,6 +217,12 @@ $tw.invoke = function (inst, name) {
         }
         if (a.CausesDataChange || a.Refresh) {
             if (inst.window && inst.opener) $tw.refresh(inst.opener);
+            /* The same view drawn elsewhere in a layout that ListenForDataChanges is loaded again (My Account's phone
+               numbers, once their quick add row saves one). */
+            if (a.CausesDataChange) $('.tw-view-root').each(function () {
+                var o = $(this).data('tw-inst');
+                if (o && o !== inst && o.viewName === viewName && o.layout && o.layout.ListenForDataChanges) $tw.reload(o);
+            });
             if (/^SAVENEW/.test(a.Command) && r.List && r.List[0]) inst.params = $tw.scalars(r.List[0]);
             $tw.reload(inst).then(function () {
                 if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);

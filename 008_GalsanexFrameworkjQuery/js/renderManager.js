@@ -259,6 +259,15 @@ $tw.renderField = function (inst, item) {
     switch (kind) {
         case 'button': case 'simplebutton':
             if (name && item.ENTER) inst.enter = name;
+            /* A button on a field (QuickSetValue): a click sets the field to that value, as a changed field would
+               (My Account's "[+] Add Email Address..." shows the quick add row). */
+            if (name && item.QuickSetValue != null && !$tw.findActionable(inst.view, name)) {
+                var ql = item.Label || {};
+                return $tw.tpl('field', 'button', { Text: ql.HtmlOverride || $tw.escape(ql.Text || ''), IconClass: ql.IconClass || '', Name: name }).on('click', function () {
+                    inst.record[name] = item.QuickSetValue;
+                    $tw.react(inst, name);
+                });
+            }
             return name ? $tw.actionButton(inst, name, item.Label) : null;
         case 'logout':
             return $tw.tpl('field', 'logout', {}).on('click', function () { $tw.logout().then(function () { window.location.reload(); }); });

@@ -49,3 +49,29 @@ test("a tab's title given as HTML is drawn as HTML", async () => {
     await tick();
     assert.strictEqual(el.find('.tw-tab-head span').first().html(), 'Signups<br>Calendar');
 });
+
+test('a button on a field sets it to its QuickSetValue and shows what waits for it', async () => {
+    const fields = { ShowQuickAdd: { PropertyName: 'ShowQuickAdd', Type: 'string' } };
+    const { el } = show({ Items: [
+        { Type: 'field', FieldType: 'button', PropertyName: 'ShowQuickAdd', QuickSetValue: 'On', Label: { HtmlOverride: '[+] Add Phone Number...' } },
+        { Type: 'container', ContainerType: 'horizontal', DataAwareness: { PropertyName: 'ShowQuickAdd', Value: 'On', Type: 'show' }, Items: [{ Type: 'field', FieldType: 'textbox', PropertyName: 'FastString' }] }] }, [{}], fields);
+    await tick();
+    const add = el.find('button[data-action=ShowQuickAdd]');
+    assert.strictEqual(add.text(), '[+] Add Phone Number...');
+    add.trigger('click');
+    assert.strictEqual(el.find('[data-prop=FastString]').parents().filter((i, p) => p.style.display === 'none').length, 0);
+});
+
+test('a save that changes data reloads the same view where its layout ListenForDataChanges', async () => {
+    const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'GRIDFORM' }, NEW: { Command: 'NEW', LayoutCommand: 'NEWFORM' } },
+        Actions: { Save: { ActionType: 'action', PropertyName: 'Save', Command: 'SAVE', CausesDataChange: true, Refresh: true, Label: { Text: 'Save' } } },
+        Layouts: { GRIDFORM: { LayoutCommand: 'GRIDFORM', ListenForDataChanges: true, Items: [] }, NEWFORM: { LayoutCommand: 'NEWFORM', Items: [{ Type: 'field', FieldType: 'button', PropertyName: 'Save' }] } } };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [{}], Count: 1 });
+    $tw.launch($('<div></div>').appendTo('body'), 'Phones', 'GRID', {});
+    const form = $('<div></div>').appendTo('body');
+    $tw.launch(form, 'Phones', 'NEW', {});
+    await tick();
+    form.find('button[data-action=Save]').trigger('click');
+    await tick();
+    assert.ok(posts.slice(-3).some(p => /"GRID"/.test(p.action || '')));
+});
