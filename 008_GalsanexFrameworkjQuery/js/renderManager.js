@@ -256,6 +256,9 @@ $tw.renderField = function (inst, item) {
     if (a.Hidden && kind !== 'template') return null;
     var ctx = { Name: name, Label: $tw.labelOf(item, field), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
+    /* An auto field with its own Template is read-only: its label over the template filled from the record
+       (My Account's Username, with its note that only the school changes it). */
+    if (item.Template && (!item.FieldType || item.FieldType === 'auto')) return $tw.tpl('field', 'label', $.extend(ctx, { Value: $tw.fill(item.Template, inst.record) }));
     switch (kind) {
         case 'button': case 'simplebutton':
             if (name && item.ENTER) inst.enter = name;

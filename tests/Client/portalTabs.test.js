@@ -75,3 +75,11 @@ test('a save that changes data reloads the same view where its layout ListenForD
     await tick();
     assert.ok(posts.slice(-3).some(p => /"GRID"/.test(p.action || '')));
 });
+
+test('an auto field with its own Template shows the filled template, not an input', async () => {
+    const fields = { Username: { PropertyName: 'Username', Type: 'string' } };
+    const { el } = show({ Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'Username', Template: 'Only the school changes it.<br /><span>{{Username}}</span>' }] }, [{ Username: 'rosapell' }], fields);
+    await tick();
+    assert.strictEqual(el.find('input[data-prop=Username]').length, 0);
+    assert.strictEqual(el.find('.tw-label-value span').text(), 'rosapell');
+});
