@@ -20,6 +20,7 @@ $tw.render = function (inst) {
     inst.body = panel.find('.tw-panel-body');
     inst.validations = panel.find('.tw-validations');
     inst.aware = [];
+    inst.templates = [];
     inst.reacted = {};
     $tw.renderToolbar(inst, layout.TopToolbar, panel.find('.tw-toolbar-top'));
     $tw.renderToolbar(inst, layout.BottomToolbar, panel.find('.tw-toolbar-bottom'));
@@ -149,6 +150,7 @@ $tw.react = function (inst, name) {
                     if (old !== (f.is(':checkbox') || f.is(':radio') ? f.prop('checked') : f.val())) changed.push(f[0]);
                 });
             });
+            $.each(inst.templates || [], function (i, refill) { refill(); });
             if (changed.length) $(changed).trigger('change');
             else $tw.react(inst, null);
         });
@@ -280,6 +282,8 @@ $tw.renderField = function (inst, item) {
             var t = item.UseDataAsTemplate ? inst.record[item.Template] :
                 inst.view.Templates && inst.view.Templates[item.Template] != null ? inst.view.Templates[item.Template] : item.Template;
             var tf = $tw.tpl('field', 'template', { Html: $tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) });
+            /* Filled again with the values a reaction answers (New Donation's "6 payments of $50.00"). */
+            if (inst.templates) inst.templates.push(function () { tf.html($tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record, inst.reacted))); });
             /* A QuickSet: a click sets its property to its value, as a changed field would. */
             if (item.QuickSet && item.QuickSet.PropertyName) tf.css('cursor', 'pointer').on('click', function () {
                 inst.record[item.QuickSet.PropertyName] = item.QuickSet.Value;
@@ -295,13 +299,13 @@ $tw.renderField = function (inst, item) {
             ctx.Value = $tw.dateText(value);
             return $tw.tpl('field', 'datepicker', ctx);
         case 'radiogroup':
-            var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios');
+            var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios'), group = name + '-' + $.guid++;
             /* The choices: the layout's Items, or the record's list that GetItemsFromPropertyName names. */
             var choices = item.GetItemsFromPropertyName ? $.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
                 return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
             }) : item.Items;
             $.each(choices || [], function (i, x) {
-                var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: name + '-' + $.guid++, value: x.Value });
+                var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: group, value: x.Value });
                 if (value != null && String(value) === String(x.Value)) r.prop('checked', true);
                 box.append($('<label></label>').append(r, ' ', $('<span></span>').html(x.Text)));
             });
@@ -497,7 +501,7 @@ $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>').attr('data-list', item.PropertyName || null);
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [], reacted: {} });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [], templates: [], reacted: {} });
         part.data('tw-inst', sub);
         /* A row's own field runs the layout's reactions with the row's values (a gradebook cell saves its grade). */
         part.on('change.twreact', '[data-prop]', function () {

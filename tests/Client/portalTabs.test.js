@@ -83,3 +83,25 @@ test('an auto field with its own Template shows the filled template, not an inpu
     assert.strictEqual(el.find('input[data-prop=Username]').length, 0);
     assert.strictEqual(el.find('.tw-label-value span').text(), 'rosapell');
 });
+
+test("a radio group's choices are one group: choosing one clears the other", async () => {
+    const fields = { Schedule: { PropertyName: 'Schedule', Type: 'string' } };
+    const { el } = show({ Items: [{ Type: 'field', FieldType: 'radiogroup', PropertyName: 'Schedule', Items: [{ Text: 'Pay now', Value: 'PayNow' }, { Text: 'Offline', Value: 'Offline' }] }] }, [{ Schedule: 'PayNow' }], fields);
+    await tick();
+    el.find('input[value=Offline]').prop('checked', true);
+    assert.deepStrictEqual([...el.find('input:checked')].map(r => r.value), ['Offline']);
+});
+
+test("a template is filled again with the values a reaction answers", async () => {
+    const fields = { PledgeForCount: { PropertyName: 'PledgeForCount', Type: 'integer' } };
+    const layout = { Reactions: [{ Trigger: { PropertyNames: ['PledgeForCount'] }, ReactionMethod: { Name: 'Pledge Recur Calcs' } }],
+        Items: [{ Type: 'field', FieldType: 'numberfield', PropertyName: 'PledgeForCount' }, { Type: 'field', FieldType: 'template', Template: '{{PledgeTotalPayments}} payments of ${{PledgeIntervalAmount}}' }] };
+    const view = { DataFields: fields, States: { MAIN: { Command: 'MAIN', LayoutCommand: 'MAINFORM' } }, Layouts: { MAINFORM: Object.assign({ LayoutCommand: 'MAINFORM' }, layout) } };
+    const { $, $tw } = load(f => f.view ? view : f.reaction ? { List: [{ PledgeTotalPayments: '6', PledgeIntervalAmount: '50.00' }] } : { List: [{ PledgeTotalPayments: 0, PledgeIntervalAmount: 0 }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'Donation', 'MAIN', {});
+    await tick();
+    el.find('[data-prop=PledgeForCount]').val('6').trigger('change');
+    await tick();
+    assert.strictEqual(el.find('.tw-template').text(), '6 payments of $50.00');
+});
