@@ -105,3 +105,17 @@ test("a template is filled again with the values a reaction answers", async () =
     await tick();
     assert.strictEqual(el.find('.tw-template').text(), '6 payments of $50.00');
 });
+
+test('a template link naming an action runs it with its data-parameters', async () => {
+    const view = { DataFields: {}, States: { MAIN: { Command: 'MAIN', LayoutCommand: 'MAINFORM' }, MakePayment: { ActionType: 'state', PropertyName: 'MakePayment', Command: 'MAKEPAYMENT', LayoutCommand: 'MAINFORM', Launch: { Type: 'window' } } },
+        Layouts: { MAINFORM: { LayoutCommand: 'MAINFORM', Items: [{ Type: 'field', FieldType: 'template', Template: '<a data-action-property-name="MakePayment" data-parameters=\'{ "DonationID": "d-1" }\'>Make Payment</a>' }] } } };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [{}] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'ActiveDonation', 'MAIN', {});
+    await tick();
+    el.find('a[data-action-property-name]').trigger('click');
+    await tick();
+    const last = posts[posts.length - 1];
+    assert.match(last.action, /MAKEPAYMENT/);
+    assert.strictEqual(JSON.parse(last.parameters).DonationID, 'd-1');
+});
