@@ -21,25 +21,18 @@ $tw.lookup = function (ctx, name) {
 $tw.fill = function (tpl, ctx) {
     if (tpl == null) return '';
     ctx = ctx || {};
-    /* A block holding one of its own name is left for the next pass, once the inner one is filled. */
-    var out = String(tpl), prev;
-    do { prev = out; out = out.replace(/\{\{#(\w+)\s*([^}]*)\}\}((?:(?!\{\{#\1[\s}])[\s\S])*?)\{\{\/\1\}\}/g, function (m, block, arg, inner) {
-        var args = $tw.args(ctx, arg), v = $tw.lookup(ctx, $.trim(arg)), a = args[0], b = args[1];
-        var has = v !== undefined && v !== null && v !== '' && v !== false && !($.isArray(v) && !v.length);
-        switch (block) {
-            case 'with': return v ? $tw.fill(inner, $.extend({ __parent: ctx }, v)) : '';
-            case 'exists': return v !== undefined && v !== null ? $tw.fill(inner, ctx) : '';
-            case 'each': return $.map(v || [], function (x, i) { return $tw.fill(inner, $.extend({ __parent: ctx, '@index': i }, x)); }).join('');
-            case 'unless': case 'empty': return has ? '' : $tw.fill(inner, ctx);
-            case 'falseOnly': return v === false || v === 'false' ? $tw.fill(inner, ctx) : '';
-            case 'notNullOrZero': return has && +v !== 0 ? $tw.fill(inner, ctx) : '';
-            case 'equal': case 'notEqual': return (String(a) === String(b)) === (block === 'equal') ? $tw.fill(inner, ctx) : '';
-            case 'gt': case 'lt': case 'gte': case 'lte':
-                var ok = { gt: a > b, lt: a < b, gte: a >= b, lte: a <= b }[block];
-                return a != null && b != null && ok ? $tw.fill(inner, ctx) : '';
-            default: return has ? $tw.fill(inner, ctx) : '';
-        }
-    }); } while (out !== prev);
+    /* Blocks are filled outermost first (each up to its own closing tag, past the ones of its name it
+       holds), so the blocks inside an {{#each}} are filled with its rows. */
+    var out = '', rest = String(tpl), m, t;
+    while ((m = /\{\{#(\w+)\s*([^}]*)\}\}/.exec(rest))) {
+        var tag = new RegExp('\\{\\{(#|/)' + m[1] + '(?=[\\s}])[^}]*\\}\\}', 'g'), depth = 1;
+        tag.lastIndex = m.index + m[0].length;
+        while (depth && (t = tag.exec(rest))) depth += t[1] === '#' ? 1 : -1;
+        if (depth) break;
+        out += rest.substring(0, m.index) + $tw.block(ctx, m[1], m[2], rest.substring(m.index + m[0].length, t.index));
+        rest = rest.substring(t.index + t[0].length);
+    }
+    out += rest;
     out = out.replace(/\{\{(money|date|length|plusOne)\s+([\w.@]+)(?:\s+(['"])(.*?)\3)?\s*\}\}/g, function (m, helper, name, q, format) {
         var v = $tw.lookup(ctx, name);
         if (helper === 'length') return v && v.length != null ? String(v.length) : '0';
@@ -53,6 +46,25 @@ $tw.fill = function (tpl, ctx) {
         var v = $tw.lookup(ctx, name);
         return v === undefined || v === null ? '' : String(v);
     });
+};
+
+/* One block of a template: {{#block arg}}inner{{/block}} filled with ctx. */
+$tw.block = function (ctx, block, arg, inner) {
+    var args = $tw.args(ctx, arg), v = $tw.lookup(ctx, $.trim(arg)), a = args[0], b = args[1];
+    var has = v !== undefined && v !== null && v !== '' && v !== false && !($.isArray(v) && !v.length);
+    switch (block) {
+        case 'with': return v ? $tw.fill(inner, $.extend({ __parent: ctx }, v)) : '';
+        case 'exists': return v !== undefined && v !== null ? $tw.fill(inner, ctx) : '';
+        case 'each': return $.map(v || [], function (x, i) { return $tw.fill(inner, $.extend({ __parent: ctx, '@index': i }, x)); }).join('');
+        case 'unless': case 'empty': return has ? '' : $tw.fill(inner, ctx);
+        case 'falseOnly': return v === false || v === 'false' ? $tw.fill(inner, ctx) : '';
+        case 'notNullOrZero': return has && +v !== 0 ? $tw.fill(inner, ctx) : '';
+        case 'equal': case 'notEqual': return (String(a) === String(b)) === (block === 'equal') ? $tw.fill(inner, ctx) : '';
+        case 'gt': case 'lt': case 'gte': case 'lte':
+            var ok = { gt: a > b, lt: a < b, gte: a >= b, lte: a <= b }[block];
+            return a != null && b != null && ok ? $tw.fill(inner, ctx) : '';
+        default: return has ? $tw.fill(inner, ctx) : '';
+    }
 };
 
 /* A block's arguments: 'text' or "text", a number, true, false or null as written, else a field's

@@ -119,3 +119,10 @@ test('a template link naming an action runs it with its data-parameters', async 
     assert.match(last.action, /MAKEPAYMENT/);
     assert.strictEqual(JSON.parse(last.parameters).DonationID, 'd-1');
 });
+
+test('the blocks inside an {{#each}} that holds another are filled with its rows', () => {
+    const { $tw } = load(() => ({}));
+    const person = { Active: true, EmailAddresses: [{ Email: 'mia@x' }], Guardianship: [{ PersonTitle: 'Rosa', Active: false, EmailAddresses: [{ Email: 'rosa@x' }] }] };
+    const html = $tw.fill('{{#each Guardianship}}{{PersonTitle}}{{#unless Active}} inactive{{/unless}}{{#each EmailAddresses}} {{Email}}{{/each}}{{/each}}', person);
+    assert.strictEqual(html, 'Rosa inactive rosa@x');
+});
