@@ -21,25 +21,18 @@ $tw.lookup = function (ctx, name) {
 $tw.fill = function (tpl, ctx) {
     if (tpl == null) return '';
     ctx = ctx || {};
-    /* A block holding one of its own name is left for the next pass, once the inner one is filled. */
-    var out = String(tpl), prev;
-    do { prev = out; out = out.replace(/\{\{#(\w+)\s*([^}]*)\}\}((?:(?!\{\{#\1[\s}])[\s\S])*?)\{\{\/\1\}\}/g, function (m, block, arg, inner) {
-        var args = $tw.args(ctx, arg), v = $tw.lookup(ctx, $.trim(arg)), a = args[0], b = args[1];
-        var has = v !== undefined && v !== null && v !== '' && v !== false && !($.isArray(v) && !v.length);
-        switch (block) {
-            case 'with': return v ? $tw.fill(inner, $.extend({ __parent: ctx }, v)) : '';
-            case 'exists': return v !== undefined && v !== null ? $tw.fill(inner, ctx) : '';
-            case 'each': return $.map(v || [], function (x, i) { return $tw.fill(inner, $.extend({ __parent: ctx, '@index': i }, x)); }).join('');
-            case 'unless': case 'empty': return has ? '' : $tw.fill(inner, ctx);
-            case 'falseOnly': return v === false || v === 'false' ? $tw.fill(inner, ctx) : '';
-            case 'notNullOrZero': return has && +v !== 0 ? $tw.fill(inner, ctx) : '';
-            case 'equal': case 'notEqual': return (String(a) === String(b)) === (block === 'equal') ? $tw.fill(inner, ctx) : '';
-            case 'gt': case 'lt': case 'gte': case 'lte':
-                var ok = { gt: a > b, lt: a < b, gte: a >= b, lte: a <= b }[block];
-                return a != null && b != null && ok ? $tw.fill(inner, ctx) : '';
-            default: return has ? $tw.fill(inner, ctx) : '';
-        }
-    }); } while (out !== prev);
+    /* Blocks are filled outermost first (each up to its own closing tag, past the ones of its name it
+       holds), so the blocks inside an {{#each}} are filled with its rows. */
+    var out = '', rest = String(tpl), m, t;
+    while ((m = /\{\{#(\w+)\s*([^}]*)\}\}/.exec(rest))) {
+        var tag = new RegExp('\\{\\{(#|/)' + m[1] + '(?=[\\s}])[^}]*\\}\\}', 'g'), depth = 1;
+        tag.lastIndex = m.index + m[0].length;
+        while (depth && (t = tag.exec(rest))) depth += t[1] === '#' ? 1 : -1;
+        if (depth) break;
+        out += rest.substring(0, m.index) + $tw.block(ctx, m[1], m[2], rest.substring(m.index + m[0].length, t.index));
+        rest = rest.substring(t.index + t[0].length);
+    }
+    out += rest;
     out = out.replace(/\{\{(money|date|length|plusOne)\s+([\w.@]+)(?:\s+(['"])(.*?)\3)?\s*\}\}/g, function (m, helper, name, q, format) {
         var v = $tw.lookup(ctx, name);
         if (helper === 'length') return v && v.length != null ? String(v.length) : '0';
@@ -55,6 +48,25 @@ $tw.fill = function (tpl, ctx) {
     });
 };
 
+/* One block of a template: {{#block arg}}inner{{/block}} filled with ctx. */
+$tw.block = function (ctx, block, arg, inner) {
+    var args = $tw.args(ctx, arg), v = $tw.lookup(ctx, $.trim(arg)), a = args[0], b = args[1];
+    var has = v !== undefined && v !== null && v !== '' && v !== false && !($.isArray(v) && !v.length);
+    switch (block) {
+        case 'with': return v ? $tw.fill(inner, $.extend({ __parent: ctx }, v)) : '';
+        case 'exists': return v !== undefined && v !== null ? $tw.fill(inner, ctx) : '';
+        case 'each': return $.map(v || [], function (x, i) { return $tw.fill(inner, $.extend({ __parent: ctx, '@index': i }, x)); }).join('');
+        case 'unless': case 'empty': return has ? '' : $tw.fill(inner, ctx);
+        case 'falseOnly': return v === false || v === 'false' ? $tw.fill(inner, ctx) : '';
+        case 'notNullOrZero': return has && +v !== 0 ? $tw.fill(inner, ctx) : '';
+        case 'equal': case 'notEqual': return (String(a) === String(b)) === (block === 'equal') ? $tw.fill(inner, ctx) : '';
+        case 'gt': case 'lt': case 'gte': case 'lte':
+            var ok = { gt: a > b, lt: a < b, gte: a >= b, lte: a <= b }[block];
+            return a != null && b != null && ok ? $tw.fill(inner, ctx) : '';
+        default: return has ? $tw.fill(inner, ctx) : '';
+    }
+};
+
 /* A block's arguments: 'text' or "text", a number, true, false or null as written, else a field's
    value (a date as its milliseconds, a number's text as the number), so they compare. */
 $tw.args = function (ctx, arg) {
@@ -67,16 +79,17 @@ $tw.args = function (ctx, arg) {
     });
 };
 
-/* A date ("new Date(ms)", "/Date(ms)/" or ISO text) in a format of d j m n Y y H G h g i s a A; any
-   other letter is written as it is. */
+/* A date ("new Date(ms)", "/Date(ms)/" or ISO text) in a format of d j m n M Y y H G h g i s a A (mm, dd
+   and yyyy as m, d and Y); any other letter is written as it is. */
 $tw.formatDate = function (v, format) {
     var m = /Date\((-?\d+)\)/.exec(v), d = m ? new Date(+m[1]) : new Date(v);
     if (isNaN(d.getTime())) return String(v);
     function two(n) { return ('0' + n).slice(-2); }
     var h = d.getHours(), parts = { d: two(d.getDate()), j: d.getDate(), m: two(d.getMonth() + 1), n: d.getMonth() + 1,
         Y: d.getFullYear(), y: String(d.getFullYear()).slice(-2), H: two(h), G: h, h: two(h % 12 || 12), g: h % 12 || 12,
-        i: two(d.getMinutes()), s: two(d.getSeconds()), a: h < 12 ? 'am' : 'pm', A: h < 12 ? 'AM' : 'PM' };
-    return format.replace(/[djmnYyHGhgisaA]/g, function (c) { return String(parts[c]); });
+        i: two(d.getMinutes()), s: two(d.getSeconds()), a: h < 12 ? 'am' : 'pm', A: h < 12 ? 'AM' : 'PM',
+        M: 'JanFebMarAprMayJunJulAugSepOctNovDec'.substr(d.getMonth() * 3, 3) };
+    return format.replace(/yyyy/g, 'Y').replace(/([md])\1/g, '$1').replace(/[djmnMYyHGhgisaA]/g, function (c) { return String(parts[c]); });
 };
 
 $tw.escape = function (s) {

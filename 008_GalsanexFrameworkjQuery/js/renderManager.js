@@ -20,12 +20,20 @@ $tw.render = function (inst) {
     inst.body = panel.find('.tw-panel-body');
     inst.validations = panel.find('.tw-validations');
     inst.aware = [];
+    inst.templates = [];
     inst.reacted = {};
     $tw.renderToolbar(inst, layout.TopToolbar, panel.find('.tw-toolbar-top'));
     $tw.renderToolbar(inst, layout.BottomToolbar, panel.find('.tw-toolbar-bottom'));
     $tw.renderItems(inst, layout.Items || [], inst.body);
     inst.el.off('change.twreact').on('change.twreact', '[data-prop]', function () {
         if ($(this).closest('.tw-view-root')[0] === inst.el[0]) $tw.react(inst, $(this).attr('data-prop'));
+    });
+    /* A link in a template that names an action (data-action-property-name) runs it, its data-parameters
+       going with the record (an open pledge's Make Payment). */
+    inst.el.off('click.twlink').on('click.twlink', '[data-action-property-name]', function () {
+        if ($(this).closest('.tw-view-root')[0] !== inst.el[0]) return;
+        var p = JSON.parse($(this).attr('data-parameters') || '{}');
+        $tw.invoke($.extend({}, inst, { params: $.extend({}, inst.params, p), selected: $.extend({}, inst.record, p) }), $(this).attr('data-action-property-name'));
     });
     if (inst.state.AppendResultAsComponents) $tw.renderComponents(inst, inst.body);
     if (layout.FocusPropertyName) inst.body.find('[data-prop="' + layout.FocusPropertyName + '"]').first().focus();
@@ -149,6 +157,7 @@ $tw.react = function (inst, name) {
                     if (old !== (f.is(':checkbox') || f.is(':radio') ? f.prop('checked') : f.val())) changed.push(f[0]);
                 });
             });
+            $.each(inst.templates || [], function (i, refill) { refill(); });
             if (changed.length) $(changed).trigger('change');
             else $tw.react(inst, null);
         });
@@ -256,9 +265,21 @@ $tw.renderField = function (inst, item) {
     if (a.Hidden && kind !== 'template') return null;
     var ctx = { Name: name, Label: $tw.labelOf(item, field), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
+    /* An auto field with its own Template is read-only: its label over the template filled from the record
+       (My Account's Username, with its note that only the school changes it). */
+    if (item.Template && (!item.FieldType || item.FieldType === 'auto')) return $tw.tpl('field', 'label', $.extend(ctx, { Value: $tw.fill(item.Template, inst.record) }));
     switch (kind) {
         case 'button': case 'simplebutton':
             if (name && item.ENTER) inst.enter = name;
+            /* A button on a field (QuickSetValue): a click sets the field to that value, as a changed field would
+               (My Account's "[+] Add Email Address..." shows the quick add row). */
+            if (name && item.QuickSetValue != null && !$tw.findActionable(inst.view, name)) {
+                var ql = item.Label || {};
+                return $tw.tpl('field', 'button', { Text: ql.HtmlOverride || $tw.escape(ql.Text || ''), IconClass: ql.IconClass || '', Name: name }).on('click', function () {
+                    inst.record[name] = item.QuickSetValue;
+                    $tw.react(inst, name);
+                });
+            }
             return name ? $tw.actionButton(inst, name, item.Label) : null;
         case 'logout':
             return $tw.tpl('field', 'logout', {}).on('click', function () { $tw.logout().then(function () { window.location.reload(); }); });
@@ -268,6 +289,8 @@ $tw.renderField = function (inst, item) {
             var t = item.UseDataAsTemplate ? inst.record[item.Template] :
                 inst.view.Templates && inst.view.Templates[item.Template] != null ? inst.view.Templates[item.Template] : item.Template;
             var tf = $tw.tpl('field', 'template', { Html: $tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record)) });
+            /* Filled again with the values a reaction answers (New Donation's "6 payments of $50.00"). */
+            if (inst.templates) inst.templates.push(function () { tf.html($tw.fill(t, $.extend({ parameters: $.extend({}, inst.params, inst.record.ViewParameters) }, inst.record, inst.reacted))); });
             /* A QuickSet: a click sets its property to its value, as a changed field would. */
             if (item.QuickSet && item.QuickSet.PropertyName) tf.css('cursor', 'pointer').on('click', function () {
                 inst.record[item.QuickSet.PropertyName] = item.QuickSet.Value;
@@ -283,7 +306,7 @@ $tw.renderField = function (inst, item) {
             ctx.Value = $tw.dateText(value);
             return $tw.tpl('field', 'datepicker', ctx);
         case 'radiogroup':
-            var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios');
+            var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios'), group = name + '-' + $.guid++;
             /* The choices: the layout's Items, or the record's list that GetItemsFromPropertyName names. */
             var choices = item.GetItemsFromPropertyName ? $.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
                 return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
@@ -418,13 +441,13 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
 };
 
 /* A view inside a layout: launched with its state, given the record it sits in as parameters, each
-   one its Map names also under the name it maps to ({"PersonID":"ParentID"}); its Label is the title
-   of the view's panel (in tabs, the tab's title instead). */
+   one its Map names also under the name it maps to ({"PersonID":"ParentID"}), and drawn in its own
+   LayoutCommand where it names one; its Label is the title of the view's panel (in tabs, the tab's title instead). */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
     var params = $tw.scalars($.extend({}, inst.params, inst.record));
     $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
-    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
+    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, layout: item.LayoutCommand, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
     return el;
 };
 
@@ -451,7 +474,8 @@ $tw.renderGrid = function (inst, item) {
     /* Each row's tick (unless HideCheckmarks): the ticked rows are the selection a multi-selection action takes. */
     var tick = function () { inst.ticked = $.grep(inst.data || [], function (row, r) { return body.children().eq(r).find('.tw-tick').prop('checked'); }); };
     if (!item.HideCheckmarks) hr.append('<th></th>');
-    $.each(cols, function (i, c) { hr.append($('<th></th>').html($tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
+    /* A column titled "null" has no header (a download button's column). */
+    $.each(cols, function (i, c) { hr.append($('<th></th>').html(c.Label && c.Label.Text === 'null' ? '' : $tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
     $.each(inst.data || [], function (r, row) {
         var tr = $('<tr class="tw-row"></tr>').appendTo(body);
         if (!item.HideCheckmarks) $('<td></td>').append($('<input type="checkbox" class="tw-tick" />').prop('checked', !!item.BulkActionsStartChecked).on('change', tick)).appendTo(tr);
@@ -464,7 +488,9 @@ $tw.renderGrid = function (inst, item) {
                 tr.append($('<td></td>').append(b ? b.off('click').on('click', function () { inst.selected = row; $tw.invoke(inst, c.PropertyName); }) : null));
                 return;
             }
-            if (f && f.Attributes && (f.Attributes.ManagedDate || f.Type === 'datetime')) v = $tw.dateText(v);
+            /* A field's TemplateColumnDisplay draws its cell from the row ("{{money Amount}}"). */
+            if (f && f.Attributes && f.Attributes.TemplateColumnDisplay) v = $tw.fill(f.Attributes.TemplateColumnDisplay.TemplateText, row);
+            else if (f && f.Attributes && (f.Attributes.ManagedDate || f.Type === 'datetime')) v = $tw.dateText(v);
             if (typeof v === 'boolean') v = v ? 'Yes' : 'No';
             tr.append($('<td></td>').html(v == null ? '' : String(v)));
         });
@@ -485,7 +511,7 @@ $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>').attr('data-list', item.PropertyName || null);
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [], reacted: {} });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [], templates: [], reacted: {} });
         part.data('tw-inst', sub);
         /* A row's own field runs the layout's reactions with the row's values (a gradebook cell saves its grade). */
         part.on('change.twreact', '[data-prop]', function () {
@@ -535,7 +561,7 @@ $tw.renderViewport = function (inst, item) {
 $tw.renderTabs = function (inst, item) {
     var el = $tw.tpl('container', 'tabs', {}), tabs = { el: el, heads: el.find('.tw-tab-heads'), panes: el.find('.tw-tab-panes') };
     tabs.add = function (title, closable) {
-        var head = $('<li class="tw-tab-head"></li>').append($('<span></span>').text(title || '')), pane = $('<div class="tw-tab-pane"></div>');
+        var head = $('<li class="tw-tab-head"></li>').append($('<span></span>').html(title || '')), pane = $('<div class="tw-tab-pane"></div>');
         tabs.heads.append(head); tabs.panes.append(pane);
         head.on('click', function () { tabs.show(head, pane); });
         if (closable) head.append($('<span class="tw-tab-close">&times;</span>').on('click', function (e) {
