@@ -306,7 +306,7 @@ $tw.renderField = function (inst, item) {
             ctx.Value = $tw.dateText(value);
             return $tw.tpl('field', 'datepicker', ctx);
         case 'radiogroup':
-            var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios'), group = name + '-' + $.guid++;
+            var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios');
             /* The choices: the layout's Items, or the record's list that GetItemsFromPropertyName names. */
             var choices = item.GetItemsFromPropertyName ? $.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
                 return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };

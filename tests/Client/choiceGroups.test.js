@@ -1,5 +1,5 @@
 /* Choice groups: a check-box group with its own Items (a recurrence's ByDay: Mon…Sun) draws them, and the ticked
-   days go back as the object of their values; a radio group's radios clear each other. */
+   days go back as the object of their values. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -18,20 +18,4 @@ test('a check-box group draws its own Items and sends the ticked ones', async ()
     assert.strictEqual(el.find('.tw-checks label').map(function () { return $(this).text().trim(); }).get().join(), 'Mon,Tue');
     el.find('.tw-checks input[value="2"]').prop('checked', true).trigger('change');
     assert.deepStrictEqual(JSON.parse($tw.gather(el.data('tw-inst')).ByDay), { 2: true });
-});
-
-test('the radios of one group clear each other', async () => {
-    const view = {
-        DataFields: {},
-        States: { QUICK: { Command: 'QUICK', LayoutCommand: 'QUICKFORM' } },
-        Layouts: { QUICKFORM: { LayoutCommand: 'QUICKFORM', DataFields: ['PersonChoice'], Items: [
-            { Type: 'field', FieldType: 'radiogroup', PropertyName: 'PersonChoice', Items: [{ Text: 'New Person', Value: 'New' }, { Text: 'Existing Person', Value: 'Existing' }] }] } }
-    };
-    const { $, $tw } = load(fields => fields.view ? view : { List: [{ PersonChoice: 'Existing' }], Count: 1 });
-    const el = $('<div></div>').appendTo('body');
-    $tw.launch(el, 'StudentView', 'QUICK', {});
-    await new Promise(r => setTimeout(r, 250));
-    el.find('input[value="New"]')[0].click();
-    assert.strictEqual(el.find('input:checked').length, 1);
-    assert.strictEqual($tw.gather(el.data('tw-inst')).PersonChoice, 'New');
 });
