@@ -102,6 +102,8 @@ $tw.gather = function (inst) {
         if (f.is(':radio')) { if (f.is(':checked')) values[name] = f.val(); }
         else if (f.is(':checkbox')) values[name] = f.is(':checked');
         else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
+        /* A time kept as a number (integer DataField) goes as hhmm, 09:30 as 930. */
+        else if (f.attr('type') === 'time' && ((inst.view && inst.view.DataFields || {})[name] || {}).Type === 'integer') values[name] = f.val() ? +f.val().replace(':', '') : null;
         else values[name] = f.val();
     });
     /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own values

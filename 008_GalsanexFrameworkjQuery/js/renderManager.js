@@ -242,8 +242,9 @@ $tw.dateText = function (v) {
     return v ? String(v).substring(0, 10) : '';
 };
 
-/* A time as the serializer writes it (a date, or hh:mm:ss) to hh:mm. */
+/* A time as the serializer writes it (a date, or hh:mm:ss, or an hhmm number) to hh:mm. */
 $tw.timeText = function (v) {
+    if (typeof v === 'number') return ('0' + Math.floor(v / 100)).slice(-2) + ':' + ('0' + v % 100).slice(-2);
     var m = /Date\((-?\d+)\)/.exec(v || '');
     if (m) { var d = new Date(+m[1]); return ('0' + d.getHours()).slice(-2) + ':' + ('0' + d.getMinutes()).slice(-2); }
     m = /(\d{1,2}):(\d{2})/.exec(v || '');
