@@ -53,6 +53,19 @@ namespace Galsanex.Tests.Platform.Views
             return result;
         }
 
+        /// <summary>A view's configuration as the handler gives it to the client (view=).</summary>
+        static string ViewConfiguration(string view)
+        {
+            var query = "view=" + HttpUtility.UrlEncode(new JavaScriptSerializer().Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application" }));
+            var output = new StringWriter();
+            var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            return output.ToString();
+        }
+
         static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
         {
             return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
@@ -117,6 +130,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains("FamilyID", new Galsanex.Platform.Application.Views.FamilyView().SaveNewFromUIAndContinue.ApplyParametersOnReturn);
             Assert.Equal("Byron " + stamp + ", Ann", Rows(Action("FamilyView", "EDIT", new { FamilyID = ((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["FamilyID"] })).Single()["AccountTitle"]);
             Assert.Contains("Already Existes", new JavaScriptSerializer().Serialize(Action("FamilyView", "SaveNewFromUI", family)));
+        }
+
+        /// <summary>
+        /// Quick Add Lead's parent rows: a new parent's email, phone and address are hidden only for an
+        /// existing person (their Blank data awareness was drawn as Show, so a new parent had no email).
+        /// </summary>
+        [Fact]
+        public void QuickAddLeadAsksANewParentForEmail()
+        {
+            var layout = ViewConfiguration("LeadJoinPersonView+NiceView");
+            Assert.Matches("\"DataAwareness\":{\"PropertyName\":\"PersonChoice\",\"Value\":\"Existing\",\"Type\":\"hide\"}[^{}]*\"PropertyName\":\"QuickEmail\"", layout);
         }
     }
 }
