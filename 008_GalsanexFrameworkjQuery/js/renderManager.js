@@ -198,7 +198,8 @@ $tw.monthModifiers = function (inst) {
 
 /* A calendar: its calendars (the data of the state CalendarStateCommand names, asked for when the one
    launched is another) and their events of the shown month (the view's POPULATE state, given the
-   calendars' ids as Calendars and the month as the modifiers' StartDate and EndDate), listed by date. */
+   calendars' ids as Calendars and the month as the modifiers' StartDate and EndDate), listed by date;
+   an event with a ViewName opens that view. */
 $tw.renderCalendar = function (inst, item) {
     var el = $tw.tpl('container', 'calendar', {}), days = el.find('.tw-calendar-days'), mods = $tw.monthModifiers(inst), month = inst.month;
     function go(n) { return $('<button type="button"></button>').text(n < 0 ? '<' : '>').on('click', function () { inst.month = new Date(month.getFullYear(), month.getMonth() + n, 1); $tw.render(inst); }); }
@@ -213,7 +214,12 @@ $tw.renderCalendar = function (inst, item) {
             $.each(r.List || [], function (i, e) { var d = $tw.dateText(e.StartDate); (byDay[d] = byDay[d] || []).push(e); });
             $.each(Object.keys(byDay).sort(), function (i, d) {
                 var ul = $('<ul></ul>');
-                $.each(byDay[d], function (j, e) { ul.append($('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (e.CalendarTitle ? ' (' + e.CalendarTitle + ')' : ''))); });
+                $.each(byDay[d], function (j, e) {
+                    var li = $('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (e.CalendarTitle ? ' (' + e.CalendarTitle + ')' : ''));
+                    /* An event with a view opens its StateCommand with its Parameters, as its Launch says (a volunteer slot's signup). */
+                    if (e.ViewName) li.addClass('tw-link').on('click', function () { (e.Launch && e.Launch.Type === 'signal' ? $tw.launchSignal : $tw.launchWindow)(e.ViewName, e.StateCommand, e.Parameters || {}, e.Title, inst); });
+                    ul.append(li);
+                });
                 days.append($('<div class="tw-calendar-day"></div>').text(d), ul);
             });
             if (!days.children().length) days.append($('<div class="tw-message"></div>').html($tw.messagesOf(r)[0] || 'No events this month.'));
