@@ -97,14 +97,15 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
 
         /// <summary>
         /// The Full fields the portal's lists order, filter and read by (GetForLoggedIn,
-        /// GetForLoggedInUnified): the year's code, the lead's application and the order of its
-        /// latest status (0 with none).
+        /// GetForLoggedInUnified): the year's code, the lead's application, the order of its
+        /// latest status (0 with none) and the name their Lead column shows.
         /// </summary>
         public override Dictionary<string, System.Linq.Expressions.Expression<Func<tw_Lead, object>>> AdditionalSelections(DataContext Context)
         {
             return new Dictionary<string, System.Linq.Expressions.Expression<Func<tw_Lead, object>>>()
             {
                 {"SuperTermCode", x => x.tw_SuperTerm.Code},
+                {"GridName", x => x.Lastname + ", " + x.Firstname},
                 {"LeadApplicationID", x => x.tw_LeadApplications.Select(a => (Guid?)a.LeadApplicationID).FirstOrDefault()},
                 {"LastStatusOrder", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (int?)l.tw_LeadStatus.Order).FirstOrDefault() ?? 0},
             };

@@ -117,10 +117,13 @@ namespace Galsanex.Tests.Platform.Views
             });
             Add("LeadEnrollmentConfigJoinProgramForEnrollmentsView", "LeadEnrollmentConfigurationJoinProgramID", new { LeadEnrollmentConfigurationID = configuration, ProgramID = program, LeadWorkflowConfigurationID = workflow });
 
-            var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new object[0] });
+            // The administrator (the first rows' person) is the lead's mother, so the portal's Admissions tab lists it by its name.
+            var mother = new { PersonChoice = "Existing", ExistingPersonID = "a5b0c1d2-0000-4000-8000-000000000003", QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401" };
+            var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new[] { mother } });
             var read = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single();
             Assert.Equal("Byron " + stamp, read["Lastname"]);
             Assert.Equal(program, read["ProgramID"]);
+            Assert.Equal("Byron " + stamp + ", Ada", Rows(Action("LeadView+NiceView", "FORLOGGEDINUNIFIED", new { })).Single(x => (string)x["LeadID"] == lead)["GridName"]);
 
             // Families > New for the lead: the first save makes the family without a word, a second finds it already made.
             var family = new { LeadID = lead, ResponsiblePersonID = Add("PersonView", "PersonID", new { Firstname = "Ann", Lastname = "Byron " + stamp }) };
