@@ -53,6 +53,19 @@ namespace Galsanex.Tests.Platform.Views
             return result;
         }
 
+        /// <summary>A view's configuration as the handler gives it to the client (view=).</summary>
+        static string ViewConfiguration(string view)
+        {
+            var query = "view=" + HttpUtility.UrlEncode(new JavaScriptSerializer().Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application" }));
+            var output = new StringWriter();
+            var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            return output.ToString();
+        }
+
         static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
         {
             return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().ToList();
@@ -104,10 +117,13 @@ namespace Galsanex.Tests.Platform.Views
             });
             Add("LeadEnrollmentConfigJoinProgramForEnrollmentsView", "LeadEnrollmentConfigurationJoinProgramID", new { LeadEnrollmentConfigurationID = configuration, ProgramID = program, LeadWorkflowConfigurationID = workflow });
 
-            var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new object[0] });
+            // The administrator (the first rows' person) is the lead's mother, so the portal's Admissions tab lists it by its name.
+            var mother = new { PersonChoice = "Existing", ExistingPersonID = "a5b0c1d2-0000-4000-8000-000000000003", QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401" };
+            var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new[] { mother } });
             var read = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single();
             Assert.Equal("Byron " + stamp, read["Lastname"]);
             Assert.Equal(program, read["ProgramID"]);
+            Assert.Equal("Byron " + stamp + ", Ada", Rows(Action("LeadView+NiceView", "FORLOGGEDINUNIFIED", new { })).Single(x => (string)x["LeadID"] == lead)["GridName"]);
 
             // Families > New for the lead: the first save makes the family without a word, a second finds it already made.
             var family = new { LeadID = lead, ResponsiblePersonID = Add("PersonView", "PersonID", new { Firstname = "Ann", Lastname = "Byron " + stamp }) };
@@ -117,6 +133,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains("FamilyID", new Galsanex.Platform.Application.Views.FamilyView().SaveNewFromUIAndContinue.ApplyParametersOnReturn);
             Assert.Equal("Byron " + stamp + ", Ann", Rows(Action("FamilyView", "EDIT", new { FamilyID = ((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["FamilyID"] })).Single()["AccountTitle"]);
             Assert.Contains("Already Existes", new JavaScriptSerializer().Serialize(Action("FamilyView", "SaveNewFromUI", family)));
+        }
+
+        /// <summary>
+        /// Quick Add Lead's parent rows: a new parent's email, phone and address are hidden only for an
+        /// existing person (their Blank data awareness was drawn as Show, so a new parent had no email).
+        /// </summary>
+        [Fact]
+        public void QuickAddLeadAsksANewParentForEmail()
+        {
+            var layout = ViewConfiguration("LeadJoinPersonView+NiceView");
+            Assert.Matches("\"DataAwareness\":{\"PropertyName\":\"PersonChoice\",\"Value\":\"Existing\",\"Type\":\"hide\"}[^{}]*\"PropertyName\":\"QuickEmail\"", layout);
         }
     }
 }
