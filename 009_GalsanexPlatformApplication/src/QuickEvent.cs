@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 
@@ -35,6 +37,13 @@ namespace Galsanex.Platform.Application
         public DateTime? EndTime { get { return EndDateTime; } set { if (value.HasValue) EndDateTime = EndDateTime.Date + value.Value.TimeOfDay; } }
 
         /// <summary>
+        /// The calendars the form offers (as Event.App.GetFull lists them) and the ticked ones, the
+        /// checkbox group's JSON object keyed by calendar ID; Save puts the event on those.
+        /// </summary>
+        public List<Calendar.Full> Calendars { get { return Calendar.App.Search(null).PagedData.OrderBy(x => x.Order).ToList(); } }
+        public string IncludeCalendars { get; set; }
+
+        /// <summary>
         /// A new quick event for the given times; without them, the coming hour.
         /// </summary>
         public static QuickEvent GetNew(DateTime? BeginDateTime, DateTime? EndDateTime)
@@ -62,6 +71,8 @@ namespace Galsanex.Platform.Application
                 ev.TemplateID = TemplateID;
                 var results = Event.App.Update(ev);
                 EventID = ev.EventID;
+                if (results.WasSuccessful && !string.IsNullOrEmpty(IncludeCalendars))
+                    results += CalendarJoinEvent.App.ReconcileForEvent(ev.EventID, new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<ParameterDictionary>(IncludeCalendars).Keys.Select(x => new Guid(x)).ToList());
 
                 if (results.WasSuccessful)
                 {

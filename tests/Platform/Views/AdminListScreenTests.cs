@@ -146,6 +146,19 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void EventQuickAddOffersTheCalendarsAndPutsTheEventOnTheTickedOne()
+        {
+            // Its calendar group is drawn from the form's Calendars; the ticked ones come back as IncludeCalendars.
+            var calendar = Add("CalendarView", "CalendarID", new { Title = "School Events" });
+            var ev = Rows(Action("EventView", "QUICKADD", new { })).Single();
+            Assert.Contains(((System.Collections.IEnumerable)ev["Calendars"]).Cast<Dictionary<string, object>>(), c => (string)c["CalendarID"] == calendar);
+            var saved = Action("EventView", "SAVEQUICKADD", new { EventID = ev["EventID"], Title = "Science Fair", Choice = "SINGLE", BeginDate = "2026-12-18T00:00:00", BeginTime = "09:00",
+                EndDate = "2026-12-18T00:00:00", EndTime = "11:30", IncludeCalendars = "{\"" + calendar + "\":true}" });
+            Assert.True((bool)Validations(saved)["WasSuccessful"]);
+            Assert.Contains(calendar, (string)Rows(Action("EventView", "EDIT", new { EventID = ev["EventID"] })).Single()["IncludeCalendars"]);
+        }
+
+        [Fact]
         public void AMembershipUserIsAddedChangedAndDeleted()
         {
             var name = "member" + DateTime.Now.Ticks;
