@@ -83,9 +83,10 @@ $tw.escape = function (s) {
     return s == null ? '' : String(s).replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;').replace(/"/g, '&quot;');
 };
 
-/* A label of a layout item: its own Label, else the data field's NiceName, else the property name. */
-$tw.labelOf = function (item, field) {
+/* A label of a layout item: its own Label, else the data field's NiceName, else the property name
+   (a form's field has none then: bare, it is drawn without a label). */
+$tw.labelOf = function (item, field, bare) {
     if (item && item.Label && item.Label.Text != null && item.Label.Text !== 'null') return item.Label.Text;
     if (field && field.Attributes && field.Attributes.NiceName) return field.Attributes.NiceName.Text;
-    return item && item.PropertyName ? item.PropertyName : '';
+    return item && item.PropertyName && !bare ? item.PropertyName : '';
 };

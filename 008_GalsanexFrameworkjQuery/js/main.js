@@ -227,12 +227,12 @@ $tw.invoke = function (inst, name) {
     });
 };
 
-/* A window over the page (a view launched with Launch.Type window). */
+/* A window over the page (a view launched with Launch.Type window); its title is HTML, as a panel's is. */
 $tw.openWindow = function (title) {
-    var w = $tw.tpl('container', 'modal', { Title: $tw.escape(title) }).appendTo(document.body);
+    var w = $tw.tpl('container', 'modal', { Title: title }).appendTo(document.body);
     return {
         body: w.find('.tw-modal-body'),
-        title: function (t) { if (t) w.find('.tw-modal-title').text(t); },
+        title: function (t) { if (t) w.find('.tw-modal-title').html(t); },
         close: function () { w.remove(); },
         closer: w.find('.tw-modal-close')
     };

@@ -10,7 +10,7 @@ $tw.tpl = function (kind, name, ctx) {
 
 $tw.render = function (inst) {
     var layout = inst.layout || {};
-    var title = $.trim(inst.label) ? inst.label : layout.Label && layout.Label.Text ? $tw.fill(layout.Label.Text, inst.record) : '';
+    var title = $.trim(inst.label) ? inst.label : $tw.fill($tw.labelOf(layout), inst.record);
     var panel = $tw.tpl('container', 'view', { Title: title });
     panel.addClass(layout.CssClass || '');
     if (!$.trim(title)) panel.find('.tw-panel-title').remove();
@@ -254,7 +254,7 @@ $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
     var kind = $tw.fieldKind(item, field), value = inst.record[name] == null ? item.InitialValue : inst.record[name];
     if (a.Hidden && kind !== 'template') return null;
-    var ctx = { Name: name, Label: $tw.labelOf(item, field), EmptyText: $tw.escape(item.EmptyText || ''),
+    var ctx = { Name: name, Label: $tw.labelOf(item, field, true), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
     switch (kind) {
         case 'button': case 'simplebutton':
@@ -388,7 +388,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         if (dyn) params[dyn] = src.length ? (src.is(':radio') ? src.filter(':checked').val() : src.val()) : inst.record[dyn];
         if (search) params.Search = search.val();
         return $tw.getPicklist(p.PicklistName, params).then(function (items) {
-            if (!items.length && !search && !dyn) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
+            if (!items.length && !search && !dyn && !p.AllowNew) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
                 .on('input', function () { clearTimeout(timer); timer = setTimeout(load, 300); });
             fill(items);
         });
@@ -407,6 +407,12 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
             } });
         }));
     }
+    /* One that AllowNew takes a name typed in its box (as a combo box's own text): the typed text is its value. */
+    if (p.AllowNew && !(a.Disabled || item.Disabled)) $('<input type="text" class="tw-input tw-picklist-new" />').attr('placeholder', p.EmptyText || '').insertBefore(sel).on('change', function () {
+        var t = $.trim(this.value);
+        if (t && !sel.find('option').filter(function () { return this.value === t; }).length) sel.append($('<option></option>').attr('value', t).text(t));
+        if (t) sel.val(t).trigger('change');
+    });
     if (conf.Items && conf.Items.length) fill(conf.Items);
     else if (p.PicklistName) load();
     /* (its first items may come with the view, as Families > New's Responsible Person's "Select a Lead" does) */

@@ -14,7 +14,7 @@ test('a status click shows the next status, its local result shows the time, and
         Layouts: { F: { LayoutCommand: 'F', TopToolbar: [{ Type: 'button', PropertyName: 'SaveAttendance' }],
             Reactions: [{ Trigger: { PropertyNames: ['StatusID'] }, LocalResult: [{ PropertyName: 'StatusID', Result: { s2: { ShowTime: 'True' } } }] }],
             Items: [{ Type: 'list', Items: [status('s1', 's2', 'Present'), status('s2', 's1', 'Tardy'),
-                { Type: 'field', FieldType: 'timefield', PropertyName: 'Time', DataAwareness: { PropertyName: 'ShowTime', Value: 'true', Type: 'show' } }] }] } } };
+                { Type: 'field', FieldType: 'timefield', PropertyName: 'Time', Label: { Text: 'Time' }, DataAwareness: { PropertyName: 'ShowTime', Value: 'true', Type: 'show' } }] }] } } };
     const c = load(f => f.view ? view : { List: JSON.parse(f.action).Command === 'LIST' ? [{ AttendanceID: 'a1', StatusID: 's1' }, { AttendanceID: 'a2', StatusID: 's1' }] : [] });
     const el = c.$('<div></div>').appendTo(c.window.document.body);
     await c.$tw.launch(el, 'A', 'LIST', {});

@@ -1,0 +1,42 @@
+/* Labels and titles as the handler sends them (issue 34): a field with no Label and no NiceName has no label, a view
+   titled "null" none, a window's title is HTML; a pick list that AllowNew sends the name typed in it (the cash's Taken By). */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+const settle = () => new Promise(r => setTimeout(r, 250));
+function client(view, row) {
+    const c = load(f => f.view ? view : f.picklist ? { List: [] } : { List: [row || {}] });
+    c.el = c.$('<div></div>').appendTo(c.window.document.body);
+    return c;
+}
+const form = (fields, items, label) => ({ DataFields: fields, States: { E: { Command: 'EDIT', LayoutCommand: 'F' } },
+    Actions: { Save: { ActionType: 'action', Command: 'SAVE' } }, Layouts: { F: { LayoutCommand: 'F', Label: label, Items: items } } });
+
+test('a field with no Label and no NiceName is drawn without a label, not its property name (IncludeCalendars)', async () => {
+    const c = client(form({ BeginDate: { Type: 'datetime', Attributes: { NiceName: { Text: 'Starts On:' } } } },
+        [{ Type: 'field', FieldType: 'checkboxgroup', PropertyName: 'IncludeCalendars' }, { Type: 'field', FieldType: 'auto', PropertyName: 'BeginDate' }]));
+    await c.$tw.launch(c.el, 'V', 'EDIT', {});
+    assert.strictEqual(c.el.find('.tw-field > label').map(function () { return c.$(this).text(); }).get().join('|'), '|Starts On:');
+});
+
+test('a view whose Label is "null" has no title (the student portal\'s assignment calendar)', async () => {
+    const c = client(form({}, [], { Text: 'null' }));
+    await c.$tw.launch(c.el, 'V', 'EDIT', {});
+    assert.strictEqual(c.el.find('.tw-panel-title').length, 0);
+});
+
+test('a window\'s title is drawn as HTML (the person window\'s "Editing Person:")', async () => {
+    const c = client(form({}, [], { Text: '<span>Editing Person:</span> <u>{{PersonTitle}}</u>' }), { PersonTitle: 'Ann Lee' });
+    await c.$tw.launchWindow('V', 'EDIT', {}, 'Edit');
+    assert.strictEqual(c.$('.tw-modal-title').html(), '<span>Editing Person:</span> <u>Ann Lee</u>');
+});
+
+test('a pick list that AllowNew sends the name typed in its box (Cash Taken By)', async () => {
+    const c = client(form({ TakenByName: { Attributes: { PicklistField: { PicklistName: 'Names', AllowNew: true, EmptyText: 'Type a new name' } } } },
+        [{ Type: 'field', FieldType: 'auto', PropertyName: 'TakenByName' }]));
+    await c.$tw.launch(c.el, 'V', 'EDIT', {}); await settle();
+    c.el.find('.tw-picklist-new').val('Ms. Office').trigger('change');
+    c.$tw.invoke(c.el.data('tw-inst'), 'Save'); await settle();
+    assert.strictEqual(JSON.parse(c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'SAVE')[0].parameters).TakenByName, 'Ms. Office');
+});
