@@ -84,7 +84,7 @@ $tw.escape = function (s) {
 };
 
 /* A label of a layout item: its own Label, else the data field's NiceName, else the property name
-   (a form's field has none then: bare, it is drawn without a label). */
+   (bare, none: a form's field is then drawn without a label, a layout without a title). */
 $tw.labelOf = function (item, field, bare) {
     if (item && item.Label && item.Label.Text != null && item.Label.Text !== 'null') return item.Label.Text;
     if (field && field.Attributes && field.Attributes.NiceName) return field.Attributes.NiceName.Text;

@@ -10,7 +10,7 @@ $tw.tpl = function (kind, name, ctx) {
 
 $tw.render = function (inst) {
     var layout = inst.layout || {};
-    var title = $.trim(inst.label) ? inst.label : $tw.fill($tw.labelOf(layout), inst.record);
+    var title = $.trim(inst.label) ? inst.label : $tw.fill($tw.labelOf(layout, null, true), inst.record);
     var panel = $tw.tpl('container', 'view', { Title: title });
     panel.addClass(layout.CssClass || '');
     if (!$.trim(title)) panel.find('.tw-panel-title').remove();

@@ -20,10 +20,13 @@ test('a field with no Label and no NiceName is drawn without a label, not its pr
     assert.strictEqual(c.el.find('.tw-field > label').map(function () { return c.$(this).text(); }).get().join('|'), '|Starts On:');
 });
 
-test('a view whose Label is "null" has no title (the student portal\'s assignment calendar)', async () => {
-    const c = client(form({}, [], { Text: 'null' }));
-    await c.$tw.launch(c.el, 'V', 'EDIT', {});
-    assert.strictEqual(c.el.find('.tw-panel-title').length, 0);
+test('a view whose Label is "null" has no title, nor has one with no Label (the student portal\'s assignment calendar)', async () => {
+    for (const label of [{ Text: 'null' }, undefined]) {
+        const view = form({}, [], label), c = client(view);
+        view.Layouts.F.PropertyName = 'GridForm';
+        await c.$tw.launch(c.el, 'V', 'EDIT', {});
+        assert.strictEqual(c.el.find('.tw-panel-title').length, 0);
+    }
 });
 
 test('a window\'s title is drawn as HTML (the person window\'s "Editing Person:")', async () => {
