@@ -122,7 +122,7 @@ $tw.react = function (inst, name) {
         if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(',')) >= 0) {
             var p = $tw.scalars($.extend({}, inst.params, form));
             $.each(x.item.Map || {}, function (from, to) { if (from in p) p[to] = p[from]; });
-            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item) });
+            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item, null, true) });
         }
     });
     $.each((name && inst.layout.Reactions) || [], function (i, r) {

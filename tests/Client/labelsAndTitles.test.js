@@ -20,13 +20,21 @@ test('a field with no Label and no NiceName is drawn without a label, not its pr
     assert.strictEqual(c.el.find('.tw-field > label').map(function () { return c.$(this).text(); }).get().join('|'), '|Starts On:');
 });
 
-test('a view whose Label is "null" has no title, nor has one with no Label (the student portal\'s assignment calendar)', async () => {
+test('a view whose Label is "null" has no title, nor one with no Label, nor such a subview launched again (the student portal\'s assignment calendar)', async () => {
     for (const label of [{ Text: 'null' }, undefined]) {
         const view = form({}, [], label), c = client(view);
         view.Layouts.F.PropertyName = 'GridForm';
         await c.$tw.launch(c.el, 'V', 'EDIT', {});
         assert.strictEqual(c.el.find('.tw-panel-title').length, 0);
     }
+    /* nor a data-aware subview launched again as its field changes (Assessment Averaging's CoursesInfo) */
+    const outer = form({}, [{ Type: 'field', FieldType: 'textbox', PropertyName: 'TermID' },
+        { Type: 'view', ViewName: 'B', StateCommand: 'EDIT', Label: { Text: 'null' }, PropertyName: 'CoursesInfo', DataAwareness: { PropertyName: 'TermID', Type: 'alwaysrefresh' } }]);
+    const c = load(f => f.view ? (JSON.parse(f.view).View === 'B' ? form({}, []) : outer) : { List: [{}] });
+    c.el = c.$('<div></div>').appendTo(c.window.document.body);
+    await c.$tw.launch(c.el, 'V', 'EDIT', {}); await settle();
+    c.el.find('[data-prop=TermID]').first().val('t1').trigger('change'); await settle();
+    assert.strictEqual(c.el.find('.tw-panel-title').length, 0);
 });
 
 test('a window\'s title is drawn as HTML (the person window\'s "Editing Person:")', async () => {
