@@ -10,7 +10,7 @@ $tw.tpl = function (kind, name, ctx) {
 
 $tw.render = function (inst) {
     var layout = inst.layout || {};
-    var title = $.trim(inst.label) ? inst.label : layout.Label && layout.Label.Text ? $tw.fill(layout.Label.Text, inst.record) : '';
+    var title = $.trim(inst.label) ? inst.label : $tw.fill($tw.labelOf(layout, null, true), inst.record);
     var panel = $tw.tpl('container', 'view', { Title: title });
     panel.addClass(layout.CssClass || '');
     if (!$.trim(title)) panel.find('.tw-panel-title').remove();
@@ -130,7 +130,7 @@ $tw.react = function (inst, name) {
         if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(',')) >= 0) {
             var p = $tw.scalars($.extend({}, inst.params, form));
             $.each(x.item.Map || {}, function (from, to) { if (from in p) p[to] = p[from]; });
-            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item) });
+            $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item, null, true) });
         }
     });
     $.each((name && inst.layout.Reactions) || [], function (i, r) {
@@ -270,7 +270,7 @@ $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
     var kind = $tw.fieldKind(item, field), value = inst.record[name] == null ? item.InitialValue : inst.record[name];
     if (a.Hidden && kind !== 'template') return null;
-    var ctx = { Name: name, Label: $tw.labelOf(item, field), EmptyText: $tw.escape(item.EmptyText || ''),
+    var ctx = { Name: name, Label: $tw.labelOf(item, field, true), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
     /* An auto field with its own Template is read-only: its label over the template filled from the record
        (My Account's Username, with its note that only the school changes it). */
@@ -421,7 +421,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         if (dyn) params[dyn] = src.length ? (src.is(':radio') ? src.filter(':checked').val() : src.val()) : inst.record[dyn];
         if (search) params.Search = search.val();
         return $tw.getPicklist(p.PicklistName, params).then(function (items) {
-            if (!items.length && !search && !dyn) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
+            if (!items.length && !search && !dyn && !p.AllowNew) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
                 .on('input', function () { clearTimeout(timer); timer = setTimeout(load, 300); });
             fill(items);
         });
@@ -440,6 +440,12 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
             } });
         }));
     }
+    /* One that AllowNew takes a name typed in its box (as a combo box's own text): the typed text is its value. */
+    if (p.AllowNew && !(a.Disabled || item.Disabled)) $('<input type="text" class="tw-input tw-picklist-new" />').attr('placeholder', p.EmptyText || '').insertBefore(sel).on('change', function () {
+        var t = $.trim(this.value);
+        if (t && !sel.find('option').filter(function () { return this.value === t; }).length) sel.append($('<option></option>').attr('value', t).text(t));
+        if (t) sel.val(t).trigger('change');
+    });
     if (conf.Items && conf.Items.length) fill(conf.Items);
     else if (p.PicklistName) load();
     /* (its first items may come with the view, as Families > New's Responsible Person's "Select a Lead" does) */
