@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application
             /// given, due between StartDate and EndDate when given) and a summary: the points earned over
             /// the points possible (extra credit adds to the earned side only), by category and averaged by
             /// the categories' weights when the gradebook weights them, rounded to the gradebook's Rounding,
-            /// with the highest grade of its scale that the percentage reaches. A grade given as a scale
+            /// with the highest grade of its scale template that the percentage reaches. A grade given as a scale
             /// item earns that item's WhenEntered share of the entry's points, one given as a percentage
             /// that share, and one given as points out of other points the same share.
             /// </summary>
@@ -38,7 +38,7 @@ namespace Galsanex.Platform.Application
                         .OrderBy(e => e.DueDate).ToList();
                     var entryIDs = entries.Select(e => e.GradebookEntryID).ToList();
                     var grades = ctx.tw_RegistrationJoinGradebookEntries.Where(g => entryIDs.Contains(g.GradebookEntryID)).ToList();
-                    var scale = ctx.tw_GradebookScaleItems.Where(s => s.GradebookID == GradebookID).OrderByDescending(s => s.AtLeast).ToList();
+                    var scale = ctx.tw_GradebookScaleItemTemplates.Where(s => s.GradebookScaleTemplateID == gradebook.GradebookScaleTemplateID).OrderByDescending(s => s.AtLeast).ToList();
                     var weights = ctx.tw_GradebookCategories.Where(c => c.GradebookID == GradebookID).ToList()
                         .ToDictionary(c => c.GradebookCategoryID, c => (decimal)(c.WeightPercentage ?? 0));
 
@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application
                             if (g == null)
                                 continue;
                             entry.Entry = new RegistrationJoinGradebookEntry.Full(new RegistrationJoinGradebookEntry(g));
-                            decimal? share = g.GradebookScaleItemID != null ? scale.Where(s => s.GradebookScaleItemID == g.GradebookScaleItemID).Select(s => (decimal?)s.WhenEntered / 100).FirstOrDefault()
+                            decimal? share = g.GradebookScaleItemID != null ? scale.Where(s => s.GradebookScaleItemTemplateID == g.GradebookScaleItemID).Select(s => (decimal?)s.WhenEntered / 100).FirstOrDefault()
                                 : g.Percentage != null ? g.Percentage / 100
                                 : g.Points != null && g.OutOfPoints > 0 ? g.Points / g.OutOfPoints
                                 : g.Points != null && e.TotalPoints > 0 ? g.Points / e.TotalPoints : null;
