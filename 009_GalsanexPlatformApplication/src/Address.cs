@@ -16,6 +16,7 @@ namespace Galsanex.Platform.Application
     /// A postal address, shared by the people and companies joined to it (AddressJoin), with the
     /// salutations and greeting the system works out from who lives there.
     /// </summary>
+    [SimilarTrait]
     public partial class Address : GalsanexPlatformObject<Address, tw_Address>
     {
         /// <summary>
