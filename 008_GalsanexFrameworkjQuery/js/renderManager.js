@@ -414,12 +414,12 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     return el;
 };
 
-/* A view inside a layout: launched with its state, given the record it sits in as parameters, each
-   one its Map names also under the name it maps to ({"PersonID":"ParentID"}); its Label is the title
-   of the view's panel (in tabs, the tab's title instead). */
+/* A view inside a layout: launched with its state, given the record it sits in as parameters (its dates
+   as a form sends them back), each one its Map names also under the name it maps to
+   ({"PersonID":"ParentID"}); its Label is the title of the view's panel (in tabs, the tab's title instead). */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
-    var params = $tw.scalars($.extend({}, inst.params, inst.record));
+    var params = $tw.scalars($tw.unserialize($.extend({}, inst.params, inst.record)));
     $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
     $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
     return el;

@@ -1,5 +1,6 @@
 /* A subview (a view inside a form's layout): its Map names the form's values under the subview's own
-   names (a person's PersonID as the donations' ParentID), and one that refreshes on a field of its
+   names (a person's PersonID as the donations' ParentID), its dates as text the handler parses (a
+   person's Reports For tab), and one that refreshes on a field of its
    form (DataAwareness RefreshSubview, as Auto-Register's programs on its term) is run again with the
    form's values when that field changes. */
 const test = require('node:test');
@@ -29,7 +30,7 @@ test('a refreshing subview is asked again with the changed field', async () => {
     assert.strictEqual(programs()[1].TermID, 'T1');
 });
 
-test("a subview gets the form's values under the names its Map gives", async () => {
+test("a subview gets the form's values under the names its Map gives, dates as a form sends them", async () => {
     const view = {
         DataFields: {},
         States: { Main: { Command: 'MAIN', LayoutCommand: 'MAINFORM' }, ForDonor: { Command: 'FORDONOR', LayoutCommand: 'LIST' } },
@@ -38,9 +39,10 @@ test("a subview gets the form's values under the names its Map gives", async () 
             LIST: { LayoutCommand: 'LIST', Items: [] }
         }
     };
-    const { $, $tw, posts } = load(f => f.view ? view : { List: [{ PersonID: 'P1' }] });
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [{ PersonID: 'P1', Modified: 'new Date(1797225865067)' }] });
     await $tw.launch($('<div></div>').appendTo('body'), 'V', 'MAIN', {});
     await new Promise(r => setTimeout(r, 50));
     const donor = posts.filter(p => p.action && JSON.parse(p.action).Command === 'FORDONOR').map(p => JSON.parse(p.parameters));
     assert.strictEqual(donor[0].ParentID, 'P1');
+    assert.strictEqual(donor[0].Modified, '2026-12-14T05:24:25');
 });
