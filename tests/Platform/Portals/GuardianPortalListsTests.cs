@@ -137,19 +137,36 @@ namespace Galsanex.Tests.Platform.Portals
         public void GuardianAndStudentSeeTheReleasedSnapshotOfTheCourse()
         {
             var ids = EnrolledChild();
-            var snapshot = Save(GradebookStudentProgress.App.Update, "GradebookStudentProgressID", new { CourseID = new Guid(ids["Course"]), Title = "Midterm " + Stamp, ReleaseToParents = true, AsOfDate = "2026-10-15" });
-            Save(GradebookStudentProgressItem.App.Update, "GradebookStudentProgressItemID", new { GradebookStudentProgressID = snapshot, RegistrationID = new Guid(ids["Registration"]), TotalPossiblePoints = 100m, CalculatedPoints = 88m, CalculatedGrade = "B+" });
+            // The course's gradebook on a letter scale, 88 of 100 points typed for the child and the
+            // gradebook's Quick Snapshot: its grade is the scale's B.
+            var scale = Save(GradebookScaleTemplate.App.Update, "GradebookScaleTemplateID", new { Title = "Letters " + Stamp, Active = true });
+            foreach (var grade in new[] { "A", "B" })
+                Save(GradebookScaleItemTemplate.App.Update, "GradebookScaleItemTemplateID", new { GradebookScaleTemplateID = scale, Abbreviation = grade, AtLeast = grade == "A" ? 90m : 80m, WhenEntered = 85m, Active = true });
+            var gradebook = Save(Gradebook.App.Update, "GradebookID", new { CourseID = new Guid(ids["Course"]), GradebookScaleTemplateID = scale, Title = "Botany", UseGradebookCategories = false });
+            var entry = Save(GradebookEntry.App.Update, "GradebookEntryID", new { GradebookID = gradebook, Title = "Leaf Project", GradingType = "Points", TotalPoints = 100 });
+            string shown, scaleTitle, points, percentage, error;
+            AsAdmin(() => RegistrationJoinGradebookEntry.App.TryToUpdateFromGradebook(entry, new Guid(ids["Registration"]), "88", out shown, out scaleTitle, out points, out percentage, out error));
+            Assert.True(AsAdmin(() => GradebookStudentProgress.App.SaveQuickSnapshot(new Guid(ids["Course"]))).WasSuccessful);
 
             var guardian = UserFor(ids["Guardian"]);
             var row = Rows(guardian, "GradebookStudentProgressView+NiceView", "FORGUARDIAN", new { }).Single();
             Assert.Equal("Botany " + Stamp, row["CourseTitle"]);
-            Assert.Equal("B+", row["LatestGrade"]);
-            Assert.Equal("Midterm " + Stamp, row["LatestSnapshotTitle"]);
+            Assert.Equal("B", row["LatestGrade"]);
             var all = Rows(guardian, "GradebookStudentProgressView+NiceView", "STUDENTCOURSESNAPSHOTS", new { CourseID = ids["Course"], RegistrationID = ids["Registration"] }).Single();
-            Assert.Equal("B+", all["Grade"]);
+            Assert.Equal("B", all["Grade"]);
 
             var student = Rows(UserFor(ids["Child"]), "GradebookStudentProgressView+NiceView", "FORSTUDENT", new { }).Single();
-            Assert.Equal("B+", student["LatestGrade"]);
+            Assert.Equal("B", student["LatestGrade"]);
+        }
+
+        [Fact]
+        public void GuardianTypesHerAddressOnMyAccount()
+        {
+            // My Account's Update Address, Phone, and Email (Person.App.SetPrimaryAPE), for a guardian with none yet.
+            var person = new Guid(Add("PersonView", "PersonID", new { Firstname = "Rhea", Lastname = "Marsh " + Stamp }));
+            Assert.True(AsAdmin(() => Person.App.SetPrimaryAPE(person, "12 Elm Street, Springfield, IL 62701", "217-555-0142", "rhea" + Stamp + "@example.org", "Rhea", "Marsh " + Stamp)).WasSuccessful);
+            var address = AsAdmin(() => { Address a, billing; EmailAddress e; PhoneNumber p; Person.App.GetDefaults(person, out a, out e, out p, out billing); return a; });
+            Assert.Equal("12 Elm Street", address.Address1);
         }
 
         [Fact]
