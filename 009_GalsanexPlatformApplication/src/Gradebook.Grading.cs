@@ -17,7 +17,8 @@ namespace Galsanex.Platform.Application
             /// The gradebook with its course's registrations (only RegistrationID's when given), each with
             /// its grades on the gradebook's entries (those of the assessment period and the category when
             /// given, due between StartDate and EndDate when given) and a summary: the points earned over
-            /// the points possible (extra credit adds to the earned side only), by category and averaged by
+            /// the points possible as a fraction, as a grade's Percentage is, shown out of 100 in its
+            /// PercentageDisplay (extra credit adds to the earned side only), by category and averaged by
             /// the categories' weights when the gradebook weights them, rounded to the gradebook's Rounding,
             /// with the highest grade of its scale template that the percentage reaches. A grade given as a scale
             /// item earns that item's WhenEntered share of the entry's points, one given as a percentage
@@ -85,6 +86,7 @@ namespace Galsanex.Platform.Application
                         summary.PercentageDisplay = graded.Count == 0 ? "" : summary.Percentage + "%";
                         if (graded.Count > 0)
                             summary.Title = scale.Where(s => s.AtLeast <= summary.Percentage).Select(s => s.Abbreviation).FirstOrDefault() ?? "";
+                        summary.Percentage /= 100;
                         reg.Summary = summary;
                     }
                 }
