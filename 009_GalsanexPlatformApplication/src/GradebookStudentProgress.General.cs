@@ -528,7 +528,7 @@ namespace Galsanex.Platform.Application
 									StudentTitle = i.tw_Registration.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Lastname + ", " + i.tw_Registration.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Firstname,
 									CourseTitle = i.tw_GradebookStudentProgress.tw_Course.Title
 								}).ToList();
-					var query = rows.OrderByDescending(r => r.Snapshot.AsOfDate).Select(r => new Full(r.Snapshot)
+					var query = rows.OrderByDescending(r => r.Snapshot.AsOfDate).ThenByDescending(r => r.Snapshot.Created).Select(r => new Full(r.Snapshot)
 					{
 						GradebookStudentProgressItemID = r.GradebookStudentProgressItemID,
 						Grade = r.Grade,
