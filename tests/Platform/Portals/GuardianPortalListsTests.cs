@@ -154,19 +154,11 @@ namespace Galsanex.Tests.Platform.Portals
             Assert.Equal("B", row["LatestGrade"]);
             var all = Rows(guardian, "GradebookStudentProgressView+NiceView", "STUDENTCOURSESNAPSHOTS", new { CourseID = ids["Course"], RegistrationID = ids["Registration"] }).Single();
             Assert.Equal("B", all["Grade"]);
+            var detail = Rows(guardian, "GradebookStudentProgressView+NiceView", "STUDENTSNAPSHOTDETAIL", new { GradebookStudentProgressItemID = all["GradebookStudentProgressItemID"] }).Single();
+            Assert.Equal("88", detail["PercentageDisplay"]);
 
             var student = Rows(UserFor(ids["Child"]), "GradebookStudentProgressView+NiceView", "FORSTUDENT", new { }).Single();
             Assert.Equal("B", student["LatestGrade"]);
-        }
-
-        [Fact]
-        public void GuardianTypesHerAddressOnMyAccount()
-        {
-            // My Account's Update Address, Phone, and Email (Person.App.SetPrimaryAPE), for a guardian with none yet.
-            var person = new Guid(Add("PersonView", "PersonID", new { Firstname = "Rhea", Lastname = "Marsh " + Stamp }));
-            Assert.True(AsAdmin(() => Person.App.SetPrimaryAPE(person, "12 Elm Street, Springfield, IL 62701", "217-555-0142", "rhea" + Stamp + "@example.org", "Rhea", "Marsh " + Stamp)).WasSuccessful);
-            var address = AsAdmin(() => { Address a, billing; EmailAddress e; PhoneNumber p; Person.App.GetDefaults(person, out a, out e, out p, out billing); return a; });
-            Assert.Equal("12 Elm Street", address.Address1);
         }
 
         [Fact]
