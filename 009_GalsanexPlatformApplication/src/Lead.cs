@@ -97,8 +97,8 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
 
         /// <summary>
         /// The Full fields the portal's lists order, filter and read by (GetForLoggedIn,
-        /// GetForLoggedInUnified): the year's code, the lead's application and the order of its
-        /// latest status (0 with none).
+        /// GetForLoggedInUnified) and the Leads screen: the year's code, the lead's application and its
+        /// latest status's id, title, type, phase and order (0 with none).
         /// </summary>
         public override Dictionary<string, System.Linq.Expressions.Expression<Func<tw_Lead, object>>> AdditionalSelections(DataContext Context)
         {
@@ -107,6 +107,11 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
                 {"SuperTermCode", x => x.tw_SuperTerm.Code},
                 {"LeadApplicationID", x => x.tw_LeadApplications.Select(a => (Guid?)a.LeadApplicationID).FirstOrDefault()},
                 {"LastStatusOrder", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (int?)l.tw_LeadStatus.Order).FirstOrDefault() ?? 0},
+                {"LastLeadStatusID", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (Guid?)l.LeadStatusID).FirstOrDefault()},
+                {"LastStatusTitle", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.Title).FirstOrDefault()},
+                {"CurrentStatusFull", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.Title).FirstOrDefault()},
+                {"LastStatusType", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.tw_LeadStatusType.Title).FirstOrDefault()},
+                {"LastStatusPhaseTitle", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.tw_LeadPhase.Title).FirstOrDefault()},
             };
         }
 

@@ -75,11 +75,10 @@ namespace Galsanex.Tests.Platform.Views
             return (string)record[key];
         }
 
-        [Fact]
-        public void ALeadAddedOnAnEnrollmentWorkflowConfiguration()
+        /// <summary>A lead added on a new program, year and workflow configuration (one phase, one status); its key.</summary>
+        static string AddLead(string stamp, out string program)
         {
-            var stamp = DateTime.Now.Ticks.ToString();
-            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
             var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
             var periodType = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" });
             Add("TermView", "TermID", new
@@ -104,7 +103,15 @@ namespace Galsanex.Tests.Platform.Views
             });
             Add("LeadEnrollmentConfigJoinProgramForEnrollmentsView", "LeadEnrollmentConfigurationJoinProgramID", new { LeadEnrollmentConfigurationID = configuration, ProgramID = program, LeadWorkflowConfigurationID = workflow });
 
-            var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new object[0] });
+            return Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new object[0] });
+        }
+
+        [Fact]
+        public void ALeadAddedOnAnEnrollmentWorkflowConfiguration()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
             var read = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single();
             Assert.Equal("Byron " + stamp, read["Lastname"]);
             Assert.Equal(program, read["ProgramID"]);
@@ -117,6 +124,23 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains("FamilyID", new Galsanex.Platform.Application.Views.FamilyView().SaveNewFromUIAndContinue.ApplyParametersOnReturn);
             Assert.Equal("Byron " + stamp + ", Ann", Rows(Action("FamilyView", "EDIT", new { FamilyID = ((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["FamilyID"] })).Single()["AccountTitle"]);
             Assert.Contains("Already Existes", new JavaScriptSerializer().Serialize(Action("FamilyView", "SaveNewFromUI", family)));
+        }
+
+        [Fact]
+        public void LeadsListsALeadsStatusAndChangeStatusMovesIt()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            Func<Dictionary<string, object>> row = () => Rows(Action("LeadView", "GRID", new { })).Single(x => (string)x["LeadID"] == lead);
+            Assert.Equal("New Contact " + stamp, row()["CurrentStatusFull"]);
+            // Change Status offers the workflow's statuses.
+            Assert.NotEmpty((System.Collections.IEnumerable)Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["LeadStatusChoices"]);
+
+            var submitted = Galsanex.Platform.Application.LeadStatus.App.GetByCode("application.submitted").LeadStatusID;
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = submitted })));
+            Assert.Equal("Application Submitted", row()["CurrentStatusFull"]);
+            Assert.Equal("Application", Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["LastStatusPhaseTitle"]);
         }
     }
 }
