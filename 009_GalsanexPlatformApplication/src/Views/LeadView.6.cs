@@ -27,9 +27,10 @@ namespace Galsanex.Platform.Application.Views
                 // and enable/visibility switches have no value to read. The status date and note
                 // are edited in two steps: clicking the template sets doEditDate or doEditNote to
                 // "On", and only then is the matching input enabled. The status-date row, the
-                // status radio list, SetNewStatus and Reactivate all hang on InFailedStatus, so
-                // keep them keyed to the same field. The current-status box takes its CSS class
-                // from LastStatusTypeClass, as tw-last-status-{{LastStatusTypeClass}}.
+                // status radio list and SetNewStatus show while the lead is not in a failed status
+                // (Lead.App gives a failed lead no choices); Reactivate is enabled only in one.
+                // The current-status box takes its CSS class from LastStatusTypeClass, as
+                // tw-last-status-{{LastStatusTypeClass}}.
                 return new FormConfiguration()
                     .WithLayoutCommand("MANAGESTATUSFORM")
                     .WithDataFields("PrimaryKeyID",
@@ -74,12 +75,12 @@ namespace Galsanex.Platform.Application.Views
                                 Galsanex.Common.Admin.Views.Fast.Fields.Template.Clickable("doEditDate", "On", true, "StatusDate", @"{{#notEmpty StatusDate}}Status Date: {{StatusDate}}{{/notEmpty}}{{#empty StatusDate}}<span style=""cursor: pointer;color: #999;"">Click to Change Status Date..</span>{{/empty}}<br/>").WithCssClass("tw-current-status-date"),
                                 FieldConfiguration.Auto("StatusDate").WithDataAwareness(DataAwareChangeTypeEnum.Enable, "doEditDate", "On")
                             )
-                        }).WithDataAwareness(DataAwareChangeTypeEnum.Visibility, "InFailedStatus", true),
+                        }).WithDataAwareness(DataAwareChangeTypeEnum.Visibility, "InFailedStatus", false),
                         new RadioGroupConfiguration("StatusChoiceID")
                             .WithGetItemsFromPropertyName("LeadStatusChoices")
                             .WithLabel(LabelConfiguration.TextOnly("Available \"{{ChoicePhaseTitle}} Phase\" Statuses:"))
                             .WithVertical(false)
-                            .WithDataAwareness(DataAwareChangeTypeEnum.Visibility,"InFailedStatus", true),
+                            .WithDataAwareness(DataAwareChangeTypeEnum.Visibility,"InFailedStatus", false),
                         FieldConfiguration.Auto("Reason").WithDataAwareness(DataAwareChangeTypeEnum.Enable,"HasReasons", true),
                         ContainerConfiguration.SimpleContainer(SizeConfiguration.Anchor100,
                                 Galsanex.Common.Admin.Views.Fast.Fields.Template.Clickable("doEditNote", "On", true, "Note", @"{{#empty Note}}<span class=""tw-current-status-add-note"">Click to Add Note..</span>{{/empty}}").WithSize(SizeConfiguration.FlexValue(9)),
@@ -88,7 +89,7 @@ namespace Galsanex.Platform.Application.Views
                         FieldConfiguration.CheckBox("CancelRemaining").WithDataAwareness(DataAwareChangeTypeEnum.Enable, "IsCompletedOrSkipped", true),
                         FieldConfiguration.Auto("NextLeadStatusID").WithDataAwareness(DataAwareChangeTypeEnum.Enable, "NextNextPhase", true).WithDontAddLabel().WithCssClass("tw-next-lead-status-wrapper"),
                         FieldConfiguration.CheckBox("CancelRemainingNext").WithDataAwareness(DataAwareChangeTypeEnum.Enable, "IsCompletedOrSkippedNext", true),
-                        FieldConfiguration.Button("SetNewStatus").WithDataAwareness(DataAwareChangeTypeEnum.Visibility, "InFailedStatus", true),
+                        FieldConfiguration.Button("SetNewStatus").WithDataAwareness(DataAwareChangeTypeEnum.Visibility, "InFailedStatus", false),
                         FieldConfiguration.Button("Reactivate").WithDataAwareness(DataAwareChangeTypeEnum.Enable,"InFailedStatus", true)
                     ).WithReactions(
                         new ReactionConfiguration
