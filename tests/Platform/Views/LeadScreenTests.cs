@@ -88,11 +88,10 @@ namespace Galsanex.Tests.Platform.Views
             return (string)record[key];
         }
 
-        [Fact]
-        public void ALeadAddedOnAnEnrollmentWorkflowConfiguration()
+        /// <summary>A lead added on a new program, year and workflow configuration (one phase, one status); its key.</summary>
+        static string AddLead(string stamp, out string program)
         {
-            var stamp = DateTime.Now.Ticks.ToString();
-            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
             var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
             var periodType = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" });
             Add("TermView", "TermID", new
@@ -119,7 +118,15 @@ namespace Galsanex.Tests.Platform.Views
 
             // The administrator (the first rows' person) is the lead's mother, so the portal's Admissions tab lists it by its name.
             var mother = new { PersonChoice = "Existing", ExistingPersonID = "a5b0c1d2-0000-4000-8000-000000000003", QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401" };
-            var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new[] { mother } });
+            return Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new[] { mother } });
+        }
+
+        [Fact]
+        public void ALeadAddedOnAnEnrollmentWorkflowConfiguration()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
             var read = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single();
             Assert.Equal("Byron " + stamp, read["Lastname"]);
             Assert.Equal(program, read["ProgramID"]);
@@ -144,6 +151,23 @@ namespace Galsanex.Tests.Platform.Views
         {
             var layout = ViewConfiguration("LeadJoinPersonView+NiceView");
             Assert.Matches("\"DataAwareness\":{\"PropertyName\":\"PersonChoice\",\"Value\":\"Existing\",\"Type\":\"hide\"}[^{}]*\"PropertyName\":\"QuickEmail\"", layout);
+        }
+
+        [Fact]
+        public void LeadsListsALeadsStatusAndChangeStatusMovesIt()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            Func<Dictionary<string, object>> row = () => Rows(Action("LeadView", "GRID", new { })).Single(x => (string)x["LeadID"] == lead);
+            Assert.Equal("New Contact " + stamp, row()["CurrentStatusFull"]);
+            // Change Status offers the workflow's statuses.
+            Assert.NotEmpty((System.Collections.IEnumerable)Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["LeadStatusChoices"]);
+
+            var submitted = Galsanex.Platform.Application.LeadStatus.App.GetByCode("application.submitted").LeadStatusID;
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = submitted })));
+            Assert.Equal("Application Submitted", row()["CurrentStatusFull"]);
+            Assert.Equal("Application", Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["LastStatusPhaseTitle"]);
         }
     }
 }
