@@ -163,6 +163,16 @@ namespace Galsanex.Tests.Platform.Portals
             Assert.Contains("Views.DonorPortalView,", View(userName, typeof(UserPortalView)));
         }
 
+        /// <summary>
+        /// IsNotBlank hides an item while its value is blank: the student's assignment calendar waits for a term
+        /// (it was drawn for none), as a form's Previous waits for a step before it (IsNotNull).
+        /// </summary>
+        [Fact]
+        public void NotBlankItemsAreHiddenWhileTheirValueIsBlank()
+        {
+            Assert.Matches("StudentAssignmentCalendar[^{}]*\"POPULATE\".*?\"DataAwareness\":{\"PropertyName\":\"TermID\",\"Type\":\"hide\"}", View("admin", typeof(StudentPortalView)));
+        }
+
         [Fact]
         public void PortalSetupsActivateAllSwitchesOnEveryTab()
         {
