@@ -270,7 +270,7 @@ $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
     var kind = $tw.fieldKind(item, field), value = inst.record[name] == null ? item.InitialValue : inst.record[name];
     if (a.Hidden && kind !== 'template') return null;
-    var ctx = { Name: name, Label: $tw.labelOf(item, field, true), EmptyText: $tw.escape(item.EmptyText || ''),
+    var ctx = { Name: name, Label: $tw.fill($tw.labelOf(item, field, true), inst.record), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
     /* An auto field with its own Template is read-only: its label over the template filled from the record
        (My Account's Username, with its note that only the school changes it). */

@@ -58,7 +58,7 @@ test('a grid column naming a view link is the row\'s button, which opens the row
 test('labels and titles are filled from the record and drawn as HTML: HtmlOverride buttons, money, window titles, field labels', async () => {
     const view = form([{ Type: 'list', Items: [{ Type: 'field', FieldType: 'button', PropertyName: 'Load', Label: { HtmlOverride: '{{Title}}<br />now' } }] },
         { Type: 'field', FieldType: 'template', Template: '<p>{{money BigBalance}}{{#empty BigBalance}}$0{{/empty}}</p>' },
-        { Type: 'field', FieldType: 'checkbox', PropertyName: 'RequireSignature', Label: { Text: 'Require Signature<br />(Note)' } },
+        { Type: 'field', FieldType: 'checkbox', PropertyName: 'RequireSignature', Label: { Text: 'Require Signature<br />({{Title}})' } },
         { Type: 'container', ContainerType: 'menu', Label: { Text: 'Welcome,<br />{{#with parameters}}{{Username}}{{/with}}' }, Items: [] }], { Label: { Text: 'Student: {{PersonTitle}}' } });
     view.Actions = { Load: { ActionType: 'action', Command: 'LOAD' } };
     const { $, $tw } = client({ V: view }, { 'V MAIN': () => [{ Title: 'Class List', BigBalance: 1234.5, PersonTitle: 'Ann Lee', ViewParameters: { Username: 'admin' } }] });
@@ -67,7 +67,7 @@ test('labels and titles are filled from the record and drawn as HTML: HtmlOverri
     assert.strictEqual($('.tw-list button').html(), '<i class=""></i>Class List<br>now');
     assert.strictEqual($('.tw-template').text(), '$1,234.50');
     assert.strictEqual($('.tw-modal-title').text(), 'Student: Ann Lee');
-    assert.strictEqual($('.tw-field-check label').text().trim(), 'Require Signature(Note)');
+    assert.strictEqual($('.tw-field-check label').text().trim(), 'Require Signature(Class List)');
     assert.strictEqual($('.tw-menu-label').text(), 'Welcome,admin');
 });
 
