@@ -173,7 +173,10 @@ namespace Galsanex.Platform.Application
                         from p in payments
                         let applies = ctx.tw_PaymentAppliedToInvoices.Where(pati => pati.PaymentID == p.PaymentID)
                         where p.ParentID == FamilyID
-                        select new { p, applies };
+                        // The applications come first: Mono's LINQ to SQL, reading a collection
+                        // placed after the payment, handed the list to p as well (its Amount read
+                        // as garbage, and the subtraction below overflowed).
+                        select new { applies, p };
 
                     var toReturn =
                         from x in data.ToList()

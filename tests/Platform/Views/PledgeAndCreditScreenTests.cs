@@ -82,6 +82,24 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AnInvoicesApplyAvailableCreditOffersWhatIsLeftAfterAnEarlierApplication()
+        {
+            // Payments of 50, 30 and 20, 80 of them applied: the family's payments are read with their applications (Payment.App.GetListForFamilyWithAppliedInfo).
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = stamp });
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, OwnerSystemClassID = 10, FamilyID = family, SubTotal = 200, Amount = 200, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
+            foreach (var amount in new[] { 50, 30, 20 })
+                Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, PaymentType = "Cash", Amount = amount, ScheduleChoice = "APPLY_TODAY" }));
+            var credit = Rows(Action("InvoiceView", "ApplyAvailableCredit", new { InvoiceID = invoice, FamilyID = family })).Single();
+            credit["ScheduleChoice"] = "APPLY_TODAY"; credit["AmountToApply"] = 80;
+            Saved(Action("InvoiceView", "DoApplyAvailableCredit", credit));
+
+            var form = Rows(Action("InvoiceView", "ApplyAvailableCredit", new { InvoiceID = invoice, FamilyID = family })).Single();
+            Assert.Equal(20m, Convert.ToDecimal(form["AvailableCredit"]));
+        }
+
+        [Fact]
         public void AFamilysPaymentMethodsTabListsNoneForANewFamily()
         {
             // The family form's Payment Methods tab: its rows' selections are added to the base's (an empty set, not null).
