@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.Views;
 using Galsanex.Common.Admin.Views;
@@ -108,6 +109,58 @@ namespace Galsanex.Platform.Application.Datasources
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// The grid's enrollments (the base), each with its student: the person's names, birth
+        /// date and gender, the student's identification, the default address, and the first email
+        /// and phone, defaults first.
+        /// </summary>
+        public override List<EnrollmentStudentQuery> GetRawData(ParameterDictionary Parameters, QueryModifier modifier, List<Guid> Selected)
+        {
+            var rows = base.GetRawData(Parameters, modifier, Selected);
+            if (rows == null || rows.Count == 0)
+                return rows;
+            var ids = rows.Select(x => x.EnrollmentID).ToList();
+            using (PlatformDataContext dc = (PlatformDataContext)new Enrollment().GetDataContext())
+            {
+                var students = dc.tw_Enrollments.Where(e => ids.Contains(e.EnrollmentID))
+                    .Select(e => new { e.EnrollmentID, e.tw_Admission.tw_Student.StudentIdentification, p = e.tw_Admission.tw_Student.tw_Person }).ToList();
+                var person_ids = students.Select(x => x.p.PersonID).ToList();
+                var addresses = dc.tw_AddressJoins.Where(j => j.Default && person_ids.Contains(j.ParentID)).Select(j => new { j.ParentID, j.tw_Address }).ToList();
+                var emails = dc.tw_EmailAddresses.Where(m => person_ids.Contains(m.ParentID)).OrderByDescending(m => m.Default).ToList();
+                var phones = dc.tw_PhoneNumberJoins.Where(j => person_ids.Contains(j.ParentID)).OrderByDescending(j => j.Default).Select(j => new { j.ParentID, j.tw_PhoneNumber.Number }).ToList();
+                foreach (var row in rows)
+                {
+                    var student = students.FirstOrDefault(x => x.EnrollmentID == row.EnrollmentID);
+                    if (student == null)
+                        continue;
+                    var p = student.p;
+                    row.PersonID = p.PersonID;
+                    row.Firstname = p.Firstname;
+                    row.Middlename = p.MiddleName;
+                    row.Lastname = p.Lastname;
+                    row.Nickname = p.Nickname;
+                    row.DateOfBirth = p.DateOfBirth;
+                    row.Gender = p.Gender;
+                    row.StudentIdentification = student.StudentIdentification;
+                    var a = addresses.Where(x => x.ParentID == p.PersonID).Select(x => x.tw_Address).FirstOrDefault();
+                    if (a != null)
+                    {
+                        row.AddressLine1 = a.Address1;
+                        row.AddressLine2 = a.Address2;
+                        row.City = a.City;
+                        row.Region = a.Region;
+                        row.PostalCode = a.PostalCode;
+                        row.CountryCode = a.CountryCode;
+                        row.Address = string.Join(", ", new[] { a.Address1, a.Address2, a.City, (a.Region + " " + a.PostalCode).Trim() }.Where(x => !string.IsNullOrEmpty(x)));
+                    }
+                    row.Email = emails.Where(x => x.ParentID == p.PersonID).Select(x => x.Email).FirstOrDefault();
+                    row.Phone = phones.Where(x => x.ParentID == p.PersonID).Select(x => x.Number).FirstOrDefault();
+                }
+            }
+            return rows;
+        }
+
         #endregion
 
     }
