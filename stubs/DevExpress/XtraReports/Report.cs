@@ -1,8 +1,9 @@
 // A plain stand-in for the DevExpress renderer: XtraReport and its detail reports. A report keeps
 // what the code sets; creating its document asks for its data, raises its own BeforePrint, and
 // writes the text of its visible bands' controls as plain lines (the detail band once a data row,
-// a detail report once an item of the list its DataMember names on that row, text bindings filled
-// from the row), one page. There is no layout engine.
+// sorted and grouped by its group headers' fields, a group header and footer once a group, a detail
+// report once an item of the list its DataMember names on that row, text bindings filled from the
+// row), one page. There is no layout engine.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -38,16 +39,23 @@ namespace DevExpress.XtraReports.UI
         /// <summary>
         /// The detail band is written once for each row of the data source (a list), each detail
         /// report after it for that row (by Level), the other bands once: a footer's fields from
-        /// the last row, the other bands' from the first (as DevExpress prints them).
+        /// the last row, the other bands' from the first (as DevExpress prints them). With group
+        /// headers, the rows are sorted by their fields (the outermost group, the highest Level,
+        /// first) and each group's header is written before its first row, its footer (of the same
+        /// Level) after its last.
         /// </summary>
         internal override void WriteText(List<string> lines)
         {
             if (!Visible) return;
             if (!(this is XtraReport) && !Prepare()) return;
             var rows = Rows?.Cast<object>().ToList();
+            var groups = rows == null || !Bands.OfType<DetailBand>().Any() ? new List<GroupHeaderBand>() : Bands.OfType<GroupHeaderBand>().OrderByDescending(g => g.Level).ToList();
+            var footers = Bands.OfType<GroupFooterBand>().Where(f => groups.Any(g => g.Level == f.Level)).ToList();
+            if (groups.Count > 0) rows = Sorted(rows, groups);
             foreach (Band b in Bands)
             {
                 if (b is DetailReportBand && rows != null) continue;
+                if (b is GroupHeaderBand && groups.Count > 0 || footers.Contains(b)) continue;
                 if (!(b is DetailBand) || rows == null)
                 {
                     bool footer = b is ReportFooterBand || b is GroupFooterBand || b is PageFooterBand;
@@ -57,15 +65,38 @@ namespace DevExpress.XtraReports.UI
                     continue;
                 }
                 currentRowIndex = 0;
-                foreach (var row in rows)
+                for (int i = 0; i < rows.Count; i++)
                 {
-                    currentRow = row;
+                    currentRow = rows[i];
+                    // From the outermost group whose fields differ from the row before's, inwards.
+                    int first = i == 0 ? 0 : groups.FindIndex(g => GroupKey(rows[i - 1], groups, g) != GroupKey(rows[i], groups, g));
+                    foreach (var g in first < 0 ? groups.Take(0) : groups.Skip(first)) g.WriteText(lines);
                     b.WriteText(lines);
                     foreach (var d in Bands.OfType<DetailReportBand>().OrderBy(x => x.Level)) d.WriteText(lines);
+                    int last = i == rows.Count - 1 ? 0 : groups.FindIndex(g => GroupKey(rows[i], groups, g) != GroupKey(rows[i + 1], groups, g));
+                    foreach (var g in last < 0 ? groups.Take(0) : groups.Skip(last).Reverse())
+                        foreach (var f in footers.Where(f => f.Level == g.Level)) f.WriteText(lines);
                     currentRowIndex++;
                 }
                 currentRow = null;
             }
+        }
+
+        private static object FieldValue(object row, string field) { return row?.GetType().GetProperty(field)?.GetValue(row); }
+
+        /// <summary>The values of the fields of the group g and of the groups outside it on the row.</summary>
+        private static string GroupKey(object row, List<GroupHeaderBand> groups, GroupHeaderBand g)
+        {
+            return string.Join("\u0001", groups.Take(groups.IndexOf(g) + 1).SelectMany(x => x.GroupFields).Select(f => Convert.ToString(FieldValue(row, f.FieldName))));
+        }
+
+        /// <summary>The rows in the order of the groups' fields (stable, outermost first), each as its SortOrder says.</summary>
+        private static List<object> Sorted(List<object> rows, List<GroupHeaderBand> groups)
+        {
+            IOrderedEnumerable<object> sorted = rows.OrderBy(r => 0);
+            foreach (var f in groups.SelectMany(g => g.GroupFields).Where(x => x.SortOrder != XRColumnSortOrder.None))
+                sorted = f.SortOrder == XRColumnSortOrder.Descending ? sorted.ThenByDescending(r => FieldValue(r, f.FieldName), Comparer<object>.Default) : sorted.ThenBy(r => FieldValue(r, f.FieldName), Comparer<object>.Default);
+            return sorted.ToList();
         }
     }
 
