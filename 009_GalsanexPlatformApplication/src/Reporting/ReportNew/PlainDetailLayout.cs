@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
+using Galsanex.Common.Admin.Views;
+using Galsanex.Platform.Application.Reporting.ReportNew.Students;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew
 {
@@ -48,5 +52,29 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
             t = Nullable.GetUnderlyingType(t) ?? t;
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(Guid);
         }
+    }
+
+    /// <summary>
+    /// A plain-layout report over the school directory rows of a term (or year) and its programs:
+    /// it declares the parameters of the program list (ProgramListWithoutAddressReport), with its
+    /// pick lists, choices, nice names, data awareness and first values, so the report form asks
+    /// for a term and program from their lists rather than a box for every datasource property.
+    /// </summary>
+    public abstract class TermAndProgramPlainReport : DevExpressReportWrapper
+    {
+        private readonly ProgramListWithoutAddressReport list = new ProgramListWithoutAddressReport();
+
+        protected TermAndProgramPlainReport()
+        {
+            PlainDetailLayout.Build(this);
+            foreach (Parameter p in list.Parameters)
+                Parameters.Add(new Parameter { Name = p.Name, Visible = false, Type = p.Type, Value = p.Value });
+        }
+
+        public override Dictionary<string, Type> PropertyPickListMap { get { return list.PropertyPickListMap; } }
+        public override Dictionary<string, List<PickListItem>> RadioGroups { get { return list.RadioGroups; } }
+        public override Dictionary<string, string> PropertyNiceNameMap { get { return list.PropertyNiceNameMap; } }
+        public override Dictionary<string, DataAwareChangeConfiguration> DataAwareness { get { return list.DataAwareness; } }
+        public override Dictionary<string, object> InitialValues { get { return list.InitialValues; } }
     }
 }

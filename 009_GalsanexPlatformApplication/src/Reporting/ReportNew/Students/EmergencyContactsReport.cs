@@ -5,13 +5,15 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
     /// <summary>
     /// Emergency contacts of the students. Rows come from EmergencyContactsQuery.
     /// </summary>
-    public class EmergencyContactsReport : DevExpressReportWrapper
+    public class EmergencyContactsReport : TermAndProgramPlainReport
     {
         public override IReportDatasource ReportDatasource { get { return new EmergencyContactsQuery(); } }
 
         public EmergencyContactsReport()
         {
-            PlainDetailLayout.Build(this);
+            // What of each student's health info to add (EmergencyContactsQuery.Parameters).
+            foreach (var name in new[] { "DisplayPhysicianInformation", "DisplayReleasesAndPermissions", "DisplayAllergies" })
+                Parameters.Add(new DevExpress.XtraReports.Parameters.Parameter { Name = name, Visible = false, Type = typeof(bool) });
         }
     }
 }

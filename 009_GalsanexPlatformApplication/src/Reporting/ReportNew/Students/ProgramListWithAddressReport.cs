@@ -5,13 +5,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
     /// <summary>
     /// School directory by program, with each family's address. Rows come from ByTermThenProgramQuery.
     /// </summary>
-    public class ProgramListWithAddressReport : DevExpressReportWrapper
+    public class ProgramListWithAddressReport : TermAndProgramPlainReport
     {
         public override IReportDatasource ReportDatasource { get { return new ByTermThenProgramQuery(); } }
-
-        public ProgramListWithAddressReport()
-        {
-            PlainDetailLayout.Build(this);
-        }
     }
 }
