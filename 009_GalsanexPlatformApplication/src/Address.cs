@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Xml.Serialization;
 using System.Data.Linq;
 using Galsanex.Common.Lib;
@@ -17,7 +18,7 @@ namespace Galsanex.Platform.Application
     /// salutations and greeting the system works out from who lives there.
     /// </summary>
     [SimilarTrait]
-    public partial class Address : GalsanexPlatformObject<Address, tw_Address>
+    public partial class Address : GalsanexPlatformObject<Address, tw_Address>, ITitleExpression<tw_Address>
     {
         /// <summary>
         /// The salutations and greeting the address goes out under: each override where one is set,
@@ -297,6 +298,17 @@ namespace Galsanex.Platform.Application
         protected static PlatformDataContext NewDataContext
         {
             get { return new Address().GetDataContext() as PlatformDataContext; }
+        }
+
+        /// <summary>
+        /// The address on one line, as a person's DefaultAddressTitle gives it ("1 Main St Apt 2,
+        /// Springfield, IL 62701"): the title of the foreign keys that name no title column
+        /// (AddressJoin's AddressTitle). It runs inside the query, so it stays an expression LINQ to
+        /// SQL can turn into SQL.
+        /// </summary>
+        Expression<Func<tw_Address, string>> ITitleExpression<tw_Address>.GetTitleExpression(DataContext ctx)
+        {
+            return a => a.Address1 + (a.Address2 != null && a.Address2 != "" ? " " + a.Address2 : "") + ", " + (a.City ?? "") + ", " + (a.Region ?? "") + " " + (a.PostalCode ?? "");
         }
 
         /// <summary>

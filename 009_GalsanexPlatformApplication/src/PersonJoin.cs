@@ -386,6 +386,10 @@ namespace Galsanex.Platform.Application
 						}
 						else
 							join.EmailAddresses = EmailAddress.App.GetByParentID(related).PagedData;
+						// The default of each, as the summary's template shows them.
+						join.DefaultAddressTitle = join.Addresses.Where(a => a.Default).Select(a => a.AddressTitle).FirstOrDefault();
+						join.DefaultPhoneNumberTitle = join.PhoneNumbers.Where(p => p.Default).Select(p => p.PhoneNumberTitle).FirstOrDefault();
+						join.DefaultEmailAddressTitle = join.EmailAddresses.Where(e => e.Default).Select(e => e.Email).FirstOrDefault();
 					}
 					result.PagedData[i] = join;
 				}
