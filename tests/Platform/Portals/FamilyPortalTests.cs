@@ -208,5 +208,29 @@ namespace Galsanex.Tests.Platform.Portals
             string requests = Run(userName, typeof(MultiPartFormRequestView.NiceView), "FORLOGGEDIN").Replace(" ", "");
             Assert.Contains("\"PublicDisplayTitle\":\"AllergyUpdate\"", requests);
         }
+
+        [Fact]
+        public void ChildsPermanentContactsShowTheGuardiansAddressPhoneAndEmail()
+        {
+            var guardian = Save(Person.App.Update, "PersonID", new { Firstname = "Ingrid", Lastname = "Holm" });
+            var child = Save(Person.App.Update, "PersonID", new { Firstname = "Nils", Lastname = "Holm" });
+            var mother = Save(RelativeType.App.Update, "RelativeTypeID", new { Title = "Mother" });
+            Save(PersonJoin.App.Update, "PersonJoinID", new { PersonID = guardian, OtherPersonID = child, RelativeTypeID = mother, IsGuardian = true, IsEmergency = true });
+            int personClass = new Person().GetSystemClassId();
+            string street = "12 Oak St " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var address = AddressJoin.App.NewComposite(guardian, personClass);
+            address.Address1 = street; address.City = "Springfield"; address.Region = "IL"; address.PostalCode = "62701"; address.CountryCode = "US"; address.Default = true;
+            var phone = PhoneNumberJoin.App.NewComposite(guardian, personClass);
+            phone.Number = "555-0102"; phone.Default = true;
+            var email = EmailAddress.App.NewComposite(guardian, personClass);
+            email.Email = "ingrid.holm@example.org"; email.Default = true; email.ParentID = guardian; email.ParentSystemClassID = personClass;
+            var saved = As("admin", () => AddressJoin.App.UpdateComposite(address) + PhoneNumberJoin.App.UpdateComposite(phone) + EmailAddress.App.UpdateComposite(email));
+            Assert.True(saved.WasSuccessful, string.Join("; ", saved.GetItems().Select(x => x.PropertyCode + ": " + x.Message)));
+
+            var contact = As("admin", () => PersonJoin.App.GetListBothSidesForSummary(child)).Single();
+            Assert.Equal(street + ", Springfield, IL 62701", contact.DefaultAddressTitle);
+            Assert.Equal("555-0102", contact.DefaultPhoneNumberTitle);
+            Assert.Equal("ingrid.holm@example.org", contact.DefaultEmailAddressTitle);
+        }
     }
 }

@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Hosting;
+using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Validation;
 using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Datasources;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectories;
 using Xunit;
 using AttendanceByProgram = Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance.ByProgramQuery;
@@ -68,7 +71,23 @@ namespace Galsanex.Tests.Platform.Reporting
 
                 var row = Assert.Single(rows);
                 Assert.Equal(lastname, row.StudentLastName);
+                Assert.Equal(lastname + ", Ada", row.StudentTitle);
                 Assert.Null(row.ParentID);
+            });
+        }
+
+        [Fact]
+        public void ExportStudentsCarriesTheEnrolledStudent()
+        {
+            AsAdministrator(() =>
+            {
+                string lastname = "Held" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var enrollment = Enrollment.App.GetByTerm(EnrollStudent(lastname)).Single();
+
+                var row = Assert.Single(new EnrollmentStudentQuery().Run(new ParameterDictionary(), new List<Guid> { enrollment.EnrollmentID }));
+                Assert.Equal("Ada", row.Firstname);
+                Assert.Equal(lastname, row.Lastname);
+                Assert.NotEqual(Guid.Empty, row.PersonID);
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Security.Principal;
 using System.Web;
@@ -8,6 +9,7 @@ using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew.Employees;
+using Galsanex.Platform.Application.Reporting.ReportNew.Students;
 using Galsanex.Platform.Application.Views;
 using Xunit;
 
@@ -74,6 +76,15 @@ namespace Galsanex.Tests.Platform.Reporting
             var reports = Post("action", new { View = typeof(ReportSelectorView).AssemblyQualifiedName, Command = "MAIN" });
             Assert.Contains("\"ReportType\":\"" + id + "\"", reports);
             Assert.Contains("Custom: " + title, reports);
+        }
+
+        [Fact]
+        public void EmergencyContactsAsksForATermAndProgramFromTheirLists()
+        {
+            var items = AsAdministrator("", context => Report.App.GetDevExpressReportParametersAsMetaDataItems(typeof(EmergencyContactsReport).GetFullName(), null));
+            Assert.Equal(typeof(Term.TermPickList).GetFullName(), items.Single(x => x.Key == "TermID").PickListType);
+            Assert.Equal(typeof(Program.ProgramPickList).GetFullName(), items.Single(x => x.Key == "ProgramID").PickListType);
+            Assert.DoesNotContain(items, x => x.Key == "CampaignID");
         }
     }
 }
