@@ -56,12 +56,20 @@ $tw.renderToolbar = function (inst, items, bar) {
             }));
         } else if ((t.Type === 'datepicker' || t.Type === 'picklist') && t.PropertyName) {
             /* A field in the toolbar: its value goes with the view's parameters, so Go (a Refresh) runs the state with it
-               (a pick list not yet filled keeps the one the view was given, as a subview's Map gives its ParentID). */
-            var f = $tw.renderField(inst, $.extend({ FieldType: t.Type, Items: t.PickListItems }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
+               (a pick list not yet filled keeps the one the view was given, as a subview's Map gives its ParentID).
+               A pick list filters as it is chosen or cleared: its value (unless DontUseColumnFilters) is also the grid's
+               column filter of its PrimitiveType, and the view's state runs again from the first page (unless
+               DoNotRefreshOnPicklistChange), the list showing the choice rather than the first row's value. */
+            var chosen = inst.chosen = inst.chosen || {};
+            var f = $tw.renderField($.extend({}, inst, { record: $.extend({}, inst.record, chosen) }), $.extend({ FieldType: t.Type, Items: t.PickListItems }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
             var keep = function (e) {
                 var v = f.find('[data-prop]').val();
                 if (v) inst.params[t.PropertyName] = t.Type === 'datepicker' ? v + 'T00:00:00' : v;
                 else if (e) delete inst.params[t.PropertyName];
+                if (t.Type !== 'picklist') return;
+                if (!t.DontUseColumnFilters && (v || e)) inst.modifiers.ColumnFilters = $.grep(inst.modifiers.ColumnFilters || [], function (c) { return c.PropertyName !== t.PropertyName; })
+                    .concat(v ? [{ PropertyName: t.PropertyName, Type: t.PrimitiveType, Value: v }] : []);
+                if (e && !t.DoNotRefreshOnPicklistChange) { chosen[t.PropertyName] = v || ''; inst.modifiers.Start = 0; $tw.reload(inst); }
             };
             bar.append(f.on('change', keep));
             keep();
@@ -408,8 +416,8 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     var conf = (inst.view.Picklists || {})[p.PicklistName] || p;
     function fill(items) {
         sel.empty().append('<option value=""></option>');
-        /* An option's text given as HTML (a coloured status) is shown as the text it holds. */
-        $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
+        /* An option's text given as HTML (a coloured status) is shown as the text it holds; one with no Value ("All") is the empty choice. */
+        $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value == null ? '' : x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
         if (value != null) sel.val(String(value));
     }
     /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */

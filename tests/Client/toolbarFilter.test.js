@@ -1,0 +1,23 @@
+/* A pick list in a grid's toolbar filters as it is chosen (renderManager.js's renderToolbar): the state runs
+   again, the value as a column filter of its PrimitiveType (VolunteerSignupView's "By Activity Category"), or
+   with DontUseColumnFilters as a parameter (PersonView's "By Role"); clearing it drops the filter. */
+const test = require('node:test');
+const assert = require('node:assert');
+const { load } = require('./harness');
+
+test('choosing and clearing a toolbar pick list runs the grid state with its filter', async () => {
+    const pick = (name, extra) => Object.assign({ Type: 'picklist', PropertyName: name, PrimitiveType: 'guid', PickListItems: [{ Text: 'Grounds', Value: 'g1' }, { Text: 'All' }] }, extra);
+    const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        TopToolbar: [pick('ActivityTypeID'), pick('ApplicationRoleCode', { DontUseColumnFilters: true, PrimitiveType: 'string' })],
+        Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Title' }] }] } } };
+    const c = load(f => f.view ? view : { List: [{ Title: 'Lawn Care', ActivityTypeID: 'h2' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Signups', 'GRID', {});
+    const asked = () => { const f = c.posts.filter(p => p.action).pop(); return { p: JSON.parse(f.parameters), m: JSON.parse(f.modifiers) }; };
+    c.$('select[data-prop=ActivityTypeID]').val('g1').trigger('change');
+    assert.deepStrictEqual(asked().m.ColumnFilters, [{ PropertyName: 'ActivityTypeID', Type: 'guid', Value: 'g1' }]);
+    assert.strictEqual(c.$('select[data-prop=ActivityTypeID]').val(), 'g1');
+    c.$('select[data-prop=ApplicationRoleCode]').val('g1').trigger('change');
+    assert.deepStrictEqual([asked().p.ApplicationRoleCode, asked().m.ColumnFilters.length], ['g1', 1]);
+    c.$('select[data-prop=ActivityTypeID] option:contains(All)').prop('selected', true).parent().trigger('change');
+    assert.deepStrictEqual([asked().m.ColumnFilters, c.$('select[data-prop=ActivityTypeID]').val()], [[], '']);
+});
