@@ -767,6 +767,9 @@ namespace Galsanex.Platform.Application
                         var signup = VolunteerSignup.App.NewWithActivityTimeSlotID(ActivityTimeSlotID);
                         signup.VolunteerID = VolunteerID;
                         signup.OccurrenceID = occurrenceid;
+                        // The signup's minutes are the occurrence's length, as NewForOccurrenceFull gives them.
+                        var occurrence = Occurrence.App.Get(occurrenceid);
+                        signup.NumberOfMinutes = (int)(occurrence.EndDateTime - occurrence.BeginDateTime).TotalMinutes;
                         signup.VolunteerWorkRequirementID = null;
                         signup.SendAlerts = SendReminders;
                         results += VolunteerSignup.App.Update(signup);

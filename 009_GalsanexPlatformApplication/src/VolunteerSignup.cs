@@ -235,6 +235,9 @@ namespace Galsanex.Platform.Application
 			public DateTime? EndDateTime { get; set; }
 			public int MinutesWorked { get; set; }
 			public int MinutesRemaining { get; set; }
+			public string DateTimeDisplay { get; set; }
+			public string MinutesWorkedDisplay { get; set; }
+			public string MinutesRemainingDisplay { get; set; }
 			public string EmailAddress { get; set; }
 			public string HomePhone { get; set; }
 			public string CellPhone { get; set; }
@@ -395,8 +398,14 @@ namespace Galsanex.Platform.Application
 						.Where(x => x.VolunteerID == VolunteerID && x.WithdrawnOn == null && (x.CompletedOn != null || x.ExcusedOn != null) == Completed)
 						.Apply(ctx, modifier);
 				}
+				// The portal's summary shows the occurrence's date and the minutes as the volunteer's totals are shown.
 				foreach (var s in result.PagedData)
+				{
 					s.MinutesRemaining = Math.Max(0, s.NumberOfMinutes - s.MinutesWorked);
+					s.MinutesWorkedDisplay = DateTimeHelper.MakeHumanTimeSpanFromMinutesOmitLeadingZeros(s.MinutesWorked);
+					s.MinutesRemainingDisplay = DateTimeHelper.MakeHumanTimeSpanFromMinutesOmitLeadingZeros(s.MinutesRemaining);
+					if (s.BeginDateTime.HasValue && s.EndDateTime.HasValue) s.DateTimeDisplay = Occurrence.App.MakeOccurrenceTimeDisplayFromUtcDates(s.BeginDateTime.Value, s.EndDateTime.Value);
+				}
 				return result;
 			}
 

@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Hosting;
+using Galsanex.Platform.Application;
+using Xunit;
+
+namespace Galsanex.Tests.Platform.Objects
+{
+    /// <summary>A volunteer's signup for a date-specific slot, as the portal's calendar makes it
+    /// (ActivityTimeSlot.App.ReconcileOccurrenceSignups), read back as the portal's Summary lists it.</summary>
+    public class VolunteerSignupTests
+    {
+        static VolunteerSignupTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        [Fact]
+        public void AnOccurrenceSignupIsOwedTheOccurrencesMinutesAndShowsItsDate()
+        {
+            HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter()));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            try
+            {
+                var type = ActivityType.App.New(); type.Title = "Grounds"; type.Order = 10;
+                Assert.True(ActivityType.App.Update(type).WasSuccessful);
+                var activity = Activity.App.New(); activity.Title = "Lawn Care"; activity.ActivityTypeID = type.ActivityTypeID;
+                Assert.True(Activity.App.Update(activity).WasSuccessful);
+                var slot = ActivityTimeSlot.App.New(); slot.ActivityID = activity.ActivityID; slot.Title = "Lawn Care"; slot.UseOccurrences = true;
+                Assert.True(ActivityTimeSlot.App.Update(slot).WasSuccessful);
+                var occurrence = Occurrence.App.New(); occurrence.ParentID = slot.ActivityTimeSlotID; occurrence.ParentSystemClassID = slot.GetSystemClassId();
+                occurrence.BeginDateTime = DateTime.UtcNow.Date.AddDays(6).AddHours(10); occurrence.EndDateTime = occurrence.BeginDateTime.AddHours(2);
+                Assert.True(Occurrence.App.Update(occurrence).WasSuccessful);
+                var person = Person.App.New(); person.Firstname = "Grace"; person.Lastname = "Vol" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Assert.True(Person.App.Update(person).WasSuccessful);
+                var volunteer = Volunteer.App.Create(person.PersonID);
+
+                Assert.True(ActivityTimeSlot.App.ReconcileOccurrenceSignups(volunteer.VolunteerID, slot.ActivityTimeSlotID, new[] { occurrence.OccurrenceID }.ToList(), false).WasSuccessful);
+
+                var signup = VolunteerSignup.App.GetFullIncompleteList(volunteer.VolunteerID).PagedData.Single();
+                Assert.Equal(120, signup.NumberOfMinutes);
+                Assert.StartsWith("2 hours", signup.MinutesRemainingDisplay);
+                Assert.Equal("0 minutes", signup.MinutesWorkedDisplay);
+                Assert.Equal(Occurrence.App.MakeOccurrenceTimeDisplayFromUtcDates(occurrence.BeginDateTime, occurrence.EndDateTime), signup.DateTimeDisplay);
+            }
+            finally { HttpContext.Current = null; }
+        }
+    }
+}
