@@ -208,6 +208,15 @@ $tw.invoke = function (inst, name) {
             $tw.showMessages(inst, msgs);
             return;
         }
+        /* The same view drawn elsewhere in a layout that ListenForDataChanges, or one whose state operates on a type the
+           action changes (OperatingOnTypes), is loaded again, also when the action closes its window (My Account's phone
+           numbers, once their quick add row saves one; the volunteer portal's Summary and My Signups calendar, once a signup is made);
+           a list's row is drawn again with its view. */
+        if (a.CausesDataChange) $('.tw-view-root').each(function () {
+            var o = $(this).data('tw-inst');
+            if (o && o !== inst && !o.owner && o.layout && o.layout.ListenForDataChanges && (o.viewName === viewName ||
+                $.grep((o.state && o.state.OperatingOnTypes) || [], function (t) { return $.inArray(t, a.OperatingOnTypes || []) >= 0; }).length)) $tw.reload(o);
+        });
         if (a.Close) { $tw.close(inst, true); return; }
         if (a.OnSuccessChangeToCommand) {
             inst.state = $tw.findState(inst.view, a.OnSuccessChangeToCommand);
@@ -221,12 +230,6 @@ $tw.invoke = function (inst, name) {
         }
         if (a.CausesDataChange || a.Refresh) {
             if (inst.window && inst.opener) $tw.refresh(inst.opener);
-            /* The same view drawn elsewhere in a layout that ListenForDataChanges is loaded again (My Account's phone
-               numbers, once their quick add row saves one). */
-            if (a.CausesDataChange) $('.tw-view-root').each(function () {
-                var o = $(this).data('tw-inst');
-                if (o && o !== inst && o.viewName === viewName && o.layout && o.layout.ListenForDataChanges) $tw.reload(o);
-            });
             if (/^SAVENEW/.test(a.Command) && r.List && r.List[0]) inst.params = $tw.scalars(r.List[0]);
             $tw.reload(inst).then(function () {
                 if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);
