@@ -26,7 +26,8 @@ namespace Galsanex.Tests.Platform.Objects
             HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
             try
             {
-                var type = ActivityType.App.New(); type.Title = "Grounds"; type.Order = 10;
+                var stamp = Guid.NewGuid().ToString("N").Substring(0, 8);
+                var type = ActivityType.App.New(); type.Title = "Grounds " + stamp; type.Order = 10;
                 Assert.True(ActivityType.App.Update(type).WasSuccessful);
                 var activity = Activity.App.New(); activity.Title = "Lawn Care"; activity.ActivityTypeID = type.ActivityTypeID;
                 Assert.True(Activity.App.Update(activity).WasSuccessful);
@@ -35,7 +36,7 @@ namespace Galsanex.Tests.Platform.Objects
                 var occurrence = Occurrence.App.New(); occurrence.ParentID = slot.ActivityTimeSlotID; occurrence.ParentSystemClassID = slot.GetSystemClassId();
                 occurrence.BeginDateTime = DateTime.UtcNow.Date.AddDays(6).AddHours(10); occurrence.EndDateTime = occurrence.BeginDateTime.AddHours(2);
                 Assert.True(Occurrence.App.Update(occurrence).WasSuccessful);
-                var person = Person.App.New(); person.Firstname = "Grace"; person.Lastname = "Vol" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var person = Person.App.New(); person.Firstname = "Grace"; person.Lastname = "Vol" + stamp;
                 Assert.True(Person.App.Update(person).WasSuccessful);
                 var volunteer = Volunteer.App.Create(person.PersonID);
 
