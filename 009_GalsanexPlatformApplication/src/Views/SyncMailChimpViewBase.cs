@@ -213,12 +213,12 @@ namespace Galsanex.Platform.Application.Views
                     // The list is fetched here only for its name, which the review headings show.
                     var list = ListManagement.GetList(listId);
 
-                    var added = new List<ChimpTarget>();
+                    var miss = new List<ChimpTarget>();
                     var removes = new List<ChimpTarget>();
                     var notInList = new List<ChimpTarget>();
-                    // PrepareSync fills the added, removes and notInList lists through ref. Its
-                    // return value is shown as the ones already in the list and segment.
-                    var miss = App.PrepareSync(targets, listId, segId, segName, ref added, ref removes, ref notInList);
+                    // PrepareSync fills those already in the segment (miss), removes and notInList
+                    // through ref. Its return value is the additions.
+                    var added = App.PrepareSync(targets, listId, segId, segName, ref miss, ref removes, ref notInList);
 
                     //Return them back to the form
                     return new List<object> { new
