@@ -93,7 +93,8 @@ namespace Galsanex.Platform.Application.Views
                 {
                     Command = "FULL",
                     LayoutCommand = "FORPERSONFORM",
-                    Method = MethodConfiguration.MethodInvoke(typeof(PersonJoin.App), "GetListBothSides"),
+                    // Each join as seen from PersonID (the relative on the other side), as FORPERSONFORM's grid reads it.
+                    Method = MethodConfiguration.LambdaMethod(p => PersonJoin.App.GetListBothSides(p.GetValueOr<Guid>("PersonID", Guid.Empty), false, false, p.GetQueryModifiers(), true)),
                     OperatingOnTypes = new List<Type> { typeof(PersonJoin) },
                     Label = LabelConfiguration.TextOnly("Related People")
                 };
@@ -456,6 +457,8 @@ namespace Galsanex.Platform.Application.Views
                 grid.ColumnSetup.Add(GridColumnConfiguration.Simple("IsWard", 60));
                 grid.ColumnSetup.Add(GridColumnConfiguration.Simple("GuardianOrder", 60));
                 grid.ColumnSetup.ChangeTitle("OtherPersonTitle", "Relative");
+                grid.ColumnSetup.ChangeTitle("IsGuardian", "Guardian");
+                grid.ColumnSetup.ChangeTitle("IsWard", "Ward");
             }
             layout.TopToolbar.ChangePropertyName("NewForPerson", "ManagedNew");
             layout.TopToolbar.ChangePropertyName("Edit", "ManagedEdit");

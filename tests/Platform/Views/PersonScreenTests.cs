@@ -19,6 +19,7 @@ namespace Galsanex.Tests.Platform.Views
     public class PersonScreenTests
     {
         const string View = "Galsanex.Platform.Application.Views.PersonView, Galsanex.Platform.Application";
+        const string JoinView = "Galsanex.Platform.Application.Views.PersonJoinView, Galsanex.Platform.Application";
 
         static PersonScreenTests()
         {
@@ -37,10 +38,10 @@ namespace Galsanex.Tests.Platform.Views
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
 
-        static Dictionary<string, object> Action(string command, object parameters, object modifiers = null)
+        static Dictionary<string, object> Action(string command, object parameters, object modifiers = null, string view = View)
         {
             var json = new JavaScriptSerializer();
-            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View, Command = command }))
+            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = view, Command = command }))
                       + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters))
                       + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(modifiers)));
             var output = new StringWriter();
@@ -85,6 +86,30 @@ namespace Galsanex.Tests.Platform.Views
 
             Assert.True(Saved(Action("DELETE", new { PersonID = id, Confirmed = true })));
             Assert.Null(First(Action("EDIT", new { PersonID = id })));
+        }
+
+        [Fact]
+        public void RelatedPeopleShowTheRelativeFromTheStudentsSide()
+        {
+            var ids = new List<Guid>();
+            foreach (var name in new[] { "Ada", "Anne" })
+            {
+                var person = First(Action("NEW", new { }));
+                person["Firstname"] = name;
+                person["Lastname"] = "Lovelace";
+                Assert.True(Saved(Action("SAVENEWANDCLOSE", person)));
+                ids.Add(new Guid((string)person["PersonID"]));
+            }
+            // As Quick Add Student keeps it: the parent on the PersonID side, the student on the other.
+            var join = First(Action("NEW", new { }, null, JoinView));
+            join["PersonID"] = ids[1];
+            join["OtherPersonID"] = ids[0];
+            join["RelativeTypeID"] = Galsanex.Platform.Application.RelativeType.App.Get("Parent").RelativeTypeID;
+            Assert.True(Saved(Action("SAVENEWANDCLOSE", join, null, JoinView)));
+
+            var row = First(Action("FULL", new { PersonID = ids[0] }, new { Start = 0, Limit = 25 }, JoinView));
+            Assert.Equal("Anne Lovelace", row["OtherPersonTitle"]);
+            Assert.Equal(ids[1].ToString(), row["OtherPersonID"]);
         }
     }
 }
