@@ -59,6 +59,8 @@ namespace Galsanex.Platform.Application.Views
         [DataField] public List<ChimpTarget> Removes { get; set; }
         [DataField] public List<ChimpTarget> Added { get; set; }
         [DataField] public List<ChimpTarget> NotInList { get; set; }
+        /// <summary>The chosen list's name, which the review headings show.</summary>
+        [DataField] public string ListName { get; set; }
 
         [DataField]
         public int MissCount { get; set; }

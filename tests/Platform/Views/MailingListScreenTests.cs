@@ -90,6 +90,7 @@ namespace Galsanex.Tests.Platform.Views
             // The review lists her as one to add, not as one already in the list and segment.
             Assert.Equal(1, ((System.Collections.ICollection)sync["Added"]).Count);
             Assert.Empty((System.Collections.ICollection)sync["Misses"]);
+            Assert.Equal("Parents " + stamp, sync["ListName"]);
             Assert.True((bool)Validations(Action("PersonSyncMailChimpView", "PERFORMSYNC", sync))["WasSuccessful"]);
 
             Assert.Equal(new[] { "edith" + stamp + "@school.test" }, Galsanex.Common.MailChimp.Lib.UserManager.GetUsersInList(list).Select(x => x.Email));
