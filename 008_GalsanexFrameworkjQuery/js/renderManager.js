@@ -488,8 +488,9 @@ $tw.renderGrid = function (inst, item) {
     /* Each row's tick (unless HideCheckmarks): the ticked rows are the selection a multi-selection action takes. */
     var tick = function () { inst.ticked = $.grep(inst.data || [], function (row, r) { return body.children().eq(r).find('.tw-tick').prop('checked'); }); };
     if (!item.HideCheckmarks) hr.append('<th></th>');
-    /* A column titled "null" has no header (a download button's column). */
-    $.each(cols, function (i, c) { hr.append($('<th></th>').html(c.Label && c.Label.Text === 'null' ? '' : $tw.labelOf(c, inst.view.DataFields[c.PropertyName])).css('width', c.Width || '')); });
+    /* A column titled "null" has no header (a download button's column); a title is filled from the view's
+       parameters, the record of the screen that holds the grid (Related People's "Guardian Of {{Firstname}}"). */
+    $.each(cols, function (i, c) { hr.append($('<th></th>').html(c.Label && c.Label.Text === 'null' ? '' : $tw.fill($tw.labelOf(c, inst.view.DataFields[c.PropertyName]), inst.params)).css('width', c.Width || '')); });
     $.each(inst.data || [], function (r, row) {
         var tr = $('<tr class="tw-row"></tr>').appendTo(body);
         if (!item.HideCheckmarks) $('<td></td>').append($('<input type="checkbox" class="tw-tick" />').prop('checked', !!item.BulkActionsStartChecked).on('change', tick)).appendTo(tr);

@@ -51,3 +51,11 @@ test('a pick list that AllowNew sends the name typed in its box (Cash Taken By)'
     c.$tw.invoke(c.el.data('tw-inst'), 'Save'); await settle();
     assert.strictEqual(JSON.parse(c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'SAVE')[0].parameters).TakenByName, 'Ms. Office');
 });
+
+test("a grid column's title is filled from the view's parameters, the person whose screen holds it (Related People's \"Guardian Of {{Firstname}}\")", async () => {
+    const view = { DataFields: { IsGuardian: { Attributes: { NiceName: { Text: 'Guardian Of {{Firstname}}' } } } }, States: { FULL: { Command: 'FULL', LayoutCommand: 'G' } },
+        Layouts: { G: { LayoutCommand: 'G', Items: [{ Type: 'grid', HideCheckmarks: true, ColumnSetup: [{ PropertyName: 'IsGuardian' }] }] } } };
+    const c = client(view, { OtherPersonTitle: 'Mary Lee', IsGuardian: true });
+    await c.$tw.launch(c.el, 'V', 'FULL', { PersonID: 'p1', Firstname: 'Jane' });
+    assert.strictEqual(c.el.find('th').text(), 'Guardian Of Jane');
+});

@@ -457,8 +457,6 @@ namespace Galsanex.Platform.Application.Views
                 grid.ColumnSetup.Add(GridColumnConfiguration.Simple("IsWard", 60));
                 grid.ColumnSetup.Add(GridColumnConfiguration.Simple("GuardianOrder", 60));
                 grid.ColumnSetup.ChangeTitle("OtherPersonTitle", "Relative");
-                grid.ColumnSetup.ChangeTitle("IsGuardian", "Guardian");
-                grid.ColumnSetup.ChangeTitle("IsWard", "Ward");
             }
             layout.TopToolbar.ChangePropertyName("NewForPerson", "ManagedNew");
             layout.TopToolbar.ChangePropertyName("Edit", "ManagedEdit");
