@@ -93,7 +93,8 @@ namespace Galsanex.Platform.Application.Views
                 {
                     Command = "FULL",
                     LayoutCommand = "FORPERSONFORM",
-                    Method = MethodConfiguration.MethodInvoke(typeof(PersonJoin.App), "GetListBothSides"),
+                    // Each join as seen from PersonID (the relative on the other side), as FORPERSONFORM's grid reads it.
+                    Method = MethodConfiguration.LambdaMethod(p => PersonJoin.App.GetListBothSides(p.GetValueOr<Guid>("PersonID", Guid.Empty), false, false, p.GetQueryModifiers(), true)),
                     OperatingOnTypes = new List<Type> { typeof(PersonJoin) },
                     Label = LabelConfiguration.TextOnly("Related People")
                 };
