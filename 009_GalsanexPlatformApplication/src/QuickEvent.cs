@@ -26,15 +26,15 @@ namespace Galsanex.Platform.Application
 
         /// <summary>
         /// The form's parts of the times: the day and the time of day of the beginning and of the end,
-        /// each setting its part of BeginDateTime or EndDateTime; with Choice "ALLDAY" the event is
-        /// the whole of AllDayDate.
+        /// each setting its part of BeginDateTime or EndDateTime (a time as the time field's HHmm
+        /// number, 900 for 9:00); with Choice "ALLDAY" the event is the whole of AllDayDate.
         /// </summary>
         public string Choice { get; set; }
         public DateTime? AllDayDate { get; set; }
         public DateTime? BeginDate { get { return BeginDateTime.Date; } set { if (value.HasValue) BeginDateTime = value.Value.Date + BeginDateTime.TimeOfDay; } }
-        public DateTime? BeginTime { get { return BeginDateTime; } set { if (value.HasValue) BeginDateTime = BeginDateTime.Date + value.Value.TimeOfDay; } }
+        public int? BeginTime { get { return BeginDateTime.ExtractTime(); } set { if (value.HasValue) BeginDateTime = BeginDateTime.Combine(value.Value); } }
         public DateTime? EndDate { get { return EndDateTime.Date; } set { if (value.HasValue) EndDateTime = value.Value.Date + EndDateTime.TimeOfDay; } }
-        public DateTime? EndTime { get { return EndDateTime; } set { if (value.HasValue) EndDateTime = EndDateTime.Date + value.Value.TimeOfDay; } }
+        public int? EndTime { get { return EndDateTime.ExtractTime(); } set { if (value.HasValue) EndDateTime = EndDateTime.Combine(value.Value); } }
 
         /// <summary>
         /// The calendars the form offers (as Event.App.GetFull lists them) and the ticked ones, the

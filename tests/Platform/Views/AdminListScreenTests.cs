@@ -149,11 +149,12 @@ namespace Galsanex.Tests.Platform.Views
         public void EventQuickAddOffersTheCalendarsAndPutsTheEventOnTheTickedOne()
         {
             // Its calendar group is drawn from the form's Calendars; the ticked ones come back as IncludeCalendars.
+            // The time fields send their HHmm numbers (9:00 as 900), as the client does.
             var calendar = Add("CalendarView", "CalendarID", new { Title = "School Events" });
             var ev = Rows(Action("EventView", "QUICKADD", new { })).Single();
             Assert.Contains(((System.Collections.IEnumerable)ev["Calendars"]).Cast<Dictionary<string, object>>(), c => (string)c["CalendarID"] == calendar);
-            var saved = Action("EventView", "SAVEQUICKADD", new { EventID = ev["EventID"], Title = "Science Fair", Choice = "SINGLE", BeginDate = "2026-12-18T00:00:00", BeginTime = "09:00",
-                EndDate = "2026-12-18T00:00:00", EndTime = "11:30", IncludeCalendars = "{\"" + calendar + "\":true}" });
+            var saved = Action("EventView", "SAVEQUICKADD", new { EventID = ev["EventID"], Title = "Science Fair", Choice = "SINGLE", BeginDate = "2026-12-18T00:00:00", BeginTime = 900,
+                EndDate = "2026-12-18T00:00:00", EndTime = 1130, IncludeCalendars = "{\"" + calendar + "\":true}" });
             Assert.True((bool)Validations(saved)["WasSuccessful"]);
             Assert.Contains(calendar, (string)Rows(Action("EventView", "EDIT", new { EventID = ev["EventID"] })).Single()["IncludeCalendars"]);
         }
