@@ -565,6 +565,66 @@ namespace Galsanex.Platform.Application
                 return ValidationResultCollection.Success;
             }
 
+            /// <summary>
+            /// The joins that AdmissionLog.App.Update makes when a log is closed, made for every
+            /// closed log (a left status that is not Deferred, and a left date) where they are
+            /// missing: one for each term and academic year of Term/SuperTerm.App.GetLatestFor on the
+            /// left date, dated the left date. Joins already there are left as they are.
+            /// </summary>
+            public static ValidationResultCollection FillInMissing()
+            {
+                using (var scope = TransactionHelper.NewReadCommitted())
+                {
+                    var result = ValidationResultCollection.Success;
+                    var deferredID = MatriculationStatus.App.GetOrCreateDeferred().MatriculationStatusID;
+
+                    using (var context = NewDataContext)
+                    {
+                        var logs = context.tw_AdmissionLogs
+                            .Where(l => l.LeftStatusID != null && l.LeftStatusID != deferredID && l.LeftDate != null && l.LeftDate != "")
+                            .ToList();
+
+                        foreach (var log in logs)
+                        {
+                            var studentID = context.tw_Admissions.Where(a => a.AdmissionID == log.AdmissionID).Select(a => a.StudentID).First();
+                            var terms = Term.App.GetLatestFor(log.AdmissionID, log.LeftDate);
+                            var superTerms = SuperTerm.App.GetLatestFor(log.AdmissionID, log.LeftDate);
+
+                            result += SetFor(studentID, superTerms, terms, StatusCodeFor(context, log, superTerms), true, log.LeftDate);
+                            if (!result.WasSuccessful) return result;
+                        }
+                    }
+
+                    if (result.WasSuccessful) scope.Complete();
+                    return result;
+                }
+            }
+
+            /// <summary>
+            /// The AttritionStatusesPickList code of a closed log: Graduated for a graduating left
+            /// status; otherwise CompletedThenLeft when the academic year had ended by the left date,
+            /// CompletedTermsButIncompleteSchoolYear when one of the admission's terms in that year
+            /// had, and LeftMidTerm when none had.
+            /// </summary>
+            private static string StatusCodeFor(PlatformDataContext context, tw_AdmissionLog log, List<SuperTerm> superTerms)
+            {
+                if (context.tw_MatriculationStatus.Where(s => s.MatriculationStatusID == log.LeftStatusID).Select(s => s.Graduated).First())
+                    return AttritionStatusesPickList.Graduated;
+
+                var date = Convert.ToDateTime(log.LeftDate).ToProperString();
+                if (superTerms.Any(st => string.Compare(st.EndDate, date) <= 0))
+                    return AttritionStatusesPickList.CompletedThenLeft;
+
+                var years = superTerms.Select(st => (Guid?)st.SuperTermID).ToList();
+                var completedATerm = (from e in context.tw_Enrollments
+                                      join tjp in context.tw_TermJoinPrograms on e.TermJoinProgramID equals tjp.TermJoinProgramID
+                                      join t in context.tw_Terms on tjp.TermID equals t.TermID
+                                      where e.AdmissionID == log.AdmissionID && years.Contains(t.SuperTermID)
+                                      select t.EndDate).ToList().Any(end => string.Compare(end, date) <= 0);
+
+                return completedATerm ? AttritionStatusesPickList.CompletedTermsButIncompleteSchoolYear : AttritionStatusesPickList.LeftMidTerm;
+            }
+
             #endregion High level fx
 
         }

@@ -134,5 +134,36 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
             Assert.Equal(1, Galsanex.Platform.Application.Enrollment.App.GetByAdmissionID(new Guid((string)admission["AdmissionID"])).TotalRecords);
         }
+
+        [Fact]
+        public void AttritionDataIsMadeForAClosedAdmissionLogsTermAndYear()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron " + stamp }) });
+            var admission = First(Action("AdmissionView", "NEW", new { }));
+            admission["StudentID"] = student; admission["AdmittedTermID"] = term; admission["AdmittedProgramID"] = program;
+            admission["ClassOfID"] = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp });
+            admission["NewChoice"] = "Admit Now"; admission["AlsoEnroll"] = true;
+            Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
+
+            // The log closed (withdrawn) after the fall term ended, before the year did; then Create Attrition Status Data.
+            var log = First(Action("AdmissionLogView", "EDIT", new { AdmissionLogID = First(Action("AdmissionLogView", "FORADMISSION", new { AdmissionID = admission["AdmissionID"] }))["AdmissionLogID"] }));
+            log["LeftStatusID"] = Add("MatriculationStatusView", "MatriculationStatusID", new { Title = "Withdrawn " + stamp, UniqueCode = "W" + stamp, Withdrawn = true, Graduated = false });
+            log["LeftDate"] = "2027-01-10"; log["AttritionStatus"] = "CompletedTermsButIncompleteSchoolYear";
+            Assert.True(Saved(Action("AdmissionLogView", "SAVE", log)));
+            Action("AdmissionAndEnrollmentUtilityView", "CREATEATTRITIONDATA", new { });
+
+            var joins = Galsanex.Platform.Application.AttritionStatusJoin.App.GetByStudentID(new Guid(student)).PagedData;
+            Assert.Equal(new[] { term, year }.OrderBy(x => x), joins.Select(j => j.ParentID.ToString()).OrderBy(x => x));
+            Assert.All(joins, j => Assert.Equal("CompletedTermsButIncompleteSchoolYear 2027-01-10", j.StatusCode + " " + j.AttritionDate));
+        }
     }
 }
