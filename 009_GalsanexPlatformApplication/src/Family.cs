@@ -231,8 +231,8 @@ namespace Galsanex.Platform.Application
             public const string UNKNOWN_FAMILY_TITLE = "Unknown";
 
             /// <summary>
-            /// The family with its members and its balance: what its invoices ask for less what
-            /// has been applied to them.
+            /// The family with its members and its balance: what its invoices ask for (AccountTotal)
+            /// less what has been applied to them (AmountPaid); and what it has paid and not applied.
             /// </summary>
             public static new Family.Full GetFull(Guid FamilyID)
             {
@@ -242,6 +242,10 @@ namespace Galsanex.Platform.Application
 
                 full.FamilyMembers = FamilyMember.App.GetByFamilyID(FamilyID, null).PagedData;
                 full.Balance = GetBalance(FamilyID);
+                using (PlatformDataContext ctx = NewDataContext)
+                    full.AccountTotal = ctx.tw_Invoices.Where(i => i.FamilyID == FamilyID && !i.Deleted).Sum(i => (decimal?)i.Amount) ?? 0;
+                full.AmountPaid = full.AccountTotal - full.Balance.Value;
+                full.UnappliedBalance = GetUnappliedBalance(FamilyID);
                 return full;
             }
 
@@ -622,11 +626,13 @@ namespace Galsanex.Platform.Application
             static PagedResult<Full> Page(List<Full> all, QueryModifier modifier)
             {
                 var page = modifier != null && modifier.HasPaging ? all.Skip(modifier.Paging.Start).Take(modifier.Paging.Limit).ToList() : all;
+                foreach (var f in page)
+                    f.UnappliedBalance = GetUnappliedBalance(f.FamilyID);
                 return new PagedResult<Full> { PagedData = page, TotalRecords = all.Count };
             }
 
             /// <summary>
-            /// Sets each family's Balance (billed less applied), and from the unpaid part of its
+            /// Sets each family's Balance (billed, AccountTotal, less applied, AmountPaid), and from the unpaid part of its
             /// invoices' payment schedules (payments cover the earliest first; an invoice without
             /// schedules is due whole on its DueDate): PastDue (due more than 7 days ago),
             /// CurrentDue (due from 7 days ago until today), the earliest unpaid date and amount
@@ -673,7 +679,9 @@ namespace Galsanex.Platform.Application
                             else if (date == next) nextAmount += open;
                         }
                     }
-                    f.Balance = mine.Sum(x => x.Amount) - mine.Sum(x => x.Paid);
+                    f.AccountTotal = mine.Sum(x => x.Amount);
+                    f.AmountPaid = mine.Sum(x => x.Paid);
+                    f.Balance = f.AccountTotal - f.AmountPaid;
                     f.PastDue = past;
                     f.CurrentDue = current;
                     f.NextDue = next.HasValue ? next.Value.ToProperString() : null;
@@ -699,6 +707,10 @@ namespace Galsanex.Platform.Application
             [DataField]
             [NiceName("Balance")]
             public decimal? Balance { get; set; }
+            /// <summary>What the invoices ask for, what has been applied to them, and what the family has paid and not applied.</summary>
+            public decimal AccountTotal { get; set; }
+            public decimal AmountPaid { get; set; }
+            public decimal UnappliedBalance { get; set; }
             public decimal? CurrentDue { get; set; }
             public decimal? PastDue { get; set; }
             public string NextDue { get; set; }

@@ -82,6 +82,23 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AFamilysTotalPaidAndUnappliedBalanceAreItsInvoicesAndPayments()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = stamp });
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, OwnerSystemClassID = 10, FamilyID = family, SubTotal = 200, Amount = 200, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
+            Saved(Action("PaymentView", "SAVEFORINVOICE", new { InvoiceID = invoice, Amount = 80, PaymentType = "Check", CheckNumber = "101", NameOnCheck = "Mary " + stamp }));
+            Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, Amount = 40, PaymentType = "Check", CheckNumber = "102", NameOnCheck = "Mary " + stamp }));
+
+            // Edit Family's header and the family grid's row.
+            var edit = Rows(Action("FamilyView", "EDIT", new { FamilyID = family })).Single();
+            Assert.Equal(new[] { 200m, 80m, 40m }, new[] { "AccountTotal", "AmountPaid", "UnappliedBalance" }.Select(f => Convert.ToDecimal(edit[f])));
+            var row = Rows(Action("FamilyView", "GRID", new { })).Single(r => (string)r["FamilyID"] == family);
+            Assert.Equal(new[] { 200m, 40m }, new[] { "AccountTotal", "UnappliedBalance" }.Select(f => Convert.ToDecimal(row[f])));
+        }
+
+        [Fact]
         public void AFamilysPaymentMethodsTabListsNoneForANewFamily()
         {
             // The family form's Payment Methods tab: its rows' selections are added to the base's (an empty set, not null).
