@@ -29,7 +29,8 @@ namespace Galsanex.Platform.Application
             /// Changes the open admission as the choice says. "Select an Admitted/Re-Admitted Type"
             /// sets the open log's matriculation status; "Select an Attrition Type" closes the log
             /// on LeftDate with the reason and left status; "Select a Graduation Date" sets the
-            /// admission's graduation date (and class of) and closes the log on that date.
+            /// admission's graduation date (and class of) and closes the log on that date. The log is
+            /// saved with the chosen AttritionStatus, which AdmissionLog.App.Update asks for on closing.
             /// </summary>
             public static Common.Lib.Validation.ValidationResultCollection ChangeOpenToStatus(Guid AdmissionID, Guid? MatriculationStatusID, string Choice, string GraduationDate, string LeftDate, string LeftReason, string AttritionStatus, Guid? ClassOfID)
             {
@@ -68,7 +69,7 @@ namespace Galsanex.Platform.Application
                         log.LeftStatusID = leftStatusID;
                     }
                     if (result.WasSuccessful)
-                        result += AdmissionLog.App.Update(log);
+                        result += AdmissionLog.App.Update(log.AdmissionLogID, new ParameterDictionary(log).AddTo("AttritionStatus", AttritionStatus));
                     if (result.WasSuccessful)
                         scope.Complete();
                 }

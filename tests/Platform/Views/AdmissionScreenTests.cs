@@ -154,11 +154,10 @@ namespace Galsanex.Tests.Platform.Views
             admission["NewChoice"] = "Admit Now"; admission["AlsoEnroll"] = true;
             Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
 
-            // The log closed (withdrawn) after the fall term ended, before the year did; then Create Attrition Status Data.
-            var log = First(Action("AdmissionLogView", "EDIT", new { AdmissionLogID = First(Action("AdmissionLogView", "FORADMISSION", new { AdmissionID = admission["AdmissionID"] }))["AdmissionLogID"] }));
-            log["LeftStatusID"] = Add("MatriculationStatusView", "MatriculationStatusID", new { Title = "Withdrawn " + stamp, UniqueCode = "W" + stamp, Withdrawn = true, Graduated = false });
-            log["LeftDate"] = "2027-01-10"; log["AttritionStatus"] = "CompletedTermsButIncompleteSchoolYear";
-            Assert.True(Saved(Action("AdmissionLogView", "SAVE", log)));
+            // Change Status closes the log (withdrawn) after the fall term ended, before the year did; then Create Attrition Status Data.
+            var withdrawn = Add("MatriculationStatusView", "MatriculationStatusID", new { Title = "Withdrawn " + stamp, UniqueCode = "W" + stamp, Withdrawn = true, Graduated = false });
+            Assert.True(Saved(Action("AdmissionView", "SETSTATUS", new { AdmissionID = admission["AdmissionID"], ChangeChoice = "Select an Attrition Type", LeftMatriculationStatusID = withdrawn,
+                LeftDate = "2027-01-10T00:00:00", AttritionStatus = "CompletedTermsButIncompleteSchoolYear" })));
             Action("AdmissionAndEnrollmentUtilityView", "CREATEATTRITIONDATA", new { });
 
             var joins = Galsanex.Platform.Application.AttritionStatusJoin.App.GetByStudentID(new Guid(student)).PagedData;
