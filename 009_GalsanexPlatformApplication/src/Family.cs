@@ -261,14 +261,20 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// What the family has paid and not yet applied to any invoice.
+            /// What the family has paid and not yet applied to any invoice: each of its payments'
+            /// amount less what is applied of it, where that is above zero (as
+            /// Payment.App.GetListForFamilyWithAppliedInfo's AmountUnapplied, read as one sum per
+            /// payment: that method's payment-and-applications rows come back with a wrong Amount
+            /// under Mono once a payment has an application, and the decimal overflow ends the site).
             /// </summary>
             public static decimal GetUnappliedBalance(Guid FamilyID)
             {
-                var payments = Payment.App.GetListForFamilyWithAppliedInfo(FamilyID);
-                if (payments == null)
-                    return 0;
-                return payments.Where(x => x.AmountUnapplied > 0M).Sum(x => x.AmountUnapplied);
+                using (PlatformDataContext ctx = NewDataContext)
+                {
+                    var unapplied = ctx.tw_Payments.Where(p => p.ParentID == FamilyID)
+                        .Select(p => p.Amount - (p.tw_PaymentAppliedToInvoices.Sum(a => (decimal?)a.Amount) ?? 0m)).ToList();
+                    return unapplied.Where(x => x > 0M).Sum();
+                }
             }
 
             /// <summary>

@@ -88,8 +88,9 @@ namespace Galsanex.Tests.Platform.Views
             var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = stamp });
             var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
             var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, OwnerSystemClassID = 10, FamilyID = family, SubTotal = 200, Amount = 200, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
-            Saved(Action("PaymentView", "SAVEFORINVOICE", new { InvoiceID = invoice, Amount = 80, PaymentType = "Check", CheckNumber = "101", NameOnCheck = "Mary " + stamp }));
-            Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, Amount = 40, PaymentType = "Check", CheckNumber = "102", NameOnCheck = "Mary " + stamp }));
+            // A $120 family credit (Apply Credit), $80 of it applied to the invoice (Apply Available Credit).
+            Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, Amount = 120, PaymentType = "Check", CheckNumber = "102", NameOnCheck = "Mary " + stamp }));
+            Saved(Action("InvoiceView", "DoApplyAvailableCredit", new { InvoiceID = invoice, FamilyID = family, AmountToApply = 80, ScheduleChoice = "APPLY_TODAY" }));
 
             // Edit Family's header and the family grid's row.
             var edit = Rows(Action("FamilyView", "EDIT", new { FamilyID = family })).Single();
