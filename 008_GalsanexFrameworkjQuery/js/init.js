@@ -96,10 +96,10 @@ $tw.escape = function (s) {
     return s == null ? '' : String(s).replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;').replace(/"/g, '&quot;');
 };
 
-/* A label of a layout item: its own Label, else the data field's NiceName, else the property name
-   (bare, none: a form's field is then drawn without a label, a layout without a title). */
+/* A label of a layout item: its own Label, else the data field's NiceName (none when "null": New Donation's
+   RecurType), else the property name (bare, none: a form's field is then drawn without a label, a layout without a title). */
 $tw.labelOf = function (item, field, bare) {
     if (item && item.Label && item.Label.Text != null && item.Label.Text !== 'null') return item.Label.Text;
-    if (field && field.Attributes && field.Attributes.NiceName) return field.Attributes.NiceName.Text;
+    if (field && field.Attributes && field.Attributes.NiceName) return field.Attributes.NiceName.Text === 'null' ? '' : field.Attributes.NiceName.Text;
     return item && item.PropertyName && !bare ? item.PropertyName : '';
 };

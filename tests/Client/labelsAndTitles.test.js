@@ -1,4 +1,4 @@
-/* Labels and titles as the handler sends them (issue 34): a field with no Label and no NiceName has no label, a view
+/* Labels and titles as the handler sends them (issue 34): a field with no Label and no NiceName (or a NiceName "null") has no label, a view
    titled "null" none, a window's title is HTML; a pick list that AllowNew sends the name typed in it (the cash's Taken By). */
 const test = require('node:test');
 const assert = require('node:assert');
@@ -13,11 +13,12 @@ function client(view, row) {
 const form = (fields, items, label) => ({ DataFields: fields, States: { E: { Command: 'EDIT', LayoutCommand: 'F' } },
     Actions: { Save: { ActionType: 'action', Command: 'SAVE' } }, Layouts: { F: { LayoutCommand: 'F', Label: label, Items: items } } });
 
-test('a field with no Label and no NiceName is drawn without a label, not its property name (IncludeCalendars)', async () => {
-    const c = client(form({ BeginDate: { Type: 'datetime', Attributes: { NiceName: { Text: 'Starts On:' } } } },
-        [{ Type: 'field', FieldType: 'checkboxgroup', PropertyName: 'IncludeCalendars' }, { Type: 'field', FieldType: 'auto', PropertyName: 'BeginDate' }]));
+test('a field with no Label and no NiceName, or a NiceName "null", is drawn without a label, not its property name (IncludeCalendars, New Donation\'s RecurType)', async () => {
+    const c = client(form({ BeginDate: { Type: 'datetime', Attributes: { NiceName: { Text: 'Starts On:' } } }, RecurType: { Type: 'string', Attributes: { NiceName: { Text: 'null' } } } },
+        [{ Type: 'field', FieldType: 'checkboxgroup', PropertyName: 'IncludeCalendars' }, { Type: 'field', FieldType: 'auto', PropertyName: 'BeginDate' },
+            { Type: 'field', FieldType: 'radiogroup', PropertyName: 'RecurType', Items: [{ Text: 'Periodic', Value: 'Periodic' }] }]));
     await c.$tw.launch(c.el, 'V', 'EDIT', {});
-    assert.strictEqual(c.el.find('.tw-field > label').map(function () { return c.$(this).text(); }).get().join('|'), '|Starts On:');
+    assert.strictEqual(c.el.find('.tw-field > label').map(function () { return c.$(this).text(); }).get().join('|'), '|Starts On:|');
 });
 
 test('a view whose Label is "null" has no title, nor one with no Label, nor such a subview launched again (the student portal\'s assignment calendar)', async () => {
