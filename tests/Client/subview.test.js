@@ -2,7 +2,8 @@
    names (a person's PersonID as the donations' ParentID), its dates as text the handler parses (a
    person's Reports For tab), and one that refreshes on a field of its
    form (DataAwareness RefreshSubview, as Auto-Register's programs on its term) is run again with the
-   form's values when that field changes. */
+   form's values when that field changes; one whose state answers a row holding no value (ProfileErrors' SaveResult
+   when a guardian's payment methods have no error) draws nothing. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -45,4 +46,22 @@ test("a subview gets the form's values under the names its Map gives, dates as a
     const donor = posts.filter(p => p.action && JSON.parse(p.action).Command === 'FORDONOR').map(p => JSON.parse(p.parameters));
     assert.strictEqual(donor[0].ParentID, 'P1');
     assert.strictEqual(donor[0].Modified, '2026-12-14T05:24:25');
+});
+
+test('a subview whose state answers a row holding no value draws nothing, one with rows draws them (ProfileErrors\' SaveResult)', async () => {
+    const view = {
+        DataFields: {},
+        States: { Main: { Command: 'MAIN', LayoutCommand: 'MAINFORM' }, Errors: { Command: 'ProfileErrors', LayoutCommand: 'ERRORS' } },
+        Layouts: {
+            MAINFORM: { LayoutCommand: 'MAINFORM', Items: [{ Type: 'view', ViewName: 'V', StateCommand: 'ProfileErrors' }] },
+            ERRORS: { LayoutCommand: 'ERRORS', Items: [{ Type: 'field', FieldType: 'template', Template: 'IMPORTANT!' }, { Type: 'grid', HideCheckmarks: true, ColumnSetup: [{ PropertyName: 'ErrorString' }] }] }
+        }
+    };
+    for (const errors of [[{}], [{ ErrorString: 'Visa (1111): Declined' }]]) {
+        const { $, $tw } = load(f => f.view ? view : { List: JSON.parse(f.action).Command === 'MAIN' ? [{ PersonID: 'P1' }] : errors });
+        const root = $('<div></div>').appendTo('body');
+        await $tw.launch(root, 'V', 'MAIN', {});
+        await new Promise(r => setTimeout(r, 50));
+        assert.strictEqual(root.find('.tw-subview').text(), errors[0].ErrorString ? 'IMPORTANT!ErrorStringVisa (1111): Declined1-1 of 1 ' : '');
+    }
 });
