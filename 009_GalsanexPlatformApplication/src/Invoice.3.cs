@@ -29,7 +29,7 @@ namespace Galsanex.Platform.Application
 			}
 
 			/// <summary>
-			/// The invoice's payments and schedule and where it stands today: paid in full, the
+			/// The invoice's payments and schedule (each row with its Status, AmountAppliedTo and AmountRemaining) and where it stands today: paid in full, the
 			/// amount overdue (scheduled before today and not yet covered by payments), and the
 			/// next scheduled payment not yet covered.
 			/// </summary>
@@ -38,7 +38,7 @@ namespace Galsanex.Platform.Application
 				var invoice = Get(InvoiceID);
 				var info = new InvoiceLatestInformation { InvoiceID = InvoiceID, FamilyID = invoice.FamilyID, InvoiceDate = invoice.InvoiceDate, InvoiceNumber = invoice.InvoiceNumber, Amount = invoice.Amount };
 				info.Payments = PaymentAppliedToInvoice.App.GetByInvoiceID(InvoiceID).PagedData ?? new List<PaymentAppliedToInvoice.Full>();
-				info.PaymentSchedules = (PaymentSchedule.App.GetByInvoiceID(InvoiceID).PagedData ?? new List<PaymentSchedule.Full>()).OrderBy(x => x.PaymentDueDate.ToDateTimeNullable()).ToList();
+				info.PaymentSchedules = (PaymentSchedule.App.GetByInvoiceIDWithStatusIntact(InvoiceID).PagedData ?? new List<PaymentSchedule.Full>()).OrderBy(x => x.PaymentDueDate.ToDateTimeNullable()).ToList();
 				var paid = info.Payments.Sum(x => x.Amount);
 				info.AmountRemaining = info.Amount - paid;
 				info.PaidInFull = info.AmountRemaining <= 0;

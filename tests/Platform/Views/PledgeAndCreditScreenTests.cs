@@ -90,10 +90,9 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Empty(Rows(Action("ExternalPaymentProfileView", "ForFamily", new { FamilyID = family })));
         }
 
-        [Fact]
-        public void ARenewedPledgeLeavesTheRenewablePledgesForItsRenewal()
+        /// <summary>An open pledge of 1200 in monthly installments for a year, 100 of it paid at once by check; its DonationID.</summary>
+        static string OpenPledge(string stamp)
         {
-            var stamp = DateTime.Now.Ticks.ToString();
             var donor = Rows(Action("PersonView", "NEW", new { })).First();
             donor["Firstname"] = "Mary"; donor["Lastname"] = stamp;
             Saved(Action("PersonView", "SAVENEWANDCLOSE", donor));
@@ -106,7 +105,22 @@ namespace Galsanex.Tests.Platform.Views
                 PaymentOptions = new { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "1843", NameOnCheck = "Mary " + stamp }
             }))) pledge[f.Key] = f.Value;
             Saved(Action("DonationAdminNewView", "SAVE", pledge));
-            var id = (string)Rows(Action("DonationPaymentsView", "FORDONATIONS", new { DonationType = "Open Pledge" })).Single(x => (string)x["DonorTitle"] == stamp + ", Mary")["DonationID"];
+            return (string)Rows(Action("DonationPaymentsView", "FORDONATIONS", new { DonationType = "Open Pledge" })).Single(x => (string)x["DonorTitle"] == stamp + ", Mary")["DonationID"];
+        }
+
+        [Fact]
+        public void AnOpenPledgesScheduleRowsSayWhatIsPaid()
+        {
+            // Invoice.App.GetLatestInfo's schedule rows carry their Status and amounts (without them the donor portal's pledge read "paid" on every row).
+            var rows = ((System.Collections.IEnumerable)Rows(Action("DonationAdminEditView", "STATUS", new { DonationID = OpenPledge(DateTime.Now.Ticks.ToString()) })).Single()["PaymentSchedules"]).Cast<Dictionary<string, object>>().ToList();
+            Assert.Equal(new[] { "Paid", "Unpaid" }, rows.Take(2).Select(x => (string)x["Status"]));
+        }
+
+        [Fact]
+        public void ARenewedPledgeLeavesTheRenewablePledgesForItsRenewal()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var id = OpenPledge(stamp);
             var donation = Rows(Action("DonationView", "EDIT", new { DonationID = id })).Single();
             donation["Renewable"] = true;
             Saved(Action("DonationView", "SAVE", donation));
