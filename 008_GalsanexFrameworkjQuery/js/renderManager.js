@@ -102,7 +102,7 @@ $tw.renderComponents = function (inst, into) {
         var kind = p.Type === 'string_radio' ? 'radiogroup' : p.PickListType || (p.PickListItems && p.PickListItems.length) ? 'picklist' :
             /bool/i.test(p.Type) ? 'checkbox' : /date/i.test(p.Type) ? 'datepicker' : /int|decimal/i.test(p.Type) ? 'numberfield' : 'textbox';
         values[p.Key] = kind === 'datepicker' && p.Value ? $tw.formatDate(p.Value, 'Y-m-d') : p.Value;
-        return { Type: 'field', FieldType: kind, PropertyName: p.Key, Label: { Text: p.Title }, Items: kind === 'picklist' && p.PickListType ? null : p.PickListItems, PicklistName: p.PickListType, DataAwareness: p.DataAwareness };
+        return { Type: 'field', FieldType: kind, PropertyName: p.Key, Label: { Text: p.Title }, Items: kind === 'picklist' && p.PickListType ? null : p.PickListItems, PicklistName: p.PickListType, DynamicPropertyName: p.DynamicPickListPropertyName, DataAwareness: p.DataAwareness };
     });
     $tw.renderItems($.extend({}, inst, { record: values, view: $.extend({}, inst.view, { DataFields: {} }) }), items, into);
 };
@@ -412,13 +412,13 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
         if (value != null) sel.val(String(value));
     }
-    /* A dynamic pick list (DynamicPropertyName) is asked again with that field's value when it changes. */
+    /* A dynamic pick list (DynamicPropertyName, one or more names: "TermID,SuperTermID") is asked again with the
+       form's values when one of those fields changes (a report's Student list reads its TermID and ProgramID). */
     var dyn = p.DynamicPropertyName, ev = 'change.twdyn' + (item.PropertyName || '');
     /* One that answers nothing unasked (it lists only what a Search term finds) gets a box for the term. */
     var search = null, timer = null;
     function load() {
-        var params = $.extend({}, inst.params), src = inst.el.find('[data-prop="' + dyn + '"]');
-        if (dyn) params[dyn] = src.length ? (src.is(':radio') ? src.filter(':checked').val() : src.val()) : inst.record[dyn];
+        var params = dyn ? $tw.scalars($.extend({}, inst.params, $tw.gather(inst))) : $.extend({}, inst.params);
         if (search) params.Search = search.val();
         return $tw.getPicklist(p.PicklistName, params).then(function (items) {
             if (!items.length && !search && !dyn && !p.AllowNew) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
@@ -449,7 +449,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     if (conf.Items && conf.Items.length) fill(conf.Items);
     else if (p.PicklistName) load();
     /* (its first items may come with the view, as Families > New's Responsible Person's "Select a Lead" does) */
-    if (dyn && p.PicklistName) inst.el.off(ev).on(ev, '[data-prop="' + dyn + '"]', load);
+    if (dyn && p.PicklistName) inst.el.off(ev).on(ev, $.map(dyn.split(','), function (n) { return '[data-prop="' + n + '"]'; }).join(','), load);
     return el;
 };
 
