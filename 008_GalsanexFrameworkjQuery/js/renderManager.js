@@ -22,11 +22,12 @@ $tw.render = function (inst) {
     inst.aware = [];
     inst.templates = [];
     inst.reacted = {};
+    inst.asked = {};
     $tw.renderToolbar(inst, layout.TopToolbar, panel.find('.tw-toolbar-top'));
     $tw.renderToolbar(inst, layout.BottomToolbar, panel.find('.tw-toolbar-bottom'));
     $tw.renderItems(inst, layout.Items || [], inst.body);
-    inst.el.off('change.twreact').on('change.twreact', '[data-prop]', function () {
-        if ($(this).closest('.tw-view-root')[0] === inst.el[0]) $tw.react(inst, $(this).attr('data-prop'));
+    inst.el.off('change.twreact').on('change.twreact', '[data-prop]', function (e, from) {
+        if ($(this).closest('.tw-view-root')[0] === inst.el[0]) $tw.react(inst, $(this).attr('data-prop'), from);
     });
     /* A link in a template that names an action (data-action-property-name) runs it, its data-parameters
        going with the record (an open pledge's Make Payment). */
@@ -122,8 +123,10 @@ $tw.renderItems = function (inst, items, into) {
 /* A field of the form changed: the data-aware items are shown or hidden by the form's values, a
    data-aware subview whose property changed is launched again with them, and the layout's reactions
    that watch the field run their method (reaction=) and put the values it answers into the form
-   (one that is no field nor of the record is kept aside, for the data-aware items only). */
-$tw.react = function (inst, name) {
+   (one that is no field nor of the record is kept aside, for the data-aware items only). A field set
+   from a reaction's answer (from) does not run that reaction again, and only the answer to a
+   reaction's latest request is put in: an older one would set back a choice made since. */
+$tw.react = function (inst, name, from) {
     var form = $tw.gather(inst), values = $.extend({}, form, inst.reacted);
     $.each(inst.aware || [], function (i, x) {
         x.el.toggle($tw.isShown(inst, x.item, values));
@@ -134,7 +137,7 @@ $tw.react = function (inst, name) {
         }
     });
     $.each((name && inst.layout.Reactions) || [], function (i, r) {
-        if (!r.Trigger || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
+        if (!r.Trigger || r === from || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
         /* A local result: the values the view gives for the field's new value, set at once (each one changed reacts in turn). */
         $.each(r.LocalResult || [], function (j, lr) {
             $.each((lr.PropertyName === name && (lr.Result || {})[String(values[name]).toLowerCase()]) || {}, function (k, v) {
@@ -142,7 +145,9 @@ $tw.react = function (inst, name) {
             });
         });
         if (!r.ReactionMethod) return;
+        var asked = inst.asked[i] = (inst.asked[i] || 0) + 1;
         $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, form).then(function (res) {
+            if (inst.asked[i] !== asked) return;
             var changed = [];
             $.each((res.List || [])[0] || {}, function (k, v) {
                 var fields = inst.el.find('[data-prop="' + k + '"]').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; });
@@ -158,7 +163,7 @@ $tw.react = function (inst, name) {
                 });
             });
             $.each(inst.templates || [], function (i, refill) { refill(); });
-            if (changed.length) $(changed).trigger('change');
+            if (changed.length) $(changed).trigger('change', [r]);
             else $tw.react(inst, null);
         });
     });
@@ -273,8 +278,13 @@ $tw.renderField = function (inst, item) {
     var ctx = { Name: name, Label: $tw.fill($tw.labelOf(item, field, true), inst.record), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
     /* An auto field with its own Template is read-only: its label over the template filled from the record
-       (My Account's Username, with its note that only the school changes it). */
-    if (item.Template && (!item.FieldType || item.FieldType === 'auto')) return $tw.tpl('field', 'label', $.extend(ctx, { Value: $tw.fill(item.Template, inst.record) }));
+       (My Account's Username, with its note that only the school changes it), filled again with the values
+       a reaction answers (an invoice line's Total). */
+    if (item.Template && (!item.FieldType || item.FieldType === 'auto')) {
+        var lf = $tw.tpl('field', 'label', $.extend(ctx, { Value: $tw.fill(item.Template, inst.record) }));
+        if (inst.templates) inst.templates.push(function () { lf.find('.tw-label-value').html($tw.fill(item.Template, $.extend({}, inst.record, inst.reacted))); });
+        return lf;
+    }
     switch (kind) {
         case 'button': case 'simplebutton':
             if (name && item.ENTER) inst.enter = name;
@@ -525,11 +535,11 @@ $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>').attr('data-list', item.PropertyName || null);
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [], templates: [], reacted: {} });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [], templates: [], reacted: {}, asked: {} });
         part.data('tw-inst', sub);
         /* A row's own field runs the layout's reactions with the row's values (a gradebook cell saves its grade). */
-        part.on('change.twreact', '[data-prop]', function () {
-            if ($(this).closest('.tw-view-root')[0] === part[0]) $tw.react(sub, $(this).attr('data-prop'));
+        part.on('change.twreact', '[data-prop]', function (e, from) {
+            if ($(this).closest('.tw-view-root')[0] === part[0]) $tw.react(sub, $(this).attr('data-prop'), from);
         });
         $tw.renderItems(sub, item.Items || [], part);
     });
