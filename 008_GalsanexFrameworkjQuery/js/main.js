@@ -65,6 +65,8 @@ $tw.reload = function (inst) {
         inst.selected = null;
         $tw.render(inst);
         if (msgs.length) $tw.showMessages(inst, msgs);
+        /* A state that answers only a message (Daily Attendance's Go on a day that is no School Day) shows it. */
+        else if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);
         if (inst.page && inst.record.LoggedIn === true) {
             var to = (/[?&]redirect=([^&]*)/.exec(window.location.search) || [])[1];
             to = to ? decodeURIComponent(to) : inst.redirect;
@@ -208,7 +210,13 @@ $tw.invoke = function (inst, name) {
             $tw.showMessages(inst, msgs);
             return;
         }
-        if (a.Close) { $tw.close(inst, true); return; }
+        /* A window closed on success shows its answer's message where it was opened, once that is loaded again
+           (Sync with MailChimp's Confirm & Sync: how many were added to the list). */
+        if (a.Close) {
+            var to = inst.opener && inst.opener.el ? inst.opener : inst, m = r.Validations && r.Validations.Message;
+            $.when($tw.close(inst, true)).then(function () { if (m) $tw.showMessages(to, [m], true); });
+            return;
+        }
         if (a.OnSuccessChangeToCommand) {
             inst.state = $tw.findState(inst.view, a.OnSuccessChangeToCommand);
             inst.layout = $tw.findLayout(inst.view, inst.state.LayoutCommand) || {};
@@ -273,7 +281,7 @@ $tw.launchSignal = function (viewName, command, params, title, opener) {
 
 $tw.close = function (inst, refreshOpener) {
     if (inst.window) inst.window.close();
-    if (refreshOpener && inst.opener) $tw.refresh(inst.opener);
+    if (refreshOpener && inst.opener) return $tw.refresh(inst.opener);
 };
 
 /* What opened a window is loaded again after it saves (a pick list's finder asks its list again). */
