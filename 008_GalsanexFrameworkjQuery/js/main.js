@@ -216,10 +216,11 @@ $tw.invoke = function (inst, name) {
         /* The same view drawn elsewhere in a layout that ListenForDataChanges, or one whose state operates on a type the
            action changes (OperatingOnTypes), is loaded again, also when the action closes its window (My Account's phone
            numbers, once their quick add row saves one; the volunteer portal's Summary and My Signups calendar, once a signup is made);
-           a list's row is drawn again with its view. */
+           a list's row is drawn again with its view. What a closing window was opened from is loaded once, by the close
+           (a second load ending after it would wipe the message shown there). */
         if (a.CausesDataChange) $('.tw-view-root').each(function () {
             var o = $(this).data('tw-inst');
-            if (o && o !== inst && !o.owner && o.layout && o.layout.ListenForDataChanges && (o.viewName === viewName ||
+            if (o && o !== inst && !(a.Close && o === inst.opener) && !o.owner && o.layout && o.layout.ListenForDataChanges && (o.viewName === viewName ||
                 $.grep((o.state && o.state.OperatingOnTypes) || [], function (t) { return $.inArray(t, a.OperatingOnTypes || []) >= 0; }).length)) $tw.reload(o);
         });
         /* A window closed on success shows its answer's message where it was opened, once that is loaded again
