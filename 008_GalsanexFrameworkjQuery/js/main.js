@@ -62,7 +62,7 @@ $tw.reload = function (inst) {
         /* Rows that hold no value are no rows: a state's answer that none of its layout's fields holds (ProfileErrors'
            SaveResult when a person's payment methods have no error). A view drawn in another's form draws nothing for it. */
         inst.data = $.grep(r.List || [], function (x) { return !$.isEmptyObject(x); });
-        if (r.List && r.List.length && !inst.data.length && inst.opener && !inst.window && !inst.el.parent().is('.tw-tab-pane')) { inst.el.empty(); return inst; }
+        if (r.List && r.List.length && !inst.data.length && inst.opener && !inst.window && !inst.el.parent().addBack().is('.tw-tab-pane')) { inst.el.empty(); return inst; }
         inst.total = r.Total || inst.data.length;
         inst.record = inst.data[0] || {};
         inst.selected = null;

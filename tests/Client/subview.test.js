@@ -3,7 +3,7 @@
    person's Reports For tab), and one that refreshes on a field of its
    form (DataAwareness RefreshSubview, as Auto-Register's programs on its term) is run again with the
    form's values when that field changes; one whose state answers a row holding no value (ProfileErrors' SaveResult
-   when a guardian's payment methods have no error) draws nothing. */
+   when a guardian's payment methods have no error) draws nothing, though a view the menu opens in a tab draws its form. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -64,4 +64,15 @@ test('a subview whose state answers a row holding no value draws nothing, one wi
         await new Promise(r => setTimeout(r, 50));
         assert.strictEqual(root.find('.tw-subview').text(), errors[0].ErrorString ? 'IMPORTANT!ErrorStringVisa (1111): Declined1-1 of 1 ' : '');
     }
+});
+
+test('a view the menu launches in a tab draws its form though its first answer holds only empty rows (Auto-Register)', async () => {
+    const view = { DataFields: {}, States: { Menu: { Command: 'MENU', LayoutCommand: 'MENUFORM' }, Main: { Command: 'MAIN', LayoutCommand: 'MAINFORM' } },
+        Layouts: { MENUFORM: { LayoutCommand: 'MENUFORM', Items: [{ Type: 'container', ContainerType: 'tabs', ListenForLaunchSignals: true, Items: [] }] },
+            MAINFORM: { LayoutCommand: 'MAINFORM', Items: [{ Type: 'field', PropertyName: 'TermID' }] } } };
+    const { $, $tw } = load(f => f.view ? view : { List: [{}], Count: 1 });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'V', 'MENU', {});
+    await $tw.launchSignal('V', 'MAIN', {}, 'Auto-Register', root.data('tw-inst'));
+    assert.strictEqual(root.find('.tw-tab-pane [data-prop="TermID"]').length, 1);
 });
