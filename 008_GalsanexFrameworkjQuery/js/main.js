@@ -170,7 +170,8 @@ $tw.invoke = function (inst, name) {
         else $tw.launchWindow(viewName, command, launched, title, inst, a.LayoutCommand);
         return;
     }
-    if (a.Close && !a.HasMethod) { $tw.close(inst, false); return; }
+    /* A Cancel (ActionLibrary.Close) closes its window as a Close with no method does, without saving. */
+    if ((a.Close || a.Cancel) && !a.HasMethod) { $tw.close(inst, false); return; }
     if (a.Confirmation) {
         if (!window.confirm(a.Confirmation.Message || 'Are you sure?')) return;
         params.Confirmed = true;

@@ -97,3 +97,10 @@ test('after a save the next state is loaded with the saved record\'s key', async
     const complete = c.actions().pop();
     assert.deepStrictEqual([complete.Command, complete.Parameters.DonationID], ['COMPLETE', 'saved']);
 });
+
+test('a Cancel (ActionLibrary.Close) closes its window without asking the server', async () => {
+    const c = client({ Gift: view([{ Type: 'field', PropertyName: 'Amount' }], { CLOSE: { Command: 'CLOSE', ActionType: 'action', Cancel: true } }) }, { 'Gift START': { List: [{ Amount: 5 }] } });
+    await c.$tw.launchWindow('Gift', 'START', {}, 'Edit Donation', null); await tick();
+    c.$('.tw-modal [data-action=CLOSE]').click(); await tick();
+    assert.deepStrictEqual([c.$('.tw-modal').length, c.actions().map(a => a.Command)], [0, ['START']]);
+});
