@@ -238,6 +238,8 @@ $tw.invoke = function (inst, name) {
             var saved = (r.Validations && r.Validations.Data) || (r.List && r.List[0]) || {};
             $.each(a.ApplyParametersOnReturn || [], function (i, k) { if (k in saved) params[k] = saved[k]; });
             inst.params = $tw.scalars(params);
+            /* A command of another view (OnSuccessChangeToViewName: Quick Add's Save and Continue, the student's EDIT) opens that view in its place. */
+            if (a.OnSuccessChangeToViewName) { $tw.launch(inst.el, a.OnSuccessChangeToViewName, a.OnSuccessChangeToCommand, inst.params, { opener: inst.opener, window: inst.window, label: inst.label }); return; }
             $tw.reload(inst);
             return;
         }

@@ -104,3 +104,13 @@ test('a Cancel (ActionLibrary.Close) closes its window without asking the server
     c.$('.tw-modal [data-action=CLOSE]').click(); await tick();
     assert.deepStrictEqual([c.$('.tw-modal').length, c.actions().map(a => a.Command)], [0, ['START']]);
 });
+
+test("after a save the command of the view OnSuccessChangeToViewName names is opened in its place", async () => {
+    const c = client({ QuickAdd: view([{ Type: 'field', PropertyName: 'StudentID' }], { SAVE: { Command: 'SAVEQUICKADDANDCONTINUE', ActionType: 'action', HasMethod: true, OnSuccessChangeToCommand: 'EDIT', OnSuccessChangeToViewName: 'StudentView' } }),
+        StudentView: view([{ Type: 'field', PropertyName: 'Firstname' }], {}, { States: { EDIT: { Command: 'EDIT', LayoutCommand: 'F' } } }) },
+        { 'QuickAdd START': { List: [{ StudentID: 's1' }] }, 'QuickAdd SAVEQUICKADDANDCONTINUE': { Validations: { WasSuccessful: true } }, 'StudentView EDIT': { List: [{ Firstname: 'Ann' }] } });
+    await c.start('QuickAdd');
+    c.$('[data-action=SAVE]').click(); await tick();
+    const edit = c.actions().pop();
+    assert.deepStrictEqual([edit.View, edit.Command, edit.Parameters.StudentID, c.$('[data-prop=Firstname]').val()], ['StudentView', 'EDIT', 's1', 'Ann']);
+});
