@@ -166,8 +166,14 @@ $tw.invoke = function (inst, name) {
         var title = $tw.fill($tw.labelOf(a), params), launched = $.extend($tw.scalars(params), bulk);
         $.each(a.ParameterMapping || {}, function (from, to) { if (from in params) launched[to] = params[from]; });
         $.extend(launched, a.Parameters);
-        if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, launched, title, inst);
-        else $tw.launchWindow(viewName, command, launched, title, inst, a.LayoutCommand);
+        var open = function () {
+            if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, launched, title, inst);
+            else $tw.launchWindow(viewName, command, launched, title, inst, a.LayoutCommand);
+        };
+        /* A link with a Method (Report Viewer's Run checks the report's parameters) asks it first, by its ViewLinkCommand:
+           what it finds wrong is shown in the form and nothing opens. */
+        if (!a.HasMethod || !a.ViewLinkCommand) open();
+        else $tw.runAction(inst.viewName, a.ViewLinkCommand, params).then(function (r) { var msgs = $tw.messagesOf(r); $tw.showMessages(inst, msgs); if (!msgs.length) open(); });
         return;
     }
     /* A Cancel (ActionLibrary.Close) closes its window as a Close with no method does, without saving. */

@@ -1,5 +1,6 @@
 /* A report's parameters (issue 44, item 8): Basic Certificate's Student list is asked again with the
-   form's values when a property its DynamicPickListPropertyName names changes. */
+   form's values when a property its DynamicPickListPropertyName names changes; Run asks the report's own check
+   (the view link's Method) before the viewer opens (issue 51, item 1). */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -25,4 +26,22 @@ test('a report parameter\'s dynamic pick list is asked again with the form\'s va
     el.find('[data-prop="TermID"]').val('t1').trigger('change');
     await until(() => students().length > 1);
     assert.strictEqual(students().last().text(), 'Ann Lee');
+});
+
+test("Run asks the link's Method first: what it finds wrong is shown and the viewer opens only once the form passes", async () => {
+    const view = { DataFields: {}, States: { Chooser: { Command: 'CHOOSER', LayoutCommand: 'CHOOSERFORM' } },
+        ViewLinks: [{ ActionType: 'viewlink', PropertyName: 'Run', ViewName: 'Viewer', Command: 'DEVEXPRESS', ViewLinkCommand: 'RUN', HasMethod: true, Launch: { Type: 'window' } }],
+        Layouts: { CHOOSERFORM: { LayoutCommand: 'CHOOSERFORM', Items: [{ Type: 'field', PropertyName: 'TermID' }, { Type: 'field', FieldType: 'button', PropertyName: 'Run' }] } } };
+    const { $, $tw } = load(f => f.view ? view : JSON.parse(f.action).Command !== 'RUN' ? { List: [{ TermID: '' }] }
+        : { Validations: { WasSuccessful: !!JSON.parse(f.parameters).TermID, ExceptionsWarningsAndFatals: JSON.parse(f.parameters).TermID ? [] : [{ Message: 'Please select a term!' }] } });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'Chooser', 'CHOOSER', {});
+    await until(() => el.find('[data-action=Run]').length);
+    el.find('[data-action=Run]').click();
+    await until(() => el.find('.tw-message').length);
+    assert.deepStrictEqual([el.find('.tw-message').text(), $('.tw-modal').length], ['Please select a term!', 0]);
+    el.find('[data-prop=TermID]').val('t1');
+    el.find('[data-action=Run]').click();
+    await until(() => $('.tw-modal').length);
+    assert.strictEqual($('.tw-modal').length, 1);
 });
