@@ -65,3 +65,20 @@ test('a subview whose state answers a row holding no value draws nothing, one wi
         assert.strictEqual(root.find('.tw-subview').text(), errors[0].ErrorString ? 'IMPORTANT!ErrorStringVisa (1111): Declined1-1 of 1 ' : '');
     }
 });
+
+test("a subview gets the form's lists too: the portal's Drop-In Signup Dates calendar asks its calendars with the form's ExtendedCareSessions", async () => {
+    const sessions = [{ ExtendedCareSessionID: 'S1', Active: true }];
+    const view = {
+        DataFields: {},
+        States: { Edit: { Command: 'EditForPortal', LayoutCommand: 'EditForPortalForm' }, Items: { Command: 'POPULATE', LayoutCommand: 'CALENDAR' } },
+        Layouts: {
+            EditForPortalForm: { LayoutCommand: 'EditForPortalForm', Items: [{ Type: 'view', ViewName: 'V', StateCommand: 'POPULATE' }] },
+            CALENDAR: { LayoutCommand: 'CALENDAR', Items: [{ Type: 'container', ContainerType: 'calendar', CalendarStateCommand: 'CALENDARS' }] }
+        }
+    };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: JSON.parse(f.action).Command === 'EditForPortal' ? [{ ExtendedCareParticipantID: 'P1', ExtendedCareSessions: sessions }] : [] });
+    await $tw.launch($('<div></div>').appendTo('body'), 'V', 'EditForPortal', {});
+    await new Promise(r => setTimeout(r, 50));
+    const calendars = posts.filter(p => p.action && JSON.parse(p.action).Command === 'CALENDARS').map(p => JSON.parse(p.parameters));
+    assert.deepStrictEqual(calendars[0].ExtendedCareSessions, sessions);
+});
