@@ -21,3 +21,13 @@ test('choosing and clearing a toolbar pick list runs the grid state with its fil
     c.$('select[data-prop=ActivityTypeID] option:contains(All)').prop('selected', true).parent().trigger('change');
     assert.deepStrictEqual([asked().m.ColumnFilters, c.$('select[data-prop=ActivityTypeID]').val()], [[], '']);
 });
+
+test("a toolbar pick list's InitialValue filters the grid's first page (Lead Statuses' By Active Status)", async () => {
+    const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        TopToolbar: [{ Type: 'picklist', PropertyName: 'Active', PrimitiveType: 'boolean', InitialValue: 'true', PickListItems: [{ Text: 'Active', Value: 'true' }, { Text: 'Inactive', Value: 'false' }, { Text: 'All' }] }],
+        Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Title' }] }] } } };
+    const c = load(f => f.view ? view : { List: [{ Title: 'New Contact' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'LeadStatuses', 'GRID', {});
+    const first = c.posts.find(p => p.action);
+    assert.deepStrictEqual([JSON.parse(first.parameters).Active, JSON.parse(first.modifiers).ColumnFilters], ['true', [{ PropertyName: 'Active', Type: 'boolean', Value: 'true' }]]);
+});
