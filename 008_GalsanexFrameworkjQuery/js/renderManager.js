@@ -74,6 +74,13 @@ $tw.renderToolbar = function (inst, items, bar) {
             };
             bar.append(f.on('change', keep));
             keep();
+        } else if (t.Type === 'search') {
+            /* A search box: its term (Enter, or leaving the box) goes as the modifiers' Search under ALL (the handler searches
+               the view's searchable fields with it) and the view's state runs again from the first page. */
+            bar.append($('<input type="text" class="tw-input tw-search" placeholder="Search..." />').val((inst.modifiers.Search || {}).ALL || '').on('change keydown', function (e) {
+                if (e.type === 'keydown' && e.which !== 13) return;
+                inst.modifiers.Search = this.value ? { ALL: this.value } : null; inst.modifiers.Start = 0; $tw.reload(inst);
+            }));
         }
     });
     if (!bar.children().length) bar.remove();

@@ -31,3 +31,14 @@ test("a toolbar pick list's InitialValue filters the grid's first page (Lead Sta
     const first = c.posts.find(p => p.action);
     assert.deepStrictEqual([JSON.parse(first.parameters).Active, JSON.parse(first.modifiers).ColumnFilters], ['true', [{ PropertyName: 'Active', Type: 'boolean', Value: 'true' }]]);
 });
+
+test("the toolbar's search box runs the grid state from the first page with its term as the modifiers' Search (People Records)", async () => {
+    const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        TopToolbar: [{ Type: 'search' }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Lastname' }] }] } } };
+    const c = load(f => f.view ? view : { List: [{ Lastname: 'Quill' }], Total: 40 });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'People', 'GRID', {});
+    c.$('.tw-paging button').click();
+    c.$('input.tw-search').val('Quill').trigger(c.$.Event('keydown', { which: 13 }));
+    const m = JSON.parse(c.posts.filter(p => p.action).pop().modifiers);
+    assert.deepStrictEqual([m.Search, m.Start, c.$('input.tw-search').val()], [{ ALL: 'Quill' }, 0, 'Quill']);
+});
