@@ -65,6 +65,14 @@ test('no field with an empty name is posted', async () => {
     assert.deepStrictEqual(Object.keys(c.actions().pop().Parameters), ['Title']);
 });
 
+test('a pick list left on its empty choice goes as no value (an optional Overtime Rate Per Type)', async () => {
+    const c = client({ Config: view([{ Type: 'field', PropertyName: 'OvertimeRatePerType', FieldType: 'picklist', Items: [{ Text: 'Per Hour', Value: 'PER_HOUR' }] }], { SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true } }) },
+        { 'Config START': { List: [{ Title: 'Drop-in', OvertimeRatePerType: null }] } });
+    await c.start('Config');
+    c.$('[data-action=SAVE]').click(); await tick();
+    assert.strictEqual(c.actions().pop().Parameters.OvertimeRatePerType, null);
+});
+
 test('a confirmation the server asks for is shown with its answer buttons and the answer sent back', async () => {
     const ask = { Validations: { WasSuccessful: false, ExceptionsWarningsAndFatals: [{ ResultWarningLevel: '5', ReturnAnyConfirmationResult: true, Message: 'Are you sure you want to Delete this user?' }] } };
     const c = client({ Users: view([{ Type: 'field', PropertyName: 'UserID' }], { DELETE: { Command: 'DELETE', ActionType: 'action', HasMethod: true } }) },
