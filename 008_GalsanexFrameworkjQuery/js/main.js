@@ -45,6 +45,14 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
         /* A view link's own LayoutCommand shows its state's answer in that layout. */
         inst.layout = $tw.findLayout(view, opts.layout || inst.state.LayoutCommand) || {};
         if (inst.state.IncludeQueryString) inst.params = $.extend($tw.query(), inst.params);
+        /* A toolbar pick list's value (the one given, else its InitialValue) goes with the first request as renderToolbar
+           keeps it for the next ones: Lead Statuses' "By Active Status" lists the active ones from the first page. */
+        $.each((inst.layout.TopToolbar || []).concat(inst.layout.BottomToolbar || []), function (i, t) {
+            var v = inst.params[t.PropertyName] || t.InitialValue;
+            if (t.Type !== 'picklist' || !t.PropertyName || !v) return;
+            inst.params[t.PropertyName] = v;
+            if (!t.DontUseColumnFilters) inst.modifiers.ColumnFilters = (inst.modifiers.ColumnFilters || []).concat([{ PropertyName: t.PropertyName, Type: t.PrimitiveType, Value: v }]);
+        });
         return $tw.reload(inst);
     }, function (r) {
         inst.el.empty().append($('<div class="tw-message tw-error"></div>').html(($tw.messagesOf(r)[0]) || ('The view ' + viewName + ' could not be loaded.')));
@@ -111,7 +119,8 @@ $tw.gather = function (inst) {
         else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
         /* A time kept as a number (integer DataField) goes as hhmm, 09:30 as 930. */
         else if (f.attr('type') === 'time' && ((inst.view && inst.view.DataFields || {})[name] || {}).Type === 'integer') values[name] = f.val() ? +f.val().replace(':', '') : null;
-        else values[name] = f.val();
+        /* A pick list left on its empty choice is no value, as an empty date is (Overtime Rate Per Type left empty). */
+        else values[name] = f.is('select') && f.val() === '' ? null : f.val();
     });
     /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own values
        (a shown one wins over a hidden one of the same name, as fields do); one that lists its rows (a list,
