@@ -28,7 +28,7 @@ namespace Galsanex.Tests.Platform.Reporting
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
         }
 
-        static void AsAdministrator(Action run)
+        internal static void AsAdministrator(Action run)
         {
             HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter()));
             HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
@@ -42,7 +42,7 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         /// <summary>A student enrolled in a new term and program; the term's ID.</summary>
-        static Guid EnrollStudent(string lastname)
+        internal static Guid EnrollStudent(string lastname)
         {
             string u = Guid.NewGuid().ToString("N").Substring(0, 6);
             var year = SuperTerm.App.New(); year.Title = "Year " + u; year.Code = "Y" + u; year.BeginDate = "08/15/2026"; year.EndDate = "06/15/2027"; year.WorkBeginDate = "08/01/2026"; year.WorkEndDate = "06/30/2027"; Saved(SuperTerm.App.Update(year));

@@ -2,10 +2,13 @@ using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Galsanex.Common.Lib;
+using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Reporting;
 using Galsanex.Platform.Application.Reporting.ReportNew.Employees;
+using Galsanex.Platform.Application.Reporting.ReportNew.Students;
 using Xunit;
 
 namespace Galsanex.Tests.Platform.Reporting
@@ -54,6 +57,38 @@ namespace Galsanex.Tests.Platform.Reporting
 
             Assert.Contains(title, text);
             Assert.Contains("Administrator", text);
+        }
+
+        static string Printed(string reportType, ParameterDictionary parameters)
+        {
+            var report = DevExpressReportHelper.SetupAndPrepareReportForRun(reportType, parameters);
+            using (var ms = new MemoryStream())
+            {
+                report.ExportToPdf(ms);
+                return Encoding.UTF8.GetString(ms.ToArray());
+            }
+        }
+
+        [Fact]
+        public void EmergencyContactsPrintsEachContactOfTheStudent()
+        {
+            HeldQueryTests.AsAdministrator(() =>
+            {
+                string lastname = "Contact" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Guid termID = HeldQueryTests.EnrollStudent(lastname);
+                var student = Person.App.Get(Student.App.Get(Admission.App.Get(Enrollment.App.GetByTerm(termID).Single().AdmissionID).StudentID).PersonID);
+                foreach (var firstname in new[] { "Mary", "John" })
+                {
+                    var parent = Person.App.New(); parent.Firstname = firstname; parent.Lastname = lastname; Assert.True(Person.App.Update(parent).WasSuccessful);
+                    var pj = PersonJoin.App.New(); pj.PersonID = parent.PersonID; pj.OtherPersonID = student.PersonID; pj.RelativeTypeID = RelativeType.App.Get("Parent").RelativeTypeID; pj.IsEmergency = true;
+                    Assert.True(PersonJoin.App.Update(pj).WasSuccessful);
+                }
+
+                var text = Printed(typeof(EmergencyContactsReport).GetFullName(), new ParameterDictionary { { "TermID", termID } });
+
+                Assert.Contains(lastname + ", Mary", text);
+                Assert.Contains(lastname + ", John", text);
+            });
         }
 
         [Fact]

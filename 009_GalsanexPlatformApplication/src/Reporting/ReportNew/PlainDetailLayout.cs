@@ -10,13 +10,28 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
 {
     /// <summary>
     /// The layout of the reports that came without a designer file: one detail band holding a
-    /// label per public property of the datasource's row type, each bound to that field.
+    /// label per public property of the datasource's row type, each bound to that field, and a
+    /// detail report per list property of rows, holding a label per plain property of its items.
     /// </summary>
     internal static class PlainDetailLayout
     {
         public static void Build(DevExpressReportWrapper report)
         {
             Type rowType = RowTypeOf(report.ReportDatasource?.GetType());
+            report.Bands.Add(DetailOf(rowType, ""));
+            if (rowType == null) return;
+            // A list of the row (EmergencyContactsQuery's Contacts) prints in a detail report, once an item.
+            foreach (var p in rowType.GetProperties().Where(x => ItemTypeOf(x.PropertyType) != null))
+            {
+                var list = new DetailReportBand() { Name = "Detail" + p.Name, DataMember = p.Name, Level = report.Bands.OfType<DetailReportBand>().Count() };
+                list.Bands.Add(DetailOf(ItemTypeOf(p.PropertyType), p.Name + "."));
+                report.Bands.Add(list);
+            }
+        }
+
+        // A detail band holding a label per plain property of the row type, bound to path + its name.
+        private static DetailBand DetailOf(Type rowType, string path)
+        {
             var detail = new DetailBand() { Name = "Detail" };
             float top = 0F;
             if (rowType != null)
@@ -29,13 +44,13 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
                         LocationFloat = new DevExpress.Utils.PointFloat(0F, top),
                         SizeF = new System.Drawing.SizeF(650F, 23F)
                     };
-                    label.DataBindings.Add(new XRBinding("Text", null, p.Name));
+                    label.DataBindings.Add(new XRBinding("Text", null, path + p.Name));
                     detail.Controls.Add(label);
                     top += 23F;
                 }
             }
             detail.HeightF = top;
-            report.Bands.Add(detail);
+            return detail;
         }
 
         // The row type is the second type argument of GalsanexReportDatasourceBase<,>.
@@ -45,6 +60,12 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
                 if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(GalsanexReportDatasourceBase<,>))
                     return t.GetGenericArguments()[1];
             return null;
+        }
+
+        // The item type of a list property (List<T>) whose items are rows (not plain values, as SelectedIDs' are), else null.
+        private static Type ItemTypeOf(Type t)
+        {
+            return t.IsGenericType && typeof(System.Collections.IList).IsAssignableFrom(t) && !IsPlain(t.GetGenericArguments()[0]) ? t.GetGenericArguments()[0] : null;
         }
 
         private static bool IsPlain(Type t)
