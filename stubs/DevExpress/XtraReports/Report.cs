@@ -1,6 +1,6 @@
 // A plain stand-in for the DevExpress renderer: XtraReport and its detail reports. A report keeps
 // what the code sets; creating its document asks for its data, raises its own BeforePrint, and
-// writes the text of its visible bands' controls as plain lines (the detail band once a data row,
+// writes the text of its visible bands' controls as plain lines (its one detail band once a data row,
 // sorted and grouped by its group headers' fields, a group header and footer once a group, a detail
 // report once an item of the list its DataMember names on that row, text bindings filled from the
 // row), one page. There is no layout engine.
@@ -37,7 +37,7 @@ namespace DevExpress.XtraReports.UI
         internal virtual System.Collections.IEnumerable Rows { get { return DataSource is string ? null : DataSource as System.Collections.IEnumerable; } }
 
         /// <summary>
-        /// The detail band is written once for each row of the data source (a list), each detail
+        /// The detail band (the first) is written once for each row of the data source (a list), each detail
         /// report after it for that row (by Level), the other bands once: a footer's fields from
         /// the last row, the other bands' from the first (as DevExpress prints them). With group
         /// headers, the rows are sorted by their fields (the outermost group, the highest Level,
@@ -54,6 +54,8 @@ namespace DevExpress.XtraReports.UI
             if (groups.Count > 0) rows = Sorted(rows, groups);
             foreach (Band b in Bands)
             {
+                // A report has one detail band (Bands[BandKind.Detail]): a second one added to its bands is not printed.
+                if (b is DetailBand && b != Bands[BandKind.Detail]) continue;
                 if (b is DetailReportBand && rows != null) continue;
                 if (b is GroupHeaderBand && groups.Count > 0 || footers.Contains(b)) continue;
                 if (!(b is DetailBand) || rows == null)

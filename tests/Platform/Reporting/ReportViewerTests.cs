@@ -92,6 +92,20 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         [Fact]
+        public void ByProgramWithParentsInternalPrintsEachStudentOnce()
+        {
+            HeldQueryTests.AsAdministrator(() =>
+            {
+                string lastname = "Internal" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Guid termID = HeldQueryTests.EnrollStudent(lastname);
+
+                var text = Printed(typeof(SchoolDirectoryByProgramWithParentsInternalReport).GetFullName(), new ParameterDictionary { { "TermID", termID } });
+
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, lastname + ", Ada").Cast<object>());
+            });
+        }
+
+        [Fact]
         public void AMissingReportGivesNoReportSoTheViewerShowsItsMessage()
         {
             Assert.Null(DevExpressReportHelper.SetupAndPrepareReportForRun("No.Such.Report", new ParameterDictionary()));
