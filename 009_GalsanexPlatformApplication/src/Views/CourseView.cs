@@ -272,8 +272,8 @@ namespace Galsanex.Platform.Application.Views
                         {
                            var termID = p.GetValueOr<Guid?>("TermID");
                            // Without a TermID, or when the term has no periods, only
-                           // AssessmentPeriodsExist = false is returned, with no list and no
-                           // AllIDs.
+                           // HasAssessmentPeriods = false is returned, with no list and no
+                           // selections.
                            if (termID.HasValue)
                            {
                                var result = AssessmentPeriod.App.GetByTermID(termID.Value);
@@ -301,13 +301,13 @@ namespace Galsanex.Platform.Application.Views
                                         allIds[item.AssessmentPeriodID.ToString()] = "1";
                                     }
 
-                                    // AllIDs is a JSON string, so the form can post it back as
-                                    // AssessmentPeriodsSelections.
-                                    return new { FirstAssessmentPeriod = currentAssessmentPeriods, AssessmentPeriodsExist = currentAssessmentPeriods != null && currentAssessmentPeriods.Count > 0, AllIDs = SimpleJSON.Serialize(allIds) };
+                                    // AssessmentPeriodsSelections is a JSON string, so the form can
+                                    // post it back as it is.
+                                    return new { PossibleAssessmentPeriods = currentAssessmentPeriods, HasAssessmentPeriods = currentAssessmentPeriods != null && currentAssessmentPeriods.Count > 0, AssessmentPeriodsSelections = SimpleJSON.Serialize(allIds) };
                                }
                            }
 
-                           return new { AssessmentPeriodsExist = false };
+                           return new { HasAssessmentPeriods = false };
                        })
                 };
             }
@@ -504,7 +504,7 @@ namespace Galsanex.Platform.Application.Views
                                 // Each key of the selections JSON must be a GUID string; the
                                 // values are ignored, and a key that is not a GUID makes new Guid
                                 // throw FormatException before anything is saved. This is the same
-                                // shape that AssessmentPeriods writes into AllIDs.
+                                // shape that AssessmentPeriods writes into AssessmentPeriodsSelections.
                                 assessmentPeriods = extraData.Keys.Select(x => new Guid(x)).ToList();
                             }
                         }

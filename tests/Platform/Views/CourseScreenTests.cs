@@ -12,7 +12,8 @@ namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
     /// Courses > Other > Auto-Register: the programs of a term with auto-register courses and
-    /// enrolled students are listed and registered; each an action request to the handler that
+    /// enrolled students are listed and registered; Add Course offers the chosen term's
+    /// assessment periods and saves the chosen one; each an action request to the handler that
     /// 010's web.config registers for GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
     public class CourseScreenTests
@@ -102,6 +103,30 @@ namespace Galsanex.Tests.Platform.Views
 
             Assert.True(Saved(Action("AutoRegisterView", "REGISTER", new { TermID = term, IncludePrograms = new[] { new { Include = true, ProgramID = program } } })));
             Assert.Single(((System.Collections.IEnumerable)Action("RegistrationView", "FORCOURSE", new { CourseID = course })["List"]).Cast<object>());
+        }
+
+        [Fact]
+        public void AddCourseOffersTheTermsAssessmentPeriodsAndSavesTheChosenOne()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var period = Guid.NewGuid().ToString();
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = period, AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" }) }
+            });
+
+            // Add Course: choosing the term fills the Assessment Periods part (the ASSESSMENTPERIODS subview), whose selections the save reads.
+            var periods = First(Action("CourseView", "ASSESSMENTPERIODS", new { TermID = term }));
+            Assert.True((bool)periods["HasAssessmentPeriods"]);
+            Assert.Equal(period, ((System.Collections.IEnumerable)periods["PossibleAssessmentPeriods"]).Cast<Dictionary<string, object>>().Single()["AssessmentPeriodID"]);
+            var course = First(Action("CourseView", "NEW", new { }));
+            course["Title"] = "Math " + stamp; course["TermID"] = term;
+            course["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = periods["AssessmentPeriodsSelections"] };
+            Assert.True(Saved(Action("CourseView", "SAVENEWANDCLOSENODIRTY", course)));
+            Assert.Equal(period, First(Action("CourseJoinAssessmentPeriodView", "FORCOURSE", new { CourseID = course["CourseID"] }))["AssessmentPeriodID"]);
         }
     }
 }
