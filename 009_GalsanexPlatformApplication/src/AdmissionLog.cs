@@ -399,8 +399,8 @@ namespace Galsanex.Platform.Application
 
                             // This is a change to the Log which affects the Attrition Statuses.
 
-                            var terms = Term.App.GetLatestFor(previous.AdmissionID, previous.LeftDate);
-                            var superTerms = SuperTerm.App.GetLatestFor(previous.AdmissionID, previous.LeftDate);
+                            var terms = Term.App.GetLatestFor(previous.AdmissionID, current.LeftDate ?? previous.LeftDate);
+                            var superTerms = SuperTerm.App.GetLatestFor(previous.AdmissionID, current.LeftDate ?? previous.LeftDate);
 
                             if (terms != null)
                             {

@@ -202,21 +202,20 @@ namespace Galsanex.Platform.Application.Views
                                     List<Term> terms = Term.App.GetLatestFor(admissionID.Value, gradDate);
                                     List<Enrollment.Full> futureEnrollments = Enrollment.App.GetFutureEnrollmentsFor(admissionID.Value, gradDate);
 
-                                    // The element order mirrors SuperTerms, Terms,
-                                    // FutureEnrollments and BadDate as listed in DataFields. The
-                                    // trailing false marks a date that parsed, the opposite of the
-                                    // true returned from the catch. Keep the tuple and the field
-                                    // list in step if either is reordered or extended.
-                                    return (superTerms, terms, futureEnrollments, false);
+                                    // The names are SuperTerms, Terms, FutureEnrollments and
+                                    // BadDate as listed in DataFields and read by the template.
+                                    // BadDate false marks a date that parsed, the opposite of the
+                                    // true returned from the catch.
+                                    return new { SuperTerms = superTerms, Terms = terms, FutureEnrollments = futureEnrollments, BadDate = false };
                                 }
                                 catch
                                 {
                                     // This bare catch swallows every exception, not only parse
                                     // failures. A missing AdmissionID (InvalidOperationException
                                     // from .Value) or a failing lookup also ends here. All of them
-                                    // yield a one-element tuple holding only true, so a lookup
-                                    // error looks the same as a bad date.
-                                    return new ValueTuple<bool>(true);
+                                    // yield only BadDate = true, so a lookup error looks the same
+                                    // as a bad date.
+                                    return new { BadDate = true };
                                 }
                             })
                         },
@@ -228,7 +227,7 @@ namespace Galsanex.Platform.Application.Views
                             {
                                 // This follows the same contract as the graduation reaction, keyed
                                 // on LeftDate and refreshing AttritionTemplate. The parse check,
-                                // the catch and the tuple order behave identically.
+                                // the catch and the returned names behave identically.
                                 string leftDate = p.GetValueOr<string>(nameof(LeftDate), null);
                                 Guid? admissionID = p.GetValueOr<Guid?>(nameof(Admission.Full.AdmissionID), null);
                                 try
@@ -241,11 +240,11 @@ namespace Galsanex.Platform.Application.Views
                                     List<Term> terms = Term.App.GetLatestFor(admissionID.Value, leftDate);
                                     List<Enrollment.Full> futureEnrollments = Enrollment.App.GetFutureEnrollmentsFor(admissionID.Value, leftDate);
 
-                                    return (superTerms, terms, futureEnrollments, false);
+                                    return new { SuperTerms = superTerms, Terms = terms, FutureEnrollments = futureEnrollments, BadDate = false };
                                 }
                                 catch
                                 {
-                                    return new ValueTuple<bool>(true);
+                                    return new { BadDate = true };
                                 }
                             })
                         },
@@ -379,15 +378,15 @@ namespace Galsanex.Platform.Application.Views
                                     List<SuperTerm> superTerms = SuperTerm.App.GetByDateFor(admissionID.Value, readmitDate);
                                     List<Term> terms = Term.App.GetByDateFor(admissionID.Value, readmitDate);
 
-                                    // This returns three elements, not four. Re-admission looks up
+                                    // This returns three names, not four. Re-admission looks up
                                     // terms with GetByDateFor instead of GetLatestFor and fetches
                                     // no future enrollments, matching SuperTerms, Terms and
                                     // BadDate in this form's DataFields.
-                                    return (superTerms, terms, false);
+                                    return new { SuperTerms = superTerms, Terms = terms, BadDate = false };
                                 }
                                 catch
                                 {
-                                    return new ValueTuple<bool>(true);
+                                    return new { BadDate = true };
                                 }
                             })
 

@@ -37,20 +37,31 @@ namespace Galsanex.Tests.Platform.Views
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
 
-        static Dictionary<string, object> Action(string view, string command, object parameters)
+        /// <summary>An action ("action") or a layout's reaction ("reaction", sent when a watched field changes) to the handler; its answer.</summary>
+        static string Send(string kind, object request, object parameters)
         {
             var json = new JavaScriptSerializer();
-            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
-                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+            var query = kind + "=" + HttpUtility.UrlEncode(json.Serialize(request)) + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
             var output = new StringWriter();
             var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
             context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
             HttpContext.Current = context;
             try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
             finally { HttpContext.Current = null; }
-            var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
-            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            return output.ToString();
+        }
+
+        static Dictionary<string, object> Action(string view, string command, object parameters)
+        {
+            var output = Send("action", new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }, parameters);
+            var result = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(output);
+            Assert.False(result.ContainsKey("FailureMessage"), output);
             return result;
+        }
+
+        static Dictionary<string, object> Reaction(string view, string layout, string method, object parameters)
+        {
+            return First(new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(Send("reaction", new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", LayoutCommand = layout, MethodName = method }, parameters)));
         }
 
         static Dictionary<string, object> First(Dictionary<string, object> result)
@@ -163,6 +174,38 @@ namespace Galsanex.Tests.Platform.Views
             var joins = Galsanex.Platform.Application.AttritionStatusJoin.App.GetByStudentID(new Guid(student)).PagedData;
             Assert.Equal(new[] { term, year }.OrderBy(x => x), joins.Select(j => j.ParentID.ToString()).OrderBy(x => x));
             Assert.All(joins, j => Assert.Equal("CompletedTermsButIncompleteSchoolYear 2027-01-10", j.StatusCode + " " + j.AttritionDate));
+        }
+
+        [Fact]
+        public void WithdrawingAStudentNamesTheTermAndYearAndWritesTheirAttritionRows()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron " + stamp }) });
+            var admission = First(Action("AdmissionView", "NEW", new { }));
+            admission["StudentID"] = student; admission["AdmittedTermID"] = term; admission["AdmittedProgramID"] = program;
+            admission["ClassOfID"] = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp });
+            admission["NewChoice"] = "Admit Now"; admission["AlsoEnroll"] = true; admission["AdmittedDate"] = "2026-08-20T00:00:00";
+            Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
+
+            // Change Status, an attrition type: typing the Left Date names the year and term the attrition applies to; Set Status writes their rows.
+            var answer = Reaction("AdmissionView", "CHANGESTATUSFORM", "MethodForAttritionTerms", new { AdmissionID = admission["AdmissionID"], LeftDate = "2026-12-10T00:00:00" });
+            Func<string, string> titles = k => string.Join(", ", ((System.Collections.IEnumerable)answer[k]).Cast<Dictionary<string, object>>().Select(x => x["Title"]));
+            Assert.Equal("Year " + stamp + " / Fall " + stamp + " / False", titles("SuperTerms") + " / " + titles("Terms") + " / " + answer["BadDate"]);
+            var withdrawn = Add("MatriculationStatusView", "MatriculationStatusID", new { Title = "Withdrawn " + stamp, UniqueCode = "W" + stamp, Withdrawn = true, Graduated = false });
+            Assert.True(Saved(Action("AdmissionView", "SETSTATUS", new { AdmissionID = admission["AdmissionID"], ChangeChoice = "Select an Attrition Type", LeftMatriculationStatusID = withdrawn,
+                LeftDate = "2026-12-10T00:00:00", AttritionStatus = "LeftMidTerm" })));
+
+            var joins = Galsanex.Platform.Application.AttritionStatusJoin.App.GetByStudentID(new Guid(student)).PagedData;
+            Assert.Equal(new[] { term, year }.OrderBy(x => x), joins.Select(j => j.ParentID.ToString()).OrderBy(x => x));
+            Assert.All(joins, j => Assert.Equal("LeftMidTerm 2026-12-10", j.StatusCode + " " + j.AttritionDate));
         }
     }
 }
