@@ -50,7 +50,7 @@ namespace Galsanex.Platform.Application
 		
 		[PicklistField( PicklistName = typeof(PhoneNumberType.PhoneNumberTypePickList), Mode = PicklistMode.AsDropDownList )]
 		[ForeignKey( typeof( PhoneNumberType ), "Title", "PhoneNumberTypeTitle", "Phone Number Type" )]
-		[NewValue(NewValue.SpecialValue.NewGuid)]
+		[NewValue(NewValue.SpecialValue.GetDefaultFromForeignKey)]
 		[IsRequired()]
 		[NiceName("Phone Number Type")]
 		[Sortable()]

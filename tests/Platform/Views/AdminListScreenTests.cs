@@ -12,9 +12,10 @@ namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
     /// Admin screens a new installation could not open (Submitted/Pending Contracts, Quick Add
-    /// Student) and the People Reconcile import's search for a person on file, each an action
-    /// request to the handler that 010's web.config registers for GalsanexFramework.ashx, signed
-    /// in as the administrator, on the replacement for SQL Server that .ci/run starts.
+    /// Student), Quick Add Student's save of a parent's phone, and the People Reconcile import's
+    /// search for a person on file, each an action request to the handler that 010's web.config
+    /// registers for GalsanexFramework.ashx, signed in as the administrator, on the replacement
+    /// for SQL Server that .ci/run starts.
     /// </summary>
     public class AdminListScreenTests
     {
@@ -96,6 +97,22 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Action("LeadContractView", "GRID", new { }).ContainsKey("List"));
             var student = Rows(Action("StudentView+QuickAdd", "NEW", new { })).Single();
             Assert.NotNull(student["Parent1RelativeTypeID"]);
+        }
+
+        [Fact]
+        public void QuickAddStudentsParentPhoneHasThePhoneTypeMarkedDefault()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var student = Rows(Action("StudentView+QuickAdd", "NEW", new { })).Single();
+            student["StudentFirstName"] = "Ada";
+            student["StudentLastName"] = "Byron " + stamp;
+            student["DoAdmission"] = false;
+            student["RelatedPersons"] = new[] { new { PersonChoice = "New", Firstname = "Anne", Lastname = "Milbanke " + stamp, QuickRelativeTypeID = student["Parent1RelativeTypeID"], AddressChoice = "New", PhoneNumber = "555-" + stamp.Substring(stamp.Length - 4) } };
+            Assert.True((bool)Validations(Action("StudentView+QuickAdd", "SAVEQUICKADD", student))["WasSuccessful"]);
+
+            var parent = Rows(Action("PersonView", "GRID", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "Lastname", "Milbanke " + stamp } } })).Single();
+            var phone = Rows(Action("PhoneNumberJoinView", "FORPARENT", new { ParentID = parent["PersonID"] })).Single();
+            Assert.Equal(Galsanex.Platform.Application.PhoneNumberType.App.GetDefault().Title, phone["PhoneNumberTypeTitle"]);
         }
 
         [Fact]
