@@ -18,6 +18,7 @@ namespace Galsanex.Platform.Application
     /// salutations and greeting the system works out from who lives there.
     /// </summary>
     [SimilarTrait]
+    [Address.ExpandsTrait]
     public partial class Address : GalsanexPlatformObject<Address, tw_Address>, ITitleExpression<tw_Address>
     {
         /// <summary>
@@ -791,6 +792,25 @@ namespace Galsanex.Platform.Application
                     var country = WorldCountry.GetByIsoCode(CountryCode);
                     return country == null ? null : country.Title;
                 }
+            }
+        }
+
+        /// <summary>
+        /// The quick-add text (one line, or lines) read as ParseAddress reads it: the street, a
+        /// second line, the city, the region and the postal code.
+        /// </summary>
+        public class ExpandsTrait : Galsanex.Common.Lib.Application.ExpandsTrait
+        {
+            public override ParameterDictionary Expand(string From)
+            {
+                var address = App.ParseAddress(From);
+                var ret = new ParameterDictionary();
+                ret.Add("Address1", address.Address1);
+                ret.Add("Address2", address.Address2);
+                ret.Add("City", address.City);
+                ret.Add("Region", address.Region);
+                ret.Add("PostalCode", address.PostalCode);
+                return ret;
             }
         }
 

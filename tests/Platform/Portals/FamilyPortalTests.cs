@@ -74,10 +74,11 @@ namespace Galsanex.Tests.Platform.Portals
             var output = new StringWriter();
             string action = "{\"View\":\"" + view.AssemblyQualifiedName + "\",\"Command\":\"" + command + "\"}";
             string query = "action=" + HttpUtility.UrlEncode(action) + (parameters == null ? "" : "&parameters=" + HttpUtility.UrlEncode(new JavaScriptSerializer().Serialize(parameters)));
-            var context = new HttpContext(new HttpRequest("", "http://localhost/GalsanexFramework.ashx", query), new HttpResponse(output));
+            // A worker request, so the request has the address that the saves' activity log keeps.
+            var context = new HttpContext(new SimpleWorkerRequest("GalsanexFramework.ashx", query, output));
             context.User = new GenericPrincipal(new GenericIdentity(userName), new string[0]);
             HttpContext.Current = context;
-            try { new GalsanexFrameworkHandler().ProcessRequest(context); }
+            try { new GalsanexFrameworkHandler().ProcessRequest(context); context.Response.Flush(); }
             finally { HttpContext.Current = null; }
             return output.ToString();
         }
@@ -133,6 +134,24 @@ namespace Galsanex.Tests.Platform.Portals
             Assert.Contains("\"Count\":2", json);
             Assert.Contains("\"GuardianOfPersonTitle\":\"Lindqvist,Oskar\"", json);
             Assert.Contains("\"GuardianOfPersonTitle\":\"Lindqvist,Elsa\"", json);
+        }
+
+        [Fact]
+        public void MyAccountAddsAnAddressTypedOnOneLine()
+        {
+            string userName;
+            var person = NewPersonWithUser("Lena", "Ek", out userName);
+            int personClass = new Person().GetSystemClassId();
+            var json = new JavaScriptSerializer();
+            var row = ((System.Collections.ArrayList)json.Deserialize<System.Collections.Generic.Dictionary<string, object>>(Run(userName, typeof(MyAccountAddressJoinNiceView), "NEW", new { ParentID = person, ParentSystemClassID = personClass, ShowQuickAdd = "On" }))["List"])
+                .Cast<System.Collections.Generic.Dictionary<string, object>>().Single();
+            string street = new Random().Next(100, 9999) + " Oak Court";
+            var quickAdd = new { ShowQuickAdd = "On", AddressJoinID = row["AddressJoinID"], FastString = street + ", Springfield, IL 62707", ParentID = person, ParentSystemClassID = personClass, AddressTypeID = row["AddressTypeID"] };
+            string saved = Run(userName, typeof(MyAccountAddressJoinNiceView), "SAVE", quickAdd);
+            Assert.True(saved.Contains("\"WasSuccessful\":true"), saved);
+
+            string list = Run(userName, typeof(MyAccountAddressJoinNiceView), "GRID", new { ParentID = person, ParentSystemClassID = personClass });
+            Assert.True(list.Contains("\"AddressTitle\":\"" + street + ", Springfield, IL 62707\""), list);
         }
 
         [Fact]
