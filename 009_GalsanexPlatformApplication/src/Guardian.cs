@@ -130,11 +130,20 @@ namespace Galsanex.Platform.Application
         public partial class App : GalsanexCrudApplicationLogic<Guardian, tw_Guardian, Full, Guid, App>
         {
             /// <summary>
-            /// The person's wards: the guardian links in which the person is the guardian.
+            /// The person's wards: the guardian links in which the person is the guardian, each
+            /// with the program of the ward's most recent enrollment (as the ward's quick view
+            /// finds its last enrollment).
             /// </summary>
             public static PagedResult<Full> GetWardsForPerson(Guid PersonID, QueryModifier modifier)
             {
-                return GetByPersonID(PersonID, modifier);
+                var wards = GetByPersonID(PersonID, modifier);
+                foreach (var ward in wards)
+                {
+                    var student = Student.App.GetByPersonID(ward.GuardianOfPersonID).FirstOrDefault();
+                    var latest = student == null ? null : Enrollment.App.GetListForStudent(student.StudentID).OrderByDescending(x => x.EnrollmentDate).FirstOrDefault();
+                    if (latest != null) ward.LatestProgramTitle = latest.ProgramTitle;
+                }
+                return wards;
             }
 			/// <summary>
 			/// The given modifier is changed in place, so a caller that reuses it keeps the added

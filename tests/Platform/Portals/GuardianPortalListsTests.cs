@@ -18,9 +18,9 @@ using Xunit;
 namespace Galsanex.Tests.Platform.Portals
 {
     /// <summary>
-    /// The portal lists a signed-in guardian and student read (Assessment Snapshots, School
-    /// Directory, Extended Care), as the framework handler serves them, on a child enrolled in a
-    /// course through the admin screens' requests.
+    /// The portal lists a signed-in guardian and student read (Children, Assessment Snapshots,
+    /// School Directory, Extended Care), as the framework handler serves them, on a child enrolled
+    /// in a course through the admin screens' requests.
     /// </summary>
     public class GuardianPortalListsTests
     {
@@ -159,6 +159,14 @@ namespace Galsanex.Tests.Platform.Portals
 
             var student = Rows(UserFor(ids["Child"]), "GradebookStudentProgressView+NiceView", "FORSTUDENT", new { }).Single();
             Assert.Equal("B", student["LatestGrade"]);
+        }
+
+        [Fact]
+        public void GuardiansChildrenListNamesHerChildsLatestProgram()
+        {
+            var ids = EnrolledChild();
+            var row = Rows(UserFor(ids["Guardian"]), "GuardianView+NiceView", "WARDS", new { }).Single();
+            Assert.Equal("Grade " + Stamp, row["LatestProgramTitle"]);
         }
 
         [Fact]
