@@ -566,7 +566,8 @@ namespace Galsanex.Platform.Application
 
 			static List<Guid> GuardiansOf(PlatformDataContext ctx, IQueryable<Guid> StudentPersonIDs)
 			{
-				return ctx.tw_Guardians.Where(g => g.Active && StudentPersonIDs.Contains(g.GuardianOfPersonID)).Select(g => g.PersonID).Distinct().ToList();
+				var students = StudentPersonIDs.ToList();
+				return ctx.tw_Guardians.Where(g => g.Active && students.Contains(g.GuardianOfPersonID)).Select(g => g.PersonID).Distinct().ToList();
 			}
 		}
 

@@ -19,8 +19,9 @@ namespace Galsanex.Tests.Platform.Portals
 {
     /// <summary>
     /// The portal lists a signed-in guardian and student read (Children, Assessment Snapshots,
-    /// School Directory, Extended Care), as the framework handler serves them, on a child enrolled
-    /// in a course through the admin screens' requests.
+    /// School Directory, Extended Care), and the admin's Send Signup Link to Parents that brings the
+    /// guardian in, as the framework handler serves them, on a child enrolled in a course through
+    /// the admin screens' requests.
     /// </summary>
     public class GuardianPortalListsTests
     {
@@ -121,7 +122,7 @@ namespace Galsanex.Tests.Platform.Portals
                 admission[f.Key] = f.Value;
             Run("admin", "AdmissionView", "SAVENEWANDCLOSE", admission);
             ids["Course"] = Add("CourseView", "CourseID", new { Title = "Botany " + Stamp, TermID = term, ProgramID = program, Credits = 1, AssessmentPeriodsSelections = period });
-            var enrollment = Rows("admin", "EnrollmentView", "FORSTUDENT", new { StudentID = student }).First()["EnrollmentID"];
+            var enrollment = ids["Enrollment"] = (string)Rows("admin", "EnrollmentView", "FORSTUDENT", new { StudentID = student }).First()["EnrollmentID"];
             Run("admin", "RegistrationView", "ADD", new { CourseID = ids["Course"], EnrollmentID = enrollment });
             ids["Registration"] = (string)Rows("admin", "RegistrationView", "FORCOURSE", new { CourseID = ids["Course"] }).First()["RegistrationID"];
             ids["Term"] = term;
@@ -167,6 +168,15 @@ namespace Galsanex.Tests.Platform.Portals
             var ids = EnrolledChild();
             var row = Rows(UserFor(ids["Guardian"]), "GuardianView+NiceView", "WARDS", new { }).Single();
             Assert.Equal("Grade " + Stamp, row["LatestProgramTitle"]);
+        }
+
+        [Fact]
+        public void SendSignupLinkToParentsOffersTheEnrolledChildsGuardian()
+        {
+            var ids = EnrolledChild();
+            AsAdmin(() => EmailAddress.App.AddTo("rose.quill." + Stamp + "@example.org", new Guid(ids["Guardian"]), new Person().GetSystemClassId(), true));
+            var form = Rows("admin", "PersonUserCodeView", "GENERATEUSERCODESFORENROLLMENTS", new { GenerateUserCodesForEnrollments = new[] { new { EnrollmentID = ids["Enrollment"] } } }).Single();
+            Assert.Equal(ids["Guardian"], ((System.Collections.IEnumerable)form["GenerateFor"]).Cast<Dictionary<string, object>>().Single()["PersonID"]);
         }
 
         [Fact]
