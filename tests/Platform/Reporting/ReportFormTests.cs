@@ -86,5 +86,21 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.Equal(typeof(Program.ProgramPickList).GetFullName(), items.Single(x => x.Key == "ProgramID").PickListType);
             Assert.DoesNotContain(items, x => x.Key == "CampaignID");
         }
+
+        [Fact]
+        public void EveryListedReportAsksForItsRecordsFromLists()
+        {
+            // A box to type in for a record's ID (TermID, ProgramID, ...) that the report's datasource reads.
+            var boxes = AsAdministrator("", context => new ReportsForCategoryPickList().GetAllReports().Where(r => !Guid.TryParse(r.Value, out _)).SelectMany(r =>
+            {
+                bool isCustom;
+                var reads = ((DevExpressReportWrapper)DevExpressReportHelper.LoadReport(r.Value, out isCustom)).ReportDatasource?.GetParametersObject().GetType();
+                return Report.App.GetDevExpressReportParametersAsMetaDataItems(r.Value, null)
+                    .Where(x => x.Type == "SHORT_TEXT" && x.PickListType == null && x.PickListItems == null && reads?.GetProperty(x.Key) != null
+                        && (Nullable.GetUnderlyingType(reads.GetProperty(x.Key).PropertyType) ?? reads.GetProperty(x.Key).PropertyType) == typeof(Guid))
+                    .Select(x => r.Text + ": " + x.Key);
+            }).ToList());
+            Assert.Empty(boxes);
+        }
     }
 }

@@ -55,26 +55,37 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
     }
 
     /// <summary>
-    /// A plain-layout report over the school directory rows of a term (or year) and its programs:
-    /// it declares the parameters of the program list (ProgramListWithoutAddressReport), with its
-    /// pick lists, choices, nice names, data awareness and first values, so the report form asks
-    /// for a term and program from their lists rather than a box for every datasource property.
+    /// A plain-layout report that declares the parameters its datasource reads as the first
+    /// commit's report T declares them: those of T's parameters that the datasource's parameters
+    /// object has, with T's pick lists, choices, nice names, data awareness, dynamic lists and
+    /// first values, so the report form asks from lists rather than a box for every datasource property.
     /// </summary>
-    public abstract class TermAndProgramPlainReport : DevExpressReportWrapper
+    public abstract class PlainReportLike<T> : DevExpressReportWrapper where T : DevExpressReportWrapper, new()
     {
-        private readonly ProgramListWithoutAddressReport list = new ProgramListWithoutAddressReport();
+        private readonly T like = new T();
 
-        protected TermAndProgramPlainReport()
+        protected PlainReportLike()
         {
             PlainDetailLayout.Build(this);
-            foreach (Parameter p in list.Parameters)
-                Parameters.Add(new Parameter { Name = p.Name, Visible = false, Type = p.Type, Value = p.Value });
+            var reads = ReportDatasource.GetParametersObject().GetType();
+            foreach (Parameter p in like.Parameters)
+                if (reads.GetProperty(p.Name) != null)
+                    Parameters.Add(new Parameter { Name = p.Name, Visible = false, Type = p.Type, Value = p.Value });
         }
 
-        public override Dictionary<string, Type> PropertyPickListMap { get { return list.PropertyPickListMap; } }
-        public override Dictionary<string, List<PickListItem>> RadioGroups { get { return list.RadioGroups; } }
-        public override Dictionary<string, string> PropertyNiceNameMap { get { return list.PropertyNiceNameMap; } }
-        public override Dictionary<string, DataAwareChangeConfiguration> DataAwareness { get { return list.DataAwareness; } }
-        public override Dictionary<string, object> InitialValues { get { return list.InitialValues; } }
+        public override Dictionary<string, Type> PropertyPickListMap { get { return like.PropertyPickListMap; } }
+        public override Dictionary<string, List<PickListItem>> RadioGroups { get { return like.RadioGroups; } }
+        public override Dictionary<string, string> PropertyNiceNameMap { get { return like.PropertyNiceNameMap; } }
+        public override Dictionary<string, DataAwareChangeConfiguration> DataAwareness { get { return like.DataAwareness; } }
+        public override Dictionary<string, string> DynamicPickList { get { return like.DynamicPickList; } }
+        public override Dictionary<string, object> InitialValues { get { return like.InitialValues; } }
+    }
+
+    /// <summary>
+    /// A plain-layout report over the school directory rows of a term (or year) and its programs,
+    /// asking for them as the program list (ProgramListWithoutAddressReport) does.
+    /// </summary>
+    public abstract class TermAndProgramPlainReport : PlainReportLike<ProgramListWithoutAddressReport>
+    {
     }
 }

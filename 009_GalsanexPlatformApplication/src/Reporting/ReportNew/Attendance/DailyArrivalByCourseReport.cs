@@ -3,15 +3,11 @@ using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectorie
 namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
 {
     /// <summary>
-    /// Daily arrival sheet with the students of each course. Rows come from ByProgramAndTermStudentOnlyByCourseQuery.
+    /// Daily arrival sheet with the students of each course. Rows come from ByProgramAndTermStudentOnlyByCourseQuery,
+    /// asked for as the monthly sheet by course (DailyArrivalMonthlyByCourseReport) asks for them.
     /// </summary>
-    public class DailyArrivalByCourseReport : DevExpressReportWrapper
+    public class DailyArrivalByCourseReport : PlainReportLike<DailyArrivalMonthlyByCourseReport>
     {
         public override IReportDatasource ReportDatasource { get { return new ByProgramAndTermStudentOnlyByCourseQuery(); } }
-
-        public DailyArrivalByCourseReport()
-        {
-            PlainDetailLayout.Build(this);
-        }
     }
 }

@@ -3,15 +3,11 @@ using Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirectorie
 namespace Galsanex.Platform.Application.Reporting.ReportNew.Donations
 {
     /// <summary>
-    /// Summary of donations by program. Rows come from ByTermAndProgramForDonationsSummaryQuery.
+    /// Summary of donations by program. Rows come from ByTermAndProgramForDonationsSummaryQuery,
+    /// over the same parameters as SchoolDirectoryWithDonationsReport.
     /// </summary>
-    public class SchoolDirectoryWithDonationsSummaryReport : DevExpressReportWrapper
+    public class SchoolDirectoryWithDonationsSummaryReport : SchoolDirectoryWithDonationsReport
     {
         public override IReportDatasource ReportDatasource { get { return new ByTermAndProgramForDonationsSummaryQuery(); } }
-
-        public SchoolDirectoryWithDonationsSummaryReport()
-        {
-            PlainDetailLayout.Build(this);
-        }
     }
 }

@@ -1,9 +1,12 @@
+using System;
+using System.Collections.Generic;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.ExtendedCare;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.ExtendedCare
 {
     /// <summary>
-    /// Extended care billing. Rows come from ExtendedCareBillingDataSource.
+    /// Extended care billing. Rows come from ExtendedCareBillingDataSource: a participant from
+    /// the participant list and the dates.
     /// </summary>
     public class ExtendedCareBillingReport : DevExpressReportWrapper
     {
@@ -13,5 +16,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.ExtendedCare
         {
             PlainDetailLayout.Build(this);
         }
+
+        public override Dictionary<string, Type> PropertyPickListMap { get { return new Dictionary<string, Type> { { "ExtendedCareParticipantID", typeof(ExtendedCareParticipant.ExtendedCareParticipantPickList) } }; } }
     }
 }

@@ -5,13 +5,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
     /// <summary>
     /// Full school directory by program, with relatives. Rows come from ByProgramFullQuery.
     /// </summary>
-    public class SchoolDirectoryByProgramFullReport : DevExpressReportWrapper
+    public class SchoolDirectoryByProgramFullReport : TermAndProgramPlainReport
     {
         public override IReportDatasource ReportDatasource { get { return new ByProgramFullQuery(); } }
-
-        public SchoolDirectoryByProgramFullReport()
-        {
-            PlainDetailLayout.Build(this);
-        }
     }
 }
