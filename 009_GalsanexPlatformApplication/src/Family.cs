@@ -85,6 +85,12 @@ namespace Galsanex.Platform.Application
         [NewValue("")]
         public string FamilyGreetingAllOverride { get; set; }
 
+        /// <summary>
+        /// The family's greetings, as FamilyName: each override where one is set, else the calculated one.
+        /// </summary>
+        public string FamilyGreetingPrimary => string.IsNullOrEmpty(FamilyGreetingPrimaryOverride) ? FamilyGreetingPrimaryCalculated : FamilyGreetingPrimaryOverride;
+        public string FamilyGreetingAll => string.IsNullOrEmpty(FamilyGreetingAllOverride) ? FamilyGreetingAllCalculated : FamilyGreetingAllOverride;
+
         [IsRequired]
         [NiceName("Active")]
         [Sortable]
@@ -241,6 +247,8 @@ namespace Galsanex.Platform.Application
                     return null;
 
                 full.FamilyMembers = FamilyMember.App.GetByFamilyID(FamilyID, null).PagedData;
+                using (PlatformDataContext ctx = NewDataContext)
+                    Summarize(ctx, new List<Full> { full }, false, FamilyID);
                 full.Balance = GetBalance(FamilyID);
                 using (PlatformDataContext ctx = NewDataContext)
                     full.AccountTotal = ctx.tw_Invoices.Where(i => i.FamilyID == FamilyID && !i.Deleted).Sum(i => (decimal?)i.Amount) ?? 0;
@@ -617,7 +625,7 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>Past Due, then Outstanding, then Current, then Paid in Full, else No Billing.</summary>
-            static string StatusOf(Full f)
+            internal static string StatusOf(Full f)
             {
                 return f.HasPastDue ? FamilyStatusPickList.PAST_DUE : f.HasOutstanding ? FamilyStatusPickList.OUTSTANDING : f.HasCurrent ? FamilyStatusPickList.CURRENT
                     : f.HasPaidInFull ? FamilyStatusPickList.PAID_IN_FULL : FamilyStatusPickList.NO_BILLING;
@@ -636,7 +644,7 @@ namespace Galsanex.Platform.Application
             /// invoices' payment schedules (payments cover the earliest first; an invoice without
             /// schedules is due whole on its DueDate): PastDue (due more than 7 days ago),
             /// CurrentDue (due from 7 days ago until today), the earliest unpaid date and amount
-            /// (NextDue, NextAmount) and the status flags.
+            /// (NextDue, NextAmount), the status flags and how many invoices and members it has.
             /// </summary>
             static void Summarize(PlatformDataContext dc, List<Full> families, bool JalmeVo, Guid? OnlyFamilyID)
             {
@@ -650,6 +658,7 @@ namespace Galsanex.Platform.Application
                                     && (OnlyFamilyID == null || i.FamilyID == OnlyFamilyID)
                                  select new { s.InvoiceID, s.PaymentDueDate, s.AmountDue }).ToList()
                                  .ToLookup(s => s.InvoiceID, s => Tuple.Create(s.PaymentDueDate.ToDateTimeNullable(), s.AmountDue));
+                var members = dc.tw_FamilyMembers.Where(m => OnlyFamilyID == null || m.FamilyID == OnlyFamilyID).Select(m => m.FamilyID).ToList().ToLookup(m => m);
                 var today = DateTime.Today;
                 var weekAgo = today.AddDays(-7);
 
@@ -690,6 +699,8 @@ namespace Galsanex.Platform.Application
                     f.HasOutstanding = current > 0;
                     f.HasCurrent = future > 0;
                     f.HasPaidInFull = mine.Count > 0 && f.Balance <= 0;
+                    f.InvoiceCount = mine.Count;
+                    f.FamilyMemberCount = members[f.FamilyID].Count();
                 }
             }
         }
@@ -720,6 +731,12 @@ namespace Galsanex.Platform.Application
             public bool HasOutstanding { get; set; }
             public bool HasCurrent { get; set; }
             public bool HasPaidInFull { get; set; }
+
+            /// <summary>The status the Status template shows (App.StatusOf), red while past due; the invoices and members counted.</summary>
+            public string Status => App.StatusOf(this);
+            public bool IsRedStatus => HasPastDue;
+            public int InvoiceCount { get; set; }
+            public int FamilyMemberCount { get; set; }
 
             /// <summary>Set by GetOrCreateFamilyForLeadWithClaimedContract.</summary>
             public bool? FamilyWasCreated { get; set; }

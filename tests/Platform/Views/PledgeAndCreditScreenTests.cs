@@ -110,11 +110,14 @@ namespace Galsanex.Tests.Platform.Views
             Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, Amount = 120, PaymentType = "Check", CheckNumber = "102", NameOnCheck = "Mary " + stamp }));
             Saved(Action("InvoiceView", "DoApplyAvailableCredit", new { InvoiceID = invoice, FamilyID = family, AmountToApply = 80, ScheduleChoice = "APPLY_TODAY" }));
 
-            // Edit Family's header and the family grid's row.
+            Add("FamilyMemberView", "FamilyMemberID", new { FamilyID = family, PersonID = person, Role = "HEADOFHOUSEHOLD", FinanciallyResponsible = true });
+
+            // Edit Family's header (the invoice is due today: 120 of it is current) and the family grid's row.
             var edit = Rows(Action("FamilyView", "EDIT", new { FamilyID = family })).Single();
-            Assert.Equal(new[] { 200m, 80m, 40m }, new[] { "AccountTotal", "AmountPaid", "UnappliedBalance" }.Select(f => Convert.ToDecimal(edit[f])));
+            Assert.Equal(new[] { 200m, 80m, 40m, 120m, 120m }, new[] { "AccountTotal", "AmountPaid", "UnappliedBalance", "CurrentDue", "NextAmount" }.Select(f => Convert.ToDecimal(edit[f])));
+            Assert.Equal(new object[] { "Outstanding", "Mary " + stamp }, new[] { edit["Status"], edit["FamilyGreetingPrimary"] });
             var row = Rows(Action("FamilyView", "GRID", new { })).Single(r => (string)r["FamilyID"] == family);
-            Assert.Equal(new[] { 200m, 40m }, new[] { "AccountTotal", "UnappliedBalance" }.Select(f => Convert.ToDecimal(row[f])));
+            Assert.Equal(new[] { 200m, 40m, 1m, 1m }, new[] { "AccountTotal", "UnappliedBalance", "InvoiceCount", "FamilyMemberCount" }.Select(f => Convert.ToDecimal(row[f])));
         }
 
         [Fact]
