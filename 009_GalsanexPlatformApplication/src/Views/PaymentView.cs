@@ -811,7 +811,7 @@ namespace Galsanex.Platform.Application.Views
                     {
                         paymentTypeAdjustment = new PaymentTypeAdjustment()
                         {
-                            AdjustmentAmount = p.GetValueOr<decimal?>("AdjustmentAmount", null).GetValueOrDefault()
+                            AdjustmentAmount = amountApplied
                         };
                     }
                     else if (paymentType == "eCheck")

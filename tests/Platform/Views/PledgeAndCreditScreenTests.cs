@@ -121,6 +121,16 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AFamilysAdjustmentCreditIsStoredForTheAmountEntered()
+        {
+            // Apply Credit's Adjustment sends its amount as Amount, as every other type does.
+            var stamp = DateTime.Now.Ticks.ToString();
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, PaymentType = "Adjustment", Amount = 35 }));
+            Assert.Equal("Adjustment for 35.0000", Rows(Action("PaymentView", "ForFamily", new { FamilyID = family })).Single()["PaymentDescription"]);
+        }
+
+        [Fact]
         public void AFamilysPaymentMethodsTabListsNoneForANewFamily()
         {
             // The family form's Payment Methods tab: its rows' selections are added to the base's (an empty set, not null).
