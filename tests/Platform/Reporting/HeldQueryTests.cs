@@ -92,6 +92,22 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         [Fact]
+        public void ExportGuardiansCarriesTheEnrolledStudentsGuardian()
+        {
+            AsAdministrator(() =>
+            {
+                string lastname = "Held" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var enrollment = Enrollment.App.GetByTerm(EnrollStudent(lastname)).Single();
+                var parent = Person.App.New(); parent.Firstname = "Ben"; parent.Lastname = lastname; Saved(Person.App.Update(parent));
+                var guardian = Guardian.App.NewWithAppRole(null); guardian.PersonID = parent.PersonID; guardian.GuardianOfPersonID = Person.App.GetForEnrollment(enrollment.EnrollmentID).PersonID; guardian.Active = true; Saved(Guardian.App.Update(guardian));
+
+                var row = Assert.Single(new EnrollmentGuardianQuery().Run(new ParameterDictionary(), new List<Guid> { enrollment.EnrollmentID }));
+                Assert.Equal(new[] { "Ben", lastname, "Ada", lastname }, new[] { row.GuardianFirstname, row.GuardianLastname, row.StudentFirstname, row.StudentLastname });
+                Assert.Equal(parent.PersonID, row.GuardianPersonID);
+            });
+        }
+
+        [Fact]
         public void AttendanceByProgramRunsWithoutACourse()
         {
             AsAdministrator(() =>
