@@ -110,11 +110,24 @@ namespace Galsanex.Tests.Platform.Views
             Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, Amount = 120, PaymentType = "Check", CheckNumber = "102", NameOnCheck = "Mary " + stamp }));
             Saved(Action("InvoiceView", "DoApplyAvailableCredit", new { InvoiceID = invoice, FamilyID = family, AmountToApply = 80, ScheduleChoice = "APPLY_TODAY" }));
 
-            // Edit Family's header and the family grid's row.
+            Add("FamilyMemberView", "FamilyMemberID", new { FamilyID = family, PersonID = person, Role = "HEADOFHOUSEHOLD", FinanciallyResponsible = true });
+
+            // Edit Family's header (the invoice is due today: 120 of it is current) and the family grid's row.
             var edit = Rows(Action("FamilyView", "EDIT", new { FamilyID = family })).Single();
-            Assert.Equal(new[] { 200m, 80m, 40m }, new[] { "AccountTotal", "AmountPaid", "UnappliedBalance" }.Select(f => Convert.ToDecimal(edit[f])));
+            Assert.Equal(new[] { 200m, 80m, 40m, 120m, 120m }, new[] { "AccountTotal", "AmountPaid", "UnappliedBalance", "CurrentDue", "NextAmount" }.Select(f => Convert.ToDecimal(edit[f])));
+            Assert.Equal(new object[] { "Outstanding", "Mary " + stamp }, new[] { edit["Status"], edit["FamilyGreetingPrimary"] });
             var row = Rows(Action("FamilyView", "GRID", new { })).Single(r => (string)r["FamilyID"] == family);
-            Assert.Equal(new[] { 200m, 40m }, new[] { "AccountTotal", "UnappliedBalance" }.Select(f => Convert.ToDecimal(row[f])));
+            Assert.Equal(new[] { 200m, 40m, 1m, 1m }, new[] { "AccountTotal", "UnappliedBalance", "InvoiceCount", "FamilyMemberCount" }.Select(f => Convert.ToDecimal(row[f])));
+        }
+
+        [Fact]
+        public void AFamilysAdjustmentCreditIsStoredForTheAmountEntered()
+        {
+            // Apply Credit's Adjustment sends its amount as Amount, as every other type does.
+            var stamp = DateTime.Now.Ticks.ToString();
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, PaymentType = "Adjustment", Amount = 35 }));
+            Assert.Equal("Adjustment for 35.0000", Rows(Action("PaymentView", "ForFamily", new { FamilyID = family })).Single()["PaymentDescription"]);
         }
 
         [Fact]
