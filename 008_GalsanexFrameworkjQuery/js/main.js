@@ -306,6 +306,8 @@ $tw.launchSignal = function (viewName, command, params, title, opener) {
 
 $tw.close = function (inst, refreshOpener) {
     if (inst.window) inst.window.close();
+    /* A view opened in a tab closes that tab, as the tab's x does. */
+    else if (inst.el.is('.tw-tab-pane')) inst.el.parent().siblings('.tw-tab-heads').children().eq(inst.el.index()).find('.tw-tab-close').click();
     if (refreshOpener && inst.opener) return $tw.refresh(inst.opener);
 };
 

@@ -113,6 +113,15 @@ test('a Cancel (ActionLibrary.Close) closes its window without asking the server
     assert.deepStrictEqual([c.$('.tw-modal').length, c.actions().map(a => a.Command)], [0, ['START']]);
 });
 
+test('a Close in a view the menu opened in a tab closes that tab, as its x does (Quick Add Student)', async () => {
+    const c = client({ Admin: view([{ Type: 'container', ContainerType: 'tabs', ListenForLaunchSignals: true, Items: [] }]),
+        QuickAdd: view([{ Type: 'field', PropertyName: 'Firstname' }], { CLOSE: { Command: 'CLOSE', ActionType: 'action', Cancel: true } }) }, { 'Admin START': { List: [{}] }, 'QuickAdd START': { List: [{}] } });
+    await c.start('Admin');
+    await c.$tw.launchSignal('QuickAdd', 'START', {}, 'Quick Add Student', c.$('.tw-view-root').data('tw-inst')); await tick();
+    c.$('.tw-tab-pane [data-action=CLOSE]').click(); await tick();
+    assert.deepStrictEqual([c.$('.tw-tab-head').length, c.$('.tw-tab-pane').length], [0, 0]);
+});
+
 test("after a save the command of the view OnSuccessChangeToViewName names is opened in its place", async () => {
     const c = client({ QuickAdd: view([{ Type: 'field', PropertyName: 'StudentID' }], { SAVE: { Command: 'SAVEQUICKADDANDCONTINUE', ActionType: 'action', HasMethod: true, OnSuccessChangeToCommand: 'EDIT', OnSuccessChangeToViewName: 'StudentView' } }),
         StudentView: view([{ Type: 'field', PropertyName: 'Firstname' }], {}, { States: { EDIT: { Command: 'EDIT', LayoutCommand: 'F' } } }) },
