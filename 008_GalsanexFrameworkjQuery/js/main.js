@@ -45,13 +45,14 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
         /* A view link's own LayoutCommand shows its state's answer in that layout. */
         inst.layout = $tw.findLayout(view, opts.layout || inst.state.LayoutCommand) || {};
         if (inst.state.IncludeQueryString) inst.params = $.extend($tw.query(), inst.params);
-        /* A toolbar pick list's value (the one given, else its InitialValue) goes with the first request as renderToolbar
-           keeps it for the next ones: Lead Statuses' "By Active Status" lists the active ones from the first page. */
+        /* A toolbar pick list's or date's value (the one given, else its InitialValue) goes with the first request as renderToolbar
+           keeps it for the next ones: Lead Statuses' "By Active Status" lists the active ones from the first page, Pledge Payments Due
+           the month from today. */
         $.each((inst.layout.TopToolbar || []).concat(inst.layout.BottomToolbar || []), function (i, t) {
             var v = inst.params[t.PropertyName] || t.InitialValue;
-            if (t.Type !== 'picklist' || !t.PropertyName || !v) return;
-            inst.params[t.PropertyName] = v;
-            if (!t.DontUseColumnFilters) inst.modifiers.ColumnFilters = (inst.modifiers.ColumnFilters || []).concat([{ PropertyName: t.PropertyName, Type: t.PrimitiveType, Value: v }]);
+            if ((t.Type !== 'picklist' && t.Type !== 'datepicker') || !t.PropertyName || !v) return;
+            inst.params[t.PropertyName] = t.Type === 'datepicker' ? $tw.dateText(v) + 'T00:00:00' : v;
+            if (t.Type === 'picklist' && !t.DontUseColumnFilters) inst.modifiers.ColumnFilters = (inst.modifiers.ColumnFilters || []).concat([{ PropertyName: t.PropertyName, Type: t.PrimitiveType, Value: v }]);
         });
         return $tw.reload(inst);
     }, function (r) {

@@ -32,6 +32,14 @@ test("a toolbar pick list's InitialValue filters the grid's first page (Lead Sta
     assert.deepStrictEqual([JSON.parse(first.parameters).Active, JSON.parse(first.modifiers).ColumnFilters], ['true', [{ PropertyName: 'Active', Type: 'boolean', Value: 'true' }]]);
 });
 
+test("a toolbar date's InitialValue goes with the grid's first request (Pledge Payments Due's BeginDate)", async () => {
+    const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        TopToolbar: [{ Type: 'datepicker', PropertyName: 'BeginDate', InitialValue: '12/14/2026' }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'GivingName' }] }] } } };
+    const c = load(f => f.view ? view : { List: [{ GivingName: 'Rosa' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'PledgePaymentsDue', 'GRID', {});
+    assert.strictEqual(JSON.parse(c.posts.find(p => p.action).parameters).BeginDate, '2026-12-14T00:00:00');
+});
+
 test("the toolbar's search box runs the grid state from the first page with its term as the modifiers' Search (People Records)", async () => {
     const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
         TopToolbar: [{ Type: 'search' }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Lastname' }] }] } } };
