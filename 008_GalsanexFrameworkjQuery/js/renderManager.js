@@ -445,6 +445,8 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     function load() {
         var params = dyn ? $tw.scalars($.extend({}, inst.params, $tw.gather(inst))) : $.extend({}, inst.params);
         if (search) params.Search = search.val();
+        /* Its AdditionalJSONParameters go with it (the admin menu's search names the AdminType whose menu it searches). */
+        $.extend(params, JSON.parse(p.AdditionalJSONParameters || '{}'));
         return $tw.getPicklist(p.PicklistName, params).then(function (items) {
             if (!items.length && !search && !dyn && !p.AllowNew) search = $('<input type="text" class="tw-input tw-picklist-search" placeholder="Type to search..." />').insertBefore(sel)
                 .on('input', function () { clearTimeout(timer); timer = setTimeout(load, 300); });
@@ -471,6 +473,8 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         if (t && !sel.find('option').filter(function () { return this.value === t; }).length) sel.append($('<option></option>').attr('value', t).text(t));
         if (t) sel.val(t).trigger('change');
     });
+    /* One that names a LaunchPropertyName (the admin menu's search: its values are "View::Command") opens the chosen one as the menu does. */
+    if (conf.LaunchPropertyName) sel.on('change', function () { var v = (sel.val() || '').split('::'); if (v[1]) $tw.launchSignal(v[0], v[1], {}, sel.find(':selected').text(), inst); });
     if (conf.Items && conf.Items.length) fill(conf.Items);
     else if (p.PicklistName) load();
     /* (its first items may come with the view, as Families > New's Responsible Person's "Select a Lead" does) */

@@ -69,3 +69,15 @@ test('a pick list that lists only what a search term finds is asked with what th
     await until(() => c.el.find('select[data-prop="LeadID"] option').length > 1);
     assert.strictEqual(c.el.find('select[data-prop="LeadID"] option').last().text(), 'Ann Lee');
 });
+
+test("the admin menu's search asks its pick list with the AdditionalJSONParameters' AdminType and opens the entry chosen", async () => {
+    const c = open({ Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'SearchPickList' }] }, {},
+        { DataFields: { SearchPickList: { PropertyName: 'SearchPickList', Type: 'string', Attributes: { PicklistField: { PicklistName: 'AdminSearch', AdditionalJSONParameters: '{"AdminType":"Admin"}' } } } },
+            Picklists: { AdminSearch: { LaunchPropertyName: 'Launch' } } },
+        f => f.picklist ? { List: JSON.parse(f.picklist).Parameters.AdminType === 'Admin' && JSON.parse(f.picklist).Parameters.Search ? [{ Text: 'Terms', Value: 'TermView::GRID' }] : [] } : null);
+    await until(() => c.el.find('.tw-picklist-search').length);
+    c.el.find('.tw-picklist-search').val('Terms').trigger('input');
+    await until(() => c.el.find('select[data-prop="SearchPickList"] option').length > 1);
+    c.el.find('select[data-prop="SearchPickList"]').val('TermView::GRID').trigger('change');
+    assert.strictEqual(c.$('.tw-modal-title').text(), 'Terms');
+});
