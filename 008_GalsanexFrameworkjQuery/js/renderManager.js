@@ -432,10 +432,12 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     var el = $tw.tpl('field', 'picklist', ctx), sel = el.find('select');
     var conf = (inst.view.Picklists || {})[p.PicklistName] || p;
     function fill(items) {
+        /* A list asked again (a dynamic one whose field changed, itself too: New Donation's Campaign) keeps the choice made since. */
+        var v = sel.children().length ? sel.val() : value;
         sel.empty().append('<option value=""></option>');
         /* An option's text given as HTML (a coloured status) is shown as the text it holds; one with no Value ("All") is the empty choice. */
         $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value == null ? '' : x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
-        if (value != null) sel.val(String(value));
+        if (v != null) sel.val(String(v));
     }
     /* A dynamic pick list (DynamicPropertyName, one or more names: "TermID,SuperTermID") is asked again with the
        form's values when one of those fields changes (a report's Student list reads its TermID and ProgramID). */

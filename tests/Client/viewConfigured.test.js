@@ -68,6 +68,16 @@ test('a dynamic pick list whose first items come with the view is asked again wh
     assert.strictEqual(el.find('[data-prop=PersonID] option').last().text(), 'Elena Rivera');
 });
 
+test('a dynamic pick list asked again keeps the choice made since: New Donation\'s Campaign, dynamic on itself', async () => {
+    const view = { DataFields: { DonationCampaignID: { Attributes: { PicklistField: { PicklistName: 'Campaigns', DynamicPropertyName: 'DonationCampaignID' } } } },
+        States: { N: { Command: 'NEW', LayoutCommand: 'F' } }, Layouts: { F: { LayoutCommand: 'F', Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'DonationCampaignID' }] } } };
+    const c = load(f => f.view ? view : f.picklist ? { List: [{ Text: 'Spring Gala', Value: 'c1' }] } : { List: [{}] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    await c.$tw.launch(el, 'D', 'NEW', {}); await settle();
+    el.find('[data-prop=DonationCampaignID]').val('c1').trigger('change'); await settle();
+    assert.strictEqual(el.find('[data-prop=DonationCampaignID]').val(), 'c1');
+});
+
 test('Quick Assessment: a row shows the grade field of the form\'s AssessmentEntryType and Save Assessments sends each period with its rows', async () => {
     const grade = (name, type) => ({ Type: 'field', FieldType: 'numberfield', PropertyName: name, DataAwareness: { PropertyName: 'AssessmentEntryType', Value: type, Type: 'show' } });
     const view = { DataFields: {}, States: { Q: { Command: 'QUICKASSESSMENT', LayoutCommand: 'F' } },
