@@ -306,10 +306,13 @@ $tw.launchSignal = function (viewName, command, params, title, opener) {
 };
 
 $tw.close = function (inst, refreshOpener) {
+    /* An opener that holds the view (the admin view whose tab the menu opened it in) is not loaded again: that would draw it
+       anew without its other tabs (Quick Add Student's Save and Back closed Report Viewer's tab too). */
+    var holds = inst.opener && inst.opener.el && $.contains(inst.opener.el[0], inst.el[0]);
     if (inst.window) inst.window.close();
     /* A view opened in a tab closes that tab, as the tab's x does. */
     else if (inst.el.is('.tw-tab-pane')) inst.el.parent().siblings('.tw-tab-heads').children().eq(inst.el.index()).find('.tw-tab-close').click();
-    if (refreshOpener && inst.opener) return $tw.refresh(inst.opener);
+    if (refreshOpener && inst.opener && !holds) return $tw.refresh(inst.opener);
 };
 
 /* What opened a window is loaded again after it saves (a pick list's finder asks its list again). */

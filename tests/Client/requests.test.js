@@ -122,6 +122,17 @@ test('a Close in a view the menu opened in a tab closes that tab, as its x does 
     assert.deepStrictEqual([c.$('.tw-tab-head').length, c.$('.tw-tab-pane').length], [0, 0]);
 });
 
+test("a save that closes its tab leaves the menu's other tabs open (Quick Add Student's Save and Back)", async () => {
+    const c = client({ Admin: view([{ Type: 'container', ContainerType: 'tabs', ListenForLaunchSignals: true, Items: [] }]), Reports: view([]),
+        QuickAdd: view([], { BACK: { Command: 'SAVEBACK', ActionType: 'action', HasMethod: true, Close: true } }) },
+        { 'Admin START': { List: [{}] }, 'Reports START': { List: [{}] }, 'QuickAdd START': { List: [{}] }, 'QuickAdd SAVEBACK': { Validations: { WasSuccessful: true } } });
+    await c.start('Admin');
+    const admin = c.$('.tw-view-root').data('tw-inst');
+    await c.$tw.launchSignal('Reports', 'START', {}, 'Report Viewer', admin); await c.$tw.launchSignal('QuickAdd', 'START', {}, 'Quick Add Student', admin); await tick();
+    c.$('.tw-tab-pane [data-action=BACK]').click(); await tick();
+    assert.strictEqual(c.$('.tw-tab-head').text(), 'Report Viewer×');
+});
+
 test("after a save the command of the view OnSuccessChangeToViewName names is opened in its place", async () => {
     const c = client({ QuickAdd: view([{ Type: 'field', PropertyName: 'StudentID' }], { SAVE: { Command: 'SAVEQUICKADDANDCONTINUE', ActionType: 'action', HasMethod: true, OnSuccessChangeToCommand: 'EDIT', OnSuccessChangeToViewName: 'StudentView' } }),
         StudentView: view([{ Type: 'field', PropertyName: 'Firstname' }], {}, { States: { EDIT: { Command: 'EDIT', LayoutCommand: 'F' } } }) },
