@@ -251,13 +251,13 @@ namespace Galsanex.Platform.Application.Views
                   terms.Where(y => y.TermID == x.TermID).FirstOrDefault().Title)
                                 }).ToList();
 
-                                return new { possibleAssessmentPeriods = ap, hasAssessmentPeriods = ap != null && ap.Count > 0 };
+                                return new { PossibleAssessmentPeriods = ap, HasAssessmentPeriods = ap != null && ap.Count > 0 };
                             }
                         }
 
                         // With no term, or no periods in it, only the flag is returned, so the
                         // period checkboxes stay hidden.
-                        return new { hasAssessmentPeriods = false };
+                        return new { HasAssessmentPeriods = false };
                     })
                 };
             }

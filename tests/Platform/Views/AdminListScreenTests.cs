@@ -12,7 +12,8 @@ namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
     /// Admin screens a new installation could not open (Submitted/Pending Contracts, Quick Add
-    /// Student), Quick Add Student's save of a parent's phone, and the People Reconcile import's
+    /// Student), Quick Add Student's save of a parent's phone, the Assessment Averaging Utility's
+    /// periods of the chosen term, and the People Reconcile import's
     /// search for a person on file, each an action request to the handler that 010's web.config
     /// registers for GalsanexFramework.ashx, signed in as the administrator, on the replacement
     /// for SQL Server that .ci/run starts.
@@ -160,6 +161,25 @@ namespace Galsanex.Tests.Platform.Views
         public void AssessmentAveragingOpensBeforeAnAcademicYearIsChosen()
         {
             Assert.Contains("TermsInSuperTermPickList", View("AssessmentAveragingUtilityView"));
+        }
+
+        [Fact]
+        public void AssessmentAveragingOffersTheChosenTermsAssessmentPeriods()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var period = Guid.NewGuid().ToString();
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = period, AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" }) }
+            });
+
+            // Choosing the term refreshes the Assessment Periods part (the ASSESSMENTPERIODS subview), which ASSESSMENTPERIODSFORM shows by these names.
+            var periods = Rows(Action("AssessmentAveragingUtilityView", "ASSESSMENTPERIODS", new { SuperTermID = year, TermID = term })).Single();
+            Assert.True((bool)periods["HasAssessmentPeriods"]);
+            Assert.Equal(period, ((System.Collections.IEnumerable)periods["PossibleAssessmentPeriods"]).Cast<Dictionary<string, object>>().Single()["AssessmentPeriodID"]);
         }
 
         [Fact]
