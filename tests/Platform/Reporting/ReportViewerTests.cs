@@ -7,6 +7,7 @@ using System.Text;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Reporting;
+using Galsanex.Platform.Application.Reporting.ReportNew.Attendance;
 using Galsanex.Platform.Application.Reporting.ReportNew.Employees;
 using Galsanex.Platform.Application.Reporting.ReportNew.Students;
 using Xunit;
@@ -102,6 +103,24 @@ namespace Galsanex.Tests.Platform.Reporting
                 var text = Printed(typeof(SchoolDirectoryByProgramWithParentsInternalReport).GetFullName(), new ParameterDictionary { { "TermID", termID } });
 
                 Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, lastname + ", Ada").Cast<object>());
+            });
+        }
+
+        [Fact]
+        public void DailyArrivalByCoursePrintsTheStudentRegisteredInTheCourse()
+        {
+            HeldQueryTests.AsAdministrator(() =>
+            {
+                string lastname = "Arrival" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Guid termID = HeldQueryTests.EnrollStudent(lastname);
+                var course = Course.App.New(); course.Title = "Mathematics " + lastname; course.TermID = termID; Assert.True(Course.App.Update(course).WasSuccessful);
+                // Courses > Registrations (and Auto Register) put the enrolled student in the course.
+                Assert.True(Registration.App.RegisterStudentForCourse(Enrollment.App.GetByTerm(termID).Single().EnrollmentID, course.CourseID).WasSuccessful);
+
+                var text = Printed(typeof(DailyArrivalByCourseReport).GetFullName(), new ParameterDictionary { { "TermID", termID } });
+
+                Assert.Contains("Mathematics " + lastname, text);
+                Assert.Contains(lastname, text.Replace("Mathematics " + lastname, ""));
             });
         }
 

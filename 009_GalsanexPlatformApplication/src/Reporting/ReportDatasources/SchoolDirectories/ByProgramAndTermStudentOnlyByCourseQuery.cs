@@ -43,7 +43,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
 
         /// <summary>
         /// One row per student of the term's chosen programs (ByProgramAndTermStudentOnlyQuery;
-        /// ShowAttritionStudents keeps those who left) and course of the term the student is in
+        /// ShowAttritionStudents keeps those who left) and course of the term the student is registered in
         /// (only CourseID when one is chosen), by course, then program and student.
         /// </summary>
         public override List<FlatCourseStudent> Run(Parameters Parameters)
@@ -59,10 +59,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.SchoolDirect
             {
                 var courses = (from c in ctx.tw_Courses
                                where c.TermID == Parameters.TermID && (Parameters.CourseID == null || c.CourseID == Parameters.CourseID)
-                               join cj in ctx.tw_CourseJoinPersons on c.CourseID equals cj.CourseID
-                               join s in ctx.tw_Students on cj.PersonID equals s.PersonID
-                               where cj.Active
-                               select new { s.StudentID, c.CourseID, c.Title, cj.tw_Person.Nickname }).ToList().ToLookup(x => x.StudentID);
+                               join r in ctx.tw_Registrations on c.CourseID equals r.CourseID
+                               select new { r.tw_Enrollment.tw_Admission.StudentID, c.CourseID, c.Title, r.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Nickname }).ToList().ToLookup(x => x.StudentID);
                 return (from s in students
                         from c in courses[s.StudentID.Value]
                         orderby c.Title, s.ProgramOrder, s.StudentLastName, s.StudentFirstName
