@@ -100,7 +100,7 @@ namespace Galsanex.Platform.Application.Views
                         // The form opens on the current academic year, with the default of taking
                         // the assessment type from each course.
                         return new List<object>() {
-                            new { superTermID = CurrentSuperTerm.GetOtherOrValue(), assessmentEntryType = "DefaultAssessmentTypeFromCourse" }
+                            new { SuperTermID = CurrentSuperTerm.GetOtherOrValue(), AssessmentEntryType = "DefaultAssessmentTypeFromCourse" }
                         };
                     })
                 };
@@ -137,7 +137,7 @@ namespace Galsanex.Platform.Application.Views
                                         fil_prog.Add(item);
                                 }
 
-                                return new { possiblePrograms = fil_prog };
+                                return new { PossiblePrograms = fil_prog };
                             }
                         }
 
@@ -207,9 +207,9 @@ namespace Galsanex.Platform.Application.Views
                                     });
                                 }
 
-                                // When hasCoursesWithoutTerms is true, CoursesForm shows the
+                                // When HasCoursesWithoutTerms is true, CoursesForm shows the
                                 // warning with the collected titles and hides the checkbox group.
-                                return new { possibleCourses = courses, hasCoursesWithoutTerms = course_things, coursesWithoutTerms = cid_found };
+                                return new { PossibleCourses = courses, HasCoursesWithoutTerms = course_things, CoursesWithoutTerms = cid_found };
                             }
                         }
 

@@ -164,7 +164,7 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
-        public void AssessmentAveragingOffersTheChosenTermsAssessmentPeriods()
+        public void AssessmentAveragingOffersTheChosenYearsProgramsAndTermsAssessmentPeriods()
         {
             var stamp = DateTime.Now.Ticks.ToString();
             var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
@@ -180,6 +180,8 @@ namespace Galsanex.Tests.Platform.Views
             var periods = Rows(Action("AssessmentAveragingUtilityView", "ASSESSMENTPERIODS", new { SuperTermID = year, TermID = term })).Single();
             Assert.True((bool)periods["HasAssessmentPeriods"]);
             Assert.Equal(period, ((System.Collections.IEnumerable)periods["PossibleAssessmentPeriods"]).Cast<Dictionary<string, object>>().Single()["AssessmentPeriodID"]);
+            // The year's programs (PROGRAMS), which PROGRAMSFORM lists as PossiblePrograms, the same way.
+            Assert.Single((System.Collections.IEnumerable)Rows(Action("AssessmentAveragingUtilityView", "PROGRAMS", new { SuperTermID = year })).Single()["PossiblePrograms"]);
         }
 
         [Fact]
