@@ -1135,7 +1135,7 @@ namespace Galsanex.Platform.Application.Views
                     {
                         paymentTypeAdjustment = new PaymentTypeAdjustment()
                         {
-                            AdjustmentAmount = p.GetValueOr<decimal?>("AdjustmentAmount", null).GetValueOrDefault()
+                            AdjustmentAmount = amount
                         };
                     }
                     else if (paymentType == "eCheck")

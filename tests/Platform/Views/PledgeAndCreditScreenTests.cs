@@ -131,6 +131,17 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AnInvoicesAdjustmentPaymentIsStoredForTheAmountEntered()
+        {
+            // An invoice's Add Payment (Save and Apply) sends an Adjustment's amount as Amount too.
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = stamp });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, OwnerSystemClassID = 10, SubTotal = 200, Amount = 200, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
+            Saved(Action("PaymentView", "SAVEFORINVOICE", new { InvoiceID = invoice, PaymentType = "Adjustment", Amount = 35 }));
+            Assert.Equal("Adjustment for 35.0000", Rows(Action("PaymentAppliedToInvoiceView", "FORINVOICE", new { InvoiceID = invoice })).Single()["PaymentDescription"]);
+        }
+
+        [Fact]
         public void AFamilysPaymentMethodsTabListsNoneForANewFamily()
         {
             // The family form's Payment Methods tab: its rows' selections are added to the base's (an empty set, not null).
