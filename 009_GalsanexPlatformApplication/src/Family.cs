@@ -621,6 +621,11 @@ namespace Galsanex.Platform.Application
                                                          select m.FamilyID).Distinct().ToList());
                     families = families.Where(f => withProfile.Contains(f.FamilyID) == ExternalPaymentProfileExists.Value).ToList();
                 }
+
+                // The grid's Has Invoices pick list comes as a column filter, which the rows' query can't apply: the invoices are counted in Summarize.
+                var hasInvoices = modifier == null || modifier.ColumnFilters == null ? null : modifier.ColumnFilters.Where(c => c.PropertyName == "HasInvoices").Select(c => c.Value).FirstOrDefault();
+                if (!string.IsNullOrEmpty(hasInvoices))
+                    families = families.Where(f => (f.InvoiceCount > 0) == Convert.ToBoolean(hasInvoices)).ToList();
                 return families;
             }
 

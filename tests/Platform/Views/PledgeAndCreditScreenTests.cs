@@ -25,14 +25,15 @@ namespace Galsanex.Tests.Platform.Views
 
         static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
 
-        static Dictionary<string, object> Action(string view, string command, object parameters)
+        static Dictionary<string, object> Action(string view, string command, object parameters, object modifiers = null)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"))) dir = dir.Parent;
             var entry = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")).Root.Element("system.web").Element("httpHandlers")
                 .Elements("add").Single(e => (string)e.Attribute("path") == "GalsanexFramework.ashx");
             var query = "action=" + HttpUtility.UrlEncode(Json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
-                      + "&parameters=" + HttpUtility.UrlEncode(Json.Serialize(parameters));
+                      + "&parameters=" + HttpUtility.UrlEncode(Json.Serialize(parameters))
+                      + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(Json.Serialize(modifiers)));
             var output = new StringWriter();
             var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", query, output));
             context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
@@ -118,6 +119,21 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new object[] { "Outstanding", "Mary " + stamp }, new[] { edit["Status"], edit["FamilyGreetingPrimary"] });
             var row = Rows(Action("FamilyView", "GRID", new { })).Single(r => (string)r["FamilyID"] == family);
             Assert.Equal(new[] { 200m, 40m, 1m, 1m }, new[] { "AccountTotal", "UnappliedBalance", "InvoiceCount", "FamilyMemberCount" }.Select(f => Convert.ToDecimal(row[f])));
+        }
+
+        [Fact]
+        public void TheFamiliesGridsHasInvoicesFilterLeavesOutTheFamiliesWithInvoicesForNo()
+        {
+            // The toolbar's By Has Invoices pick list goes as the grid's column filter HasInvoices (renderManager.js renderToolbar).
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = stamp });
+            var billed = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            var unbilled = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Ann", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Ann " + stamp, FamilyGreetingAllCalculated = "Ann " + stamp });
+            Add("InvoiceView", "InvoiceID", new { PersonID = person, OwnerSystemClassID = 10, FamilyID = billed, SubTotal = 200, Amount = 200, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
+
+            var rows = Rows(Action("FamilyView", "GRID", new { HasInvoices = "false" }, new { ColumnFilters = new[] { new { PropertyName = "HasInvoices", Type = "Bool", Value = "false" } } })).Select(r => (string)r["FamilyID"]).ToList();
+            Assert.Contains(unbilled, rows);
+            Assert.DoesNotContain(billed, rows);
         }
 
         [Fact]
