@@ -60,9 +60,10 @@ $tw.renderToolbar = function (inst, items, bar) {
                (a pick list not yet filled keeps the one the view was given, as a subview's Map gives its ParentID).
                A pick list filters as it is chosen or cleared: its value (unless DontUseColumnFilters) is also the grid's
                column filter of its PrimitiveType, and the view's state runs again from the first page (unless
-               DoNotRefreshOnPicklistChange), the list showing the choice rather than the first row's value. */
+               DoNotRefreshOnPicklistChange), the list showing the choice, never a row's value of the same name (a Families row's
+               HasInvoices is no filter the person chose). */
             var chosen = inst.chosen = inst.chosen || {};
-            var f = $tw.renderField($.extend({}, inst, { record: $.extend({}, inst.record, chosen) }), $.extend({ FieldType: t.Type, Items: t.PickListItems }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
+            var f = $tw.renderField($.extend({}, inst, { record: $.extend({}, t.Type === 'picklist' ? {} : inst.record, chosen) }), $.extend({ FieldType: t.Type, Items: t.PickListItems }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
             var keep = function (e) {
                 var v = f.find('[data-prop]').val();
                 if (v) inst.params[t.PropertyName] = t.Type === 'datepicker' ? v + 'T00:00:00' : v;

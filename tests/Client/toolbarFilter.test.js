@@ -22,6 +22,17 @@ test('choosing and clearing a toolbar pick list runs the grid state with its fil
     assert.deepStrictEqual([asked().m.ColumnFilters, c.$('select[data-prop=ActivityTypeID]').val()], [[], '']);
 });
 
+test("a toolbar pick list not chosen sends no filter, though the grid's rows hold a value of its name (Families' By Has Invoices)", async () => {
+    const pick = name => ({ Type: 'picklist', PropertyName: name, PrimitiveType: 'boolean', PickListItems: [{ Text: 'Yes', Value: 'true' }, { Text: 'No', Value: 'false' }, { Text: 'All' }] });
+    const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        TopToolbar: [pick('HasInvoices'), pick('ExternalPaymentProfileExists')], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'AccountTitle' }] }] } } };
+    const c = load(f => f.view ? view : { List: [{ AccountTitle: 'Cole, Ann', HasInvoices: 'false', ExternalPaymentProfileExists: 'false' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Families', 'GRID', {});
+    c.$('select[data-prop=ExternalPaymentProfileExists]').val('true').trigger('change');
+    const last = c.posts.filter(p => p.action).pop();
+    assert.deepStrictEqual([JSON.parse(last.modifiers).ColumnFilters, c.$('select[data-prop=HasInvoices]').val()], [[{ PropertyName: 'ExternalPaymentProfileExists', Type: 'boolean', Value: 'true' }], '']);
+});
+
 test("a toolbar pick list's InitialValue filters the grid's first page (Lead Statuses' By Active Status)", async () => {
     const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
         TopToolbar: [{ Type: 'picklist', PropertyName: 'Active', PrimitiveType: 'boolean', InitialValue: 'true', PickListItems: [{ Text: 'Active', Value: 'true' }, { Text: 'Inactive', Value: 'false' }, { Text: 'All' }] }],
