@@ -93,6 +93,13 @@ $tw.actionButton = function (inst, name, label) {
     /* An icon-only label (an icon and no text) is drawn as its icon, its QuickTip as the button's title. */
     var b = $tw.tpl('field', 'button', { Text: $tw.fill(l.HtmlOverride || l.Text || (l.IconClass ? '' : $tw.escape(l.QuickTip || name)), inst.record), IconClass: l.IconClass || '', Name: name });
     if (l.QuickTip) b.attr('title', l.QuickTip);
+    /* A Dirty label (ActionLibrary.Close's "Cancel") is shown once a field of the form changes (unless its layout IgnoreDirty,
+       or IgnoreDirtyOn names the field), until the form is drawn again (a save that ResetDirty reloads it). */
+    var d = a.Dirty && a.Dirty.Label;
+    if (d && inst.body && !inst.layout.IgnoreDirty) inst.body.on('change', '[data-prop]', function () {
+        if ($(this).closest('.tw-view-root')[0] === inst.el[0] && $.inArray($(this).attr('data-prop'), inst.layout.IgnoreDirtyOn || []) < 0)
+            b.html($tw.tpl('field', 'button', { Text: d.Text || '', IconClass: d.IconClass || '', Name: name }).html());
+    });
     return b.on('click', function () { $tw.invoke(inst, name); });
 };
 

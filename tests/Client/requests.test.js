@@ -113,6 +113,13 @@ test('a Cancel (ActionLibrary.Close) closes its window without asking the server
     assert.deepStrictEqual([c.$('.tw-modal').length, c.actions().map(a => a.Command)], [0, ['START']]);
 });
 
+test('a Close reads its Dirty label ("Cancel") once a field of its form has changed', async () => {
+    const c = client({ Gift: view([{ Type: 'field', PropertyName: 'Amount' }], { CLOSE: { Command: 'CLOSE', ActionType: 'action', Cancel: true, Label: { Text: 'Close' }, Dirty: { Label: { Text: 'Cancel', IconClass: 'tw-icon-cancel' } } } }) }, { 'Gift START': { List: [{ Amount: 5 }] } });
+    await c.start('Gift');
+    c.$('[data-prop=Amount]').val('6').trigger('change');
+    assert.strictEqual(c.$('[data-action=CLOSE]').text(), 'Cancel');
+});
+
 test('a Close in a view the menu opened in a tab closes that tab, as its x does (Quick Add Student)', async () => {
     const c = client({ Admin: view([{ Type: 'container', ContainerType: 'tabs', ListenForLaunchSignals: true, Items: [] }]),
         QuickAdd: view([{ Type: 'field', PropertyName: 'Firstname' }], { CLOSE: { Command: 'CLOSE', ActionType: 'action', Cancel: true } }) }, { 'Admin START': { List: [{}] }, 'QuickAdd START': { List: [{}] } });
