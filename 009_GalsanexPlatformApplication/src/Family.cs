@@ -644,7 +644,7 @@ namespace Galsanex.Platform.Application
             /// invoices' payment schedules (payments cover the earliest first; an invoice without
             /// schedules is due whole on its DueDate): PastDue (due more than 7 days ago),
             /// CurrentDue (due from 7 days ago until today), the earliest unpaid date and amount
-            /// (NextDue, NextAmount), the status flags and how many invoices and members it has.
+            /// (NextDue, NextAmount), the status flags, how many invoices and members it has and the members' default emails.
             /// </summary>
             static void Summarize(PlatformDataContext dc, List<Full> families, bool JalmeVo, Guid? OnlyFamilyID)
             {
@@ -659,6 +659,10 @@ namespace Galsanex.Platform.Application
                                  select new { s.InvoiceID, s.PaymentDueDate, s.AmountDue }).ToList()
                                  .ToLookup(s => s.InvoiceID, s => Tuple.Create(s.PaymentDueDate.ToDateTimeNullable(), s.AmountDue));
                 var members = dc.tw_FamilyMembers.Where(m => OnlyFamilyID == null || m.FamilyID == OnlyFamilyID).Select(m => m.FamilyID).ToList().ToLookup(m => m);
+                var emails = (from m in dc.tw_FamilyMembers
+                              join e in dc.tw_EmailAddresses on m.PersonID equals e.ParentID
+                              where e.Default && (OnlyFamilyID == null || m.FamilyID == OnlyFamilyID)
+                              select new { m.FamilyID, e.Email }).ToList().ToLookup(e => e.FamilyID, e => e.Email);
                 var today = DateTime.Today;
                 var weekAgo = today.AddDays(-7);
 
@@ -701,6 +705,7 @@ namespace Galsanex.Platform.Application
                     f.HasPaidInFull = mine.Count > 0 && f.Balance <= 0;
                     f.InvoiceCount = mine.Count;
                     f.FamilyMemberCount = members[f.FamilyID].Count();
+                    f.FamilyEmails = string.Join(", ", emails[f.FamilyID]);
                 }
             }
         }
@@ -732,11 +737,13 @@ namespace Galsanex.Platform.Application
             public bool HasCurrent { get; set; }
             public bool HasPaidInFull { get; set; }
 
-            /// <summary>The status the Status template shows (App.StatusOf), red while past due; the invoices and members counted.</summary>
+            /// <summary>The status the Status template shows (App.StatusOf), red while past due, green when paid in full; the invoices and members counted, and the members' default emails.</summary>
             public string Status => App.StatusOf(this);
             public bool IsRedStatus => HasPastDue;
+            public bool IsGreenStatus => Status == FamilyStatusPickList.PAID_IN_FULL;
             public int InvoiceCount { get; set; }
             public int FamilyMemberCount { get; set; }
+            public string FamilyEmails { get; set; }
 
             /// <summary>Set by GetOrCreateFamilyForLeadWithClaimedContract.</summary>
             public bool? FamilyWasCreated { get; set; }

@@ -121,6 +121,22 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void APaidUpFamilysRowIsGreenAndCarriesItsMembersEmails()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Mary", Lastname = stamp });
+            Add("EmailAddressView", "EmailAddressID", new { ParentID = person, ParentSystemClassID = 10, Email = "mary" + stamp + "@school.test", Default = true });
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            Add("FamilyMemberView", "FamilyMemberID", new { FamilyID = family, PersonID = person, Role = "HEADOFHOUSEHOLD", FinanciallyResponsible = true });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, OwnerSystemClassID = 10, FamilyID = family, SubTotal = 100, Amount = 100, InvoiceNumber = "INV-" + stamp, BillingFirstName = "Mary", BillingLastName = stamp });
+            Saved(Action("PaymentView", "SaveForFamily", new { FamilyID = family, Amount = 100, PaymentType = "Check", CheckNumber = "103", NameOnCheck = "Mary " + stamp }));
+            Saved(Action("InvoiceView", "DoApplyAvailableCredit", new { InvoiceID = invoice, FamilyID = family, AmountToApply = 100, ScheduleChoice = "APPLY_TODAY" }));
+
+            var row = Rows(Action("FamilyView", "GRID", new { })).Single(r => (string)r["FamilyID"] == family);
+            Assert.Equal(new object[] { "Paid in Full", true, "mary" + stamp + "@school.test" }, new[] { row["Status"], row["IsGreenStatus"], row["FamilyEmails"] });
+        }
+
+        [Fact]
         public void AFamilysAdjustmentCreditIsStoredForTheAmountEntered()
         {
             // Apply Credit's Adjustment sends its amount as Amount, as every other type does.
