@@ -112,8 +112,9 @@ namespace Galsanex.Platform.Application.Datasources
 
         /// <summary>
         /// The grid's enrollments (the base), each with its student: the person's names, birth
-        /// date and gender, the student's identification, the default address, and the first email
-        /// and phone, defaults first.
+        /// date and gender, the student's identification, the enrollment's school district, the
+        /// admission's matriculation status, the default address, and the first email and phone,
+        /// defaults first.
         /// </summary>
         public override List<EnrollmentStudentQuery> GetRawData(ParameterDictionary Parameters, QueryModifier modifier, List<Guid> Selected)
         {
@@ -124,7 +125,7 @@ namespace Galsanex.Platform.Application.Datasources
             using (PlatformDataContext dc = (PlatformDataContext)new Enrollment().GetDataContext())
             {
                 var students = dc.tw_Enrollments.Where(e => ids.Contains(e.EnrollmentID))
-                    .Select(e => new { e.EnrollmentID, e.tw_Admission.tw_Student.StudentIdentification, p = e.tw_Admission.tw_Student.tw_Person }).ToList();
+                    .Select(e => new { e.EnrollmentID, e.AdmissionID, e.tw_Admission.tw_Student.StudentIdentification, SchoolDistrict = dc.tw_SchoolDistricts.Where(d => d.SchoolDistrictID == e.SchoolDistrictID).Select(d => d.Title).FirstOrDefault(), p = e.tw_Admission.tw_Student.tw_Person }).ToList();
                 var person_ids = students.Select(x => x.p.PersonID).ToList();
                 var addresses = dc.tw_AddressJoins.Where(j => j.Default && person_ids.Contains(j.ParentID)).Select(j => new { j.ParentID, j.tw_Address }).ToList();
                 var emails = dc.tw_EmailAddresses.Where(m => person_ids.Contains(m.ParentID)).OrderByDescending(m => m.Default).ToList();
@@ -143,6 +144,8 @@ namespace Galsanex.Platform.Application.Datasources
                     row.DateOfBirth = p.DateOfBirth;
                     row.Gender = p.Gender;
                     row.StudentIdentification = student.StudentIdentification;
+                    row.StudentSchoolDistrict = student.SchoolDistrict;
+                    row.MatriculationStatus = Admission.App.GetFull(student.AdmissionID).MatriculationStatusTitle;
                     var a = addresses.Where(x => x.ParentID == p.PersonID).Select(x => x.tw_Address).FirstOrDefault();
                     if (a != null)
                     {

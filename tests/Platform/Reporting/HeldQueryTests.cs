@@ -108,6 +108,21 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         [Fact]
+        public void ExportStudentsCarriesTheStudentsSchoolDistrictAndMatriculationStatus()
+        {
+            AsAdministrator(() =>
+            {
+                string lastname = "Held" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var enrollment = Enrollment.App.GetByTerm(EnrollStudent(lastname)).Single();
+                Saved(AdmissionLog.App.InsertForNewAdmission(enrollment.AdmissionID, "2026-08-20", false, null));
+                enrollment.SchoolDistrictID = SchoolDistrict.App.GetOrCreate("District " + lastname).SchoolDistrictID; Saved(Enrollment.App.Update(enrollment));
+
+                var row = Assert.Single(new EnrollmentStudentQuery().Run(new ParameterDictionary(), new List<Guid> { enrollment.EnrollmentID }));
+                Assert.Equal(new[] { "District " + lastname, MatriculationStatus.App.GetDefault().Title }, new[] { row.StudentSchoolDistrict, row.MatriculationStatus });
+            });
+        }
+
+        [Fact]
         public void AttendanceByProgramRunsWithoutACourse()
         {
             AsAdministrator(() =>
