@@ -92,7 +92,7 @@ namespace Galsanex.Platform.Application
                 dshape.Modified = don.Modified;
                 dshape.ModifiedBy = don.ModifiedBy;
                 dshape.ValueReceived = don.ValueReceived;
-                dshape.ValueReceivedDate = don.ValueReceivedDate != null ? string.Format("{0:d}", ClientSettings.ClientSettingsHelper.NormalizeToClientTimezone(don.ValueReceivedDate.Value)) : dshape.OverrideDonatedOnDate;
+                dshape.ValueReceivedDate = don.ValueReceivedDate != null ? string.Format("{0:d}", don.ValueReceivedDate.Value) : dshape.OverrideDonatedOnDate;
                 dshape.ValueReceivedDescription = don.ValueReceivedDescription;
 
                 // Set only when both values exist; otherwise TaxDeductibleAmount keeps its

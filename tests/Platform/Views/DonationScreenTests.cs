@@ -95,6 +95,26 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AGiftsValueReceivedDateOpensAsEnteredInTheClientsTimeZone()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            Galsanex.Tests.Platform.Settings.TestSettingStore.Stored = new Dictionary<string, string> { { "CLIENT/dates.timezone", "America/Chicago" } };
+            try
+            {
+                var donor = Donor(stamp);
+                Add("DonationAdminNewView", "DonationID", new
+                {
+                    Amount = 60, OneTimeAmount = 60, GivingName = "Mary " + stamp, ValueReceived = 5, ValueReceivedDate = "2026-12-14T00:00:00",
+                    PaymentOptions = new { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "1846", NameOnCheck = "Mary " + stamp }
+                }, "SAVE", new { ParentID = donor, ParentSystemClassID = 10 });
+
+                var donation = Rows(Action("DonationView", "FORDONOR", new { ParentID = donor, ParentSystemClassID = 10 })).Single()["DonationID"];
+                Assert.Equal("12/14/2026", Rows(Action("DonationAdminEditView", "MAIN", new { DonationID = donation })).Single()["ValueReceivedDate"]);
+            }
+            finally { Galsanex.Tests.Platform.Settings.TestSettingStore.Stored = null; }
+        }
+
+        [Fact]
         public void AGiftIsOnItsDonorsTabAndTheGreetingsListOpens()
         {
             var stamp = DateTime.Now.Ticks.ToString();
