@@ -186,10 +186,10 @@ namespace Galsanex.Common.Lib.Validation
             Confirm_To_Proceed = RequiresConfirmation, Confirm_Warning = RequiresConfirmation, Confirmable = RequiresConfirmation,
             Confirmation = RequiresConfirmation, ConfirmationNeeded = RequiresConfirmation, ConfirmationQuestion = RequiresConfirmation,
             ConfirmationRequired = RequiresConfirmation, Confirmation_Required = RequiresConfirmation, Continue = RequiresConfirmation,
-            Critical = RequiresConfirmation, Delete = RequiresConfirmation, Delete_Warning = RequiresConfirmation, DialogError = RequiresConfirmation,
+            Critical = Exception, Delete = RequiresConfirmation, Delete_Warning = RequiresConfirmation, DialogError = RequiresConfirmation,
             ExclamationQuestion = RequiresConfirmation, Force = RequiresConfirmation, FormConfirmMessage = RequiresConfirmation,
             Full = RequiresConfirmation, HardWarning = RequiresConfirmation, Info = RequiresConfirmation, Information = RequiresConfirmation,
-            Is = RequiresConfirmation, Issue = RequiresConfirmation, JavascriptConfirm = RequiresConfirmation, Manual = RequiresConfirmation,
+            Is = RequiresConfirmation, Issue = Exception, JavascriptConfirm = RequiresConfirmation, Manual = RequiresConfirmation,
             Medium = RequiresConfirmation, Message = RequiresConfirmation, MustConfirmToSuperceed = RequiresConfirmation,
             NEEDS_CONFIRM = RequiresConfirmation, NeedsConfirm = RequiresConfirmation, NeedsConfirmation = RequiresConfirmation,
             NeedsConfirmed = RequiresConfirmation, OK = RequiresConfirmation, OKCancel = RequiresConfirmation, Offline = RequiresConfirmation,
@@ -210,10 +210,10 @@ namespace Galsanex.Common.Lib.Validation
             YesNoBack = RequiresConfirmation, YesNoConfirmation = RequiresConfirmation, YesNoPrompt = RequiresConfirmation,
             Yikes = RequiresConfirmation, YouSURE = RequiresConfirmation, confirm = RequiresConfirmation, isConfirmation = RequiresConfirmation,
             UltraCritical = RequiresConfirmation,
-            AttentionDialog = Warning,
+            AttentionDialog = Exception,
             Failure = Exception, Forbidden = Exception, Stop = Exception,
             FatalError = Fatal,
-            INFORM = Informational
+            INFORM = Exception
         }
         public ValidationResult()
         { }

@@ -216,7 +216,7 @@ namespace Galsanex.Tests.Platform.Forms
         }
 
         [Fact]
-        public void AccountIsRegisteredWithItsSignupCodeAndNotWithoutAPassword()
+        public void AccountIsRegisteredWithItsSignupCodeAndNotWithoutAPasswordOrWithTwoDifferentOnes()
         {
             var person = Person.App.New();
             person.Firstname = "Robin";
@@ -235,6 +235,10 @@ namespace Galsanex.Tests.Platform.Forms
             string form = "{\"PersonUserCodeID\":\"" + code.PersonUserCodeID + "\",\"Username\":\"" + username + "\",\"Password\":\"{0}\",\"Password2\":\"{0}\"}";
             string empty = Post(typeof(UserSignupFormView), "SUBMITWITHID", form.Replace("{0}", ""));
             Assert.Contains("\"PropertyCode\":\"Password\",\"Message\":\"Passwordisrequired.\"", empty);
+            Assert.Equal(0, User.App.GetByUserName(username).PagedData.Count);
+            // Two different passwords: an error on Password (level 3, Exception), not a question the page asks (5).
+            string mismatched = Post(typeof(UserSignupFormView), "SUBMITWITHID", form.Replace("\"Password2\":\"{0}\"", "\"Password2\":\"Quiet-Meadow-8532\"").Replace("{0}", "Quiet-Meadow-8531"));
+            Assert.True(mismatched.Contains("\"PropertyCode\":\"Password\",\"Message\":\"Thepasswordsentereddonotmatch!\",\"ReturnAnyConfirmationResult\":false,\"ResultWarningLevel\":\"3\""), mismatched);
             Assert.Equal(0, User.App.GetByUserName(username).PagedData.Count);
 
             string saved = Post(typeof(UserSignupFormView), "SUBMITWITHID", form.Replace("{0}", "Quiet-Meadow-8531"));
