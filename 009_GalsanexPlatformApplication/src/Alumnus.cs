@@ -86,7 +86,7 @@ namespace Galsanex.Platform.Application
         public class CascadingDelete : Galsanex.Common.Lib.Application.CascadingDelete
         {
             /// <summary>
-            /// This runs before deletion. Returning a Critical result asks the user to confirm.
+            /// This runs before deletion.
             /// </summary>
             public override ValidationResultCollection OnBeforeDelete(object to_delete, bool Confirmed, System.Data.Linq.DataContext ctx)
             {
