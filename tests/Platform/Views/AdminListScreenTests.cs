@@ -13,7 +13,7 @@ namespace Galsanex.Tests.Platform.Views
     /// <summary>
     /// Admin screens a new installation could not open (Submitted/Pending Contracts, Quick Add
     /// Student), Quick Add Student's save of a parent's phone, the Assessment Averaging Utility's
-    /// periods of the chosen term, and the People Reconcile import's
+    /// periods and courses of the chosen term, Quick Add New Course's periods, and the People Reconcile import's
     /// search for a person on file, each an action request to the handler that 010's web.config
     /// registers for GalsanexFramework.ashx, signed in as the administrator, on the replacement
     /// for SQL Server that .ci/run starts.
@@ -168,12 +168,13 @@ namespace Galsanex.Tests.Platform.Views
         {
             var stamp = DateTime.Now.Ticks.ToString();
             var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
             var period = Guid.NewGuid().ToString();
             var term = Add("TermView", "TermID", new
             {
                 Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
                 AssessmentPeriod = new { AssessmentPeriodID = period, AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
-                Program = new { ProgramID = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" }) }
+                Program = new { ProgramID = program }
             });
 
             // Choosing the term refreshes the Assessment Periods part (the ASSESSMENTPERIODS subview), which ASSESSMENTPERIODSFORM shows by these names.
@@ -182,6 +183,40 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(period, ((System.Collections.IEnumerable)periods["PossibleAssessmentPeriods"]).Cast<Dictionary<string, object>>().Single()["AssessmentPeriodID"]);
             // The year's programs (PROGRAMS), which PROGRAMSFORM lists as PossiblePrograms, the same way.
             Assert.Single((System.Collections.IEnumerable)Rows(Action("AssessmentAveragingUtilityView", "PROGRAMS", new { SuperTermID = year })).Single()["PossiblePrograms"]);
+            // Once the program is chosen, COURSES lists the term's courses in COURSESFORM's check boxes, which the client hides only
+            // while HasCoursesWithoutTerms is true (IsFalsey, Value true: a hide).
+            var course = Add("CourseView", "CourseID", new { Title = "Math " + stamp, TermID = term });
+            Add("ProgramJoinCourseView", "ProgramJoinCourseID", new { CourseID = course, ProgramID = program });
+            var courses = Rows(Action("AssessmentAveragingUtilityView", "COURSES", new { SuperTermID = year, TermID = term, ProgramID = program })).Single();
+            Assert.False((bool)courses["HasCoursesWithoutTerms"]);
+            Assert.Contains(((System.Collections.IEnumerable)courses["PossibleCourses"]).Cast<Dictionary<string, object>>(), c => (string)c["CourseID"] == course);
+            Assert.Matches("\"DataAwareness\":{\"PropertyName\":\"HasCoursesWithoutTerms\",\"Value\":true,\"Type\":\"hide\"}[^{}]*\"PropertyName\":\"CoursesSelections\"", View("AssessmentAveragingUtilityView"));
+        }
+
+        /// <summary>
+        /// Quick Add New Course (Courses' New menu): its Assessment Periods part (HasValue on TermID, a hide
+        /// while TermID is null) is drawn once a term is chosen, and the save keeps only the periods ticked.
+        /// </summary>
+        [Fact]
+        public void QuickAddNewCourseOffersTheChosenTermsPeriodsAndSavesTheTickedOne()
+        {
+            Assert.Matches("\"StateCommand\":\"ASSESSMENTPERIODS\"(,\"\\w+\":(\\w+|{[^{}]*}))*,\"DataAwareness\":{\"PropertyName\":\"TermID\",\"Type\":\"hide\"}", View("CourseView"));
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var type = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Quarter " + stamp, Abbreviation = "Q" });
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = type, AssessmentDueDate = "2026-10-15T00:00:00" },
+                Program = new { ProgramID = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" }) }
+            });
+            var second = Add("AssessmentPeriodView", "AssessmentPeriodID", new { TermID = term, AssessmentPeriodTypeID = type, AssessmentDueDate = "2026-12-20T00:00:00" });
+
+            var course = Rows(Action("CourseView", "QUICKNEW", new { })).Single();
+            course["Title"] = "Math " + stamp; course["TermID"] = term;
+            course["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = "{\"" + second + "\":true}" };
+            Assert.True((bool)Validations(Action("CourseView", "SAVEQUICKNEWANDCLOSE", course))["WasSuccessful"]);
+            Assert.Equal(second, Rows(Action("CourseJoinAssessmentPeriodView", "FORCOURSE", new { CourseID = course["CourseID"] })).Single()["AssessmentPeriodID"]);
         }
 
         [Fact]
