@@ -93,6 +93,29 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         [Fact]
+        public void ByHouseholdPrintsEachGuardiansEmailAndPhone()
+        {
+            HeldQueryTests.AsAdministrator(() =>
+            {
+                string lastname = "Household" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Guid termID = HeldQueryTests.EnrollStudent(lastname);
+                var student = Person.App.Get(Student.App.Get(Admission.App.Get(Enrollment.App.GetByTerm(termID).Single().AdmissionID).StudentID).PersonID);
+                var parent = Person.App.New(); parent.Firstname = "Hanna"; parent.Lastname = lastname; Assert.True(Person.App.Update(parent).WasSuccessful);
+                var pj = PersonJoin.App.New(); pj.PersonID = parent.PersonID; pj.OtherPersonID = student.PersonID; pj.RelativeTypeID = RelativeType.App.Get("Parent").RelativeTypeID; pj.IsGuardian = true;
+                Assert.True(PersonJoin.App.Update(pj).WasSuccessful);
+                int personClass = new Person().GetSystemClassId();
+                var phone = PhoneNumberJoin.App.NewComposite(parent.PersonID, personClass); phone.Number = "555-0147"; phone.Default = true;
+                var email = EmailAddress.App.NewComposite(parent.PersonID, personClass); email.Email = lastname + "@example.org"; email.Default = true; email.ParentID = parent.PersonID; email.ParentSystemClassID = personClass;
+                Assert.True((PhoneNumberJoin.App.UpdateComposite(phone) + EmailAddress.App.UpdateComposite(email)).WasSuccessful);
+
+                var text = Printed(typeof(SchoolDirectoryByStudentLastNameReport).GetFullName(), new ParameterDictionary { { "TermID", termID } });
+
+                Assert.Contains(lastname + "@example.org", text);
+                Assert.Contains("555-0147", text);
+            });
+        }
+
+        [Fact]
         public void ByProgramWithParentsInternalPrintsEachStudentOnce()
         {
             HeldQueryTests.AsAdministrator(() =>

@@ -11,7 +11,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
     /// <summary>
     /// The layout of the reports that came without a designer file: one detail band holding a
     /// label per public property of the datasource's row type, each bound to that field, and a
-    /// detail report per list property of rows, holding a label per plain property of its items.
+    /// detail report per list property of rows, holding a label per plain property of its items
+    /// and a detail report per list property of those.
     /// </summary>
     internal static class PlainDetailLayout
     {
@@ -19,13 +20,21 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
         {
             Type rowType = RowTypeOf(report.ReportDatasource?.GetType());
             report.Bands.Add(DetailOf(rowType, ""));
-            if (rowType == null) return;
-            // A list of the row (EmergencyContactsQuery's Contacts) prints in a detail report, once an item.
+            if (rowType != null) ListsOf(report, rowType, "", rowType);
+        }
+
+        // A list of the row (EmergencyContactsQuery's Contacts) prints in a detail report, once an item;
+        // a list of its items (a guardian's Emails) in one nested in it, DataMember the path (Parents.Emails);
+        // items of the kind of a row around them (StudentForFull's Relatives) without theirs, which would nest without end.
+        private static void ListsOf(XtraReportBase parent, Type rowType, string path, params Type[] outer)
+        {
             foreach (var p in rowType.GetProperties().Where(x => ItemTypeOf(x.PropertyType) != null))
             {
-                var list = new DetailReportBand() { Name = "Detail" + p.Name, DataMember = p.Name, Level = report.Bands.OfType<DetailReportBand>().Count() };
-                list.Bands.Add(DetailOf(ItemTypeOf(p.PropertyType), p.Name + "."));
-                report.Bands.Add(list);
+                Type item = ItemTypeOf(p.PropertyType);
+                var list = new DetailReportBand() { Name = "Detail" + p.Name, DataMember = path + p.Name, Level = parent.Bands.OfType<DetailReportBand>().Count() };
+                list.Bands.Add(DetailOf(item, path + p.Name + "."));
+                if (!outer.Contains(item)) ListsOf(list, item, path + p.Name + ".", outer.Concat(new[] { item }).ToArray());
+                parent.Bands.Add(list);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Galsanex.Platform.Application.Reporting.ReportDatasources.Contacts;
 
 namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
@@ -14,6 +15,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
             // What of each student's health info to add (EmergencyContactsQuery.Parameters).
             foreach (var name in new[] { "DisplayPhysicianInformation", "DisplayReleasesAndPermissions", "DisplayAllergies" })
                 Parameters.Add(new DevExpress.XtraReports.Parameters.Parameter { Name = name, Visible = false, Type = typeof(bool) });
+            // Each contact's Providers, Permissions and Conditions are its student's, which the entry's own lists print.
+            foreach (var list in Bands.OfType<DevExpress.XtraReports.UI.DetailReportBand>().Single(b => b.DataMember == "Contacts").Bands.OfType<DevExpress.XtraReports.UI.DetailReportBand>()) list.Visible = false;
         }
     }
 }
