@@ -71,7 +71,7 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         [Fact]
-        public void EmergencyContactsPrintsEachContactOfTheStudent()
+        public void EmergencyContactsPrintsEachContactOfTheStudentOnce()
         {
             HeldQueryTests.AsAdministrator(() =>
             {
@@ -87,8 +87,8 @@ namespace Galsanex.Tests.Platform.Reporting
 
                 var text = Printed(typeof(EmergencyContactsReport).GetFullName(), new ParameterDictionary { { "TermID", termID } });
 
-                Assert.Contains(lastname + ", Mary", text);
-                Assert.Contains(lastname + ", John", text);
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, lastname + ", Mary").Cast<object>());
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, lastname + ", John").Cast<object>());
             });
         }
 
