@@ -461,7 +461,7 @@ namespace Galsanex.Platform.Application
 
 			/// <summary>
 			/// Gives each person a new signup code, good for the configured number of months, and
-			/// e-mails them IntroText with the signup link from EmailAccountID (to OverrideEmail
+			/// e-mails them IntroText, its markers filled, with the signup link from EmailAccountID (to OverrideEmail
 			/// when given, else the person's default address; persons with neither are skipped).
 			/// With simulate nothing is saved or sent and Data holds the List&lt;Email.Full&gt;.
 			/// </summary>
@@ -486,11 +486,31 @@ namespace Galsanex.Platform.Application
 						code.Expiration = DateTime.UtcNow.AddMonths(ClientSettings.SignupInvitationExpirationInMonths.GetValue());
 						var link = string.Format("{0}?id={1}{2}", ClientSettings.SignupWithCodeUrl.GetValue(), code.PersonUserCodeID, UseLeadsRedirect ? "&isLeads=true" : "");
 
+						// The form's Available Email Markers, each the person's own value; the signup link
+						// follows an intro that does not place it.
+						var values = new Full { EmailAddress = to };
+						if (person != null)
+						{
+							var export = Person.App.SearchExport(new List<Guid> { PersonID }, null, null, null, null).PagedData.FirstOrDefault() ?? person;
+							var mails = EmailAddress.App.GetByParentID(PersonID).PagedData ?? new List<EmailAddress.Full>();
+							values.Firstname = person.Firstname;
+							values.Lastname = person.Lastname;
+							values.Address = person.DefaultAddressTitle;
+							values.HomePhoneNumber = export.HomePhoneNumber;
+							values.WorkPhoneNumber = export.WorkPhoneNumber;
+							values.CellPhoneNumber = export.CellPhoneNumber;
+							values.WorkEmailAddress = mails.Where(x => (x.EmailTypeTitle ?? "").Contains("Work")).Select(x => x.Email).FirstOrDefault();
+							values.HomeEmailAddress = mails.Where(x => (x.EmailTypeTitle ?? "").Contains("Home")).Select(x => x.Email).FirstOrDefault();
+						}
+						Func<string, string> anchor = url => string.Format("<a href=\"{0}\">{0}</a>", url);
+						var markers = new ParameterDictionary(values).AddTo("SignupLink", anchor(link))
+							.AddTo("PortalLink", anchor(ClientSettings.PortalUrl.GetValue())).AddTo("AdminLink", anchor(ClientSettings.AdminUrl.GetValue()));
+
 						var email = new Email.Full(Email.App.GetSimpleEmail(to, account.FromEmailAddress, PersonID, person_scid));
 						email.EmailAccountID = EmailAccountID;
 						email.Subject = Subject;
 						email.IsHtml = true;
-						email.Body = string.Format("<p>{0}</p><p><a href=\"{1}\">{1}</a></p>", IntroText, link);
+						email.Body = Galsanex.Common.Lib.Helpers.TextHelper.PerformSimpleTemplating((IntroText ?? "").Contains("{{SignupLink}}") ? IntroText : IntroText + _EMAIL_TEXT, markers);
 						emails.Add(email);
 						if (simulate) continue;
 

@@ -79,9 +79,9 @@ namespace Galsanex.Platform.Application.Views
         public int HitCount { get; set; }
 
         /// <summary>
-        /// Help text for the "Available Email Markers" fieldset. Nothing here replaces markers in
-        /// the email. A marker added to this list also needs handling wherever the emails are
-        /// built. The empty setter keeps posted values from changing it.
+        /// Help text for the "Available Email Markers" fieldset. PersonUserCode.App.GenerateCodesAndSendFor
+        /// fills the markers in the email; a marker added to this list also needs handling there.
+        /// The empty setter keeps posted values from changing it.
         /// </summary>
         [DataField]
         public string AvailableProperties
@@ -388,8 +388,8 @@ namespace Galsanex.Platform.Application.Views
                        );
                    }
 
-                   // The whole preview goes back as one HTML string.
-                   return new Success<string>(sb.ToString());
+                   // The whole preview goes back as the preview form's Subject and BodyHtml.
+                   return new { Subject = subject, BodyHtml = sb.ToString() };
                });
                 return sc;
             }
@@ -444,7 +444,7 @@ namespace Galsanex.Platform.Application.Views
                         );
                     }
 
-                    return new Success<string>(sb.ToString());
+                    return new { Subject = subject, BodyHtml = sb.ToString() };
                 });
                 return sc;
             }

@@ -171,12 +171,16 @@ namespace Galsanex.Tests.Platform.Portals
         }
 
         [Fact]
-        public void SendSignupLinkToParentsOffersTheEnrolledChildsGuardian()
+        public void SendSignupLinkToParentsOffersTheEnrolledChildsGuardianAndPreviewsHerMarkersFilled()
         {
             var ids = EnrolledChild();
             AsAdmin(() => EmailAddress.App.AddTo("rose.quill." + Stamp + "@example.org", new Guid(ids["Guardian"]), new Person().GetSystemClassId(), true));
             var form = Rows("admin", "PersonUserCodeView", "GENERATEUSERCODESFORENROLLMENTS", new { GenerateUserCodesForEnrollments = new[] { new { EnrollmentID = ids["Enrollment"] } } }).Single();
             Assert.Equal(ids["Guardian"], ((System.Collections.IEnumerable)form["GenerateFor"]).Cast<Dictionary<string, object>>().Single()["PersonID"]);
+            // Preview First Email, with the first rows' School Office account: its window's Subject and BodyHtml.
+            var preview = Rows("admin", "PersonUserCodeView", "PREVIEWFIRSTEMAIL", new { GenerateFor = form["GenerateFor"], EmailAccountID = "a5b0c1d2-0000-4000-8000-000000000501", Subject = "Join us", IntroText = "Dear {{Firstname}}, {{SignupLink}}" }).Single();
+            Assert.Equal("Join us", preview["Subject"]);
+            Assert.Matches("Dear Rose, <a href=\"[^\"]+\\?id=[0-9a-f-]{36}\">", (string)preview["BodyHtml"]);
         }
 
         [Fact]
