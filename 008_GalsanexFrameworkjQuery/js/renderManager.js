@@ -235,7 +235,8 @@ $tw.monthModifiers = function (inst) {
 
 /* A calendar: its calendars (the data of the state CalendarStateCommand names, asked for when the one
    launched is another) and their events of the shown month (the view's POPULATE state, given the
-   calendars' ids as Calendars and the month as the modifiers' StartDate and EndDate), listed by date;
+   calendars' ids as Calendars and the month as the modifiers' StartDate and EndDate), listed by date,
+   each in its calendar's title and colour when it gives none (extended care's Signed Up, Available);
    an event with a ViewName opens that view. */
 $tw.renderCalendar = function (inst, item) {
     var el = $tw.tpl('container', 'calendar', {}), days = el.find('.tw-calendar-days'), mods = $tw.monthModifiers(inst), month = inst.month;
@@ -243,8 +244,8 @@ $tw.renderCalendar = function (inst, item) {
     el.find('.tw-calendar-month').append(go(-1), ' ', $('<span></span>').text(mods.StartDate.substring(0, 7)), ' ', go(1));
     var own = !item.CalendarStateCommand || String(item.CalendarStateCommand).toUpperCase() === String(inst.state.Command).toUpperCase();
     (own ? $.Deferred().resolve({ List: inst.data }).promise() : $tw.runAction(inst.viewName, item.CalendarStateCommand, inst.params)).then(function (rc) {
-        var cals = rc.List || [];
-        $.each(cals, function (i, c) { el.find('.tw-calendar-list').append($('<li></li>').text(c.Title)); });
+        var cals = rc.List || [], byId = {};
+        $.each(cals, function (i, c) { byId[c.CalendarID] = c; el.find('.tw-calendar-list').append($('<li></li>').text(c.Title).css('color', c.Color || '')); });
         var ids = $.map(cals, function (c) { return c.CalendarID; });
         $tw.runAction(inst.viewName, 'POPULATE', $.extend({}, inst.params, { Calendars: ids }), mods).then(function (r) {
             var byDay = {};
@@ -252,7 +253,8 @@ $tw.renderCalendar = function (inst, item) {
             $.each(Object.keys(byDay).sort(), function (i, d) {
                 var ul = $('<ul></ul>');
                 $.each(byDay[d], function (j, e) {
-                    var li = $('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (e.CalendarTitle ? ' (' + e.CalendarTitle + ')' : ''));
+                    var cal = byId[e.CalendarID] || {}, ct = e.CalendarTitle || cal.Title;
+                    var li = $('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (ct ? ' (' + ct + ')' : '')).css('color', e.Color || cal.Color || '');
                     /* An event with a view opens its StateCommand with its Parameters, as its Launch says (a volunteer slot's signup). */
                     if (e.ViewName) li.addClass('tw-link').on('click', function () { (e.Launch && e.Launch.Type === 'signal' ? $tw.launchSignal : $tw.launchWindow)(e.ViewName, e.StateCommand, e.Parameters || {}, e.Title, inst); });
                     ul.append(li);
