@@ -719,7 +719,7 @@ namespace Galsanex.Platform.Application
 
                     // Each session occurrence carries all of its signups. The participant count in
                     // Description is then narrowed by CountTowardsSignedUpOnCalendar.
-                    var calendarItems = from s in results
+                    var calendarItems = from s in results.ToList()
                                         select new
                                         {
                                             Occurrence = s.Occurrence,

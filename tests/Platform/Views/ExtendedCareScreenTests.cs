@@ -87,5 +87,30 @@ namespace Galsanex.Tests.Platform.Views
             var dates = Rows(Action("ExtendedCareSessionOccurrencesCalendar", "POPULATE", new { Calendars = new[] { "Active|" + session } }));
             Assert.Equal(4, dates.Count);
         }
+
+        /// <summary>Extended Care > Session Calendar (issue 56): the session's occurrences in the month shown, each with its two signups (a nested signup query in the calendar's projection gave Title a row array that the serializer read after the context closed).</summary>
+        [Fact]
+        public void SessionCalendarListsTheOccurrencesWithTheirSignups()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var monday = DateTime.Today.AddDays(8 - (int)DateTime.Today.DayOfWeek);
+            string first = monday.AddMonths(-6).ToString("yyyy-MM-dd"), last = monday.AddMonths(6).ToString("yyyy-MM-dd");
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = first, EndDate = last, WorkBeginDate = first, WorkEndDate = last });
+            var session = Add("ExtendedCareSessionView", "ExtendedCareSessionID", new { Title = "After School " + stamp, Abbreviation = "AS", BeginDate = monday.ToString("yyyy-MM-dd"), EndDate = monday.AddDays(4).ToString("yyyy-MM-dd"), SuperTermID = year, Active = true });
+            Action("ExtendedCareSessionView", "FinalizeOccurrences", new Dictionary<string, object> { { "ExtendedCareSessionID", session }, { "SystemClassID", 8001 }, { "BeginDate", monday.ToString("s") },
+                { "UntilDateTime", monday.AddDays(4).ToString("s") }, { "BeginTime", "15:00" }, { "EndTime", "18:00" }, { "Frequency", "week" }, { "Interval", "1" }, { "ByDay", "{\"1\":true,\"3\":true}" } });
+            var config = Add("ExtendedCareSessionSignupConfigView", "ExtendedCareSessionSignupConfigID", new { Title = "Every Day", ExtendedCareSessionID = session, SignupModelCode = "All Occurrences", Active = true });
+            foreach (var child in new[] { "Mila", "Noah" })
+            {
+                var signup = Rows(Action("ExtendedCareSignupView", "NewForExtendedCareSessionAdmin", new { ExtendedCareSessionID = session })).Single();
+                signup["ExtendedCareSessionSignupConfigID"] = config;
+                signup["ExtendedCareParticipantID"] = Add("ExtendedCareParticipantView", "ExtendedCareParticipantID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = child, Lastname = stamp }), Active = true });
+                Action("ExtendedCareSignupView", "RunSignups", signup);
+            }
+
+            var days = Rows(Action("ExtendedCareSessionCalendar", "POPULATE", new { Calendars = new[] { session } }));
+            Assert.Equal(2, days.Count);
+            Assert.All(days, day => Assert.Equal("Number of Partcipants: 2", day["Description"]));
+        }
     }
 }
