@@ -31,6 +31,8 @@ namespace Galsanex.Common.Lib.Application
             SearchByPropertyName = get_target_by;
         }
 
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, Type[]> TypesFor = new System.Collections.Concurrent.ConcurrentDictionary<Type, Type[]>();
+
         /// <summary>
         /// Scans every type in T's assembly that has a parameterless constructor and a
         /// DefaultAutoSet whose From is T. For each such attribute, it looks up the related row by
@@ -39,8 +41,10 @@ namespace Galsanex.Common.Lib.Application
         /// </summary>
         public static T ProcessDefaults<T>(T tee)
         {
-            var types = Assembly.GetAssembly(typeof(T)).GetTypes()
-                .Where(t => Extension.HasCustomAttribute(t, typeof(DefaultAutoSet)) && t.GetConstructor(new Type[0]) != null);
+            // Every save comes here: the scan of the assembly's types is made once for T (on Mono
+            // it costs more than the save's own statements).
+            var types = TypesFor.GetOrAdd(typeof(T), x => Assembly.GetAssembly(x).GetTypes()
+                .Where(t => Extension.HasCustomAttribute(t, typeof(DefaultAutoSet)) && t.GetConstructor(new Type[0]) != null).ToArray());
 
             // Each type can carry several DefaultAutoSet attributes (AllowMultiple), so only the
             // ones aimed at T are kept.

@@ -132,6 +132,11 @@ namespace Galsanex.Common.Lib.Application
 
         public abstract Dictionary<string, Expression<Func<PagedResult<TFull>, object>>> BigGathers();
 
+        // The assembly's types are scanned once, not on every query (on Mono a scan costs more
+        // than the query): the type whose JoinTrait joins Tdata, and each trait's title owners.
+        static readonly Lazy<Type> Joiner = new Lazy<Type>(() => Assembly.GetAssembly(typeof(Tdata)).GetTypes().Select(t => new { t, attrs = t.GetCustomAttributes(typeof(JoinTrait), false).Where(a => (a as JoinTrait).JoinDataType == typeof(Tdata)) }).Where(a => a.attrs != null && a.attrs.Count() > 0).Select(a => a.t).FirstOrDefault());
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, List<Type>> TitleOwners = new System.Collections.Concurrent.ConcurrentDictionary<Type, List<Type>>();
+
         /// <summary>
         /// Builds one IQueryable that projects each Tdata row into TFull with a single MemberInit.
         /// Joined titles, extra selections and foreign keys all become bindings, so everything runs
@@ -175,7 +180,7 @@ namespace Galsanex.Common.Lib.Application
             List<MemberBinding> bindings = new List<MemberBinding>();
 
             // HAndle joins
-            Type joiner = Assembly.GetAssembly(main).GetTypes().Select(t => new { t, attrs = t.GetCustomAttributes(typeof(JoinTrait), false).Where(a => (a as JoinTrait).JoinDataType == main) }).Where(a => a.attrs != null && a.attrs.Count() > 0).Select(a => a.t).FirstOrDefault();
+            Type joiner = Joiner.Value;
             if (joiner != null)
             {
                 List<JoinTrait> joins = joiner.GetCustomAttributes(typeof(JoinTrait), false).Select(jt => jt as JoinTrait).ToList();
@@ -193,7 +198,7 @@ namespace Galsanex.Common.Lib.Application
                             Type corresponding_trait = j.CorrespondingTraitType;
                             // Every non-nested type in the assembly marked with the corresponding
                             // trait can supply a title for this join.
-                            List<Type> title_owners = Assembly.GetAssembly(main).GetTypes().Select(t => new { t, attrs = t.GetCustomAttributes(corresponding_trait, true).FirstOrDefault() }).Where(a => a.attrs != null && !a.t.IsNested).Select(a => a.t).ToList();
+                            List<Type> title_owners = TitleOwners.GetOrAdd(corresponding_trait, c => Assembly.GetAssembly(main).GetTypes().Select(t => new { t, attrs = t.GetCustomAttributes(c, true).FirstOrDefault() }).Where(a => a.attrs != null && !a.t.IsNested).Select(a => a.t).ToList());
 
                             if (title_owners != null && title_owners.Count > 0)
                             {

@@ -198,6 +198,21 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains(calendar, (string)Rows(Action("EventView", "EDIT", new { EventID = ev["EventID"] })).Single()["IncludeCalendars"]);
         }
 
+        /// <summary>
+        /// Academic Year > School Days > Create All School Days (issue 56): the year's 334 days are made well within the
+        /// site's request time limit (httpRuntime's default executionTimeout, 110 s); each day's save and lookups scanned
+        /// all of 009's types again, about a third of a second a day on Mono, so the request was aborted.
+        /// </summary>
+        [Fact]
+        public void CreateAllSchoolDaysAnswersWellWithinTheRequestTimeLimit()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            Assert.True((bool)Validations(Action("SchoolDayView", "RECONCILEFORPARENT", new { ParentID = year, ParentSystemClassID = 102 }))["WasSuccessful"]);
+            Assert.InRange(clock.Elapsed.TotalSeconds, 0, 55);
+        }
+
         [Fact]
         public void AMembershipUserIsAddedChangedAndDeleted()
         {
