@@ -46,11 +46,14 @@ $tw.renderToolbar = function (inst, items, bar) {
             var b = $tw.actionButton(inst, t.PropertyName, t.Label);
             if (b) bar.append(b);
         } else if (t.Type === 'groupedactions') {
-            var sel = $('<select class="tw-grouped-actions"></select>').append($('<option value=""></option>').text(t.Label ? t.Label.Text : ''));
+            /* The group's label is its caption, no choice: shown while nothing is chosen, not in the list (last, so an
+               action of the same name, Courses' New > New, is the one chosen by that name). */
+            var sel = $('<select class="tw-grouped-actions"></select>');
             $.each(t.GroupedActionPropertyNames || [], function (j, name) {
                 var a = $tw.findActionable(inst.view, name);
                 if (a) sel.append($('<option></option>').attr('value', name).text($tw.labelOf(a) || name));
             });
+            sel.append($('<option value="" disabled hidden></option>').text(t.Label ? t.Label.Text : '')).val('');
             if (sel.children().length > 1) bar.append(sel.on('change', function () {
                 var name = sel.val(); sel.val('');
                 if (name) $tw.invoke(inst, name);

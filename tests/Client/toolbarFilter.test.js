@@ -61,3 +61,17 @@ test("the toolbar's search box runs the grid state from the first page with its 
     const m = JSON.parse(c.posts.filter(p => p.action).pop().modifiers);
     assert.deepStrictEqual([m.Search, m.Start, c.$('input.tw-search').val()], [{ ALL: 'Quill' }, 0, 'Quill']);
 });
+
+test("a grouped action's item named as the group (Courses' New > New) is chosen by its name and opens its state; the group's caption is no choice", async () => {
+    const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' },
+        New: { ActionType: 'state', Command: 'NEW', LayoutCommand: 'N', Label: { Text: 'New' } }, QuickNew: { ActionType: 'state', Command: 'QUICKNEW', LayoutCommand: 'N', Label: { Text: 'Quick Add New Course' } } },
+        Layouts: { G: { LayoutCommand: 'G', TopToolbar: [{ Type: 'groupedactions', Label: { Text: 'New' }, GroupedActionPropertyNames: ['New', 'QuickNew'] }],
+            Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Title' }] }] }, N: { LayoutCommand: 'N', Items: [] } } };
+    const c = load(f => f.view ? view : { List: [] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Courses', 'GRID', {});
+    const sel = c.$('select.tw-grouped-actions'), choices = sel.find('option').filter((i, o) => !o.disabled && !o.hidden);
+    assert.strictEqual(sel.find('option:selected').text(), 'New');
+    choices.filter((i, o) => o.text === 'New').first().prop('selected', true).parent().trigger('change');
+    await new Promise(r => setTimeout(r, 250));
+    assert.deepStrictEqual(c.posts.filter(p => p.action).map(p => JSON.parse(p.action).Command), ['GRID', 'NEW']);
+});
