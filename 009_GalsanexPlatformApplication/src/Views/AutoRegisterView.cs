@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application.Views
 				{
 					// Preselects the term picker with the current working term.
 					var obj = new {
-						DefaultTermID = WorkingTerm.GetValue()
+						TermID = WorkingTerm.GetValue()
 					};
 					return obj;
 				});

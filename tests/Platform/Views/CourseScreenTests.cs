@@ -105,6 +105,29 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Single(((System.Collections.IEnumerable)Action("RegistrationView", "FORCOURSE", new { CourseID = course })["List"]).Cast<object>());
         }
 
+        /// <summary>Auto-Register opens with the working term in its Term field (MAIN answers the form's TermID); a term
+        /// that exists, as an admission's form clears a working term that names none.</summary>
+        [Fact]
+        public void AutoRegisterOpensOnTheWorkingTerm()
+        {
+            var admin = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            HttpContext.Current = admin;
+            var before = Galsanex.Platform.Application.ClientSettings.WorkingTerm.GetValue();
+            HttpContext.Current = null;
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var term = Guid.Parse(Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" }) }
+            }));
+            HttpContext.Current = admin;
+            Galsanex.Platform.Application.ClientSettings.WorkingTerm.SetValue(term);
+            try { Assert.Equal(term.ToString(), First(Action("AutoRegisterView", "MAIN", new { }))["TermID"]); }
+            finally { HttpContext.Current = admin; Galsanex.Platform.Application.ClientSettings.WorkingTerm.SetValue(before); HttpContext.Current = null; }
+        }
+
         [Fact]
         public void AddCourseOffersTheTermsAssessmentPeriodsAndSavesTheChosenOne()
         {
