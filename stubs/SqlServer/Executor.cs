@@ -150,6 +150,7 @@ namespace SqlServer
                 case UseStatement u: Use(u.DatabaseName.Value); break;
                 case CreateTableStatement ct: CreateTable(ct); break;
                 case FunctionStatementBody fn: CreateFunction(fn); break;
+                case TriggerStatementBody tr: CreateTrigger(tr); break;
                 case CreateIndexStatement ci: NonQuery(CreateIndex(ci), null); break;
                 case AlterTableAddTableElementStatement at: AlterTableAdd(at); break;
                 case AlterTableAlterColumnStatement ac: AlterColumn(ac); break;

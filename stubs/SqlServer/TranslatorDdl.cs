@@ -1,6 +1,7 @@
 // stubs/SqlServer (the SQL Server replacement): T-SQL DDL on PostgreSQL. CREATE/ALTER TABLE with
 // SQL Server types, IDENTITY, defaults and constraints; CREATE INDEX; CREATE FUNCTION (scalar and
-// multi-statement ones become PL/pgSQL, inline table-valued ones SQL functions). Every name made is
+// multi-statement ones become PL/pgSQL, inline table-valued ones SQL functions); CREATE TRIGGER (AFTER
+// a statement: a PL/pgSQL function over the transition tables inserted and deleted). Every name made is
 // kept with its original case in tsql_names (prelude.sql), so results show SQL Server's names.
 using System;
 using System.Collections.Concurrent;
@@ -207,6 +208,25 @@ namespace SqlServer
             Internal("DROP FUNCTION IF EXISTS " + name);
             Internal("CREATE FUNCTION " + name + "(" + args + ") RETURNS " + returns + " LANGUAGE " + language + " AS $tsql$\n" + body + "\n$tsql$");
             NameMap.Register(this, s, names);
+            sink.Done(-1);
+        }
+
+        /// <summary>CREATE TRIGGER … AFTER (or FOR) INSERT, UPDATE, DELETE: its body a PL/pgSQL function run once a
+        /// statement, one PostgreSQL trigger an event, the statement's rows as the tables inserted and deleted.</summary>
+        void CreateTrigger(TriggerStatementBody tr)
+        {
+            if (tr.TriggerType == TriggerType.InsteadOf) throw new TsqlException(50000, "INSTEAD OF triggers are not supported.");
+            var table = Translator.Name(tr.TriggerObject.Name);
+            var fn = Q("tsql_trigger_" + tr.Name.BaseIdentifier.Value);
+            var body = new FunctionWriter(new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase)).Write(tr.StatementList);
+            Internal("CREATE OR REPLACE FUNCTION " + fn + "() RETURNS trigger LANGUAGE plpgsql AS $tsql$\n" + body.Substring(0, body.Length - "END".Length) + "RETURN NULL;\nEND\n$tsql$");
+            foreach (var ev in tr.TriggerActions.Select(a => a.TriggerActionType.ToString().ToUpperInvariant()))
+            {
+                var name = Q(tr.Name.BaseIdentifier.Value + "_" + ev);
+                Internal("DROP TRIGGER IF EXISTS " + name + " ON " + table);
+                Internal("CREATE TRIGGER " + name + " AFTER " + ev + " ON " + table + " REFERENCING " + (ev != "INSERT" ? "OLD TABLE AS \"deleted\" " : "")
+                    + (ev != "DELETE" ? "NEW TABLE AS \"inserted\" " : "") + "FOR EACH STATEMENT EXECUTE FUNCTION " + fn + "()");
+            }
             sink.Done(-1);
         }
 

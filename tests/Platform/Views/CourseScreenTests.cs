@@ -128,6 +128,20 @@ namespace Galsanex.Tests.Platform.Views
             finally { HttpContext.Current = admin; Galsanex.Platform.Application.ClientSettings.WorkingTerm.SetValue(before); HttpContext.Current = null; }
         }
 
+        /// <summary>Edit Student's name line ({{SearchName}}): the database keeps it as the person's "Firstname Lastname", also once the person is renamed.</summary>
+        [Fact]
+        public void EditStudentShowsThePersonsNameAlsoAfterARename()
+        {
+            var lastname = "Byron" + DateTime.Now.Ticks;
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = lastname });
+            var student = Add("StudentView", "StudentID", new { PersonID = person });
+            Assert.Equal("Ada " + lastname, First(Action("StudentView", "EDIT", new { StudentID = student }))["SearchName"]);
+            var edit = First(Action("PersonView", "EDIT", new { PersonID = person }));
+            edit["Firstname"] = "Augusta";
+            Assert.True(Saved(Action("PersonView", "SAVE", edit)));
+            Assert.Equal("Augusta " + lastname, First(Action("StudentView", "EDIT", new { StudentID = student }))["SearchName"]);
+        }
+
         [Fact]
         public void AddCourseOffersTheTermsAssessmentPeriodsAndSavesTheChosenOne()
         {
