@@ -32,6 +32,7 @@ namespace Galsanex.Platform.Application.Views
             public int PersonSystemClassID { get { return new Person().GetSystemClassId(); } set { } }
 
             [DataField, IsRequired]
+            [PicklistField(TurnOffTypeAhead = true, PicklistName = typeof(Person.PersonPickListWithPersonIDSearch), FinderEditType = typeof(PersonView.NiceView), AllowNew = false, Mode = PicklistMode.SendKey, JITDisplayPropertyName = "PersonTitle", FinderNewReturnTitlePropertyName = "{{Lastname}}, {{Firstname}}")]
             public Guid? ExistingPersonID { get; set; }
 
             /// <summary>

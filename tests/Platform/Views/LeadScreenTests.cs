@@ -56,7 +56,17 @@ namespace Galsanex.Tests.Platform.Views
         /// <summary>A view's configuration as the handler gives it to the client (view=).</summary>
         static string ViewConfiguration(string view)
         {
-            var query = "view=" + HttpUtility.UrlEncode(new JavaScriptSerializer().Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application" }));
+            return Send("view=" + HttpUtility.UrlEncode(new JavaScriptSerializer().Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application" })));
+        }
+
+        /// <summary>A pick list's items as the handler gives them to the client (picklist=).</summary>
+        static List<Dictionary<string, object>> Picklist(string type, object parameters)
+        {
+            return Rows(new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(Send("picklist=" + HttpUtility.UrlEncode(new JavaScriptSerializer().Serialize(new { Type = type, Parameters = parameters })))));
+        }
+
+        static string Send(string query)
+        {
             var output = new StringWriter();
             var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
             context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
@@ -151,6 +161,17 @@ namespace Galsanex.Tests.Platform.Views
         {
             var layout = ViewConfiguration("LeadJoinPersonView+NiceView");
             Assert.Matches("\"DataAwareness\":{\"PropertyName\":\"PersonChoice\",\"Value\":\"Existing\",\"Type\":\"hide\"}[^{}]*\"PropertyName\":\"QuickEmail\"", layout);
+        }
+
+        /// <summary>Quick Add Lead, Existing Person: the Name list is the person pick list with search, which finds a person by name.</summary>
+        [Fact]
+        public void QuickAddLeadFindsAnExistingPersonByName()
+        {
+            var lastname = "Byron" + DateTime.Now.Ticks;
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ann", Lastname = lastname });
+            dynamic layout = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(ViewConfiguration("LeadJoinPersonView+NiceView"));
+            string list = layout["DataFields"]["ExistingPersonID"]["Attributes"]["PicklistField"]["PicklistName"];
+            Assert.Contains(Picklist(list, new { Search = lastname }), x => string.Equals((string)x["Value"], person, StringComparison.OrdinalIgnoreCase));
         }
 
         [Fact]
