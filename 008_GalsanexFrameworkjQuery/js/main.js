@@ -176,9 +176,11 @@ $tw.invoke = function (inst, name) {
         var title = $tw.fill($tw.labelOf(a), params), launched = $.extend($tw.scalars(params), bulk);
         $.each(a.ParameterMapping || {}, function (from, to) { if (from in params) launched[to] = params[from]; });
         $.extend(launched, a.Parameters);
+        /* A list's row opens it for the view that draws the row (its owner), so that view is loaded again in its own place after it
+           saves (the portal's Extended care Sign Up, once a Quick Signups row's Signup saves), not drawn anew inside the row. */
         var open = function () {
-            if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, launched, title, inst);
-            else $tw.launchWindow(viewName, command, launched, title, inst, a.LayoutCommand);
+            if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, launched, title, inst.owner || inst);
+            else $tw.launchWindow(viewName, command, launched, title, inst.owner || inst, a.LayoutCommand);
         };
         /* A link with a Method (Report Viewer's Run checks the report's parameters) asks it first, by its ViewLinkCommand:
            what it finds wrong is shown in the form and nothing opens. */

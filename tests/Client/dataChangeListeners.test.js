@@ -1,5 +1,6 @@
 /* An action that CausesDataChange and closes its window (ActivityTimeSlotView's DOSIGNUPS) has the page's views whose layout
-   ListenForDataChanges and whose state operates on a type it changes (the volunteer portal's Summary) asked again (main.js). */
+   ListenForDataChanges and whose state operates on a type it changes (the volunteer portal's Summary) asked again (main.js); one that a
+   list row's link opened has the row's form drawn again in its own place. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -29,4 +30,19 @@ test('the listening view a closing window was opened from is asked again once, b
     await c.$tw.launchWindow('Slot', 'SIGNUPOCCURRENCE', {}, 'Signups', cal.data('tw-inst'));
     c.$tw.invoke(c.$('.tw-modal .tw-view-root').data('tw-inst'), 'DoSignups'); await settle();
     assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.action).Command), ['POPULATE', 'SIGNUPOCCURRENCE', 'DOSIGNUPS', 'POPULATE']);
+});
+
+test("a window a list row's link opened has the row's form drawn again in its own place once it saves and closes (the portal's Sign Up, a Quick Signups row's Signup)", async () => {
+    const views = { SignUp: { DataFields: {}, States: { S: { Command: 'EDITFORPORTAL', LayoutCommand: 'F' } }, Layouts: { F: { LayoutCommand: 'F', ListenForDataChanges: true,
+            Items: [{ Type: 'list', PropertyName: 'Configs', Items: [{ Type: 'field', PropertyName: 'NewSignup', FieldType: 'button' }] }] } },
+            ViewLinks: [{ PropertyName: 'NewSignup', ActionType: 'viewlink', GetViewNameFromPropertyName: 'SignupView', GetCommandFromPropertyName: 'SignupCommand' }] },
+        Single: { DataFields: {}, States: { S: { Command: 'SINGLE', LayoutCommand: 'F' } }, Layouts: { F: { LayoutCommand: 'F', Items: [] } },
+            Actions: { Save: { ActionType: 'action', Command: 'SAVE', Close: true, HasMethod: true, CausesDataChange: true } } } };
+    const c = load(f => f.view ? views[JSON.parse(f.view).View] : { List: [{ Configs: [{ SignupView: 'Single', SignupCommand: 'SINGLE' }] }] });
+    const form = c.$('<div></div>').appendTo(c.window.document.body);
+    await c.$tw.launch(form, 'SignUp', null, {});
+    form.find('[data-action=NewSignup]').click(); await settle();
+    c.$tw.invoke(c.$('.tw-modal .tw-view-root').data('tw-inst'), 'Save'); await settle();
+    assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.action).Command), ['EDITFORPORTAL', 'SINGLE', 'SAVE', 'EDITFORPORTAL']);
+    assert.deepStrictEqual([form.find('.tw-list').length, form.find('.tw-list-item .tw-panel').length], [1, 0]);
 });
