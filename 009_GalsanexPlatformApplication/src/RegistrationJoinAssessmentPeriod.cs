@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application
 		[PicklistField( PicklistName = typeof(AssessmentPeriod.AssessmentPeriodPickList), Mode = PicklistMode.DropDown ) ] [ForeignKey( typeof(AssessmentPeriod), "PublicMessage", "AssessmentPeriodTitle", "Assessment Period" ) ] [IsRequired ] [NiceName("Assessment Period") ] [Sortable ] [DataField ] [DoNotEncode ]
 		public System.Guid AssessmentPeriodID { get; set; }
         
-		[PicklistField( PicklistName = typeof(Registration.RegistrationPickList), Mode = PicklistMode.DropDown ) ] [ForeignKey( typeof(Registration), "RegistrationID", "RegistrationTitle", "Registration" ) ] [IsRequired ] [NiceName("Registration") ] [Sortable ] [DataField ] [DoNotEncode ]
+		[PicklistField( PicklistName = typeof(Registration.RegistrationPickList), Mode = PicklistMode.DropDown ) ] [ForeignKey( typeof(Registration), null, "RegistrationTitle", "Registration" ) ] [IsRequired ] [NiceName("Registration") ] [Sortable ] [DataField ] [DoNotEncode ]
 		public System.Guid RegistrationID { get; set; }
         
 		[PicklistField( PicklistName = typeof(Assessment.AssessmentPickList), Mode = PicklistMode.DropDown ) ] [ForeignKey( typeof(Assessment), "Title", "AssessmentTitle", "Assessment" ) ] [NiceName("Assessment") ] [Sortable ] [DataField ] [DoNotEncode ]

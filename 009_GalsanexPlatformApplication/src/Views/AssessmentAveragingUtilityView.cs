@@ -306,6 +306,8 @@ namespace Galsanex.Platform.Application.Views
                             return_val.AddResult("AssessmentPeriodID", $"Missing an Assessment Period to place the new averages into, please select one to proceed.");
                         if (selected_assessment_type == null)
                             return_val.AddResult("AssessmentEntryType", $"Missing an Assessment Type for the new average, please select one to proceed.");
+                        if (!return_val.WasSuccessful)
+                            return return_val;
 
                         // All these lists are loaded once, unfiltered, and searched in memory for
                         // every course and student below.

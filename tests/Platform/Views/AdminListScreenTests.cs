@@ -13,7 +13,7 @@ namespace Galsanex.Tests.Platform.Views
     /// <summary>
     /// Admin screens a new installation could not open (Submitted/Pending Contracts, Quick Add
     /// Student), Quick Add Student's save of a parent's phone, the Assessment Averaging Utility's
-    /// periods and courses of the chosen term, Quick Add New Course's periods, and the People Reconcile import's
+    /// periods and courses of the chosen term and its message for a missing destination, Quick Add New Course's periods, and the People Reconcile import's
     /// search for a person on file, each an action request to the handler that 010's web.config
     /// registers for GalsanexFramework.ashx, signed in as the administrator, on the replacement
     /// for SQL Server that .ci/run starts.
@@ -191,6 +191,18 @@ namespace Galsanex.Tests.Platform.Views
             Assert.False((bool)courses["HasCoursesWithoutTerms"]);
             Assert.Contains(((System.Collections.IEnumerable)courses["PossibleCourses"]).Cast<Dictionary<string, object>>(), c => (string)c["CourseID"] == course);
             Assert.Matches("\"DataAwareness\":{\"PropertyName\":\"HasCoursesWithoutTerms\",\"Value\":true,\"Type\":\"hide\"}[^{}]*\"PropertyName\":\"CoursesSelections\"", View("AssessmentAveragingUtilityView"));
+        }
+
+        /// <summary>Create Averages with no Assessment Period to put the averages into answers its own message on that field.</summary>
+        [Fact]
+        public void AssessmentAveragingWithNoDestinationSaysSoOnItsField()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var refused = Validations(Action("AssessmentAveragingUtilityView", "MAKEMAGICHAPPEN", new { SuperTermID = year, AssessmentEntryType = "Percentage" }));
+            Assert.False((bool)refused["WasSuccessful"]);
+            Assert.Contains(((System.Collections.IEnumerable)refused["ExceptionsWarningsAndFatals"]).Cast<Dictionary<string, object>>(),
+                r => (string)r["PropertyCode"] == "AssessmentPeriodID" && ((string)r["Message"]).StartsWith("Missing an Assessment Period"));
         }
 
         /// <summary>

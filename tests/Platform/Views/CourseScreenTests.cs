@@ -13,7 +13,8 @@ namespace Galsanex.Tests.Platform.Views
     /// <summary>
     /// Courses > Other > Auto-Register: the programs of a term with auto-register courses and
     /// enrolled students are listed and registered; Add Course offers the chosen term's
-    /// assessment periods and saves the chosen one; each an action request to the handler that
+    /// assessment periods and saves the chosen one; Quick Assessment names each student and keeps
+    /// the grade typed under her on her registration; each an action request to the handler that
     /// 010's web.config registers for GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
     public class CourseScreenTests
@@ -103,6 +104,41 @@ namespace Galsanex.Tests.Platform.Views
 
             Assert.True(Saved(Action("AutoRegisterView", "REGISTER", new { TermID = term, IncludePrograms = new[] { new { Include = true, ProgramID = program } } })));
             Assert.Single(((System.Collections.IEnumerable)Action("RegistrationView", "FORCOURSE", new { CourseID = course })["List"]).Cast<object>());
+        }
+
+        /// <summary>Quick Assessment names each tile by its registration's student (RegistrationTitle, Registration's title, the student's SearchName), and a grade typed under it is kept on that registration.</summary>
+        [Fact]
+        public void QuickAssessmentNamesTheStudentAndKeepsTheGradeOnHerRegistration()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var period = Guid.NewGuid().ToString();
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = period, AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            var termJoinProgram = (string)((System.Collections.IEnumerable)Action("TermJoinProgramView", "GRID", new { })["List"]).Cast<Dictionary<string, object>>().Single(x => (string)x["TermID"] == term)["TermJoinProgramID"];
+            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron" + stamp }) });
+            var admission = Add("AdmissionView", "AdmissionID", new { StudentID = student, AdmittedTermID = term, ProgramID = program, ClassOfID = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp }), AlsoEnroll = false });
+            Add("EnrollmentView", "EnrollmentID", new { AdmissionID = admission, TermJoinProgramID = termJoinProgram, CreditTypeID = Add("CreditTypeView", "CreditTypeID", new { Title = "Credit " + stamp }), EnrollmentDate = "2026-08-20" });
+            var course = First(Action("CourseView", "NEW", new { }));
+            course["Title"] = "Math " + stamp; course["TermID"] = term; course["AutoRegister"] = true;
+            course["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = "{\"" + period + "\":true}" };
+            Assert.True(Saved(Action("CourseView", "SAVENEWANDCLOSENODIRTY", course)));
+            Add("ProgramJoinCourseView", "ProgramJoinCourseID", new { CourseID = course["CourseID"], ProgramID = program });
+            Assert.True(Saved(Action("AutoRegisterView", "REGISTER", new { TermID = term, IncludePrograms = new[] { new { Include = true, ProgramID = program } } })));
+            var registration = (string)First(Action("RegistrationView", "FORCOURSE", new { CourseID = course["CourseID"] }))["RegistrationID"];
+
+            var tile = ((System.Collections.IEnumerable)First(Action("CourseView", "QUICKASSESSMENT", new { CourseID = course["CourseID"] }))["QuickAssessments"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal("Ada Byron" + stamp, tile["RegistrationTitle"]);
+            tile["PercentageEntered"] = 91.5m;
+            Assert.True(Saved(Action("CourseView", "SAVEQUICKASSESSMENT", new { Assessments = new[] { new { QuickAssessments = new[] { tile } } } })));
+            var kept = ((System.Collections.IEnumerable)First(Action("CourseView", "QUICKASSESSMENT", new { CourseID = course["CourseID"] }))["QuickAssessments"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal(registration, kept["RegistrationID"]);
+            Assert.Equal(91.5m, Convert.ToDecimal(kept["PercentageEntered"]));
         }
 
         /// <summary>Auto-Register opens with the working term in its Term field (MAIN answers the form's TermID); a term
