@@ -256,8 +256,8 @@ namespace Galsanex.Platform.Application
                             // The sources are tried in order: the explicit list, then the list in
                             // Changes, then the term's periods. If none of these applies, no
                             // periods are attached.
-                            if (ExplicitAssessmentPeriodIDs != null) result += CourseJoinAssessmentPeriod.App.ReconcileByCourseIDAndAssessmentPeriodIDs(course.CourseID, ExplicitAssessmentPeriodIDs);
-                            else if (periodIDs != null) result += CourseJoinAssessmentPeriod.App.ReconcileByCourseIDAndAssessmentPeriodIDs(course.CourseID, periodIDs);
+                            if (ExplicitAssessmentPeriodIDs != null) result += CourseJoinAssessmentPeriod.App.ReconcileByCourseIDAndAssessmentPeriodIDs(course.CourseID, ExplicitAssessmentPeriodIDs, Changes.GetValueOr<bool?>("Confirmed", null));
+                            else if (periodIDs != null) result += CourseJoinAssessmentPeriod.App.ReconcileByCourseIDAndAssessmentPeriodIDs(course.CourseID, periodIDs, Changes.GetValueOr<bool?>("Confirmed", null));
                             else if (course.TermID != null) result += ReconcileAssessmentPeriodsByTerm(course.TermID.Value, course.CourseID);
                         }
                         else

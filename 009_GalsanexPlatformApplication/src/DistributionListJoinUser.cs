@@ -252,10 +252,10 @@ namespace Galsanex.Platform.Application
                 {
 					
 
-                    string verb = "The following related items will also be deleted:";
+                    // A membership has no related items to list, so the verb stays empty and no
+                    // confirmation is added here: the delete asks its own until it is confirmed.
+                    string verb = "";
 
-                    // The verb is a non-empty literal, so the confirmation warning is added on
-                    // every delete of a membership.
                     if (!String.IsNullOrEmpty(verb) && validation.WasSuccessful)
                         validation.AddResult(new ValidationResult()
                         {

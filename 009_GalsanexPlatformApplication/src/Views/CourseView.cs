@@ -516,6 +516,7 @@ namespace Galsanex.Platform.Application.Views
                         // directly, replacing whatever entry the dictionary built from the object
                         // holds, so Update gets the list itself.
                         o["AssessmentPeriodsForBlocks"] = jeeves.AssessmentPeriodsForBlocks;
+                        o["Confirmed"] = p.GetValueOr<bool?>("Confirmed");
                         // The course is saved with the chosen period IDs passed separately from
                         // the field dictionary.
                         return Course.App.Update(jeeves.CourseID, o, assessmentPeriods);

@@ -267,5 +267,22 @@ namespace Galsanex.Tests.Platform.Views
             Action("UnifiedUserView", "DELETE", new { UserID = key, Confirmed = true });
             Assert.DoesNotContain(Rows(Action("MembershipUserView", "GRID", new { }, new { Start = 0, Limit = 100 })), r => (string)r["UserName"] == name);
         }
+
+        /// <summary>
+        /// Settings > Alert Distribution Lists, a list's members: Remove, once the browser's question is answered
+        /// (Confirmed), takes that member off the list and leaves the other.
+        /// </summary>
+        [Fact]
+        public void RemovingADistributionListsMemberLeavesTheOther()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var list = Add("DistributionListView", "DistributionListID", new { Title = "Office " + stamp });
+            Func<string, string> member = name => Add("DistributionListJoinUserView", "DistributionListJoinUserID", new { DistributionListID = list,
+                UserID = Add("UnifiedUserView", "UserID", new { UserName = name + stamp, Password = "Pass-1234", Password2 = "Pass-1234", PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = name + stamp }) }, "SAVE") });
+            var kept = member("kept");
+            var removed = member("removed");
+            Assert.True((bool)Validations(Action("DistributionListJoinUserView", "DELETEFORDISTRIBUTIONLIST", new { DistributionListJoinUserID = removed, Confirmed = true }))["WasSuccessful"]);
+            Assert.Equal(kept, Rows(Action("DistributionListJoinUserView", "FORDISTRIBUTIONLIST", new { DistributionListID = list })).Single()["DistributionListJoinUserID"]);
+        }
     }
 }

@@ -165,5 +165,18 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("CourseView", "SAVENEWANDCLOSENODIRTY", course)));
             Assert.Equal(period, First(Action("CourseJoinAssessmentPeriodView", "FORCOURSE", new { CourseID = course["CourseID"] }))["AssessmentPeriodID"]);
         }
+
+        /// <summary>Add Course with no term (the form opens on the working term, cleared here) asks whether to add assessment periods anyway; its Yes (Confirmed) saves the course.</summary>
+        [Fact]
+        public void AddCourseWithNoTermSavesOnceTheQuestionIsAnsweredYes()
+        {
+            var course = First(Action("CourseView", "NEW", new { }));
+            course["Title"] = "Art " + DateTime.Now.Ticks; course["TermID"] = null;
+            course["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = "" };
+            Assert.Contains("has not been assigned to a Term yet", new JavaScriptSerializer().Serialize(Action("CourseView", "SAVENEWANDCLOSENODIRTY", course)));
+            course["Confirmed"] = true;
+            Assert.True(Saved(Action("CourseView", "SAVENEWANDCLOSENODIRTY", course)));
+            Assert.Equal(course["Title"], First(Action("CourseView", "EDIT", new { CourseID = course["CourseID"] }))["Title"]);
+        }
     }
 }
