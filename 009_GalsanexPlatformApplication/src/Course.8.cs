@@ -139,6 +139,7 @@ namespace Galsanex.Platform.Application
                 public String BlockEndDate { get; set; }
                 public List<AssessmentPeriod.Full> AssessmentPeriodsForBlocks { get; set; }
                 public List<Guid> AssessmentPeriodIDsForNonBlocks { get; set; }
+                public bool? Confirmed { get; set; }
             }
             public static Course.App.QuickShape GetNewQuickShape()
             {
@@ -175,6 +176,7 @@ namespace Galsanex.Platform.Application
                     // by hand.
                     parms["AssessmentPeriodsForBlocks"] = Shape.AssessmentPeriodsForBlocks;
                     parms["AssessmentPeriodIDsForNonBlocks"] = Shape.AssessmentPeriodIDsForNonBlocks;
+                    parms["Confirmed"] = Shape.Confirmed;
                     
                     results = Course.App.Update(course.CourseID, parms);
 

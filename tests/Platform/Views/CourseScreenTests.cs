@@ -214,5 +214,18 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("CourseView", "SAVENEWANDCLOSENODIRTY", course)));
             Assert.Equal(course["Title"], First(Action("CourseView", "EDIT", new { CourseID = course["CourseID"] }))["Title"]);
         }
+
+        /// <summary>Quick Add New Course with no term asks the same question; its Yes reaches the course's save through the quick shape.</summary>
+        [Fact]
+        public void QuickAddNewCourseWithNoTermSavesOnceTheQuestionIsAnsweredYes()
+        {
+            var course = First(Action("CourseView", "QUICKNEW", new { }));
+            course["Title"] = "Music " + DateTime.Now.Ticks; course["TermID"] = null;
+            course["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = "" };
+            Assert.Contains("has not been assigned to a Term yet", new JavaScriptSerializer().Serialize(Action("CourseView", "SAVEQUICKNEWANDCLOSE", course)));
+            course["Confirmed"] = true;
+            Assert.True(Saved(Action("CourseView", "SAVEQUICKNEWANDCLOSE", course)));
+            Assert.Equal(course["Title"], First(Action("CourseView", "EDIT", new { CourseID = course["CourseID"] }))["Title"]);
+        }
     }
 }
