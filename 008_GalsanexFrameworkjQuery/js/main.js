@@ -120,8 +120,9 @@ $tw.gather = function (inst) {
         else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
         /* A time kept as a number (integer DataField) goes as hhmm, 09:30 as 930. */
         else if (f.attr('type') === 'time' && ((inst.view && inst.view.DataFields || {})[name] || {}).Type === 'integer') values[name] = f.val() ? +f.val().replace(':', '') : null;
-        /* A pick list left on its empty choice is no value, as an empty date is (Overtime Rate Per Type left empty). */
-        else values[name] = f.is('select') && f.val() === '' ? null : f.val();
+        /* A pick list left on its empty choice is no value, as an empty date is (Overtime Rate Per Type left empty), but one of a
+           text field (string DataField) that the record holds a text in goes as "" (Name Prefix, a column that takes no null). */
+        else values[name] = f.is('select') && f.val() === '' ? (((inst.view && inst.view.DataFields || {})[name] || {}).Type === 'string' && inst.record[name] != null ? '' : null) : f.val();
     });
     /* A subview with a PropertyName (a form inside the form) goes on as that property, with its own values
        (a shown one wins over a hidden one of the same name, as fields do); one that lists its rows (a list,

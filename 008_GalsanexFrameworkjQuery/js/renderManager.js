@@ -156,7 +156,7 @@ $tw.react = function (inst, name, from) {
     var form = $tw.gather(inst), values = $.extend({}, form, inst.reacted);
     $.each(inst.aware || [], function (i, x) {
         x.el.toggle($tw.isShown(inst, x.item, values));
-        if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(',')) >= 0) {
+        if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(/\s*,\s*/)) >= 0) {
             var p = $tw.scalars($.extend({}, inst.params, form));
             $.each(x.item.Map || {}, function (from, to) { if (from in p) p[to] = p[from]; });
             $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item, null, true) });
@@ -258,6 +258,8 @@ $tw.renderCalendar = function (inst, item) {
                 $.each(byDay[d], function (j, e) {
                     var cal = byId[e.CalendarID] || {}, ct = e.CalendarTitle || cal.Title;
                     var li = $('<li></li>').text((e.AllDay ? '' : $tw.timeText(e.StartDate) + ' ') + e.Title + (ct ? ' (' + ct + ')' : '')).css('color', e.Color || cal.Color || '');
+                    /* Its Description below it (a Session Calendar occurrence's "Number of Partcipants: 2"). */
+                    if (e.Description) li.append($('<div class="tw-calendar-description"></div>').text(e.Description));
                     /* An event with a view opens its StateCommand with its Parameters, as its Launch says (a volunteer slot's signup). */
                     if (e.ViewName) li.addClass('tw-link').on('click', function () { (e.Launch && e.Launch.Type === 'signal' ? $tw.launchSignal : $tw.launchWindow)(e.ViewName, e.StateCommand, e.Parameters || {}, e.Title, inst); });
                     ul.append(li);

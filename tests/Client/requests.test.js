@@ -66,11 +66,23 @@ test('no field with an empty name is posted', async () => {
 });
 
 test('a pick list left on its empty choice goes as no value (an optional Overtime Rate Per Type)', async () => {
-    const c = client({ Config: view([{ Type: 'field', PropertyName: 'OvertimeRatePerType', FieldType: 'picklist', Items: [{ Text: 'Per Hour', Value: 'PER_HOUR' }] }], { SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true } }) },
+    const c = client({ Config: view([{ Type: 'field', PropertyName: 'OvertimeRatePerType', FieldType: 'picklist', Items: [{ Text: 'Per Hour', Value: 'PER_HOUR' }] }], { SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true } },
+        { DataFields: { OvertimeRatePerType: { PropertyName: 'OvertimeRatePerType', Type: 'string' } } }) },
         { 'Config START': { List: [{ Title: 'Drop-in', OvertimeRatePerType: null }] } });
     await c.start('Config');
     c.$('[data-action=SAVE]').click(); await tick();
     assert.strictEqual(c.actions().pop().Parameters.OvertimeRatePerType, null);
+});
+
+test('a pick list of a text field left on its empty choice goes as "", one of a key as no value (Edit Person Information\'s Name Prefix, Heard About)', async () => {
+    const c = client({ Person: view([{ Type: 'field', PropertyName: 'NamePrefix', FieldType: 'picklist', Items: [{ Text: 'Ms.', Value: 'Ms.' }] },
+        { Type: 'field', PropertyName: 'HeardAboutID', FieldType: 'picklist', Items: [{ Text: 'Friend', Value: 'h1' }] }], { SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true } },
+        { DataFields: { NamePrefix: { PropertyName: 'NamePrefix', Type: 'string' }, HeardAboutID: { PropertyName: 'HeardAboutID', Type: 'guid' } } }) },
+        { 'Person START': { List: [{ PersonID: 'p', Firstname: 'Norah', NamePrefix: '', HeardAboutID: null }] } });
+    await c.start('Person');
+    c.$('[data-action=SAVE]').click(); await tick();
+    const sent = c.actions().pop().Parameters;
+    assert.deepStrictEqual([sent.NamePrefix, sent.HeardAboutID], ['', null]);
 });
 
 test('a confirmation the server asks for is shown with its answer buttons and the answer sent back', async () => {

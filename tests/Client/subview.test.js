@@ -31,6 +31,30 @@ test('a refreshing subview is asked again with the changed field', async () => {
     assert.strictEqual(programs()[1].TermID, 'T1');
 });
 
+test('a subview refreshing on a comma list of names is asked again for each of them (Re-enrollment Tool\'s Programs)', async () => {
+    const view = {
+        DataFields: { ExistingTermID: { PropertyName: 'ExistingTermID', Type: 'guid' }, EnrollInTermID: { PropertyName: 'EnrollInTermID', Type: 'guid' }, ProgramAction: { PropertyName: 'ProgramAction', Type: 'string' } },
+        States: { Reenrollment: { Command: 'REENROLLMENT', LayoutCommand: 'REENROLLMENTFORM' }, Programs: { Command: 'REENROLLMENTPROGRAMS', LayoutCommand: 'REENROLLMENTPROGRAMSFORM' } },
+        Layouts: {
+            REENROLLMENTFORM: { LayoutCommand: 'REENROLLMENTFORM', Items: [
+                { Type: 'field', PropertyName: 'ExistingTermID' }, { Type: 'field', PropertyName: 'EnrollInTermID' }, { Type: 'field', PropertyName: 'ProgramAction' },
+                { Type: 'view', ViewName: 'V', StateCommand: 'REENROLLMENTPROGRAMS', PropertyName: 'Programs', DataAwareness: { PropertyName: 'EnrollInTermID, ExistingTermID, ProgramAction', Type: 'refreshsubview' } }] },
+            REENROLLMENTPROGRAMSFORM: { LayoutCommand: 'REENROLLMENTPROGRAMSFORM', Items: [] }
+        }
+    };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [{}] });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'V', 'REENROLLMENT', {});
+    await new Promise(r => setTimeout(r, 50));
+    const programs = () => posts.filter(p => p.action && JSON.parse(p.action).Command === 'REENROLLMENTPROGRAMS').map(p => JSON.parse(p.parameters));
+    for (const [name, value] of [['EnrollInTermID', 'T2'], ['ExistingTermID', 'T1'], ['ProgramAction', 'Upgrade']]) {
+        root.find(`[data-prop="${name}"]`).val(value).trigger('change');
+        await new Promise(r => setTimeout(r, 50));
+        assert.strictEqual(programs().pop()[name], value, name);
+    }
+    assert.strictEqual(programs().length, 4);
+});
+
 test("a subview gets the form's values under the names its Map gives, dates as a form sends them", async () => {
     const view = {
         DataFields: {},
