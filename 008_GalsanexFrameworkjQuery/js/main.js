@@ -45,6 +45,10 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
         /* A view link's own LayoutCommand shows its state's answer in that layout. */
         inst.layout = $tw.findLayout(view, opts.layout || inst.state.LayoutCommand) || {};
         if (inst.state.IncludeQueryString) inst.params = $.extend($tw.query(), inst.params);
+        /* The layout's InitialSort ({ PropertyName, Direction: "descending" }) goes as the modifiers' Sort, a direction by
+           property, as the handler reads it (School Days newest first). */
+        var sort = inst.layout.InitialSort;
+        if (sort && sort.PropertyName) (inst.modifiers.Sort = {})[sort.PropertyName] = sort.Direction;
         /* A toolbar pick list's or date's value (the one given, else its InitialValue) goes with the first request as renderToolbar
            keeps it for the next ones: Lead Statuses' "By Active Status" lists the active ones from the first page, Pledge Payments Due
            the month from today. */

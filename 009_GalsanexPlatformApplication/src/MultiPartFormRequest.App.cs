@@ -55,6 +55,16 @@ namespace Galsanex.Platform.Application
 
             }
 
+            /// <summary>
+            /// CompletedOn is the form instance's, so the grids' InitialSort and the Completed filters can read it.
+            /// </summary>
+            public override System.Collections.Generic.Dictionary<string, System.Linq.Expressions.Expression<Func<tw_MultiPartFormRequest, object>>> AdditionalSelections(DataContext Context)
+            {
+                var Selections = new System.Collections.Generic.Dictionary<string, System.Linq.Expressions.Expression<Func<tw_MultiPartFormRequest, object>>>();
+                Selections.Add("CompletedOn", x => x.tw_MultiPartFormInstance.CompletedOn);
+                return Selections;
+            }
+
         }
 
         /// <summary>

@@ -73,6 +73,15 @@ test('a pick list left on its empty choice goes as no value (an optional Overtim
     assert.strictEqual(c.actions().pop().Parameters.OvertimeRatePerType, null);
 });
 
+test("a grid's requests carry its layout's InitialSort as the modifiers' Sort (an academic year's School Days, Date descending)", async () => {
+    const c = client({ SchoolDays: { DataFields: {}, States: { FORPARENT: { Command: 'FORPARENT', LayoutCommand: 'FORPARENTFORM' } }, Layouts: { FORPARENTFORM: { LayoutCommand: 'FORPARENTFORM',
+        InitialSort: { PropertyName: 'Date', Direction: 'descending' }, Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Date', Width: 120, Type: 'value' }, { PropertyName: 'SchoolDayTypeTitle', Width: 120, Type: 'value' }] }] } } } },
+        { 'SchoolDays FORPARENT': { List: [{ Date: 'new Date(1788220800000)', SchoolDayTypeTitle: 'School Day' }], Total: 366 } });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'SchoolDays', 'FORPARENT', { ParentID: 'y1' }); await tick();
+    c.$('.tw-paging button').last().click(); await tick();
+    assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.modifiers).Sort), [{ Date: 'descending' }, { Date: 'descending' }]);
+});
+
 test('a confirmation the server asks for is shown with its answer buttons and the answer sent back', async () => {
     const ask = { Validations: { WasSuccessful: false, ExceptionsWarningsAndFatals: [{ ResultWarningLevel: '5', ReturnAnyConfirmationResult: true, Message: 'Are you sure you want to Delete this user?' }] } };
     const c = client({ Users: view([{ Type: 'field', PropertyName: 'UserID' }], { DELETE: { Command: 'DELETE', ActionType: 'action', HasMethod: true } }) },

@@ -153,8 +153,9 @@ namespace Galsanex.Tests.Platform.Views
         [Fact]
         public void TheSubmittedFormsGridsList()
         {
+            // in their layouts' InitialSort, Completed On newest first, as the client asks
             foreach (var view in new[] { "MPFEnrollmentBatchRequestView", "MPFPeopleBatchRequestView", "MultiPartFormRequestView" })
-                Assert.True(Action(view, "GRID", new { }).ContainsKey("List"));
+                Assert.True(Action(view, "GRID", new { }, new { Start = 0, Limit = 25, Sort = new Dictionary<string, string> { { "CompletedOn", "descending" } } }).ContainsKey("List"));
         }
 
         [Fact]
