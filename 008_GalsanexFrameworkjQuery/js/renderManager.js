@@ -121,6 +121,22 @@ $tw.isShown = function (inst, item, values) {
     return (da.Type === 'hide') ? !v : v;
 };
 
+/* Data-aware parts with a Disable rule (DisableAndChangeTitle too) are drawn disabled, their inputs and buttons, while
+   the form's value matches one of the Values (as isShown reads them), and those with an Enable rule only while it
+   matches; they follow the fields as shown ones do. A view drawn in a part is a form of its own and keeps its own;
+   enabled again, a part enables only what its rule disabled. */
+$tw.disableRules = { disable: true, disableandchangetitle: true, enable: false };
+$tw.isEnabled = function (inst, item, values) {
+    var da = item.DataAwareness;
+    if (!da || !$tw.disableRules.hasOwnProperty(da.Type)) return true;
+    return $tw.isShown(inst, $.extend({}, item, { DataAwareness: $.extend({}, da, { Type: $tw.disableRules[da.Type] ? 'hide' : 'show' }) }), values);
+};
+$tw.enable = function (el, on) {
+    var f = el.find(':input').addBack(':input').not(el.find('.tw-subview :input'));
+    if (on) f.filter('.tw-aware-off').removeClass('tw-aware-off').prop('disabled', false);
+    else f.filter(':enabled').addClass('tw-aware-off').prop('disabled', true);
+};
+
 /* A state with AppendResultAsComponents gives the form's fields as its rows (a report's parameters):
    each row's Key, Title, Type, choices (PickListItems, or the pick list PickListType names), Value and
    DataAwareness, which follows the other rows' values. */
@@ -142,11 +158,12 @@ $tw.renderItems = function (inst, items, into) {
         if (item.DataAwareness && item.DataAwareness.PropertyName) {
             if (inst.aware) inst.aware.push({ item: item, el: el });
             if (!$tw.isShown(inst, item)) el.hide();
+            if (!$tw.isEnabled(inst, item)) $tw.enable(el, false);
         }
     });
 };
 
-/* A field of the form changed: the data-aware items are shown or hidden by the form's values, a
+/* A field of the form changed: the data-aware items are shown or hidden, enabled or disabled, by the form's values, a
    data-aware subview whose property changed is launched again with them, and the layout's reactions
    that watch the field run their method (reaction=) and put the values it answers into the form
    (one that is no field nor of the record is kept aside, for the data-aware items only). A field set
@@ -162,6 +179,10 @@ $tw.react = function (inst, name, from) {
             $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item, null, true) });
         }
     });
+    /* The parts a Disable or Enable rule governs: those to be enabled first, so that one disabled inside one enabled stays so. */
+    var off = $.grep(inst.aware || [], function (x) { return !$tw.isEnabled(inst, x.item, values); });
+    $.each(inst.aware || [], function (i, x) { if ($tw.disableRules.hasOwnProperty(x.item.DataAwareness.Type) && $.inArray(x, off) < 0) $tw.enable(x.el, true); });
+    $.each(off, function (i, x) { $tw.enable(x.el, false); });
     $.each((name && inst.layout.Reactions) || [], function (i, r) {
         if (!r.Trigger || r === from || $.inArray(name, r.Trigger.PropertyNames || []) < 0) return;
         /* A local result: the values the view gives for the field's new value, set at once (each one changed reacts in turn). */

@@ -50,6 +50,23 @@ test('a data-aware part follows the field it watches, and one watching a value n
     assert.notStrictEqual(parts.eq(1).css('display'), 'none');
 });
 
+test('a part with an Enable rule is disabled until its field matches, and again when it no longer does', async () => {
+    /* Add Course's Block Information: the dates' container is enabled only while Is Block Course? is ticked (Disabled, IsBlock, true). */
+    const c = open({ Items: [{ Type: 'container', ContainerType: 'fieldset', Label: { Text: 'Block Information' }, Items: [
+        { Type: 'field', FieldType: 'auto', PropertyName: 'IsBlock' },
+        { Type: 'container', ContainerType: 'container', DataAwareness: { PropertyName: 'IsBlock', Value: true, Type: 'enable' }, Items: [
+            { Type: 'container', ContainerType: 'horizontal', Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'BlockBeginDate' }, { Type: 'field', FieldType: 'auto', PropertyName: 'BlockEndDate' }] }] }] }] },
+        { IsBlock: false, BlockBeginDate: null, BlockEndDate: null },
+        { DataFields: { IsBlock: { Type: 'boolean' }, BlockBeginDate: { Type: 'string', Attributes: { ManagedDate: {} } }, BlockEndDate: { Type: 'string', Attributes: { ManagedDate: {} } } } });
+    await until(() => c.el.find('input[data-prop="BlockBeginDate"]').length);
+    const dates = () => Array.from(c.el.find('input[type=date]'), d => d.disabled);
+    assert.deepStrictEqual(dates(), [true, true]);
+    c.el.find('input[data-prop="IsBlock"]').prop('checked', true).trigger('change');
+    assert.deepStrictEqual(dates(), [false, false]);
+    c.el.find('input[data-prop="IsBlock"]').prop('checked', false).trigger('change');
+    assert.deepStrictEqual(dates(), [true, true]);
+});
+
 test('a reaction on a field runs its method and puts what it answers into the form', async () => {
     const c = open({ Reactions: [{ Trigger: { PropertyNames: ['BeginDate'] }, ReactionMethod: { Name: 'Dates' } }],
         Items: [{ Type: 'field', FieldType: 'datepicker', PropertyName: 'BeginDate' }, { Type: 'field', FieldType: 'datepicker', PropertyName: 'EndDate' }] }, {}, {},

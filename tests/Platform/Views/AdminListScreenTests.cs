@@ -13,7 +13,7 @@ namespace Galsanex.Tests.Platform.Views
     /// <summary>
     /// Admin screens a new installation could not open (Submitted/Pending Contracts, Quick Add
     /// Student), Quick Add Student's save of a parent's phone, the Assessment Averaging Utility's
-    /// periods and courses of the chosen term, Quick Add New Course's periods, and the People Reconcile import's
+    /// periods and courses of the chosen term, Quick Add New Course's periods, Add Course's block dates, and the People Reconcile import's
     /// search for a person on file, each an action request to the handler that 010's web.config
     /// registers for GalsanexFramework.ashx, signed in as the administrator, on the replacement
     /// for SQL Server that .ci/run starts.
@@ -217,6 +217,16 @@ namespace Galsanex.Tests.Platform.Views
             course["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = "{\"" + second + "\":true}" };
             Assert.True((bool)Validations(Action("CourseView", "SAVEQUICKNEWANDCLOSE", course))["WasSuccessful"]);
             Assert.Equal(second, Rows(Action("CourseJoinAssessmentPeriodView", "FORCOURSE", new { CourseID = course["CourseID"] })).Single()["AssessmentPeriodID"]);
+        }
+
+        /// <summary>
+        /// Add Course (Courses' New > New): the container of its Block Information dates reaches the client as an Enable
+        /// rule on IsBlock (CourseView's Disabled, Value true), so the dates are locked until Is Block Course? is ticked.
+        /// </summary>
+        [Fact]
+        public void AddCourseLocksTheBlockDatesUntilIsBlockIsTicked()
+        {
+            Assert.Matches("\"PropertyName\":\"BlockBeginDate\"((?!\"PropertyName\":\"IsBlock\").)*\"DataAwareness\":{\"PropertyName\":\"IsBlock\",\"Value\":true,\"Type\":\"enable\"}", View("CourseView"));
         }
 
         [Fact]
