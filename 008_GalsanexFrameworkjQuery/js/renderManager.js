@@ -165,7 +165,8 @@ $tw.renderItems = function (inst, items, into) {
 
 /* A field of the form changed: the data-aware items are shown or hidden, enabled or disabled, by the form's values, a
    data-aware subview whose property changed is launched again with them, and the layout's reactions
-   that watch the field run their method (reaction=) and put the values it answers into the form
+   that watch the field run their method (reaction=, with the view's parameters and the form's values, as an action is sent:
+   a lead's Change Status reads the lead's key from its window's parameters) and put the values it answers into the form
    (one that is no field nor of the record is kept aside, for the data-aware items only). A field set
    from a reaction's answer (from) does not run that reaction again, and only the answer to a
    reaction's latest request is put in: an older one would set back a choice made since. */
@@ -193,7 +194,7 @@ $tw.react = function (inst, name, from) {
         });
         if (!r.ReactionMethod) return;
         var asked = inst.asked[i] = (inst.asked[i] || 0) + 1;
-        $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, form).then(function (res) {
+        $tw.runReaction(inst.viewName, inst.layout.LayoutCommand, r.ReactionMethod.Name, $.extend({}, inst.params, form)).then(function (res) {
             if (inst.asked[i] !== asked) return;
             var changed = [];
             $.each((res.List || [])[0] || {}, function (k, v) {

@@ -24,3 +24,19 @@ test('a grade typed in a row of the list is sent with the row, and the answer go
     assert.strictEqual(el.find('input[data-prop="PointsDisplay"]').eq(1).val(), '88');
     assert.strictEqual(el.find('input[data-prop="PointsDisplay"]').eq(0).val(), '');
 });
+
+test("a form's reaction is sent with its window's parameters beside the form's values (a lead's Change Status, its LeadID)", async () => {
+    const layout = { LayoutCommand: 'L', Reactions: [{ Trigger: { PropertyNames: ['StatusChoiceID'] }, ReactionMethod: { Name: 'StatusChoiceChanged' } }],
+        Items: [{ Type: 'field', FieldType: 'radiogroup', PropertyName: 'StatusChoiceID', Items: [{ Text: 'Lost', Value: 's1' }] },
+            { Type: 'field', FieldType: 'textbox', PropertyName: 'Reason', DataAwareness: { PropertyName: 'HasReasons', Type: 'enable', Value: 'true' } }] };
+    const view = { DataFields: {}, States: { S: { Command: 'S', LayoutCommand: 'L' } }, Layouts: { L: layout } };
+    const c = load(f => f.view ? view : f.reaction ? { List: [{ HasReasons: JSON.parse(f.parameters).LeadID === 'lead1' }] } : { List: [{ StatusChoiceID: null }] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    c.$tw.launch(el, 'V', 'S', { LeadID: 'lead1' });
+    await until(() => el.find('input[data-prop="StatusChoiceID"]').length === 1);
+    assert.ok(el.find('input[data-prop="Reason"]').prop('disabled'));
+    el.find('input[data-prop="StatusChoiceID"]').prop('checked', true).trigger('change');
+    await until(() => !el.find('input[data-prop="Reason"]').prop('disabled'));
+    assert.strictEqual(JSON.parse(c.posts.filter(f => f.reaction).pop().parameters).StatusChoiceID, 's1');
+    assert.strictEqual(el.find('input[data-prop="Reason"]').prop('disabled'), false);
+});
