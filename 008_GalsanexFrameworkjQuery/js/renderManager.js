@@ -43,8 +43,9 @@ $tw.render = function (inst) {
 $tw.renderToolbar = function (inst, items, bar) {
     $.each(items || [], function (i, t) {
         if (t.Type === 'button' && t.PropertyName) {
+            /* A Disable or Enable rule reads the view's record (a grid's first row: a contract's line items each carry its lock). */
             var b = $tw.actionButton(inst, t.PropertyName, t.Label);
-            if (b) bar.append(b);
+            if (b) bar.append(b.prop('disabled', !$tw.isEnabled(inst, t)));
         } else if (t.Type === 'groupedactions') {
             /* The group's label is its caption, no choice: shown while nothing is chosen, not in the list (last, so an
                action of the same name, Courses' New > New, is the one chosen by that name). */
@@ -565,11 +566,14 @@ $tw.renderGrid = function (inst, item) {
         if (!item.HideCheckmarks) $('<td></td>').append($('<input type="checkbox" class="tw-tick" />').prop('checked', !!item.BulkActionsStartChecked).on('change', tick)).appendTo(tr);
         $.each(cols, function (i, c) {
             var v = row[c.PropertyName], f = inst.view.DataFields[c.PropertyName];
-            /* A button column, or one that names an action, state or view link: its button, labelled from the row (none when that is empty). */
+            /* A button column, or one that names an action, state or view link: its button, labelled from the row (none when that is empty).
+               A column's Disable or Enable rule (DataAwareChanges) disables it by the row's value, as isEnabled reads a form's; a
+               DisableAndChangeTitle one is then labelled with its TitleTemplate from the row (a closed task's "task is closed"). */
             if (c.Type === 'button' || (!f && $tw.findActionable(inst.view, c.PropertyName))) {
-                var b = $tw.actionButton($.extend({}, inst, { record: row }), c.PropertyName);
+                var da = c.DataAwareChanges, on = $tw.isEnabled($.extend({}, inst, { record: row }), { DataAwareness: da });
+                var b = $tw.actionButton($.extend({}, inst, { record: row }), c.PropertyName, on || da.Type !== 'disableandchangetitle' ? null : { Text: da.TitleTemplate });
                 if (b && !$.trim(b.text()) && !b.find('i').attr('class')) b = null;
-                tr.append($('<td></td>').append(b ? b.off('click').on('click', function () { inst.selected = row; $tw.invoke(inst, c.PropertyName); }) : null));
+                tr.append($('<td></td>').append(b ? b.prop('disabled', !on).off('click').on('click', function () { inst.selected = row; $tw.invoke(inst, c.PropertyName); }) : null));
                 return;
             }
             /* A field's TemplateColumnDisplay draws its cell from the row ("{{money Amount}}"). */

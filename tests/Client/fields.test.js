@@ -67,6 +67,16 @@ test('a part with an Enable rule is disabled until its field matches, and again 
     assert.deepStrictEqual(dates(), [true, true]);
 });
 
+test("a grid column's DisableAndChangeTitle rule disables its button on the rows that match, titled from its TitleTemplate", async () => {
+    /* The task grid's Mark Complete (TaskView's DisableWithTitle: IsClosed true, "task is closed"), as the view answers it. */
+    const c = open({ Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'MarkComplete', Width: 100, Type: 'button', DataAwareChanges: { PropertyName: 'IsClosed', Value: true, Type: 'disableandchangetitle', TitleTemplate: 'task is closed' } }, { PropertyName: 'Title', Width: 200, Type: 'value' }] }] }, {},
+        { States: { S: { Command: 'S', LayoutCommand: 'L' }, MarkComplete: { ActionType: 'state', PropertyName: 'MarkComplete', Command: 'MARKCOMPLETE', Label: { Text: 'Mark Complete', IconClass: 'tw-icon-mark-complete' } } } },
+        f => f.action && { List: [{ TaskID: 'a', Title: 'Call back', IsClosed: false }, { TaskID: 'b', Title: 'Send forms', IsClosed: true }] });
+    await until(() => c.el.find('tbody button').length);
+    const buttons = Array.from(c.el.find('tbody button'), b => [b.textContent.trim(), b.disabled]);
+    assert.deepStrictEqual(buttons, [['Mark Complete', false], ['task is closed', true]]);
+});
+
 test('a reaction on a field runs its method and puts what it answers into the form', async () => {
     const c = open({ Reactions: [{ Trigger: { PropertyNames: ['BeginDate'] }, ReactionMethod: { Name: 'Dates' } }],
         Items: [{ Type: 'field', FieldType: 'datepicker', PropertyName: 'BeginDate' }, { Type: 'field', FieldType: 'datepicker', PropertyName: 'EndDate' }] }, {}, {},
