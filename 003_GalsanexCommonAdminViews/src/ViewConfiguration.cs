@@ -1035,6 +1035,7 @@ namespace Galsanex.Common.Admin.Views
             {typeof(DateTime?), PrimitiveType.DateTime},
 
             {typeof(bool), PrimitiveType.Boolean},
+            {typeof(bool?), PrimitiveType.Boolean},
 
             {typeof(Guid), PrimitiveType.Guid},
             {typeof(Guid?), PrimitiveType.Guid},

@@ -56,7 +56,7 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
             var v = inst.params[t.PropertyName] || t.InitialValue;
             if ((t.Type !== 'picklist' && t.Type !== 'datepicker') || !t.PropertyName || !v) return;
             inst.params[t.PropertyName] = t.Type === 'datepicker' ? $tw.dateText(v) + 'T00:00:00' : v;
-            if (t.Type === 'picklist' && !t.DontUseColumnFilters) inst.modifiers.ColumnFilters = (inst.modifiers.ColumnFilters || []).concat([{ PropertyName: t.PropertyName, Type: t.PrimitiveType, Value: v }]);
+            if (t.Type === 'picklist' && !t.DontUseColumnFilters) inst.modifiers.ColumnFilters = (inst.modifiers.ColumnFilters || []).concat([{ PropertyName: t.PropertyName, Type: ((view.DataFields || {})[t.PropertyName] || { Type: t.PrimitiveType }).Type, Value: v }]);
         });
         return $tw.reload(inst);
     }, function (r) {

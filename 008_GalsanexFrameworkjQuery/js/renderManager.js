@@ -62,7 +62,8 @@ $tw.renderToolbar = function (inst, items, bar) {
             /* A field in the toolbar: its value goes with the view's parameters, so Go (a Refresh) runs the state with it
                (a pick list not yet filled keeps the one the view was given, as a subview's Map gives its ParentID).
                A pick list filters as it is chosen or cleared: its value (unless DontUseColumnFilters) is also the grid's
-               column filter of its PrimitiveType, and the view's state runs again from the first page (unless
+               column filter of its field's type in the view's DataFields, else of its PrimitiveType (Thank Yous' "By Completion
+               Status" is declared a string, its Complete a boolean), and the view's state runs again from the first page (unless
                DoNotRefreshOnPicklistChange), the list showing the choice, never a row's value of the same name (a Families row's
                HasInvoices is no filter the person chose). */
             var chosen = inst.chosen = inst.chosen || {};
@@ -73,7 +74,7 @@ $tw.renderToolbar = function (inst, items, bar) {
                 else if (e) delete inst.params[t.PropertyName];
                 if (t.Type !== 'picklist') return;
                 if (!t.DontUseColumnFilters && (v || e)) inst.modifiers.ColumnFilters = $.grep(inst.modifiers.ColumnFilters || [], function (c) { return c.PropertyName !== t.PropertyName; })
-                    .concat(v ? [{ PropertyName: t.PropertyName, Type: t.PrimitiveType, Value: v }] : []);
+                    .concat(v ? [{ PropertyName: t.PropertyName, Type: ((inst.view.DataFields || {})[t.PropertyName] || { Type: t.PrimitiveType }).Type, Value: v }] : []);
                 if (e && !t.DoNotRefreshOnPicklistChange) { chosen[t.PropertyName] = v || ''; inst.modifiers.Start = 0; $tw.reload(inst); }
             };
             bar.append(f.on('change', keep));

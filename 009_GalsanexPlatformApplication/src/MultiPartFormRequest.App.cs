@@ -56,12 +56,21 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// CompletedOn is the form instance's, so the grids' InitialSort and the Completed filters can read it.
+            /// CompletedOn, StartedOn, Description and the form are the form instance's, the titles the batch's, the invoice the one
+            /// the instance owns, so the Submitted Forms grids' columns, sorts, searches and Status, Form and Paid filters can read them.
             /// </summary>
             public override System.Collections.Generic.Dictionary<string, System.Linq.Expressions.Expression<Func<tw_MultiPartFormRequest, object>>> AdditionalSelections(DataContext Context)
             {
                 var Selections = new System.Collections.Generic.Dictionary<string, System.Linq.Expressions.Expression<Func<tw_MultiPartFormRequest, object>>>();
                 Selections.Add("CompletedOn", x => x.tw_MultiPartFormInstance.CompletedOn);
+                Selections.Add("StartedOn", x => x.tw_MultiPartFormInstance.StartedOn);
+                Selections.Add("Description", x => x.tw_MultiPartFormInstance.Description);
+                Selections.Add("MultiPartFormID", x => x.tw_MultiPartFormInstance.MultiPartFormID);
+                Selections.Add("MultiPartFormTitle", x => x.tw_MultiPartFormInstance.tw_MultiPartForm.Title);
+                Selections.Add("PublicDisplayTitle", x => x.tw_MultiPartFormRequestBatch.PublicDisplayTitle);
+                Selections.Add("MultiPartFormRequestBatchTitle", x => x.tw_MultiPartFormRequestBatch.Title);
+                Selections.Add("HasInvoice", x => Context.GetTable<tw_Invoice>().Count(i => i.OwnerID == x.MultiPartFormInstanceID) > 0);
+                Selections.Add("PaidInFull", x => Context.GetTable<tw_Invoice>().Where(i => i.OwnerID == x.MultiPartFormInstanceID).Select(i => (i.tw_PaymentAppliedToInvoices.Select(p => (decimal?)p.Amount).Sum() ?? 0) >= i.Amount).FirstOrDefault());
                 return Selections;
             }
 

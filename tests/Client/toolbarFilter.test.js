@@ -43,6 +43,16 @@ test("a toolbar pick list's InitialValue filters the grid's first page (Lead Sta
     assert.deepStrictEqual([JSON.parse(first.parameters).Active, JSON.parse(first.modifiers).ColumnFilters], ['true', [{ PropertyName: 'Active', Type: 'boolean', Value: 'true' }]]);
 });
 
+test("a toolbar pick list filters as its field's type in the view's DataFields, not its declared PrimitiveType (Thank Yous' By Completion Status)", async () => {
+    const view = { DataFields: { Complete: { PropertyName: 'Complete', Type: 'boolean' } }, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        TopToolbar: [{ Type: 'picklist', PropertyName: 'Complete', PrimitiveType: 'string', InitialValue: 'false', PickListItems: [{ Text: 'Complete', Value: 'true' }, { Text: 'Not Complete', Value: 'false' }] }],
+        Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Title' }] }] } } };
+    const c = load(f => f.view ? view : { List: [{ Title: 'Gift Thank Yous' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'ThankYous', 'GRID', {});
+    c.$('select[data-prop=Complete]').val('true').trigger('change');
+    assert.deepStrictEqual(c.posts.filter(p => p.action).map(p => JSON.parse(p.modifiers).ColumnFilters), [[{ PropertyName: 'Complete', Type: 'boolean', Value: 'false' }], [{ PropertyName: 'Complete', Type: 'boolean', Value: 'true' }]]);
+});
+
 test("a toolbar date's InitialValue goes with the grid's first request (Pledge Payments Due's BeginDate)", async () => {
     const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
         TopToolbar: [{ Type: 'datepicker', PropertyName: 'BeginDate', InitialValue: '12/14/2026' }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'GivingName' }] }] } } };

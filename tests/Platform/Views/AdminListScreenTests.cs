@@ -153,9 +153,10 @@ namespace Galsanex.Tests.Platform.Views
         [Fact]
         public void TheSubmittedFormsGridsList()
         {
-            // in their layouts' InitialSort, Completed On newest first, as the client asks
+            // in their layouts' InitialSort, Completed On newest first, as the client asks, and by the By Form Status pick list's Started and Not Started
             foreach (var view in new[] { "MPFEnrollmentBatchRequestView", "MPFPeopleBatchRequestView", "MultiPartFormRequestView" })
-                Assert.True(Action(view, "GRID", new { }, new { Start = 0, Limit = 25, Sort = new Dictionary<string, string> { { "CompletedOn", "descending" } } }).ContainsKey("List"));
+                foreach (var status in new[] { null, "Started", "Not Started" })
+                    Assert.True(Action(view, "GRID", new { MPFInstanceStatus = status }, new { Start = 0, Limit = 25, Sort = new Dictionary<string, string> { { "CompletedOn", "descending" } } }).ContainsKey("List"));
         }
 
         [Fact]

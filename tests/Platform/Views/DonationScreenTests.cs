@@ -35,11 +35,12 @@ namespace Galsanex.Tests.Platform.Views
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
 
-        static Dictionary<string, object> Action(string view, string command, object parameters)
+        static Dictionary<string, object> Action(string view, string command, object parameters, object modifiers = null)
         {
             var json = new JavaScriptSerializer();
             var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
-                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters))
+                      + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(modifiers)));
             // A worker request, so the request has the address that a donation's activity log keeps.
             var output = new StringWriter();
             var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", query, output));
@@ -149,6 +150,14 @@ namespace Galsanex.Tests.Platform.Views
             var first = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "The " + stamp + " Family" });
             var second = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "The " + stamp + " Family" });
             Assert.Contains(Rows(Action("DonorProfileView", "DUPLICATES", new { })), x => new[] { first, second }.Contains((string)x["LeftDonorProfileID"]) && new[] { first, second }.Contains((string)x["RightDonorProfileID"]));
+        }
+
+        [Fact]
+        public void TheThankYousOpenByTheirCompletionStatus()
+        {
+            // The client sends the By Completion Status pick list's InitialValue as a column filter of the type of Complete in the view's DataFields.
+            var type = Galsanex.Common.Admin.Views.ViewConfiguration.CreateInstance("Galsanex.Platform.Application.Views.ThankYouView, Galsanex.Platform.Application").GetDataFields()["Complete"].Type;
+            Assert.True(Action("ThankYouView", "GRID", new { Complete = "false" }, new { Start = 0, Limit = 25, ColumnFilters = new[] { new { PropertyName = "Complete", Type = type.ToString().ToLower(), Value = "false" } } }).ContainsKey("List"));
         }
 
         [Fact]
