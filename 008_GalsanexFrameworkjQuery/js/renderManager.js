@@ -480,7 +480,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
        form's values when one of those fields changes (a report's Student list reads its TermID and ProgramID). */
     var dyn = p.DynamicPropertyName, ev = 'change.twdyn' + (item.PropertyName || '');
     /* One that answers nothing unasked (it lists only what a Search term finds) gets a box for the term. */
-    var search = null, timer = null;
+    var search = null, timer = null, asked = null;
     function load() {
         var params = dyn ? $tw.scalars($.extend({}, inst.params, $tw.gather(inst))) : $.extend({}, inst.params);
         if (search) params.Search = search.val();
@@ -493,16 +493,17 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         });
     }
     /* Its FinderNew (the view and state that make a new one) is a New beside it: once that window saves,
-       the list is asked again and the one it did not have before is chosen. */
+       the list is asked again and the one it did not have before is chosen (what it had once it answered:
+       a New clicked while the list is still asked took every program of Add Term's list for the new one). */
     var finder = conf.FinderNew || p.FinderNew;
     if (finder && finder.ViewName && p.PicklistName && !(a.Disabled || item.Disabled)) {
         el.append($tw.tpl('field', 'button', { Text: 'New', Name: '' }).addClass('tw-finder-new').on('click', function () {
-            var had = sel.find('option').map(function () { return this.value; }).get();
+            var had = $.when(asked).then(function () { return sel.find('option').map(function () { return this.value; }).get(); });
             $tw.launchWindow(finder.ViewName, finder.StateCommand, {}, 'New', { refresh: function () {
-                return load().then(function () {
+                return had.then(function (had) { return load().then(function () {
                     var added = sel.find('option').filter(function () { return this.value && $.inArray(this.value, had) < 0; }).first();
                     if (added.length) sel.val(added.val()).trigger('change');
-                });
+                }); });
             } });
         }));
     }
@@ -515,7 +516,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     /* One that names a LaunchPropertyName (the admin menu's search: its values are "View::Command") opens the chosen one as the menu does. */
     if (conf.LaunchPropertyName) sel.on('change', function () { var v = (sel.val() || '').split('::'); if (v[1]) $tw.launchSignal(v[0], v[1], {}, sel.find(':selected').text(), inst); });
     if (conf.Items && conf.Items.length) fill(conf.Items);
-    else if (p.PicklistName) load();
+    else if (p.PicklistName) asked = load();
     /* (its first items may come with the view, as Families > New's Responsible Person's "Select a Lead" does) */
     if (dyn && p.PicklistName) inst.el.off(ev).on(ev, $.map(dyn.split(','), function (n) { return '[data-prop="' + n + '"]'; }).join(','), load);
     return el;

@@ -29,3 +29,28 @@ test("a pick list's New opens its finder and chooses what it saved", async () =>
     assert.strictEqual(root.find('[data-prop="WorkflowID"]').val(), 'W1');
     assert.strictEqual(root.find('[data-prop="Title"]').val(), 'Kept');
 });
+
+test("a pick list's New clicked before its list answers chooses the new one, not one the list had", async () => {
+    const pl = 'ProgramPickList';
+    const view = {
+        DataFields: { ProgramID: { PropertyName: 'ProgramID', Attributes: { PicklistField: { PicklistName: pl } } } },
+        Picklists: { [pl]: { PicklistName: pl, FinderNew: { ViewName: 'P', StateCommand: 'NEW' } } },
+        States: { New: { Command: 'NEW', LayoutCommand: 'NEWFORM' } },
+        Actions: { SaveNewAndClose: { ActionType: 'action', Command: 'SAVENEWANDCLOSE', Close: true, HasMethod: true } },
+        Layouts: { NEWFORM: { LayoutCommand: 'NEWFORM', Items: [{ Type: 'field', PropertyName: 'ProgramID' }], TopToolbar: [{ Type: 'button', PropertyName: 'SaveNewAndClose' }] } }
+    };
+    let items = [{ Text: 'Grade 8', Value: 'P8' }];
+    const { $, $tw } = load(f => f.view ? view : f.picklist ? { List: items } : { List: [{}] });
+    const post = $tw.post, late = $.Deferred();
+    $tw.post = f => f.picklist && late.state() === 'pending' ? late.then(() => post(f)) : post(f);
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'V', 'NEW', {});
+    root.find('.tw-finder-new').trigger('click');
+    await new Promise(r => setTimeout(r, 50));
+    late.resolve();
+    await new Promise(r => setTimeout(r, 50));
+    items = [{ Text: 'Grade 8', Value: 'P8' }, { Text: 'Grade 9', Value: 'P9' }];
+    $('.tw-modal').last().find('[data-action="SaveNewAndClose"]').trigger('click');
+    await new Promise(r => setTimeout(r, 50));
+    assert.strictEqual(root.find('[data-prop="ProgramID"]').val(), 'P9');
+});
