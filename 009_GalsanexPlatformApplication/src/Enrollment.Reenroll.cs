@@ -47,10 +47,27 @@ namespace Galsanex.Platform.Application
                 return results;
             }
 
-            /// <summary>The registrations of the enrollment with their assessments, for the quick assessment form.</summary>
-            public static List<Registration.Full> GetQuickAssessmentsFor(Guid EnrollmentID)
+            /// <summary>
+            /// The assessment periods of the enrollment's courses, one per period by due date, each with the
+            /// period's assessment rows of the enrollment's registrations in QuickAssessments.
+            /// </summary>
+            public static List<CourseJoinAssessmentPeriod.Full> GetQuickAssessmentsFor(Guid EnrollmentID)
             {
-                return Registration.App.GetByEnrollmentID(EnrollmentID).PagedData;
+                using (var db = NewDataContext)
+                {
+                    var courses = db.tw_Registrations.Where(r => r.EnrollmentID == EnrollmentID).Select(r => r.CourseID);
+                    var periods = CourseJoinAssessmentPeriod.App.search_query(db).Where(p => courses.Contains(p.CourseID)).ToList()
+                        .GroupBy(p => p.AssessmentPeriodID).Select(g => g.First()).OrderBy(p => p.AssessmentPeriodDue).ToList();
+                    foreach (var period in periods)
+                    {
+                        var ids = (from r in db.tw_RegistrationJoinAssessmentPeriods
+                                   join reg in db.tw_Registrations on r.RegistrationID equals reg.RegistrationID
+                                   where reg.EnrollmentID == EnrollmentID && r.AssessmentPeriodID == period.AssessmentPeriodID
+                                   select r.RegistrationJoinAssessmentPeriodID).ToList();
+                        period.QuickAssessments = RegistrationJoinAssessmentPeriod.App.search_query(db).Where(x => ids.Contains(x.RegistrationJoinAssessmentPeriodID)).ToList();
+                    }
+                    return periods;
+                }
             }
         }
     }

@@ -14,8 +14,9 @@ namespace Galsanex.Tests.Platform.Views
     /// Courses > Other > Auto-Register: the programs of a term with auto-register courses and
     /// enrolled students are listed and registered; Add Course offers the chosen term's
     /// assessment periods and saves the chosen one; Quick Assessment names each student and keeps
-    /// the grade typed under her on her registration; each an action request to the handler that
-    /// 010's web.config registers for GalsanexFramework.ashx, signed in as the administrator.
+    /// the grade typed under her on her registration, as an enrollment's does for its periods;
+    /// each an action request to the handler that 010's web.config registers for
+    /// GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
     public class CourseScreenTests
     {
@@ -106,11 +107,10 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Single(((System.Collections.IEnumerable)Action("RegistrationView", "FORCOURSE", new { CourseID = course })["List"]).Cast<object>());
         }
 
-        /// <summary>Quick Assessment names each tile by its registration's student (RegistrationTitle, Registration's title, the student's SearchName), and a grade typed under it is kept on that registration.</summary>
-        [Fact]
-        public void QuickAssessmentNamesTheStudentAndKeepsTheGradeOnHerRegistration()
+        /// <summary>A term with a period, a program, Ada enrolled in it and a course with Auto-Register registered for
+        /// the program; the course's key, Ada's enrollment and her registration.</summary>
+        static (string Course, string Enrollment, string Registration) Registered(string stamp)
         {
-            var stamp = DateTime.Now.Ticks.ToString();
             var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
             var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
             var period = Guid.NewGuid().ToString();
@@ -123,22 +123,47 @@ namespace Galsanex.Tests.Platform.Views
             var termJoinProgram = (string)((System.Collections.IEnumerable)Action("TermJoinProgramView", "GRID", new { })["List"]).Cast<Dictionary<string, object>>().Single(x => (string)x["TermID"] == term)["TermJoinProgramID"];
             var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron" + stamp }) });
             var admission = Add("AdmissionView", "AdmissionID", new { StudentID = student, AdmittedTermID = term, ProgramID = program, ClassOfID = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp }), AlsoEnroll = false });
-            Add("EnrollmentView", "EnrollmentID", new { AdmissionID = admission, TermJoinProgramID = termJoinProgram, CreditTypeID = Add("CreditTypeView", "CreditTypeID", new { Title = "Credit " + stamp }), EnrollmentDate = "2026-08-20" });
+            var enrollment = Add("EnrollmentView", "EnrollmentID", new { AdmissionID = admission, TermJoinProgramID = termJoinProgram, CreditTypeID = Add("CreditTypeView", "CreditTypeID", new { Title = "Credit " + stamp }), EnrollmentDate = "2026-08-20" });
             var course = First(Action("CourseView", "NEW", new { }));
             course["Title"] = "Math " + stamp; course["TermID"] = term; course["AutoRegister"] = true;
             course["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = "{\"" + period + "\":true}" };
             Assert.True(Saved(Action("CourseView", "SAVENEWANDCLOSENODIRTY", course)));
             Add("ProgramJoinCourseView", "ProgramJoinCourseID", new { CourseID = course["CourseID"], ProgramID = program });
             Assert.True(Saved(Action("AutoRegisterView", "REGISTER", new { TermID = term, IncludePrograms = new[] { new { Include = true, ProgramID = program } } })));
-            var registration = (string)First(Action("RegistrationView", "FORCOURSE", new { CourseID = course["CourseID"] }))["RegistrationID"];
+            return ((string)course["CourseID"], enrollment, (string)First(Action("RegistrationView", "FORCOURSE", new { CourseID = course["CourseID"] }))["RegistrationID"]);
+        }
 
-            var tile = ((System.Collections.IEnumerable)First(Action("CourseView", "QUICKASSESSMENT", new { CourseID = course["CourseID"] }))["QuickAssessments"]).Cast<Dictionary<string, object>>().Single();
+        /// <summary>Quick Assessment names each tile by its registration's student (RegistrationTitle, Registration's title, the student's SearchName), and a grade typed under it is kept on that registration.</summary>
+        [Fact]
+        public void QuickAssessmentNamesTheStudentAndKeepsTheGradeOnHerRegistration()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, registration) = Registered(stamp);
+
+            var tile = ((System.Collections.IEnumerable)First(Action("CourseView", "QUICKASSESSMENT", new { CourseID = course }))["QuickAssessments"]).Cast<Dictionary<string, object>>().Single();
             Assert.Equal("Ada Byron" + stamp, tile["RegistrationTitle"]);
             tile["PercentageEntered"] = 91.5m;
             Assert.True(Saved(Action("CourseView", "SAVEQUICKASSESSMENT", new { Assessments = new[] { new { QuickAssessments = new[] { tile } } } })));
-            var kept = ((System.Collections.IEnumerable)First(Action("CourseView", "QUICKASSESSMENT", new { CourseID = course["CourseID"] }))["QuickAssessments"]).Cast<Dictionary<string, object>>().Single();
+            var kept = ((System.Collections.IEnumerable)First(Action("CourseView", "QUICKASSESSMENT", new { CourseID = course }))["QuickAssessments"]).Cast<Dictionary<string, object>>().Single();
             Assert.Equal(registration, kept["RegistrationID"]);
             Assert.Equal(91.5m, Convert.ToDecimal(kept["PercentageEntered"]));
+        }
+
+        /// <summary>An enrollment's Quick Assessment lists the assessment periods of her courses, each with her registrations' tiles, and the assessment chosen under one is kept on that registration.</summary>
+        [Fact]
+        public void EnrollmentQuickAssessmentListsHerPeriodsAndKeepsTheGradeOnHerRegistration()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (_, enrollment, registration) = Registered(stamp);
+            var grade = Add("AssessmentView", "AssessmentID", new { Title = "A " + stamp, Abbreviation = "A", Value = 4, AssessmentGroupID = Add("AssessmentGroupView", "AssessmentGroupID", new { Title = "Letters " + stamp }) });
+
+            var period = First(Action("EnrollmentView", "QUICKASSESSMENT", new { EnrollmentID = enrollment }));
+            Assert.Equal("Semester " + stamp, period["AssessmentPeriodTypeTitle"]);
+            var tile = ((System.Collections.IEnumerable)period["QuickAssessments"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal(registration, tile["RegistrationID"]);
+            tile["AssessmentID"] = grade;
+            Assert.True(Saved(Action("EnrollmentView", "SAVEQUICKASSESSMENT", new { Assessments = new[] { new { QuickAssessments = new[] { tile } } } })));
+            Assert.Equal(grade, ((System.Collections.IEnumerable)First(Action("EnrollmentView", "QUICKASSESSMENT", new { EnrollmentID = enrollment }))["QuickAssessments"]).Cast<Dictionary<string, object>>().Single()["AssessmentID"]);
         }
 
         /// <summary>Auto-Register opens with the working term in its Term field (MAIN answers the form's TermID); a term
