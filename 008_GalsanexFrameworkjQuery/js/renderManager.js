@@ -474,9 +474,11 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         /* A list asked again (a dynamic one whose field changed, itself too: New Donation's Campaign) keeps the choice made since. */
         var v = sel.children().length ? sel.val() : value;
         sel.empty().append('<option value=""></option>');
-        /* An option's text given as HTML (a coloured status) is shown as the text it holds; one with no Value ("All") is the empty choice. */
+        /* An option's text given as HTML (a coloured status) is shown as the text it holds; one with no Value ("All") is the empty
+           choice, shown for it (after a toolbar's All reloads the grid) rather than the blank one before it. */
         $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value == null ? '' : x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
-        if (v != null) sel.val(String(v));
+        if (v === '') sel.children('option[value=""]').last().prop('selected', true);
+        else if (v != null) sel.val(String(v));
     }
     /* A dynamic pick list (DynamicPropertyName, one or more names: "TermID,SuperTermID") is asked again with the
        form's values when one of those fields changes (a report's Student list reads its TermID and ProgramID). */

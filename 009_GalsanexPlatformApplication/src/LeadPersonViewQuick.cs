@@ -20,6 +20,9 @@ namespace Galsanex.Platform.Application
         public ValidationResultCollection Save()
         {
             var vrc = ValidationResultCollection.Success;
+            // A guardian left empty (no existing person chosen, no name) is not saved, as
+            // GuardianHouseholdShape.SaveNewStudentGuardian skips one; ContactsShape stays null.
+            if (!ExistingPersonID.HasValue && string.IsNullOrEmpty(Firstname) && string.IsNullOrEmpty(Lastname)) return vrc;
             using (TransactionScope ts = TransactionHelper.NewReadCommitted())
             {
                 try

@@ -43,6 +43,17 @@ test("a toolbar pick list's InitialValue filters the grid's first page (Lead Sta
     assert.deepStrictEqual([JSON.parse(first.parameters).Active, JSON.parse(first.modifiers).ColumnFilters], ['true', [{ PropertyName: 'Active', Type: 'boolean', Value: 'true' }]]);
 });
 
+test("a toolbar pick list's All (no Value) shows All once the grid is loaded again, not the blank caption (Tasks' By Task Status)", async () => {
+    const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        TopToolbar: [{ Type: 'picklist', PropertyName: 'IsClosed', PrimitiveType: 'string', InitialValue: 'False', PickListItems: [{ Text: 'Open', Value: 'False' }, { Text: 'Closed', Value: 'True' }, { Text: 'All' }] }],
+        Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Title' }] }] } } };
+    const c = load(f => f.view ? view : { List: [{ Title: 'Call the Byrons' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Tasks', 'GRID', {});
+    c.$('select[data-prop=IsClosed] option:contains(All)').prop('selected', true).parent().trigger('change');
+    await new Promise(r => setTimeout(r, 50));
+    assert.deepStrictEqual([JSON.parse(c.posts.filter(p => p.action).pop().modifiers).ColumnFilters, c.$('select[data-prop=IsClosed] option:selected').text()], [[], 'All']);
+});
+
 test("a toolbar pick list filters as its field's type in the view's DataFields, not its declared PrimitiveType (Thank Yous' By Completion Status)", async () => {
     const view = { DataFields: { Complete: { PropertyName: 'Complete', Type: 'boolean' } }, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
         TopToolbar: [{ Type: 'picklist', PropertyName: 'Complete', PrimitiveType: 'string', InitialValue: 'false', PickListItems: [{ Text: 'Complete', Value: 'true' }, { Text: 'Not Complete', Value: 'false' }] }],

@@ -98,8 +98,8 @@ namespace Galsanex.Tests.Platform.Views
             return (string)record[key];
         }
 
-        /// <summary>A lead added on a new program, year and workflow configuration (one phase, one status); its key.</summary>
-        static string AddLead(string stamp, out string program)
+        /// <summary>A lead added on a new program, year and workflow configuration (one phase, one status), with a second guardian row when one is given; its key.</summary>
+        static string AddLead(string stamp, out string program, object secondary = null)
         {
             program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
             var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
@@ -128,7 +128,19 @@ namespace Galsanex.Tests.Platform.Views
 
             // The administrator (the first rows' person) is the lead's mother, so the portal's Admissions tab lists it by its name.
             var mother = new { PersonChoice = "Existing", ExistingPersonID = "a5b0c1d2-0000-4000-8000-000000000003", QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401" };
-            return Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new[] { mother } });
+            return Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + stamp, SuperTermID = year, ProgramID = program, RelatedPersons = secondary == null ? new object[] { mother } : new[] { mother, secondary } });
+        }
+
+        /// <summary>
+        /// Quick Add Lead with the Secondary Parent/Guardian left empty (the row as the form sends it) saves, with the mother
+        /// its one related person (the empty row was saved as a person with no name: "Please provide a full name").
+        /// </summary>
+        [Fact]
+        public void QuickAddLeadSavesWithTheSecondaryGuardianLeftEmpty()
+        {
+            string program;
+            var lead = AddLead(DateTime.Now.Ticks.ToString(), out program, new { PersonChoice = "New", Gender = "M", Firstname = "", Lastname = "", ExistingPersonID = (string)null, QuickRelativeTypeID = (string)null, AddressChoice = "New", Address1 = "", UsePrimary = false });
+            Assert.Equal("a5b0c1d2-0000-4000-8000-000000000003", (string)Rows(Action("LeadJoinPersonView+NiceView", "GRID", new { LeadID = lead })).Single()["PersonID"], StringComparer.OrdinalIgnoreCase);
         }
 
         [Fact]
