@@ -117,6 +117,9 @@ namespace Galsanex.Platform.Application
         {
             var vrc = ValidationResultCollection.Success;
             AddressID = null;
+            // A relative left empty (no existing person chosen, no name) is not saved, as
+            // GuardianHouseholdShape.SaveNewStudentGuardian skips one.
+            if (!ExistingPersonID.HasValue && string.IsNullOrEmpty(Firstname) && string.IsNullOrEmpty(Lastname)) return vrc;
             using (TransactionScope ts = TransactionHelper.NewReadCommitted())
             {
                 try

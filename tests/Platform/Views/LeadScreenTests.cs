@@ -143,6 +143,28 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("a5b0c1d2-0000-4000-8000-000000000003", (string)Rows(Action("LeadJoinPersonView+NiceView", "GRID", new { LeadID = lead })).Single()["PersonID"], StringComparer.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// Quick Add Inquiry with the Secondary Parent/Guardian left empty (the row as the form sends it) saves, with the mother
+        /// its one related person (the empty row was saved as a person with no name: "Please provide a full name").
+        /// </summary>
+        [Fact]
+        public void QuickAddInquirySavesWithTheSecondaryGuardianLeftEmpty()
+        {
+            var json = new JavaScriptSerializer();
+            var inquiry = Rows(Action("InquiryView", "QUICKADD", new { })).First();
+            var mother = new { PersonChoice = "Existing", ExistingPersonID = "a5b0c1d2-0000-4000-8000-000000000003", QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401" };
+            var secondary = new { PersonChoice = "New", Gender = "M", Firstname = "", Lastname = "", ExistingPersonID = (string)null, QuickRelativeTypeID = (string)null, AddressChoice = "New", Address1 = "", UsePrimary = false };
+            foreach (var field in json.Deserialize<Dictionary<string, object>>(json.Serialize(new
+            {
+                InquiryTemplateID = "a5b0c1d2-0000-4000-8000-000000000101", InquiryFor = Add("ProgramView", "ProgramID", new { Title = "Program " + DateTime.Now.Ticks, Abbreviation = "P" }),
+                DateOfInquiry = DateTime.Today.ToString("s"), Firstname = "Ava", Lastname = "Stone", InquiryType = "Phone", InquiryMethod = "Walk-in", MetaData = new { }, RelatedPersons = new object[] { mother, secondary }
+            })))
+                inquiry[field.Key] = field.Value;
+            var result = Action("InquiryView", "SAVEFROMTEMPLATEANDCLOSE", inquiry);
+            Assert.True(Saved(result), json.Serialize(result));
+            Assert.Equal("a5b0c1d2-0000-4000-8000-000000000003", (string)Rows(Action("InquiryJoinView", "FORINQUIRY", new { InquiryID = inquiry["InquiryID"] })).Single()["PersonID"], StringComparer.OrdinalIgnoreCase);
+        }
+
         [Fact]
         public void ALeadAddedOnAnEnrollmentWorkflowConfiguration()
         {
