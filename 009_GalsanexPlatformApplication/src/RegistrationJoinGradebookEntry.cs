@@ -43,7 +43,7 @@ namespace Galsanex.Platform.Application
 		[IsRequired]
     	[NiceName("Registration")]
     	[Sortable]
-		[ForeignKey(typeof(Registration), "RegistrationID", "RegistrationTitle", "Registration")]
+		[ForeignKey(typeof(Registration), null, "RegistrationTitle", "Registration")]
 		[DoNotEncode]
 		[PicklistField(PicklistName=typeof(Registration.RegistrationPickList), Mode=PicklistMode.Picker)]
     	public Guid RegistrationID {get;set;}

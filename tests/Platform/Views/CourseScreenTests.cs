@@ -14,7 +14,8 @@ namespace Galsanex.Tests.Platform.Views
     /// Courses > Other > Auto-Register: the programs of a term with auto-register courses and
     /// enrolled students are listed and registered; Add Course offers the chosen term's
     /// assessment periods and saves the chosen one; Quick Assessment names each student and keeps
-    /// the grade typed under her on her registration, as an enrollment's does for its periods;
+    /// the grade typed under her on her registration, as an enrollment's does for its periods; a gradebook
+    /// entry's registrations name the student;
     /// each an action request to the handler that 010's web.config registers for
     /// GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
@@ -147,6 +148,19 @@ namespace Galsanex.Tests.Platform.Views
             var kept = ((System.Collections.IEnumerable)First(Action("CourseView", "QUICKASSESSMENT", new { CourseID = course }))["QuickAssessments"]).Cast<Dictionary<string, object>>().Single();
             Assert.Equal(registration, kept["RegistrationID"]);
             Assert.Equal(91.5m, Convert.ToDecimal(kept["PercentageEntered"]));
+        }
+
+        /// <summary>A gradebook entry's Belongs to Registrations grid names each row by its registration's student (RegistrationTitle, Registration's title, the student's SearchName).</summary>
+        [Fact]
+        public void GradebookEntryRegistrationsNameTheStudent()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, registration) = Registered(stamp);
+            var gradebook = Add("GradebookView", "GradebookID", new { CourseID = course, Title = "Gradebook " + stamp, UseGradebookCategories = false, GradebookScaleTemplateID = Add("GradebookScaleTemplateView", "GradebookScaleTemplateID", new { Title = "Scale " + stamp }) });
+            var entry = Add("GradebookEntryView", "GradebookEntryID", new { GradebookID = gradebook, Title = "Quiz " + stamp, TotalPoints = 10 });
+            Add("RegistrationJoinGradebookEntryView", "RegistrationJoinGradebookEntryID", new { RegistrationID = registration, GradebookEntryID = entry, Points = 9 });
+
+            Assert.Equal("Ada Byron" + stamp, First(Action("RegistrationJoinGradebookEntryView", "FORGRADEBOOKENTRY", new { GradebookEntryID = entry }))["RegistrationTitle"]);
         }
 
         /// <summary>An enrollment's Quick Assessment lists the assessment periods of her courses, each with her registrations' tiles, and the assessment chosen under one is kept on that registration.</summary>
