@@ -180,6 +180,9 @@ $tw.invoke = function (inst, name) {
            does), and its own Parameters go on whole, lists too. */
         var title = $tw.fill($tw.labelOf(a), params), launched = $.extend($tw.scalars(params), bulk);
         $.each(a.ParameterMapping || {}, function (from, to) { if (from in params) launched[to] = params[from]; });
+        /* A view the row names takes its GetViewNameParameterMap too: the value goes under the name the row's field holds
+           (ParentID under the row's MapParentIDToOnEdit, the parent's key name). */
+        $.each(a.GetViewNameParameterMap || {}, function (from, to) { if (from in params && params[to]) launched[params[to]] = params[from]; });
         $.extend(launched, a.Parameters);
         /* A list's row opens it for the view that draws the row (its owner), so that view is loaded again in its own place after it
            saves (the portal's Extended care Sign Up, once a Quick Signups row's Signup saves), not drawn anew inside the row. */

@@ -49,6 +49,19 @@ test("a link sends its ParameterMapping and Parameters, and opens the view and c
     assert.deepStrictEqual([report.View, report.Command], ['Report', 'STANDALONE']);
 });
 
+test("a row's editor gets the row's ParentID under the key name its MapParentIDToOnEdit holds (a resident of an address)", async () => {
+    const c = client({
+        AddressJoinView: view([{ Type: 'grid', DoubleClickPropertyName: 'EditParentDynamic', ColumnSetup: [{ PropertyName: 'Title' }] }], {},
+            { States: { START: { Command: 'START', LayoutCommand: 'F', ActionType: 'state' }, EditParentDynamic: { Command: 'EDITPARENTDYNAMIC', LayoutCommand: 'EDITFORM', ActionType: 'state',
+                GetViewNameFromPropertyName: 'EditorViewType', GetCommandFromPropertyName: 'EditParentCommand', GetViewNameParameterMap: { ParentID: 'MapParentIDToOnEdit' }, ParameterMapping: { AddressJoinID: 'PrimaryKeyID' } } } }),
+        PersonView: view([], {}, { States: { EDIT: { Command: 'EDIT', LayoutCommand: 'F' } } })
+    }, { 'AddressJoinView START': { List: [{ AddressJoinID: 'join', ParentID: 'person', Title: 'Ann', EditorViewType: 'PersonView', EditParentCommand: 'EDIT', MapParentIDToOnEdit: 'PersonID' }] } });
+    await c.start('AddressJoinView');
+    c.$('tr.tw-row').dblclick(); await tick();
+    const edit = c.actions().pop();
+    assert.deepStrictEqual([edit.View, edit.Command, edit.Parameters.PersonID], ['PersonView', 'EDIT', 'person']);
+});
+
 test('dates of a list row go back as dates', async () => {
     const c = client({ Grid: view([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Start' }] }], { REMOVE: { Command: 'REMOVE', ActionType: 'action', HasMethod: true, Selection: { Required: true } } }) },
         { 'Grid START': { List: [{ TaskID: 't', Start: 'new Date(1700000000000)' }] } });
