@@ -98,7 +98,8 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
         /// <summary>
         /// The Full fields the portal's lists order, filter and read by (GetForLoggedIn,
         /// GetForLoggedInUnified) and the Leads screen: the year's code, the lead's application, the
-        /// name their Lead column shows and its latest status's id, title, type, phase and order (0 with none).
+        /// name their Lead column shows, the names its Search looks in (the lead's, and its first two
+        /// related people's, the Relatives column) and its latest status's id, title, type, phase and order (0 with none).
         /// </summary>
         public override Dictionary<string, System.Linq.Expressions.Expression<Func<tw_Lead, object>>> AdditionalSelections(DataContext Context)
         {
@@ -106,6 +107,8 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
             {
                 {"SuperTermCode", x => x.tw_SuperTerm.Code},
                 {"GridName", x => x.Lastname + ", " + x.Firstname},
+                {"SearchName", x => x.Firstname + " " + x.Lastname},
+                {"RelatedPeopleSearch", x => x.tw_LeadJoinPersons.OrderBy(j => j.Created).Select(j => j.tw_Person.Firstname + " " + j.tw_Person.Lastname).FirstOrDefault() + (x.tw_LeadJoinPersons.Count() > 1 ? ", " + x.tw_LeadJoinPersons.OrderBy(j => j.Created).Select(j => j.tw_Person.Firstname + " " + j.tw_Person.Lastname).Skip(1).FirstOrDefault() : "")},
                 {"LeadApplicationID", x => x.tw_LeadApplications.Select(a => (Guid?)a.LeadApplicationID).FirstOrDefault()},
                 {"LastStatusOrder", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (int?)l.tw_LeadStatus.Order).FirstOrDefault() ?? 0},
                 {"LastLeadStatusID", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (Guid?)l.LeadStatusID).FirstOrDefault()},

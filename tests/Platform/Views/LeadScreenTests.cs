@@ -37,11 +37,12 @@ namespace Galsanex.Tests.Platform.Views
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
 
-        static Dictionary<string, object> Action(string view, string command, object parameters)
+        static Dictionary<string, object> Action(string view, string command, object parameters, object modifiers = null)
         {
             var json = new JavaScriptSerializer();
             var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
-                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters))
+                      + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(modifiers)));
             var output = new StringWriter();
             var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
             context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
@@ -223,6 +224,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = submitted })));
             Assert.Equal("Application Submitted", row()["CurrentStatusFull"]);
             Assert.Equal("Application", Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["LastStatusPhaseTitle"]);
+        }
+
+        /// <summary>Leads' Search finds a lead by its last name (a searchable field LINQ to SQL could not translate failed the search).</summary>
+        [Fact]
+        public void LeadsSearchFindsALeadByItsLastname()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            var found = Rows(Action("LeadView", "GRID", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "ALL", "Byron " + stamp } } }));
+            Assert.Equal(lead, (string)found.Single()["LeadID"]);
         }
     }
 }
