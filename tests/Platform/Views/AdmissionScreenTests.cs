@@ -207,5 +207,43 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new[] { term, year }.OrderBy(x => x), joins.Select(j => j.ParentID.ToString()).OrderBy(x => x));
             Assert.All(joins, j => Assert.Equal("LeftMidTerm 2026-12-10", j.StatusCode + " " + j.AttritionDate));
         }
+
+        [Fact]
+        public void ReenrollmentPromotesTheStudentsIntoTheUpgradeProgramOnTheDateSet()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var next = Add("ProgramView", "ProgramID", new { Title = "Grade 2 " + stamp, Abbreviation = "G2" });
+            var program = Add("ProgramView", "ProgramID", new { Title = "Grade 1 " + stamp, Abbreviation = "G1", UpgradeProgramID = next });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var periodType = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" });
+            Func<string, string, string, string, string> term = (title, begin, end, offered) => Add("TermView", "TermID", new
+            {
+                Title = title + " " + stamp, Code = title.Substring(0, 1), SuperTermID = year, BeginDate = begin, EndDate = end,
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = periodType, AssessmentDueDate = end + "T00:00:00" },
+                Program = new { ProgramID = offered }
+            });
+            var fall = term("Fall", "2026-08-15", "2026-12-20", program);
+            var spring = term("Spring", "2027-01-04", "2027-06-15", next);
+            var classOf = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp });
+            var admissions = new[] { "Ada", "Bea" }.Select(name =>
+            {
+                var admission = First(Action("AdmissionView", "NEW", new { }));
+                admission["StudentID"] = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = name, Lastname = "Byron " + stamp }) });
+                admission["AdmittedTermID"] = fall; admission["AdmittedProgramID"] = program; admission["ClassOfID"] = classOf;
+                admission["NewChoice"] = "Admit Now"; admission["AlsoEnroll"] = true;
+                Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
+                return new Guid((string)admission["AdmissionID"]);
+            }).ToList();
+
+            // Admissions/Leads > Re-enrollment: promote from fall into spring; the program's row, then Process Re-enrollments on 01/04/2027.
+            var terms = new { ExistingTermID = fall, EnrollInTermID = spring, ProgramAction = "Upgrade" };
+            var row = First(Action("EnrollmentView", "REENROLLMENTPROGRAMS", terms));
+            Assert.Equal("2 2 Grade 2 " + stamp, row["AllStudentsCount"] + " " + row["ReenrollmentCount"] + " " + row["UpgradeProgramTitle"]);
+            Assert.True(Saved(Action("EnrollmentView", "PROCESSREENROLLMENTS", new { terms.ExistingTermID, terms.EnrollInTermID, terms.ProgramAction,
+                EnrollmentDate = "2027-01-04T00:00:00", Programs = new[] { new { ProgramID = program, Checked = true } } })));
+            var enrolled = Galsanex.Platform.Application.Enrollment.App.GetByTermAndProgram(new Guid(spring), new Guid(next)).PagedData;
+            Assert.Equal(admissions.OrderBy(a => a), enrolled.Select(e => e.AdmissionID).OrderBy(a => a));
+            Assert.All(enrolled, e => Assert.StartsWith("2027-01-04", e.EnrollmentDate));
+        }
     }
 }
