@@ -787,8 +787,8 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// A new credit memo for the invoice's owner, family and billing details, with no lines yet
-            /// (they are entered on the memo's edit form, which opens on it).
+            /// A new credit memo for the invoice's owner, family and billing details: its lines and
+            /// amounts negated (a credit memo's are negative), the most negative line saved first.
             /// </summary>
             public static Invoice CreateCreditMemoFromInvoice(Guid InvoiceID)
             {
@@ -814,8 +814,28 @@ namespace Galsanex.Platform.Application
                 memo.BillingRegion = invoice.BillingRegion;
                 memo.BillingPostalCode = invoice.BillingPostalCode;
                 memo.BillingCountry = invoice.BillingCountry;
+                memo.SubTotal = -invoice.SubTotal;
+                memo.TaxAmount1 = -invoice.TaxAmount1;
+                memo.TaxAmount2 = -invoice.TaxAmount2;
+                memo.ShippingAmount = -invoice.ShippingAmount;
+                memo.Amount = -invoice.Amount;
 
-                var results = Update(memo, new List<InvoiceLineItem>());
+                var items = new List<InvoiceLineItem>();
+                foreach (var item in InvoiceLineItem.App.GetByInvoiceID(InvoiceID).PagedData)
+                {
+                    var copy = InvoiceLineItem.App.NewWithInvoiceID(memo.InvoiceID);
+                    copy.Description = item.Description;
+                    copy.Quantity = item.Quantity;
+                    copy.Rate = -item.Rate;
+                    copy.Adjustment = -item.Adjustment;
+                    copy.TotalAmount = -item.TotalAmount;
+                    copy.Order = item.Order;
+                    copy.AccountingItemID = item.AccountingItemID;
+                    copy.AccountingClassID = item.AccountingClassID;
+                    items.Add(copy);
+                }
+
+                var results = Update(memo, items.OrderBy(x => x.TotalAmount).ToList());
                 if (!results.WasSuccessful)
                     throw results.MakeNiceException();
                 return memo;

@@ -96,5 +96,22 @@ namespace Galsanex.Tests.Platform.Views
             var lines = Rows(Action("InvoiceLineItemView", "FORINVOICE", new { InvoiceID = invoice["InvoiceID"] }));
             Assert.Equal(new[] { 50m, 100m }, lines.Select(l => Convert.ToDecimal(l["TotalAmount"])).OrderBy(x => x));
         }
+
+        [Fact]
+        public void CreateCreditMemoMakesANegativeMemoOfTheInvoicesLines()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Credit " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, LineItemAccountingItemID = item, LineItemDescription = "Fall tuition", LineItemRate = 100, Amount = 100 });
+
+            var memoID = Rows(Action("InvoiceView", "CreateCreditMemo", new { InvoiceID = invoice })).Single()["InvoiceID"];
+            var saved = Rows(Action("InvoiceView", "EDIT", new { InvoiceID = memoID })).Single();
+            Assert.True((bool)saved["IsCreditMemo"]);
+            Assert.Equal(person, saved["OwnerID"]);
+            Assert.Equal(-100m, Convert.ToDecimal(saved["Amount"]));
+            var lines = Rows(Action("InvoiceLineItemView", "FORINVOICE", new { InvoiceID = memoID }));
+            Assert.Equal(-100m, Convert.ToDecimal(lines.Single()["TotalAmount"]));
+        }
     }
 }
