@@ -43,9 +43,12 @@ $tw.render = function (inst) {
 $tw.renderToolbar = function (inst, items, bar) {
     $.each(items || [], function (i, t) {
         if (t.Type === 'button' && t.PropertyName) {
-            /* A Disable or Enable rule reads the view's record (a grid's first row: a contract's line items each carry its lock). */
+            /* A Show or Hide rule, and a Disable or Enable one, read the view's record (a grid's first row: a contract's line items each
+               carry its lock) and follow the form's fields, as a data-aware part does (a credit memo offers no Create Credit Memo). */
             var b = $tw.actionButton(inst, t.PropertyName, t.Label);
-            if (b) bar.append(b.prop('disabled', !$tw.isEnabled(inst, t)));
+            if (b && t.DataAwareness && t.DataAwareness.PropertyName) inst.aware.push({ item: t, el: b });
+            if (b) bar.append(b.toggle($tw.isShown(inst, t)));
+            if (b && !$tw.isEnabled(inst, t)) $tw.enable(b, false);
         } else if (t.Type === 'groupedactions') {
             /* The group's label is its caption, no choice: shown while nothing is chosen, not in the list (last, so an
                action of the same name, Courses' New > New, is the one chosen by that name). */

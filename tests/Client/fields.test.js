@@ -67,6 +67,17 @@ test('a part with an Enable rule is disabled until its field matches, and again 
     assert.deepStrictEqual(dates(), [true, true]);
 });
 
+test("a toolbar button's Hide rule hides it on the record it matches: a credit memo's Edit Invoice offers no Create Credit Memo", async () => {
+    /* InvoiceView's EDITFORM toolbar as the view answers it: HideIfSame on IsCreditMemo and on HasPayments. */
+    const hide = (name, prop) => ({ Type: 'button', PropertyName: name, DataAwareness: { PropertyName: prop, Value: true, Type: 'hide' } });
+    const c = open({ TopToolbar: [hide('AddLineItem', 'HasPayments'), hide('CreateCreditMemo', 'IsCreditMemo')] }, { InvoiceNumber: 'CM-1001', IsCreditMemo: true, HasPayments: false },
+        { Actions: { CreateCreditMemo: { ActionType: 'action', Command: 'CreateCreditMemo', Label: { Text: 'Create Credit Memo' } } },
+          ViewLinks: [{ PropertyName: 'AddLineItem', ActionType: 'viewlink', Command: 'NEWFORINVOICE', Label: { Text: 'Add Line Item' } }] });
+    await until(() => c.el.find('.tw-toolbar-top button').length);
+    const shown = Array.from(c.el.find('.tw-toolbar-top button'), b => [b.textContent.trim(), b.style.display !== 'none']);
+    assert.deepStrictEqual(shown, [['Add Line Item', true], ['Create Credit Memo', false]]);
+});
+
 test("a grid column's DisableAndChangeTitle rule disables its button on the rows that match, titled from its TitleTemplate", async () => {
     /* The task grid's Mark Complete (TaskView's DisableWithTitle: IsClosed true, "task is closed"), as the view answers it. */
     const c = open({ Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'MarkComplete', Width: 100, Type: 'button', DataAwareChanges: { PropertyName: 'IsClosed', Value: true, Type: 'disableandchangetitle', TitleTemplate: 'task is closed' } }, { PropertyName: 'Title', Width: 200, Type: 'value' }] }] }, {},
