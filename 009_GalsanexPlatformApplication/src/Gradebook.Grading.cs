@@ -20,9 +20,9 @@ namespace Galsanex.Platform.Application
             /// the points possible as a fraction, as a grade's Percentage is, shown out of 100 in its
             /// PercentageDisplay (extra credit adds to the earned side only), by category and averaged by
             /// the categories' weights when the gradebook weights them, rounded to the gradebook's Rounding,
-            /// with the highest grade of its scale template that the percentage reaches. A grade given as a scale
-            /// item earns that item's WhenEntered share of the entry's points, one given as a percentage
-            /// that share, and one given as points out of other points the same share.
+            /// with the highest grade of its scale template that the percentage reaches. Each grade's cell
+            /// (GradeOrPoints, its scale grade, points and percentage) and the points it earns are
+            /// RegistrationJoinGradebookEntry.App.CalculateGradeOrPointsDisplay's.
             /// </summary>
             public static Gradebook.Full GetFullGradingShape(Guid GradebookID, Guid? CourseJoinAssessmentPeriodID, Guid? FilterGradebookCategoryID, Guid? RegistrationID, DateTime? StartDate, DateTime? EndDate)
             {
@@ -40,11 +40,13 @@ namespace Galsanex.Platform.Application
                     var entryIDs = entries.Select(e => e.GradebookEntryID).ToList();
                     var grades = ctx.tw_RegistrationJoinGradebookEntries.Where(g => entryIDs.Contains(g.GradebookEntryID)).ToList();
                     var scale = ctx.tw_GradebookScaleItemTemplates.Where(s => s.GradebookScaleTemplateID == gradebook.GradebookScaleTemplateID).OrderByDescending(s => s.AtLeast).ToList();
+                    var scaleItems = scale.Select(s => new GradebookScaleItemTemplate(s)).ToList();
+                    var notations = GradebookSpecialNotationItem.App.Search().PagedData;
                     var weights = ctx.tw_GradebookCategories.Where(c => c.GradebookID == GradebookID).ToList()
                         .ToDictionary(c => c.GradebookCategoryID, c => (decimal)(c.WeightPercentage ?? 0));
 
                     gradebook.Registrations = ctx.tw_Registrations.Where(r => r.CourseID == gradebook.CourseID && (RegistrationID == null || r.RegistrationID == RegistrationID))
-                        .ToList().Select(r => new Registration.Full(new Registration(r))).ToList();
+                        .ToList().Select(r => Registration.App.GetFull(r.RegistrationID)).ToList();
                     foreach (var reg in gradebook.Registrations)
                     {
                         reg.UseGradebookCategories = gradebook.UseGradebookCategories;
@@ -59,13 +61,16 @@ namespace Galsanex.Platform.Application
                             if (g == null)
                                 continue;
                             entry.Entry = new RegistrationJoinGradebookEntry.Full(new RegistrationJoinGradebookEntry(g));
-                            decimal? share = g.GradebookScaleItemID != null ? scale.Where(s => s.GradebookScaleItemTemplateID == g.GradebookScaleItemID).Select(s => (decimal?)s.WhenEntered / 100).FirstOrDefault()
-                                : g.Percentage != null ? g.Percentage / 100
-                                : g.Points != null && g.OutOfPoints > 0 ? g.Points / g.OutOfPoints
-                                : g.Points != null && e.TotalPoints > 0 ? g.Points / e.TotalPoints : null;
-                            if (share == null)
+                            var cell = RegistrationJoinGradebookEntry.App.CalculateGradeOrPointsDisplay(entry, entry.Entry, notations, scaleItems, 0);
+                            entry.GradeOrPoints = cell.GradeOrPoints;
+                            entry.GradebookScaleItemTitle = cell.GradebookScaleItemTitle;
+                            entry.PointsDisplay = cell.PointsDisplay;
+                            entry.PercentageDisplay = cell.PercentageDisplay;
+                            entry.IsSpecial = cell.IsSpecial;
+                            entry.SpecialType = cell.SpecialType;
+                            entry.Points = cell.CalculatedPoints;
+                            if (entry.Points == null)
                                 continue;
-                            entry.Points = share * e.TotalPoints;
                             var category = gradebook.UseGradebookCategories && e.GradebookCategoryID != null ? e.GradebookCategoryID.Value : Guid.Empty;
                             earned[category] = earned.ContainsKey(category) ? earned[category] + entry.Points.Value : entry.Points.Value;
                             possible[category] = (possible.ContainsKey(category) ? possible[category] : 0) + (e.IsExtraCredit ? 0 : e.TotalPoints);
@@ -73,6 +78,7 @@ namespace Galsanex.Platform.Application
 
                         var summary = new GradebookEntry.Full { GradebookID = GradebookID, RegistrationID = reg.RegistrationID, Title = "" };
                         summary.Points = earned.Values.Sum();
+                        summary.PointsDisplay = Common.Lib.Helpers.TextHelper.FormatDecimalToTwoPlaces(summary.Points);
                         summary.TotalPoints = (int)possible.Values.Sum();
                         var graded = possible.Keys.Where(k => possible[k] > 0).ToList();
                         if (gradebook.UseGradbookCategoryWeighting && graded.Any(k => weights.ContainsKey(k) && weights[k] > 0))

@@ -1471,10 +1471,9 @@ namespace Galsanex.Platform.Application.Views
 
                                 
                                     string GradeOrPoints = p.GetValueOr<string>("GradeOrPoints", null);
-                                    string GradingType = null;
                                     string ErrorMessage = null;
                                     string PointsDisplay = null;
-                                    string IsExtraCredit = null;
+                                    string PercentageDisplay = null;
                                     string GradebookScaleItemTitle = null;
 
                                     // The grade is saved here before any summary is read. The
@@ -1484,10 +1483,10 @@ namespace Galsanex.Platform.Application.Views
                                         RegistrationJoinGradebookEntry.App.TryToUpdateFromGradebook(gradebookentryid.Value, 
                                             registrationid.Value, 
                                             GradeOrPoints,
-                                            out PointsDisplay, 
-                                            out IsExtraCredit,
-                                            out GradingType,  
+                                            out GradeOrPoints,
                                             out GradebookScaleItemTitle, 
+                                            out PointsDisplay, 
+                                            out PercentageDisplay,
                                             out ErrorMessage);
 
                                     // On a rejected grade, only the error and points display go
@@ -1519,7 +1518,7 @@ namespace Galsanex.Platform.Application.Views
                                         return new
                                         {
                                             PointsDisplay = PointsDisplay,
-                                            IsExtraCredit = IsExtraCredit,
+                                            PercentageDisplay = PercentageDisplay,
                                             ErrorMessage = "",
                                             GradebookScaleItemTitle = GradebookScaleItemTitle,
                                             GradebookScaleValue = "",

@@ -54,6 +54,21 @@ namespace Galsanex.Tests.Platform.Views
             return result;
         }
 
+        /// <summary>A layout's reaction (reaction= with the form's values), as the client runs it; its answer.</summary>
+        static Dictionary<string, object> Reaction(string view, string layout, string method, object parameters)
+        {
+            var json = new JavaScriptSerializer();
+            var query = "reaction=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", LayoutCommand = layout, MethodName = method }))
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+            var output = new StringWriter();
+            var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
+            finally { HttpContext.Current = null; }
+            return First(json.Deserialize<Dictionary<string, object>>(output.ToString()));
+        }
+
         static Dictionary<string, object> First(Dictionary<string, object> result)
         {
             return ((System.Collections.IEnumerable)result["List"]).Cast<Dictionary<string, object>>().FirstOrDefault();
@@ -161,6 +176,34 @@ namespace Galsanex.Tests.Platform.Views
             Add("RegistrationJoinGradebookEntryView", "RegistrationJoinGradebookEntryID", new { RegistrationID = registration, GradebookEntryID = entry, Points = 9 });
 
             Assert.Equal("Ada Byron" + stamp, First(Action("RegistrationJoinGradebookEntryView", "FORGRADEBOOKENTRY", new { GradebookEntryID = entry }))["RegistrationTitle"]);
+        }
+
+        /// <summary>Edit Course > Gradebook: a grade typed in a cell answers its scale grade, points and percentage and the row's
+        /// subtotal, and the grid drawn again names the student and shows her grades and subtotal (B, 26 of 30, 86.67%).</summary>
+        [Fact]
+        public void GradingGridNamesTheStudentAndShowsHerGradesAndSubtotal()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, registration) = Registered(stamp);
+            var scale = Add("GradebookScaleTemplateView", "GradebookScaleTemplateID", new { Title = "Scale " + stamp });
+            foreach (var (letter, atLeast) in new[] { ("A", 90), ("B", 80), ("C", 70), ("F", 0) })
+                Add("GradebookScaleItemTemplateView", "GradebookScaleItemTemplateID", new { GradebookScaleTemplateID = scale, Abbreviation = letter, AtLeast = atLeast, WhenEntered = atLeast + 5, Active = true });
+            var gradebook = Add("GradebookView", "GradebookID", new { CourseID = course, Title = "Gradebook " + stamp, UseGradebookCategories = false, GradebookScaleTemplateID = scale });
+            var quiz = Add("GradebookEntryView", "GradebookEntryID", new { GradebookID = gradebook, Title = "Quiz " + stamp, TotalPoints = 10, DueDate = "2026-09-01T00:00:00" });
+            var test = Add("GradebookEntryView", "GradebookEntryID", new { GradebookID = gradebook, Title = "Test " + stamp, TotalPoints = 20, DueDate = "2026-09-02T00:00:00" });
+
+            Reaction("GradingView", "BYCOURSEEMBEDFORM", "GradeOrPoints Method", new { GradebookEntryID = quiz, RegistrationID = registration, GradeOrPoints = "8" });
+            var typed = Reaction("GradingView", "BYCOURSEEMBEDFORM", "GradeOrPoints Method", new { GradebookEntryID = test, RegistrationID = registration, GradeOrPoints = "18" });
+            Assert.Equal(new object[] { "A", "18/20", "90%" }, new[] { typed["GradebookScaleItemTitle"], typed["PointsDisplay"], typed["PercentageDisplay"] });
+            var subtotal = (Dictionary<string, object>)typed["Summary"];
+            Assert.Equal(new object[] { "B", "26", 30, "86.67%" }, new[] { subtotal["Title"], subtotal["PointsDisplay"], subtotal["TotalPoints"], subtotal["PercentageDisplay"] });
+
+            var row = ((System.Collections.IEnumerable)First(Action("GradingView", "BYCOURSEEMBED", new { CourseID = course }))["Registrations"]).Cast<Dictionary<string, object>>().Single(r => r.TryGetValue("RegistrationID", out var id) && (string)id == registration);
+            Assert.Equal("Byron" + stamp + ", Ada", row["EnrollmentTitle"]);
+            var cells = ((System.Collections.IEnumerable)row["Entries"]).Cast<Dictionary<string, object>>().ToList();
+            Assert.Equal(new object[] { "8", "B", "8/10", "80%", "18", "A" }, new[] { cells[0]["GradeOrPoints"], cells[0]["GradebookScaleItemTitle"], cells[0]["PointsDisplay"], cells[0]["PercentageDisplay"], cells[1]["GradeOrPoints"], cells[1]["GradebookScaleItemTitle"] });
+            subtotal = (Dictionary<string, object>)row["Summary"];
+            Assert.Equal(new object[] { "B", "26", 30, "86.67%" }, new[] { subtotal["Title"], subtotal["PointsDisplay"], subtotal["TotalPoints"], subtotal["PercentageDisplay"] });
         }
 
         /// <summary>An enrollment's Quick Assessment lists the assessment periods of her courses, each with her registrations' tiles, and the assessment chosen under one is kept on that registration.</summary>
