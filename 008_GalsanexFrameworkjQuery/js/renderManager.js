@@ -213,6 +213,11 @@ $tw.react = function (inst, name, from) {
                 });
             });
             $.each(inst.templates || [], function (i, refill) { refill(); });
+            /* A __Parent__ refresh (a gradebook cell's row subtotal): the values the row's record holds are put in it and its templates filled again. */
+            if (inst.parent && $.grep(r.TemplateRefreshes || [], function (t) { return t.indexOf('__Parent__') === 0; }).length) {
+                $.each((res.List || [])[0] || {}, function (k, v) { if (k in inst.parent.record) inst.parent.record[k] = v; });
+                $.each(inst.parent.templates || [], function (i, refill) { refill(); });
+            }
             if (changed.length) $(changed).trigger('change', [r]);
             else $tw.react(inst, null);
         });
@@ -603,7 +608,7 @@ $tw.renderList = function (inst, item) {
     var el = $('<div class="tw-list"></div>').attr('data-list', item.PropertyName || null);
     $.each((item.PropertyName ? inst.record[item.PropertyName] : inst.data) || [], function (i, row) {
         var part = $('<div class="tw-list-item tw-view-root"></div>').appendTo(el);
-        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, aware: [], templates: [], reacted: {}, asked: {} });
+        var sub = $.extend({}, inst, { record: row, el: part, owner: inst.owner || inst, parent: inst, aware: [], templates: [], reacted: {}, asked: {} });
         part.data('tw-inst', sub);
         /* A row's own field runs the layout's reactions with the row's values (a gradebook cell saves its grade). */
         part.on('change.twreact', '[data-prop]', function (e, from) {
