@@ -62,6 +62,17 @@ test("a row's editor gets the row's ParentID under the key name its MapParentIDT
     assert.deepStrictEqual([edit.View, edit.Command, edit.Parameters.PersonID], ['PersonView', 'EDIT', 'person']);
 });
 
+test("a toolbar button's Map sends the value it names also under the name it maps to (Mark Admission As Left's status as MatriculationStatusID)", async () => {
+    /* AdmissionDetailView's LEFTFORM as the view answers it: SaveAndCloseAndSetStatus maps MatriculationStatusIDForLeft. */
+    const left = view([{ Type: 'field', PropertyName: 'MatriculationStatusIDForLeft', FieldType: 'picklist', Items: [{ Text: 'Withdrawn', Value: 'withdrawn' }] }], { SaveAndCloseAndSetStatus: { Command: 'SAVEANDCLOSESETSTATUS', ActionType: 'action', HasMethod: true } });
+    left.Layouts.F.TopToolbar[0].Map = { MatriculationStatusIDForLeft: 'MatriculationStatusID' };
+    const c = client({ AdmissionDetailView: left }, { 'AdmissionDetailView START': { List: [{ AdmissionDetailID: 'd' }] } });
+    await c.start('AdmissionDetailView');
+    c.$('[data-prop=MatriculationStatusIDForLeft]').val('withdrawn').trigger('change');
+    c.$('[data-action=SaveAndCloseAndSetStatus]').click(); await tick();
+    assert.strictEqual(c.actions().pop().Parameters.MatriculationStatusID, 'withdrawn');
+});
+
 test('dates of a list row go back as dates', async () => {
     const c = client({ Grid: view([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Start' }] }], { REMOVE: { Command: 'REMOVE', ActionType: 'action', HasMethod: true, Selection: { Required: true } } }) },
         { 'Grid START': { List: [{ TaskID: 't', Start: 'new Date(1700000000000)' }] } });
