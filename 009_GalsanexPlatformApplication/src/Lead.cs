@@ -99,7 +99,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
         /// The Full fields the portal's lists order, filter and read by (GetForLoggedIn,
         /// GetForLoggedInUnified) and the Leads screen: the year's code, the lead's application, the
         /// name their Lead column shows, the names its Search looks in (the lead's, and its first two
-        /// related people's, the Relatives column) and its latest status's id, title, type, phase and order (0 with none).
+        /// related people's, the Relatives column) and its latest status's id, title, type, phase (its id and title) and order (0 with none).
         /// </summary>
         public override Dictionary<string, System.Linq.Expressions.Expression<Func<tw_Lead, object>>> AdditionalSelections(DataContext Context)
         {
@@ -112,6 +112,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
                 {"LeadApplicationID", x => x.tw_LeadApplications.Select(a => (Guid?)a.LeadApplicationID).FirstOrDefault()},
                 {"LastStatusOrder", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (int?)l.tw_LeadStatus.Order).FirstOrDefault() ?? 0},
                 {"LastLeadStatusID", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (Guid?)l.LeadStatusID).FirstOrDefault()},
+                {"LastLeadPhaseID", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (Guid?)l.tw_LeadStatus.LeadPhaseID).FirstOrDefault()},
                 {"LastStatusTitle", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.Title).FirstOrDefault()},
                 {"CurrentStatusFull", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.Title).FirstOrDefault()},
                 {"LastStatusType", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.tw_LeadStatusType.Title).FirstOrDefault()},

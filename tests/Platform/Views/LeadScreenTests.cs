@@ -226,6 +226,25 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("Application", Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["LastStatusPhaseTitle"]);
         }
 
+        /// <summary>
+        /// Change Status's Set Status into a phase's completed status moves the lead on: the form then offers the next phase's
+        /// statuses (the lead's last phase was never selected, so it was offered its first phase's again).
+        /// </summary>
+        [Fact]
+        public void SetStatusCompletingAPhaseOffersTheNextPhasesStatuses()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            var workflow = (string)Rows(Action("LeadWorkflowConfigurationForEnrollmentsView", "GRID", new { })).Single(x => (string)x["Title"] == "Admissions " + stamp)["LeadWorkflowConfigurationID"];
+            foreach (var phase in new[] { "a5b0c1d2-0000-4000-8000-000000000501", "a5b0c1d2-0000-4000-8000-000000000502" })
+                Add("LeadWorkflowConfigurationJoinLeadPhaseView", "LeadWorkflowConfigurationJoinLeadPhaseID", new { LeadWorkflowConfigurationID = workflow, LeadPhaseID = phase });
+
+            // Initial Contact Completed.
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = "a5b0c1d2-0000-4000-8000-000000000621" })));
+            Assert.Equal("Inquiry", Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["ChoicePhaseTitle"]);
+        }
+
         /// <summary>Leads' Search finds a lead by its last name (a searchable field LINQ to SQL could not translate failed the search).</summary>
         [Fact]
         public void LeadsSearchFindsALeadByItsLastname()
