@@ -77,7 +77,8 @@ $tw.reload = function (inst) {
         inst.data = $.grep(r.List || [], function (x) { return !$.isEmptyObject(x); });
         if (r.List && r.List.length && !inst.data.length && inst.opener && !inst.window && !inst.el.parent().addBack().is('.tw-tab-pane')) { inst.el.empty(); return inst; }
         inst.total = r.Total || inst.data.length;
-        inst.record = inst.data[0] || {};
+        /* A state that answers no record draws its form from the parameters it was launched with (Merge People's STEPONE, its two people). */
+        inst.record = inst.data[0] || $tw.scalars(inst.params);
         inst.selected = null;
         $tw.render(inst);
         if (msgs.length) $tw.showMessages(inst, msgs);

@@ -360,7 +360,7 @@ $tw.renderField = function (inst, item) {
                     $tw.react(inst, name);
                 });
             }
-            return name ? $tw.actionButton(inst, name, item.Label) : null;
+            return name ? $tw.actionButton(inst, name, item.Label, item.Map) : null;
         case 'logout':
             return $tw.tpl('field', 'logout', {}).on('click', function () { $tw.logout().then(function () { window.location.reload(); }); });
         case 'login':

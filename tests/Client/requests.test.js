@@ -73,6 +73,25 @@ test("a toolbar button's Map sends the value it names also under the name it map
     assert.strictEqual(c.actions().pop().Parameters.MatriculationStatusID, 'withdrawn');
 });
 
+test("a field button's Map sends the value it names as the name it maps to (merge step two's Edit of the person kept)", async () => {
+    /* PersonView.MergeView's STEPTWOFORM: two EditPerson buttons, DeletePersonID and KeepPersonID each mapped to PersonID. */
+    const edit = id => ({ Type: 'field', PropertyName: 'EditPerson', FieldType: 'button', Map: { [id]: 'PersonID' } });
+    const c = client({ MergeView: view([edit('DeletePersonID'), edit('KeepPersonID')], {}, { ViewLinks: [{ PropertyName: 'EditPerson', ActionType: 'viewlink', ViewName: 'NiceView', Command: 'EDIT' }] }),
+        NiceView: view([], {}, { States: { EDIT: { Command: 'EDIT', LayoutCommand: 'F' } } })
+    }, { 'MergeView START': { List: [{ DeletePersonID: 'gone', KeepPersonID: 'kept' }] } });
+    await c.start('MergeView');
+    c.$('[data-action=EditPerson]').eq(1).click(); await tick();
+    assert.strictEqual(c.actions().pop().Parameters.PersonID, 'kept');
+});
+
+test("a state that answers no record draws its form from the parameters it was launched with (Merge People's two people go to Merge)", async () => {
+    const c = client({ MergeView: view([{ Type: 'field', PropertyName: 'DeletePersonID' }, { Type: 'field', PropertyName: 'KeepPersonID' }], { Merge: { Command: 'MERGE', ActionType: 'action', HasMethod: true } }) }, { 'MergeView START': {} });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'MergeView', 'START', { DeletePersonID: 'gone', KeepPersonID: 'kept' }); await tick();
+    c.$('[data-action=Merge]').click(); await tick();
+    const merge = c.actions().pop().Parameters;
+    assert.deepStrictEqual([merge.DeletePersonID, merge.KeepPersonID], ['gone', 'kept']);
+});
+
 test('dates of a list row go back as dates', async () => {
     const c = client({ Grid: view([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Start' }] }], { REMOVE: { Command: 'REMOVE', ActionType: 'action', HasMethod: true, Selection: { Required: true } } }) },
         { 'Grid START': { List: [{ TaskID: 't', Start: 'new Date(1700000000000)' }] } });
