@@ -126,11 +126,9 @@ namespace Galsanex.Platform.Application.Views
                     var state = StepOne;
                     state.Command = "STEPONEFORDUPS";
                     state.Selection = SelectionConfiguration.RequiredAndEnableOn();
-                    // The selected row's PersonID is passed on as DeletePersonID and its
-                    // OtherPersonID as KeepPersonID, so the preview opens with the two people in
-                    // those roles. Swapping the pair here swaps which record the Merge button
-                    // removes.
-                    state.ParameterMapping = new ParameterMap() { { this.GetProperty(() => PersonID), this.GetProperty(() => DeletePersonID) }, { this.GetProperty(() => OtherPersonID), this.GetProperty(() => KeepPersonID) } };
+                    // The selected row's PersonID (Person to Keep) is passed on as KeepPersonID and its
+                    // OtherPersonID (Person to Delete) as DeletePersonID, as Bulk Merge keeps the row's PersonID.
+                    state.ParameterMapping = new ParameterMap() { { this.GetProperty(() => PersonID), this.GetProperty(() => KeepPersonID) }, { this.GetProperty(() => OtherPersonID), this.GetProperty(() => DeletePersonID) } };
                     state.Label = LabelConfiguration.TextAndIcon("Merge Preview", "tw-icon-search");
                     return state;
                 }
