@@ -99,7 +99,8 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
         /// The Full fields the portal's lists order, filter and read by (GetForLoggedIn,
         /// GetForLoggedInUnified) and the Leads screen: the year's code, the lead's application, the
         /// name their Lead column shows, the names its Search looks in (the lead's, and its first two
-        /// related people's, the Relatives column) and its latest status's id, title, type, phase (its id and title) and order (0 with none).
+        /// related people's, the Relatives column), its latest status's id, title, code, date, type (its title and id), phase (its id, title,
+        /// code and order) and order (orders 0 with none), and the phase (id, title, order) of the highest phase it reached.
         /// </summary>
         public override Dictionary<string, System.Linq.Expressions.Expression<Func<tw_Lead, object>>> AdditionalSelections(DataContext Context)
         {
@@ -117,6 +118,14 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
                 {"CurrentStatusFull", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.Title).FirstOrDefault()},
                 {"LastStatusType", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.tw_LeadStatusType.Title).FirstOrDefault()},
                 {"LastStatusPhaseTitle", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.tw_LeadPhase.Title).FirstOrDefault()},
+                {"LastStatusCode", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.Code).FirstOrDefault()},
+                {"LastStatusCreatedDate", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (DateTime?)l.Created).FirstOrDefault()},
+                {"LastStatusTypeID", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (Guid?)l.tw_LeadStatus.LeadStatusTypeID).FirstOrDefault()},
+                {"LastStatusPhaseCode", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.tw_LeadPhase.Code).FirstOrDefault()},
+                {"LastStatusPhaseOrder", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (int?)l.tw_LeadStatus.tw_LeadPhase.Order).FirstOrDefault() ?? 0},
+                {"HighestPhaseLastLeadPhaseID", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.tw_LeadStatus.tw_LeadPhase.Order).ThenByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (Guid?)l.tw_LeadStatus.LeadPhaseID).FirstOrDefault()},
+                {"HighestPhaseLastStatusPhaseTitle", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.tw_LeadStatus.tw_LeadPhase.Order).ThenByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => l.tw_LeadStatus.tw_LeadPhase.Title).FirstOrDefault()},
+                {"HighestPhaseLastStatusPhaseOrder", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.tw_LeadStatus.tw_LeadPhase.Order).ThenByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (int?)l.tw_LeadStatus.tw_LeadPhase.Order).FirstOrDefault() ?? 0},
             };
         }
 

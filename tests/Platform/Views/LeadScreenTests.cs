@@ -245,6 +245,20 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("Inquiry", Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["ChoicePhaseTitle"]);
         }
 
+        /// <summary>Leads' By Status Type lists a lead by its latest status's type (LastStatusTypeID was never selected, so the filter failed).</summary>
+        [Fact]
+        public void LeadsByStatusTypeListsALeadInThatType()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            var submitted = Galsanex.Platform.Application.LeadStatus.App.GetByCode("application.submitted");
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = submitted.LeadStatusID })));
+            var type = submitted.LeadStatusTypeID.ToString();
+            var found = Rows(Action("LeadView", "GRID", new { LastStatusTypeID = type }, new { Start = 0, Limit = 25, ColumnFilters = new[] { new { PropertyName = "LastStatusTypeID", Type = "guid", Value = type } } }));
+            Assert.Contains(found, x => (string)x["LeadID"] == lead);
+        }
+
         /// <summary>Leads' Search finds a lead by its last name (a searchable field LINQ to SQL could not translate failed the search).</summary>
         [Fact]
         public void LeadsSearchFindsALeadByItsLastname()
