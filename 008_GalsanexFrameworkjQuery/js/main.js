@@ -176,6 +176,8 @@ $tw.invoke = function (inst, name, map) {
        each Confirmed; an action that is no file nor SendBulkTogether runs once a row, with that row's values. */
     var bulk = {}, rows = isGrid && row && a.Selection && a.Selection.Type === 'multi' ? $.map(inst.ticked && inst.ticked.length ? inst.ticked : [row], function (r) { return $tw.scalars($tw.gather({ record: r, el: $() })); }) : null;
     if (rows) params[name] = bulk[name] = $.map(rows, function (r) { return $.extend({}, r, { Confirmed: true }); });
+    /* A link that CanAcceptTwoRows (Donor Profiles' Merge) sends two ticked rows as the list its name names. */
+    if (isGrid && a.CanAcceptTwoRows && inst.ticked && inst.ticked.length === 2) bulk[name] = $.map(inst.ticked, function (r) { return $tw.scalars($tw.gather({ record: r, el: $() })); });
     var each = rows && a.ActionType === 'action' && !a.SendBulkTogether && !a.IsFileDownload ? rows : [{}];
     /* The values a form's layout carries between states (its DataFields: the prepared Targets) go to a state it launches whole, lists too. */
     if (!isGrid) $.each(inst.layout.DataFields || [], function (i, k) { if (k in params) bulk[k] = params[k]; });
