@@ -567,6 +567,8 @@ $tw.renderIFrame = function (inst, item) {
 $tw.renderGrid = function (inst, item) {
     var el = $tw.tpl('container', 'grid', {}), head = el.find('thead'), body = el.find('tbody');
     var cols = item.ColumnSetup && item.ColumnSetup.length ? $.grep(item.ColumnSetup, function (c) { return c.Width !== 0; }) : $.map(inst.layout.DataFields || [], function (n) { return { PropertyName: n }; });
+    /* A [Hidden] field's column is not drawn (as renderField draws no such field); its row still carries the value. */
+    cols = $.grep(cols, function (c) { var f = inst.view.DataFields[c.PropertyName]; return !(f && f.Attributes && f.Attributes.Hidden); });
     var hr = $('<tr></tr>').appendTo(head);
     /* Each row's tick (unless HideCheckmarks): the ticked rows are the selection a multi-selection action takes. */
     var tick = function () { inst.ticked = $.grep(inst.data || [], function (row, r) { return body.children().eq(r).find('.tw-tick').prop('checked'); }); };

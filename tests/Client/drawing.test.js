@@ -94,3 +94,14 @@ test('a state with AppendResultAsComponents draws its rows as fields (a report\'
     assert.strictEqual(el.find('[data-prop="ChooseTermType"]:checked').val(), 'By Date');
     assert.strictEqual(el.find('[data-prop="StartDate"]').val(), '2026-12-14');
 });
+
+test('a grid draws no column of a [Hidden] field, and its row still carries the value (the Invoices grid\'s InvoiceID)', async () => {
+    const v = form([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'InvoiceID' }, { PropertyName: 'InvoiceNumber' }] }]);
+    v.DataFields = { InvoiceID: { PropertyName: 'InvoiceID', Attributes: { Hidden: { Hide: true } } }, InvoiceNumber: { PropertyName: 'InvoiceNumber' } };
+    const { $, $tw } = client({ I: v }, { 'I MAIN': () => [{ InvoiceID: 'guid', InvoiceNumber: '1001' }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'I', 'MAIN', {});
+    await settle();
+    assert.strictEqual(el.find('tr.tw-row').text(), '1001');
+    assert.strictEqual(el.data('tw-inst').data[0].InvoiceID, 'guid');
+});
