@@ -491,6 +491,12 @@ namespace Galsanex.Platform.Application.Views
                                 item.Order = n == "" ? 1 : int.Parse(n);
                                 resultCollection += InvoiceLineItem.App.Update(item);
                             }
+                            // A schedule copied from another invoice (the new form's preview) is stored as Replace Payment Schedule stores one.
+                            var copyFromInvoiceID = p.GetValueOr<Guid?>("PaymentScheduleToCopyInvoiceID", null);
+                            if (resultCollection.WasSuccessful && copyFromInvoiceID.HasValue && PaymentScheduleTypeChoicePickList.IsCopyFromAnotherInvoiceChoice(p.GetValueOr<string>("PaymentScheduleTypeChoice", null)))
+                                resultCollection += PaymentSchedule.App.NewFromInvoice(Invoice.App.Get(invoiceID), copyFromInvoiceID.Value,
+                                    p.GetValueOr<string>("PaymentScheduleDateChoice", DateTime.Now.ToProperString()), p.GetValueOr<bool>("WeightedSchedule", false),
+                                    p.GetValueOr<decimal>("RoundToNearest", 0), p.GetValueOr<string>("RoundingChoice", "NORMAL_ROUNDING"));
                             if (resultCollection.WasSuccessful) tran.Complete();
                             return resultCollection;
                         }

@@ -517,6 +517,24 @@ namespace Galsanex.Platform.Application.Views
         }
     
         [TemplateField]
+        public string AmountDueTemplate
+        {
+            get { return "Amount Due: <b>{{money AmountDue}}</b>"; }
+        }
+
+        [TemplateField]
+        public string TransferHeader
+        {
+            get { return "<div class='tw-info-header'>Transfer from the scheduled payment of <b>{{money AmountDue}}</b></div>"; }
+        }
+
+        [TemplateField]
+        public string MergeHeader
+        {
+            get { return "<div class='tw-info-header'>Merge into the scheduled payment of <b>{{money AmountDue}}</b></div>"; }
+        }
+
+        [TemplateField]
         public string PaymentScheduleHeaderTemplate
         {
             get
@@ -995,6 +1013,7 @@ namespace Galsanex.Platform.Application.Views
                 if(!list.Contains("Modified")) list.Add("Modified");
                 if(!list.Contains("ModifiedBy")) list.Add("ModifiedBy");
                 if(!list.Contains("InvoiceTitle")) list.Add("InvoiceTitle");
+                if(!list.Contains("AmountDue")) list.Add("AmountDue");
                 fields = list.ToArray();
                 return fields;
             }

@@ -36,8 +36,13 @@ namespace Galsanex.Tests.Platform.Views
         static Dictionary<string, object> Action(string view, string command, object parameters)
         {
             var json = new JavaScriptSerializer();
-            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
-                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+            return Request("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters)));
+        }
+
+        static Dictionary<string, object> Request(string query)
+        {
+            var json = new JavaScriptSerializer();
             var output = new StringWriter();
             var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
             context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
@@ -112,6 +117,39 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(-100m, Convert.ToDecimal(saved["Amount"]));
             var lines = Rows(Action("InvoiceLineItemView", "FORINVOICE", new { InvoiceID = memoID }));
             Assert.Equal(-100m, Convert.ToDecimal(lines.Single()["TotalAmount"]));
+        }
+
+        [Fact]
+        public void ANewInvoiceStoresTheScheduleItCopiesFromAnother()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Schedule " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var source = Add("InvoiceView", "InvoiceID", new { PersonID = person, LineItemAccountingItemID = item, LineItemDescription = "Fall tuition", LineItemRate = 300, Amount = 300 });
+            foreach (var due in new[] { "9/1/2030", "10/1/2030" })
+                Add("PaymentScheduleView", "PaymentScheduleID", new { InvoiceID = source, PaymentDueDate = due, AmountDue = 150 });
+
+            var copy = Add("InvoiceView", "InvoiceID", new { PersonID = person, LineItemAccountingItemID = item, LineItemDescription = "Books", LineItemRate = 100, Amount = 100,
+                PaymentScheduleTypeChoice = "Schedule (of any Invoice)", PaymentScheduleToCopyInvoiceID = source, PaymentScheduleDateChoice = "1/1/2030" });
+            var schedule = Rows(Action("PaymentScheduleView", "FORINVOICE", new { InvoiceID = copy }));
+            Assert.Equal(new[] { 50m, 50m }, schedule.Select(s => Convert.ToDecimal(s["AmountDue"])));
+        }
+
+        [Fact]
+        public void EditPaymentScheduleShowsTheScheduledAmountDue()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Due " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, LineItemAccountingItemID = item, LineItemDescription = "Fall tuition", LineItemRate = 300, Amount = 300 });
+            var schedule = Add("PaymentScheduleView", "PaymentScheduleID", new { InvoiceID = invoice, PaymentDueDate = "9/1/2030", AmountDue = 150 });
+
+            var edit = Rows(Action("PaymentScheduleView", "EDIT", new { PaymentScheduleID = schedule })).Single();
+            Assert.Equal(150m, Convert.ToDecimal(edit["AmountDue"]));
+            var templates = (Dictionary<string, object>)Request("view=" + HttpUtility.UrlEncode("{\"View\":\"Galsanex.Platform.Application.Views.PaymentScheduleView, Galsanex.Platform.Application\"}"))["Templates"];
+            Assert.Contains("{{money AmountDue}}", (string)templates["AmountDueTemplate"]);
+            Assert.Contains("TransferHeader", templates.Keys);
+            Assert.Contains("MergeHeader", templates.Keys);
         }
     }
 }
