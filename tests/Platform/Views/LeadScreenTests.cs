@@ -259,6 +259,24 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains(found, x => (string)x["LeadID"] == lead);
         }
 
+        /// <summary>The dashboard's lead widget (LeadsWidgetsView command) for the lead's year.</summary>
+        static Dictionary<string, object> Widget(string command, string lead)
+        {
+            return Rows(Action("LeadsWidgetsView", command, new { EnrollmentSuperTermID = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single()["SuperTermID"], LeadType = "New Leads Only" })).Single();
+        }
+
+        /// <summary>The Enrollment Funnel counts a lead in Inquiry On Hold as On Hold and one waitlisted as Waitlisted (the first rows gave neither the type ID the widgets name).</summary>
+        [Fact]
+        public void EnrollmentFunnelCountsOnHoldAndWaitlistedLeads()
+        {
+            string program;
+            var lead = AddLead(DateTime.Now.Ticks.ToString(), out program);
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = "a5b0c1d2-0000-4000-8000-000000000623" })));
+            Assert.Equal(1, Widget("LEADENROLLMENTFUNNELDATA", lead)["LeadOnHoldCount"]);
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = "a5b0c1d2-0000-4000-8000-000000000609" })));
+            Assert.Equal(1, Widget("LEADENROLLMENTFUNNELDATA", lead)["LeadWaitlistCount"]);
+        }
+
         /// <summary>Leads' Search finds a lead by its last name (a searchable field LINQ to SQL could not translate failed the search).</summary>
         [Fact]
         public void LeadsSearchFindsALeadByItsLastname()
