@@ -259,9 +259,10 @@ namespace Galsanex.Platform.Application
 				}
 
 			/// <summary>
-			/// One item per lead phase in order: how many of the year's leads reached it and, of
-			/// those in it now, how they split by status type and status; every item carries the
-			/// year's totals (accepted, and after acceptance declined/withdrawn, deferred, enrolled).
+			/// One item per phase of the workflows the year's leads follow, in order: how many of the
+			/// year's leads reached it and, of those in it now (by their latest status's phase), how
+			/// they split by status type and status; every item carries the year's totals (accepted,
+			/// and after acceptance declined/withdrawn, deferred, enrolled).
 			/// </summary>
 			public static IEnumerable<LeadEnrollmentFunnelItem> GetEnrollmentFunnelItemsBySuperTerm(Guid SuperTermID)
 				{
@@ -269,7 +270,8 @@ namespace Galsanex.Platform.Application
 				using (var ctx = new PlatformDataContext(Connection.GetConnectionString()))
 					{
 					var superTerm = ctx.tw_SuperTerms.FirstOrDefault(s => s.SuperTermID == SuperTermID);
-					var phases = ctx.tw_LeadPhases.Where(p => p.Active).OrderBy(p => p.Order).ToList();
+					var phases = leads.GroupBy(l => new { l.ProgramID, l.IsReenrollment }).SelectMany(g => LeadPhase.App.GetPhasesForLead(g.First().LeadID))
+						.GroupBy(p => p.LeadPhaseID).Select(g => g.First()).OrderBy(p => p.Order).ToList();
 					var decision = phases.FirstOrDefault(p => p.Code == "application.decision");
 					var accepted = decision == null ? new List<Lead.Full>() : leads.Where(l => l.HighestPhaseLastStatusPhaseOrder > decision.Order).ToList();
 					int failed = accepted.Count(IsTerminal);
@@ -286,7 +288,7 @@ namespace Galsanex.Platform.Application
 					foreach (var phase in phases)
 						{
 						int reached = leads.Count(l => Math.Max(l.HighestPhaseLastStatusPhaseOrder, l.LastStatusPhaseOrder) >= phase.Order);
-						var inPhase = leads.Where(l => l.LastStatusPhaseTitle == phase.Title).ToList();
+						var inPhase = leads.Where(l => l.LastLeadPhaseID == phase.LeadPhaseID).ToList();
 						items.Add(new LeadEnrollmentFunnelItem
 							{
 							SupertTermID = SuperTermID,

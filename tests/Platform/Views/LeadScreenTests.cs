@@ -277,6 +277,18 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(1, Widget("LEADENROLLMENTFUNNELDATA", lead)["LeadWaitlistCount"]);
         }
 
+        /// <summary>The Enrollment Funnel lists the phases of the lead's workflow, a lead in its phase by id (every active phase was listed, another phase of the same title counting it too).</summary>
+        [Fact]
+        public void EnrollmentFunnelListsTheLeadsWorkflowsPhases()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            Add("LeadPhaseView", "LeadPhaseID", new { Title = "Initial Contact " + stamp, Code = "initial.contact", Order = 1 });
+            var phase = ((System.Collections.IEnumerable)Widget("LEADENROLLMENTFUNNELDATA", lead)["LeadEnrollmentFunnelItems"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal(1, ((System.Collections.IEnumerable)phase["LeadStatusesInPhase"]).Cast<Dictionary<string, object>>().Single()["NumberOfLeadsInStatus"]);
+        }
+
         /// <summary>Leads' Search finds a lead by its last name (a searchable field LINQ to SQL could not translate failed the search).</summary>
         [Fact]
         public void LeadsSearchFindsALeadByItsLastname()
