@@ -182,12 +182,12 @@ namespace Galsanex.Platform.Application
 				}
 
 			/// <summary>
-			/// One slice per final status among the year's leads that ended in a terminal status type.
+			/// One slice per latest status among the year's leads, each lead counted by its latest
+			/// (the setting's "terminal") status.
 			/// </summary>
 			public static List<PieChartData> GetLeadsTerminalStatuses(Guid SuperTermID, string LeadType)
 				{
 				return LeadsOf(SuperTermID, LeadType)
-					.Where(IsTerminal)
 					.GroupBy(l => l.LastStatusTitle)
 					.Select(g => new PieChartData { Category = g.Key, Data = g.Count(), Order = g.First().LastStatusOrder })
 					.OrderBy(d => d.Order)

@@ -289,6 +289,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(1, ((System.Collections.IEnumerable)phase["LeadStatusesInPhase"]).Cast<Dictionary<string, object>>().Single()["NumberOfLeadsInStatus"]);
         }
 
+        /// <summary>Current Status Counts of Leads gives a slice to a lead's latest status (only terminal types were counted: "No data").</summary>
+        [Fact]
+        public void CurrentStatusCountsOfLeadsCountsALeadByItsLatestStatus()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            var slice = ((System.Collections.IEnumerable)Widget("LEADSTERMINALSTATUSESPIECHART", lead)["PieChartData"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal("New Contact " + stamp, slice["Category"]);
+        }
+
         /// <summary>Leads' Search finds a lead by its last name (a searchable field LINQ to SQL could not translate failed the search).</summary>
         [Fact]
         public void LeadsSearchFindsALeadByItsLastname()
