@@ -259,6 +259,47 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains(found, x => (string)x["LeadID"] == lead);
         }
 
+        /// <summary>The dashboard's lead widget (LeadsWidgetsView command) for the lead's year.</summary>
+        static Dictionary<string, object> Widget(string command, string lead)
+        {
+            return Rows(Action("LeadsWidgetsView", command, new { EnrollmentSuperTermID = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single()["SuperTermID"], LeadType = "New Leads Only" })).Single();
+        }
+
+        /// <summary>The Enrollment Funnel counts a lead in Inquiry On Hold as On Hold and one waitlisted as Waitlisted (the first rows gave neither the type ID the widgets name).</summary>
+        [Fact]
+        public void EnrollmentFunnelCountsOnHoldAndWaitlistedLeads()
+        {
+            string program;
+            var lead = AddLead(DateTime.Now.Ticks.ToString(), out program);
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = "a5b0c1d2-0000-4000-8000-000000000623" })));
+            Assert.Equal(1, Widget("LEADENROLLMENTFUNNELDATA", lead)["LeadOnHoldCount"]);
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = "a5b0c1d2-0000-4000-8000-000000000609" })));
+            Assert.Equal(1, Widget("LEADENROLLMENTFUNNELDATA", lead)["LeadWaitlistCount"]);
+        }
+
+        /// <summary>The Enrollment Funnel lists the phases of the lead's workflow, a lead in its phase by id (every active phase was listed, another phase of the same title counting it too).</summary>
+        [Fact]
+        public void EnrollmentFunnelListsTheLeadsWorkflowsPhases()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            Add("LeadPhaseView", "LeadPhaseID", new { Title = "Initial Contact " + stamp, Code = "initial.contact", Order = 1 });
+            var phase = ((System.Collections.IEnumerable)Widget("LEADENROLLMENTFUNNELDATA", lead)["LeadEnrollmentFunnelItems"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal(1, ((System.Collections.IEnumerable)phase["LeadStatusesInPhase"]).Cast<Dictionary<string, object>>().Single()["NumberOfLeadsInStatus"]);
+        }
+
+        /// <summary>Current Status Counts of Leads gives a slice to a lead's latest status (only terminal types were counted: "No data").</summary>
+        [Fact]
+        public void CurrentStatusCountsOfLeadsCountsALeadByItsLatestStatus()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            var slice = ((System.Collections.IEnumerable)Widget("LEADSTERMINALSTATUSESPIECHART", lead)["PieChartData"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal("New Contact " + stamp, slice["Category"]);
+        }
+
         /// <summary>Leads' Search finds a lead by its last name (a searchable field LINQ to SQL could not translate failed the search).</summary>
         [Fact]
         public void LeadsSearchFindsALeadByItsLastname()
