@@ -189,7 +189,7 @@ namespace Galsanex.Common.Admin.Views
             {
                 result.List = new List<object>()
                 {
-                    new { ExplainMode = Galsanex.Common.Lib.Explain.ExplanationBase.RetrieveExplanations() }
+                    new { Explanations = Galsanex.Common.Lib.Explain.ExplanationBase.RetrieveExplanations() }
                 };
             }
             if(command.IsFileDownload && command.GetDownloadData != null)

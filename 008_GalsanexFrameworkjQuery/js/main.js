@@ -70,7 +70,8 @@ $tw.reload = function (inst) {
     var mods = hasGrid ? inst.modifiers : items.indexOf('"ContainerType":"calendar"') >= 0 ? $tw.monthModifiers(inst) : null;
     /* A view link's own layout is named in the action: the answer is written with its DataFields. */
     var own = inst.layout.LayoutCommand !== inst.state.LayoutCommand ? inst.layout.LayoutCommand : undefined;
-    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, mods, null, own).then(function (r) {
+    /* A state that UseExplainForData asks in ExplainMode: its answer is the steps its method's calculations recorded (Explain Calculations). */
+    return $tw.runAction(inst.viewName, inst.state.Command, inst.params, mods, null, own, inst.state.UseExplainForData).then(function (r) {
         var msgs = $tw.messagesOf(r);
         /* Rows that hold no value are no rows: a state's answer that none of its layout's fields holds (ProfileErrors'
            SaveResult when a person's payment methods have no error). A view drawn in another's form draws nothing for it. */

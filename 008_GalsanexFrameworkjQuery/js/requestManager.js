@@ -33,8 +33,8 @@ $tw.getView = function (name) {
 };
 
 /* files: [{ name, file }] of a form's file fields; with any, the action goes as multipart. */
-$tw.runAction = function (viewName, command, parameters, modifiers, files, layoutCommand) {
-    var f = { action: JSON.stringify({ View: viewName, Command: command, LayoutCommand: layoutCommand }), parameters: JSON.stringify(parameters || {}) };
+$tw.runAction = function (viewName, command, parameters, modifiers, files, layoutCommand, explainMode) {
+    var f = { action: JSON.stringify({ View: viewName, Command: command, LayoutCommand: layoutCommand, ExplainMode: explainMode }), parameters: JSON.stringify(parameters || {}) };
     if (modifiers) f.modifiers = JSON.stringify(modifiers);
     if (files && files.length) {
         var fd = new FormData();

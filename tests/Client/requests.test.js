@@ -213,3 +213,12 @@ test("after a save the command of the view OnSuccessChangeToViewName names is op
     const edit = c.actions().pop();
     assert.deepStrictEqual([edit.View, edit.Command, edit.Parameters.StudentID, c.$('[data-prop=Firstname]').val()], ['StudentView', 'EDIT', 's1', 'Ann']);
 });
+
+test("a state that UseExplainForData is asked in ExplainMode and lists the steps it answers (the gradebook's Explain Calculations)", async () => {
+    const steps = { Type: 'list', PropertyName: 'Explanations', Items: [{ Type: 'field', FieldType: 'template', Template: '{{Message}}' }] };
+    const c = client({ GradingView: view([steps], {}, { States: { START: { Command: 'EXPLAIN', LayoutCommand: 'F', UseExplainForData: true } } }) },
+        { 'GradingView EXPLAIN': { List: [{ Explanations: [{ Message: 'Assessment entered: 8.00000 (Points)' }] }] } });
+    await c.start('GradingView');
+    assert.strictEqual(JSON.parse(c.posts.pop().action).ExplainMode, true);
+    assert.strictEqual(c.$('.tw-list').text().trim(), 'Assessment entered: 8.00000 (Points)');
+});

@@ -38,10 +38,10 @@ namespace Galsanex.Tests.Platform.Views
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
 
-        static Dictionary<string, object> Action(string view, string command, object parameters)
+        static Dictionary<string, object> Action(string view, string command, object parameters, bool? explainMode = null)
         {
             var json = new JavaScriptSerializer();
-            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command, ExplainMode = explainMode }))
                       + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
             var output = new StringWriter();
             var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
@@ -179,7 +179,8 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         /// <summary>Edit Course > Gradebook: a grade typed in a cell answers its scale grade, points and percentage and the row's
-        /// subtotal, and the grid drawn again names the student and shows her grades and subtotal (B, 26 of 30, 86.67%).</summary>
+        /// subtotal, and the grid drawn again names the student and shows her grades and subtotal (B, 26 of 30, 86.67%); Explain
+        /// Calculations lists the steps of her grades.</summary>
         [Fact]
         public void GradingGridNamesTheStudentAndShowsHerGradesAndSubtotal()
         {
@@ -204,6 +205,10 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new object[] { "8", "B", "8/10", "80%", "18", "A" }, new[] { cells[0]["GradeOrPoints"], cells[0]["GradebookScaleItemTitle"], cells[0]["PointsDisplay"], cells[0]["PercentageDisplay"], cells[1]["GradeOrPoints"], cells[1]["GradebookScaleItemTitle"] });
             subtotal = (Dictionary<string, object>)row["Summary"];
             Assert.Equal(new object[] { "B", "26", 30, "86.67%" }, new[] { subtotal["Title"], subtotal["PointsDisplay"], subtotal["TotalPoints"], subtotal["PercentageDisplay"] });
+
+            // Explain Calculations (EXPLAIN, in ExplainMode) answers the steps of her grades as its form's Explanations.
+            var steps = ((System.Collections.IEnumerable)First(Action("GradingView", "EXPLAIN", new { CourseID = course }, true))["Explanations"]).Cast<Dictionary<string, object>>().ToList();
+            Assert.Contains(steps, s => (string)s["Message"] == "Assessment entered: 8.00000 (Points)");
         }
 
         /// <summary>An enrollment's Quick Assessment lists the assessment periods of her courses, each with her registrations' tiles, and the assessment chosen under one is kept on that registration.</summary>
