@@ -157,7 +157,7 @@ $tw.gather = function (inst) {
     return values;
 };
 
-$tw.invoke = function (inst, name, map) {
+$tw.invoke = function (inst, name, map, parameters) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return;
     var isGrid = inst.el.find('.tw-grid').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; }).length > 0;
@@ -171,6 +171,8 @@ $tw.invoke = function (inst, name, map) {
     /* A toolbar item's Map sends each value it names also under the name it maps to (as ParameterDictionary.ApplyMap does):
        a student's Mark Admission As Left sends its MatriculationStatusIDForLeft as the MatriculationStatusID it sets. */
     $.each(map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
+    /* A toolbar item's own Parameters (WithParameters: a Help button's FeatureID) go with its action. */
+    $.extend(params, parameters);
     /* A view link may take its view and command from the row's fields (GetViewNameFromPropertyName). */
     var viewName = params[a.GetViewNameFromPropertyName] || a.ViewName || inst.viewName, command = params[a.GetCommandFromPropertyName] || a.Command;
     /* A multi-selection is the ticked rows (else the clicked one), sent as the list the action's name names,

@@ -45,8 +45,9 @@ $tw.renderToolbar = function (inst, items, bar) {
         if (t.Type === 'button' && t.PropertyName) {
             /* A Show or Hide rule, and a Disable or Enable one, read the view's record (a grid's first row: a contract's line items each
                carry its lock) and follow the form's fields, as a data-aware part does (a credit memo offers no Create Credit Memo).
-               Its Map goes with its action (a lead's Download Official Copy of First Contract: FirstMultiPartFormInstanceID). */
-            var b = $tw.actionButton(inst, t.PropertyName, t.Label, t.Map);
+               Its Map goes with its action (a lead's Download Official Copy of First Contract: FirstMultiPartFormInstanceID), and so do its
+               Parameters (a Help button's FeatureID). */
+            var b = $tw.actionButton(inst, t.PropertyName, t.Label, t.Map, t.Parameters);
             if (b && t.DataAwareness && t.DataAwareness.PropertyName) inst.aware.push({ item: t, el: b });
             if (b) bar.append(b.toggle($tw.isShown(inst, t)));
             if (b && !$tw.isEnabled(inst, t)) $tw.enable(b, false);
@@ -96,7 +97,7 @@ $tw.renderToolbar = function (inst, items, bar) {
     if (!bar.children().length) bar.remove();
 };
 
-$tw.actionButton = function (inst, name, label, map) {
+$tw.actionButton = function (inst, name, label, map, parameters) {
     var a = $tw.findActionable(inst.view, name);
     if (!a) return null;
     var l = label && (label.Text || label.HtmlOverride) ? label : a.Label || {};
@@ -110,7 +111,7 @@ $tw.actionButton = function (inst, name, label, map) {
         if ($(this).closest('.tw-view-root')[0] === inst.el[0] && $.inArray($(this).attr('data-prop'), inst.layout.IgnoreDirtyOn || []) < 0)
             b.html($tw.tpl('field', 'button', { Text: d.Text || '', IconClass: d.IconClass || '', Name: name }).html());
     });
-    return b.on('click', function () { $tw.invoke(inst, name, map); });
+    return b.on('click', function () { $tw.invoke(inst, name, map, parameters); });
 };
 
 /* Data-aware items (DataAwareness show/hide) are shown only while the form's value matches one of

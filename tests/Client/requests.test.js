@@ -222,3 +222,12 @@ test("a state that UseExplainForData is asked in ExplainMode and lists the steps
     assert.strictEqual(JSON.parse(c.posts.pop().action).ExplainMode, true);
     assert.strictEqual(c.$('.tw-list').text().trim(), 'Assessment entered: 8.00000 (Points)');
 });
+
+test("a toolbar button's Parameters go with its action, as a link's own do (Help's FeatureID)", async () => {
+    const course = view([], { ViewHelp: { PropertyName: 'ViewHelp', ActionType: 'viewlink', ViewName: 'FeatureHelpView', Command: 'ACCORDIAN' } });
+    course.Layouts.F.TopToolbar[0].Parameters = { FeatureID: 'f1' };
+    const c = client({ CourseView: course, FeatureHelpView: view([], {}, { States: { ACCORDIAN: { Command: 'ACCORDIAN', LayoutCommand: 'F' } } }) }, { 'CourseView START': { List: [{}] } });
+    await c.start('CourseView');
+    c.$('[data-action=ViewHelp]').click(); await tick();
+    assert.deepStrictEqual([c.actions().pop().Command, c.actions().pop().Parameters.FeatureID], ['ACCORDIAN', 'f1']);
+});
