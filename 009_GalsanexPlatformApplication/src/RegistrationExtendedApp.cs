@@ -117,6 +117,12 @@ namespace Galsanex.Platform.Application
                 additionalSelections.Add("SearchName", x => Context.GetTable<tw_Student>().Where(st => st.StudentID == x.tw_Enrollment.tw_Admission.tw_Student.StudentID).FirstOrDefault().SearchName);
                 additionalSelections.Add("TermTitle", x => Context.GetTable<tw_Course>().Where(c => c.CourseID == x.CourseID).FirstOrDefault().tw_Term.Title);
        			additionalSelections.Add("StudentID", x => x.tw_Enrollment.tw_Admission.StudentID);           
+                // Left, LeftStatus and LeftDate come from the student's admission log that began last
+                // on or before today, as the admission screens' CurrentlyLeft and left status read it.
+                var today_str = ClientSettings.ClientSettingsHelper.ClientNow().ToProperString();
+                additionalSelections.Add("Left", x => Context.GetTable<tw_AdmissionLog>().Where(al => al.AdmissionID == x.tw_Enrollment.AdmissionID && string.Compare(al.BeginDate, today_str) <= 0).OrderByDescending(al => al.BeginDate).Select(al => (bool?)(al.LeftStatusID != null)).FirstOrDefault() ?? false);
+                additionalSelections.Add("LeftStatus", x => Context.GetTable<tw_AdmissionLog>().Where(al => al.AdmissionID == x.tw_Enrollment.AdmissionID && string.Compare(al.BeginDate, today_str) <= 0).OrderByDescending(al => al.BeginDate).Select(al => al.tw_MatriculationStatusLeft.Title).FirstOrDefault());
+                additionalSelections.Add("LeftDate", x => Context.GetTable<tw_AdmissionLog>().Where(al => al.AdmissionID == x.tw_Enrollment.AdmissionID && string.Compare(al.BeginDate, today_str) <= 0).OrderByDescending(al => al.BeginDate).Select(al => al.LeftDate).FirstOrDefault());
 		        return additionalSelections;
 		    }
 
