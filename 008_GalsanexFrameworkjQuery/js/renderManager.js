@@ -30,11 +30,11 @@ $tw.render = function (inst) {
         if ($(this).closest('.tw-view-root')[0] === inst.el[0]) $tw.react(inst, $(this).attr('data-prop'), from);
     });
     /* A link in a template that names an action (data-action-property-name) runs it, its data-parameters
-       going with the record (an open pledge's Make Payment). */
+       going with the record (an open pledge's Make Payment), or with its list row's (a gradebook header's EditEntry). */
     inst.el.off('click.twlink').on('click.twlink', '[data-action-property-name]', function () {
-        if ($(this).closest('.tw-view-root')[0] !== inst.el[0]) return;
-        var p = JSON.parse($(this).attr('data-parameters') || '{}');
-        $tw.invoke($.extend({}, inst, { params: $.extend({}, inst.params, p), selected: $.extend({}, inst.record, p) }), $(this).attr('data-action-property-name'));
+        if ($(this).closest('.tw-view-root:not(.tw-list-item)')[0] !== inst.el[0]) return;
+        var p = JSON.parse($(this).attr('data-parameters') || '{}'), at = $(this).closest('.tw-view-root').data('tw-inst') || inst;
+        $tw.invoke($.extend({}, at, { params: $.extend({}, at.params, p), selected: $.extend({}, at.record, p) }), $(this).attr('data-action-property-name'));
     });
     if (inst.state.AppendResultAsComponents) $tw.renderComponents(inst, inst.body);
     if (layout.FocusPropertyName) inst.body.find('[data-prop="' + layout.FocusPropertyName + '"]').first().focus();

@@ -40,3 +40,16 @@ test("a form's reaction is sent with its window's parameters beside the form's v
     assert.strictEqual(JSON.parse(c.posts.filter(f => f.reaction).pop().parameters).StatusChoiceID, 's1');
     assert.strictEqual(el.find('input[data-prop="Reason"]').prop('disabled'), false);
 });
+
+test("a link in a list row's template runs its action with its data-parameters (a gradebook header's EditEntry)", async () => {
+    const layout = { LayoutCommand: 'L', Items: [{ Type: 'list', PropertyName: 'Entries', Items: [{ Type: 'field', FieldType: 'template',
+        Template: '<a data-action-property-name="EditEntry" data-parameters=\'{ "PrimaryKeyID": "{{GradebookEntryID}}"}\'>{{Title}}</a>' }] }] };
+    const view = { DataFields: {}, States: { S: { Command: 'S', LayoutCommand: 'L' }, EditEntry: { ActionType: 'viewlink', PropertyName: 'EditEntry', ViewName: 'E', Command: 'EDITFORCOURSE' } }, Layouts: { L: layout } };
+    const c = load(f => f.view ? view : { List: [{ Entries: [{ GradebookEntryID: 'q1', Title: 'Quiz' }] }] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    c.$tw.launch(el, 'V', 'S', {});
+    await until(() => el.find('a[data-action-property-name]').length === 1);
+    el.find('a[data-action-property-name]').trigger('click');
+    await until(() => c.posts.some(f => /EDITFORCOURSE/.test(f.action)));
+    assert.strictEqual(JSON.parse(c.posts.filter(f => /EDITFORCOURSE/.test(f.action)).pop().parameters).PrimaryKeyID, 'q1');
+});

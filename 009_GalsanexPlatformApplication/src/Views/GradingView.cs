@@ -479,6 +479,7 @@ namespace Galsanex.Platform.Application.Views
                                         // title, not a student name. GradingDescriptionTemplate
                                         // renders it when IsRowBreak is set.
                                         ghi.EnrollmentTitle = entry.Title;
+                                        ghi.GradebookEntryID = entry.GradebookEntryID;
                                         ghi.IsRowBreak = true;
                                         ghi.IsBreak = entry.IsBreak;
                                         ghi.HideGrades = true;
