@@ -1021,7 +1021,7 @@ namespace Galsanex.Platform.Application
 					{
 						modifier = modifier ?? new QueryModifier();
 						modifier.AddColumnFilter(new ColumnFilter("RegistrationID", typeof(Guid).ToString(), RegistrationID.ToString()));
-						return search_query(ctx, modifier).ToList();
+						return search_query(ctx, modifier).Apply(ctx, modifier).ToList();
 					}
 				}
 			}

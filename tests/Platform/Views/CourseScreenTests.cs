@@ -206,6 +206,60 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new object[] { "B", "26", 30, "86.67%" }, new[] { subtotal["Title"], subtotal["PointsDisplay"], subtotal["TotalPoints"], subtotal["PercentageDisplay"] });
         }
 
+        /// <summary>Edit Course > Gradebook > By Left Status: a student marked left (Change Status, an attrition) is hidden by default
+        /// and listed by Hide Active Students.</summary>
+        [Fact]
+        public void GradingGridHidesTheStudentWhoLeftAndListsHerUnderOnlyLeft()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, enrollment, registration) = Registered(stamp);
+            Add("GradebookView", "GradebookID", new { CourseID = course, Title = "Gradebook " + stamp, UseGradebookCategories = false, GradebookScaleTemplateID = Add("GradebookScaleTemplateView", "GradebookScaleTemplateID", new { Title = "Scale " + stamp }) });
+            var attrition = Add("MatriculationStatusView", "MatriculationStatusID", new { Title = "Attrition " + stamp, UniqueCode = "W" + stamp, Withdrawn = true, Graduated = false });
+            Assert.True(Saved(Action("AdmissionView", "SETSTATUS", new { AdmissionID = First(Action("EnrollmentView", "EDIT", new { EnrollmentID = enrollment }))["AdmissionID"],
+                ChangeChoice = "Select an Attrition Type", LeftMatriculationStatusID = attrition, LeftDate = DateTime.Today.ToString("yyyy-MM-ddT00:00:00"), AttritionStatus = "LeftMidTerm" })));
+
+            Func<string, IEnumerable<object>> listed = show => ((System.Collections.IEnumerable)First(Action("GradingView", "BYCOURSEEMBED", new { CourseID = course, ShowLeft = show }))["Registrations"])
+                .Cast<Dictionary<string, object>>().Where(r => !(bool)r["IsBreakRow"]).Select(r => r["RegistrationID"]);
+            Assert.Empty(listed("Hide"));
+            Assert.Equal(new object[] { registration }, listed("OnlyLeft"));
+        }
+
+        /// <summary>Edit Course > Gradebook: the header row's assignment cell carries its entry's key, which its EditEntry link sends.</summary>
+        [Fact]
+        public void GradingGridHeaderCellCarriesItsEntry()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, _) = Registered(stamp);
+            var gradebook = Add("GradebookView", "GradebookID", new { CourseID = course, Title = "Gradebook " + stamp, UseGradebookCategories = false, GradebookScaleTemplateID = Add("GradebookScaleTemplateView", "GradebookScaleTemplateID", new { Title = "Scale " + stamp }) });
+            var quiz = Add("GradebookEntryView", "GradebookEntryID", new { GradebookID = gradebook, Title = "Quiz " + stamp, TotalPoints = 10 });
+
+            var header = ((System.Collections.IEnumerable)First(Action("GradingView", "BYCOURSEEMBED", new { CourseID = course }))["Registrations"]).Cast<Dictionary<string, object>>().First(r => (bool)r["IsBreakRow"]);
+            Assert.Equal(quiz, ((System.Collections.IEnumerable)header["Entries"]).Cast<Dictionary<string, object>>().Single()["GradebookEntryID"]);
+        }
+
+        /// <summary>Quick Snapshot keeps under each student only her grades: another course's grade is in no entry of the snapshot.</summary>
+        [Fact]
+        public void QuickSnapshotKeepsOnlyTheStudentsOwnGrades()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            Func<string, (string, string)> graded = s =>
+            {
+                var (course, _, registration) = Registered(s);
+                var gradebook = Add("GradebookView", "GradebookID", new { CourseID = course, Title = "Gradebook " + s, UseGradebookCategories = false, GradebookScaleTemplateID = Add("GradebookScaleTemplateView", "GradebookScaleTemplateID", new { Title = "Scale " + s }) });
+                var quiz = Add("GradebookEntryView", "GradebookEntryID", new { GradebookID = gradebook, Title = "Quiz " + s, TotalPoints = 10 });
+                Add("RegistrationJoinGradebookEntryView", "RegistrationJoinGradebookEntryID", new { RegistrationID = registration, GradebookEntryID = quiz, Points = 8 });
+                return (course, quiz);
+            };
+            var (course, quiz) = graded(stamp);
+            var (_, other) = graded(stamp + "b");
+
+            // The action answers its success as a failure message.
+            Assert.Contains("The Snapshot was created successfully.", Assert.ThrowsAny<Xunit.Sdk.XunitException>(() => Action("GradingView", "QUICKSNAPSHOT", new { CourseID = course })).Message);
+            Func<string, System.Collections.IEnumerable> kept = entry => (System.Collections.IEnumerable)Action("GradebookStudentProgressItemEntryView", "FORGRADEBOOKENTRY", new { GradebookEntryID = entry })["List"];
+            Assert.Single(kept(quiz));
+            Assert.Empty(kept(other));
+        }
+
         /// <summary>An enrollment's Quick Assessment lists the assessment periods of her courses, each with her registrations' tiles, and the assessment chosen under one is kept on that registration.</summary>
         [Fact]
         public void EnrollmentQuickAssessmentListsHerPeriodsAndKeepsTheGradeOnHerRegistration()
