@@ -245,6 +245,19 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("Inquiry", Rows(Action("LeadView", "MANAGESTATUS", new { LeadID = lead })).Single()["ChoicePhaseTitle"]);
         }
 
+        /// <summary>Set Status Inquiry Submitted gives the lead an inquiry that its Inquiry &amp; Application part shows (LeadInquiryID was never selected, so it read "does not have an inquiry yet").</summary>
+        [Fact]
+        public void SetStatusInquirySubmittedShowsTheLeadsInquiry()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            var workflow = (string)Rows(Action("LeadWorkflowConfigurationForEnrollmentsView", "GRID", new { })).Single(x => (string)x["Title"] == "Admissions " + stamp)["LeadWorkflowConfigurationID"];
+            Add("LeadWorkflowConfigurationJoinLeadPhaseView", "LeadWorkflowConfigurationJoinLeadPhaseID", new { LeadWorkflowConfigurationID = workflow, LeadPhaseID = "a5b0c1d2-0000-4000-8000-000000000502" });
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = "a5b0c1d2-0000-4000-8000-000000000602" })));
+            Assert.NotNull(Rows(Action("LeadView", "INFOSUMMARY", new { LeadID = lead })).Single()["LeadInquiryID"]);
+        }
+
         /// <summary>Leads' By Status Type lists a lead by its latest status's type (LastStatusTypeID was never selected, so the filter failed).</summary>
         [Fact]
         public void LeadsByStatusTypeListsALeadInThatType()
