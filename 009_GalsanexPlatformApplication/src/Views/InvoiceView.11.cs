@@ -406,7 +406,7 @@ namespace Galsanex.Platform.Application.Views
             EditForm.TopToolbar.Add(ToolbarItemConfiguration.Action(nameof(SingleInvoiceReport)));
             //Payment jalmeVo custom Logic
             EditForm.DataFields.AddRange(new string[] { "DonationID", "EditViewName", "EditCommand", "ShowApplyPayment", "IsARB", "IsGiftPaidInFull", "IsRecurGift", "InvoiceDescription", "IsCreditMemo",
-                                                        "FamilyID", "HasPayments", "OwnerID" });
+                                                        "FamilyID", "HasPayments", "OwnerID", "PaidInFull" });
             // Change stays on the toolbar but is unavailable once the invoice is paid in full.
             EditForm.TopToolbar.Add(ToolbarItemConfiguration.Action("Change").WithDataAwareness(new DataAwareChangeConfiguration {
                 PropertyName = "PaidInFull",

@@ -97,6 +97,20 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new[] { 50m, 100m }, lines.Select(l => Convert.ToDecimal(l["TotalAmount"])).OrderBy(x => x));
         }
 
+        /// <summary>Edit Invoice's record carries PaidInFull, which its Change rule reads (its DataFields left it out, so Change stayed on a paid invoice).</summary>
+        [Fact]
+        public void EditInvoiceCarriesPaidInFullOnceAPaymentPaysIt()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Paid " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, LineItemAccountingItemID = item, LineItemDescription = "Fall tuition", LineItemRate = 100, Amount = 100 });
+            Assert.False((bool)Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single()["PaidInFull"]);
+
+            Assert.True(Saved(Action("PaymentView", "SAVEFORINVOICE", new { InvoiceID = invoice, PaymentType = "Check", Amount = 100, CheckNumber = "101", NameOnCheck = "Ada Paid" })));
+            Assert.True((bool)Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single()["PaidInFull"]);
+        }
+
         [Fact]
         public void CreateCreditMemoMakesANegativeMemoOfTheInvoicesLines()
         {
