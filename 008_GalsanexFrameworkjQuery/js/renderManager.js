@@ -452,7 +452,8 @@ $tw.renderField = function (inst, item) {
 
 /* A chart as bars: the record's DataPropertyName holds series ({Title, Data: [{DateTimeInTicks: a category's ID,
    Value}]}) drawn under each category of CategoryPropertyName ({ID, Title}), or points ({Category, Data, Color})
-   drawn one bar each. A bar's length is its value against the largest. */
+   drawn one bar each. A bar's length is its value against the largest. A PieChart draws its points as slices of a
+   circle instead, each sized by its share of the total, beside a legend of each one's title, value and share. */
 $tw.renderChart = function (inst, item, label) {
     var data = inst.record[item.DataPropertyName] || [], cats = inst.record[item.CategoryPropertyName] || [], rows = [];
     if (data.length && $.isArray(data[0].Data)) $.each($.isArray(cats) ? cats : [], function (i, c) {
@@ -465,6 +466,17 @@ $tw.renderChart = function (inst, item, label) {
     else $.each(data, function (i, d) { rows.push({ Title: d.Category || d.Title, Value: d.Data != null ? d.Data : d.Value, Color: d.Color }); });
     var max = Math.max.apply(null, $.map(rows, function (r) { return +r.Value || 0; }).concat([1]));
     var el = $('<div class="tw-field tw-chart"></div>').append(label ? $('<label></label>').html(label) : null), group = null;
+    if (item.FieldType === 'piechart' && rows.length) {
+        var total = 0, at = 0, stops = [], legend = $('<div class="tw-chart-legend"></div>'), colors = ['#4a7ebb', '#c0504d', '#9bbb59', '#8064a2', '#4bacc6', '#f79646'];
+        $.each(rows, function (i, r) { total += +r.Value || 0; });
+        $.each(rows, function (i, r) {
+            var c = r.Color || colors[i % colors.length], share = total ? (+r.Value || 0) / total : 0;
+            stops.push(c + ' ' + Math.round(at * 360) + 'deg ' + Math.round((at += share) * 360) + 'deg');
+            legend.append($('<div class="tw-chart-row"></div>').append($('<span class="tw-chart-swatch"></span>').css({ display: 'inline-block', width: '1em', height: '1em', background: c, marginRight: '4px' }),
+                $('<span class="tw-chart-label"></span>').text(r.Title + ' '), $('<span class="tw-chart-value"></span>').text(r.Value + ' (' + Math.round(100 * share) + '%)')));
+        });
+        return el.append($('<div class="tw-chart-pie"></div>').css({ width: '160px', height: '160px', borderRadius: '50%', margin: '4px 0' }).css('background', 'conic-gradient(' + stops.join(', ') + ')'), legend);
+    }
     $.each(rows, function (i, r) {
         if (r.Group != null && r.Group !== group) el.append($('<div class="tw-chart-group"></div>').css('font-weight', 'bold').text(group = r.Group));
         el.append($('<div class="tw-chart-row"></div>').css({ display: 'flex', alignItems: 'center', margin: '2px 0' }).append(

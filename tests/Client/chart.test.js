@@ -1,4 +1,4 @@
-/* A chart field draws its series as bars with their labels and values (issue 34; issue 37 item 5's lead chart). */
+/* A chart field draws its series as bars with their labels and values (issue 34; issue 37 item 5's lead chart), a pie chart as slices. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -13,4 +13,16 @@ test('a bar chart draws each series under its category with its value', async ()
     for (let i = 0; i < 150 && !el.find('.tw-chart-row').length; i++) await new Promise(r => setTimeout(r, 20));
     assert.strictEqual(el.find('.tw-chart-group').text(), 'This year');
     assert.strictEqual(el.find('.tw-chart-label').text() + ' ' + el.find('.tw-chart-value').text(), 'Application Submitted 2');
+});
+
+test('a pie chart draws each point as a slice with its share of the total (issue 69 item 4)', async () => {
+    const view = { DataFields: {}, States: { S: { Command: 'S', LayoutCommand: 'L' } },
+        Layouts: { L: { LayoutCommand: 'L', Items: [{ Type: 'field', FieldType: 'piechart', DataPropertyName: 'PieChartData', CategoryPropertyName: 'Categories' }] } } };
+    const record = { PieChartData: ['Inquiry Submitted', 'Inquiry On Hold', 'Initial Contact Completed', 'Application Decision Waitlisted'].map((t, i) => ({ Category: t, Data: 1, Order: i, GoalMet: false })) };
+    const c = load(f => f.view ? view : f.action ? { List: [record] } : { List: [] });
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    c.$tw.launch(el, 'V', 'S', {});
+    for (let i = 0; i < 150 && !el.find('.tw-chart-row').length; i++) await new Promise(r => setTimeout(r, 20));
+    assert.strictEqual(el.find('.tw-chart-pie').length, 1);
+    assert.strictEqual(el.find('.tw-chart-row').first().text(), 'Inquiry Submitted 1 (25%)');
 });
