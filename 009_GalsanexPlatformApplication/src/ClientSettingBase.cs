@@ -54,7 +54,7 @@ namespace Galsanex.Platform.Application
         }
         public void SetDefaultValue()
         {
-            SettingValue.App.Set(ClientSettingParentToken, SettingParentTypePickList.GetValue("Client"), Key, DefaultValueForDatabase, this);
+            SettingValue.App.Set(ClientSettingParentToken, SettingParentTypePickList.GetValue("Client"), Key, DefaultValueForDatabase, this, OnlyWhenMissing: true);
         }
 
         public static Tvalue GetOtherOrValue()

@@ -179,13 +179,18 @@ namespace Galsanex.Platform.Application
                 var result = ValidationResultCollection.Success;
 
                 var client_settings = GetClientSettingClasses();
+                // Under SettingValue.App.Set's lock, so no request adds a row between the read and
+                // the inserts.
+                lock ( SettingValue.App._setting_values_lock )
                 using ( var ctx = NewDataContext )
                 {
                     var settings = ctx.tw_Settings.ToList();
                     // All rows are loaded first, so keys are compared in memory with exact,
-                    // case-sensitive string equality.
+                    // case-sensitive string equality. Classes sharing a Key (the client's and the
+                    // user's CurrentTerm) add one row.
                     var missing = client_settings
-                            .Where( x => settings.Where( s => s.Key == x.Key ).Count() == 0 );
+                            .Where( x => settings.Where( s => s.Key == x.Key ).Count() == 0 )
+                            .GroupBy( x => x.Key ).Select( x => x.First() );
 
                     if ( missing.Count() > 0 )
                     {

@@ -161,7 +161,7 @@ namespace Galsanex.Platform.Application
             static List<Data.tw_Setting> _settings_cache = null;
             static List<Data.tw_SettingValue> _setting_values_cache = null;
             static DateTime? _setting_values_last_cached = null;
-            static object _setting_values_lock = new object();
+            internal static object _setting_values_lock = new object();
 
             /// <summary>
             /// A null modifier is replaced with a fresh one. A modifier passed in is changed in
@@ -256,12 +256,13 @@ namespace Galsanex.Platform.Application
                     using (var ctx = NewDataContext)
                     {
                         // The key is matched through the joined Setting row, not on the value
-                        // itself. The query sets no order, so if one parent has several values for
-                        // the same key, FirstOrDefault may return any of them.
+                        // itself. If one parent has several values for the same key, the oldest
+                        // is returned, the one Set updates.
                         return
                              (from sv in ctx.tw_SettingValues
                               where sv.ParentID == ParentID
                                  && sv.tw_Setting.Key == Key
+                              orderby sv.Created, sv.SettingValueID
                               select new SettingValue(sv) { ParentID = sv.ParentID })
                                 .FirstOrDefault();
                     }
@@ -272,29 +273,38 @@ namespace Galsanex.Platform.Application
             /// <summary>
             /// Saves Value as the parent's value of the setting with this Key. A missing Setting
             /// row is first added from the setting class (Setting.App.Reconcile); the parent's
-            /// value row is updated, or added when it has none.
+            /// value row is updated, or added when it has none. With OnlyWhenMissing (a default
+            /// being written) a value already stored is kept. Writes are serialised, and the value
+            /// is read again under the lock, so requests writing the same missing default at once
+            /// add one Setting row and one value row.
             /// </summary>
-            public static ValidationResultCollection Set(string ParentID, string ParentType, string Key, string Value, ClientSettings.ISetting setting)
+            public static ValidationResultCollection Set(string ParentID, string ParentType, string Key, string Value, ClientSettings.ISetting setting, bool OnlyWhenMissing = false)
             {
                 ValidateParameter.EnsureStringExists<SettingValue>(ParentID, "ParentID", "Set");
                 ValidateParameter.EnsureStringExists<SettingValue>(Key, "Key", "Set");
 
-                var result = ValidationResultCollection.Success;
-                var db_setting = Setting.App.Get(Key);
-                if (db_setting == null && setting != null)
+                lock (_setting_values_lock)
                 {
-                    result += Setting.App.Reconcile(setting);
-                    db_setting = Setting.App.Get(Key);
-                }
-                if (db_setting == null)
-                    return result;
+                    var result = ValidationResultCollection.Success;
+                    var db_setting = Setting.App.Get(Key);
+                    if (db_setting == null && setting != null)
+                    {
+                        result += Setting.App.Reconcile(setting);
+                        db_setting = Setting.App.Get(Key);
+                    }
+                    if (db_setting == null)
+                        return result;
 
-                SettingValue value = GetSettingValue(ParentID, Key) ?? NewWithSettingID(db_setting.SettingID);
-                value.ParentID = ParentID;
-                value.ParentType = ParentType;
-                value.Value = Value;
-                result += Update(value);
-                return result;
+                    SettingValue value = GetSettingValue(ParentID, Key);
+                    if (value != null && OnlyWhenMissing)
+                        return result;
+                    value = value ?? NewWithSettingID(db_setting.SettingID);
+                    value.ParentID = ParentID;
+                    value.ParentType = ParentType;
+                    value.Value = Value;
+                    result += Update(value);
+                    return result;
+                }
             }
         }
 

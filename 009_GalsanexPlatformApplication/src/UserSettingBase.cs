@@ -96,7 +96,7 @@ namespace Galsanex.Platform.Application
 
 			SettingValue.App.Set(UserParentIDValue,
 					SettingParentTypePickList.GetValue("User"),
-					Key, DefaultValueForDatabase, this);
+					Key, DefaultValueForDatabase, this, OnlyWhenMissing: true);
 		}
 		#endregion
 

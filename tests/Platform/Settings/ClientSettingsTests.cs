@@ -1,6 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Threading.Tasks;
+using System.Web;
 using Galsanex.Common.Lib;
+using Galsanex.Platform.Application;
+using Galsanex.Platform.Application.Data;
 using Galsanex.Platform.Application.ClientSettings;
 using Xunit;
 
@@ -24,8 +32,55 @@ namespace Galsanex.Tests.Platform.Settings
         }
     }
 
+    /// <summary>A switch with a default, on a key no earlier run has stored.</summary>
+    public class FreshSwitch : ClientSettingBase<bool, FreshSwitch>
+    {
+        static readonly string key = "tests.switch." + Guid.NewGuid().ToString("N");
+        public override string Title => "Fresh Switch";
+        public override string Key => key;
+        public override string CategoryTitle => "Tests";
+        public override string DefaultValueForDatabase => "False";
+    }
+
     public class ClientSettingsTests
     {
+        static ClientSettingsTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        /// <summary>
+        /// Requests reading a switch for the first time at once (the dashboard's) write its default
+        /// once: one Setting row and one value, so what a Save stores is what the next reads give.
+        /// </summary>
+        [Fact]
+        public void ConcurrentFirstReadsStoreOneValueThatASaveKeeps()
+        {
+            Action<Action> asAdmin = a =>
+            {
+                HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null))
+                    { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+                try { a(); }
+                finally { HttpContext.Current = null; }
+            };
+            Parallel.For(0, 8, i => asAdmin(() => FreshSwitch.GetValue()));
+            asAdmin(() =>
+            {
+                FreshSwitch.SetValue(true);
+                Assert.True(FreshSwitch.GetValue());
+                FreshSwitch.SetValue(false);
+                Assert.False(FreshSwitch.GetValue());
+            });
+
+            var key = new FreshSwitch().Key;
+            using (var ctx = new PlatformDataContext(ConfigurationManager.ConnectionStrings["jalmevo.com"].ConnectionString))
+            {
+                Assert.Equal(1, ctx.tw_Settings.Count(x => x.Key == key));
+                Assert.Equal(1, ctx.tw_SettingValues.Count(x => x.tw_Setting.Key == key));
+            }
+        }
+
         private static readonly DateTime Utc = new DateTime(2026, 1, 15, 12, 0, 0, DateTimeKind.Utc);
 
         [Fact]
