@@ -176,7 +176,7 @@ namespace Galsanex.Platform.Application.Views
                 if (ClientSettingBase<bool, WaitlistedLeadsWidget>.GetValue())
                     leadsWidgets.Add(SubviewConfiguration.Simple("null", typeof(LeadsWidgetsView), "WAITLISTEDLEADSGRID").WithCssClass("col-lg-6 col-md-6 col-xs-12"));
 
-                if (ClientSettingBase<bool, WaitlistedLeadsWidget>.GetValue())
+                if (ClientSettingBase<bool, OnHoldLeadsWidget>.GetValue())
                     leadsWidgets.Add(SubviewConfiguration.Simple("null", typeof(LeadsWidgetsView), "ONHOLDLEADSGRID").WithCssClass("col-lg-6 col-md-6 col-xs-12"));
 
                 var enrollmentWidgets = new FFH
