@@ -325,7 +325,7 @@ namespace Galsanex.Platform.Application.Views
                                 enrollmentYearLeadsList = Lead.App.GetBySuperTermID(enrollmentYearIDForWidget.Value).OrderByDescending(X => X.DateOfLead).Take(5).ToList();
                             }
 
-                            return currentYearLeadsList.Concat(enrollmentYearLeadsList).OrderByDescending(X => X.DateOfLead).Take(5).ToList();
+                            return currentYearLeadsList.Concat(enrollmentYearLeadsList).GroupBy(X => X.LeadID).Select(X => X.First()).OrderByDescending(X => X.DateOfLead).Take(5).ToList();
                         }
                     })
                 };
@@ -666,7 +666,7 @@ namespace Galsanex.Platform.Application.Views
                                 waitlistedLeads = enrollmentYearLeadsList.Where(x => x.LastStatusTypeID == Guid.Parse("b923243a-ebac-4b77-983b-55348394f52a")).ToList();
                             }
 
-                            List<Lead.Full> recordsList = waitlistedLeadsCurrentYear.Concat(waitlistedLeads).ToList();
+                            List<Lead.Full> recordsList = waitlistedLeadsCurrentYear.Concat(waitlistedLeads).GroupBy(x => x.LeadID).Select(x => x.First()).ToList();
 
                             List<Lead.Full> finalRecordsList = new List<Lead.Full>();
 
@@ -734,7 +734,7 @@ namespace Galsanex.Platform.Application.Views
                                 waitlistedLeads = enrollmentYearLeadsList.Where(x => x.LastStatusTypeID == Guid.Parse("6dc8c6df-a9df-415b-8e2b-6640eddb2c7e")).ToList();
                             }
 
-                            List<Lead.Full> recordsList = waitlistedLeadsCurrentYear.Concat(waitlistedLeads).ToList();
+                            List<Lead.Full> recordsList = waitlistedLeadsCurrentYear.Concat(waitlistedLeads).GroupBy(x => x.LeadID).Select(x => x.First()).ToList();
 
                             List<Lead.Full> finalRecordsList = new List<Lead.Full>();
 
@@ -926,7 +926,7 @@ namespace Galsanex.Platform.Application.Views
                                 }
                             }
 
-                            List<Lead.Full> recordsList = currentYearLeadsList.Concat(enrollmentYearLeadsList).ToList();
+                            List<Lead.Full> recordsList = currentYearLeadsList.Concat(enrollmentYearLeadsList).GroupBy(x => x.LeadID).Select(x => x.First()).ToList();
 
                             List<Lead.Full> finalRecordsList = new List<Lead.Full>();
 

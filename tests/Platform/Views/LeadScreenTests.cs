@@ -290,6 +290,24 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(1, Widget("LEADENROLLMENTFUNNELDATA", lead)["LeadWaitlistCount"]);
         }
 
+        /// <summary>Leads On Hold lists a lead once when the current year and the widgets' year are one year (the two years' lists were joined, each lead twice).</summary>
+        [Fact]
+        public void LeadsOnHoldListsALeadOnceWhenBothYearsAreOne()
+        {
+            string program;
+            var lead = AddLead(DateTime.Now.Ticks.ToString(), out program);
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = "a5b0c1d2-0000-4000-8000-000000000623" })));
+            var year = Guid.Parse((string)Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single()["SuperTermID"]);
+            HttpContext.Current = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("", "", TextWriter.Null)) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            try
+            {
+                Galsanex.Platform.Application.ClientSettings.CurrentSuperTerm.SetValue(year);
+                Galsanex.Platform.Application.ClientSettings.EnrollmentYearForLeadsWidgets.SetValue(year);
+            }
+            finally { HttpContext.Current = null; }
+            Assert.Single(Rows(Action("LeadsWidgetsView", "ONHOLDLEADSGRID", new { })), x => (string)x["LeadID"] == lead);
+        }
+
         /// <summary>The Enrollment Funnel lists the phases of the lead's workflow, a lead in its phase by id (every active phase was listed, another phase of the same title counting it too).</summary>
         [Fact]
         public void EnrollmentFunnelListsTheLeadsWorkflowsPhases()
