@@ -278,7 +278,7 @@ namespace Galsanex.Platform.Application.Views
                             // can show there and still be deleted by this action.
                             var hasAttendances = allAttendances.Count(a => a.ParentID == occ.OccurrenceID && (a.ArrivalStatusID != null || a.DepartureStatusID != null)) > 0;
                             if (!hasAttendances)
-                                Occurrence.App.Delete((Occurrence) occ, false);
+                                Occurrence.App.Delete((Occurrence) occ, true);
                             else
                             {
                                 // A day with attendance is detached from the rule rather than
@@ -290,7 +290,7 @@ namespace Galsanex.Platform.Application.Views
                         }
                         // The rule is deleted only after every occurrence has been deleted or
                         // detached, and its result is merged into the running result.
-                        result += RecurrenceRule.App.Delete((RecurrenceRule) target, false);
+                        result += RecurrenceRule.App.Delete((RecurrenceRule) target, true);
                     }
                     // The success message uses the client's RecurDescription parameter, so it only
                     // names the rule when the client posts that value.

@@ -368,5 +368,21 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("CourseView", "SAVEQUICKNEWANDCLOSE", course)));
             Assert.Equal(course["Title"], First(Action("CourseView", "EDIT", new { CourseID = course["CourseID"] }))["Title"]);
         }
+
+        /// <summary>Edit Course > Recurrence Rules > Delete: its Yes (Confirmed) deletes the rule and its occurrences without attendance.</summary>
+        [Fact]
+        public void DeleteForCourseDeletesTheRecurrenceRuleOnceTheQuestionIsAnsweredYes()
+        {
+            var (course, _, _) = Registered(DateTime.Now.Ticks.ToString());
+            var rule = First(Action("RecurrenceRuleView", "NEWFORPARENT", new { ParentID = course, ParentSystemClassID = 100 }));
+            rule["BeginDate"] = "2026-12-14"; rule["UntilDateTime"] = "2026-12-25"; rule["ByDay"] = "{\"1\":true,\"3\":true}";
+            Assert.True(Saved(Action("RecurrenceRuleView", "SAVENEWANDCLOSE", rule)));
+            Func<string, string, System.Collections.IEnumerable> listed = (view, command) => (System.Collections.IEnumerable)Action(view, command, new { ParentID = course })["List"];
+            Assert.NotEmpty(listed("OccurrenceView", "FORCOURSEOCCURRENCES"));
+
+            Assert.True(Saved(Action("RecurrenceRuleView", "DeleteForCourse", new { RecurrenceRuleID = rule["RecurrenceRuleID"], Confirmed = true })));
+            Assert.Empty(listed("RecurrenceRuleView", "FORCOURSE"));
+            Assert.Empty(listed("OccurrenceView", "FORCOURSEOCCURRENCES"));
+        }
     }
 }
