@@ -473,10 +473,20 @@ namespace Galsanex.Platform.Application.Views
                             p["BillingCountry"] = address.County ?? "";
                         }
                         var invoiceID = p.GetValueOr<Guid>("InvoiceID", Guid.Empty);
+                        // A line row with a description, a rate or a quantity other than the form's 1 (or none) needs its Accounting Item; nothing is saved without it.
+                        var missingItems = new ValidationResultCollection();
+                        foreach (var n in new[] { "", "2", "3", "4", "5" })
+                        {
+                            var quantity = p.GetValueOr<decimal>("LineItemQuantity" + n, 0m);
+                            if (!p.GetValueOr<Guid?>("LineItemAccountingItemID" + n, null).HasValue && (!string.IsNullOrWhiteSpace(p.GetValueOr<string>("LineItemDescription" + n, ""))
+                                || p.GetValueOr<decimal>("LineItemRate" + n, 0m) != 0m || (quantity != 0m && quantity != 1m)))
+                                missingItems.AddResult("LineItemAccountingItemID" + n, "This is required.");
+                        }
+                        if (!missingItems.WasSuccessful) return missingItems;
                         using (var tran = TransactionHelper.NewReadCommitted())
                         {
                             var resultCollection = Invoice.App.Update(invoiceID, p);
-                            // The new form's line rows (LineItem..., then the same fields ending 2 to 5) become the invoice's line items.
+                            // The new form's line rows (LineItem..., then the same fields ending 2 to 5) become the invoice's line items; a row without an Accounting Item is empty (see above) and left out.
                             foreach (var n in new[] { "", "2", "3", "4", "5" })
                             {
                                 var accountingItemID = p.GetValueOr<Guid?>("LineItemAccountingItemID" + n, null);

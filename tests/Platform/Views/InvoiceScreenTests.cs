@@ -102,6 +102,28 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new[] { 50m, 100m }, lines.Select(l => Convert.ToDecimal(l["TotalAmount"])).OrderBy(x => x));
         }
 
+        /// <summary>A filled line with no Accounting Item is refused on that field and nothing is stored (SaveChange skipped the line and stored the rest).</summary>
+        [Fact]
+        public void ANewInvoiceRefusesAFilledLineWithoutItsAccountingItem()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Unitemed " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Books " + stamp, AccountingTitle = "Books" });
+            var invoice = Rows(Action("InvoiceView", "NEW", new { })).First();
+            invoice["PersonID"] = person;
+            invoice["LineItemQuantity"] = 2;
+            invoice["LineItemDescription"] = "Tuition";
+            invoice["LineItemRate"] = 75;
+            invoice["LineItemAccountingItemID2"] = item;
+            invoice["LineItemDescription2"] = "Books";
+            invoice["LineItemRate2"] = 40;
+            invoice["Amount"] = 190;
+            var result = Action("InvoiceView", "SAVENEWANDCLOSE", invoice);
+            Assert.False(Saved(result));
+            Assert.Contains("\"PropertyCode\":\"LineItemAccountingItemID\"", new JavaScriptSerializer().Serialize(result));
+            Assert.Empty(Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice["InvoiceID"] })));
+        }
+
         /// <summary>Edit Invoice's record carries PaidInFull, which its Change rule reads (its DataFields left it out, so Change stayed on a paid invoice).</summary>
         [Fact]
         public void EditInvoiceCarriesPaidInFullOnceAPaymentPaysIt()
