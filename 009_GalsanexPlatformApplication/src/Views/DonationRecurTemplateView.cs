@@ -383,7 +383,7 @@ namespace Galsanex.Platform.Application.Views
 
                     // The next recurrence dates are recalculated only after a successful delete.
                     // The recalculation covers every template, not just this one.
-                    result += DonationRecurTemplateSchedule.App.Delete(schedule, false);
+                    result += DonationRecurTemplateSchedule.App.Delete(schedule, true);
                     if(result.WasSuccessful) DonationRecurTemplate.App.RecalcAllNextRecurDates();
 
                     return result;

@@ -153,6 +153,22 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void SkipNextInstallmentAnsweredYesRemovesAnUnpaidInstallment()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var donor = Donor(stamp);
+            Add("DonationAdminNewView", "DonationID", new
+            {
+                GiveOption = "Recur", Amount = 50, GivingName = "Mary " + stamp, RecurGiftPaymentScheduleChoice = "False", PaymentOptions = new { PaymentMode = "Offline" }
+            }, "SAVE", new { ParentID = donor, ParentSystemClassID = 10 });
+            var recur = Rows(Action("DonationRecurTemplateView", "GRID", new { }, new { Start = 0, Limit = 25, ColumnFilters = new[] { new { PropertyName = "ParentID", Type = "guid", Value = donor } } })).Single()["DonationRecurTemplateID"];
+            var installments = Rows(Action("DonationRecurTemplateScheduleView", "FORDONATIONRECURTEMPLATE", new { DonationRecurTemplateID = recur })).Count;
+
+            Assert.True((bool)Validations(Action("DonationRecurTemplateView", "SkipNext", new { DonationRecurTemplateID = recur, Confirmed = true }))["WasSuccessful"]);
+            Assert.Equal(installments - 1, Rows(Action("DonationRecurTemplateScheduleView", "FORDONATIONRECURTEMPLATE", new { DonationRecurTemplateID = recur })).Count);
+        }
+
+        [Fact]
         public void TheThankYousOpenByTheirCompletionStatus()
         {
             // The client sends the By Completion Status pick list's InitialValue as a column filter of the type of Complete in the view's DataFields.
