@@ -230,10 +230,14 @@ $tw.invoke = function (inst, name, map, parameters) {
         if (each.length && !msgs.length) { $tw.runAction(viewName, a.Command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(answered); return; }
         inst.el.find('.tw-invalid').removeClass('tw-invalid');
         /* A confirmation the server asks for: its message with answer buttons; the answer goes back
-           as Confirmed (a No only where ReturnAnyConfirmationResult asks for it). */
+           as Confirmed (a No only where ReturnAnyConfirmationResult asks for it). A Warning where nothing
+           failed asks too (Skip next installment's), unless the request or its rows carried Confirmed: true,
+           as one the answer repeats or given after the work is done: then it is shown as a message. */
+        var warns = $.grep((r.Validations && r.Validations.ExceptionsWarningsAndFatals) || [], function (x) { return /^(2|warning)$/i.test(x.ResultWarningLevel); });
         var ask = $.grep((r.Validations && r.Validations.ExceptionsWarningsAndFatals) || [], function (x) {
             return String(x.ResultWarningLevel) === '5' || String(x.ResultWarningLevel).toLowerCase() === 'requiresconfirmation';
-        })[0];
+        })[0] || (!msgs.length && params.Confirmed !== true && !rows ? warns[0] : null);
+        if (!msgs.length) msgs = $.map(warns, function (x) { return x.Message; });
         if (ask) {
             $tw.confirmWith(ask.Message, function (yes) {
                 if (!yes && !ask.ReturnAnyConfirmationResult) { $tw.showMessages(inst, []); return; }

@@ -148,6 +148,17 @@ test('a confirmation the server asks for is shown with its answer buttons and th
     assert.strictEqual(c.actions().pop().Parameters.Confirmed, true);
 });
 
+test("a Warning the server answers where nothing failed is asked too, and its Yes sent back as Confirmed (a recurring gift's Skip next installment)", async () => {
+    const ask = { Validations: { WasSuccessful: true, ExceptionsWarningsAndFatals: [{ ResultWarningLevel: '2', ReturnAnyConfirmationResult: false, Message: 'Are you sure you want to remove the next scheduled payment?' }] } };
+    const c = client({ Gifts: view([{ Type: 'field', PropertyName: 'DonationRecurTemplateID' }], { SkipNext: { Command: 'SkipNext', ActionType: 'action', HasMethod: true } }) },
+        { 'Gifts START': { List: [{ DonationRecurTemplateID: 'g' }] }, 'Gifts SkipNext': p => p.Confirmed ? { Validations: { WasSuccessful: true } } : ask });
+    await c.start('Gifts');
+    c.$('[data-action=SkipNext]').click(); await tick();
+    assert.match(c.$('.tw-modal').text(), /Are you sure you want to remove the next scheduled payment\?/);
+    c.$('.tw-modal [data-action=Yes]').click(); await tick();
+    assert.strictEqual(c.actions().pop().Parameters.Confirmed, true);
+});
+
 test('a file the server answers with is posted for the browser to save', async () => {
     const c = client({ Docs: view([{ Type: 'field', PropertyName: 'DocumentID' }], { DOWNLOAD: { Command: 'DOWNLOAD', ActionType: 'action', HasMethod: true, IsFileDownload: true } }) },
         { 'Docs START': { List: [{ DocumentID: 'd' }] } });

@@ -176,11 +176,11 @@ namespace Galsanex.Platform.Application.Views
                 // A missing template ID throws rather than returning a validation result.
                 var drtGuid = p.GetValueOr("DonationRecurTemplateID", (Guid?)null) ?? throw new Exception("No DonationRecurTemplateID Provided");
 
-                // Schedules come newest ScheduleDate first, narrowed by a filter on DonationID, so
-                // FirstOrDefault picks the row with the latest ScheduleDate that passes the
-                // filter.
+                // Schedules come earliest ScheduleDate first, narrowed by a filter on DonationID, so
+                // FirstOrDefault picks the next unpaid row (as DonationRecurTemplateSchedule.App.GetNext
+                // does).
                 var qm = new QueryModifier();
-                qm.AddSort("ScheduleDate", SortDirection.Descending);
+                qm.AddSort("ScheduleDate", SortDirection.Ascending);
                 qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid", null));
 
                 var schedule = DonationRecurTemplateSchedule.App.GetByDonationRecurTemplateID(drtGuid, qm).FirstOrDefault();
@@ -371,7 +371,7 @@ namespace Galsanex.Platform.Application.Views
                     // Same query as ReviewBeforePayment, so the installment removed here is the
                     // one that action would have reviewed.
                     var qm = new QueryModifier();
-                    qm.AddSort("ScheduleDate", SortDirection.Descending);
+                    qm.AddSort("ScheduleDate", SortDirection.Ascending);
                     qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid", null));
 
                     var schedule = DonationRecurTemplateSchedule.App.GetByDonationRecurTemplateID(drtGuid, qm).FirstOrDefault();
@@ -417,7 +417,7 @@ namespace Galsanex.Platform.Application.Views
                     // Same query as SkipNext, so this settles the installment that SkipNext would
                     // have removed.
                     var qm = new QueryModifier();
-                    qm.AddSort("ScheduleDate", SortDirection.Descending);
+                    qm.AddSort("ScheduleDate", SortDirection.Ascending);
                     qm.AddColumnFilter(new ColumnFilter("DonationID", "System.Guid", null));
 
                     var schedule = DonationRecurTemplateSchedule.App.GetByDonationRecurTemplateID(drtGuid, qm).FirstOrDefault();

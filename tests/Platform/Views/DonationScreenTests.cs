@@ -162,10 +162,10 @@ namespace Galsanex.Tests.Platform.Views
                 GiveOption = "Recur", Amount = 50, GivingName = "Mary " + stamp, RecurGiftPaymentScheduleChoice = "False", PaymentOptions = new { PaymentMode = "Offline" }
             }, "SAVE", new { ParentID = donor, ParentSystemClassID = 10 });
             var recur = Rows(Action("DonationRecurTemplateView", "GRID", new { }, new { Start = 0, Limit = 25, ColumnFilters = new[] { new { PropertyName = "ParentID", Type = "guid", Value = donor } } })).Single()["DonationRecurTemplateID"];
-            var installments = Rows(Action("DonationRecurTemplateScheduleView", "FORDONATIONRECURTEMPLATE", new { DonationRecurTemplateID = recur })).Count;
+            var installments = Rows(Action("DonationRecurTemplateScheduleView", "FORDONATIONRECURTEMPLATE", new { DonationRecurTemplateID = recur })).Select(x => (string)x["ScheduleDate"]).OrderBy(x => x).ToList();
 
             Assert.True((bool)Validations(Action("DonationRecurTemplateView", "SkipNext", new { DonationRecurTemplateID = recur, Confirmed = true }))["WasSuccessful"]);
-            Assert.Equal(installments - 1, Rows(Action("DonationRecurTemplateScheduleView", "FORDONATIONRECURTEMPLATE", new { DonationRecurTemplateID = recur })).Count);
+            Assert.Equal(installments.Skip(1), Rows(Action("DonationRecurTemplateScheduleView", "FORDONATIONRECURTEMPLATE", new { DonationRecurTemplateID = recur })).Select(x => (string)x["ScheduleDate"]).OrderBy(x => x));
         }
 
         [Fact]
