@@ -703,7 +703,8 @@ namespace Galsanex.Platform.Application.Views
                                 var name = person.Name;
                                 // Delete's outcome is added to the result. The message is changed
                                 // only on success, so failure messages from Delete are kept.
-                                result += Person.App.Delete(person, false);
+                                var confirmed = p.GetValueOr<System.Nullable<bool>>("Confirmed");
+                                result += Person.App.Delete(person, confirmed.GetValueOrDefault());
                                 if (result.WasSuccessful) result.Message =
                                     "Person Deleted " + name;
                             }
@@ -761,7 +762,8 @@ namespace Galsanex.Platform.Application.Views
                                 // The name is read before the delete so the success message can
                                 // use it.
                                 var name = dp.ActualGivingName;
-                                result += DonorProfile.App.Delete(dp, false);
+                                var confirmed = p.GetValueOr<System.Nullable<bool>>("Confirmed");
+                                result += DonorProfile.App.Delete(dp, confirmed.GetValueOrDefault());
                                 if (result.WasSuccessful) result.Message =
                                     "Donor Profile Deleted " + name;
                             }

@@ -153,6 +153,25 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AConfirmedDeleteOfAMergesShellsDeletesTheProfileAndThePerson()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var left = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "The " + stamp + " Family" });
+            var right = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "The " + stamp + " Family" });
+            foreach (var profile in new[] { left, right })
+                Action("DonorProfileJoinView+ParentFinderView", "SELECT", new { PrimaryKeyID = profile, ParentID = Donor(stamp), ParentSystemClassID = 10 });
+            var merge = Rows(Action("DonorProfileView+MergeView", "STEPONE", new { DeleteDonorProfileID = left, KeepDonorProfileID = right })).Single();
+            Assert.True((bool)Validations(Action("DonorProfileView+MergeView", "MERGE", merge))["WasSuccessful"]);
+
+            // The review's two shell buttons, answered Yes.
+            var review = Rows(Action("DonorProfileView+MergeView", "STEPTWO", merge)).Single();
+            review["Confirmed"] = true;
+            var json = new JavaScriptSerializer();
+            Assert.Contains("Donor Profile Deleted The " + stamp + " Family", json.Serialize(Action("DonorProfileView+MergeView", "DELETEPROFILENOCLOSE", review)));
+            Assert.Contains("Person Deleted " + stamp + ", Mary", json.Serialize(Action("DonorProfileView+MergeView", "DELETEPERSONNOCLOSE", review)));
+        }
+
+        [Fact]
         public void TheThankYousOpenByTheirCompletionStatus()
         {
             // The client sends the By Completion Status pick list's InitialValue as a column filter of the type of Complete in the view's DataFields.
