@@ -59,6 +59,7 @@ namespace Galsanex.Platform.Application
                 );
                 // Both null and an empty override fall back to the calculated name.
                 dict.Add("ActualGivingName", (tw_DonorProfile dp) => (dp.GivingNameOverride != null && dp.GivingNameOverride != "" ? dp.GivingNameOverride : dp.CalculatedGivingName));
+                dict.Add("DonorProfileTitle", (tw_DonorProfile dp) => (dp.GivingNameOverride != null && dp.GivingNameOverride != "" ? dp.GivingNameOverride : dp.CalculatedGivingName));
                 dict.Add("ActualGreeting", (tw_DonorProfile dp) => (dp.GreetingOverride != null && dp.GreetingOverride != "" ? dp.GreetingOverride : dp.CalculatedGreeting));
                 // Without an override, this takes the default address of the profile's default
                 // linked parent. It is null when there is none, and any one when there are

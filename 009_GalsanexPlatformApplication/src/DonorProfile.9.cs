@@ -283,6 +283,9 @@ namespace Galsanex.Platform.Application
             // Returns:
             //     System.String
             public System.String ActualGivingName { get; set; }
+
+            // The profile's title, as the Donor Information forms read it (DonationAdminNewView's and MPFDynamicView's DONORPROFILEINFO): its giving name.
+            public System.String DonorProfileTitle { get; set; }
         
         
             //

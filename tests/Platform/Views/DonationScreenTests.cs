@@ -169,6 +169,15 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void TheDonorInformationOfAPaymentNamesTheDonorProfile()
+        {
+            // The Donor Information that Enter payment for next installment (and New Donation's DONORPROFILEINFO) shows for the gift's profile.
+            var stamp = DateTime.Now.Ticks.ToString();
+            var profile = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "The " + stamp + " Family" });
+            Assert.Equal("The " + stamp + " Family", Rows(Action("DonationAdminNewView", "DonorProfileInfoReadOnlyCondensed", new { DonorProfileID = profile })).Single()["DonorProfileTitle"]);
+        }
+
+        [Fact]
         public void AConfirmedDeleteOfAMergesShellsDeletesTheProfileAndThePerson()
         {
             var stamp = DateTime.Now.Ticks.ToString();
