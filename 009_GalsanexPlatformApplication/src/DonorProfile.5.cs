@@ -32,9 +32,11 @@ namespace Galsanex.Platform.Application
                 {
                     var donorProfiles = ctx.tw_DonorProfiles.Where(dp => DonorProfileIDs.Contains(dp.DonorProfileID)).Select(dp => new
                     {
-                         DonorProfile = dp,
+                         // The joins come first: Mono's LINQ to SQL, reading collections placed
+                         // after the profile, handed DonorProfile garbage (a wrong DonorProfileID).
                          PeopleJoins = ctx.tw_DonorProfileJoins.Join(ctx.tw_Persons, dpj1 => dpj1.ParentID, p => p.PersonID,(dpj1, p) => new { dpj1, p}).Where(x => x.dpj1.DonorProfileID == dp.DonorProfileID).Select(x => new { x.p.Firstname, x.p.Lastname, Join = x.dpj1 }).ToList(),
-                         CompanyJoins = ctx.tw_DonorProfileJoins.Join(ctx.tw_Companies, dpj2 => dpj2.ParentID, c => c.CompanyID, (dpj2, c) => new { dpj2, c }).Where(x => x.dpj2.DonorProfileID == dp.DonorProfileID).Select(x => new { CompanyName = x.c.Title, Join = x.dpj2 }).ToList()
+                         CompanyJoins = ctx.tw_DonorProfileJoins.Join(ctx.tw_Companies, dpj2 => dpj2.ParentID, c => c.CompanyID, (dpj2, c) => new { dpj2, c }).Where(x => x.dpj2.DonorProfileID == dp.DonorProfileID).Select(x => new { CompanyName = x.c.Title, Join = x.dpj2 }).ToList(),
+                         DonorProfile = dp
                     });
 
 

@@ -183,8 +183,17 @@ namespace Galsanex.Tests.Platform.Views
             var review = Rows(Action("DonorProfileView+MergeView", "STEPTWO", merge)).Single();
             review["Confirmed"] = true;
             var json = new JavaScriptSerializer();
-            Assert.Contains("Donor Profile Deleted The " + stamp + " Family", json.Serialize(Action("DonorProfileView+MergeView", "DELETEPROFILENOCLOSE", review)));
+            Assert.Contains("Donor Profile Deleted Mary " + stamp, json.Serialize(Action("DonorProfileView+MergeView", "DELETEPROFILENOCLOSE", review)));
             Assert.Contains("Person Deleted " + stamp + ", Mary", json.Serialize(Action("DonorProfileView+MergeView", "DELETEPERSONNOCLOSE", review)));
+        }
+
+        [Fact]
+        public void AddingAMemberRecalculatesTheInitialGivingName()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var profile = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "Profile " + stamp });
+            Action("DonorProfileJoinView+ParentFinderView", "SELECT", new { PrimaryKeyID = profile, ParentID = Donor(stamp), ParentSystemClassID = 10 });
+            Assert.Equal("Mary " + stamp, Rows(Action("DonorProfileView", "EDIT", new { DonorProfileID = profile })).Single()["ActualGivingName"]);
         }
 
         [Fact]
