@@ -493,14 +493,18 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     var el = $tw.tpl('field', 'picklist', ctx), sel = el.find('select');
     var conf = (inst.view.Picklists || {})[p.PicklistName] || p;
     function fill(items) {
-        /* A list asked again (a dynamic one whose field changed, itself too: New Donation's Campaign) keeps the choice made since. */
-        var v = sel.children().length ? sel.val() : value;
+        /* A list asked again (a dynamic one whose field changed, itself too: New Donation's Campaign) keeps the choice made since;
+           a value set while the list lacked it (a reaction answering first: New Donation's new donor's profile) is the record's,
+           chosen now and reacted on. */
+        var lost = sel.children().length && sel.val() == null;
+        var v = lost ? (inst.record || {})[sel.attr('data-prop')] : sel.children().length ? sel.val() : value;
         sel.empty().append('<option value=""></option>');
         /* An option's text given as HTML (a coloured status) is shown as the text it holds; one with no Value ("All") is the empty
            choice, shown for it (after a toolbar's All reloads the grid) rather than the blank one before it. */
         $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value == null ? '' : x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
         if (v === '') sel.children('option[value=""]').last().prop('selected', true);
         else if (v != null) sel.val(String(v));
+        if (lost && sel.val()) sel.trigger('change');
     }
     /* A dynamic pick list (DynamicPropertyName, one or more names: "TermID,SuperTermID") is asked again with the
        form's values when one of those fields changes (a report's Student list reads its TermID and ProgramID). */

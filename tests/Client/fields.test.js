@@ -98,6 +98,27 @@ test('a reaction on a field runs its method and puts what it answers into the fo
     assert.strictEqual(c.el.find('input[data-prop="EndDate"]').val(), '2026-12-20');
 });
 
+test("a reaction's value for a pick list whose list answers after it is chosen once the list has it, and reacted on (New Donation's new donor's profile)", async () => {
+    /* ParentID's change asks the Donor Profile list again (it makes the new donor's profile) and GetFirstDonorProfile, which answers first. */
+    let late = null;
+    const c = open({ Reactions: [{ Trigger: { PropertyNames: ['ParentID'] }, ReactionMethod: { Name: 'First' } }, { Trigger: { PropertyNames: ['DonorProfileID'] }, ReactionMethod: { Name: 'Changed' } }],
+        Items: [{ Type: 'field', FieldType: 'textbox', PropertyName: 'ParentID' }, { Type: 'field', FieldType: 'auto', PropertyName: 'DonorProfileID' }] }, {},
+        { DataFields: { DonorProfileID: { PropertyName: 'DonorProfileID', Type: 'guid', Attributes: { PicklistField: { PicklistName: 'Profiles', DynamicPropertyName: 'ParentID' } } } } },
+        f => f.picklist ? { List: JSON.parse(f.picklist).Parameters.ParentID ? [{ Text: 'Mary Skipper', Value: 'd1' }] : [{ Text: 'Other', Value: 'd0' }] }
+            : f.reaction && JSON.parse(f.reaction).MethodName === 'First' ? { List: [{ DonorProfileID: 'd1' }] } : f.reaction ? { List: [{}] } : null);
+    await until(() => c.el.find('select[data-prop="DonorProfileID"] option').length > 1);
+    const post = c.$tw.post;
+    c.$tw.post = f => f.picklist ? (late = c.$.Deferred()).then(() => post(f)) : post(f);
+    c.el.find('input[data-prop="ParentID"]').val('p1').trigger('change');
+    await until(() => late);
+    await new Promise(r => setTimeout(r, 50));
+    late.resolve();
+    await until(() => c.el.find('select[data-prop="DonorProfileID"]').val() === 'd1');
+    assert.strictEqual(c.el.find('select[data-prop="DonorProfileID"]').val(), 'd1');
+    await until(() => c.posts.some(f => f.reaction && JSON.parse(f.reaction).MethodName === 'Changed' && JSON.parse(f.parameters).DonorProfileID === 'd1'));
+    assert.ok(c.posts.some(f => f.reaction && JSON.parse(f.reaction).MethodName === 'Changed' && JSON.parse(f.parameters).DonorProfileID === 'd1'));
+});
+
 test('a pick list that lists only what a search term finds is asked with what the user types', async () => {
     const c = open({ Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'LeadID' }] }, {},
         { DataFields: { LeadID: { PropertyName: 'LeadID', Type: 'guid', Attributes: { PicklistField: { PicklistName: 'Leads' } } } } },
