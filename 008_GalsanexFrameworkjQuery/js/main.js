@@ -294,9 +294,10 @@ $tw.invoke = function (inst, name, map, parameters) {
     });
 };
 
-/* A window over the page (a view launched with Launch.Type window); its title is HTML, as a panel's is. */
+/* A window over the page (a view launched with Launch.Type window); its title is HTML, as a panel's is, put into the built window. */
 $tw.openWindow = function (title) {
-    var w = $tw.tpl('container', 'modal', { Title: title }).appendTo(document.body);
+    var w = $tw.tpl('container', 'modal', {}).appendTo(document.body);
+    w.find('.tw-modal-title').html(title || '');
     return {
         body: w.find('.tw-modal-body'),
         title: function (t) { if (t) w.find('.tw-modal-title').html(t); },

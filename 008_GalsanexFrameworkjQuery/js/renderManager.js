@@ -11,9 +11,11 @@ $tw.tpl = function (kind, name, ctx) {
 $tw.render = function (inst) {
     var layout = inst.layout || {};
     var title = $.trim(inst.label) ? inst.label : $tw.fill($tw.labelOf(layout, null, true), inst.record);
-    var panel = $tw.tpl('container', 'view', { Title: title });
+    /* The title, HTML, goes into the built panel, so a stray tag in it (Add a New Field to Custom Form's '..."</div>') can't close the panel. */
+    var panel = $tw.tpl('container', 'view', {});
     panel.addClass(layout.CssClass || '');
-    if (!$.trim(title)) panel.find('.tw-panel-title').remove();
+    var head = panel.find('.tw-panel-title').html(title);
+    if (!$.trim(title)) head.remove();
     else if (inst.window) inst.window.title(title);
     inst.el.empty().append(panel).addClass('tw-view-root').data('tw-inst', inst);
     inst.enter = null;

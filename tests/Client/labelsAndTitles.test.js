@@ -44,6 +44,15 @@ test('a window\'s title is drawn as HTML (the person window\'s "Editing Person:"
     assert.strictEqual(c.$('.tw-modal-title').html(), '<span>Editing Person:</span> <u>Ann Lee</u>');
 });
 
+test('a title whose label ends in a stray </div> draws its panel whole: body\'s fields and toolbar buttons (Add a New Field to Custom Form)', async () => {
+    const view = form({}, [{ Type: 'field', FieldType: 'textbox', PropertyName: 'Label' }], { Text: 'Add a New Field to Custom Form: "<b>{{Title}}</b>"</div>' });
+    view.Layouts.F.BottomToolbar = [{ Type: 'button', PropertyName: 'Save' }];
+    const c = client(view, { Title: 'Inquiry form X' });
+    await c.$tw.launchWindow('V', 'EDIT', {}, 'Add</div>');
+    assert.deepStrictEqual([c.$('.tw-modal-body [data-prop=Label]').length, c.$('.tw-modal-body .tw-toolbar-bottom button').length, c.$('.tw-modal-title').text()],
+        [1, 1, 'Add a New Field to Custom Form: "Inquiry form X"']);
+});
+
 test('a pick list that AllowNew sends the name typed in its box (Cash Taken By)', async () => {
     const c = client(form({ TakenByName: { Attributes: { PicklistField: { PicklistName: 'Names', AllowNew: true, EmptyText: 'Type a new name' } } } },
         [{ Type: 'field', FieldType: 'auto', PropertyName: 'TakenByName' }]));
