@@ -100,10 +100,11 @@ $tw.showMessages = function (inst, msgs, info) {
     $.each(msgs, function (i, m) { box.append($('<div class="tw-message"></div>').addClass(info ? 'tw-info' : 'tw-error').html(m)); });
 };
 
-/* A record's values as they go back: "new Date(ms)", as the serializer writes dates, as a date. */
+/* A record's values as they go back: "new Date(ms)", as the serializer writes dates, as a date; not the record it was opened from (__view). */
 $tw.unserialize = function (o) {
     var values = {};
     $.each(o || {}, function (k, v) {
+        if (k === '__view') return;
         var m = /^new Date\((-?\d+)\)$/.exec(v);
         values[k] = m ? new Date(+m[1]).toISOString().substring(0, 19) : v;
     });

@@ -9,7 +9,11 @@ $tw.tpl = function (kind, name, ctx) {
 };
 
 $tw.render = function (inst) {
-    var layout = inst.layout || {};
+    var layout = inst.layout || {}, o = inst.opener || {};
+    /* {{#with __view}} reads the record of the view this one was opened from (Add Mail Merge to User <b>{{#with __view}}{{UserName}}{{/with}}</b>);
+       one that draws rows (a grid, a list) has no record of its own and gives what it was opened with, the record of the form that holds it
+       (the "+" of Edit Custom Form's fields grid: Add a New Field to Custom Form: "Inquiry form X"). It never goes back with the record ($tw.unserialize). */
+    if (o.el) inst.record.__view = o.el.find('.tw-grid, .tw-list:not([data-list])').filter(function () { return $(this).closest('.tw-view-root')[0] === o.el[0]; }).length ? o.params : o.record;
     var title = $.trim(inst.label) ? inst.label : $tw.fill($tw.labelOf(layout, null, true), inst.record);
     var panel = $tw.tpl('container', 'view', { Title: title });
     panel.addClass(layout.CssClass || '');
@@ -566,7 +570,7 @@ $tw.renderSubview = function (inst, item) {
 };
 
 /* An iframe: its Src, with UseTicket given ?ticket= of a ticket that holds the record (the page it
-   loads redeems it; the record keeps it as __ticketid for the view's actions), else its {{Field}}s filled from
+   loads redeems it, not the record it was opened from (__view); the record keeps it as __ticketid for the view's actions), else its {{Field}}s filled from
    the record (the designer's reportName and id); LoadingHtml until it loads. */
 $tw.renderIFrame = function (inst, item) {
     var el = $('<div class="tw-iframe"></div>'), loading = $('<div class="tw-iframe-loading"></div>').html(item.LoadingHtml || '').appendTo(el);
@@ -574,7 +578,7 @@ $tw.renderIFrame = function (inst, item) {
         $('<iframe frameborder="0" style="width:100%;height:800px"></iframe>').on('load', function () { loading.remove(); }).attr('src', src).appendTo(el);
     }
     if (!item.UseTicket) show($tw.fill(item.Src, $.extend({}, inst.params, inst.record)));
-    else $tw.post({ ticket: JSON.stringify({ Parameters: $.extend({}, inst.params, inst.record) }) }).then(function (r) {
+    else $tw.post({ ticket: JSON.stringify({ Parameters: $.extend({}, inst.params, inst.record) }, function (k, v) { return k === '__view' ? undefined : v; }) }).then(function (r) {
         var id = inst.record.__ticketid = ((r.List || [])[0] || {}).ID;
         show(item.Src + (item.Src.indexOf('?') < 0 ? '?' : '&') + 'ticket=' + encodeURIComponent(id || ''));
     });

@@ -60,3 +60,18 @@ test("a grid column's title is filled from the view's parameters, the person who
     await c.$tw.launch(c.el, 'V', 'FULL', { PersonID: 'p1', Firstname: 'Jane' });
     assert.strictEqual(c.el.find('th').text(), 'Guardian Of Jane');
 });
+
+test('a window opened from a grid inside a form reads the form\'s record through {{#with __view}}, and sends it back with nothing (Edit Custom Form\'s fields grid\'s "+")', async () => {
+    const items = { DataFields: {}, States: { FOR: { Command: 'FOR', LayoutCommand: 'G' }, NEWFOR: { Command: 'NEWFOR', LayoutCommand: 'N' } },
+        Actions: { New: { ActionType: 'viewlink', ViewName: 'Items', Command: 'NEWFOR' }, Save: { ActionType: 'action', Command: 'SAVE' } },
+        Layouts: { G: { LayoutCommand: 'G', TopToolbar: [{ Type: 'button', PropertyName: 'New' }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Title' }] }] },
+            N: { LayoutCommand: 'N', Label: { Text: 'Add a New Field to Custom Form: "<b>{{#with __view}}{{Title}}{{/with}}</b>"' },
+                Items: [{ Type: 'field', FieldType: 'template', Template: "<div class='tw-info-header'>to <b>{{#with __view}}{{Title}}{{/with}}</b></div>" }] } } };
+    const rows = { EDIT: { Title: 'Inquiry form X', MetaDataGroupID: 'g1' }, FOR: { Title: 'Field A' }, NEWFOR: { Title: null }, SAVE: {} };
+    const c = load(f => f.view ? (JSON.parse(f.view).View === 'Items' ? items : form({}, [{ Type: 'view', ViewName: 'Items', StateCommand: 'FOR' }])) : { List: [rows[JSON.parse(f.action).Command]] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'V', 'EDIT', {}); await settle();
+    c.$('.tw-subview [data-action=New]').click(); await settle();
+    assert.deepStrictEqual([c.$('.tw-modal-title').text(), c.$('.tw-modal .tw-info-header').text()], ['Add a New Field to Custom Form: "Inquiry form X"', 'to Inquiry form X']);
+    c.$tw.invoke(c.$('.tw-modal .tw-view-root').data('tw-inst'), 'Save'); await settle();
+    assert.ok(c.posts.filter(f => f.action).every(f => f.parameters.indexOf('__view') < 0));
+});
