@@ -263,18 +263,19 @@ $tw.invoke = function (inst, name, map, parameters) {
             if (o && o !== inst && !(a.Close && o === inst.opener) && !o.owner && o.layout && o.layout.ListenForDataChanges && (o.viewName === viewName ||
                 $.grep((o.state && o.state.OperatingOnTypes) || [], function (t) { return $.inArray(t, a.OperatingOnTypes || []) >= 0; }).length)) $tw.reload(o);
         });
+        /* The record saved: what was sent, with what the save answered over it (a key the server gave: ApplyParametersOnReturn's;
+           Quick Add Person answers none, its PersonID came with its NEW form). What opened a window is loaded again with it. */
+        var saved = $.extend({}, params, (r.Validations && r.Validations.Data) || (r.List && r.List[0]));
         /* A window closed on success shows its answer's message where it was opened, once that is loaded again
            (Sync with MailChimp's Confirm & Sync: how many were added to the list). */
         if (a.Close) {
             var to = inst.opener && inst.opener.el ? inst.opener : inst, m = r.Validations && r.Validations.Message;
-            $.when($tw.close(inst, true)).then(function () { if (m) $tw.showMessages(to, [m], true); });
+            $.when($tw.close(inst, true, saved)).then(function () { if (m) $tw.showMessages(to, [m], true); });
             return;
         }
         if (a.OnSuccessChangeToCommand) {
             inst.state = $tw.findState(inst.view, a.OnSuccessChangeToCommand);
             inst.layout = $tw.findLayout(inst.view, inst.state.LayoutCommand) || {};
-            /* The saved record's key (ApplyParametersOnReturn) from what the save answered. */
-            var saved = (r.Validations && r.Validations.Data) || (r.List && r.List[0]) || {};
             $.each(a.ApplyParametersOnReturn || [], function (i, k) { if (k in saved) params[k] = saved[k]; });
             inst.params = $tw.scalars(params);
             /* A command of another view (OnSuccessChangeToViewName: Quick Add's Save and Continue, the student's EDIT) opens that view in its place. */
@@ -283,7 +284,7 @@ $tw.invoke = function (inst, name, map, parameters) {
             return;
         }
         if (a.CausesDataChange || a.Refresh) {
-            if (inst.window && inst.opener) $tw.refresh(inst.opener);
+            if (inst.window && inst.opener) $tw.refresh(inst.opener, saved);
             if (/^SAVENEW/.test(a.Command) && r.List && r.List[0]) inst.params = $tw.scalars(r.List[0]);
             $tw.reload(inst).then(function () {
                 if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);
@@ -328,19 +329,19 @@ $tw.launchSignal = function (viewName, command, params, title, opener) {
     return $tw.launch($tw.signalTarget.add(title, true), viewName, command, params, { opener: opener });
 };
 
-$tw.close = function (inst, refreshOpener) {
+$tw.close = function (inst, refreshOpener, saved) {
     /* An opener that holds the view (the admin view whose tab the menu opened it in) is not loaded again: that would draw it
        anew without its other tabs (Quick Add Student's Save and Back closed Report Viewer's tab too). */
     var holds = inst.opener && inst.opener.el && $.contains(inst.opener.el[0], inst.el[0]);
     if (inst.window) inst.window.close();
     /* A view opened in a tab closes that tab, as the tab's x does. */
     else if (inst.el.is('.tw-tab-pane')) inst.el.parent().siblings('.tw-tab-heads').children().eq(inst.el.index()).find('.tw-tab-close').click();
-    if (refreshOpener && inst.opener && !holds) return $tw.refresh(inst.opener);
+    if (refreshOpener && inst.opener && !holds) return $tw.refresh(inst.opener, saved);
 };
 
-/* What opened a window is loaded again after it saves (a pick list's finder asks its list again). */
-$tw.refresh = function (opener) {
-    return opener.refresh ? opener.refresh() : $tw.reload(opener);
+/* What opened a window is loaded again after it saves (a pick list's finder asks its list again and chooses the saved record). */
+$tw.refresh = function (opener, saved) {
+    return opener.refresh ? opener.refresh(saved) : $tw.reload(opener);
 };
 
 /* Enter in a field runs the view's ENTER button, and never submits the page's form. */

@@ -522,18 +522,18 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
             fill(items);
         });
     }
-    /* Its FinderNew (the view and state that make a new one) is a New beside it: once that window saves,
-       the list is asked again and the one it did not have before is chosen (what it had once it answered:
-       a New clicked while the list is still asked took every program of Add Term's list for the new one). */
+    /* Its FinderNew (the view and state that make a new one) is a New beside it: once that window saves, the list is
+       asked again and the record it saved is chosen by its ReturnValuePropertyName (an invoice's template's TemplateID),
+       else by the list's own (a new user's Person: the PersonID Quick Add Person saved, not one another user added meanwhile);
+       asked after its first answer (a New clicked while the list is still asked would have that answer undo the choice). */
     var finder = conf.FinderNew || p.FinderNew;
     if (finder && finder.ViewName && p.PicklistName && !(a.Disabled || item.Disabled)) {
         el.append($tw.tpl('field', 'button', { Text: 'New', Name: '' }).addClass('tw-finder-new').on('click', function () {
-            var had = $.when(asked).then(function () { return sel.find('option').map(function () { return this.value; }).get(); });
-            $tw.launchWindow(finder.ViewName, finder.StateCommand, {}, 'New', { refresh: function () {
-                return had.then(function (had) { return load().then(function () {
-                    var added = sel.find('option').filter(function () { return this.value && $.inArray(this.value, had) < 0; }).first();
-                    if (added.length) sel.val(added.val()).trigger('change');
-                }); });
+            $tw.launchWindow(finder.ViewName, finder.StateCommand, {}, 'New', { refresh: function (saved) {
+                return $.when(asked).then(load).then(function () {
+                    var v = String((saved || {})[finder.ReturnValuePropertyName || sel.attr('data-prop')]);
+                    if (sel.find('option').filter(function () { return this.value === v; }).length) sel.val(v).trigger('change');
+                });
             } });
         }));
     }

@@ -1,5 +1,5 @@
 /* A pick list whose FinderNew names a view and state gets a New beside it: its window saves, the list
-   is asked again and the new one is chosen (Lead Enrollment Configuration's program takes a Lead
+   is asked again and the one it saved is chosen (Lead Enrollment Configuration's program takes a Lead
    Workflow Configuration made there). */
 const test = require('node:test');
 const assert = require('node:assert');
@@ -15,7 +15,7 @@ test("a pick list's New opens its finder and chooses what it saved", async () =>
         Layouts: { NEWFORM: { LayoutCommand: 'NEWFORM', Items: [{ Type: 'field', PropertyName: 'WorkflowID' }, { Type: 'field', PropertyName: 'Title' }], TopToolbar: [{ Type: 'button', PropertyName: 'SaveNewAndClose' }] } }
     };
     let items = [];
-    const { $, $tw, posts } = load(f => f.view ? view : f.picklist ? { List: items } : { List: [{ Title: '' }] });
+    const { $, $tw, posts } = load(f => f.view ? view : f.picklist ? { List: items } : { List: [/SAVENEW/.test(f.action) ? { WorkflowID: 'W1' } : { Title: '' }] });
     const root = $('<div></div>').appendTo('body');
     await $tw.launch(root, 'V', 'NEW', {});
     root.find('[data-prop="Title"]').val('Kept');
@@ -30,6 +30,33 @@ test("a pick list's New opens its finder and chooses what it saved", async () =>
     assert.strictEqual(root.find('[data-prop="Title"]').val(), 'Kept');
 });
 
+test("a pick list's New chooses the record its window saved, not another that the list now has too", async () => {
+    const pl = 'PersonPickList', user = {
+        DataFields: { PersonID: { PropertyName: 'PersonID', Attributes: { PicklistField: { PicklistName: pl } } } },
+        Picklists: { [pl]: { PicklistName: pl, FinderNew: { ViewName: 'QuickPerson', StateCommand: 'NEW' } } },
+        States: { New: { Command: 'NEW', LayoutCommand: 'NEWFORM' } },
+        Layouts: { NEWFORM: { LayoutCommand: 'NEWFORM', Items: [{ Type: 'field', PropertyName: 'PersonID' }] } }
+    }, quick = {
+        DataFields: { Firstname: { PropertyName: 'Firstname' } },
+        States: { New: { Command: 'NEW', LayoutCommand: 'NEWFORM' } },
+        Actions: { SaveAndClose: { ActionType: 'action', Command: 'SAVEANDCLOSE', Close: true, HasMethod: true, CausesDataChange: true } },
+        Layouts: { NEWFORM: { LayoutCommand: 'NEWFORM', Items: [{ Type: 'field', PropertyName: 'Firstname' }], TopToolbar: [{ Type: 'button', PropertyName: 'SaveAndClose' }] } }
+    };
+    // Quick Add Person's NEW gives the new person's PersonID; its save answers no record.
+    let items = [{ Text: 'Administrator, System', Value: 'A' }];
+    const { $, $tw } = load(f => f.view ? (/QuickPerson/.test(f.view) ? quick : user) : f.picklist ? { List: items }
+        : /QuickPerson.*NEW/.test(f.action) ? { List: [{ PersonID: 'UMA' }] } : /SAVEANDCLOSE/.test(f.action) ? { Validations: { WasSuccessful: true } } : { List: [{}] });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'User', 'NEW', {});
+    root.find('.tw-finder-new').trigger('click');
+    await new Promise(r => setTimeout(r, 50));
+    $('.tw-modal').last().find('[data-prop="Firstname"]').val('Uma');
+    items = [{ Text: 'Abbott, Bea', Value: 'BEA' }, { Text: 'Administrator, System', Value: 'A' }, { Text: 'X, Uma', Value: 'UMA' }];
+    $('.tw-modal').last().find('[data-action="SaveAndClose"]').trigger('click');
+    await new Promise(r => setTimeout(r, 50));
+    assert.strictEqual(root.find('[data-prop="PersonID"]').val(), 'UMA');
+});
+
 test("a pick list's New clicked before its list answers chooses the new one, not one the list had", async () => {
     const pl = 'ProgramPickList';
     const view = {
@@ -40,7 +67,7 @@ test("a pick list's New clicked before its list answers chooses the new one, not
         Layouts: { NEWFORM: { LayoutCommand: 'NEWFORM', Items: [{ Type: 'field', PropertyName: 'ProgramID' }], TopToolbar: [{ Type: 'button', PropertyName: 'SaveNewAndClose' }] } }
     };
     let items = [{ Text: 'Grade 8', Value: 'P8' }];
-    const { $, $tw } = load(f => f.view ? view : f.picklist ? { List: items } : { List: [{}] });
+    const { $, $tw } = load(f => f.view ? view : f.picklist ? { List: items } : { List: [/SAVENEW/.test(f.action) ? { ProgramID: 'P9' } : {}] });
     const post = $tw.post, late = $.Deferred();
     $tw.post = f => f.picklist && late.state() === 'pending' ? late.then(() => post(f)) : post(f);
     const root = $('<div></div>').appendTo('body');
