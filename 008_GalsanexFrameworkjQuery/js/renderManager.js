@@ -598,13 +598,15 @@ $tw.renderGrid = function (inst, item) {
         if (!item.HideCheckmarks) $('<td></td>').append($('<input type="checkbox" class="tw-tick" />').prop('checked', !!item.BulkActionsStartChecked).on('change', tick)).appendTo(tr);
         $.each(cols, function (i, c) {
             var v = row[c.PropertyName], f = inst.view.DataFields[c.PropertyName];
-            /* A button column, or one that names an action, state or view link: its button, labelled from the row (none when that is empty).
-               A column's Disable or Enable rule (DataAwareChanges) disables it by the row's value, as isEnabled reads a form's; a
+            /* A button column, or one that names an action, state or view link: its button, labelled from the row (none when that has no
+               text, icon or image: the Leads grid's Inq is an <img> only). A column's Hide rule (DataAwareChanges) draws none on the rows it
+               matches, as isShown reads a form's (Inq's HideField on LeadInquiryID "null": a lead with no inquiry); a Disable or Enable rule
+               disables it by the row's value, as isEnabled reads a form's; a
                DisableAndChangeTitle one is then labelled with its TitleTemplate from the row (a closed task's "task is closed"). */
             if (c.Type === 'button' || (!f && $tw.findActionable(inst.view, c.PropertyName))) {
-                var da = c.DataAwareChanges, on = $tw.isEnabled($.extend({}, inst, { record: row }), { DataAwareness: da });
-                var b = $tw.actionButton($.extend({}, inst, { record: row }), c.PropertyName, on || da.Type !== 'disableandchangetitle' ? null : { Text: da.TitleTemplate });
-                if (b && !$.trim(b.text()) && !b.find('i').attr('class')) b = null;
+                var da = c.DataAwareChanges, ri = $.extend({}, inst, { record: row }), on = $tw.isEnabled(ri, { DataAwareness: da });
+                var b = $tw.actionButton(ri, c.PropertyName, on || da.Type !== 'disableandchangetitle' ? null : { Text: da.TitleTemplate });
+                if (b && (!$tw.isShown(ri, { DataAwareness: da }) || !$.trim(b.text()) && !b.find('i').attr('class') && !b.find('img').length)) b = null;
                 tr.append($('<td></td>').append(b ? b.prop('disabled', !on).off('click').on('click', function () { inst.selected = row; $tw.invoke(inst, c.PropertyName); }) : null));
                 return;
             }

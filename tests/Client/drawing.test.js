@@ -55,6 +55,21 @@ test('a grid column naming a view link is the row\'s button, which opens the row
     assert.deepStrictEqual(JSON.parse(posts[posts.length - 1].action), { View: 'S', Command: 'SIGNUP' });
 });
 
+test('a grid column naming a view link labelled by an image only is the row\'s button, none where its Hide rule matches (the Leads grid\'s Inq)', async () => {
+    const view = form([{ Type: 'grid', HideCheckmarks: true, ColumnSetup: [{ PropertyName: 'OneInquiryForGrid', Width: 30, Label: { Text: 'Inq' }, DataAwareChanges: { PropertyName: 'LeadInquiryID', Value: 'null', Type: 'hide' } }] }]);
+    view.ViewLinks = [{ ActionType: 'viewlink', ViewName: 'LeadInquiryView', Command: 'ONE', PropertyName: 'OneInquiryForGrid', Selection: { Required: true }, Label: { Text: '<img title="View Inquiry" src="https://s3.amazonaws.com/x/inquiry.png" />' } }];
+    const { $, $tw, posts } = client({ L: view, LeadInquiryView: Object.assign(form([]), { States: { One: { Command: 'ONE', LayoutCommand: 'F' } } }) },
+        { 'L MAIN': () => [{ LeadID: 'l1', LeadInquiryID: 'i1' }, { LeadID: 'l2', LeadInquiryID: null }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'L', 'MAIN', {});
+    await settle();
+    assert.strictEqual(el.find('tr.tw-row').map((i, tr) => $(tr).find('button img').length).get().join(), '1,0');
+    el.find('tr.tw-row button').trigger('click');
+    await settle();
+    const open = posts.filter(p => p.action && JSON.parse(p.action).View === 'LeadInquiryView');
+    assert.strictEqual(JSON.parse(open[0].parameters).LeadInquiryID, 'i1');
+});
+
 test('labels and titles are filled from the record and drawn as HTML: HtmlOverride buttons, money, window titles, field labels', async () => {
     const view = form([{ Type: 'list', Items: [{ Type: 'field', FieldType: 'button', PropertyName: 'Load', Label: { HtmlOverride: '{{Title}}<br />now' } }] },
         { Type: 'field', FieldType: 'template', Template: '<p>{{money BigBalance}}{{#empty BigBalance}}$0{{/empty}}</p>' },
