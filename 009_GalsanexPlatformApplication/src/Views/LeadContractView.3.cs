@@ -75,8 +75,10 @@ namespace Galsanex.Platform.Application.Views
         {
             x.Command = "CREATEANDCONTINUE";
             // On success the editor switches to EDIT for the new record. It uses the
-            // LeadContractID and PrimaryKeyID taken from the create result.
+            // LeadContractID and PrimaryKeyID taken from the create result. Close must be reset
+            // to false because CreateAndBack closes.
             x.OnSuccessChangeToCommand = "EDIT";
+            x.Close = false;
             x.Label = LabelConfiguration.TextAndIcon("Save and Continue", "tw-icon-saveandcontinue");
             x.ApplyParametersOnReturn = new List<string>()
             {

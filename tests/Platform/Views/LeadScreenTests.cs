@@ -258,6 +258,20 @@ namespace Galsanex.Tests.Platform.Views
             Assert.NotNull(Rows(Action("LeadView", "INFOSUMMARY", new { LeadID = lead })).Single()["LeadInquiryID"]);
         }
 
+        /// <summary>Create Contract's Save and Continue gives the lead a contract that its Leads row carries, for the K column, and then opens it (LeadContractID was never selected; the action closed).</summary>
+        [Fact]
+        public void CreateContractSaveAndContinueGivesTheLeadsRowItsContract()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            var made = Action("LeadContractView", "CREATEANDCONTINUE", new { LeadID = lead, SingleOrSplitChoice = "Single" });
+            Assert.True(Saved(made), new JavaScriptSerializer().Serialize(made));
+            var row = Rows(Action("LeadView", "GRID", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "ALL", "Byron " + stamp } } })).Single();
+            Assert.Equal(((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["LeadContractID"], row["LeadContractID"]);
+            Assert.False(new Galsanex.Platform.Application.Views.LeadContractView().CreateAndContinue.Close);
+        }
+
         /// <summary>Leads' By Status Type lists a lead by its latest status's type (LastStatusTypeID was never selected, so the filter failed).</summary>
         [Fact]
         public void LeadsByStatusTypeListsALeadInThatType()
