@@ -97,7 +97,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
 
         /// <summary>
         /// The Full fields the portal's lists order, filter and read by (GetForLoggedIn,
-        /// GetForLoggedInUnified) and the Leads screen: the year's code, the lead's inquiry, application and first and second contracts (by creation), the
+        /// GetForLoggedInUnified) and the Leads screen: the year's code, the lead's inquiry, application and first and second contracts (by creation) and whether each is released to parents, the
         /// name their Lead column shows, the names its Search looks in (the lead's, and its first two
         /// related people's, the Relatives column), its latest status's id, title, code, date, type (its title and id), phase (its id, title,
         /// code and order) and order (orders 0 with none), and the phase (id, title, order) of the highest phase it reached.
@@ -114,6 +114,8 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
                 {"LeadApplicationID", x => x.tw_LeadApplications.Select(a => (Guid?)a.LeadApplicationID).FirstOrDefault()},
                 {"LeadContractID", x => x.tw_LeadContracts.OrderBy(c => c.Created).Select(c => (Guid?)c.LeadContractID).FirstOrDefault()},
                 {"SecondLeadContractID", x => x.tw_LeadContracts.OrderBy(c => c.Created).Select(c => (Guid?)c.LeadContractID).Skip(1).FirstOrDefault()},
+                {"LeadContractReleasedToParents", x => x.tw_LeadContracts.OrderBy(c => c.Created).Select(c => (bool?)c.ReleaseToParents).FirstOrDefault() ?? false},
+                {"SecondLeadContractReleasedToParents", x => x.tw_LeadContracts.OrderBy(c => c.Created).Select(c => (bool?)c.ReleaseToParents).Skip(1).FirstOrDefault() ?? false},
                 {"LastStatusOrder", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (int?)l.tw_LeadStatus.Order).FirstOrDefault() ?? 0},
                 {"LastLeadStatusID", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (Guid?)l.LeadStatusID).FirstOrDefault()},
                 {"LastLeadPhaseID", x => Context.GetTable<tw_LeadStatusLog>().Where(l => l.LeadID == x.LeadID).OrderByDescending(l => l.BeginDate).ThenByDescending(l => l.Created).Select(l => (Guid?)l.tw_LeadStatus.LeadPhaseID).FirstOrDefault()},

@@ -258,7 +258,7 @@ namespace Galsanex.Tests.Platform.Views
             Assert.NotNull(Rows(Action("LeadView", "INFOSUMMARY", new { LeadID = lead })).Single()["LeadInquiryID"]);
         }
 
-        /// <summary>Create Contract's Save and Continue gives the lead a contract that its Leads row carries, for the K column, and then opens it (LeadContractID was never selected; the action closed).</summary>
+        /// <summary>Create Contract's Save and Continue gives the lead a contract that its Leads row carries, for the K column, released to parents as it was made, and then opens it (LeadContractID and LeadContractReleasedToParents were never selected; the action closed).</summary>
         [Fact]
         public void CreateContractSaveAndContinueGivesTheLeadsRowItsContract()
         {
@@ -269,6 +269,7 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(made), new JavaScriptSerializer().Serialize(made));
             var row = Rows(Action("LeadView", "GRID", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "ALL", "Byron " + stamp } } })).Single();
             Assert.Equal(((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["LeadContractID"], row["LeadContractID"]);
+            Assert.Equal(true, row["LeadContractReleasedToParents"]);
             Assert.False(new Galsanex.Platform.Application.Views.LeadContractView().CreateAndContinue.Close);
         }
 
