@@ -394,7 +394,8 @@ $tw.renderField = function (inst, item) {
             return $tw.tpl('field', 'datepicker', ctx);
         case 'radiogroup':
             var rg = $tw.tpl('field', 'radiogroup', ctx), box = rg.find('.tw-radios');
-            /* The choices: the layout's Items, or the record's list that GetItemsFromPropertyName names. */
+            /* The choices: the layout's Items, or the record's list that GetItemsFromPropertyName names; each one's text is
+               filled from the record as the labels are ("Guardian of {{PersonTitle}}."). */
             var choices = item.GetItemsFromPropertyName ? $.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
                 return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
             }) : item.Items;
@@ -403,7 +404,7 @@ $tw.renderField = function (inst, item) {
             $.each(choices || [], function (i, x) {
                 var r = $('<input type="radio" class="tw-input" />').attr({ 'data-prop': name, name: group, value: x.Value });
                 if (value != null && String(value) === String(x.Value)) r.prop('checked', true);
-                box.append($('<label></label>').append(r, ' ', $('<span></span>').html(x.Text)));
+                box.append($('<label></label>').append(r, ' ', $('<span></span>').html($tw.fill(x.Text, inst.record))));
             });
             return rg;
         case 'checkboxgroup':
@@ -416,10 +417,11 @@ $tw.renderField = function (inst, item) {
                         cg.find('.tw-checks :checked').each(function () { o[this.value] = true; });
                         keep.val(JSON.stringify(o)).trigger('change');
                     });
-                    cg.find('.tw-checks').append($('<label></label>').append(c, ' ', $('<span></span>').html(x.Text)));
+                    cg.find('.tw-checks').append($('<label></label>').append(c, ' ', $('<span></span>').html($tw.fill(x.Text, inst.record))));
                 });
             }
-            /* The choices: the record's list that GetItemsFromPropertyName names, the pick list PicklistName names, or the group's own Items. */
+            /* The choices: the record's list that GetItemsFromPropertyName names, the pick list PicklistName names, or the group's own Items,
+               each one's text filled from the record as a radio group's are. */
             if (item.GetItemsFromPropertyName) tick($.map(inst.record[item.GetItemsFromPropertyName] || [], function (x) {
                 return { Text: x[item.GetItemsTextPropertyName || 'Text'], Value: x[item.GetItemsValuePropertyName || 'Value'] };
             }));
