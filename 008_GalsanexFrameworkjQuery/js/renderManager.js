@@ -117,6 +117,10 @@ $tw.actionButton = function (inst, name, label, map, parameters) {
         if ($(this).closest('.tw-view-root')[0] === inst.el[0] && $.inArray($(this).attr('data-prop'), inst.layout.IgnoreDirtyOn || []) < 0)
             b.html($tw.tpl('field', 'button', { Text: d.Text || '', IconClass: d.IconClass || '', Name: name }).html());
     });
+    /* A label that holds a <button> (the portal's "Fill Out Contract") is drawn inside this button (Chromium's innerHTML keeps it
+       there) or beside it in b (the HTML parser closes this one first): a click on it runs the action and, a plain button, it
+       never submits the page's form. */
+    b.find('button').addBack().attr('type', 'button');
     return b.on('click', function () { $tw.invoke(inst, name, map, parameters); });
 };
 

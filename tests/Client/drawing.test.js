@@ -55,6 +55,21 @@ test('a grid column naming a view link is the row\'s button, which opens the row
     assert.deepStrictEqual(JSON.parse(posts[posts.length - 1].action), { View: 'S', Command: 'SIGNUP' });
 });
 
+test('a row\'s button labelled by a <button> runs its action from a click on the label and submits no form (the portal\'s Fill Out Contract)', async () => {
+    const view = form([{ Type: 'grid', HideCheckmarks: true, ColumnSetup: [{ PropertyName: 'TakeAction', Width: 50 }] }]);
+    view.ViewLinks = [{ ActionType: 'viewlink', ViewName: 'P', PropertyName: 'TakeAction', Label: { Text: '{{AppButtonTitle}}' }, GetViewNameFromPropertyName: 'ViewNameForAction', GetCommandFromPropertyName: 'CommandForAction' }];
+    const { $, $tw, posts } = client({ P: view, S: Object.assign(form([]), { States: { Fill: { Command: 'FILL', LayoutCommand: 'F' } } }) },
+        { 'P MAIN': () => [{ AppButtonTitle: "<button class='btn btn-primary'>Fill Out Contract</button>", ViewNameForAction: 'S', CommandForAction: 'FILL' }] });
+    let submits = 0;
+    const el = $('<div></div>').appendTo($('<form></form>').on('submit', e => { submits++; e.preventDefault(); }).appendTo('body'));
+    $tw.launch(el, 'P', 'MAIN', {});
+    await settle();
+    el.find('.btn-primary')[0].click();
+    await settle();
+    assert.deepStrictEqual(JSON.parse(posts[posts.length - 1].action), { View: 'S', Command: 'FILL' });
+    assert.strictEqual(submits, 0);
+});
+
 test('a grid column naming a view link labelled by an image only is the row\'s button, none where its Hide rule matches (the Leads grid\'s Inq)', async () => {
     const view = form([{ Type: 'grid', HideCheckmarks: true, ColumnSetup: [{ PropertyName: 'OneInquiryForGrid', Width: 30, Label: { Text: 'Inq' }, DataAwareChanges: { PropertyName: 'LeadInquiryID', Value: 'null', Type: 'hide' } }] }]);
     view.ViewLinks = [{ ActionType: 'viewlink', ViewName: 'LeadInquiryView', Command: 'ONE', PropertyName: 'OneInquiryForGrid', Selection: { Required: true }, Label: { Text: '<img title="View Inquiry" src="https://s3.amazonaws.com/x/inquiry.png" />' } }];
