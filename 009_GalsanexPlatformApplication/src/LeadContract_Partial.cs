@@ -311,6 +311,11 @@ namespace Galsanex.Platform.Application
 
                     ValidateParameter.EnsureGuidIsNotEmpty<LeadContract.App>(LeadID, "LeadID", "CreateForUI", true);
 
+                    // A contract that already has its responsible person keeps it as the first
+                    // one: the split form's picker lists only unassigned guardians, so it never
+                    // sends that person back.
+                    FirstResponsiblePersonID = FirstResponsiblePersonID ?? GetSingleForLead(LeadID)?.ResponsiblePersonID;
+
                     // All input errors are collected before returning, so the user sees them
                     // together. The split amounts are whole percents that must total exactly 100.
                     if (FirstResponsiblePersonID == null)

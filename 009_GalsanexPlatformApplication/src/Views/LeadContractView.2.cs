@@ -189,7 +189,7 @@ namespace Galsanex.Platform.Application.Views
                             string defaultDueDateForTuitionInvoiceDue;
                             LeadContract.App.GetDefaultContractDueDatesFor(id.Value, out defaultDueDatesForContract, out defaultDueDateForTuitionInvoiceDue);
 
-                            var list = LeadJoinPerson.App.GetByLeadID(id.Value, null);
+                            var list = LeadJoinPerson.App.GetFullByLeadID(id.Value);
                             return new
                             {
                                 ContractName = "Single",
@@ -198,9 +198,9 @@ namespace Galsanex.Platform.Application.Views
                                 TuitionDepositAmount = 50,
                                 ExternalFinancialAidTotal="",
                                 MinimumDepositAmount=50,
-                                DueDate = defaultDueDatesForContract,
-                                Signatory = string.Format("{0} {1}", leadFull.Firstname, leadFull.Lastname),
-                                NeedsSigned = list,
+                                DefaultDueDate = defaultDueDatesForContract,
+                                LeadTitle = string.Format("{0} {1}", leadFull.Firstname, leadFull.Lastname),
+                                RelatedPersons = list,
                                 CopyContractFees = false
                             };
                         })
@@ -256,11 +256,11 @@ namespace Galsanex.Platform.Application.Views
                                 PageCount = 50,
                                 ExternalFinancialAidTotal = "",
                                 MinimumDepositAmount = 50,
-                                DueDate = leadEnrollmentConfigurationDueDate,
-                                Signatory = string.Format("{0} {1}", leadFull.Firstname, leadFull.Lastname),
-                                NeedsSigned = list,
-                                ResponsiblePersonID = currentContractFull.ResponsiblePersonID,
-                                ResponsiblePersonName = responsiblePersonName,
+                                DefaultDueDate = leadEnrollmentConfigurationDueDate,
+                                LeadTitle = string.Format("{0} {1}", leadFull.Firstname, leadFull.Lastname),
+                                RelatedPersons = list,
+                                FirstResponsiblePersonID = currentContractFull.ResponsiblePersonID,
+                                FirstResponsiblePersonName = responsiblePersonName,
                                 HasFirstResponsiblePerson = HasFirstResponsiblePerson
                             };
                         })

@@ -99,8 +99,8 @@ namespace Galsanex.Tests.Platform.Views
             return (string)record[key];
         }
 
-        /// <summary>A lead added on a new program, year and workflow configuration (one phase, one status), with a second guardian row when one is given; its key.</summary>
-        static string AddLead(string stamp, out string program, object secondary = null)
+        /// <summary>A lead added on a new program, year and workflow configuration (one phase, one status), with a second guardian row and the program's contract form when given; its key.</summary>
+        static string AddLead(string stamp, out string program, object secondary = null, string contractForm = null)
         {
             program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
             var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
@@ -125,7 +125,7 @@ namespace Galsanex.Tests.Platform.Views
                 Title = "Admissions " + stamp, SuperTermID = year, BeginDate = "2026-01-01", ApplicationDueDate = "2026-03-01", TuitionInsuranceDueDate = "2026-04-01",
                 EnrollmentContractDueDate = "2026-04-01", ReenrollmentContractDueDate = "2026-04-01", ClassSizeIdeal = 15, ClassSizeMax = 20
             });
-            Add("LeadEnrollmentConfigJoinProgramForEnrollmentsView", "LeadEnrollmentConfigurationJoinProgramID", new { LeadEnrollmentConfigurationID = configuration, ProgramID = program, LeadWorkflowConfigurationID = workflow });
+            Add("LeadEnrollmentConfigJoinProgramForEnrollmentsView", "LeadEnrollmentConfigurationJoinProgramID", new { LeadEnrollmentConfigurationID = configuration, ProgramID = program, LeadWorkflowConfigurationID = workflow, ContractMultiPartFormID = contractForm });
 
             // The administrator (the first rows' person) is the lead's mother, so the portal's Admissions tab lists it by its name.
             var mother = new { PersonChoice = "Existing", ExistingPersonID = "a5b0c1d2-0000-4000-8000-000000000003", QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401" };
@@ -271,6 +271,23 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["LeadContractID"], row["LeadContractID"]);
             Assert.Equal(true, row["LeadContractReleasedToParents"]);
             Assert.False(new Galsanex.Platform.Application.Views.LeadContractView().CreateAndContinue.Close);
+        }
+
+        /// <summary>Create Contract names the lead, its default due date and its related people to tick, and the one ticked must sign the contract (the state answered them as Signatory, DueDate and NeedsSigned, which its form does not read).</summary>
+        [Fact]
+        public void CreateContractListsTheLeadsRelatedPeopleAndTheTickedOneMustSign()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var form = Add("LeadContractMultiPartFormView", "MultiPartFormID", new { Title = "Contract " + stamp, RequireSignature = true, SignaturesAllowed = "Any", PaymentsAllowed = "Check" });
+            var lead = AddLead(stamp, out program, null, form);
+            var create = Rows(Action("LeadContractView", "CREATE", new { LeadID = lead })).Single();
+            Assert.Equal("Ada Byron " + stamp + " 2026-04-01", create["LeadTitle"] + " " + create["DefaultDueDate"]);
+            var mother = ((System.Collections.IEnumerable)create["RelatedPersons"]).Cast<Dictionary<string, object>>().Single();
+            Assert.StartsWith("Administrator, System (", (string)mother["FullNiceNameAndRelativeTypeTitle"]);
+            Assert.True(Saved(Action("LeadContractView", "CREATEANDCONTINUE", new { LeadID = lead, SingleOrSplitChoice = "Single", SelectedRelatedPersonsFirstContract = "{\"" + mother["PersonID"] + "\":true}" })));
+            var instance = Rows(Action("LeadView", "CONTRACTSUMMARY", new { LeadID = lead })).Single()["FirstMultiPartFormInstanceID"];
+            Assert.Equal(mother["PersonID"], Rows(Action("MultiPartFormInstanceJoinPersonView", "FORLEADCONTRACT", new { MultiPartFormInstanceID = instance })).Single()["PersonID"]);
         }
 
         /// <summary>Leads' By Status Type lists a lead by its latest status's type (LastStatusTypeID was never selected, so the filter failed).</summary>
