@@ -562,12 +562,13 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
    as a form sends them back, its lists too: the portal's Drop-In Signup Dates read the form's ExtendedCareSessions),
    each one its Map names also under the name it maps to
    ({"PersonID":"ParentID"}), and drawn in its own LayoutCommand where it names one; its Label is the
-   title of the view's panel (in tabs, the tab's title instead). */
+   title of the view's panel (in tabs, the tab's title instead). Its view is the one the record's
+   GetViewNameFromPropertyName names where that holds one (a multi-part form's item: its MPFBaseViewName). */
 $tw.renderSubview = function (inst, item) {
     var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
     var params = $tw.unserialize($.extend({}, inst.params, inst.record));
     $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
-    $tw.launch(el, item.ViewName, item.StateCommand, params, { opener: inst, layout: item.LayoutCommand, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
+    $tw.launch(el, params[item.GetViewNameFromPropertyName] || item.ViewName, item.StateCommand, params, { opener: inst, layout: item.LayoutCommand, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
     return el;
 };
 

@@ -3,7 +3,9 @@
    person's Reports For tab), and one that refreshes on a field of its
    form (DataAwareness RefreshSubview, as Auto-Register's programs on its term) is run again with the
    form's values when that field changes; one whose state answers a row holding no value (ProfileErrors' SaveResult
-   when a guardian's payment methods have no error) draws nothing, though a view the menu opens in a tab draws its form. */
+   when a guardian's payment methods have no error) draws nothing, though a view the menu opens in a tab draws its form;
+   one whose GetViewNameFromPropertyName names a property launches the view that the record's property names
+   (a multi-part form's items: each its MPFBaseViewName). */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -116,4 +118,20 @@ test("a subview gets the form's lists too: the portal's Drop-In Signup Dates cal
     await new Promise(r => setTimeout(r, 50));
     const calendars = posts.filter(p => p.action && JSON.parse(p.action).Command === 'CALENDARS').map(p => JSON.parse(p.parameters));
     assert.deepStrictEqual(calendars[0].ExtendedCareSessions, sessions);
+});
+
+test("a subview launches the view its record's GetViewNameFromPropertyName names (a contract page's Agree and Preview items)", async () => {
+    const form = { DataFields: {}, States: { Runtime: { Command: 'RUNTIME', LayoutCommand: 'RUNTIMEFORM' }, Run: { Command: 'RUN', LayoutCommand: 'RUNFORM' } },
+        Layouts: { RUNTIMEFORM: { LayoutCommand: 'RUNTIMEFORM', Items: [{ Type: 'list', PropertyName: 'PageItems', Items: [
+            { Type: 'view', ViewName: 'MPF', GetViewNameFromPropertyName: 'MPFBaseViewName', StateCommand: 'RUN', PropertyName: 'RuntimeFields' }] }] },
+            RUNFORM: { LayoutCommand: 'RUNFORM', Items: [] } } };
+    const agree = { DataFields: { Agree: { PropertyName: 'Agree', Type: 'boolean' } }, States: { Run: { Command: 'RUN', LayoutCommand: 'RUNFORM' } },
+        Layouts: { RUNFORM: { LayoutCommand: 'RUNFORM', Items: [{ Type: 'field', PropertyName: 'Agree' }] } } };
+    const { $, $tw, posts } = load(f => f.view ? (JSON.parse(f.view).View === 'Agree' ? agree : form)
+        : { List: [JSON.parse(f.action).Command === 'RUNTIME' ? { PageItems: [{ MPFBaseViewName: 'Agree' }, { MPFBaseViewName: 'Preview' }] } : { Agree: false }] });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'MPF', 'RUNTIME', {});
+    await new Promise(r => setTimeout(r, 50));
+    assert.deepStrictEqual(posts.filter(p => p.view).map(p => JSON.parse(p.view).View), ['MPF', 'Agree', 'Preview']);
+    assert.strictEqual(root.find('.tw-subview [data-prop="Agree"]').length, 1);
 });
