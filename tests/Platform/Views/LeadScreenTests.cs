@@ -290,6 +290,33 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(mother["PersonID"], Rows(Action("MultiPartFormInstanceJoinPersonView", "FORLEADCONTRACT", new { MultiPartFormInstanceID = instance })).Single()["PersonID"]);
         }
 
+        /// <summary>
+        /// Split this Contract on a contract the mother claimed names the lead and offers the father, and Split and Back (60/40, the
+        /// first guardian left empty as its picker of unassigned guardians sends it) keeps the mother on the first contract and gives the
+        /// father the second (the state answered Signatory, NeedsSigned and ResponsiblePersonID; the split asked for the first guardian).
+        /// </summary>
+        [Fact]
+        public void SplitContractKeepsTheClaimedGuardianFirstAndGivesTheSecondToTheOther()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.adjustment.split", Title = "Split " + stamp, AccountingTitle = "Split", IsSystem = false });
+            var lead = AddLead(stamp, out program, new { PersonChoice = "New", Gender = "M", Firstname = "Sam", Lastname = "Byron " + stamp, QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401", AddressChoice = "New", Address1 = "", UsePrimary = false });
+            var made = Action("LeadContractView", "CREATEANDCONTINUE", new { LeadID = lead, SingleOrSplitChoice = "Single" });
+            var contract = Rows(Action("LeadContractView", "EDIT", new { LeadContractID = ((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["LeadContractID"] })).Single();
+            contract["ResponsiblePersonID"] = "a5b0c1d2-0000-4000-8000-000000000003";
+            Assert.True(Saved(Action("LeadContractView", "SAVE", contract)));
+
+            var split = Rows(Action("LeadContractView", "SPLIT", new { LeadID = lead })).Single();
+            var father = ((System.Collections.IEnumerable)split["RelatedPersons"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal("Ada Byron " + stamp + ": Byron " + stamp + ", Sam (Father)", split["LeadTitle"] + ": " + father["FullNiceNameAndRelativeTypeTitle"]);
+            Assert.Equal("a5b0c1d2-0000-4000-8000-000000000003", (string)split["FirstResponsiblePersonID"], StringComparer.OrdinalIgnoreCase);
+            var result = Action("LeadContractView", "SPLITANDBACK", new { LeadID = lead, FirstResponsiblePersonID = "", FirstSplitAmount = 60, SecondSplitAmount = 40, SecondResponsiblePersonID = father["PersonID"] });
+            Assert.True(Saved(result), new JavaScriptSerializer().Serialize(result));
+            var contracts = Rows(Action("LeadContractView", "FORLEAD", new { LeadID = lead }));
+            Assert.Equal(new[] { "Administrator, System", "Byron " + stamp + ", Sam" }, contracts.OrderBy(x => (string)x["LeadContractID"] != (string)contract["LeadContractID"]).Select(x => (string)x["ResponsiblePersonTitle"]));
+        }
+
         /// <summary>Leads' By Status Type lists a lead by its latest status's type (LastStatusTypeID was never selected, so the filter failed).</summary>
         [Fact]
         public void LeadsByStatusTypeListsALeadInThatType()
