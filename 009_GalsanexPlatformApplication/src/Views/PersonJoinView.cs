@@ -312,7 +312,7 @@ namespace Galsanex.Platform.Application.Views
                                 if (!id.HasValue) return null;
                                 var person = Person.App.Get(id.Value);
                                 if (person==null) return null;
-                                return new { person.Gender, Missing = string.IsNullOrEmpty(person.Gender) };
+                                return new { OtherPersonGender = person.Gender, OtherPersonMissingGender = string.IsNullOrEmpty(person.Gender) };
                             }
                         )
                     }

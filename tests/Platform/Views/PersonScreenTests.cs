@@ -38,10 +38,12 @@ namespace Galsanex.Tests.Platform.Views
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
 
-        static Dictionary<string, object> Action(string command, object parameters, object modifiers = null, string view = View)
+        /// <summary>An action, or with a method a layout's reaction (the layout's command as its LayoutCommand), to the handler; its answer.</summary>
+        static Dictionary<string, object> Action(string command, object parameters, object modifiers = null, string view = View, string reaction = null)
         {
             var json = new JavaScriptSerializer();
-            var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = view, Command = command }))
+            var query = (reaction == null ? "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = view, Command = command }))
+                                          : "reaction=" + HttpUtility.UrlEncode(json.Serialize(new { View = view, LayoutCommand = command, MethodName = reaction })))
                       + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters))
                       + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(modifiers)));
             var output = new StringWriter();
@@ -51,7 +53,7 @@ namespace Galsanex.Tests.Platform.Views
             try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
             finally { HttpContext.Current = null; }
             var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
-            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
+            Assert.False(result.ContainsKey("FailureMessage") && result["FailureMessage"] != null, output.ToString());
             return result;
         }
 
@@ -110,6 +112,20 @@ namespace Galsanex.Tests.Platform.Views
             var row = First(Action("FULL", new { PersonID = ids[0] }, new { Start = 0, Limit = 25 }, JoinView));
             Assert.Equal("Anne Lovelace", row["OtherPersonTitle"]);
             Assert.Equal(ids[1].ToString(), row["OtherPersonID"]);
+        }
+
+        [Fact]
+        public void AddRelatedPersonTakesTheChosenPersonsGender()
+        {
+            var gus = First(Action("NEW", new { }));
+            gus["Firstname"] = "Gus";
+            gus["Lastname"] = "Grant";
+            gus["Gender"] = "M";
+            Assert.True(Saved(Action("SAVENEWANDCLOSE", gus)));
+            // What Add Related Person's form reads once Related Person is chosen: the gender its Relation list asks with.
+            var info = First(Action("MANAGEDNEWFORM", new { OtherPersonID = gus["PersonID"] }, null, JoinView, "GetOtherPersonInfo"));
+            Assert.Equal("M", info["OtherPersonGender"]);
+            Assert.Equal(false, info["OtherPersonMissingGender"]);
         }
     }
 }
