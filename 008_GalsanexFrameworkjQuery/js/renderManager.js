@@ -536,6 +536,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     }
     /* Its FinderNew (the view and state that make a new one) is a New beside it: once that window saves, the list is
        asked again and the record it saved is chosen by its ReturnValuePropertyName (an invoice's template's TemplateID),
+       else by the field's FinderNewReturnPropertyName (Add Related Person's OtherPersonID: the PersonID its finder saved),
        else by the list's own (a new user's Person: the PersonID Quick Add Person saved, not one another user added meanwhile);
        asked after its first answer (a New clicked while the list is still asked would have that answer undo the choice). */
     var finder = conf.FinderNew || p.FinderNew;
@@ -543,7 +544,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         el.append($tw.tpl('field', 'button', { Text: 'New', Name: '' }).addClass('tw-finder-new').on('click', function () {
             $tw.launchWindow(finder.ViewName, finder.StateCommand, {}, 'New', { refresh: function (saved) {
                 return $.when(asked).then(load).then(function () {
-                    var v = String((saved || {})[finder.ReturnValuePropertyName || sel.attr('data-prop')]);
+                    var v = String((saved || {})[finder.ReturnValuePropertyName || p.FinderNewReturnPropertyName || sel.attr('data-prop')]);
                     if (sel.find('option').filter(function () { return this.value === v; }).length) sel.val(v).trigger('change');
                 });
             } });

@@ -81,3 +81,28 @@ test("a pick list's New clicked before its list answers chooses the new one, not
     await new Promise(r => setTimeout(r, 50));
     assert.strictEqual(root.find('[data-prop="ProgramID"]').val(), 'P9');
 });
+
+test("a pick list's New chooses the saved record by the field's FinderNewReturnPropertyName", async () => {
+    // Add Related Person's OtherPersonID lists people; Quick Add Person saves one under PersonID.
+    const pl = 'PersonPickList', join = {
+        DataFields: { OtherPersonID: { PropertyName: 'OtherPersonID', Attributes: { PicklistField: { PicklistName: pl, FinderNewReturnPropertyName: 'PersonID' } } } },
+        Picklists: { [pl]: { PicklistName: pl, FinderNew: { ViewName: 'QuickPerson', StateCommand: 'NEW' } } },
+        States: { New: { Command: 'MANAGEDNEW', LayoutCommand: 'NEWFORM' } },
+        Layouts: { NEWFORM: { LayoutCommand: 'NEWFORM', Items: [{ Type: 'field', PropertyName: 'OtherPersonID' }] } }
+    }, quick = {
+        States: { New: { Command: 'NEW', LayoutCommand: 'NEWFORM' } },
+        Actions: { SaveAndClose: { ActionType: 'action', Command: 'SAVEANDCLOSE', Close: true, HasMethod: true, CausesDataChange: true } },
+        Layouts: { NEWFORM: { LayoutCommand: 'NEWFORM', Items: [], TopToolbar: [{ Type: 'button', PropertyName: 'SaveAndClose' }] } }
+    };
+    let items = [];
+    const { $, $tw } = load(f => f.view ? (/QuickPerson/.test(f.view) ? quick : join) : f.picklist ? { List: items }
+        : /QuickPerson.*NEW/.test(f.action) ? { List: [{ PersonID: 'GUS' }] } : /SAVEANDCLOSE/.test(f.action) ? { Validations: { WasSuccessful: true } } : { List: [{}] });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'Join', 'MANAGEDNEW', {});
+    root.find('.tw-finder-new').trigger('click');
+    await new Promise(r => setTimeout(r, 50));
+    items = [{ Text: 'Gus Grant', Value: 'GUS' }];
+    $('.tw-modal').last().find('[data-action="SaveAndClose"]').trigger('click');
+    await new Promise(r => setTimeout(r, 50));
+    assert.strictEqual(root.find('[data-prop="OtherPersonID"]').val(), 'GUS');
+});
