@@ -291,6 +291,11 @@ $tw.invoke = function (inst, name, map, parameters) {
                 if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);
             });
         } else {
+            /* The subviews the action names (RefreshSubViewPropertyNames: Billing Summary's Refresh, Run Payments' Get Payments for Date) are launched again. */
+            $.each(a.RefreshSubViewPropertyNames || [], function (i, n) {
+                inst.el.find('[data-subview="' + n + '"]').filter(function () { return $(this).parent().closest('.tw-view-root')[0] === inst.el[0]; })
+                    .each(function () { $tw.renderSubview(inst, $(this).data('tw-item'), $(this), $tw.gather(inst)); });
+            });
             $tw.showMessages(inst, r.Validations && r.Validations.Message ? [r.Validations.Message] : [], true);
         }
     });

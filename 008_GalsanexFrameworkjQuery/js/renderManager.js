@@ -569,10 +569,11 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
    each one its Map names also under the name it maps to
    ({"PersonID":"ParentID"}), and drawn in its own LayoutCommand where it names one; its Label is the
    title of the view's panel (in tabs, the tab's title instead). Its view is the one the record's
-   GetViewNameFromPropertyName names where that holds one (a multi-part form's item: its MPFBaseViewName). */
-$tw.renderSubview = function (inst, item) {
-    var el = $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null);
-    var params = $tw.unserialize($.extend({}, inst.params, inst.record));
+   GetViewNameFromPropertyName names where that holds one (a multi-part form's item: its MPFBaseViewName). An action that names
+   it in RefreshSubViewPropertyNames launches it again in its el, with the form's values (Billing Summary's Refresh). */
+$tw.renderSubview = function (inst, item, el, values) {
+    el = el || $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null).data('tw-item', item);
+    var params = $tw.unserialize($.extend({}, inst.params, inst.record, values));
     $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
     $tw.launch(el, params[item.GetViewNameFromPropertyName] || item.ViewName, item.StateCommand, params, { opener: inst, layout: item.LayoutCommand, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
     return el;

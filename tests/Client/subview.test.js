@@ -5,7 +5,8 @@
    form's values when that field changes; one whose state answers a row holding no value (ProfileErrors' SaveResult
    when a guardian's payment methods have no error) draws nothing, though a view the menu opens in a tab draws its form;
    one whose GetViewNameFromPropertyName names a property launches the view that the record's property names
-   (a multi-part form's items: each its MPFBaseViewName). */
+   (a multi-part form's items: each its MPFBaseViewName); one an action names in RefreshSubViewPropertyNames is launched
+   again with the form's values once the action answers (Billing Summary's Refresh). */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -134,4 +135,27 @@ test("a subview launches the view its record's GetViewNameFromPropertyName names
     await new Promise(r => setTimeout(r, 50));
     assert.deepStrictEqual(posts.filter(p => p.view).map(p => JSON.parse(p.view).View), ['MPF', 'Agree', 'Preview']);
     assert.strictEqual(root.find('.tw-subview [data-prop="Agree"]').length, 1);
+});
+
+test("an action's RefreshSubViewPropertyNames launches each subview it names again with the form's values (Billing Summary's Refresh)", async () => {
+    const view = {
+        DataFields: { BillingBeginDate: { PropertyName: 'BillingBeginDate', Type: 'datetime' } },
+        States: { Summary: { Command: 'BillingSummary', LayoutCommand: 'FORM' }, Sub: { Command: 'BillingSummarySubView', LayoutCommand: 'GRID' } },
+        Actions: { GetBilling: { ActionType: 'action', Command: 'GetBilling', RefreshSubViewPropertyNames: ['Billing'] } },
+        Layouts: {
+            FORM: { LayoutCommand: 'FORM', Items: [{ Type: 'field', PropertyName: 'BillingBeginDate' }, { Type: 'field', FieldType: 'button', PropertyName: 'GetBilling' },
+                { Type: 'view', ViewName: 'V', StateCommand: 'BillingSummarySubView', PropertyName: 'Billing' }] },
+            GRID: { LayoutCommand: 'GRID', Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Total' }] }] }
+        }
+    };
+    const { $, $tw, posts } = load(f => f.view ? view : { List: [JSON.parse(f.action).Command === 'BillingSummary' ? { BillingBeginDate: '2026-12-16' } : { Total: 20 }] });
+    const root = $('<div></div>').appendTo('body');
+    await $tw.launch(root, 'V', 'BillingSummary', {});
+    await new Promise(r => setTimeout(r, 50));
+    root.find('[data-prop="BillingBeginDate"]').val('2026-12-01').trigger('change');
+    root.find('[data-action="GetBilling"]').click();
+    await new Promise(r => setTimeout(r, 50));
+    const billing = posts.filter(p => p.action && JSON.parse(p.action).Command === 'BillingSummarySubView').map(p => JSON.parse(p.parameters));
+    assert.strictEqual(billing.length, 2);
+    assert.strictEqual(billing[1].BillingBeginDate, '2026-12-01T00:00:00');
 });
