@@ -124,7 +124,8 @@ $tw.gather = function (inst) {
         if (f.is(':file')) return;
         if (f.is(':radio')) { if (f.is(':checked')) values[name] = f.val(); }
         else if (f.is(':checkbox')) values[name] = f.is(':checked');
-        else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + 'T00:00:00' : null;
+        /* A date-time drawn as its date keeps the time of day it holds (Check Out Now's pre-filled time). */
+        else if (f.attr('type') === 'date') values[name] = f.val() ? f.val() + (/T\d\d:\d\d:\d\d$/.exec(values[name]) || ['T00:00:00'])[0] : null;
         /* A time kept as a number (integer DataField) goes as hhmm, 09:30 as 930. */
         else if (f.attr('type') === 'time' && ((inst.view && inst.view.DataFields || {})[name] || {}).Type === 'integer') values[name] = f.val() ? +f.val().replace(':', '') : null;
         /* A pick list left on its empty choice is no value, as an empty date is (Overtime Rate Per Type left empty), but one of a

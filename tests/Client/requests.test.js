@@ -242,3 +242,11 @@ test("a toolbar button's Parameters go with its action, as a link's own do (Help
     c.$('[data-action=ViewHelp]').click(); await tick();
     assert.deepStrictEqual([c.actions().pop().Command, c.actions().pop().Parameters.FeatureID], ['ACCORDIAN', 'f1']);
 });
+
+test("a date-time drawn as its date goes back with the time of day it holds (Check Out Now's pre-filled check-out time)", async () => {
+    const c = client({ CheckOut: view([{ Type: 'field', PropertyName: 'CheckOutDateTime' }], { SaveCheckOut: { Command: 'SaveCheckOut', ActionType: 'action', HasMethod: true } },
+        { DataFields: { CheckOutDateTime: { PropertyName: 'CheckOutDateTime', Type: 'datetime' } } }) }, { 'CheckOut START': { List: [{ CheckOutDateTime: 'new Date(1796742000000)' }] } });
+    await c.start('CheckOut');
+    c.$('[data-action=SaveCheckOut]').click(); await tick();
+    assert.strictEqual(c.actions().pop().Parameters.CheckOutDateTime, '2026-12-08T15:00:00');
+});
