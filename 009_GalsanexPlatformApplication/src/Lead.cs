@@ -97,7 +97,7 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
 
         /// <summary>
         /// The Full fields the portal's lists order, filter and read by (GetForLoggedIn,
-        /// GetForLoggedInUnified) and the Leads screen: the year's code, the lead's inquiry, application and first and second contracts (by creation) and whether each is released to parents, the
+        /// GetForLoggedInUnified) and the Leads screen: the year's code, the lead's inquiry, application (each with its date) and first and second contracts (by creation) and whether each is released to parents, the
         /// name their Lead column shows, the names its Search looks in (the lead's, and its first two
         /// related people's, the Relatives column), its latest status's id, title, code, date, type (its title and id), phase (its id, title,
         /// code and order) and order (orders 0 with none), and the phase (id, title, order) of the highest phase it reached.
@@ -112,6 +112,8 @@ public partial class Lead : GalsanexPlatformObject<Lead, Galsanex.Platform.Appli
                 {"RelatedPeopleSearch", x => x.tw_LeadJoinPersons.OrderBy(j => j.Created).Select(j => j.tw_Person.Firstname + " " + j.tw_Person.Lastname).FirstOrDefault() + (x.tw_LeadJoinPersons.Count() > 1 ? ", " + x.tw_LeadJoinPersons.OrderBy(j => j.Created).Select(j => j.tw_Person.Firstname + " " + j.tw_Person.Lastname).Skip(1).FirstOrDefault() : "")},
                 {"LeadInquiryID", x => x.tw_LeadInquiries.Select(i => (Guid?)i.LeadInquiryID).FirstOrDefault()},
                 {"LeadApplicationID", x => x.tw_LeadApplications.Select(a => (Guid?)a.LeadApplicationID).FirstOrDefault()},
+                {"DateOfInquiry", x => x.tw_LeadInquiries.Select(i => i.DateOfInquiry).FirstOrDefault()},
+                {"DateOfApplication", x => x.tw_LeadApplications.Select(a => a.DateOfApplication).FirstOrDefault()},
                 {"LeadContractID", x => x.tw_LeadContracts.OrderBy(c => c.Created).Select(c => (Guid?)c.LeadContractID).FirstOrDefault()},
                 {"SecondLeadContractID", x => x.tw_LeadContracts.OrderBy(c => c.Created).Select(c => (Guid?)c.LeadContractID).Skip(1).FirstOrDefault()},
                 {"LeadContractReleasedToParents", x => x.tw_LeadContracts.OrderBy(c => c.Created).Select(c => (bool?)c.ReleaseToParents).FirstOrDefault() ?? false},

@@ -199,8 +199,8 @@ namespace Galsanex.Tests.Platform.Portals
             finally { Setting<Guid?, Galsanex.Platform.Application.ClientSettings.CurrentTerm>(current); }
         }
 
-        [Fact]
-        public void GuardianSeesHerLeadsContractToFillOut()
+        /// <summary>A lead (Ada Byron) on a new program, year and workflow configuration, with her mother Anne as its guardian; the lead's key.</summary>
+        string LeadWithGuardian(out string mother)
         {
             var program = Add("ProgramView", "ProgramID", new { Title = "Program " + Stamp, Abbreviation = "P" });
             var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + Stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
@@ -215,14 +215,36 @@ namespace Galsanex.Tests.Platform.Portals
             });
             Add("LeadEnrollmentConfigJoinProgramForEnrollmentsView", "LeadEnrollmentConfigurationJoinProgramID", new { LeadEnrollmentConfigurationID = configuration, ProgramID = program, LeadWorkflowConfigurationID = workflow });
             var lead = Add("LeadView", "LeadID", new { Firstname = "Ada", Lastname = "Byron " + Stamp, SuperTermID = year, ProgramID = program, RelatedPersons = new object[0] });
-            var mother = Add("PersonView", "PersonID", new { Firstname = "Anne", Lastname = "Byron " + Stamp });
+            mother = Add("PersonView", "PersonID", new { Firstname = "Anne", Lastname = "Byron " + Stamp });
             Save(LeadJoinPerson.App.Update, "LeadJoinPersonID", new { LeadID = new Guid(lead), PersonID = new Guid(mother), RelativeTypeID = new Guid("A5B0C1D2-0000-4000-8000-000000000401"), IsGuardian = true, ReceiveCommunication = true });
+            return lead;
+        }
+
+        [Fact]
+        public void GuardianSeesHerLeadsContractToFillOut()
+        {
+            string mother;
+            var lead = LeadWithGuardian(out mother);
             Save(LeadContract.App.Update, "LeadContractID", new { LeadID = new Guid(lead), DateOfContract = "2026-03-01", DueDateOverride = "2026-04-01", ReleaseToParents = true });
 
             var contract = Rows(UserFor(mother), "LeadContractView", "FORLOGGEDIN", new { }).Single();
             Assert.Equal("Byron " + Stamp + ", Ada", contract["GridName"]);
             Assert.Equal("VIEWFORPORTAL", contract["CommandForAction"]);
             Assert.Contains("Fill Out Contract", (string)contract["AppButtonTitle"]);
+        }
+
+        /// <summary>My Inquiries &amp; Applications shows the lead's inquiry and application dates (never selected, so its Date of Inquiry and Date of Application stayed empty).</summary>
+        [Fact]
+        public void GuardiansInquiriesAndApplicationsShowTheirDates()
+        {
+            string mother;
+            var lead = LeadWithGuardian(out mother);
+            Save(LeadInquiry.App.Update, "LeadInquiryID", new { LeadID = new Guid(lead), DateOfInquiry = "2026-11-20" });
+            Save(LeadApplication.App.Update, "LeadApplicationID", new { LeadID = new Guid(lead), DateOfApplication = "2026-12-15" });
+
+            var row = Rows(UserFor(mother), "LeadView+NiceView", "FORLOGGEDIN", new { }).Single();
+            Assert.Equal("2026-11-20", row["DateOfInquiry"]);
+            Assert.Equal("2026-12-15", row["DateOfApplication"]);
         }
 
         [Fact]
