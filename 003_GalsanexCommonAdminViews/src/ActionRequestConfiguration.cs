@@ -207,6 +207,8 @@ namespace Galsanex.Common.Admin.Views
                     var templatingMethod = command.DownloadGetAdditionalParametersForTemplating;
                     if (templatingMethod != null)
                     {
+                        // The templating method reads the result's Data as its method answered it (InvoiceView's DOWNLOADASPDF).
+                        this.Parameters["Data"] = result.Data;
                         var res = templatingMethod.Invoke(this.Parameters) as ParameterDictionary;
                         if (res != null)
                             templatingParams.ApplyDictionary(res);

@@ -155,7 +155,11 @@ namespace Galsanex.Common.Admin.Views
                     oth = meta as ParameterDictionary;
                 }
 
-                return new ResultConfiguration(tor) { ResultMap = ResultsMapping, MetaInfo = oth };
+                // A method that answers its own ResultConfiguration (a download's Data: InvoiceView's DOWNLOADASPDF) is the result itself.
+                var result = tor as ResultConfiguration ?? new ResultConfiguration(tor);
+                result.ResultMap = ResultsMapping;
+                result.MetaInfo = oth;
+                return result;
             }
             catch (Exception x)
             {

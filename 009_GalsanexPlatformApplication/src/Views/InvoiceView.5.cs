@@ -249,13 +249,11 @@ namespace Galsanex.Platform.Application.Views
                     }),
                     Method = MethodConfiguration.LambdaMethod((p) =>
                     {
-                        if (string.IsNullOrWhiteSpace(ExtendedValue))
+                        var invoiceID = p.GetValueOr<Guid?>("InvoiceID", null);
+                        if (invoiceID == null)
                             return new ValidationResultCollection("", "Unable to do this action. You may select the next record and try again.");
 
-                        var extVal = ExtendedValue.Split('|');
-                        var studentProfileID = Guid.Parse(extVal[1]);
-
-                        var result = CreateInvoicePdf(studentProfileID, Guid.Parse(extVal[0]));
+                        var result = CreateInvoicePdf(invoiceID.Value);
 
                         if (result.Success && result.PdfData != null)
                         {

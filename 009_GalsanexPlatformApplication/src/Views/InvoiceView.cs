@@ -643,17 +643,11 @@ namespace Galsanex.Platform.Application.Views
         public string BillingAddress { get; set; }
 
         /// <summary>
-        /// The record the download works on, as "InvoiceID|StudentProfileID".
-        /// </summary>
-        public string ExtendedValue { get; set; }
-
-        /// <summary>
         /// The invoice printed (SingleInvoiceReport) as a PDF, kept with what names its file.
         /// </summary>
         public class PdfGenerationData
         {
             public Guid InvoiceID { get; set; }
-            public Guid StudentProfileID { get; set; }
             public string PublicDisplayTitle { get; set; }
             public byte[] Content { get; set; }
 
@@ -672,7 +666,7 @@ namespace Galsanex.Platform.Application.Views
             public ValidationResultCollection ResultCollection { get; set; }
         }
 
-        private static InvoicePdfResult CreateInvoicePdf(Guid studentProfileID, Guid invoiceID)
+        private static InvoicePdfResult CreateInvoicePdf(Guid invoiceID)
         {
             var invoice = Invoice.App.Get(invoiceID);
             if (invoice == null)
@@ -686,7 +680,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 Success = true,
                 ResultCollection = ValidationResultCollection.Success,
-                PdfData = new PdfGenerationData { InvoiceID = invoiceID, StudentProfileID = studentProfileID, PublicDisplayTitle = "Invoice " + invoice.InvoiceNumber, Content = bytes }
+                PdfData = new PdfGenerationData { InvoiceID = invoiceID, PublicDisplayTitle = "Invoice " + invoice.InvoiceNumber, Content = bytes }
             };
         }
     }

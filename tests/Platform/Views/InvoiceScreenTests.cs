@@ -42,16 +42,21 @@ namespace Galsanex.Tests.Platform.Views
 
         static Dictionary<string, object> Request(string query)
         {
-            var json = new JavaScriptSerializer();
-            var output = new StringWriter();
-            var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
+            var output = Send(query).Output.ToString();
+            var result = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(output);
+            Assert.False(result.ContainsKey("FailureMessage"), output);
+            return result;
+        }
+
+        /// <summary>The handler's response to the request (its Output, or a download's file headers).</summary>
+        static HttpResponse Send(string query)
+        {
+            var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(new StringWriter()));
             context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
             HttpContext.Current = context;
             try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
             finally { HttpContext.Current = null; }
-            var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
-            Assert.False(result.ContainsKey("FailureMessage"), output.ToString());
-            return result;
+            return context.Response;
         }
 
         static List<Dictionary<string, object>> Rows(Dictionary<string, object> result)
@@ -169,6 +174,23 @@ namespace Galsanex.Tests.Platform.Views
                 PaymentScheduleTypeChoice = "Schedule (of any Invoice)", PaymentScheduleToCopyInvoiceID = source, PaymentScheduleDateChoice = "1/1/2030" });
             var schedule = Rows(Action("PaymentScheduleView", "FORINVOICE", new { InvoiceID = copy }));
             Assert.Equal(new[] { 50m, 50m }, schedule.Select(s => Convert.ToDecimal(s["AmountDue"])));
+        }
+
+        /// <summary>An invoice's Download, as the portal's grids and View Invoice send it (the invoice's record), gives its PDF (its method read a property nothing filled, and the handler lost the PDF its method answered).</summary>
+        [Fact]
+        public void DownloadGivesTheInvoicesPdf()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Download " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, LineItemAccountingItemID = item, LineItemDescription = "Fall tuition", LineItemRate = 100, Amount = 100 });
+
+            var record = Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single();
+            var json = new JavaScriptSerializer();
+            var download = Send("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views.InvoiceView, Galsanex.Platform.Application", Command = "DOWNLOADASPDF" })) + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(record)));
+            Assert.Equal("", download.Output.ToString());
+            Assert.Equal("application/pdf", download.ContentType);
+            Assert.Equal("attachment; filename=\"Invoice_" + record["InvoiceNumber"] + ".pdf\"", download.Headers["Content-Disposition"]);
         }
 
         [Fact]
