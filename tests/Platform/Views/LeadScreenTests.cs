@@ -293,14 +293,14 @@ namespace Galsanex.Tests.Platform.Views
         /// <summary>
         /// Split this Contract on a contract the mother claimed names the lead and offers the father, and Split and Back (60/40, the
         /// first guardian left empty as its picker of unassigned guardians sends it) keeps the mother on the first contract and gives the
-        /// father the second (the state answered Signatory, NeedsSigned and ResponsiblePersonID; the split asked for the first guardian).
+        /// father the second (the state answered Signatory, NeedsSigned and ResponsiblePersonID; the split asked for the first guardian;
+        /// a new database held no accounting item of the split's type, so the split threw).
         /// </summary>
         [Fact]
         public void SplitContractKeepsTheClaimedGuardianFirstAndGivesTheSecondToTheOther()
         {
             var stamp = DateTime.Now.Ticks.ToString();
             string program;
-            Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.adjustment.split", Title = "Split " + stamp, AccountingTitle = "Split", IsSystem = false });
             var lead = AddLead(stamp, out program, new { PersonChoice = "New", Gender = "M", Firstname = "Sam", Lastname = "Byron " + stamp, QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401", AddressChoice = "New", Address1 = "", UsePrimary = false });
             var made = Action("LeadContractView", "CREATEANDCONTINUE", new { LeadID = lead, SingleOrSplitChoice = "Single" });
             var contract = Rows(Action("LeadContractView", "EDIT", new { LeadContractID = ((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["LeadContractID"] })).Single();
