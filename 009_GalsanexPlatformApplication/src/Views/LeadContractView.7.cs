@@ -101,7 +101,7 @@ namespace Galsanex.Platform.Application.Views
                                 FieldConfiguration.Auto("FirstResponsiblePersonID").WithDataAwareness(new DataAwareChangeConfiguration()
                                 {
                                     PropertyName = "HasFirstResponsiblePerson",
-                                    Value = false,
+                                    Value = true,
                                     Type = DataAwareChangeTypeEnum.Hide
                                 }),
 
@@ -119,7 +119,7 @@ namespace Galsanex.Platform.Application.Views
                                                                 "</div>").WithDataAwareness(new DataAwareChangeConfiguration()
                                 {
                                     PropertyName = "HasFirstResponsiblePerson",
-                                    Value = false,
+                                    Value = true,
                                     Type = DataAwareChangeTypeEnum.Show
                                 }),
 

@@ -317,6 +317,15 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new[] { "Administrator, System", "Byron " + stamp + ", Sam" }, contracts.OrderBy(x => (string)x["LeadContractID"] != (string)contract["LeadContractID"]).Select(x => (string)x["ResponsiblePersonTitle"]));
         }
 
+        /// <summary>Split this Contract's form hides the first guardian's picker and names her when the contract has one, and offers it when not (both rules acted on HasFirstResponsiblePerson false).</summary>
+        [Fact]
+        public void SplitFormNamesTheAssignedGuardianOrOffersThePicker()
+        {
+            var layout = ViewConfiguration("LeadContractView");
+            Assert.Matches("\"DataAwareness\":{\"PropertyName\":\"HasFirstResponsiblePerson\",\"Value\":true,\"Type\":\"hide\"}[^{}]*\"PropertyName\":\"FirstResponsiblePersonID\"", layout);
+            Assert.Matches("is already assigned to this contract[^{}]*\"DataAwareness\":{\"PropertyName\":\"HasFirstResponsiblePerson\",\"Value\":true,\"Type\":\"show\"}", layout);
+        }
+
         /// <summary>Leads' By Status Type lists a lead by its latest status's type (LastStatusTypeID was never selected, so the filter failed).</summary>
         [Fact]
         public void LeadsByStatusTypeListsALeadInThatType()
