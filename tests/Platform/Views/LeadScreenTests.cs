@@ -293,14 +293,14 @@ namespace Galsanex.Tests.Platform.Views
         /// <summary>
         /// Split this Contract on a contract the mother claimed names the lead and offers the father, and Split and Back (60/40, the
         /// first guardian left empty as its picker of unassigned guardians sends it) keeps the mother on the first contract and gives the
-        /// father the second (the state answered Signatory, NeedsSigned and ResponsiblePersonID; the split asked for the first guardian).
+        /// father the second (the state answered Signatory, NeedsSigned and ResponsiblePersonID; the split asked for the first guardian;
+        /// a new database held no accounting item of the split's type, so the split threw).
         /// </summary>
         [Fact]
         public void SplitContractKeepsTheClaimedGuardianFirstAndGivesTheSecondToTheOther()
         {
             var stamp = DateTime.Now.Ticks.ToString();
             string program;
-            Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.adjustment.split", Title = "Split " + stamp, AccountingTitle = "Split", IsSystem = false });
             var lead = AddLead(stamp, out program, new { PersonChoice = "New", Gender = "M", Firstname = "Sam", Lastname = "Byron " + stamp, QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401", AddressChoice = "New", Address1 = "", UsePrimary = false });
             var made = Action("LeadContractView", "CREATEANDCONTINUE", new { LeadID = lead, SingleOrSplitChoice = "Single" });
             var contract = Rows(Action("LeadContractView", "EDIT", new { LeadContractID = ((Dictionary<string, object>)((Dictionary<string, object>)made["Validations"])["Data"])["LeadContractID"] })).Single();
@@ -315,6 +315,15 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(result), new JavaScriptSerializer().Serialize(result));
             var contracts = Rows(Action("LeadContractView", "FORLEAD", new { LeadID = lead }));
             Assert.Equal(new[] { "Administrator, System", "Byron " + stamp + ", Sam" }, contracts.OrderBy(x => (string)x["LeadContractID"] != (string)contract["LeadContractID"]).Select(x => (string)x["ResponsiblePersonTitle"]));
+        }
+
+        /// <summary>Split this Contract's form hides the first guardian's picker and names her when the contract has one, and offers it when not (both rules acted on HasFirstResponsiblePerson false).</summary>
+        [Fact]
+        public void SplitFormNamesTheAssignedGuardianOrOffersThePicker()
+        {
+            var layout = ViewConfiguration("LeadContractView");
+            Assert.Matches("\"DataAwareness\":{\"PropertyName\":\"HasFirstResponsiblePerson\",\"Value\":true,\"Type\":\"hide\"}[^{}]*\"PropertyName\":\"FirstResponsiblePersonID\"", layout);
+            Assert.Matches("is already assigned to this contract[^{}]*\"DataAwareness\":{\"PropertyName\":\"HasFirstResponsiblePerson\",\"Value\":true,\"Type\":\"show\"}", layout);
         }
 
         /// <summary>Leads' By Status Type lists a lead by its latest status's type (LastStatusTypeID was never selected, so the filter failed).</summary>
