@@ -91,7 +91,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Every invoice search carries what has been paid: TotalPaid sums the payments applied
 			/// to the invoice, StillDue is Amount less that, and PaidInFull is set once nothing is
-			/// left.
+			/// left. ShowExtendedCareLineItems is set when extended-care charges are joined to its lines.
 			/// </summary>
 			public override Dictionary<string, Expression<Func<tw_Invoice, object>>> AdditionalSelections(DataContext Context)
 			{
@@ -99,7 +99,8 @@ namespace Galsanex.Platform.Application
 				{
 					{ "TotalPaid", x => x.tw_PaymentAppliedToInvoices.Sum(p => (decimal?)p.Amount) ?? 0m },
 					{ "StillDue", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => (decimal?)p.Amount) ?? 0m) },
-					{ "PaidInFull", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => (decimal?)p.Amount) ?? 0m) <= 0m }
+					{ "PaidInFull", x => x.Amount - (x.tw_PaymentAppliedToInvoices.Sum(p => (decimal?)p.Amount) ?? 0m) <= 0m },
+					{ "ShowExtendedCareLineItems", x => x.tw_InvoiceLineItems.Any(li => li.tw_InvoiceLineItemJoins.Any()) }
 				};
 			}
 
@@ -294,6 +295,7 @@ namespace Galsanex.Platform.Application
 			public decimal? TotalPaid { get; set; }
 			public decimal? StillDue { get; set; }
 			public bool PaidInFull { get; set; }
+			public bool ShowExtendedCareLineItems { get; set; }
 			public string NextDueDate { get; set; }
 			public Guid? TransactionDetailID { get; set; }
 

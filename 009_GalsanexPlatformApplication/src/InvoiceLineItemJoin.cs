@@ -196,14 +196,17 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// The joins of the invoice's line items.
+            /// The joins of the invoice's line items, each filled as GetFull fills it, so the
+            /// modifier sorts and pages them by what GetFull sets (the occurrence's date); a join
+            /// whose Total is zero is left out unless ShowZeroAmountLines.
             /// </summary>
-            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, Galsanex.Common.Lib.QueryModifier modifier = null )
+            public static PagedResult<Full> GetByInvoiceID(Guid InvoiceID, bool ShowZeroAmountLines, Galsanex.Common.Lib.QueryModifier modifier = null )
             {
                 using (var ctx = NewDataContext)
                 {
                     var lineItems = ctx.tw_InvoiceLineItems.Where(li => li.InvoiceID == InvoiceID).Select(li => li.InvoiceLineItemID);
-                    return search_query(ctx, modifier).Where(j => lineItems.Contains(j.InvoiceLineItemID)).Apply(ctx, modifier);
+                    var joinIDs = ctx.tw_InvoiceLineItemJoins.Where(j => lineItems.Contains(j.InvoiceLineItemID)).Select(j => j.InvoiceLineItemJoinID).ToList();
+                    return joinIDs.Select(GetFull).Where(j => ShowZeroAmountLines || j.Total != 0).AsQueryable().Apply(ctx, modifier);
                 }
             }
 
@@ -468,7 +471,9 @@ namespace Galsanex.Platform.Application
                             // ToShortDateString uses the current thread culture, so the text
                             // differs by locale. For example, 3 March can appear as 3/3/2024 or
                             // 03.03.2024.
-                            result.OccurranceDateFormated = obj.OccuranceDate.ToShortDateString();                      
+                            result.OccurranceDateFormated = obj.OccuranceDate.ToShortDateString();
+                            result.OccuranceDate = obj.OccuranceDate;
+                            result.AttendanceType = obj.AttendanceType;                      
                         } 
                         
                         // A whole-session enrolment has no single occurrence or check-out. Fixed

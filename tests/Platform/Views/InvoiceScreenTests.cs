@@ -193,6 +193,64 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("attachment; filename=\"Invoice_" + record["InvoiceNumber"] + ".pdf\"", download.Headers["Content-Disposition"]);
         }
 
+        /// <summary>View Invoice (issue 84) of the invoice Generate Invoices makes from two checked-out extended-care signups at $20 an occurrence: its record shows Extended Care Charges (a tuition invoice's does not), the panel's list sorted by its grid's Date column gives the two charges in that order (the sort on OccuranceDate threw), and View opens one.</summary>
+        [Fact]
+        public void ViewInvoiceListsTheExtendedCareChargesByDate()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var session = Add("ExtendedCareSessionView", "ExtendedCareSessionID", new { Title = "After School " + stamp, Abbreviation = "AS", BeginDate = "2027-01-04", EndDate = "2027-01-08", SuperTermID = year, Active = true });
+            Action("ExtendedCareSessionView", "FinalizeOccurrences", new Dictionary<string, object> { { "ExtendedCareSessionID", session }, { "SystemClassID", 8001 }, { "BeginDate", "2027-01-04T00:00:00" },
+                { "UntilDateTime", "2027-01-08T00:00:00" }, { "BeginTime", "15:00" }, { "EndTime", "18:00" }, { "Frequency", "week" }, { "Interval", "1" }, { "ByDay", "{\"1\":true,\"3\":true}" } });
+            var config = Rows(Action("ExtendedCareSessionSignupConfigView", "NewSignUpConfiguration", new { ExtendedCareSessionID = session })).Single();
+            foreach (var f in new Dictionary<string, object> { { "ExtendedCareSessionID", session }, { "Title", "Every Day " + stamp }, { "SignupModelCode", "All Occurrences" }, { "Active", true }, { "RatePerType", "PER_OCCURRENCE" }, { "RatePerValue", 20 } })
+                config[f.Key] = f.Value;
+            Assert.True(Saved(Action("ExtendedCareSessionSignupConfigView", "SaveNewWithMeta", config)));
+            var child = Add("PersonView", "PersonID", new { Firstname = "Mila", Lastname = "Care " + stamp });
+            var guardian = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Care " + stamp });
+            Add("GuardianView", "GuardianID", new { PersonID = guardian, GuardianOfPersonID = child, LegalGuardian = true, Active = true });
+            var signup = Rows(Action("ExtendedCareSignupView", "NewForExtendedCareSessionAdmin", new { ExtendedCareSessionID = session })).Single();
+            signup["ExtendedCareSessionSignupConfigID"] = config["ExtendedCareSessionSignupConfigID"];
+            signup["ExtendedCareParticipantID"] = Add("ExtendedCareParticipantView", "ExtendedCareParticipantID", new { PersonID = child, Active = true });
+            Action("ExtendedCareSignupView", "RunSignups", signup);
+            foreach (var row in Rows(Action("ExtendedCareSignupView", "GridForExtendedCareSessionView", new { ExtendedCareSessionID = session })))
+            {
+                Assert.True(Saved(Action("ExtendedCareSignupView", "CheckInAtOccurrenceBegin", row)));
+                Assert.True(Saved(Action("ExtendedCareSignupView", "CheckOutAtOccurrenceEnd", row)));
+            }
+
+            // Billing Summary of the session's week, then Generate Invoices for its participant.
+            var billing = Rows(Action("ExtendedCareSessionView", "BillingSummary", new { BillingSummary = new[] { new { ExtendedCareSessionID = session } } })).Single();
+            billing["BillingBeginDate"] = "2027-01-04";
+            billing["BillingEndDate"] = "2027-01-08";
+            billing["PaymentPlanPolicyID"] = Add("PaymentPlanPolicyView", "PaymentPlanPolicyID", new { Title = "Extended Care " + stamp, DefaultTerms = "Due on Receipt", CollectionCode = "None", CollectionTimeline = "None", CollectionPer = "Invoice", AllowOffline = true, Active = true });
+            var summaries = Rows(Action("ExtendedCareSessionView", "BillingSummarySubView", billing));
+            Assert.Equal(40m, Convert.ToDecimal(summaries.Single()["SumTotal"]));
+            summaries.Single()["Selected"] = true;
+            billing["Billing"] = summaries;
+            Assert.True(Saved(Action("ExtendedCareSessionView", "GenerateInvoices", billing)));
+
+            var invoice = Rows(Action("InvoiceView", "GRID", new { OwnerID = guardian })).Single()["InvoiceID"];
+            var record = Rows(Action("InvoiceView", "PortalView", new { InvoiceID = invoice })).Single();
+            Assert.True((bool)record["ShowExtendedCareLineItems"]);
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var tuition = Add("InvoiceView", "InvoiceID", new { PersonID = guardian, LineItemAccountingItemID = item, LineItemDescription = "Fall tuition", LineItemRate = 100, Amount = 100 });
+            Assert.False((bool)Rows(Action("InvoiceView", "PortalView", new { InvoiceID = tuition })).Single()["ShowExtendedCareLineItems"]);
+
+            // The Extended Care Charges panel: the invoice's record and the toolbar's Show Zero Amounts, its grid sorted by Date, latest first.
+            record["ShowZeroAmountLines"] = "false";
+            var json = new JavaScriptSerializer();
+            var charges = Rows(Request("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views.InvoiceLineItemJoinView, Galsanex.Platform.Application", Command = "ForInvoice" }))
+                + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(record))
+                + "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(new { Start = 0, Limit = 25, Sort = new Dictionary<string, string> { { "OccuranceDate", "descending" } } }))));
+            Func<int, string> day = d => "new Date(" + new DateTimeOffset(2027, 1, d, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds() + ")";
+            Assert.Equal(new[] { day(6), day(4) }, charges.Select(c => c["OccuranceDate"]));
+            Assert.Equal(new[] { 20m, 20m }, charges.Select(c => Convert.ToDecimal(c["Total"])));
+            var view = Rows(Action("InvoiceLineItemJoinView", "View", new { InvoiceLineItemJoinID = charges[1]["InvoiceLineItemJoinID"] })).Single();
+            Assert.Equal("After School " + stamp, view["ExtendedCareSessionTitle"]);
+            Assert.Equal(new DateTime(2027, 1, 4).ToShortDateString(), view["OccurranceDateFormated"]);
+        }
+
         [Fact]
         public void EditPaymentScheduleShowsTheScheduledAmountDue()
         {
