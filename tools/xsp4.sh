@@ -47,4 +47,7 @@ export MONO_PATH="$dir${MONO_PATH:+:$MONO_PATH}"
 # shellcheck disable=SC2086  # MONO_OPTIONS is split on purpose, as /usr/bin/xsp4 does
 # Saves in a TransactionScope need Mono's System.Transactions mended (see transactions-fix.sh).
 export MONO_PATH="$("$here/transactions-fix.sh" | tail -n 1)${MONO_PATH:+:$MONO_PATH}"
+# ASP.NET compiles the site into <temp>/<user>-temp-aspnet-0, and a second copy (http and https, as
+# README's Start runs them) started there deletes the first one's compiled global.asax: each gets its own.
+export TMPDIR=$(mktemp -d "${TMPDIR:-/tmp}/xsp4.XXXXXX")
 exec mono ${MONO_OPTIONS:-} "$dir/xsp4.exe" "${args[@]}"
