@@ -588,9 +588,7 @@ namespace Galsanex.Platform.Application
                 Summarize(dc, families, JalmeVo, null);
 
                 if (!string.IsNullOrEmpty(FamilyStatusFilter))
-                    families = families.Where(f => FamilyStatusFilter == FamilyStatusPickList.OPEN ? f.Balance > 0
-                        : FamilyStatusFilter == FamilyStatusPickList.OUTSTANDING_OR_PAST_DUE ? (f.HasPastDue || f.HasOutstanding)
-                        : StatusOf(f) == FamilyStatusFilter).ToList();
+                    families = families.Where(f => HasStatus(FamilyStatusFilter, f.Balance, f.HasPastDue, f.HasOutstanding, f.HasCurrent, f.HasPaidInFull)).ToList();
 
                 if (!string.IsNullOrEmpty(PaymentPlanStatusFilter))
                 {
@@ -632,8 +630,21 @@ namespace Galsanex.Platform.Application
             /// <summary>Past Due, then Outstanding, then Current, then Paid in Full, else No Billing.</summary>
             internal static string StatusOf(Full f)
             {
-                return f.HasPastDue ? FamilyStatusPickList.PAST_DUE : f.HasOutstanding ? FamilyStatusPickList.OUTSTANDING : f.HasCurrent ? FamilyStatusPickList.CURRENT
-                    : f.HasPaidInFull ? FamilyStatusPickList.PAID_IN_FULL : FamilyStatusPickList.NO_BILLING;
+                return StatusOf(f.HasPastDue, f.HasOutstanding, f.HasCurrent, f.HasPaidInFull);
+            }
+
+            internal static string StatusOf(bool PastDue, bool Outstanding, bool Current, bool PaidInFull)
+            {
+                return PastDue ? FamilyStatusPickList.PAST_DUE : Outstanding ? FamilyStatusPickList.OUTSTANDING : Current ? FamilyStatusPickList.CURRENT
+                    : PaidInFull ? FamilyStatusPickList.PAID_IN_FULL : FamilyStatusPickList.NO_BILLING;
+            }
+
+            /// <summary>Whether a family or an invoice has the status chosen: Open, something still due; Outstanding + Past Due, either; else its StatusOf.</summary>
+            internal static bool HasStatus(string StatusFilter, decimal? Balance, bool PastDue, bool Outstanding, bool Current, bool PaidInFull)
+            {
+                return StatusFilter == FamilyStatusPickList.OPEN ? Balance > 0
+                    : StatusFilter == FamilyStatusPickList.OUTSTANDING_OR_PAST_DUE ? (PastDue || Outstanding)
+                    : StatusOf(PastDue, Outstanding, Current, PaidInFull) == StatusFilter;
             }
 
             static PagedResult<Full> Page(List<Full> all, QueryModifier modifier)
@@ -645,11 +656,10 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// Sets each family's Balance (billed, AccountTotal, less applied, AmountPaid), and from the unpaid part of its
-            /// invoices' payment schedules (payments cover the earliest first; an invoice without
-            /// schedules is due whole on its DueDate): PastDue (due more than 7 days ago),
-            /// CurrentDue (due from 7 days ago until today), the earliest unpaid date and amount
-            /// (NextDue, NextAmount), the status flags, how many invoices and members it has and the members' default emails.
+            /// Sets each family's Balance (billed, AccountTotal, less applied, AmountPaid), and from what its
+            /// invoices still ask for by when (Invoice.App.DuesOf, added up): PastDue, CurrentDue, the
+            /// earliest unpaid date and amount (NextDue, NextAmount), the status flags, how many invoices
+            /// and members it has and the members' default emails.
             /// </summary>
             static void Summarize(PlatformDataContext dc, List<Full> families, bool JalmeVo, Guid? OnlyFamilyID)
             {
@@ -669,33 +679,21 @@ namespace Galsanex.Platform.Application
                               where e.Default && (OnlyFamilyID == null || m.FamilyID == OnlyFamilyID)
                               select new { m.FamilyID, e.Email }).ToList().ToLookup(e => e.FamilyID, e => e.Email);
                 var today = DateTime.Today;
-                var weekAgo = today.AddDays(-7);
 
                 foreach (var f in families)
                 {
                     var mine = invoices[f.FamilyID].ToList();
                     decimal past = 0, current = 0, future = 0, nextAmount = 0;
                     DateTime? next = null;
-                    foreach (var i in mine.Where(x => x.Amount - x.Paid > 0))
+                    foreach (var i in mine)
                     {
-                        var dues = schedules[i.InvoiceID].OrderBy(d => d.Item1).ToList();
-                        if (dues.Count == 0)
-                            dues.Add(Tuple.Create(i.DueDate.ToDateTimeNullable(), i.Amount));
-                        var covered = i.Paid;
-                        foreach (var due in dues)
-                        {
-                            var paidOff = Math.Min(covered, due.Item2);
-                            covered -= paidOff;
-                            var open = due.Item2 - paidOff;
-                            if (open <= 0)
-                                continue;
-                            var date = due.Item1 ?? today;
-                            if (date < weekAgo) past += open;
-                            else if (date <= today) current += open;
-                            else future += open;
-                            if (next == null || date < next) { next = date; nextAmount = open; }
-                            else if (date == next) nextAmount += open;
-                        }
+                        var dues = Invoice.App.DuesOf(i.Amount, i.Paid, i.DueDate, schedules[i.InvoiceID], today);
+                        past += dues.PastDue;
+                        current += dues.CurrentDue;
+                        future += dues.FutureDue;
+                        if (dues.NextDue == null) continue;
+                        if (next == null || dues.NextDue < next) { next = dues.NextDue; nextAmount = dues.NextAmount; }
+                        else if (dues.NextDue == next) nextAmount += dues.NextAmount;
                     }
                     f.AccountTotal = mine.Sum(x => x.Amount);
                     f.AmountPaid = mine.Sum(x => x.Paid);

@@ -370,11 +370,11 @@ namespace Galsanex.Platform.Application
                 return App.Search( modifier );
             }
 
-            public static PagedResult<Full> GetByFamilyID( Guid FamilyID, QueryModifier modifier = null )
+            public static PagedResult<Full> GetByFamilyID( Guid FamilyID, QueryModifier modifier = null, string StatusCodeFilter = null )
             {
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter( new ColumnFilter( "FamilyID", "System.Guid", FamilyID.ToString() ) );
-                return App.Search( modifier );
+                return App.Search( StatusCodeFilter, modifier );
             }
 
             public static PagedResult<Full> GetByBillingInvoiceContactInformationID( Guid BillingInvoiceContactInformationID, QueryModifier modifier = null )

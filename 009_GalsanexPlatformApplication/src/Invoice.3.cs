@@ -111,8 +111,7 @@ namespace Galsanex.Platform.Application
 			{
 				using (var ctx = NewDataContext)
 				{
-					var query = BuildSearch(ctx, StatusCodeFilter, modifier);
-					return query.Apply(ctx, modifier, f => f);
+					return ApplyWithDues(ctx, BuildSearch(ctx, StatusCodeFilter, modifier), StatusCodeFilter, modifier);
 				}
 			}
 

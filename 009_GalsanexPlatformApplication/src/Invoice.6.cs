@@ -61,7 +61,7 @@ namespace Galsanex.Platform.Application
                         search = search.Where(i => i.OwnerID == person.PersonID || ctx.tw_FamilyMembers.Where(fm => i.FamilyID == fm.FamilyID && fm.FinanciallyResponsible == true && fm.PersonID == person.PersonID).Select(fm => fm.FamilyMemberID).Count() > 0).Where(i => ctx.tw_Donations.Any(x => x.InvoiceID == i.InvoiceID) == false);
                         // Apply is called inside the using block because the query is bound to
                         // ctx.
-                        return search.Where(x => x.StillDue > 0).Apply(ctx, modifier);
+                        return ApplyWithDues(ctx, search.Where(x => x.StillDue > 0), null, modifier);
                     }
 
                 }

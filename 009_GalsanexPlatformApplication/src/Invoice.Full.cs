@@ -107,7 +107,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// The invoice search narrowed by status. StatusCodeFilter takes the InvoiceStatusPickList
 			/// codes: Paid in Full keeps the paid invoices, any other code those with something still
-			/// due; null or empty returns every invoice.
+			/// due (ApplyWithDues narrows those to the status chosen); null or empty returns every invoice.
 			/// </summary>
 			public static IQueryable<Full> BuildSearch(PlatformDataContext ctx, string StatusCodeFilter, QueryModifier modifier = null)
 			{
@@ -117,6 +117,89 @@ namespace Galsanex.Platform.Application
 				else if (!string.IsNullOrEmpty(StatusCodeFilter))
 					query = query.Where(x => !x.PaidInFull);
 				return query;
+			}
+
+			/// <summary>What an invoice still asks for by when, and its earliest unpaid date with that date's amount.</summary>
+			internal class Dues
+			{
+				public decimal PastDue, CurrentDue, FutureDue, NextAmount;
+				public DateTime? NextDue;
+			}
+
+			/// <summary>
+			/// The unpaid part of an invoice's payment schedules (payments cover the earliest first; an
+			/// invoice without schedules is due whole on its DueDate): due more than 7 days ago (PastDue),
+			/// from 7 days ago until today (CurrentDue) or later (FutureDue). The invoice rows
+			/// (ApplyWithDues) and a family's (Family's Summarize, over its invoices) both take it.
+			/// </summary>
+			internal static Dues DuesOf(decimal Amount, decimal Paid, string DueDate, IEnumerable<Tuple<DateTime?, decimal>> Schedules, DateTime today)
+			{
+				var result = new Dues();
+				if (Amount - Paid <= 0)
+					return result;
+				var dues = Schedules.OrderBy(d => d.Item1).ToList();
+				if (dues.Count == 0)
+					dues.Add(Tuple.Create(DueDate.ToDateTimeNullable(), Amount));
+				var covered = Paid;
+				foreach (var due in dues)
+				{
+					var paidOff = Math.Min(covered, due.Item2);
+					covered -= paidOff;
+					var open = due.Item2 - paidOff;
+					if (open <= 0)
+						continue;
+					var date = due.Item1 ?? today;
+					if (date < today.AddDays(-7)) result.PastDue += open;
+					else if (date <= today) result.CurrentDue += open;
+					else result.FutureDue += open;
+					if (result.NextDue == null || date < result.NextDue) { result.NextDue = date; result.NextAmount = open; }
+					else if (date == result.NextDue) result.NextAmount += open;
+				}
+				return result;
+			}
+
+			/// <summary>
+			/// The rows of an invoice search, each with its Dues (IsPastDue, IsOutstanding and IsCurrent
+			/// where it has some past due, due now or due later), narrowed to the status chosen as the
+			/// Families grid narrows families; for a choice the query can't give, the rows are read whole
+			/// and paged once narrowed.
+			/// </summary>
+			internal static PagedResult<Full> ApplyWithDues(PlatformDataContext ctx, IQueryable<Full> query, string StatusCodeFilter, QueryModifier modifier)
+			{
+				var narrow = !string.IsNullOrEmpty(StatusCodeFilter) && StatusCodeFilter != InvoiceStatusPickList.PAID_IN_FULL && StatusCodeFilter != InvoiceStatusPickList.OPEN;
+				modifier = modifier ?? new QueryModifier();
+				var paging = modifier.Paging;
+				PagedResult<Full> result;
+				try
+				{
+					if (narrow) modifier.Paging = null;
+					result = query.Apply(ctx, modifier);
+				}
+				finally
+				{
+					modifier.Paging = paging;
+				}
+				var rows = result.PagedData ?? new List<Full>();
+				var ids = rows.Select(x => x.InvoiceID).ToList();
+				var schedules = ctx.tw_PaymentSchedules.Where(s => ids.Contains(s.InvoiceID)).Select(s => new { s.InvoiceID, s.PaymentDueDate, s.AmountDue }).ToList()
+					.ToLookup(s => s.InvoiceID, s => Tuple.Create(s.PaymentDueDate.ToDateTimeNullable(), s.AmountDue));
+				foreach (var row in rows)
+				{
+					var dues = DuesOf(row.Amount, row.TotalPaid.GetValueOrDefault(), row.DueDate, schedules[row.InvoiceID], DateTime.Today);
+					row.PastDue = dues.PastDue;
+					row.CurrentDue = dues.CurrentDue;
+					row.FutureDue = dues.FutureDue;
+					row.NextAmount = dues.NextDue.HasValue ? dues.NextAmount : (decimal?)null;
+					row.NextDueDate = dues.NextDue.HasValue ? dues.NextDue.Value.ToProperString() : null;
+					row.IsPastDue = dues.PastDue > 0;
+					row.IsOutstanding = dues.CurrentDue > 0;
+					row.IsCurrent = dues.FutureDue > 0;
+				}
+				if (!narrow)
+					return result;
+				rows = rows.Where(x => Family.App.HasStatus(StatusCodeFilter, x.Balance, x.IsPastDue, x.IsOutstanding, x.IsCurrent, x.PaidInFull)).ToList();
+				var page = modifier.HasPaging ? rows.Skip(modifier.Paging.Start).Take(modifier.Paging.Limit).ToList() : rows;
+				return new PagedResult<Full> { PagedData = page, TotalRecords = rows.Count };
 			}
 
 			/// <summary>
@@ -297,6 +380,15 @@ namespace Galsanex.Platform.Application
 			public bool PaidInFull { get; set; }
 			public bool ShowExtendedCareLineItems { get; set; }
 			public string NextDueDate { get; set; }
+
+			// Set by ApplyWithDues (App.DuesOf): what is still due by when, and the status flags the grids show.
+			public decimal? NextAmount { get; set; }
+			public decimal? PastDue { get; set; }
+			public decimal? CurrentDue { get; set; }
+			public decimal? FutureDue { get; set; }
+			public bool IsPastDue { get; set; }
+			public bool IsOutstanding { get; set; }
+			public bool IsCurrent { get; set; }
 			public Guid? TransactionDetailID { get; set; }
 
 			public List<InvoiceLineItem> LineItems { get; set; }

@@ -143,6 +143,46 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True((bool)Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single()["PaidInFull"]);
         }
 
+        /// <summary>
+        /// Issue 87: the Invoices grid (its search box) gives each invoice's status flags and what it still asks for by when (all were
+        /// empty), and each By Invoice Status choice lists just its own, there and on the family's Invoices tab (all but Paid in Full listed every open one).
+        /// </summary>
+        [Fact]
+        public void InvoiceGridsShowEachInvoicesStatusAndByInvoiceStatusListsJustItsOwn()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Status " + stamp });
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Ada", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Ada " + stamp, FamilyGreetingAllCalculated = "Ada " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            Func<int, DateTime, string> invoice = (amount, due) => Add("InvoiceView", "InvoiceID", new { PersonID = person, FamilyID = family, InvoiceDescription = "Status " + stamp,
+                LineItemAccountingItemID = item, LineItemDescription = "Tuition", LineItemRate = amount, Amount = amount, DueDate = due.ToString("yyyy-MM-dd") });
+            var past = invoice(100, DateTime.Today.AddMonths(-1));
+            var now = invoice(200, DateTime.Today);
+            var later = invoice(300, DateTime.Today.AddMonths(1));
+            var paid = invoice(400, DateTime.Today.AddMonths(-1));
+            Assert.True(Saved(Action("PaymentView", "SAVEFORINVOICE", new { InvoiceID = paid, PaymentType = "Check", Amount = 400, CheckNumber = "101", NameOnCheck = "Ada Status" })));
+
+            var json = new JavaScriptSerializer();
+            Func<string, List<Dictionary<string, object>>> grid = status => Rows(Request("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views.InvoiceView, Galsanex.Platform.Application", Command = "GRID" }))
+                + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(new { StatusCodeFilter = status }))
+                + "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(new { Start = 0, Limit = 25, Search = new { ALL = "Status " + stamp } }))));
+            // Each row: IsPastDue IsOutstanding IsCurrent PaidInFull | PastDue CurrentDue FutureDue NextAmount.
+            var rows = grid(null).ToDictionary(r => (string)r["InvoiceID"], r => string.Join(" ", new[] { "IsPastDue", "IsOutstanding", "IsCurrent", "PaidInFull" }.Select(f => r[f])) + " | "
+                + string.Join(" ", new[] { "PastDue", "CurrentDue", "FutureDue", "NextAmount" }.Select(f => r.ContainsKey(f) ? Convert.ToDecimal(r[f]).ToString("0") : "-")));
+            Assert.Equal(new Dictionary<string, string> {
+                { past, "True False False False | 100 0 0 100" },
+                { now, "False True False False | 0 200 0 200" },
+                { later, "False False True False | 0 0 300 300" },
+                { paid, "False False False True | 0 0 0 -" } }, rows);
+
+            foreach (var choice in new Dictionary<string, string[]> { { "Paid in Full", new[] { paid } }, { "Open", new[] { past, now, later } }, { "Current", new[] { later } },
+                { "Outstanding", new[] { now } }, { "Past Due", new[] { past } }, { "Outstanding + Past Due", new[] { past, now } } })
+            {
+                Assert.Equal(choice.Value.OrderBy(x => x), grid(choice.Key).Select(r => (string)r["InvoiceID"]).OrderBy(x => x));
+                Assert.Equal(choice.Value.OrderBy(x => x), Rows(Action("InvoiceView", "FORFAMILY", new { FamilyID = family, StatusCodeFilter = choice.Key })).Select(r => (string)r["InvoiceID"]).OrderBy(x => x));
+            }
+        }
+
         [Fact]
         public void CreateCreditMemoMakesANegativeMemoOfTheInvoicesLines()
         {
