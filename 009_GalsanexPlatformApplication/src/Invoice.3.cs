@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application
 				{
 					// An empty ID list matches no invoices.
 					var query = BuildSearch(ctx, null, modifier).Where(x => InvoiceIDs.Contains(x.InvoiceID));
-					return query.Apply(ctx, modifier, f => f);
+					return ApplyWithDues(ctx, query, null, modifier);
 				}
 
 			}

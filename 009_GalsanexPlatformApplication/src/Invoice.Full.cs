@@ -159,7 +159,7 @@ namespace Galsanex.Platform.Application
 			}
 
 			/// <summary>
-			/// The rows of an invoice search, each with its Dues (IsPastDue, IsOutstanding and IsCurrent
+			/// The rows of an invoice search, each with its Dues (IsPastDue and IsOverdue, IsOutstanding and IsCurrent
 			/// where it has some past due, due now or due later), narrowed to the status chosen as the
 			/// Families grid narrows families; for a choice the query can't give, the rows are read whole
 			/// and paged once narrowed.
@@ -194,6 +194,7 @@ namespace Galsanex.Platform.Application
 					row.IsPastDue = dues.PastDue > 0;
 					row.IsOutstanding = dues.CurrentDue > 0;
 					row.IsCurrent = dues.FutureDue > 0;
+					row.IsOverdue = row.IsPastDue;
 				}
 				if (!narrow)
 					return result;
@@ -389,6 +390,7 @@ namespace Galsanex.Platform.Application
 			public bool IsPastDue { get; set; }
 			public bool IsOutstanding { get; set; }
 			public bool IsCurrent { get; set; }
+			public bool IsOverdue { get; set; }
 			public Guid? TransactionDetailID { get; set; }
 
 			public List<InvoiceLineItem> LineItems { get; set; }

@@ -101,6 +101,19 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
 		public bool IsOverdue { get; set; }
 
+		// The invoice's flags (Invoice.Full, set by ApplyWithDues) that View Invoice's header stamps and notice read.
+		[DataField]
+		public bool PaidInFull { get; set; }
+
+		[DataField]
+		public bool IsPastDue { get; set; }
+
+		[DataField]
+		public bool IsOutstanding { get; set; }
+
+		[DataField]
+		public bool IsCurrent { get; set; }
+
 		[DataField]
 		[NiceName("Next Date")]
 		[Common.Lib.Application.ManagedDate]

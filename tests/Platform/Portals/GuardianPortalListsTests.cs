@@ -19,9 +19,9 @@ namespace Galsanex.Tests.Platform.Portals
 {
     /// <summary>
     /// The portal lists a signed-in guardian and student read (Children, Assessment Snapshots,
-    /// School Directory, Extended Care), and the admin's Send Signup Link to Parents that brings the
-    /// guardian in, as the framework handler serves them, on a child enrolled in a course through
-    /// the admin screens' requests.
+    /// School Directory, Extended Care, Financial's invoices), and the admin's Send Signup Link to
+    /// Parents that brings the guardian in, as the framework handler serves them, on a child enrolled
+    /// in a course through the admin screens' requests.
     /// </summary>
     public class GuardianPortalListsTests
     {
@@ -286,6 +286,28 @@ namespace Galsanex.Tests.Platform.Portals
                 Setting<bool, Galsanex.Platform.Application.ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionEvenUnapproved>(any);
                 Setting<bool, Galsanex.Platform.Application.ClientSettings.AllowPortalUsersToSignUpForAnyExtendedCareSessionThatIsAutoApproved>(autoApproved);
             }
+        }
+
+        /// <summary>
+        /// Issue 90: Financial > Past Invoices gives the paid invoice's status flags (its Status was empty), and View Invoice gives each
+        /// invoice's PaidInFull, IsPastDue, IsOutstanding and IsCurrent (it gave none), on invoices the admin made for the guardian.
+        /// </summary>
+        [Fact]
+        public void GuardiansPastInvoicesAndViewInvoiceShowEachInvoicesStatus()
+        {
+            var guardian = Add("PersonView", "PersonID", new { Firstname = "Rose", Lastname = "Dues " + Stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + Stamp, AccountingTitle = "Tuition" });
+            Func<DateTime, string> invoice = due => Add("InvoiceView", "InvoiceID", new { PersonID = guardian, LineItemAccountingItemID = item, LineItemDescription = "Tuition", LineItemRate = 100, Amount = 100, DueDate = due.ToString("yyyy-MM-dd") });
+            var past = invoice(DateTime.Today.AddMonths(-1));
+            var now = invoice(DateTime.Today);
+            var paid = invoice(DateTime.Today.AddMonths(-1));
+            Run("admin", "PaymentView", "SAVEFORINVOICE", new { InvoiceID = paid, PaymentType = "Check", Amount = 100, CheckNumber = "101", NameOnCheck = "Rose Dues" });
+
+            // Each record: PaidInFull IsPastDue IsOutstanding IsCurrent ("-" where it lacks one).
+            var user = UserFor(guardian);
+            Func<Dictionary<string, object>, string> flags = r => string.Join(" ", new[] { "PaidInFull", "IsPastDue", "IsOutstanding", "IsCurrent" }.Select(f => r.ContainsKey(f) ? r[f] : "-"));
+            Assert.Equal(paid + " True False False False", Rows(user, "InvoiceView", "PortalArchiveGrid", new { }).Select(r => r["InvoiceID"] + " " + flags(r)).Single());
+            Assert.Equal(new[] { "False True False False", "False False True False", "True False False False" }, new[] { past, now, paid }.Select(i => flags(Rows(user, "InvoiceView", "PortalView", new { InvoiceID = i }).Single())));
         }
     }
 }

@@ -145,7 +145,7 @@ namespace Galsanex.Tests.Platform.Views
 
         /// <summary>
         /// Issue 87: the Invoices grid (its search box) gives each invoice's status flags and what it still asks for by when (all were
-        /// empty), and each By Invoice Status choice lists just its own, there and on the family's Invoices tab (all but Paid in Full listed every open one).
+        /// empty; issue 90: IsOverdue read No on every row), and each By Invoice Status choice lists just its own, there and on the family's Invoices tab (all but Paid in Full listed every open one).
         /// </summary>
         [Fact]
         public void InvoiceGridsShowEachInvoicesStatusAndByInvoiceStatusListsJustItsOwn()
@@ -166,14 +166,14 @@ namespace Galsanex.Tests.Platform.Views
             Func<string, List<Dictionary<string, object>>> grid = status => Rows(Request("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views.InvoiceView, Galsanex.Platform.Application", Command = "GRID" }))
                 + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(new { StatusCodeFilter = status }))
                 + "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(new { Start = 0, Limit = 25, Search = new { ALL = "Status " + stamp } }))));
-            // Each row: IsPastDue IsOutstanding IsCurrent PaidInFull | PastDue CurrentDue FutureDue NextAmount.
-            var rows = grid(null).ToDictionary(r => (string)r["InvoiceID"], r => string.Join(" ", new[] { "IsPastDue", "IsOutstanding", "IsCurrent", "PaidInFull" }.Select(f => r[f])) + " | "
+            // Each row: IsPastDue IsOutstanding IsCurrent PaidInFull IsOverdue | PastDue CurrentDue FutureDue NextAmount.
+            var rows = grid(null).ToDictionary(r => (string)r["InvoiceID"], r => string.Join(" ", new[] { "IsPastDue", "IsOutstanding", "IsCurrent", "PaidInFull", "IsOverdue" }.Select(f => r[f])) + " | "
                 + string.Join(" ", new[] { "PastDue", "CurrentDue", "FutureDue", "NextAmount" }.Select(f => r.ContainsKey(f) ? Convert.ToDecimal(r[f]).ToString("0") : "-")));
             Assert.Equal(new Dictionary<string, string> {
-                { past, "True False False False | 100 0 0 100" },
-                { now, "False True False False | 0 200 0 200" },
-                { later, "False False True False | 0 0 300 300" },
-                { paid, "False False False True | 0 0 0 -" } }, rows);
+                { past, "True False False False True | 100 0 0 100" },
+                { now, "False True False False False | 0 200 0 200" },
+                { later, "False False True False False | 0 0 300 300" },
+                { paid, "False False False True False | 0 0 0 -" } }, rows);
 
             foreach (var choice in new Dictionary<string, string[]> { { "Paid in Full", new[] { paid } }, { "Open", new[] { past, now, later } }, { "Current", new[] { later } },
                 { "Outstanding", new[] { now } }, { "Past Due", new[] { past } }, { "Outstanding + Past Due", new[] { past, now } } })
