@@ -545,7 +545,8 @@ namespace Galsanex.Platform.Application
                     // AllItems is the unfiltered set, so hierarchy titles still resolve parents
                     // that Modifier filters out of the rows returned.
                     var AllItems = data.ToList();
-                    var Matching = data.Apply(ctx, Modifier).ToList();
+                    var Paged = data.Apply(ctx, Modifier);
+                    var Matching = Paged.ToList();
                     var ForNiceNames = new InvoiceLineItemTypePickList().GetItems(null).ToList();
 
                     foreach (var search in Matching)
@@ -556,8 +557,11 @@ namespace Galsanex.Platform.Application
                     }
 
                     // HierarchyTitle is computed here and is not a stored field, so the ordering
-                    // is done in memory on the matching rows once the titles are filled.
-                    return Matching.OrderBy(x => x.HierarchyTitle).AsQueryable().Apply(ctx, null);
+                    // is done in memory on the page's rows once the titles are filled; the total
+                    // stays the count of all matching rows that the first Apply gave.
+                    var Result = Matching.OrderBy(x => x.HierarchyTitle).AsQueryable().Apply(ctx, null);
+                    Result.TotalRecords = Paged.TotalRecords;
+                    return Result;
                 }
             }
 

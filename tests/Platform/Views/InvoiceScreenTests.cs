@@ -307,5 +307,18 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains("TransferHeader", templates.Keys);
             Assert.Contains("MergeHeader", templates.Keys);
         }
+
+        /// <summary>Accounting Items' grid reports the Total of all matching rows, not of the page (it said 1 here, so the pager stopped).</summary>
+        [Fact]
+        public void AccountingItemsGridTotalsAllMatchingRows()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Paged A " + stamp, AccountingTitle = "Tuition" });
+            Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Paged B " + stamp, AccountingTitle = "Tuition" });
+            var json = new JavaScriptSerializer();
+            var page = Request("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views.AccountingItemView, Galsanex.Platform.Application", Command = "GRID" }))
+                + "&parameters={}&modifiers=" + HttpUtility.UrlEncode(json.Serialize(new { Start = 0, Limit = 1, Search = new { ALL = stamp } })));
+            Assert.Equal(new object[] { 1, 2 }, new object[] { Rows(page).Count, page["Total"] });
+        }
     }
 }
