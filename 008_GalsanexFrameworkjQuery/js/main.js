@@ -27,6 +27,11 @@ $tw.findActionable = function (view, name) {
     return $.grep(view.ViewLinks || [], function (l) { return l.PropertyName === name; })[0] || null;
 };
 
+/* The layout's paging item (PagingConfiguration, "paging", in either toolbar) where it pages. */
+$tw.pagingOf = function (layout) {
+    return $.grep((layout.TopToolbar || []).concat(layout.BottomToolbar || []), function (t) { return t.Type === 'paging' && t.UsePaging; })[0];
+};
+
 /* Only the plain values of a record go on as another view's parameters. */
 $tw.scalars = function (o) {
     var r = {};
@@ -65,7 +70,8 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
 };
 
 $tw.reload = function (inst) {
-    var items = JSON.stringify(inst.layout.Items || []), hasGrid = items.indexOf('"Type":"grid"') >= 0;
+    /* A list that its layout's paging item pages (Attendance's marks) is asked a page as a grid is. */
+    var items = JSON.stringify(inst.layout.Items || []), hasGrid = items.indexOf('"Type":"grid"') >= 0 || (items.indexOf('"Type":"list"') >= 0 && !!$tw.pagingOf(inst.layout));
     /* A calendar's state is asked for the shown month, as its POPULATE is. */
     var mods = hasGrid ? inst.modifiers : items.indexOf('"ContainerType":"calendar"') >= 0 ? $tw.monthModifiers(inst) : null;
     /* A view link's own layout is named in the action: the answer is written with its DataFields. */
@@ -227,7 +233,7 @@ $tw.invoke = function (inst, name, map, parameters) {
         return;
     }
     $tw.showMessages(inst, [$tw.escape(a.Mask || 'Please wait...')], true);
-    $tw.runAction(viewName, command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(function answered(r) {
+    return $tw.runAction(viewName, command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(function answered(r) {
         var msgs = $tw.messagesOf(r);
         if (each.length && !msgs.length) { $tw.runAction(viewName, a.Command, $.extend({}, params, each.shift()), a.SendModifiers ? inst.modifiers : null, files).then(answered); return; }
         inst.el.find('.tw-invalid').removeClass('tw-invalid');
@@ -255,6 +261,7 @@ $tw.invoke = function (inst, name, map, parameters) {
             $tw.showMessages(inst, msgs);
             return;
         }
+        if (a.ResetDirty) inst.dirty = false;
         /* The same view drawn elsewhere in a layout that ListenForDataChanges, or one whose state operates on a type the
            action changes (OperatingOnTypes), is loaded again, also when the action closes its window (My Account's phone
            numbers, once their quick add row saves one; the volunteer portal's Summary and My Signups calendar, once a signup is made);

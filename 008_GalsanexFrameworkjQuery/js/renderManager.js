@@ -23,6 +23,7 @@ $tw.render = function (inst) {
     else if (inst.window) inst.window.title(title);
     inst.el.empty().append(panel).addClass('tw-view-root').data('tw-inst', inst);
     inst.enter = null;
+    inst.dirty = false;
     inst.body = panel.find('.tw-panel-body');
     inst.validations = panel.find('.tw-validations');
     inst.aware = [];
@@ -188,6 +189,11 @@ $tw.renderItems = function (inst, items, into) {
    from a reaction's answer (from) does not run that reaction again, and only the answer to a
    reaction's latest request is put in: an older one would set back a choice made since. */
 $tw.react = function (inst, name, from) {
+    /* A field of the form the person changed (a list row's too, a QuickSet's; no toolbar's, nor one a reaction's answer set) makes the form
+       dirty until it is drawn again or an action that ResetDirty succeeds, unless its layout IgnoreDirty or IgnoreDirtyOn names it
+       (Attendance's doEditNote, which only opens a row's note). */
+    var l = inst.layout, bar = $.grep((l.TopToolbar || []).concat(l.BottomToolbar || []), function (t) { return t.PropertyName === name; });
+    if (name && !from && !bar.length && !l.IgnoreDirty && $.inArray(name, l.IgnoreDirtyOn || []) < 0) (inst.owner || inst).dirty = true;
     var form = $tw.gather(inst), values = $.extend({}, form, inst.reacted);
     $.each(inst.aware || [], function (i, x) {
         x.el.toggle($tw.isShown(inst, x.item, values));
@@ -635,11 +641,27 @@ $tw.renderGrid = function (inst, item) {
         if (item.DoubleClickPropertyName) tr.on('dblclick', function () { inst.selected = row; $tw.invoke(inst, item.DoubleClickPropertyName); });
     });
     tick();
-    var m = inst.modifiers, paging = el.find('.tw-paging');
-    paging.text((inst.total ? (m.Start + 1) + '-' + (m.Start + (inst.data || []).length) : '0') + ' of ' + (inst.total || 0) + ' ');
-    if (m.Start > 0) paging.append($('<button type="button">&lt;</button>').on('click', function () { m.Start = Math.max(0, m.Start - m.Limit); $tw.reload(inst); }));
-    if (m.Start + m.Limit < inst.total) paging.append($('<button type="button">&gt;</button>').on('click', function () { m.Start += m.Limit; $tw.reload(inst); }));
+    $tw.renderPaging(inst, el.find('.tw-paging'));
     return el;
+};
+
+/* The pager under a view's rows (a grid's, a paged list's): which rows of how many, "<" and ">" going through $tw.page. */
+$tw.renderPaging = function (inst, paging) {
+    var m = inst.modifiers;
+    paging.text((inst.total ? (m.Start + 1) + '-' + (m.Start + (inst.data || []).length) : '0') + ' of ' + (inst.total || 0) + ' ');
+    if (m.Start > 0) paging.append($('<button type="button">&lt;</button>').on('click', function () { $tw.page(inst, Math.max(0, m.Start - m.Limit)); }));
+    if (m.Start + m.Limit < inst.total) paging.append($('<button type="button">&gt;</button>').on('click', function () { $tw.page(inst, m.Start + m.Limit); }));
+    return paging;
+};
+
+/* The page from row start. The layout's paging item's ActionPropertyNameOnBeforePageChange runs first (only when the form is dirty, where
+   FireOnBeforePageChangeOnlyWhenDirty: Attendance's SaveAttendance saves the marks changed), and the page changes once the form is not
+   dirty (a save that failed keeps the page, its marks and its message). */
+$tw.page = function (inst, start) {
+    var pg = $tw.pagingOf(inst.layout) || {}, name = pg.ActionPropertyNameOnBeforePageChange;
+    $.when(name && (inst.dirty || !pg.FireOnBeforePageChangeOnlyWhenDirty) ? $tw.invoke(inst, name) : null).then(function () {
+        if (!name || !inst.dirty) { inst.modifiers.Start = start; $tw.reload(inst); }
+    });
 };
 
 /* A list: its items once a row (the view's rows, or the record's list that PropertyName names); each
@@ -656,6 +678,8 @@ $tw.renderList = function (inst, item) {
         });
         $tw.renderItems(sub, item.Items || [], part);
     });
+    /* The view's rows that its layout's paging item pages have a pager under them, as a grid's. */
+    if (!item.PropertyName && $tw.pagingOf(inst.layout)) el.append($tw.renderPaging(inst, $('<div class="tw-paging"></div>')));
     return el;
 };
 

@@ -21,3 +21,16 @@ test("Create All School Days sends the academic year the tab's Map gives as Pare
     const sent = c.posts.filter(f => f.action && JSON.parse(f.action).Command === 'RECONCILEFORPARENT').map(f => JSON.parse(f.parameters));
     assert.deepStrictEqual([sent[0].ParentID, sent[0].ParentSystemClassID], ['st1', 102]);
 });
+
+test("Attendance's pager saves a mark changed on its page (SaveAttendance, the paging item's before-page-change action) before the page changes, and only then", async () => {
+    const list = { Type: 'list', Items: [{ Type: 'field', FieldType: 'template', Template: '{{ArrivalStatusID}}', QuickSet: { PropertyName: 'ArrivalStatusID', Value: 'absent' } }] };
+    const att = { DataFields: {}, States: { FORPARENTLIST: { Command: 'FORPARENTLIST', LayoutCommand: 'L' } },
+        Actions: { SaveAttendance: { ActionType: 'action', Command: 'SAVEATTENDANCE', HasMethod: true, ResetDirty: true, Selection: { SelectAllAs: 'Attendances' } } },
+        Layouts: { L: { LayoutCommand: 'L', Items: [list], BottomToolbar: [{ Type: 'paging', UsePaging: true, ActionPropertyNameOnBeforePageChange: 'SaveAttendance', FireOnBeforePageChangeOnlyWhenDirty: true }] } } };
+    const c = load(f => f.view ? att : f.action.includes('SAVE') ? {} : { List: [{ AttendeeID: 'a1', ArrivalStatusID: 'present' }], Total: 30 });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Att', 'FORPARENTLIST', {}); await tick();
+    c.$('.tw-paging button').click(); await tick();
+    c.$('.tw-template').click(); c.$('.tw-paging button').click(); await tick();
+    assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.action).Command + ' ' + (f.modifiers ? JSON.parse(f.modifiers).Start : JSON.parse(f.parameters).Attendances[0].ArrivalStatusID)),
+        ['FORPARENTLIST 0', 'FORPARENTLIST 25', 'SAVEATTENDANCE absent', 'FORPARENTLIST 0']);
+});
