@@ -49,6 +49,10 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
            property, as the handler reads it (School Days newest first). */
         var sort = inst.layout.InitialSort;
         if (sort && sort.PropertyName) (inst.modifiers.Sort = {})[sort.PropertyName] = sort.Direction;
+        /* The layout's paging item (PagingConfiguration, "paging") gives the grid's page size, its InitialPageSize where set (Leads from
+           the Records Per Page setting); one whose UsePaging is false asks every row (Limit 0: the handler pages none). */
+        var paging = inst.paging = $.grep((inst.layout.TopToolbar || []).concat(inst.layout.BottomToolbar || []), function (t) { return t.Type === 'paging'; })[0];
+        if (paging) inst.modifiers.Limit = paging.UsePaging === false ? 0 : paging.InitialPageSize || inst.modifiers.Limit;
         /* A toolbar pick list's or date's value (the one given, else its InitialValue) goes with the first request as renderToolbar
            keeps it for the next ones: Lead Statuses' "By Active Status" lists the active ones from the first page, Pledge Payments Due
            the month from today. */

@@ -638,7 +638,10 @@ $tw.renderGrid = function (inst, item) {
     var m = inst.modifiers, paging = el.find('.tw-paging');
     paging.text((inst.total ? (m.Start + 1) + '-' + (m.Start + (inst.data || []).length) : '0') + ' of ' + (inst.total || 0) + ' ');
     if (m.Start > 0) paging.append($('<button type="button">&lt;</button>').on('click', function () { m.Start = Math.max(0, m.Start - m.Limit); $tw.reload(inst); }));
-    if (m.Start + m.Limit < inst.total) paging.append($('<button type="button">&gt;</button>').on('click', function () { m.Start += m.Limit; $tw.reload(inst); }));
+    if (m.Limit && m.Start + m.Limit < inst.total) paging.append($('<button type="button">&gt;</button>').on('click', function () { m.Start += m.Limit; $tw.reload(inst); }));
+    /* The paging item's PageSizes are offered, the asked one chosen; a choice asks the first page of that size. */
+    if (m.Limit && inst.paging && (inst.paging.PageSizes || []).length) paging.append($('<select class="tw-page-size"></select>').append($.map(inst.paging.PageSizes, function (n) { return $('<option></option>').val(n).text(n)[0]; }))
+        .val(m.Limit).on('change', function () { m.Limit = +this.value; m.Start = 0; $tw.reload(inst); }));
     return el;
 };
 

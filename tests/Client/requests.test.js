@@ -137,6 +137,16 @@ test("a grid's requests carry its layout's InitialSort as the modifiers' Sort (a
     assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.modifiers).Sort), [{ Date: 'descending' }, { Date: 'descending' }]);
 });
 
+test("a grid asks its paging item's InitialPageSize and offers its PageSizes, a choice asking the first page of that size (Leads at 10 a page)", async () => {
+    const c = client({ Leads: { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        BottomToolbar: [{ Type: 'paging', UsePaging: true, InitialPageSize: 10, PageSizes: [10, 25, 50, 100] }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Lastname' }] }] } } } },
+        { 'Leads GRID': { List: [{ Lastname: 'Page' }], Total: 12 } });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Leads', 'GRID', {}); await tick();
+    c.$('.tw-paging button').last().click(); await tick();
+    c.$('.tw-paging select').val('25').trigger('change'); await tick();
+    assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.modifiers)).map(m => [m.Start, m.Limit]), [[0, 10], [10, 10], [0, 25]]);
+});
+
 test('a confirmation the server asks for is shown with its answer buttons and the answer sent back', async () => {
     const ask = { Validations: { WasSuccessful: false, ExceptionsWarningsAndFatals: [{ ResultWarningLevel: '5', ReturnAnyConfirmationResult: true, Message: 'Are you sure you want to Delete this user?' }] } };
     const c = client({ Users: view([{ Type: 'field', PropertyName: 'UserID' }], { DELETE: { Command: 'DELETE', ActionType: 'action', HasMethod: true } }) },
