@@ -54,6 +54,9 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
            property, as the handler reads it (School Days newest first). */
         var sort = inst.layout.InitialSort;
         if (sort && sort.PropertyName) (inst.modifiers.Sort = {})[sort.PropertyName] = sort.Direction;
+        /* The layout's paging item gives the page size, its InitialPageSize where set (Leads from the Records Per Page setting). */
+        var paging = $tw.pagingOf(inst.layout);
+        if (paging && paging.InitialPageSize) inst.modifiers.Limit = paging.InitialPageSize;
         /* A toolbar pick list's or date's value (the one given, else its InitialValue) goes with the first request as renderToolbar
            keeps it for the next ones: Lead Statuses' "By Active Status" lists the active ones from the first page, Pledge Payments Due
            the month from today. */

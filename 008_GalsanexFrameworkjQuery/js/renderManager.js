@@ -647,10 +647,13 @@ $tw.renderGrid = function (inst, item) {
 
 /* The pager under a view's rows (a grid's, a paged list's): which rows of how many, "<" and ">" going through $tw.page. */
 $tw.renderPaging = function (inst, paging) {
-    var m = inst.modifiers;
+    var m = inst.modifiers, pg = $tw.pagingOf(inst.layout) || {};
     paging.text((inst.total ? (m.Start + 1) + '-' + (m.Start + (inst.data || []).length) : '0') + ' of ' + (inst.total || 0) + ' ');
     if (m.Start > 0) paging.append($('<button type="button">&lt;</button>').on('click', function () { $tw.page(inst, Math.max(0, m.Start - m.Limit)); }));
     if (m.Start + m.Limit < inst.total) paging.append($('<button type="button">&gt;</button>').on('click', function () { $tw.page(inst, m.Start + m.Limit); }));
+    /* The paging item's PageSizes are offered, the asked one chosen; a choice asks the first page of that size. */
+    if ((pg.PageSizes || []).length) paging.append($('<select class="tw-page-size"></select>').append($.map(pg.PageSizes, function (n) { return $('<option></option>').val(n).text(n)[0]; }))
+        .val(m.Limit).on('change', function () { m.Limit = +this.value; $tw.page(inst, 0); }));
     return paging;
 };
 
