@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Transactions;
 
 namespace Galsanex.Common.Lib
 {
@@ -27,7 +28,10 @@ namespace Galsanex.Common.Lib
         private static string Setting(string key)
         {
             var provider_type = Type.GetType(ConfigurationManager.AppSettings[_SETTING_PROVIDER_KEY] ?? "");
-            return provider_type == null ? null : ((ISettingProvider)Activator.CreateInstance(provider_type)).Get("CLIENT", key);
+            // Suppress keeps the read out of any ambient transaction (as SystemLog.Insert's write),
+            // so it still answers inside a caller's transaction that an inner scope has aborted.
+            using (new TransactionScope(TransactionScopeOption.Suppress))
+                return provider_type == null ? null : ((ISettingProvider)Activator.CreateInstance(provider_type)).Get("CLIENT", key);
         }
 
         /// <summary>

@@ -309,5 +309,27 @@ namespace Galsanex.Tests.Platform.Portals
             Assert.Equal(paid + " True False False False", Rows(user, "InvoiceView", "PortalArchiveGrid", new { }).Select(r => r["InvoiceID"] + " " + flags(r)).Single());
             Assert.Equal(new[] { "False True False False", "False False True False", "True False False False" }, new[] { past, now, paid }.Select(i => flags(Rows(user, "InvoiceView", "PortalView", new { InvoiceID = i }).Single())));
         }
+
+        /// <summary>
+        /// Issue 93: Pay Balance by card answers the billing stand-in's decline and logs it, with the client's settings read from the
+        /// database as on the site (it answered "Cannot access a disposed object": the log row's date read the time zone inside the
+        /// transaction the decline had aborted).
+        /// </summary>
+        [Fact]
+        public void GuardiansDeclinedPayBalanceAnswersTheDeclineAndLogsIt()
+        {
+            var guardian = Add("PersonView", "PersonID", new { Firstname = "Gina", Lastname = "Declined " + Stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + Stamp, AccountingTitle = "Tuition" });
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = Stamp + ", Gina", FamilyNameCalculated = Stamp + " Family", FamilyGreetingPrimaryCalculated = "Gina", FamilyGreetingAllCalculated = "Gina" });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = guardian, FamilyID = family, LineItemAccountingItemID = item, LineItemDescription = "Tuition", LineItemRate = 80, Amount = 80 });
+            var user = UserFor(guardian);
+            var record = Rows(user, "InvoiceView", "PayBalance", new { PayBalance = new[] { new { InvoiceID = invoice, FamilyID = family } } }).Single();
+            record["PaymentOptions"] = new { OnlinePaymentType = "Credit Card", NameOnCard = "Gina Declined", CardNumber = "4111111111111111", CVV2 = "123", ExpiryMonth = 12, ExpiryYear = 2030, BillingPostalCode = "62704" };
+            Galsanex.Tests.Platform.Settings.TestSettingStore.FromDatabase = true;
+            try { Assert.Contains("\"Message\":\"This transaction has been declined.\"", Run(user, "InvoiceView", "DoPayBalance", record)); }
+            finally { Galsanex.Tests.Platform.Settings.TestSettingStore.FromDatabase = false; }
+            using (var ctx = new Galsanex.Platform.Application.Data.PlatformDataContext(System.Configuration.ConfigurationManager.ConnectionStrings["jalmevo.com"].ConnectionString))
+                Assert.Contains(ctx.tw_SystemLogs.Where(l => l.Username == user).ToList(), l => l.Message.EndsWith("This transaction has been declined."));
+        }
     }
 }

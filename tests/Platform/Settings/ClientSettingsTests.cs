@@ -24,8 +24,13 @@ namespace Galsanex.Tests.Platform.Settings
         [ThreadStatic]
         public static Dictionary<string, string> Stored;
 
+        /// <summary>Set, the reads go to the site's store (SettingValue, the database) instead.</summary>
+        [ThreadStatic]
+        public static bool FromDatabase;
+
         public string Get(string ParentID, string Key)
         {
+            if (FromDatabase) return ((ISettingProvider)new SettingValue()).Get(ParentID, Key);
             string value = null;
             if (Stored != null) Stored.TryGetValue(ParentID + "/" + Key, out value);
             return value;
