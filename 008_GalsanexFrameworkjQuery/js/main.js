@@ -41,7 +41,7 @@ $tw.scalars = function (o) {
 
 $tw.launch = function (el, viewName, stateCommand, params, opts) {
     opts = opts || {};
-    var inst = { el: $(el), viewName: viewName, params: params || {}, opener: opts.opener, window: opts.window,
+    var inst = { el: $(el), viewName: viewName, params: params || {}, opener: opts.opener, row: opts.row, window: opts.window,
         page: opts.page, redirect: opts.redirect, label: opts.label, modifiers: { Start: 0, Limit: 25 }, record: {} };
     inst.el.html('<div class="tw-loading">Loading&hellip;</div>');
     return $tw.getView(viewName).then(function (view) {
@@ -205,10 +205,11 @@ $tw.invoke = function (inst, name, map, parameters) {
         $.each(a.GetViewNameParameterMap || {}, function (from, to) { if (from in params && params[to]) launched[params[to]] = params[from]; });
         $.extend(launched, a.Parameters);
         /* A list's row opens it for the view that draws the row (its owner), so that view is loaded again in its own place after it
-           saves (the portal's Extended care Sign Up, once a Quick Signups row's Signup saves), not drawn anew inside the row. */
+           saves (the portal's Extended care Sign Up, once a Quick Signups row's Signup saves), not drawn anew inside the row; a window
+           so opened reads the row's values it is launched with as its __view. */
         var open = function () {
             if (a.Launch && a.Launch.Type === 'signal') $tw.launchSignal(viewName, command, launched, title, inst.owner || inst);
-            else $tw.launchWindow(viewName, command, launched, title, inst.owner || inst, a.LayoutCommand);
+            else $tw.launchWindow(viewName, command, launched, title, inst.owner || inst, a.LayoutCommand, inst.owner && $.extend({}, launched));
         };
         /* A link with a Method (Report Viewer's Run checks the report's parameters) asks it first, by its ViewLinkCommand:
            what it finds wrong is shown in the form and nothing opens. */
@@ -335,9 +336,9 @@ $tw.confirmWith = function (message, answer) {
     return w;
 };
 
-$tw.launchWindow = function (viewName, command, params, title, opener, layout) {
+$tw.launchWindow = function (viewName, command, params, title, opener, layout, row) {
     var w = $tw.openWindow(title);
-    var p = $tw.launch(w.body, viewName, command, params, { opener: opener, window: w, layout: layout });
+    var p = $tw.launch(w.body, viewName, command, params, { opener: opener, window: w, layout: layout, row: row });
     w.closer.on('click', function () { w.close(); });
     return p;
 };

@@ -11,9 +11,11 @@ $tw.tpl = function (kind, name, ctx) {
 $tw.render = function (inst) {
     var layout = inst.layout || {}, o = inst.opener || {};
     /* {{#with __view}} reads the record of the view this one was opened from (Add Mail Merge to User <b>{{#with __view}}{{UserName}}{{/with}}</b>);
-       one that draws rows (a grid, a list) has no record of its own and gives what it was opened with, the record of the form that holds it
-       (the "+" of Edit Custom Form's fields grid: Add a New Field to Custom Form: "Inquiry form X"). It never goes back with the record ($tw.unserialize). */
-    if (o.el) inst.record.__view = o.el.find('.tw-grid, .tw-list:not([data-list])').filter(function () { return $(this).closest('.tw-view-root')[0] === o.el[0]; }).length ? o.params : o.record;
+       a window opened from a list's row reads that row, as it was launched with (Daily Attendance's program row: "Attendance for Prog att19 on 12/16/2026").
+       Else one that draws rows (a grid, a list) has no record of its own and gives what it was opened with, the record of the form that holds it
+       (the "+" of Edit Custom Form's fields grid: Add a New Field to Custom Form: "Inquiry form X"), from its toolbar as from a grid row's button or
+       double-click, which open the same windows as its toolbar (that grid's Edit: Editing Field: Inquiry form X). It never goes back with the record ($tw.unserialize). */
+    if (o.el) inst.record.__view = inst.row || (o.el.find('.tw-grid, .tw-list:not([data-list])').filter(function () { return $(this).closest('.tw-view-root')[0] === o.el[0]; }).length ? o.params : o.record);
     var title = $.trim(inst.label) ? inst.label : $tw.fill($tw.labelOf(layout, null, true), inst.record);
     /* The title, HTML, goes into the built panel, so a stray tag in it (Add a New Field to Custom Form's '..."</div>') can't close the panel. */
     var panel = $tw.tpl('container', 'view', {});

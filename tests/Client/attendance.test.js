@@ -34,3 +34,18 @@ test("Attendance's pager saves a mark changed on its page (SaveAttendance, the p
     assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.action).Command + ' ' + (f.modifiers ? JSON.parse(f.modifiers).Start : JSON.parse(f.parameters).Attendances[0].ArrivalStatusID)),
         ['FORPARENTLIST 0', 'FORPARENTLIST 25', 'SAVEATTENDANCE absent', 'FORPARENTLIST 0']);
 });
+
+test("Daily Attendance's marks window, opened from a program's row in the list of programs under a program group's row, is headed by that program's row (its TitleFromParentView through {{#with __view}})", async () => {
+    const button = name => ({ Type: 'field', FieldType: 'button', PropertyName: name, Label: { Text: '{{Title}}' } });
+    const att = { DataFields: {}, States: { GROUPS: { Command: 'GROUPS', LayoutCommand: 'G' }, PROGRAMS: { Command: 'PROGRAMS', LayoutCommand: 'P' }, MARKS: { Command: 'MARKS', LayoutCommand: 'M' } },
+        Actions: { ForProgramGroup: { ActionType: 'state', Command: 'MARKS' }, ForProgram: { ActionType: 'state', Command: 'MARKS' } },
+        Layouts: { G: { LayoutCommand: 'G', Items: [{ Type: 'list', Items: [button('ForProgramGroup'), { Type: 'view', ViewName: 'Att', StateCommand: 'PROGRAMS' }] }] },
+            P: { LayoutCommand: 'P', Items: [{ Type: 'list', Items: [button('ForProgram')] }] },
+            M: { LayoutCommand: 'M', Items: [{ Type: 'field', FieldType: 'template', Template: '<div class="tw-info-header">{{#with __view}}{{TitleFromParentView}}{{/with}}</div>' }] } } };
+    const rows = { GROUPS: [{ Title: 'Group att19', TitleFromParentView: 'Attendance for Group att19 on 12/16/2026' }],
+        PROGRAMS: [{ Title: 'Prog att19', TitleFromParentView: 'Attendance for Prog att19 on 12/16/2026' }], MARKS: [{ AttendeeTitle: 'S01' }] };
+    const c = load(f => f.view ? att : { List: rows[JSON.parse(f.action).Command] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Att', 'GROUPS', {}); await tick();
+    c.$('.tw-subview [data-action=ForProgram]').click(); await tick();
+    assert.strictEqual(c.$('.tw-modal .tw-info-header').text(), 'Attendance for Prog att19 on 12/16/2026');
+});
