@@ -73,6 +73,11 @@ $tw.launch = function (el, viewName, stateCommand, params, opts) {
 };
 
 $tw.reload = function (inst) {
+    /* A dirty form whose layout names FireActionWhenDirtyAndRefresh (Attendance's SaveAttendance) runs that action before it is loaded
+       again (a search, a reload after a data change), and is loaded once it is no longer dirty, as $tw.page does (a save that failed
+       keeps the form, its marks and its message). */
+    var fire = inst.dirty && inst.layout.FireActionWhenDirtyAndRefresh;
+    if (fire) return $.when($tw.invoke(inst, fire)).then(function () { return inst.dirty ? inst : $tw.reload(inst); });
     /* A list that its layout's paging item pages (Attendance's marks) is asked a page as a grid is. */
     var items = JSON.stringify(inst.layout.Items || []), hasGrid = items.indexOf('"Type":"grid"') >= 0 || (items.indexOf('"Type":"list"') >= 0 && !!$tw.pagingOf(inst.layout));
     /* A calendar's state is asked for the shown month, as its POPULATE is. */

@@ -34,3 +34,16 @@ test("Attendance's pager saves a mark changed on its page (SaveAttendance, the p
     assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.action).Command + ' ' + (f.modifiers ? JSON.parse(f.modifiers).Start : JSON.parse(f.parameters).Attendances[0].ArrivalStatusID)),
         ['FORPARENTLIST 0', 'FORPARENTLIST 25', 'SAVEATTENDANCE absent', 'FORPARENTLIST 0']);
 });
+
+test("Attendance's search saves a mark changed (SaveAttendance, the layout's FireActionWhenDirtyAndRefresh) before the marks are asked again, and only then", async () => {
+    const list = { Type: 'list', Items: [{ Type: 'field', FieldType: 'template', Template: '{{ArrivalStatusID}}', QuickSet: { PropertyName: 'ArrivalStatusID', Value: 'absent' } }] };
+    const att = { DataFields: {}, States: { FORPARENTLIST: { Command: 'FORPARENTLIST', LayoutCommand: 'L' } },
+        Actions: { SaveAttendance: { ActionType: 'action', Command: 'SAVEATTENDANCE', HasMethod: true, ResetDirty: true, Selection: { SelectAllAs: 'Attendances' } } },
+        Layouts: { L: { LayoutCommand: 'L', Items: [list], TopToolbar: [{ Type: 'search' }], FireActionWhenDirtyAndRefresh: 'SaveAttendance', BottomToolbar: [{ Type: 'paging', UsePaging: true }] } } };
+    const c = load(f => f.view ? att : f.action.includes('SAVE') ? {} : { List: [{ AttendeeID: 'a1', ArrivalStatusID: 'present' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Att', 'FORPARENTLIST', {}); await tick();
+    c.$('input.tw-search').val('S03').trigger(c.$.Event('keydown', { which: 13 })); await tick();
+    c.$('.tw-template').click(); c.$('input.tw-search').val('S04').trigger(c.$.Event('keydown', { which: 13 })); await tick();
+    assert.deepStrictEqual(c.posts.filter(f => f.action).map(f => JSON.parse(f.action).Command + ' ' + (f.modifiers ? (JSON.parse(f.modifiers).Search || {}).ALL : JSON.parse(f.parameters).Attendances[0].ArrivalStatusID)),
+        ['FORPARENTLIST undefined', 'FORPARENTLIST S03', 'SAVEATTENDANCE absent', 'FORPARENTLIST S04']);
+});
