@@ -207,7 +207,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
                             Title = session.Title,
                             SignupInstructionsSnippet = Snippet.App.GetHtml(session.SignupInstructionsSnippetID),
                             DescriptionSnippet = Snippet.App.GetHtml(session.DescriptionSnippetID),
-                            ExtendedCareSessionSignupConfigTitle = configTitle,
+                            ExtendedCareSessionTitle = configTitle,
                             ExtendedCareSessionID = sessionID.Value,
                             OnlyShowFutureOccurrences = true
                         };
@@ -273,7 +273,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
                             Title = session.Title,
                             SignupInstructionsSnippet = Snippet.App.GetHtml(session.SignupInstructionsSnippetID),
                             DescriptionSnippet = Snippet.App.GetHtml(session.DescriptionSnippetID),
-                            ExtendedCareSessionSignupConfigTitle = configTitle,
+                            ExtendedCareSessionTitle = configTitle,
                             Occurrences = occurrences
                         };
                         return obj;
