@@ -288,6 +288,28 @@ namespace Galsanex.Tests.Platform.Portals
             }
         }
 
+        /// <summary>Issue 99: a Quick Signups window, single or multi, reads its configuration's title as ExtendedCareSessionTitle (its label had nothing after "for").</summary>
+        [Fact]
+        public void GuardiansSignupWindowsNameTheirSignupConfiguration()
+        {
+            var ids = EnrolledChild();
+            var monday = DateTime.Today.AddDays(8 - (int)DateTime.Today.DayOfWeek);
+            var session = Add("ExtendedCareSessionView", "ExtendedCareSessionID", new { Title = "After School " + Stamp, Abbreviation = "AS", BeginDate = "2026-08-15", EndDate = "2027-06-15", SuperTermID = ids["Year"], SignupsEnabled = true, Active = true });
+            Run("admin", "ExtendedCareSessionView", "FinalizeOccurrences", new Dictionary<string, object> { { "ExtendedCareSessionID", session }, { "SystemClassID", 8001 }, { "BeginDate", monday.ToString("s") },
+                { "UntilDateTime", monday.AddDays(4).ToString("s") }, { "BeginTime", "15:00" }, { "EndTime", "18:00" }, { "Frequency", "week" }, { "Interval", "1" }, { "ByDay", "{\"1\":true,\"3\":true}" } });
+            foreach (var model in new[] { "Single Occurrence", "All Occurrences" })
+                Add("ExtendedCareSessionSignupConfigView", "ExtendedCareSessionSignupConfigID", new { Title = model + " " + Stamp, ExtendedCareSessionID = session, SignupModelCode = model, AllowEndUserSignup = true, Active = true }, "SaveNewWithMeta");
+            var participant = Save(ExtendedCareParticipant.App.Update, "ExtendedCareParticipantID", new { PersonID = new Guid(ids["Child"]), Active = true });
+            Save(ExtendedCareParticipantJoinExtendedCareSession.App.Update, "ExtendedCareParticipantJoinExtendedCareSessionID", new { ExtendedCareParticipantID = participant, ExtendedCareSessionID = new Guid(session), IsApproved = true });
+
+            // As the guardian: Quick Signups' configurations, each opened with its SignupCommand and the portal's parameters.
+            var guardian = UserFor(ids["Guardian"]);
+            var summary = Rows(guardian, "Portals.ExtendedCare.PublicExtendedCareParticipantView", "EditForPortal", new { ExtendedCareParticipantID = participant, ExtendedCareSessionID = session }).Single();
+            var windows = ((System.Collections.IEnumerable)summary["ExtendedCareSessionSignupConfigs"]).Cast<Dictionary<string, object>>().Select(c => c["SignupCommand"] + " " + Rows(guardian, "Portals.ExtendedCare.PublicExtendedCareSignupView", (string)c["SignupCommand"],
+                new { ExtendedCareParticipantID = participant, ExtendedCareSessionID = session, ExtendedCareSessionSignupConfigID = c["ExtendedCareSessionSignupConfigID"], Firstname = summary["Firstname"], Lastname = summary["Lastname"] }).Single()["ExtendedCareSessionTitle"]);
+            Assert.Equal(new[] { "NewSingleSignupForPortal Single Occurrence " + Stamp, "NewMultiSignupForPortal All Occurrences " + Stamp }, windows.OrderByDescending(w => w));
+        }
+
         /// <summary>
         /// Issue 90: Financial > Past Invoices gives the paid invoice's status flags (its Status was empty), and View Invoice gives each
         /// invoice's PaidInFull, IsPastDue, IsOutstanding and IsCurrent (it gave none), on invoices the admin made for the guardian.
