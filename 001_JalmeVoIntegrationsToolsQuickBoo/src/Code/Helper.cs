@@ -103,10 +103,10 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
                     {
                         var appVersion = GetAppVersion();
                         var cloudVersion = latest.Content;
-                        // This compares the version strings as text, not as parsed numbers. A
-                        // positive result means the published string sorts after the local file
-                        // version, and only then is the updater launched.
-                        if (cloudVersion.CompareTo(appVersion) > 0)
+                        // Both strings are compared as parsed version numbers when they parse,
+                        // and as text otherwise. A positive result means the published version
+                        // is newer than the local file version, and only then is the updater launched.
+                        if (System.Version.TryParse(cloudVersion, out var cloudParsed) && System.Version.TryParse(appVersion, out var appParsed) ? cloudParsed.CompareTo(appParsed) > 0 : cloudVersion.CompareTo(appVersion) > 0)
                         {
                             MessageBox.Show($"Better version available! {latest.Content}.\r\n\r\nPlease allow updater to run.\r\nYou will need to restart this tool once it is complete.");
                             Process JobProcess = new Process();
@@ -983,7 +983,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
                     }
                     else if (QueryType == ObjsearchQueryTypes.qtDeposit)
                     {
-                        objSearch.SearchCriteria.RefNumber = "61704144618";
+                        objSearch.SearchCriteria.RefNumber = ItemName;
                     }
                     else
                     {
