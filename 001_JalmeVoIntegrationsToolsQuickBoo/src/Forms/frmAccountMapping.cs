@@ -413,8 +413,6 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
 
         private void AutoSetComboBox(ComboBox comboBox, String defaultValue, DataTable dataTable)
         {
-            SetCombo(UNKNOWN_CUSTOMER, dtCustomers);
-
             string selectionFilter = "Title = '" + defaultValue + "'";
 
             // The match is on Title, exactly and in full. "Savings" matches an account titled
@@ -515,7 +513,18 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             list.ListType = QblistsListTypes.ltTerms;
             list.TermsDueDay = 500;
             list.QBName = defaultTerms;
-            list.Add();
+            try
+            {
+                list.Add();
+                AddTerm(list, defaultTerms);
+                SetCombo(comboBox, dtTerms);
+                AutoSetComboBox(comboBox, defaultTerms, dtTerms);
+                return;
+            }
+            catch (InQBException ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
 
             MessageBox.Show("Unable to create account new Term '" + defaultTerms + ".' You will need to create one manually in QuickBooks under\r\nLists > Customer & Vendor Profile Lists > Terms Lists.", "Please MANUALLY create new List called: '" + defaultTerms + "'");
         }
@@ -607,6 +616,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                 // The new customer is added to the in-memory list so the auto-select that follows
                 // can find it by title.
                 AddCustomer(NewCustomer);
+                SetCombo(cmbUnknownCustomer, dtCustomers);
 
                 AutoSetComboBox(cmbUnknownCustomer, CustomerName, dtCustomers);
 
