@@ -372,7 +372,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
 
         /// <summary>
         /// Sends only rows whose mapping changed since load, excluding "noexist", in one request,
-        /// then closes the form.
+        /// then closes the form once the server accepts them.
         /// </summary>
         private void btnSaveMappings_Click(object sender, EventArgs e)
         {
@@ -407,6 +407,11 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             }
             myParams.EventNote = "Save Mappings: " + itemType;
             IRestResponse response = lib.Helper.CallAPI("results", Method.POST, null, null, myParams);
+            if ((int)response.StatusCode < 200 || (int)response.StatusCode >= 300)
+            {
+                MessageBox.Show(response.Content, response.StatusCode.ToString());
+                return;
+            }
             this.Close();
         }
 
