@@ -294,7 +294,12 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     newGalsanexItems.EventNote = string.Format("Create {0} new {1} from QuickBooks", successCount, itemTypesFriendly);
                     newGalsanexItems.AccountingItems = newItemList;
                     var response = Helper.CallAPI(itemSetRoute, Method.POST, null, null, newGalsanexItems);
-                    var deserializedResult = JsonConvert.DeserializeObject<DeserializableVRC>(response.Content);
+                    var deserializedResult = response.StatusCode == System.Net.HttpStatusCode.OK ? JsonConvert.DeserializeObject<DeserializableVRC>(response.Content ?? "") : null;
+                    if (deserializedResult == null)
+                    {
+                        errorString += "Error: no valid response from the server (" + response.StatusCode + ")\r\n";
+                    }
+                    else
                     foreach (var msg in deserializedResult.ExceptionsWarningsAndFatals)
                     {
                         // "ApiResult" is 9 characters, so +11 drops everything up to and including
@@ -338,7 +343,12 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     newGalsanexItems.EventNote = string.Format("Create {0} new {1} from QuickBooks", successCount, itemTypesFriendly);
                     newGalsanexItems.AccountingClasses = newItemList;
                     var response = Helper.CallAPI(itemSetRoute, Method.POST, null, null, newGalsanexItems);
-                    var deserializedResult = JsonConvert.DeserializeObject<DeserializableVRC>(response.Content);
+                    var deserializedResult = response.StatusCode == System.Net.HttpStatusCode.OK ? JsonConvert.DeserializeObject<DeserializableVRC>(response.Content ?? "") : null;
+                    if (deserializedResult == null)
+                    {
+                        errorString += "Error: no valid response from the server (" + response.StatusCode + ")\r\n";
+                    }
+                    else
                     foreach (var msg in deserializedResult.ExceptionsWarningsAndFatals)
                     {
                         errorString += "Error: " + msg.Message.Substring(msg.Message.IndexOf("ApiResult") + 11) + "\r\n";
