@@ -2,6 +2,7 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Spreadsheet;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Galsanex.Common.Excel.Lib
@@ -43,12 +44,13 @@ namespace Galsanex.Common.Excel.Lib
                 // Only int, decimal and float become numeric cells; double, long and every other
                 // type are stored as text.
                 CellValues _HarvestedType = _CellType == typeof(int) || _CellType == typeof(decimal) || _CellType == typeof(float) ? CellValues.Number : CellValues.String;
-                string _Value = Convert.ToString(Cell.Value) ?? (_HarvestedType == CellValues.Number ? "0" : "");
+                IFormatProvider _Culture = _HarvestedType == CellValues.Number ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture;
+                string _Value = Convert.ToString(Cell.Value, _Culture) ?? (_HarvestedType == CellValues.Number ? "0" : "");
 
                 if (Cell.IsMoney && !String.IsNullOrEmpty(_Value))
                 {
                     // Money values are rewritten with two decimals, so 12.5 is stored as 12.50.
-                    _Value = String.Format("{0:0.00}", Convert.ToDecimal(_Value)); //Set Money Values as 0.00
+                    _Value = String.Format(_Culture, "{0:0.00}", Convert.ToDecimal(_Value, _Culture)); //Set Money Values as 0.00
                 }
 
                 var _NewCell = new Cell()
