@@ -303,8 +303,11 @@ namespace Galsanex.Common.Admin.Views
                             }
                             else if (i is bool)
                             {
-                                bool bval = (bool)defaultvalues[k];
-                                prop.SetValue(obj, bval, null);
+                                if (!(bool)i && defaultvalues[k] is bool)
+                                {
+                                    bool bval = (bool)defaultvalues[k];
+                                    prop.SetValue(obj, bval, null);
+                                }
                             }
                             else if (i is bool?)
                             {
