@@ -50,8 +50,8 @@ namespace Galsanex.Common.Admin.Views
             // an empty layout in the browser.
             if (string.IsNullOrEmpty(this.PropertyName)) throw new Exception("A PropertyName was not specified on ChangeTemplateConfiguration when .ToFields was called! The template field: " + this.Template);
             var final_result = new List<LayoutFieldConfiguration>();
-            // Extra action buttons come first in the list, but they are never added to the
-            // returned result, which holds only the two fieldsets.
+            // Extra action buttons come first in the list, ahead of the two fieldsets in the
+            // returned result.
             if ((this.AdditionalTemplateActionPropertyNames != null) && (this.AdditionalTemplateActionPropertyNames.Count > 0))
             {
                 foreach (var pname in this.AdditionalTemplateActionPropertyNames)
@@ -113,7 +113,8 @@ namespace Galsanex.Common.Admin.Views
                 second_fieldset   
             };
 
-            return right_result;
+            final_result.AddRange(right_result);
+            return final_result;
         }
 
         public override LayoutFieldType Type => LayoutFieldType.Container;
