@@ -682,7 +682,7 @@ namespace Galsanex.Common.Admin.Views
 
                 List<LayoutFieldConfiguration> fields = 
                     this.OverrideNewFormItems ?? 
-                    this.AdjustNewFormItems(this.NewFormFields);
+                    this.AdjustNewFormItems(this.NewFormFields ?? new List<LayoutFieldConfiguration>());
 
                 List<string> dataFields = 
                     this.OverrideNewFormDataFields ?? 
@@ -923,7 +923,7 @@ namespace Galsanex.Common.Admin.Views
                         bool HideWhenEmpty = false;
                         // Checking for empty folders runs the folder's state once per folder. This
                         // costs a data call for each subview while the tree is built.
-                        if (this.HideTreeSubFoldersWhenEmpty) {
+                        if (this.HideTreeSubFoldersWhenEmpty && ActionToSee != null) {
                             var CallParamtere = new ParameterDictionary();
                             
                             // This applies the basic parameters -and- then it applies the sub layout map if there is one.
@@ -971,7 +971,7 @@ namespace Galsanex.Common.Admin.Views
                                 RefreshPositionIndicator     = null,
                                 HideWhenNoChildrenOnServer   = HideWhenEmpty,
                                 DontShowNoneNode             = false,
-                                RefreshKeyPropertyName       = ActionToSee.OperatingOnTypeMatchPropertyName
+                                RefreshKeyPropertyName       = ActionToSee != null ? ActionToSee.OperatingOnTypeMatchPropertyName : null
                             });
                         }
                     }
@@ -1034,6 +1034,7 @@ namespace Galsanex.Common.Admin.Views
                 // The key value is coerced to the property's type before it is turned into a
                 // column filter, so the filter narrows the result to the refreshed record.
                 object Value = CoerceData.Coerce(Prop.PropertyType, Parameters[KeyToUpdate], KeyToUpdate);
+                Query = Query ?? new QueryModifier();
                 Query.AddColumnFilter(new ColumnFilter(KeyToUpdate, Prop.PropertyType.Name, Convert.ToString(Value)))  ;
             }
 
@@ -1131,7 +1132,7 @@ namespace Galsanex.Common.Admin.Views
                             // The root parameter map is applied only on a first load. On a refresh
                             // the parameters already carry the key that was mapped earlier.
                             if (RootMap != null && p != null && !IsRefresh) {
-                                p.ApplyMap(RootMap);
+                                p = p.ApplyMap(RootMap);
                             }
                             return this.BuildNodesFor(this, GridState, RootLayout, p, GridState.OperatingOnTypes, IsRefresh, RootMethod);
                         }
@@ -1159,6 +1160,7 @@ namespace Galsanex.Common.Admin.Views
                         // records.
                         if (!(IsFolderOf || IsRefresh) || IsRefresh && FolderIndex > -1) {
                             // Expanding an item: its folders first, then the optional sub items
+                            if (CrudView == null) return new List<TreeNode>();
                             List<TreeNode> Folders = CrudView.TreeItemSubFolders(p) ?? new List<TreeNode>();
                             int Index = 0;
                             foreach (TreeNode Folder in Folders) {
@@ -1168,7 +1170,7 @@ namespace Galsanex.Common.Admin.Views
                                     // "__folder" so that the index parse above can find it. For
                                     // example, "REFRESH_V__EDIT__none__nofolder1" becomes
                                     // "REFRESH_V__EDIT__none__folder1".
-                                    Folder.RefreshPositionIndicator = string.Format("{0}{1}{2}", _REFRESH_PREFIX, Position, Index).Replace("__nofolder", "__folder");
+                                    Folder.RefreshPositionIndicator = string.Format("{0}{1}{2}", _REFRESH_PREFIX, FolderIndex > -1 ? Position.Substring(0, Position.LastIndexOf("folder") + 6) : Position, Index).Replace("__nofolder", "__folder");
                                 }
                                 // On a folder refresh only the matching folder is returned, as a
                                 // single node rather than a list.
@@ -1274,7 +1276,7 @@ namespace Galsanex.Common.Admin.Views
             // Item nodes keep only actions that require a selection, and they get the double-click
             // action as the first menu entry.
             var ContextMenu     = this.BuildContextMenuFromGrid(SourceViewName, Layout, s => s.Required, out EditView, out EditCommand, true);
-            ContextMenu         = CrudView.AdjustTreeRootItemMenu(ContextMenu, SourceViewName, Layout);
+            if (CrudView != null) ContextMenu = CrudView.AdjustTreeRootItemMenu(ContextMenu, SourceViewName, Layout);
 
             string _indicator           = this.MakePositionIndicator(SourceViewName, EditCommand, null, false);
             string _refreshIndicator    = this.MakePositionIndicator(SourceViewName, SourceStateCommand, SourceLayoutCommand, false);
@@ -1298,7 +1300,7 @@ namespace Galsanex.Common.Admin.Views
                     Command                     = EditCommand,
                     PositionIndicator           = _indicator,
                     IsLeaf                      = false,
-                    IconUrl                     = IconUrl ?? CrudView.IconUrlForTrees ?? "https://assets.example/themes/images/tree-icon.png",
+                    IconUrl                     = IconUrl ?? (CrudView != null ? CrudView.IconUrlForTrees : null) ?? "https://assets.example/themes/images/tree-icon.png",
                     IsDynamicExpand             = true,
                     MultiOperatingOnType        = OperatingOnTypes,
                     RefreshKeyPropertyName      = RefreshOnPropertyName,
