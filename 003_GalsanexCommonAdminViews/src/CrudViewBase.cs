@@ -106,7 +106,8 @@ namespace Galsanex.Common.Admin.Views
 							object parent_id_guid = (parent_id is Guid) ? parent_id : new Guid(parent_id.ToString());
 							// Invoke is called with a null target, so it only works when
 							// NewComposite is static.
-							object composite = newcompositemethod.Invoke(null, new object[] { parent_id_guid, parent_class });
+							object parent_class_int = (parent_class is int) ? parent_class : Convert.ToInt32(parent_class);
+							object composite = newcompositemethod.Invoke(null, new object[] { parent_id_guid, parent_class_int });
 
 							// The composite method returns a new object, and all of its properties
 							// are included in the result given to the webclient, together with the
@@ -567,9 +568,11 @@ namespace Galsanex.Common.Admin.Views
 		{
 			get
 			{
-				// The grid data comes from the main view's ForParent state, which is found by
-				// name. When that property is absent or is not a StateConfiguration, null is
-				// returned.
+				// Unless an override is given, the grid data comes from the main view's ForParent
+				// state, which is found by name. When that property is absent or is not a
+				// StateConfiguration, null is returned.
+				MethodConfiguration override_method = this.OverrideGridMethodConfiguration;
+				if (override_method != null) { return override_method; }
 				PropertyInfo pi = this.MainViewObject.GetType().GetProperty("ForParent");
 				if (pi != null)
 				{
