@@ -488,9 +488,9 @@ namespace Galsanex.Common.Admin.Views
 		}
 
 		/// <summary>
-		/// Referenced fields are collected before the insert. Remove takes out the first
-		/// reference-equal entry, so when an inserted item is itself already in Fields, the older
-		/// copy in front of Position can be removed instead of the new one.
+		/// Referenced fields are collected before the insert. Entries inside the inserted range are
+		/// skipped, so when an inserted item is itself already in Fields, the older copy is removed
+		/// instead of the new one.
 		/// </summary>
 		public static List<LayoutFieldConfiguration> InsertExclusiveRangeAt( this List<LayoutFieldConfiguration> Fields, int Position, List<LayoutFieldConfiguration> Items )
 		{
@@ -508,9 +508,16 @@ namespace Galsanex.Common.Admin.Views
 				Fields.InsertRange( Position, Items );
 
 				//remove the other ones
+				int start = Position;
 				foreach (LayoutFieldConfiguration item in ToRemove)
 				{
-					Fields.Remove( item );
+					int idx = Fields.IndexOf( item );
+					if (idx >= start && idx < start + Items.Count) idx = Fields.IndexOf( item, start + Items.Count );
+					if (idx > -1)
+					{
+						Fields.RemoveAt( idx );
+						if (idx < start) start--;
+					}
 				}
 			}
 
