@@ -109,6 +109,7 @@ namespace Galsanex.Common.Admin
                         }
                     }
                 }
+                if (viewdatafields != null)
                 foreach (var key in viewdatafields.Keys)
                 {
                     // date may not need conversion
@@ -184,7 +185,8 @@ namespace Galsanex.Common.Admin
                     propertyAlreadyExamined = true;
                     propdictionary = new Dictionary<string, string>();
                     foreach (var key in dic.Keys)
-                        propdictionary[key] = key; // name becomes name
+                        if (!securitydictionary.ContainsKey(key) || securitydictionary[key].IsSecure())
+                            propdictionary[key] = key; // name becomes name
                 }
 
                 if (view != null && viewtype != null && layout != null && propertynames == null)
@@ -249,7 +251,7 @@ namespace Galsanex.Common.Admin
                     }
 
                     // Convert to local time and apply serializer corrections.
-                    if (!date_ignore.Contains(propertyname))
+                    if (!date_ignore.Contains(propertyname) && !simple_date.Contains(propertyname))
                     {
                         if ((datavalue is Nullable<DateTime> && datavalue != null) || datavalue is DateTime)
                         {
