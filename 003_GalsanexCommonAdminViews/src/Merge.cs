@@ -140,8 +140,8 @@ namespace Galsanex.Common.Admin.Views
                     Type declaredtype = Method.DeclaringType;
                     // Static classes are abstract and sealed, so they are never instantiated here
                     // and static methods run with a null target. Sealed declaring types are
-                    // skipped as well.
-                    if (declaredtype.IsClass && !declaredtype.IsAbstract && !declaredtype.IsSealed)
+                    // instantiated only for an instance method.
+                    if (declaredtype.IsClass && !declaredtype.IsAbstract && (!declaredtype.IsSealed || !Method.IsStatic))
                     {
                         // Activator needs a public parameterless constructor and throws without
                         // one.
