@@ -136,8 +136,8 @@ namespace Galsanex.Common.Admin.Views
 					Method = MethodConfiguration.LambdaMethod((p) =>
 					{
 						// LeftID is passed through from the incoming parameters, and the selected
-						// row's PrimaryKeyID is handed on alongside it.
-						return new { LeftID = p["LeftID"], PrimaryKeyID = p["PrimaryKeyID"] };
+						// row's PrimaryKeyID is handed on as RightID.
+						return new { LeftID = p["LeftID"], RightID = p["PrimaryKeyID"] };
 					})
 				};
 			}
