@@ -105,6 +105,8 @@ namespace Galsanex.Common.Admin.Views
                         // Missing or null input becomes an empty string, and surrounding spaces
                         // are trimmed before use.
                         string val = (p.GetValueOr(this.UseInsteadOfFastString, null as string) ?? "").Trim();
+                        if (string.IsNullOrEmpty(val))
+                            throw new System.Exception(QuickAddEmptyStringErrorMessage);
                         var result = ValidationResultCollection.Success;
 
                         // If T carries an ExpandsTrait, that trait splits the text into several
