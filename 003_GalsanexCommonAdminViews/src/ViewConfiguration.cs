@@ -352,7 +352,21 @@ namespace Galsanex.Common.Admin.Views
             }
             // Field security runs on every call, cache hits included. It depends on the current
             // caller's permissions, so its result cannot be part of what is cached.
-            view = this.ApplyAttributeSecurity(view);
+            view = this.ApplyAttributeSecurity(new SerializationObject()
+            {
+                OriginCode = view.OriginCode,
+                ViewName = view.ViewName,
+                DataFields = this.ConstructDataFields(),
+                Layouts = view.Layouts,
+                Actions = view.Actions,
+                States = view.States,
+                ViewLinks = view.ViewLinks,
+                Templates = view.Templates,
+                Maps = view.Maps,
+                Picklists = view.Picklists,
+                PreloadViews = view.PreloadViews,
+                IsPublic = view.IsPublic
+            });
 
             return view;
             
@@ -929,7 +943,7 @@ namespace Galsanex.Common.Admin.Views
                                     {
                                         DataFieldConfiguration data_field_config = view.DataFields[property_name];
                                         data_field_config.Attributes = data_field_config.Attributes ?? new ParameterDictionary();
-                                        data_field_config.Attributes["IsInsecure"] = false;
+                                        data_field_config.Attributes["IsInsecure"] = true;
                                     }
                                 }
                             }
