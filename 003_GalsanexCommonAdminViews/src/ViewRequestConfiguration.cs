@@ -105,7 +105,7 @@ namespace Galsanex.Common.Admin.Views
             var cachekey = MakeKeyForObjectCaching();
 
             
-            if (context != null)
+            if (context != null && Parameters == null)
             {
                 var cached = context.Cache[cachekey];
 
@@ -144,14 +144,14 @@ namespace Galsanex.Common.Admin.Views
                 if (layout == null)
                     throw new Exception("The view " + View + " does not extend ViewConfiguration and therefore cannot be used as a view.");
 
-                // Parameters are attached only on first construction; a cached instance keeps the
-                // parameters of the request that created it.
+                // Parameters are attached on construction; only views built without parameters
+                // are cached, so a cached instance carries no request's parameters.
                 layout.ConstructionParameters = Parameters;
 
-                if (context != null)
+                if (context != null && Parameters == null)
                 {
-                    // The cached instance is shared by every request for the same view name for up
-                    // to 2 minutes.
+                    // The cached instance is shared by every parameterless request for the same
+                    // view name for up to 2 minutes.
                     context.Cache.Add(cachekey, layout, null, DateTime.Now.AddMinutes(2), TimeSpan.Zero, CacheItemPriority.Normal, null);
                 }
             }
