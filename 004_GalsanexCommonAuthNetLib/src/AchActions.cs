@@ -118,6 +118,10 @@ namespace Galsanex.Common.AuthNet.Lib
 	        , ref string error_message
         )
         {
+            //	must be 255 chars or fewer
+            if (Description != null && Description.Length > 255)
+                Description = Description.Substring(0, 255);
+
             var request = new PriorAuthCaptureRequest(Amount, TransactionID);
 
             var gateway = AuthNetConfig.GetGateway( false );    //	This is safe for our system to do.
