@@ -122,6 +122,8 @@ namespace Galsanex.Common.AuthNet.Lib
             request.FirstName = Data.FirstName;
             request.LastName = Data.LastName;
             request.InvoiceNum = Data.InvoiceNumber;
+            if (request.InvoiceNum != null && request.InvoiceNum.Length > 20)
+                request.InvoiceNum = request.InvoiceNum.Substring(0,20-3)+"...";
             request.SolutionID = AuthNetConfig.SolutionID; //	Required for our partnership with AuthorizeNet (also in Transaction.AnonymousIds.
 
 
