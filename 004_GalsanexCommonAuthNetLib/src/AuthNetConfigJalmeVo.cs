@@ -26,13 +26,13 @@ namespace Galsanex.Common.AuthNet.Lib
         /// </summary>
         public static bool HasJalmeVoAuthorizeNET
         {
-            // Uses the same placeholder values that ApiLogin and TransactionKey fall back to, so
-            // this is true even when nothing is configured.
+            // Reads the raw settings rather than ApiLogin and TransactionKey, which fall back to
+            // placeholder values when nothing is configured.
             get
             {
                 try
                 {
-                    var is_defined = !string.IsNullOrEmpty(ApiLogin) && !string.IsNullOrEmpty(TransactionKey);
+                    var is_defined = !string.IsNullOrEmpty(ConfigurationManager.AppSettings[_API_KEY]) && !string.IsNullOrEmpty(ConfigurationManager.AppSettings[_TRANSACTION_KEY]);
 
                     return is_defined;
                 }
