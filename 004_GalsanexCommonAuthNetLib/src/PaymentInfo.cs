@@ -748,7 +748,7 @@ namespace Galsanex.Common.AuthNet.Lib
                                         Status = transaction.Status,
                                         Unsuccessful = true,
                                         Type = transaction.CardType,
-                                        IsReturnedECheck = true,
+                                        IsReturnedECheck = transaction.Status == _returned_item,
                                         InvoiceNumber = transaction.InvoiceNumber,
                                         Description = transaction.ResponseReason == null ? transaction.Status : transaction.ResponseReason
                                     });
