@@ -25,9 +25,9 @@ namespace Galsanex.Common.Lib.Ajax
                     DataContractJsonSerializer ser = new DataContractJsonSerializer(obj.GetType());
                     System.IO.MemoryStream ms = new System.IO.MemoryStream();
                     ser.WriteObject(ms, obj);
-                    // Bytes are decoded with the machine's default code page, so non-ASCII text
-                    // depends on the server's encoding setting.
-                    string output = System.Text.Encoding.Default.GetString(ms.ToArray());
+                    // The serializer writes UTF-8, so the bytes are decoded as UTF-8 and non-ASCII
+                    // text does not depend on the server's encoding setting.
+                    string output = System.Text.Encoding.UTF8.GetString(ms.ToArray());
                     return output;
                 }
             }
