@@ -261,10 +261,10 @@ namespace Galsanex.Common.Lib.Application
                                         }
 
                                         Type property_used_to_get_title_type = corresponding_data.PrimaryKeyProperties[0].PropertyType;
-                                        // Both keys are cast to Nullable so that a nullable
+                                        // Value-type keys are cast to Nullable so that a nullable
                                         // foreign key can be compared with a non-nullable primary
                                         // key. For example, Guid becomes Guid?.
-                                        if (!property_used_to_get_title_type.IsGenericType || property_used_to_get_title_type.GetGenericTypeDefinition() != typeof(Nullable<>))
+                                        if (property_used_to_get_title_type.IsValueType && (!property_used_to_get_title_type.IsGenericType || property_used_to_get_title_type.GetGenericTypeDefinition() != typeof(Nullable<>)))
                                         {
                                             property_used_to_get_title_type = typeof(Nullable<>).GetGenericTypeDefinition().MakeGenericType(new Type[] { property_used_to_get_title_type });
                                         }
