@@ -90,6 +90,9 @@ namespace Galsanex.Common.Lib.Application
                         // caller's changes are laid over them.
                         data.CopyProperties(n);
                         data.ApplyDictionary(Changes);
+                        string[] keynames = PrimaryKeyNames;
+                        typeof(Tdata).GetProperty(keynames[0]).SetValue(data, FirstPrimaryKeyID, null);
+                        typeof(Tdata).GetProperty(keynames[1]).SetValue(data, SecondPrimaryKeyID, null);
                         t.CopyProperties(data);
 
                         SimilarTrait st = TraitAttribute.CreateOn<SimilarTrait, T>(t);
