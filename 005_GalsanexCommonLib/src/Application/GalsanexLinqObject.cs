@@ -184,9 +184,9 @@ namespace Galsanex.Common.Lib.Application
         public virtual Type GetEditorViewType()
         {
             var t = this.GetType();
-            // Looks up a type named after this one plus View; without an assembly-qualified name
-            // only the calling assembly and mscorlib are searched, so null is common.
-            return System.Type.GetType(string.Format("{0}View", t.Name));
+            // Looks up a type named after this one plus View, in the same namespace and assembly;
+            // null when there is none.
+            return t.Assembly.GetType(string.Format("{0}View", t.FullName));
         }
 
         #endregion
