@@ -31,11 +31,10 @@ namespace Galsanex.Common.Lib.Application
                     if (theAttr.OnlyIfNull)
                     {
                         var def = prop.GetValue(This, null);
-                        // For a value type this compares boxed objects by reference, so def never
-                        // equals defVal. OnlyIfNull in practice only matches reference-type
-                        // properties that are null.
+                        // For a value type this compares the boxed value with the type's default by
+                        // value; for a reference type it matches only when the property is null.
                         var defVal = prop.PropertyType.IsValueType ? Activator.CreateInstance(prop.PropertyType) : null;
-                        if (def != defVal)
+                        if (!object.Equals(def, defVal))
                         {
                             continue;
                         }
