@@ -42,9 +42,8 @@ namespace Galsanex.Common.Lib.Application
 
                 foreach (var o in items)
                 {
-                    // Values over Int16 range overflow here, unlike the Int32 conversion in the
-                    // branch below.
-                    var v = Convert.ToInt16(o);
+                    // Converted to Int32, as in the branch below.
+                    var v = Convert.ToInt32(o);
                     if (v > ret)
                         ret = v;
                 }
