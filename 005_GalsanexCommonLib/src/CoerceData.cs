@@ -72,11 +72,11 @@ namespace Galsanex.Common.Lib
                     string value = (string)from;
                     if (value != null)
                     {
-                        // Trims a trailing "(...)" part, as in JavaScript date strings, and a
-                        // ".000Z" suffix before parsing.
+                        // Trims a trailing "(...)" part, as in JavaScript date strings, and the
+                        // ".000" of a ".000Z" suffix before parsing.
                         int index = value.IndexOf('(');
                         if (index >= 0) value = value.Substring(0, index);
-                        if (value.EndsWith(".000Z")) value = value.Substring(0, value.Length - 5);
+                        if (value.EndsWith(".000Z")) value = value.Substring(0, value.Length - 5) + "Z";
                         try
                         {
                             return DateTime.Parse(value);
@@ -179,6 +179,10 @@ namespace Galsanex.Common.Lib
                         else if ((innerType == typeof(Guid) || innerType == typeof(Guid?)) && item is string)
                         {
                             result.Add(new Guid(item as String));
+                        }
+                        else if (innerType.IsPrimitive || innerType == typeof(Decimal) || innerType == typeof(DateTime) || innerType == typeof(Guid) || Nullable.GetUnderlyingType(innerType) != null)
+                        {
+                            result.Add(Coerce(innerType, item, PropertyName));
                         }
                         else
                         {
