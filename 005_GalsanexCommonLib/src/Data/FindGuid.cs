@@ -112,14 +112,14 @@ namespace Galsanex.Common.Lib.Data
 
                     String keyCol = keys.FirstOrDefault();
 
-                    // The key values are read as Guid, so a single key column of any other type
-                    // makes this query fail.
-                    String sql = String.Format("SELECT [{2}] from [{0}] where [{1}] = {{0}}", EscapeIdentifier(e.TableName), EscapeIdentifier(e.PropertyName), EscapeIdentifier(keyCol));
-                    List<Guid> keyValues = ctx.ExecuteQuery<Guid>(sql, FindMe).ToList();
+                    // The key values are read as text, so a single key column of any type that
+                    // converts to nvarchar can be matched; the same conversion is used when matching.
+                    String sql = String.Format("SELECT CONVERT(nvarchar(max), [{2}]) from [{0}] where [{1}] = {{0}}", EscapeIdentifier(e.TableName), EscapeIdentifier(e.PropertyName), EscapeIdentifier(keyCol));
+                    List<String> keyValues = ctx.ExecuteQuery<String>(sql, FindMe).ToList();
 
-                    foreach (Guid keyValue in keyValues)
+                    foreach (String keyValue in keyValues)
                     {
-                        sql = String.Format("UPDATE [{0}] SET [{1}] = {{0}} WHERE [{1}] = {{1}} AND [{2}] = {{2}}", EscapeIdentifier(e.TableName), EscapeIdentifier(e.PropertyName), EscapeIdentifier(keyCol));
+                        sql = String.Format("UPDATE [{0}] SET [{1}] = {{0}} WHERE [{1}] = {{1}} AND CONVERT(nvarchar(max), [{2}]) = {{2}}", EscapeIdentifier(e.TableName), EscapeIdentifier(e.PropertyName), EscapeIdentifier(keyCol));
                         try
                         {
                             // Each row is updated on its own, so one failing row does not stop the
@@ -138,7 +138,7 @@ namespace Galsanex.Common.Lib.Data
                             if (errStr.ToLower().Contains("duplicate key"))
                             {
                                 // Do delete instead
-                                sql = String.Format("DELETE FROM [{0}] WHERE [{1}] = {{0}} AND [{2}] = {{1}}", EscapeIdentifier(e.TableName), EscapeIdentifier(e.PropertyName), EscapeIdentifier(keyCol));
+                                sql = String.Format("DELETE FROM [{0}] WHERE [{1}] = {{0}} AND CONVERT(nvarchar(max), [{2}]) = {{1}}", EscapeIdentifier(e.TableName), EscapeIdentifier(e.PropertyName), EscapeIdentifier(keyCol));
 
                                 ctx.ExecuteCommand(sql, FindMe, keyValue);
                             }
