@@ -61,10 +61,11 @@ namespace Galsanex.Common.Lib
 		/// <param name="len"></param>
 		/// <returns></returns>
 		public static string SubstringForgiving(this string str, int start, int len) {
-            // A string shorter than len is returned whole, whatever start is. Otherwise Substring
-            // still throws if start + len runs past the end.
+            // When start + len runs past the end, the rest of the string from start (from its
+            // beginning for a negative start) is returned, or an empty string when start is at or
+            // past the end.
             if ((object)str == null) return null;
-            else if (str.Length < len) return str;
+            else if (str.Length < Math.Max(start, 0) + len) return start < str.Length ? str.Substring(Math.Max(start, 0)) : "";
             else return str.Substring(start, len);
 		}
 
@@ -218,9 +219,8 @@ namespace Galsanex.Common.Lib
             foreach (var key in dictionary.Keys) {
                 if (first) first = false;
                 else result += ", ";
-                // Keys are written bare with no quotes or escaping, and only the values pass
-                // through JsonSerializer.
-                result += string.Format(pair_format, key, JsonSerializer.Serialize(dictionary[key]));
+                // Keys and values both pass through JsonSerializer.
+                result += string.Format(pair_format, JsonSerializer.Serialize(key), JsonSerializer.Serialize(dictionary[key]));
             }
             return string.Format("{{ {0} }}", result);
         }
@@ -319,13 +319,14 @@ namespace Galsanex.Common.Lib
             {
                 try
                 {
-                    // A failed set with matching types is swallowed silently. The exception is
-                    // raised only when T differs from the property type.
+                    // When T differs from the property type, a failed set raises a message naming
+                    // both types; otherwise the original exception is rethrown.
                     property.SetValue(the_thing, value, null);
                 }
                 catch
                 {
                     if (typeof(T) != property.PropertyType) throw new Exception("SetValue was called on property " + property.Name + " of type " + property.PropertyType.Name + " but the type expected was " + typeof(T).Name);
+                    throw;
                 }
             }
         }
