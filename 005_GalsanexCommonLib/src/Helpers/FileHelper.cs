@@ -52,7 +52,7 @@ namespace Galsanex.Common.Lib.Helpers {
             // Stops before examining stopAtPath itself; the final call below covers it. stopAtPath
             // must be an ancestor written with the same trailing backslash, or the walk climbs to
             // the drive root and path becomes null.
-            while (path != stopAtPath || null == path)
+            while (path != stopAtPath && null != path)
             {
                 // attempt to get a file in the current folder
                 if (Directory.Exists(path))
@@ -78,9 +78,9 @@ namespace Galsanex.Common.Lib.Helpers {
                 else
                     path = null;
             }
-            // Reached only when path equals stopAtPath; a null path here throws from the
-            // DirectoryInfo constructor.
-            result = GetRandomFileFromFolder(new DirectoryInfo(path));
+            // Reached when path equals stopAtPath, or with a null path when the walk passed the
+            // root without meeting it; then no file is returned.
+            result = null == path ? null : GetRandomFileFromFolder(new DirectoryInfo(path));
             return result;
         }
 
