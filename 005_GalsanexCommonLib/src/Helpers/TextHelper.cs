@@ -33,8 +33,8 @@ namespace Galsanex.Common.Lib.Helpers {
 
             string HTML = "";
             foreach (var pair in flatten) {
-                // Keys and values are inserted without HTML encoding.
-                HTML += string.Format("<p><strong>{0}</strong>: {1}</p>", pair.Key, pair.Value);
+                // Keys and values are HTML encoded before insertion.
+                HTML += string.Format("<p><strong>{0}</strong>: {1}</p>", System.Net.WebUtility.HtmlEncode(pair.Key), System.Net.WebUtility.HtmlEncode(pair.Value));
             }
             return HTML;
         }
