@@ -61,8 +61,8 @@ namespace Galsanex.Common.Lib.Helpers
                 response.Clear();
                 response.BufferOutput = true;
 
-                // The text is always sent as UTF-8; the encoding argument is never used.
-                byte[] data = EncodeForWeb(stringdata);
+                // The text is sent in the given encoding, or as UTF-8 when none is supplied.
+                byte[] data = encoding != null ? encoding.GetBytes(stringdata) : EncodeForWeb(stringdata);
 
                 // The filename goes in without quotes here, unlike the binary overload, so a name
                 // with spaces or semicolons can be cut short by the browser.
