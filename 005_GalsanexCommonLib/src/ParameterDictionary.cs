@@ -593,7 +593,13 @@ namespace Galsanex.Common.Lib
 						foreach(string key in map.Keys) 
 						if (map[key] == mname && ContainsKey(key)) 
 						{
-							// A null stored under a mapped key makes GetType throw.
+							// A null stored under a mapped key passes the parameter's default value.
+							if (this[key] == null)
+							{
+								toret.Add(ptype.IsValueType ? Activator.CreateInstance(ptype) : null);
+								hasusedkey = true;
+								break;
+							}
 							Type srctype = this[key].GetType();
 							if (ptype == typeof(Guid) && srctype == typeof(string))
 							{ // we can convert from a string to a Guid
