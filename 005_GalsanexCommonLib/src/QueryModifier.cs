@@ -487,7 +487,7 @@ namespace Galsanex.Common.Lib
 		public IQueryable<T> ApplySorts<T>(IQueryable<T> query)
 		{
 			List<Linq.SortBy> use = Sorts ?? new List<Linq.SortBy>();
-			if ((use == null || use.Count == 0) && (typeof(T) is ISortable))
+			if ((use == null || use.Count == 0) && typeof(ISortable).IsAssignableFrom(typeof(T)))
 			{
 				ISortable pref = (ISortable)Activator.CreateInstance(typeof(T));
 				if (pref != null)
