@@ -91,7 +91,11 @@ namespace Galsanex.Common.Lib
 						if (value == null) return default(T);
 
 						//Normal case:  We are on the last step
-						if (chain.Length == 1) return (T)Convert.ChangeType(value, typeof(T));
+						if (chain.Length == 1) {
+							if (Extension.HasInterface(value.GetType(), typeof(IConvertible))) {
+								return (T)Convert.ChangeType(value, typeof(T));
+							} else return (T)value;
+						}
 						
 						//Otherwise find the remaining chain.
 						var new_chain = new string[chain.Length - 1];
