@@ -110,6 +110,25 @@ namespace Galsanex.Common.Lib.Tickets
                 throw new Exception("Unable to cast Ticket as a Ticket!!  It's type is " + cached_object.GetType()?.ToString() + " and its to string: " + cached_object.ToString());
             if (t != null)
             {
+                // A ticket made with no signed-in user (a password reset link) is not tied to a
+                // user; MyAccountView's reset signs out whoever redeems it.
+                if (!IgnoreUser && t.UserID != null)
+                {
+                    Guid? currentUserID = null;
+                    try
+                    {
+                        MembershipUser user = PermissionHelper.GetUser();
+                        if (user != null)
+                            currentUserID = (Guid)user.ProviderUserKey;
+                    }
+                    catch
+                    {
+                        //do nothing
+                    }
+                    if (currentUserID != t.UserID)
+                        return null;
+                }
+
                 // Removing by default makes a ticket usable once; pass DontRemoveTicket to read it
                 // again before it expires.
                 if (!DontRemoveTicket)
