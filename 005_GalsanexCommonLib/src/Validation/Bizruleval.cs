@@ -144,7 +144,7 @@ namespace Galsanex.Common.Lib.Validation
 
                 ValidationResult result = rule.Validate(property_value);
 
-                if (result.ResultWarningLevel == ValidationResult.ValidateResultWarningLevelEnum.Exception || result.ResultWarningLevel == ValidationResult.ValidateResultWarningLevelEnum.Fatal)
+                if (result.ResultWarningLevel == ValidationResult.ValidateResultWarningLevelEnum.Exception || result.ResultWarningLevel == ValidationResult.ValidateResultWarningLevelEnum.Fatal || result.ResultWarningLevel == ValidationResult.ValidateResultWarningLevelEnum.RequiresConfirmation)
                 {
                     vrc.AddResult(result);
                 }
