@@ -8,7 +8,9 @@ namespace Galsanex.Common.Lib
 	{
         public static bool HasVirus(HttpPostedFile FileToScan)
         {
-            if (HttpContext.Current != null)
+            // The host name is the client's to choose, so the scan is skipped only for a request
+            // that also comes from this machine.
+            if (HttpContext.Current != null && HttpContext.Current.Request.IsLocal)
             {
                 string current_url = HttpContext.Current.Request.Url.Host.ToLower();
 
