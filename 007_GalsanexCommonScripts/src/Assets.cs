@@ -432,7 +432,7 @@ namespace Galsanex.Common.Scripts
         public static void AttachScripts(Page page)
         {
             // Chooses the legacy file names for both head and tail paths below.
-            var isIE9OrLess = IsIE8OrLess;
+            var isIE9OrLess = IsIE9OrLess;
             var reqs = GalsanexScriptManager.Required;
             var ignored = GalsanexScriptManager.Ignored;
 
