@@ -430,7 +430,7 @@ namespace Galsanex.Platform.Application
                     // Read after the first save so this class's new title and parent appear in the
                     // list the path is built from.
                     var AllClasses = GalsanexCrudApplicationLogicBase<AccountingClass, tw_AccountingClass, Full, AccountingClass.App>.Search().ToList();
-                    var ID = RecursiveTitleMaker(PrimaryKeyID, Changes.GetValueOr<Guid?>("ParentAccountingClassID", null), AllClasses);
+                    var ID = RecursiveTitleMaker(PrimaryKeyID, Changes.ContainsKey("ParentAccountingClassID") ? Changes.GetValueOr<Guid?>("ParentAccountingClassID", null) : AllClasses.Where(x => x.AccountingClassID == PrimaryKeyID).Select(x => x.ParentAccountingClassID).FirstOrDefault(), AllClasses);
 
                     Changes["TitleFull"] = ID;
 
