@@ -609,9 +609,12 @@ namespace Galsanex.Platform.Application
                     var Modifier = new QueryModifier();
                     var Items = AccountingItem.App.Search(null);
                     var AllItems = Items.ToList();
-                    // The parent comes from Changes rather than from the stored record, so a
-                    // parent changed in this same call is what the title is built from.
-                    var NewTitle = AccountingItem.App.RecursiveTitleMaker(PrimaryKeyID, Changes.GetValueOr<Guid?>("ParentAccountingItemID"), AllItems);
+                    // The parent comes from Changes when given, so a parent changed in this same
+                    // call is what the title is built from. Otherwise the stored parent is used.
+                    var ParentID = Changes.ContainsKey("ParentAccountingItemID")
+                        ? Changes.GetValueOr<Guid?>("ParentAccountingItemID")
+                        : AllItems.Where(x => x.AccountingItemID == PrimaryKeyID).Select(x => x.ParentAccountingItemID).FirstOrDefault();
+                    var NewTitle = AccountingItem.App.RecursiveTitleMaker(PrimaryKeyID, ParentID, AllItems);
 
                     Changes["TitleFull"] = NewTitle;
                     vrc += GalsanexCrudApplicationLogic<AccountingItem, tw_AccountingItem, AccountingItem.Full, System.Guid, AccountingItem.App>.Update(PrimaryKeyID, Changes);
