@@ -458,7 +458,7 @@ namespace Galsanex.Platform.Application
                     };
 
                     // Any conflict with the volunteer's other occurrences disables the entry.
-                    ofd.Disabled = (ofd.Conflicts != null && ofd.Conflicts.Count > 0) || (ofd.MaxSignups == ofd.AlreadySignups.Count() && !selected.SignedUpVolunteerIDs.Contains(vol.VolunteerID));
+                    ofd.Disabled = (ofd.Conflicts != null && ofd.Conflicts.Count > 0) || (ofd.MaxSignups == ofd.AlreadySignups.Count() && !bysups.Any(x => x.VolunteerID == vol.VolunteerID));
 
                     return ofd;
                 }).ToList();
@@ -1206,8 +1206,8 @@ namespace Galsanex.Platform.Application
                 var results = ValidationResultCollection.Success;
                 var obj = (this.This as ActivityTimeSlot);
 
-                // Every count must be at least 1, the minimum cannot exceed the maximum, and the
-                // minimum cannot exceed the needed blocks.
+                // Every count must be at least 1, the minimum cannot exceed the maximum, and for
+                // block slots the minimum cannot exceed the needed blocks.
                 if (obj.NeededBlocks < 1)
                 {
                     results.AddResult("NeededBlocks", "Must be at least 1.");
@@ -1226,7 +1226,7 @@ namespace Galsanex.Platform.Application
                 {
                     results.AddResult("MinimumBlocks", "Minimum blocks must be less than the maximum blocks.");
                 }
-                if (obj.MinimumBlocks > obj.NeededBlocks)
+                if (!obj.UseOccurrences && obj.MinimumBlocks > obj.NeededBlocks)
                 {
                     results.AddResult("MinimumBlocks", "Cannot be more than the needed blocks.");
                 }
