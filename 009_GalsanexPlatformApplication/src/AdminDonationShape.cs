@@ -92,11 +92,11 @@ namespace Galsanex.Platform.Application
             {
                 // When neither ID is given, nothing is looked up and the shape stays empty of
                 // donor details.
-                if (ParentID.HasValue && ParentSystemClassID.HasValue)
+                if (ParentID.HasValue && this.ParentSystemClassID.HasValue)
                 {
                     // Only Person and Company parents get a ParentTitle here. Any other class
                     // leaves it null.
-                    if (ParentSystemClassID == new Person().GetSystemClassId())
+                    if (this.ParentSystemClassID == new Person().GetSystemClassId())
                     {
                         var p = Person.App.Get(ParentID.Value);
                         if (p != null)
