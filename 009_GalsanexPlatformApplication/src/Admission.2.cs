@@ -180,7 +180,7 @@ namespace Galsanex.Platform.Application
                     ,{ "NextReadmitDate", a =>
                             Context.GetTable<tw_AdmissionLog>()
                             .Where( al => al.AdmissionID == a.AdmissionID && string.Compare( today_str, al.BeginDate) < 0 )
-                            .OrderByDescending(x => x.BeginDate)
+                            .OrderBy(x => x.BeginDate)
                             .Select( x => x.BeginDate)
                             .FirstOrDefault()
 
