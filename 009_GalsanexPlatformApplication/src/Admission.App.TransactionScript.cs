@@ -512,7 +512,7 @@ namespace Galsanex.Platform.Application
 													{
 														 inquiry.StudentID = student.StudentID; //link the student that we just created/or found, with this inquiry
 														 inquiry.UseExistingAdmissionID = admssion.AdmissionID;
-														 Inquiry.App.Update(inquiry);
+														 r += Inquiry.App.Update(inquiry);
 
 
 														 if (Enroll == true)
