@@ -361,7 +361,7 @@ namespace Galsanex.Platform.Application
 			}
 
             /// <summary>
-            /// Returns the earliest detail of the admission by AdmittedDate when it is still open.
+            /// Returns the latest detail of the admission by AdmittedDate when it is still open.
             /// Otherwise builds an unsaved withdrawal record. Nothing is saved here.
             /// </summary>
             public static AdmissionDetail GetNewLeft(Guid AdmissionID)
@@ -371,10 +371,10 @@ namespace Galsanex.Platform.Application
                     // do we have one?
                     AdmissionDetail result =
                         ctx.tw_AdmissionDetails.Where(ad => ad.AdmissionID == AdmissionID)
-                            .OrderBy(ad => ad.AdmittedDate).Select(ad => new AdmissionDetail(ad)).FirstOrDefault();
+                            .OrderByDescending(ad => ad.AdmittedDate).Select(ad => new AdmissionDetail(ad)).FirstOrDefault();
 
                     // A new record is built when the admission has no details, or when the
-                    // earliest one already has a LeftDate.
+                    // latest one already has a LeftDate.
                     if (result == null || result.LeftDate != null)
                     {
                         var admission = Admission.App.Get(AdmissionID);
