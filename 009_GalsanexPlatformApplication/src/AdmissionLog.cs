@@ -315,9 +315,10 @@ namespace Galsanex.Platform.Application
                         }
                     }
 
-                    // A null LeftStatusID in Changes also clears LeftDate, so saving through here
-                    // never leaves a left date without a left status.
-                    var leftS = Changes.GetValueOr<Guid?>("LeftStatusID", null);
+                    // A null LeftStatusID in Changes, or none stored when Changes leaves it out,
+                    // also clears LeftDate, so saving through here never leaves a left date
+                    // without a left status.
+                    var leftS = Changes.ContainsKey("LeftStatusID") ? Changes.GetValueOr<Guid?>("LeftStatusID", null) : previous?.LeftStatusID;
 
                     if (leftS == null)
                     {
