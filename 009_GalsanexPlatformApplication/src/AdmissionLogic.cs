@@ -251,10 +251,9 @@ namespace Galsanex.Platform.Application
 
                 var ret = new Full(New());
 
-                // The student fields are filled only when StudentID was passed. On the inquiry
-                // path the new student is saved, but it is not placed on the returned record
-                // unless StudentID is also given.
-                if (StudentID != null && student != null && student_person != null)
+                // The student fields are filled whenever a student and its person were found or
+                // created, on either the inquiry path or the StudentID path.
+                if (student != null && student_person != null)
                 {
                     ret.StudentID = student.StudentID;
                     ret.StudentTitle = Person.App.GetTitle(student_person);
