@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application
         {
             var errors = ValidationResultCollection.Success;
 
-            var alerts = Alert.App.GetGeneralFor(typeof(MyAccountAddressChangeAlert));
+            var alerts = Alert.App.GetGeneralFor(typeof(MyAccountPaymentSubmittedAlert));
 
             if (alerts != null && alerts.Count > 0)
             {
