@@ -40,13 +40,13 @@ namespace Galsanex.Platform.Application
 					// window runs from 2022-09-01 to 2023-02-10.
 					int year_of_today = today <= new DateTime(current_campaign_start_date.Year, 12, 31) ? year_of_previous_campaign : year_of_previous_campaign + 1;
 					// The previous window starts on the current campaign's month and day, not on
-					// the previous campaign's own begin date. A 29 February start throws here when
-					// the previous year is not a leap year.
-					DateTime previous_campaign_start_date = new DateTime(year_of_previous_campaign, month_of_current_campaign, day_of_current_campaign);
+					// the previous campaign's own begin date. A 29 February start becomes 28 February
+					// when the previous year is not a leap year.
+					DateTime previous_campaign_start_date = new DateTime(year_of_previous_campaign, month_of_current_campaign, Math.Min(day_of_current_campaign, DateTime.DaysInMonth(year_of_previous_campaign, month_of_current_campaign)));
 					// This is midnight, unlike the current window's upper bound, which keeps the
-					// time of day. Running on 29 February throws when the target year is not a
-					// leap year.
-					DateTime previous_campaign_to_today = new DateTime(year_of_today, today.Month, today.Day);
+					// time of day. Running on 29 February uses 28 February when the target year is
+					// not a leap year.
+					DateTime previous_campaign_to_today = new DateTime(year_of_today, today.Month, Math.Min(today.Day, DateTime.DaysInMonth(year_of_today, today.Month)));
 
 					var oldDonations = from p in ctx.tw_Donations
 										where p.DonationCampaignID == PreviousDonationCampaignID
