@@ -130,9 +130,12 @@ namespace Galsanex.Platform.Application
                         narrative = new Full(New());
                         narrative.RegistrationJoinAssessmentPeriodID = RegistrationJoinAssessmentPeriodID.Value;
                         narrative.AssessmentPeriodID = AssessmentPeriodID;
-                        narrative.AssessmentTitle = regapj.AssessmentTitle;
-                        narrative.AssessmentID = regapj.AssessmentID;
-                        narrative.RegistrationID = regapj.RegistrationID;
+                        if (regapj != null)
+                        {
+                            narrative.AssessmentTitle = regapj.AssessmentTitle;
+                            narrative.AssessmentID = regapj.AssessmentID;
+                        }
+                        narrative.RegistrationID = registration.RegistrationID;
                         // An unknown code falls back to the default type, except CANVAS, which
                         // must exist as configured.
                         var codereturned = AssessmentNarrativeType.App.Get(AssessmentNarrativeTypeCode);
@@ -148,7 +151,7 @@ namespace Galsanex.Platform.Application
                         narrative.AssessmentNarrativeTypeID = codereturned.AssessmentNarrativeTypeID;
                     }
 
-                    var ap = AssessmentPeriod.App.Get(regapj.AssessmentPeriodID);
+                    var ap = AssessmentPeriod.App.Get(AssessmentPeriodID);
                     if (ap != null)
                     {
                         narrative.PublicMessage = ap.PublicMessage;
