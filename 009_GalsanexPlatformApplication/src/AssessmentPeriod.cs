@@ -612,7 +612,7 @@ namespace Galsanex.Platform.Application {
 
                     PagedResult<EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.Full> emijrjap_0 =
                         EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.App.GetByRegistrationJoinAssessmentPeriodID(reg.RegistrationJoinAssessmentPeriodID, null);
-                    if (emijrjap_0 != null)
+                    if (CopyMatrixes && emijrjap_0 != null)
                     {
                         PagedResult<EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.Full> emijrjap_1 =
                             EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.App.GetByRegistrationJoinAssessmentPeriodID(to_join.RegistrationJoinAssessmentPeriodID, null);
