@@ -312,8 +312,8 @@ END:VCALENDAR
       string c_format = _rss_calendar_format;
       string rendered_c_format = TextHelper.PerformSimpleTemplating(c_format, new ParameterDictionary
                                                         {
-                                                          {"CalendarName",CalendarFeed.Title},
-                                                          {"CalendarDescription",CalendarFeed.Description},
+                                                          {"CalendarName",WebUtility.HtmlEncode(CalendarFeed.Title)},
+                                                          {"CalendarDescription",WebUtility.HtmlEncode(CalendarFeed.Description)},
                                                           {"CalendarID",CalendarFeed.CalendarFeedID.ToString()},
                                                           {"Events",buff.ToString()},
                                                           {"ClientLink",ClientSettings.PublicWebsiteUrl.GetValue()},
