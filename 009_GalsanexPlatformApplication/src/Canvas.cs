@@ -1050,12 +1050,12 @@ namespace Galsanex.Platform.Application
                             {
                                 //look up the user by the given email address
                                 var users = client.UsersManager.UserSearch(email);
-                                if (users != null)
+                                if (users != null && users.Any())
                                 {
                                     existing_user_id = users.FirstOrDefault().Id;
                                 }
-
-                                result.AddResult("", String.Format("JalmeVo Student {0} {1} already has a canvas user, but we were unable to find it", student.Firstname, student.Lastname));
+                                else
+                                    result.AddResult("", String.Format("JalmeVo Student {0} {1} already has a canvas user, but we were unable to find it", student.Firstname, student.Lastname));
                             }
 
                             else throw ex;
@@ -1080,7 +1080,7 @@ namespace Galsanex.Platform.Application
                             result += IntegrationData.App.Update(user_id_data);
 
                             // Get User ID, so we can register the user to the correct course
-                            user_id = new_created_user.Id.ToString();
+                            user_id = user_id_data.Value;
 
                             // login_id is stored only for users created in this call, because only
                             // then is the email known to be their UniqueId.
@@ -1100,6 +1100,7 @@ namespace Galsanex.Platform.Application
 
                     }
                     // Try to get Enrollment
+                    if (user_id == null) continue;
                     var isStudentEnrolled = client.CoursesManager.GetEnrollment(
                         new EnrollmentRequest() {
                             UserId = int.Parse(user_id),
