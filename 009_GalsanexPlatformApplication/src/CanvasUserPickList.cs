@@ -30,7 +30,7 @@ namespace Galsanex.Platform.Application
                 QueryModifier qme1 = new QueryModifier();
 
                 qme1.AddColumnFilter(new ColumnFilter("IntegrationCode", "System.String", IntegrationCodePickList.CANVAS));
-                qme1.AddColumnFilter(new ColumnFilter("Namespace", typeof(String).FullName, typeof(JalmeVo.Integrations.SDKs.Canvas.Lib.Models.Course).FullName));
+                qme1.AddColumnFilter(new ColumnFilter("Namespace", typeof(String).FullName, typeof(JalmeVo.Integrations.SDKs.Canvas.Lib.Models.User).FullName));
                 qme1.AddColumnFilter(new ColumnFilter("Key", typeof(String).FullName, "id"));
 
                 // Only integration rows under the logged-in user that match all three filters are
