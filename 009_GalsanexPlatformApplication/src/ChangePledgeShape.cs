@@ -75,14 +75,14 @@ namespace Galsanex.Platform.Application
                 this.PledgeForInterval = donation.PledgeForInterval ?? "YEAR";
 
 
-                List<Occurrence> occ = Donation.App.GeneratePledgeOccurrences(donation.PledgeEveryInterval, PledgeEveryCount, PledgeForInterval, PledgeForCount, donation.DonatedOn.ToDateTime());
+                List<Occurrence> occ = Donation.App.GeneratePledgeOccurrences(this.PledgeEveryInterval, PledgeEveryCount, PledgeForInterval, PledgeForCount, donation.DonatedOn.ToDateTime());
                 count = occ.Count;
             }
 
-            var oldSchedule = PaymentSchedule.App.GetByInvoiceID(invoiceID.Value, null).PagedData;
+            var oldSchedule = invoiceID.HasValue ? PaymentSchedule.App.GetByInvoiceID(invoiceID.Value, null).PagedData : null;
             // If the stored schedule has a different number of entries than the regenerated
             // occurrences, it no longer matches the pledge, so a new schedule is required.
-            if(oldSchedule.Count != count)
+            if((oldSchedule?.Count ?? 0) != count)
             {
                 this.RequireNewSchedule = true;
             }
@@ -175,7 +175,7 @@ namespace Galsanex.Platform.Application
 			ValidationResultCollection rc = ValidationResultCollection.Success;
             var donation = Donation.App.GetFull(DonationID);
 
-            var offline = Donation.App.IsOffline(donation.InvoiceID.Value);
+            var offline = !donation.InvoiceID.HasValue || Donation.App.IsOffline(donation.InvoiceID.Value);
             if (offline)
             {
                 // An offline pledge that converts only needs valid payment details; its amount is
