@@ -615,10 +615,9 @@ namespace Galsanex.Platform.Application
                             series.Title = date_ranges.Count == 1 ? base_title : $"{base_title} - {series_db.Title}";
 
                             var value_counts = new Dictionary<Guid, int>();
-                            // acceptable_program_ids is not applied to these values. The filter
-                            // takes effect through the categories: counts for IDs without a
-                            // category are built but never emitted.
-                            var values = ChartDataColumn.App.GetValueFor(data_point.DataColumnID, series_db).Values;
+                            // acceptable_program_ids is applied to these values. Counts for IDs
+                            // without a category are built but never emitted.
+                            var values = ChartDataColumn.App.GetValueFor(data_point.DataColumnID, series_db).Values.Where(x => acceptable_program_ids == null || acceptable_program_ids.Contains(x.ProgramID));
 
                             var new_data = new List<BarChartData>();
 
