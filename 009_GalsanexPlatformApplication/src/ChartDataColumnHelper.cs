@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application {
             } else if (Range.SelectionType == "Range") {
                 if (Range.BeginDate != null && Range.EndDate != null) {
                     if (Range.SelectionMode == "Went Into Status") q = q.Where(x => x.BeginDate >= Range.BeginDate.ToDateTimeNullable() && x.BeginDate <= Range.EndDate.ToDateTimeNullable());
-                    else if (Range.SelectionMode == "Left Status") q = q.Where(x => x.BeginDate > DateTime.Now);
+                    else if (Range.SelectionMode == "Left Status") q = q.Where(x => { var left = logs.Where(s => s.LeadID == x.LeadID && s.LeadStatusID != LeadStatusID && s.BeginDate > x.BeginDate).OrderBy(s => s.BeginDate).Select(s => s.BeginDate).FirstOrDefault(); return left >= Range.BeginDate.ToDateTimeNullable() && left <= Range.EndDate.ToDateTimeNullable(); });
                     else if (Range.SelectionMode == "In Status During") q = q.Where(x => x.BeginDate < Range.EndDate.ToDateTimeNullable() && logs.Where(s => s.LeadID == x.LeadID && s.LeadStatusID != LeadStatusID && s.BeginDate > x.BeginDate && s.BeginDate < Range.EndDate.ToDateTimeNullable()).Count() == 0);
                     else if (Range.SelectionMode == "Not In Status During") q = q.Where(x => x.BeginDate < Range.BeginDate.ToDateTimeNullable() || x.BeginDate > Range.EndDate.ToDateTimeNullable());
                 }
