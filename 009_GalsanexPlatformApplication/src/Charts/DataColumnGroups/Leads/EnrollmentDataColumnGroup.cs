@@ -134,7 +134,7 @@ namespace Galsanex.Platform.Application.Charts.DataColumnGroups.Leads
         {
             return ChartDataColumnHelper.GetFromLeadEnrollmentConfig(Range, (j, lec) => j.ClassSizeMaxOverride ?? lec.ClassSizeMax, (j1, lec1) =>
             {
-                return EnrollmentPendingAll(Range).Values.Where(x => x.ProgramID == j1.ProgramID).Count() +
+                return EnrollmentPendingSEVIS(Range).Values.Where(x => x.ProgramID == j1.ProgramID).Count() +
                     EnrollmentCompletedSEVIS(Range).Values.Where(x => x.ProgramID == j1.ProgramID).Count();
             });
         }
