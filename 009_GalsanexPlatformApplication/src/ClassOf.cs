@@ -180,7 +180,7 @@ namespace Galsanex.Platform.Application
 					coo = New();
 					coo.Title = Title;
 					coo.GraduationDate = GraduationDate.ToProperString();
-					Update(coo);
+					if (!Update(coo).WasSuccessful) coo = Get(Title);
 				}
 
 				return coo;
