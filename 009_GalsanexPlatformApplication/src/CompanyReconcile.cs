@@ -199,7 +199,7 @@ namespace Galsanex.Platform.Application
                         string metaPrefix = "companymetadata_";
 
 
-                        string donorMetaPrefix = "DonorProfileMetaData_";
+                        string donorMetaPrefix = "donorprofilemetadata_";
 
                         foreach (string key in lowercase.Keys)
                         {
