@@ -255,14 +255,14 @@ namespace Galsanex.Platform.Application
                     var oc = OutsideCourse.App.Get(OutsideAssessmentID);
                     // Only the first term returned for the course's super term is used; any others
                     // are ignored.
-                    var ot = OutsideTerm.App.GetByOutsideSuperTermID(oc.OutsideSuperTermID, null).FirstOrDefault();
+                    var ot = oc == null ? null : OutsideTerm.App.GetByOutsideSuperTermID(oc.OutsideSuperTermID, null).FirstOrDefault();
 
                     var obj = NewWithCoreRequirementAreaID(CoreRequirementAreaID);
 
                     obj.OutsideAssessmentID = OutsideAssessmentID;
-                    obj.TermAbbreviation = ot.Abbreviation;
+                    obj.TermAbbreviation = ot != null ? ot.Abbreviation : "";
                     // A course with no total credits is recorded as worth 0 credits.
-                    obj.CreditsWorth = oc.TotalCredits.GetValueOrDefault();
+                    obj.CreditsWorth = oc != null ? oc.TotalCredits.GetValueOrDefault() : 0;
                     // New links always start at term number 1; the course data gives no term
                     // number.
                     obj.TermNumber = 1;
