@@ -74,10 +74,10 @@ namespace Galsanex.Platform.Application {
 
 
 			foreach (var d in data) {
-				// Course Assessment is always written as "Complete". Re-importing an unedited
-				// sheet makes "Complete" the value matched against assessment abbreviations and
-				// titles.
-				sheet_data.Add(new string[] { d.CourseID.ToString(), d.StudentID.ToString(), d.AssessmentPeriodID.ToString(), d.RegistrationJoinAssessmentPeriodID.ToString(), d.CourseTitle, d.StudentFullName, "Complete", d.ReflectionResponse, d.TeacherNarrative });
+				// Course Assessment is written as the saved assessment title, or "Complete" when
+				// none is saved. Re-importing an unedited sheet matches that value against
+				// assessment abbreviations and titles.
+				sheet_data.Add(new string[] { d.CourseID.ToString(), d.StudentID.ToString(), d.AssessmentPeriodID.ToString(), d.RegistrationJoinAssessmentPeriodID.ToString(), d.CourseTitle, d.StudentFullName, d.CourseAssessment ?? "Complete", d.ReflectionResponse, d.TeacherNarrative });
 
 			}
 
@@ -147,6 +147,7 @@ namespace Galsanex.Platform.Application {
 
 				// One registration lookup is made per student.
 				RegistrationJoinAssessmentPeriod.Full rjap = RegistrationJoinAssessmentPeriod.App.GetFull(student.RegistrationJoinAssessmentPeriodID);
+				var narrative = AssessmentNarrative.App.GetNewOrExistingForStudentInCourse(student.StudentID, course.CourseID, ap.AssessmentPeriodID, student.RegistrationJoinAssessmentPeriodID, false, "NARRATIVE");
 
 				rows.Add(new SingleRow {
 					CourseID = course.CourseID,
@@ -156,6 +157,7 @@ namespace Galsanex.Platform.Application {
 					CourseAssessment = rjap.AssessmentTitle,
 					CourseTitle = course.Title,
 					ReflectionResponse = student.ProgramFeedbackResponse,
+					TeacherNarrative = narrative?.NarrativeText,
 					StudentFullName = $"{student.Firstname} {student.Lastname}"
 				});
 			}
