@@ -342,7 +342,7 @@ namespace Galsanex.Platform.Application
                             // Links that fail the second test are kept without any message.
                             if (pkids.Contains(cjap.AssessmentPeriodID) == false && regjap.Any(x => x.AssessmentPeriodID == cjap.AssessmentPeriodID) == false)
                             {
-                                PagedResult<RegistrationJoinAssessmentPeriod.Full> del_reg_joins = RegistrationJoinAssessmentPeriod.App.GetByAssessmentPeriodID(cjap.AssessmentPeriodID, null);
+                                List<RegistrationJoinAssessmentPeriod.Full> del_reg_joins = RegistrationJoinAssessmentPeriod.App.GetByAssessmentPeriodID(cjap.AssessmentPeriodID, null).Where(x => x.CourseID == CourseID).ToList();
 
                                 vrc += GalsanexCrudApplicationLogic<CourseJoinAssessmentPeriod, tw_CourseJoinAssessmentPeriod, CourseJoinAssessmentPeriod.Full, Guid, CourseJoinAssessmentPeriod.App>.Delete(cjap, true);
                                 foreach (RegistrationJoinAssessmentPeriod.Full rjap in del_reg_joins)
