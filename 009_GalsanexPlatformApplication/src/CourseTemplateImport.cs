@@ -257,9 +257,9 @@ namespace Galsanex.Platform.Application {
         {
             Guid foundId = Guid.Empty;
 
-            // The skip check looks up the row's own ExternalDbID and ExternalDbName against
+            // The skip check looks up the row's own ExternalDbID under OutsideSystemName against
             // "tw_CourseTemplate".
-            ImportLogMap checkMap = ImportLogMap.App.Get(Finder.ExternalDbID, Finder.ExternalDbName, "tw_CourseTemplate");
+            ImportLogMap checkMap = ImportLogMap.App.Get(Finder.ExternalDbID, OutsideSystemName, "tw_CourseTemplate");
             if (checkMap != null) {
                 ImportLogLineItemAction action = ImportLogLineItemAction.App.NewWithImportLogLineItemID(LineItem.ImportLogLineItemID);
                 action.ActionTaken = String.Format("Skipping existing Course Template: {0}", Finder.Title);
