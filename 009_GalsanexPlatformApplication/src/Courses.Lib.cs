@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application
                 if (TermID.HasValue == false || AssessmentPeriodID.HasValue == false || OtherAssessmentPeriodID.HasValue == false ||
                     AssessmentPeriodID == OtherAssessmentPeriodID) return null;
 
-                var aps = AssessmentPeriod.App.GetByTermID(TermID.Value, modifier);
+                var aps = AssessmentPeriod.App.GetByTermID(TermID.Value, null);
                 // Both periods must belong to the term, or the result is null.
                 if (aps.Where(x => x.AssessmentPeriodID == AssessmentPeriodID).Count() == 0 ||
                     aps.Where(x => x.AssessmentPeriodID == OtherAssessmentPeriodID).Count() == 0) return null;
@@ -33,7 +33,8 @@ namespace Galsanex.Platform.Application
                     // combine queries from different contexts.
                     var results = search_query(ctx, modifier);
                     results = from c in results
-                              where ctx.tw_CourseJoinAssessmentPeriods.Where(x => x.CourseID == c.CourseID && x.AssessmentPeriodID == AssessmentPeriodID).Count() > 0 &&
+                              where c.TermID == TermID &&
+                              ctx.tw_CourseJoinAssessmentPeriods.Where(x => x.CourseID == c.CourseID && x.AssessmentPeriodID == AssessmentPeriodID).Count() > 0 &&
                               ctx.tw_CourseJoinAssessmentPeriods.Where(x => x.CourseID == c.CourseID && x.AssessmentPeriodID == OtherAssessmentPeriodID).Count() > 0
                               select new Course.Full(c)
                               {
