@@ -260,7 +260,7 @@ namespace Galsanex.Platform.Application
             // Title becomes HTML that leads with the template title. For example, template
             // "Algebra" and course "Algebra I" give "Algebra (<i>already exists as <b>Algebra
             // I</b></i>)". It must be rendered without encoding to show as marked up.
-            course.Title = String.Format("{0} (<i>already exists as <b>{1}</b></i>)", tpl.CourseTemplateTitle, course.Title);
+            course.Title = String.Format("{0} (<i>already exists as <b>{1}</b></i>)", System.Net.WebUtility.HtmlEncode(tpl.CourseTemplateTitle), System.Net.WebUtility.HtmlEncode(course.Title));
             course.Exists = true;
           }
 
@@ -268,6 +268,7 @@ namespace Galsanex.Platform.Application
           else
           {
             course = new Course.Full(Course.App.New(tpl.CourseTemplateID, TermID));
+            course.Title = System.Net.WebUtility.HtmlEncode(course.Title);
             course.Exists = false;
             // The template id is assigned explicitly so each unsaved row can still be tied back to
             // its template.
