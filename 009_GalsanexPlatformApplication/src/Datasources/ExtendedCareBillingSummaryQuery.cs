@@ -82,7 +82,7 @@ namespace Galsanex.Platform.Application.Datasources
 
         public override string MetaDataParentPropertyName()
         {
-            return "ExtendedCareParticipantID";
+            return "ParticipantID";
         }
 
         #endregion
