@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Web;
 using Galsanex.Common.Admin;
 using Galsanex.Common.Admin.Views;
@@ -59,7 +60,7 @@ namespace Galsanex.Platform.Application.Datasources.Office365
             username = string.Format("{0}.{1}", p.first_name.ToLower(), p.last_name.ToLower()).Replace(" ", "."),
             first_name = p.first_name,
             last_name = p.last_name,
-            password = "P@55w0rd11!",
+            password = NewPassword(),
             mobile = cell,
             email = p.email,
             title = p.title,
@@ -95,10 +96,10 @@ namespace Galsanex.Platform.Application.Datasources.Office365
           {
             external_id = p.external_id,
             school_id = p.school_id,
-            username = string.Format("{0}.{1}", p.first_name.ToLower(), p.last_name.ToLower()),
+            username = string.Format("{0}.{1}", p.first_name.ToLower(), p.last_name.ToLower()).Replace(" ", "."),
             first_name = p.first_name,
             last_name = p.last_name,
-            password = "P@55w0rd11!",
+            password = NewPassword(),
             mobile = cell,
             email = p.email,
             title = p.title,
@@ -113,6 +114,16 @@ namespace Galsanex.Platform.Application.Datasources.Office365
 
     }
 
+
+    private static string NewPassword()
+    {
+      var sets = new[] { "ABCDEFGHJKLMNPQRSTUVWXYZ", "abcdefghijkmnopqrstuvwxyz", "23456789", "!@#$%*?" };
+      var all = string.Concat(sets);
+      var bytes = new byte[11];
+      using (var rng = RandomNumberGenerator.Create()) rng.GetBytes(bytes);
+      var chars = bytes.Select((b, i) => i < sets.Length ? sets[i][b % sets[i].Length] : all[b % all.Length]).ToArray();
+      return new string(chars);
+    }
 
     public override System.Type ViewName()
     {
