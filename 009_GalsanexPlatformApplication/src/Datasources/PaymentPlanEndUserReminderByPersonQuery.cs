@@ -115,6 +115,7 @@ namespace Galsanex.Platform.Application.Datasources
                             invoice_sb.Append(i);
                         }
 
+                        var plan_amount = group2.Sum(x => x.InvoiceDueToday);
                         decimal fee = 0;
                         //Write statement about payment method and any fee
                         invoice_sb.AppendFormat("The payment will be run against your saved payment method {0}",
@@ -125,11 +126,9 @@ namespace Galsanex.Platform.Application.Datasources
                         // since fee stays 0.
                         if (sched.EPPTypeOfPayment == "Credit Card")
                         {
-                            // The fee base is the running total_amount. It already includes fees
-                            // added by plan blocks built before this one, so each fee depends on
-                            // plan order.
+                            // The fee base is this plan's own amount due on this date.
                             fee = PaymentPlanPolicy.App.CalculateFee(sched.CreditCardFlatFee,
-                                sched.CreditCardPercentage, total_amount);
+                                sched.CreditCardPercentage, plan_amount);
 
                             if (fee > 0)
                             {
@@ -137,33 +136,33 @@ namespace Galsanex.Platform.Application.Datasources
                                     "<ul><li>Using a {0} will incur a fee of {1}</li></ul>",
                                     sched.EPPTypeOfPayment,
                                     PaymentPlanPolicy.App.BuildFeeString(sched.CreditCardFlatFee,
-                                        sched.CreditCardPercentage, total_amount));
+                                        sched.CreditCardPercentage, plan_amount));
                             }
                         }
                         else if (sched.EPPTypeOfPayment == "eCheck")
                         {
                             fee = PaymentPlanPolicy.App.CalculateFee(sched.ACHFlatFee, sched.ACHPercentage,
-                                                    total_amount);
+                                                    plan_amount);
                             if (fee > 0)
                             {
                                 invoice_sb.AppendFormat(
                                     "<ul><li>Using a {0} will incur a fee of {1}</li></ul>",
                                     sched.EPPTypeOfPayment,
                                     PaymentPlanPolicy.App.BuildFeeString(sched.ACHFlatFee, sched.ACHPercentage,
-                                        total_amount));
+                                        plan_amount));
                             }
                         }
                         else if (sched.EPPTypeOfPayment == "Check")
                         {
                             fee = PaymentPlanPolicy.App.CalculateFee(sched.OfflineFlatFee, sched.OfflinePercentage,
-                                                   total_amount);
+                                                   plan_amount);
                             if (fee > 0)
                             {
                                 invoice_sb.AppendFormat(
                                     "<ul><li>Using a {0} will incur a fee of {1}</li></ul>",
                                     sched.EPPTypeOfPayment,
                                     PaymentPlanPolicy.App.BuildFeeString(sched.OfflineFlatFee, sched.OfflinePercentage,
-                                        total_amount));
+                                        plan_amount));
                             }
                         }
                         // Fees raise the total, so TotalPaymentAmount includes them.
@@ -282,6 +281,8 @@ namespace Galsanex.Platform.Application.Datasources
                                              join fm in dc.tw_FamilyMembers on i.FamilyID equals fm.FamilyID
                                              where Selected.Contains(i.FamilyID) && fm.Active == true && fm.Default == true
                                              select fm.PersonID).ToList();
+                    if (family_id_to_get_list.Count == 0)
+                        return new List<PaymentPlanEndUserReminderByPersonQuery>();
                 }
 
                 // Family IDs are turned into person IDs here because the person query filters
