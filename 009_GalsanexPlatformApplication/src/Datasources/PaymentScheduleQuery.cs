@@ -30,7 +30,8 @@ namespace Galsanex.Platform.Application.Datasources
                 var UIDate = Parameters.GetValueOr("Date", DateTime.Now.ToProperString());
                 var Query = PaymentSchedule.App.BuildSearchFullForPaymentPlanReminder(cx, modifier);
 
-                Query.Where(x => Selected.Contains(x.InvoiceID));
+                if (Selected != null && Selected.Count > 0)
+                    Query = Query.Where(x => Selected.Contains(x.PersonID));
 
                 // Reads every matching row into memory; the grouping below runs in LINQ to
                 // Objects, not in SQL.
@@ -47,7 +48,7 @@ namespace Galsanex.Platform.Application.Datasources
                         {
                             PaymentDueDate = group.Max(x => x.PaymentDueDate),
                             ExternalPaymentProfileID = FirstItem.ExternalPaymentProfileID,
-                            AmountDue = group.Sum(x => AmountDue),
+                            AmountDue = group.Sum(x => x.AmountDue),
                             EmailAddress = group.Where(x => !String.IsNullOrEmpty(x.PersonEmailAddress)).Select(x => x.PersonEmailAddress).FirstOrDefault()
                         };
                     }).ToList();
