@@ -47,11 +47,11 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
             // Only a boxed true turns a filter on; false, null or a non-bool value leaves it null.
             // When on, the filter is whatever Guid the client setting holds, which may itself be
             // null.
-            arguments.CustomFilter1 = parameters["IncludeCustomFilter1"] as bool? == true ? ClientSettingBase<Guid?, CustomRole1FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter1 = parameters != null && parameters.ContainsKey("IncludeCustomFilter1") && parameters["IncludeCustomFilter1"] as bool? == true ? ClientSettingBase<Guid?, CustomRole1FilterID>.GetValue() : default(Guid?);
 
-            arguments.CustomFilter2 = parameters["IncludeCustomFilter2"] as bool? == true ? ClientSettingBase<Guid?, CustomRole2FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter2 = parameters != null && parameters.ContainsKey("IncludeCustomFilter2") && parameters["IncludeCustomFilter2"] as bool? == true ? ClientSettingBase<Guid?, CustomRole2FilterID>.GetValue() : default(Guid?);
 
-            arguments.CustomFilter3 = parameters["IncludeCustomFilter3"] as bool? == true ? ClientSettingBase<Guid?, CustomRole3FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter3 = parameters != null && parameters.ContainsKey("IncludeCustomFilter3") && parameters["IncludeCustomFilter3"] as bool? == true ? ClientSettingBase<Guid?, CustomRole3FilterID>.GetValue() : default(Guid?);
 
             // The same priorities instance goes to both the run and Create, so both work from one
             // role ordering.
