@@ -37,17 +37,23 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
             Parameters arguments = rolePriorities;
 
             // Only a boxed true turns the filter on; anything else leaves it null.
-            arguments.CustomFilter1 = parameters["IncludeCustomFilter1"] as bool? == true ? ClientSettingBase<Guid?, CustomRole1FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter1 = IncludeFilter(parameters, "IncludeCustomFilter1") ? ClientSettingBase<Guid?, CustomRole1FilterID>.GetValue() : default(Guid?);
 
-            arguments.CustomFilter2 = parameters["IncludeCustomFilter2"] as bool? == true ? ClientSettingBase<Guid?, CustomRole2FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter2 = IncludeFilter(parameters, "IncludeCustomFilter2") ? ClientSettingBase<Guid?, CustomRole2FilterID>.GetValue() : default(Guid?);
 
-            arguments.CustomFilter3 = parameters["IncludeCustomFilter3"] as bool? == true ? ClientSettingBase<Guid?, CustomRole3FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter3 = IncludeFilter(parameters, "IncludeCustomFilter3") ? ClientSettingBase<Guid?, CustomRole3FilterID>.GetValue() : default(Guid?);
 
             RolePriorities priorities = RolePriorities.DefaultRoles;
 
             List<RoleSummaryByDonor> summaries = RoleSummaryOnlyHighestRoleOfHardCreditDonorsCounted.RunForDonors(rolePriorities, priorities);
 
             return RoleSummaryByDonors.Create(rolePriorities, summaries, rolePriorities.DonatedOnBeginDate, rolePriorities.DonatedOnEndDate, priorities);
+        }
+
+        private static bool IncludeFilter(Dictionary<string, object> parameters, string key)
+        {
+            object value;
+            return parameters != null && parameters.TryGetValue(key, out value) && value as bool? == true;
         }
 
         public override Type ViewName()
