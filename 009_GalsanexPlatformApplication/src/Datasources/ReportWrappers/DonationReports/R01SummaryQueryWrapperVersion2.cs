@@ -42,11 +42,11 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
             Parameters arguments = rolePriorities;
 
             // Only a boxed true turns a filter on; false, null or a non-bool value leaves it null.
-            arguments.CustomFilter1 = parameters["IncludeCustomFilter1"] as bool? == true ? ClientSettingBase<Guid?, CustomRole1FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter1 = IsFilterIncluded(parameters, "IncludeCustomFilter1") ? ClientSettingBase<Guid?, CustomRole1FilterID>.GetValue() : default(Guid?);
 
-            arguments.CustomFilter2 = parameters["IncludeCustomFilter2"] as bool? == true ? ClientSettingBase<Guid?, CustomRole2FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter2 = IsFilterIncluded(parameters, "IncludeCustomFilter2") ? ClientSettingBase<Guid?, CustomRole2FilterID>.GetValue() : default(Guid?);
 
-            arguments.CustomFilter3 = parameters["IncludeCustomFilter3"] as bool? == true ? ClientSettingBase<Guid?, CustomRole3FilterID>.GetValue() : default(Guid?);
+            arguments.CustomFilter3 = IsFilterIncluded(parameters, "IncludeCustomFilter3") ? ClientSettingBase<Guid?, CustomRole3FilterID>.GetValue() : default(Guid?);
 
             var query = new R01SummaryQueryVersion2() { SelectedIDs = Selected };
 
@@ -55,6 +55,12 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
             var raw = query.Run(rolePriorities);
 
             return raw;
+        }
+
+        private static bool IsFilterIncluded(Dictionary<string, object> parameters, string key)
+        {
+            object value;
+            return parameters != null && parameters.TryGetValue(key, out value) && value as bool? == true;
         }
 
         public override Type ViewName()
