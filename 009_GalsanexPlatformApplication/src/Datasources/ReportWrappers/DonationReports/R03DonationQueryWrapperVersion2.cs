@@ -43,13 +43,13 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
             // A custom filter is turned on only when its flag is a boxed true. False, null or a
             // non-bool value leaves the filter null. When it is on, the filter is the client
             // setting's Guid, which can itself be null and so still leaves the filter off.
-            parameters.CustomFilter1 = (reportParameters["IncludeCustomFilter1"] as bool? == true)
+            parameters.CustomFilter1 = (reportParameters != null && reportParameters["IncludeCustomFilter1"] as bool? == true)
                 ? ClientSettingBase<Guid?, CustomRole1FilterID>.GetValue()
                 : null;
-            parameters.CustomFilter2 = (reportParameters["IncludeCustomFilter2"] as bool? == true)
+            parameters.CustomFilter2 = (reportParameters != null && reportParameters["IncludeCustomFilter2"] as bool? == true)
                 ? ClientSettingBase<Guid?, CustomRole2FilterID>.GetValue()
                 : null;
-            parameters.CustomFilter3 = (reportParameters["IncludeCustomFilter3"] as bool? == true)
+            parameters.CustomFilter3 = (reportParameters != null && reportParameters["IncludeCustomFilter3"] as bool? == true)
                 ? ClientSettingBase<Guid?, CustomRole3FilterID>.GetValue()
                 : null;
 
