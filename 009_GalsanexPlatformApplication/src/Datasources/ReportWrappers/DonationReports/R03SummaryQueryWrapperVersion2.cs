@@ -46,13 +46,13 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
 
             // A filter is on only when its flag is a boxed true; otherwise it stays null. An unset
             // client setting also leaves it null.
-            parameters.CustomFilter1 = (reportParameters["IncludeCustomFilter1"] as bool? == true)
+            parameters.CustomFilter1 = IsFlagSet(reportParameters, "IncludeCustomFilter1")
                 ? ClientSettingBase<Guid?, CustomRole1FilterID>.GetValue()
                 : null;
-            parameters.CustomFilter2 = (reportParameters["IncludeCustomFilter2"] as bool? == true)
+            parameters.CustomFilter2 = IsFlagSet(reportParameters, "IncludeCustomFilter2")
                 ? ClientSettingBase<Guid?, CustomRole2FilterID>.GetValue()
                 : null;
-            parameters.CustomFilter3 = (reportParameters["IncludeCustomFilter3"] as bool? == true)
+            parameters.CustomFilter3 = IsFlagSet(reportParameters, "IncludeCustomFilter3")
                 ? ClientSettingBase<Guid?, CustomRole3FilterID>.GetValue()
                 : null;
 
@@ -63,6 +63,12 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
 
             // The query's rows are returned unchanged.
             return dataToShow;
+        }
+
+        private static bool IsFlagSet(Dictionary<string, object> values, string key)
+        {
+            object value;
+            return values != null && values.TryGetValue(key, out value) && value as bool? == true;
         }
 
         #region base overrides
