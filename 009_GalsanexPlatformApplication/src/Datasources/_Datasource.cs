@@ -159,7 +159,7 @@ namespace Galsanex.Platform.Application.Datasources
         public List<ParameterDictionary> RunToDictionaries(ParameterDictionary Parameters, List<Guid> SelectedIDs)
         {
             var list = Run(Parameters, SelectedIDs);
-            return list.Select(x => new ParameterDictionary(x)).ToList();
+            return list == null ? new List<ParameterDictionary>() : list.Select(x => new ParameterDictionary(x)).ToList();
         }
 
         public List<ParameterDictionary> RunToDictionaries(ParameterDictionary Parameters)
@@ -327,7 +327,7 @@ namespace Galsanex.Platform.Application.Datasources
             {
                 foreach (var additionalMetaDataParent in additionalMetaDataParents)
                 {
-                    var locals = MetaDataValue.App.GetUniqueKeysForSystemClassID(this.SystemClassID());
+                    var locals = MetaDataValue.App.GetUniqueKeysForSystemClassID(additionalMetaDataParent.Key);
                     foreach (var local in locals)
                     {
                         if (!meta_keys.Contains(local))
@@ -557,7 +557,7 @@ namespace Galsanex.Platform.Application.Datasources
             {
                 foreach (var additionalMetaDataParent in additionalMetaDataParents)
                 {
-                    var locals = MetaDataValue.App.GetUniqueKeysForSystemClassID(this.SystemClassID());
+                    var locals = MetaDataValue.App.GetUniqueKeysForSystemClassID(additionalMetaDataParent.Key);
                     foreach (var local in locals)
                     {
                         if (!meta_keys.Contains(local))
@@ -711,7 +711,7 @@ namespace Galsanex.Platform.Application.Datasources
             {
                 foreach (var additionalMetaDataParent in additionalMetaDataParents)
                 {
-                    var locals = MetaDataValue.App.GetUniqueKeysForSystemClassID(this.SystemClassID());
+                    var locals = MetaDataValue.App.GetUniqueKeysForSystemClassID(additionalMetaDataParent.Key);
                     foreach (var local in locals)
                     {
                         if (!meta_keys.Contains(local))
