@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application
                                                         (x.OwnerSystemClassID == mpf_pscid ?
                                                             ctx.tw_LeadApplications.Where(la => la.MultiPartFormInstanceID == (Guid?)x.OwnerID).Select(la => (Int32?) leadapp_pscid).FirstOrDefault() ??
                                                             ctx.tw_LeadContracts.Where(lc => lc.MultiPartFormInstanceID == (Guid?)x.OwnerID).Select(lc => (Int32?) leadcontract_pscid).FirstOrDefault() ??
-                                                            ctx.tw_MultiPartFormRequests.Where(rfi => rfi.MultiPartFormInstanceID == x.OwnerID).Select(rfi => (Int32?) rfi.ParentSystemClassID).FirstOrDefault()
+                                                            ctx.tw_MultiPartFormRequests.Where(rfi => rfi.MultiPartFormInstanceID == x.OwnerID).Select(rfi => (Int32?) mpf_pscid).FirstOrDefault()
                                                             : (Int32?) null
                                                         ) ??
                                                         ctx.tw_Persons.Where(p => p.PersonID == x.OwnerID).Select(p => (Int32?) invoice_pscid).FirstOrDefault()
@@ -92,7 +92,7 @@ namespace Galsanex.Platform.Application
                                                     (x.OwnerSystemClassID == mpf_pscid ? 
                                                             ctx.tw_LeadApplications.Where(la => la.MultiPartFormInstanceID == (Guid?) x.OwnerID).Select(la => (Guid?) la.LeadApplicationID).FirstOrDefault() ??
                                                             ctx.tw_LeadContracts.Where(lc => lc.MultiPartFormInstanceID == (Guid?)x.OwnerID).Select(lc => (Guid?) lc.LeadContractID).FirstOrDefault() ??
-                                                            ctx.tw_MultiPartFormRequests.Where(rfi => rfi.MultiPartFormInstanceID == x.OwnerID).Select(rfi => (Guid?) rfi.ParentID).FirstOrDefault()
+                                                            ctx.tw_MultiPartFormRequests.Where(rfi => rfi.MultiPartFormInstanceID == x.OwnerID).Select(rfi => (Guid?) rfi.MultiPartFormRequestID).FirstOrDefault()
                                                             : (Guid?) null
                                                     )
                                                  ).FirstOrDefault() 
