@@ -552,13 +552,19 @@ namespace Galsanex.Platform.Application
 			#region Helper Methods
 
 			/// <summary>
-			/// Overwrites the latest version's file on disk in place. No version row is added and
+			/// Overwrites the latest version's stored file in place. No version row is added and
 			/// the version number stays the same.
 			/// </summary>
 			public static ValidationResultCollection ReplaceFileBytes(Guid DocumentID, byte[] Bytes)
 			{
 				var version = DocumentVersion.App.GetLatest(DocumentID);
-				return PushFileToDisk(version, Bytes);
+				if (version == null)
+				{
+					var results = ValidationResultCollection.Success;
+					results.AddResult("File", "No version of this document was found, could not replace the file.");
+					return results;
+				}
+				return PushFile(DocumentID, version.Version, Bytes);
 			}
 
 			/// <summary>
