@@ -505,11 +505,11 @@ namespace Galsanex.Platform.Application
 					modifier = QueryModifier.EnsureDefaultSorting(modifier, "Order");
 					var q1 = search_query(db, modifier);
 					var s = from dtj in q1
-							join cjap in db.tw_CourseJoinAssessmentPeriods on dtj.ParentID equals cjap.CourseID
+							join cjap in db.tw_CourseJoinAssessmentPeriods on dtj.ParentID equals cjap.CourseJoinAssessmentPeriodID
 							where dtj.DocumentTemplateID == DocumentTemplateID
 							select new Full(dtj)
 							{
-								CourseID = dtj.ParentID,
+								CourseID = cjap.CourseID,
 								ParentID = dtj.ParentID,
 								Internal = dtj.Internal,
 								CourseTitle = cjap.tw_Course.Title,
