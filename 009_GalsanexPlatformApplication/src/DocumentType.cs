@@ -199,6 +199,7 @@ namespace Galsanex.Platform.Application
                                 where (
                                 from d2 in ctx.tw_Documents
                                 join tj in ctx.tw_TagJoins on d2.DocumentID equals tj.ParentID
+                                where tj.TagID == TagID
                                 select d2.DocumentTypeID
                                 ).Contains(dt.DocumentTypeID)
                                 orderby dt.Title
