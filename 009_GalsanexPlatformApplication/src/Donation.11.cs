@@ -129,7 +129,7 @@ namespace Galsanex.Platform.Application
 
                         if (schedules.Count == 1)
                         {
-                            donation.DaysOfMonth = schedules.FirstOrDefault().PaymentAsDate.Day.ToString();
+                            donation.DaysOfMonth = schedules.FirstOrDefault().PaymentDueDate.ToDateTime().Day.ToString();
                             donation.PledgeForCount = 1;
                             donation.PledgeForInterval = "MONTH";
                             continue;
@@ -169,7 +169,7 @@ namespace Galsanex.Platform.Application
                                 // read as every N months.
                                 if (first_grouping.Count() == 1)
                                 {
-                                    if (first_grouping.FirstOrDefault().PaymentAsDate.Day == donation_date.Day)
+                                    if (first_grouping.FirstOrDefault().PaymentAsDate.Day == Math.Min(donation_date.Day, 28))
                                     {
                                         var second_month = second_grouping.FirstOrDefault().PaymentAsDate.Month;
                                         var first_month = first_grouping.FirstOrDefault().PaymentAsDate.Month;
