@@ -435,6 +435,8 @@ namespace Galsanex.Platform.Application
                     // Gala" gives "SPRINGGALA". Tabs and other whitespace stay in.
                     d.Code = Title.ToUpper().Replace(" ", "");
                     var vrc = App.Update(d);
+                    if (!vrc.WasSuccessful)
+                        throw new Exception("The appeal could not be saved.");
 
                     return d;
                 }
