@@ -278,6 +278,8 @@ namespace Galsanex.Platform.Application
                     paymentOptions.NameOnCheck = recurTemplate.NameOnAccount;
                 }
 
+                donation.PaymentOptions = paymentOptions;
+
                 return donation;
             }
 
