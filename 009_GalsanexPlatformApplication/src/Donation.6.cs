@@ -45,6 +45,8 @@ namespace Galsanex.Platform.Application
           #region Description
           var givingDate = donation.DonatedOn;
           
+          if (!donation.InvoiceID.HasValue)
+            return "No complete payments have been made for this gift yet.";
           var payments = PaymentAppliedToInvoice.App.GetByInvoiceID(donation.InvoiceID.Value);
           // A description is built only from exactly one applied payment; zero or several payments
           // get their own messages below.
