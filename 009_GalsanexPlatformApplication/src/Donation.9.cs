@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application
 
         // Without a parent a giving name is required, since the person below is only created when
         // one is given.
-        if( Shape.ParentID == Guid.Empty && string.IsNullOrEmpty( Shape.GivingName ) )
+        if( ( Shape.ParentID == null || Shape.ParentID == Guid.Empty ) && string.IsNullOrEmpty( Shape.GivingName ) )
         {
           rtn.AddResult( "GivingName", "Please provide a Giving Name." );
           return rtn;
@@ -421,8 +421,8 @@ namespace Galsanex.Platform.Application
           }
           //  Each occurrence gets the amount divided evenly and rounded to two places.
           //  If rounding leaves a remainder, the last occurrence is split off and gets the remainder added to it.
-          var perAmount = Convert.ToDecimal( TextHelper.FormatDecimalToTwoPlaces( Amount / occurrences ) );
-          var remains = Amount - ( perAmount * occurrences );
+          var perAmount = occurrences > 0 ? Convert.ToDecimal( TextHelper.FormatDecimalToTwoPlaces( Amount / occurrences ) ) : 0m;
+          var remains = occurrences > 0 ? Amount - ( perAmount * occurrences ) : 0m;
 
           // With a nonzero remainder, one occurrence is taken off the recurring subscription and
           // created below as a single payment of perAmount plus remains. In the example, 2 × 33.33
@@ -447,7 +447,8 @@ namespace Galsanex.Platform.Application
             DonorProfileID = DonorProfileID
           };
 
-          rtn += PaymentSubscription.App.CreateAllSubscriptionsForParentFromShape( InvoiceID, ( new Invoice() ).GetSystemClassId(), sub );
+          if( occurrences > 0 || remains != 0 )
+            rtn += PaymentSubscription.App.CreateAllSubscriptionsForParentFromShape( InvoiceID, ( new Invoice() ).GetSystemClassId(), sub );
           if( rtn.WasSuccessful )
           {
             // The partial balance one-off is created only after the main subscription succeeds, as
