@@ -279,6 +279,8 @@ namespace Galsanex.Platform.Application
                     campaign.Code = Title.ToUpper().Replace(" ", "");
 
                     var result = Update(campaign);
+                    if (!result.WasSuccessful)
+                        throw new Exception("The campaign could not be saved.");
                     return campaign;
                 }
             }
