@@ -1122,9 +1122,9 @@ namespace Galsanex.Platform.Application
             //
             if (pID == Guid.Empty)
             {
-                // A first name alone is enough to search for, and then create, a person, whatever
-                // the donor type. The first person returned is used.
-                if (dt == "person" || !string.IsNullOrEmpty(FirstName))
+                // A first name alone is enough to search for, and then create, a person, unless the
+                // donor type is company. The first person returned is used.
+                if (dt == "person" || (dt != "company" && !string.IsNullOrEmpty(FirstName)))
                 {
                     Person.App.FindPerson pf = new Person.App.FindPerson();
                     pf.Firstname = FirstName;
@@ -1164,7 +1164,7 @@ namespace Galsanex.Platform.Application
                     //
                     // We didn't find them, now we can create them based on what we know.
                     //
-                    if (dt == "person" || !string.IsNullOrEmpty(FirstName))
+                    if (dt == "person" || (dt != "company" && !string.IsNullOrEmpty(FirstName)))
                     {
                         Person p = Person.App.New();
                         p.Firstname = FirstName;
@@ -1210,6 +1210,15 @@ namespace Galsanex.Platform.Application
                         Company c = Company.App.New();
                         c.Title = FirstName;
                         ValidationResultCollection v2 = Company.App.Update(c);
+                        if (!v2.WasSuccessful)
+                        {
+                            string returnString = "";
+                            foreach (ValidationResult vr in v2.ExceptionsWarningsAndFatals)
+                            {
+                                returnString += (!string.IsNullOrEmpty(vr.PropertyCode) ? $"{vr.PropertyCode}: {vr.Message}" : $"{vr.Message}") + ",  ";
+                            }
+                            throw new Exception(returnString);
+                        }
                         pID = c.CompanyID;
                         pSCI = c.GetSystemClassId();
                     }
