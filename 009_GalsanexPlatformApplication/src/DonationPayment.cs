@@ -282,7 +282,7 @@ namespace Galsanex.Platform.Application
                             (DonationCampaignID == null || DonationCampaignID == a.d.DonationCampaignID) &&
                             (FundID == null || FundID == a.d.FundID) &&
                             (DonationAppealID == null || DonationAppealID == a.d.DonationAppealID) &&
-                            (DonationCampaignIDs == null || (a.d.DonationCampaignID.HasValue && DonationCampaignIDs.Contains(a.d.DonationCampaignID.Value)) || (IncludeEmptyDonationCampaign && a.d.DonationCampaignID == null) || (a.d.DonationCampaignID != null && !IncludeEmptyDonationCampaign))
+                            (DonationCampaignIDs == null || (a.d.DonationCampaignID.HasValue && DonationCampaignIDs.Contains(a.d.DonationCampaignID.Value)) || (IncludeEmptyDonationCampaign && a.d.DonationCampaignID == null))
                             select new DonationPledgesDueQuery
                             {
                                 DonationID = a.d.DonationID,
