@@ -139,6 +139,7 @@ namespace Galsanex.Platform.Application
 				if (IsClosed(recur))
 				{
 					// Closed gifts have no next recur date
+					save = recur.CalculatedNextRecurDate != null;
 					recur.CalculatedNextRecurDate = null;
 				}
 				else
@@ -294,11 +295,14 @@ namespace Galsanex.Platform.Application
 
 					if (recur.RecurEveryInterval == "Monthly")
 					{
-						// Only year and month are counted, not the day. With every = 3, start in
-						// month 1 and now in month 7 of the same year, the difference is 6, then
-						// (6 / 3 + 1) * 3 = 9 months, so month 10. AddMonths clamps a 31st start
-						// to the last day of shorter months.
-						return start.AddMonths((((now.Year - start.Year) * 12 + (now.Month - start.Month)) / every + 1) * every).ToProperString();
+						// The whole periods elapsed by year and month give a candidate date. If it
+						// is still after now it is next, otherwise one more period is added. With
+						// every = 3, start on the 15th of month 1 and now the 20th of month 7, the
+						// difference is 6, month 7 has passed, so month 10. AddMonths clamps a 31st
+						// start to the last day of shorter months.
+						int months = (((now.Year - start.Year) * 12 + (now.Month - start.Month)) / every) * every;
+						if (start.AddMonths(months) > now) return start.AddMonths(months).ToProperString();
+						return start.AddMonths(months + every).ToProperString();
 					}
 
 					if (recur.RecurEveryInterval == "Yearly")
@@ -828,7 +832,7 @@ namespace Galsanex.Platform.Application
 					{
 						if (full.LatestTransactions.FirstOrDefault().Status != null)
 						{
-							if (full.LatestTransactions.FirstOrDefault().Status.Contains("resolved"))
+							if (full.LatestTransactions.FirstOrDefault().Status.Contains("UNRESOLVED"))
 								full.LatestPaymentHasDecline = true;
 						}
 					}
