@@ -405,7 +405,7 @@ namespace Galsanex.Platform.Application
         public System.String CalculatedNextRecurDate { get; set; }
 		
 		[IsRequired]
-[Galsanex.Common.Admin.Views.NiceName("Hands-On Payments")]
+[Galsanex.Common.Admin.Views.NiceName("Automatic External Payments")]
 [Galsanex.Common.Admin.Views.Sortable]
 [Galsanex.Common.Admin.Views.DataField]
 [Galsanex.Common.Admin.Views.DoNotEncode]
