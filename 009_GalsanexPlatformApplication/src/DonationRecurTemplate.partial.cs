@@ -100,14 +100,14 @@ namespace Galsanex.Platform.Application
           if (offlinePaymentObject is PaymentTypeCreditCard)
           {
             var paymentCC = (offlinePaymentObject as PaymentTypeCreditCard);
-            payDesc += $"<b style='color: #666'>Paid by Offline Credit Card.</b>{(string.IsNullOrEmpty(paymentCC.NameOnCard) ? "" : $"<br/><b style='color: #666'>Name on card:</b> {paymentCC.NameOnCard}")}{(string.IsNullOrEmpty(paymentCC.LastFour) ? "" : $"<br/><b style='color: #666'>Last four of card:</b> {paymentCC.LastFour}")}";
+            payDesc += $"<b style='color: #666'>Paid by Offline Credit Card.</b>{(string.IsNullOrEmpty(paymentCC.NameOnCard) ? "" : $"<br/><b style='color: #666'>Name on card:</b> {System.Net.WebUtility.HtmlEncode(paymentCC.NameOnCard)}")}{(string.IsNullOrEmpty(paymentCC.LastFour) ? "" : $"<br/><b style='color: #666'>Last four of card:</b> {System.Net.WebUtility.HtmlEncode(paymentCC.LastFour)}")}";
           }
           else if (offlinePaymentObject is PaymentTypeOther)
           {
             var paymentOther = (offlinePaymentObject as PaymentTypeOther);
-            payDesc += $"<b style='color: #666'>Paid by Other Payment Type:</b> {paymentOther.OtherPaymentType}{(string.IsNullOrEmpty(paymentOther.Name) ? "" : $"<br/><b style='color: #666'>Name on payment:</b> {paymentOther.Name}")}{(string.IsNullOrEmpty(paymentOther.AccountNumber) ? "" : $"<br/><b style='color: #666'>Account number on payment:</b> {paymentOther.AccountNumber}")}{(string.IsNullOrEmpty(paymentOther.Note)
+            payDesc += $"<b style='color: #666'>Paid by Other Payment Type:</b> {System.Net.WebUtility.HtmlEncode(Convert.ToString(paymentOther.OtherPaymentType))}{(string.IsNullOrEmpty(paymentOther.Name) ? "" : $"<br/><b style='color: #666'>Name on payment:</b> {System.Net.WebUtility.HtmlEncode(paymentOther.Name)}")}{(string.IsNullOrEmpty(paymentOther.AccountNumber) ? "" : $"<br/><b style='color: #666'>Account number on payment:</b> {System.Net.WebUtility.HtmlEncode(paymentOther.AccountNumber)}")}{(string.IsNullOrEmpty(paymentOther.Note)
                 ? ""
-                : $"<br/><b style='color: #666'>Note on payment:</b> {paymentOther.Note}")}";
+                : $"<br/><b style='color: #666'>Note on payment:</b> {System.Net.WebUtility.HtmlEncode(paymentOther.Note)}")}";
           }
           else if (offlinePaymentObject is PaymentTypeCash)
           {
@@ -115,7 +115,7 @@ namespace Galsanex.Platform.Application
             if (full.AutomaticExternalPayments)
               payDesc += $"Paid by Cash.";
             else
-              payDesc += $"<b style='color: #666'>Paid by Cash.</b>{(string.IsNullOrEmpty(paymentCash.GivenByName) ? "" : $"<br/><b style='color: #666'>Cash given by:</b> {paymentCash.GivenByName}")}{(string.IsNullOrEmpty(paymentCash.TakenByName) ? "" : $"<br/><b style='color: #666'>Cash taken by:</b> {paymentCash.TakenByName}")}";
+              payDesc += $"<b style='color: #666'>Paid by Cash.</b>{(string.IsNullOrEmpty(paymentCash.GivenByName) ? "" : $"<br/><b style='color: #666'>Cash given by:</b> {System.Net.WebUtility.HtmlEncode(paymentCash.GivenByName)}")}{(string.IsNullOrEmpty(paymentCash.TakenByName) ? "" : $"<br/><b style='color: #666'>Cash taken by:</b> {System.Net.WebUtility.HtmlEncode(paymentCash.TakenByName)}")}";
           }
           else if (offlinePaymentObject is PaymentTypeCheck)
           {
@@ -123,7 +123,7 @@ namespace Galsanex.Platform.Application
             if (full.AutomaticExternalPayments)
               payDesc += $"Paid by Check.";
             else
-              payDesc += $"Paid by Check.<br/>Name: {paymentCheck.NameOnCheck}, Check Number: {paymentCheck.CheckNumber}";
+              payDesc += $"Paid by Check.<br/>Name: {System.Net.WebUtility.HtmlEncode(Convert.ToString(paymentCheck.NameOnCheck))}, Check Number: {System.Net.WebUtility.HtmlEncode(Convert.ToString(paymentCheck.CheckNumber))}";
           }
           else
           {
@@ -350,9 +350,9 @@ namespace Galsanex.Platform.Application
             shape.Note = recurTemplate.Note;
             shape.SolicitorPersonID = recurTemplate.SolicitorPersonID;
             shape.DonateAnonymously = recurTemplate.DonateAnonymously;
-            shape.DonationCampaignID = recurTemplate.DonationCampaignID;
-            shape.DonationAppealID = recurTemplate.DonationAppealID;
-            shape.FundID = recurTemplate.FundID;
+            shape.DonationCampaignID = DonationCampaignID ?? recurTemplate.DonationCampaignID;
+            shape.DonationAppealID = DonationAppealID ?? recurTemplate.DonationAppealID;
+            shape.FundID = FundID ?? recurTemplate.FundID;
             shape.TrackingData = recurTemplate.TrackingData;
           }
           shape.PaymentDate = schedule.ScheduleDate;
