@@ -55,7 +55,9 @@ namespace Galsanex.Platform.Application
                     // The end date is inclusive: the day before the next fiscal start. Every
                     // projection below counts runs up to and including this day.
                     var campaignenddate = campaignbegindate.AddYears(1).AddDays(-1);
-                    var oneTimeDonationsAndGifts = from d in ctx.tw_Donations.Where(d => d.FundID == FundID)
+                    var oneTimeDonationsAndGifts = from d in ctx.tw_Donations.Where(d => d.FundID == FundID
+                                                                                      && Convert.ToDateTime(d.DonatedOn) >= campaignbegindate
+                                                                                      && Convert.ToDateTime(d.DonatedOn) < campaignenddate.AddDays(1))
                                                    select new { d.DonationType, d.Amount, Paid = ctx.tw_PaymentAppliedToInvoices.Where(pd => pd.InvoiceID == d.InvoiceID).Sum(pd => (decimal?)pd.Amount) };
 
                     // This query is deferred. Each ToList below sends its own query to the
