@@ -116,7 +116,7 @@ namespace Galsanex.Platform.Application
                                     // Each listed day is counted monthly from its first date after
                                     // startDate. From March 10 with "5,20", the 5th counts April
                                     // to June (3) and the 20th counts March to June (4), giving 7.
-                                    DateTime projectionDate = new DateTime(startDate.Year, startDate.Month, Convert.ToInt32(d));
+                                    DateTime projectionDate = new DateTime(startDate.Year, startDate.Month, Math.Min(Convert.ToInt32(d), DateTime.DaysInMonth(startDate.Year, startDate.Month)));
                                     if (projectionDate <= startDate)
                                         projectionDate = projectionDate.AddMonths(1);
                                     while (projectionDate <= campaignenddate)
@@ -129,8 +129,8 @@ namespace Galsanex.Platform.Application
                             else if (r.RecurType == "Periodic")
                             {
                                 // Periodic payments keep the original start's day of month, placed
-                                // in startDate's month.
-                                DateTime checkMonthDay = new DateTime(startDate.Year, startDate.Month, Convert.ToDateTime(r.RecurStartDate).Day);
+                                // in startDate's month (or that month's last day if shorter).
+                                DateTime checkMonthDay = new DateTime(startDate.Year, startDate.Month, Math.Min(Convert.ToDateTime(r.RecurStartDate).Day, DateTime.DaysInMonth(startDate.Year, startDate.Month)));
                                 if (r.RecurEveryInterval == "Weekly")
                                 {
                                     // Weekly steps repeat until past startDate, so a date already
