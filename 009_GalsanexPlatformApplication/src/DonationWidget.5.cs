@@ -58,7 +58,7 @@ namespace Galsanex.Platform.Application
 						series.Title = month.ToString("MMM");
 						series.Data = new List<BarChartData>();
 
-						var end_of_month = month.AddMonths(1).AddDays(-1);
+						var end_of_month = month.AddMonths(1).AddTicks(-1);
 
 						// Donation types other than these four are left out, and a month with no
 						// matches counts as 0.
