@@ -227,10 +227,10 @@ namespace Galsanex.Platform.Application
 
                         dshape.CompletedPledge = true;
 
-                        var paysch = PaymentSchedule.App.GetByInvoiceID(invoice.InvoiceID).PagedData;
+                        var paysch = invoice != null ? PaymentSchedule.App.GetByInvoiceID(invoice.InvoiceID).PagedData : null;
                         // Takes the first schedule row in the order returned. With no rows, the
                         // pledge is described as starting on DonatedOn.
-                        var first = paysch.Count > 0 ? paysch[0] : null;
+                        var first = paysch != null && paysch.Count > 0 ? paysch[0] : null;
                         var beginOn = first == null ? don.DonatedOn : first.PaymentDueDate;
 
                         // A non-empty DaysOfMonth selects the days-of-month wording; otherwise the
@@ -272,8 +272,8 @@ namespace Galsanex.Platform.Application
                     }
                     else if (don.DonationType == "Open Pledge")
                     {
-                        var paysch = PaymentSchedule.App.GetByInvoiceID(invoice.InvoiceID).PagedData;
-                        var first = paysch.Count > 0 ? paysch[0] : null;
+                        var paysch = invoice != null ? PaymentSchedule.App.GetByInvoiceID(invoice.InvoiceID).PagedData : null;
+                        var first = paysch != null && paysch.Count > 0 ? paysch[0] : null;
                         var beginOn = first == null ? don.DonatedOn : first.PaymentDueDate;
 
                         dshape.PledgeDescription = GetPledgeDescription(beginOn.ToDateTime(),
@@ -284,10 +284,10 @@ namespace Galsanex.Platform.Application
                         dshape.PledgeLogs = DonationPledgeLog.App.GetCurratedList(don.DonationID);
 
                         // Subscriptions...
-                        var infoSubs = PaymentSubscription.App.GetActiveFor(don.InvoiceID.Value);
+                        var infoSubs = don.InvoiceID != null ? PaymentSubscription.App.GetActiveFor(don.InvoiceID.Value) : null;
                         var hasSubs = infoSubs != null && infoSubs.Count > 0;
                         dshape.HasAutomaticPayments = hasSubs;
-                        dshape.PaymentSubscriptions = PaymentSubscription.App.GetAllFor(don.InvoiceID.Value);
+                        dshape.PaymentSubscriptions = don.InvoiceID != null ? PaymentSubscription.App.GetAllFor(don.InvoiceID.Value) : null;
 
                         if (hasSubs)
                         {
