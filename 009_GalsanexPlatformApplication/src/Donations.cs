@@ -72,7 +72,8 @@ namespace Galsanex.Platform.Application
 					if (defaultAddressID.HasValue)
 					{
 						emailAddress = EmailAddress.App.Get(defaultAddressID.Value);
-						rval.Add(new PickListItem(emailAddress.Email, emailAddress.EmailAddressID.ToString()));
+						if (emailAddress != null)
+							rval.Add(new PickListItem(emailAddress.Email, emailAddress.EmailAddressID.ToString()));
 					}
 				}
 			}
@@ -246,7 +247,8 @@ namespace Galsanex.Platform.Application
 					if(defaultAddressID.HasValue)
 					{
 						address = Address.App.Get(defaultAddressID.Value);
-						rval.Add(new PickListItem(Address.App.MakeNiceTitle(address).Replace("<br/>", " "), address.AddressID.ToString()));
+						if (address != null)
+							rval.Add(new PickListItem(Address.App.MakeNiceTitle(address).Replace("<br/>", " "), address.AddressID.ToString()));
 					}
 				}
 			}
