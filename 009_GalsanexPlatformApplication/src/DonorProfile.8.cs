@@ -61,13 +61,12 @@ namespace Galsanex.Platform.Application
                                                                                 ID = dp.DonorProfileID,
                                                                                 Amount =
                                                                                 (
-                                                                                 (from ps in (from d in Context.GetTable<tw_Donation>()
-                                                                                              from ps in Context.GetTable<tw_PaymentSchedule>()
-                                                                                              where d.InvoiceID == ps.InvoiceID
-                                                                                              where (campaign == null || d.DonationCampaignID == campaign)
-                                                                                              where (appeal == null || d.DonationAppealID == appeal)
-                                                                                              where (fund == null || d.FundID == fund)
-                                                                                              where d.DonorProfileID == dp.DonorProfileID
+                                                                                 (from ps in (from ps in Context.GetTable<tw_PaymentSchedule>()
+                                                                                              where Context.GetTable<tw_Donation>().Any(d => d.InvoiceID == ps.InvoiceID
+                                                                                                  && (campaign == null || d.DonationCampaignID == campaign)
+                                                                                                  && (appeal == null || d.DonationAppealID == appeal)
+                                                                                                  && (fund == null || d.FundID == fund)
+                                                                                                  && d.DonorProfileID == dp.DonorProfileID)
                                                                                               select ps).Where(ps => (startDate == null || startDate.CompareTo(ps.PaymentDueDate) <= 0) && (endDate == null || endDate.CompareTo(ps.PaymentDueDate) >= 0))
                                                                                   select (decimal?)ps.AmountDue).Sum() ?? 0)
                                                                                  +
