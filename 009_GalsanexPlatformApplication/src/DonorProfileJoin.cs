@@ -523,7 +523,7 @@ namespace Galsanex.Platform.Application
 								(
 									Context.GetTable<tw_Person>()
 									.Where(p => p.PersonID == dpj.ParentID)
-									.Select(p => p.DoNotSolicit)
+									.Select(p => !p.DoNotSolicit)
 									.FirstOrDefault()
 								)
 							:
@@ -531,7 +531,7 @@ namespace Galsanex.Platform.Application
 									(dpj.ParentSystemClassID == new Company().GetSystemClassId()) ?
 										(
 											Context.GetTable<tw_Company>().Where(p => p.CompanyID == dpj.ParentID)
-												.Select(p => p.DoNotSolicit)
+												.Select(p => !p.DoNotSolicit)
 												.FirstOrDefault()
 										)
 									: false
@@ -599,7 +599,7 @@ namespace Galsanex.Platform.Application
 						// When both members already link to this profile, the source's duplicate
 						// join is deleted. Its default flag carries over to the surviving join.
 						result += App.Delete(from_dpj, true);
-						matched_dpj.ParentID = FromMemberID;
+						matched_dpj.ParentID = ToMemberID;
 						if (from_dpj.Default) matched_dpj.Default = true;
 						if (result.WasSuccessful) result += DonorProfileJoin.App.Update(matched_dpj);
 						if (result.WasSuccessful) result += DonorProfile.App.RecalcSalutationsAndGivingName(new List<Guid>() { matched_dpj.DonorProfileID });
