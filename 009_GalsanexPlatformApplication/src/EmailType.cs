@@ -240,6 +240,7 @@ namespace Galsanex.Platform.Application
 						et.Title = Title;
 
 						ValidationResultCollection validation = App.Update(et);
+						if (!validation.WasSuccessful) return null;
 					}
 
 					return et;

@@ -54,7 +54,15 @@ namespace Galsanex.Platform.Application
                 EmailAddress address = EmailAddress.App.Get(ParentID, ParentSystemClassID, Email) ?? EmailAddress.App.New(ParentID, ParentSystemClassID);
                 address.Email = Email;
                 if (EmailTypeTitle != null)
-                    address.EmailTypeID = EmailType.App.GetOrCreate(EmailTypeTitle).EmailTypeID;
+                {
+                    var emailType = EmailType.App.GetOrCreate(EmailTypeTitle);
+                    if (emailType == null)
+                    {
+                        result.AddResult("EmailTypeID", string.Format("Could not create the email type {0}.", EmailTypeTitle));
+                        return result;
+                    }
+                    address.EmailTypeID = emailType.EmailTypeID;
+                }
                 address.DoNotPublish = DoNotPublish;
                 address.DoNotEmail = DoNotEmail;
                 result += EmailAddress.App.Update(address);
