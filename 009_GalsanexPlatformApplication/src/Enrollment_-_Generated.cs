@@ -408,7 +408,7 @@ namespace Galsanex.Platform.Application
                 // An unknown ParentID yields an empty dictionary, not an exception.
                 if (enrollment != null)
                 {
-                    result["EnrollmentID"] = enrollment.ToString();
+                    result["EnrollmentID"] = enrollment.EnrollmentID.ToString();
                     result["AdmissionID"] = enrollment.AdmissionID.ToString();
                     Admission admission = Admission.App.Get(enrollment.AdmissionID);
                     result["StudentID"] = admission.StudentID.ToString();
