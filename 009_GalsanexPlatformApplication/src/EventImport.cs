@@ -241,6 +241,8 @@ namespace Galsanex.Platform.Application
                     Finder.BeginTime = "12:00am";
                     Finder.EndDate = Finder.BeginDate;
                     Finder.EndTime = "11:59pm";
+                    beginDtm = "";
+                    endDtm = "";
                 }
             }
 
