@@ -176,8 +176,8 @@ namespace Galsanex.Platform.Application
                             PaymentPlanPolicyID,
                             family.FamilyID,
                             invoice.InvoiceID,
-                            null, // InsurancePlanID
-                            null, // CreditCardIdToCharge
+                            CreditCardIdToCharge, // ExternalPaymentProfileID
+                            null, // BackupExternalPaymentProfileID
                             "Extended Care", // PaymentPlanName
                             Total, //PaymentPlanTotal
                             false, //PaymentPlanWouldCausePlanMatic
@@ -696,7 +696,7 @@ namespace Galsanex.Platform.Application
                     if (OvertimePerType == "PER_HOUR")
                     {
                         decimal alloted_overtime = Convert.ToDecimal((_temCheckOutTime - result.OccurrenceEndTime).TotalHours);
-                        alloted_overtime = (Math.Round(alloted_overtime / _tempOvertimeRoundingMinutes)) * _tempOvertimeRoundingMinutes;
+                        alloted_overtime = (Math.Round(alloted_overtime * 60 / _tempOvertimeRoundingMinutes)) * _tempOvertimeRoundingMinutes / 60m;
                         OvertimeCharge = alloted_overtime * OvertimePerValue;
                         OvertimeDescription = string.Format
                             ("Overtime Fee of {0:C} charged for pickup {1} hours past end time of {2} at a rate of {3} per {4}"
