@@ -24,14 +24,16 @@ namespace Galsanex.Platform.Application
 
             bool load = true;
 
+            int? limit = null;
+
             ParameterDictionary param = key as ParameterDictionary ?? new ParameterDictionary();
             if (param != null)
             {
                 // SelectTop caps the result count, always starting from the first row.
-                int? limit = param.GetValueOr<int?>("SelectTop", null);
+                limit = param.GetValueOr<int?>("SelectTop", null);
                 if (limit.HasValue)
                 {
-                    query.Paging = new Galsanex.Common.Lib.Linq.PageBy() { Start = 0, Limit = limit.Value };
+                    query.Paging = new Galsanex.Common.Lib.Linq.PageBy() { Start = 0, Limit = limit.Value + existing_benfactors.Count };
                 }
 
                 // One search term is matched against both Name and SearchName.
@@ -67,6 +69,8 @@ namespace Galsanex.Platform.Application
             foreach (Person.Full person in people)
             {
 
+
+                if (limit.HasValue && results.Count >= limit.Value) break;
 
                 if (existing_benfactors.Contains(person.PersonID)) continue;
 
