@@ -355,12 +355,11 @@ namespace Galsanex.Platform.Application
                 {
                     using (PlatformDataContext ctx = ExtendedCareSessionSignupConfig.NewDataContext)
                     {
-                        // The join yields one row per signup. A participant with three signups
-                        // under one config produces that config three times until the DistinctBy
-                        // below.
-                        var x = ctx.tw_ExtendedCareSessionSignupConfigs.Join(ctx.tw_ExtendedCareSignups, sc => sc.ExtendedCareSessionSignupConfigID, s => s.ExtendedCareSessionSignupConfigID, (sc, s) => new {sc, s})
-                            .Where(h => h.s.ExtendedCareParticipantID == ExtendedCareParticipantID)
-                            .Select(h => new Full(h.sc));
+                        // Yields one row per config that has at least one signup by the
+                        // participant, so a config appears once however many signups it has.
+                        var x = ctx.tw_ExtendedCareSessionSignupConfigs
+                            .Where(sc => ctx.tw_ExtendedCareSignups.Any(s => s.ExtendedCareSessionSignupConfigID == sc.ExtendedCareSessionSignupConfigID && s.ExtendedCareParticipantID == ExtendedCareParticipantID))
+                            .Select(sc => new Full(sc));
                         // Keeps one entry per config ID. This runs after the modifier has been
                         // applied.
                         return x.Apply(ctx, modifier).DistinctBy(c=>c.ExtendedCareSessionSignupConfigID).ToList();
