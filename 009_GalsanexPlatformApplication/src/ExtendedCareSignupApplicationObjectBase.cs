@@ -581,7 +581,8 @@ namespace Galsanex.Platform.Application
                     var results = from s in query
                                 join o in context.tw_Occurrences
                                         on s.OccurrenceID equals o.OccurrenceID
-                                where s.AttendanceType == "SIGNED_UP" &&
+                                where s.ExtendedCareParticipantID == ExtendedCareParticipantID &&
+                                    s.AttendanceType == "SIGNED_UP" &&
                                     o.BeginDateTime >= BeginDate && o.EndDateTime < EndDate
                                 select s;
 
@@ -605,7 +606,8 @@ namespace Galsanex.Platform.Application
                     var results = from s in query
                                 join o in context.tw_Occurrences
                                         on s.OccurrenceID equals o.OccurrenceID
-                                where o.BeginDateTime >= BeginDate && o.EndDateTime < EndDate
+                                where s.ExtendedCareParticipantID == ExtendedCareParticipantID &&
+                                    o.BeginDateTime >= BeginDate && o.EndDateTime < EndDate
                                 select s;
 
                    return results.ToList();
@@ -627,7 +629,8 @@ namespace Galsanex.Platform.Application
                     var results = from s in query
                                 join o in context.tw_Occurrences
                                         on s.OccurrenceID equals o.OccurrenceID
-                                where s.AttendanceType == "OPT_OUT" &&
+                                where s.ExtendedCareParticipantID == ExtendedCareParticipantID &&
+                                    s.AttendanceType == "OPT_OUT" &&
                                     o.BeginDateTime >= BeginDate && o.EndDateTime < EndDate
                                 select s;
 
