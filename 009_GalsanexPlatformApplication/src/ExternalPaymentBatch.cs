@@ -518,7 +518,7 @@ namespace Galsanex.Platform.Application
                                     continue;
 
                             //extract statistics
-                            foreach (var stat in batch.statistics)
+                            foreach (var stat in batch.statistics ?? new batchStatisticType[] { null })
                             {
                                 if (stat != null)
                                 {
