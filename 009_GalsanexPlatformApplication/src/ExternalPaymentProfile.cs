@@ -684,7 +684,10 @@ namespace Galsanex.Platform.Application
                 {
                     var ExternalCustomerProfileID = Changes.GetValueOr("ExternalCustomerProfileID", (Guid?)null);
                     if (ExternalCustomerProfileID == null)
+                    {
                         ret.AddResult("", "Could not find ExternalCustomerProfileID");
+                        return ret;
+                    }
 
                     var CustomerProfile = ExternalCustomerProfile.App.Get(ExternalCustomerProfileID.Value);
                     if (!String.IsNullOrEmpty(CustomerProfileID) && CustomerProfileID != CustomerProfile.CustomerProfileID)
@@ -697,7 +700,10 @@ namespace Galsanex.Platform.Application
                 {
                     var ExternalPaymentProfileID = Changes.GetValueOr("ExternalPaymentProfileID", (Guid?)null);
                     if (ExternalPaymentProfileID == null)
+                    {
                         ret.AddResult("", "Could not find ExternalPaymentProfileID");
+                        return ret;
+                    }
 
                     var PaymentProfile = ExternalPaymentProfile.App.Get(ExternalPaymentProfileID.Value);
                     if (!String.IsNullOrEmpty(PaymentProfileID) && PaymentProfileID != PaymentProfile.PaymentProfileID)
@@ -734,7 +740,7 @@ namespace Galsanex.Platform.Application
             public static Full GetByPaymentProfileID(string PaymentProfileID)
             {
                 var mod = new QueryModifier();
-                mod.AddColumnFilter(new Common.Lib.Linq.ColumnFilter("PaymentProfileID", "System.Guid", PaymentProfileID));
+                mod.AddColumnFilter(new Common.Lib.Linq.ColumnFilter("PaymentProfileID", "System.String", PaymentProfileID));
                 return Search(mod).FirstOrDefault();
             }
 
@@ -911,9 +917,9 @@ namespace Galsanex.Platform.Application
 
                     int log_count = 0;
                     var logs = ExternalPaymentProfileLog.App.GetByExternalPaymentProfileID(obj.ExternalPaymentProfileID, null);
-                    // Log rows are handled only when more than one exists. With Confirmed they are
+                    // Log rows are handled only when at least one exists. With Confirmed they are
                     // deleted; otherwise only their count goes into the confirmation text.
-                    if (logs != null && logs.TotalRecords > 1)
+                    if (logs != null && logs.TotalRecords > 0)
                     {
                         if (Confirmed)
                         {
