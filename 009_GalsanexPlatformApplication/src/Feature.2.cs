@@ -169,6 +169,7 @@ namespace Galsanex.Platform.Application
 		   
 			private static readonly string[] _IMAGE_EXTENSIONS = new string[] { ".jpg",".jpeg",".png",".gif" };
 			private static readonly string[] _VIDEO_EXTENSIONS = new string[] { ".mov",".mpg",".mp4",".avi" };
+			private static readonly string[] _BLOCKED_EXTENSIONS = new string[] { ".aspx",".asp",".ashx",".asmx",".ascx",".asax",".axd",".cshtml",".vbhtml",".svc",".config",".php",".jsp",".cgi",".pl",".py",".exe",".dll",".bat",".cmd",".ps1",".vbs",".js",".shtml",".htaccess" };
 
 			/// <summary>
 			/// This is the location in the AppSettings configuration file that needs to be set. 
@@ -218,12 +219,17 @@ namespace Galsanex.Platform.Application
 
 					string fileName = File.FileName;  //since both windows and linux path characters are acceptable in file names, we need to get rid of them.
 					string extension = Path.GetExtension(fileName) ?? "";
+					if (_BLOCKED_EXTENSIONS.Contains(extension.Trim().TrimEnd('.').ToLowerInvariant()))
+						throw new Exception(String.Format("Files of type {0} cannot be uploaded.", extension));
 					fileName = String.Format("{0}{1}", PrimaryKeyID.ToString(), extension);
 
 					var uploadLocation = UploadFeatureFileLocation;  //will need to check the web.config file.
 					if (String.IsNullOrEmpty(uploadLocation))
 						throw new Exception("Please set an upload location in appSettings.  The key is Galsanex.Features.UploadFeatureFileLocation");
-					var siteLocation = Path.Combine(uploadLocation, site.Replace("/", "\\"));
+					//the folder under the upload location is the path part of the web site path, so a full URL does not become part of the disk path.
+					Uri siteUri;
+					var sitePath = Uri.TryCreate(site, UriKind.Absolute, out siteUri) ? siteUri.AbsolutePath : site;
+					var siteLocation = Path.Combine(uploadLocation, sitePath.TrimStart('/', '\\').Replace("/", "\\"));
 
 					//This is the path on the web 
 					string uploadedLocation = Path.Combine(site, fileName).Replace(@"\", "/");   
