@@ -307,7 +307,8 @@ namespace Galsanex.Platform.Application
 					result.Code = Title.ToUpper().Replace(" ", "");
 					// The new fund is saved before it is returned, so a second call with the same
 					// title finds it instead of creating another.
-					Update(result);
+					if (!Update(result).WasSuccessful)
+						throw new Exception("The fund could not be saved.");
 					return result;
 				}
 			}
