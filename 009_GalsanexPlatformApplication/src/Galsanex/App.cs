@@ -58,7 +58,8 @@ namespace Galsanex {
                         // calls.
                         if (string.IsNullOrEmpty(InvoiceNumber)) {
                             Invoice invoice = Invoice.App.Get(InvoiceID);
-                            InvoiceNumber = invoice.InvoiceNumber;
+                            if (invoice != null)
+                                InvoiceNumber = invoice.InvoiceNumber;
                         }
 
 
@@ -483,7 +484,7 @@ namespace Galsanex {
 
                     // The date comes from the override first, then the waiting auto payment's due
                     // date, then the current client time.
-                    string paymentDate = !string.IsNullOrEmpty(OverridePaymentDate) ? OverridePaymentDate : Amount.PaymentDue.ToProperString();
+                    string paymentDate = !string.IsNullOrEmpty(OverridePaymentDate) ? OverridePaymentDate : (Amount != null ? Amount.PaymentDue.ToProperString() : null);
 
                     if (string.IsNullOrEmpty(paymentDate))
                         paymentDate = ClientSettingsHelper.ClientNow().ToProperString();
@@ -525,6 +526,7 @@ namespace Galsanex {
                                 // scope, so the paid amount is compared with this payment already
                                 // applied.
                                 foundDonation = Donation.App.GetByInvoiceID(InvoiceID).FirstOrDefault();
+                                if (foundDonation != null) {
                                 var amountPaid = foundDonation.AmountPaid;
                                 var donationAmount = foundDonation.Amount;
 
@@ -537,6 +539,7 @@ namespace Galsanex {
                                     if (results.WasSuccessful) {
                                         results.Message = string.Format("The payment of {0:C2} was applied.  The Open Pledge is now paid off in full and has been converted to a Completed Pledge.", foundDonation.Amount);
                                     }
+                                }
                                 }
                             }
 
