@@ -75,7 +75,7 @@ namespace Galsanex.Platform
                     return new FormConfiguration
                     {
                         LayoutCommand = "COPYFORM",
-                        DataFields = new List<string>() { "LeadEnrollmentConfigurationID", "SuperTermID", "ApplicationDueDate", "TuitionInsuranceDueDate", "EnrollmentContractDueDate", "ReenrollmentContractDueDate" },
+                        DataFields = new List<string>() { "LeadEnrollmentConfigurationID", "SuperTermID", "Title", "ApplicationDueDate", "TuitionInsuranceDueDate", "EnrollmentContractDueDate", "ReenrollmentContractDueDate" },
                         Label = LabelConfiguration.TextOnly("Copy Lead Enrollment Configuration <strong>{{#with __view}}{{Title}}{{/with}}</strong> to new Lead Enrollment Configuration"),
                         TopToolbar = new List<ToolbarItemConfiguration>
                                 {
