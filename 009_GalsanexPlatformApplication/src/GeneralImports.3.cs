@@ -262,7 +262,7 @@ namespace Galsanex.Platform.Application
 				var dbVal = newDate.ToProperString();
 				if (dbVal != person.DateOfBirth) {
 					Changes.Add(string.Format("Changed Date of Birth {0} to {1}", person.DateOfBirth, dbVal));
-					person.DateOfBirth = val;
+					person.DateOfBirth = dbVal;
 				}
 			}
 
@@ -376,10 +376,11 @@ namespace Galsanex.Platform.Application
 				lineItemAction3.Exception = true;
 				ImportLogLineItemAction.App.Update(lineItemAction3);
 			} else {
-				// With an employee map but no person map, person stays null and a new person is
-				// built from the import names.
+				// With an employee map but no person map, the mapped employee's person is used.
 				var person = personMap != null ? Person.App.Get(personMap.OurID) : null;
 				var employee = map != null ? Employee.App.Get(map.OurID) : null;
+				if (person == null && employee != null)
+					person = Person.App.Get(employee.PersonID);
 				var employeeClassId = new Employee().GetSystemClassId();
 
 				if (person == null) {
