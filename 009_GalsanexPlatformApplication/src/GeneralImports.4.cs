@@ -227,7 +227,17 @@ namespace Galsanex.Platform.Application
                             alumnus.ApplicationRoleTypeID = appRole.ApplicationRoleTypeID;
                             alumnus.PersonID = PersonID.Value;
                             alumnus.ClassOfID = classOf.ClassOfID;
-                            alumnus.GraduationDate = string.IsNullOrEmpty(GraduatedDate) ? null : Convert.ToDateTime(GraduatedDate).ToProperString();
+                            var gradDate = DateTime.Now;
+                            if (!string.IsNullOrEmpty(GraduatedDate) && !ImportHelper.ConvertWithTypeCheck<DateTime>(out gradDate, GraduatedDate, LineItem, "GraduatedDate"))
+                            {
+                                var gradAction = ImportLogLineItemAction.App.NewWithImportLogLineItemID(LineItem.ImportLogLineItemID);
+                                gradAction.ActionTaken = $"Unable to create alumnus record for {Firstname} {Lastname} because the GraduatedDate was provided but is not a date: {GraduatedDate}";
+                                gradAction.Exception = true;
+                                gradAction.Resolved = false;
+                                ImportLogLineItemAction.App.Update(gradAction);
+                                return;
+                            }
+                            alumnus.GraduationDate = string.IsNullOrEmpty(GraduatedDate) ? null : gradDate.ToProperString();
                             alumnus.Active = true;
 
                             //get StudentID if exists
@@ -393,7 +403,7 @@ namespace Galsanex.Platform.Application
                     action.Resolved = false;
                     ImportLogLineItemAction.App.Update(action);
 
-                if (Commit)
+                if (Commit && Person != null)
                 {
                     //Add contact to student
                     var contact = Contact.App.New();
