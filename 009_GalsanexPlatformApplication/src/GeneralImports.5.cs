@@ -182,7 +182,6 @@ namespace Galsanex.Platform.Application
                                 Action2.ActionTaken = string.Format("Added Teacher {0} {1} to Course {2}", Teacher1_Firstname, Teacher1_Lastname, Title);
                                 Action2.Resolved = false;
                                 ImportLogLineItemAction.App.Update(Action2);
-                                return;
                             }
                             else
                             {
