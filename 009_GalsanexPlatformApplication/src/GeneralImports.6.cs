@@ -371,6 +371,7 @@ namespace Galsanex.Platform.Application
                         multipleAPTypes.Resolved = false;
                         multipleAPTypes.Exception = true;
                         Galsanex.Common.Lib.Application.GalsanexCrudApplicationLogic<ImportLogLineItemAction, tw_ImportLogLineItemAction, ImportLogLineItemAction.Full, Guid, ImportLogLineItemAction.App>.Update(multipleAPTypes);
+                        return;
 
                     }
                     CourseJoinAssessmentPeriod.Full AssessmentPeriod = matchingAssessmentPeriods.FirstOrDefault();
@@ -404,6 +405,7 @@ namespace Galsanex.Platform.Application
                             regJoinAssPeriod.PercentageEntered = AssessmentPercentage;
 
                             ValidationResultCollection result = RegistrationJoinAssessmentPeriod.App.Update(regJoinAssPeriod);
+                            if (EvaluateResultAndAddActionIfNecessary(result, LineItem, "creating registration assessment")) return;
                         }
                         else
                         {
