@@ -178,7 +178,20 @@ namespace Galsanex.Platform.Application
                         join.ContactPhysician = GeneralImports.ScrubValue(Finder.ContactPhysician) == "true";
                         join.Notes = Finder.Notes;
                         // A blank Severity leaves the join's default severity in place.
-                        if (!String.IsNullOrEmpty(Finder.Severity)) join.Severity = Convert.ToInt32(Finder.Severity);
+                        if (!String.IsNullOrEmpty(Finder.Severity))
+                        {
+                            int severity;
+                            if (!int.TryParse(Finder.Severity, out severity))
+                            {
+                                var action = ImportLogLineItemAction.App.NewWithImportLogLineItemID(LineItem.ImportLogLineItemID);
+                                action.ActionTaken = $"Unable to add Health Condition because Severity is not a valid number.  The value was {Finder.Severity}.";
+                                action.Resolved = false;
+                                action.Exception = true;
+                                var actionResults = ImportLogLineItemAction.App.Update(action);
+                                return;
+                            }
+                            join.Severity = severity;
+                        }
                         join.Symptoms = Finder.Symptoms;
                         join.Treatment = Finder.Treatment;
 
