@@ -474,7 +474,7 @@ namespace Galsanex.Platform.Application
 
 						if (ToGradebook.UseGradingPeriod)
 						{
-							CourseJoinAssessmentPeriod defCAPD = CourseJoinAssessmentPeriod.App.GetDefaultForUtcDate(ToGradebook.CourseID, assignment.DueDate.Value);
+							CourseJoinAssessmentPeriod defCAPD = CourseJoinAssessmentPeriod.App.GetDefaultForUtcDate(ToGradebook.CourseID, ge.DueDate ?? DateTime.UtcNow);
 							if (defCAPD == null)
 								throw new Exception("This gradebook is setup to use Grading Periods (Course Assessment Periods), but a CourseJoinAssessmentPeriod could not be derived for the course.  Perhaps Assessment Periods aren't setup yet for the Course?");
 
