@@ -254,7 +254,7 @@ namespace Galsanex.Platform.Application
 								prog_entry.GradebookScaleItemID = entry.GradebookScaleItemID;
 
 								//Is a grade scale entered and no points assigned to this entry?
-								if (prog_entry.GradebookScaleItemID.HasValue && !prog_entry.Points.HasValue)
+								if (prog_entry.GradebookScaleItemID.HasValue && !entry.Points.HasValue)
 								{
 									// When a scale item is entered without points, the points come
 									// from that template's WhenEntered value. If no template
@@ -409,7 +409,7 @@ namespace Galsanex.Platform.Application
 					else //Points.
 					{
 						var snapshotItem = items.Where(x => x.RegistrationID == reg_item.RegistrationID).FirstOrDefault();
-						if (snapshotItem != null)
+						if (snapshotItem != null && (snapshotItem.TotalPossiblePoints != 0m || (snapshotItem.OverridePercentage ?? snapshotItem.CalculatedPercentage) != null))
 						{
 							assessment.PercentageEntered = snapshotItem.OverridePercentage ?? snapshotItem.CalculatedPercentage ?? (snapshotItem.OverridePoints ?? snapshotItem.CalculatedPoints) / snapshotItem.TotalPossiblePoints;
 							if (assessment.PercentageEntered != null)
