@@ -272,10 +272,10 @@ namespace Galsanex.Platform.Application
                     var categories = GradebookStudentProgressCategory.App.GetByGradebookStudentProgressID(item.GradebookStudentProgressID, null).PagedData
                         ?? new List<GradebookStudentProgressCategory.Full>();
 
-                    // The "No Category" row is only added when some progress category has no
+                    // The "No Category" row is only added when some entry has no
                     // GradebookCategoryID. Its insertion position has no effect, because the loop
                     // below orders all categories by Title.
-                    if (categories.Count(x => x.GradebookCategoryID == null) > 0)
+                    if (all_entries.Count(x => x.GradebookCategoryID == null) > 0)
                     {
                         categories.InsertAt(0, new GradebookStudentProgressCategory.Full()
                         {
