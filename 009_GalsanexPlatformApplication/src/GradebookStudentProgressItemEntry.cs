@@ -293,10 +293,10 @@ namespace Galsanex.Platform.Application
         public Guid? GradebookScaleItemID { get; set; }
 
         /// <summary>
-        /// New records start with IsExtraCredit set to true.
+        /// New records start with IsExtraCredit set to false.
         /// </summary>
         [IsRequired]
-        [NewValue(true)]
+        [NewValue(false)]
         [NiceName("Is Extra Credit")]
         [Sortable]
         [DataField]
