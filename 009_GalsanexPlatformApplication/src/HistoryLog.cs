@@ -330,7 +330,7 @@ namespace Galsanex.Platform.Application
 					return new List<PickListItem>(){ new PickListItem( "None to display" ) };
 
 				foreach( var item in results )
-					options.Add( new PickListItem( item.UserName.ToString(), item.HistoryLogID.ToString() ) );
+					options.Add( new PickListItem( item.UserName ?? "", item.HistoryLogID.ToString() ) );
 				
 				return options;
 			}
