@@ -262,8 +262,9 @@ public class App : GalsanexCrudApplicationLogic<HolidayList, Data.tw_HolidayList
             var results = HolidayList.App.Search(modifier);
 
             // There are three outcomes. With nothing on the date and the holiday enabled, an entry
-            // is inserted. With something on the date and the holiday disabled, every entry on
-            // that date is removed and holiday-typed school days are reverted. With something on
+            // is inserted. With something on the date and the holiday disabled, entries on that
+            // date with this title are removed and, when no other entry remains, holiday-typed
+            // school days are reverted. With something on
             // the date and the holiday enabled, all school days of that date are re-marked as
             // holidays.
             if (results == null || results.TotalRecords == 0) {
@@ -283,8 +284,11 @@ public class App : GalsanexCrudApplicationLogic<HolidayList, Data.tw_HolidayList
                     }
                 }
             } else if (results != null && results.TotalRecords > 0 && !HolidayIsEnabled) {
-                // Every entry on the date is deleted, not only the one with this title.
-                var list = HolidayList.App.GetByDate(date.GetValueOrDefault());
+                // Only entries with this title are deleted; other holidays on the date are kept.
+                var all = HolidayList.App.GetByDate(date.GetValueOrDefault());
+                var list = all.Where(x => x.Title == title).ToList();
+
+                if (list.Count == 0) return;
 
                 // Only school days that already carry the holiday type are reverted; school days
                 // of other types on that date are left alone.
@@ -297,6 +301,9 @@ public class App : GalsanexCrudApplicationLogic<HolidayList, Data.tw_HolidayList
 
                     if (!result.WasSuccessful) throw new Exception(result.ExceptionsWarningsAndFatals[0].Message);
                 }
+
+                // Another holiday still on this date keeps its school days marked.
+                if (all.Count > list.Count) return;
 
                 foreach (var day in school_days) {
                     day.SchoolDayTypeID = regular_type.SchoolDayTypeID;
