@@ -323,6 +323,8 @@ namespace Galsanex.Platform.Application
                     vrc += ImportLogLineItem.App.Update(line);
                 }
 
+                if (!vrc.WasSuccessful) throw new Exception("One or more import lines could not be saved with the column map applied!");
+
                 return ImportLog.App.GetAsCSV(ImportLogID);
             }
 		}
