@@ -172,7 +172,7 @@ namespace Galsanex.Platform.Application
                 {
                     { "ProgramTitle", x=>(from p in Context.GetTable<tw_Program>() where p.ProgramID == x.InquiryFor select p.Title).FirstOrDefault()  },
                     { "AdmissionID", x=>x.UseExistingAdmissionID ?? (from a in Context.GetTable<tw_Admission>() where a.InquiryID == x.InquiryID select a.AdmissionID).FirstOrDefault()  },
-                    { "RelatedInquiryCount", x=>(from ij in Context.GetTable<tw_InquiryJoin>() where ij.InquiryID != x.InquiryID && x.tw_InquiryJoins.Select(ij2=>ij2.PersonID).Contains(ij.PersonID) select ij).Count()  },
+                    { "RelatedInquiryCount", x=>(from ij in Context.GetTable<tw_InquiryJoin>() where ij.InquiryID != x.InquiryID && x.tw_InquiryJoins.Select(ij2=>ij2.PersonID).Contains(ij.PersonID) select ij.InquiryID).Distinct().Count()  },
                     { "OverdueTasks", x=>(from t in Context.GetTable<tw_Task>() where t.ParentID == x.InquiryID && !t.IsClosed && t.DueDateTime < now select t).Count() > 0 },
                 };
             }
@@ -894,7 +894,7 @@ namespace Galsanex.Platform.Application
 							result += MetaDataValue.App.ReconcileForParent(inquiry.InquiryID, inquiry.GetSystemClassId(), inquiry.MetaDataGroupID.Value, new ParameterDictionary(inquiry.MetaData), false);
 
 						//Workflow changed, trigger events if needed!
-						if (result.WasSuccessful && WorkflowChange)
+						if (result.WasSuccessful && WorkflowChange && (i == null || inquiry.ParentWorkflowID.HasValue))
 						{
 							// For a new record, task templates come from the initial workflow. For
 							// an existing one, they come from the first child workflow of the new
