@@ -421,13 +421,14 @@ namespace Galsanex.Platform.Application
             using (PlatformDataContext ctx = NewDataContext)
             {
                var result = "";
-               result = (from id in ctx.tw_IntegrationDatas
+               var full = (from id in ctx.tw_IntegrationDatas
                                   join isl in ctx.tw_IntegrationSyncLogs on id.IntegrationSyncLogID equals isl.IntegrationSyncLogID
                                   where id.ParentID == CourseID && 
                                      isl.IntegrationCode == CANVAS_INTEGRATION_CODE &&
                                      id.Namespace == typeof(JalmeVo.Integrations.SDKs.Canvas.Lib.Models.Course).FullName &&
                                      id.Key == "id"
-                                  select new IntegrationData.Full(id)).FirstOrDefault().Value ;
+                                  select new IntegrationData.Full(id)).FirstOrDefault();
+               result = full == null ? null : full.Value;
                return Convert.ToInt32(result);
             }
          }
