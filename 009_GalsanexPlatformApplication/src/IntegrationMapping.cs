@@ -663,7 +663,8 @@ namespace Galsanex.Platform.Application
 						}
 					}
 					item.MappingSyncStatus = status;
-					results += IntegrationMapping.App.Update(item);
+					if (results.WasSuccessful)
+						results += IntegrationMapping.App.Update(item);
 					
 					if (results.WasSuccessful)
 					{
