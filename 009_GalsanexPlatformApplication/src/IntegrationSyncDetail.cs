@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application
 		[DataField]
 		[DoNotEncode]
 		[BoolDisplay("Yes", "No", "unknown")]
-		[NewValue(true)]
+		[NewValue(false)]
 		public bool IsRolledBack { get; set; }
 
 		[IsRequired]
