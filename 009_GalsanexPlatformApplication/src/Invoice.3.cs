@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application
 
 				// Format indexes are not in display order: {5} is the invoice total and {2} the
 				// balance.
-				sb.AppendFormat("<ul><li>Invoice: {0}<ul><li>Invoice Description: {1}</li><li>Invoice Total: {5:C}</li><li>Invoice Balance: {2:C}</li><li>Payment Due: <strong>{3:C}</strong></li><li>Balance After Payment: {4:C}</li>", i.InvoiceNumber, i.InvoiceDescription, i.InvoiceBalanceToday, total_due, i.InvoiceBalanceToday - total_due, i.InvoiceAmount);
+				sb.AppendFormat("<ul><li>Invoice: {0}<ul><li>Invoice Description: {1}</li><li>Invoice Total: {5:C}</li><li>Invoice Balance: {2:C}</li><li>Payment Due: <strong>{3:C}</strong></li><li>Balance After Payment: {4:C}</li>", System.Net.WebUtility.HtmlEncode(Convert.ToString(i.InvoiceNumber)), System.Net.WebUtility.HtmlEncode(Convert.ToString(i.InvoiceDescription)), i.InvoiceBalanceToday, total_due, i.InvoiceBalanceToday - total_due, i.InvoiceAmount);
 
 				if (next != null)
 					sb.AppendFormat("<li>Next Payment Date: {0:d}: {1:C}</li>", Convert.ToDateTime(next.PaymentDueDate), next.AmountDue);
