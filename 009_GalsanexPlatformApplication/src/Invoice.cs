@@ -112,7 +112,7 @@ namespace Galsanex.Platform.Application
 		[Sortable]
 		[DataField]
 		[DoNotEncode]
-		[TemplateColumnDisplay(TemplateText="{{money SubAmount}}")]
+		[TemplateColumnDisplay(TemplateText="{{money SubTotal}}")]
 		[NewValue(0)]
 		public Decimal SubTotal { get; set; }
 		
