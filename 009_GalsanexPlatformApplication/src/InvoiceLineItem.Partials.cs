@@ -460,7 +460,7 @@ namespace Galsanex.Platform.Application
 							{
 								// Each delete result is accumulated. A single failure leaves
 								// WasSuccessful false, so the transaction is not completed.
-								results += InvoiceLineItemJoin.App.Delete(row.InvoiceLineItemID, true);
+								results += InvoiceLineItemJoin.App.Delete(row.InvoiceLineItemJoinID, true);
 							}
                         }
                         else
