@@ -151,6 +151,11 @@ namespace Galsanex.Platform.Application
                             }
 
                             personResults += Person.App.Update(household1Guardian1);
+                            if (!personResults.WasSuccessful)
+                            {
+                                results.AddWithPrefix(personResults, "Household1Guardian1");
+                                return results;
+                            }
 
                             //handle phone
                             if (!String.IsNullOrEmpty(shape.Household1Guardian1Phone))
@@ -230,6 +235,11 @@ namespace Galsanex.Platform.Application
                             else
                             {
                                 personResults += Person.App.Update(household1Guardian2);
+                                if (!personResults.WasSuccessful)
+                                {
+                                    results.AddWithPrefix(personResults, "Household1Guardian2");
+                                    return results;
+                                }
 
                                 //handle phone
                                 if (!String.IsNullOrEmpty(shape.Household1Guardian2Phone))
