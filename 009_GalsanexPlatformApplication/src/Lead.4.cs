@@ -259,9 +259,12 @@ namespace Galsanex.Platform.Application
                                         rc += LeadContract.App.Update(new_contract);
                                         if (!rc.WasSuccessful) return rc;
 
-                                        if (contract_cfg.InquiryMetaDataGroupID.HasValue &&
-                                            target_cfg.InquiryMetaDataGroupID.HasValue &&
-                                            contract_cfg.InquiryMetaDataGroupID.Value == target_cfg.InquiryMetaDataGroupID.Value)
+                                        // A contract's form values are the application's,
+                                        // cascaded onto it (LeadContract.App), so they follow the
+                                        // application group.
+                                        if (contract_cfg.ApplicationMetaDataGroupID.HasValue &&
+                                            target_cfg.ApplicationMetaDataGroupID.HasValue &&
+                                            contract_cfg.ApplicationMetaDataGroupID.Value == target_cfg.ApplicationMetaDataGroupID.Value)
                                         {
                                             rc += MetaDataValue.App.CopyTo(contract.LeadContractID, new_contract.LeadContractID, new_contract.GetSystemClassId());
                                         }
