@@ -36,8 +36,8 @@ namespace Galsanex.Platform.Application
 					{
 						var retRaw = search_query(ctx, modifier)
 							.OrderByDescending(x => x.SuperTermCode)
-							.OrderBy(x => x.Lastname)
-							.OrderBy(x => x.Firstname)
+							.ThenBy(x => x.Lastname)
+							.ThenBy(x => x.Firstname)
 							.Where(l =>
 								(from j in ctx.tw_LeadJoinPersons
 								 where j.LeadID == l.LeadID
