@@ -197,7 +197,7 @@ namespace Galsanex.Platform.Application
 
 					if (results.WasSuccessful)
 					{
-						var relatives = Changes.GetValueOr<List<ParameterDictionary>>("RelatedPersons", null);
+						var relatives = Changes.GetValueOr<List<ParameterDictionary>>("RelatedPersons", null) ?? new List<ParameterDictionary>();
 						bool sameAddress = false;
 						Guid? existingAddressId = null;
 						// Only the first two related persons take part in address sharing. Index 0
