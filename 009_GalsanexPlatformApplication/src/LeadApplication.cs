@@ -441,7 +441,8 @@ namespace Galsanex.Platform.Application
 			// instead of propagating.
 			try
 			{
-			LeadApplication.App.Reconcile(LeadID);
+			if (LeadApplication.App.Reconcile(LeadID) == null)
+				throw new Exception("Unable to reconcile Lead Application.");
 			return Common.Lib.Validation.ValidationResultCollection.Success;
 			}
 			catch(Exception ex)
