@@ -715,7 +715,12 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                 if (response != null)
                 {
                     string errors = "";
-                    var vrc = Newtonsoft.Json.JsonConvert.DeserializeObject<DeserializableVRC>(response.Content);
+                    var vrc = response.StatusCode == System.Net.HttpStatusCode.OK ? Newtonsoft.Json.JsonConvert.DeserializeObject<DeserializableVRC>(response.Content ?? "") : null;
+                    if (vrc == null)
+                    {
+                        MessageBox.Show("Error: no valid response from the server (" + response.StatusCode + ")");
+                        return false;
+                    }
                     foreach (var validationResult in vrc.ExceptionsWarningsAndFatals)
                     {
                         // The offset 11 skips "ApiResult" (9 characters) plus the two characters
