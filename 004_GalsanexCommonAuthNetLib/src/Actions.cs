@@ -127,6 +127,10 @@ namespace Galsanex.Common.AuthNet.Lib
             request.SolutionID = AuthNetConfig.SolutionID; //	Required for our partnership with AuthorizeNet (also in Transaction.AnonymousIds.
 
 
+            //	must be 255 chars or fewer
+            if (Description != null && Description.Length > 255)
+                Description = Description.Substring(0, 255);
+
             //	Must be the same user that did the authorization - cannot switch users when capturing.
             var gateway = AuthNetConfig.GetGateway( false );    //	Client's Authnet if one is used.
 
