@@ -38,6 +38,27 @@ namespace Galsanex.Tests.Excel
         }
 
         [Fact]
+        public void NumberCellsAreWrittenWithAPointUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var builder = new LantaDexBuilder("Fees");
+                builder.AddRow(new[] { new LantaDexCell(2.5m), new LantaDexCell(12.5m, false, true) });
+
+                var cells = ReadCells(SimpleExcelCreator.CreateFromBuilder(builder));
+
+                Assert.Equal("2.5", cells[0].CellValue.Text);
+                Assert.Equal("12.50", cells[1].CellValue.Text);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ColumnsPastZGetTwoLettersAndNullsKeepTheirPlace()
         {
             var row = Enumerable.Range(0, 53).Select(i => i == 1 ? null : (object)("v" + i)).ToArray();
