@@ -54,6 +54,24 @@ namespace Galsanex.Tests.AuthNet
         }
 
         [Fact]
+        public void CardCaptureSendsTheShortenedInvoiceNumber()
+        {
+            Gateway.Responder = (request, description) =>
+            {
+                if (request is AuthorizationRequest) return new GatewayResponse { Approved = true, TransactionID = "T1", AuthorizationCode = "A1" };
+                sent = request;
+                return new GatewayResponse { Approved = true, TransactionID = "T2" };
+            };
+
+            string transactionId, error;
+            Actions.AuthAndCapture("4111111111111111", "122030", 25m, "123", "Tuition",
+                new TransactionData { InvoiceNumber = "1001,1002,1003,1004,1005" }, out transactionId, out error);
+
+            Assert.IsType<PriorAuthCaptureRequest>(sent);
+            Assert.Equal("1001,1002,1003,10...", sent.InvoiceNum);
+        }
+
+        [Fact]
         public void LongInvoiceListMovesIntoTheDescriptionBeforeTheCardIsSent()
         {
             Gateway.Responder = Record;
