@@ -72,6 +72,23 @@ namespace Galsanex.Tests.AuthNet
         }
 
         [Fact]
+        public void ECheckCaptureSendsTheDescriptionCutTo255Characters()
+        {
+            Gateway.Responder = (request, description) =>
+            {
+                if (request is EcheckAuthorizationRequest) return new GatewayResponse { Approved = true, TransactionID = "T1", AuthorizationCode = "A1" };
+                sentDescription = description;
+                return new GatewayResponse { Approved = true, TransactionID = "T2" };
+            };
+
+            string transactionId, error;
+            AchActions.AuthAndCapture("Bank", "Checking", "Mary Lee", "011000015", "12345678", 40m, new string('x', 300),
+                new TransactionData { InvoiceNumber = "2001" }, out transactionId, out error);
+
+            Assert.Equal(255, sentDescription.Length);
+        }
+
+        [Fact]
         public void LongInvoiceListMovesIntoTheDescriptionBeforeTheCardIsSent()
         {
             Gateway.Responder = Record;
