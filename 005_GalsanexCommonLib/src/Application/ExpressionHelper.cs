@@ -85,9 +85,9 @@ namespace Galsanex.Common.Lib.Application
                     }
 
                 var pk_type = t_foreign_key.PrimaryKeyProperties[0].PropertyType;
-                // Both sides are cast to the nullable form of the key type so the equality works
-                // whether the local column is nullable or not.
-                if (!pk_type.IsGenericType || pk_type.GetGenericTypeDefinition() != typeof(Nullable<>))
+                // For a value-type key both sides are cast to its nullable form so the equality
+                // works whether the local column is nullable or not.
+                if (pk_type.IsValueType && (!pk_type.IsGenericType || pk_type.GetGenericTypeDefinition() != typeof(Nullable<>)))
                 {
                     pk_type = typeof(Nullable<>)
                     .GetGenericTypeDefinition()
