@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
 using Galsanex.Common.Lib;
@@ -78,6 +79,13 @@ namespace Galsanex.Tests.Common
             var tooLong = Widget.App.Validate(w, null);
             Assert.False(tooLong.WasSuccessful);
             Assert.Contains("10 characters or less", tooLong.ExceptionsWarningsAndFatals.Single().Message);
+        }
+
+        [Fact]
+        public void PostedArrayOfNumbersBecomesAListOfThoseNumbers()
+        {
+            var posted = new ParameterDictionary { { "Seats", new object[] { 3, 5 } } };
+            Assert.Equal(new List<int> { 3, 5 }, posted.GetValueOr<List<int>>("Seats"));
         }
 
         [Fact]
