@@ -118,6 +118,21 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         [Fact]
+        public void YearOverYearDonationChartDrawsForACampaignBeginningOn29February()
+        {
+            SignedInAsAdministrator();
+            var previous = DonationCampaign.App.New(); previous.Title = Unique("Annual Fund 2023"); previous.BeginDate = "2023-03-01"; previous.EndDate = "2024-02-28"; previous.GoalAmount = 1000;
+            Saved(DonationCampaign.App.Update(previous));
+            var current = DonationCampaign.App.New(); current.Title = Unique("Annual Fund 2024"); current.BeginDate = "2024-02-29"; current.EndDate = "2025-02-28"; current.GoalAmount = 1000;
+            Saved(DonationCampaign.App.Update(current));
+
+            // The dashboard widget's Year Over Year chart on the charts page.
+            var drawn = DonationWidget.App.GetDonationYearOverYearByCampaign(current.DonationCampaignID, previous.DonationCampaignID);
+            Assert.NotNull(drawn);
+            Assert.Equal(2, drawn.Categories.Count);
+        }
+
+        [Fact]
         public void RichTextTemplateIsSavedAndMergedWithAPersonsFields()
         {
             SignedInAsAdministrator();
