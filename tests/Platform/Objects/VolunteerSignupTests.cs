@@ -50,5 +50,26 @@ namespace Galsanex.Tests.Platform.Objects
             }
             finally { HttpContext.Current = null; }
         }
+
+        [Fact]
+        public void AnOccurrenceSlotMayAskForMoreOccurrencesThanSignupsPerOccurrence()
+        {
+            HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter()));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            try
+            {
+                var stamp = Guid.NewGuid().ToString("N").Substring(0, 8);
+                var type = ActivityType.App.New(); type.Title = "Grounds " + stamp; type.Order = 10;
+                Assert.True(ActivityType.App.Update(type).WasSuccessful);
+                var activity = Activity.App.New(); activity.Title = "Library Desk"; activity.ActivityTypeID = type.ActivityTypeID;
+                Assert.True(Activity.App.Update(activity).WasSuccessful);
+
+                // One volunteer per date, and each volunteer takes two to three of the dates.
+                var slot = ActivityTimeSlot.App.New(); slot.ActivityID = activity.ActivityID; slot.Title = "Library Desk"; slot.UseOccurrences = true;
+                slot.NeededBlocks = 1; slot.MinimumBlocks = 2; slot.MaximumBlocks = 3;
+                Assert.True(ActivityTimeSlot.App.Update(slot).WasSuccessful);
+            }
+            finally { HttpContext.Current = null; }
+        }
     }
 }
