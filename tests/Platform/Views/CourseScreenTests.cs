@@ -149,6 +149,25 @@ namespace Galsanex.Tests.Platform.Views
             return ((string)course["CourseID"], enrollment, (string)First(Action("RegistrationView", "FORCOURSE", new { CourseID = course["CourseID"] }))["RegistrationID"]);
         }
 
+        /// <summary>Taking a period off one course (its period links reconciled) keeps the student records of another course that uses the same period.</summary>
+        [Fact]
+        public void RemovingAPeriodFromOneCourseKeepsTheOtherCoursesStudentRecords()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, registration) = Registered(stamp);
+            var period = Galsanex.Platform.Application.CourseJoinAssessmentPeriod.App.GetFullForCourse(Guid.Parse(course)).Single().AssessmentPeriodID;
+            Assert.NotNull(Galsanex.Platform.Application.RegistrationJoinAssessmentPeriod.App.GetByRegistrationIDAndAssessmentPeriodID(Guid.Parse(registration), period));
+            var other = First(Action("CourseView", "NEW", new { }));
+            other["Title"] = "Latin " + stamp; other["TermID"] = Galsanex.Platform.Application.Course.App.Get(Guid.Parse(course)).TermID.ToString();
+            other["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = "{\"" + period + "\":true}" };
+            Assert.True(Saved(Action("CourseView", "SAVENEWANDCLOSENODIRTY", other)));
+
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            try { Assert.True(Galsanex.Platform.Application.CourseJoinAssessmentPeriod.App.ReconcileByCourseIDAndAssessmentPeriodIDs(Guid.Parse((string)other["CourseID"]), new List<Guid>(), true).WasSuccessful); }
+            finally { HttpContext.Current = null; }
+            Assert.NotNull(Galsanex.Platform.Application.RegistrationJoinAssessmentPeriod.App.GetByRegistrationIDAndAssessmentPeriodID(Guid.Parse(registration), period));
+        }
+
         /// <summary>Quick Assessment names each tile by its registration's student (RegistrationTitle, Registration's title, the student's SearchName), and a grade typed under it is kept on that registration.</summary>
         [Fact]
         public void QuickAssessmentNamesTheStudentAndKeepsTheGradeOnHerRegistration()
