@@ -655,7 +655,7 @@ namespace Galsanex.Platform.Application.Views
         }
 
         [IsRequired]
-        [NiceName("Hands-On Payments")]
+        [NiceName("Automatic External Payments")]
         [Sortable]
         [DataField]
         [DoNotEncode]
