@@ -139,14 +139,13 @@ namespace Galsanex.Platform.Application.Views
             public virtual string CalculatedNextRecurDate { get; set; }
 
             /// <summary>
-            /// Shares the "Hands-On Payments" caption with OfflinePayments and also defaults to
-            /// true, so the label alone does not tell the two apart.
+            /// Defaults to true, like OfflinePayments.
             /// </summary>
             [Sortable]
             [DataField]
             [DoNotEncode]
             [BoolDisplay("Yes", "No", "unknown")]
-            [NiceName("Hands-On Payments")]
+            [NiceName("Automatic External Payments")]
             [IsRequired]
             [NewValue(true)]
             public virtual bool AutomaticExternalPayments { get; set; }
