@@ -131,6 +131,22 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AnInKindGiftsPaymentDescriptionSaysNoPaymentsWereMade()
+        {
+            // An in-kind gift has no invoice.
+            var stamp = DateTime.Now.Ticks.ToString();
+            var donor = Donor(stamp);
+            Add("DonationAdminNewView", "DonationID", new
+            {
+                GiveOption = "InKind", Amount = 40, OneTimeAmount = 40, GivingName = "Mary " + stamp, InKindDescription = "Books", InKindFairMarketValue = 40,
+                PaymentOptions = new { PaymentMode = "Offline" }
+            }, "SAVE", new { ParentID = donor, ParentSystemClassID = 10 });
+
+            var gift = Rows(Action("DonationView", "FORDONOR", new { ParentID = donor, ParentSystemClassID = 10 })).Single();
+            Assert.Equal("No complete payments have been made for this gift yet.", Galsanex.Platform.Application.Donation.App.GetGiftPaymentDescription(new Guid((string)gift["DonationID"])));
+        }
+
+        [Fact]
         public void ARenewablePledgeAndTwoProfilesOfOneGivingNameAreListed()
         {
             var stamp = DateTime.Now.Ticks.ToString();
