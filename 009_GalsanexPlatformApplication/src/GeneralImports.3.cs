@@ -289,7 +289,7 @@ namespace Galsanex.Platform.Application
 					throw new Exception("The person had a value for HeardAboutDate but it is not a valid date: " + Finder.HeardAboutDate);
 				}
 				// HeardAboutDate is assigned without an entry in Changes.
-				person.HeardAboutDate = val;
+				person.HeardAboutDate = newDate.ToProperString();
 			}
 
 			// Matches on the Title filter and takes the first result. No match leaves HeardAboutID
