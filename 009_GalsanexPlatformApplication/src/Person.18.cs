@@ -71,16 +71,12 @@ namespace Galsanex.Platform.Application
                                 (
                                     from ps in
                                         Context
-                                            .GetTable<tw_Donation>()
-                                            .Where(d => (campaign == null || d.DonationCampaignID == campaign)
+                                            .GetTable<tw_PaymentSchedule>()
+                                            .Where(ps => Context.GetTable<tw_Donation>().Any(d => d.InvoiceID == ps.InvoiceID
+                                                && (campaign == null || d.DonationCampaignID == campaign)
                                                 && (appeal == null || d.DonationAppealID == appeal)
-                                                && (fund == null || d.FundID == fund))
-                                            .Where(d => d.DonorProfileID == dp.DonorProfile.DonorProfileID)
-                                            .Join(
-                                                Context.GetTable<tw_PaymentSchedule>(),
-                                                x => x.InvoiceID,
-                                                x => x.InvoiceID,
-                                                (d, ps) => ps)
+                                                && (fund == null || d.FundID == fund)
+                                                && d.DonorProfileID == dp.DonorProfile.DonorProfileID))
                                     where (StartDate == null || System.String.Compare(StartDate, ps.PaymentDueDate) <= 0) 
                                         && (EndDate == null || System.String.Compare(EndDate, ps.PaymentDueDate) >= 0)
                                     select (decimal?)ps.AmountDue
