@@ -465,24 +465,18 @@ namespace Galsanex.Platform.Application
 				// Each range uses >= and <=, so a payment due exactly on a boundary is summed into
 				// both neighbouring columns.
 				var expressions = new Dictionary<string, Expression<Func<tw_DonorProfileJoin, object>>>() {
-					{ "DonatedYearToDate", dpj => Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dpj.DonorProfileID).Join(
-									Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(start_string) >= 0 && ps.PaymentDueDate.CompareTo(enddate) <= 0),
-									x => x.InvoiceID,
-									x => x.InvoiceID,
-									(d1, ps1) => ps1.AmountDue
-								).Sum(x => x) },
-					{ "DonatedLastYear", dpj => Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dpj.DonorProfileID).Join(
-									Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(lastyear_start) >= 0 && ps.PaymentDueDate.CompareTo(lastyear_end) <= 0),
-									x => x.InvoiceID,
-									x => x.InvoiceID,
-									(d1, ps1) => ps1.AmountDue
-								).Sum(x => x) },
-					{ "DonatedPreviousThreeYears", dpj => Context.GetTable<tw_Donation>().Where(d => d.DonorProfileID == dpj.DonorProfileID).Join(
-									Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(previousthree_start) >= 0 && ps.PaymentDueDate.CompareTo(previousthree_end) <= 0),
-									x => x.InvoiceID,
-									x => x.InvoiceID,
-									(d1, ps1) => ps1.AmountDue
-								).Sum(x => x) },
+					{ "DonatedYearToDate", dpj => Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(start_string) >= 0 && ps.PaymentDueDate.CompareTo(enddate) <= 0)
+									.Where(ps => Context.GetTable<tw_Donation>().Any(d => d.DonorProfileID == dpj.DonorProfileID && d.InvoiceID == ps.InvoiceID))
+									.Select(ps => ps.AmountDue)
+								.Sum(x => x) },
+					{ "DonatedLastYear", dpj => Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(lastyear_start) >= 0 && ps.PaymentDueDate.CompareTo(lastyear_end) <= 0)
+									.Where(ps => Context.GetTable<tw_Donation>().Any(d => d.DonorProfileID == dpj.DonorProfileID && d.InvoiceID == ps.InvoiceID))
+									.Select(ps => ps.AmountDue)
+								.Sum(x => x) },
+					{ "DonatedPreviousThreeYears", dpj => Context.GetTable<tw_PaymentSchedule>().Where(ps => ps.PaymentDueDate.CompareTo(previousthree_start) >= 0 && ps.PaymentDueDate.CompareTo(previousthree_end) <= 0)
+									.Where(ps => Context.GetTable<tw_Donation>().Any(d => d.DonorProfileID == dpj.DonorProfileID && d.InvoiceID == ps.InvoiceID))
+									.Select(ps => ps.AmountDue)
+								.Sum(x => x) },
 					{ "SearchName", dpj =>
 								// Person
 								Context.GetTable<tw_Person>().Where(p => p.PersonID == dpj.ParentID).Select(p => (p.Firstname + " " + p.Lastname)).FirstOrDefault()
