@@ -213,6 +213,15 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AMemberWhoMayBeSolicitedShowsCanSolicit()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var profile = Add("DonorProfileView", "DonorProfileID", new { CalculatedGivingName = "Profile " + stamp });
+            Action("DonorProfileJoinView+ParentFinderView", "SELECT", new { PrimaryKeyID = profile, ParentID = Donor(stamp), ParentSystemClassID = 10 });
+            Assert.Equal(true, Rows(Action("DonorProfileJoinView", "FORDONORPROFILE", new { DonorProfileID = profile })).Single()["CanSolicit"]);
+        }
+
+        [Fact]
         public void AddingAMemberRecalculatesTheInitialGivingName()
         {
             var stamp = DateTime.Now.Ticks.ToString();
