@@ -112,5 +112,15 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(2, days.Count);
             Assert.All(days, day => Assert.Equal("Number of Partcipants: 2", day["Description"]));
         }
+
+        /// <summary>Billing's overtime: a pickup fifteen minutes late at 20.00 per hour, rounded to 15 minutes, is a quarter hour's 5.00.</summary>
+        [Fact]
+        public void APickupAQuarterHourLateIsChargedAQuarterHourOfOvertime()
+        {
+            var end = new DateTime(2027, 1, 4, 23, 0, 0);
+            var item = new Galsanex.Platform.Application.ExtendedCareBillingLineItem();
+            item.AddOvertimeCharge(new Galsanex.Platform.Application.ExtendedCareBillingQueryResultShape { OvertimeRatePerType = "PER_HOUR", OvertimeRatePerValue = "20", OvertimeCheckoutRoundingMinutes = "15", OccurrenceEndTime = end, CheckedOutTime = end.AddMinutes(15) });
+            Assert.Equal(5m, item.OvertimeCharge);
+        }
     }
 }
