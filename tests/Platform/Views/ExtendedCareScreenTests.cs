@@ -113,6 +113,33 @@ namespace Galsanex.Tests.Platform.Views
             Assert.All(days, day => Assert.Equal("Number of Partcipants: 2", day["Description"]));
         }
 
+        /// <summary>A family portal's calendar: one participant's signed-up days are that participant's, not every child's in the session.</summary>
+        [Fact]
+        public void OneParticipantsSignedUpDaysAreTheirsAlone()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var monday = DateTime.Today.AddDays(8 - (int)DateTime.Today.DayOfWeek);
+            string first = monday.AddMonths(-6).ToString("yyyy-MM-dd"), last = monday.AddMonths(6).ToString("yyyy-MM-dd");
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = first, EndDate = last, WorkBeginDate = first, WorkEndDate = last });
+            var session = Add("ExtendedCareSessionView", "ExtendedCareSessionID", new { Title = "After School " + stamp, Abbreviation = "AS", BeginDate = monday.ToString("yyyy-MM-dd"), EndDate = monday.AddDays(4).ToString("yyyy-MM-dd"), SuperTermID = year, Active = true });
+            Action("ExtendedCareSessionView", "FinalizeOccurrences", new Dictionary<string, object> { { "ExtendedCareSessionID", session }, { "SystemClassID", 8001 }, { "BeginDate", monday.ToString("s") },
+                { "UntilDateTime", monday.AddDays(4).ToString("s") }, { "BeginTime", "15:00" }, { "EndTime", "18:00" }, { "Frequency", "week" }, { "Interval", "1" }, { "ByDay", "{\"1\":true,\"3\":true}" } });
+            var config = Add("ExtendedCareSessionSignupConfigView", "ExtendedCareSessionSignupConfigID", new { Title = "Every Day", ExtendedCareSessionID = session, SignupModelCode = "All Occurrences", Active = true });
+            var participants = new List<string>();
+            foreach (var child in new[] { "Mila", "Noah" })
+            {
+                var signup = Rows(Action("ExtendedCareSignupView", "NewForExtendedCareSessionAdmin", new { ExtendedCareSessionID = session })).Single();
+                signup["ExtendedCareSessionSignupConfigID"] = config;
+                signup["ExtendedCareParticipantID"] = Add("ExtendedCareParticipantView", "ExtendedCareParticipantID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = child, Lastname = stamp }), Active = true });
+                participants.Add((string)signup["ExtendedCareParticipantID"]);
+                Action("ExtendedCareSignupView", "RunSignups", signup);
+            }
+
+            var days = Galsanex.Platform.Application.ExtendedCareSignup.App.GetSignedUpBetweenDates(new Guid(participants[0]), monday.AddDays(-1).ToString("s"), monday.AddDays(6).ToString("s"));
+            Assert.NotEmpty(days);
+            Assert.All(days, day => Assert.Equal(new Guid(participants[0]), day.ExtendedCareParticipantID));
+        }
+
         /// <summary>Billing's overtime: a pickup fifteen minutes late at 20.00 per hour, rounded to 15 minutes, is a quarter hour's 5.00.</summary>
         [Fact]
         public void APickupAQuarterHourLateIsChargedAQuarterHourOfOvertime()
