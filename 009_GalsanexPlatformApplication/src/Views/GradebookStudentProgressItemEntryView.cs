@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 
 		/// <summary>
-		/// New entries start with IsExtraCredit set to true until staff clear it.
+		/// New entries start with IsExtraCredit set to false.
 		/// </summary>
 		[Galsanex.Common.Lib.Application.IsRequired]
 		[Galsanex.Common.Admin.Views.NiceName("Is Extra Credit")]
@@ -171,7 +171,7 @@ namespace Galsanex.Platform.Application.Views
 		[Galsanex.Common.Admin.Views.BoolDisplay("Yes", "No", "unknown")]
 		[Galsanex.Common.Admin.Views.Sortable()]
 		[Galsanex.Common.Admin.Views.DoNotEncode]
-		[Galsanex.Common.Lib.Application.NewValue(true)]
+		[Galsanex.Common.Lib.Application.NewValue(false)]
 		public virtual System.Boolean IsExtraCredit
 		{
 			get;
