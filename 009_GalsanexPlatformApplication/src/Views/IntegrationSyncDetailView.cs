@@ -309,10 +309,10 @@ namespace Galsanex.Platform.Application.Views
 		}
 
 		/// <summary>
-		/// New records start with IsRolledBack true unless it is set otherwise.
+		/// New records start with IsRolledBack false unless it is set otherwise.
 		/// </summary>
 		[NiceName("Is Rolled Back")]
-		[NewValue(true)]
+		[NewValue(false)]
 		[IsRequired]
 		[Sortable]
 		[DataField]
@@ -1021,7 +1021,7 @@ namespace Galsanex.Platform.Application.Views
 			}
 
 			[NiceName("Is Rolled Back")]
-			[NewValue(true)]
+			[NewValue(false)]
 			[IsRequired]
 			[Sortable]
 			[DataField]
