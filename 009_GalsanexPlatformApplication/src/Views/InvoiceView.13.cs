@@ -293,7 +293,7 @@ public partial class InvoiceView : Galsanex.Common.Admin.Views.CrudViewBaseSimpl
             [Sortable]
             [DataField]
             [DoNotEncode]
-            [TemplateColumnDisplay(TemplateText = "{{money SubAmount}}")]
+            [TemplateColumnDisplay(TemplateText = "{{money SubTotal}}")]
             [NewValue(0)]
             public virtual System.Decimal  SubTotal { get; set; }
         
