@@ -111,7 +111,8 @@ namespace Galsanex.Platform.Application
       {
         try
         {
-          var _ = Reconcile(LeadID);
+          if (Reconcile(LeadID) == null)
+            throw new Exception("Unable to reconcile Lead Contract.");
           return ValidationResultCollection.Success;
         }
         catch (Exception exc)
