@@ -166,6 +166,42 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("a5b0c1d2-0000-4000-8000-000000000003", (string)Rows(Action("InquiryJoinView", "FORINQUIRY", new { InquiryID = inquiry["InquiryID"] })).Single()["PersonID"], StringComparer.OrdinalIgnoreCase);
         }
 
+        /// <summary>Inquiries lists another inquiry of the same two parents once (Inquiry.App.cs: each shared parent counted it again).</summary>
+        [Fact]
+        public void InquiriesCountAnInquiryOfTheSameParentsOnce()
+        {
+            var json = new JavaScriptSerializer();
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var parents = new[] { "Ann", "Ben" }.Select(name => new { PersonChoice = "Existing", ExistingPersonID = Add("PersonView", "PersonID", new { Firstname = name, Lastname = "Stone " + stamp }), QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401" }).ToArray();
+            var ids = new List<object>();
+            foreach (var child in new[] { "Ava", "Eve" })
+            {
+                var inquiry = Rows(Action("InquiryView", "QUICKADD", new { })).First();
+                foreach (var field in json.Deserialize<Dictionary<string, object>>(json.Serialize(new
+                {
+                    InquiryTemplateID = "a5b0c1d2-0000-4000-8000-000000000101", InquiryFor = program, DateOfInquiry = DateTime.Today.ToString("s"),
+                    Firstname = child, Lastname = "Stone " + stamp, InquiryType = "Phone", InquiryMethod = "Walk-in", MetaData = new { }, RelatedPersons = parents
+                })))
+                    inquiry[field.Key] = field.Value;
+                Assert.True(Saved(Action("InquiryView", "SAVEFROMTEMPLATEANDCLOSE", inquiry)));
+                ids.Add(inquiry["InquiryID"]);
+            }
+            var row = Rows(Action("InquiryView", "GRID", new { }, new { Start = 0, Limit = 25, ColumnFilters = new[] { new { PropertyName = "InquiryID", Type = "guid", Value = ids[0] } } })).Single();
+            Assert.Equal(1, row["RelatedInquiryCount"]);
+        }
+
+        /// <summary>A lead saved with no related persons in its changes (Lead.7.cs: the null list's count threw).</summary>
+        [Fact]
+        public void ALeadAddedWithNoRelatedPersonsSaves()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var first = Rows(Action("LeadView", "EDIT", new { LeadID = AddLead(stamp, out program) })).Single();
+            var lead = Add("LeadView", "LeadID", new { Firstname = "Bea", Lastname = "Byron " + stamp, SuperTermID = first["SuperTermID"], ProgramID = program });
+            Assert.Equal("Bea", Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single()["Firstname"]);
+        }
+
         [Fact]
         public void ALeadAddedOnAnEnrollmentWorkflowConfiguration()
         {
