@@ -532,7 +532,9 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     /* One that answers nothing unasked (it lists only what a Search term finds) gets a box for the term. */
     var search = null, timer = null, asked = null;
     function load() {
-        var params = dyn ? $tw.scalars($.extend({}, inst.params, $tw.gather(inst))) : $.extend({}, inst.params);
+        /* A dynamic one is first asked, as its form opens, with the record's values (the lists it follows are not yet filled: a
+           signup's Occurrence follows its ActivityTimeSlotID), then with the form's. */
+        var params = dyn ? $tw.scalars($.extend({}, inst.params, asked ? $tw.gather(inst) : $tw.unserialize(inst.record))) : $.extend({}, inst.params);
         if (search) params.Search = search.val();
         /* Its AdditionalJSONParameters go with it (the admin menu's search names the AdminType whose menu it searches). */
         $.extend(params, JSON.parse(p.AdditionalJSONParameters || '{}'));
@@ -566,9 +568,10 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
     });
     /* One that names a LaunchPropertyName (the admin menu's search: its values are "View::Command") opens the chosen one as the menu does. */
     if (conf.LaunchPropertyName) sel.on('change', function () { var v = (sel.val() || '').split('::'); if (v[1]) $tw.launchSignal(v[0], v[1], {}, sel.find(':selected').text(), inst); });
-    if (conf.Items && conf.Items.length) fill(conf.Items);
+    /* A dynamic one is asked even where its first items come with the view (asked with none of the form's values: Families > New's
+       Responsible Person's "Select a Lead", an accounting item's Parent's "No Parents Found"), so it holds the record's choice. */
+    if (conf.Items && conf.Items.length && !(dyn && p.PicklistName)) fill(conf.Items);
     else if (p.PicklistName) asked = load();
-    /* (its first items may come with the view, as Families > New's Responsible Person's "Select a Lead" does) */
     if (dyn && p.PicklistName) inst.el.off(ev).on(ev, $.map(dyn.split(','), function (n) { return '[data-prop="' + n + '"]'; }).join(','), load);
     return el;
 };
