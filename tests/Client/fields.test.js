@@ -140,3 +140,23 @@ test("the admin menu's search asks its pick list with the AdditionalJSONParamete
     c.el.find('select[data-prop="SearchPickList"]').val('TermView::GRID').trigger('change');
     assert.strictEqual(c.$('.tw-modal-title').text(), 'Terms');
 });
+
+test("a dynamic pick list is asked with its record's values as its form opens, and holds the stored choice (a signup's Occurrence, an accounting item's Parent)", async () => {
+    /* The Occurrence follows the ActivityTimeSlotID list drawn before it, not yet filled; the Parent follows InvoiceLineItemType, not in the form, its first items came with the view. */
+    const pl = (name, dyn) => ({ PropertyName: name, Type: 'guid', Attributes: { PicklistField: { PicklistName: name, DynamicPropertyName: dyn } } });
+    const view = { DataFields: { ActivityTimeSlotID: pl('ActivityTimeSlotID'), OccurrenceID: pl('OccurrenceID', 'ActivityTimeSlotID'), ParentAccountingItemID: pl('ParentAccountingItemID', 'InvoiceLineItemType') },
+        Picklists: { ParentAccountingItemID: { Items: [{ Text: 'No Parents Found' }] } }, States: { S: { Command: 'EDIT', LayoutCommand: 'L' } }, Layouts: { L: { LayoutCommand: 'L', Items: [
+            { Type: 'container', ContainerType: 'horizontal', Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'ActivityTimeSlotID' }] },
+            { Type: 'field', FieldType: 'auto', PropertyName: 'OccurrenceID' }, { Type: 'field', FieldType: 'auto', PropertyName: 'ParentAccountingItemID' }] } } };
+    const lists = { ActivityTimeSlotID: p => [{ Text: 'Greeter', Value: 's1' }], OccurrenceID: p => p.ActivityTimeSlotID === 's1' ? [{ Text: '12/20/2026', Value: 'o1' }] : [],
+        ParentAccountingItemID: p => p.InvoiceLineItemType === 'tuition' ? [{ Text: 'Tuition', Value: 'a1' }] : [{ Text: 'No Parents Found' }] };
+    const c = load(f => f.view ? view : f.action ? { List: [{ ActivityTimeSlotID: 's1', OccurrenceID: 'o1', InvoiceLineItemType: 'tuition', ParentAccountingItemID: 'a1' }] }
+        : { List: lists[JSON.parse(f.picklist).Type](JSON.parse(f.picklist).Parameters) });
+    const post = c.$tw.post, late = c.$.Deferred();
+    c.$tw.post = f => f.picklist && JSON.parse(f.picklist).Type === 'ActivityTimeSlotID' ? late.then(() => post(f)) : post(f);
+    const el = c.$('<div></div>').appendTo(c.window.document.body);
+    c.$tw.launch(el, 'V', 'S', {});
+    late.resolve();
+    await until(() => el.find('select[data-prop="ActivityTimeSlotID"]').val() === 's1');
+    assert.deepStrictEqual(['OccurrenceID', 'ParentAccountingItemID'].map(n => el.find(`select[data-prop="${n}"]`).val()), ['o1', 'a1']);
+});
