@@ -591,18 +591,19 @@ $tw.renderSubview = function (inst, item, el, values) {
     return el;
 };
 
-/* An iframe: its Src, with UseTicket given ?ticket= of a ticket that holds the record (the page it
-   loads redeems it, not the record it was opened from (__view); the record keeps it as __ticketid for the view's actions), else its {{Field}}s filled from
-   the record (the designer's reportName and id); LoadingHtml until it loads. */
+/* An iframe: its Src, its {{Field}}s filled from the record (the designer's reportName and id, the Mail Merge wizard's id and existing),
+   with UseTicket given ?ticket= of a ticket that holds the record (the page it loads redeems it, not the record it was opened from
+   (__view); the record keeps it as __ticketid for the view's actions); LoadingHtml until it loads. */
 $tw.renderIFrame = function (inst, item) {
     var el = $('<div class="tw-iframe"></div>'), loading = $('<div class="tw-iframe-loading"></div>').html(item.LoadingHtml || '').appendTo(el);
     function show(src) {
         $('<iframe frameborder="0" style="width:100%;height:800px"></iframe>').on('load', function () { loading.remove(); }).attr('src', src).appendTo(el);
     }
-    if (!item.UseTicket) show($tw.fill(item.Src, $.extend({}, inst.params, inst.record)));
+    var src = $tw.fill(item.Src, $.extend({}, inst.params, inst.record));
+    if (!item.UseTicket) show(src);
     else $tw.post({ ticket: JSON.stringify({ Parameters: $.extend({}, inst.params, inst.record) }, function (k, v) { return k === '__view' ? undefined : v; }) }).then(function (r) {
         var id = inst.record.__ticketid = ((r.List || [])[0] || {}).ID;
-        show(item.Src + (item.Src.indexOf('?') < 0 ? '?' : '&') + 'ticket=' + encodeURIComponent(id || ''));
+        show(src + (src.indexOf('?') < 0 ? '?' : '&') + 'ticket=' + encodeURIComponent(id || ''));
     });
     return el;
 };
