@@ -3,7 +3,8 @@
    Templates: {{Name}} puts in a value; {{#with X}}, {{#exists X}}, {{#notEmpty X}}, {{#if X}} and
    {{#unless X}} ... {{/name}} are blocks over the data (X = "parameters" names the view's parameters);
    {{#empty X}}, {{#falseOnly X}}, {{#notNullOrZero X}} and {{#equal|notEqual|gt|lt|gte|lte X Y}} (Y a value
-   or a field) test a value; {{money X}}, {{date X 'm/d/Y'}}, {{length X}} and {{plusOne @index}} write one. */
+   or a field) test a value; {{money X}}, {{date X 'm/d/Y'}}, {{length X}} and {{plusOne @index}} write one;
+   {{#host}}{{/host}} writes the host the page was asked from (a calendar feed's address). */
 var $tw = window.$tw || {};
 window.$tw = $tw;
 $tw.fieldTypes = $tw.fieldTypes || {};
@@ -58,6 +59,7 @@ $tw.block = function (ctx, block, arg, inner) {
         case 'each': return $.map(v || [], function (x, i) { return $tw.fill(inner, $.extend({ __parent: ctx, '@index': i }, x)); }).join('');
         case 'unless': case 'empty': return has ? '' : $tw.fill(inner, ctx);
         case 'falseOnly': return v === false || v === 'false' ? $tw.fill(inner, ctx) : '';
+        case 'host': return window.location.host;
         case 'notNullOrZero': return has && +v !== 0 ? $tw.fill(inner, ctx) : '';
         case 'equal': case 'notEqual': return (String(a) === String(b)) === (block === 'equal') ? $tw.fill(inner, ctx) : '';
         case 'gt': case 'lt': case 'gte': case 'lte':
