@@ -56,7 +56,8 @@ $tw.block = function (ctx, block, arg, inner) {
     switch (block) {
         case 'with': return v ? $tw.fill(inner, $.extend({ __parent: ctx }, v)) : '';
         case 'exists': return v !== undefined && v !== null ? $tw.fill(inner, ctx) : '';
-        case 'each': return $.map(v || [], function (x, i) { return $tw.fill(inner, $.extend({ __parent: ctx, '@index': i }, x)); }).join('');
+        /* A row that is no object (a name: the portal's AlreadySignups) is itself the row's {{this}}. */
+        case 'each': return $.map(v || [], function (x, i) { return $tw.fill(inner, x !== null && typeof x === 'object' ? $.extend({ __parent: ctx, '@index': i }, x) : x); }).join('');
         case 'unless': case 'empty': return has ? '' : $tw.fill(inner, ctx);
         case 'falseOnly': return v === false || v === 'false' ? $tw.fill(inner, ctx) : '';
         case 'host': return window.location.host;
