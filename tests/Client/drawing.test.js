@@ -40,6 +40,33 @@ test('an iframe with UseTicket loads its Src with a ticket of the record (the re
     assert.strictEqual(el.find('iframe').attr('src'), '/admin/reports/viewer/Default.aspx?ticket=T1');
 });
 
+test("a ticketed iframe's Src has its {{Field}}s filled from the record before its ticket (the Mail Merge wizard)", async () => {
+    const { $, $tw } = client({ M: form([{ Type: 'iframe', Src: '/admin/rtf/Default.aspx?id={{MailMergeBaseID}}&existing={{ExistingMailMergeID}}', UseTicket: true }]) },
+        { 'M MAIN': () => [{ MailMergeBaseID: 'b1' }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'M', 'MAIN', {});
+    await settle();
+    assert.strictEqual(el.find('iframe').attr('src'), '/admin/rtf/Default.aspx?id=b1&existing=&ticket=T1');
+});
+
+test("a template's {{#host}}{{/host}} writes the host the page was asked from (a calendar feed's address)", async () => {
+    const { $, $tw } = client({ C: form([{ Type: 'field', FieldType: 'template', Template: '<code>webcal://{{#host}}{{/host}}/{{AccessUrl}}</code>' }]) },
+        { 'C MAIN': () => [{ AccessUrl: 'calendars/single/f1.ics' }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'C', 'MAIN', {});
+    await settle();
+    assert.strictEqual(el.find('code').text(), 'webcal://localhost/calendars/single/f1.ics');
+});
+
+test("an {{#each}} over a list of names writes each name as its {{this}} (the portal's volunteers signed up for a time)", async () => {
+    const { $, $tw } = client({ S: form([{ Type: 'field', FieldType: 'template', Template: '<ul>{{#each AlreadySignups}}<li>{{this}}</li>{{/each}}</ul>' }]) },
+        { 'S MAIN': () => [{ AlreadySignups: ['Volc6, Vera', 'Volc6, Vic'] }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'S', 'MAIN', {});
+    await settle();
+    assert.deepStrictEqual(Array.from(el.find('li'), li => li.textContent), ['Volc6, Vera', 'Volc6, Vic']);
+});
+
 test('a grid column naming a view link is the row\'s button, which opens the row\'s view (extended-care sign-up)', async () => {
     const view = form([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Id', Width: 0, Type: 'value' }, { PropertyName: 'Firstname', Width: 50, Type: 'value' }, { PropertyName: 'TakeAction', Width: 50, Type: 'value', Label: { Text: '' } }] }]);
     view.DataFields.Firstname = { Type: 'string' };
