@@ -516,7 +516,7 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         /* A list asked again (a dynamic one whose field changed, itself too: New Donation's Campaign) keeps the choice made since;
            a value set while the list lacked it (a reaction answering first: New Donation's new donor's profile) is the record's,
            chosen now and reacted on. */
-        var lost = sel.children().length && sel.val() == null;
+        var lost = sel.children().length && sel.val() == null, first = !sel.children().length, rec = inst.record || {};
         var v = lost ? (inst.record || {})[sel.attr('data-prop')] : sel.children().length ? sel.val() : value;
         sel.empty().append('<option value=""></option>');
         /* An option's text given as HTML (a coloured status) is shown as the text it holds; one with no Value ("All") is the empty
@@ -524,6 +524,10 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
         $.each(items || [], function (i, x) { sel.append($('<option></option>').attr('value', x.Value == null ? '' : x.Value).text(/</.test(x.Text) ? $('<div></div>').html(x.Text).text() : x.Text)); });
         if (v === '') sel.children('option[value=""]').last().prop('selected', true);
         else if (v != null) sel.val(String(v));
+        /* Filled first, it holds the value its record has even where the list leaves it out (a payment plan's own policy, left out of
+           those its family may still take for a new plan), named by the record's title of it (PaymentPlanPolicyTitle). */
+        if (first && v != null && sel.val() == null && String(v) === String(rec[sel.attr('data-prop')]))
+            sel.append($('<option></option>').attr('value', v).text(rec[sel.attr('data-prop').replace(/ID$/, 'Title')] || v)).val(String(v));
         if (lost && sel.val()) sel.trigger('change');
     }
     /* A dynamic pick list (DynamicPropertyName, one or more names: "TermID,SuperTermID") is asked again with the
