@@ -160,3 +160,13 @@ test("a dynamic pick list is asked with its record's values as its form opens, a
     await until(() => el.find('select[data-prop="ActivityTimeSlotID"]').val() === 's1');
     assert.deepStrictEqual(['OccurrenceID', 'ParentAccountingItemID'].map(n => el.find(`select[data-prop="${n}"]`).val()), ['o1', 'a1']);
 });
+
+test("a pick list holds the value its record has where its list leaves it out, and sends it back (a payment plan's own policy)", async () => {
+    /* PaymentPlanPolicyPickList leaves out the policies the family's plans use, the plan's own among them. */
+    const c = open({ Items: [{ Type: 'field', FieldType: 'auto', PropertyName: 'PaymentPlanPolicyID' }] }, { PaymentPlanPolicyID: 'pol1', PaymentPlanPolicyTitle: 'Standard' },
+        { DataFields: { PaymentPlanPolicyID: { PropertyName: 'PaymentPlanPolicyID', Type: 'guid', Attributes: { PicklistField: { PicklistName: 'Policies' } } } } },
+        f => f.picklist ? { List: [{ Text: 'Other (OT)', Value: 'pol2' }] } : null);
+    await until(() => c.el.find('select[data-prop="PaymentPlanPolicyID"] option').length > 1);
+    assert.strictEqual(c.el.find('select[data-prop="PaymentPlanPolicyID"] option:selected').text(), 'Standard');
+    assert.strictEqual(c.$tw.gather(c.el.data('tw-inst')).PaymentPlanPolicyID, 'pol1');
+});
