@@ -56,6 +56,7 @@ namespace Galsanex.Platform.Application
                     decimal OnceAmount = AmountToUse;
                     decimal InitialAmount = shape.PledgeInitialPaymentAmount ?? 0M;
                     decimal LeftOver = OnceAmount - InitialAmount;
+                    AmountToUse = LeftOver;
                     if (DontDeletePaidScheduleItemsAndCalculateAmountForReconcile)
                     {
                         // The ?? binds looser than the subtraction, so it applies to the whole
