@@ -760,6 +760,7 @@ namespace Galsanex.Platform.Application
 							donation.InKindDescription = Shape.InKindDescription;
 							donation.InKindPerceivedValue = Shape.InKindPerceivedValue;
 							donation.InKindFairMarketValue = Shape.InKindFairMarketValue;
+							donation.Amount = Shape.Amount ?? 0M;
 						}
 
 						Invoice invoice = null;
