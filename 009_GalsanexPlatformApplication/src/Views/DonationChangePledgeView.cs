@@ -331,7 +331,7 @@ namespace Galsanex.Platform.Application.Views
 						{
 											PropertyName = "IsOffline",
 											Value = true,
-											Type = Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+											Type = Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 						},
 									},
 									new Galsanex.Common.Admin.Views.RadioGroupConfiguration
@@ -344,7 +344,7 @@ namespace Galsanex.Platform.Application.Views
 						{
 											PropertyName = "IsOffline",
 											Value = false,
-											Type = Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+											Type = Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 						},
 									},
 								}
@@ -383,20 +383,20 @@ namespace Galsanex.Platform.Application.Views
 							{
 								PropertyName = "RequireNewSchedule",
 								Value = true,
-								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 							}),
 							Galsanex.Common.Admin.Views.FieldConfiguration.Auto("EmailForGoingAutomatic").WithDataAwareness(new Galsanex.Common.Admin.Views.DataAwareChangeConfiguration
 							{
 								PropertyName = "RequireNewEmail",
 								Value = true,
-								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 							}),
 						}
 					).WithDataAwareness(new Galsanex.Common.Admin.Views.DataAwareChangeConfiguration
 					{
 						PropertyName = "ChangePledgeOfflineChoice",
 						Value = "Convert",
-						Type = Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+						Type = Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 					}),
 					new Galsanex.Common.Admin.Views.FieldSetConfiguration
 						{
@@ -413,7 +413,7 @@ namespace Galsanex.Platform.Application.Views
 								{
 								PropertyName = "ShowNewAmount",
 								Value = true,
-								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 								},
 						},
 					new Galsanex.Common.Admin.Views.FieldSetConfiguration
@@ -448,7 +448,7 @@ namespace Galsanex.Platform.Application.Views
 								).WithDataAwareness(new Galsanex.Common.Admin.Views.DataAwareChangeConfiguration
 								{
 											PropertyName = "PledgeScheduleType",
-											Type = Galsanex.Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+											Type = Galsanex.Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 											Value = "Periodic",
 								}),
 											new Galsanex.Common.Admin.Views.FH(new Galsanex.Common.Admin.Views.FFH
@@ -460,7 +460,7 @@ namespace Galsanex.Platform.Application.Views
 								).WithDataAwareness(new Galsanex.Common.Admin.Views.DataAwareChangeConfiguration
 								{
 											PropertyName = "PledgeScheduleType",
-											Type = Galsanex.Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+											Type = Galsanex.Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 											Value = "DaysOfMonth",
 								}),
 								Galsanex.Common.Admin.Views.FieldConfiguration.TemplateField("PledgePaymentTemplate"),
@@ -471,7 +471,7 @@ namespace Galsanex.Platform.Application.Views
 							{
 								PropertyName = "ShowSchedule",
 								Value = true,
-								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 							},
 						},
 						new Galsanex.Common.Admin.Views.FieldSetConfiguration
@@ -485,7 +485,7 @@ namespace Galsanex.Platform.Application.Views
 							{
 								PropertyName = "ShowPayment",
 								Value = true,
-								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Disable,
+								Type = Common.Admin.Views.DataAwareChangeTypeEnum.Enable,
 							},
 						},
 				},
