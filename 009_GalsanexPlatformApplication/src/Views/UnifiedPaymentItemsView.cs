@@ -253,7 +253,7 @@ namespace Galsanex.Platform.Application.Views
         }
 
         /// <summary>
-        /// Blank shape with saving off and the checkbox hidden.
+        /// Shape offering the payment modes, with saving off and the checkbox hidden.
         /// </summary>
         public StateConfiguration NewPaymentOptions
         {
@@ -265,6 +265,8 @@ namespace Galsanex.Platform.Application.Views
                     LayoutCommand = "PAYMENTOPTIONSFORM",
                     Method = MethodConfiguration.LambdaMethod(p => {
                         PaymentOptionsShape posh = new PaymentOptionsShape() { SavePaymentMethodForLater = false };
+                        posh.PaymentModeOptions = new PaymentModePickList().GetItems(p);
+                        if(!AuthNetConfig.HasAuthorizeNET) posh.PaymentModeOptions.RemoveBy(x=>x.Value == "AuthorizeNet");
                         posh.DisableSavePaymentMethodForLater = true;
                         return posh;
                     })
