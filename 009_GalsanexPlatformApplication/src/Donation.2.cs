@@ -710,6 +710,7 @@ namespace Galsanex.Platform.Application
 							rec.DonorsNote = admin.DonorsNote;
 							rec.PersonalizedNote = admin.PersonalizedNote;
 							rec.SolicitorPersonID = admin.SolicitorPersonID;
+							rec.AutomaticExternalPayments = admin.AutomaticExternalPayments;
 						}
 						var template = payment.PaymentMode == "Offline" ? rec.ApplyOfflinePaymentChangesToRecur(rec) : rec.ApplyOnlinePaymentChangesToRecur(rec);
 						var changes = new ParameterDictionary(template);
