@@ -57,7 +57,7 @@ namespace Galsanex.Platform.Application
                     {
                         // The full type name is stored beside the data so the JSON records which
                         // payment class it came from. Null members are kept.
-                        string outValue = SimpleJSON.SerializeWithNullIntact(new { PaymentType = paymentObject.GetType().GetFullName(), PaymentInformation = paymentObject });
+                        string outValue = SimpleJSON.SerializeWithNullIntact(new { Type = paymentObject.GetType().GetFullName(), Item = paymentObject });
                         return outValue;
                     }
                 }
