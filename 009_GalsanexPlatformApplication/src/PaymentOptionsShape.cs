@@ -176,8 +176,9 @@ namespace Galsanex.Platform.Application
         }
 
         /// <summary>
-        /// What the payment is made with: a CreditCardInfo or eCheckInfo online; offline, an
-        /// object holding the fields of the offline payment type. Null when nothing is chosen.
+        /// What the payment is made with: a CreditCardInfo or eCheckInfo online; offline, the
+        /// payment type of the offline payment (check, cash, card or other, as
+        /// DonationRecurTemplate.App.GetPaymentObjectForOffline reads it). Null when nothing is chosen.
         /// </summary>
         public object GetPaymentObject()
         {
@@ -186,23 +187,15 @@ namespace Galsanex.Platform.Application
             if (IsOnlineECheck)
                 return new eCheckInfo { RoutingNumber = eCheckRoutingNumber, AccountNumber = eCheckAccountNumber, AccountType = eCheckTypeOfAccount, NameOnAccount = eCheckNameOnAccount, BankName = eCheckBankName };
             if (PaymentMode == "Offline" && !string.IsNullOrEmpty(OfflinePaymentType))
-                return new
-                {
-                    OfflinePaymentType,
-                    OfflineNameOnCard,
-                    OfflineLastFourOnCreditCard,
-                    eCheckNameOnAccount,
-                    eCheckTypeOfAccount,
-                    CheckNumber,
-                    NameOnCheck,
-                    OtherType,
-                    OtherName,
-                    OtherAccountNumber,
-                    OtherNote,
-                    GivenByName,
-                    TakenByName,
-                    TransactionId
-                };
+            {
+                if (OfflinePaymentType.Contains("Check"))
+                    return new PaymentTypeCheck { CheckNumber = CheckNumber, NameOnCheck = NameOnCheck };
+                if (OfflinePaymentType.Contains("Cash"))
+                    return new PaymentTypeCash { GivenByName = GivenByName, TakenByName = TakenByName };
+                if (OfflinePaymentType.Contains("Credit Card"))
+                    return new PaymentTypeCreditCard { LastFour = OfflineLastFourOnCreditCard, NameOnCard = OfflineNameOnCard };
+                return new PaymentTypeOther { OtherPaymentType = OtherType, AccountNumber = OtherAccountNumber, Name = OtherName, Note = OtherNote };
+            }
             return null;
         }
 
