@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application.Views
                                                     </div>
                                                 </div>
                                 ")
-                                .WithDataAwareness(new DataAwareChangeConfiguration() { PropertyName = "IsCanceled", Value = true, Type = DataAwareChangeTypeEnum.Equals } )
+                                .WithDataAwareness(new DataAwareChangeConfiguration() { PropertyName = "IsCanceled", Value = false, Type = DataAwareChangeTypeEnum.Equals } )
                             }
                         },
                         new FieldSetConfiguration() {
