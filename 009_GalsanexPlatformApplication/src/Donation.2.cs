@@ -710,6 +710,7 @@ namespace Galsanex.Platform.Application
 							rec.DonorsNote = admin.DonorsNote;
 							rec.PersonalizedNote = admin.PersonalizedNote;
 							rec.SolicitorPersonID = admin.SolicitorPersonID;
+							rec.AutomaticExternalPayments = admin.AutomaticExternalPayments;
 						}
 						var template = payment.PaymentMode == "Offline" ? rec.ApplyOfflinePaymentChangesToRecur(rec) : rec.ApplyOnlinePaymentChangesToRecur(rec);
 						var changes = new ParameterDictionary(template);
@@ -760,6 +761,7 @@ namespace Galsanex.Platform.Application
 							donation.InKindDescription = Shape.InKindDescription;
 							donation.InKindPerceivedValue = Shape.InKindPerceivedValue;
 							donation.InKindFairMarketValue = Shape.InKindFairMarketValue;
+							donation.Amount = Shape.Amount ?? 0M;
 						}
 
 						Invoice invoice = null;
