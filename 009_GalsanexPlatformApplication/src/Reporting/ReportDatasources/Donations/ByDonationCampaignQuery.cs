@@ -86,6 +86,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
                                              orderby d.DonatedOn
                                              select new
                                              {
+                                                 Payments = scope.ctx.tw_PaymentAppliedToInvoices.Where(ps => ps.InvoiceID == d.InvoiceID).ToList(),
+
                                                  Donation = d,
                                                  FirstName = (scope.ctx.tw_Persons.Where(pr => pr.PersonID == d.ParentID).FirstOrDefault()
                                                   .Firstname ??
@@ -101,9 +103,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
 
                                                  Email = scope.ctx.tw_EmailAddresses.Where(x => x.EmailAddressID == dp.ActualEmailAddressID).FirstOrDefault(),
 
-                                                 Phone = scope.ctx.tw_PhoneNumbers.Where(x => x.PhoneNumberID == dp.ActualPhoneNumberID).FirstOrDefault(),
-
-                                                 Payments = scope.ctx.tw_PaymentAppliedToInvoices.Where(ps => ps.InvoiceID == d.InvoiceID).ToList()
+                                                 Phone = scope.ctx.tw_PhoneNumbers.Where(x => x.PhoneNumberID == dp.ActualPhoneNumberID).FirstOrDefault()
 
                                              };
 
