@@ -184,5 +184,35 @@ namespace Galsanex.Tests.Platform.Reporting
             var grid = List(Action("DevExpressReportParameters", "GRID", new { ReportType = typeof(Galsanex.Platform.Application.Reporting.DonationReports.DonorProfiles.DonorProfilesSYBUNTReportv2).FullName }));
             Assert.Contains(grid, x => (string)x["Key"] == "DonatedOnSomeYear" && x["PickListItems"] != null);
         }
+
+        /// <summary>A one-time check gift of the amount, saved as the donation screen saves it (in the campaign, if one); its donor profile.</summary>
+        static Guid? Gift(string person, decimal amount, string date, string campaign = null)
+        {
+            return AsAdmin(new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter())), () =>
+            {
+                var shape = Donation.App.GetNewAdminDonationShape(new Guid(person), 10, null);
+                shape.Amount = shape.OneTimeAmount = amount;
+                shape.OverrideDonatedOnDate = date;
+                if (campaign != null) shape.DonationCampaignID = new Guid(campaign);
+                shape.PaymentOptions = new PaymentOptionsShape { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "7712", NameOnCheck = "Ada" };
+                var result = Donation.App.SaveNewDonationFromShape(shape);
+                Assert.True(result.WasSuccessful, string.Join("; ", result.GetItems().Select(x => x.PropertyCode + ": " + x.Message)));
+                return shape.DonorProfileID;
+            });
+        }
+
+        [Fact]
+        public void DonationsByCampaignPrintsEachGiftAndTheCampaignsTotals()
+        {
+            var campaign = Add("DonationCampaignView", "DonationCampaignID", new { Title = "Campaign " + Stamp, BeginDate = "2026-07-01", EndDate = "2027-06-30", GoalAmount = 2000, Active = true });
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Lovelace " + Stamp });
+            Gift(person, 100, "2026-08-01", campaign);
+            Gift(person, 200, "2026-10-15", campaign);
+
+            // A gift's row (amount, paid, balance), then the summary's gifts, collected and away from the goal.
+            var printed = Print(typeof(Galsanex.Platform.Application.Reporting.ReportNew.Donations.DonationsByCampaign), new { DonationCampaignID = campaign });
+            Assert.Contains("200.0000\n200.0000\n0.0000\n", printed.Replace("\r", ""));
+            Assert.Contains("300.0000\n0\n300.0000\n1700.0000\n", printed.Replace("\r", ""));
+        }
     }
 }
