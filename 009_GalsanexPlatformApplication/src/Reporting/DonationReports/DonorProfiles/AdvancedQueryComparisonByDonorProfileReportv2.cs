@@ -10,21 +10,14 @@ namespace Galsanex.Platform.Application.Reporting.DonationReports.DonorProfiles
     /// <summary>
     /// The Advanced Donor Profile Comparison report, and the base of the LYBUNT, SYBUNT and recency
     /// reports: donor profiles that gave according to one set of parameters compared with another.
-    /// Its maps start empty so the derived reports can add to them.
+    /// Its maps start as a donation report's (the campaign, fund, appeal and school year lists, the
+    /// donation choices) or empty, so the derived reports can add to them.
     /// </summary>
-    public class AdvancedQueryComparisonByDonorProfileReportv2 : DevExpressReportWrapper
+    public class AdvancedQueryComparisonByDonorProfileReportv2 : DonationPlainReport
     {
         public override IReportDatasource ReportDatasource { get { return new DonorProfileAdvancedComparisonQueryVersion2(); } }
 
         public override string NiceReportTitle { get { return "Advanced Donor Profile Comparison"; } }
-
-        /// <summary>
-        /// No designed layout: one line per field of the derived report's datasource rows.
-        /// </summary>
-        public AdvancedQueryComparisonByDonorProfileReportv2()
-        {
-            ReportNew.PlainDetailLayout.Build(this);
-        }
 
         public override Dictionary<string, string> PropertyNiceNameMap { get { return base.PropertyNiceNameMap ?? new Dictionary<string, string>(); } }
 

@@ -5,13 +5,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Donations
     /// <summary>
     /// Donations grouped by campaign. Rows come from ByDonationCampaignQuery.
     /// </summary>
-    public class DonationsByCampaign : DevExpressReportWrapper
+    public class DonationsByCampaign : DonationReports.DonationPlainReport
     {
         public override IReportDatasource ReportDatasource { get { return new ByDonationCampaignQuery(); } }
-
-        public DonationsByCampaign()
-        {
-            PlainDetailLayout.Build(this);
-        }
     }
 }
