@@ -102,5 +102,16 @@ namespace Galsanex.Tests.Platform.Reporting
             }).ToList());
             Assert.Empty(boxes);
         }
+
+        [Fact]
+        public void EveryDonationReportAsksForItsCampaignFundAppealAndSchoolYearFromLists()
+        {
+            var records = new[] { "CampaignID", "DonationCampaignID", "FundID", "AppealID", "SuperTermID", "CampaignIDOpposite", "FundIDOpposite", "AppealIDOpposite" };
+            var boxes = AsAdministrator("", context => DonationReports.GetDonationReportsFlat().SelectMany(r =>
+                Report.App.GetDevExpressReportParametersAsMetaDataItems(r.Value, null)
+                    .Where(x => records.Contains(x.Key) && x.PickListType == null && x.PickListItems == null)
+                    .Select(x => r.Text + ": " + x.Key)).ToList());
+            Assert.Empty(boxes);
+        }
     }
 }
