@@ -12,13 +12,15 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
     /// The layout of the reports that came without a designer file: one detail band holding a
     /// label per public property of the datasource's row type, each bound to that field, and a
     /// detail report per list property of rows, holding a label per plain property of its items
-    /// and a detail report per list property of those.
+    /// and a detail report per list property of those; and a top margin band, where the wrapper
+    /// says a report with no rows was empty (as a designed report's).
     /// </summary>
     internal static class PlainDetailLayout
     {
         public static void Build(DevExpressReportWrapper report)
         {
             Type rowType = RowTypeOf(report.ReportDatasource?.GetType());
+            report.Bands.Add(new TopMarginBand() { Name = "TopMargin" });
             report.Bands.Add(DetailOf(rowType, ""));
             if (rowType != null) ListsOf(report, rowType, "", rowType);
         }
