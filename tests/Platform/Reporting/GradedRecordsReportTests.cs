@@ -214,5 +214,13 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.Contains("200.0000\n200.0000\n0.0000\n", printed.Replace("\r", ""));
             Assert.Contains("300.0000\n0\n300.0000\n1700.0000\n", printed.Replace("\r", ""));
         }
+
+        [Fact]
+        public void ADonorReportWithNoRowsSaysItWasEmpty()
+        {
+            // No donor profile gave in 2000 and never since.
+            var printed = Print(typeof(Galsanex.Platform.Application.Reporting.DonationReports.DonorProfiles.DonorProfilesRecencyReportv2), new { YearStyleChoice = "CalendarYear", DonatedOnSomeYear = "2000" });
+            Assert.Contains("The report was empty.", printed);
+        }
     }
 }
