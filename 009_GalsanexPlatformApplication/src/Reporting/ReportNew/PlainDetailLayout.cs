@@ -40,28 +40,38 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew
             }
         }
 
-        // A detail band holding a label per plain property of the row type, bound to path + its name.
+        // A detail band holding a label per plain property of the row type, bound to path + its name,
+        // then one per plain property of a member whose type is declared beside the row type's
+        // (DonationSummary's GivingSummary), bound to path + the member's name + its name.
         private static DetailBand DetailOf(Type rowType, string path)
         {
             var detail = new DetailBand() { Name = "Detail" };
             float top = 0F;
             if (rowType != null)
             {
-                foreach (var p in rowType.GetProperties().Where(x => x.GetIndexParameters().Length == 0 && IsPlain(x.PropertyType)))
+                var fields = PlainOf(rowType).Concat(rowType.GetProperties().Where(x => x.PropertyType.IsClass && x.PropertyType != rowType && x.PropertyType.Namespace == rowType.Namespace && ItemTypeOf(x.PropertyType) == null && !IsPlain(x.PropertyType))
+                    .SelectMany(x => PlainOf(x.PropertyType).Select(f => x.Name + "." + f)));
+                foreach (var field in fields)
                 {
                     var label = new XRLabel()
                     {
-                        Name = "lbl" + p.Name,
+                        Name = "lbl" + field.Replace(".", ""),
                         LocationFloat = new DevExpress.Utils.PointFloat(0F, top),
                         SizeF = new System.Drawing.SizeF(650F, 23F)
                     };
-                    label.DataBindings.Add(new XRBinding("Text", null, path + p.Name));
+                    label.DataBindings.Add(new XRBinding("Text", null, path + field));
                     detail.Controls.Add(label);
                     top += 23F;
                 }
             }
             detail.HeightF = top;
             return detail;
+        }
+
+        // The names of the plain properties of the type.
+        private static IEnumerable<string> PlainOf(Type type)
+        {
+            return type.GetProperties().Where(x => x.GetIndexParameters().Length == 0 && IsPlain(x.PropertyType)).Select(x => x.Name);
         }
 
         // The row type is the second type argument of GalsanexReportDatasourceBase<,>.
