@@ -222,5 +222,18 @@ namespace Galsanex.Tests.Platform.Reporting
             var printed = Print(typeof(Galsanex.Platform.Application.Reporting.DonationReports.DonorProfiles.DonorProfilesRecencyReportv2), new { YearStyleChoice = "CalendarYear", DonatedOnSomeYear = "2000" });
             Assert.Contains("The report was empty.", printed);
         }
+
+        [Fact]
+        public void ADonorProfilesSummaryReportPrintsItsGiftsAndGivingSummary()
+        {
+            var person = Add("PersonView", "PersonID", new { Firstname = "Emmy", Lastname = "Noether " + Stamp });
+            var profile = Gift(person, 120, DateTime.Now.ToString("yyyy-MM-dd"));
+            Gift(person, 45, DateTime.Now.AddYears(-1).ToString("yyyy-MM-dd"));
+
+            // The two gifts, then this year's and last year's gifts in the giving summary.
+            var printed = Print(typeof(Galsanex.Platform.Application.Reporting.ReportNew.Donations.DonorProfileSummaryReport), new { DonorProfileID = profile }).Replace("\r", "");
+            Assert.Contains("Emmy Noether " + Stamp, printed);
+            Assert.Contains("\n120.0000\n45.0000\n", printed);
+        }
     }
 }
