@@ -165,7 +165,7 @@ $tw.renderComponents = function (inst, into) {
         var kind = p.Type === 'string_radio' ? 'radiogroup' : p.PickListType || (p.PickListItems && p.PickListItems.length) ? 'picklist' :
             /bool/i.test(p.Type) ? 'checkbox' : /date/i.test(p.Type) ? 'datepicker' : /int|decimal/i.test(p.Type) ? 'numberfield' : 'textbox';
         values[p.Key] = kind === 'datepicker' && p.Value ? $tw.formatDate(p.Value, 'Y-m-d') : p.Value;
-        return { Type: 'field', FieldType: kind, PropertyName: p.Key, Label: { Text: p.Title }, Items: kind === 'picklist' && p.PickListType ? null : p.PickListItems, PicklistName: p.PickListType, DynamicPropertyName: p.DynamicPickListPropertyName, DataAwareness: p.DataAwareness };
+        return { Type: 'field', FieldType: kind, PropertyName: p.Key, Label: { Text: p.Title }, Items: p.PickListItems, PicklistName: p.PickListType, DynamicPropertyName: p.DynamicPickListPropertyName, DataAwareness: p.DataAwareness };
     });
     $tw.renderItems($.extend({}, inst, { record: values, view: $.extend({}, inst.view, { DataFields: {} }) }), items, into);
 };
