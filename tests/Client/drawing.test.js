@@ -125,6 +125,25 @@ test('a state with AppendResultAsComponents draws its rows as fields (a report\'
     assert.strictEqual(el.find('[data-prop="StartDate"]').val(), '2026-12-14');
 });
 
+/* A person's Custom Person Data (issue 109, items 9 and 10): a custom form's rows in a person's form, a text field and a
+   Drop-Down List whose PickListType is its custom list's id and whose PickListItems are that list's items. */
+const customForm = () => client({
+    P: Object.assign(form([{ Type: 'view', ViewName: 'M', StateCommand: 'GRID', PropertyName: 'MetaDatas' }]), { Actions: { Save: { ActionType: 'action', Command: 'SAVE', HasMethod: true } }, Layouts: { F: { LayoutCommand: 'F', TopToolbar: [{ Type: 'button', PropertyName: 'Save' }], Items: [{ Type: 'view', ViewName: 'M', StateCommand: 'GRID', PropertyName: 'MetaDatas' }] } } }),
+    M: { DataFields: {}, States: { Grid: { Command: 'GRID', LayoutCommand: 'LIST', AppendResultAsComponents: true } }, Layouts: { LIST: { LayoutCommand: 'LIST' } } }
+}, { 'P MAIN': () => [{ PersonID: 'p1' }], 'M GRID': () => [
+    { MetaDataGroupItemID: 'i1', Key: 'nickname', Title: 'Nickname', Type: 'string', IsRequired: false, Order: 10, Flex: 1, Value: 'Annie' },
+    { MetaDataGroupItemID: 'i2', Key: 'favorite_color', Title: 'Favorite Color', Type: 'dropdown', PickListType: 'd99d95af-464a-4604-8348-b6cb34010384',
+        PickListItems: [{ Text: 'Red', Value: 'red' }, { Text: 'Blue', Value: 'blue' }], Order: 20, Flex: 1, Value: 'blue' }] });
+
+test('a custom form\'s Drop-Down List offers its list\'s items and holds the stored choice, asking no pick list by the list\'s id', async () => {
+    const { $, $tw, posts } = customForm();
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'P', 'MAIN', {});
+    await settle();
+    const sel = el.find('select[data-prop="favorite_color"]');
+    assert.deepStrictEqual([sel.find('option').map((i, o) => o.text).get().join('|'), sel.val(), posts.filter(p => p.picklist).length], ['|Red|Blue', 'blue', 0]);
+});
+
 test('a grid draws no column of a [Hidden] field, and its row still carries the value (the Invoices grid\'s InvoiceID)', async () => {
     const v = form([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'InvoiceID' }, { PropertyName: 'InvoiceNumber' }] }]);
     v.DataFields = { InvoiceID: { PropertyName: 'InvoiceID', Attributes: { Hidden: { Hide: true } } }, InvoiceNumber: { PropertyName: 'InvoiceNumber' } };
