@@ -167,6 +167,8 @@ $tw.renderComponents = function (inst, into) {
         values[p.Key] = kind === 'datepicker' && p.Value ? $tw.formatDate(p.Value, 'Y-m-d') : p.Value;
         return { Type: 'field', FieldType: kind, PropertyName: p.Key, Label: { Text: p.Title }, Items: p.PickListItems, PicklistName: p.PickListType, DynamicPropertyName: p.DynamicPickListPropertyName, DataAwareness: p.DataAwareness };
     });
+    /* The form's record is its rows' values (not its first row, whose own Key, Title, Type... would go back as values). */
+    inst.record = values;
     $tw.renderItems($.extend({}, inst, { record: values, view: $.extend({}, inst.view, { DataFields: {} }) }), items, into);
 };
 
