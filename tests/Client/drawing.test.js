@@ -144,6 +144,17 @@ test('a custom form\'s Drop-Down List offers its list\'s items and holds the sto
     assert.deepStrictEqual([sel.find('option').map((i, o) => o.text).get().join('|'), sel.val(), posts.filter(p => p.picklist).length], ['|Red|Blue', 'blue', 0]);
 });
 
+test('saving a form with a custom form sends as its values only the fields\' values, not the first field\'s own settings', async () => {
+    const { $, $tw, posts } = customForm();
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'P', 'MAIN', {});
+    await settle();
+    el.find('select[data-prop="favorite_color"]').val('red');
+    el.find('[data-action=Save]').click();
+    await settle();
+    assert.deepStrictEqual(JSON.parse(posts.find(p => p.action && JSON.parse(p.action).Command === 'SAVE').parameters).MetaDatas, { nickname: 'Annie', favorite_color: 'red' });
+});
+
 test('a grid draws no column of a [Hidden] field, and its row still carries the value (the Invoices grid\'s InvoiceID)', async () => {
     const v = form([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'InvoiceID' }, { PropertyName: 'InvoiceNumber' }] }]);
     v.DataFields = { InvoiceID: { PropertyName: 'InvoiceID', Attributes: { Hidden: { Hide: true } } }, InvoiceNumber: { PropertyName: 'InvoiceNumber' } };
