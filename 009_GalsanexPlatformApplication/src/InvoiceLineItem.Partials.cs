@@ -490,11 +490,10 @@ namespace Galsanex.Platform.Application
             {
                 ValidationResultCollection results = ValidationResultCollection.Success;
 
-				// Recalculation needs the Full type. A plain InvoiceLineItem passed here is
-				// skipped, and a Full with SkipInvoiceRecalculate set lets the caller suppress the
-				// invoice total update.
-				if (object_deleted != null && object_deleted is InvoiceLineItem.Full)
-                    if (!(object_deleted as InvoiceLineItem.Full).SkipInvoiceRecalculate)
+				// A Full with SkipInvoiceRecalculate set lets the caller suppress the invoice total
+				// update.
+				if (object_deleted != null && object_deleted is InvoiceLineItem)
+                    if (!((object_deleted as InvoiceLineItem.Full)?.SkipInvoiceRecalculate ?? false))
                         results += Invoice.App.RecalculateAmountFromLineItems((object_deleted as InvoiceLineItem).InvoiceID);
 
                 return results;

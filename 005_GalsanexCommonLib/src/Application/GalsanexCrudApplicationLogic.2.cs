@@ -583,7 +583,7 @@ namespace Galsanex.Common.Lib.Application
         /// <param name="Confirmed">Indicates if the user has confirmed this delete.</param>
         public static ValidationResultCollection Delete(T obj, bool Confirmed)
         {
-			return Delete(obj.GetValue<TPrimaryKey>(PrimaryKeyName), Confirmed);
+			return Delete(obj.GetValue<TPrimaryKey>(PrimaryKeyName), Confirmed, false, false, obj);
         }
 
         // The views look this form up by its exact signature (CrudViewBase's Delete action).
@@ -594,7 +594,8 @@ namespace Galsanex.Common.Lib.Application
         /// </summary>
         /// <param name="PrimaryKeyID">The primary key value of the record to delete.</param>
         /// <param name="Confirmed">Indicates if the user has confirmed this delete; deleteChildren and Force are other names for it.</param>
-        public static ValidationResultCollection Delete(TPrimaryKey PrimaryKeyID, bool Confirmed = false, bool deleteChildren = false, bool Force = false)
+        /// <param name="deleting">The T the caller deletes (Delete(T, bool)), handed to OnAfterDelete.</param>
+        public static ValidationResultCollection Delete(TPrimaryKey PrimaryKeyID, bool Confirmed = false, bool deleteChildren = false, bool Force = false, T deleting = null)
         {
             Confirmed = Confirmed || deleteChildren || Force;
             ValidationResultCollection InfoList = ValidationResultCollection.Success;
@@ -698,7 +699,7 @@ namespace Galsanex.Common.Lib.Application
 			if (InfoList.WasSuccessful && CD != null && obj != null)
 			{
 				// Find and run OnAfterDelete
-				InfoList += CD.OnAfterDelete(obj);
+				InfoList += CD.OnAfterDelete(deleting ?? obj);
 			}
 
             //////////////////////////////////////////////////////////////////////////////
