@@ -200,6 +200,22 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(-100m, Convert.ToDecimal(lines.Single()["TotalAmount"]));
         }
 
+        /// <summary>Edit Invoice > Invoice Line Items > Remove of a line (issue 106, item 1): the invoice's amount and subtotal are its remaining lines' sum (they kept the old total).</summary>
+        [Fact]
+        public void RemovingALineLeavesTheInvoiceItsRemainingLinesSum()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Removed " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, LineItemAccountingItemID = item, LineItemDescription = "Fall tuition", LineItemRate = 30, Amount = 30 });
+            var line = Add("InvoiceLineItemView", "InvoiceLineItemID", new { InvoiceID = invoice, AccountingItemID = item, Description = "Late fee", Quantity = 1, Rate = 5, TotalAmount = 5 });
+            Assert.Equal(35m, Convert.ToDecimal(Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single()["Amount"]));
+
+            Assert.True(Saved(Action("InvoiceLineItemView", "DELETEFORINVOICE", new { InvoiceLineItemID = line, InvoiceID = invoice, Confirmed = true })));
+            var saved = Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single();
+            Assert.Equal(new[] { 30m, 30m }, new[] { Convert.ToDecimal(saved["Amount"]), Convert.ToDecimal(saved["SubTotal"]) });
+        }
+
         [Fact]
         public void ANewInvoiceStoresTheScheduleItCopiesFromAnother()
         {
