@@ -39,12 +39,12 @@ namespace Galsanex.Platform.Application
 
         [IsRequired]
         [NiceName("Graduated"), Sortable, DataField, DoNotEncode, BoolDisplay("Yes", "No", "unknown")]
-        [NewValue(true)]
+        [NewValue(false)]
         public bool Graduated { get; set; }
 
         [IsRequired]
         [NiceName("Withdrawn"), Sortable, DataField, DoNotEncode, BoolDisplay("Yes", "No", "unknown")]
-        [NewValue(true)]
+        [NewValue(false)]
         public bool Withdrawn { get; set; }
 
         [IsRequired]
@@ -167,8 +167,7 @@ namespace Galsanex.Platform.Application
                     if (found == null)
                     {
                         found = New();
-                        // Every flag is set explicitly, because new rows start with Graduated,
-                        // Withdrawn and IncludeInAttendance all true.
+                        // Every flag is set explicitly.
                         found.Withdrawn = true;
                         found.Graduated = false;
                         found.Title = "Deferred";
@@ -182,8 +181,7 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// Creates the GRADUATED row on first use. Withdrawn is cleared here because new rows
-            /// default it to true.
+            /// Creates the GRADUATED row on first use.
             /// </summary>
             public static MatriculationStatus GetOrCreateGraduated()
             {

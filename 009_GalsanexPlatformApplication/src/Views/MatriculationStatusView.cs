@@ -56,8 +56,8 @@ namespace Galsanex.Platform.Application.Views
 		
 		
 		/// <summary>
-		/// Per the NewValue attributes, a new status starts with Graduated, Withdrawn and
-		/// IncludeInAttendance all true and Default false. The add form shows each flag, so they
+		/// Per the NewValue attributes, a new status starts with IncludeInAttendance true and
+		/// Graduated, Withdrawn and Default false. The add form shows each flag, so they
 		/// can be changed before saving.
 		/// </summary>
 		[IsRequired]
@@ -66,7 +66,7 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
         [DoNotEncode]
         [BoolDisplay("Yes","No","unknown")]
-        [NewValue(true)]
+        [NewValue(false)]
 		public virtual bool Graduated { get; set; }
 		
 		
@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
         [DoNotEncode]
         [BoolDisplay("Yes","No","unknown")]
-        [NewValue(true)]
+        [NewValue(false)]
 		public virtual bool Withdrawn { get; set; }
 		
 		
