@@ -93,6 +93,16 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void ANewMatriculationStatusIsStoredWithJustTheTickedFlags()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var id = Add("MatriculationStatusView", "MatriculationStatusID", new { Title = "Withdrew " + stamp, UniqueCode = "W" + stamp, Withdrawn = true, Order = 9 });
+
+            var status = Galsanex.Platform.Application.MatriculationStatus.App.Get(Guid.Parse(id));
+            Assert.Equal(new[] { false, true }, new[] { status.Graduated, status.Withdrawn });
+        }
+
+        [Fact]
         public void TheContractsListAndTheQuickAddStudentFormOpen()
         {
             Assert.True(Action("LeadContractView", "GRID", new { }).ContainsKey("List"));
