@@ -1,5 +1,6 @@
 namespace Galsanex.Platform.Application.Views
 {
+    using System.Collections.Generic;
     using Galsanex.Common.Admin.Views;
 
     /// <summary>
@@ -37,8 +38,10 @@ namespace Galsanex.Platform.Application.Views
             {
                 ActionConfiguration action = base.DoUploadAndRun;
                 // The base lambda would invoke the null UploadFileAndRunImmediatelyMethod. Reusing
-                // DoUpload's method calls UploadFileMethod instead.
+                // DoUpload's method calls UploadFileMethod instead, which stores the file under a
+                // new log; RESULTS takes that log's ImportLogID from the answer.
                 action.Method = base.DoUpload.Method;
+                action.ApplyParametersOnReturn = new List<string>() { "ImportLogID" };
                 return action;
             }
         }
