@@ -72,7 +72,9 @@ namespace Galsanex.Platform.Application
 
 		/// <summary>
 		/// Confirmed false deletes the log, true commits an existing log, and null stores the file
-		/// and runs a preview. SuperTermID, when given, is the academic year every lead goes into.
+		/// and commits it, as the one-step screens' Load and Run expects (the donation importers
+		/// also write on that pass). SuperTermID, when given, is the academic year every lead goes
+		/// into.
 		/// </summary>
 		internal static ValidationResultCollection Upload(HttpPostedFile ImportFile, Guid? ImportLogID, bool? Confirmed, ImportType Type, Guid? SuperTermID)
 		{
@@ -86,7 +88,7 @@ namespace Galsanex.Platform.Application
 			if (results.WasSuccessful)
 			{
 				var newdata = results.Data as ParameterDictionary;
-				results += DoImport(newdata.GetValueOr<Guid?>("ImportLogID", null).Value, false, SuperTermID);
+				results += DoImport(newdata.GetValueOr<Guid?>("ImportLogID", null).Value, true, SuperTermID);
 			}
 			return results;
 		}
