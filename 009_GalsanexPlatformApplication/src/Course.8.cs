@@ -224,20 +224,49 @@ namespace Galsanex.Platform.Application
 
             /// <summary>
             /// The students registered in the course of the course assessment period whose
-            /// registration is in that assessment period.
+            /// registration is in that assessment period, each with its names, registration, its
+            /// registration's join to the period and that join's assessment and latest narrative
+            /// (what Write Reports and the reflection and matrix exports read).
             /// </summary>
             public static List<Student.Full> GetStudentsForWriteReports(Guid CourseJoinAssessmentPeriodID, QueryModifier modifier)
             {
                 using (PlatformDataContext ctx = NewDataContext)
                 {
-                    var student_ids = from cjap in ctx.tw_CourseJoinAssessmentPeriods
-                                      where cjap.CourseJoinAssessmentPeriodID == CourseJoinAssessmentPeriodID
-                                      from r in ctx.tw_Registrations
-                                      where r.CourseID == cjap.CourseID
-                                          && ctx.tw_RegistrationJoinAssessmentPeriods.Any(rjap => rjap.RegistrationID == r.RegistrationID && rjap.AssessmentPeriodID == cjap.AssessmentPeriodID)
-                                      select r.tw_Enrollment.tw_Admission.StudentID;
-                    var students = Student.App.search_query(ctx, modifier).Where(s => student_ids.Contains(s.StudentID));
-                    return students.ToList();
+                    var registrations = (from cjap in ctx.tw_CourseJoinAssessmentPeriods
+                                         where cjap.CourseJoinAssessmentPeriodID == CourseJoinAssessmentPeriodID
+                                         from r in ctx.tw_Registrations
+                                         where r.CourseID == cjap.CourseID
+                                         from rjap in ctx.tw_RegistrationJoinAssessmentPeriods
+                                         where rjap.RegistrationID == r.RegistrationID && rjap.AssessmentPeriodID == cjap.AssessmentPeriodID
+                                         join e in ctx.tw_Enrollments on r.EnrollmentID equals e.EnrollmentID
+                                         join a in ctx.tw_Admissions on e.AdmissionID equals a.AdmissionID
+                                         join st in ctx.tw_Students on a.StudentID equals st.StudentID
+                                         join p in ctx.tw_Persons on st.PersonID equals p.PersonID
+                                         join c in ctx.tw_Courses on r.CourseID equals c.CourseID
+                                         select new
+                                         {
+                                             a.StudentID, p.Firstname, p.Lastname, r.RegistrationID, r.CourseID, rjap.AssessmentPeriodID, rjap.RegistrationJoinAssessmentPeriodID,
+                                             AssessmentTitle = rjap.tw_Assessment.Title, rjap.PercentageEntered, c.AssessmentEntryType,
+                                             NarrativeText = rjap.tw_AssessmentNarratives.Where(n => n.tw_AssessmentNarrativeType.Code == AssessmentNarrative.App.DEFAULT_NARRATIVE_TYPE).OrderByDescending(n => n.Modified).Select(n => n.NarrativeText).FirstOrDefault()
+                                         }).ToList();
+                    var student_ids = registrations.Select(x => x.StudentID).ToList();
+                    var students = Student.App.search_query(ctx, modifier).Where(s => student_ids.Contains(s.StudentID)).ToList();
+                    foreach (var s in students)
+                    {
+                        var reg = registrations.First(x => x.StudentID == s.StudentID);
+                        s.Firstname = reg.Firstname;
+                        s.Lastname = reg.Lastname;
+                        s.RegistrationID = reg.RegistrationID;
+                        s.CourseID = reg.CourseID;
+                        s.AssessmentPeriodID = reg.AssessmentPeriodID;
+                        s.CourseJoinAssessmentPeriodID = CourseJoinAssessmentPeriodID;
+                        s.RegistrationJoinAssessmentPeriodID = reg.RegistrationJoinAssessmentPeriodID;
+                        s.AssessmentTitle = reg.AssessmentTitle;
+                        s.PercentageEntered = reg.PercentageEntered;
+                        s.AssessmentEntryType = reg.AssessmentEntryType;
+                        s.AssessmentNarrativeText = reg.NarrativeText;
+                    }
+                    return students;
                 }
             }
 
