@@ -356,7 +356,8 @@ $tw.timeText = function (v) {
 $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
     var kind = $tw.fieldKind(item, field), value = inst.record[name] == null ? item.InitialValue : inst.record[name];
-    if (a.Hidden && kind !== 'template') return null;
+    /* A [Hidden] field is drawn in no form; a toolbar's pick list of its name is the toolbar's own (Medication Check's Medication). */
+    if (a.Hidden && kind !== 'template' && item.Type === 'field') return null;
     var ctx = { Name: name, Label: $tw.fill($tw.labelOf(item, field, true), inst.record), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
     /* An auto field with its own Template is read-only: its label over the template filled from the record
