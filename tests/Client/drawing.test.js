@@ -135,3 +135,13 @@ test('a grid draws no column of a [Hidden] field, and its row still carries the 
     assert.strictEqual(el.find('tr.tw-row').text(), '1001');
     assert.strictEqual(el.data('tw-inst').data[0].InvoiceID, 'guid');
 });
+
+test("a toolbar pick list of a [Hidden] field is drawn, and the grid under it draws its rows (Medication Check's View Records)", async () => {
+    const v = form([{ Type: 'grid', ColumnSetup: [{ PropertyName: 'SearchName' }] }], { TopToolbar: [{ Type: 'picklist', PropertyName: 'HealthMedicationCategoryID', PickListItems: [{ Text: 'Inhalers', Value: 'c1' }] }] });
+    v.DataFields = { HealthMedicationCategoryID: { PropertyName: 'HealthMedicationCategoryID', Attributes: { Hidden: { Hide: true } } } };
+    const { $, $tw } = client({ M: v }, { 'M MAIN': () => [{ SearchName: 'Ana Rivera', HealthMedicationCategoryID: 'c1' }] });
+    const el = $('<div></div>').appendTo('body');
+    $tw.launch(el, 'M', 'MAIN', {});
+    await settle();
+    assert.deepStrictEqual([el.find('.tw-toolbar select[data-prop="HealthMedicationCategoryID"] option:last').text(), el.find('tr.tw-row').text()], ['Inhalers', 'Ana Rivera']);
+});
