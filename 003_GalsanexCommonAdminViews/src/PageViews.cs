@@ -432,7 +432,7 @@ namespace Galsanex.Common.Admin.Views
 		IsMatch = Show, ALL_EXCEPT_AFTER_DELETE = Show, Min = Hide, NotNullValue = Hide, Full = Hide, Container = Hide,
 		None = Show, DataEqualsValue = Show, HaveAValue = RefreshSubview,
 		Hidden = Hide, IsNot = Hide, HideWhenEqual = Hide, HideWhenPropertyNameEqualsValue = Hide, DoesntExist = Show, IsNotValue = Hide,
-		IsNotIn = Hide, ValueIsNot = Hide, HideIfSame = Hide, VisibilityIfValueDoesNotEqual = Hide, HideOnNoValueOrValue = Show, ShowIfNotValue = Hide,
+		IsNotIn = Hide, ValueIsNot = Show, HideIfSame = Hide, VisibilityIfValueDoesNotEqual = Hide, HideOnNoValueOrValue = Show, ShowIfNotValue = Hide,
 		HideField = Hide, HideWhenValueIs = Hide, NotDisplayWhenPropertyNameEqualsValue = Hide, NotEqual = Hide, DependentHide = Hide, HideFormWhenEmpty = Hide,
 		DataNotEqualsValue = Hide, ShowWhenNotEqual = Hide, NotVisible = Hide, NotEqualTo = Hide, HideIfPropertyEquals = Hide, NotEqualTypeEqual = Hide,
 		NotEquals = Hide, IsNotEqualTo = Hide, Collapsed = Hide, HideThisElement = Hide, NotExists = Show, ValueIsNotEqual = Hide,
