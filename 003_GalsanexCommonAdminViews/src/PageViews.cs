@@ -350,7 +350,7 @@ namespace Galsanex.Common.Admin.Views
 		AddOrToggleExisting = Static, Both = Static, OptionsBox = Static, Choose = Static, Partial = Static, Restricted = Static,
 		NiceName = Static, DropDownOnly = Static, HardSelect = Static, SingleSelection = Static, PicklistPlus = Static, NotSortable = Static,
 		Enumeration = Static, HasNoNew = Static, Verbose = Static, MayCreate = Static, Modify = Static, Limit = Static,
-		PrimaryKeyShowKeyValue = Static, Anchored = Static, DescriptionValue = Static, GetDescription = Static, EditList = Static, TitleAndIcon = Static,
+		PrimaryKeyShowKeyValue = Static, Anchored = Dynamic, DescriptionValue = Static, GetDescription = Static, EditList = Static, TitleAndIcon = Static,
 		ChangeNotAppend = Static, PickFromAllDontAdd = Static, Multiple = Static, ModifyOnly = Static, Light = Static, Able = Static,
 		ForeignKeyPicklist = Static, AnchorField = Static, FullStyle = Static, Append = Static, RequiredPKAndNumberOrRequiredPKAndArray = Static, CurrentIfSelectedOrCurrentAs = Static,
 		ForceSelection = Static, PrimaryKeyToText = Static, Full = Static, String = Static, Quick = Static, Content = Static,
