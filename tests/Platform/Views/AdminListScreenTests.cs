@@ -243,6 +243,24 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Matches("\"PropertyName\":\"BlockBeginDate\"((?!\"PropertyName\":\"IsBlock\").)*\"DataAwareness\":{\"PropertyName\":\"IsBlock\",\"Value\":true,\"Type\":\"enable\"}", View("CourseView"));
         }
 
+        /// <summary>
+        /// Medication Check's form: each term field's ValueIsNot rule reaches the client as a Show of its own choice (Term while
+        /// By Term is picked); Household 2's guardians (ValueIsNotEqual "None") stay a hide.
+        /// </summary>
+        [Fact]
+        public void MedicationCheckShowsTheFieldOfTheChosenTermType()
+        {
+            Assert.Contains("\"DataAwareness\":{\"PropertyName\":\"ChooseTermType\",\"Value\":\"By Term\",\"Type\":\"show\"}", View("HealthMedicationCategoryView"));
+            Assert.Contains("\"DataAwareness\":{\"PropertyName\":\"Household2Choice\",\"Value\":\"None\",\"Type\":\"hide\"}", View("PublicLeadContactView"));
+        }
+
+        /// <summary>Send Email's Send From (an Anchored list) comes with no items of its own, so the client asks the signed-in user's accounts when the form opens.</summary>
+        [Fact]
+        public void SendFromIsAskedWhenTheFormOpens()
+        {
+            Assert.DoesNotMatch("SendFromEmailAccountPickList, Galsanex.Platform.Application\":{[^{}]*\"Items\"", View("PersonSendEmailView"));
+        }
+
         [Fact]
         public void EventQuickAddOffersTheCalendarsAndPutsTheEventOnTheTickedOne()
         {

@@ -90,6 +90,15 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Null(First(Action("EDIT", new { PersonID = id })));
         }
 
+        /// <summary>A filter condition on a person's Lastname (Filters & Queries, Built-In Field) takes text: its form's reaction answers the string value box.</summary>
+        [Fact]
+        public void AFilterConditionOnLastnameTakesText()
+        {
+            var answer = First(Action("NEWFORM", new { PropertyName = "Lastname", OperatingOnType = typeof(Galsanex.Platform.Application.Person).AssemblyQualifiedName },
+                null, "Galsanex.Platform.Application.Views.FilterConditionView, Galsanex.Platform.Application", "UpdatePropertyType"));
+            Assert.Equal("string", answer["PropertyType"]);
+        }
+
         [Fact]
         public void RelatedPeopleShowTheRelativeFromTheStudentsSide()
         {
