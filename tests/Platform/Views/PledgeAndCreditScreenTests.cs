@@ -27,13 +27,18 @@ namespace Galsanex.Tests.Platform.Views
 
         static Dictionary<string, object> Action(string view, string command, object parameters, object modifiers = null)
         {
+            return Request("action=" + HttpUtility.UrlEncode(Json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
+                      + "&parameters=" + HttpUtility.UrlEncode(Json.Serialize(parameters))
+                      + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(Json.Serialize(modifiers))));
+        }
+
+        /// <summary>A request to the handler (an action, or view= for the view's configuration, as the client asks for it).</summary>
+        static Dictionary<string, object> Request(string query)
+        {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"))) dir = dir.Parent;
             var entry = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")).Root.Element("system.web").Element("httpHandlers")
                 .Elements("add").Single(e => (string)e.Attribute("path") == "GalsanexFramework.ashx");
-            var query = "action=" + HttpUtility.UrlEncode(Json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))
-                      + "&parameters=" + HttpUtility.UrlEncode(Json.Serialize(parameters))
-                      + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(Json.Serialize(modifiers)));
             var output = new StringWriter();
             var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", query, output));
             context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
@@ -205,7 +210,63 @@ namespace Galsanex.Tests.Platform.Views
         {
             // Invoice.App.GetLatestInfo's schedule rows carry their Status and amounts (without them the donor portal's pledge read "paid" on every row).
             var rows = ((System.Collections.IEnumerable)Rows(Action("DonationAdminEditView", "STATUS", new { DonationID = OpenPledge(DateTime.Now.Ticks.ToString()) })).Single()["PaymentSchedules"]).Cast<Dictionary<string, object>>().ToList();
-            Assert.Equal(new[] { "Paid", "Unpaid" }, rows.Take(2).Select(x => (string)x["Status"]));
+            Assert.Equal(new[] { "Paid", "Partial" }, rows.Take(2).Select(x => (string)x["Status"]));
+        }
+
+        static List<Dictionary<string, object>> Schedule(string donation)
+        {
+            return ((System.Collections.IEnumerable)Rows(Action("DonationAdminEditView", "STATUS", new { DonationID = donation })).Single()["PaymentSchedules"]).Cast<Dictionary<string, object>>().ToList();
+        }
+
+        [Fact]
+        public void APledgesScheduleIsThePledgeLessItsInitialPayment()
+        {
+            // 1200 less the 100 paid at once, over the twelve months.
+            Assert.Equal(1100m, Schedule(OpenPledge(DateTime.Now.Ticks.ToString())).Sum(x => Convert.ToDecimal(x["AmountDue"])));
+        }
+
+        /// <summary>The part of a layout (as the handler gives it to the client) that holds the property.</summary>
+        static Dictionary<string, object> Part(object layout, string property)
+        {
+            var d = layout as Dictionary<string, object>;
+            if (d != null && (d.ContainsKey("PropertyName") && (string)d["PropertyName"] == property && d.ContainsKey("DataAwareness"))) return d;
+            var children = d != null ? d.Values : layout as System.Collections.IEnumerable;
+            if (children == null || layout is string) return null;
+            foreach (var c in children) { var found = Part(c, property); if (found != null) return found; }
+            return null;
+        }
+
+        [Fact]
+        public void ChangePledgeOnAnOfflinePledgeOffersTheOfflineChoicesAndChangesItsTotal()
+        {
+            var pledge = OpenPledge(DateTime.Now.Ticks.ToString());
+            var form = Rows(Action("DonationChangePledgeView", "MAIN", new { DonationID = pledge })).Single();
+            var layout = Request("view=" + HttpUtility.UrlEncode(Json.Serialize(new { View = "Galsanex.Platform.Application.Views.DonationChangePledgeView, Galsanex.Platform.Application" })));
+            // The client disables a part with a Disable rule while the form's value matches, and enables one with an Enable rule only while it matches.
+            Func<string, bool> enabled = property =>
+            {
+                var rule = (Dictionary<string, object>)Part(layout, property)["DataAwareness"];
+                var matches = string.Equals(Convert.ToString(form[(string)rule["PropertyName"]]), Convert.ToString(rule["Value"]), StringComparison.OrdinalIgnoreCase);
+                return ((string)rule["Type"]).ToLower().StartsWith("disable") ? !matches : matches;
+            };
+            Assert.Equal(new[] { true, false }, new[] { enabled("ChangePledgeOfflineChoice"), enabled("ChangePledgeOnlineChoice") });
+
+            form["ChangePledgeOfflineChoice"] = "Amount"; form["OneTimeAmount"] = 1300;
+            Saved(Action("DonationChangePledgeView", "APPLY", form));
+            Assert.Equal(1300m, Convert.ToDecimal(Rows(Action("DonationView", "EDIT", new { DonationID = pledge })).Single()["Amount"]));
+            Assert.Equal(1300m, Schedule(pledge).Sum(x => Convert.ToDecimal(x["AmountDue"])));
+        }
+
+        [Fact]
+        public void MakePaymentOffersThePaymentModesAndACheckIsStoredAgainstTheSchedule()
+        {
+            var pledge = OpenPledge(DateTime.Now.Ticks.ToString());
+            var options = Rows(Action("UnifiedPaymentItemsView", "NEWPAYMENTOPTIONS", new { DonationID = pledge })).Single()["PaymentModeOptions"];
+            Assert.Contains(((System.Collections.IEnumerable)options).Cast<Dictionary<string, object>>(), x => (string)x["Value"] == "Offline");
+
+            Saved(Action("PledgePaymentsDueView", "APPLYPAYMENT", new { DonationID = pledge, ApplyPledgeAmount = 91.67, PaymentDate = "2026-12-14",
+                PaymentOptions = new { PaymentMode = "Offline", OfflinePaymentType = "Check", CheckNumber = "1850", NameOnCheck = "Mary" } }));
+            Assert.Equal(2, Schedule(pledge).Count(x => (string)x["Status"] == "Paid"));
         }
 
         [Fact]
