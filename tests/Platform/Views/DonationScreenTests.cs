@@ -147,6 +147,37 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void AnInKindGiftIsStoredWithItsFinalValue()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var donor = Donor(stamp);
+            Add("DonationAdminNewView", "DonationID", new
+            {
+                GiveOption = "InKind", GivingName = "Mary " + stamp, InKindDescription = "Books", InKindPerceivedValue = 60, InKindFairMarketValue = 55, Amount = 50,
+                PaymentOptions = new { PaymentMode = "Offline" }
+            }, "SAVE", new { ParentID = donor, ParentSystemClassID = 10 });
+            Assert.Equal(50m, Convert.ToDecimal(Rows(Action("DonationView", "FORDONOR", new { ParentID = donor, ParentSystemClassID = 10 })).Single()["Amount"]));
+        }
+
+        [Fact]
+        public void ARecurringGiftPaidIdenticallyByCheckKeepsTheAnswerAndShowsItsPayment()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var donor = Donor(stamp);
+            Add("DonationAdminNewView", "DonationID", new
+            {
+                GiveOption = "Recur", Amount = 25, GivingName = "Mary " + stamp, RecurType = "Periodic", RecurEveryCount = 1, RecurEveryInterval = "Monthly", RecurGiftPaymentScheduleChoice = "True",
+                PaymentOptions = new { PaymentMode = "Offline", OfflinePaymentType = "Check" }
+            }, "SAVE", new { ParentID = donor, ParentSystemClassID = 10 });
+            var recur = Rows(Action("DonationRecurTemplateView", "GRID", new { }, new { Start = 0, Limit = 25, ColumnFilters = new[] { new { PropertyName = "ParentID", Type = "guid", Value = donor } } })).Single()["DonationRecurTemplateID"];
+
+            // Edit Recurring Gift's Recurring Gift Information.
+            var status = Rows(Action("DonationRecurTemplateView", "STATUS", new { DonationRecurTemplateID = recur })).Single();
+            Assert.Equal(true, status["AutomaticExternalPayments"]);
+            Assert.Contains("Paid by Check.", (string)status["PaymentDescription"]);
+        }
+
+        [Fact]
         public void ARenewablePledgeAndTwoProfilesOfOneGivingNameAreListed()
         {
             var stamp = DateTime.Now.Ticks.ToString();
