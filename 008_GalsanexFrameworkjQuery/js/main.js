@@ -308,6 +308,15 @@ $tw.invoke = function (inst, name, map, parameters) {
                 if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);
             });
         } else {
+            /* The values the action answers that its ApplyParametersOnReturn names are the form's from now on (Toggle On/Offline's IsPaidOffline,
+               which Save then stores; Portal Setup's ActiveSnippet), its fields and templates showing them. */
+            $.each(a.ApplyParametersOnReturn || [], function (i, k) {
+                if (!(k in saved)) return;
+                inst.record[k] = saved[k];
+                inst.el.find('[data-prop="' + k + '"]').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; })
+                    .each(function () { if ($(this).is(':checkbox')) $(this).prop('checked', saved[k] === true); else $(this).val(saved[k] == null ? '' : String(saved[k])); });
+            });
+            if ((a.ApplyParametersOnReturn || []).length) { $.each(inst.templates || [], function (i, refill) { refill(); }); $tw.react(inst, null); }
             /* The subviews the action names (RefreshSubViewPropertyNames: Billing Summary's Refresh, Run Payments' Get Payments for Date) are launched again. */
             $.each(a.RefreshSubViewPropertyNames || [], function (i, n) {
                 inst.el.find('[data-subview="' + n + '"]').filter(function () { return $(this).parent().closest('.tw-view-root')[0] === inst.el[0]; })
