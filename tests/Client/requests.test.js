@@ -191,6 +191,17 @@ test('after a save the next state is loaded with the saved record\'s key', async
     assert.deepStrictEqual([complete.Command, complete.Parameters.DonationID], ['COMPLETE', 'saved']);
 });
 
+test("the values an action answers that its ApplyParametersOnReturn names are the form's, and go with the next save (a payment plan's Toggle On/Offline)", async () => {
+    const c = client({ Plan: view([{ Type: 'field', FieldType: 'template', Template: '{{#if IsPaidOffline}}Paid Offline{{/if}}{{#equal IsPaidOffline false}}Paid Online{{/equal}}' }],
+        { ToggleOffline: { Command: 'ToggleOffline', ActionType: 'action', HasMethod: true, ApplyParametersOnReturn: ['IsPaidOffline'] }, SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true } }) },
+        { 'Plan START': { List: [{ PaymentPlanID: 'p1', IsPaidOffline: true }] }, 'Plan ToggleOffline': { Validations: { WasSuccessful: true, Data: { IsPaidOffline: false } } }, 'Plan SAVE': { Validations: { WasSuccessful: true } } });
+    await c.start('Plan');
+    c.$('[data-action=ToggleOffline]').click(); await tick();
+    assert.strictEqual(c.$('.tw-template').text(), 'Paid Online');
+    c.$('[data-action=SAVE]').click(); await tick();
+    assert.strictEqual(c.actions().pop().Parameters.IsPaidOffline, false);
+});
+
 test('a Cancel (ActionLibrary.Close) closes its window without asking the server', async () => {
     const c = client({ Gift: view([{ Type: 'field', PropertyName: 'Amount' }], { CLOSE: { Command: 'CLOSE', ActionType: 'action', Cancel: true } }) }, { 'Gift START': { List: [{ Amount: 5 }] } });
     await c.$tw.launchWindow('Gift', 'START', {}, 'Edit Donation', null); await tick();
