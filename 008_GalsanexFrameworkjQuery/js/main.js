@@ -235,6 +235,7 @@ $tw.invoke = function (inst, name, map, parameters) {
     if (a.Selection && a.Selection.SelectAllAs) params[a.Selection.SelectAllAs] = isGrid ? $.map(inst.data || [], function (r) { return $tw.gather({ record: r, el: $() }); }) :
         inst.el.find('.tw-list-item').filter(function () { return $(this).parent().closest('.tw-view-root')[0] === inst.el[0]; }).map(function () { return $tw.gather($(this).data('tw-inst')); }).get();
     var files = inst.el.find('input[type=file][data-prop]').map(function () { return this.files && this.files[0] ? { name: $(this).attr('data-prop'), file: this.files[0] } : null; }).get();
+    var at = inst;
     inst = inst.owner || inst;
     /* A file the server answers with (IsFileDownload) is the browser's to save. */
     if (a.IsFileDownload) {
@@ -308,15 +309,15 @@ $tw.invoke = function (inst, name, map, parameters) {
                 if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true);
             });
         } else {
-            /* The values the action answers that its ApplyParametersOnReturn names are the form's from now on (Toggle On/Offline's IsPaidOffline,
-               which Save then stores; Portal Setup's ActiveSnippet), its fields and templates showing them. */
+            /* The values the action answers that its ApplyParametersOnReturn names are its form's (or list row's) from now on (Toggle On/Offline's
+               IsPaidOffline, which Save then stores; a Portal Setup tab's ActiveSnippet), its fields, templates and data-aware parts showing them. */
             $.each(a.ApplyParametersOnReturn || [], function (i, k) {
                 if (!(k in saved)) return;
-                inst.record[k] = saved[k];
-                inst.el.find('[data-prop="' + k + '"]').filter(function () { return $(this).closest('.tw-view-root')[0] === inst.el[0]; })
+                at.record[k] = saved[k];
+                at.el.find('[data-prop="' + k + '"]').filter(function () { return $(this).closest('.tw-view-root')[0] === at.el[0]; })
                     .each(function () { if ($(this).is(':checkbox')) $(this).prop('checked', saved[k] === true); else $(this).val(saved[k] == null ? '' : String(saved[k])); });
             });
-            if ((a.ApplyParametersOnReturn || []).length) { $.each(inst.templates || [], function (i, refill) { refill(); }); $tw.react(inst, null); }
+            if ((a.ApplyParametersOnReturn || []).length) { $.each(at.templates || [], function (i, refill) { refill(); }); $tw.react(at, null); }
             /* The subviews the action names (RefreshSubViewPropertyNames: Billing Summary's Refresh, Run Payments' Get Payments for Date) are launched again. */
             $.each(a.RefreshSubViewPropertyNames || [], function (i, n) {
                 inst.el.find('[data-subview="' + n + '"]').filter(function () { return $(this).parent().closest('.tw-view-root')[0] === inst.el[0]; })
