@@ -385,7 +385,6 @@ namespace Galsanex.Platform.Application
                 decimal tmpOvertimeCharges = 0.0m;
                 decimal tmpOvertimeFees = 0.0m;
                 decimal tmp_whole_session_charge = 0.0m;
-                decimal tmp_whole_session_total = 0.0m;
                 decimal tmp_invoiced = 0.0m;
                 string tmp_whole_session_description = "";
                 bool is_whole_session = false;
@@ -451,7 +450,6 @@ namespace Galsanex.Platform.Application
                     {
                         wholeSessionHash.Add(item.ExtendedCareSessionID);
                         tmp_whole_session_charge = item.WholeSessionCharge;
-                        tmp_whole_session_total += item.WholeSessionCharge;
                         tmp_whole_session_description = item.WholeSessionDescription;
                         // Once any row is whole-session, every item is flagged IsWholeSession in
                         // the totals loop.
@@ -496,7 +494,7 @@ namespace Galsanex.Platform.Application
 
 
                 //Add whole_session based signup erors to the tmpLineTotal
-                tmpLineTotal += tmp_whole_session_total;
+                tmpLineTotal += tmp_whole_session_charge;
 
 
 
