@@ -149,5 +149,24 @@ namespace Galsanex.Tests.Platform.Views
             item.AddOvertimeCharge(new Galsanex.Platform.Application.ExtendedCareBillingQueryResultShape { OvertimeRatePerType = "PER_HOUR", OvertimeRatePerValue = "20", OvertimeCheckoutRoundingMinutes = "15", OccurrenceEndTime = end, CheckedOutTime = end.AddMinutes(15) });
             Assert.Equal(5m, item.OvertimeCharge);
         }
+
+        /// <summary>Report Viewer > Extended Care Billing (issue 105): two sessions' whole-session rates, 100 and 50, and a day's 20 total 170, each rate counted once.</summary>
+        [Fact]
+        public void TwoSessionsWholeSessionRatesAreEachTotalledOnce()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var day = new DateTime(2026, 12, 7, 15, 0, 0);
+            var rows = new[] { Tuple.Create("PER_SESSION", "100"), Tuple.Create("PER_SESSION", "50"), Tuple.Create("PER_OCCURRENCE", "20") }.Select(rate => new Galsanex.Platform.Application.ExtendedCareBillingQueryResultShape
+            {
+                ExtendedCareSessionID = new Guid(Add("ExtendedCareSessionView", "ExtendedCareSessionID", new { Title = "Care " + rate.Item2 + " " + stamp, Abbreviation = "C", BeginDate = "2026-12-01", EndDate = "2026-12-31", SuperTermID = year, Active = true })),
+                RatePerType = rate.Item1, RatePerValue = rate.Item2, SignupModelCode = "All Occurrences", AttendanceType = "CHECKED_OUT",
+                OccurrenceBeginTime = day, OccurrenceEndTime = day.AddHours(2), CheckedInTime = day, CheckedOutTime = day.AddHours(2)
+            }).ToList();
+
+            var lines = Galsanex.Platform.Application.ExtendedCareParticipant.App.ParseQuery(rows, new DateTime(2026, 12, 1), new DateTime(2026, 12, 31));
+            Assert.Equal(150m, lines[0].WholeSessionCharge);
+            Assert.Equal(170m, lines[0].AllLineTotal);
+        }
     }
 }
