@@ -509,7 +509,7 @@ $tw.renderChart = function (inst, item, label) {
 };
 
 $tw.renderPicklist = function (inst, item, field, ctx, value) {
-    var a = (field && field.Attributes) || {}, p = a.PicklistField || a.PickList || item;
+    var a = (field && field.Attributes) || {}, p = item.Type === 'picklist' ? item : a.PicklistField || a.PickList || item;
     var el = $tw.tpl('field', 'picklist', ctx), sel = el.find('select');
     var conf = (inst.view.Picklists || {})[p.PicklistName] || p;
     function fill(items) {
