@@ -22,6 +22,19 @@ test('choosing and clearing a toolbar pick list runs the grid state with its fil
     assert.deepStrictEqual([asked().m.ColumnFilters, c.$('select[data-prop=ActivityTypeID]').val()], [[], '']);
 });
 
+test("a toolbar pick list asks the list its item names, not its field's (Prune Signups' By SessionConfig); a form's field asks its field's", async () => {
+    const field = { PropertyName: 'ConfigID', Type: 'guid', Attributes: { PicklistField: { PicklistName: 'BySessionPickList', DynamicPropertyName: 'SessionID' } } };
+    const view = { DataFields: { ConfigID: field }, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' }, EDIT: { Command: 'EDIT', LayoutCommand: 'F' } }, Layouts: {
+        G: { LayoutCommand: 'G', TopToolbar: [{ Type: 'picklist', PropertyName: 'ConfigID', PrimitiveType: 'guid', PicklistName: 'AllPickList' }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'Title' }] }] },
+        F: { LayoutCommand: 'F', Items: [{ Type: 'field', PropertyName: 'ConfigID' }] } } };
+    const c = load(f => f.view ? view : f.picklist ? { List: JSON.parse(f.picklist).Type === 'AllPickList' ? [{ Text: 'A Whole', Value: 'c1' }] : [] } : { List: [{ Title: 'Winter Care A', ConfigID: 'c1' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Signups', 'GRID', {});
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'Signups', 'EDIT', {});
+    await new Promise(r => setTimeout(r, 50));
+    assert.deepStrictEqual(c.posts.filter(p => p.picklist).map(p => JSON.parse(p.picklist).Type), ['AllPickList', 'BySessionPickList']);
+    assert.strictEqual(c.$('.tw-toolbar-top select[data-prop=ConfigID] option:contains(A Whole)').length, 1);
+});
+
 test("a toolbar pick list not chosen sends no filter, though the grid's rows hold a value of its name (Families' By Has Invoices)", async () => {
     const pick = name => ({ Type: 'picklist', PropertyName: name, PrimitiveType: 'boolean', PickListItems: [{ Text: 'Yes', Value: 'true' }, { Text: 'No', Value: 'false' }, { Text: 'All' }] });
     const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
