@@ -445,5 +445,53 @@ namespace Galsanex.Tests.Platform.Views
             var found = Rows(Action("LeadView", "GRID", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "ALL", "Byron " + stamp } } }));
             Assert.Equal(lead, (string)found.Single()["LeadID"]);
         }
+
+        /// <summary>A request that posts a file (ImportFile) as the client's multipart form does, its action and parameters in the query.</summary>
+        class UploadRequest : System.Web.Hosting.SimpleWorkerRequest
+        {
+            readonly byte[] body;
+            public UploadRequest(string query, TextWriter output, string fileName, byte[] file) : base("GalsanexFramework.ashx", query, output)
+            {
+                var head = System.Text.Encoding.UTF8.GetBytes("--B\r\nContent-Disposition: form-data; name=\"ImportFile\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                body = head.Concat(file).Concat(System.Text.Encoding.UTF8.GetBytes("\r\n--B--\r\n")).ToArray();
+            }
+            public override string GetHttpVerbName() { return "POST"; }
+            public override string GetKnownRequestHeader(int index) { return index == HeaderContentType ? "multipart/form-data; boundary=B" : index == HeaderContentLength ? body.Length.ToString() : base.GetKnownRequestHeader(index); }
+            public override byte[] GetPreloadedEntityBody() { return body; }
+            public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+        }
+
+        /// <summary>
+        /// Leads Import's Load and Run (the one-step screen's upload) stores the file's leads and takes the log it made back
+        /// (ApplyParametersOnReturn) for Final Results, which lists them as added (the leads were only previewed, and the
+        /// results asked for the upload form's id, which no log had).
+        /// </summary>
+        [Fact]
+        public void LeadsImportLoadAndRunStoresTheLeadsAndItsResultsListThem()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            AddLead(stamp, out program);
+            var file = Galsanex.Common.Excel.Lib.SimpleExcelCreator.CreateFromPageOfStringArray("Leads", new[]
+            {
+                new[] { "SuperTermTitle", "ProgramTitle", "Firstname", "Lastname" },
+                new[] { "Year " + stamp, "Program " + stamp, "Ida", "Import " + stamp }
+            });
+            Assert.Contains("\"ApplyParametersOnReturn\":[\"ImportLogID\"]", ViewConfiguration("LeadReconcileView").Replace(" ", ""));
+
+            var json = new JavaScriptSerializer();
+            var output = new StringWriter();
+            var context = new HttpContext(new UploadRequest("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views.LeadReconcileView, Galsanex.Platform.Application", Command = "DOUPLOADANDRUN" }))
+                + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(new { ImportLogID = Guid.NewGuid() })), output, "leads.xlsx", file)) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            HttpContext.Current = context;
+            try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            var answer = json.Deserialize<Dictionary<string, object>>(output.ToString());
+            Assert.True(Saved(answer), output.ToString());
+            var log = ((Dictionary<string, object>)((Dictionary<string, object>)answer["Validations"])["Data"])["ImportLogID"];
+
+            var results = json.Serialize(Rows(Action("LeadReconcileView", "RESULTS", new { ImportLogID = log })));
+            Assert.Contains("Lead Ida Import " + stamp + " added.", results);
+        }
     }
 }
