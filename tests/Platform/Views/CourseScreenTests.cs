@@ -403,5 +403,62 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Empty(listed("RecurrenceRuleView", "FORCOURSE"));
             Assert.Empty(listed("OccurrenceView", "FORCOURSEOCCURRENCES"));
         }
+
+        /// <summary>The cells of a workbook's first sheet, a row a list.</summary>
+        static List<string[]> Sheet(byte[] xlsx)
+        {
+            using (var doc = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(new MemoryStream(xlsx), false))
+                return doc.WorkbookPart.WorksheetParts.First().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>()
+                    .Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.CellValue != null ? c.CellValue.Text : c.InnerText).ToArray()).ToList();
+        }
+
+        /// <summary>A course's export for its period, as its screen's Export runs it (signed in as the administrator).</summary>
+        static List<string[]> Exported(Func<Guid?, Guid?, Guid?, byte[]> export, string course)
+        {
+            var period = Galsanex.Platform.Application.CourseJoinAssessmentPeriod.App.GetFullForCourse(Guid.Parse(course)).Single();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            try { return Sheet(export(Galsanex.Platform.Application.Course.App.Get(Guid.Parse(course)).TermID, Guid.Parse(course), period.CourseJoinAssessmentPeriodID)); }
+            finally { HttpContext.Current = null; }
+        }
+
+        /// <summary>Import/Export Reflections' Export Single Course Reflections gives the registered student's row: her registration's
+        /// period join and her name (the students came without their period join, and the export threw).</summary>
+        [Fact]
+        public void ExportSingleCourseReflectionsGivesEachStudentsRow()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, registration) = Registered(stamp);
+            var period = Galsanex.Platform.Application.CourseJoinAssessmentPeriod.App.GetFullForCourse(Guid.Parse(course)).Single().AssessmentPeriodID;
+            var row = Exported(Galsanex.Platform.Application.CourseFeedbackImportExport.ExportSingleFile, course)[1];
+            Assert.Equal(Galsanex.Platform.Application.RegistrationJoinAssessmentPeriod.App.GetByRegistrationIDAndAssessmentPeriodID(Guid.Parse(registration), period).RegistrationJoinAssessmentPeriodID.ToString(), row[3]);
+            Assert.Equal("Ada Byron" + stamp, row[5]);
+        }
+
+        /// <summary>Import/Export Evaluation Matrices' Export Single Course names the student on her rows (the names were blank).</summary>
+        [Fact]
+        public void EvaluationMatrixExportNamesEachStudent()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, _) = Registered(stamp);
+            var sheet = Exported(Galsanex.Platform.Application.EvalMatrixImportExport.ExportSingleFile, course);
+            Assert.Equal("Byron" + stamp + ", Ada", sheet[1][Array.IndexOf(sheet[0], "Student Last, First")]);
+        }
+
+        /// <summary>Edit Course > Write Reports lists the registered student with her registration, and its Edit opens her narrative and
+        /// saves it, shown then under her (the students came without their registration, so Edit opened nothing).</summary>
+        [Fact]
+        public void WriteReportsListsTheStudentWithAnEditThatOpensAndSavesHerNarrative()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, registration) = Registered(stamp);
+            var period = Galsanex.Platform.Application.CourseJoinAssessmentPeriod.App.GetFullForCourse(Guid.Parse(course)).Single();
+            var row = First(Action("StudentAssessmentView", "WRITEREPORTSSUB", new { period.CourseJoinAssessmentPeriodID }));
+            Assert.Equal(registration, row["RegistrationID"]);
+
+            var narrative = First(Action("StudentAssessmentView", "EDITNARRATIVE", new { CourseID = course, period.AssessmentPeriodID, RegistrationID = row["RegistrationID"] }));
+            narrative["NarrativeText"] = "Ada reasons well " + stamp;
+            Assert.True(Saved(Action("StudentAssessmentView", "SAVENARRATIVE", narrative)));
+            Assert.Equal("Ada reasons well " + stamp, First(Action("StudentAssessmentView", "WRITEREPORTSSUB", new { period.CourseJoinAssessmentPeriodID }))["AssessmentNarrativeText"]);
+        }
     }
 }
