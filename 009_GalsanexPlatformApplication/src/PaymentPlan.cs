@@ -374,9 +374,9 @@ namespace Galsanex.Platform.Application
                     {"CollectionTransactionFlatFee", x=> (decimal?)x.tw_PaymentPlanPolicy.CollectionTransactionFlatFee ?? 0 },
                     {"CollectionTransactionPercentage", x => x.tw_PaymentPlanPolicy.CollectionTransactionPercentage },
 
-                    {"RequireImmediateFullPayment", x => x.tw_PaymentPlanPolicy.RequireImmediateFullPayment},
-                    {"RequirePaymentMethodInPlace", x => x.tw_PaymentPlanPolicy.RequirePaymentMethodInPlace},
-                    {"RequireBackupPaymentMethodInPlace", x => x.tw_PaymentPlanPolicy.RequireBackupPaymentMethodInPlace},
+                    {"RequireImmediateFullPayment", x => (bool?)x.tw_PaymentPlanPolicy.RequireImmediateFullPayment ?? false },
+                    {"RequirePaymentMethodInPlace", x => (bool?)x.tw_PaymentPlanPolicy.RequirePaymentMethodInPlace ?? false },
+                    {"RequireBackupPaymentMethodInPlace", x => (bool?)x.tw_PaymentPlanPolicy.RequireBackupPaymentMethodInPlace ?? false },
                 };
             }
 
