@@ -182,6 +182,16 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Empty(Rows(Action("ExternalPaymentProfileView", "ForFamily", new { FamilyID = family })));
         }
 
+        [Fact]
+        public void AFamilysPaymentPlansTabListsAPlanThatHasNoPolicy()
+        {
+            // The family form's Payment Plans tab lists a plan that has no policy (issue 106, item 3: its policy's flags read as null failed the tab).
+            var stamp = DateTime.Now.Ticks.ToString();
+            var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
+            Add("PaymentPlanView", "PaymentPlanID", new { FamilyID = family, PaymentPlanType = "Miscellaneous (Ad Hoc)", Title = "Plan " + stamp, PaymentPlanPolicyID = (string)null });
+            Assert.Equal("Plan " + stamp, Rows(Action("PaymentPlanView", "FORFAMILY", new { FamilyID = family })).Single()["Title"]);
+        }
+
         /// <summary>An open pledge of 1200 in monthly installments for a year, 100 of it paid at once by check; its DonationID.</summary>
         static string OpenPledge(string stamp)
         {
