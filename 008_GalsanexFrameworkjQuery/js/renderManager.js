@@ -200,8 +200,10 @@ $tw.react = function (inst, name, from) {
     if (name && !from && !bar.length && !l.IgnoreDirty && $.inArray(name, l.IgnoreDirtyOn || []) < 0) (inst.owner || inst).dirty = true;
     var form = $tw.gather(inst), values = $.extend({}, form, inst.reacted);
     $.each(inst.aware || [], function (i, x) {
-        x.el.toggle($tw.isShown(inst, x.item, values));
-        if (x.item.Type === 'view' && name && $.inArray(name, x.item.DataAwareness.PropertyName.split(/\s*,\s*/)) >= 0) {
+        var shown = $tw.isShown(inst, x.item, values);
+        x.el.toggle(shown);
+        if (x.item.Type === 'view' && (name && $.inArray(name, x.item.DataAwareness.PropertyName.split(/\s*,\s*/)) >= 0 || x.el.data('tw-deferred'))) {
+            if (x.el.data('tw-deferred', x.item.DeferLoad && !x.item.PropertyName && !shown).data('tw-deferred')) return;
             var p = $tw.scalars($.extend({}, inst.params, form));
             $.each(x.item.Map || {}, function (from, to) { if (from in p) p[to] = p[from]; });
             $tw.launch(x.el, x.item.ViewName, x.item.StateCommand, p, { opener: inst, label: $tw.labelOf(x.item, null, true) });
@@ -592,6 +594,9 @@ $tw.renderPicklist = function (inst, item, field, ctx, value) {
    it in RefreshSubViewPropertyNames launches it again in its el, with the form's values (Billing Summary's Refresh). */
 $tw.renderSubview = function (inst, item, el, values) {
     el = el || $('<div class="tw-subview"></div>').attr('data-subview', item.PropertyName || null).data('tw-item', item);
+    /* One that loads when shown (DeferLoad) and holds no value of the form (no PropertyName) waits while its rule hides it, till
+       $tw.react shows it: New Donation's saved window for a recurring gift asked the donation's summary, hidden as DonationID is null. */
+    if (item.DeferLoad && !item.PropertyName && !$tw.isShown(inst, item)) return el.data('tw-deferred', true);
     var params = $tw.unserialize($.extend({}, inst.params, inst.record, values));
     $.each(item.Map || {}, function (from, to) { if (from in params) params[to] = params[from]; });
     $tw.launch(el, params[item.GetViewNameFromPropertyName] || item.ViewName, item.StateCommand, params, { opener: inst, layout: item.LayoutCommand, label: item.Label && item.Label.Text && item.Label.Text !== 'null' ? $tw.fill(item.Label.Text, inst.record) : '' });
