@@ -299,7 +299,8 @@ $tw.invoke = function (inst, name, map, parameters) {
             inst.params = $tw.scalars(params);
             /* A command of another view (OnSuccessChangeToViewName: Quick Add's Save and Continue, the student's EDIT) opens that view in its place. */
             if (a.OnSuccessChangeToViewName) { $tw.launch(inst.el, a.OnSuccessChangeToViewName, a.OnSuccessChangeToCommand, inst.params, { opener: inst.opener, window: inst.window, label: inst.label }); return; }
-            $tw.reload(inst);
+            /* The save's message shows in the state it changes to (New Donation's saved window: what was made of a recurring gift). */
+            $tw.reload(inst).then(function () { if (r.Validations && r.Validations.Message) $tw.showMessages(inst, [r.Validations.Message], true); });
             return;
         }
         if (a.CausesDataChange || a.Refresh) {
