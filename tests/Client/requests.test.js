@@ -191,6 +191,20 @@ test('after a save the next state is loaded with the saved record\'s key', async
     assert.deepStrictEqual([complete.Command, complete.Parameters.DonationID], ['COMPLETE', 'saved']);
 });
 
+test("a saved window's summary that its rule hides is not asked, and the save's message shows (New Donation's saved recurring gift)", async () => {
+    for (const [data, asked] of [[{ DonationRecurTemplateID: 'r1' }, []], [{ DonationID: 'd1' }, ['d1']]]) {
+        const summary = { Type: 'view', ViewName: 'Edit', StateCommand: 'SMALLSUMMARY', DeferLoad: true, DataAwareness: { PropertyName: 'DonationID', Value: 'null', Type: 'hide' } };
+        const donation = view([{ Type: 'field', PropertyName: 'Amount' }], { SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true, OnSuccessChangeToCommand: 'COMPLETE', ApplyParametersOnReturn: ['DonationID', 'DonationRecurTemplateID'] } },
+            { States: { START: { Command: 'START', LayoutCommand: 'F' }, COMPLETE: { Command: 'COMPLETE', LayoutCommand: 'C' } } });
+        donation.Layouts.C = { LayoutCommand: 'C', Items: [summary] };
+        const c = client({ New: donation, Edit: view([], {}, { States: { SMALLSUMMARY: { Command: 'SMALLSUMMARY', LayoutCommand: 'F' } } }) },
+            { 'New START': { List: [{ DonationID: 'unsaved', Amount: 25 }] }, 'New SAVE': { Validations: { WasSuccessful: true, Message: 'Saved.', Data: data } }, 'New COMPLETE': { List: [data] }, 'Edit SMALLSUMMARY': { List: [{}] } });
+        await c.start('New');
+        c.$('[data-action=SAVE]').click(); await tick();
+        assert.deepStrictEqual([c.actions().filter(a => a.Command === 'SMALLSUMMARY').map(a => a.Parameters.DonationID), c.$('.tw-info').text()], [asked, 'Saved.']);
+    }
+});
+
 test("the values an action answers that its ApplyParametersOnReturn names are the form's, and go with the next save (a payment plan's Toggle On/Offline)", async () => {
     const c = client({ Plan: view([{ Type: 'field', FieldType: 'template', Template: '{{#if IsPaidOffline}}Paid Offline{{/if}}{{#equal IsPaidOffline false}}Paid Online{{/equal}}' }],
         { ToggleOffline: { Command: 'ToggleOffline', ActionType: 'action', HasMethod: true, ApplyParametersOnReturn: ['IsPaidOffline'] }, SAVE: { Command: 'SAVE', ActionType: 'action', HasMethod: true } }) },
