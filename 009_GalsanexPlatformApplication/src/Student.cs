@@ -637,8 +637,8 @@ namespace Galsanex.Platform.Application
                                 join p in ctx.tw_Persons on s.PersonID equals p.PersonID
                                 join hi in ctx.tw_HealthInfos on s.PersonID equals hi.PersonID
                                 join j in ctx.tw_HealthConditionJoinHealthInfos on hi.HealthInfoID equals j.HealthInfoID
-                                join c in ctx.tw_HealthConditions on j.HealthConditionID equals c.HealthConditionID
-                                where personIDs.Contains(s.PersonID) && j.Active && (conditionIDs == null || conditionIDs.Contains(c.HealthConditionID))
+                                join c in conditionIDs == null ? ctx.tw_HealthConditions.AsQueryable() : ctx.tw_HealthConditions.Where(x => conditionIDs.Contains(x.HealthConditionID)) on j.HealthConditionID equals c.HealthConditionID
+                                where personIDs.Contains(s.PersonID) && j.Active
                                 select new Full
                                 {
                                     StudentID = s.StudentID,
@@ -674,12 +674,13 @@ namespace Galsanex.Platform.Application
             /// </summary>
             static IQueryable<Guid> EnrolledPersonIDs(PlatformDataContext ctx, Guid? TermID, Guid? SuperTermID, Guid? ProgramID, string ChooseTermType, Guid? ProgramGroupID, Guid? StartProgramID, Guid? EndProgramID, string ChooseProgramType)
             {
-                var shape = new EnrollmentQueryParameterShape { TermID = TermID, SuperTermID = SuperTermID, ProgramID = ProgramID, ChooseTermType = ChooseTermType, ProgramGroupID = ProgramGroupID, StartProgramID = StartProgramID, EndProgramID = EndProgramID, ChooseProgramType = ChooseProgramType };
+                var shape = new EnrollmentQueryParameterShape { TermID = TermID, SuperTermID = SuperTermID, ProgramID = ProgramID, ChooseTermType = ChooseTermType, ProgramGroupID = ProgramGroupID, StartProgramID = StartProgramID, EndProgramID = EndProgramID, ChooseProgramType = ChooseProgramType,
+                    StudentswhoCompletedAcademicYearandContinuedOn = true, StudentswhoGraduatedatendofTermOrAcademicYear = true, StudentleftafterCompletingAcademicSchoolYearDidntGraduate = true, StudentswhoCompletedTermandContinuedOn = true, StudentswhoGraduatedatendofTerm = true, StudentleftaftercompletingTermDidntGraduate = true };
                 var enrollmentIDs = Enrollment.App.CreateSuperTermAndTermLogicForEnrollments(ctx, shape, false);
                 var enrollments = ctx.tw_Enrollments.Where(e => enrollmentIDs.Contains(e.EnrollmentID));
                 if (ChooseProgramType == "By Program" && ProgramID.HasValue) enrollments = enrollments.Where(x => x.tw_TermJoinProgram.ProgramID == ProgramID);
                 else if (ChooseProgramType == "By Program Group" && ProgramGroupID.HasValue) enrollments = enrollments.Where(x => ctx.GetTable<tw_ProgramGroupJoinProgram>().Where(pg => pg.ProgramGroupID == ProgramGroupID).Select(pg => pg.ProgramID).Contains(x.tw_TermJoinProgram.ProgramID));
-                return enrollments.Select(e => e.tw_Admission.tw_Student.PersonID);
+                return enrollments.Select(e => e.tw_Admission.tw_Student.PersonID).Inline();
             }
 
             /// <summary>
