@@ -134,6 +134,25 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         [Fact]
+        public void ConditionCheckListsTheTermsStudentsWithTheirConditions()
+        {
+            AsAdministrator(() =>
+            {
+                string lastname = "Held" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Guid termID = EnrollStudent(lastname);
+                var condition = HealthCondition.App.New(); condition.Title = "Asthma " + lastname; condition.Type = "Chronic"; Saved(HealthCondition.App.Update(condition));
+                var info = HealthInfo.App.New(); info.PersonID = Person.App.GetForEnrollment(Enrollment.App.GetByTerm(termID).Single().EnrollmentID).PersonID; Saved(HealthInfo.App.Update(info));
+                var join = HealthConditionJoinHealthInfo.App.New(); join.HealthConditionID = condition.HealthConditionID; join.HealthInfoID = info.HealthInfoID; join.Severity = 1; join.Active = true; Saved(HealthConditionJoinHealthInfo.App.Update(join));
+
+                foreach (var chosen in new[] { new List<HealthCondition.Full> { HealthCondition.App.GetFull(condition.HealthConditionID) }, null })
+                {
+                    var row = Assert.Single(Student.App.GetStudentsWithConditions(termID, null, null, "By Term", null, null, null, null, null, null, chosen, null));
+                    Assert.Equal(new[] { lastname, condition.Title }, new[] { row.Lastname, row.HealthConditionTitle });
+                }
+            });
+        }
+
+        [Fact]
         public void ThePublicCalendarsIncludeANewPublicCalendar()
         {
             AsAdministrator(() =>
