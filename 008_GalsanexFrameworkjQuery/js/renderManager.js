@@ -80,9 +80,9 @@ $tw.renderToolbar = function (inst, items, bar) {
                column filter of its field's type in the view's DataFields, else of its PrimitiveType (Thank Yous' "By Completion
                Status" is declared a string, its Complete a boolean), and the view's state runs again from the first page (unless
                DoNotRefreshOnPicklistChange), the list showing the choice, never a row's value of the same name (a Families row's
-               HasInvoices is no filter the person chose). */
+               HasInvoices is no filter the person chose). It is drawn though its field is Hidden (Condition Check's Condition). */
             var chosen = inst.chosen = inst.chosen || {};
-            var f = $tw.renderField($.extend({}, inst, { record: $.extend({}, t.Type === 'picklist' ? {} : inst.record, chosen) }), $.extend({ FieldType: t.Type, Items: t.PickListItems }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
+            var f = $tw.renderField($.extend({}, inst, { record: $.extend({}, t.Type === 'picklist' ? {} : inst.record, chosen) }), $.extend({ FieldType: t.Type, Items: t.PickListItems, InToolbar: true }, t, { InitialValue: inst.params[t.PropertyName] || t.InitialValue }));
             var keep = function (e) {
                 var v = f.find('[data-prop]').val();
                 if (v) inst.params[t.PropertyName] = t.Type === 'datepicker' ? v + 'T00:00:00' : v;
@@ -356,7 +356,7 @@ $tw.timeText = function (v) {
 $tw.renderField = function (inst, item) {
     var name = item.PropertyName, field = inst.view.DataFields[name], a = (field && field.Attributes) || {};
     var kind = $tw.fieldKind(item, field), value = inst.record[name] == null ? item.InitialValue : inst.record[name];
-    if (a.Hidden && kind !== 'template') return null;
+    if (a.Hidden && kind !== 'template' && !item.InToolbar) return null;
     var ctx = { Name: name, Label: $tw.fill($tw.labelOf(item, field, true), inst.record), EmptyText: $tw.escape(item.EmptyText || ''),
         Value: $tw.escape(value == null ? '' : value), Required: a.IsRequired ? 'tw-required' : '' };
     /* An auto field with its own Template is read-only: its label over the template filled from the record
