@@ -64,6 +64,14 @@ test("a toolbar pick list filters as its field's type in the view's DataFields, 
     assert.deepStrictEqual(c.posts.filter(p => p.action).map(p => JSON.parse(p.modifiers).ColumnFilters), [[{ PropertyName: 'Complete', Type: 'boolean', Value: 'false' }], [{ PropertyName: 'Complete', Type: 'boolean', Value: 'true' }]]);
 });
 
+test("a toolbar pick list of a Hidden field is drawn and the grid lists its rows (Condition Check's Condition, the view's key)", async () => {
+    const view = { DataFields: { HealthConditionID: { PropertyName: 'HealthConditionID', Type: 'guid', Attributes: { Hidden: {} } } }, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
+        TopToolbar: [{ Type: 'picklist', PropertyName: 'HealthConditionID', PrimitiveType: 'guid', PickListItems: [{ Text: 'Asthma', Value: 'a1' }] }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'SearchName' }] }] } } };
+    const c = load(f => f.view ? view : { List: [{ SearchName: 'Ada Zephyr', HealthConditionID: 'a1' }] });
+    await c.$tw.launch(c.$('<div></div>').appendTo(c.window.document.body), 'ConditionCheck', 'GRID', {});
+    assert.deepStrictEqual([c.$('select[data-prop=HealthConditionID]').length, c.$('td:contains(Ada Zephyr)').length], [1, 1]);
+});
+
 test("a toolbar date's InitialValue goes with the grid's first request (Pledge Payments Due's BeginDate)", async () => {
     const view = { DataFields: {}, States: { GRID: { Command: 'GRID', LayoutCommand: 'G' } }, Layouts: { G: { LayoutCommand: 'G',
         TopToolbar: [{ Type: 'datepicker', PropertyName: 'BeginDate', InitialValue: '12/14/2026' }], Items: [{ Type: 'grid', ColumnSetup: [{ PropertyName: 'GivingName' }] }] } } };
