@@ -29,7 +29,8 @@ namespace Galsanex.Platform.Application
             /// Changes the open admission as the choice says. "Select an Admitted/Re-Admitted Type"
             /// sets the open log's matriculation status; "Select an Attrition Type" closes the log
             /// on LeftDate with the reason and left status; "Select a Graduation Date" sets the
-            /// admission's graduation date (and class of) and closes the log on that date. The log is
+            /// admission's graduation date (and class of) and closes the log on that date with the
+            /// given left status, else the graduated one, and AttritionStatus, else Graduated. The log is
             /// saved with the chosen AttritionStatus, which AdmissionLog.App.Update asks for on closing.
             /// </summary>
             public static Common.Lib.Validation.ValidationResultCollection ChangeOpenToStatus(Guid AdmissionID, Guid? MatriculationStatusID, string Choice, string GraduationDate, string LeftDate, string LeftReason, string AttritionStatus, Guid? ClassOfID)
@@ -66,7 +67,8 @@ namespace Galsanex.Platform.Application
                         result += Update(admission);
                         log.LeftDate = string.IsNullOrEmpty(LeftDate) ? GraduationDate : LeftDate;
                         log.LeftReason = LeftReason;
-                        log.LeftStatusID = leftStatusID;
+                        log.LeftStatusID = leftStatusID ?? MatriculationStatus.App.GetOrCreateGraduated().MatriculationStatusID;
+                        if (string.IsNullOrEmpty(AttritionStatus)) AttritionStatus = AttritionStatusesPickList.Graduated;
                     }
                     if (result.WasSuccessful)
                         result += AdmissionLog.App.Update(log.AdmissionLogID, new ParameterDictionary(log).AddTo("AttritionStatus", AttritionStatus));
