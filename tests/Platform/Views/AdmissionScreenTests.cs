@@ -209,6 +209,32 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void GraduatingAStudentClosesTheAdmissionLogOnTheGraduationDateAsGraduated()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron " + stamp }) });
+            var admission = First(Action("AdmissionView", "NEW", new { }));
+            admission["StudentID"] = student; admission["AdmittedTermID"] = term; admission["AdmittedProgramID"] = program;
+            admission["ClassOfID"] = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp });
+            admission["NewChoice"] = "Admit Now"; admission["AlsoEnroll"] = true; admission["AdmittedDate"] = "2026-08-20T00:00:00";
+            Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
+
+            // Change Status, a graduation date: Set Status closes the log on it with a graduated status.
+            Assert.True(Saved(Action("AdmissionView", "SETSTATUS", new { AdmissionID = admission["AdmissionID"], ChangeChoice = "Select a Graduation Date", GraduationDate = "2026-12-15T00:00:00" })));
+
+            var log = Galsanex.Platform.Application.AdmissionLog.App.GetLatest(new Guid((string)admission["AdmissionID"]));
+            Assert.Equal("2026-12-15 True", log.LeftDate + " " + Galsanex.Platform.Application.MatriculationStatus.App.Get(log.LeftStatusID.Value).Graduated);
+        }
+
+        [Fact]
         public void ReenrollmentPromotesTheStudentsIntoTheUpgradeProgramOnTheDateSet()
         {
             var stamp = DateTime.Now.Ticks.ToString();
