@@ -716,7 +716,10 @@ namespace Galsanex.Platform.Application
                     if (ShowLeft == CourseShowLeftPickList.OnlyLeft) studentIDs = studentIDs.Where(id => left[id] != null).ToList();
                     else if (ShowLeft != CourseShowLeftPickList.ShowLeft) studentIDs = studentIDs.Where(id => left[id] == null).ToList();
 
-                    return search_query(ctx, modifier).Where(s => studentIDs.Contains(s.StudentID)).Apply(ctx, modifier, s =>
+                    // The names are read first and the rows sorted once read, as Lastname (the list's sort) is no column of the query.
+                    var names = ctx.tw_Students.Where(s => studentIDs.Contains(s.StudentID)).Select(s => new { s.StudentID, s.tw_Person.Firstname, s.tw_Person.Lastname }).ToDictionary(x => x.StudentID);
+                    return search_query(ctx, modifier).Where(s => studentIDs.Contains(s.StudentID)).ToList()
+                        .Select(s => { s.Firstname = names[s.StudentID].Firstname; s.Lastname = names[s.StudentID].Lastname; return s; }).AsQueryable().Apply(ctx, modifier, s =>
                     {
                         s.LeftStatus = left[s.StudentID];
                         s.Left = s.LeftStatus != null;
