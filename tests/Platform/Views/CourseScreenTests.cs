@@ -184,6 +184,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(91.5m, Convert.ToDecimal(kept["PercentageEntered"]));
         }
 
+        /// <summary>A teacher's course Students tab (StudentView FORCOURSE, its form sorted by Lastname) lists the course's student.</summary>
+        [Fact]
+        public void TheCoursesStudentsTabListsItsStudentSortedByLastName()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, _) = Registered(stamp);
+
+            var rows = Galsanex.Platform.Application.Student.App.GetListByCourseID(new Guid(course), Galsanex.Common.Lib.QueryModifier.SingleSort("Lastname", Galsanex.Common.Lib.Linq.SortDirection.Ascending));
+            Assert.Equal("Byron" + stamp, Assert.Single(rows).Lastname);
+        }
+
         /// <summary>A gradebook entry's Belongs to Registrations grid names each row by its registration's student (RegistrationTitle, Registration's title, the student's SearchName).</summary>
         [Fact]
         public void GradebookEntryRegistrationsNameTheStudent()
