@@ -268,9 +268,9 @@ END:VCALENDAR
           AllDay = c.AllDay
         };
 
-        // The per-event VCALENDAR wrapper lines are stripped so all events share one calendar.
-        // Only lines ending in \r\n match, so the templates' line endings must stay CRLF.
-        string newString = ConvertToICS(ev).Replace("BEGIN:VCALENDAR\r\n", "").Replace("END:VCALENDAR\r\n", "");
+        // The per-event VCALENDAR wrapper lines are stripped so all events share one calendar,
+        // whichever line ends the templates hold.
+        string newString = System.Text.RegularExpressions.Regex.Replace(ConvertToICS(ev), "(BEGIN|END):VCALENDAR\r?\n", "");
 
         buff.Append(newString);
       }
