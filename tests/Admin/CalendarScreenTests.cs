@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Principal;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -53,6 +54,18 @@ namespace Galsanex.Tests.Admin
                 Assert.Contains("\"WasSuccessful\":true", Run("DELETE", "{\"PrimaryKeyID\":\"" + id + "\",\"CalendarID\":\"" + id + "\",\"Confirmed\":true}"));
             }
             Assert.DoesNotContain(id, Run("GRID", "{}"));
+        }
+
+        [Fact]
+        public void AFeedsIcsIsOneCalendarHoldingEachEventOnce()
+        {
+            var feed = new Galsanex.Platform.Application.CalendarFeed { CalendarFeedID = Guid.NewGuid(), Title = "School", Description = "" };
+            var events = new System.Collections.Generic.List<Galsanex.Platform.Application.CalendarItem>();
+            foreach (var title in new[] { "Picnic", "Recital" })
+                events.Add(new Galsanex.Platform.Application.CalendarItem { ID = Guid.NewGuid().ToString(), Title = title, Description = "", StartDate = new DateTime(2026, 12, 18, 9, 0, 0), EndDate = new DateTime(2026, 12, 18, 10, 0, 0) });
+
+            string ics = Galsanex.Platform.Application.CalendarUIHelper.ConvertCalendarToICS(feed, events);
+            Assert.Equal(new[] { 1, 1, 2, 1, 1 }, new[] { "BEGIN:VCALENDAR", "END:VCALENDAR", "BEGIN:VEVENT", "SUMMARY:Picnic", "SUMMARY:Recital" }.Select(x => Regex.Matches(ics, x).Count));
         }
     }
 }
