@@ -104,6 +104,7 @@ namespace Galsanex.Platform.Application
                       CourseProgramOfStudyID = c.CourseProgramOfStudyID,
                              CourseProgramOfStudyTitle = c.CourseProgramOfStudyTitle,
                         IsCollegePrep = c.IsCollegePrep,
+                        HideGradebook = c.HideGradebook,
                        IsWeighted = c.IsWeighted,
                        AssessmentGroupID = c.AssessmentGroupID,
                       AssessmentGroupTitle = c.AssessmentGroupTitle
