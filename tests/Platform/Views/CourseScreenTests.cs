@@ -399,6 +399,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(course["Title"], First(Action("CourseView", "EDIT", new { CourseID = course["CourseID"] }))["Title"]);
         }
 
+        /// <summary>Edit Course shows Hide Gradebook as the course was saved (a new course starts with it ticked; the course's search left it out, so it showed unticked).</summary>
+        [Fact]
+        public void EditCourseShowsHideGradebookAsSaved()
+        {
+            var course = First(Action("CourseView", "NEW", new { }));
+            course["Title"] = "Art " + DateTime.Now.Ticks; course["TermID"] = null; course["Confirmed"] = true;
+            course["AssessmentPeriodsInfo"] = new { AssessmentPeriodsSelections = "" };
+            Assert.True(Saved(Action("CourseView", "SAVENEWANDCLOSENODIRTY", course)));
+            Assert.Equal(true, First(Action("CourseView", "EDIT", new { CourseID = course["CourseID"] }))["HideGradebook"]);
+        }
+
         /// <summary>Edit Course > Recurrence Rules > Delete: its Yes (Confirmed) deletes the rule and its occurrences without attendance.</summary>
         [Fact]
         public void DeleteForCourseDeletesTheRecurrenceRuleOnceTheQuestionIsAnsweredYes()
