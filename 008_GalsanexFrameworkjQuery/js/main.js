@@ -126,9 +126,10 @@ $tw.unserialize = function (o) {
 };
 
 /* The values of a form: the record it was given, with what the person typed over it (a field shown
-   wins over one of the same name in a collapsed part). */
+   wins over one of the same name in a collapsed part). The one row of a list of the view's rows, the form's own record, starts from
+   its form's values (Write Reports' narrative: its bottom row of Save buttons saves the narrative typed above it). */
 $tw.gather = function (inst) {
-    var values = $tw.unserialize(inst.record), seen = {};
+    var values = inst.parent && inst.record === inst.parent.record && inst.parent.data.length === 1 ? $tw.gather(inst.parent) : $tw.unserialize(inst.record), seen = {};
     inst.el.find('[data-prop]').each(function () {
         var f = $(this);
         if (f.closest('.tw-view-root')[0] !== inst.el[0]) return;
