@@ -285,3 +285,12 @@ test("a date-time drawn as its date goes back with the time of day it holds (Che
     c.$('[data-action=SaveCheckOut]').click(); await tick();
     assert.strictEqual(c.actions().pop().Parameters.CheckOutDateTime, '2026-12-08T15:00:00');
 });
+
+test("a button in the list of the form's one record runs with the form's typed values (Write Reports' bottom Save of a narrative)", async () => {
+    const c = client({ Narrative: view([{ Type: 'field', FieldType: 'htmleditor', PropertyName: 'NarrativeText' }, { Type: 'list', Items: [{ Type: 'field', FieldType: 'button', PropertyName: 'SaveNarrative' }] }],
+        { SaveNarrative: { Command: 'SAVENARRATIVE', ActionType: 'action', HasMethod: true } }) }, { 'Narrative START': { List: [{ AssessmentNarrativeID: 'n', NarrativeText: '' }] } });
+    await c.start('Narrative');
+    c.$('[data-prop=NarrativeText]').val('Works hard.').change();
+    c.$('.tw-list [data-action=SaveNarrative]').click(); await tick();
+    assert.deepStrictEqual([c.actions().pop().Parameters.NarrativeText, c.actions().pop().Command], ['Works hard.', 'SAVENARRATIVE']);
+});
