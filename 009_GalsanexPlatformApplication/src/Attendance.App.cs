@@ -385,6 +385,22 @@ namespace Galsanex.Platform.Application
 						.Select(x => new AttendanceTakenForTrait.Attendee { AttendeeID = x.StudentID, AttendeeSystemClassID = studentClassID, AttendeeTitle = x.Lastname + ", " + x.Firstname }).ToList();
 				}
 			}
+
+			/// <summary>
+			/// A class's attendees (Occurrence's and Course's AttendanceTakenForTrait): the students registered
+			/// in the course, which ParentID names or is the occurrence of.
+			/// </summary>
+			public static System.Collections.Generic.List<AttendanceTakenForTrait.Attendee> GetAttendeesForOccurrence(DateTime Day, Guid? ParentID, bool Force)
+			{
+				int studentClassID = new Student().GetSystemClassId();
+				using (var ctx = NewDataContext)
+				{
+					var courseID = ctx.tw_Occurrences.Where(o => o.OccurrenceID == ParentID).Select(o => (Guid?)o.ParentID).FirstOrDefault() ?? ParentID;
+					return ctx.tw_Registrations.Where(r => r.CourseID == courseID)
+						.Select(r => new { r.tw_Enrollment.tw_Admission.StudentID, r.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Firstname, r.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Lastname }).Distinct().ToList()
+						.Select(x => new AttendanceTakenForTrait.Attendee { AttendeeID = x.StudentID, AttendeeSystemClassID = studentClassID, AttendeeTitle = x.Lastname + ", " + x.Firstname }).ToList();
+				}
+			}
 		}
 		#endregion
 	}
