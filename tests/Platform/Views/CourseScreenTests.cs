@@ -426,6 +426,37 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Empty(listed("OccurrenceView", "FORCOURSEOCCURRENCES"));
         }
 
+        /// <summary>A teacher's Take Attendance on a class of the course (Attendance Taken For By Course) lists the registered student,
+        /// and her status saved is listed again (Occurrence's attendees came from no method, so the class listed no one).</summary>
+        [Fact]
+        public void TakeAttendanceListsTheClasssStudentAndKeepsHerStatus()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, _) = Registered(stamp);
+            var rule = First(Action("RecurrenceRuleView", "NEWFORPARENT", new { ParentID = course, ParentSystemClassID = 100 }));
+            rule["BeginDate"] = "2026-12-14"; rule["UntilDateTime"] = "2026-12-15"; rule["ByDay"] = "{\"1\":true}";
+            Assert.True(Saved(Action("RecurrenceRuleView", "SAVENEWANDCLOSE", rule)));
+            var occurrence = First(Action("OccurrenceView", "FORCOURSEOCCURRENCES", new { ParentID = course }))["OccurrenceID"];
+            var year = Galsanex.Platform.Application.Term.App.Get(Galsanex.Platform.Application.Course.App.Get(Guid.Parse(course)).TermID.Value).SuperTermID;
+            var dayType = Add("SchoolDayTypeView", "SchoolDayTypeID", new { Title = "School Day " + stamp, TakeDailyAttendance = true, TakeClassAttendance = true });
+            Add("SchoolDayView", "SchoolDayID", new { ParentID = year, ParentSystemClassID = new Galsanex.Platform.Application.SuperTerm().GetSystemClassId(), Date = "2026-12-14", SchoolDayTypeID = dayType });
+            // Statuses as a school sets them: a default arrival group (first by its order) whose default status departs by an auto setting.
+            var arrival = Add("AttendanceStatusGroupView", "AttendanceStatusGroupID", new { Title = "Arrival " + stamp, Default = true, IsArrival = true, Order = -1000 });
+            var present = Add("AttendanceStatusView", "AttendanceStatusID", new { AttendanceStatusGroupID = arrival, Title = "Present", Default = true });
+            var absent = Add("AttendanceStatusView", "AttendanceStatusID", new { AttendanceStatusGroupID = arrival, Title = "Absent", Present = false });
+            var departed = Add("AttendanceStatusView", "AttendanceStatusID", new { AttendanceStatusGroupID = Add("AttendanceStatusGroupView", "AttendanceStatusGroupID", new { Title = "Departure " + stamp, IsArrival = false }), Title = "Departed", Default = true });
+            Add("AttendanceStatusGroupAutoSetView", "AttendanceStatusGroupAutoSetID", new { OnType = "Self", AttendanceStatusID = present, DepartureAttendanceStatusID = departed });
+
+            var taking = new { ParentID = occurrence, ParentSystemClassID = 510 };
+            var result = Action("AttendanceView", "FORPARENTLIST", taking);
+            Assert.True(result.ContainsKey("List"), new JavaScriptSerializer().Serialize(result));
+            var ada = First(result);
+            Assert.Equal("Byron" + stamp + ", Ada", ada["AttendeeTitle"]);
+            ada["ArrivalStatusID"] = absent;
+            Assert.True(Saved(Action("AttendanceView", "SAVEATTENDANCE", new { Attendances = new[] { ada } })));
+            Assert.Equal(absent, First(Action("AttendanceView", "FORPARENTLIST", taking))["ArrivalStatusID"]);
+        }
+
         /// <summary>The cells of a workbook's first sheet, a row a list.</summary>
         static List<string[]> Sheet(byte[] xlsx)
         {
