@@ -716,10 +716,25 @@ namespace Galsanex.Platform.Application
                     if (ShowLeft == CourseShowLeftPickList.OnlyLeft) studentIDs = studentIDs.Where(id => left[id] != null).ToList();
                     else if (ShowLeft != CourseShowLeftPickList.ShowLeft) studentIDs = studentIDs.Where(id => left[id] == null).ToList();
 
-                    // The names are read first and the rows sorted once read, as Lastname (the list's sort) is no column of the query.
-                    var names = ctx.tw_Students.Where(s => studentIDs.Contains(s.StudentID)).Select(s => new { s.StudentID, s.tw_Person.Firstname, s.tw_Person.Lastname }).ToDictionary(x => x.StudentID);
-                    return search_query(ctx, modifier).Where(s => studentIDs.Contains(s.StudentID)).ToList()
-                        .Select(s => { s.Firstname = names[s.StudentID].Firstname; s.Lastname = names[s.StudentID].Lastname; return s; }).AsQueryable().Apply(ctx, modifier, s =>
+                    // Each row's names, date of birth, registration (its enrollment, the course's term, the enrollment's program) and
+                    // the registration's final assessment period with its assessment and latest narrative (what the tab's columns,
+                    // View Report and Print Reports read) are read first and the rows sorted once read, as Lastname (the list's sort)
+                    // is no column of the query.
+                    var regs = ctx.tw_Registrations.Where(r => r.CourseID == CourseID).Select(r => new
+                    {
+                        r.tw_Enrollment.tw_Admission.StudentID, r.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Firstname, r.tw_Enrollment.tw_Admission.tw_Student.tw_Person.Lastname,
+                        r.tw_Enrollment.tw_Admission.tw_Student.tw_Person.DateOfBirth, r.RegistrationID, r.EnrollmentID, r.tw_Course.TermID, r.tw_Enrollment.tw_TermJoinProgram.ProgramID,
+                        AssessmentPeriodID = r.tw_RegistrationJoinAssessmentPeriods.Where(rjap => rjap.tw_AssessmentPeriod.IsFinal).Select(rjap => (Guid?)rjap.AssessmentPeriodID).FirstOrDefault(),
+                        AssessmentTitle = r.tw_RegistrationJoinAssessmentPeriods.Where(rjap => rjap.tw_AssessmentPeriod.IsFinal).Select(rjap => rjap.tw_Assessment.Title).FirstOrDefault(),
+                        NarrativeText = r.tw_RegistrationJoinAssessmentPeriods.Where(rjap => rjap.tw_AssessmentPeriod.IsFinal).SelectMany(rjap => rjap.tw_AssessmentNarratives).Where(n => n.tw_AssessmentNarrativeType.Code == AssessmentNarrative.App.DEFAULT_NARRATIVE_TYPE).OrderByDescending(n => n.Modified).Select(n => n.NarrativeText).FirstOrDefault()
+                    }).ToList();
+                    return search_query(ctx, modifier).Where(s => studentIDs.Contains(s.StudentID)).ToList().Select(s =>
+                    {
+                        var reg = regs.First(x => x.StudentID == s.StudentID);
+                        s.Firstname = reg.Firstname; s.Lastname = reg.Lastname; s.DateOfBirth = reg.DateOfBirth; s.CourseID = CourseID; s.RegistrationID = reg.RegistrationID; s.EnrollmentID = reg.EnrollmentID;
+                        s.TermID = reg.TermID.GetValueOrDefault(); s.ProgramID = reg.ProgramID; s.AssessmentPeriodID = reg.AssessmentPeriodID; s.FinalAssessmentTitle = reg.AssessmentTitle; s.FinalReport = reg.NarrativeText;
+                        return s;
+                    }).AsQueryable().Apply(ctx, modifier, s =>
                     {
                         s.LeftStatus = left[s.StudentID];
                         s.Left = s.LeftStatus != null;
