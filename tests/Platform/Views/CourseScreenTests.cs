@@ -137,7 +137,7 @@ namespace Galsanex.Tests.Platform.Views
                 Program = new { ProgramID = program }
             });
             var termJoinProgram = (string)((System.Collections.IEnumerable)Action("TermJoinProgramView", "GRID", new { })["List"]).Cast<Dictionary<string, object>>().Single(x => (string)x["TermID"] == term)["TermJoinProgramID"];
-            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron" + stamp }) });
+            var student = Add("StudentView", "StudentID", new { PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron" + stamp, DateOfBirth = "2015-03-01" }) });
             var admission = Add("AdmissionView", "AdmissionID", new { StudentID = student, AdmittedTermID = term, ProgramID = program, ClassOfID = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp }), AlsoEnroll = false });
             var enrollment = Add("EnrollmentView", "EnrollmentID", new { AdmissionID = admission, TermJoinProgramID = termJoinProgram, CreditTypeID = Add("CreditTypeView", "CreditTypeID", new { Title = "Credit " + stamp }), EnrollmentDate = "2026-08-20" });
             var course = First(Action("CourseView", "NEW", new { }));
@@ -184,15 +184,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(91.5m, Convert.ToDecimal(kept["PercentageEntered"]));
         }
 
-        /// <summary>A teacher's course Students tab (StudentView FORCOURSE, its form sorted by Lastname) lists the course's student.</summary>
+        /// <summary>A teacher's course Students tab (StudentView FORCOURSE, its form sorted by Lastname) lists the course's student
+        /// with her date of birth and her registration and enrollment (what View Report and Print Reports read).</summary>
         [Fact]
         public void TheCoursesStudentsTabListsItsStudentSortedByLastName()
         {
             var stamp = DateTime.Now.Ticks.ToString();
-            var (course, _, _) = Registered(stamp);
+            var (course, enrollment, registration) = Registered(stamp);
 
             var rows = Galsanex.Platform.Application.Student.App.GetListByCourseID(new Guid(course), Galsanex.Common.Lib.QueryModifier.SingleSort("Lastname", Galsanex.Common.Lib.Linq.SortDirection.Ascending));
-            Assert.Equal("Byron" + stamp, Assert.Single(rows).Lastname);
+            var row = Assert.Single(rows);
+            Assert.Equal(new object[] { "Byron" + stamp, "2015-03-01", registration, enrollment }, new object[] { row.Lastname, row.DateOfBirth, row.RegistrationID.ToString(), row.EnrollmentID.ToString() });
         }
 
         /// <summary>A gradebook entry's Belongs to Registrations grid names each row by its registration's student (RegistrationTitle, Registration's title, the student's SearchName).</summary>
