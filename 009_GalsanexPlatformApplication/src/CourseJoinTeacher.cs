@@ -156,7 +156,8 @@ namespace Galsanex.Platform.Application
         public class App : GalsanexCrudApplicationLogic<CourseJoinTeacher, Galsanex.Platform.Application.Data.tw_CourseJoinTeacher, CourseJoinTeacher.Full, System.Guid, CourseJoinTeacher.App>
         {
             /// <summary>
-            /// The person's teaching assignments for courses whose term runs today.
+            /// The person's teaching assignments for courses whose term runs today, each with its
+            /// course's meeting today (TakeAttendance when there is one), block flag and programs.
             /// </summary>
             public static PagedResult<CourseJoinTeacher.Full> ForTeacherForToday(Guid PersonID)
             {
@@ -169,7 +170,16 @@ namespace Galsanex.Platform.Application
                               where t.PersonID == PersonID
                                   && Convert.ToDateTime(c.tw_Term.BeginDate) <= today && Convert.ToDateTime(c.tw_Term.EndDate) >= today
                               select cjt.CourseJoinTeacherID;
-                    return new PagedResult<CourseJoinTeacher.Full> { PagedData = search_query(ctx).Where(x => ids.Contains(x.CourseJoinTeacherID)).ToList() };
+                    var rows = search_query(ctx).Where(x => ids.Contains(x.CourseJoinTeacherID)).ToList();
+                    foreach (var r in rows)
+                    {
+                        var c = Course.App.search_query(ctx).First(x => x.CourseID == r.CourseID);
+                        r.TodayOccurrenceID = c.TodayOccurrenceID;
+                        r.TakeAttendance = c.TodayOccurrenceID != null;
+                        r.IsBlock = c.IsBlock;
+                        r.ProgramTitles = string.Join(", ", ctx.tw_ProgramJoinCourses.Where(j => j.CourseID == r.CourseID).OrderBy(j => j.tw_Program.Order).Select(j => j.tw_Program.Title));
+                    }
+                    return new PagedResult<CourseJoinTeacher.Full> { PagedData = rows };
                 }
             }
 
