@@ -457,6 +457,26 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(absent, First(Action("AttendanceView", "FORPARENTLIST", taking))["ArrivalStatusID"]);
         }
 
+        /// <summary>The portal's Current Courses (Teachers tab) gives the teacher's course with its program, its meeting today and
+        /// Take Attendance (the rows came without them, so the Program column was empty and every course said no attendance today).</summary>
+        [Fact]
+        public void TeachersCurrentCoursesNameTheProgramAndTodaysMeeting()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, _) = Registered(stamp);
+            var today = Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.ClientNow().Date;
+            var rule = First(Action("RecurrenceRuleView", "NEWFORPARENT", new { ParentID = course, ParentSystemClassID = 100 }));
+            rule["BeginDate"] = today.ToString("yyyy-MM-dd"); rule["UntilDateTime"] = today.AddDays(1).ToString("yyyy-MM-dd"); rule["ByDay"] = "{\"" + (int)today.DayOfWeek + "\":true}";
+            Assert.True(Saved(Action("RecurrenceRuleView", "SAVENEWANDCLOSE", rule)));
+            var person = Add("PersonView", "PersonID", new { Firstname = "Emmy", Lastname = "Noether" + stamp });
+            Add("CourseJoinTeacherView", "CourseJoinTeacherID", new { CourseID = course, TeacherID = Add("TeacherView", "TeacherID", new { PersonID = person }) });
+
+            var row = Galsanex.Platform.Application.CourseJoinTeacher.App.ForTeacherForToday(Guid.Parse(person)).PagedData.Single();
+            Assert.Equal("Program " + stamp, row.ProgramTitles);
+            Assert.Equal(First(Action("OccurrenceView", "FORCOURSEOCCURRENCES", new { ParentID = course }))["OccurrenceID"], row.TodayOccurrenceID.ToString());
+            Assert.True(row.TakeAttendance);
+        }
+
         /// <summary>The cells of a workbook's first sheet, a row a list.</summary>
         static List<string[]> Sheet(byte[] xlsx)
         {
