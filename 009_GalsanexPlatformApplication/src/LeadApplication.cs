@@ -362,7 +362,7 @@ namespace Galsanex.Platform.Application
 						}
 						else if (PaidFilter == "PaidOrNotRequired")
 						{
-							query = query.Where(x => x.HasInvoice == false || (x.PaidInFull ?? false) == true);
+							query = query.Where(x => (x.HasInvoice ?? false) == false || (x.PaidInFull ?? false) == true);
 						}
 					}
 

@@ -283,7 +283,7 @@ namespace Galsanex.Platform.Application {
                             query = query.Where(x => (x.HasInvoice ?? false) == false);
 
                         }else if (PaidFilter == "PaidOrNotRequired") {
-                            query = query.Where(x => x.HasInvoice == false || (x.PaidInFull ?? false) == true );
+                            query = query.Where(x => (x.HasInvoice ?? false) == false || (x.PaidInFull ?? false) == true );
 
                         }
                     }
