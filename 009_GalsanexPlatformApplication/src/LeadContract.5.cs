@@ -58,9 +58,9 @@ namespace Galsanex.Platform.Application
                     if (family != null)
                     {
                         summary.FamilyID = family.FamilyID;
-                    }
 
-                    family_elps = LeadContractLineItem.App.GetForFamilyAndSuperTerm(family.FamilyID, lead.SuperTermID, LeadContractID);
+                        family_elps = LeadContractLineItem.App.GetForFamilyAndSuperTerm(family.FamilyID, lead.SuperTermID, LeadContractID);
+                    }
                 }
 
                 var deposit_due_date = DateTime.Now.ToProperString();
