@@ -804,9 +804,13 @@ namespace Galsanex.Platform.Application
                     string line_item_type = Changes.GetValueOr<string>("LineItemType", null);
                     if (string.IsNullOrEmpty(line_item_type)) line_item_type = LeadContractLineItem.App.Get(PrimaryKeyID).LineItemType;
 
-                    // The mismatch is added to the results, which are then combined with those of
+                    // The mismatch is added to the results, which are returned without running
                     // the base update.
-                    if (acci_item.InvoiceLineItemType != line_item_type) vrc.AddResult("LineItemType", $"The accounting item type ({line_item_type} chosen is not the correct type for this line item ({acci_item.InvoiceLineItemType})");
+                    if (acci_item.InvoiceLineItemType != line_item_type)
+                    {
+                        vrc.AddResult("LineItemType", $"The accounting item type ({line_item_type} chosen is not the correct type for this line item ({acci_item.InvoiceLineItemType})");
+                        return vrc;
+                    }
                 }
 
                 // The base class is named explicitly because this method has the same name and
