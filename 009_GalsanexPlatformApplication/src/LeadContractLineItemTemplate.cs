@@ -232,7 +232,7 @@ namespace Galsanex.Platform.Application
             }
             /// <summary>
             /// Hides the base Update. Changes is edited in place before saving. A type mismatch
-            /// found here does not stop the save; both result sets are merged and returned.
+            /// found here stops the save and its result is returned; otherwise both result sets are merged and returned.
             /// </summary>
             public static new ValidationResultCollection Update(Guid PrimaryKeyID, ParameterDictionary Changes)
             {
@@ -268,6 +268,7 @@ namespace Galsanex.Platform.Application
                     if ( item.InvoiceLineItemType != LineItemType)
                     {
                         collection.AddResult("LineItemType", String.Format("The accounting item type ({0}) chosen is not the correct type for this line item ({1})", item.InvoiceLineItemType, LineItemType));
+                        return collection;
                     }
                 }
 
