@@ -136,7 +136,7 @@ namespace Galsanex.Platform.Application
                             bodyAdd.Append("<br/><br/>");
                             bodyAdd.Append(ClientSettingBase<string, ClientSettings.CompanyName>.GetValue());
                             bodyAdd.Append("<br/><br/>");
-                            bodyAdd.AppendFormat("Lead: {0} {1}<br/>", lead.Firstname, lead.Lastname);
+                            bodyAdd.AppendFormat("Lead: {0} {1}<br/>", System.Net.WebUtility.HtmlEncode(Convert.ToString(lead.Firstname)), System.Net.WebUtility.HtmlEncode(Convert.ToString(lead.Lastname)));
                             bodyAdd.AppendFormat("Type: {0}<br/>", lead.IsReenrollment ? "Re-enrollment" : "New Enrollment");
                             bodyAdd.AppendFormat("Program: {0}<br/>", lead.ProgramTitle);
                             bodyAdd.AppendFormat("Academic Year: {0}<br/>", lead.SuperTermTitle);
