@@ -351,7 +351,7 @@ namespace Galsanex.Platform.Application
                         }
                     }
 
-                    if (RollupMissedPaymentSchedulesInDeposit)
+                    if (RollupMissedPaymentSchedulesInDeposit && sched.Items != null)
                     {
                         // DueDate is compared to the current time as text. The split follows date
                         // order only if DueDate is stored in the same sortable format that
