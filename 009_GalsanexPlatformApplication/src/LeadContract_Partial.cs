@@ -53,7 +53,7 @@ namespace Galsanex.Platform.Application
 
 
                     var percentage = 100 - schedule.Items.Where(x => x.Percentage != null).Sum(x => x.Percentage.Value);
-                    if (percentage > 100)
+                    if (percentage < 0)
                         throw new Exception("Payment schedule percentage allocation is greater than 100%");
 
                     decimal prorateditemspercentage = 0;
