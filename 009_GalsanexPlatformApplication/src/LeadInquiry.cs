@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application
                     (lecp) => lecp.ProgramID == x.tw_Lead.ProgramID
                         && lecp.tw_LeadWorkflowConfiguration.IsReenrollment == x.tw_Lead.IsReenrollment
                         && lecp.tw_LeadEnrollmentConfiguration.SuperTermID == x.tw_Lead.SuperTermID
-                    ).Select(lecp => lecp.InquiryMetaDataGroupID));
+                    ).Select(lecp => lecp.InquiryMetaDataGroupID).FirstOrDefault());
                 ret.Add("SuperTermID", x => x.tw_Lead.SuperTermID);
                 ret.Add("ProgramID", x => x.tw_Lead.ProgramID);
                 ret.Add("IsReenrollment", x => x.tw_Lead.IsReenrollment);
