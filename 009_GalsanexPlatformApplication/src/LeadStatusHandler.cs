@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application
         /// </summary>
         public override ValidationResultCollection OnAfterEnter(Guid LeadID)
         {
-            return LeadApplication.App.TryReconcile(LeadID);
+            return LeadInquiry.App.TryReconcile(LeadID);
         }
     }
 
