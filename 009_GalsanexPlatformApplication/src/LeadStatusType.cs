@@ -80,7 +80,7 @@ namespace Galsanex.Platform.Application {
             /// </summary>
             public static string GetImageFor(string LeadStatusTypeTitle, string LeadStatusTitle) {                
                string ret = LeadStatusTypeTitle.ToLower().Replace(" ", ""); //to remove spaces and make sure everything is lower cased to match css                
-               return ($"<div class=\"tw-lead-status-type-image-wrapper\"><i class=\"tw-lead-status-icon-{ret}\"></i></div><div class=\"tw-lead-status-type-title\">{LeadStatusTitle}</div>");
+               return ($"<div class=\"tw-lead-status-type-image-wrapper\"><i class=\"tw-lead-status-icon-{System.Net.WebUtility.HtmlEncode(ret)}\"></i></div><div class=\"tw-lead-status-type-title\">{System.Net.WebUtility.HtmlEncode(LeadStatusTitle)}</div>");
             }
 
             public static LeadStatusType GetSkippedType() {
