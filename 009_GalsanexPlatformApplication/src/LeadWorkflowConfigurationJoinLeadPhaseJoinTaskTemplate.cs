@@ -231,9 +231,9 @@ namespace Galsanex.Platform.Application
                     return ret;
                 Guid LeadPhaseID = ld.LastLeadPhaseID.Value;
 
-                var lStatus = GalsanexCrudApplicationLogic<LeadStatus, tw_LeadStatus, LeadStatus.Full, Guid, LeadStatus.App>.Get(ld.LastLeadStatusID.Value);
+                var lStatus = ld.LastLeadStatusID == null ? null : GalsanexCrudApplicationLogic<LeadStatus, tw_LeadStatus, LeadStatus.Full, Guid, LeadStatus.App>.Get(ld.LastLeadStatusID.Value);
                 // Status codes are matched by exact, case-sensitive string equality.
-                var filteredCount = _STATUS_USE_NEXT_PHASE_FOR_CANCEL.Where(x => x == lStatus.Code).Count();
+                var filteredCount = lStatus == null ? 0 : _STATUS_USE_NEXT_PHASE_FOR_CANCEL.Where(x => x == lStatus.Code).Count();
                 var usePhaseAfterCurrent = filteredCount > 0;
                 // A status in _STATUS_USE_NEXT_PHASE_FOR_CANCEL moves the target to the phase
                 // after the current one. When there is no next phase, the current phase is kept.
