@@ -143,7 +143,7 @@ namespace Galsanex.Platform.Application
 				// LeadPhaseID and sorts on LeadStatusOrder, so renaming a key here affects that
 				// query.
 				retval.Add("LeadPhaseID", x => x.tw_LeadStatus.LeadPhaseID );
-				retval.Add("LeadPhaseTitle", x => x.tw_LeadStatus.Title );
+				retval.Add("LeadPhaseTitle", x => x.tw_LeadStatus.tw_LeadPhase.Title );
 					retval.Add("LeadStatusOrder", x => x.tw_LeadStatus.Order);
 					retval.Add("LeadStatusCode", x => x.tw_LeadStatus.Code);
 				return retval;
