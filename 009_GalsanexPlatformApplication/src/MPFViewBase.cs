@@ -360,13 +360,13 @@ namespace Galsanex.Platform.Application
                         if (String.IsNullOrEmpty(additionalText))
                             additionalText = item.Title;
 
-                        cell = new EmitCell(additionalText, "", flex, colSpan);
+                        cell = new EmitCell(additionalText, "", flex, flex);
                         cell.SubHeader = true;
                     }
                     else if (item.Type == "information")
                     {
                         String text = item.AdditionalText;
-                        cell = new EmitCell(item.Title, text, flex, colSpan);
+                        cell = new EmitCell(item.Title, text, flex, flex);
                     }
                     else if (item.Type == "begin_horizontal")
                     {
@@ -438,7 +438,7 @@ namespace Galsanex.Platform.Application
                     if (answered)
                         value = WebUtility.HtmlEncode(value);
 
-                    cell = new EmitCell(item.Title ?? item.Key, value, flex, colSpan);
+                    cell = new EmitCell(item.Title ?? item.Key, value, flex, flex);
                 }
 
                 if (cell != null)
