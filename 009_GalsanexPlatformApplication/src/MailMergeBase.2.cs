@@ -149,6 +149,8 @@ namespace Galsanex.Platform.Application
 
             var updateResult = Document.App.PushNewVersion(doc, PdfBytes);
 
+            if (updateResult.WasSuccessful == false) retVal = updateResult;
+
             if (updateResult.WasSuccessful)
             {
                 // Tags are written only after a successful push. They are the same keys used for
@@ -162,7 +164,8 @@ namespace Galsanex.Platform.Application
             if (updateResult.WasSuccessful)
             {
                 // Runs only after a successful push, so DocumentID refers to a stored document.
-                TieParentsToDocument(doc.DocumentID, Record);
+                var tieResult = TieParentsToDocument(doc.DocumentID, Record);
+                if (tieResult.WasSuccessful == false) retVal = tieResult;
             }
 
             return retVal;

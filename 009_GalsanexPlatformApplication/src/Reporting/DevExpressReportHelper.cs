@@ -768,6 +768,8 @@ namespace Galsanex.Platform.Application.Reporting
 
             var whatpushed = Document.App.PushNewVersion(document, PDFBytes);
 
+            if (whatpushed.WasSuccessful == false) results = whatpushed;
+
             if (whatpushed.WasSuccessful)
             {
                 foreach (var key in MetaData.Keys)
