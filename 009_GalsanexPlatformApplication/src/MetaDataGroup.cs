@@ -408,7 +408,9 @@ namespace  Galsanex.Platform.Application
 		        {
 			        mdg = New();
 			        mdg.Title = Title;
-			        Update(mdg);
+			        var results = Update(mdg);
+			        if (!results.WasSuccessful)
+				        throw new Exception("The custom form '" + Title + "' could not be saved.");
 		        }
 
 		        return mdg;
