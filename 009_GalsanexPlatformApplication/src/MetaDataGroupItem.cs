@@ -432,9 +432,8 @@ namespace Galsanex.Platform.Application
 
                 var type = Changes.GetValueOr("Type", (string)null);
                 // Only "string_radio" and "dropdown" keep a PickListType. Any other type clears
-                // it, and so does an update whose Changes has no Type at all, because the lookup
-                // then returns null.
-                if (type != "string_radio" && type != "dropdown")
+                // it, while an update whose Changes has no Type leaves PickListType untouched.
+                if (type != null && type != "string_radio" && type != "dropdown")
                 {
                     Changes["PickListType"] = null;
                 }
