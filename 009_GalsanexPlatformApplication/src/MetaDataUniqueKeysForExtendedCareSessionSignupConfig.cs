@@ -76,6 +76,11 @@ namespace Galsanex.Platform.Application
                 new PickListItem("Last Minute Cancellation Fee", LAST_MINUTE_CANCELLATION_FEE),
                 new PickListItem("Last Minute Cancellation Cut Off Minutes", LAST_MINUTE_CANCELLATION_CUT_OFF_MINUTES),
                 new PickListItem("No Show Fee", NO_SHOW_FEE),
+                new PickListItem("Signup Cutoff Minutes", SIGNUP_CUTOFF_MINUTES),
+                new PickListItem("By Day", BY_DAY),
+                new PickListItem("Overtime Rate Per Type", OVERTIME_RATE_PER_TYPE),
+                new PickListItem("Overtime Rate Per Value", OVERTIME_RATE_PER_VALUE),
+                new PickListItem("Overtime Checkout Rounding Minutes", OVERTIME_CHECKOUT_ROUNDING_MINUTES),
             };
         }
 
