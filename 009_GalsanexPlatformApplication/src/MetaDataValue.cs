@@ -768,15 +768,11 @@ namespace Galsanex.Platform.Application
                 bool? BooleanValue
             )
             {
-                // The lookup uses Key exactly as passed. The normalising below runs only when a
-                // new record is created, so an existing record is found only under the key it was
-                // stored with.
+                // The lookup first uses Key exactly as passed. When nothing is found, the key is
+                // normalised and looked up again before a new record is created under it.
                 var metadata = GetSingle(ParentID, Key);
                 if (metadata == null)
                 {
-                    metadata = App.New();
-                    metadata.ParentID = ParentID;
-                    metadata.ParentSystemClassID = ParentSystemClassID;
                     if (!string.IsNullOrEmpty(Key))
                     {
                         Key = TextHelper.MakeKeyName(Key);
@@ -786,6 +782,13 @@ namespace Galsanex.Platform.Application
                         if (Key.StartsWith("_")) Key = Key.Substring(1);
                     }
 
+                    metadata = GetSingle(ParentID, Key);
+                }
+                if (metadata == null)
+                {
+                    metadata = App.New();
+                    metadata.ParentID = ParentID;
+                    metadata.ParentSystemClassID = ParentSystemClassID;
                     metadata.Key = Key;
                 }
 
