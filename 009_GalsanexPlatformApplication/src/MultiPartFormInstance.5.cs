@@ -59,7 +59,7 @@ namespace Galsanex.Platform.Application
                     });
                 }
                 var valid_pages = new List<MultiPartFormPage.Full>();
-                foreach (var page in Instance.Pages)
+                foreach (var page in Instance.Pages ?? new List<MultiPartFormPage.Full>())
                 {
                     // A page with a null item list is left out of the result.
                     if (page.PageItems == null)
