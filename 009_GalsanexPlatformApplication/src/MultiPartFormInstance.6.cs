@@ -576,14 +576,16 @@ namespace Galsanex.Platform.Application {
 
                                                     //adjust the invoice "comments for display" on the invoice for the contract (NOT on the mpf invoice itself)
                                                     //that way, it will show up in the payment stack processing fee display!
-                                                    if (string.IsNullOrEmpty(invoice.DisplayNote))
-                                                        invoice.DisplayNote = $"Processing Fee {processingFeeInvoice.Amount:C2} {processingFeeInvoice.InvoiceNumber}";
-                                                    else invoice.DisplayNote = $"{invoice.DisplayNote}\r\nProcessing Fee {processingFeeInvoice.Amount:C2} {processingFeeInvoice.InvoiceNumber}";
+                                                    if (invoice != null) {
+                                                        if (string.IsNullOrEmpty(invoice.DisplayNote))
+                                                            invoice.DisplayNote = $"Processing Fee {processingFeeInvoice.Amount:C2} {processingFeeInvoice.InvoiceNumber}";
+                                                        else invoice.DisplayNote = $"{invoice.DisplayNote}\r\nProcessing Fee {processingFeeInvoice.Amount:C2} {processingFeeInvoice.InvoiceNumber}";
+                                                    }
 
 
 
                                                     //create an informational join that joins the tuition invoice to the fee invoice
-                                                    if (r.WasSuccessful) {
+                                                    if (r.WasSuccessful && invoice != null) {
                                                         r += InformationalJoin.App.NewInformationalJoin("Processing Fee For", invoice.InvoiceID, invoice.GetSystemClassId(), processingFeeInvoice.InvoiceID, processingFeeInvoice.GetSystemClassId(),
                                                             $"Processing Fee ({processingFeeInvoice.Amount}) for Tuition Invoice");
                                                     }
@@ -790,7 +792,7 @@ namespace Galsanex.Platform.Application {
                     // already rolled back and only the external profile hold is left to cancel.
                     customerProfileTransaction.CancelTransaction();//no need to invalidate if we don't have proof that we used it
                 }
-                else if (!customerProfileTransaction.Transaction.Result.WasSuccessful) {
+                else if (customerProfileTransaction.Transaction?.Result != null && !customerProfileTransaction.Transaction.Result.WasSuccessful) {
                     // Here the database commit succeeded but the payment gateway reported a
                     // problem. That is only logged and does not change r.
                     SystemLog.App.LogResults("WARNING Authnet Transaction Issue", customerProfileTransaction.Transaction.Result);
