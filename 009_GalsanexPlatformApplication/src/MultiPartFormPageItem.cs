@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application
                     ParameterDictionary designFields = null;
                     // A nested "DesignFields" dictionary, when present and not null, replaces
                     // MetaFields as the source of design values.
-                    if (MetaFields.ContainsKey("DesignFields"))
+                    if (MetaFields != null && MetaFields.ContainsKey("DesignFields"))
                         designFields = MetaFields.GetValueOr("DesignFields", (ParameterDictionary)null);
                     if (designFields != null)
                         MetaFields = designFields;
