@@ -75,7 +75,7 @@ namespace Galsanex.Platform.Application
 						}
 						else if (PaidFilter == "PaidOrNotRequired")
 						{
-							RFQuery = RFQuery.Where(x => x.HasInvoice == false || (x.PaidInFull ?? false) == true);
+							RFQuery = RFQuery.Where(x => (x.HasInvoice ?? false) == false || (x.PaidInFull ?? false) == true);
 						}
 					}
 					// Apply runs inside the using block because the query needs the open context.
@@ -200,7 +200,7 @@ namespace Galsanex.Platform.Application
 						}
 						else if (PaidFilter == "PaidOrNotRequired")
 						{
-							query = query.Where(x => x.HasInvoice == false || (x.PaidInFull ?? false) == true);
+							query = query.Where(x => (x.HasInvoice ?? false) == false || (x.PaidInFull ?? false) == true);
 						}
 					}
 
@@ -317,7 +317,7 @@ namespace Galsanex.Platform.Application
                     else if (PaidFilter == "NotRequired")
                         query = query.Where(x => (x.HasInvoice ?? false) == false);
                     else if (PaidFilter == "PaidOrNotRequired")
-                        query = query.Where(x => x.HasInvoice == false || (x.PaidInFull ?? false) == true);
+                        query = query.Where(x => (x.HasInvoice ?? false) == false || (x.PaidInFull ?? false) == true);
 
                     modifier.Sorts = sorts;
                     modifier.Searches = searches;
