@@ -24,8 +24,7 @@ namespace Galsanex.Platform.Application
     public override bool IsGeneralAlert { get { return true; } set { } }
 
     /// <summary>
-    /// Only EmailTypeTitle and Default feed numChg. A change to Email alone sends nothing, and
-    /// Email shows in the body only when one of those also changed.
+    /// EmailTypeTitle, Default and a change to Email on an existing record feed numChg.
     /// </summary>
     public static Galsanex.Common.Lib.Validation.ValidationResultCollection SendUpdateAlerts(bool IsInsert, EmailAddress NewJoin, EmailAddress OldJoin)
 
@@ -41,6 +40,7 @@ namespace Galsanex.Platform.Application
         // Values pass through the lambda, which HTML-encodes and bolds them.
         var EmailAddressJoinChanges = Galsanex.Common.Lib.Helpers.TextHelper.MakeComparison(out numChg, OldJoin, NewJoin, "<br/>", x => string.Format("<b>{0}</b>", System.Net.WebUtility.HtmlEncode(Convert.ToString(x)))
           , "EmailTypeTitle", "Default");
+        if (OldJoin != null && OldJoin.Email != NewJoin.Email) numChg++;
         if (numChg == 0) return result;
 
         var subject = string.Format("Email Address {1} by {2} in their Portal 'My Account' page on {0:g}", Galsanex.Platform.Application.ClientSettings.ClientSettingsHelper.NormalizeToClientTimezone(DateTime.UtcNow)
