@@ -175,7 +175,7 @@ namespace Galsanex.Platform.Application {
       }
       var otherNotDuplicates = GetByParentID(OtherID.Value, null);
       if(otherNotDuplicates != null) {
-       var otherNotDuplicateExists = otherNotDuplicates.Where(x => x.ParentID == ParentID).FirstOrDefault();
+       var otherNotDuplicateExists = otherNotDuplicates.Where(x => x.OtherID == ParentID).FirstOrDefault();
        if(otherNotDuplicateExists != null) return results;
       }
      }
