@@ -272,7 +272,7 @@ namespace Galsanex.Platform.Application
                 {
                     ValidationResultCollection results = ValidationResultCollection.Success;
 
-                    PagedResult<Note.Full> notes = GetByParentID(ParentID, null);
+                    List<Note.Full> notes = GetAllForParent(ParentID);
                     if (notes != null)
                     {
                         foreach (Note.Full n in notes)
@@ -532,7 +532,7 @@ namespace Galsanex.Platform.Application
                             {
                                 new SortBy
                                 {
-                                    PropertyName = "DueDateTime",
+                                    PropertyName = "Created",
                                     Direction = SortDirection.DESC
                                 }
                             }
@@ -575,8 +575,8 @@ namespace Galsanex.Platform.Application
                 {
                     foreach (Full note in Notes)
                     {
-                        var createdBy = Common.Lib.PermissionHelper.GetCachedUser(note.CreatedBy.Value.ToString());
-                        note.FullDisplay = string.Format("({0}, {1:d}) - {2}", createdBy.UserName,
+                        var createdBy = note.CreatedBy.HasValue ? Common.Lib.PermissionHelper.GetCachedUser(note.CreatedBy.Value.ToString()) : null;
+                        note.FullDisplay = string.Format("({0}, {1:d}) - {2}", createdBy != null ? createdBy.UserName : "",
                                                         ClientSettingsHelper.NormalizeToClientTimezone(note.Created),
                                                         note.NoteText);
                     }
