@@ -61,7 +61,7 @@ namespace Galsanex.Platform.Application
                 if (access == "NONE")
                     return ObjectPermission.DeleteByPrimaryKey(ParentID, RoleName, PermissionCode);
             }
-            else
+            else if (access != "NONE")
             {
                 using (PlatformDataContext DB = new PlatformDataContext(Connection.GetConnectionString()))
                 {
