@@ -27,11 +27,14 @@ namespace Galsanex.Platform.Application.Objects.Portals.Students
         public static List<Course.Full> GetAssessmentPeriodReport(Guid StudentID, Guid AssessmentPeriodID)
         {
             var Courses = StudentAssessment.App.GetCoursesForStudentAssessmentPeriod(StudentID, AssessmentPeriodID);
+            List<Course.Full> Result = null;
             foreach (var Course in Courses)
             {
-                return CourseJoinAssessmentPeriod.App.GetFinalCourseAssessments(Course.CourseID, false);
+                var Assessments = CourseJoinAssessmentPeriod.App.GetFinalCourseAssessments(Course.CourseID, false);
+                if (Result == null) Result = new List<Course.Full>();
+                if (Assessments != null) Result.AddRange(Assessments);
             }
-            return null;
+            return Result;
         }
     }
 }
