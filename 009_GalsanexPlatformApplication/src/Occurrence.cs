@@ -854,12 +854,18 @@ namespace Galsanex.Platform.Application
                 List<Occurrence.Full> all_ecs = new List<Full>();
 
                 var all_sessions = ExtendedCareSession.App.Search(null);
+                // Today's bounds are made in client time, then converted to UTC to match the
+                // stored times.
+                var timezone = ClientSettingBase<TimeZoneInfo, ClientSettings.Timezone>.GetValue();
+                var client_today = TimeZoneInfo.ConvertTimeFromUtc( DateTime.UtcNow, timezone );
+                var today_start = DateTimeHelper.ConvertClientTimeToUTC( client_today.MakeStartDate(), timezone );
+                var today_end = DateTimeHelper.ConvertClientTimeToUTC( client_today.MakeStartDate().AddDays(1), timezone );
                 // This runs one query per extended care session, across every session.
                 foreach (var ecs in all_sessions)
                 {
                     // Only occurrences that lie wholly within today are kept: they begin at or
-                    // after midnight and end by the next midnight.
-                    var occurs = GetByParentID(ecs.ExtendedCareSessionID, null).Where( x=>x.BeginDateTime >= DateTime.Today && x.EndDateTime <= DateTime.Today.AddDays(1) );
+                    // after the client's midnight and end by the client's next midnight.
+                    var occurs = GetByParentID(ecs.ExtendedCareSessionID, null).Where( x=>x.BeginDateTime >= today_start && x.EndDateTime <= today_end );
 
                     foreach (var occur in occurs)
                     {
