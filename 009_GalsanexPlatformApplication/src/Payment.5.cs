@@ -370,7 +370,13 @@ namespace Galsanex.Platform.Application
                                 PaymentID = NewPayment.PaymentID,
                                 PaymentTypeAchID = outAch.PaymentTypeAchID,
                             };
-                            results += SaveWithAchAuthorizeOnly(NewPayment, new PaymentTypeAch.Full(pmtAch), System.Guid.Empty, "", out AuthNetFinalizePayload,
+                            ByAch.Created = pmtAch.Created;
+                            ByAch.CreatedBy = pmtAch.CreatedBy;
+                            ByAch.Modified = pmtAch.Modified;
+                            ByAch.ModifiedBy = pmtAch.ModifiedBy;
+                            ByAch.PaymentID = pmtAch.PaymentID;
+                            ByAch.PaymentTypeAchID = pmtAch.PaymentTypeAchID;
+                            results += SaveWithAchAuthorizeOnly(NewPayment, ByAch, System.Guid.Empty, "", out AuthNetFinalizePayload,
                                 String.Format("{0:C2} Credit applied to {1}", Amount, Fam.AccountTitle));
                         }
                         else if (PaymentType == "Cash")
