@@ -54,6 +54,7 @@ namespace Galsanex.Platform.Application
                             results += PaymentTypeAch.App.Update(ach);
                             if (results.WasSuccessful == false) return results;
                         }
+                        if (results.WasSuccessful == false) return results;
                         #endregion
 
                         #region setup transaction data.
@@ -130,6 +131,7 @@ namespace Galsanex.Platform.Application
 
                 var results = ValidationResultCollection.Success;
                 if (External.ExternalPaymentProfileID == Guid.Empty) results.AddResult("Payment Profile", "Please provide an External Payment Profile");
+                if (!results.WasSuccessful) return results;
 
                 try
                 {
@@ -144,6 +146,7 @@ namespace Galsanex.Platform.Application
                             results += PaymentTypeExternal.App.Update(External);
                             if (results.WasSuccessful == false) return results;
                         }
+                        if (results.WasSuccessful == false) return results;
                         #endregion
 
                         var AuthnetError = "";
@@ -327,6 +330,7 @@ namespace Galsanex.Platform.Application
                                 card.PaymentID = payment.PaymentID;
                                 
 								result += PaymentTypeCreditCard.App.Update(card);
+								if (result.WasSuccessful == false) return result;
                             }
 
                             // When Authorize.Net is not configured, or the card was processed
@@ -464,6 +468,7 @@ namespace Galsanex.Platform.Application
                             	card.LastFour = (card.CardNumber.Length < 4) ? card.CardNumber : card.CardNumber.Substring(card.CardNumber.Length - 4, 4);
                             card.PaymentID = payment.PaymentID;
                             results += Common.Lib.Application.GalsanexCrudApplicationLogic<PaymentTypeCreditCard, tw_PaymentTypeCreditCard, PaymentTypeCreditCard.Full, Guid, PaymentTypeCreditCard.App>.Update(card);
+                            if (results.WasSuccessful == false) return results;
                         }
                         #endregion
 
