@@ -510,7 +510,7 @@ namespace Galsanex.Platform.Application
                             // failed type record never leaves an amount applied.
                             if (result.WasSuccessful)
                             {
-                                result += ApplyPaymentToInvoice(payment.PaymentID, InvoiceID, Amount);
+                                result += ApplyPaymentToInvoice(payment.PaymentID, InvoiceID, Amount, Note ?? "");
                             }
                         }
 
