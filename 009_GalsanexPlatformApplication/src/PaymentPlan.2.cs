@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
                 ParameterDictionary data = key as ParameterDictionary;
                 var ret = new List<PickListItem>();
 
-                Guid? PersonID = data.GetValueOr<Guid?>("PersonID", null );
+                Guid? PersonID = data?.GetValueOr<Guid?>("PersonID", null );
                 if (PersonID.HasValue) //use person id to limit the list to only plans associated with his family records
                 {
                     var plans = PaymentPlan.App.GetByPersonID(PersonID.Value, null);
@@ -33,7 +33,7 @@ namespace Galsanex.Platform.Application
                             ret.Add(new PickListItem(obj.Title, obj.PaymentPlanID.ToString()));
                     }
                 }
-                else if(data.ContainsKey("NewFamilyID"))
+                else if(data != null && data.ContainsKey("NewFamilyID"))
                 {
                     // A NewFamilyID key holding null yields only the placeholder below.
                     Guid? famid = data.GetValueOr<Guid?>("NewFamilyID", null);
