@@ -269,7 +269,7 @@ namespace Galsanex.Platform.Application
                 }
                 else if (frequency == "Quarterly")
                 {
-                    return new DateTime(dateToUse.Year, dateToUse.Month, 1).AddMonths(3 - (dateToUse.Month % 3) + 1).ToProperString();
+                    return new DateTime(dateToUse.Year, dateToUse.Month, 1).AddMonths((3 - (dateToUse.Month % 3)) % 3 + 1).ToProperString();
                 }
                 else
                     return null;
