@@ -41,7 +41,7 @@ namespace Galsanex.Platform.Application
 			/// <summary>
 			/// Get returning null means this is a create. When check numbers are mandatory, the
 			/// call fails before saving in two cases: a create without a number, or an edit that
-			/// leaves an empty stored number empty. An edit of a record holding "1001" that omits
+			/// leaves the number empty. An edit of a record holding "1001" that omits
 			/// CheckNumber passes.
 			/// </summary>
 			public static ValidationResultCollection Update(Guid PrimaryKeyID, ParameterDictionary Changes)
@@ -54,8 +54,7 @@ namespace Galsanex.Platform.Application
 					if (
 						(payment_check == null && string.IsNullOrEmpty(check_number)) ||
 						(payment_check != null &&
-							string.IsNullOrEmpty(payment_check.CheckNumber) &&
-							string.IsNullOrEmpty(check_number) 
+							string.IsNullOrEmpty(Changes.GetValueOr<string>("CheckNumber", payment_check.CheckNumber))
 						)
 					)
 					{
