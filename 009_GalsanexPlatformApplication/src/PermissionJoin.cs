@@ -228,6 +228,7 @@ namespace Galsanex.Platform.Application
 								new_join.PermissionID = PermissionID;
 								new_join.ParentID = ParentID;
 								new_join.Deny = UIValue == "Deny";
+								new_join.Active = true;
 								new_join.Created = DateTime.UtcNow;
 								new_join.Modified = DateTime.UtcNow;
 								ctx.tw_PermissionJoins.InsertOnSubmit(new_join);
