@@ -249,7 +249,7 @@ public class Permissionable : GalsanexPlatformObject<Permissionable, tw_Permissi
                             // call unsuccessful.
                             Result += Permission.App.Update(def);
                         }
-                        UpdatePermissionJoin(def.PermissionID);
+                        Result += UpdatePermissionJoin(def.PermissionID);
                     }
 
                     if (DELETE)
@@ -262,7 +262,7 @@ public class Permissionable : GalsanexPlatformObject<Permissionable, tw_Permissi
                             def.PermissionCode = "DELETE";
                             Result += Permission.App.Update(def);
                         }
-                        UpdatePermissionJoin(def.PermissionID);
+                        Result += UpdatePermissionJoin(def.PermissionID);
                     }
 
                     if (EDIT)
@@ -275,7 +275,7 @@ public class Permissionable : GalsanexPlatformObject<Permissionable, tw_Permissi
                             def.PermissionCode = "EDIT";
                             Result += Permission.App.Update(def);
                         }
-                        UpdatePermissionJoin(def.PermissionID);
+                        Result += UpdatePermissionJoin(def.PermissionID);
                     }
 
                     if (VIEW)
@@ -288,7 +288,7 @@ public class Permissionable : GalsanexPlatformObject<Permissionable, tw_Permissi
                             def.PermissionCode = "VIEW";
                             Result += Permission.App.Update(def);
                         }
-                        UpdatePermissionJoin(def.PermissionID);
+                        Result += UpdatePermissionJoin(def.PermissionID);
                     }
                 }
 
