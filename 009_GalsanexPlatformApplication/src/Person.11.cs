@@ -45,9 +45,9 @@ namespace Galsanex.Platform.Application
                                                                                                                      join aj in ctx.tw_AddressJoins on a.AddressID equals aj.AddressID
                                                                                                                      where aj.ParentID == p.PersonID
                                                                                                                          && (Address1 == null || a.Address1 == Address1)
-                                                                                                                         && (City == null || a.Address1 == City)
-                                                                                                                         && (Region == null || a.Address1 == Region)
-                                                                                                                         && (PostalCode == null || a.Address1 == PostalCode)
+                                                                                                                         && (City == null || a.City == City)
+                                                                                                                         && (Region == null || a.Region == Region)
+                                                                                                                         && (PostalCode == null || a.PostalCode == PostalCode)
                                                                                                                      select aj).Count())
                              where p.Firstname.Contains(Firstname) && p.Lastname.Contains(Lastname)
                              orderby confidence descending
