@@ -80,12 +80,13 @@ namespace Galsanex.Platform.Application
                                         .Join(Context.GetTable<tw_TermJoinProgram>(), x => x.TermID, x => x.TermID, (t, tjp) => tjp);
                     var o_enr = o_tjps.Join(Context.GetTable<tw_Enrollment>(), x => x.TermJoinProgramID, x => x.TermJoinProgramID, (tjp, en) => en);
                     var o_adm = o_enr.Join(Context.GetTable<tw_Admission>(), x => x.AdmissionID, x => x.AdmissionID, (en, adm) => adm);
-                    var o_st = o_adm.Join(Context.GetTable<tw_Student>(), x => x.StudentID, x => x.StudentID, (ad, st) => st);
-                    // Any student enrolled in another term counts here, including a new student
-                    // with other enrollments.
+                    var o_st = o_adm.Join(Context.GetTable<tw_Student>(), x => x.StudentID, x => x.StudentID, (ad, st) => st)
+                                    .Where(st => !st_of_admissions.Select(n => n.StudentID).Contains(st.StudentID));
+                    // Any student enrolled in another term counts here, except the new students
+                    // themselves.
                     var sh = o_st.Join(Context.GetTable<tw_Guardian>(), x => x.PersonID, x => x.GuardianOfPersonID, (st, g) => g).Select(x => x.PersonID);
 
-                    // Drops a guardian if any ward, even the same new student, has an enrollment
+                    // Drops a guardian if any other ward has an enrollment
                     // outside the chosen year or term.
                     guardians = guardians.Where(pid => !sh.Contains(pid));
                 }
