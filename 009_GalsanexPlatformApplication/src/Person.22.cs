@@ -46,14 +46,14 @@ namespace Galsanex.Platform.Application
                 Guid? StartProgramID = Parameters.GetValueOr<Guid?>("StartProgramID", null);
                 Guid? EndProgramID = Parameters.GetValueOr<Guid?>("EndProgramID", null);
 
-                // This is set from which IDs are present, not from ProgramChoice. When it is true,
+                // This is set from ProgramChoice together with the ID that choice uses. When it is true,
                 // the TermChoice block and the role-only block below are both skipped, so term,
                 // year and role must already be folded into the program predicates.
-                bool only_program_filter = (ProgramID.HasValue || ProgramGroupID.HasValue) || ((StartProgramID.HasValue) && (EndProgramID.HasValue));
+                bool only_program_filter = (ProgramSelectionType == "By Program" && ProgramID.HasValue) || (ProgramSelectionType == "By Program Group" && ProgramGroupID.HasValue) || (ProgramSelectionType == "By Range" && StartProgramID.HasValue && EndProgramID.HasValue);
 
-                // This is true when either a term or a year was given, whatever TermChoice says.
+                // This is true when the ID that TermChoice selects was given.
                 // It only controls the role-only block below.
-                bool have_terms = TermID.HasValue || SuperTermID.HasValue;
+                bool have_terms = (t_type == "By Term" && TermID.HasValue) || (t_type == "By Academic Year" && SuperTermID.HasValue);
 
                 // This builds a deferred query. Nothing runs against the database until the caller
                 // enumerates the result.
