@@ -121,7 +121,7 @@ namespace Galsanex.Platform.Application
 				 	// Yields "Lastname, Firstname", so Firstname "Ann" and Lastname "Smith" give
 				 	// "Smith, Ann".
 				 	string rg = string.Format("{1}, {0}", Firstname, Lastname);
-				 	if(string.IsNullOrEmpty(rg.Trim()))
+				 	if(string.IsNullOrWhiteSpace(Firstname) && string.IsNullOrWhiteSpace(Lastname))
 				 		rg = Company ?? "";
 				 	else
 				 		return rg;
