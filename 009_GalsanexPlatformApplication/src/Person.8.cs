@@ -156,7 +156,7 @@ namespace Galsanex.Platform.Application
                             // Email
                             if (!string.IsNullOrEmpty(EmailAddressText))
                             {
-                                EmailAddress.App.AddTo(EmailAddressText, PersonID, person.GetSystemClassId(), true);
+                                result += EmailAddress.App.AddTo(EmailAddressText, PersonID, person.GetSystemClassId(), true);
                             }
 
                             // Phone Number
