@@ -291,8 +291,8 @@ namespace Galsanex.Platform.Application
                                 }
                                 person.MetaDataGroupItems.AddRange(MetaDataGroup.App.GetItemsForDisplay(metaDataGroupID, data));
                             }
-                            // Once set, insideTD stays true for every later item, so all of them
-                            // are flagged as table cells.
+                            // Items from a begin_horizontal up to its end_horizontal are flagged
+                            // as table cells.
                             bool insideTD = false;
                             foreach (MetaDataGroupItem.Full groupItem in person.MetaDataGroupItems)
                             {
@@ -318,7 +318,7 @@ namespace Galsanex.Platform.Application
                                     }
                                     else if (groupItem.Type == "end_horizontal")
                                     {
-                                        insideTD = true;
+                                        insideTD = false;
                                         groupItem.IgnoreValue = true;
                                         groupItem.Title = "</tr></table>";
                                         groupItem.FormatElement = true;

@@ -182,9 +182,8 @@ namespace Galsanex.Platform.Application.Views
                             List<MetaDataGroupItem.Full> retval = MetaDataGroup.App.GetItemsForDisplayForParent(groupID.Value, parentID, MetaDatas, p.GetValueOr<bool>("IsPublic", false));
                             if (p.GetValueOr<bool>("IsReadOnly", false))
                             {
-                                // The flag is not reset inside the loop. After the first
-                                // begin_horizontal or end_horizontal, every later item is marked
-                                // IsTD.
+                                // Items from a begin_horizontal up to its end_horizontal are
+                                // marked IsTD.
                                 bool isAdjacentAdded = false;
 
                                 foreach (var item in retval)
@@ -213,7 +212,7 @@ namespace Galsanex.Platform.Application.Views
                                         }
                                         else if (item.Type == "end_horizontal")
                                         {
-                                            isAdjacentAdded = true;
+                                            isAdjacentAdded = false;
                                             item.IgnoreValue = true;
                                             item.Title = "</tr></table>";
                                             item.FormatElement = true;

@@ -229,8 +229,7 @@ namespace Galsanex.Platform.Application.Views
         catch { }
         var IsPublic = Parameters.GetValueOr("IsPublic", false);
         var items = MetaDataGroup.App.GetItemsForDisplayForParent(msgid, parentid, null, IsPublic);
-        // The flag is never reset. Once a begin_horizontal or end_horizontal item appears, it and
-        // every later item are rendered as table cells.
+        // Items from a begin_horizontal up to its end_horizontal are rendered as table cells.
         var istableItemsPresent = false;
         foreach (var x in items)
         {
@@ -257,7 +256,7 @@ namespace Galsanex.Platform.Application.Views
             }
             else if (x.Type == "end_horizontal")
             {
-              istableItemsPresent = true;
+              istableItemsPresent = false;
               x.IgnoreValue = true;
               x.Title = "</tr></table>";
               x.FormatElement = true;
