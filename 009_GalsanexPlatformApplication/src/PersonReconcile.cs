@@ -307,7 +307,7 @@ namespace Galsanex.Platform.Application
             // This parse runs outside the per-row try. A TermID value that is not a valid Guid
             // stops the whole import before any row is processed.
             Guid? termID = termIDMetaData == null ? (Guid?)null : new Guid(termIDMetaData.Value);
-            bool enroll = false;
+            bool enroll = termID.HasValue;
             int count = 0;
             DateTime startedAt = DateTime.Now;
 
