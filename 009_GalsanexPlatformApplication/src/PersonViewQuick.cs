@@ -130,7 +130,7 @@ namespace Galsanex.Platform.Application {
                         } else {
 
                             p.Firstname = QuickPersonID.Substring(0, spaceIndex);
-                            p.Lastname = QuickPersonID.Substring(spaceIndex);
+                            p.Lastname = QuickPersonID.Substring(spaceIndex + 1);
                         }
 
                         // From here guid names the contact, whether new or existing, and every
