@@ -1198,7 +1198,10 @@ namespace Galsanex.Platform.Application
                             if (ret2.WasSuccessful && !string.IsNullOrEmpty(Phone))
                             {
                                 PhoneNumber pn = PhoneNumber.App.GetOrCreate(Phone);
-                                ret += PhoneNumberJoin.App.AddTo(pn.PhoneNumberID, pID, pSCI, true);
+                                if (pn == null)
+                                    ret += ValidationResult.InvalidField("Phone", "The phone number could not be saved.");
+                                else
+                                    ret += PhoneNumberJoin.App.AddTo(pn.PhoneNumberID, pID, pSCI, true);
                             }
 
 

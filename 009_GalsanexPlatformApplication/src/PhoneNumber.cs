@@ -375,6 +375,11 @@ namespace Galsanex.Platform.Application
                         // A join is added only when none of this parent's joins shows the same
                         // number; an existing record with a similar number is reused.
                         var pn = PhoneNumber.App.GetOrCreate(Number);
+                        if (pn == null)
+                        {
+                            result += new ValidationResult() { ResultWarningLevel = ValidationResult.ValidateResultWarningLevelEnum.Error, PropertyCode = "Number", Message = "Phone Number could not be saved." };
+                            return result;
+                        }
                         var pnj = PhoneNumberJoin.App.New(ParentID, ParentSystemClassID);
                         pnj.PhoneNumberTypeID = PhoneNumberTypeID;
                         pnj.PhoneNumberID = pn.PhoneNumberID;
@@ -433,7 +438,7 @@ namespace Galsanex.Platform.Application
                                 names += string.Format("<br/>+ {0} others...", (pnj_stuff.Count - 10));
 
                             var confirmationMessage = string.Format("This Phone Number is used by:<br/>{0}<br/>Do you want to change this Phone Number for everyone using it?<br/>" +
-                                "Click <b>OK</b> to change this Phone Number for everyone, or <b>CANCEL</b> to change it only for {1}.", names, join.ParentTitle);
+                                "Click <b>OK</b> to change this Phone Number for everyone, or <b>CANCEL</b> to change it only for {1}.", names, join?.ParentTitle);
                             
                             var result = ValidationResultCollection.Success;
                             // The reply comes back in Changes as Confirmed, true for OK and false
