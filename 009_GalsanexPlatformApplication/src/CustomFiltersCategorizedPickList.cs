@@ -26,7 +26,13 @@ namespace Galsanex.Platform.Application
                 // Keys are checked in this order, and only the first key present is used to find
                 // the class id.
                 if (parms.ContainsKey("OperatesOnSystemClassID")) firstchoice = parms["OperatesOnSystemClassID"];
-                else if (parms.ContainsKey("OperatingOnType")) sciInt = Convert.ToInt32(parms["OperatingOnType"]); // 2. the key as a number
+                else if (parms.ContainsKey("OperatingOnType")) // 2. the key as a number or a type name
+                {
+                    string opTypeName = parms["OperatingOnType"] as string;
+                    Type opType = opTypeName != null ? Type.GetType(opTypeName) : null;
+                    if (opTypeName == null) sciInt = Convert.ToInt32(parms["OperatingOnType"]);
+                    else if (opType != null) sciInt = (Activator.CreateInstance(opType) as IGalsanexPlatformObject)?.GetSystemClassId();
+                }
                 else if (parms.ContainsKey("WorkflowType")) firstchoice = parms["WorkflowType"]; // 3. the workflow type
                                                                                                  // now try to cast it
                 if (firstchoice is int) sciInt = (int)firstchoice;

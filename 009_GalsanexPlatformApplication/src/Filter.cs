@@ -1221,7 +1221,14 @@ namespace Galsanex.Platform.Application
                     if (pdict.ContainsKey("OperatesOnSystemClassID"))
                         o = pdict["OperatesOnSystemClassID"];
                     else if (pdict.ContainsKey("OperatingOnType"))
-                        op_system_class_id = Convert.ToInt32(pdict["OperatingOnType"]);
+                    {
+                        var opTypeName = pdict["OperatingOnType"] as string;
+                        var opType = opTypeName != null ? Type.GetType(opTypeName) : null;
+                        if (opTypeName == null)
+                            op_system_class_id = Convert.ToInt32(pdict["OperatingOnType"]);
+                        else if (opType != null)
+                            op_system_class_id = (Activator.CreateInstance(opType) as IGalsanexPlatformObject)?.GetSystemClassId();
+                    }
                     else if (pdict.ContainsKey("WorkflowType"))
                     {
                         o = pdict["WorkflowType"];

@@ -87,11 +87,24 @@ namespace Galsanex.Platform.Application
                 tempValue = null;      
                 // Only the first key present is used, checked in this order:
                 // OperatesOnSystemClassID, OperatingOnType, WorkflowType. OperatingOnType is
-                // converted straight to an int here, so tempValue stays null for that key.
+                // resolved to a class id here, so tempValue stays null for that key.
                 if (parms.ContainsKey("OperatesOnSystemClassID"))
                     tempValue = parms["OperatesOnSystemClassID"];
                 else if (parms.ContainsKey("OperatingOnType"))
-                    systemClassId = Convert.ToInt32(parms["OperatingOnType"]);
+                {
+                    string opTypeName = parms["OperatingOnType"] as string;
+
+                    if (opTypeName != null)
+                    {
+                        Type opType = Type.GetType(opTypeName);
+                        IGalsanexPlatformObject opObj = opType != null ? Activator.CreateInstance(opType) as IGalsanexPlatformObject : null;
+
+                        if (opObj != null)
+                            systemClassId = opObj.GetSystemClassId();
+                    }
+                    else
+                        systemClassId = Convert.ToInt32(parms["OperatingOnType"]);
+                }
                 else if (parms.ContainsKey("WorkflowType"))
                     tempValue = parms["WorkflowType"];
 
