@@ -38,7 +38,7 @@ namespace Galsanex.Platform.Application
 
             // A missing or empty search keeps every name.
             if (!string.IsNullOrEmpty(search))
-                availableColumnNames = availableColumnNames.Where(x => x.ToLower().Contains(search)).ToList();
+                availableColumnNames = availableColumnNames.Where(x => x.ToLower().Contains(search.ToLower())).ToList();
 
             // Sorted by name with the default string comparer, after any filtering.
             foreach (var availableColumnName in availableColumnNames.OrderBy(x => x))
