@@ -227,6 +227,9 @@ namespace Galsanex.Platform.Application
 				// Only Active items are offered, sorted by Order, and each entry's value is the
 				// PicklistItemID as a string.
 				qm.AddColumnFilter(new ColumnFilter("Active", "System.Boolean", "true"));
+				object picklistId = key2.GetValueOr("PicklistID", (object)null);
+				if (picklistId != null)
+					qm.AddColumnFilter(new ColumnFilter("PicklistID", "System.Guid", picklistId.ToString()));
 				results = App.Search(qm);
 			}
 			
