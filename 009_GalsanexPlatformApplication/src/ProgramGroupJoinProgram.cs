@@ -153,14 +153,14 @@ namespace Galsanex.Platform.Application
                                                        join pjp in ctx.tw_ProgramGroupJoinPrograms 
                                                        on p.ProgramID equals pjp.ProgramID 
                                                        where pjp.ProgramGroupID == ProgramGroupID.Value 
-                                                       orderby p.Order 
+                                                       orderby pjp.Order 
                                                        select new { p, pjp };
                         var final = from ppgp in programGroupProgramJoins 
                                     select new Program.Full(ppgp.p)
                                     {
-                                        // Order is copied from the program row, the same field the
+                                        // Order is copied from the link row, the same field the
                                         // orderby above uses.
-                                        Order = ppgp.p.Order
+                                        Order = ppgp.pjp.Order
                                     };
                         retVal = final.ToList();
                     }
