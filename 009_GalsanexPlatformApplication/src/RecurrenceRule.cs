@@ -720,8 +720,8 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// Find all existing occurrences and remove ones that we're not exceptions and
-            /// are going to exist in the future.
+            /// Find all existing occurrences and remove ones that aren't exceptions: the rule's
+            /// whole set is made again, and a course's occurrence holding attendance stays as an exception.
             /// </summary>
             /// <param name="rule"></param>
             private static ValidationResultCollection RemoveApplicableOccurrences(RecurrenceRule rule)
@@ -735,7 +735,7 @@ namespace Galsanex.Platform.Application
                 {
                     foreach (Occurrence o in occurrences)
                     {
-                        if (!o.RecurrenceException || o.BeginDateTime > now)
+                        if (!o.RecurrenceException)
                         {                            
                             if(o.ParentSystemClassID == new Course().GetSystemClassId())
                             {
@@ -1017,7 +1017,7 @@ namespace Galsanex.Platform.Application
 
                     if (vrc.WasSuccessful)
                     {
-                        var capacity = Changes.GetValueOr<int>("Capacity", 0);
+                        var capacity = Changes.GetValueOr<int?>("Capacity", null);
                         rule = RecurrenceRule.App.Get(PrimaryKeyID);
                         vrc += GenerateFor(rule, capacity, ReconcileSchoolDays);
 
