@@ -695,7 +695,7 @@ using System.Transactions;
 					List<Galsanex.Common.Admin.Views.PickListItem> results = new List<Galsanex.Common.Admin.Views.PickListItem>();
 					// With no modifier passed in, the default sorting is the only thing the search
 					// receives, so no filter narrows the list.
-					var modifier = QueryModifier.EnsureDefaultSorting(null, "RegistrationID");
+					var modifier = QueryModifier.EnsureDefaultSorting(null, "EmailAddress");
 					PagedResult<ReferenceRequest.Full> picklist = null;
 
 					bool parsed = true;
