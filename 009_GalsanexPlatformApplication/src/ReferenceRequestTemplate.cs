@@ -291,7 +291,7 @@ namespace Galsanex.Platform.Application
       public override List<PickListItem> GetItems(object key)
       {
         List<PickListItem> result = new List<PickListItem>();
-        var modifier = QueryModifier.EnsureDefaultSorting(null, "RegistrationID");
+        var modifier = QueryModifier.EnsureDefaultSorting(null, "Title");
 
         var items = (PagedResult<Full>)null;
         var continueWithSearch = true;
