@@ -107,11 +107,11 @@ namespace Galsanex.Platform.Application
             {
                 var additionalSelections = new Dictionary<string, Expression<Func<tw_Registration, object>>>();
 		        
-		        // SingleOrDefault expects at most one final-period join row per registration. The
+		        // FirstOrDefault takes the first final-period join row per registration. The
 		        // result is the percentage entered plus "%".
 		        additionalSelections.Add("FinalAssessment", x =>  x.tw_Course.AssessmentEntryType == "LetterGrade" ? 
-                    Context.GetTable<tw_RegistrationJoinAssessmentPeriod>().SingleOrDefault(rjap => rjap.RegistrationID == x.RegistrationID && Context.GetTable<tw_AssessmentPeriod>().Where(ap => ap.AssessmentPeriodID == rjap.AssessmentPeriodID && ap.IsFinal == true).Count() > 0).PercentageEntered.ToString() + "%" :
-                    Context.GetTable<tw_RegistrationJoinAssessmentPeriod>().SingleOrDefault(rjap => rjap.RegistrationID == x.RegistrationID && Context.GetTable<tw_AssessmentPeriod>().Where(ap => ap.AssessmentPeriodID == rjap.AssessmentPeriodID && ap.IsFinal == true).Count() > 0).PercentageEntered.ToString() + "%");
+                    Context.GetTable<tw_RegistrationJoinAssessmentPeriod>().Where(rjap => rjap.RegistrationID == x.RegistrationID && Context.GetTable<tw_AssessmentPeriod>().Where(ap => ap.AssessmentPeriodID == rjap.AssessmentPeriodID && ap.IsFinal == true).Count() > 0).FirstOrDefault().PercentageEntered.ToString() + "%" :
+                    Context.GetTable<tw_RegistrationJoinAssessmentPeriod>().Where(rjap => rjap.RegistrationID == x.RegistrationID && Context.GetTable<tw_AssessmentPeriod>().Where(ap => ap.AssessmentPeriodID == rjap.AssessmentPeriodID && ap.IsFinal == true).Count() > 0).FirstOrDefault().PercentageEntered.ToString() + "%");
                 // The student's search name is reached through enrollment, admission and student.
                 // It is also used as the registration title.
                 additionalSelections.Add("SearchName", x => Context.GetTable<tw_Student>().Where(st => st.StudentID == x.tw_Enrollment.tw_Admission.tw_Student.StudentID).FirstOrDefault().SearchName);
