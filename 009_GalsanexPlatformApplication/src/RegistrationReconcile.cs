@@ -395,7 +395,7 @@ namespace Galsanex.Platform.Application
                     // Parsing here is only a check; the fields read are discarded. If any line
                     // fails to parse, the CSV is silently dropped and the enrollment goes ahead
                     // without attendance data.
-                    MemoryStream ms = new MemoryStream(Encoding.Unicode.GetBytes(Finder.EnrollmentAttendanceTableCSV));
+                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(Finder.EnrollmentAttendanceTableCSV));
                     Microsoft.VisualBasic.FileIO.TextFieldParser csv = new Microsoft.VisualBasic.FileIO.TextFieldParser(ms);
                     csv.TextFieldType = FieldType.Delimited;
                     csv.SetDelimiters(new string[] { "," });
