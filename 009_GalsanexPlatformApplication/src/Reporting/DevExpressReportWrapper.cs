@@ -396,6 +396,8 @@ namespace Galsanex.Platform.Application.Reporting
                         {
                             if (md.ContainsKey(forced_header))
                                 row.Add(new LantaDexCell(md[forced_header],false,false));
+                            else
+                                row.Add(new LantaDexCell(null,false,false));
                         }
                     }
                 }
@@ -484,7 +486,11 @@ namespace Galsanex.Platform.Application.Reporting
                     }
                 }
 
-                var XRPictureBox_bounds = report_pic.Image.GetBounds(ref unit);
+                var pic_image = report_pic.Image;
+                if (pic_image == null)
+                    using (var client = new WebClient())
+                        pic_image = System.Drawing.Image.FromStream(new MemoryStream(client.DownloadData(report_pic.ImageUrl)));
+                var XRPictureBox_bounds = pic_image.GetBounds(ref unit);
 
 
                 // True when an image side is an exact whole multiple of the box side. For example,
@@ -494,7 +500,7 @@ namespace Galsanex.Platform.Application.Reporting
                 var ratio = 1f;
                 if (XRPictureBox_bounds.Width <= XRPictureBox_width && XRPictureBox_bounds.Height <= XRPictureBox_height)
                     return new SizeF(XRPictureBox_bounds.Width, XRPictureBox_bounds.Height);
-                else if (modulus_w && modulus_h)
+                else if (modulus_w && modulus_h && XRPictureBox_bounds.Width / XRPictureBox_width == XRPictureBox_bounds.Height / XRPictureBox_height)
                     return new SizeF(XRPictureBox_width, XRPictureBox_height);
                 else if (XRPictureBox_bounds.Width > XRPictureBox_width && XRPictureBox_bounds.Height < XRPictureBox_height)
                 {
