@@ -179,8 +179,8 @@ namespace Galsanex.Platform.Application.Reporting.DonationReports.DonationPaymen
                 // defaults the range to year N-1, while running from February 1 of year N onward
                 // gives year N.
                 var tax_deadline = new DateTime(thisYear, 2, 1);
-                var donatedonBeginDate = new DateTime(thisYear, 1, 1, 11, 59, 59);
-                var donatedOnEndDate2 = new DateTime(thisYear, 12, 31, 11, 59, 59);
+                var donatedonBeginDate = new DateTime(thisYear, 1, 1, 0, 0, 0);
+                var donatedOnEndDate2 = new DateTime(thisYear, 12, 31, 23, 59, 59);
                 //Earlier than tax deadline shows results from last year
                 if (donatedOnEndDate < tax_deadline)
                 {

@@ -491,11 +491,11 @@ namespace Galsanex.Platform.Application.Reporting.DonationReports.DonationPaymen
                 // Cut-off for switching to the previous year. Runs before February 1 default to
                 // last year's range.
                 var newYearsEve = new DateTime(year, 2, 1);
-                var oneMinuteToNoon = new DateTime(year, 1, 1, 11, 59, 59);
-                var allDayDec31st = new DateTime(year, 12, 31, 11, 59, 59);
+                var oneMinuteToNoon = new DateTime(year, 1, 1, 0, 0, 0);
+                var allDayDec31st = new DateTime(year, 12, 31, 23, 59, 59);
 
-                // Example: run in January of year Y, the range becomes January 1 to December 31 of
-                // Y-1, both at 11:59:59. Run from February onward, it covers year Y.
+                // Example: run in January of year Y, the range becomes January 1 at 00:00:00 to
+                // December 31 at 23:59:59 of Y-1. Run from February onward, it covers year Y.
                 if (today < newYearsEve)
                 {
                     oneMinuteToNoon = oneMinuteToNoon.AddYears(-1);
