@@ -102,7 +102,7 @@ namespace Galsanex.Platform.Application.Reporting
             //Output Column Headers for Scale
             if (!matrix.DoNotShowScale && matrix.ScaleItems != null && matrix.ScaleItems.Count > 0 && matrix.EvaluationMatrixScaleID != null)
             {
-                foreach (EvaluationMatrixScaleItem scaleItem in matrix.ScaleItems)
+                foreach (EvaluationMatrixScaleItem scaleItem in scaleItems)
                 {
                     XRTableCell scaleItemValue = new XRTableCell();
                     float scaleHeaderFontSize = scaleItemValue.Font.Size;
