@@ -327,6 +327,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                     if (x.DonorProfileAddress != null && !string.IsNullOrEmpty(x.DonorProfileAddress.AddressLine1))
                     {
                         var add = x.DonorProfileAddress;
+                        y.DonorProfileAddressGreeting = add.Greeting;
                         y.DonorProfileAddressLine1 = add.AddressLine1;
                         y.DonorProfileAddressLine2 = add.AddressLine2;
                         y.DonorProfileAddressCity = add.City;

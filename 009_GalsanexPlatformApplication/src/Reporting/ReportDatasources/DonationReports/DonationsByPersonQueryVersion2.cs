@@ -182,6 +182,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                     if (x.DonorProfileAddress != null && !string.IsNullOrEmpty(x.DonorProfileAddress.AddressLine1))
                     {
                         var adr = x.DonorProfileAddress;
+                        toAdd.DonorProfileAddressGreeting = adr.Greeting;
                         toAdd.DonorProfileAddressLine1 = adr.AddressLine1;
                         toAdd.DonorProfileAddressLine2 = adr.AddressLine2;
                         toAdd.DonorProfileAddressCity = adr.City;
