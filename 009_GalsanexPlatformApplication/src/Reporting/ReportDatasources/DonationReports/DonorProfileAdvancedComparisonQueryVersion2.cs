@@ -122,7 +122,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                 // buckets (2019-07-01..2020-06-30, 2020-07-01..2021-06-30,
                 // 2021-07-01..2022-06-30). Dates in the same calendar year give no buckets, so
                 // both per-year strings stay empty. Only the left-side dates drive the buckets.
-                IEnumerable<int> range = System.Linq.Enumerable.Range(0, Math.Max(0, end.Year - begin.Year));
+                IEnumerable<int> range = System.Linq.Enumerable.Range(0, newInput.DonatedOnBeginDate.ToDateTimeNullable().HasValue ? Math.Max(0, end.Year - begin.Year) : 0);
                 DateTime current_year_of_range_start = new DateTime();
                 DateTime current_year_of_range_end = new DateTime();
                 foreach (var yearnumber in range)
