@@ -113,8 +113,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                 var don_year_forcsv = "";
                 // One period per difference in calendar years between end and begin. A begin in
                 // year Y and an end in year Y+3 give three periods. A missing end date makes the
-                // difference negative, which Math.Max turns into no periods.
-                var x_years = Enumerable.Range(0, Math.Max(0, end_date.Year - begin_date.Year));
+                // difference negative, which Math.Max turns into no periods. A missing begin date
+                // also gives no periods.
+                var x_years = Enumerable.Range(0, parameters.DonatedOnBeginDate == null ? 0 : Math.Max(0, end_date.Year - begin_date.Year));
                 var year_begin = new DateTime();
                 var year_end = new DateTime();
 
