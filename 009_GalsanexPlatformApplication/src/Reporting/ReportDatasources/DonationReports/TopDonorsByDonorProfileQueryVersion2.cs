@@ -60,9 +60,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
             var topSortingList = new TopDonorsChoicePickList().GetItems();
             var topSortingSelectedItem = topSortingList.Where(x => x.Value == parameters.SortByChoice).FirstOrDefault();
             // Placeholder {3} comes before {2}, giving for example "Show Top 10% By Person by
-            // <choice text>". Text is read from the pick-list match, so SortByChoice has to be one
-            // of its values.
-            var showing = string.Format("Show Top {0}{1} {3} by {2}", parameters.ShowTopNumber, (parameters.ShowTopChoice == "Percentage" ? "%" : ""), topSortingSelectedItem.Text, "By Person");
+            // <choice text>". Text is read from the pick-list match; with no match it is left
+            // empty.
+            var showing = string.Format("Show Top {0}{1} {3} by {2}", parameters.ShowTopNumber, (parameters.ShowTopChoice == "Percentage" ? "%" : ""), topSortingSelectedItem?.Text, "By Person");
             var llist = new List<TopDonorsByDonorProfileQueryVersion2>();
 
             foreach (var r in list)

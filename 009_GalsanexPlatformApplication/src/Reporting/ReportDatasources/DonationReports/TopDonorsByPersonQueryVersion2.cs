@@ -48,12 +48,12 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
             
 
             string filterDescription = BuildFilterDescription(parameters);
-            // SortByChoice must be one of the pick list values, because pickListItem.Text is read
-            // directly below.
+            // When SortByChoice matches no pick list value, pickListItem is null and the pick list
+            // text below is left empty.
             var pickListItem = new TopDonorsChoicePickList().GetItems(null).Where(x => x.Value == parameters.SortByChoice).FirstOrDefault();
             // Produces text such as "Show Top 10% By Person by " followed by the pick list text.
             // The "%" is added only for the Percentage choice.
-            string showingDescription = $"Show Top {parameters.ShowTopNumber}{(parameters.ShowTopChoice == "Percentage" ? "%" : "")} {"By Person"} by {pickListItem.Text}";
+            string showingDescription = $"Show Top {parameters.ShowTopNumber}{(parameters.ShowTopChoice == "Percentage" ? "%" : "")} {"By Person"} by {pickListItem?.Text}";
 
             var datasource = new List<TopDonorsByPersonQueryVersion2>();
             foreach (var result in reportResults)
