@@ -59,6 +59,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
 
                 foreach (var x in RoleDonations)
                 {
+                    if (hasSelectedIds && !SelectedIDs.Contains(x.DonorID))
+                        continue;
+
                     // Role titles and donor profiles are each sorted and joined with ", ". When
                     // NotEmpty() is false, the field is null.
                     var roleSummaryDonor = new RoleSummaryByDonors()
