@@ -143,8 +143,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
                                                     (
                                                         (beginDate == null) ||
                                                         (
-                                                            beginDate.CompareTo(a.d.DonatedOn) < 0
-                                                            && endDate.CompareTo(a.d.DonatedOn) > 0
+                                                            beginDate.CompareTo(a.d.DonatedOn) <= 0
+                                                            && endDate.CompareTo(a.d.DonatedOn) >= 0
                                                         )
                                                     )
                                         )
@@ -159,8 +159,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations
                                             DueBetweenDates = tw_PaymentSchedules
                                                             .Where(ps2 => ps2.InvoiceID == a.d.InvoiceID
                                                             && (beginDate == null
-                                                               || (beginDate.CompareTo(ps2.PaymentDueDate) < 0
-                                                               && endDate.CompareTo(ps2.PaymentDueDate) > 0)))
+                                                               || (beginDate.CompareTo(ps2.PaymentDueDate) <= 0
+                                                               && endDate.CompareTo(ps2.PaymentDueDate) >= 0)))
                                                             .Select(ps2 => (decimal?)ps2.AmountDue).DefaultIfEmpty().Sum(),
                                             Campaign = a.d.tw_DonationCampaign
                                         }).ToList()

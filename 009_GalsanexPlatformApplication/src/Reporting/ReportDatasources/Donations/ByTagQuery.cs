@@ -53,9 +53,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations {
         tagids = new List<Guid>() { (Guid)tagID }
       };
       using (var ctx = new PlatformDataContext(new Term().GetConnectionString())) {
-        // A null begin date turns off both date filters; otherwise dates must fall strictly
-        // between begin and end. AmountPaid sums all payments on the invoice regardless of date,
-        // while DueBetweenDates sums only schedules due in the range.
+        // A null begin date turns off both date filters; otherwise dates must fall between
+        // begin and end, both days included. AmountPaid sums all payments on the invoice
+        // regardless of date, while DueBetweenDates sums only schedules due in the range.
         var query = ctx.tw_Tags.Select(t => new {
           Tag = t,
           Persons = ctx.tw_TagJoins.Join(
@@ -65,10 +65,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Donations {
             , (tj, p) => new { tj = tj, p = p }
           ).Where(tagPerson => tagPerson.tj.TagID == t.TagID).Select(tagPerson => new {
             Person = tagPerson.p, Donations = ctx.tw_Donations.GroupJoin(
-                                    ctx.tw_DonationCampaigns, d => d.DonationCampaignID, cp => cp.DonationCampaignID, (d, campaign) => new { d = d, campaign = campaign }).Where(dc => ctx.tw_DonorProfileJoins.Where(dpj => dpj.ParentID == tagPerson.p.PersonID && dpj.DonorProfileID == dc.d.DonorProfileID).Count() > 0 && (filter.begindate == null || filter.begindate.CompareTo(dc.d.DonatedOn) < 0 && filter.enddate.CompareTo(dc.d.DonatedOn) > 0)).OrderBy(dc => dc.d.DonatedOn).Select(dc => new {
+                                    ctx.tw_DonationCampaigns, d => d.DonationCampaignID, cp => cp.DonationCampaignID, (d, campaign) => new { d = d, campaign = campaign }).Where(dc => ctx.tw_DonorProfileJoins.Where(dpj => dpj.ParentID == tagPerson.p.PersonID && dpj.DonorProfileID == dc.d.DonorProfileID).Count() > 0 && (filter.begindate == null || filter.begindate.CompareTo(dc.d.DonatedOn) <= 0 && filter.enddate.CompareTo(dc.d.DonatedOn) >= 0)).OrderBy(dc => dc.d.DonatedOn).Select(dc => new {
             Donation = dc.d, DonorProfileTitle = dc.d.tw_DonorProfile.GivingNameOverride != null && dc.d.tw_DonorProfile.GivingNameOverride != "" ? dc.d.tw_DonorProfile.GivingNameOverride : dc.d.tw_DonorProfile.CalculatedGivingName,
             AmountPaid = (decimal?)ctx.tw_PaymentAppliedToInvoices.Where(pai => pai.InvoiceID == dc.d.InvoiceID).Select(pai => (decimal?)pai.Amount).Sum(),
-            DueBetweenDates = (decimal?)ctx.tw_PaymentSchedules.Where(ps2 => ps2.InvoiceID == (Guid?)dc.d.InvoiceID && (filter.begindate == null || filter.begindate.CompareTo(ps2.PaymentDueDate) < 0 && filter.enddate.CompareTo(ps2.PaymentDueDate) > 0)).Select(ps2 => (decimal?)ps2.AmountDue).Sum(),
+            DueBetweenDates = (decimal?)ctx.tw_PaymentSchedules.Where(ps2 => ps2.InvoiceID == (Guid?)dc.d.InvoiceID && (filter.begindate == null || filter.begindate.CompareTo(ps2.PaymentDueDate) <= 0 && filter.enddate.CompareTo(ps2.PaymentDueDate) >= 0)).Select(ps2 => (decimal?)ps2.AmountDue).Sum(),
             CampaignTitle = dc.campaign.FirstOrDefault().Title
           }).ToList()
         }).ToList()
