@@ -99,7 +99,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
             {
               if (item.UseDescription || item.UseNarrative)
                 item.AnswerDescription = RandomText(rando);
-              if (item.UseScale)
+              if (item.UseScale && emsis.Count > 0)
                 item.AnswerEvaluationMatrixItemScaleID = emsis.Skip(rando.Next(0, emsis.Count)).FirstOrDefault().EvaluationMatrixScaleItemID;
 
               if (item.SubItems != null && item.SubItems.Count > 0)
@@ -108,7 +108,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.EndOfSemeste
                 {
                   if (subItem.UseDescription || subItem.UseNarrative)
                     subItem.AnswerDescription = RandomText(rando);
-                  if (subItem.UseScale)
+                  if (subItem.UseScale && emsis.Count > 0)
                     subItem.AnswerEvaluationMatrixItemScaleID = emsis.Skip(rando.Next(0, emsis.Count)).FirstOrDefault().EvaluationMatrixScaleItemID;
                 }
               }
