@@ -229,6 +229,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.HealthInfo
                     // range whose start and end are the same program.
                     Parameters.StartProgramID = Parameters.ProgramID;
                     Parameters.EndProgramID = Parameters.ProgramID;
+                    Parameters.ProgramGroupID = null;
                 }
                 else if (Parameters.ChooseProgramType == "By Program Group")
                 {
@@ -417,7 +418,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.HealthInfo
                             // primary email
                             if (Parameters.DisplayContactDefaultEmailAddress)
                             {
-                                Guid defEmailPersonId = re.IsReverse ? re.OtherPersonID : re.PersonID;
+                                Guid defEmailPersonId = re.IsReverse ? re.PersonID : re.OtherPersonID;
                                 var fullEmail = EmailAddress.App.GetDefaultForParent(defEmailPersonId);
 
                                 if (fullEmail != null)
