@@ -485,7 +485,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts
                                     //
                                     // build summary
                                     //
-                                    decimal? sum_gpa = transcript.OverallSummary.GPA * transcript.OverallSummary.GPATotalCreditsUsed;
+                                    decimal? sum_gpa = transcript.OverallSummary.GPA.GetValueOrDefault() * transcript.OverallSummary.GPATotalCreditsUsed;
                                     decimal sum_gpa_2 = obs.GPA * storage.TotalCreditsEarned;
                                     decimal total_credits = transcript.OverallSummary.GPATotalCreditsUsed + storage.TotalCreditsEarned;
 
