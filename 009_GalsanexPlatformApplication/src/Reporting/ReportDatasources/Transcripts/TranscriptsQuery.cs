@@ -378,10 +378,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Transcripts
                             if (item.RegCollegeAdmissionInGPA && item.ClassCollegeAdmissionInGPA && item.CreditTypeCollegeAdmissionInGPA && item.AssessmentCollegeAdmissionInGPA)
                             {
                                 // When no college admission value is set, the plain value is used.
-                                // For honors items, the weighted amount falls back to the plain
-                                // AssessmentValue when no college admission honors value is set.
+                                // For honors items, the weighted amount falls back to the college
+                                // admission value, then to the plain AssessmentValue.
                                 decimal summedOverall = creditsEarned * (item.CollegeAdmissionAssessmentValue ?? item.AssessmentValue);
-                                decimal total = creditsEarned * (item.IsHonors ? item.CollegeAdmissionAssessmentHonorsValue ?? item.AssessmentValue : item.AssessmentValue);
+                                decimal total = creditsEarned * (item.IsHonors ? (item.CollegeAdmissionAssessmentHonorsValue ?? item.CollegeAdmissionAssessmentValue) ?? item.AssessmentValue : (item.CollegeAdmissionAssessmentValue) ?? item.AssessmentValue);
 
                                 admission_in = false;
                                 AdmissionSummedOverall += summedOverall;
