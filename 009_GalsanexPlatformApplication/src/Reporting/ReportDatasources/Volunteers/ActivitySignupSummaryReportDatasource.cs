@@ -53,9 +53,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
       using (PlatformDataContext ctx = new Activity().NewDataContext)
       {
         var begin_utc = Parameters.BeginDate.HasValue ? ClientSettingsHelper.NormalizeFromClientTimezone(Parameters.BeginDate.Value.MakeStartDate()) : (DateTime?)null;
-        // The end date is also taken at the start of its day, so both bounds are midnight in the
-        // client's timezone, converted to UTC.
-        var end_utc = Parameters.EndDate.HasValue ? ClientSettingsHelper.NormalizeFromClientTimezone(Parameters.EndDate.Value.MakeStartDate()) : (DateTime?)null;
+        // The end bound is taken at the start of the day after the end date, so the whole end date
+        // is included. Both bounds are midnight in the client's timezone, converted to UTC.
+        var end_utc = Parameters.EndDate.HasValue ? ClientSettingsHelper.NormalizeFromClientTimezone(Parameters.EndDate.Value.MakeStartDate().AddDays(1)) : (DateTime?)null;
         var Query = from a in ctx.tw_Activities
 
                       // implicit joins
@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Volunteers
                                                    ((begin_utc == null && end_utc == null) ||
                                                      ((begin_utc == null) && (end_utc != null) && o.BeginDateTime < end_utc && o.EndDateTime <= end_utc) ||
                                                      ((begin_utc != null) && (end_utc == null) && o.BeginDateTime >= begin_utc && o.EndDateTime >= begin_utc) ||
-                                                     ((begin_utc != null) && (end_utc != null) && o.BeginDateTime <= end_utc && o.EndDateTime >= begin_utc)))
+                                                     ((begin_utc != null) && (end_utc != null) && o.BeginDateTime < end_utc && o.EndDateTime >= begin_utc)))
                                                  .Select(o => new Occurrence(o)).ToList(),
                                   Signups = ctx.tw_VolunteerSignups.Where(vs=>vs.ActivityTimeSlotID == ts.ActivityTimeSlotID).Select(vs=>new VolunteerSignup.Full(vs)
                                   {
