@@ -307,8 +307,13 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             // figure out the text for the Grid Cells
             var days = student.Days;
             // When a student has no days, the grid stays empty and nothing below runs. The total
-            // label and totals table are not touched for this row.
-            if (days == null || days.Count == 0) return;
+            // label and totals table are emptied for this row.
+            if (days == null || days.Count == 0)
+            {
+                (detail.FindControl("TotalLabel", true) as XRLabel).Text = "";
+                (detail.FindControl("TotalsTable", true) as XRTable).Rows.Clear();
+                return;
+            }
             var month_days = student.MonthDays;
 
             // set the col widths
@@ -319,10 +324,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             var paddingTotal = new DevExpress.XtraPrinting.PaddingInfo { Left = 40, Top = 3, Right = 3, Bottom = 3 };
             var paddingZip = new DevExpress.XtraPrinting.PaddingInfo { Left = 10, Top = 3, Right = 3, Bottom = 3 };
             // Each cell width is the table width minus 40% and minus the 40-point total padding,
-            // split by the number of recorded days, not by the number of month days. For the
-            // 392.7085-wide grid with 31 recorded days: 392.7085 - 157.0834 - 40 = 195.6251, and
-            // 195.6251 / 31 ≈ 6.31.
-            float periodWidth = (table.WidthF - LeftColonWidth - paddingTotal.Left)/Convert.ToSingle(days.Count);
+            // split by the number of month days. For the 392.7085-wide grid in a 31-day month:
+            // 392.7085 - 157.0834 - 40 = 195.6251, and 195.6251 / 31 ≈ 6.31.
+            float periodWidth = (table.WidthF - LeftColonWidth - paddingTotal.Left)/Convert.ToSingle(month_days.Count);
             // build the options
             var _Format = table.Font;
 
@@ -467,7 +471,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             // This uses the same formula and divisor as the detail grid. Both tables are 392.7085
             // wide, so the day-number headers line up with the status cells only while the two
             // widths and day counts stay equal.
-            float periodWidth = (header_table.WidthF - LeftColonWidth - paddingTotal.Left) / Convert.ToSingle(days.Count);
+            float periodWidth = (header_table.WidthF - LeftColonWidth - paddingTotal.Left) / Convert.ToSingle(month_days.Count);
 
 
             // build the options
@@ -563,9 +567,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             var paddingNames = new DevExpress.XtraPrinting.PaddingInfo { Left = 25, Top = 3, Right = 3, Bottom = 3 };
             var paddingTotal = new DevExpress.XtraPrinting.PaddingInfo { Left = 40, Top = 3, Right = 3, Bottom = 3 };
             var paddingZip = new DevExpress.XtraPrinting.PaddingInfo { Left = 10, Top = 3, Right = 3, Bottom = 3 };
-            // The width is split by the number of DayTotals entries, while one cell is added per
+            // The width is split by the number of month days, and one cell is added per
             // month day.
-            float periodWidth = (footer_table.WidthF - LeftColonWidth - paddingTotal.Left) / Convert.ToSingle(daytotals.Count);
+            float periodWidth = (footer_table.WidthF - LeftColonWidth - paddingTotal.Left) / Convert.ToSingle(month_days.Count);
             // build the options
             var _Format = footer_table.Font;
             var _FormatTH = new Font(_Format, FontStyle.Bold);
