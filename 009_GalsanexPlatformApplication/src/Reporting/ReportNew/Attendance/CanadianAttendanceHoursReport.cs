@@ -76,7 +76,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
                     {
                         var row = new List<LantaDexCell>() { new LantaDexCell(data1.ProgramTitle), new LantaDexCell(data1.SuperTermTitle), new LantaDexCell(data1.ArrivalStatusGroupTitle), new LantaDexCell(data1.ArrivalStatusTitle) };
 
-                        foreach (var sData in data1.Students)
+                        foreach (var sData in data1.Students.OrderBy(x => x.StudentName))
                         {
 
                             row.Add(new LantaDexCell(sData.Amount));
@@ -117,7 +117,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
                     {
                         var row = new List<LantaDexCell>() { new LantaDexCell(data1.ProgramTitle), new LantaDexCell(data1.Category), new LantaDexCell(data1.ArrivalStatusGroupsAndStatusesDescription), new LantaDexCell(data1.DaysOrHours) };
 
-                        foreach (var sData in data1.Students)
+                        foreach (var sData in data1.Students.OrderBy(x => x.StudentName))
                         {
                             row.Add(new LantaDexCell(sData.Amount));
 
