@@ -614,7 +614,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             // 
             this.footerProgram.HeightF = 0F;
             this.footerProgram.Name = "footerProgram";
-            this.footerProgram.PageBreak = DevExpress.XtraReports.UI.PageBreak.BeforeBandExceptFirstEntry;
+            this.footerProgram.PageBreak = DevExpress.XtraReports.UI.PageBreak.AfterBandExceptLastEntry;
             // 
             // PageFooter
             // 

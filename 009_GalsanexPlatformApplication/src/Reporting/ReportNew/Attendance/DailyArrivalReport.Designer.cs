@@ -275,7 +275,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
             this.txtStudentCount});
             this.footerProgram.HeightF = 23.00002F;
             this.footerProgram.Name = "footerProgram";
-            this.footerProgram.PageBreak = global::DevExpress.XtraReports.UI.PageBreak.BeforeBandExceptFirstEntry;
+            this.footerProgram.PageBreak = global::DevExpress.XtraReports.UI.PageBreak.AfterBandExceptLastEntry;
             this.footerProgram.StylePriority.UseBorders = false;
             this.footerProgram.BeforePrint += new global::System.Drawing.Printing.PrintEventHandler(this.footerProgram_BeforePrint);
             // 
