@@ -260,6 +260,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
 
         private void DailyArrivalReport_BeforePrint(object sender, PrintEventArgs e)
         {
+            last_current_index = 0;
             // A null, empty or non-string value falls back to the designer heading. The same
             // fallback applies to all three columns.
             if (!string.IsNullOrEmpty(this.Parameters["FirstColumnAbbreviation"].Value as string))
