@@ -1075,6 +1075,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
 
                 var actual_eval_item = (from x in all_eval_items where x.EvaluationMatrixItemID == parent_eval_id && x.AssessmentPeriodID == first_ap_id select x).FirstOrDefault();
 
+                // An item with no entry for the first comparison period has no rows to render.
+                if (actual_eval_item == null)
+                    continue;
+
                 if (actual_eval_item.SubItems.Count > 0)
                 {
                     var sub_items = from x in all_eval_items where x.EvaluationMatrixItemID == parent_eval_id && x.AssessmentPeriodID == first_ap_id select x.SubItems;
