@@ -107,7 +107,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
 
             if (!matrix.DoNotShowScale && matrix.ScaleItems != null && matrix.ScaleItems.Count > 0 && matrix.EvaluationMatrixScaleID != null)
             {
-                foreach (var scale in matrix.ScaleItems)
+                foreach (var scale in scaleItems)
                 {
                     var scaleCell = new XRTableCell();
 
