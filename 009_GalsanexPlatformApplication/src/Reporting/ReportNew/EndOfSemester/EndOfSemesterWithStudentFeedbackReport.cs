@@ -244,7 +244,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester
                             childRow.Cells.Add(subScaleCell);                            
                         }
 
-                        theTable.Rows.Add(childRow);
+                        if (subItem.UseScale || subItem.UseNarrative || !subItem.UseDescription || string.IsNullOrEmpty(subItem.AnswerDescription)) theTable.Rows.Add(childRow);
                         if ((subItem.UseNarrative || subItem.UseDescription) && !string.IsNullOrEmpty(subItem.AnswerDescription)) {
                             if (!subItem.UseScale && !subItem.UseNarrative) {
                                 DevExpress.XtraReports.UI.XRTableRow childRowTitle = new DevExpress.XtraReports.UI.XRTableRow();
