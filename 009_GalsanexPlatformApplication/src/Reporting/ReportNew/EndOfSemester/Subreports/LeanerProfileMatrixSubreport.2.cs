@@ -150,7 +150,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester.Subrep
             // Otherwise the header row holds at most the matrix title.
             if (matrix.ScaleItems != null && matrix.ScaleItems.Count > 0 && matrix.EvaluationMatrixScaleID != null)
             {
-                foreach (var scale in matrix.ScaleItems)
+                foreach (var scale in scaleItems)
                 {
                     XRTableCell scaleItem = new XRTableCell();
                     float itemSize = scaleItem.Font.Size;
