@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.EndOfSemester.Subrep
             titleRow.Cells.Add(titleCell);
 
             if (matrix.ScaleItems != null && matrix.ScaleItems.Count > 0 && matrix.EvaluationMatrixScaleID != null) {
-                foreach (var scaleItem in matrix.ScaleItems) {
+                foreach (var scaleItem in scaleItems) {
                     // titles
                     var abbreviationTitleCell = new XRTableCell();
 
