@@ -165,7 +165,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.MultiPartForms {
             // The same panel is reused for every page item row, so the previous row's controls
             // must be removed first or they would pile up.
             targetPanel.Controls.Clear();
-            targetPanel.Controls.AddRange(output.Controls.ToArray());
+            if (output != null) {
+                targetPanel.Controls.AddRange(output.Controls.ToArray());
+            }
 
 
         }
