@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Web;
 using Galsanex.Common.Admin.Views;
@@ -656,9 +657,15 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.StudentIdentificatio
                 }
             }
 
-            // Color.FromArgb throws ArgumentException when any channel is outside 0 to 255. The
-            // parsing above does not clamp, so a value such as 300 or -1 reaches this call
-            // unchanged.
+            backgroundColorRedValue = Math.Min(255, Math.Max(0, backgroundColorRedValue));
+            backgroundColorGreenValue = Math.Min(255, Math.Max(0, backgroundColorGreenValue));
+            backgroundColorBlueValue = Math.Min(255, Math.Max(0, backgroundColorBlueValue));
+            foregroundColorRedValue = Math.Min(255, Math.Max(0, foregroundColorRedValue));
+            foregroundColorGreenValue = Math.Min(255, Math.Max(0, foregroundColorGreenValue));
+            foregroundColorBlueValue = Math.Min(255, Math.Max(0, foregroundColorBlueValue));
+
+            // Color.FromArgb throws ArgumentException when any channel is outside 0 to 255, so
+            // each channel is clamped to that range just above.
             this.pnlISO7810.BackColor = System.Drawing.Color.FromArgb(backgroundColorRedValue, backgroundColorGreenValue, backgroundColorBlueValue);
             // Only these labels and txtMisc take the foreground colour. A label added to the card
             // must be added here as well to follow the chosen colour.
@@ -706,11 +713,10 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.StudentIdentificatio
 
             float studentNameFontSize = 12.25f;
             if (!string.IsNullOrEmpty(Parameters["StudentNameFontSize"].Value as string)) {
-                // float.Parse reads the text with the current thread culture and throws
-                // FormatException on text that isn't a number, and nothing in this handler catches
-                // it. A blank value skips the whole block and leaves the designer font, Arial
-                // 12.25 bold, in place.
-                studentNameFontSize = float.Parse(Parameters["StudentNameFontSize"].Value as string);
+                // The text is read with the invariant culture first and then the current thread
+                // culture. Text that isn't a number uses the default size. A blank value skips the
+                // whole block and leaves the designer font, Arial 12.25 bold, in place.
+                if (!float.TryParse(Parameters["StudentNameFontSize"].Value as string, NumberStyles.Float, CultureInfo.InvariantCulture, out studentNameFontSize) && !float.TryParse(Parameters["StudentNameFontSize"].Value as string, out studentNameFontSize)) studentNameFontSize = 12.25f;
                 xrLabel1.Font = new Font("Arial", studentNameFontSize, FontStyle.Bold);
             }
 
@@ -718,7 +724,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.StudentIdentificatio
             if (!string.IsNullOrEmpty(Parameters["StudentProgramFontSize"].Value as string)) {
                 // The same rules apply as for the name size. A blank value leaves the designer
                 // font, Arial 10.25 bold, in place.
-                studentProgramFontSize = float.Parse(Parameters["StudentProgramFontSize"].Value as string);
+                if (!float.TryParse(Parameters["StudentProgramFontSize"].Value as string, NumberStyles.Float, CultureInfo.InvariantCulture, out studentProgramFontSize) && !float.TryParse(Parameters["StudentProgramFontSize"].Value as string, out studentProgramFontSize)) studentProgramFontSize = 10.25f;
                 xrLabel4.Font = new Font("Arial", studentProgramFontSize, FontStyle.Bold);
             }
         }
