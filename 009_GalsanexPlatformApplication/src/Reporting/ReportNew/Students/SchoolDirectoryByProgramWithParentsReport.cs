@@ -318,6 +318,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
 			// null, which is not equal to false, so the label stays visible.
 			if (Parameters["ShowParentAddress"].Value as bool? == false)
 				xrLabel2.Visible = false;
+			else
+				xrLabel2.Visible = true;
 
 			if (Parameters["ShowStudentAddress"].Value as bool? == false)
 				xrLabel6.Visible = false;
@@ -326,9 +328,13 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Students
 
 			if (Parameters["ShowParentPhone"].Value as bool? == false)
 				txtParentPrimaryPhone.Visible = false;
+			else
+				txtParentPrimaryPhone.Visible = true;
 
 			if (Parameters["ShowParentEmail"].Value as bool? == false)
 				xrLabel3.Visible = false;
+			else
+				xrLabel3.Visible = true;
 
 			// Visibility is adjusted before calling the base, so BeforePrint handlers raised from
 			// it see the final state of these labels.
