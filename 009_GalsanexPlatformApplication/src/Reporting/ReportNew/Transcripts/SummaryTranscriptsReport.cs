@@ -192,9 +192,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts
                 {
                     // GDI+ keeps the image file open while this Bitmap is alive.
                     logo = new Bitmap(path);
-                    // The constructor shows the logo whenever the file exists. BeforePrint only
-                    // reassigns the image when ShowLogoInSchoolInfoHeader is true and never hides
-                    // the box.
+                    // The constructor shows the logo whenever the file exists. BeforePrint
+                    // reassigns the image when ShowLogoInSchoolInfoHeader is true and hides the
+                    // box otherwise.
                     this.picLogo1.Image = logo;
                     this.picLogo1.Visible = true;
                 }
@@ -386,8 +386,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts
                     { "EndProgramID", ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.QuickTranscriptEndProgram>.GetValue() },
                     { "ShowLogoInSchoolInfoHeader", ClientSettingBase<bool, Galsanex.Platform.Application.ClientSettings.TranscriptShowLogo>.GetValue() },
                     { "GatherTermID", ClientSettingBase<Guid?, Galsanex.Platform.Application.ClientSettings.CurrentTerm>.GetOtherOrValue() },
-                    { "ShowStudentBirthdayInSchoolInfoHeader", "false" },
-                    { "ShowGraduationDateInSchoolInfoHeader", "false" },
+                    { "ShowStudentBirthdayInSchoolInfoHeader", false },
+                    { "ShowGraduationDateInSchoolInfoHeader", false },
                     { "ShowPrintedOnDateInFooter", true },
                     { "ShowDenotesHonorsCreditMessage", true},
                     { "ShowFooterLine", true},
@@ -470,13 +470,14 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts
             // Example: three line items, none with IsHonors, gives a count of 0 and hides the
             // label. One honors item keeps it shown.
             if (item.LineItems != null && item.LineItems.Where(x => x.IsHonors).Count() == 0)
-                lb.Visible = false;
+                e.Cancel = true;
         }
 
         /// <summary>
-        /// Applies the show/hide parameters once, before the report prints. Each flag hides its
-        /// controls only when its value is a bool equal to false. Nothing here sets Visible back to
-        /// true, so on a reused instance a control hidden by an earlier run stays hidden.
+        /// Applies the show/hide parameters once, before the report prints. Each flag other than the
+        /// logo flag hides its controls only when its value is a bool equal to false. Apart from the
+        /// logo, nothing here sets Visible back to true, so on a reused instance a control hidden by
+        /// an earlier run stays hidden.
         /// </summary>
         private void SummaryTranscriptsReport_BeforePrint(object sender, PrintEventArgs e)
         {
@@ -499,11 +500,14 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts
                         {
                             logo = new Bitmap(path);
                             this.picLogo1.Image = logo;
+                            this.picLogo1.Visible = true;
                         }
                     }
                 }
-                // "as bool?" yields null for any value that is not a bool. A string "false", as
-                // set in InitialValues, leaves the control visible, the same as an unset value.
+                else
+                    this.picLogo1.Visible = false;
+                // "as bool?" yields null for any value that is not a bool. A string value leaves
+                // the control visible, the same as an unset value.
                 var showStudentBirthdayInSchoolInfoHeader = base.Parameters["ShowStudentBirthdayInSchoolInfoHeader"].Value as bool?;
                 if (showStudentBirthdayInSchoolInfoHeader.HasValue && showStudentBirthdayInSchoolInfoHeader == false)
                     this.xrPanel4.Visible = false;
@@ -1063,6 +1067,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Transcripts
             this.txtHonorsText.StylePriority.UseTextAlignment = false;
             this.txtHonorsText.Text = "txtHonorsText";
             this.txtHonorsText.TextAlignment = TextAlignment.BottomLeft;
+            this.txtHonorsText.BeforePrint += new PrintEventHandler(this.txtHonorsText_BeforePrint);
             // 
             // ReportFooter
             // 
