@@ -254,6 +254,7 @@ namespace Galsanex.Platform.Application.Reporting
                 if (value.GPACredits > 0)
                 {
                     Assessment lastSeen = null;
+                    value.AverageAssessmentAbbrev = allAssessmentByValue.OrderByDescending(ii => ii.Value).Select(ii => ii.Abbreviation).FirstOrDefault();
                     foreach (var ass in allAssessmentByValue.OrderBy(ii => ii.Value)) {
                         if (ass.Value > numGPA)
                         {
