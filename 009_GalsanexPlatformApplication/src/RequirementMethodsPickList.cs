@@ -10,9 +10,9 @@ namespace Galsanex.Platform.Application
         public override List<PickListItem> GetItems(object key)
         {
             var items = new List<PickListItem>();
-            // A new GUID is generated on each call, so two calls never return the same value for
+            // The empty GUID is used on each call, so every call returns the same value for
             // this entry.
-            items.Add(new PickListItem("Default (No requirements)", Guid.NewGuid().ToString()));
+            items.Add(new PickListItem("Default (No requirements)", Guid.Empty.ToString()));
             return items;
         }
     }
