@@ -150,7 +150,7 @@ namespace Galsanex.Platform.Application
                                 // Each line shows the clashing booking's setup start and teardown
                                 // end, already converted to the client time zone. The message is
                                 // HTML.
-                                message += String.Format("<div style='color:#DD5A43!important'>{0}: {1}-{2}</div>", item.Title, item.StartDateWithSetup, item.EndDateWithTeardown);
+                                message += String.Format("<div style='color:#DD5A43!important'>{0}: {1}-{2}</div>", System.Net.WebUtility.HtmlEncode(item.Title), item.StartDateWithSetup, item.EndDateWithTeardown);
                             }                        
                             result.Add(new Exception("<div style='color: #DD5A43!important'>The resource could not be added because it conflicts with other dates:</div>" + message));
                         }
