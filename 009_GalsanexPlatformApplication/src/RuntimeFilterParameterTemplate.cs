@@ -276,9 +276,8 @@ namespace Galsanex.Platform.Application
                 Full obj = RuntimeFilterParameterTemplate.App.GetFull(RuntimeFilterParameterTemplateID);
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
                 // Changes must hold the JSON written by ChangeUIChangesToStorageString.
-                // JavaScriptSerializer throws on null input, such as a template saved with an
-                // empty change list.
-                ParameterDictionary dict = serializer.Deserialize<ParameterDictionary>((String)obj.Changes);
+                // A template saved with an empty change list gets null, as if it had no changes.
+                ParameterDictionary dict = String.IsNullOrEmpty(obj.Changes) ? null : serializer.Deserialize<ParameterDictionary>((String)obj.Changes);
                 obj.ChangesAsDictionary = dict;
                 return obj;
 
