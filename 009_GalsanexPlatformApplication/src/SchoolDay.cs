@@ -511,6 +511,7 @@ namespace Galsanex.Platform.Application
                             // calendar only as far as that text format sorts that way.
                             SchoolDay.Full f = _list.OrderBy(x => x.Date).Where(x => x.TakeDailyAttendance).FirstOrDefault();
                             SchoolDay.Full l = _list.OrderBy(x => x.Date).Where(x => x.TakeDailyAttendance).LastOrDefault();
+                            if (f == null || l == null) return _sb.Append("<p><span class=\"tw-strikeout\"></span> No School Days take daily attendance.</p>").ToString();
                             // generate first day messaging
                             var _result = String.Compare(f.Date, b.Value.ToProperString());
                             if (_result == 0)
