@@ -45,7 +45,10 @@ namespace Galsanex.Platform.Application
 
             //create the Users
             foreach (var item in items)
-                list.Add(new PickListItem(item, item));
+            {
+                var user = Membership.GetUser(item);
+                list.Add(new PickListItem(item, user != null ? user.ProviderUserKey.ToString() : item));
+            }
 
             return list;
 
