@@ -447,6 +447,21 @@ namespace Galsanex.Platform.Application
 						ModifiedBy = obj.ModifiedBy
 					},
 
+					Join = new SimpleLog
+					{
+						SimpleLogID = target.SimpleLogID,
+						ParentID = target.ParentID,
+						ParentSystemClassID = target.ParentSystemClassID,
+						Message = target.Message,
+						LoggedOnDate = target.LoggedOnDate,
+						ChangedByName = target.ChangedByName,
+						AdditionalData = target.AdditionalData,
+						Created = target.Created,
+						CreatedBy = target.CreatedBy,
+						Modified = target.Modified,
+						ModifiedBy = target.ModifiedBy
+					},
+
 					ParentSystemClassTitle = obj.ParentSystemClassTitle,
 					ParentTitle = obj.ParentTitle
 				}
