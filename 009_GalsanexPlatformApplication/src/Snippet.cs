@@ -114,7 +114,7 @@ namespace Galsanex.Platform.Application
             public const string PortalGeneralInfo = "portal.generalinfo";
             public const string PortalAssociateIntro = "portal.associate.intro";
             public const string PortalLeadIntro = "portal.lead.intro";
-            public const string PortalGuardianIntro = "\u200Bportal.guardian.intro";
+            public const string PortalGuardianIntro = "portal.guardian.intro";
             public const string PortalGuardianGeneralInfo = "portal.guardian.generalinfo";
             public const string PortalGuardianDocuments = "portal.guardian.documents";
             public const string PortalDonorIntro = "portal.donor.intro";
