@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application
                         newWord = newWord.Substring(0, newWord.Length - 1);
                     if (!spell.Spell(newWord))
                     {
-                        if (!Errors.Contains(newWord))
+                        if (!Errors.Any(e => e.StartsWith(newWord + " (", StringComparison.Ordinal)))
                         {
                             string Error = newWord;
                             List<string> Suggestions = spell.Suggest(newWord);
