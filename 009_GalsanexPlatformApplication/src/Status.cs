@@ -290,6 +290,7 @@ namespace Galsanex.Platform.Application
                         // reconciliation's database work commits or rolls back together with that
                         // row.
                         var after = OnAfterEnter(LeadID);
+                        val += after;
                     }
                 }
 
