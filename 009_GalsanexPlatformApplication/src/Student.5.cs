@@ -28,9 +28,9 @@ namespace Galsanex.Platform.Application
 				var guid = ctm.ValueID;
 				using (var ctx = NewDataContext)
 				{
-					// Returns the person on the other side of the first PersonJoin whose PersonID
-					// is the given one, or null when that person has no joins.
-					var res = Person.App.search_query(ctx, null).Where(p => p.PersonID == ctx.tw_PersonJoins.Where(pj2 => pj2.PersonID == pr.PersonID).Select(pj2 => pj2.OtherPersonID).FirstOrDefault()).FirstOrDefault();
+					// Returns the person on the other side of the first PersonJoin of the mapped relation type
+					// whose PersonID is the given one, or null when that person has no such joins.
+					var res = Person.App.search_query(ctx, null).Where(p => p.PersonID == ctx.tw_PersonJoins.Where(pj2 => pj2.PersonID == pr.PersonID && pj2.RelativeTypeID == guid).Select(pj2 => pj2.OtherPersonID).FirstOrDefault()).FirstOrDefault();
 					return res;
 				}
 			}
