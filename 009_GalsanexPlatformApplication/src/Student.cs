@@ -378,7 +378,7 @@ namespace Galsanex.Platform.Application
                                     if ( !String.IsNullOrEmpty( lead.DateOfBirth ) ) person.DateOfBirth = lead.DateOfBirth;
                                     if ( !String.IsNullOrEmpty( lead.MiddleName ) && String.IsNullOrEmpty( person.MiddleName ) ) person.MiddleName = lead.MiddleName;
 
-                                    Person.App.Update( person );
+                                    vresult += Person.App.Update( person );
                                 }
                             }
                         }
@@ -424,7 +424,8 @@ namespace Galsanex.Platform.Application
                                 var personpersons = PersonJoin.App.GetByPersonID( person.PersonID, null );
                                 foreach (var lp in leadpersons)
                                 {
-                                    if ( personpersons == null || personpersons.Where( x => x.OtherPersonID == lp.PersonID ).FirstOrDefault() == null )
+                                    var lpjoins = PersonJoin.App.GetByPersonID( lp.PersonID, null );
+                                    if ( lpjoins == null || lpjoins.Where( x => x.OtherPersonID == person.PersonID ).FirstOrDefault() == null )
                                     {
                                         var per = PersonJoin.App.New();
                                         per.IsGuardian = true;
