@@ -489,7 +489,7 @@ namespace Galsanex.Platform.Application
                 {
                     var q =
                         from st in search_query(ctx)
-                        where (Convert.ToDateTime(st.BeginDate) < Date && Convert.ToDateTime(st.EndDate) > Date)
+                        where (Convert.ToDateTime(st.BeginDate) <= Date && Convert.ToDateTime(st.EndDate) >= Date)
                         orderby st.BeginDate
                         select st;
                     return q.FirstOrDefault();
