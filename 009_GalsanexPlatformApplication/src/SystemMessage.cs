@@ -164,11 +164,11 @@ namespace Galsanex.Platform.Application
                     DateTime utcnow = System.DateTime.UtcNow.AddDays(2);
                     // ExpirationDate is stored as text, so expiry is a text comparison. A message
                     // stays listed while its ExpirationDate sorts after this ToProperString
-                    // rendering of the current time. A null ExpirationDate never expires.
+                    // rendering of the current time. A null or empty ExpirationDate never expires.
                     string expires = System.DateTime.UtcNow.ToProperString();
 
                     var all = ctx.tw_SystemMessages.Where(x => x.Type == type && x.ScheduledDate <= utcnow)
-                                                   .Where(x => x.ExpirationDate == null || string.Compare(x.ExpirationDate, expires) > 0);
+                                                   .Where(x => x.ExpirationDate == null || x.ExpirationDate == "" || string.Compare(x.ExpirationDate, expires) > 0);
 
                     if (ExcludeAcknowledged)
                     {
