@@ -393,27 +393,27 @@ namespace Galsanex.Platform.Application
                     return result;
 
                 Data = Data ?? new ParameterDictionary();
-                // This check and GetTaskMethod throw outside the try below, so such errors reach
-                // the caller unlogged and NextRunDateTime is not moved forward.
-                if (string.IsNullOrEmpty(work.TaskMethod))
-                    throw new Exception("The system work does not have a Task Method!");
-
-                var taskMethod = GetTaskMethod(work.TaskMethod);
-                var methodParams = taskMethod.GetParameters();
-                var actualParams = new System.Collections.Generic.List<object>();
-
-                // Arguments are bound to the task method's parameters by name from Data, and any
-                // name not present is passed as null.
-                foreach (var param in methodParams)
-                {
-                    if (Data.ContainsKey(param.Name))
-                        actualParams.Add(Data[param.Name]);
-                    else
-                        actualParams.Add(null);
-                }
-
                 try
                 {
+                    // This check and GetTaskMethod throw inside the try, so such errors are logged
+                    // and NextRunDateTime is still moved forward.
+                    if (string.IsNullOrEmpty(work.TaskMethod))
+                        throw new Exception("The system work does not have a Task Method!");
+
+                    var taskMethod = GetTaskMethod(work.TaskMethod);
+                    var methodParams = taskMethod.GetParameters();
+                    var actualParams = new System.Collections.Generic.List<object>();
+
+                    // Arguments are bound to the task method's parameters by name from Data, and any
+                    // name not present is passed as null.
+                    foreach (var param in methodParams)
+                    {
+                        if (Data.ContainsKey(param.Name))
+                            actualParams.Add(Data[param.Name]);
+                        else
+                            actualParams.Add(null);
+                    }
+
                     var childResult = taskMethod.InvokeSensible(null, actualParams.ToArray());
 
                     // LastRunDateTime is set only when the invoke returns without throwing.
@@ -563,10 +563,12 @@ namespace Galsanex.Platform.Application
                                      foreach (var obj in parked)
                                      {
                                          var result = ValidationResultCollection.Success;
-                                         // Unlike RunTasks, this loop checks no Active, Manual or
-                                         // start/end condition here; only NextRunDateTime decides
-                                         // whether a job runs.
-                                         if (obj.NextRunDateTime == null || obj.NextRunDateTime < DateTime.UtcNow)
+                                         // Like RunTasks, this loop checks Active, Manual, the
+                                         // start/end window and NextRunDateTime before a job runs.
+                                         if (obj.Active && !obj.Manual
+                                             && (obj.StartDateTime == null || obj.StartDateTime < DateTime.UtcNow)
+                                             && (obj.EndDateTime == null || obj.EndDateTime > DateTime.UtcNow)
+                                             && (obj.NextRunDateTime == null || obj.NextRunDateTime < DateTime.UtcNow))
                                          {
                                              result += RunTask(obj, null);
                                          }
@@ -582,14 +584,22 @@ namespace Galsanex.Platform.Application
                          }
                          catch (Exception e)
                          {
-                             SystemLog.App.Insert(new SystemLog
+                             try
                              {
-                                 SystemLogID = System.Guid.NewGuid(),
-                                 Message = e.Message,
-                                 StackTrace = e.StackTrace,
-                                 Occurred = System.DateTime.UtcNow,
-                                 Username = PermissionHelper.CurrentUserName
-                             });
+                                 SystemLog.App.Insert(new SystemLog
+                                 {
+                                     SystemLogID = System.Guid.NewGuid(),
+                                     Message = e.Message,
+                                     StackTrace = e.StackTrace,
+                                     Occurred = System.DateTime.UtcNow,
+                                     Username = PermissionHelper.CurrentUserName
+                                 });
+                             }
+                             catch (Exception logError)
+                             {
+                                 System.Diagnostics.Trace.TraceError(e.ToString());
+                                 System.Diagnostics.Trace.TraceError(logError.ToString());
+                             }
                          }
 
 
