@@ -190,10 +190,6 @@ namespace Galsanex.Platform.Application
                         // A non-Guid string makes this throw, which sends the value down the name
                         // path in the catch.
                         tagid = new Guid(fuzzy);
-                        Changes["TagID"] = tagid;
-                        Changes["PrimaryKeyID"] = tagid;
-
-                        return GalsanexCrudApplicationLogic<Tag, tw_Tag, Full, Guid, App>.Update(tagid, Changes);
                     }
                     catch (Exception)
                     {
@@ -204,6 +200,10 @@ namespace Galsanex.Platform.Application
                         if (trypk == null) throw new Exception("Please provide a TagID to UpdateFuzzy!");
                         else return GalsanexCrudApplicationLogic<Tag, tw_Tag, Full, Guid, App>.Update((Guid)trypk, Changes);
                     }
+                    Changes["TagID"] = tagid;
+                    Changes["PrimaryKeyID"] = tagid;
+
+                    return GalsanexCrudApplicationLogic<Tag, tw_Tag, Full, Guid, App>.Update(tagid, Changes);
                 }
                 else
                 {
@@ -284,7 +284,8 @@ namespace Galsanex.Platform.Application
                 {
                     result = New();
                     result.Name = name;
-                    App.Update(result);
+                    var saved = App.Update(result);
+                    if (!saved.WasSuccessful) throw new Exception("The tag '" + name + "' could not be saved.");
                 }
                 return result;
             }
