@@ -251,7 +251,7 @@ namespace Galsanex.Platform.Application
 
         public override Type GetEditorViewType()
         {
-            return typeof(TagView);
+            return typeof(TaskView);
         }
 
         int IFilterable.GetFilterCount(Guid FilterIDOrFilterConditionID)
@@ -511,7 +511,7 @@ namespace Galsanex.Platform.Application
                         }
                         else if(byDueDate == "Due This Week")
                         {
-                            DateTime s = now.AddDays(-((int)now.DayOfWeek + 1)).MakeStartDate();
+                            DateTime s = now.AddDays(-(int)now.DayOfWeek + 1).MakeStartDate();
                             DateTime e = s.AddDays(7);
                             start_due = ClientSettingsHelper.NormalizeFromClientTimezone(s);
                             end_due = ClientSettingsHelper.NormalizeFromClientTimezone(e);
@@ -906,7 +906,7 @@ namespace Galsanex.Platform.Application
                             tt = TaskTemplate.App.Get(t.CreatedFromTaskTemplateID.Value);
 
                         //figure out who will be notified.
-                        User notifiedUser = User.App.Get(returnUser.Value);
+                        User notifiedUser = returnUser == null ? null : User.App.Get(returnUser.Value);
 
                         if (notifiedUser != null)
                         {
