@@ -238,6 +238,7 @@ namespace Galsanex.Platform.Application
                 newTheme.TemplateText = original.TemplateText;
                 newTheme.MetaDataGroupID = original.MetaDataGroupID;
                 newTheme.TemplateSystemClassID = original.TemplateSystemClassID;
+                newTheme.DatasourceID = original.DatasourceID;
                 // The copy is always active, whatever the original's state.
                 newTheme.Active = true;
 
@@ -301,8 +302,8 @@ namespace Galsanex.Platform.Application
                 // Markers are the datasource's column names; "None." when no datasource is set or
                 // it has no columns.
                 var src = DatasourceHelper.GetDatasource(DatasourceID.Value);
-                var markers = DatasourceHelper.GetColumnsFor(src);
-                var strList = markers.Select(x => x.Name).ToList();
+                var markers = src == null ? null : DatasourceHelper.GetColumnsFor(src);
+                var strList = markers?.Select(x => x.Name).ToList();
                 string rtn = markers == null || markers.Count == 0 ? "None." : ConvertMarkerListToDisplayString(strList);
 
                 return rtn;
