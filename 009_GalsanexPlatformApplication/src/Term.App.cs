@@ -314,13 +314,13 @@ namespace Galsanex.Platform.Application
 						var oneYearAfterBeginDate = beginDate.AddYears(1);
 						var leapDayBuffer = System.DateTime.IsLeapYear(oneYearAfterBeginDate.Year) ? -2 : -1;
 
-						var nextBeginDate = beginDate.AddYears(1).AddDays(leapDayBuffer).ToString();
+						var nextBeginDate = beginDate.AddYears(1).AddDays(leapDayBuffer).ToProperString();
 
 						var endDate = term.EndDate.ToDateTime();
 						var oneYearAfterEndDate = endDate.AddYears(1);
 						var leapDayBuffer1 = System.DateTime.IsLeapYear(oneYearAfterEndDate.Year) ? -2 : -1;
 
-						var nextEndDate = endDate.AddYears(1).AddDays(leapDayBuffer1).ToString();
+						var nextEndDate = endDate.AddYears(1).AddDays(leapDayBuffer1).ToProperString();
 
 						term.BeginDate = nextBeginDate;
 						term.EndDate = nextEndDate;
