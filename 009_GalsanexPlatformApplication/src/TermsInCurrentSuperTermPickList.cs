@@ -32,8 +32,10 @@ namespace Galsanex.Platform.Application
                 return null;
 
             var super_term_id = ClientSettingBase<Guid?, ClientSettings.CurrentSuperTerm>.GetValue();
-            // Requires the setting to hold a value: .Value on an empty Guid? throws
+            // An empty setting yields an empty list, since .Value on an empty Guid? throws
             // InvalidOperationException.
+            if (!super_term_id.HasValue)
+                return new List<PickListItem>();
             var terms = Term.App.GetBySuperTermID(super_term_id.Value);
 
             return terms.Select(x => new PickListItem(x.Title, x.TermID.ToString())).ToList();
