@@ -992,10 +992,10 @@ namespace Galsanex.Platform.Application
 						Galsanex.Platform.Application.TransactionDetail.Full foundFullRef = GetFull(to_consolidate.ExternalReferenceTransactionDetailID.Value);
 						// When a reference exists, SubmittedOn shows the original transaction's
 						// submit time.
-						consolidatedShape.SubmittedOn = foundFullRef.SubmitDateTime;
-						consolidatedShape.SubmittedTransactionID = foundFullRef.ExternalTransactionID;
+						consolidatedShape.SubmittedOn = foundFullRef?.SubmitDateTime ?? consolidatedShape.SubmittedOn;
+						consolidatedShape.SubmittedTransactionID = foundFullRef?.ExternalTransactionID;
 
-						if (foundFullRef.TransactionDetailLogs != null)
+						if (foundFullRef?.TransactionDetailLogs != null)
 						{
 
 
@@ -1786,11 +1786,11 @@ namespace Galsanex.Platform.Application
 									if(codeDescription.Length > 300)
 									{
 										codeDescription = codeDescription.Substring(0, 300);
+									}
 											if (dataline.CurrentLogStatus != "voided")
 											{
 												results += ExternalPaymentProfileLog.App.Log((Guid)dataline.ExternalPaymentProfileID, dataline.TransactionDetailID, dataline.CurrentLogStatus, !dataline.Debris, codeDescription);
 											}
-									}
 									
 								}
 
