@@ -672,6 +672,7 @@ namespace Galsanex.Platform.Application
                     else
                     {
                         result += CreateOrUpdateFor(mem_user, shape.PersonID);
+                        user = App.Get(userID);
                     
                     }
                 }
