@@ -104,10 +104,10 @@ namespace Galsanex.Platform.Application
 
 		public static Tvalue GetValue()
 		{
-			// With nobody signed in, the result is a new Tvalue instance, not the stored value or
-			// the database default.
+			// With nobody signed in, the result is a new Tvalue instance (an empty string for text),
+			// not the stored value or the database default.
 			if (string.IsNullOrEmpty(UserParentIDValue))
-				return Activator.CreateInstance<Tvalue>();
+				return typeof(Tvalue) == typeof(string) ? (Tvalue)(object)string.Empty : Activator.CreateInstance<Tvalue>();
 
 			UserSettingBase<Tvalue, Tthis> blank = Activator.CreateInstance(typeof(Tthis)) as UserSettingBase<Tvalue, Tthis>;
 
