@@ -31,7 +31,7 @@ namespace Galsanex.Platform.Application.Views
                 s.OperatingOnTypeMatchPropertyName = "AddressTypeID";
                 
                 var ot = s.OperatingOnTypes ?? new List<Type>();
-                if(!ot.Contains(typeof(Address))) ot.Add(typeof(Address));
+                if(!ot.Contains(typeof(AddressType))) ot.Add(typeof(AddressType));
 
                 return s;
             }
