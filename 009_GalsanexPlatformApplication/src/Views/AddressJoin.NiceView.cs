@@ -112,7 +112,7 @@ namespace Galsanex.Platform.Application.Views
                         Command = "MAPIT",
                        Label = LabelConfiguration.IconAndQtip("tw-icon-map", "Map It!"),
                        Selection = SelectionConfiguration.IsRequired(),
-                       LinkUrlTemplate = "http://maps.google.com/?q={[(values.AddressTitle || '').replace(' ', '+').replace('%20', '+')]}"
+                       LinkUrlTemplate = "http://maps.google.com/?q={[encodeURIComponent(values.AddressTitle || '').replace(/%20/g, '+')]}"
                     };
                 }
             }
