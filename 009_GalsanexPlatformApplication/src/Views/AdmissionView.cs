@@ -187,7 +187,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     try
                     {
-                        return Type.GetType(setting);
+                        return Type.GetType(setting, true);
                     } catch { }
                 }
 
@@ -367,10 +367,11 @@ namespace Galsanex.Platform.Application.Views
                 .RemoveBy(nameof(NewForStudentTemplate))
                 .ChangePropertyName(nameof(AdmittedTermID), nameof(LeadAdmittedTermID));
 
-            // The lead form saves through SaveNewForLead. "Save and new" is removed, so only close
-            // or continue remain.
+            // The lead form saves through SaveNewForLead and SaveNewAndContinueForLead. "Save and
+            // new" is removed, so only close or continue remain.
             c.TopToolbar
                 .ChangePropertyName(nameof(SaveNewAndClose), nameof(SaveNewForLead))
+                .ChangePropertyName(nameof(SaveNewAndContinue), nameof(SaveNewAndContinueForLead))
                 .RemoveBy(nameof(SaveNewAndNew));
         });
 
