@@ -57,7 +57,7 @@ namespace Galsanex.Platform.Application.Views
         {
             var msg = PageData.Where(x => x.PropertyName == "Message").FirstOrDefault();
             
-            return msg.TextValue;
+            return msg == null ? "*Unknown Message*" : msg.TextValue;
 
         }
 

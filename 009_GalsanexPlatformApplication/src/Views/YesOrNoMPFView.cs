@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application.Views
         public override string ConstructQuestion(MultiPartFormPageItem Item, List<MultiPartFormPageItemData> PageData)
         {
             var data = PageData.Where(x => x.PropertyName == "Message").FirstOrDefault();
-            return data.TextValue;
+            return data == null ? "*Unknown Message*" : data.TextValue;
         }
 
         public override MPFOutput EmitOutput(System.Guid MultiPartFormPageItemID, System.Guid MultiPartFormInstanceID, List<MultiPartFormInstanceData> Data, List<MultiPartFormPageItemData> PageDatas)

@@ -72,7 +72,7 @@ namespace Galsanex.Platform.Application.Views
         {
             var messageItem = PageData.Where(x => x.PropertyName == "Message").FirstOrDefault();
 
-            return messageItem.TextValue;
+            return messageItem == null ? "*Unknown Message*" : messageItem.TextValue;
         }
         #endregion
 
