@@ -164,7 +164,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     LayoutCommand = "APPROLECODESFORM",
                     Label = LabelConfiguration.TextOnly("Application Roles"),
-                    DataFields = new List<string> { "ApplicationRoleCode", "ApplicationRoleDisplay" },
+                    DataFields = new List<string> { "ApplicationRoleCode", "DisplayTitle" },
                     Items = new List<LayoutFieldConfiguration>
                     { 
                         new GridConfiguration()
