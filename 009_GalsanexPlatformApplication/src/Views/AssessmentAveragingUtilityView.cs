@@ -649,6 +649,9 @@ namespace Galsanex.Platform.Application.Views
                                                     .Where(x => x.PercentAtLeast <= final_value)
                                                     .OrderByDescending(x => x.PercentAtLeast).FirstOrDefault();
 
+                                                if (grade_match == null)
+                                                    continue;
+
                                                 student.AssessmentID = grade_match.AssessmentID;
                                                 return_val += RegistrationJoinAssessmentPeriod.App.Update(student);
 
