@@ -268,9 +268,16 @@ namespace Galsanex.Platform.Application.Views
                         // The wrapper is read from a fresh ForParentList, so the not-taken message
                         // handling is the same as FORPARENTLIST.
                         var m = ForParentList.Method;
-                        // TodayForTerm is given null here, and its result is dereferenced directly
-                        // for the parent ID and class ID.
+                        // TodayForTerm is given null here. A missing school day returns a message
+                        // before its result is used for the parent ID and class ID.
                         var today = SchoolDay.App.TodayForTerm(null);
+                        if (today == null)
+                        {
+                            return new ValidationResultCollection()
+                            {
+                                Message = "A School Day for this date does not exist."
+                            };
+                        }
                         p["ParentID"] = today.SchoolDayID;
                         p["ParentSystemClassID"] = today.GetSystemClassId();
                         return m.Invoke(p);
@@ -825,14 +832,13 @@ namespace Galsanex.Platform.Application.Views
                         // SuperTerm class ID is paired with supertermID.
                         var currentTermSysClassId = new SuperTerm().GetSystemClassId();
 
-                        // The school day is always the one for the current date. ForDate below
-                        // only reaches GetByDay.
-                        var today = SchoolDay.App.Get(supertermID.Value, currentTermSysClassId, DateTime.Now);
-
-                        if (today == null) throw new Exception("A <em>school day</em> does not exist for today during the current Academic Year. Please go to the Academic Year and set up school days (Students > Other > Academic Years > School Days > Set Up School Days). Note: Also make sure you are not trying to take attendance for a day before the Academic Year begins or after it is over (see Academic Year begin and end dates to adjust this).");
-
                         // When ForDate is absent, the current date and time is used.
                         DateTime forDate = p.GetValueOr<DateTime>("ForDate", DateTime.Now);
+
+                        // The school day is the one for ForDate, which also reaches GetByDay.
+                        var today = SchoolDay.App.Get(supertermID.Value, currentTermSysClassId, forDate);
+
+                        if (today == null) throw new Exception("A <em>school day</em> does not exist for today during the current Academic Year. Please go to the Academic Year and set up school days (Students > Other > Academic Years > School Days > Set Up School Days). Note: Also make sure you are not trying to take attendance for a day before the Academic Year begins or after it is over (see Academic Year begin and end dates to adjust this).");
 
                         try
                         {
@@ -1571,7 +1577,7 @@ namespace Galsanex.Platform.Application.Views
 							<ul>
 								{{#each ViolatedOn}}
 									<li>
-										<b>{{date AttendedOn ""m/d/Y""}}</b> -{{#notEmpty ArrivalStatusTitle)>&nbsp;Arrival: <b>{{ArrivalStatusTitle}}</b>{{/notEmpty}}&nbsp;{{#notEmpty DepartureStatusTitle)>&nbsp;Departure:<b>{{DepartureStatusTitle}}</b>{{/notEmpty}}
+										<b>{{date AttendedOn ""m/d/Y""}}</b> -{{#notEmpty ArrivalStatusTitle}}&nbsp;Arrival: <b>{{ArrivalStatusTitle}}</b>{{/notEmpty}}&nbsp;{{#notEmpty DepartureStatusTitle}}&nbsp;Departure:<b>{{DepartureStatusTitle}}</b>{{/notEmpty}}
 									</li>
 								{{/each}}
 							</ul>
@@ -1630,10 +1636,11 @@ namespace Galsanex.Platform.Application.Views
             {
                 var view = ForParentListForm;
                 view.LayoutCommand = "DELETEATTENDANCEFORM";
-                // DataFields are replaced outright, which adds ConfirmDeleteText and AttendedOn.
+                // DataFields are replaced outright, which adds ConfirmDeleteText, AttendedOn and
+                // ParentID.
                 // The typed confirmation and the date in the warning only reach the server because
                 // of this list.
-                view.DataFields = new List<string>() { "CourseID", "Title", "OccurrenceID", "TitleFromParentView", "AttendedOn", "ConfirmDeleteText" };
+                view.DataFields = new List<string>() { "CourseID", "Title", "OccurrenceID", "TitleFromParentView", "AttendedOn", "ConfirmDeleteText", "ParentID" };
                 // Both save actions are removed so the only server action left on this form is the
                 // confirm button below.
                 view.TopToolbar.RemoveBy("SaveAttendance");
