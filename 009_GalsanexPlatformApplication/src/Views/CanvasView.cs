@@ -429,9 +429,9 @@ namespace Galsanex.Platform.Application.Views
 							results.AddResult("", "Teacher Enrollments: Unable to retrieve enrollment for teacher");
 						}
 
-						// A non-null but empty list adds no result and lets the check pass. Only a
+						// A non-null but empty list means the user is not enrolled. Only a
 						// null list counts as a retrieval failure.
-						if (!(enrollments is null) && enrollments.Count() > 0)
+						if (!(enrollments is null))
 						{
 							// This check looks only at the signed-in user among teacher
 							// enrollments. The roster section below accepts any teacher
