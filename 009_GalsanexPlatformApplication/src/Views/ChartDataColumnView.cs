@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application.Views
             var grid = form.Items.GetFirstGrid();
             grid.ColumnSetup = new List<GridColumnConfiguration>()
             {
-               GridColumnConfiguration.Simple("DataColumnTitle", 200, "Lead Status"),
+               GridColumnConfiguration.Simple("DataColumnTitle", 200, "Data Column Title"),
                GridColumnConfiguration.Simple("OverrideTitle", 200)
             };
             return form;
