@@ -73,7 +73,7 @@ namespace Galsanex.Platform.Application.Views {
 		                ClientSettings.HolidayVeteransDayBool.SetValue(holidayVeteransDayBool);
 		                ClientSettings.HolidayVictoriaDayBool.SetValue(holidayVictoriaDayBool);
 		                var validation = HolidayList.App.ReconcileHolidaysForNextFiveYears();
-		                return Common.Lib.Validation.ValidationResult.Successful;
+		                return validation;
 		            });
 		        return action;
 			}
