@@ -353,7 +353,7 @@ namespace Galsanex.Platform.Application.Views
 				s.Method = MethodConfiguration.MethodInvoke(typeof(CoreRequirementJoin.App), "GetByProgramID");
 				s.OperatingOnTypeMatchPropertyName = "ProgramID";
 				var list = s.OperatingOnTypes ?? new List<Type>();
-				if(!list.Contains(typeof(CoreRequirement))) list.Add(typeof(CoreRequirement));
+				if(!list.Contains(typeof(Program))) list.Add(typeof(Program));
 				return s;
 			}
 		}
@@ -473,7 +473,7 @@ namespace Galsanex.Platform.Application.Views
 				s.Method = MethodConfiguration.MethodInvoke(typeof(CoreRequirementJoin.App), "GetByProgramGroupID");
 				s.OperatingOnTypeMatchPropertyName = "ProgramGroupID";
 				var list = s.OperatingOnTypes ?? new List<Type>();
-				if(!list.Contains(typeof(CoreRequirement))) list.Add(typeof(CoreRequirement));
+				if(!list.Contains(typeof(ProgramGroup))) list.Add(typeof(ProgramGroup));
 				return s;
 			}
 		}
