@@ -643,10 +643,10 @@ namespace Galsanex.Platform.Application.Views
                     }
                 );
 
-                // SaveNewAndContinue is renamed to SaveNewAndNew, and Enter is bound to it, so
+                // SaveNewAndContinue is renamed to SaveNewAndNewForAssessmentPeriod, and Enter is bound to it, so
                 // pressing Enter saves and opens a fresh form.
-                layout.TopToolbar.ChangePropertyName(nameof(SaveNewAndContinue), nameof(SaveNewAndNew));
-                layout.TopToolbar.SetEnter(nameof(SaveNewAndNew));
+                layout.TopToolbar.ChangePropertyName(nameof(SaveNewAndContinue), nameof(SaveNewAndNewForAssessmentPeriod));
+                layout.TopToolbar.SetEnter(nameof(SaveNewAndNewForAssessmentPeriod));
                 layout.FocusPropertyName = FirstFocusableField(layout.Items);
 
                 return layout;
@@ -846,8 +846,8 @@ namespace Galsanex.Platform.Application.Views
                     }
                 );
 
-                layout.TopToolbar.ChangePropertyName(nameof(SaveNewAndContinue), nameof(SaveNewAndNew));
-                layout.TopToolbar.SetEnter(nameof(SaveNewAndNew));
+                layout.TopToolbar.ChangePropertyName(nameof(SaveNewAndContinue), nameof(SaveNewAndNewForAssessmentPeriod));
+                layout.TopToolbar.SetEnter(nameof(SaveNewAndNewForAssessmentPeriod));
                 layout.FocusPropertyName = FirstFocusableField(layout.Items);
 
                 return layout;
