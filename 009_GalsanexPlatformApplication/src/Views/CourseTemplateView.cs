@@ -190,7 +190,7 @@ FinderNewReturnPropertyName="TeacherID", FinderNewReturnTitlePropertyName="Perso
                                     { "MasterCourseID" ,masterCourseId.ToString()}
                                 });
                         
-                        return p;
+                        return results;
                     })
                 };
             }
