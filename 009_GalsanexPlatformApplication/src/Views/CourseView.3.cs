@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     LayoutCommand = "QUICKNEWFORM",
                     DataFields = new List<string> {nameof(CourseID), nameof(Title), nameof(Description), nameof(DepartmentID), nameof(ProgramGroupID), nameof(Credits),
-                        nameof(DefaultTeacherID), nameof(SecondaryTeacherID), nameof(TermID), nameof(ProgramGroupID), nameof(ProgramID), nameof(MasterCourseID), nameof(AssessmentEntryType), nameof(CourseNumber),
+                        nameof(DefaultTeacherID), nameof(SecondaryTeacherID), nameof(TermID), nameof(IsBlock), nameof(BlockBeginDate), nameof(BlockEndDate), nameof(ProgramID), nameof(MasterCourseID), nameof(AssessmentEntryType), nameof(CourseNumber),
                         nameof(AssessmentGroupID), nameof(CourseProgramOfStudyID), nameof(AssessmentPeriodsForBlocks), "AssessmentPeriodsInfo", nameof(AssessmentPeriodsSelections) },
                     Label = LabelConfiguration.TextOnly("Quick Add New Course"),
                     TopToolbar = new List<ToolbarItemConfiguration> { ToolbarItemConfiguration.Action(nameof(SaveQuickNewAndClose)), ToolbarItemConfiguration.Action(nameof(SaveQuickNewAndContinue)),
