@@ -113,7 +113,7 @@ namespace Galsanex.Platform.Application.Views
                                 Value = null,
                                 Type = DataAwareChangeTypeEnum.Never
                             }),
-                        FieldConfiguration.TemplateField("{{#exists TodayOccurrenceID}}Attendance is not taken today.{{/exists}}")
+                        FieldConfiguration.TemplateField("{{#empty TodayOccurrenceID}}Attendance is not taken today.{{/empty}}")
                             .Flex(10)
                     }));
             }
@@ -221,10 +221,10 @@ namespace Galsanex.Platform.Application.Views
                         SimpleAsFit("Occurrences", typeof(OccurrenceView), "FORCOURSEOCCURRENCES")
                         .WithMap("CourseID", "ParentID", "SystemClassID", "ParentSystemClassID")
                     );
-            }
 
-            firstTabs.Items.ChangeTabTitle(typeof(CourseJoinTeacherView), "Teaching this Course");
-            firstTabs.Items.ChangeTabTitle(typeof(ProgramJoinCourseView), "In Programs");
+                firstTabs.Items.ChangeTabTitle(typeof(CourseJoinTeacherView), "Teaching this Course");
+                firstTabs.Items.ChangeTabTitle(typeof(ProgramJoinCourseView), "In Programs");
+            }
 
             return Fields;
         }
