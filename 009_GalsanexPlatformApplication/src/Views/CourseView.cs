@@ -375,7 +375,7 @@ namespace Galsanex.Platform.Application.Views
                         // The master course ID is passed as a string in the update dictionary.
                         o["MasterCourseID"] = masterCourseId.ToString();
                         result += Course.App.Update(courseID.Value, o);
-                        return p;
+                        return result;
                     })
                 };
             }
