@@ -55,7 +55,7 @@ namespace Galsanex.Platform.Application.Views
             layout.Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("DocumentID").WithTemplate("{{DocumentTitle}}:{{Version}}")
             , FieldConfiguration.Auto("AccessDate").WithTemplate("{{AccessDate}}")
             , FieldConfiguration.Auto("IPAddress").WithTemplate("{{IPAddress}}")
-            , FieldConfiguration.Auto("UserID").WithTemplate("{{UserTitle}}")
+            , FieldConfiguration.Auto("UserID").WithTemplate("{{UserID}}")
             };
             // DocumentTitle and Version must be loaded because the DocumentID template reads them.
             layout.DataFields = new List<string> { "DocumentID", "DocumentAccessLogID", "DocumentTitle", "AccessDate", "Version", "IPAddress", "UserID" };
