@@ -60,7 +60,7 @@ namespace Galsanex.Platform.Application.Views {
                     var section = ConfigurationManager.GetSection("system.web/httpRuntime") as System.Web.Configuration.HttpRuntimeSection;
                     var runtime = section.MaxRequestLength;
                     var kb = ((decimal)runtime) / 1024;
-                    _maxBytes = String.Format("{0} KB", kb);
+                    _maxBytes = String.Format("{0} MB", kb);
 
                 }
                 return _maxBytes;
@@ -462,6 +462,10 @@ namespace Galsanex.Platform.Application.Views {
                         if (!result.WasSuccessful) return result;
 
                         HttpPostedFile file = p.GetValueOr<HttpPostedFile>("File", null);
+                        if (file == null) {
+                            result.AddResult("File", "No file was uploaded");
+                            return result;
+                        }
                         string ext = System.IO.Path.GetExtension(file.FileName);
                         if (!System.IO.Path.HasExtension(fileName)) {
                             fileName = String.Format("{0}{1}", fileName, ext);
