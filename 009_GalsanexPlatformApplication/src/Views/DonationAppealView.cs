@@ -54,7 +54,7 @@ namespace Galsanex.Platform.Application.Views
       return new List<GridColumnConfiguration>(){
         GridColumnConfiguration.Simple("DonationAppealID", 0),
         GridColumnConfiguration.Simple("Title", 300),
-        GridColumnConfiguration.Simple("Goal Amount", 100),
+        GridColumnConfiguration.Simple("GoalAmount", 100),
         GridColumnConfiguration.Simple("Code", 80),
         GridColumnConfiguration.Simple("Active", 80),
         GridColumnConfiguration.Simple("IsPublic", 80),
