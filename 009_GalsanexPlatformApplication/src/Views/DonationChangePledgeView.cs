@@ -616,7 +616,7 @@ namespace Galsanex.Platform.Application.Views
 						{
 Trigger = new Galsanex.Common.Admin.Views.ReactionTriggerConfiguration
 {
-	PropertyNames = new System.Collections.Generic.List<string>{ "OneTimeAmount", "PledgeEveryCount", "PledgeEveryInterval", "PledgeForCount", "PledgeForInterval", "PledgeDaysOfMonth", "ShowPayment" },
+	PropertyNames = new System.Collections.Generic.List<string>{ "OneTimeAmount", "PledgeScheduleType", "PledgeStartDate", "PledgeEveryCount", "PledgeEveryInterval", "PledgeForCount", "PledgeForInterval", "PledgeDaysOfMonth", "ShowPayment" },
 },
 TemplateRefreshes = new System.Collections.Generic.List<string>{ "PledgePaymentTemplate"},
 ReactionMethod = Galsanex.Common.Admin.Views.MethodConfiguration.ReactionLambdaMethod("Pledge Recur Calcs", new System.Func<Galsanex.Common.Lib.ParameterDictionary, object>(p =>
