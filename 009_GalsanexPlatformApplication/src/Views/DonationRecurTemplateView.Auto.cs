@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application.Views
 									{
 									    return new
 									    {
-                                            FailedBecauseMoreThanOneDonorProfile = false,
+                                            FailedBecauseMoreThanOneDonorProfile = true,
                                             DonorProfileID = (Guid?)null,
                                             GivingName = "",
                                             PossibleMembers = (List<PersonJoin.Full>)null,
