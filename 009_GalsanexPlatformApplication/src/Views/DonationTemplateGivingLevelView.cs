@@ -36,8 +36,10 @@ namespace Galsanex.Platform.Application.Views
 		public override List<LayoutFieldConfiguration> AdjustNewFormItems(List<LayoutFieldConfiguration> Fields)
 		{
 			// The incoming Fields list is not used, and the layout is rebuilt from scratch.
-			// DonationTemplateID is not placed in this layout.
+			// DonationTemplateID is placed first, on its own.
 			var F = new List<LayoutFieldConfiguration>();
+
+			F.Add(FieldConfiguration.Auto(nameof(DonationTemplateID)));
 
 			F.Add(new FastHorizontal(new HorizontalFields
 			{
