@@ -70,7 +70,7 @@ namespace Galsanex.Platform.Application.Views
 			// its braces would have to be escaped. It stays a placeholder that is filled with the
 			// record's Title when the form renders, the same way as in EditFormTitle. The embed
 			// and test URLs therefore depend on Title, which is marked [UniqueValue].
-			var iframeCode = HttpUtility.HtmlEncode(string.Format("&lt;iframe id=\"jalmevo-embedded-form\" class=\"jalmevo-iframe\" src=\"{0}/forms/embed/donation/{1}\" width=\"560\" height=\"2500\" frameborder=\"0\" scrolling=\"no\"&gt;&lt;/iframe&gt;", adminUrl, "{{Title}}"));
+			var iframeCode = HttpUtility.HtmlEncode(string.Format("<iframe id=\"jalmevo-embedded-form\" class=\"jalmevo-iframe\" src=\"{0}/forms/embed/donation/{1}\" width=\"560\" height=\"2500\" frameborder=\"0\" scrolling=\"no\"></iframe>", adminUrl, "{{Title}}"));
 			// Attributes here use single quotes, so the markup needs no escaping inside the C#
 			// string. The test link opens in a new browser tab through target='_blank'.
 			var instructions = string.Format("<p style='float: left; width: 100%; margin-bottom: 10px; font-size: 14px;'><strong>Click here to test the form: </strong><a href='{0}/forms/donation/{1}' target='_blank'>Test Form</a></p><p>Embed code for embedding on your website (<em><span style='color: red'>WARNING</span>: Do not simply embed as is, have your webmaster tweak the iframe until it looks good and correct on your site</em>):<br /><code>{2}</code></p>", adminUrl, "{{Title}}", iframeCode);
