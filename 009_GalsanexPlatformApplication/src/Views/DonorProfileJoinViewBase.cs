@@ -37,7 +37,7 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
 		[NiceName("Can Solicit")]
 		[Sortable]
-		[BoolDisplay("<span style='color: red'>No<span>", "Yes", "unknown")]
+		[BoolDisplay("Yes", "<span style='color: red'>No<span>", "unknown")]
 		public bool CanSolicit { get; set; }
 
 		public StateConfiguration QuickView
@@ -539,9 +539,9 @@ namespace Galsanex.Platform.Application.Views
 				config.Method = MethodConfiguration.MethodInvoke(typeof(DonorProfileJoin.App), "GetByApplicationRoleTypeID");
 				config.OperatingOnTypeMatchPropertyName = "ApplicationRoleTypeID";
 				System.Collections.Generic.List<System.Type> operatingOnTypes = config.OperatingOnTypes ?? new System.Collections.Generic.List<System.Type>();
-				// The Contains check keeps DonorProfile from being added twice.
-				if (!operatingOnTypes.Contains(typeof(DonorProfile)))
-					operatingOnTypes.Add(typeof(DonorProfile));
+				// The Contains check keeps ApplicationRoleType from being added twice.
+				if (!operatingOnTypes.Contains(typeof(ApplicationRoleType)))
+					operatingOnTypes.Add(typeof(ApplicationRoleType));
 
 				return config;
 			}
