@@ -294,6 +294,30 @@ namespace Galsanex.Tests.Platform.Views
             Assert.NotNull(Rows(Action("LeadView", "INFOSUMMARY", new { LeadID = lead })).Single()["LeadInquiryID"]);
         }
 
+        /// <summary>Set Status Inquiry On Hold gives the lead an inquiry, as Inquiry Submitted does (LeadStatusHandler.cs: it reconciled the lead's application instead).</summary>
+        [Fact]
+        public void SetStatusInquiryOnHoldShowsTheLeadsInquiry()
+        {
+            string program;
+            var lead = AddLead(DateTime.Now.Ticks.ToString(), out program);
+            Assert.True(Saved(Action("LeadView", "SETNEWSTATUS", new { PrimaryKeyID = lead, StatusChoiceID = "a5b0c1d2-0000-4000-8000-000000000623" })));
+            Assert.NotNull(Rows(Action("LeadView", "INFOSUMMARY", new { LeadID = lead })).Single()["LeadInquiryID"]);
+        }
+
+        /// <summary>A contract line item template saved with an accounting item of another type is refused and keeps its accounting item (LeadContractLineItemTemplate.cs: the refusal was reported, but the change was saved).</summary>
+        [Fact]
+        public void ContractLineItemTemplateRefusesAnAccountingItemOfAnotherType()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var fee = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Books " + stamp, AccountingTitle = "Books" });
+            var tuition = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var template = Add("LeadContractLineItemTemplateView", "LeadContractLineItemTemplateID", new { Title = "Books " + stamp, LineItemType = "tuition.fee", AccountingItemID = fee, DollarAmount = 100m });
+            var record = Rows(Action("LeadContractLineItemTemplateView", "EDIT", new { LeadContractLineItemTemplateID = template })).Single();
+            record["AccountingItemID"] = tuition;
+            Assert.False(Saved(Action("LeadContractLineItemTemplateView", "SAVE", record)));
+            Assert.Equal(fee, (string)Rows(Action("LeadContractLineItemTemplateView", "EDIT", new { LeadContractLineItemTemplateID = template })).Single()["AccountingItemID"], StringComparer.OrdinalIgnoreCase);
+        }
+
         /// <summary>Create Contract's Save and Continue gives the lead a contract that its Leads row carries, for the K column, released to parents as it was made, and then opens it (LeadContractID and LeadContractReleasedToParents were never selected; the action closed).</summary>
         [Fact]
         public void CreateContractSaveAndContinueGivesTheLeadsRowItsContract()
