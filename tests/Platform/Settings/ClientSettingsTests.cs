@@ -110,5 +110,23 @@ namespace Galsanex.Tests.Platform.Settings
                 TestSettingStore.Stored = null;
             }
         }
+
+        /// <summary>
+        /// Settings > a setting's Parent lists each user under the id a user's own settings are kept under (the
+        /// signed-in user's id, as UserSettingBase reads them), so a value an admin stores for a user is the one that
+        /// user reads (it was the user name, which no read asks for).
+        /// </summary>
+        [Fact]
+        public void ASettingsParentUserIsTheIdTheUsersOwnSettingsAreKeptUnder()
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null))
+                { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            try
+            {
+                var admin = new SettingParentPickList().GetItems(null).Single(x => x.Text == "admin");
+                Assert.Equal(PermissionHelper.CurrentUserID.Value.ToString(), admin.Value);
+            }
+            finally { HttpContext.Current = null; }
+        }
     }
 }

@@ -300,6 +300,21 @@ namespace Galsanex.Tests.Platform.Views
             Assert.InRange(clock.Elapsed.TotalSeconds, 0, 55);
         }
 
+        /// <summary>
+        /// Academic Year > Status of a year whose school days are all of a type that takes no daily attendance (a
+        /// holiday): the status says so (the first and last attendance days were null, so the status request failed).
+        /// </summary>
+        [Fact]
+        public void TheYearsStatusOpensWhenNoSchoolDayTakesDailyAttendance()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2026-08-16", WorkBeginDate = "2026-08-01", WorkEndDate = "2026-08-31" });
+            var holiday = Add("SchoolDayTypeView", "SchoolDayTypeID", new { Title = "Holiday " + stamp, TakeDailyAttendance = false, TakeClassAttendance = false });
+            Add("SchoolDayView", "SchoolDayID", new { ParentID = year, ParentSystemClassID = 102, Date = "2026-08-15", SchoolDayTypeID = holiday });
+            var status = Rows(Action("SuperTermView", "STATUS", new { SuperTermID = year })).Single();
+            Assert.Contains("No School Days take daily attendance", (string)status["SchoolDaysStatus"]);
+        }
+
         [Fact]
         public void AMembershipUserIsAddedChangedAndDeleted()
         {
