@@ -336,5 +336,17 @@ namespace Galsanex.Tests.Platform.Views
                 + "&parameters={}&modifiers=" + HttpUtility.UrlEncode(json.Serialize(new { Start = 0, Limit = 1, Search = new { ALL = stamp } })));
             Assert.Equal(new object[] { 1, 2 }, new object[] { Rows(page).Count, page["Total"] });
         }
+
+        /// <summary>Payment Plan Policies' timeline test bench: a quarterly timeline collects on the first day of the next quarter, so a date in March gives April 1 (it gave July 1).</summary>
+        [Fact]
+        public void QuarterlyTimelineCollectsOnTheNextQuartersFirstDay()
+        {
+            string Next(int month) => (string)((Dictionary<string, object>)((Dictionary<string, object>)Action("PaymentPlanPolicyView", "RunTimelineMath",
+                new { Year = 2026, Month = month, Day = 15, CollectionTimeline = "Quarterly" })["Validations"])["Data"])["OutputDate"];
+            Assert.Equal("2026-04-01", Next(2));
+            Assert.Equal("2026-04-01", Next(3));
+            Assert.Equal("2026-07-01", Next(6));
+            Assert.Equal("2027-01-01", Next(12));
+        }
     }
 }

@@ -136,5 +136,27 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("M", info["OtherPersonGender"]);
             Assert.Equal(false, info["OtherPersonMissingGender"]);
         }
+
+        /// <summary>Mark as Not Dup for B and A, after A and B were marked, stores nothing more under B (the pair was stored again from B's side).</summary>
+        [Fact]
+        public void MarkingAPairNotDuplicateFromTheOtherSideStoresNoSecondRecord()
+        {
+            const string Merge = "Galsanex.Platform.Application.Views.PersonView+MergeView, Galsanex.Platform.Application";
+            var ids = new List<string>();
+            foreach (var name in new[] { "Ann", "Bea", "Cy" })
+            {
+                var person = First(Action("NEW", new { }));
+                person["Firstname"] = name;
+                person["Lastname"] = "Twin";
+                Assert.True(Saved(Action("SAVENEWANDCLOSE", person)));
+                ids.Add((string)person["PersonID"]);
+            }
+            Assert.True(Saved(Action("MARKNOTDUP", new { PersonID = ids[1], OtherPersonID = ids[2], Confirmed = true }, null, Merge)));
+            Assert.True(Saved(Action("MARKNOTDUP", new { PersonID = ids[0], OtherPersonID = ids[1], Confirmed = true }, null, Merge)));
+            Assert.True(Saved(Action("MARKNOTDUP", new { PersonID = ids[1], OtherPersonID = ids[0], Confirmed = true }, null, Merge)));
+
+            var underB = Galsanex.Platform.Application.NotDuplicate.App.GetByParentID(new Guid(ids[1]), null);
+            Assert.Equal(new[] { new Guid(ids[2]) }, underB.Select(x => x.OtherID.Value).ToArray());
+        }
     }
 }
