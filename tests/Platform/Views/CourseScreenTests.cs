@@ -401,6 +401,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(course["Title"], First(Action("CourseView", "EDIT", new { CourseID = course["CourseID"] }))["Title"]);
         }
 
+        /// <summary>Course Templates > Add to Master Course with no master course chosen answers that the id is missing
+        /// (the action answered with its own parameters, so the message never reached the screen).</summary>
+        [Fact]
+        public void AddingACourseTemplateToNoMasterCourseSaysTheIdIsMissing()
+        {
+            var template = Add("CourseTemplateView", "CourseTemplateID", new { Title = "Latin " + DateTime.Now.Ticks, Credits = 1 });
+            var result = Action("CourseTemplateView", "DoMassAdd", new { CourseTemplateID = template });
+            Assert.False(Saved(result));
+            Assert.Contains("Missing a course template or master course id", new JavaScriptSerializer().Serialize(result));
+        }
+
         /// <summary>Edit Course shows Hide Gradebook as the course was saved (a new course starts with it ticked; the course's search left it out, so it showed unticked).</summary>
         [Fact]
         public void EditCourseShowsHideGradebookAsSaved()

@@ -279,5 +279,20 @@ namespace Galsanex.Tests.Platform.Views
             var read = Rows(Action("LeadWorkflowConfigurationView", "EDIT", new { LeadWorkflowConfigurationID = workflow })).Single();
             Assert.Contains(((System.Collections.IEnumerable)read["Phases"]).Cast<Dictionary<string, object>>(), x => (string)x["LeadPhaseID"] == phase);
         }
+
+        /// <summary>Edit Donation Template > Giving Levels > New: the level saved from the template's tab is listed under that template
+        /// (its new form carried no DonationTemplateID, so the level lost its template).</summary>
+        [Fact]
+        public void AGivingLevelAddedOnItsTemplatesTabIsListedUnderTheTemplate()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var template = Add("DonationTemplateView", "DonationTemplateID", new { Title = "Annual Fund " + stamp });
+            var record = Rows(Action("DonationTemplateGivingLevelView", "NEWFORDONATIONTEMPLATE", new { DonationTemplateID = template })).Single();
+            record["Title"] = "Friend " + stamp; record["Amount"] = 100; record["Order"] = 1;
+            Assert.True((bool)Validations(Action("DonationTemplateGivingLevelView", "SAVENEWANDCLOSE", record))["WasSuccessful"]);
+
+            var level = Rows(Action("DonationTemplateGivingLevelView", "FORDONATIONTEMPLATE", new { DonationTemplateID = template })).Single();
+            Assert.Equal("Friend " + stamp, level["Title"]);
+        }
     }
 }
