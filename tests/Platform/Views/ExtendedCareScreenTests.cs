@@ -113,6 +113,35 @@ namespace Galsanex.Tests.Platform.Views
             Assert.All(days, day => Assert.Equal("Number of Partcipants: 2", day["Description"]));
         }
 
+        /// <summary>Saving a session's rule again regenerates its occurrences but keeps an upcoming day that was changed by hand (an exception), not a fresh copy in its place.</summary>
+        [Fact]
+        public void SavingTheRuleAgainKeepsAnUpcomingDayChangedByHand()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var monday = DateTime.Today.AddDays(8 - (int)DateTime.Today.DayOfWeek);
+            string first = monday.AddMonths(-6).ToString("yyyy-MM-dd"), last = monday.AddMonths(6).ToString("yyyy-MM-dd");
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = first, EndDate = last, WorkBeginDate = first, WorkEndDate = last });
+            var session = Add("ExtendedCareSessionView", "ExtendedCareSessionID", new { Title = "After School " + stamp, Abbreviation = "AS", BeginDate = monday.ToString("yyyy-MM-dd"), EndDate = monday.AddDays(4).ToString("yyyy-MM-dd"), SuperTermID = year, Active = true });
+            var rule = new Dictionary<string, object> { { "ExtendedCareSessionID", session }, { "SystemClassID", 8001 }, { "BeginDate", monday.ToString("s") },
+                { "UntilDateTime", monday.AddDays(4).ToString("s") }, { "BeginTime", "15:00" }, { "EndTime", "18:00" }, { "Frequency", "week" }, { "Interval", "1" }, { "ByDay", "{\"1\":true,\"3\":true}" } };
+            Action("ExtendedCareSessionView", "FinalizeOccurrences", rule);
+            var sessionID = new Guid(session);
+            var changed = Galsanex.Platform.Application.Occurrence.App.GetByParentID(sessionID).PagedData.OrderBy(x => x.BeginDateTime).Last();
+            var changes = new Galsanex.Common.Lib.ParameterDictionary();
+            foreach (var value in rule) changes.Add(value.Key, value.Value);
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            try
+            {
+                Assert.True(Galsanex.Platform.Application.Occurrence.App.Update(changed.OccurrenceID, new Galsanex.Common.Lib.ParameterDictionary { { "RecurrenceException", true }, { "Title", "Moved " + stamp } }).WasSuccessful);
+                Assert.True(Galsanex.Platform.Application.RecurrenceRule.App.UpdateForExtendedCare(changed.RecurrenceRuleID.Value, changes, sessionID, false).WasSuccessful);
+            }
+            finally { HttpContext.Current = null; }
+
+            var days = Galsanex.Platform.Application.Occurrence.App.GetByParentID(sessionID).PagedData;
+            Assert.Equal(2, days.Count);
+            Assert.Contains(days, day => day.OccurrenceID == changed.OccurrenceID && day.Title == "Moved " + stamp);
+        }
+
         /// <summary>A family portal's calendar: one participant's signed-up days are that participant's, not every child's in the session.</summary>
         [Fact]
         public void OneParticipantsSignedUpDaysAreTheirsAlone()

@@ -99,6 +99,25 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("string", answer["PropertyType"]);
         }
 
+        /// <summary>A filter condition on people opens its Aggregate Filter and Filter lists: the pick lists take the condition's table as the form posts it, a type name.</summary>
+        [Fact]
+        public void AFilterConditionOnPeopleOpensItsFilterLists()
+        {
+            var json = new JavaScriptSerializer();
+            foreach (var pickList in new[] { typeof(Galsanex.Platform.Application.AggregateFilterPickList), typeof(Galsanex.Platform.Application.Filter.FilterPickList) })
+            {
+                var output = new StringWriter();
+                var query = "picklist=" + HttpUtility.UrlEncode(json.Serialize(new { Type = pickList.AssemblyQualifiedName, Parameters = new { OperatingOnType = typeof(Galsanex.Platform.Application.Person).AssemblyQualifiedName } }));
+                var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
+                context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+                HttpContext.Current = context;
+                try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); }
+                finally { HttpContext.Current = null; }
+                var result = json.Deserialize<Dictionary<string, object>>(output.ToString());
+                Assert.True(result.ContainsKey("List") && !result.ContainsKey("FailureMessage"), pickList.Name + ": " + output);
+            }
+        }
+
         [Fact]
         public void RelatedPeopleShowTheRelativeFromTheStudentsSide()
         {
