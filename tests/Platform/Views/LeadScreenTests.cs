@@ -517,5 +517,35 @@ namespace Galsanex.Tests.Platform.Views
             var results = json.Serialize(Rows(Action("LeadReconcileView", "RESULTS", new { ImportLogID = log })));
             Assert.Contains("Lead Ida Import " + stamp + " added.", results);
         }
+
+        /// <summary>
+        /// Admitting a lead for a child already on file (the same name and birth date) whose mother,
+        /// the lead's related person, is already the child's guardian keeps that one guardian link
+        /// (a second one was added on each admission).
+        /// </summary>
+        [Fact]
+        public void AdmittingALeadForAChildOnFileKeepsOneGuardianLink()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var year = Rows(Action("LeadView", "EDIT", new { LeadID = AddLead(stamp, out program) })).Single()["SuperTermID"];
+            var mother = Add("PersonView", "PersonID", new { Firstname = "Anne", Lastname = "Byron " + stamp });
+            var child = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron " + stamp, DateOfBirth = "2015-03-02" });
+            // The mother added on the child's Related People as its guardian.
+            Add("PersonJoinView", "PersonJoinID", new { PersonID = child, OtherPersonID = mother, RelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401", Guardianship = "Guardian", IsEmergency = true });
+            var lead = Add("LeadView", "LeadID", new
+            {
+                Firstname = "Ada", Lastname = "Byron " + stamp, DateOfBirth = "2015-03-02", SuperTermID = year, ProgramID = program,
+                RelatedPersons = new object[] { new { PersonChoice = "Existing", ExistingPersonID = mother, QuickRelativeTypeID = "a5b0c1d2-0000-4000-8000-000000000401" } }
+            });
+
+            var admission = Rows(Action("AdmissionView", "ADMITLEAD", new { LeadID = lead })).Single();
+            admission["LeadID"] = lead;
+            admission["LeadAdmittedTermID"] = admission["AdmittedTermID"];
+            admission["ClassOfID"] = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp });
+            Assert.True(Saved(Action("AdmissionView", "SAVENEWFORLEAD", admission)));
+            Assert.NotNull(Galsanex.Platform.Application.Student.App.GetMostRecentForPerson(new Guid(child)));
+            Assert.Single(Galsanex.Platform.Application.PersonJoin.App.GetByPersonID(new Guid(mother), null).Where(j => j.OtherPersonID == new Guid(child)));
+        }
     }
 }
