@@ -1500,7 +1500,7 @@ namespace Galsanex.Platform.Application.Views
                 return new FormConfiguration
                            {
                                LayoutCommand = "ACTUALSFORM",
-                               DataFields = new List<string> { "GivingNameOverride", "GreetingOverride", "OverrideAddressID", "OverridEmailAddressID", "OverridePhoneNumberID", "ActualGivingName", "ActualGreeting", "ActualAddressID", "ActualAddressTitle", "ActualEmailAddressID", "ActualEmailAddressTitle", "ActualPhoneNumberID", "ActualPhoneNumberTitle", "DonorProfileID" }, CssClass = "tw-strong-information-fieldset",
+                               DataFields = new List<string> { "GivingNameOverride", "GreetingOverride", "OverrideAddressID", "OverrideEmailAddressID", "OverridePhoneNumberID", "ActualGivingName", "ActualGreeting", "ActualAddressID", "ActualAddressTitle", "ActualEmailAddressID", "ActualEmailAddressTitle", "ActualPhoneNumberID", "ActualPhoneNumberTitle", "DonorProfileID" }, CssClass = "tw-strong-information-fieldset",
 
 
                                ListenForDataChanges = true,
