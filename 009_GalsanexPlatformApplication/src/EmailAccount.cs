@@ -125,7 +125,7 @@ namespace Galsanex.Platform.Application
         [Sortable]
         [DataField]
 		[DoNotEncode]
-		[NewValue(997)]
+		[NewValue(993)]
         public int? IncomingPort { get; set; }
 
 		[IsRequired]

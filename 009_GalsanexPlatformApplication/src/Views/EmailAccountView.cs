@@ -243,7 +243,7 @@ namespace Galsanex.Platform.Application.Views {
         public virtual Nullable<Int32> OutgoingPort { get; set; }
 
         /// <summary>
-        /// The incoming defaults are IMAP, imap.gmail.com, SSL on, and port 997.
+        /// The incoming defaults are IMAP, imap.gmail.com, SSL on, and port 993.
         /// </summary>
         [IsRequired, NiceName("Incoming Type"), Sortable, DataField, DoNotEncode, StringLength(10), Searchable, NewValue("IMAP"), EmailServerAccessTypePickList]
         public virtual string IncomingType { get; set; }
@@ -254,7 +254,7 @@ namespace Galsanex.Platform.Application.Views {
         [NiceName("Incoming UseSSL"), Sortable, DataField, DoNotEncode, BoolDisplay("Yes", "No", "unknown"), NewValue(true)]
         public virtual Boolean IncomingUseSSL { get; set; }
 
-        [NiceName("Incoming Port"), Sortable, DataField, DoNotEncode, NewValue(997)]
+        [NiceName("Incoming Port"), Sortable, DataField, DoNotEncode, NewValue(993)]
         public virtual Nullable<Int32> IncomingPort { get; set; }
 
         [IsRequired, NiceName("Username"), Sortable, DataField, DoNotEncode, StringLength(255), Searchable, NewValue("")]
