@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application.Views
                         {
                             PropertyName = "Default",
                             Value = true,
-                            Type = DataAwareChangeTypeEnum.OnTrue
+                            Type = DataAwareChangeTypeEnum.Hide
                         })
                 );
             }

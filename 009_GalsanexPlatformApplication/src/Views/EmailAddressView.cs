@@ -602,7 +602,7 @@ namespace Galsanex.Platform.Application.Views {
 				return Items.RemoveBy("EditJoin").AddTo(FieldConfiguration.Button("SetDefault").WithSize(SizeConfiguration.FlexValue(8)).WithCssClass("tw-nice-button btn-minier")
 					.WithHideShow(HideShowConfiguration.ShowOnFormMouseOver)
 					.WithLabel(LabelConfiguration.IconAndQtip("tw-icon-default", "Make this the default email address."))
-				    .WithDataAwareness(new DataAwareChangeConfiguration(){ PropertyName = "Default" , Value = true, Type = DataAwareChangeTypeEnum.Enable})); }
+				    .WithDataAwareness(new DataAwareChangeConfiguration(){ PropertyName = "Default" , Value = false, Type = DataAwareChangeTypeEnum.Enable})); }
 			public override List<string> AdjustNewFormDataFields(List<string> DataFields){
 				return DataFields.AddTo("EmailTypeID", "Default"); }
 			
