@@ -36,7 +36,7 @@ namespace Galsanex.Platform.Application.Views
             // The question text is the designer's Message, looked up by its property name rather
             // than read from the property.
             var data = PageData.Where(x => x.PropertyName == "Message").FirstOrDefault();
-            return data.TextValue;
+            return data?.TextValue;
         }
 
         public override MPFOutput EmitOutput(System.Guid MultiPartFormPageItemID, System.Guid MultiPartFormInstanceID, List<MultiPartFormInstanceData> Data, List<MultiPartFormPageItemData> PageDatas)
