@@ -315,7 +315,7 @@ namespace Galsanex.Platform.Application.Views
                     "ParentView",
                     "SystemClassID",
                     "SignupModelCode",
-                    "DayOfWeek",
+                    "ByDay",
                     "RatePerValue",
                     "RatePerType",
                     "CheckoutRoundingMinutes",
