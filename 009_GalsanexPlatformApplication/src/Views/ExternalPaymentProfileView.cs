@@ -1295,7 +1295,7 @@ namespace Galsanex.Platform.Application.Views
         public LayoutConfiguration RunPaymentForm => new FormConfiguration
         {
             LayoutCommand = "RunPaymentForm",
-            DataFields = new List<string> { "ExternaPaymentProfileID", "PaymentProfileID", "JalmeVoPaymentProfileID", "QuickIdentifier", "TypeOfPayment", "Default", "Active", "UseJalmeVoAuthnet", "HasJalmeVoAuthnet", "LogStatus", "LogIsError" },
+            DataFields = new List<string> { "ExternalPaymentProfileID", "CustomerProfileID", "JalmeVoCustomerProfileID", "PaymentProfileID", "JalmeVoPaymentProfileID", "QuickIdentifier", "TypeOfPayment", "Default", "Active", "UseJalmeVoAuthnet", "HasJalmeVoAuthnet", "LogStatus", "LogIsError" },
             Label = LabelConfiguration.TextOnly("Run Payment"),
             TopToolbar = new List<ToolbarItemConfiguration> {
                     ToolbarItemConfiguration.Action("DoRunPayment"),
