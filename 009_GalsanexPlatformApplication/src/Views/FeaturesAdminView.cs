@@ -99,7 +99,7 @@ namespace Galsanex.Platform.Application.Views
                     var name = "<small>(I don't know your name! You can set it in My Account)</small>";
                     var person = Person.App.GetLoggedInPerson();
                     if (person != null)
-                        name = $"{person.Firstname} {person.Lastname}";
+                        name = HttpUtility.HtmlEncode($"{person.Firstname} {person.Lastname}");
 
                     var hour = DateTime.Now.Hour;
 
