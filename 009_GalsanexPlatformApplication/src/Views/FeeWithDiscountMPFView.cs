@@ -115,7 +115,7 @@ namespace Galsanex.Platform.Application.Views {
             EmitRow new_row = new EmitRow(new EmitCell("Fee Amount", FeeAmountString, 1, 2),
                          new EmitCell("Agreed", AgreeAnswer, 1, 2),
                          new EmitCell("Discount Amount", DiscountAmountString, 1, 2),
-                         new EmitCell("Discount Taken", AgreeAnswer, 1, 2),
+                         new EmitCell("Discount Taken", DiscountTakenAnswer, 1, 2),
                          new EmitCell("Total", string.Format("{0:C2}", AmountToPay), 1, 4));
 
             Output.Html = EmitTable(new EmitRow[] { new_row });
