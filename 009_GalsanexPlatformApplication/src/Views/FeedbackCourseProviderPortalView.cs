@@ -170,7 +170,7 @@ namespace Galsanex.Platform.Application.Views
                         }
 
                         FeedbackProvider provider = FeedbackProvider.App.Get(FeedbackProviderID.Value);
-                        p["Feedback"] = provider.Feedback;
+                        p["Feedback"] = System.Web.HttpUtility.HtmlEncode(provider.Feedback);
                         Student student = Student.App.Get(provider.StudentID);
                         Person person = Person.App.Get(student.PersonID);
                         p["Firstname"] = person.Firstname;
