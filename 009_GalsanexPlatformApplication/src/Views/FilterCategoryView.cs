@@ -38,7 +38,6 @@ namespace Galsanex.Platform.Application.Views
         [Common.Admin.Views.NiceName("Title")]
         [Common.Admin.Views.Sortable]
         [Common.Admin.Views.DataField]
-        [Common.Admin.Views.DoNotEncode]
         [Common.Admin.Views.Searchable]
         [Common.Lib.Application.StringLength(100)]
         [Common.Lib.Application.NewValue("")]
