@@ -46,7 +46,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 GridColumnConfiguration.Simple(nameof(Fund.FundID), 0),
                 GridColumnConfiguration.Simple(nameof(Fund.Title), 300),
-                GridColumnConfiguration.Simple("Goal Amount", 100),
+                GridColumnConfiguration.Simple(nameof(Fund.GoalAmount), 100),
                 GridColumnConfiguration.Simple(nameof(Fund.Code), 80),
                 GridColumnConfiguration.Simple(nameof(Fund.Active), 80),
                 GridColumnConfiguration.Simple(nameof(Fund.IsPublic), 80),
