@@ -133,10 +133,10 @@ namespace Galsanex.Platform.Application.Views
 
                 // Unlike the donation widgets, there is no error panel here; when the condition
                 // fails, the widget is left out silently.
-                if (ClientSettingBase<bool, LeadsBreakdownWidget>.GetValue() && ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue().ToString() != null && ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue().ToString() != "00000000-0000-0000-0000-000000000000")
+                if (ClientSettingBase<bool, LeadsBreakdownWidget>.GetValue() && ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue().HasValue && ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue().ToString() != "00000000-0000-0000-0000-000000000000")
                     leadsWidgets.Add(SubviewConfiguration.Simple("null", typeof(LeadsWidgetsView), "LEADENROLLMENTFUNNELWIDGET").WithCssClass("col-lg-6 col-md-6 col-xs-12"));
 
-                if (ClientSettingBase<bool, LeadsMostRecentNewLeadsWidget>.GetValue() && ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue().ToString() != null && ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue().ToString() != "00000000-0000-0000-0000-000000000000")
+                if (ClientSettingBase<bool, LeadsMostRecentNewLeadsWidget>.GetValue() && ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue().HasValue && ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue().ToString() != "00000000-0000-0000-0000-000000000000")
                     leadsWidgets.Add(SubviewConfiguration.Simple("null", typeof(LeadsWidgetsView), "RECENTLEADSLIST").WithCssClass("col-lg-6 col-md-6 col-xs-12"));
 
                 // The custom report widgets have no separate on/off toggle. Choosing a report Guid
