@@ -61,7 +61,7 @@ namespace Galsanex.Platform.Application.Views
             var ChosenData = Data.Where(x => x.PropertyName == "UserText").FirstOrDefault();
             // A missing or empty answer prints as "<Not Answered>". It is written HTML-escaped so
             // it shows as text rather than as a tag.
-            string Text = !(ChosenData != null && !String.IsNullOrEmpty(ChosenData.TextValue)) ? "&lt;Not Answered&gt;" : ChosenData.TextValue;
+            string Text = !(ChosenData != null && !String.IsNullOrEmpty(ChosenData.TextValue)) ? "&lt;Not Answered&gt;" : System.Net.WebUtility.HtmlEncode(ChosenData.TextValue);
 
             var TitleData = PageDatas.Where(x => x.PropertyName == "Message").FirstOrDefault();
             string Message = (TitleData == null) ? "" : TitleData.TextValue;
