@@ -109,7 +109,7 @@ namespace Galsanex.Platform.Application.Views
 					    if(obj!=null&&obj.Length>0)
 					    {
 					        var pd = new ParameterDictionary(obj[0]);
-					        var categories = pd.GetValueOr<List<GradebookCategory.Full>>("Categories",null);
+					        var categories = pd.GetValueOr<List<GradebookCategory.Full>>("Categories",null)??new List<GradebookCategory.Full>();
 					        // A weighting flag posted with the form wins over the stored gradebook
 					        // setting. The stored setting is used only when no flag was posted.
 					        var usegw = pd.GetValueOr<bool?>("UseGradebookCategoryWeighting");
