@@ -142,6 +142,9 @@ namespace Galsanex.Platform.Application
             [DataField]
             [NiceName("Gradebook Entry")]
             public string GradebookEntryTitle { get; set; }
+            [DataField]
+            [NiceName("Gradebook Scale Item")]
+            public string GradebookScaleItemTitle { get; set; }
 
             public string GradebookCategoryTitle { get; set; }
             public string Title { get; set; }

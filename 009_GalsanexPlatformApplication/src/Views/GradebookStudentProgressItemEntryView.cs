@@ -702,7 +702,8 @@ namespace Galsanex.Platform.Application.Views
 				_columns.Add("GradebookEntryID", 0);
 				_columns.Add("TotalPoints", 120);
 				_columns.Add("Points", 120);
-				_columns.Add("GradebookScaleItemID", 120);
+				_columns.Add("GradebookScaleItemTitle", 120);
+				_columns.Add("GradebookScaleItemID", 0);
 				_columns.Add("IsExtraCredit", 117);
 				_columns.Add("DueDate", 120);
 				_columns.Add("OutOfPoints", 120);
