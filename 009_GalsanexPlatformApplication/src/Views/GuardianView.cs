@@ -26,8 +26,8 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                // Starts from a copy of ForPerson. Anything not reassigned below, including the
-                // match property, is inherited from it.
+                // Starts from a copy of ForPerson. Anything not reassigned below is inherited
+                // from it.
                 var state = RunAdjustment(ForPerson);
                 // The layout command names the ForGuardianOfForm property. The string and the
                 // property name must stay in step.
@@ -36,6 +36,7 @@ namespace Galsanex.Platform.Application.Views
                 // The method is named by string, so renaming it on Guardian.App is not caught at
                 // compile time.
                 state.Method = MethodConfiguration.MethodInvoke(typeof(Guardian.App), "GetByGuardianOfPersonID");
+                state.OperatingOnTypeMatchPropertyName = "GuardianOfPersonID";
                 return state;
             }
         }
