@@ -239,7 +239,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     LayoutCommand = "StudentMedicationCategoryParametersForm",
                     Label = LabelConfiguration.TextAndIcon("Student Medication Records", "tw-icon-heartbeat"),
-                    DataFields = new List<string> { "ChooseProgramType", "ChooseTermType", "SuperTermID", "TermID", "ProgramID", "MedicationCategories" },
+                    DataFields = new List<string> { "ChooseProgramType", "ChooseTermType", "SuperTermID", "TermID", "ProgramID", "ProgramGroupID", "StartProgramID", "EndProgramID", "BirthdayAfter", "BirthdayBefore", "MedicationCategories" },
                     TopToolbar = new List<ToolbarItemConfiguration>
                     {
                         ToolbarItemConfiguration.Action("Close"),
