@@ -64,9 +64,9 @@ namespace Galsanex.Platform.Application.Views
                         // subRows is the same list as rows, not a copy, so the heading row and the
                         // detail rows end up in one table.
                         var subRows = rows;
-                        // The detail pair depends only on ExemptionDate: a blank date shows the
+                        // The detail pair depends only on ExemptionType: a blank type shows the
                         // vaccination and expiration dates.
-                        if (String.IsNullOrEmpty(thing.ExemptionDate))
+                        if (String.IsNullOrEmpty(thing.ExemptionType))
                         {
                             subRows.Add(new EmitRow(new EmitCell("Vaccination Date", thing.VaccinatedDate, 1, 6), new EmitCell("Vaccination Expiration Date", thing.ExpirationDate, 1, 6)));
                         }
