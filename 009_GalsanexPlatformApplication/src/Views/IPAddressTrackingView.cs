@@ -57,9 +57,9 @@ namespace Galsanex.Platform.Application.Views
     }
 
     /// <summary>
-    /// The title is output without HTML encoding.
+    /// The title is HTML encoded when output.
     /// </summary>
-    [DataField, Sortable, Searchable, DoNotEncode, NiceName("Item Title")]
+    [DataField, Sortable, Searchable, NiceName("Item Title")]
     public string ParentTitle { get; set; }
 
     [DataField, Sortable, Searchable, NiceName("Item Type")]
