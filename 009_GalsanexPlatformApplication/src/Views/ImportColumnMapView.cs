@@ -241,9 +241,9 @@ namespace Galsanex.Platform.Application.Views
 
 				ParameterDictionary data = validations.Data as ParameterDictionary;
 
-				// Without a log ID there is nothing to resolve, so the validation results are
-				// returned instead.
-				if (importLogID.HasValue)
+				// Without a log ID, or when the upload failed, there is nothing to resolve, so the
+				// validation results are returned instead.
+				if (importLogID.HasValue && validations.WasSuccessful)
 				{
 					return new List<object>()
 					{
@@ -273,6 +273,8 @@ namespace Galsanex.Platform.Application.Views
 				ValidationResultCollection validations = ImportHelper.PutModernExcelFileIntoImportLog(file, ImportType.App.Get(importTypeID.Value), importLogID);
 
 				ParameterDictionary data = validations.Data as ParameterDictionary;				
+
+				if (!validations.WasSuccessful) return validations;
 
 				return new List<object>()
 				{
