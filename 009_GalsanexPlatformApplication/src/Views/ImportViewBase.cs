@@ -117,7 +117,7 @@ namespace Galsanex.Platform.Application.Views
             DownloadFilename = StarterFilenameWithExtensionForExcel,
             Selection = SelectionConfiguration.IsRequiredAndAutoSelectFirst(),
             GetDownloadData = result => result.List as byte[],
-            Method = MethodConfiguration.LambdaMethod(p => GetStarterFileMethodExcel()),
+            Method = MethodConfiguration.LambdaMethod(p => GetStarterFileMethodExcel?.Invoke()),
             Label = LabelConfiguration.TextAndIcon("Download Starter File (Excel)", "tw-icon-download")
         };
         /// <summary>
