@@ -375,12 +375,12 @@ namespace Galsanex.Platform.Application.Views
 			get
 			{
 				// This one rule is shared by every second-guardian address field. Those fields
-				// appear only while UseAddressForOther is true and stay hidden when it is false.
+				// appear only while UseAddressForOther is false and stay hidden when it is true.
 				var dataAwareSecondary = new DataAwareChangeConfiguration
 				{
 					PropertyName = "UseAddressForOther",
 					Type = DataAwareChangeTypeEnum.AppearsIfEqual,
-					Value = true
+					Value = false
 				};
 
 
@@ -545,7 +545,7 @@ namespace Galsanex.Platform.Application.Views
 								FieldConfiguration.Auto(nameof(OtherEmailAddress)),
 								FieldConfiguration.CheckBox(nameof(UsePhoneNumberForOther)),
 								FieldConfiguration.Auto(nameof(OtherPhoneNumber))
-									.WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(UsePhoneNumberForOther), Type = DataAwareChangeTypeEnum.AppearsIfEqual, Value = true }),
+									.WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(UsePhoneNumberForOther), Type = DataAwareChangeTypeEnum.AppearsIfEqual, Value = false }),
 								FieldConfiguration.CheckBox(nameof(UseAddressForOther)),
 								FieldConfiguration.Auto(nameof(OtherCountryCode)).WithDataAwareness(dataAwareSecondary),
 								FieldConfiguration.Auto(nameof(OtherAddress1)).WithDataAwareness(dataAwareSecondary),
