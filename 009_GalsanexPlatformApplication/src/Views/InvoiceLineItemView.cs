@@ -677,6 +677,7 @@ namespace Galsanex.Platform.Application.Views
                                         .WithTemplate("{{money TotalAmount}}"),
                  },
                 FieldConfiguration.Auto("Description"),
+                FieldConfiguration.Auto(nameof(this.LineItemType)),
                 FieldConfiguration.Auto(nameof(this.AccountingItemID)),
                 FieldConfiguration.Auto(nameof(this.AccountingClassID)),
                 FieldConfiguration.Auto(nameof(this.Order)),
