@@ -21,6 +21,7 @@ namespace Galsanex.Platform.Application.Views {
             // 5. Adding or removing a line item means editing this list, the layout rows and the
             // calculation reaction to match.
             layout.DataFields.Add("LineItemQuantity");
+            layout.DataFields.Add("LineItemDescription");
             layout.DataFields.Add("LineItemType");
             layout.DataFields.Add("LineItemRate");
             layout.DataFields.Add("LineItemTotalAmount");
