@@ -49,7 +49,7 @@ namespace Galsanex.Platform.Application.Views
                         Guid? paymentID = null;
                         // A payment is created only when the transaction detail has none yet;
                         // otherwise paymentID stays null.
-                        if (!transactionDetail.PaymentID.HasValue)
+                        if (validations.WasSuccessful && !transactionDetail.PaymentID.HasValue)
                         {
                             PaymentTypeExternal.Full pmex = new PaymentTypeExternal.Full();
                             // ToDictionary throws ArgumentException if the same InvoiceID is
@@ -98,7 +98,8 @@ namespace Galsanex.Platform.Application.Views
                             }
 
                             // Logging runs only after the transaction detail update succeeded.
-                            validations += ExternalPaymentProfileLog.App.Log(externalPaymentProfileID.Value, tdID, "Unresolved Transaction Attached to Invoice", true, description);
+                            if (externalPaymentProfileID.HasValue)
+                                validations += ExternalPaymentProfileLog.App.Log(externalPaymentProfileID.Value, tdID, "Unresolved Transaction Attached to Invoice", true, description);
                         }
 
                         return validations;
@@ -148,10 +149,11 @@ namespace Galsanex.Platform.Application.Views
                     // against the stored invoice amount.
                     var preInvoice = Invoice.App.Get(invoiceID.Value);
                     var invoice = Invoice.App.NEWGetFull(invoiceID.Value);
+                    invoice.DisplayNote = p.GetValueOr<string>("DisplayNote", null);
 
                     var validations = ValidationResultCollection.Success;
                     // Checking stops at the first adjustment that fails, so later adjustments are
-                    // neither checked nor followed by an update.
+                    // not checked and the invoice is not updated.
                     foreach (var trueAdjustment in invoice.TrueAdjustments)
                     {
                         validations += TransactionDetail.App.AllowTrueAdjustmentOnInvoiceAdjustment(invoiceID.Value, trueAdjustment.TransactionDetailID, preInvoice.Amount);
@@ -160,10 +162,11 @@ namespace Galsanex.Platform.Application.Views
                         {
                             break;
                         }
-
-                        // Update And create payments
-                        validations += Invoice.App.Update(invoice);
                     }
+
+                    // Update And create payments
+                    if (validations.WasSuccessful)
+                        validations += Invoice.App.Update(invoice);
 
                     return validations;
                 });
