@@ -88,6 +88,7 @@ namespace Galsanex.Platform.Application.Views
                 // uses the NoGuessing lookup, unlike the QUICKVIEWWITHGUESS subview shown to the
                 // user.
                 ContactShape = Application.Lead.App.GetPublicLeadContactShapeNoGuessing(new Guid(PersonIDData.TextValue));
+                if (ContactShape == null) return o;
 
                 Lead Lead = Application.Lead.App.Get(ContactShape.LeadID);
 
@@ -100,12 +101,12 @@ namespace Galsanex.Platform.Application.Views
                 // The title depends on the guardian's gender, compared case-insensitively: "m"
                 // gives MaleTitle, "f" gives FemaleTitle, and anything else gives the neutral
                 // Title.
-                string Guardian1_1RelativeTypeTitle = Guardian1_1RelativeType == null ? null : Guardian1_1.Gender.ToLower() == "m" ? Guardian1_1RelativeType.MaleTitle : Guardian1_1.Gender.ToLower() == "f" ? Guardian1_1RelativeType.FemaleTitle : Guardian1_1RelativeType.Title;
+                string Guardian1_1RelativeTypeTitle = Guardian1_1RelativeType == null ? null : Guardian1_1?.Gender?.ToLower() == "m" ? Guardian1_1RelativeType.MaleTitle : Guardian1_1?.Gender?.ToLower() == "f" ? Guardian1_1RelativeType.FemaleTitle : Guardian1_1RelativeType.Title;
 
                 Person Guardian1_2 = ContactShape.Household1Guardian2PersonID == null ? null : Application.Person.App.Get(ContactShape.Household1Guardian2PersonID.Value);
                 string Guardian1_2Name = Guardian1_2 == null ? null : String.Format("{0} {1}", Guardian1_2.Firstname, Guardian1_2.Lastname);
                 RelativeType Guardian1_2RelativeType = ContactShape.Household1Guardian2RelativeTypeID == null ? null : Application.RelativeType.App.Get(ContactShape.Household1Guardian2RelativeTypeID.Value);
-                string Guardian1_2RelativeTypeTitle = Guardian1_2RelativeType == null ? null : Guardian1_2.Gender.ToLower() == "m" ? Guardian1_2RelativeType.MaleTitle : Guardian1_2.Gender.ToLower() == "f" ? Guardian1_2RelativeType.FemaleTitle : Guardian1_2RelativeType.Title;
+                string Guardian1_2RelativeTypeTitle = Guardian1_2RelativeType == null ? null : Guardian1_2?.Gender?.ToLower() == "m" ? Guardian1_2RelativeType.MaleTitle : Guardian1_2?.Gender?.ToLower() == "f" ? Guardian1_2RelativeType.FemaleTitle : Guardian1_2RelativeType.Title;
 
                 // The primary household's rows are added before the secondary's, and this order is
                 // the order of the summary.
@@ -120,12 +121,12 @@ namespace Galsanex.Platform.Application.Views
                 Person Guardian2_1 = ContactShape.Household2Guardian1PersonID == null ? null : Application.Person.App.Get(ContactShape.Household2Guardian1PersonID.Value);
                 string Guardian2_1Name = Guardian2_1 == null ? null : String.Format("{0} {1}", Guardian2_1.Firstname, Guardian2_1.Lastname);
                 RelativeType Guardian2_1RelativeType = ContactShape.Household2Guardian1RelativeTypeID == null ? null : Application.RelativeType.App.Get(ContactShape.Household2Guardian1RelativeTypeID.Value);
-                string Guardian2_1RelativeTypeTitle = Guardian2_1RelativeType == null ? null : Guardian2_1.Gender.ToLower() == "m" ? Guardian2_1RelativeType.MaleTitle : Guardian2_1.Gender.ToLower() == "f" ? Guardian2_1RelativeType.FemaleTitle : Guardian2_1RelativeType.Title;
+                string Guardian2_1RelativeTypeTitle = Guardian2_1RelativeType == null ? null : Guardian2_1?.Gender?.ToLower() == "m" ? Guardian2_1RelativeType.MaleTitle : Guardian2_1?.Gender?.ToLower() == "f" ? Guardian2_1RelativeType.FemaleTitle : Guardian2_1RelativeType.Title;
 
                 Person Guardian2_2 = ContactShape.Household2Guardian2PersonID == null ? null : Application.Person.App.Get(ContactShape.Household2Guardian2PersonID.Value);
                 string Guardian2_2Name = Guardian2_2 == null ? null : String.Format("{0} {1}", Guardian2_2.Firstname, Guardian2_2.Lastname);
                 RelativeType Guardian2_2RelativeType = ContactShape.Household2Guardian2RelativeTypeID == null ? null : Application.RelativeType.App.Get(ContactShape.Household2Guardian2RelativeTypeID.Value);
-                string Guardian2_2RelativeTypeTitle = Guardian2_2RelativeType == null ? null : Guardian2_2.Gender.ToLower() == "m" ? Guardian2_2RelativeType.MaleTitle : Guardian2_2.Gender.ToLower() == "f" ? Guardian2_2RelativeType.FemaleTitle : Guardian2_2RelativeType.Title;
+                string Guardian2_2RelativeTypeTitle = Guardian2_2RelativeType == null ? null : Guardian2_2?.Gender?.ToLower() == "m" ? Guardian2_2RelativeType.MaleTitle : Guardian2_2?.Gender?.ToLower() == "f" ? Guardian2_2RelativeType.FemaleTitle : Guardian2_2RelativeType.Title;
                 
                 Rows.AddRange(ProcessHousehold("Secondary", ContactShape.Household2Choice, AddressString2, ContactShape.Household2Guardian1Choice,
                                             Guardian2_1Name, Guardian2_1RelativeTypeTitle, ContactShape.Household2Guardian1IsGuardian, ContactShape.Household2Guardian1ReceiveCommunication, ContactShape.Household2Guardian1Phone, ContactShape.Household2Guardian1Email,
