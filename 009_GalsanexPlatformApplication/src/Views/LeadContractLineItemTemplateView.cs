@@ -117,7 +117,7 @@ namespace Galsanex.Platform.Application.Views {
             layout.Reactions.Add(new ReactionConfiguration()
             { Trigger = new ReactionTriggerConfiguration( "BehaviorType" ),
              ReactionMethod = MethodConfiguration.ReactionLambdaMethod( "BehaviorTypeChanges",
-                 (p) => new { BehaviorType = string.Empty, Optional = false }
+                 (p) => new { LineItemType = string.Empty, Optional = false }
              ) });
             // AccountingReaction fills AccountingItemID and AccountingClassID. Those fields stay
             // hidden while LineItemType is null, so they appear only once the reaction has
@@ -163,7 +163,7 @@ namespace Galsanex.Platform.Application.Views {
                          // The first flag feeds ShowExcludeFromTuitionSubtotal, which the
                          // ExcludeFromTuitionSubtotal checkbox depends on; the second becomes that
                          // checkbox's value.
-                         return new { AccountingItemID = item.AccountingItemID, AccountingClassID = item.DefaultAccountingClassID, ShowExcludeFromTuitionSubtotal = excludeExcludeFromTuitionSubtotalEqualsTrue, ExcludeFromTuitionSubtotal = excludeExcludeFromTuitionSubtotalEqualsFalse };
+                         return new { AccountingItemID = item != null ? (Guid?)item.AccountingItemID : null, AccountingClassID = item != null ? (Guid?)item.DefaultAccountingClassID : null, ShowExcludeFromTuitionSubtotal = excludeExcludeFromTuitionSubtotalEqualsTrue, ExcludeFromTuitionSubtotal = excludeExcludeFromTuitionSubtotalEqualsFalse };
                      } else return p;
                  }
                  );
