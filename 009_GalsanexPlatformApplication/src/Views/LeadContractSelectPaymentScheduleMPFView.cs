@@ -100,7 +100,7 @@ namespace Galsanex.Platform.Application.Views
             // selected, otherwise 4 for the schedule and 8 for the due dates.
             var row = summary.LeadContractPaymentScheduleID == null ? 
                 new EmitRow(new EmitCell("Contract Payment Schedule", "*None Selected*", 1, 12))
-                : new EmitRow(new EmitCell("Contract Payment Schedule", String.Format("{0}", leadContractSchdTtl, paymentPlanPolicyIsClientToJalmeVo ? "" : " (" + leadContractAmt + ")"), 1, 4),
+                : new EmitRow(new EmitCell("Contract Payment Schedule", String.Format("{0}{1}", leadContractSchdTtl, paymentPlanPolicyIsClientToJalmeVo ? "" : " (" + leadContractAmt + ")"), 1, 4),
                             new EmitCell("Due Dates", dueDateHtml, 1, 8));
             // The same row feeds both the HTML and the printable table so the two outputs match.
             result.Html = EmitTable(new EmitRow[] { row });
