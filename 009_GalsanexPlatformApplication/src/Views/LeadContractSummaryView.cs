@@ -430,7 +430,7 @@ namespace Galsanex.Platform.Application.Views
                                         <td class=""tw-lead-summary-bold tw-lead-summary-right"">{{money Total}}</td>
                                     </tr>                              
                                 {{#gt ContractDepositTotal 0}}
-                                    <tr {{#if Optional}}{{#falseOnly ContractDeposit.OptedIn}}style=""text-decoration:line-through""{{/falseOnly}}{{/if}}>
+                                    <tr {{#if ContractDeposit.Optional}}{{#falseOnly ContractDeposit.OptedIn}}style=""text-decoration:line-through""{{/falseOnly}}{{/if}}>
                                         <td class=""tw-lead-summary-bold tw-lead-summary-right"" colspan=""3"">Contract Deposit {{ContractDepositDescription}}</td>
                                         <td class=""tw-lead-summary-bold tw-lead-summary-right"">{{money ContractDepositTotal}}</td>
                                     </tr>                                
