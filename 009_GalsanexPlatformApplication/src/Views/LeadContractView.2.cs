@@ -105,7 +105,7 @@ namespace Galsanex.Platform.Application.Views
                                         if (et.IsSignedOrVerified && et.MultiPartFormInstanceJoinPersonID != multiPartInstanceJoinPerson.MultiPartFormInstanceJoinPersonID)
                                         {
                                                 everyoneFormatted += string.Format("<em>{0}</em>{1}<br />",
-                                                    et.SearchName,
+                                                    System.Net.WebUtility.HtmlEncode(et.SearchName),
                                                     useOfflineColors ? (" (signed offline, verified " + et.VerificationDate + ") - Completed") :  (" (e-signed " + et.eSignatureDate + ")  - Completed"));
                                         }
                                         else
@@ -113,10 +113,10 @@ namespace Galsanex.Platform.Application.Views
 
                                             if (et.MultiPartFormInstanceJoinPersonID != multiPartInstanceJoinPerson.MultiPartFormInstanceJoinPersonID)
                                                 everyoneFormatted += string.Format("<em>{0}</em>{1}<br />",
-                                                    et.SearchName,
+                                                    System.Net.WebUtility.HtmlEncode(et.SearchName),
                                                     useOfflineColors ? " (they must print and sign)" : " (they must log in to portal to e-sign)");
                                             else if (et.MultiPartFormInstanceJoinPersonID == multiPartInstanceJoinPerson.MultiPartFormInstanceJoinPersonID && useOfflineColors)
-                                                everyoneFormatted += string.Format("<em>{0}</em> (please print and sign)<br />", et.SearchName);
+                                                everyoneFormatted += string.Format("<em>{0}</em> (please print and sign)<br />", System.Net.WebUtility.HtmlEncode(et.SearchName));
                                         }
                                     }
                                 }
