@@ -166,6 +166,11 @@ namespace Galsanex.Platform.Application.Views
 
                         var currentPerson = Person.App.GetLoggedInPerson();
                         var response = MultiPartFormInstanceJoinPerson.App.GetByMultiPartFormInstanceIDAndPersonID((Guid)mpfi, currentPerson.PersonID);
+                        if (response == null)
+                        {
+                            resultCollection.AddResult("Signature", "You are not listed as a required signatory for this form.");
+                            return resultCollection;
+                        }
                         var done = false;
                         using (var tn = TransactionHelper.NewReadCommitted())
                         {
@@ -306,7 +311,11 @@ namespace Galsanex.Platform.Application.Views
                     if (leadContract != null)
                     {
                         if (!leadContract.MultiPartFormInstanceID.HasValue || leadContract.MultiPartFormInstanceID.Value == Guid.Empty)
+                        {
                             resultCollection += LeadContract.App.ReconcileMultiPartForm((Guid)leadContractID, null);
+                            leadContract = LeadContract.App.Get(leadContractID.Value);
+                            if (!p.GetValueOr<Guid?>("MultiPartFormInstanceID").HasValue) p["MultiPartFormInstanceID"] = leadContract.MultiPartFormInstanceID;
+                        }
                         mpfInstanceId = leadContract.MultiPartFormInstanceID;
                     }
                     else throw new Exception("Critical Error: LeadContractID cannot be found. Please contact customer support for further assistance.");
