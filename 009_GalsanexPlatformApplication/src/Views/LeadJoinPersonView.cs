@@ -592,7 +592,7 @@ namespace Galsanex.Platform.Application.Views
 								// RelativeTypeID picklist.
 								return new
 								{
-									person.Gender,
+									OtherPersonGender = person.Gender,
 									OtherPersonMissingGender = string.IsNullOrEmpty(person.Gender)
                                 };
 							})
