@@ -75,6 +75,7 @@ namespace Galsanex.Platform.Application.Views
                         ,"StudentIdentification"
                         ,"GovernmentIdentification"
                         ,"TrackingData"
+                        ,"LeadID"
                     },
                     Label = LabelConfiguration.TextOnly("Lead Information for {{Firstname}} {{Lastname}}"),
                     ListenForDataChanges = true,
