@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application.Views
                     , FieldConfiguration.Button("CreateContract", LabelConfiguration.Html("Create Contract..")).WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = "LeadContractID", Value = "null", Type = DataAwareChangeTypeEnum.Show}),
                         new FieldSetConfiguration() { Label = LabelConfiguration.TextOnly("Contract Items"), Items = new List<LayoutFieldConfiguration>() { 
                             SubviewConfiguration.Simple("null", typeof(LeadContractLineItemView), "FORPARENT", "FORLEADFORM").WithMap(map)
-                            }, Collapsed = true, Collapsible = true, DataAwareness = new DataAwareChangeConfiguration { PropertyName = "LeadContractID", Value = "null", Type = DataAwareChangeTypeEnum.Show}},
+                            }, Collapsed = true, Collapsible = true, DataAwareness = new DataAwareChangeConfiguration { PropertyName = "LeadContractID", Value = "null", Type = DataAwareChangeTypeEnum.Hide}},
                         new Common.Admin.Views.Fast.Horizontal(new Common.Admin.Views.Fast.Fields.Horizontal {
                             ContainerConfiguration.SimpleContainer(Common.Admin.Views.SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration>() {
                                 FieldConfiguration.Button("EditFirstContract", LabelConfiguration.Html("[Edit Contract]")),
