@@ -500,7 +500,7 @@ namespace Galsanex.Platform.Application.Views
                         Guid? enrollmentYearID = ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue();
                         Guid? currentYearID = ClientSettingBase<Guid?, CurrentSuperTerm>.GetValue();
                         Guid? workingTermID = ClientSettingBase<Guid?, WorkingTerm>.GetValue();
-                        List<Term.Full> termsInSuperTerm = Term.App.GetBySuperTermID(currentYearID.Value).ToList();
+                        List<Term.Full> termsInSuperTerm = currentYearID != null ? Term.App.GetBySuperTermID(currentYearID.Value).ToList() : new List<Term.Full>();
                         bool confirmTermsBelongToSuperTerm = false;
 
                         if (termsInSuperTerm != null) { foreach (var item in termsInSuperTerm) { if (workingTermID == item.TermID) { confirmTermsBelongToSuperTerm = true; } } }
@@ -572,7 +572,7 @@ namespace Galsanex.Platform.Application.Views
                         Guid? enrollmentYearID = ClientSettingBase<Guid?, EnrollmentYearForLeadsWidgets>.GetValue();
                         Guid? currentYearID = ClientSettingBase<Guid?, CurrentSuperTerm>.GetValue();
                         Guid? workingTermID = ClientSettingBase<Guid?, WorkingTerm>.GetValue();
-                        List<Term.Full> termsInSuperTerm = Term.App.GetBySuperTermID(currentYearID.Value).ToList();
+                        List<Term.Full> termsInSuperTerm = currentYearID != null ? Term.App.GetBySuperTermID(currentYearID.Value).ToList() : new List<Term.Full>();
                         bool confirmTermsBelongToSuperTerm = false;
 
                         if (termsInSuperTerm != null) { foreach (var item in termsInSuperTerm) { if (workingTermID == item.TermID) { confirmTermsBelongToSuperTerm = true; } } }
