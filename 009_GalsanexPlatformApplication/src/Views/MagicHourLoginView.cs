@@ -32,6 +32,8 @@ namespace Galsanex.Platform.Application.Views
                     var redirectURL = MagicHourConfig.RedirectUrl;
 
                     var person = Person.App.GetLoggedInPerson();
+                    if (person == null)
+                        return new { Script = "<script>window.location='';</script>" };
 
                     var email = EmailAddress.App.GetDefaultForParent(person.PersonID);
                     // A person without a default email gets an empty string rather than null.
@@ -65,7 +67,7 @@ namespace Galsanex.Platform.Application.Views
 
                         // The result has the form {RedirectUrl}/?relid={stored
                         // address}&token={token}.
-                        var mhUrl = $"{redirectURL}/?relid={redirURL}&token={action}";
+                        var mhUrl = $"{redirectURL}/?relid={HttpUtility.UrlEncode(Convert.ToString(redirURL))}&token={action}";
 
                         // Escaping keeps quotes and backslashes in the assembled address inside
                         // the single-quoted script string.
