@@ -227,7 +227,7 @@ namespace Galsanex.Platform.Application.Views
                                     person_id.Value)
                                 : null;
                             var lead = Lead.App.Get(personid);
-                            var ownr = Person.App.Get(my_other_contract.ResponsiblePersonID.Value);
+                            var ownr = my_other_contract.ResponsiblePersonID != null ? Person.App.Get(my_other_contract.ResponsiblePersonID.Value) : null;
                             var ownrstring = ownr != null ? $", which has been assigned to {ownr.Firstname} {ownr.Lastname}" : "";
                             if (MPFIJP_Of_OtherOwner != null)
                                 throw new Exception($"ERROR: The person you selected cannot be added as a signatory to the current contract because they have already been added as a signatory to {lead.Firstname} {lead.Lastname}'s other contract{ownrstring}.");
@@ -516,6 +516,7 @@ namespace Galsanex.Platform.Application.Views
                                 $"You have selected 'All {relgrd}s Must Sign'. Each {relgrd} will be able to view all responses and financial data on the contract. Split contracts must be split manually (a) after running this tool and (b) BEFORE a {relgrd} fills out the contract. We highly recommend disabling the 'Release to Parents' option for contracts before running this tool. Are you certain you want to proceed? Click OK to confirm or Cancel to make changes."
 
                         };
+                        return result;
                     }
                 }
 
