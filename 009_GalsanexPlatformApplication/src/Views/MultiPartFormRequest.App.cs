@@ -247,6 +247,7 @@ namespace Galsanex.Platform.Application.Views {
                     // Filename is only set when the document is found. The {{Filename}} template
                     // below depends on it.
                     if (doc != null) p["Filename"] = doc.Filename;
+                    if (doc != null) p["DocumentID"] = un.Value;
 
                     return p;
                 });
@@ -278,7 +279,8 @@ namespace Galsanex.Platform.Application.Views {
                     // Each item is a selected row. Only its MultiPartFormInstanceID is used.
                     ArrayList guidList = p.GetValueOr<ArrayList>("DownloadZippedOfficialCopies", (ArrayList)null);
                     List<Guid?> mpfIDs = new List<Guid?>();
-                    foreach (var itm in guidList) {
+                    if (guidList == null) mpfIDs.Add(p.GetValueOr<Guid?>("MultiPartFormInstanceID", null));
+                    foreach (var itm in guidList ?? new ArrayList()) {
                         var cItem = itm.AsDictionary();
                         // Guid.Parse throws on a malformed ID, which stops the whole zip.
                         var itmAsEV = Guid.Parse(cItem["MultiPartFormInstanceID"].ToString());
