@@ -285,6 +285,9 @@ namespace Galsanex.Platform.Application.Views
 
                         List<Guid?> mpfInstanceIDs = new List<Guid?>();
 
+                        if (requests == null)
+                            mpfInstanceIDs.Add(p.GetValueOr<Guid?>("MultiPartFormInstanceID", null));
+                        else
                         foreach (var item in requests)
                         {
                             var dic = item.AsDictionary();
