@@ -681,9 +681,8 @@ namespace Galsanex.Platform.Application.Views
                 var join = NotDuplicate.App.New(Parameters);
                 join.ParentID = ParentID;
                 join.ParentSystemClassID = ParentSystemClassID;
-                // The record key comes from the finder's PrimaryKeyID parameter and falls back to
-                // Guid.Empty when it is absent.
-                join.NotDuplicateID = Parameters.GetValueOr("PrimaryKeyID", Guid.Empty);
+                // Each selection gets its own fresh record key; PrimaryKeyID names the parent.
+                join.NotDuplicateID = Guid.NewGuid();
 
                 return NotDuplicate.App.Update(join);
             }
