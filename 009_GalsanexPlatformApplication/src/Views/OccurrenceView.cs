@@ -274,7 +274,7 @@ namespace Galsanex.Platform.Application.Views
                             // The requested direction is folded into DayOfWeekOrder. That is why
                             // the OrderBy below is always ascending and still gives a descending
                             // weekday order when one was asked for.
-                            a.DayOfWeek = a.BeginDateTime.DayOfWeek.ToString();
+                            a.DayOfWeek = ClientSettingsHelper.NormalizeToClientTimezone(a.BeginDateTime).DayOfWeek.ToString();
                             a.DayOfWeekOrder = ExtendedCareDaysOfWeekPicklist.GetOrderValue(a.DayOfWeek, sortDirection);
                         }
 
@@ -770,7 +770,7 @@ namespace Galsanex.Platform.Application.Views
                     ToolbarItemConfiguration.Action("Delete"),
                 };
                 var grid = layout.Items.GetFirstGrid();
-                grid.DoubleClickPropertyName = "EditOccurrence";
+                grid.DoubleClickPropertyName = "EditForCourseOccurrence";
                 grid.ColumnSetup = new FastColumnList
                 {
                     { "OccurrenceID", 0},
