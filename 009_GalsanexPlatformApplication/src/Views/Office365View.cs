@@ -88,6 +88,7 @@ namespace Galsanex.Platform.Application.Views
                 TopToolbar = new List<ToolbarItemConfiguration>
                 {
                     ToolbarItemConfiguration.Action("Close"),                    
+                    ToolbarItemConfiguration.Action("PushFiles"),
                 },
                 Items = new List<LayoutFieldConfiguration>
                 {
