@@ -352,7 +352,7 @@ namespace Galsanex.Platform.Application.Views
 				{
 					LayoutCommand = "MAINFORM"
 				,
-					DataFields = new List<string>() { "SchoolName", "SchoolYearAbbreviation", "IncludeInGPACalculations", "GPA", "CollegeAdmissionsGPA", "WeightedGPA", "CollegeAdmissionsWeightedGPA", "NumberOfTerms", "Terms", "Courses" }
+					DataFields = new List<string>() { "SchoolName", "SchoolYearAbbreviation", "IncludeInGPACalculations", "ProgramID", "SuperTermID", "GPA", "CollegeAdmissionsGPA", "WeightedGPA", "CollegeAdmissionsWeightedGPA", "NumberOfTerms", "Terms", "Courses" }
 				,
 					TopToolbar = new List<ToolbarItemConfiguration>
 					{
