@@ -80,7 +80,7 @@ namespace Galsanex.Platform.Application.Views
                            
                             var queryModifier = p.GetQueryModifiers();
                             var ParentID = p.GetValueOr<Guid?>("ParentID", null);
-                            return ParentFinder.App.Search(parentTypei,queryModifier,ParentID.Value);
+                            return ParentFinder.App.Search(parentTypei,queryModifier,ParentID.GetValueOrDefault());
                         }
                         return null;
                     })
