@@ -499,7 +499,6 @@ namespace Galsanex.Platform.Application.Views
     [NiceName("Note")]
     [Sortable]
     [DataField]
-    [DoNotEncode]
     [ACLib.StringLength(200)]
     [Searchable]
     [ACLib.NewValue("")]
