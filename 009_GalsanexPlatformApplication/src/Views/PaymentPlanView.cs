@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application.Views
                         //allow the change to offline
                         res.Data = new
                         {
-                            ExternalPaymentProfileTitle = "58b8993e-a2cf-476f-a5ca-0a8a009cc14a",
+                            ExternalPaymentProfileID = "58b8993e-a2cf-476f-a5ca-0a8a009cc14a",
                             IsPaidOffline = true
                         };
                     }
