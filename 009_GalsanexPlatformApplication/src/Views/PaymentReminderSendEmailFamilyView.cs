@@ -87,7 +87,7 @@ namespace Galsanex.Platform.Application.Views
             }
 
              
-            return ValidationResultCollection.Success;
+            return ret;
         }
 
         /// <summary>
