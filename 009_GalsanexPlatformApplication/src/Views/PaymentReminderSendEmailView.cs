@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application.Views
                 }
             }
 
-            return ValidationResultCollection.Success;
+            return vrcResult;
         }
 
         public override string ParentIDPropertyName
