@@ -47,7 +47,7 @@ namespace Galsanex.Platform.Application.Views
         public DateTime NewPaymentDueDate { get; set; } 
 
         [DataField]
-        public DateTime NewAmountDue { get; set; }
+        public Decimal NewAmountDue { get; set; }
 
         [DataField]
         public int NewNotifyDaysBefore { get; set; }
