@@ -165,9 +165,10 @@ namespace Galsanex.Platform.Application.Views
 
                 });
                 form.TopToolbar.ChangePropertyName("New", "NewForPayment");
-                // A sort is applied only when the base form has none, so an existing initial sort
-                // is kept.
-                if (form.InitialSort == null) AdjustGridSort(form);
+                // The base initial sort is on the payment title column that this grid removes, so it
+                // is cleared and adjusted to the remaining columns.
+                form.InitialSort = null;
+                AdjustGridSort(form);
                 form.TopToolbar.ChangePropertyName("Delete", "DeleteForPayment");
                 form.Label = LabelConfiguration.TextOnly("Payment Type Others");
                 if (form.BottomToolbar != null) form.BottomToolbar.RemoveBy("Tree");
