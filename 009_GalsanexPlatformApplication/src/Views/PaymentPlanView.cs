@@ -103,7 +103,20 @@ namespace Galsanex.Platform.Application.Views
             LayoutCommand = "PortalGridForm",
             Label = LabelConfiguration.TextAndIcon("Payment Plans", "tw-icon-payment"),
             OperatingOnTypes =  new List<Type>{ typeof(Donation), typeof(Invoice), typeof(MultiPartFormRequest) },
-            Method = MethodConfiguration.LambdaMethod(p => PaymentPlan.App.GetByFinanciallyResponsiblePersonID(p.GetValueOr<Guid>("PersonID", Person.App.GetLoggedInPerson().PersonID), p.GetQueryModifiers()))
+            Method = MethodConfiguration.LambdaMethod(p =>
+            {
+                var loggedInPersonID = Person.App.GetLoggedInPerson().PersonID;
+                var personID = p.GetValueOr<Guid>("PersonID", loggedInPersonID);
+                if (personID != loggedInPersonID)
+                {
+                    var myFamilies = Family.App.GetByPersonID(loggedInPersonID, null).PagedData;
+                    var theirFamilies = Family.App.GetByPersonID(personID, null).PagedData;
+                    if (myFamilies == null || theirFamilies == null || !theirFamilies.Any(t => myFamilies.Any(m => m.FamilyID == t.FamilyID)))
+                        throw new System.Exception("Unable to find payment plans for the requested person.");
+                }
+
+                return PaymentPlan.App.GetByFinanciallyResponsiblePersonID(personID, p.GetQueryModifiers());
+            })
         };
 
 

@@ -468,7 +468,17 @@ namespace Galsanex.Platform.Application.Views
             OperatingOnTypes = new List<Type>() { typeof(Donation), typeof(Invoice), typeof(MultiPartFormRequest) },
             Method = MethodConfiguration.LambdaMethod(p =>
             {
-                return Payment.App.GetForFamilyByPersonID(p.GetValueOr<Guid>("PersonID", Person.App.GetLoggedInPerson().PersonID), p.GetQueryModifiers());
+                var loggedInPersonID = Person.App.GetLoggedInPerson().PersonID;
+                var personID = p.GetValueOr<Guid>("PersonID", loggedInPersonID);
+                if (personID != loggedInPersonID)
+                {
+                    var myFamilies = Family.App.GetByPersonID(loggedInPersonID, null).PagedData;
+                    var theirFamilies = Family.App.GetByPersonID(personID, null).PagedData;
+                    if (myFamilies == null || theirFamilies == null || !theirFamilies.Any(t => myFamilies.Any(m => m.FamilyID == t.FamilyID)))
+                        throw new System.Exception("Unable to find payments for the requested person.");
+                }
+
+                return Payment.App.GetForFamilyByPersonID(personID, p.GetQueryModifiers());
             })
         };
 
@@ -1027,7 +1037,7 @@ namespace Galsanex.Platform.Application.Views
                             var epp = ExternalPaymentProfile.App.GetFull(externalPaymentProfileID.Value);
                             paymentTypeExternal = new PaymentTypeExternal.Full()
                             {
-                                ExternalPaymentProfileID = epp.ExternalCustomerProfileID,
+                                ExternalPaymentProfileID = externalPaymentProfileID.Value,
                                 CustomerProfileID = epp.CustomerProfileID,
                                 PaymentProfileID = epp.PaymentProfileID
                             };
