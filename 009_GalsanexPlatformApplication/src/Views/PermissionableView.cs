@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application.Views
 						// IncludeRole flag. A null role list yields an empty checklist, so
 						// QuickSave attaches the item to no role.
 						return roles.Select(r =>
-							new bsp<string, bool>(r, this.RoleName == "Galsanex Administrator")
+							new bsp<string, bool>(r, r == "Galsanex Administrator")
 							).ToList();
 					})
 				};
