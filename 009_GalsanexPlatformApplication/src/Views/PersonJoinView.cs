@@ -768,7 +768,7 @@ namespace Galsanex.Platform.Application.Views
                 s.Method = MethodConfiguration.MethodInvoke(typeof(PersonJoin.App), "GetByRelativeTypeID");
                 s.OperatingOnTypeMatchPropertyName = "RelativeTypeID";
                 var list = s.OperatingOnTypes ?? new List<Type>();
-                if (!list.Contains(typeof(Person))) { list.Add(typeof(Person)); }
+                if (!list.Contains(typeof(RelativeType))) { list.Add(typeof(RelativeType)); }
                 return s;
             }
         }
