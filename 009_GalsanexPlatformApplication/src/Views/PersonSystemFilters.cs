@@ -542,6 +542,8 @@ namespace Galsanex.Platform.Application.Views
                         "ProgramGroupID", 
                         "Date",
                         "ProgramChoice",
+						"StartProgramID",
+						"EndProgramID",
 						"TeacherApplicationRoleTypeID" },
 
                     Reactions = new List<ReactionConfiguration>()
