@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application.Views
 							EmptyTemplate = "<div style=\"height: 100px;padding: 10px\">No Related People to display.</div>",
 							Items = new List<LayoutFieldConfiguration>()
 							{
-								Fast.Fields.Template.Clickable("doEditName", "On", true, "Firstname", "<span class=\"tw-nv-edit-name\">{{Firstname}} {{Lastname}}</span><br/><span class=\"tw-nv-rel-type}}<i>{{RelationTypeTitle}}</i></span>"),
+								Fast.Fields.Template.Clickable("doEditName", "On", true, "Firstname", "<span class=\"tw-nv-edit-name\">{{Firstname}} {{Lastname}}</span><br/><span class=\"tw-nv-rel-type\"><i>{{RelationTypeTitle}}</i></span>"),
 								Fast.Horizontal.Clickable("doEditName", "On", false, new Fast.Fields.Horizontal
 								{
 									{ "RelationTypeID", 30 }, 
