@@ -62,7 +62,7 @@ namespace Galsanex.Platform.Application.Views
                     var endDate = queryMods?.EndDate.HasValue != true ? DateTime.UtcNow.AddMonths(1) : queryMods.EndDate.Value;
 
                     // Signed Up
-                    List<ExtendedCareSignup.Full> sessionsSignedUp = ExtendedCareSignup.App.GetSignedUpBetweenDates(participantId, startDate.ToProperString(), endDate.ToProperString());
+                    List<ExtendedCareSignup.Full> sessionsSignedUp = states.Contains(SIGNED_UP) ? ExtendedCareSignup.App.GetSignedUpBetweenDates(participantId, startDate.ToProperString(), endDate.ToProperString()) : new List<ExtendedCareSignup.Full>();
                     foreach (var session in sessionsSignedUp)
                     {
                         CalendarItem calItem = new CalendarItem()
@@ -85,7 +85,7 @@ namespace Galsanex.Platform.Application.Views
                     }
 
                     // Opted Out
-                    List<ExtendedCareSignup.Full> sessionsOptedOut = ExtendedCareSignup.App.GetOptedOutBetweenDates(participantId, startDate.ToProperString(), endDate.ToProperString());
+                    List<ExtendedCareSignup.Full> sessionsOptedOut = states.Contains(OPTED_OUT) ? ExtendedCareSignup.App.GetOptedOutBetweenDates(participantId, startDate.ToProperString(), endDate.ToProperString()) : new List<ExtendedCareSignup.Full>();
                     foreach (var session in sessionsOptedOut)
                     {
                         CalendarItem calItem = new CalendarItem()
@@ -108,7 +108,7 @@ namespace Galsanex.Platform.Application.Views
                     }
 
                     // Available
-                    List<ExtendedCareSignup.Full> sessionsAvailable = ExtendedCareSignup.App.GetAvailableBetweenDates(participantId, startDate.ToProperString(), endDate.ToProperString());
+                    List<ExtendedCareSignup.Full> sessionsAvailable = states.Contains(AVAILABLE) ? ExtendedCareSignup.App.GetAvailableBetweenDates(participantId, startDate.ToProperString(), endDate.ToProperString()) : new List<ExtendedCareSignup.Full>();
                     foreach (var session in sessionsAvailable)
                     {
                         CalendarItem calItem = new CalendarItem()
