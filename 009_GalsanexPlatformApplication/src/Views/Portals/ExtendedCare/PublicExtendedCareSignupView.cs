@@ -667,7 +667,7 @@ namespace Galsanex.Platform.Application.Views.Portals.ExtendedCare
                         DataFields = new List<string>()
                             {
                                 "AttendanceType",
-                                "Signup",
+                                "ExtendedCareSignupID",
                                 "RatePerType",
                                 "RatePerValue"
                             },
