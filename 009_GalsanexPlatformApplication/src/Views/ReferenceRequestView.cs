@@ -77,8 +77,12 @@ namespace Galsanex.Platform.Application.Views
                             // auto-selects the first row, so a single document is downloaded even
                             // from a multi-row grid.
                             IEnumerable<ParameterDictionary> list = result.List as IEnumerable<ParameterDictionary>;
-                            ParameterDictionary first = list.FirstOrDefault();
-                            Guid? documentId = first.GetValueOr<Guid?>("DocumentID",null);
+                            ParameterDictionary first = list?.FirstOrDefault();
+                            Guid? documentId = first?.GetValueOr<Guid?>("DocumentID",null);
+                            if (!documentId.HasValue)
+                            {
+                                return null;
+                            }
                             return Document.App.GetFileDataFor(documentId.Value);
                         },
                     DownloadMimeType = null,
