@@ -153,7 +153,8 @@ namespace Galsanex.Platform.Application.Views {
 					// These values become the form's starting data.
 					return new {
 						EnrollmentID = enrollmentID,
-						StudentID = studentID
+						StudentID = studentID,
+						PersonID = studentID
 					};
 
 				});
