@@ -71,7 +71,7 @@ namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationRepo
         public int NumberOfDonationsLifetime { get; set; }
 
         [DataField, NiceName("Total Amount Donated"), TemplateColumnDisplay(TemplateText = "{{money AmountDonatedLifetime}}")]
-        public int AmountDonatedLifetime { get; set; }
+        public decimal AmountDonatedLifetime { get; set; }
 
         [DataField, NiceName("Average Amount Donated"), TemplateColumnDisplay(TemplateText = "{{money AverageDonationLifetime}}")]
         public decimal AverageDonationLifetime { get; set; }
@@ -220,7 +220,7 @@ namespace Galsanex.Platform.Application.Views.ReportCustomGridViews.DonationRepo
 
                     Label = LabelConfiguration.TextOnly("Donor Profiles Recency Report"),
 
-                    InitialSort = new SortBy {PropertyName = "GivingName"},
+                    InitialSort = new SortBy {PropertyName = "DonorProfileGivingName"},
 
                     TopToolbar = new System.Collections.Generic.List<ToolbarItemConfiguration>
                     {
