@@ -84,11 +84,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 String value = GetFromTransformObject<String>("Value");
-                if (!String.IsNullOrEmpty(value))
-                {
-                    try { return Convert.ToDateTime(value).ToProperString(); } catch { }
-                }
-                return null;
+                return value;
             }
             set { }
         }
