@@ -697,7 +697,7 @@ namespace Galsanex.Platform.Application.Views {
 							subject = TextHelper.PerformSimpleTemplating(subject, row);
 
 							final.AppendFormat("<div><div>To: {0}</div><div>Subject: {1}</div><p>{2}</p></div><hr/>",
-								HttpUtility.HtmlEncode(et.EmailAddress), subject, body);
+								HttpUtility.HtmlEncode(et.EmailAddress), HttpUtility.HtmlEncode(subject), body);
 
 							if (OnlyTheFirstOne) {
 								break;
