@@ -92,7 +92,7 @@ namespace Galsanex.Platform.Application.Views
                             items.Add(new CalendarItem()
                             {
                                 ID = item.OccurrenceID.ToString(),
-                                CalendarID = item.ResourceType.ResourceTypeID.ToString(),
+                                CalendarID = resourceID.Value.ToString(),
                                 Title = item.Resource.Title,
                                 Description = string.Format("Being used for {0}.", item.Occurrence.Title),
                                 StartDate = item.Occurrence.BeginDateTime.AddMinutes(-item.Resource.DefaultSetupTime),
