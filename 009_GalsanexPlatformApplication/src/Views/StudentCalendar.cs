@@ -77,12 +77,24 @@ namespace Galsanex.Platform.Application.Views
             foreach(var c in courses)
                 calendarItems.Add(new CalendarItem { ID = Guid.NewGuid().ToString(), CalendarID = c.StudentID.Value.ToString(), StartDate = c.BeginDateTime, EndDate = c.EndDateTime, Title = c.Title });
 
-            var entries = GradebookEntry.App.GetForPersons(calendarIds, startDate, endDate);
+            var personIds = new List<Guid>();
+            var calendarByPerson = new Dictionary<Guid, string>();
+            foreach (var id in calendarIds)
+            {
+                var student = Galsanex.Platform.Application.Student.App.Get(id);
+                if (student != null)
+                {
+                    personIds.Add(student.PersonID);
+                    calendarByPerson[student.PersonID] = student.StudentID.ToString();
+                }
+            }
+
+            var entries = GradebookEntry.App.GetForPersons(personIds, startDate, endDate);
             // Entries without a due date are skipped, and the rest become zero-length items whose
             // start and end are both the due date.
             foreach(var e in entries)
                 if (e.DueDate != null)
-                    calendarItems.Add(new CalendarItem { ID = Guid.NewGuid().ToString(), CalendarID = e.PersonID.Value.ToString(), StartDate = e.DueDate.Value, EndDate = e.DueDate.Value, Title = e.Title });
+                    calendarItems.Add(new CalendarItem { ID = Guid.NewGuid().ToString(), CalendarID = calendarByPerson[e.PersonID.Value], StartDate = e.DueDate.Value, EndDate = e.DueDate.Value, Title = e.Title });
 
             return calendarItems;
         });
