@@ -320,7 +320,7 @@ namespace Galsanex.Platform.Application.Views
                                             PropertyName="AssessmentNarratives",
                                             Items = new List<LayoutFieldConfiguration>
                                             {
-                                                FieldConfiguration.TemplateField("{{#equal AssessmentNarrativeTypeCode 'GRID'}}<span class=\" style=\"font-family:courier\">{{NarrativeText}}</span>{{/equal}}{{#notEqual AssessmentNarrativeTypeCode 'GRID'}}<span>{{NarrativeText}}</span>{{/notEquals}}")
+                                                FieldConfiguration.TemplateField("{{#equal AssessmentNarrativeTypeCode 'GRID'}}<span class=\"\" style=\"font-family:courier\">{{NarrativeText}}</span>{{/equal}}{{#notEqual AssessmentNarrativeTypeCode 'GRID'}}<span>{{NarrativeText}}</span>{{/notEqual}}")
                                             }
                                         },
                                         new InlineListConfiguration
