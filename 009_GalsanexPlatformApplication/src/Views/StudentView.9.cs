@@ -220,6 +220,8 @@ namespace Galsanex.Platform.Application.Views
                     // the same grid.
                     grid.DoubleClickPropertyName = nameof(AssessmentsForAssociate);
                     grid.ColumnSetup.ChangePropertyName(nameof(Assessments), nameof(AssessmentsForAssociate));
+                    foreach (var item in grid.ContextMenu.Where(x => x.PropertyName == nameof(Assessments)))
+                        item.PropertyName = nameof(AssessmentsForAssociate);
                     return results;
                 }
 
