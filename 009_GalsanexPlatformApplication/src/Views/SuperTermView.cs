@@ -233,7 +233,7 @@ namespace Galsanex.Platform.Application.Views
                                 // wrapped in a one-element array so the loop handles both shapes.
                                 // A failed read is swallowed and leaves baseTerms as it was.
                                 var dict = p.GetValueOr<Dictionary<string, object>>("Terms", null);
-                                baseTerms = new Dictionary<string, object>[] { dict };
+                                baseTerms = dict != null ? new Dictionary<string, object>[] { dict } : new object[0];
                             }
                             catch { }
                         }
