@@ -34,7 +34,6 @@ namespace Galsanex.Platform.Application.Views
 		[DataField]
 		[Sortable()]
 		[Searchable()]
-		[DoNotEncode()]
 		[NiceName("Item Title")]
 		public string ParentTitle
 		{
