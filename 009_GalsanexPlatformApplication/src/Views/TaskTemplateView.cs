@@ -495,12 +495,12 @@ namespace Galsanex.Platform.Application.Views
         // A closed task without CompletedDateTime is shown as cancelled, using CancelledDateTime.
         // Dates print as MM/dd/yyyy and times on a 12-hour clock with the culture's AM/PM marker.
         // Example: 15:05 prints as "03:05 PM" under an English culture.
-        if (task.CompletedDateTime.HasValue) title += $"{parentstr}  <small style=\"Color:#0A0}}Completed on {task.CompletedDateTime:MM/dd/yyyy} @ {task.CompletedDateTime:hh:mm tt}";
-        else title                                 += $"{parentstr}  <small style=\"Color:#AA3}}Cancelled on {task.CancelledDateTime:MM/dd/yyyy} @ {task.CancelledDateTime:hh:mm tt}";
+        if (task.CompletedDateTime.HasValue) title += $"{parentstr}  <small style=\"Color:#0A0\">Completed on {task.CompletedDateTime:MM/dd/yyyy} @ {task.CompletedDateTime:hh:mm tt}</small>";
+        else title                                 += $"{parentstr}  <small style=\"Color:#AA3\">Cancelled on {task.CancelledDateTime:MM/dd/yyyy} @ {task.CancelledDateTime:hh:mm tt}</small>";
       }
       else
       {
-        title += $"{parentstr}  <small style=\"color:#A00}}Due on {task.DueDateTime:MM/dd/yyyy} @ {task.DueDateTime:hh:mm tt}";
+        title += $"{parentstr}  <small style=\"color:#A00\">Due on {task.DueDateTime:MM/dd/yyyy} @ {task.DueDateTime:hh:mm tt}</small>";
       }
 
       // PositionIndicator TASK{TaskID} is unique per task. RefreshPositionIndicator must stay
