@@ -28,6 +28,7 @@ namespace Galsanex.Platform.Application.Views
                     Command = "FORFOLLOWUPTASKTEMPLATE",
                     LayoutCommand = "FORFOLLOWUPTASKTEMPLATEFORM",
                     Method = MethodConfiguration.MethodInvoke(typeof(TaskTrigger.App), "GetByFollowupTaskTemplateID"),
+                    OperatingOnTypeMatchPropertyName = Extension.PropertyName((TaskTrigger x) => x.FollowupTaskTemplateID),
 
                     OperatingOnTypes = new List<System.Type> { typeof(TaskTrigger) }
                 };
