@@ -151,7 +151,7 @@ namespace Galsanex.Platform.Application.Views
 											<li>
 												{{#if xindex &gt; parent.ViolatedRule.Count}}<span style=""color: Green"">{{/if}}
 												{{#if xindex &lt;= parent.ViolatedRule.Count}}<span style=""color: Red"">{{/if}}
-												{{date AttendedOn ""m/d/Y""}} -{{#notEmpty ArrivalStatusTitle}}&nbsp;{{ArrivalStatusTitle}}{{/notEmpty}}&nbsp;{{#notEmpty DepartureStatusTitle"">{{DepartureStatusTitle}}{{/notEmpty}}
+												{{date AttendedOn ""m/d/Y""}} -{{#notEmpty ArrivalStatusTitle}}&nbsp;{{ArrivalStatusTitle}}{{/notEmpty}}&nbsp;{{#notEmpty DepartureStatusTitle}}{{DepartureStatusTitle}}{{/notEmpty}}
 												{{#notEmpty ParentParentTitle}}&nbsp;({{ParentParentTitle}}){{/notEmpty}}
 												</span>
 											</li>
