@@ -219,6 +219,10 @@ namespace Galsanex.Platform.Application.Views
                         if (newPassword.Length < System.Web.Security.Membership.MinRequiredPasswordLength)
                             return ValidationResultCollection.CreateException(String.Format("Your new password must be at least {0} characters long.", System.Web.Security.Membership.MinRequiredPasswordLength));
                         WebSecurity.CheckForInvalidPassword(mu.UserName, newPassword);
+                        if (System.Text.RegularExpressions.Regex.Matches(newPassword, @"[^\p{L}\p{Nd}]").Count < System.Web.Security.Membership.MinRequiredNonAlphanumericCharacters)
+                            return ValidationResultCollection.CreateException(String.Format("Your new password must contain at least {0} non-alphanumeric characters.", System.Web.Security.Membership.MinRequiredNonAlphanumericCharacters));
+                        if (!String.IsNullOrEmpty(System.Web.Security.Membership.PasswordStrengthRegularExpression) && !System.Text.RegularExpressions.Regex.IsMatch(newPassword, System.Web.Security.Membership.PasswordStrengthRegularExpression))
+                            return ValidationResultCollection.CreateException("Your new password does not meet the password strength requirements.");
                         var oldPassword = mu.ResetPassword();
 
                         var success = mu.ChangePassword(oldPassword, newPassword);
