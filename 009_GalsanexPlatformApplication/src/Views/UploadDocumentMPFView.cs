@@ -260,9 +260,9 @@ namespace Galsanex.Platform.Application.Views
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                retVals.AddResult(_MARKER_UPLOADED_FILE, $"The document could not be saved: {ex.Message}");
             }
 
             return retVals;
