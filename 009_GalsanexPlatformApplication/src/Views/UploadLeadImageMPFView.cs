@@ -231,7 +231,10 @@ namespace Galsanex.Platform.Application.Views
                     validationResults += Picture.App.Reconcile(leadID, new Lead().GetSystemClassId(), postedFile);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                validationResults.AddResult(_MARKER_UPLOADED_FILE, ex.Message);
+            }
 
             return validationResults;
 
