@@ -175,7 +175,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(EmailAccountView),
+                    ViewName = typeof(UserView),
                     Command = "NEW",
                     Label = LabelConfiguration.TextAndIcon(@"Create New User", "tw-icon-edit"),
                     Launch = LaunchConfiguration.Window,
