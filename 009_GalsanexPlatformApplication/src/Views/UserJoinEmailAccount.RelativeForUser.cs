@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(UserView),
+                    ViewName = typeof(EmailAccountView),
                     Command = "NEW",
                     Label = LabelConfiguration.TextAndIcon(@"Create New Email Account", "tw-icon-edit"),
                     Launch = LaunchConfiguration.Window,
