@@ -18,7 +18,7 @@ namespace Galsanex.Platform.Application.Views {
                 var cash = HttpContext.Current.Cache;
                 var size = 0;
                 foreach (DictionaryEntry item in cash) {
-                    summary += String.Format("<tr><td>{0}</td><td>{1}</td></tr>", item.Key, item.Value);
+                    summary += String.Format("<tr><td>{0}</td><td>{1}</td></tr>", HttpUtility.HtmlEncode(Convert.ToString(item.Key)), HttpUtility.HtmlEncode(Convert.ToString(item.Value)));
                 }
                 summary += "</table>";
                 summary = String.Format("<h4>Size Guess: {0}</h4>{1}", size, summary);
