@@ -32,9 +32,9 @@ namespace Galsanex.Platform.Application.Views
         }
 
         /// <summary>
-        /// Parent ID reads VolunteerID, while selection and return targets use VolunteerSignupID.
+        /// Parent ID reads VolunteerSignupID, matching selection and return targets.
         /// </summary>
-        public override string ParentIDPropertyName => nameof(VolunteerSignupQuery.VolunteerID);
+        public override string ParentIDPropertyName => nameof(VolunteerSignupQuery.VolunteerSignupID);
 
         public override int ParentSystemClassID => new VolunteerSignup().GetSystemClassId();
 
