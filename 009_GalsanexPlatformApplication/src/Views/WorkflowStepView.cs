@@ -444,9 +444,13 @@ namespace Galsanex.Platform.Application.Views
 
                         if (underwayTask != null)
                         {
-                            // This returns right away, so the template lookup and the workflow
-                            // reconciliation below do not run on this path.
-                            return Task.App.Cancel(underwayTask.TaskID);
+                            // The template lookup below does not run on this path.
+                            response += Task.App.Cancel(underwayTask.TaskID);
+
+                            if (workflowId.HasValue)
+                                response += Workflow.App.ReconcileStateBasedOnTaskTemplates(workflowId.Value, parentId.Value, parentSystemClassId.Value);
+
+                            return response;
                         }
                         else
                         {
