@@ -606,7 +606,7 @@ namespace Galsanex.Platform.Application.Views
                 state.Command = "GridForOccurrenceView";
                 state.LayoutCommand = "GridForOccurrenceViewForm";
                 state.Method = MethodConfiguration.MethodInvoke(typeof(ExtendedCareSignup.App), "GetByOccurrenceID");
-                state.OperatingOnTypeMatchPropertyName = "ExtendedCareSessionID";
+                state.OperatingOnTypeMatchPropertyName = "OccurrenceID";
                 return state;
             }
         }
