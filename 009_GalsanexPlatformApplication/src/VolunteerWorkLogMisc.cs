@@ -55,7 +55,7 @@ namespace Galsanex.Platform.Application
         public bool WorkExcused { get; set; }
 
         [NiceName("Supervisor Approved")]
-        [Sortable, DataField, DoNotEncode, BoolDisplay("Yes", "No", "unknown"), NewValue(true), IsRequired]
+        [Sortable, DataField, DoNotEncode, BoolDisplay("Yes", "No", "unknown"), NewValue(false), IsRequired]
         public bool SupervisorApproved { get; set; }
 
         [NiceName("Approved By")]
@@ -456,7 +456,7 @@ namespace Galsanex.Platform.Application
                 }
 
                 foreach (VolunteerWorkLogMisc.Full domainObj in domainObjs)
-                    items.Add(new PickListItem(Convert.ToString(domainObj.Notes), Convert.ToString(domainObj.VolunteerID)));
+                    items.Add(new PickListItem(Convert.ToString(domainObj.Notes), Convert.ToString(domainObj.VolunteerWorkLogMiscID)));
 
                 return items;
             }
