@@ -73,6 +73,8 @@ namespace Galsanex.Platform.Application
                 if ( ul.Count == 1 )
                 {
                     var u = System.Web.Security.Membership.GetUser( ul.FirstOrDefault().UserID );
+                    if ( u == null )
+                        return ValidationResultCollection.CreateException( "The email provided does not match any known users!  Please contact your school for further support." );
 
                     msg = string.Format( "The username you requested is: {0}", u.UserName );
                     usernames = u.UserName;
