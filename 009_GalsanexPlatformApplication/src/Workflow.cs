@@ -426,6 +426,12 @@ namespace Galsanex.Platform.Application
 
                 }
 
+                //a new parent may not be this workflow or one of its own descendants
+                var visited = new HashSet<Guid>();
+                for (var ancestor_id = Changes.GetValueOr<Guid?>("ParentWorkflowID", null); ancestor_id.HasValue && visited.Add(ancestor_id.Value); ancestor_id = Workflow.App.Get(ancestor_id.Value)?.ParentWorkflowID)
+                    if (ancestor_id.Value == PrimaryKeyID)
+                        result += ValidationResult.InvalidField("ParentWorkflowID", "A workflow cannot be moved under itself or one of its own descendants.");
+
                 //if we are still valid
                 if (result.WasSuccessful)
                     result += GalsanexCrudApplicationLogic<Workflow, tw_Workflow, Workflow.Full, Guid, Workflow.App>.Update(PrimaryKeyID, Changes); //save changes
@@ -682,8 +688,8 @@ namespace Galsanex.Platform.Application
 		
 			/// <summary>
 			/// This goes through the base Update, so the parent-type match in Update(Guid,
-			/// ParameterDictionary) is not applied. Only a move directly onto itself is rejected
-			/// here.
+			/// ParameterDictionary) is not applied. A move onto itself or under one of its own
+			/// descendants is rejected here.
 			/// </summary>
 			public ValidationResultCollection Move(Guid WorkflowID, Guid ParentWorkflowID) {
 				ValidateParameter.EnsureGuidIsNotEmpty<Workflow>(WorkflowID, "WorkflowID", "Move");
@@ -691,6 +697,15 @@ namespace Galsanex.Platform.Application
 
 				if( WorkflowID == ParentWorkflowID )
 					throw new Exception("Cannot move this workflow to itself!");
+
+				var ancestor_id = (Guid?)ParentWorkflowID;
+				var visited = new HashSet<Guid>();
+				while( ancestor_id.HasValue && visited.Add(ancestor_id.Value) ) {
+					if( ancestor_id.Value == WorkflowID )
+						throw new Exception("Cannot move this workflow under one of its own descendants!");
+					var ancestor = Workflow.App.Get(ancestor_id.Value);
+					ancestor_id = ancestor == null ? null : ancestor.ParentWorkflowID;
+				}
 				
 				var workflow = Workflow.App.Get(WorkflowID);
 
