@@ -84,7 +84,7 @@ namespace Galsanex.Platform.Web.admin.rtf {
                 Guid mailMergeID = new Guid(existing);
                 var mm = MailMerge.App.Get(mailMergeID);
                 // Prepopulate the DevEx text field...
-                byte[] these_bytes = System.Text.Encoding.UTF8.GetBytes(mm.Text);
+                byte[] these_bytes = mm != null ? System.Text.Encoding.UTF8.GetBytes(mm.Text) : new byte[0];
 
                 MemoryStream stream = new MemoryStream();
                 stream.Write(these_bytes, 0, these_bytes.Length);
@@ -277,6 +277,7 @@ namespace Galsanex.Platform.Web.admin.rtf {
                         MemoryStream mem = new MemoryStream();
                         server.ExportToPdf(mem);
                         archiveMaterial = mem.ToArray();
+                        mem.Seek(0, SeekOrigin.Begin);
                         if (unifiedDocument == null) {
                             unifiedDocument = new DevExpress.Pdf.PdfDocumentProcessor();
                             unifiedDocument.LoadDocument(mem);
@@ -285,6 +286,11 @@ namespace Galsanex.Platform.Web.admin.rtf {
                     }
 
                     if (shouldPushToStorage) {
+                        if (output == OutputType.ZipOfDoc || output == OutputType.ZipOfRtf) {
+                            MemoryStream pdf = new MemoryStream();
+                            server.ExportToPdf(pdf);
+                            archiveMaterial = pdf.ToArray();
+                        }
                         string currentFilename = TextHelper.PerformSimpleTemplating(titleForIndividualFiles, row2);
                         string fileToActuallyCreate = string.Format("{0}.pdf", NiceFormatFilename(currentFilename));
                         mailMergeBase.WriteReportToDocuments(currentFilename, fileToActuallyCreate, row2, archiveMaterial);
