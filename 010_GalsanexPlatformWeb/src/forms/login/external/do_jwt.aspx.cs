@@ -76,8 +76,8 @@ namespace Galsanex.Platform.Web.forms.login.external
                     {
 						jalmevo_client_domain = Galsanex.Platform.Application.ClientSettings.JalmeVoClientDomain.GetValue() ?? "unknown_domain";
 						username_string = String.Format("{0}_{1}", jalmevo_client_domain, username).ToLower();
-                        organization_name = Galsanex.Platform.Application.ClientSettings.CompanyName.GetValue();
-                        // CleanOrgName expects a non-null name, but CompanyName may be empty here.
+                        organization_name = Galsanex.Platform.Application.ClientSettings.CompanyName.GetValue() ?? "";
+                        // CleanOrgName expects a non-null name, so an unset CompanyName is read as empty.
                         organization_name = CleanOrgName(organization_name, jalmevo_client_domain);
                         string org_id = Galsanex.Platform.Application.ClientSettings.ZendeskOrganizationID.GetValue();
 						
