@@ -105,8 +105,8 @@ namespace Galsanex.Platform.Web
         /// </summary>
         protected void ClearSession(object sender, EventArgs e)
         {
-            Cache["QBO.code"] = null;
-            Cache["QBO.realmId"] = null;
+            Cache.Remove("QBO.code");
+            Cache.Remove("QBO.realmId");
             Response.Write("<h5>Session Cleared</h5>");
             btnAuthenticate.Enabled = true;
             btnAuthenticate.Text = "Re-Authenticate with QBO";
