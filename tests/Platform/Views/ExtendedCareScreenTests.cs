@@ -197,5 +197,12 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(150m, lines[0].WholeSessionCharge);
             Assert.Equal(170m, lines[0].AllLineTotal);
         }
+
+        /// <summary>Add Signup Configuration with the Selected Days model: the form sends the weekdays ticked in ByDay with what it saves.</summary>
+        [Fact]
+        public void TheAddSignupConfigurationFormSendsTheTickedDays()
+        {
+            Assert.Contains("ByDay", new Galsanex.Platform.Application.Views.ExtendedCareSessionSignupConfigView().NewSignUpConfigurationForm.DataFields);
+        }
     }
 }
