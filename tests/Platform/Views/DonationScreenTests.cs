@@ -294,5 +294,12 @@ namespace Galsanex.Tests.Platform.Views
             var level = Rows(Action("DonationTemplateGivingLevelView", "FORDONATIONTEMPLATE", new { DonationTemplateID = template })).Single();
             Assert.Equal("Friend " + stamp, level["Title"]);
         }
+
+        /// <summary>Donations > Funds: the grid's Goal Amount column is bound to the fund's GoalAmount.</summary>
+        [Fact]
+        public void TheFundsGridShowsEachFundsGoalAmount()
+        {
+            Assert.Contains(new Galsanex.Platform.Application.Views.FundView().AdjustGridColumns(null), c => c.PropertyName == "GoalAmount");
+        }
     }
 }
