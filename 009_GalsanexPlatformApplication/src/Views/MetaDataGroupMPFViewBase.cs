@@ -323,6 +323,10 @@ namespace Galsanex.Platform.Application.Views
             }
             catch { }
           }
+          // The template emits Value raw, so answers other than urls (already encoded above) are
+          // encoded here for display.
+          if (x.Type != "url" && x.Value is string)
+            x.Value = WebUtility.HtmlEncode((string)x.Value);
           if (istableItemsPresent)
             x.IsTD = true;
         }
