@@ -436,6 +436,26 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Single(Rows(Action("LeadsWidgetsView", "ONHOLDLEADSGRID", new { })), x => (string)x["LeadID"] == lead);
         }
 
+        /// <summary>Upcoming Student Enrollment Counts opens while no Current Academic Year is set (the widget failed).</summary>
+        [Fact]
+        public void EnrollmentCountsWidgetOpensWithNoCurrentAcademicYear()
+        {
+            HttpContext.Current = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("", "", TextWriter.Null)) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            var year = Galsanex.Platform.Application.ClientSettings.CurrentSuperTerm.GetValue();
+            Galsanex.Platform.Application.ClientSettings.CurrentSuperTerm.SetValue(null);
+            HttpContext.Current = null;
+            try
+            {
+                Assert.Single(Rows(Action("LeadsWidgetsView", "UPCOMINGSTUDENTENROLLMENTCOUNTSWIDGET", new { })));
+            }
+            finally
+            {
+                HttpContext.Current = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("", "", TextWriter.Null)) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+                Galsanex.Platform.Application.ClientSettings.CurrentSuperTerm.SetValue(year);
+                HttpContext.Current = null;
+            }
+        }
+
         /// <summary>The Enrollment Funnel lists the phases of the lead's workflow, a lead in its phase by id (every active phase was listed, another phase of the same title counting it too).</summary>
         [Fact]
         public void EnrollmentFunnelListsTheLeadsWorkflowsPhases()
