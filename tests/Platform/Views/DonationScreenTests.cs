@@ -243,6 +243,16 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains("Person Deleted " + stamp + ", Mary", json.Serialize(Action("DonorProfileView+MergeView", "DELETEPERSONNOCLOSE", review)));
         }
 
+        /// <summary>A donor profile's Add Existing picker, opened with no ParentID, lists the people it may add (the search failed).</summary>
+        [Fact]
+        public void AddExistingMemberListsPeopleWhenOpenedWithNoParentID()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var donor = Donor(stamp);
+            var found = Rows(Action("DonorProfileJoinView+ParentFinderView", "FIND", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "ALL", stamp } } }));
+            Assert.Contains(found, x => (string)x["ParentID"] == donor);
+        }
+
         [Fact]
         public void AMemberWhoMayBeSolicitedShowsCanSolicit()
         {
