@@ -197,6 +197,15 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("Plan " + stamp, Rows(Action("PaymentPlanView", "FORFAMILY", new { FamilyID = family })).Single()["Title"]);
         }
 
+        /// <summary>Toggle On/Offline on an online plan answers the offline method as the plan's ExternalPaymentProfileID (it
+        /// answered it as the method's title, so the title showed a GUID and the method stayed).</summary>
+        [Fact]
+        public void TogglingAPlanOfflineAnswersTheOfflineMethodsKey()
+        {
+            var answer = (Dictionary<string, object>)((Dictionary<string, object>)Action("PaymentPlanView", "ToggleOffline", new { IsPaidOffline = false, AllowOffline = true })["Validations"])["Data"];
+            Assert.Equal(Galsanex.Platform.Application.ExternalPaymentProfile.ExternalPaymentProfilePickList.OFFLINE_PAYMENT_PLAN_GUID, answer["ExternalPaymentProfileID"]);
+        }
+
         /// <summary>An open pledge of 1200 in monthly installments for a year, 100 of it paid at once by check; its DonationID.</summary>
         static string OpenPledge(string stamp)
         {
