@@ -546,5 +546,15 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True(Saved(Action("StudentAssessmentView", "SAVENARRATIVE", narrative)));
             Assert.Equal("Ada reasons well " + stamp, First(Action("StudentAssessmentView", "WRITEREPORTSSUB", new { period.CourseJoinAssessmentPeriodID }))["AssessmentNarrativeText"]);
         }
+
+        /// <summary>A student's Registrations screen hands her key to its Available Courses and Courses Registered For
+        /// lists, whose ParentID is the form's PersonID (the form had only StudentID, so both lists were empty).</summary>
+        [Fact]
+        public void RegistrationsScreenGivesItsListsTheStudent()
+        {
+            var student = Guid.NewGuid().ToString();
+            var form = First(Action("RegistrationView", "REGISTRATIONS", new { StudentID = student, EnrollmentID = Guid.NewGuid() }));
+            Assert.Equal(student, form["PersonID"]);
+        }
     }
 }
