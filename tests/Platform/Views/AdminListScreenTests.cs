@@ -336,6 +336,19 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         /// <summary>
+        /// Manage Users' Change Password with a new password that the membership provider refuses (no
+        /// symbol) is refused before the old password is reset, so the user still signs in with it.
+        /// </summary>
+        [Fact]
+        public void ARefusedNewPasswordLeavesTheOldOne()
+        {
+            var name = "chpw" + DateTime.Now.Ticks;
+            var user = Add("UnifiedUserView", "UserID", new { UserName = name, Password = "Pass-1234", Password2 = "Pass-1234", PersonID = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = name }) }, "SAVE");
+            Assert.False((bool)Validations(Action("UnifiedUserView", "CHANGEPASSWORD", new { UserID = user, NewPassword1 = "Bluebird2468", NewPassword2 = "Bluebird2468" }))["WasSuccessful"]);
+            Assert.True(System.Web.Security.Membership.ValidateUser(name, "Pass-1234"));
+        }
+
+        /// <summary>
         /// Settings > Alert Distribution Lists, a list's members: Remove, once the browser's question is answered
         /// (Confirmed), takes that member off the list and leaves the other.
         /// </summary>
