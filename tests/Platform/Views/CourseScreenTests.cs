@@ -38,11 +38,12 @@ namespace Galsanex.Tests.Platform.Views
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
 
-        static Dictionary<string, object> Action(string view, string command, object parameters, bool? explainMode = null)
+        static Dictionary<string, object> Action(string view, string command, object parameters, bool? explainMode = null, object modifiers = null)
         {
             var json = new JavaScriptSerializer();
             var query = "action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command, ExplainMode = explainMode }))
-                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters));
+                      + "&parameters=" + HttpUtility.UrlEncode(json.Serialize(parameters))
+                      + (modifiers == null ? "" : "&modifiers=" + HttpUtility.UrlEncode(json.Serialize(modifiers)));
             var output = new StringWriter();
             var context = new HttpContext(new HttpRequest("GalsanexFramework.ashx", "http://127.0.0.1/GalsanexFramework.ashx", query), new HttpResponse(output));
             context.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
@@ -195,6 +196,20 @@ namespace Galsanex.Tests.Platform.Views
             var rows = Galsanex.Platform.Application.Student.App.GetListByCourseID(new Guid(course), Galsanex.Common.Lib.QueryModifier.SingleSort("Lastname", Galsanex.Common.Lib.Linq.SortDirection.Ascending));
             var row = Assert.Single(rows);
             Assert.Equal(new object[] { "Byron" + stamp, "2015-03-01", registration, enrollment }, new object[] { row.Lastname, row.DateOfBirth, row.RegistrationID.ToString(), row.EnrollmentID.ToString() });
+        }
+
+        /// <summary>A student's calendar holds the due date of an assignment in a course she is registered in, on her calendar.</summary>
+        [Fact]
+        public void TheStudentCalendarShowsHerAssignmentsDueDate()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, enrollment, _) = Registered(stamp);
+            var gradebook = Add("GradebookView", "GradebookID", new { CourseID = course, Title = "Gradebook " + stamp, UseGradebookCategories = false, GradebookScaleTemplateID = Add("GradebookScaleTemplateView", "GradebookScaleTemplateID", new { Title = "Scale " + stamp }) });
+            Add("GradebookEntryView", "GradebookEntryID", new { GradebookID = gradebook, Title = "Quiz " + stamp, TotalPoints = 10, DueDate = DateTime.Today.AddDays(3).ToString("yyyy-MM-ddT00:00:00") });
+            var student = Galsanex.Platform.Application.Admission.App.Get(Galsanex.Platform.Application.Enrollment.App.Get(Guid.Parse(enrollment)).AdmissionID).StudentID.ToString();
+
+            var items = ((System.Collections.IEnumerable)Action("StudentCalendar", "POPULATE", new { Calendars = new[] { student } }, null, new { StartDate = DateTime.Today.AddDays(-7).ToString("yyyy-MM-dd"), EndDate = DateTime.Today.AddDays(30).ToString("yyyy-MM-dd") })["List"]).Cast<Dictionary<string, object>>();
+            Assert.Contains(items, i => (string)i["Title"] == "Quiz " + stamp && (string)i["CalendarID"] == student);
         }
 
         /// <summary>A gradebook entry's Belongs to Registrations grid names each row by its registration's student (RegistrationTitle, Registration's title, the student's SearchName).</summary>
