@@ -71,5 +71,30 @@ namespace Galsanex.Tests.Platform.Objects
             }
             finally { HttpContext.Current = null; }
         }
+
+        [Fact]
+        public void AMiscWorkLogAVolunteerEntersWaitsForApprovalWhileAutoApproveIsOff()
+        {
+            HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter()));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            try
+            {
+                var stamp = Guid.NewGuid().ToString("N").Substring(0, 8);
+                var type = ActivityType.App.New(); type.Title = "Bake Sale " + stamp; type.Order = 10;
+                Assert.True(ActivityType.App.Update(type).WasSuccessful);
+                var person = Person.App.New(); person.Firstname = "Ada"; person.Lastname = "Vol" + stamp;
+                Assert.True(Person.App.Update(person).WasSuccessful);
+                var volunteer = Volunteer.App.Create(person.PersonID);
+                Galsanex.Platform.Application.ClientSettings.VolunteerAutoApproveWorkLogs.SetValue(false);
+
+                var id = Guid.NewGuid();
+                var entry = new Galsanex.Common.Lib.ParameterDictionary().AddTo("Choice", "Non").AddTo("ClockDate", DateTime.Today).AddTo("Hours", 2).AddTo("Minutes", 0)
+                    .AddTo("ActivityTypeID", type.ActivityTypeID).AddTo("VolunteerWorkLogMiscID", id).AddTo("Notes", "Bake sale");
+                Assert.True(VolunteerWorkLogMisc.App.PerformUpdateForUI(volunteer.VolunteerID, entry).WasSuccessful);
+
+                Assert.False(VolunteerWorkLogMisc.App.Get(id).SupervisorApproved);
+            }
+            finally { HttpContext.Current = null; }
+        }
     }
 }
