@@ -143,6 +143,19 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True((bool)Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single()["PaidInFull"]);
         }
 
+        /// <summary>Edit Display Note's Save on an invoice with no true adjustments stores the note (its update sat inside the adjustments' loop).</summary>
+        [Fact]
+        public void SaveDisplayNoteStoresTheNote()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Noted " + stamp });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var invoice = Add("InvoiceView", "InvoiceID", new { PersonID = person, LineItemAccountingItemID = item, LineItemDescription = "Fall tuition", LineItemRate = 100, Amount = 100 });
+
+            Assert.True(Saved(Action("InvoiceView", "SaveDisplayNote", new { InvoiceID = invoice, DisplayNote = "Paid by Smith & Jones" })));
+            Assert.Equal("Paid by Smith & Jones", Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice })).Single()["DisplayNote"]);
+        }
+
         /// <summary>
         /// Issue 87: the Invoices grid (its search box) gives each invoice's status flags and what it still asks for by when (all were
         /// empty; issue 90: IsOverdue read No on every row), and each By Invoice Status choice lists just its own, there and on the family's Invoices tab (all but Paid in Full listed every open one).
