@@ -57,7 +57,7 @@ start() {
     dotnet build "$stub/SqlServer.csproj" -nologo -v:q -clp:ErrorsOnly >"$root/obj/sqlserver-build.log" || { cat "$root/obj/sqlserver-build.log" >&2; exit 1; }
   fi
   nohup dotnet "$dll" --port $port --pg-host 127.0.0.1 --pg-port $pg_port --pg-user postgres \
-    --scripts "$root/009_GalsanexPlatformApplication/src/Data/Sql" --make jalmevo,shared,features >>"$log" 2>&1 </dev/null &
+    --scripts "$root/Galsanex.Platform.Application/src/Data/Sql" --make jalmevo,shared,features >>"$log" 2>&1 </dev/null &
   echo $! >"$pidfile"
   for _ in $(seq 1 600); do
     if answers $port; then

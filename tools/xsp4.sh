@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # xsp4.sh: starts Debian's xsp4 (mono-xsp4 4.2) on Debian's Mono 6.8; takes xsp4's own arguments, e.g.
-#   tools/xsp4.sh --address 127.0.0.1 --port 8080 --root 010_GalsanexPlatformWeb --nonstop
+#   tools/xsp4.sh --address 127.0.0.1 --port 8080 --root Galsanex.Platform.Web --nonstop
 #
 # Why: the packaged `xsp4` dies at start on Mono 6.8 with "TypeLoadException: Could not load type of
 # field 'Mono.WebServer.XSP.Server:<>f__mg$cache1'" (its legacy TLS classes are gone from Mono.Security;

@@ -1,5 +1,5 @@
 // Stand-in for the MailChimp client library (not served by NuGet): the list, segment and member
-// types that 006 and 009 read and pass, with only the members they use.
+// types that Galsanex.Common.MailChimp.Lib and Galsanex.Platform.Application read and pass, with only the members they use.
 using System.Collections.Generic;
 using MailChimp.Helper;
 

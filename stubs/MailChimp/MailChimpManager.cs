@@ -1,6 +1,6 @@
 // Stand-in for the MailChimp client library (not served by NuGet): the account's lists, their
 // static segments and members live in memory (one account per API key, for the life of the
-// process), and each call does what it asks to them. Only the calls 006 makes are here. An account
+// process), and each call does what it asks to them. Only the calls Galsanex.Common.MailChimp.Lib makes are here. An account
 // starts with the lists (Id, Name) of the JSON file that the appSetting MailChimp.ListsFile names
 // (a path from the program's folder; sample-lists.json shows the form), as a school makes its lists
 // on MailChimp's own site.

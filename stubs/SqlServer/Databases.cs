@@ -1,7 +1,7 @@
 // stubs/SqlServer (the replacement for SQL Server that hands on to PostgreSQL): the PostgreSQL
 // databases. Each catalog a client names is a database of the same name in lower case; one that
 // doesn't exist is made on first use, one at a time: prelude.sql and membership.sql (PostgreSQL, beside
-// this file), then the platform's T-SQL scripts for that catalog (009's src/Data/Sql/<catalog>/*.sql,
+// this file), then the platform's T-SQL scripts for that catalog (Galsanex.Platform.Application's src/Data/Sql/<catalog>/*.sql,
 // by name, each batch between GO lines through Executor). It is made under a passing name and renamed
 // when ready, so a database half made (the program stopped meanwhile) is never taken for a made one.
 using System;

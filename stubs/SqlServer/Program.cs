@@ -5,7 +5,7 @@
 // each T-SQL batch goes through the translation (Executor), each stored procedure through Procedures.
 //
 //   dotnet SqlServer.dll [--port 1433] [--pg-host 127.0.0.1] [--pg-port 5433] [--pg-user postgres]
-//                        [--pg-password ""] [--scripts 009_GalsanexPlatformApplication/src/Data/Sql]
+//                        [--pg-password ""] [--scripts Galsanex.Platform.Application/src/Data/Sql]
 //                        [--make jalmevo,shared,features]
 // --make: databases made (if missing) before it listens, so that no client's login (Connect Timeout=5)
 // waits for a database to be made.
@@ -27,7 +27,7 @@ namespace SqlServer
             string stubFolder = FindUp(AppContext.BaseDirectory, "SqlServer.csproj") ?? AppContext.BaseDirectory;
             string root = FindUp(AppContext.BaseDirectory, "Galsanex.sln");
             string make = null;
-            string scripts = root == null ? null : Path.Combine(root, "009_GalsanexPlatformApplication", "src", "Data", "Sql");
+            string scripts = root == null ? null : Path.Combine(root, "Galsanex.Platform.Application", "src", "Data", "Sql");
             for (int i = 0; i < args.Length; i++)
             {
                 string value = i + 1 < args.Length ? args[i + 1] : null;

@@ -6,7 +6,7 @@ using Xunit;
 namespace Galsanex.Tests.AuthNet
 {
     /// <summary>
-    /// Card and eCheck payments through 004's actions. The gateway is the AuthorizeNet stand-in:
+    /// Card and eCheck payments through Galsanex.Common.AuthNet.Lib's actions. The gateway is the AuthorizeNet stand-in:
     /// it declines unless a test sets Gateway.Responder, which also shows what was sent.
     /// </summary>
     public class AuthNetTests : IDisposable

@@ -7,7 +7,7 @@ const fs = require('fs');
 const path = require('path');
 const { JSDOM } = require('jsdom');
 
-const js = path.join(__dirname, '..', '..', '008_GalsanexFrameworkjQuery', 'js');
+const js = path.join(__dirname, '..', '..', 'Galsanex.Framework.jQuery', 'js');
 
 function bundle() {
     let text = ['init', 'requestManager', 'renderManager', 'main']

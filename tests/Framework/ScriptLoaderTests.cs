@@ -6,7 +6,7 @@ namespace Galsanex.Tests.Framework
 {
     /// <summary>
     /// The framework's client as GalsanexFramework.ashx?framework=jquery2 serves it: ScriptLoader's bundle
-    /// of 008's embedded scripts and templates (written readable outside a request).
+    /// of Galsanex.Framework.jQuery's embedded scripts and templates (written readable outside a request).
     /// </summary>
     public class ScriptLoaderTests
     {

@@ -48,7 +48,7 @@ namespace Galsanex.Tests.Web
         /// <summary>The handler the site's web.config registers for api/*.</summary>
         private static IHttpHandler SiteApiHandler()
         {
-            var config = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../010_GalsanexPlatformWeb/web.config"));
+            var config = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Galsanex.Platform.Web/web.config"));
             var add = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(a => (string)a.Attribute("path") == "api/*");
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)add.Attribute("type"), true));
         }

@@ -7,16 +7,16 @@ using Xunit;
 
 namespace Galsanex.Tests.Web
 {
-    /// <summary>The culture 010's web.config gives the site: the school's, so amounts are dollars.</summary>
+    /// <summary>The culture Galsanex.Platform.Web's web.config gives the site: the school's, so amounts are dollars.</summary>
     public class SiteCultureTests
     {
         [Fact]
         public void TheSitesCultureWritesAmountsInDollars()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var globalization = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")).Root.Element("system.web").Element("globalization");
+            var globalization = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")).Root.Element("system.web").Element("globalization");
             var culture = new CultureInfo((string)globalization.Attribute("culture"));
             Assert.Equal("$1,250.00", 1250m.ToString("C", culture));
         }

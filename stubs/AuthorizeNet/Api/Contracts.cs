@@ -1,5 +1,5 @@
 // Stand-in for the AuthorizeNet SDK's API contract types (AuthorizeNet.Api.Contracts.V1): plain
-// request/response shapes with only the fields that 004 and 009 read or set.
+// request/response shapes with only the fields that Galsanex.Common.AuthNet.Lib and Galsanex.Platform.Application read or set.
 using System;
 
 namespace AuthorizeNet.Api.Contracts.V1

@@ -1,6 +1,6 @@
 // Stand-in for the AuthorizeNet SDK's API controllers (AuthorizeNet.Api.Controllers and .Bases):
 // no request reaches a gateway; Execute answers each one with an error result (resultCode Error
-// and one message), the failure that the callers in 004 and 009 already handle.
+// and one message), the failure that the callers in Galsanex.Common.AuthNet.Lib and Galsanex.Platform.Application already handle.
 using AuthorizeNet.Api.Contracts.V1;
 
 namespace AuthorizeNet.Api.Controllers.Bases

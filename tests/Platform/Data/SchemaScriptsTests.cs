@@ -11,7 +11,7 @@ namespace Galsanex.Tests.Platform.Data
 {
     public class SchemaScriptsTests
     {
-        static readonly string SqlFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../009_GalsanexPlatformApplication/src/Data/Sql");
+        static readonly string SqlFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Galsanex.Platform.Application/src/Data/Sql");
 
         /// <summary>The columns of each table the scripts of one database make, by table name (no schema).</summary>
         static Dictionary<string, HashSet<string>> TablesIn(string catalog)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Galsanex.Tests.Platform.Objects
 {
-    /// <summary>A lead's contract as 009 works it out in memory: its line items checked before they
+    /// <summary>A lead's contract as Galsanex.Platform.Application works it out in memory: its line items checked before they
     /// are saved, and its tuition section totalled from them.</summary>
     public class LeadContractTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Galsanex.Tests.Platform.Objects
 {
-    /// <summary>Schedules of payments as 009 works them out in memory: an invoice's schedule copied
+    /// <summary>Schedules of payments as Galsanex.Platform.Application works them out in memory: an invoice's schedule copied
     /// onto a new amount, a pledge's dates, and the status of each instalment against what was paid.</summary>
     public class ScheduleTests
     {

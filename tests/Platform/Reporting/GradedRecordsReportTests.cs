@@ -47,8 +47,8 @@ namespace Galsanex.Tests.Platform.Reporting
         static Dictionary<string, object> Action(string view, string command, object parameters)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"))) dir = dir.Parent;
-            var entry = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")).Root.Element("system.web").Element("httpHandlers")
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"))) dir = dir.Parent;
+            var entry = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")).Root.Element("system.web").Element("httpHandlers")
                 .Elements("add").Single(e => (string)e.Attribute("path") == "GalsanexFramework.ashx");
             var handler = (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
             var query = "action=" + HttpUtility.UrlEncode(Json.Serialize(new { View = "Galsanex.Platform.Application.Views." + view + ", Galsanex.Platform.Application", Command = command }))

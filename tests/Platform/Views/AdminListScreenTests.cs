@@ -14,7 +14,7 @@ namespace Galsanex.Tests.Platform.Views
     /// Admin screens a new installation could not open (Submitted/Pending Contracts, Quick Add
     /// Student), Quick Add Student's save of a parent's phone, the Assessment Averaging Utility's
     /// periods and courses of the chosen term and its message for a missing destination, Quick Add New Course's periods, Add Course's block dates, and the People Reconcile import's
-    /// search for a person on file, each an action request to the handler that 010's web.config
+    /// search for a person on file, each an action request to the handler that Galsanex.Platform.Web's web.config
     /// registers for GalsanexFramework.ashx, signed in as the administrator, on the replacement
     /// for SQL Server that .ci/run starts.
     /// </summary>
@@ -30,9 +30,9 @@ namespace Galsanex.Tests.Platform.Views
         static IHttpHandler SiteHandler(string path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var config = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"));
             var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }
@@ -288,7 +288,7 @@ namespace Galsanex.Tests.Platform.Views
         /// <summary>
         /// Academic Year > School Days > Create All School Days (issue 56): the year's 334 days are made well within the
         /// site's request time limit (httpRuntime's default executionTimeout, 110 s); each day's save and lookups scanned
-        /// all of 009's types again, about a third of a second a day on Mono, so the request was aborted.
+        /// all of Galsanex.Platform.Application's types again, about a third of a second a day on Mono, so the request was aborted.
         /// </summary>
         [Fact]
         public void CreateAllSchoolDaysAnswersWellWithinTheRequestTimeLimit()

@@ -14,7 +14,7 @@ namespace Galsanex.Tests.Platform.Views
     /// A child admitted as the admin screens' scripts do it, on a new installation: a program, an
     /// academic year and its term, a graduating class, a person made a student, the student's
     /// admission (which opens on the default matriculation status), then an invoice for the
-    /// person saved and deleted; each an action request to the handler that 010's web.config
+    /// person saved and deleted; each an action request to the handler that Galsanex.Platform.Web's web.config
     /// registers for GalsanexFramework.ashx, signed in as the administrator, on the replacement
     /// for SQL Server that .ci/run starts.
     /// </summary>
@@ -30,9 +30,9 @@ namespace Galsanex.Tests.Platform.Views
         static IHttpHandler SiteHandler(string path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var config = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"));
             var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }

@@ -16,7 +16,7 @@ namespace Galsanex.Tests.Platform.Views
     /// assessment periods and saves the chosen one; Quick Assessment names each student and keeps
     /// the grade typed under her on her registration, as an enrollment's does for its periods; a gradebook
     /// entry's registrations name the student;
-    /// each an action request to the handler that 010's web.config registers for
+    /// each an action request to the handler that Galsanex.Platform.Web's web.config registers for
     /// GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
     public class CourseScreenTests
@@ -31,9 +31,9 @@ namespace Galsanex.Tests.Platform.Views
         static IHttpHandler SiteHandler(string path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var config = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"));
             var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }

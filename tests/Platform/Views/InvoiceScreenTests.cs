@@ -12,7 +12,7 @@ namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
     /// Invoices > New as its form sends it (the person chosen, the line rows, the total the rows give), an action
-    /// request to the handler that 010's web.config registers, signed in as the administrator.
+    /// request to the handler that Galsanex.Platform.Web's web.config registers, signed in as the administrator.
     /// </summary>
     public class InvoiceScreenTests
     {
@@ -26,9 +26,9 @@ namespace Galsanex.Tests.Platform.Views
         static IHttpHandler SiteHandler(string path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var config = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"));
             var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }

@@ -15,7 +15,7 @@ namespace Galsanex.Tests.Platform.Views
     /// academic year and its term, a workflow configuration saved on the first-enrollments screen
     /// (with a phase and its opening status), the year's lead enrollment configuration offering
     /// the program on that workflow, then the lead, saved and read back; each an action request
-    /// to the handler that 010's web.config registers for GalsanexFramework.ashx, signed in as
+    /// to the handler that Galsanex.Platform.Web's web.config registers for GalsanexFramework.ashx, signed in as
     /// the administrator, on the replacement for SQL Server that .ci/run starts.
     /// </summary>
     public class LeadScreenTests
@@ -30,9 +30,9 @@ namespace Galsanex.Tests.Platform.Views
         static IHttpHandler SiteHandler(string path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var config = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"));
             var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }

@@ -13,7 +13,7 @@ namespace Galsanex.Tests.Platform.Views
     /// <summary>
     /// Screens whose state or tab names a member by string (issue 36): the person's Family tab,
     /// People Utilities' Remove Unused Addresses, and the tabs and links that name a view's command. Each an
-    /// action request to the handler that 010's web.config registers for GalsanexFramework.ashx,
+    /// action request to the handler that Galsanex.Platform.Web's web.config registers for GalsanexFramework.ashx,
     /// signed in as the administrator, on the replacement for SQL Server that .ci/run starts.
     /// </summary>
     public class NamedMemberScreenTests
@@ -28,9 +28,9 @@ namespace Galsanex.Tests.Platform.Views
         static IHttpHandler SiteHandler(string path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var config = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"));
             var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }

@@ -12,7 +12,7 @@ namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
     /// The people screen (PersonView) as the admin pages' scripts drive it: its list, then a new
-    /// person saved, read back and deleted, each an action request to the handler that 010's
+    /// person saved, read back and deleted, each an action request to the handler that Galsanex.Platform.Web's
     /// web.config registers for GalsanexFramework.ashx, signed in as the administrator, on the
     /// replacement for SQL Server that .ci/run starts.
     /// </summary>
@@ -31,9 +31,9 @@ namespace Galsanex.Tests.Platform.Views
         static IHttpHandler SiteHandler(string path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var config = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"));
             var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }

@@ -13,7 +13,7 @@ namespace Galsanex.Tests.Platform.Views
     /// <summary>
     /// The admin's Renewable Pledges screen and its Renew button, the family invoices' Split
     /// Invoice screen and the family's Payment Methods tab, as action requests to the handler
-    /// that 010's web.config registers for GalsanexFramework.ashx, signed in as the administrator.
+    /// that Galsanex.Platform.Web's web.config registers for GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
     public class PledgeAndCreditScreenTests
     {
@@ -36,8 +36,8 @@ namespace Galsanex.Tests.Platform.Views
         static Dictionary<string, object> Request(string query)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"))) dir = dir.Parent;
-            var entry = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")).Root.Element("system.web").Element("httpHandlers")
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"))) dir = dir.Parent;
+            var entry = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")).Root.Element("system.web").Element("httpHandlers")
                 .Elements("add").Single(e => (string)e.Attribute("path") == "GalsanexFramework.ashx");
             var output = new StringWriter();
             var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", query, output));

@@ -13,7 +13,7 @@ namespace Galsanex.Tests.Platform.Views
     /// <summary>
     /// The lists a sign-up is made from: an enrollment's Available Courses (the courses of its
     /// term that it is not registered for) and the volunteer portal's signup form of an activity
-    /// (its block time slots); action requests to the handler that 010's web.config registers
+    /// (its block time slots); action requests to the handler that Galsanex.Platform.Web's web.config registers
     /// for GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
     public class SignupScreenTests
@@ -28,9 +28,9 @@ namespace Galsanex.Tests.Platform.Views
         static IHttpHandler SiteHandler(string path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config")))
+            while (!File.Exists(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config")))
                 dir = dir.Parent;
-            var config = XDocument.Load(Path.Combine(dir.FullName, "010_GalsanexPlatformWeb", "web.config"));
+            var config = XDocument.Load(Path.Combine(dir.FullName, "Galsanex.Platform.Web", "web.config"));
             var entry = config.Root.Element("system.web").Element("httpHandlers").Elements("add").Single(e => (string)e.Attribute("path") == path);
             return (IHttpHandler)Activator.CreateInstance(Type.GetType((string)entry.Attribute("type"), true));
         }

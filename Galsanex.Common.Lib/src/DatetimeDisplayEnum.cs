@@ -50,7 +50,7 @@ namespace Galsanex.Common.Lib
         DateTimeWithFriendlyDateFormat = FullDateTime, DatetimeFull = FullDateTime, FullDatetime = FullDateTime,
         LocalDateAndTimeLongSeconds = FullDateTime, FULL = FullDateTime, FullWithTime = FullDateTime, FullWithTimeIfHasTime = FullDateTime,
         FriendlyFull = FullDateTime,
-        // forms the views (009 Views I-Z) use
+        // forms the views use
         BestGuess = ShortDateTime, FriendlyRelative = ShortDateTime, Horizontal = ShortDateTime, None = ShortDateTime, SearchResult = ShortDateTime,
         UserDisplay = ShortDateTime, WithSeconds = ShortDateTime, EpochDateAppTimezone = ShortDateTime, Complete = FullDateTime,
         SystemFriendly = FullDateTime, Short = ShortDate, US = ShortDate,

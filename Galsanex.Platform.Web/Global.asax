@@ -2,7 +2,7 @@
 <%@ Import Namespace="System.Web.Routing" %>
 <%@ Import Namespace="Galsanex.Platform.Application.Handlers" %>
 <script runat="server">
-    // Routes for the platform's own handlers (009 Handlers) and the pages read by route value.
+    // Routes for the platform's own handlers (Galsanex.Platform.Application's Handlers) and the pages read by route value.
     void Application_Start(object sender, EventArgs e)
     {
         RouteCollection routes = RouteTable.Routes;

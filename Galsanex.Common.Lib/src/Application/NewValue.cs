@@ -60,7 +60,7 @@ namespace Galsanex.Common.Lib.Application
             Guid_Empty = Empty, GuidEmpty = Empty, LiteralGuidEmpty = Empty, NsLight_GuidEmptyValue = Empty, GUIDEMPTY = Empty, GUID_EMPTY = Empty,
             DateToday = Today,
             ZeroOrFalse = Zero,
-            // forms the views (009 Views I-Z) use: a default found through the foreign key, a key the caller passes kept as it comes, a cleared key
+            // forms the views use: a default found through the foreign key, a key the caller passes kept as it comes, a cleared key
             DefaultRecord = GetDefaultFromForeignKey, LookupDefaultValue = GetDefaultFromForeignKey, FirstDatabaseValue = GetDefaultFromForeignKey,
             ClientEmploymentStructureType = GetDefaultFromForeignKey, CALLER_ID = Empty, CleanUp = Null, NewForeignKey = NewGuid, Guid00000001 = NewGuid,
             AutoNumber = NewGuid, Identity = NewGuid, NewDomainObject = NewGuid, NewTempKey2 = NewGuid, NextInSequence = NewGuid,
@@ -92,7 +92,7 @@ namespace Galsanex.Common.Lib.Application
             OperationalContextRecycling = GetDefaultFromForeignKey, 
             
             CurrentUser = GetDefaultFromForeignKey,
-            // forms the views (009 Views A-H) use
+            // forms the views use
             
         }
 
