@@ -191,7 +191,7 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(1, row["RelatedInquiryCount"]);
         }
 
-        /// <summary>A lead saved with no related persons in its changes (Lead.7.cs: the null list's count threw).</summary>
+        /// <summary>A lead saved with no related persons in its changes (Lead.StartNew.cs: the null list's count threw).</summary>
         [Fact]
         public void ALeadAddedWithNoRelatedPersonsSaves()
         {
