@@ -1,7 +1,7 @@
 -- The narrative type a new installation needs: a teacher's narrative (Write Reports' Edit, the
 -- reflection and matrix imports) is saved under the type of code NARRATIVE, else the default type
 -- (AssessmentNarrative.App.GetNewOrExistingForStudentInCourse), and only the maker's own admins
--- get the Assessment Narrative Types screen (GalsanexPlatformAdminView.2.cs). One row: that code,
+-- get the Assessment Narrative Types screen (GalsanexPlatformAdminView.Menu.cs). One row: that code,
 -- the default, first in order.
 -- Batches are separated by GO.
 
