@@ -51,8 +51,8 @@ namespace Galsanex.Platform.Application
                 // invoice has payment schedules counts through its schedules' AmountDue by due
                 // date. Only donations whose invoice has no schedule count by Amount and
                 // DonatedOn, so one gift is not counted both ways.
-                IQueryable<agr<Guid, decimal>> getAmountTotalBetweenDates = from dp in table
-                                                                            select new agr<Guid, decimal>()
+                IQueryable<IDAndAmount<Guid, decimal>> getAmountTotalBetweenDates = from dp in table
+                                                                            select new IDAndAmount<Guid, decimal>()
                                                                             {
                                                                                 // Every donor profile gets a row, even with nothing
                                                                                 // in range. Each Sum is null on no rows and "?? 0"
