@@ -159,7 +159,7 @@ namespace Galsanex.Platform.Application.Views
                                                                                               // FirstOrDefault cannot yield null here, because the
                                                                                               // list was just checked to hold at least one entry.
                                                                                               Student.Full student = students.OrderByDescending( x => x.Created ).FirstOrDefault();
-                                                                                              return new bnf<Guid>( student.StudentID );
+                                                                                              return new { StudentID = student.StudentID };
                                                                                             }
                                                                                           }
                                                                                           return null;

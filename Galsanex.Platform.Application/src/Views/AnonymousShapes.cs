@@ -4,20 +4,12 @@ namespace Galsanex.Platform.Application
     // types whose member names the files no longer hold. Each keeps the values it is made with,
     // in order, as Item1, Item2 ..., or, where the form or code that reads them shows it, under the
     // names that reader reads.
-    // LeadView's "MetaDataGroup Cacl" reaction: its result lands in MetaDataGroupID.
-    public class aup<T1> { public aup(T1 item1) { MetaDataGroupID = item1; } public T1 MetaDataGroupID { get; } }
     // TeacherView's LAUNCHIMPERSONATE states: LAUNCHIMPERSONATEFORM reads {{SessionID}}.
     public class auv<T1> { public auv(T1 item1) { SessionID = item1; } public T1 SessionID { get; } }
     // The extended-care CheckOut state: CheckOutForm's CheckOutDateTime field.
     public class awm<T1> { public awm(T1 item1) { CheckOutDateTime = item1; } public T1 CheckOutDateTime { get; } }
-    // The extended-care ShowOccurrenceReaction: the OccurrenceID item shows while ShowOccurrenceSelection is true.
-    public class awn<T1> { public awn(T1 item1) { ShowOccurrenceSelection = item1; } public T1 ShowOccurrenceSelection { get; } }
-    // AlumnusView's StudentID reaction.
-    public class bnf<T1> { public bnf(T1 item1) { StudentID = item1; } public T1 StudentID { get; } }
     // ImportViewBase's UPLOAD state: UPLOADFORM's DataFields ImportFile, ImportLogID.
     public class bnt<T1, T2> { public bnt(T1 item1, T2 item2) { ImportFile = item1; ImportLogID = item2; } public T1 ImportFile { get; } public T2 ImportLogID { get; } }
-    // InquiryJoinView's "Get Person" reactions: the relation picklist follows Gender (DynamicPropertyName).
-    public class bob<T1> { public bob(T1 item1) { Gender = item1; } public T1 Gender { get; } }
     // LeadView's PHASESRIBBON state: PHASESRIBBONFORM reads {{#each Phases}}.
     public class boc<T1> { public boc(T1 item1) { Phases = item1; } public T1 Phases { get; } }
     public class boo<T1> { public boo(T1 item1) { Item1 = item1; } public T1 Item1 { get; } }
@@ -27,12 +19,6 @@ namespace Galsanex.Platform.Application
     // always equal); what the second is, no reader shows.
     public class bou<T1, T2> { public bou(T1 item1, T2 item2) { ActiveSnippet = item1; Item2 = item2; } public T1 ActiveSnippet { get; } public T2 Item2 { get; } }
     public class bpe<T1, T2> { public bpe(T1 item1, T2 item2) { Item1 = item1; Item2 = item2; } public T1 Item1 { get; } public T2 Item2 { get; } }
-    // UnifiedPaymentItemsView's UnifiedPaymentTypeSelectionReconciler reaction keeps PaymentMode in step.
-    public class bpq<T1> { public bpq(T1 item1) { PaymentMode = item1; } public T1 PaymentMode { get; } }
-    // InquiryView's AgeAtCutoffCalc reaction: the form's AgeAtCutoff field.
-    public class brx<T1> { public brx(T1 item1) { AgeAtCutoff = item1; } public T1 AgeAtCutoff { get; } }
-    // InvoiceView's Doselectedpaymentreactionmethod reaction: the sections key on SelectedPaymentType.
-    public class bsb<T1> { public bsb(T1 item1) { SelectedPaymentType = item1; } public T1 SelectedPaymentType { get; } }
     // MyAccountView's RESETPASSWORD state makes this one for the reset form, which reads its values by
     // the names of the form's fields (RESETPASSWORDFORM's DataFields).
     public class bsg<T1, T2, T3, T4> { public bsg(T1 item1, T2 item2, T3 item3, T4 item4) { NewPassword1 = item1; NewPassword2 = item2; TicketID = item3; AlreadyMessage = item4; } public T1 NewPassword1 { get; } public T2 NewPassword2 { get; } public T3 TicketID { get; } public T4 AlreadyMessage { get; } }

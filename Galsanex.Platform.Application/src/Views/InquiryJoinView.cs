@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application.Views {
 										gender = "F";
 
 									if (person != null)
-										return new bob<string>(gender);
+										return new { Gender = gender };
 								} catch { }
 
 								return null;
@@ -1373,7 +1373,7 @@ namespace Galsanex.Platform.Application.Views {
 											gender = "F";
 
 										if (person != null)
-											return new bob<string>(gender);
+											return new { Gender = gender };
 									} catch { }
 
 									return null;

@@ -229,7 +229,7 @@ namespace Galsanex.Platform.Application.Views
                         PropertyNames = new List<string>() {"DateOfBirth", "SuperTermID"},
                         TriggerOn= ReactionTriggerConfiguration.ReactionTriggerEnum.PropertyChange
                     },
-                    ReactionMethod = MethodConfiguration.ReactionLambdaMethod("AgeAtCutoffCalc", p => new brx<int?>(Inquiry.App.CalculateAgeAtCutoff(p.GetValueOr<DateTime?>("DateOfBirth"), p.GetValueOr<Guid?>("SuperTermID"))))
+                    ReactionMethod = MethodConfiguration.ReactionLambdaMethod("AgeAtCutoffCalc", p => new { AgeAtCutoff = Inquiry.App.CalculateAgeAtCutoff(p.GetValueOr<DateTime?>("DateOfBirth"), p.GetValueOr<Guid?>("SuperTermID")) })
                 });
                 return layout;
             }

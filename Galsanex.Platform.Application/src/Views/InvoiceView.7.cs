@@ -280,7 +280,7 @@ namespace Galsanex.Platform.Application.Views
                                      selectedPaymentType = paymentOptions.OnlinePaymentType;
                                  }
                              }
-                             return new bsb<string>(selectedPaymentType);
+                             return new { SelectedPaymentType = selectedPaymentType };
                          })
                     }
                  }

@@ -269,7 +269,7 @@ namespace Galsanex.Platform.Application.Views
                              // The visible sections key on exactly "Credit Card" or "eCheck". Any
                              // other result, including null, hides both the per-plan totals and
                              // both payment summaries.
-                             return new bsb<string>(selectedPaymentType);
+                             return new { SelectedPaymentType = selectedPaymentType };
                          })
                     }
                 }

@@ -101,7 +101,7 @@ namespace Galsanex.Platform.Application.Views
                         // Both keys are needed for the lookup. While either is still unset, an
                         // empty string is returned instead of a Guid, so no custom form is picked.
                         if (!programID.HasValue || !superTermID.HasValue)
-                            return new aup<string>(""); // bad values
+                            return new { MetaDataGroupID = "" }; // bad values
                         // IsReenrollmentLead is read under that exact name and counts as false
                         // when the form does not send it. So the lookup falls back to the
                         // non-reenrollment configuration.
@@ -114,12 +114,12 @@ namespace Galsanex.Platform.Application.Views
                         // LeadMetaDataGroupID is treated the same as no match.
                         if (item != null && item.LeadMetaDataGroupID.HasValue)
                         {
-                            return new aup<Guid?>(item.LeadMetaDataGroupID);
+                            return new { MetaDataGroupID = item.LeadMetaDataGroupID };
                         }
 
                         // An empty string is returned on every failure path, so MetaDataGroupID
                         // gets no Guid whenever no form is found.
-                        return new aup<string>(""); // failed to find a match
+                        return new { MetaDataGroupID = "" }; // failed to find a match
                     })
                 }
             };

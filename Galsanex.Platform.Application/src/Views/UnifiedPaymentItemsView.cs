@@ -686,7 +686,7 @@ namespace Galsanex.Platform.Application.Views
                                 else if(oPaymentType == "Check") {
                                     paymentMode = "Offline";
                                 }
-                                return new bpq<string>(paymentMode);
+                                return new { PaymentMode = paymentMode };
                             })}
                     }
                 };

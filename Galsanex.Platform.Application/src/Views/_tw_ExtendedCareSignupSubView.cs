@@ -1350,7 +1350,7 @@ namespace Galsanex.Platform.Application.Views
                             }
                             // The OccurrenceID item above is shown only while
                             // ShowOccurrenceSelection is true.
-                            return new awn<bool>(show);
+                            return new { ShowOccurrenceSelection = show };
                         }),
                     },
                 }; 
@@ -1413,7 +1413,7 @@ namespace Galsanex.Platform.Application.Views
                                     show = true;
                                 }
                             }
-                            return new awn<bool>(show);
+                            return new { ShowOccurrenceSelection = show };
                         }),
                     },
                 }; 
