@@ -46,7 +46,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 Command = "UPLOAD",
                 LayoutCommand = "UPLOADFORM",
-                Method = MethodConfiguration.LambdaMethod(p => new List<object>() { new bnt<HttpPostedFile, Guid>(null, Guid.NewGuid()) })
+                Method = MethodConfiguration.LambdaMethod(p => new List<object>() { new { ImportFile = (HttpPostedFile)null, ImportLogID = Guid.NewGuid() } })
             };
         /// <summary>
         /// Throws when ImportLogID is absent. Passes false as the second argument, where Results

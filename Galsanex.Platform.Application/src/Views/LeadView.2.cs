@@ -157,7 +157,7 @@ namespace Galsanex.Platform.Application.Views
                         var situation = Lead.App.GetPhaseSituationForDisplay(leadID.Value);
                         // The phase situation is wrapped in a one-item list as the result shape
                         // this state returns.
-                        return new List<object> { new boc<List<LeadPhase.Full>>(situation) };
+                        return new List<object> { new { Phases = situation } };
                     }),
                     OperatingOnTypes = new List<Type>
                     {

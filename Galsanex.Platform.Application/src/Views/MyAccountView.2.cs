@@ -568,7 +568,7 @@ namespace Galsanex.Platform.Application.Views
 									WebSecurity.Logout();
 							}
 
-							return new bsg<string, string, Guid?, string>("", "", (Guid?)id, message);
+							return new { NewPassword1 = "", NewPassword2 = "", TicketID = id, AlreadyMessage = message };
 						}
 						else
 							throw new Exception("Please follow the link that was sent in your email.");
@@ -601,7 +601,7 @@ namespace Galsanex.Platform.Application.Views
 
 						return new System.Collections.Generic.List<object>()
 						{
-							new bsh<string>(sso)
+							new { AdminLink = sso }
 						};
 
 					})

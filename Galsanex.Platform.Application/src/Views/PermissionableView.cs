@@ -99,7 +99,7 @@ namespace Galsanex.Platform.Application.Views
 					{
 						// These four true values and two empty strings are the starting values
 						// handed to the quick form when it opens.
-						return new bso<bool, bool, bool, bool, string, string>(true, true, true, true, "", "");
+						return new { PermissionCodeAdd = true, PermissionCodeEdit = true, PermissionCodeView = true, PermissionCodeDelete = true, Name = "", Title = "" };
 					}),
 				};
 			}
@@ -124,7 +124,7 @@ namespace Galsanex.Platform.Application.Views
 						// IncludeRole flag. A null role list yields an empty checklist, so
 						// QuickSave attaches the item to no role.
 						return roles.Select(r =>
-							new bsp<string, bool>(r, r == "Galsanex Administrator")
+							new { RoleName = r, IncludeRole = r == "Galsanex Administrator" }
 							).ToList();
 					})
 				};

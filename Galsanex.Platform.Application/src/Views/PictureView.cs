@@ -27,7 +27,7 @@ namespace Galsanex.Platform.Application.Views {
 				stat.LayoutCommand = "IMPORTFORM";
 				stat.Method = Galsanex.Common.Admin.Views.MethodConfiguration.LambdaMethod( ( p ) => {
 					return new System.Collections.Generic.List<object>() {
-						new boo<string>( null )
+						new { Item1 = (string)null }
 					};
 				} );
 				return stat;

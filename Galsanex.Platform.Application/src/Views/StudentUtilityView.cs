@@ -102,7 +102,7 @@ namespace Galsanex.Platform.Application.Views
                 state.LayoutCommand = "CREATEALUMNIFORM";
                 state.Method = MethodConfiguration.LambdaMethod(p =>
                 {
-                    return new List<object> { true.ToBth() };
+                    return new List<object> { new { Item1 = true } };
                 });
 
                 return state;

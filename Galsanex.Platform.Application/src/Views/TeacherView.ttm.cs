@@ -45,7 +45,7 @@ namespace Galsanex.Platform.Application.Views
 						var newKey = Guid.NewGuid();
 						var value = $"{userID}||{me}";
 						HttpContext.Current.Cache.Add(newKey.ToString(), value, null, DateTime.Now.AddDays(1), System.Web.Caching.Cache.NoSlidingExpiration, System.Web.Caching.CacheItemPriority.Normal, null);
-						return new List<object> { new auv<Guid>(newKey) };
+						return new List<object> { new { SessionID = newKey } };
 					})
 				};
 			}
@@ -71,7 +71,7 @@ namespace Galsanex.Platform.Application.Views
 						var newKey = Guid.NewGuid();
 						var value = $"{userID}||{me}";
 						HttpContext.Current.Cache.Add(newKey.ToString(), value, null, DateTime.Now.AddDays(1), System.Web.Caching.Cache.NoSlidingExpiration, System.Web.Caching.CacheItemPriority.Normal, null);
-						return new List<object> { new auv<Guid>(newKey) };
+						return new List<object> { new { SessionID = newKey } };
 					})
 				};
 			}

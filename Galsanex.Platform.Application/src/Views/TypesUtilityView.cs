@@ -78,7 +78,7 @@ namespace Galsanex.Platform.Application.Views
                 state.Label = LabelConfiguration.TextOnly("Type Merge Utilities");
                 state.Method = MethodConfiguration.LambdaMethod(p =>
                 {
-                    return new List<object> {PermissionHelper.CurrentUserName.ToBti() };
+                    return new List<object> {new { UserName = PermissionHelper.CurrentUserName } };
                 });
                  return state;
             }

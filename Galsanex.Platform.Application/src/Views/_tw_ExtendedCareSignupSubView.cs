@@ -772,7 +772,7 @@ namespace Galsanex.Platform.Application.Views
                     // Pre-fills CheckOutForm with a time on the occurrence's end date instead of
                     // today's date, so a check-out recorded for an earlier occurrence lands on
                     // that occurrence's day.
-                    return new awm<DateTime>(dbo.EndDateTime.Date + new TimeSpan((now.Hour - 1), now.Minute, now.Second));
+                    return new { CheckOutDateTime = dbo.EndDateTime.Date + new TimeSpan((now.Hour - 1), now.Minute, now.Second) };
                 });
                 state.Label = LabelConfiguration.TextAndIcon("Check Out Now", CssResources.FontCalendarCheck);
                 state.Selection = SelectionConfiguration.IsRequired();

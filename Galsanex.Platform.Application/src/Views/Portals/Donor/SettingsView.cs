@@ -25,7 +25,7 @@ namespace Galsanex.Platform.Application.Views.Portals.Donor
 					   {
 						   Command = "MAIN",
 						   LayoutCommand = "MAINFORM",
-						   Method = MethodConfiguration.LambdaMethod(p => new bop<bool>(UserSettings.SendDonationPaymentConfirmationEmail.GetValue()))
+						   Method = MethodConfiguration.LambdaMethod(p => new { SendDonationPaymentConfirmationEmail = UserSettings.SendDonationPaymentConfirmationEmail.GetValue() })
 					   };
 			}
 		}
