@@ -132,7 +132,7 @@ namespace Galsanex.Platform.Application.Views
                     // paired with "{{FirstName}}".
                     var defaultMarkerList =
                         columns.Select(x =>
-                            new bpe<string, string>($"{x.Name.GetNicePropertyName()}", "{{" + x.Name + "}}")).
+                            new { Item1 = $"{x.Name.GetNicePropertyName()}", Item2 = "{{" + x.Name + "}}" }).
                             ToList();
 
                     totalSet["Markers"] = defaultMarkerList;

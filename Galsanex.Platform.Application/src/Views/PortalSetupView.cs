@@ -116,7 +116,7 @@ namespace Galsanex.Platform.Application.Views
                             // ApplyParametersOnReturn names ActiveSnippet, the field that switches
                             // the form between the Activate button and the View, Edit and
                             // Deactivate buttons.
-                            vrc.Data = new bou<bool, bool>(true, true);
+                            vrc.Data = new { ActiveSnippet = true, Item2 = true };
                         }
                         return vrc;
                     })
@@ -168,7 +168,7 @@ namespace Galsanex.Platform.Application.Views
                         {
                             snippet.Active = false;
                             vrc += Galsanex.Platform.Application.Snippet.App.Update(snippet);
-                            vrc.Data = new bou<bool, bool>(false, false);
+                            vrc.Data = new { ActiveSnippet = false, Item2 = false };
                         }
                         return vrc;
                     })
