@@ -1,6 +1,6 @@
 // Stand-in for the AuthorizeNet SDK's customer-profile gateway (a billing service): it keeps no
 // profiles, so profile requests fail and charges through a profile are declined. Written from
-// the callers in 004.
+// the callers in Galsanex.Common.AuthNet.Lib.
 using System;
 using System.Collections.Generic;
 

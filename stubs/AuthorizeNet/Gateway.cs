@@ -1,5 +1,6 @@
 // Stand-in for the AuthorizeNet SDK's card/eCheck gateway (a billing service): every request is
-// answered as declined unless a test sets Gateway.Responder. Written from the callers in 004.
+// answered as declined unless a test sets Gateway.Responder. Written from the callers in
+// Galsanex.Common.AuthNet.Lib.
 using System;
 
 namespace AuthorizeNet

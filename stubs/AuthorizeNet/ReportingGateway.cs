@@ -1,6 +1,6 @@
 // Stand-in for the AuthorizeNet SDK's transaction-reporting gateway (a billing service): it keeps
 // no batches or transactions, so every list it reads is empty. Written from the callers in Galsanex.Common.AuthNet.Lib
-// and 009.
+// and Galsanex.Platform.Application.
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,6 @@
 // Stand-in for the AuthorizeNet SDK's recurring-billing gateway (a billing service): it keeps no
 // subscriptions, so creating one fails and updates/cancels answer false. Written from the callers
-// in 004.
+// in Galsanex.Common.AuthNet.Lib.
 using System;
 
 namespace AuthorizeNet
