@@ -1,4 +1,4 @@
-/* What the handler answers, put in the form and shown (issue 45, items 1-3): a reaction's answers
+/* What the handler answers, put in the form and shown: a reaction's answers
    in the order the form asked, values that are no field, and the message of a success. */
 const test = require('node:test');
 const assert = require('node:assert');

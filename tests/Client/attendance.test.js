@@ -1,4 +1,4 @@
-/* Attendance (issue 37, item 3): the academic year's School Days tab, a grid subview given its
+/* Attendance: the academic year's School Days tab, a grid subview given its
    ParentID by the subview's Map, whose toolbar filters By Academic Year under that same name. */
 const test = require('node:test');
 const assert = require('node:assert');

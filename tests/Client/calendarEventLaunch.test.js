@@ -1,4 +1,4 @@
-/* A calendar's event that names a view (issue 37: the volunteer portal's Date-Specific Opportunities Calendar, whose slots open
+/* A calendar's event that names a view (the volunteer portal's Date-Specific Opportunities Calendar, whose slots open
    ActivityTimeSlotView's SIGNUPOCCURRENCE) opens that state with the event's Parameters in a window; it was drawn as plain text. */
 const test = require('node:test');
 const assert = require('node:assert');

@@ -1,6 +1,6 @@
-/* An event that gives no calendar title or colour is drawn with those of the calendar its CalendarID names (issue 55: the
+/* An event that gives no calendar title or colour is drawn with those of the calendar its CalendarID names (the
    portal's extended care Sign Up calendar drew signed-up dates exactly like available ones), and each shows its Description with it
-   (issue 59: Extended Care > Session Calendar's signup counts were never drawn). */
+   (Extended Care > Session Calendar's signup counts were never drawn). */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');

@@ -1,4 +1,4 @@
-/* A chart field draws its series as bars with their labels and values (issue 34; issue 37 item 5's lead chart), a pie chart as slices. */
+/* A chart field draws its series as bars with their labels and values (a lead chart), a pie chart as slices. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');
@@ -15,7 +15,7 @@ test('a bar chart draws each series under its category with its value', async ()
     assert.strictEqual(el.find('.tw-chart-label').text() + ' ' + el.find('.tw-chart-value').text(), 'Application Submitted 2');
 });
 
-test('a pie chart draws each point as a slice with its share of the total (issue 69 item 4)', async () => {
+test('a pie chart draws each point as a slice with its share of the total', async () => {
     const view = { DataFields: {}, States: { S: { Command: 'S', LayoutCommand: 'L' } },
         Layouts: { L: { LayoutCommand: 'L', Items: [{ Type: 'field', FieldType: 'piechart', DataPropertyName: 'PieChartData', CategoryPropertyName: 'Categories' }] } } };
     const record = { PieChartData: ['Inquiry Submitted', 'Inquiry On Hold', 'Initial Contact Completed', 'Application Decision Waitlisted'].map((t, i) => ({ Category: t, Data: 1, Order: i, GoalMet: false })) };

@@ -1,4 +1,4 @@
-/* What a view's layout configures is drawn (issue 34): a subview's Map, the iframe, grid columns that
+/* What a view's layout configures is drawn: a subview's Map, the iframe, grid columns that
    are view links, labels and titles filled from the record, a calendar's first POPULATE. */
 const test = require('node:test');
 const assert = require('node:assert');
@@ -152,7 +152,7 @@ test('a state with AppendResultAsComponents draws its rows as fields (a report\'
     assert.strictEqual(el.find('[data-prop="StartDate"]').val(), '2026-12-14');
 });
 
-/* A person's Custom Person Data (issue 109, items 9 and 10): a custom form's rows in a person's form, a text field and a
+/* A person's Custom Person Data: a custom form's rows in a person's form, a text field and a
    Drop-Down List whose PickListType is its custom list's id and whose PickListItems are that list's items. */
 const customForm = () => client({
     P: Object.assign(form([{ Type: 'view', ViewName: 'M', StateCommand: 'GRID', PropertyName: 'MetaDatas' }]), { Actions: { Save: { ActionType: 'action', Command: 'SAVE', HasMethod: true } }, Layouts: { F: { LayoutCommand: 'F', TopToolbar: [{ Type: 'button', PropertyName: 'Save' }], Items: [{ Type: 'view', ViewName: 'M', StateCommand: 'GRID', PropertyName: 'MetaDatas' }] } } }),

@@ -1,5 +1,5 @@
 /* The fields a layout configures, drawn and working: toolbar fields, choices from the record,
-   data-aware parts and reactions, pick lists asked by a search term (issue 34, items 1, 2, 3, 8). */
+   data-aware parts and reactions, pick lists asked by a search term. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');

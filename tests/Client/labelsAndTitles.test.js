@@ -1,4 +1,4 @@
-/* Labels and titles as the handler sends them (issue 34): a field with no Label and no NiceName (or a NiceName "null") has no label, a view
+/* Labels and titles as the handler sends them: a field with no Label and no NiceName (or a NiceName "null") has no label, a view
    titled "null" none, a window's title is HTML; a pick list that AllowNew sends the name typed in it (the cash's Taken By). */
 const test = require('node:test');
 const assert = require('node:assert');

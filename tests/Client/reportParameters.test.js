@@ -1,6 +1,6 @@
-/* A report's parameters (issue 44, item 8): Basic Certificate's Student list is asked again with the
+/* A report's parameters: Basic Certificate's Student list is asked again with the
    form's values when a property its DynamicPickListPropertyName names changes; Run asks the report's own check
-   (the view link's Method) before the viewer opens (issue 51, item 1). */
+   (the view link's Method) before the viewer opens. */
 const test = require('node:test');
 const assert = require('node:assert');
 const { load } = require('./harness');

@@ -1,4 +1,4 @@
-/* A time field over an integer DataField (issue 37: Volunteers > Activities > a time slot's From/To, kept as hhmm):
+/* A time field over an integer DataField (Volunteers > Activities > a time slot's From/To, kept as hhmm):
    the record's 1130 shows as 11:30, and 09:00 typed goes back as 900 (it went as "09:00", which the server could not coerce). */
 const test = require('node:test');
 const assert = require('node:assert');

@@ -1,4 +1,4 @@
-/* Drawn as the views configure them (issue 34): Daily Attendance's Arrival/Departure choices (a status's QuickSet click shows the next one and its
+/* Drawn as the views configure them: Daily Attendance's Arrival/Departure choices (a status's QuickSet click shows the next one and its
    LocalResult's values, Save Attendance sends every row: SelectAllAs), pick list options given as HTML, icon-only buttons, check-box groups, colour pickers,
    a dynamic pick list asked again (Families > New), Quick Assessment's grade fields and its rows sent (nested lists, ForceToList). */
 const test = require('node:test');

@@ -288,7 +288,7 @@ namespace Galsanex.Tests.Platform.Portals
             }
         }
 
-        /// <summary>Issue 99: a Quick Signups window, single or multi, reads its configuration's title as ExtendedCareSessionTitle (its label had nothing after "for").</summary>
+        /// <summary>A Quick Signups window, single or multi, reads its configuration's title as ExtendedCareSessionTitle (its label had nothing after "for").</summary>
         [Fact]
         public void GuardiansSignupWindowsNameTheirSignupConfiguration()
         {
@@ -311,7 +311,7 @@ namespace Galsanex.Tests.Platform.Portals
         }
 
         /// <summary>
-        /// Issue 90: Financial > Past Invoices gives the paid invoice's status flags (its Status was empty), and View Invoice gives each
+        /// Financial > Past Invoices gives the paid invoice's status flags (its Status was empty), and View Invoice gives each
         /// invoice's PaidInFull, IsPastDue, IsOutstanding and IsCurrent (it gave none), on invoices the admin made for the guardian.
         /// </summary>
         [Fact]
@@ -333,7 +333,7 @@ namespace Galsanex.Tests.Platform.Portals
         }
 
         /// <summary>
-        /// Issue 93: Pay Balance by card answers the billing stand-in's decline and logs it, with the client's settings read from the
+        /// Pay Balance by card answers the billing stand-in's decline and logs it, with the client's settings read from the
         /// database as on the site (it answered "Cannot access a disposed object": the log row's date read the time zone inside the
         /// transaction the decline had aborted).
         /// </summary>

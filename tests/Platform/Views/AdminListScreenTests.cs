@@ -286,7 +286,7 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         /// <summary>
-        /// Academic Year > School Days > Create All School Days (issue 56): the year's 334 days are made well within the
+        /// Academic Year > School Days > Create All School Days: the year's 334 days are made well within the
         /// site's request time limit (httpRuntime's default executionTimeout, 110 s); each day's save and lookups scanned
         /// all of Galsanex.Platform.Application's types again, about a third of a second a day on Mono, so the request was aborted.
         /// </summary>

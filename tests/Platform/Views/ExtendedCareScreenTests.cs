@@ -11,7 +11,7 @@ using Xunit;
 namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
-    /// An extended-care session's Occurrences tab (issue 36): Generate Occurrences opens the review form and
+    /// An extended-care session's Occurrences tab: Generate Occurrences opens the review form and
     /// Finalize Occurrences gives the session its dates. Action requests to the handler that Galsanex.Platform.Web's web.config
     /// registers for GalsanexFramework.ashx, signed in as the administrator.
     /// </summary>
@@ -88,7 +88,7 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(4, dates.Count);
         }
 
-        /// <summary>Extended Care > Session Calendar (issue 56): the session's occurrences in the month shown, each with its two signups (a nested signup query in the calendar's projection gave Title a row array that the serializer read after the context closed).</summary>
+        /// <summary>Extended Care > Session Calendar: the session's occurrences in the month shown, each with its two signups (a nested signup query in the calendar's projection gave Title a row array that the serializer read after the context closed).</summary>
         [Fact]
         public void SessionCalendarListsTheOccurrencesWithTheirSignups()
         {
@@ -179,7 +179,7 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(5m, item.OvertimeCharge);
         }
 
-        /// <summary>Report Viewer > Extended Care Billing (issue 105): two sessions' whole-session rates, 100 and 50, and a day's 20 total 170, each rate counted once.</summary>
+        /// <summary>Report Viewer > Extended Care Billing: two sessions' whole-session rates, 100 and 50, and a day's 20 total 170, each rate counted once.</summary>
         [Fact]
         public void TwoSessionsWholeSessionRatesAreEachTotalledOnce()
         {

@@ -157,8 +157,8 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         /// <summary>
-        /// Issue 87: the Invoices grid (its search box) gives each invoice's status flags and what it still asks for by when (all were
-        /// empty; issue 90: IsOverdue read No on every row), and each By Invoice Status choice lists just its own, there and on the family's Invoices tab (all but Paid in Full listed every open one).
+        /// The Invoices grid (its search box) gives each invoice's status flags and what it still asks for by when (all were
+        /// empty; IsOverdue read No on every row), and each By Invoice Status choice lists just its own, there and on the family's Invoices tab (all but Paid in Full listed every open one).
         /// </summary>
         [Fact]
         public void InvoiceGridsShowEachInvoicesStatusAndByInvoiceStatusListsJustItsOwn()
@@ -213,7 +213,7 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(-100m, Convert.ToDecimal(lines.Single()["TotalAmount"]));
         }
 
-        /// <summary>Edit Invoice > Invoice Line Items > Remove of a line (issue 106, item 1): the invoice's amount and subtotal are its remaining lines' sum (they kept the old total).</summary>
+        /// <summary>Edit Invoice > Invoice Line Items > Remove of a line: the invoice's amount and subtotal are its remaining lines' sum (they kept the old total).</summary>
         [Fact]
         public void RemovingALineLeavesTheInvoiceItsRemainingLinesSum()
         {
@@ -262,7 +262,7 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("attachment; filename=\"Invoice_" + record["InvoiceNumber"] + ".pdf\"", download.Headers["Content-Disposition"]);
         }
 
-        /// <summary>View Invoice (issue 84) of the invoice Generate Invoices makes from two checked-out extended-care signups at $20 an occurrence: its record shows Extended Care Charges (a tuition invoice's does not), the panel's list sorted by its grid's Date column gives the two charges in that order (the sort on OccuranceDate threw), and View opens one.</summary>
+        /// <summary>View Invoice of the invoice Generate Invoices makes from two checked-out extended-care signups at $20 an occurrence: its record shows Extended Care Charges (a tuition invoice's does not), the panel's list sorted by its grid's Date column gives the two charges in that order (the sort on OccuranceDate threw), and View opens one.</summary>
         [Fact]
         public void ViewInvoiceListsTheExtendedCareChargesByDate()
         {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Galsanex.Tests.Platform.Views
 {
     /// <summary>
-    /// Screens whose state or tab names a member by string (issue 36): the person's Family tab,
+    /// Screens whose state or tab names a member by string: the person's Family tab,
     /// People Utilities' Remove Unused Addresses, and the tabs and links that name a view's command. Each an
     /// action request to the handler that Galsanex.Platform.Web's web.config registers for GalsanexFramework.ashx,
     /// signed in as the administrator, on the replacement for SQL Server that .ci/run starts.

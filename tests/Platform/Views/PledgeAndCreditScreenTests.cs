@@ -190,7 +190,7 @@ namespace Galsanex.Tests.Platform.Views
         [Fact]
         public void AFamilysPaymentPlansTabListsAPlanThatHasNoPolicy()
         {
-            // The family form's Payment Plans tab lists a plan that has no policy (issue 106, item 3: its policy's flags read as null failed the tab).
+            // The family form's Payment Plans tab lists a plan that has no policy (its policy's flags read as null failed the tab).
             var stamp = DateTime.Now.Ticks.ToString();
             var family = Add("FamilyView", "FamilyID", new { AccountTitle = stamp + ", Mary", FamilyNameCalculated = stamp + " Family", FamilyGreetingPrimaryCalculated = "Mary " + stamp, FamilyGreetingAllCalculated = "Mary " + stamp });
             Add("PaymentPlanView", "PaymentPlanID", new { FamilyID = family, PaymentPlanType = "Miscellaneous (Ad Hoc)", Title = "Plan " + stamp, PaymentPlanPolicyID = (string)null });
