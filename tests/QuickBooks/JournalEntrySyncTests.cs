@@ -19,12 +19,12 @@ namespace Galsanex.Tests.QuickBooks
             File.WriteAllText(company, "{ \"Customer\": [], \"JournalEntry\": [ { \"RefId\": \"10-1\", \"RefNumber\": \"ADJ-7\" } ], \"ReceivePayment\": [ { \"RefId\": \"11-1\", \"RefNumber\": \"CHK-7\" } ] }");
             var settings = new QbSyncSettings { QbHost = "http://localhost:8080", QbFilePath = company };
             // The first search opens the company file, as the tool's first QuickBooks call does.
-            Assert.NotNull(Helper.DoQbSearch(new Objsearch(), ObjsearchQueryTypes.qbQueryCustomer, settings));
+            Assert.NotNull(Helper.DoQbSearch(new Objsearch(), ObjsearchQueryTypes.qtCustomer, settings));
 
-            Assert.Single(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry, settings, "ADJ-7", true).Results);
-            Assert.Null(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry, settings, "CHK-7", true));
+            Assert.Single(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.qtJournalentry, settings, "ADJ-7", true).Results);
+            Assert.Null(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.qtJournalentry, settings, "CHK-7", true));
             // An adjustment made from the screens carries no reference (no gateway transaction): it has no duplicate.
-            Assert.Null(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry, settings, null, true));
+            Assert.Null(Helper.DoQbSearchByName(new Objsearch(), ObjsearchQueryTypes.qtJournalentry, settings, null, true));
         }
     }
 }

@@ -61,7 +61,7 @@ namespace Galsanex.Tests.QuickBooks
             {
                 var settings = new QbSyncSettings { QbHost = "http://localhost:8080", QbFilePath = company };
                 // The first search opens the company file, as the tool's first QuickBooks call does.
-                Assert.NotNull(Helper.DoQbSearch(new nsoftware.InQB.Objsearch(), nsoftware.InQB.ObjsearchQueryTypes.qbQueryCustomer, settings));
+                Assert.NotNull(Helper.DoQbSearch(new nsoftware.InQB.Objsearch(), nsoftware.InQB.ObjsearchQueryTypes.qtCustomer, settings));
                 var parameters = Helper.SetParams<GetCustomers.Parameters>("", null, true, false);
                 // Saving the settings is what points the tool (Global) at the site.
                 new BsSyncSettings { BsHost = api.Host, BsUsername = "u", BsPassword = "p", BsAuthorization = Helper.GetAuthentication("u", "p") }.Save(true);

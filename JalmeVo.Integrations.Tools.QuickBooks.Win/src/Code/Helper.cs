@@ -1284,7 +1284,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
                 terms = "JalmeVo Terms";
             }
             var qbList = new nsoftware.InQB.Qblists();
-            qbList.ListType = QblistsListTypes.lttTerms;
+            qbList.ListType = QblistsListTypes.ltTerms;
             try
             {
                 // Any lookup failure is taken to mean the terms do not exist yet, and an add is
@@ -1297,7 +1297,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
                 try
                 {
                     var qbWrite = new nsoftware.InQB.Qblists();
-                    qbWrite.ListType = QblistsListTypes.lttTerms;
+                    qbWrite.ListType = QblistsListTypes.ltTerms;
                     qbWrite.QBName = terms;
                     qbWrite.Add();
                     returnRefId = qbWrite.RefId;

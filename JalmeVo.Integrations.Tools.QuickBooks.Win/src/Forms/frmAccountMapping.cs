@@ -97,7 +97,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             try
             {
                 var qbSearch = new Objsearch();
-                qbSearch.QueryType = ObjsearchQueryTypes.oqtAccountQuery;
+                qbSearch.QueryType = ObjsearchQueryTypes.qtAccount;
 
                 // asAll returns inactive records too. They are kept and shown with an "INACTIVE: "
                 // prefix rather than left out.
@@ -179,7 +179,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
 
 
                 var qbSearch = new Objsearch();
-                qbSearch.QueryType = ObjsearchQueryTypes.oqtListQuery;
+                qbSearch.QueryType = ObjsearchQueryTypes.qtList;
                 qbSearch.SpecialQueryType = "StandardTerms";
                 qbSearch.SearchCriteria.ActiveStatus = TActiveStatus.asAll;
                 qbSearch.Search();
@@ -201,7 +201,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                 // again after it.
                 qbSearch.Reset();
 
-                qbSearch.QueryType = ObjsearchQueryTypes.oqtListQuery;
+                qbSearch.QueryType = ObjsearchQueryTypes.qtList;
                 qbSearch.SpecialQueryType = "DateDrivenTerms";
                 qbSearch.SearchCriteria.ActiveStatus = TActiveStatus.asAll;
                 qbSearch.Search();
@@ -247,7 +247,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             try
             {
                 var qbSearch = new Objsearch();
-                qbSearch.QueryType = ObjsearchQueryTypes.oqtCustomerQuery;
+                qbSearch.QueryType = ObjsearchQueryTypes.qtCustomer;
 
                 qbSearch.SearchCriteria.ActiveStatus = TActiveStatus.asAll;
                 qbSearch.Search();
@@ -291,7 +291,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             try
             {
                 var qbSearch = new Objsearch();
-                qbSearch.QueryType = ObjsearchQueryTypes.oqtItemQuery;
+                qbSearch.QueryType = ObjsearchQueryTypes.qtItem;
 
                 qbSearch.SearchCriteria.ActiveStatus = TActiveStatus.asAll;
                 qbSearch.Search();

@@ -64,7 +64,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             switch (itemType)
             {
                 case "AccountingItems":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeItem;
+                    queryType = ObjsearchQueryTypes.qtItem;
                     itemTypeFriendly = "Accounting Item";
                     itemTypesFriendly = "Accounting Items";
                     itemGetRoute = "accountingitems";
@@ -74,8 +74,8 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     ShowMatchCombo();
                     break;
                 case "AccountingClasses":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeClass;
-                    listType = QblistsListTypes.QbListTypeclass;
+                    queryType = ObjsearchQueryTypes.qtClass;
+                    listType = QblistsListTypes.ltClass;
                     itemTypeFriendly = "Accounting Class";
                     itemTypesFriendly = "Accounting Classes";
                     itemGetRoute = "accountingclasses";
@@ -83,7 +83,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     ShowMatchCombo();
                     break;
                 case "Customers":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeCustomer;
+                    queryType = ObjsearchQueryTypes.qtCustomer;
                     itemTypeFriendly = "Customer (Family)";
                     itemTypesFriendly = "Customers (Families)";
                     itemGetRoute = "customers";
@@ -91,7 +91,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     ShowMatchCombo();
                     break;
                 case "Invoices":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeInvoice;
+                    queryType = ObjsearchQueryTypes.qtInvoice;
                     itemTypeFriendly = "Invoice";
                     itemTypesFriendly = "Invoices";
                     itemGetRoute = "invoices";
@@ -99,7 +99,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     (ParametersClass as Galsanex.Platform.Web.Api.GetInvoices.Parameters).InvoiceTypeCode = "Client";
                     break;
                 case "CreditMemos":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeCreditmemo;
+                    queryType = ObjsearchQueryTypes.qtCreditmemo;
                     itemTypeFriendly = "Credit Memo";
                     itemTypesFriendly = "Credit Memos";
                     itemGetRoute = "creditmemos";
@@ -107,21 +107,21 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     (ParametersClass as Galsanex.Platform.Web.Api.GetCreditMemos.Parameters).InvoiceTypeCode = "Client";
                     break;
                 case "Payments":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeReceivepayment;
+                    queryType = ObjsearchQueryTypes.qtReceivepayment;
                     itemTypeFriendly = "Payment";
                     itemTypesFriendly = "Payments";
                     itemGetRoute = "payments";
                     SetParams<Galsanex.Platform.Web.Api.GetPayments.Parameters>();
                     break;
                 case "Adjustments":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry;
+                    queryType = ObjsearchQueryTypes.qtJournalentry;
                     itemTypeFriendly = "Adjustment (Journal Entry)";                    
                     itemTypesFriendly = "Adjustments (Journal Entries)";
                     itemGetRoute = "journalentries";
                     SetParams<Galsanex.Platform.Web.Api.GetJournalEntries.Parameters>();                    
                     break;
                 case "Deposits":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeDeposit;
+                    queryType = ObjsearchQueryTypes.qtDeposit;
                     itemTypeFriendly = "Deposit";
                     itemTypesFriendly = "Deposits";
                     itemGetRoute = "deposits";
@@ -205,7 +205,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                 Helper.DoQbSearch(Global.qbObjSearch,
                     queryType,
                     Global.qbSyncSettings,
-                    nsoftware.InQB.TActiveStatus.tasAll,
+                    nsoftware.InQB.TActiveStatus.asAll,
                     false,
                     "05/01/2019",
                     90);
@@ -214,19 +214,19 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                 for (j = 0; j < Global.qbObjSearch.Results.Count; j++)
                 {
                     //we need to check what list type this is
-                    if (queryType == ObjsearchQueryTypes.ObjsearchQueryTypeInvoice)
+                    if (queryType == ObjsearchQueryTypes.qtInvoice)
                     {
                         nsoftware.InQB.Invoice INV = new nsoftware.InQB.Invoice();
                         INV.QBResponseAggregate = Global.qbObjSearch.Results[j].Aggregate;
                         myList.Add(new KeyValuePair<string, string>(INV.RefId, INV.RefNumber));
                     }
-                    else if (queryType == nsoftware.InQB.ObjsearchQueryTypes.ObjsearchQueryTypeCreditmemo)
+                    else if (queryType == nsoftware.InQB.ObjsearchQueryTypes.qtCreditmemo)
                     {
                         Creditmemo CM = new nsoftware.InQB.Creditmemo();
                         CM.QBResponseAggregate = Global.qbObjSearch.Results[j].Aggregate;
                         myList.Add(new KeyValuePair<string, string>(CM.RefId, CM.RefNumber));
                     }
-                    else if (queryType == nsoftware.InQB.ObjsearchQueryTypes.ObjsearchQueryTypeReceivepayment)
+                    else if (queryType == nsoftware.InQB.ObjsearchQueryTypes.qtReceivepayment)
                     {
                         Receivepayment RP = new nsoftware.InQB.Receivepayment();
                         RP.QBResponseAggregate = Global.qbObjSearch.Results[j].Aggregate;
@@ -236,7 +236,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                             myList.Add(new KeyValuePair<string, string>(RP.RefId, RP.RefNumber));
                         }
                     }
-                    else if (queryType == nsoftware.InQB.ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry)
+                    else if (queryType == nsoftware.InQB.ObjsearchQueryTypes.qtJournalentry)
                     {
                         Journalentry JE = new nsoftware.InQB.Journalentry();
                         JE.QBResponseAggregate = Global.qbObjSearch.Results[j].Aggregate;
@@ -246,7 +246,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                             myList.Add(new KeyValuePair<string, string>(JE.RefId, JE.RefNumber));
                         }
                     }
-                    else if (queryType == ObjsearchQueryTypes.ObjsearchQueryTypeDeposit)
+                    else if (queryType == ObjsearchQueryTypes.qtDeposit)
                     {
                         Deposit dep = new Deposit();
                         dep.QBResponseAggregate = Global.qbObjSearch.Results[j].Aggregate;

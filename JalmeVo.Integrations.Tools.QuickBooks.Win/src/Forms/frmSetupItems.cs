@@ -47,7 +47,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             switch (itemType)
             {
                 case "AccountingItems":
-                    queryType = ObjsearchQueryTypes.qrtItem;
+                    queryType = ObjsearchQueryTypes.qtItem;
                     itemTypeFriendly = "Accounting Item";
                     itemTypesFriendly = "Accounting Items";
                     itemGetRoute = "accountingitems"; // API route called to GET
@@ -72,8 +72,8 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     break;
 
                 case "AccountingClasses":
-                    queryType = ObjsearchQueryTypes.qrtClass;
-                    listType = QblistsListTypes.dtClass;
+                    queryType = ObjsearchQueryTypes.qtClass;
+                    listType = QblistsListTypes.ltClass;
                     itemTypeFriendly = "Accounting Class";
                     itemTypesFriendly = "Accounting Classes";
                     itemGetRoute = "accountingclasses"; // API route called to GET
@@ -118,7 +118,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
 
             // listType is assigned only in the classes branch of the constructor, so items never
             // match here.
-            if (listType == QblistsListTypes.dtClass)
+            if (listType == QblistsListTypes.ltClass)
             {
                 // if class, hide some columns
                 HideForClasses();
@@ -166,7 +166,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             qbList = new Qblists();
             
             // run the search - results are stored in Global.qbObjSearch
-            Helper.DoQbSearch(Global.qbObjSearch, queryType, Global.qbSyncSettings, TActiveStatus.asActive);
+            Helper.DoQbSearch(Global.qbObjSearch, queryType, Global.qbSyncSettings, TActiveStatus.asActiveOnly);
             // On any non-OK status, bsItems stays empty and every QuickBooks row is marked as new.
             bsItems = new List<SyncItem>();
 
@@ -196,7 +196,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                 if (bsItems.Where(x => x.MappingExternalValue == qbList.RefId && x.MappingExternalKey == "RefId").Count() > 0)
                 {
                     newQbItem.AllowSync = false;
-                    if (queryType == ObjsearchQueryTypes.qrtItem)
+                    if (queryType == ObjsearchQueryTypes.qtItem)
                     {
                         // accountingItems is loaded only in the constructor. The refresh after
                         // adding does not reload it.
@@ -241,7 +241,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
             // PopulateQbItems.
             var dgv = (List<QbSyncItem>)dgvQbItems.DataSource;
             var errorString = "";
-            if (queryType == ObjsearchQueryTypes.qrtItem)
+            if (queryType == ObjsearchQueryTypes.qtItem)
             {
                 var newGalsanexItems = new CreateAccountingItems.Parameters();
                 var newItemList = new List<AccountingItem.ApiResult>();
@@ -308,7 +308,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     }
                 }
             }
-            else if (queryType == ObjsearchQueryTypes.qrtClass)
+            else if (queryType == ObjsearchQueryTypes.qtClass)
             {
                 var newGalsanexItems = new CreateAccountingClasses.Parameters();
                 var newItemList = new List<AccountingClass.ApiResult>();

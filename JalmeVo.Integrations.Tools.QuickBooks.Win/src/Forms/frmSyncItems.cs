@@ -84,7 +84,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                 case "Customers":
                     chkUpdateQbCustomerName.Visible = true;
                     AccountTitle.Visible = false;
-                    queryType = ObjsearchQueryTypes.qbQueryCustomer;
+                    queryType = ObjsearchQueryTypes.qtCustomer;
                     itemTypeFriendly = "Customer (Family)";
                     itemTypesFriendly = "Customers (Families)";
                     itemGetRoute = "customers";
@@ -92,7 +92,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     break;
 
                 case "Invoices":
-                    queryType = ObjsearchQueryTypes.qbQueryInvoice;
+                    queryType = ObjsearchQueryTypes.qtInvoice;
                     itemTypeFriendly = "Invoice";
                     itemTypesFriendly = "Invoices";
                     itemGetRoute = "invoices";
@@ -104,7 +104,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     break;
 
                 case "CreditMemos":
-                    queryType = ObjsearchQueryTypes.qbQueryCreditMemo;
+                    queryType = ObjsearchQueryTypes.qtCreditmemo;
                     itemTypeFriendly = "Credit Memo";
                     itemTypesFriendly = "Credit Memos";
                     itemGetRoute = "creditmemos";
@@ -114,7 +114,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     break;
 
                 case "Payments":
-                    queryType = ObjsearchQueryTypes.qbQueryPayment;
+                    queryType = ObjsearchQueryTypes.qtReceivepayment;
                     itemTypeFriendly = "Payment";
                     itemTypesFriendly = "Payments";
                     itemGetRoute = "payments";
@@ -123,7 +123,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                     break;
 
                 case "JournalEntries":
-                    queryType = ObjsearchQueryTypes.ObjsearchQueryTypeJournalEntry;
+                    queryType = ObjsearchQueryTypes.qtJournalentry;
                     itemTypeFriendly = "Journal Entry";
                     itemTypesFriendly = "Journal Entries";
                     itemGetRoute = "journalentries";
@@ -133,7 +133,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
 
                 case "Deposits":
                     AccountTitle.Visible = false;
-                    queryType = ObjsearchQueryTypes.qbQueryPayment;
+                    queryType = ObjsearchQueryTypes.qtReceivepayment;
                     itemTypeFriendly = "Deposit";
                     itemTypesFriendly = "Deposits";
                     itemGetRoute = "deposits";
