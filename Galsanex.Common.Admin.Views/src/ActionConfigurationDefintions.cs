@@ -608,8 +608,7 @@ namespace Galsanex.Common.Admin.Views
 
         public static SubviewConfiguration Simple(String label, Type viewname, String statecommand, ParameterMap map)
         {
-            var s = SubviewConfiguration.Simple(label, viewname, statecommand).WithMap(map);
-            return s;
+            return SubviewConfiguration.Simple(label, viewname, statecommand).WithMap(map);
         }
 
         /// <summary>

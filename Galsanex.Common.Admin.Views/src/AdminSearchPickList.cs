@@ -37,8 +37,7 @@ namespace Galsanex.Common.Admin.Views
             AdminViewBase instance = Activator.CreateInstance(atype) as AdminViewBase;
 
             var items = instance.GetMenuItems();
-            var list = SearchMenuItems(items, Search, null);
-            return list;
+            return SearchMenuItems(items, Search, null);
         }
 
         /// <summary>

@@ -35,8 +35,7 @@ namespace Galsanex.Common.Admin.Views
         public List<PickListItem> GetPickList(object key = null)
         {
             JavaScriptSerializer jss = new JavaScriptSerializer();
-            List<PickListItem> list = GetItems(key);
-            return list;
+            return GetItems(key);
         }
 
         public virtual PicklistConfiguration SetDefaults(PicklistConfiguration config)

@@ -317,8 +317,7 @@ namespace Galsanex.Common.AuthNet.Lib
 
             controller.Execute();
 
-            getMerchantDetailsResponse response = controller.GetApiResponse();
-            return response;
+            return controller.GetApiResponse();
         }
     }
 }

@@ -242,8 +242,7 @@ namespace Galsanex.Common.AuthNet.Lib
             {
                 payment.BillingAddress = Data.AsAuthNetAddress();
             }
-            var res = gw.UpdatePaymentProfile(CustomerProfileID, payment);
-            return res;
+            return gw.UpdatePaymentProfile(CustomerProfileID, payment);
         }
     
         public static bool UpdateBankAccount(string CustomerProfileID, string PaymentProfileID, string NameOnAccount, string RoutingNumber, string AccountNumber, string AccountType, bool UseJalmeVoAuthnet = false)
@@ -262,8 +261,7 @@ namespace Galsanex.Common.AuthNet.Lib
             payment.eCheckBankAccount.accountNumber = AccountNumber;
             payment.eCheckBankAccount.accountType = (BankAccountType)Enum.Parse(typeof(BankAccountType), AccountType);
 
-            var res = gw.UpdatePaymentProfile(CustomerProfileID, payment);
-            return res;
+            return gw.UpdatePaymentProfile(CustomerProfileID, payment);
         }
 
         public static string AddeCheckToCustomer(ref CustomerProfileTransaction CIM_Transaction, string CustomerProfileID, string AccountType, string BankRoutingNumber, string BankAccountNumber, string PersonNameOnAccount, string BankName, TransactionData Data, bool UseJalmevoAuthnet)

@@ -899,8 +899,7 @@ namespace Galsanex.Common.Lib
 		public static string ToProperStringFull(this DateTime? dt)
 		{
 			if (!dt.HasValue) return null;
-			var str = string.Format("{0:s}", dt);
-			return str;
+			return string.Format("{0:s}", dt);
 		}
 		public static string ToMoneyString(this decimal? num) { 
 			if (!num.HasValue) return null;

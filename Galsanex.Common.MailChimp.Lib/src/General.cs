@@ -12,8 +12,7 @@ namespace Galsanex.Common.MailChimp.Lib
 		{
 			// Reads the key on every call, so a missing key throws here rather than when the
 			// library loads.
-			MailChimpManager manager = new MailChimpManager(MailChimpConfig.APIKey);
-			return manager;
+			return new MailChimpManager(MailChimpConfig.APIKey);
 		}
 
 		/// <summary>

@@ -13,8 +13,7 @@ namespace Galsanex.Common.MailChimp.Lib
 		public static ListResult GetLists()
 		{
 			MailChimpManager manager = General.GetManager();
-			ListResult Lists = manager.GetLists();
-			return Lists;
+			return manager.GetLists();
 		}
 
 		/// <summary>
@@ -62,8 +61,7 @@ namespace Galsanex.Common.MailChimp.Lib
 		public static List<StaticSegmentResult> GetSegmentsForList(string ListId)
 		{
 			MailChimpManager manager = General.GetManager();
-			List<StaticSegmentResult> list = manager.GetStaticSegmentsForList(ListId);
-			return list;
+			return manager.GetStaticSegmentsForList(ListId);
 		}
 
 		/// <summary>

@@ -72,8 +72,7 @@ namespace Galsanex.Common.Lib.Serialization
             //we actually want null guids, so just pass along the config setting
             StringBuilder sb = Serialize(obj, new StringBuilder(), true);
             string unadjusted = sb.ToString();
-            string response = MakeCRLFAdjustments(unadjusted);
-            return response;
+            return MakeCRLFAdjustments(unadjusted);
         }
 
 
@@ -83,8 +82,7 @@ namespace Galsanex.Common.Lib.Serialization
             StringBuilder sb = Serialize(obj, new StringBuilder(), false);
             string unadjusted = sb.ToString();
 
-            string response = MakeCRLFAdjustments(unadjusted);
-            return response;
+            return MakeCRLFAdjustments(unadjusted);
         }
 
 

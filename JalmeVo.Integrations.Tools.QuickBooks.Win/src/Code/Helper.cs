@@ -857,16 +857,14 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
             }
             // The body is always attached. A null body is passed as is.
             request.AddJsonBody(JsonBody);
-            IRestResponse response = client.Execute(request);
-            return response;
+            return client.Execute(request);
         }
 
         public static IRestResponse CheckForUpdate()
         {
             var client = new RestClient("https://qbsync.example/version/get");
             var request = new RestRequest(Method.GET);
-            IRestResponse response = client.Execute(request);
-            return response;
+            return client.Execute(request);
         }
 
         public static T GetBsObjectByID<T>(Guid ObjectID, string itemGetRoute, ApiParametersBase ParametersClass) where T : class, IApiResultBase

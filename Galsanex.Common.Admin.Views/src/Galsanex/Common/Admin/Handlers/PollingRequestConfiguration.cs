@@ -126,8 +126,7 @@ namespace Galsanex.Common.Admin.Handlers
 		/// </summary>
 		private static List<string> RedeemMessages()
 		{
-			var messages = GetMessages(Dump: true);
-			return messages;
+			return GetMessages(Dump: true);
 		}
 
 		private static List<string> GetMessages(bool Dump)
