@@ -374,7 +374,7 @@ namespace Galsanex.Common.Admin.Views
                                             newVal.Add(item);
                                         } else
                                         {
-                                            newVal.Add(this.ScrubDictionary((Dictionary<string, object>)item.AsDictionary()));
+                                            newVal.Add(this.ScrubDictionary(item.AsDictionary()));
                                         }
                                     }
                                 }

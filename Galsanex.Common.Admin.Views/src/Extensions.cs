@@ -542,7 +542,7 @@ namespace Galsanex.Common.Admin.Views
 						{
 							foreach (LayoutFieldConfiguration item in p)
 							{
-								LayoutFieldConfiguration childitem = item as LayoutFieldConfiguration;
+								LayoutFieldConfiguration childitem = item;
 								if (childitem != null) ToRemove.AddRange( Fields.ExtractFieldReferences( childitem ) );
 							}
 						}

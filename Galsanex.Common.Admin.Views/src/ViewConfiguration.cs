@@ -886,7 +886,7 @@ namespace Galsanex.Common.Admin.Views
                     if (state.ViewName == null)
                         state.ViewName = t; //Defaults the state's ViewName to the current view's type.
 
-                    states[state.PropertyName] = state as StateConfiguration;
+                    states[state.PropertyName] = state;
                 }
             }
             return states;

@@ -103,7 +103,7 @@ namespace Galsanex.Platform.Web.Api
                 {
                     var rc = new System.Web.Script.Serialization.JavaScriptSerializer();
 
-                    T obj = (T)rc.Deserialize<T>(json);
+                    T obj = rc.Deserialize<T>(json);
 
                     if (obj == null)
                         throw new InvalidCastException("The POST body was not in the proper format.");

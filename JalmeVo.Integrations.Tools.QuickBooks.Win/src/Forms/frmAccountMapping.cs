@@ -424,7 +424,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
 
                 // ItemArray[0] is RefId only because every table adds RefId as its first column.
                 // Keep that column first in all four tables.
-                object refId = ((DataRow)search[0]).ItemArray[0];
+                object refId = search[0].ItemArray[0];
                 // A matched row with an empty RefId leaves the selection as it was, with no
                 // message.
                 if (string.IsNullOrEmpty(refId.ToString())) return;

@@ -74,7 +74,7 @@ namespace Galsanex.Common.Admin
                 }
                 else
                 {
-                    result["Value"] = ((Guid)n.Value).ToString();
+                    result["Value"] = n.Value.ToString();
                 }
             }
             else if (obj is Nullable<DateTime> || obj is DateTime)
