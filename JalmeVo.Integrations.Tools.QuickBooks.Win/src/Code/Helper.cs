@@ -857,16 +857,14 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
             }
             // The body is always attached. A null body is passed as is.
             request.AddJsonBody(JsonBody);
-            IRestResponse response = client.Execute(request);
-            return response;
+            return client.Execute(request);
         }
 
         public static IRestResponse CheckForUpdate()
         {
             var client = new RestClient("https://qbsync.example/version/get");
             var request = new RestRequest(Method.GET);
-            IRestResponse response = client.Execute(request);
-            return response;
+            return client.Execute(request);
         }
 
         public static T GetBsObjectByID<T>(Guid ObjectID, string itemGetRoute, ApiParametersBase ParametersClass) where T : class, IApiResultBase
@@ -1284,7 +1282,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
                 terms = "JalmeVo Terms";
             }
             var qbList = new nsoftware.InQB.Qblists();
-            qbList.ListType = QblistsListTypes.lttTerms;
+            qbList.ListType = QblistsListTypes.ltTerms;
             try
             {
                 // Any lookup failure is taken to mean the terms do not exist yet, and an add is
@@ -1297,7 +1295,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
                 try
                 {
                     var qbWrite = new nsoftware.InQB.Qblists();
-                    qbWrite.ListType = QblistsListTypes.lttTerms;
+                    qbWrite.ListType = QblistsListTypes.ltTerms;
                     qbWrite.QBName = terms;
                     qbWrite.Add();
                     returnRefId = qbWrite.RefId;
