@@ -204,7 +204,7 @@ namespace Galsanex.Platform.Application
             {
                 // Progress is reported before counting the row, so the first report shows zero
                 // rows done.
-                ImportHelper.PutProgress(start, (int)rows.Count, progress);
+                ImportHelper.PutProgress(start, rows.Count, progress);
 
                 progress++;
 

@@ -1027,7 +1027,7 @@ namespace Galsanex.Platform.Application
                 {
                     var workflows = ParentID == null ? ctx.tw_Workflows.Where(x => x.ParentWorkflowID == null) : ctx.tw_Workflows.Where(x => x.ParentWorkflowID == ParentID);
                     var MaxOrder = workflows.Select(wf => (int?)wf.Order).Max();
-                    return MaxOrder == null ? (int)10 : (int)(MaxOrder + 10);
+                    return MaxOrder == null ? 10 : (int)(MaxOrder + 10);
                 }
             }
         }

@@ -333,7 +333,7 @@ namespace Galsanex.Platform.Application.Views
 		[DoNotEncode]
 		[Searchable]
 		[StringLength(100)]
-		[NewValue((string)"")]
+		[NewValue("")]
 		public virtual string Title  { get; set; }
 		
 		[NiceName("Description")]
@@ -341,7 +341,7 @@ namespace Galsanex.Platform.Application.Views
 		[DoNotEncode]
 		[Searchable]
 		[StringLength(1000)]
-		[NewValue((string)"")]
+		[NewValue("")]
 		public virtual string Description  { get; set; }
 		
 		[IsRequired]
@@ -395,7 +395,7 @@ namespace Galsanex.Platform.Application.Views
 		[DoNotEncode]
 		[Searchable]
 		[StringLength(500)]
-		[NewValue((string)"")]
+		[NewValue("")]
 		public virtual string TitleFull  { get; set; }
 		
 		[NiceName("Accounting Title")]
@@ -404,7 +404,7 @@ namespace Galsanex.Platform.Application.Views
 		[DoNotEncode]
 		[Searchable]
 		[StringLength(500)]
-		[NewValue((string)"")]
+		[NewValue("")]
 		public virtual string AccountingTitle  { get; set; }
 	
         public override List<GridColumnConfiguration> GridColumns

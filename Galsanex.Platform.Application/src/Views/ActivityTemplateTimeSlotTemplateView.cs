@@ -384,7 +384,7 @@ namespace Galsanex.Platform.Application.Views
                                 // The activity template is not chosen on this form, so its field
                                 // is removed before the header is inserted.
                                 form.Items.RemoveBy("ActivityTemplateID");
-                                form.Label.Text = (string)"Add Activity Template Time Slot Template to Activity Template";
+                                form.Label.Text = "Add Activity Template Time Slot Template to Activity Template";
                                 // The header template goes in at index 0, above all remaining
                                 // fields.
                                 form.Items.InsertAt<LayoutFieldConfiguration>(0, FieldConfiguration.TemplateField("NewForActivityTemplateTemplate"));

@@ -43,7 +43,7 @@ namespace Galsanex.Platform.Application.Views
 
         #region Wrappers for EditForm
 
-        public override string EditFormTitle                                { get { return "Edit "+ (string)" Calendar to Calendar Feed" + " ";}}
+        public override string EditFormTitle                                { get { return "Edit "+ " Calendar to Calendar Feed" + " ";}}
         /// <summary>
         /// Each doubled brace in an interpolated string yields one literal brace, so
         /// "{{{{{nameof(X)}}}}}" becomes "{{CalendarTitle}}" and "{{CalendarFeedTitle}}". These
@@ -102,7 +102,7 @@ namespace Galsanex.Platform.Application.Views
 
         #region Wrappers for NewForm
 
-        public override string NewFormTitle                                 { get { return "Add "+ (string)" Calendar to Calendar Feed" + " " ;}}
+        public override string NewFormTitle                                 { get { return "Add "+ " Calendar to Calendar Feed" + " " ;}}
 
         public override List<LayoutFieldConfiguration> NewFormFields
         {

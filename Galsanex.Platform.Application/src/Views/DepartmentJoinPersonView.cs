@@ -624,7 +624,7 @@ namespace Galsanex.Platform.Application.Views
       var toolbar =  base.GridTopToolbar();
       // The Active filter goes after the first separator. SearchOn is the string "True"
       // (bool.ToString()), which with Prefilter makes it the filter's starting value.
-      toolbar.InsertAfter(t => t.Type == ToolbarItemType.Separator, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120, false, false, false, true, ((bool)true).ToString()));
+      toolbar.InsertAfter(t => t.Type == ToolbarItemType.Separator, ToolbarItemConfiguration.Picklist(typeof(ActiveColumnFilter), "Active", PrimitiveType.Bool, "By Active Status", 120, false, false, false, true, true.ToString()));
       return toolbar;
     }
 

@@ -74,7 +74,7 @@ namespace Galsanex.Platform.Application.Views
     [Disabled]
     public virtual Guid? CreatedBy { get; set; }
 
-    [IsRequired, NiceName((string) "Modified")]
+    [IsRequired, NiceName("Modified")]
     [Sortable]
     [DataField]
     [DoNotEncode]
@@ -145,7 +145,7 @@ namespace Galsanex.Platform.Application.Views
       [Disabled]
       public virtual Guid? CreatedBy { get; set; }
 
-      [IsRequired, NiceName((string) "Modified")]
+      [IsRequired, NiceName("Modified")]
       [Sortable]
       [DataField]
       [DoNotEncode]

@@ -109,7 +109,7 @@ namespace Galsanex.Platform.Application.Views
     [Disabled]
     public virtual Guid? CreatedBy { get; set; }
 
-    [IsRequired, NiceName((string) "Modified")]
+    [IsRequired, NiceName("Modified")]
     [Sortable]
     [DataField]
     [DoNotEncode]
