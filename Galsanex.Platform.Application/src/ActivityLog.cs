@@ -208,8 +208,7 @@ namespace Galsanex.Platform.Application
 
 			public static ActivityLog NewWithHistoryLogID(Guid HistoryLogID)
 			{
-				var obj = New(new ParameterDictionary().AddTo("HistoryLogID", HistoryLogID));
-				return obj;
+				return New(new ParameterDictionary().AddTo("HistoryLogID", HistoryLogID));
 			}
 			
 			public static PagedResult<Full> GetByUserID(Guid UserID, QueryModifier modifier = null)
@@ -221,8 +220,7 @@ namespace Galsanex.Platform.Application
 
 			public static ActivityLog NewWithUserID(Guid UserID)
 			{
-				var obj = New(new ParameterDictionary().AddTo("UserID", UserID));
-				return obj;
+				return New(new ParameterDictionary().AddTo("UserID", UserID));
 			}
 			
 			/// <summary>

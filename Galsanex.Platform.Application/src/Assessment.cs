@@ -261,8 +261,7 @@ namespace Galsanex.Platform.Application
         {
           var qry = App.search_query( ctx, modifier );
           var applied_qry = qry.Apply( ctx, modifier );
-          var result = applied_qry.Count();
-          return result;
+          return applied_qry.Count();
         }
       }
 

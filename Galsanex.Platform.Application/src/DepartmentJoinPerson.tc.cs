@@ -218,8 +218,7 @@ namespace Galsanex.Platform.Application
 			{
 				// DepartmentID is prefilled through the parameters given to New; the other New
 				// helpers do the same for their own key.
-				var obj = New(new ParameterDictionary().AddTo("DepartmentID", DepartmentID));
-				return obj;
+				return New(new ParameterDictionary().AddTo("DepartmentID", DepartmentID));
 			}
             
             public static PagedResult<Full> GetByApplicationRoleTypeID(Guid ApplicationRoleTypeID, QueryModifier modifier = null)
@@ -231,8 +230,7 @@ namespace Galsanex.Platform.Application
 
 			public static DepartmentJoinPerson NewWithApplicationRoleTypeID(Guid ApplicationRoleTypeID)
 			{
-				var obj = New(new ParameterDictionary().AddTo("ApplicationRoleTypeID", ApplicationRoleTypeID));
-				return obj;
+				return New(new ParameterDictionary().AddTo("ApplicationRoleTypeID", ApplicationRoleTypeID));
 			}
             
             public static PagedResult<Full> GetByPersonID(Guid PersonID, QueryModifier modifier = null)
@@ -244,8 +242,7 @@ namespace Galsanex.Platform.Application
 
 			public static DepartmentJoinPerson NewWithPersonID(Guid PersonID)
 			{
-				var obj = New(new ParameterDictionary().AddTo("PersonID", PersonID));
-				return obj;
+				return New(new ParameterDictionary().AddTo("PersonID", PersonID));
 			}
         
             public static DepartmentJoinPerson NewWithAppRole(ParameterDictionary Additionals)

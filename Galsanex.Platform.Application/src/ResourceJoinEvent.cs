@@ -158,8 +158,7 @@ namespace Galsanex.Platform.Application
 
             public static ResourceJoinEvent NewWithEventID(Guid EventID)
             {
-                var obj = New(new ParameterDictionary().AddTo("EventID", EventID));
-                return obj;
+                return New(new ParameterDictionary().AddTo("EventID", EventID));
             }
 
 

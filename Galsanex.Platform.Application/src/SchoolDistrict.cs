@@ -142,8 +142,7 @@ namespace Galsanex.Platform.Application
                 // runs against the database rather than loading rows.
                 var query = App.search_query(ctx, mod);
                 query = query.Apply(ctx, mod).AsQueryable();
-                var filter_count = query.Count();
-                return filter_count;
+                return query.Count();
             }
         }
 

@@ -186,8 +186,7 @@ namespace Galsanex.Platform.Application
 
                     // The rows are read into a list before the context is disposed. A deferred
                     // query enumerated after the using block would throw.
-                    var ret = Query.ToList();
-                    return ret;
+                    return Query.ToList();
                 }
             }
         }

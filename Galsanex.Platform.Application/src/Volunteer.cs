@@ -112,8 +112,7 @@ namespace Galsanex.Platform.Application {
     /// <param name="ApplicationRoleTypeID">The ApplicationRoleType to set as the default for the new object.</params>
     /// <returns>Volunteer</returns>
     public static Volunteer NewWithApplicationRoleTypeID(Guid ApplicationRoleTypeID) {
-      var obj = New(new ParameterDictionary().AddTo("ApplicationRoleTypeID", ApplicationRoleTypeID));
-      return obj;
+      return New(new ParameterDictionary().AddTo("ApplicationRoleTypeID", ApplicationRoleTypeID));
     }
 
 
@@ -135,8 +134,7 @@ namespace Galsanex.Platform.Application {
     /// <param name="PersonID">The Person to set as the default for the new object.</params>
     /// <returns>Volunteer</returns>
     public static Volunteer NewWithPersonID(Guid PersonID) {
-      var obj = New(new ParameterDictionary().AddTo("PersonID", PersonID));
-      return obj;
+      return New(new ParameterDictionary().AddTo("PersonID", PersonID));
     }
 
 

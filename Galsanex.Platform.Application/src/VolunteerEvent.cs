@@ -217,8 +217,7 @@ namespace Galsanex.Platform.Application
 			        // comparisons are strict, so touching endpoints do not count: an event from
 			        // 9:00 to 10:00 is left out of a 10:00 to 11:00 range.
 			        var query = search_query(ctx, null).Where(ve => BeginDate < ve.EndDateTime && EndDate > ve.BeginDateTime);
-			        var result = query.ToList();
-			        return result;
+			        return query.ToList();
 			    }
 			}
 		}
