@@ -666,16 +666,14 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                // TW_6_TS_1 and TW_6_TS_0 are the same list, so the tab added through TW_6_TS_1 is
-                // part of what is returned. The edit form is the new form's fields plus this tab.
-                var TW_6_TS_0 = OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
-                var TW_6_TS_1 = TW_6_TS_0;
+                // The edit form is the new form's fields plus this tab.
+                var fields = OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
                 // The Documents subview maps GradebookEntryID to ParentID and SystemClassID to
                 // ParentSystemClassID. This is why SystemClassID is a data field even though it is
                 // never stored.
-                TW_6_TS_1.Add(new TabConfiguration() { Size = SizeConfiguration.Anchor95AndHeight(400), Items = new List<LayoutFieldConfiguration>
+                fields.Add(new TabConfiguration() { Size = SizeConfiguration.Anchor95AndHeight(400), Items = new List<LayoutFieldConfiguration>
 {SubviewConfiguration.SimpleAsFit("Documents",typeof(DocumentJoinView),"FORPARENT").WithMap(new [] {nameof(GradebookEntryID),"ParentID",nameof(SystemClassID),"ParentSystemClassID"}), SubviewConfiguration.SimpleAsFit("Gradebook Student Progress Item Entries",typeof(GradebookStudentProgressItemEntryView),"FORGRADEBOOKENTRY"), SubviewConfiguration.SimpleAsFit("Belongs to Registrations",typeof(RegistrationJoinGradebookEntryView),"FORGRADEBOOKENTRY"), GetModifiableTab(nameof(GradebookEntryID)) } } );
-                return TW_6_TS_0;
+                return fields;
             }
         }
 
@@ -687,17 +685,15 @@ namespace Galsanex.Platform.Application.Views
                 // Copies the new form's extra fields into a list. Audit and title fields are added
                 // only when absent, so the array has no duplicates even if the new-form list later
                 // includes some of them.
-                var TW_6_TS_0 = NewFormAdditionalDataFields;
-                var TW_6_TS_1 = TW_6_TS_0.ToList();
-                if(!TW_6_TS_1.Contains(nameof(Created))) TW_6_TS_1.Add(nameof(Created));
-                if(!TW_6_TS_1.Contains(nameof(CreatedBy))) TW_6_TS_1.Add(nameof(CreatedBy));
-                if(!TW_6_TS_1.Contains(nameof(Modified))) TW_6_TS_1.Add(nameof(Modified));
-                if(!TW_6_TS_1.Contains(nameof(ModifiedBy))) TW_6_TS_1.Add(nameof(ModifiedBy));
-                if(!TW_6_TS_1.Contains(nameof(GradebookCategoryTitle))) TW_6_TS_1.Add(nameof(GradebookCategoryTitle));
-                if(!TW_6_TS_1.Contains(nameof(GradebookTitle))) TW_6_TS_1.Add(nameof(GradebookTitle));
-                if(!TW_6_TS_1.Contains(nameof(CourseJoinAssessmentPeriodTitle))) TW_6_TS_1.Add(nameof(CourseJoinAssessmentPeriodTitle));
-                TW_6_TS_0 = TW_6_TS_1.ToArray();
-                return TW_6_TS_0;
+                var fields = NewFormAdditionalDataFields.ToList();
+                if(!fields.Contains(nameof(Created))) fields.Add(nameof(Created));
+                if(!fields.Contains(nameof(CreatedBy))) fields.Add(nameof(CreatedBy));
+                if(!fields.Contains(nameof(Modified))) fields.Add(nameof(Modified));
+                if(!fields.Contains(nameof(ModifiedBy))) fields.Add(nameof(ModifiedBy));
+                if(!fields.Contains(nameof(GradebookCategoryTitle))) fields.Add(nameof(GradebookCategoryTitle));
+                if(!fields.Contains(nameof(GradebookTitle))) fields.Add(nameof(GradebookTitle));
+                if(!fields.Contains(nameof(CourseJoinAssessmentPeriodTitle))) fields.Add(nameof(CourseJoinAssessmentPeriodTitle));
+                return fields.ToArray();
             }
         }
 
