@@ -546,14 +546,14 @@ namespace Galsanex.Platform.Application.Views
 
 		public static ViewLinkConfiguration CreateForWithoutSelectAll(
 			string PropertyNameOfViewLinkForBulkActionSelections,
-			string PropertyNameOfTargetPrimaryKeyForBulkACtions,
+			string PropertyNameOfTargetPrimaryKeyForBulkActions,
 			LabelConfiguration Label,
 			string DownloadFilenameTemplate,
 			List<IGalsanexDatasource> Datasources,
 			IGalsanexDatasource DefaultDatasource
 )
 		{
-			var config = CreateFor(PropertyNameOfViewLinkForBulkActionSelections, PropertyNameOfTargetPrimaryKeyForBulkACtions, Label, DownloadFilenameTemplate, Datasources, DefaultDatasource);
+			var config = CreateFor(PropertyNameOfViewLinkForBulkActionSelections, PropertyNameOfTargetPrimaryKeyForBulkActions, Label, DownloadFilenameTemplate, Datasources, DefaultDatasource);
 
 			// Disables select-all; selection stays required with multi-select.
 			config.CanAcceptSelectAll = false;
@@ -579,7 +579,7 @@ namespace Galsanex.Platform.Application.Views
 
 		public static ViewLinkConfiguration CreateFor(
 			string PropertyNameOfViewLinkForBulkActionSelections,
-			string PropertyNameOfTargetPrimaryKeyForBulkACtions,
+			string PropertyNameOfTargetPrimaryKeyForBulkActions,
 			LabelConfiguration Label,
 			string DownloadFilenameTemplate,
 			List<IGalsanexDatasource> Datasources,
@@ -614,7 +614,7 @@ namespace Galsanex.Platform.Application.Views
 								   { "DatasourceID", defaultDatasource },
 								   { "DownloadFilenameTemplate",DownloadFilenameTemplate },
 								   { "PropertyNameOfViewLinkForBulkActionSelections",PropertyNameOfViewLinkForBulkActionSelections },
-								   {"PropertyNameOfTargetPrimaryKeyForBulkACtions",PropertyNameOfTargetPrimaryKeyForBulkACtions}
+								   {"PropertyNameOfTargetPrimaryKeyForBulkACtions",PropertyNameOfTargetPrimaryKeyForBulkActions}
 								   }
 				};
 		}
