@@ -132,8 +132,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static ChartBundleJoinChart NewWithChartID(Guid ChartID)
             {
-                var obj = New(new ParameterDictionary().AddTo("ChartID", ChartID));
-                return obj;
+                return New(new ParameterDictionary().AddTo("ChartID", ChartID));
             }
 
             public static PagedResult<Full> GetByChartBundleID(Guid ChartBundleID, QueryModifier modifier = null)
@@ -145,8 +144,7 @@ namespace Galsanex.Platform.Application
 
             public static ChartBundleJoinChart NewWithChartBundleID(Guid ChartBundleID)
             {
-                var obj = New(new ParameterDictionary().AddTo("ChartBundleID", ChartBundleID));
-                return obj;
+                return New(new ParameterDictionary().AddTo("ChartBundleID", ChartBundleID));
             }
 
 

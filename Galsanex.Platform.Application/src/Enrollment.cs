@@ -295,8 +295,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static Enrollment NewWithAdmissionID(Guid AdmissionID)
             {
-                var result = New(new ParameterDictionary().AddTo("AdmissionID", AdmissionID));
-                return result;
+                return New(new ParameterDictionary().AddTo("AdmissionID", AdmissionID));
             }
 
 
@@ -309,8 +308,7 @@ namespace Galsanex.Platform.Application
 
             public static Enrollment NewWithCreditTypeID(Guid CreditTypeID)
             {
-                var result = New(new ParameterDictionary().AddTo("CreditTypeID", CreditTypeID));
-                return result;
+                return New(new ParameterDictionary().AddTo("CreditTypeID", CreditTypeID));
             }
 
 
@@ -323,8 +321,7 @@ namespace Galsanex.Platform.Application
 
             public static Enrollment NewWithSchoolDistrictID(Guid SchoolDistrictID)
             {
-                var result = New(new ParameterDictionary().AddTo("SchoolDistrictID", SchoolDistrictID));
-                return result;
+                return New(new ParameterDictionary().AddTo("SchoolDistrictID", SchoolDistrictID));
             }
 
 
@@ -337,8 +334,7 @@ namespace Galsanex.Platform.Application
 
             public static Enrollment NewWithTermJoinProgramID(Guid TermJoinProgramID)
             {
-                var result = New(new ParameterDictionary().AddTo("TermJoinProgramID", TermJoinProgramID));
-                return result;
+                return New(new ParameterDictionary().AddTo("TermJoinProgramID", TermJoinProgramID));
             }
 
 
@@ -351,8 +347,7 @@ namespace Galsanex.Platform.Application
 
             public static Enrollment NewWithLeadID(Guid LeadID)
             {
-                var result = New(new ParameterDictionary().AddTo("LeadID", LeadID));
-                return result;
+                return New(new ParameterDictionary().AddTo("LeadID", LeadID));
             }
 
             /// <summary>

@@ -179,8 +179,7 @@ namespace Galsanex.Platform.Application
             {
                 // Only StudentID is preset. FeedbackReceiverID is also required and must be
                 // supplied before saving.
-                var record = New(new ParameterDictionary().AddTo("StudentID", StudentID));
-				return record;
+                return New(new ParameterDictionary().AddTo("StudentID", StudentID));
 			}
 			public static PagedResult<FeedbackProvider.Full> GetByFeedbackReceiverID(Guid FeedbackReceiverID, QueryModifier modifier = null)
             {
@@ -193,8 +192,7 @@ namespace Galsanex.Platform.Application
             {
                 // Only FeedbackReceiverID is preset. StudentID is also required and must be
                 // supplied before saving.
-                var record = New(new ParameterDictionary().AddTo("FeedbackReceiverID", FeedbackReceiverID));
-				return record;
+                return New(new ParameterDictionary().AddTo("FeedbackReceiverID", FeedbackReceiverID));
 			}
 
             #region basic operations

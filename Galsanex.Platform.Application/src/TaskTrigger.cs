@@ -169,8 +169,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static TaskTrigger NewWithTriggeredTaskTemplateID(Guid TriggeredTaskTemplateID)
             {
-                var obj = New(new ParameterDictionary().AddTo("TriggeredTaskTemplateID", TriggeredTaskTemplateID));
-                return obj;
+                return New(new ParameterDictionary().AddTo("TriggeredTaskTemplateID", TriggeredTaskTemplateID));
             }
             public static PagedResult<Full> GetByFollowupTaskTemplateID(Guid FollowupTaskTemplateID, QueryModifier modifier = null)
             {
@@ -180,8 +179,7 @@ namespace Galsanex.Platform.Application
             }
             public static TaskTrigger NewWithFollowupTaskTemplateID(Guid FollowupTaskTemplateID)
             {
-                var obj = New(new ParameterDictionary().AddTo("FollowupTaskTemplateID", FollowupTaskTemplateID));
-                return obj;
+                return New(new ParameterDictionary().AddTo("FollowupTaskTemplateID", FollowupTaskTemplateID));
             }
             /// <summary>
             /// Returns the first trigger linking the two templates, or null. A trigger with no

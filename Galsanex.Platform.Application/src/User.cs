@@ -126,8 +126,7 @@ namespace Galsanex.Platform.Application
             {
                 var query = App.search_query(ctx, qm);
                 var opj = query.Apply(ctx, qm);
-                var count = opj.Count();
-                return count;
+                return opj.Count();
             }
         }
 
@@ -183,8 +182,7 @@ namespace Galsanex.Platform.Application
             }
             public static User NewWithPersonID(Guid PersonID)
             {
-                var newItem = New(new ParameterDictionary().AddTo("PersonID", PersonID));
-                return newItem;
+                return New(new ParameterDictionary().AddTo("PersonID", PersonID));
             }
             
             public override Dictionary<string, System.Linq.Expressions.Expression<Func<Data.tw_User, object>>> AdditionalSelections(System.Data.Linq.DataContext Context)
