@@ -155,10 +155,9 @@ namespace Galsanex.Platform.Application
                 {
                     // only go to the db if neccesary instead of else with AddTeachersFromCourseTemplate(LoginCredentials)
 
-                    // RT-2788 course gen from template error -- course template has no teachers so course template will never make teachers
+                    // a course template with no teachers would never make teachers
                     var ctts = CourseTemplateJoinTeacher.App.GetByCourseTemplateID(CourseTemplateID).PagedData ?? new List<CourseTemplateJoinTeacher.Full>();
 
-                    // RT-2788
                     if (ctts.Count == 0 && MissingTeacherID.HasValue)
                     {
                         // Fallback when the template has no teachers: the given teacher is added
@@ -247,7 +246,7 @@ namespace Galsanex.Platform.Application
                     var matrices = EvaluationMatrixJoin.App.GetByParentID(CourseTemplateID);
                     if (matrices != null && matrices.Count > 0)
                     {
-                        // RT-2334 - set existing matrices
+                        // set existing matrices
                         var course_eval_matrices = EvaluationMatrixJoin.App.GetByParentID(CourseID);
 
                         foreach (var eval in matrices)
@@ -278,7 +277,6 @@ namespace Galsanex.Platform.Application
 
                 if (CourseTemplateID.HasValue)
                 {
-                    // RT-1919: 
                     var course_template = CourseTemplate.App.Get(CourseTemplateID.Value);
 
                     // The template is expected to exist. Each field below is copied onto the

@@ -22,7 +22,7 @@ namespace Galsanex.Platform.Application.Views
                     Guid? partid = p.GetValueOr<Guid?>("ExtendedCareParticipantID", null);
                     if (partid == null) throw new Exception("An ExtendedCareParticipantID is required to use this calendar.");
                     int count = 1;
-                    var sessions = ExtendedCareSession.App.GetActiveForParticipant(partid.Value);//ICF-3980 No signups for inactive sessions
+                    var sessions = ExtendedCareSession.App.GetActiveForParticipant(partid.Value);// No signups for inactive sessions
                     return sessions.Select(x => new CalendarUI()
                     {
                         Title = x.Title,
