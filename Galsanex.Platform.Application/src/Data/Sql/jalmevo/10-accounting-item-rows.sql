@@ -1,6 +1,6 @@
 -- The system accounting items a new installation needs: the code finds an item by its invoice line
 -- item type (AccountingItem.App.GetByInvoiceLineItemType): a split contract's adjustment
--- (tuition.adjustment.split, LeadContract_Partial), extended care's invoice lines
+-- (tuition.adjustment.split, LeadContract.PaymentSchedules), extended care's invoice lines
 -- (extendedcare.fee, ExtendedCareBillingLineItem), a policy's processing charge (processing.fee,
 -- PaymentPlan, PaymentPlanPolicy), a gift's or pledge's line (donation.gift, donation.pledge,
 -- Donation), and the Accounting Items screen makes none of the types it leaves out
