@@ -1,3 +1,0 @@
-namespace Galsanex.Common.Scripts
-{
-}

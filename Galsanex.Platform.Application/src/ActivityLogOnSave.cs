@@ -1,5 +1,0 @@
-using Galsanex.Common.Lib;
-
-namespace Galsanex.Platform.Application
-{
-}
