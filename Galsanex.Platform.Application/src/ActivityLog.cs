@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
 		{
 			// CommandTimeout is in seconds, so 36000 lets a single command run for up to ten hours
 			// before it is cancelled.
-			return new PlatformDataContext(((GalsanexLinqObject)this).GetConnectionString()) { CommandTimeout = 36000 };
+			return new PlatformDataContext(this.GetConnectionString()) { CommandTimeout = 36000 };
 		}
 
 		protected static PlatformDataContext NewDataContext

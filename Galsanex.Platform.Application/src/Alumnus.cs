@@ -191,7 +191,7 @@ namespace Galsanex.Platform.Application
         public override System.Data.Linq.DataContext GetDataContext()
         {
             // CommandTimeout is in seconds: 36000 allows a command up to 10 hours.
-            return new PlatformDataContext(((GalsanexLinqObject)this).GetConnectionString()) { CommandTimeout = 36000 };
+            return new PlatformDataContext(this.GetConnectionString()) { CommandTimeout = 36000 };
         }
 
         protected static PlatformDataContext NewDataContext

@@ -215,7 +215,7 @@ namespace Galsanex.Platform.Application
                 FilterID = FilterIDOrFilterConditionID
             };
 
-            using (var dbx = NewDataContext as PlatformDataContext)
+            using (var dbx = NewDataContext)
             {
                 var table = App.search_query(dbx, qm);
                 var count = table.Apply(dbx, qm).Count();
@@ -253,7 +253,7 @@ namespace Galsanex.Platform.Application
         {
             public static PagedResult<Full> GetNotInTruancyRule(Guid TruancyRuleID, QueryModifier modifier = null)
             {
-                using (var dbx = NewDataContext as PlatformDataContext)
+                using (var dbx = NewDataContext)
                 {
                     var table = TruancyRuleJoinAttendanceStatus.App.table(dbx);
                     var AttendanceStatus = App.search_query(dbx, modifier);
@@ -333,7 +333,7 @@ namespace Galsanex.Platform.Application
 
             public static Full GetPresentPresent(bool IsArrival)
             {
-                using (var dbx = NewDataContext as PlatformDataContext)
+                using (var dbx = NewDataContext)
                 {
                     // The match uses substrings of both the status and group titles plus the
                     // arrival flag. It returns the first match, or null. Renaming either title
@@ -348,7 +348,7 @@ namespace Galsanex.Platform.Application
 
             public static Full GetNA(bool IsArrival)
             {
-                using (var dbx = NewDataContext as PlatformDataContext)
+                using (var dbx = NewDataContext)
                 {
                     // This is the same title-substring lookup as GetPresentPresent, with "N/A"
                     // required in both titles.
@@ -362,7 +362,7 @@ namespace Galsanex.Platform.Application
 
             public static Full GetAbsentExcused(bool IsArrival)
             {
-                using (var dbx = NewDataContext as PlatformDataContext)
+                using (var dbx = NewDataContext)
                 {
                     // Here the status title must contain "Excused" and the group title must
                     // contain "Absent".

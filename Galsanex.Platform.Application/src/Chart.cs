@@ -207,7 +207,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static PagedResult<Chart.Full> GetNotInChartBundle(System.Guid ChartBundleID, QueryModifier modifier = null)
             {
-                using (var ctx = Chart.NewDataContext as PlatformDataContext)
+                using (var ctx = Chart.NewDataContext)
                 {
                     var table = ChartBundleJoinChart.App.table(ctx);
                     var results = App.search_query(ctx, modifier).Where(
@@ -881,7 +881,7 @@ namespace Galsanex.Platform.Application
                 var parameters = (key as ParameterDictionary) ?? new ParameterDictionary();
 
                 // A key that is not a ParameterDictionary is ignored and all charts are listed.
-                if (parameters is ParameterDictionary && ((Dictionary<string, object>)parameters).ContainsKey("ChartID"))
+                if (parameters is ParameterDictionary && parameters.ContainsKey("ChartID"))
                 {
                     var keyid = parameters["ChartID"];
                     if (keyid != null) modifier.AddSearch("ChartID", keyid.ToString());

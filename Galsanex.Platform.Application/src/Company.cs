@@ -265,7 +265,7 @@ namespace Galsanex.Platform.Application
 			{
 				List<Company.Full> found;
 
-				using (var ctx = (PlatformDataContext)Company.NewDataContext)
+				using (var ctx = Company.NewDataContext)
 				{
 					var q = from c in ctx.tw_Companies
 					        where c.Title == Find.CompanyName

@@ -21,7 +21,7 @@ namespace Galsanex.Platform.Application
             /// </summary>
             public static PagedResult<Full> GetUnresolvedDeclines(QueryModifier modifier = null)
             {
-                using (var ctx = (PlatformDataContext)DeclinedPayment.NewDataContext)
+                using (var ctx = DeclinedPayment.NewDataContext)
                 {
                     // Class ids are read once here and captured as constants in the query below.
                     int person_pscid = new Person().GetSystemClassId();
@@ -101,7 +101,7 @@ namespace Galsanex.Platform.Application
                     // Paging runs in the database, so the loop below fills in view details only
                     // for the entries on this page. The page must be enumerated while the context
                     // is still open.
-                    PagedResult<Full> dpage = page.Apply((System.Data.Linq.DataContext)ctx, modifier);
+                    PagedResult<Full> dpage = page.Apply(ctx, modifier);
                     foreach (Full p in dpage)
                     {
                         // Guid.Empty marks an entry whose linked record could not be found.

@@ -334,7 +334,7 @@ namespace Galsanex.Platform.Application
       public static Donation.Full NewForDonationTemplate(Guid DonationTemplateID)
       {
         var temp = DonationTemplate.App.Get(DonationTemplateID);
-        var d = Donation.App.GetNewFull() as Donation.Full;
+        var d = Donation.App.GetNewFull();
         if (temp != null)
         {
           d.DonationTemplateID = temp.DonationTemplateID;

@@ -394,11 +394,11 @@ namespace Galsanex.Platform.Application
 
             ParentID = Guid.Empty;
             // -1 marks a system class that has not been resolved yet.
-            ParentSystemClassID = (int)-1;
+            ParentSystemClassID = -1;
             donor2ID = Guid.Empty;
-            donor2SystemClassID = (int)-1;
+            donor2SystemClassID = -1;
             donor3ID = Guid.Empty;
-            donor3SystemClassID = (int)-1;
+            donor3SystemClassID = -1;
             donorName = Finder.CalculatedGivingName;
 
 

@@ -54,7 +54,7 @@ namespace Galsanex.Platform.Application {
                                 if (!already_registered)
                                 {
                                     num_regs_created++;
-                                    rc += Galsanex.Platform.Application.Course.App.CreateRegistrationFor(c.CourseID, (Guid)enroll.EnrollmentID);
+                                    rc += Galsanex.Platform.Application.Course.App.CreateRegistrationFor(c.CourseID, enroll.EnrollmentID);
                                     // The placeholder holds only StudentID. It makes a student who
                                     // appears in more than one enrollment for this program count
                                     // as already registered in this course, so that student is
@@ -159,7 +159,7 @@ namespace Galsanex.Platform.Application {
                                 if (!already_registered)
                                 {
                                     num_regs_created++;
-                                    rc += Galsanex.Platform.Application.Course.App.CreateRegistrationFor(course.CourseID, (Guid)enroll.EnrollmentID);
+                                    rc += Galsanex.Platform.Application.Course.App.CreateRegistrationFor(course.CourseID, enroll.EnrollmentID);
                                     regs.PagedData.Add
                                     (
                                         new Registration.Full()

@@ -32,7 +32,7 @@ namespace Galsanex.Platform.Application
                 // Only a ParameterDictionary key filters the list. Any other key lists all
                 // records.
                 ParameterDictionary parameters = key as ParameterDictionary ?? new ParameterDictionary();
-                var parametersObj = parameters as ParameterDictionary;
+                var parametersObj = parameters;
 
 
                 if (parametersObj != null && parametersObj.ContainsKey("EvaluationMatrixJoinID"))

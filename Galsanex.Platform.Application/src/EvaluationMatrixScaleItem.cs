@@ -179,7 +179,7 @@ namespace Galsanex.Platform.Application
             public static EvaluationMatrixScaleItem NewWithEvaluationMatrixScaleID(Guid EvaluationMatrixScaleID)
             {
                 // Presets the foreign key so the new item already belongs to the given scale.
-                var bo = New(new ParameterDictionary().AddTo("EvaluationMatrixScaleID", EvaluationMatrixScaleID)) as EvaluationMatrixScaleItem;
+                var bo = New(new ParameterDictionary().AddTo("EvaluationMatrixScaleID", EvaluationMatrixScaleID));
                 return bo;
             }
         }

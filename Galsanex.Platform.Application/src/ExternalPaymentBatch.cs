@@ -367,7 +367,7 @@ namespace Galsanex.Platform.Application
                 result.BatchIdentification = Batch.batchId;
                 // The cast of the nullable settlement time throws InvalidOperationException if the
                 // gateway sends none.
-                result.SettlementDateTime = (DateTime)Batch.settlementTimeUTC;
+                result.SettlementDateTime = Batch.settlementTimeUTC;
                 result.SettlementStatus = Batch.settlementState;
                 // An empty gateway payment method is stored as "Unknown".
                 result.PaymentMethod = (String.IsNullOrEmpty(Batch.paymentMethod) ? "Unknown" : Batch.paymentMethod);

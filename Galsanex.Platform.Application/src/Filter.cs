@@ -990,7 +990,7 @@ namespace Galsanex.Platform.Application
                             foreach (var parameter in OverrideParameters.Where(x => x.FilterConditionID == condition.FilterConditionID))
                             {
                                 var changes = parameter.Changes;
-                                condition.ApplyDictionary((Dictionary<string, object>)changes.AsDictionary());
+                                condition.ApplyDictionary(changes.AsDictionary());
                             }
                         }
                     }

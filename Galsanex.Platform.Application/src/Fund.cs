@@ -194,7 +194,7 @@ namespace Galsanex.Platform.Application
 
 		public override System.Data.Linq.DataContext GetDataContext()
 		{
-			PlatformDataContext dataContext = new PlatformDataContext(GetConnectionString()) as PlatformDataContext;
+			PlatformDataContext dataContext = new PlatformDataContext(GetConnectionString());
 			// CommandTimeout is in seconds, so 36000 allows each command up to ten hours.
 			dataContext.CommandTimeout = 36000;
 			return dataContext;

@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application
             {
                 // Uses this instance's connection string. CommandTimeout is in seconds, so 10000
                 // lets a query run about 2.8 hours before it times out.
-                PlatformDataContext context = new PlatformDataContext(((GalsanexLinqObject)this).GetConnectionString());
+                PlatformDataContext context = new PlatformDataContext(this.GetConnectionString());
                 context.CommandTimeout = 10000;
                 return context;
             }
@@ -46,7 +46,7 @@ namespace Galsanex.Platform.Application
             // The connection string comes from a new T, so T needs a public parameterless
             // constructor. An empty string stops here with the type's name.
             GalsanexLinqObject<T, Tdata> instance = Activator.CreateInstance(typeof(T)) as GalsanexLinqObject<T, Tdata>;
-            string connectionString = ((GalsanexLinqObject)instance).GetConnectionString();
+            string connectionString = instance.GetConnectionString();
             if (string.IsNullOrEmpty(connectionString))
                 throw new Exception("A connection string could not be derived for " + typeof(T).FullName + ".  Please set the default Galsanex Connection String or implement a custom one for this type.");
             return new PlatformDataContext(connectionString);

@@ -194,7 +194,7 @@ namespace Galsanex.Platform.Application {
                     if (pnjsPage != null && pnjsPage.PagedData != null && pnjsPage.PagedData.Count > 0)
                         phoneNumber = Galsanex.Platform.Application.PhoneNumber.App.Get(pnjsPage.PagedData[0].PhoneNumberID);
                 }
-                metaDatas = new ParameterDictionary((Dictionary<string, object>)MetaDataValue.App.GetByParentIDAsDictionary(InquiryID.Value));
+                metaDatas = new ParameterDictionary(MetaDataValue.App.GetByParentIDAsDictionary(InquiryID.Value));
             }
 
             if (person == null) person = Person.App.GetLoggedInPerson();

@@ -147,7 +147,7 @@ namespace Galsanex.Platform.Application
                             var invoiceLineItem = InvoiceLineItems.FirstOrDefault();
                             invoiceLineItem.Rate = NewAmount;
                             invoiceLineItem.TotalAmount = NewAmount;
-                            results = results + InvoiceLineItem.App.Update( (InvoiceLineItem)invoiceLineItem );
+                            results = results + InvoiceLineItem.App.Update( invoiceLineItem );
                         }
                     }
 
@@ -167,7 +167,7 @@ namespace Galsanex.Platform.Application
                                 if ( item.AmountAppliedTo != null && item.AmountAppliedTo > 0M )
                                 {
                                     item.AmountDue = item.AmountAppliedTo.Value;
-                                    results = results + PaymentSchedule.App.Update( (PaymentSchedule)item );
+                                    results = results + PaymentSchedule.App.Update( item );
                                 }
                                 else
                                 {
@@ -515,7 +515,7 @@ namespace Galsanex.Platform.Application
                     var found = BuildSearch( dc, StatusCodeFilter, modifier );
                     // Apply runs before the data context is disposed. Each result gets the same
                     // TransactionDetailID, including null.
-                    return found.Apply( (System.Data.Linq.DataContext)dc, modifier, f =>
+                    return found.Apply( dc, modifier, f =>
                     {
                         f.TransactionDetailID = TransactionDetailID;
                         return f;
@@ -777,7 +777,7 @@ namespace Galsanex.Platform.Application
                         copy.AmountDue = part(due.AmountDue);
                         due.AmountDue -= copy.AmountDue;
                         results += PaymentSchedule.App.Update(copy);
-                        results += PaymentSchedule.App.Update((PaymentSchedule)due);
+                        results += PaymentSchedule.App.Update(due);
                     }
                     if (results.WasSuccessful)
                         scope.Complete();

@@ -343,13 +343,13 @@ namespace Galsanex.Platform.Application
                 // changed in place, so reusing it carries this column filter into later searches.
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Common.Lib.Linq.ColumnFilter("AccountingItemID", typeof(Guid).FullName, AccountingItemID.ToString()));
-                return (PagedResult<Full>)Search(modifier);
+                return Search(modifier);
             }
 
             public static InvoiceLineItem NewWithAccountingItemID(Guid AccountingItemID)
             {
                 // Only AccountingItemID is preset; the other fields are left to New.
-                var new_obj = (InvoiceLineItem)New(new ParameterDictionary().AddTo("AccountingItemID", AccountingItemID));
+                var new_obj = New(new ParameterDictionary().AddTo("AccountingItemID", AccountingItemID));
                 return new_obj;
             }
 
@@ -359,13 +359,13 @@ namespace Galsanex.Platform.Application
                 // the added AccountingClassID filter.
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Common.Lib.Linq.ColumnFilter("AccountingClassID", typeof(Guid).FullName, AccountingClassID.ToString()));
-                return (PagedResult<Full>)Search(modifier);
+                return Search(modifier);
             }
 
             public static InvoiceLineItem NewWithAccountingClassID(Guid AccountingClassID)
             {
                 // Only AccountingClassID is preset on the new line item.
-                var new_obj = (InvoiceLineItem)New(new ParameterDictionary().AddTo("AccountingClassID", AccountingClassID));
+                var new_obj = New(new ParameterDictionary().AddTo("AccountingClassID", AccountingClassID));
                 return new_obj;
             }
 
@@ -375,13 +375,13 @@ namespace Galsanex.Platform.Application
                 // after the call.
                 modifier = modifier ?? new QueryModifier();
                 modifier.AddColumnFilter(new Common.Lib.Linq.ColumnFilter("InvoiceID", typeof(Guid).FullName, InvoiceID.ToString()));
-                return (PagedResult<Full>)Search(modifier);
+                return Search(modifier);
             }
 
             public static InvoiceLineItem NewWithInvoiceID(Guid InvoiceID)
             {
                 // Only InvoiceID is preset, which ties the new line item to that invoice.
-                var new_obj = (InvoiceLineItem)New(new ParameterDictionary().AddTo("InvoiceID", InvoiceID));
+                var new_obj = New(new ParameterDictionary().AddTo("InvoiceID", InvoiceID));
                 return new_obj;
             }
 

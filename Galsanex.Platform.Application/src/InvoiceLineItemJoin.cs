@@ -311,7 +311,7 @@ namespace Galsanex.Platform.Application
 
             public static PagedResult<Composite> SearchComposites(Guid ParentID, QueryModifier modifier = null)
             {
-                using (var ctx = NewDataContext as PlatformDataContext)
+                using (var ctx = NewDataContext)
                 {
                     // The parent filter is added before Apply, so paging and sorting count only
                     // this parent's rows.
@@ -372,7 +372,7 @@ namespace Galsanex.Platform.Application
                 QueryModifier qm = new QueryModifier();
                 qm.AddColumnFilter(new ColumnFilter() { FilterColumn = "ParentID", FilterType = typeof(Guid).ToString(), FilterValue = ParentID.ToString() });
                 qm.AddColumnFilter(new ColumnFilter() { FilterColumn = "InvoiceLineItemID", FilterType = typeof(Guid).ToString(), FilterValue = InvoiceLineItemID.ToString() });
-                using (var ctx = NewDataContext as PlatformDataContext)
+                using (var ctx = NewDataContext)
                 {
                     var queryPart_Join = search_query_composite(ctx, qm).Select(s => s);
                     return queryPart_Join.Apply(ctx, qm).FirstOrDefault();
@@ -486,7 +486,7 @@ namespace Galsanex.Platform.Application
                             result.CheckedOutBy = "N/A";
                         }
                     }
-                    return result as Full;
+                    return result;
                 }
             }
         }

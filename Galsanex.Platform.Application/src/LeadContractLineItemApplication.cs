@@ -122,7 +122,7 @@ namespace Galsanex.Platform.Application
                     {
                         foreach (var itm in matching_items)
                         {
-                            ValidationResultCollection vrc_local = Delete((LeadContractLineItem)itm, true);
+                            ValidationResultCollection vrc_local = Delete(itm, true);
                             vrc += vrc_local;
                             if (!vrc_local.WasSuccessful)
                             {

@@ -278,7 +278,7 @@ namespace Galsanex.Platform.Application
 					{
 						foreach (LeadStatusLog.Full record in records)
 						{
-							ValidationResultCollection result = Delete((LeadStatusLog)record, true);
+							ValidationResultCollection result = Delete(record, true);
 							results += result;
 							if(!result.WasSuccessful)
 							{

@@ -413,7 +413,7 @@ namespace Galsanex.Platform.Application
 
                 // A key that is not a ParameterDictionary is treated as an empty one, so no search
                 // is added and all rows are listed.
-                ParameterDictionary param_dict = key as ParameterDictionary ?? new ParameterDictionary() as ParameterDictionary;
+                ParameterDictionary param_dict = key as ParameterDictionary ?? new ParameterDictionary();
                 if (param_dict != null)
 				{
 				}

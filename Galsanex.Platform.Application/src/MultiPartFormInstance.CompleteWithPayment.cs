@@ -111,7 +111,7 @@ namespace Galsanex.Platform.Application {
                         if (r.WasSuccessful) {
                             //payment plan policy, if used
                             if (PaymentOptions.PaymentPlanPolicyID.HasValue)
-                                ppp = (PaymentPlanPolicy)PaymentPlanPolicy.App.Get(PaymentOptions.PaymentPlanPolicyID.Value);
+                                ppp = PaymentPlanPolicy.App.Get(PaymentOptions.PaymentPlanPolicyID.Value);
 
                             //invoice setup.  there can potentially be an invoice and an insurance invoice
                             Invoice.Full invoice = null, insuranceinvoice = null;
@@ -493,7 +493,7 @@ namespace Galsanex.Platform.Application {
 
                                         //now priceout a fee on the invoice and populate line items
                                         //if there is an amount that needs to be processed still and the policy says we need to strike a new payment invoice for the fees, let's go
-                                        ppp = (PaymentPlanPolicy)PaymentPlanPolicy.App.Get(PaymentOptions.PaymentPlanPolicyID.Value);
+                                        ppp = PaymentPlanPolicy.App.Get(PaymentOptions.PaymentPlanPolicyID.Value);
                                         // The fee base is the rounded sum of
                                         // dictInvoicesSubmittedToPay, less any account credit. For
                                         // example, an MPF fee of 50, a contract deposit of 200 and
@@ -506,7 +506,7 @@ namespace Galsanex.Platform.Application {
                                         if (ppp.AddsProcessingCharge && dictInvoicesSubmittedToPay.Count > 0 && totalthissubmissionisgoingtocharge > 0) {
                                             // The new invoice is created first because
                                             // GetProcessingFees needs its ID for the line items.
-                                            processingFeeInvoice = (Invoice)Invoice.App.New();
+                                            processingFeeInvoice = Invoice.App.New();
                                             processingFeeInvoice = Invoice.App.ApplyAPEInformationToInvoice(lp.PersonID, processingFeeInvoice);
 
                                             //we can't go by PaymentMode here anymore, so we have to look up the ExternalPaymentProfileID to get the "TypeOfPayment"

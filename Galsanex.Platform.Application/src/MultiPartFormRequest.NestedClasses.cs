@@ -98,8 +98,8 @@ namespace Galsanex.Platform.Application
             public Composite(MultiPartFormRequest obj, MultiPartFormRequest join)
             {
                 ApplicationCommon.Apply(this, obj, join);
-                Target = (MultiPartFormRequest)obj;
-                Join = (MultiPartFormRequest)join;
+                Target = obj;
+                Join = join;
             }
 
             public MultiPartFormRequest Target { get; set; }

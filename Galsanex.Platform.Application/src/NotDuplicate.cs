@@ -60,7 +60,7 @@ namespace Galsanex.Platform.Application {
      var nd = GetByParentID(ParentID, null);
      if(nd != null) {
       foreach(var n in nd) {
-       Galsanex.Common.Lib.Validation.ValidationResultCollection r = Delete((NotDuplicate)n, true);
+       Galsanex.Common.Lib.Validation.ValidationResultCollection r = Delete(n, true);
        results += r;
        if(!r.WasSuccessful) {
         break;

@@ -346,7 +346,7 @@ namespace Galsanex.Platform.Application
                             // Confirmed: true makes the cascading delete remove linked rows
                             // instead of only warning. The loop stops at the first failure, and
                             // without ts.Complete the deletes already done roll back.
-                            var res = Delete( (Occurrence)v, Confirmed: true );
+                            var res = Delete( v, Confirmed: true );
 
                             ret = ret + res;
 

@@ -780,7 +780,7 @@ namespace Galsanex.Platform.Application
 				ExpandsTrait ext = TraitAttribute.CreateOn<ExpandsTrait, Payment>(expanded.Target);
 
 				if (ext != null)
-					expanded.ApplyDictionary((Dictionary<string, object>)ext.Expand(From));
+					expanded.ApplyDictionary(ext.Expand(From));
 					
 				return expanded; 
 			}

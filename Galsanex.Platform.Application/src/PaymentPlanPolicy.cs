@@ -285,7 +285,7 @@ namespace Galsanex.Platform.Application
                 Guid? misc_policy = MiscellaneousPaymentPlanPolicyID.GetValue();
                 PaymentPlanPolicy misc_policy_obj = null;
                 if (misc_policy != null)
-                    misc_policy_obj = App.Get(misc_policy.Value) as PaymentPlanPolicy;
+                    misc_policy_obj = App.Get(misc_policy.Value);
 
                 if (misc_policy_obj == null)
                 {
@@ -385,7 +385,7 @@ namespace Galsanex.Platform.Application
                 Guid FamilyID,
                 Guid PaymentPlanID)
             {
-                PaymentPlanPolicy ppp = Galsanex.Platform.Application.PaymentPlanPolicy.App.Get(PaymentPlanPolicyID) as PaymentPlanPolicy;
+                PaymentPlanPolicy ppp = Galsanex.Platform.Application.PaymentPlanPolicy.App.Get(PaymentPlanPolicyID);
 
                 if (ppp.AddsProcessingCharge)
                 {
@@ -401,7 +401,7 @@ namespace Galsanex.Platform.Application
                         if (!ExternalPaymentProfileID.HasValue)
                             throw new Exception("Did not provide a valid saved payment method");
 
-                        ExternalPaymentProfile saved = Galsanex.Platform.Application.ExternalPaymentProfile.App.Get(ExternalPaymentProfileID.Value) as ExternalPaymentProfile;
+                        ExternalPaymentProfile saved = Galsanex.Platform.Application.ExternalPaymentProfile.App.Get(ExternalPaymentProfileID.Value);
                         PaymentType = saved.TypeOfPayment;
                     }
 
@@ -500,7 +500,7 @@ namespace Galsanex.Platform.Application
             {
                 ValidationResultCollection results_all = ValidationResultCollection.Success;
 
-                PaymentPlanPolicy policy = Galsanex.Platform.Application.PaymentPlanPolicy.App.Get(PaymentPlanPolicyID) as PaymentPlanPolicy;
+                PaymentPlanPolicy policy = Galsanex.Platform.Application.PaymentPlanPolicy.App.Get(PaymentPlanPolicyID);
                 if (policy == null)
                 {
                     results_all.AddResult("", "Could not find the payment plan policy to copy");

@@ -289,7 +289,7 @@ namespace Galsanex.Platform.Application
         {
             // CommandTimeout is in seconds, so 36000 allows a single command to run for ten hours.
             // Each call builds a new context, and the caller owns its disposal.
-            return new PlatformDataContext(((GalsanexLinqObject)this).GetConnectionString()) { CommandTimeout = 36000 };
+            return new PlatformDataContext(this.GetConnectionString()) { CommandTimeout = 36000 };
         }
 
         protected static PlatformDataContext NewDataContext

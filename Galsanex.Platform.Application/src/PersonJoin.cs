@@ -748,7 +748,7 @@ namespace Galsanex.Platform.Application
 				{
 					var guardian = Guardian.App.Get(join.PersonID, join.OtherPersonID);
 					if (guardian != null)
-						retval += Guardian.App.Delete((Guardian)guardian, true);
+						retval += Guardian.App.Delete(guardian, true);
 				}
 				return retval;
 			}

@@ -748,7 +748,7 @@ namespace Galsanex.Platform.Application
 							join.ParentSystemClassID = TargetParentSystemClassID;
 							// Failures are added to result, but the loop keeps going over the
 							// remaining joins.
-							result += Update( (PhoneNumberJoin)join );
+							result += Update( join );
 						}
 						else
 						{

@@ -89,7 +89,7 @@ namespace Galsanex.Platform.Application
 
             // Reading through IDonation lets the shared fields come from whichever record was
             // found.
-            var info = (((IDonation)d) ?? ((IDonation)r));
+            var info = (((IDonation)d) ?? r);
             
             Guid? donationTemplate = info.DonationTemplateID;
 
@@ -138,7 +138,7 @@ namespace Galsanex.Platform.Application
                         // throws.
                         if (!string.IsNullOrEmpty(a.ComparisonData))
                         {
-                            var dict = ((JavaScriptSerializer)ser).Deserialize<ParameterDictionary>(a.ComparisonData);
+                            var dict = ser.Deserialize<ParameterDictionary>(a.ComparisonData);
 
                             send_data = dict.GetValueOr<bool>("SendData", false);
                             acct_id = dict.GetValueOr<Guid?>("EmailAccountID", null);

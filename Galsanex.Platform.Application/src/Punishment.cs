@@ -157,7 +157,7 @@ namespace Galsanex.Platform.Application
 			 public static Punishment NewWithPunishmentTypeID(Guid PunishmentTypeID)
 			 {
 				ParameterDictionary preset_values = new ParameterDictionary().AddTo("PunishmentTypeID", PunishmentTypeID);
-				Punishment obj = New(preset_values) as Punishment;
+				Punishment obj = New(preset_values);
 				return obj;
 			 }
 
@@ -173,7 +173,7 @@ namespace Galsanex.Platform.Application
 			 public static Punishment NewWithParentSystemClassID(int ParentSystemClassID)
 			 {
 				ParameterDictionary preset_values = new ParameterDictionary().AddTo("ParentSystemClassID", ParentSystemClassID);
-				Punishment obj = New(preset_values) as Punishment;
+				Punishment obj = New(preset_values);
 				return obj;
 			 }
 

@@ -345,7 +345,7 @@ namespace Galsanex.Platform.Application
             public static SchoolDay.Composite NewComposite(Guid ParentID, int ParentSystemClassID, string From)
             {
                 var comp = NewComposite(ParentID, ParentSystemClassID);
-                var _expands = (ExpandsTrait)TraitAttribute.CreateOn<ExpandsTrait, SchoolDay>(comp.Target);
+                var _expands = TraitAttribute.CreateOn<ExpandsTrait, SchoolDay>(comp.Target);
                 // Expand fills composite fields from From only when SchoolDay carries an
                 // ExpandsTrait.
                 if (_expands != null) comp.ApplyDictionary(_expands.Expand(From));

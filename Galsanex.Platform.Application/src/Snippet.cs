@@ -298,7 +298,7 @@ namespace Galsanex.Platform.Application
             PlatformDataContext Con = new PlatformDataContext(GetConnectionString());
             // CommandTimeout is in seconds, so 36000 allows a single command to run for ten hours.
             Con.CommandTimeout = 36000;
-            return (System.Data.Linq.DataContext)Con;
+            return Con;
         }
 
         /// <summary>

@@ -301,7 +301,7 @@ namespace Galsanex.Platform.Application
 		    
 		    public static PagedResult<Composite> SearchComposites(global::System.Guid ParentID, QueryModifier modifier = null)
 		    {
-		        var ctx = TagJoin.NewDataContext as Data.PlatformDataContext;
+		        var ctx = TagJoin.NewDataContext;
 		        using (ctx)
 		        {
 
@@ -359,7 +359,7 @@ namespace Galsanex.Platform.Application
 		        modifier.AddColumnFilter(new ColumnFilter("ParentID", typeof(Guid).ToString(), ParentID.ToString()));
 		        modifier.AddColumnFilter(new ColumnFilter("TagID", typeof(Guid).ToString(), TagID.ToString()));
 
-		        var ctx = TagJoin.NewDataContext as Data.PlatformDataContext;
+		        var ctx = TagJoin.NewDataContext;
 		        using (ctx)
 		        {
 		            var unpaged = search_query_composite(ctx, modifier).Select(s => s);
@@ -504,7 +504,7 @@ namespace Galsanex.Platform.Application
 		    /// </summary>
 		    public static TagJoin GetByParentIDAndTagID(System.Guid ParentID, System.Guid TagID)
 		    {
-		        using (var platform = TagJoin.NewDataContext as Data.PlatformDataContext)
+		        using (var platform = TagJoin.NewDataContext)
 		        {
 		            var searches = platform.tw_TagJoins.Where(j => j.TagID == TagID && j.ParentID == ParentID).Select(j => new TagJoin(j));
 		            return searches.FirstOrDefault();

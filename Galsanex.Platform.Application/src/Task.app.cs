@@ -707,7 +707,7 @@ namespace Galsanex.Platform.Application
                 var me = PermissionHelper.CurrentUserID;
                 t.ClosedBy = me;
 
-                return Update((Task)t);
+                return Update(t);
             }
 
 

@@ -870,7 +870,7 @@ namespace Galsanex.Platform.Application
 									// and links its row to this one through the reference id.
 									System.Threading.Thread.Sleep(10000);
 
-									if (finalizePayloadRerun != null) ReconcileAuthnetTransaction(finalizePayloadRerun.TransactionId, paymentPaymentID2, (Guid)full.TransactionDetailID);
+									if (finalizePayloadRerun != null) ReconcileAuthnetTransaction(finalizePayloadRerun.TransactionId, paymentPaymentID2, full.TransactionDetailID);
 								}
 
 							}

@@ -193,7 +193,7 @@ namespace Galsanex.Platform.Application
         /// <returns>The object you requested.</returns>
 	    public static TransactionDetailLog NewWithTransactionDetailID(System.Guid TransactionDetailID)
 	    {
-            TransactionDetailLog item = (TransactionDetailLog) New(new ParameterDictionary().AddTo("TransactionDetailID", TransactionDetailID));
+            TransactionDetailLog item = New(new ParameterDictionary().AddTo("TransactionDetailID", TransactionDetailID));
             return item;
         }
         

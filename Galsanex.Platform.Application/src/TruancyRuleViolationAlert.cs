@@ -104,7 +104,7 @@ namespace Galsanex.Platform.Application
                             if (!emailaccountid.HasValue && !string.IsNullOrEmpty(l.ComparisonData))
                             {
                                 var ser = new FrameworkJavascriptSerializer();
-                                var d = ((JavaScriptSerializer)ser).Deserialize<ParameterDictionary>(l.ComparisonData);
+                                var d = ser.Deserialize<ParameterDictionary>(l.ComparisonData);
                                 emailaccountid = d.GetValueOr<Guid?>("EmailAccountID", null);
                             }
 

@@ -454,7 +454,7 @@ namespace Galsanex.Platform.Application
                     var allMembershipUsers = System.Web.Security.Membership.GetAllUsers().Cast<MembershipUser>().Select(x => x as MembershipUser);
                     var users = new List<MembershipUser>();
                     foreach (var u in allMembershipUsers)
-                        users.Add(u as MembershipUser);
+                        users.Add(u);
 
                     foreach (var obj in result)
                     {

@@ -85,7 +85,7 @@ public partial class Volunteer : IFilterable {
   int IFilterable.GetFilterCount(Guid FilterIDOrFilterConditionID) {
     var qm = new QueryModifier();
     qm.FilterID = FilterIDOrFilterConditionID;
-    using (var ctx = (PlatformDataContext)NewDataContext) {
+    using (var ctx = NewDataContext) {
       var q = App.search_query(ctx, qm);
       var wq = q.Apply(ctx,qm).Count();
       return wq;

@@ -190,7 +190,7 @@ namespace Galsanex.Platform.Application {
       /// </summary>
       /// <returns>List&lt;DateTime&gt;</returns>
       public static List<DateTime> GetAllUniqueWorkLogDates(Guid VolunteerID) {
-        using (var dc = (PlatformDataContext)NewDataContext) {
+        using (var dc = NewDataContext) {
           var clientNow = ClientSettingsHelper.ClientNow();
           var utcNow = DateTime.UtcNow;
           // Offset of UTC from client time. For a client at UTC-5, clientNow - utcNow is -5h, so
