@@ -614,7 +614,7 @@ namespace Galsanex.Platform.Application.Views
 				// the fieldset keyed on ActivityLogID. This keeps the new and edit field lists in
 				// step.
 				List<LayoutFieldConfiguration> Config = OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
-				Config.Add((LayoutFieldConfiguration)GetModifiableFieldset("ActivityLogID"));
+				Config.Add(GetModifiableFieldset("ActivityLogID"));
 				return Config;
 		 }
 		}

@@ -184,7 +184,7 @@ namespace Galsanex.Platform.Application.Views
                     ToolbarItemConfiguration.Action("AddExistingToVolunteerEvent"),
                     ToolbarItemConfiguration.Action("Close")
                 };
-                result.Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("ExistingActivityID") as LayoutFieldConfiguration };
+                result.Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("ExistingActivityID") };
                 return result;
             }
         }

@@ -19,7 +19,7 @@ namespace Galsanex.Platform.Application.Views
       {
         // If the adjusted Grid state is not a StateConfiguration, 'as' yields null and the next
         // assignment throws NullReferenceException.
-        var state = base.RunAdjustment(Grid) as StateConfiguration;
+        var state = base.RunAdjustment(Grid);
         state.Command = "FORSTUDENT";
         // Must equal the LayoutCommand set in ForStudentForm; the matching string pairs this state
         // with that form.
@@ -35,7 +35,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var form = base.RunAdjustment(GridForm) as LayoutConfiguration;
+        var form = base.RunAdjustment(GridForm);
         form.LayoutCommand = "FORSTUDENTFORM";
         form.Items.ChangeBy(X => X is GridConfiguration, a =>
         {
@@ -95,7 +95,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var state = base.RunAdjustment(New) as StateConfiguration;
+        var state = base.RunAdjustment(New);
         state.Command = "NEWFORSTUDENT";
         state.LayoutCommand = "NEWFORSTUDENTFORM";
         // Icon only; the label text is null.
@@ -107,7 +107,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var form = base.RunAdjustment(NewForm) as LayoutConfiguration;
+        var form = base.RunAdjustment(NewForm);
         var backref = new ParameterMap("AdmissionTitle", "AdmissionTitle");
 
         form.LayoutCommand = "NEWFORSTUDENTFORM";
@@ -148,7 +148,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var state = base.RunAdjustment(Grid) as StateConfiguration;
+        var state = base.RunAdjustment(Grid);
         state.Command = "FORSCHOOLDISTRICT";
         // Must equal the LayoutCommand set in ForSchoolDistrictForm.
         state.LayoutCommand = "FORSCHOOLDISTRICTFORM";
@@ -164,7 +164,7 @@ namespace Galsanex.Platform.Application.Views
       
       get
       {
-        var form = base.RunAdjustment(GridForm) as LayoutConfiguration;
+        var form = base.RunAdjustment(GridForm);
         form.LayoutCommand = "FORSCHOOLDISTRICTFORM";
         form.Items.ChangeBy(X => X is GridConfiguration, a =>
         {
@@ -213,7 +213,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var state = base.RunAdjustment(New) as StateConfiguration;
+        var state = base.RunAdjustment(New);
         state.Command = "NEWFORSCHOOLDISTRICT";
         state.LayoutCommand = "NEWFORSCHOOLDISTRICTFORM";
         state.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-addnew");
@@ -224,7 +224,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var form = base.RunAdjustment(NewForm) as LayoutConfiguration;
+        var form = base.RunAdjustment(NewForm);
         var backref = new ParameterMap("AdmissionTitle", "AdmissionTitle");
 
         form.LayoutCommand = "NEWFORSCHOOLDISTRICTFORM";
@@ -254,7 +254,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var state = base.RunAdjustment(Edit) as StateConfiguration;
+        var state = base.RunAdjustment(Edit);
         state.Command = "EDITFORSCHOOLDISTRICT";
         // Must equal the LayoutCommand set in EditForSchoolDistrictForm.
         state.LayoutCommand = "EDITFORSCHOOLDISTRICTFORM";
@@ -267,7 +267,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var form = base.RunAdjustment(EditForm) as LayoutConfiguration;
+        var form = base.RunAdjustment(EditForm);
         form.LayoutCommand = "EDITFORSCHOOLDISTRICTFORM";
         // The district relation is not edited from this form, so its field is removed.
         form.Items.RemoveBy("SchoolDistrictID");
@@ -280,7 +280,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var action = base.RunAdjustment(Delete) as ActionConfiguration;
+        var action = base.RunAdjustment(Delete);
         action.Command = "DELETEFORSCHOOLDISTRICT";
         // Changes the inherited label in place, so it relies on Delete supplying a non-null Label.
         action.Label.Text = "Remove";
@@ -297,7 +297,7 @@ namespace Galsanex.Platform.Application.Views
       
       get
       {
-        var form = base.RunAdjustment(GridForm) as LayoutConfiguration;
+        var form = base.RunAdjustment(GridForm);
         form.LayoutCommand = "FORGRADUATIONPROGRAMOFSTUDYFORM";
         form.Items.ChangeBy(X => X is GridConfiguration, a =>
         {
@@ -346,7 +346,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var state = base.RunAdjustment(New) as StateConfiguration;
+        var state = base.RunAdjustment(New);
         state.Command = "NEWFORGRADUATIONPROGRAMOFSTUDY";
         state.LayoutCommand = "NEWFORGRADUATIONPROGRAMOFSTUDYFORM";
         state.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-addnew");
@@ -357,7 +357,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var form = base.RunAdjustment(NewForm) as LayoutConfiguration;
+        var form = base.RunAdjustment(NewForm);
         var backref = new ParameterMap("AdmissionTitle", "AdmissionTitle");
 
         form.LayoutCommand = "NEWFORGRADUATIONPROGRAMOFSTUDYFORM";
@@ -384,7 +384,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var state = base.RunAdjustment(Edit) as StateConfiguration;
+        var state = base.RunAdjustment(Edit);
         state.Command = "EDITFORGRADUATIONPROGRAMOFSTUDY";
         // Must equal the LayoutCommand set in EditForGraduationProgramOfStudyForm.
         state.LayoutCommand = "EDITFORGRADUATIONPROGRAMOFSTUDYFORM";
@@ -397,7 +397,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var form = base.RunAdjustment(EditForm) as LayoutConfiguration;
+        var form = base.RunAdjustment(EditForm);
         form.LayoutCommand = "EDITFORGRADUATIONPROGRAMOFSTUDYFORM";
         // The program relation is not edited from this form, so its field is removed.
         form.Items.RemoveBy("GraduationProgramOfStudyID");
@@ -410,7 +410,7 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        var action = base.RunAdjustment(Delete) as ActionConfiguration;
+        var action = base.RunAdjustment(Delete);
         action.Command = "DELETEFORGRADUATIONPROGRAMOFSTUDY";
         // Changes the inherited label in place, so it relies on Delete supplying a non-null Label.
         action.Label.Text = "Remove";

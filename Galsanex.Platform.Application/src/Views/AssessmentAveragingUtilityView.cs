@@ -482,7 +482,7 @@ namespace Galsanex.Platform.Application.Views
                                             // The list holds the base type, so each Full row is
                                             // cast down. Only the registration, period, grade and
                                             // percentage fields are read from it afterwards.
-                                            all_grades_to_average.Add((RegistrationJoinAssessmentPeriod)valid_grades);
+                                            all_grades_to_average.Add(valid_grades);
                                     }
                                 }
                             }

@@ -266,7 +266,7 @@ namespace Galsanex.Platform.Application.Views
 					Layout = FieldSetLayout.Grid2x2,
 					Items = new List<LayoutFieldConfiguration>()
 					{
-						(LayoutFieldConfiguration)FieldConfiguration.Auto("").WithSize(SizeConfiguration.Anchor95)
+						FieldConfiguration.Auto("").WithSize(SizeConfiguration.Anchor95)
 					}
 				}
 			);

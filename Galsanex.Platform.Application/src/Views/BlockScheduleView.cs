@@ -262,7 +262,7 @@ namespace Galsanex.Platform.Application.Views
                 // remove field ClassID
                 oForm.Items.RemoveBy(nameof(BlockScheduleView.ClassID));
 
-                 (oForm.Label as LabelConfiguration).Text = "Add Block Schedule to Course";
+                 oForm.Label.Text = "Add Block Schedule to Course";
 
                 // FORM FORCOURSE TOP LEVEL INFO TEMPLATE CONFIGURATION
                 oForm.Items.InsertAt(0, FieldConfiguration.TemplateField(nameof(BlockScheduleView.NewForCourseTemplate)));

@@ -252,7 +252,7 @@ namespace Galsanex.Platform.Application.Views
                 layout.Items.InsertAt(0, FieldConfiguration.TemplateField(nameof(NewForCalendarFeedTemplate)));
 
                 // This wraps the same CalendarID field in a labelled fieldset at Anchor95 width.
-                layout.Items.ReplaceBy(x => x.PropertyName == nameof(CalendarFeedJoinCalendar.CalendarID), (LayoutFieldConfiguration)new FieldSetConfiguration()
+                layout.Items.ReplaceBy(x => x.PropertyName == nameof(CalendarFeedJoinCalendar.CalendarID), new FieldSetConfiguration()
                 {
                     Label = LabelConfiguration.TextOnly("Find an existing Calendar or create a new one..."),
                     Layout = FieldSetLayout.Anchor,
@@ -385,7 +385,7 @@ namespace Galsanex.Platform.Application.Views
 
                 layout.Items.InsertAt(0, FieldConfiguration.TemplateField(nameof(NewForCalendarTemplate)));
 
-                layout.Items.ReplaceBy(x => x.PropertyName == nameof(CalendarFeedJoinCalendar.CalendarFeedID), (LayoutFieldConfiguration)new FieldSetConfiguration()
+                layout.Items.ReplaceBy(x => x.PropertyName == nameof(CalendarFeedJoinCalendar.CalendarFeedID), new FieldSetConfiguration()
                 {
                     Label = LabelConfiguration.TextOnly("Find an existing Calendar Feed or create a new one..."),
                     Layout = FieldSetLayout.Anchor,

@@ -761,7 +761,7 @@ namespace Galsanex.Platform.Application.Views
 						if (!(id_integration is null))
 						{
 							id_integration.Value = id.ToString();
-							return IntegrationData.App.Update((IntegrationData)id_integration);
+							return IntegrationData.App.Update(id_integration);
 						}
 						else
 						{

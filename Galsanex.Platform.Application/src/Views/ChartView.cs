@@ -314,7 +314,7 @@ namespace Galsanex.Platform.Application.Views
 						PropertyName = "FilterBy",
 						Value = "Program Range",
 						Type = DataAwareChangeTypeEnum.VisibilityTo
-					}) as LayoutFieldConfiguration),
+					})),
 					FieldConfiguration.Auto("ProgramGroupID")
 					.WithDataAwareness(new DataAwareChangeConfiguration()
 					{

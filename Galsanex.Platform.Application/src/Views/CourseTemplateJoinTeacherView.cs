@@ -42,7 +42,7 @@ namespace Galsanex.Platform.Application.Views
 			// Swaps the first form item for a header. This assumes the first item is the one to
 			// drop, so reordering NewFormFields changes what goes.
 			form.Items.RemoveAt(0);
-			form.Items.InsertAt(0, (LayoutFieldConfiguration)FieldConfiguration.TemplateField("<div class='tw-info-header'>Add Teacher <b>{{#with __view}}{{PersonTitle}}{{/with}}</b> to Course Template</div>"));
+			form.Items.InsertAt(0, FieldConfiguration.TemplateField("<div class='tw-info-header'>Add Teacher <b>{{#with __view}}{{PersonTitle}}{{/with}}</b> to Course Template</div>"));
 			return form;
 		}
 		#endregion
@@ -242,10 +242,10 @@ namespace Galsanex.Platform.Application.Views
 				form.Label.Text = "Add Course Template to Teacher";
 				// The header goes in before ReplaceBy. ReplaceBy matches by property name, so the
 				// shifted index does not matter.
-				form.Items.InsertAt(0, (LayoutFieldConfiguration)FieldConfiguration.TemplateField("NewForTeacherTemplate"));
+				form.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForTeacherTemplate"));
 				// Wraps the template picker in an anchored fieldset at 95% width, keeping the same
 				// property name so it still binds to CourseTemplateID.
-				form.Items.ReplaceBy(x => x.PropertyName == nameof(CourseTemplateID), (LayoutFieldConfiguration)new FieldSetConfiguration()
+				form.Items.ReplaceBy(x => x.PropertyName == nameof(CourseTemplateID), new FieldSetConfiguration()
 				{
 					Label = LabelConfiguration.TextOnly("Find an existing Course Template or create a new one..."),
 					Layout = FieldSetLayout.Anchor,
@@ -365,8 +365,8 @@ namespace Galsanex.Platform.Application.Views
 				// The role type is fixed by the route, so its picker is removed.
 				form.Items.RemoveBy(nameof(ApplicationRoleTypeID));
 				form.Label.Text = "Add Teacher to Course Template";
-				form.Items.InsertAt(0, (LayoutFieldConfiguration)FieldConfiguration.TemplateField("NewForApplicationRoleTypeTemplate"));
-				form.Items.ReplaceBy(x => x.PropertyName == nameof(CourseTemplateJoinTeacherID), (LayoutFieldConfiguration)new FieldSetConfiguration()
+				form.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForApplicationRoleTypeTemplate"));
+				form.Items.ReplaceBy(x => x.PropertyName == nameof(CourseTemplateJoinTeacherID), new FieldSetConfiguration()
 				{
 					Label = LabelConfiguration.TextOnly("Find an existing Course Template Join Teacher or create a new one..."),
 					Layout = FieldSetLayout.Anchor,
@@ -478,8 +478,8 @@ namespace Galsanex.Platform.Application.Views
 				// The course template is fixed by the route, so only the teacher is chosen.
 				form.Items.RemoveBy(nameof(CourseTemplateID));
 				form.Label.Text = "Add Teacher to Course Template";
-				form.Items.InsertAt(0, (LayoutFieldConfiguration)FieldConfiguration.TemplateField("NewForCourseTemplateTemplate"));
-				form.Items.ReplaceBy(x => x.PropertyName == nameof(TeacherID), (LayoutFieldConfiguration)new FieldSetConfiguration()
+				form.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForCourseTemplateTemplate"));
+				form.Items.ReplaceBy(x => x.PropertyName == nameof(TeacherID), new FieldSetConfiguration()
 				{
 					Label = LabelConfiguration.TextOnly("Find an existing Teacher or create a new one..."),
 					Layout = FieldSetLayout.Anchor,
@@ -561,11 +561,11 @@ namespace Galsanex.Platform.Application.Views
                 // defaults). Changes to NewFormFields show up here as well.
                 List<LayoutFieldConfiguration> items = OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
                 // Both inserts use index 0. The header added next ends up above this button row.
-                items.InsertAt(0, (LayoutFieldConfiguration)ContainerConfiguration.Horizontal(SizeConfiguration.Anchor95AndHeight(70), new List<LayoutFieldConfiguration>(){
+                items.InsertAt(0, ContainerConfiguration.Horizontal(SizeConfiguration.Anchor95AndHeight(70), new List<LayoutFieldConfiguration>(){
                     FieldConfiguration.Button("EditForTeacherForm").WithSelection(SelectionConfiguration.IsRequiredAndAutoSelectFirst()),
                     FieldConfiguration.Button("EditForCourseTemplateForm").WithSelection(SelectionConfiguration.IsRequiredAndAutoSelectFirst())
                 }));
-                items.InsertAt(0, (LayoutFieldConfiguration)FieldConfiguration.TemplateField("HeaderForEdit"));
+                items.InsertAt(0, FieldConfiguration.TemplateField("HeaderForEdit"));
                 // Teacher and course template are not editable after creation. They appear in the
                 // header and through the two edit buttons instead.
                 items.RemoveBy(nameof(TeacherID));

@@ -173,22 +173,22 @@ namespace Galsanex.Platform.Application.Views
                 // Gradebook, Student Assessment Snapshots.
                 firstTabs.Items = firstTabs.Items.InsertAfter(
                     x => x is SubviewConfiguration && (x as SubviewConfiguration).ViewName == typeof(GradebookView),
-                    (LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("Student Assessment Snapshots",
+                    SubviewConfiguration.SimpleAsFit("Student Assessment Snapshots",
                         typeof(GradebookStudentProgressView.NiceView), "FORCOURSEFORPORTAL"));
 
                 firstTabs.Items = firstTabs.Items.InsertAfter(
                     x => x is SubviewConfiguration && (x as SubviewConfiguration).ViewName == typeof(GradebookView),
-                    (LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("Gradebook",
+                    SubviewConfiguration.SimpleAsFit("Gradebook",
                         typeof(GradingView), "BYCOURSEEMBED"));
 
                 firstTabs.Items = firstTabs.Items.InsertAfter(
                     x => x is SubviewConfiguration && (x as SubviewConfiguration).ViewName == typeof(GradebookView),
-                    (LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("Student Reflection",
+                    SubviewConfiguration.SimpleAsFit("Student Reflection",
                         typeof(FeedbackReceiverView), "ForCourse"));
 
                 firstTabs.Items = firstTabs.Items.InsertAfter(
                     x => x is SubviewConfiguration && (x as SubviewConfiguration).ViewName == typeof(GradebookView),
-                    (LayoutFieldConfiguration)SubviewConfiguration.
+                    SubviewConfiguration.
                         SimpleAsFit("Course Documents", typeof(DocumentJoinView), "FORPARENT")
                         .WithMap("CourseID", "ParentID", "SystemClassID", "ParentSystemClassID")
                     );
@@ -199,7 +199,7 @@ namespace Galsanex.Platform.Application.Views
                     x => x is SubviewConfiguration && (x as SubviewConfiguration).ViewName == typeof(GradebookView));
 
                 firstTabs.Items.InsertAt(0,
-                    (LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("Registrations",
+                    SubviewConfiguration.SimpleAsFit("Registrations",
                         typeof(RegistrationView), "FORCOURSE"));
 
                 // Recurrence Rules was removed above and is added back here with a parent map. It
@@ -207,7 +207,7 @@ namespace Galsanex.Platform.Application.Views
                 // reorder.
                 firstTabs.Items = firstTabs.Items.InsertBefore(
                     x => x is SubviewConfiguration && (x as SubviewConfiguration).ViewName == typeof(EvaluationMatrixJoinView),
-                    (LayoutFieldConfiguration)SubviewConfiguration.
+                    SubviewConfiguration.
                         SimpleAsFit("Recurrence Rules", typeof(RecurrenceRuleView), "FORCOURSE")
                         .WithMap("CourseID", "ParentID", "SystemClassID", "ParentSystemClassID")
                     );
@@ -217,7 +217,7 @@ namespace Galsanex.Platform.Application.Views
                 // matrix tab.
                 firstTabs.Items = firstTabs.Items.InsertBefore(
                     x => x is SubviewConfiguration && (x as SubviewConfiguration).ViewName == typeof(RecurrenceRuleView),
-                    (LayoutFieldConfiguration)SubviewConfiguration.
+                    SubviewConfiguration.
                         SimpleAsFit("Occurrences", typeof(OccurrenceView), "FORCOURSEOCCURRENCES")
                         .WithMap("CourseID", "ParentID", "SystemClassID", "ParentSystemClassID")
                     );

@@ -167,8 +167,8 @@ namespace Galsanex.Platform.Application.Views
                     }),
                     Items = new List<LayoutFieldConfiguration>
                     {
-                        (LayoutFieldConfiguration)FieldConfiguration.TemplateField(printNotice),
-                        (LayoutFieldConfiguration)IFrameConfiguration.Simple("/admin/reports/viewer/Default.aspx")
+                        FieldConfiguration.TemplateField(printNotice),
+                        IFrameConfiguration.Simple("/admin/reports/viewer/Default.aspx")
                             .WithTickets()
                             .WithLoadingHtml("<div>Loading Report, Please Wait.</div>" +
                                 "<img src=\"https://assets.example/themes/images/loading.gif\"/>")

@@ -203,7 +203,7 @@ namespace Galsanex.Platform.Application.Views {
 				configuration.Label.Text = "Add Document Meta Data to Document";
 				// Index 0 puts the header template ahead of every field.
 				configuration.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForDocumentTemplate"));
-				configuration.Items.ReplaceBy(x => x.PropertyName == "DocumentMetaDataID", (LayoutFieldConfiguration) new FieldSetConfiguration() {
+				configuration.Items.ReplaceBy(x => x.PropertyName == "DocumentMetaDataID", new FieldSetConfiguration() {
 					Label = LabelConfiguration.TextOnly("Find an existing Document Meta Data or create a new one..."),
 					Layout = FieldSetLayout.Anchor,
 					Items = new List<LayoutFieldConfiguration> { FieldConfiguration.Auto("DocumentMetaDataID").WithSize(SizeConfiguration.Anchor95) }

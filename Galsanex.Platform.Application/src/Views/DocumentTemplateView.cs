@@ -20,7 +20,7 @@ namespace Galsanex.Platform.Application.Views
         {
             // Builds on the new-form layout and adds a tab listing the template's linked uses.
             var SuperDuperFields = OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
-            SuperDuperFields.Add((TabConfiguration)new TabConfiguration
+            SuperDuperFields.Add(new TabConfiguration
             {
                 Size = SizeConfiguration.Anchor95AndHeight(400),
                 Items = new List<LayoutFieldConfiguration>

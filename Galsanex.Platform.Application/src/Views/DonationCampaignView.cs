@@ -52,7 +52,7 @@ namespace Galsanex.Platform.Application.Views {
 
             // Swaps the automatic GoalAmount field for a money field on the edit form. The add
             // form still uses the automatic field from AdjustNewFormItems.
-            return Fields.ReplaceBy(item => item.PropertyName == "GoalAmount", (LayoutFieldConfiguration) FieldConfiguration.MoneyField("GoalAmount", "Goal Amount", new MoneyFieldConfiguration()));
+            return Fields.ReplaceBy(item => item.PropertyName == "GoalAmount", FieldConfiguration.MoneyField("GoalAmount", "Goal Amount", new MoneyFieldConfiguration()));
         }
 
         public override List<LayoutFieldConfiguration> AdjustNewFormItems(List<LayoutFieldConfiguration> Fields) {

@@ -270,7 +270,7 @@ namespace Galsanex.Platform.Application.Views
                 layout.FocusPropertyName = FirstFocusableField(layout.Items);
 
 
-                return layout as LayoutConfiguration;
+                return layout;
 
             }
         }
@@ -316,7 +316,7 @@ namespace Galsanex.Platform.Application.Views
                 layout.TopToolbar.ChangePropertyName("SaveNewAndContinue", "SaveNewAndNew");
                 layout.TopToolbar.SetEnter("SaveNewAndNew");
                 layout.FocusPropertyName = FirstFocusableField(layout.Items);
-                return layout as LayoutConfiguration;
+                return layout;
 
             }
         }
@@ -331,7 +331,7 @@ namespace Galsanex.Platform.Application.Views
                 layout.Items.RemoveBy("ExtendedCareSessionID");
                 MarkFirstFocusField(layout.Items);
 
-                return layout as LayoutConfiguration;
+                return layout;
 
             }
         }

@@ -288,7 +288,7 @@ namespace Galsanex.Platform.Application.Views
                 layout.FocusPropertyName = FirstFocusableField(layout.Items);
 
 
-                return layout as LayoutConfiguration;
+                return layout;
 
             }
         }
@@ -442,7 +442,7 @@ namespace Galsanex.Platform.Application.Views
                         })
                     }
                 });
-                return form as FormConfiguration;
+                return form;
 
             }
         }
@@ -590,7 +590,7 @@ namespace Galsanex.Platform.Application.Views
                         })
                     }
                 });
-                return form as FormConfiguration;
+                return form;
 
             }
         }

@@ -1244,7 +1244,7 @@ namespace Galsanex.Platform.Application.Views
                  // none.
                  form.BottomToolbar = new System.Collections.Generic.List<Galsanex.Common.Admin.Views.ToolbarItemConfiguration>
                  {
-                     (Galsanex.Common.Admin.Views.ToolbarItemConfiguration) PagingConfiguration.DefaultOn
+                     PagingConfiguration.DefaultOn
                  };
 
                 return form;

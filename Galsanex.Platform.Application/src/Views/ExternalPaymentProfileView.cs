@@ -1036,7 +1036,7 @@ namespace Galsanex.Platform.Application.Views
             DataFields = new List<string> { "ExternalPaymentProfileID", "ExternalPaymentProfileTitle", "SetAsPrimaryExternalPaymentProfileTitle", "AllowOffline", "AllowACH", "AllowCreditCard", "RequireImmediateFullPayment", "RequirePaymentMethodInPlace", "RequireBackupPaymentMethodInPlace", "OfflineFlatFee", "OfflinePercentage", "CreditCardFlatFee", "CreditCardPercentage", "ACHFlatFee", "ACHPercentage", "PaymentPlans", "CreditCardFeeSummary", "ACHFeeSummary", "ReplacedByExternalPaymentProfileID", "InvoicesSummary", "InvoicesSummaryGrid", "PaymentPlanTitle", "PaymentPlanID", "ExisitingExternalPaymentProfileTitle", "NewFeeSummary", "PaymentPlanCount" },
             Items = new List<LayoutFieldConfiguration>
             {
-                (LayoutFieldConfiguration)new FieldSetConfiguration {
+                new FieldSetConfiguration {
                     DataAwareness = new DataAwareChangeConfiguration { 
                         PropertyName = "ExternalPaymentProfileID", 
                         Type = DataAwareChangeTypeEnum.ValueChanged, 
@@ -1060,7 +1060,7 @@ namespace Galsanex.Platform.Application.Views
                         }
                     }
                 },
-                (LayoutFieldConfiguration)FieldConfiguration.TemplateField("<h2>This is already the used for all outstanding invoices.</h2>").WithDataAwareness(new DataAwareChangeConfiguration
+                FieldConfiguration.TemplateField("<h2>This is already the used for all outstanding invoices.</h2>").WithDataAwareness(new DataAwareChangeConfiguration
                 {
                     PropertyName = "ExternalPaymentProfileID",
                     Type = DataAwareChangeTypeEnum.DoesntExist,
@@ -1074,7 +1074,7 @@ namespace Galsanex.Platform.Application.Views
             t.LayoutCommand = "ProfileErrorsNoGridForm";
             t.Items = new List<LayoutFieldConfiguration>
             {
-                (LayoutFieldConfiguration)new FieldSetConfiguration
+                new FieldSetConfiguration
                 {
                     Items = new List<LayoutFieldConfiguration> {
                         FieldConfiguration.TemplateField(@"<span style='color: red; font-weight: bold'>IMPORTANT!</span> Payment Methods associated with your account are flagged as in error and must be addressed! Please go to the {{PaymentPlanTabTitle}} tab to address<br/>"),
@@ -1097,7 +1097,7 @@ namespace Galsanex.Platform.Application.Views
             DataFields = new List<string> { "ErrorString", "ExternalPaymentProfileID", "ExternalPaymentProfileLogID",  "Error", "ExternalPaymentProfileLogErrorGrid", "HideErrorGrid", "TakeAction", "AppButtonTitle", "ViewNameForAction", "CommandForAction", "PaymentPlanTabTitle" },
             Items = new List<LayoutFieldConfiguration>
             {
-                (LayoutFieldConfiguration)new FieldSetConfiguration
+                new FieldSetConfiguration
                 {
                     Items = new List<LayoutFieldConfiguration> {
                         FieldConfiguration.TemplateField(@"<span style='color: red; font-weight: bold'>IMPORTANT!</span> Payment Methods associated with your account are flagged as in error and must be addressed!<br/>"),

@@ -1017,7 +1017,7 @@ namespace Galsanex.Platform.Application.Views
                         }
                     },
 
-                    ((ContainerConfiguration)new Common.Admin.Views.Fast.Horizontal(new Common.Admin.Views.Fast.Fields.Horizontal()
+                    (new Common.Admin.Views.Fast.Horizontal(new Common.Admin.Views.Fast.Fields.Horizontal()
                         {
                             { FieldConfiguration.CheckBox("NormalAllowRuntime"), 4 },
                             { FieldConfiguration.TextBox("NormalRuntimeParameterTitle"), 8 }
@@ -1029,7 +1029,7 @@ namespace Galsanex.Platform.Application.Views
                                 Type = DataAwareChangeTypeEnum.Show
                             }),
 
-                    ((ContainerConfiguration)new Common.Admin.Views.Fast.Horizontal(new Common.Admin.Views.Fast.Fields.Horizontal()
+                    (new Common.Admin.Views.Fast.Horizontal(new Common.Admin.Views.Fast.Fields.Horizontal()
                         {
                             { FieldConfiguration.CheckBox("SystemFilterAllowRuntime"), 4 },
                             { FieldConfiguration.TextBox("SystemFilterRuntimeParameterTitle"), 8 }

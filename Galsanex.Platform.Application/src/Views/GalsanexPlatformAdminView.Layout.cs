@@ -90,7 +90,7 @@ namespace Galsanex.Platform.Application.Views
                 ContainerConfiguration topNavLeftFloater = TopNavLeftRightFlow.Items[0] as ContainerConfiguration;	
                 // Find the overriden profile Image human control for the admin menu
                 MenuConfiguration menu = topNavLeftFloater.Items[0] as MenuConfiguration; 
-                ((LayoutFieldConfiguration)menu).Label.Text = ((LayoutFieldConfiguration)menu).Label.Text.Replace("https://assets.example/avatars/user.jpg", alternateProfilePicture);
+                menu.Label.Text = menu.Label.Text.Replace("https://assets.example/avatars/user.jpg", alternateProfilePicture);
                 
                 var show = false; 
                 string[] roles = PermissionHelper.CurrentUserRoles;

@@ -137,11 +137,11 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var ret = RunAdjustment(Grid);
-                (ret as ActionableConfiguration).Command = "FORGRADEBOOK";
+                ret.Command = "FORGRADEBOOK";
                 // This layout command must match the one set in ForGradebookForm, since that is
                 // how this state finds its form.
                 ret.LayoutCommand = "FORGRADEBOOKFORM";
-                (ret as ActionableConfiguration).Method = MethodConfiguration.MethodInvoke(typeof(GradebookSpecialNotationItem.App), "GetByGradebookID");
+                ret.Method = MethodConfiguration.MethodInvoke(typeof(GradebookSpecialNotationItem.App), "GetByGradebookID");
                 // Limits the list to rows whose GradebookID matches the gradebook being viewed,
                 // loaded through GetByGradebookID.
                 ret.OperatingOnTypeMatchPropertyName = "GradebookID";
@@ -226,9 +226,9 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var ret = RunAdjustment(New);
-                (ret as ActionableConfiguration).Command = "NEWFORGRADEBOOK";
+                ret.Command = "NEWFORGRADEBOOK";
                 ret.LayoutCommand = "NEWFORGRADEBOOKFORM";
-                (ret as ActionableConfiguration).Label = LabelConfiguration.TextAndIcon(null, "tw-icon-addnew");
+                ret.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-addnew");
                 return ret;
             }
         }
@@ -275,9 +275,9 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var ret = RunAdjustment(Edit);
-                (ret as ActionableConfiguration).Command = "EDITFORGRADEBOOK";
+                ret.Command = "EDITFORGRADEBOOK";
                 ret.LayoutCommand = "EDITFORGRADEBOOKFORM";
-                (ret as ActionableConfiguration).Label = LabelConfiguration.TextAndIcon(null, "tw-icon-edit");
+                ret.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-edit");
                 return ret;
             }
         }
@@ -300,8 +300,8 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var ret = RunAdjustment(Delete);
-                (ret as ActionableConfiguration).Command = "DELETEFORGRADEBOOK";
-                (ret as ActionableConfiguration).Label.Text = "Remove";
+                ret.Command = "DELETEFORGRADEBOOK";
+                ret.Label.Text = "Remove";
                 return ret;
             }
         }

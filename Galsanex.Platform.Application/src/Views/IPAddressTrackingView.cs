@@ -49,7 +49,7 @@ namespace Galsanex.Platform.Application.Views
       };
       
       layout.Items = new List<LayoutFieldConfiguration>() {
-        (LayoutFieldConfiguration) FieldConfiguration.Auto(nameof(IPAddress)).WithTemplate("{{IPAddress}}"),
+        FieldConfiguration.Auto(nameof(IPAddress)).WithTemplate("{{IPAddress}}"),
         FieldConfiguration.Auto(nameof(Description)).WithTemplate("{{Description}}"),
         FieldConfiguration.Auto(nameof(Created)).WithTemplate("{{Created}}")
       };

@@ -196,7 +196,7 @@ namespace Galsanex.Platform.Application.Views
             {
             	// RunAdjustment(Grid) must yield a StateConfiguration; otherwise the cast gives
             	// null and the next line throws.
-            	var state = RunAdjustment(Grid) as StateConfiguration;
+            	var state = RunAdjustment(Grid);
                 state.Command = "FORIMPORTLOGLINEITEM";
                 state.LayoutCommand = "FORIMPORTLOGLINEITEMFORM";
             	state.Method = MethodConfiguration.MethodInvoke(typeof(ImportLogLineItemAction.App), "GetByImportLogLineItemID");
@@ -211,7 +211,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-            	var form = RunAdjustment(GridForm) as LayoutConfiguration;
+            	var form = RunAdjustment(GridForm);
                 form.LayoutCommand = "FORIMPORTLOGLINEITEMFORM";
             	//Change the grid to omit ImportLogLineItemTitle as a column, and to allow deleting the relationship rather than having a context menu to delete something you already came from
                 form.Items.ChangeBy(a => a is GridConfiguration, a =>
@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-            	var state = RunAdjustment(New) as StateConfiguration;
+            	var state = RunAdjustment(New);
                 state.Command = "NEWFORIMPORTLOGLINEITEM";
                 state.LayoutCommand = "NEWFORIMPORTLOGLINEITEMFORM";
                 state.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-addnew");
@@ -280,7 +280,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-            	var form = RunAdjustment(NewForm) as LayoutConfiguration;
+            	var form = RunAdjustment(NewForm);
             	var map = new ParameterMap("ImportLogLineItemActionTitle", "ImportLogLineItemActionTitle");
                 form.LayoutCommand = "NEWFORIMPORTLOGLINEITEMFORM";
                 // The line item is fixed by the screen this form was opened from, so its picker is
@@ -314,7 +314,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-            	var state = RunAdjustment(Edit) as StateConfiguration;
+            	var state = RunAdjustment(Edit);
                 state.Command = "EDITFORIMPORTLOGLINEITEM";
                 state.LayoutCommand = "EDITFORIMPORTLOGLINEITEMFORM";
                 state.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-edit");
@@ -326,7 +326,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-            	var form = RunAdjustment(EditForm) as LayoutConfiguration;
+            	var form = RunAdjustment(EditForm);
                 form.LayoutCommand = "EDITFORIMPORTLOGLINEITEMFORM";
                 form.Items.RemoveBy("ImportLogLineItemID");
                 MarkFirstFocusField(form.Items);
@@ -340,7 +340,7 @@ namespace Galsanex.Platform.Application.Views
             {
             	// Delete must yield an ActionConfiguration, or the cast gives null. The "Remove"
             	// label matches the renamed context-menu entry.
-            	var action = RunAdjustment(Delete) as ActionConfiguration;
+            	var action = RunAdjustment(Delete);
                 action.Command = "DELETEFORIMPORTLOGLINEITEM";
                 action.Label.Text = "Remove";
                 return action;

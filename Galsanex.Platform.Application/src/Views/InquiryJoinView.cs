@@ -1150,12 +1150,12 @@ namespace Galsanex.Platform.Application.Views {
 
 										}, 2).WithCssClass("tw-nice-edit-related-wrapper"),
 
-									((ContainerConfiguration)new Fast.Horizontal(new Fast.Fields.Horizontal {
+									(new Fast.Horizontal(new Fast.Fields.Horizontal {
 										SubviewConfiguration.Simple("Email addresses", typeof(EmailAddressView.NiceView), "NICE", new ParameterMap(nameof(InquiryJoin.Full.PersonID), nameof(EmailAddress.Full.ParentID)).AddTo(nameof(PersonSystemClassID), nameof(EmailAddress.Full.ParentSystemClassID))).WithSize(SizeConfiguration.AutoHeighted()),
 										SubviewConfiguration.Simple("Phone Numbers", typeof(PhoneNumberJoinView.NiceView), "NICE", new ParameterMap(nameof(InquiryJoin.Full.PersonID), nameof(PhoneNumberJoin.Full.ParentID)).AddTo(nameof(PersonSystemClassID), nameof(PhoneNumberJoin.Full.ParentSystemClassID))).WithSize(SizeConfiguration.AutoHeighted())
 									})).WithSize(SizeConfiguration.Anchor100.WithAutoHeight()),
 
-									((ContainerConfiguration)new Fast.Horizontal(new Fast.Fields.Horizontal {
+									(new Fast.Horizontal(new Fast.Fields.Horizontal {
 										SubviewConfiguration.Simple("Addresses", typeof(AddressJoinView.NiceView), "NICE", new ParameterMap(nameof(InquiryJoin.Full.PersonID), nameof(AddressJoin.Full.ParentID)).AddTo(nameof(PersonSystemClassID), nameof(AddressJoin.Full.ParentSystemClassID))).WithSize(SizeConfiguration.AutoHeighted()),
 										SubviewConfiguration.Simple("Tags", typeof(TagJoinView.NiceView), "NICE", new ParameterMap(nameof(InquiryJoin.Full.PersonID), nameof(TagJoin.Full.ParentID)).AddTo(nameof(PersonSystemClassID), nameof(TagJoin.Full.ParentSystemClassID))).WithSize(SizeConfiguration.AutoHeighted())
 									})).WithSize(SizeConfiguration.Anchor100.WithAutoHeight())
@@ -1273,7 +1273,7 @@ namespace Galsanex.Platform.Application.Views {
 											new PickListItem("Existing Person", "Existing")
 										}
 									}),
-									((ContainerConfiguration)new Fast.Horizontal(new Fast.Fields.Horizontal {
+									(new Fast.Horizontal(new Fast.Fields.Horizontal {
 										nameof(Firstname),
 										nameof(Lastname)
 									})).WithDataAwareness(new DataAwareChangeConfiguration { PropertyName = nameof(PersonChoice), Value = "New", Type = DataAwareChangeTypeEnum.RegularValueChange }),

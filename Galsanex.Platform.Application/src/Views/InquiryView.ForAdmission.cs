@@ -223,7 +223,7 @@ namespace Galsanex.Platform.Application.Views
 				c.Label.Text = "Add Inquiry to Admission";
 				// The header is inserted at index 0 so it sits above every field. It reads
 				// AdmittedDate from __view, the same field the Admission foreign key displays.
-				c.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForAdmissionTemplate") as LayoutFieldConfiguration );
+				c.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForAdmissionTemplate") );
 				var propMap = new ParameterMap("InquiryTitle", "InquiryTitle");
 				c.Items.ReplaceBy( x => x.PropertyName == "InquiryID", new FieldSetConfiguration {
 					Label = LabelConfiguration.TextOnly( "Find an existing Inquiry or create a new one..." ),

@@ -41,7 +41,7 @@ namespace Galsanex.Platform.Application.Views {
 		public LayoutConfiguration DashboardForm { get { return new FormConfiguration() {   LayoutCommand = "DashboardForm", Label = LabelConfiguration.TextOnly("JalmeVo Integration Synchronization Dashboard"), DataFields = new List<string>() {
 				"HasQuickBooksOnline"}, Items =
 	new List<LayoutFieldConfiguration>() {
-	(LayoutFieldConfiguration)FieldConfiguration.Button("QuickBooksOnline").WithDataAwareness(
+	FieldConfiguration.Button("QuickBooksOnline").WithDataAwareness(
 	new DataAwareChangeConfiguration() { PropertyName = "HasQuickBooksOnline", Value= false, Type = DataAwareChangeTypeEnum.Hide }),
 					},
 	}; }	}
@@ -54,7 +54,7 @@ namespace Galsanex.Platform.Application.Views {
 				"Script", "HideAuthButton"}, TopToolbar = new List<ToolbarItemConfiguration>()
 			{ToolbarItemConfiguration.Action("Close")}, Items =
 	new List<LayoutFieldConfiguration>() {
-	(LayoutFieldConfiguration)FieldConfiguration.Button("QuickBooksOnlineAccountingItems"),  (LayoutFieldConfiguration)FieldConfiguration.Button("QuickBooksOnlineAccountingClasses"), (LayoutFieldConfiguration)FieldConfiguration.TemplateField("{{Script}}").WithDataAwareness(
+	FieldConfiguration.Button("QuickBooksOnlineAccountingItems"),  FieldConfiguration.Button("QuickBooksOnlineAccountingClasses"), FieldConfiguration.TemplateField("{{Script}}").WithDataAwareness(
 	new DataAwareChangeConfiguration() { PropertyName = "HideAuthButton", Value = true , Type = DataAwareChangeTypeEnum.Hide })	},
 	}; }	}
 

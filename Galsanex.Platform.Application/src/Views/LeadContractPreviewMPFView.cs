@@ -246,7 +246,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 List<LayoutFieldConfiguration> configs = new List<LayoutFieldConfiguration>();
-                configs.Add(((LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("null", typeof(LeadContractSummaryView), "PREVIEWLINEITEMSNOBACK")).WithCssClass("done-waiting-for-mask"));
+                configs.Add(SubviewConfiguration.SimpleAsFit("null", typeof(LeadContractSummaryView), "PREVIEWLINEITEMSNOBACK").WithCssClass("done-waiting-for-mask"));
                 return configs;
             }
         }

@@ -183,7 +183,7 @@ namespace Galsanex.Platform.Application.Views
 				LeadContractSummary ContractSummary = LeadContract.App.GetLeadContractSummary(Enrollments.FirstOrDefault().LeadContractID);
 				var LineItems = (ContractSummary.TuitionSection ?? new List<LeadContractLineItem.Full>()).Union((ContractSummary.TuitionIntermediateSection ?? new List<LeadContractLineItem.Full>()))
 					.Union((ContractSummary.TuitionInsuranceSection ?? new List<LeadContractLineItem.Full>())).Union((ContractSummary.FeesSection ?? new List<LeadContractLineItem.Full>()))
-					.Union(ContractSummary.ContractDeposit == null ? new List<LeadContractLineItem.Full>() : new List<LeadContractLineItem.Full>() { (LeadContractLineItem.Full)ContractSummary.ContractDeposit }).Where(x => x.Optional);
+					.Union(ContractSummary.ContractDeposit == null ? new List<LeadContractLineItem.Full>() : new List<LeadContractLineItem.Full>() { ContractSummary.ContractDeposit }).Where(x => x.Optional);
 
 				// Items whose LineItemType equals the tuition insurance type code get a due date
 				// added to their title.
@@ -244,7 +244,7 @@ namespace Galsanex.Platform.Application.Views
 				LeadContractSummary ContractSummary = LeadContract.App.GetLeadContractSummary(Contract.LeadContractID);
 				var LineItems = (ContractSummary.TuitionSection ?? new List<LeadContractLineItem.Full>()).Union((ContractSummary.TuitionIntermediateSection ?? new List<LeadContractLineItem.Full>()))
 					.Union((ContractSummary.TuitionInsuranceSection ?? new List<LeadContractLineItem.Full>())).Union((ContractSummary.FeesSection ?? new List<LeadContractLineItem.Full>()))
-					.Union(ContractSummary.ContractDeposit == null ? new List<LeadContractLineItem.Full>() : new List<LeadContractLineItem.Full>() { (LeadContractLineItem.Full)ContractSummary.ContractDeposit }).Where(x => x.Optional);
+					.Union(ContractSummary.ContractDeposit == null ? new List<LeadContractLineItem.Full>() : new List<LeadContractLineItem.Full>() { ContractSummary.ContractDeposit }).Where(x => x.Optional);
 
 				// Values are compared as the string "1". Any other value, or a missing key, means
 				// opted out.

@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application.Views
                 f.TopToolbar.ChangePropertyName("New", "NewForMultiPartFormInstance");
                 // The generic grid sort is applied only when the base layout gives no initial
                 // sort, so an explicit sort is kept.
-                if (f.InitialSort == null) AdjustGridSort(f as LayoutConfiguration);
+                if (f.InitialSort == null) AdjustGridSort(f);
           
                 f.TopToolbar.ChangePropertyName("Delete", "DeleteForMultiPartFormInstance");
                 
@@ -346,7 +346,7 @@ namespace Galsanex.Platform.Application.Views
             
                 
                 f.TopToolbar.ChangePropertyName("New", "NewForPerson");
-                if (f.InitialSort == null) AdjustGridSort(f as LayoutConfiguration);
+                if (f.InitialSort == null) AdjustGridSort(f);
           
                 f.TopToolbar.ChangePropertyName("Delete", "DeleteForPerson");
                 

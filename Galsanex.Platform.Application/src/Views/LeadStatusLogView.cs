@@ -106,12 +106,11 @@ namespace Galsanex.Platform.Application.Views
                     InitialSort = new SortBy() { PropertyName = "Created", Direction = SortDirection.Descending },
                     TopToolbar = new List<ToolbarItemConfiguration>() { ToolbarItemConfiguration.Action("RevertLastStatus") },
                     Items = new List<LayoutFieldConfiguration>()
-                    { (LayoutFieldConfiguration)
+                    {
                                 new InlineListConfiguration()
                                 {
                                     EmptyTemplate = "This Lead has not entered into any statuses.",
                                     Items = new List<LayoutFieldConfiguration>() {
-                                        (LayoutFieldConfiguration)
                                         new Fast.Horizontal(
                                             new Fast.Fields.Horizontal()
                                             { 

@@ -59,7 +59,7 @@ namespace Galsanex.Platform.Application.Views
                 }),
                 Galsanex.Common.Admin.Views.ContainerConfiguration.Horizontal(SizeConfiguration.Anchor95, new List<Galsanex.Common.Admin.Views.LayoutFieldConfiguration>()
                 {
-                    (FieldConfiguration)Galsanex.Common.Admin.Views.FieldConfiguration.Picklist("HeardAboutID").Flex(5).WithQuickTip("This field is for marketing purposes. You may use this field in the future to query for the most effective ways that prospects have heard about your institution."),
+                    Galsanex.Common.Admin.Views.FieldConfiguration.Picklist("HeardAboutID").Flex(5).WithQuickTip("This field is for marketing purposes. You may use this field in the future to query for the most effective ways that prospects have heard about your institution."),
                     Galsanex.Common.Admin.Views.FieldConfiguration.Auto("HeardAboutOther").Flex(5),
                 }),
                 Galsanex.Common.Admin.Views.ContainerConfiguration.Horizontal(SizeConfiguration.Anchor95, new List<Galsanex.Common.Admin.Views.LayoutFieldConfiguration>()

@@ -195,7 +195,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 // The adjusted grid layout is modified in place below. Whatever RunAdjustment
                 // returns is what gets reshaped for the related-leads list.
-                var layout = (LayoutConfiguration)RunAdjustment(this.GridForm);
+                var layout = RunAdjustment(this.GridForm);
                 layout.LayoutCommand = "RELATEDLEADSGRIDFORM";
                 // Leads are not created from the related-leads list, so the New button is taken
                 // off the toolbar.
@@ -328,7 +328,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 // EditForm goes through RunAdjustment first, so any adjustments to it also shape
                 // this summary's data fields.
-                var other = (LayoutConfiguration)RunAdjustment(this.EditForm);
+                var other = RunAdjustment(this.EditForm);
                 var layout = new FormConfiguration()
                 {
                     LayoutCommand = "LEADSUMMARYFORM",
@@ -508,7 +508,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                var other = (LayoutConfiguration)RunAdjustment(this.EditForm);
+                var other = RunAdjustment(this.EditForm);
                 var layout = new FormConfiguration()
                 {
                     LayoutCommand = "SHORTSUMMARYFORM",

@@ -170,7 +170,7 @@ namespace Galsanex.Platform.Application.Views
 
 		#region Relationships
 
-		public virtual StateConfiguration ForLeadWorkflowConfigurationJoinLeadPhase => (RunAdjustment(Grid) as StateConfiguration).AppendTo(scfg =>
+		public virtual StateConfiguration ForLeadWorkflowConfigurationJoinLeadPhase => RunAdjustment(Grid).AppendTo(scfg =>
 		{
 		    scfg.Command = "FORLEADWORKFLOWCONFIGURATIONJOINLEADPHASE";
 		    // Must equal the LayoutCommand set in ForLeadWorkflowConfigurationJoinLeadPhaseForm.
@@ -184,7 +184,7 @@ namespace Galsanex.Platform.Application.Views
 		    if (!operatingOnTypes.Contains(typeof(LeadWorkflowConfiguration))) operatingOnTypes.Add(typeof(LeadWorkflowConfiguration));
 		});
 
-		public virtual LayoutConfiguration ForLeadWorkflowConfigurationJoinLeadPhaseForm => (RunAdjustment(GridForm) as LayoutConfiguration).AppendTo(result =>
+		public virtual LayoutConfiguration ForLeadWorkflowConfigurationJoinLeadPhaseForm => RunAdjustment(GridForm).AppendTo(result =>
 		{
 			result.LayoutCommand = "FORLEADWORKFLOWCONFIGURATIONJOINLEADPHASEFORM";
 			result.Items.ChangeBy(a => a is GridConfiguration, a =>
@@ -240,13 +240,13 @@ namespace Galsanex.Platform.Application.Views
 		/// </summary>
 		[TemplateField]
 		public string NewForLeadWorkflowConfigurationJoinLeadPhaseTemplate => $"<div class='tw-info-header'>Add Lead Phase to Lead Workflow Configuration <b>{{{{#with __view}}}}{{{{LeadWorkflowConfigurationJoinLeadPhaseID}}}}{{{{/with}}}}</b></div>";
-		public virtual StateConfiguration NewForLeadWorkflowConfigurationJoinLeadPhase => (RunAdjustment(New) as StateConfiguration).AppendTo(result =>
+		public virtual StateConfiguration NewForLeadWorkflowConfigurationJoinLeadPhase => RunAdjustment(New).AppendTo(result =>
 		{
 			result.Command = "NEWFORLEADWORKFLOWCONFIGURATIONJOINLEADPHASE";
 			result.LayoutCommand = "NEWFORLEADWORKFLOWCONFIGURATIONJOINLEADPHASEFORM";
 			result.Label = LabelConfiguration.TextAndIcon(null, IconSet.AddNew);
 		});
-		public virtual LayoutConfiguration NewForLeadWorkflowConfigurationJoinLeadPhaseForm => (RunAdjustment(NewForm) as LayoutConfiguration).AppendTo(result =>
+		public virtual LayoutConfiguration NewForLeadWorkflowConfigurationJoinLeadPhaseForm => RunAdjustment(NewForm).AppendTo(result =>
 		{
 		    var titleMap = new ParameterMap("LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplateTitle", "LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplateTitle");
 		    result.LayoutCommand = "NEWFORLEADWORKFLOWCONFIGURATIONJOINLEADPHASEFORM";
@@ -273,7 +273,7 @@ namespace Galsanex.Platform.Application.Views
 		/// <summary>
 		/// Built from Delete, so it also inherits the "Removing..." mask set there.
 		/// </summary>
-		public virtual ActionConfiguration DeleteForLeadWorkflowConfigurationJoinLeadPhase => (RunAdjustment(Delete) as ActionConfiguration).AppendTo(result =>
+		public virtual ActionConfiguration DeleteForLeadWorkflowConfigurationJoinLeadPhase => RunAdjustment(Delete).AppendTo(result =>
 		{
 		    result.Command = "DELETEFORLEADWORKFLOWCONFIGURATIONJOINLEADPHASE";
 		    result.Label.Text = "Remove";
@@ -308,7 +308,7 @@ namespace Galsanex.Platform.Application.Views
 		#region Properties
 		#endregion
 		#region Relationships
-		public virtual StateConfiguration ForTaskTemplate => (RunAdjustment(Grid) as StateConfiguration).AppendTo(result =>
+		public virtual StateConfiguration ForTaskTemplate => RunAdjustment(Grid).AppendTo(result =>
 		{
 		    result.Command = "FORTASKTEMPLATE";
 		    // Must equal the LayoutCommand set in ForTaskTemplateForm.
@@ -321,7 +321,7 @@ namespace Galsanex.Platform.Application.Views
 		    if (!operatingOnTypes.Contains(typeof(LeadPhase))) operatingOnTypes.Add(typeof(LeadPhase));
 		    if (!operatingOnTypes.Contains(typeof(LeadWorkflowConfiguration))) operatingOnTypes.Add(typeof(LeadWorkflowConfiguration));
 		});
-		public virtual LayoutConfiguration ForTaskTemplateForm => (RunAdjustment(GridForm) as LayoutConfiguration).AppendTo(result =>
+		public virtual LayoutConfiguration ForTaskTemplateForm => RunAdjustment(GridForm).AppendTo(result =>
 		{
 			result.LayoutCommand = "FORTASKTEMPLATEFORM";
 			result.Items.ChangeBy(a => a is GridConfiguration, a =>
@@ -366,13 +366,13 @@ namespace Galsanex.Platform.Application.Views
 		/// </summary>
 		[TemplateField]
 		public string NewForTaskTemplateTemplate => $"<div class='tw-info-header'>Add Lead Phase to Lead Workflow Configuration <b>{{{{#with __view}}}}{{{{Title}}}}{{{{/with}}}}</b></div>";
-		public virtual StateConfiguration NewForTaskTemplate => (RunAdjustment(New) as StateConfiguration).AppendTo(result =>
+		public virtual StateConfiguration NewForTaskTemplate => RunAdjustment(New).AppendTo(result =>
 		{
 			result.Command = "NEWFORTASKTEMPLATE";
 			result.LayoutCommand = "NEWFORTASKTEMPLATEFORM";
 			result.Label = LabelConfiguration.TextAndIcon(null, IconSet.AddNew);
 		});
-		public virtual LayoutConfiguration NewForTaskTemplateForm => (RunAdjustment(NewForm) as LayoutConfiguration).AppendTo(result =>
+		public virtual LayoutConfiguration NewForTaskTemplateForm => RunAdjustment(NewForm).AppendTo(result =>
 		{
 		    var titleMap = new ParameterMap("LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplateTitle", "LeadWorkflowConfigurationJoinLeadPhaseJoinTaskTemplateTitle");
 		    result.LayoutCommand = "NEWFORTASKTEMPLATEFORM";
@@ -396,7 +396,7 @@ namespace Galsanex.Platform.Application.Views
 		    result.FocusPropertyName = FirstFocusableField(result.Items);
 		});
 
-		public virtual ActionConfiguration DeleteForTaskTemplate => (RunAdjustment(Delete) as ActionConfiguration).AppendTo(result =>
+		public virtual ActionConfiguration DeleteForTaskTemplate => RunAdjustment(Delete).AppendTo(result =>
 		{
 		    result.Command = "DELETEFORTASKTEMPLATE";
 		    result.Label.Text = "Remove";
@@ -538,7 +538,7 @@ namespace Galsanex.Platform.Application.Views
 		/// <summary>
 		/// The mask is set here, so every Remove action derived from Delete shows it.
 		/// </summary>
-		public override ActionConfiguration Delete => (base.Delete as ActionConfiguration).AppendTo(result =>
+		public override ActionConfiguration Delete => base.Delete.AppendTo(result =>
 		{
 		    result.Mask = "Removing...";
 		});

@@ -135,7 +135,7 @@ namespace Galsanex.Platform.Application.Views {
                 // Rows are keyed by MultiPartFormInstanceID, so only that ID from each selected
                 // row reaches the export.
                 return ExportMapView.CreateFor("ExportFormData", "MultiPartFormInstanceID", LabelConfiguration.TextAndIcon("Export Form Data", "tw-icon-export"), "EnrollmentFormData", new List<Datasources.IGalsanexDatasource> {
-                    (Datasources.IGalsanexDatasource) new Datasources.EnrollmentMPFFormRequestDataQuery()
+                    new Datasources.EnrollmentMPFFormRequestDataQuery()
                 }, new Datasources.EnrollmentMPFFormRequestDataQuery() );
             }
         }

@@ -310,7 +310,7 @@ namespace Galsanex.Platform.Application.Views
                     // The header template goes at index 0, so it sits above every field.
                     layout.Items.InsertAt(
                         0,
-                        (LayoutFieldConfiguration) FieldConfiguration.TemplateField("NewForMultiPartFormTemplate")
+                        FieldConfiguration.TemplateField("NewForMultiPartFormTemplate")
                         );
                     layout.Items.ReplaceBy(
                         x => x.PropertyName == "MultiPartFormInstanceID",

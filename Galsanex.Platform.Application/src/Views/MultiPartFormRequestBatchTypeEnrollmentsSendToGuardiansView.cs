@@ -55,7 +55,7 @@ namespace Galsanex.Platform.Application.Views
         public override List<Candidate> ProcessCandidate(Common.Lib.ParameterDictionary Record)
         {
             EnrollmentGuardianQuery q = new EnrollmentGuardianQuery();
-            q.ApplyDictionary((Dictionary<string, object>)Record);
+            q.ApplyDictionary(Record);
 
             return new List<Candidate>()
             {

@@ -1052,7 +1052,7 @@ namespace Galsanex.Platform.Application.Views
 				///////////////////////////////////////////////////////////////////////////////
 				//  If there is a view global document entitled 'myaccount.intro' then 
 				//  place that into the first field in the container.
-				Snippet introsnippet = Snippet.App.Get("myaccount.intro") as Snippet;
+				Snippet introsnippet = Snippet.App.Get("myaccount.intro");
 				// This insert runs after the SSO fieldset is added, so that fieldset's index of 2
 				// does not count the snippet.
 				if (introsnippet != null)

@@ -268,7 +268,7 @@ namespace Galsanex.Platform.Application.Views
 				var items = OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
 				items.Add(new TabConfiguration { Size = SizeConfiguration.Anchor95AndHeight(400)
 					, Items = new List<LayoutFieldConfiguration> { 
-						(LayoutFieldConfiguration)SubviewConfiguration.SimpleAsFit("Using this Permission",typeof(PermissionJoinView),"FORPERMISSION") 
+						SubviewConfiguration.SimpleAsFit("Using this Permission",typeof(PermissionJoinView),"FORPERMISSION") 
 						,GetModifiableTab("PermissionID") } } );
 				return items;
 			}

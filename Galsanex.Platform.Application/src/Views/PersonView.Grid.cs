@@ -353,7 +353,7 @@ namespace Galsanex.Platform.Application.Views
 
             // The pager size comes from the RecordsPerPagePersonTable client setting. It is read
             // each time the layout is adjusted.
-            layout.BottomToolbar = new List<ToolbarItemConfiguration> { (ToolbarItemConfiguration)PagingConfiguration.OnWithPageSize(ClientSettingBase<int, ClientSettings.RecordsPerPagePersonTable>.GetValue()) };
+            layout.BottomToolbar = new List<ToolbarItemConfiguration> { PagingConfiguration.OnWithPageSize(ClientSettingBase<int, ClientSettings.RecordsPerPagePersonTable>.GetValue()) };
             return layout;
         }
 

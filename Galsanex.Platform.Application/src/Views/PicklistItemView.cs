@@ -277,7 +277,7 @@ namespace Galsanex.Platform.Application.Views
 					// "EditForPicklist" entry keeps its own title.
 					g.ContextMenu.InsertAfter(x => x.PropertyName == "Edit", new ContextMenuConfiguration() { PropertyName = "EditForPicklist", Title = "Edit "} );
 					g.ContextMenu.ChangeBy( x => x.PropertyName == "Edit", x => { x.Title = "Edit Relationship to "; return x; } );
-					return g as LayoutFieldConfiguration; 
+					return g; 
 				});
 				layout.TopToolbar.ChangePropertyName("New","NewForPicklist");
 				// A default sort is applied only when the base layout has none, so an existing

@@ -421,7 +421,7 @@ namespace Galsanex.Platform.Application.Views {
 				// Replaces the plain PictureID field with a stacked fieldset, so the key field
 				// doubles as a find-or-create control. The focus is set to it below.
 				n.Items.ReplaceBy( x => x.PropertyName == "PictureID"
-					, (Galsanex.Common.Admin.Views.LayoutFieldConfiguration)new Galsanex.Common.Admin.Views.FieldSetConfiguration() {
+					, new Galsanex.Common.Admin.Views.FieldSetConfiguration() {
 						Label = Galsanex.Common.Admin.Views.LabelConfiguration.TextOnly( "Find an existing Picture or create a new one..." ),
 						Layout = Galsanex.Common.Admin.Views.FieldSetLayout.Stacked,
 						Items = new System.Collections.Generic.List<Galsanex.Common.Admin.Views.LayoutFieldConfiguration>() {

@@ -278,19 +278,19 @@ namespace Galsanex.Platform.Application.Views
                             // can show there and still be deleted by this action.
                             var hasAttendances = allAttendances.Count(a => a.ParentID == occ.OccurrenceID && (a.ArrivalStatusID != null || a.DepartureStatusID != null)) > 0;
                             if (!hasAttendances)
-                                Occurrence.App.Delete((Occurrence) occ, true);
+                                Occurrence.App.Delete(occ, true);
                             else
                             {
                                 // A day with attendance is detached from the rule rather than
                                 // deleted, so it survives the rule's deletion below. This must run
                                 // before the rule is deleted.
                                 occ.RecurrenceRuleID = null;
-                                Occurrence.App.Update((Occurrence) occ);
+                                Occurrence.App.Update(occ);
                             }
                         }
                         // The rule is deleted only after every occurrence has been deleted or
                         // detached, and its result is merged into the running result.
-                        result += RecurrenceRule.App.Delete((RecurrenceRule) target, true);
+                        result += RecurrenceRule.App.Delete(target, true);
                     }
                     // The success message uses the client's RecurDescription parameter, so it only
                     // names the rule when the client posts that value.

@@ -367,7 +367,7 @@ namespace Galsanex.Platform.Application.Views
                         },
                         BottomToolbar = new List<ToolbarItemConfiguration>
                         {
-                            (ToolbarItemConfiguration)PagingConfiguration.OnWithPageSize(ClientSettings.RecordsPerPagePortalSchoolDirectory.GetValue())
+                            PagingConfiguration.OnWithPageSize(ClientSettings.RecordsPerPagePortalSchoolDirectory.GetValue())
                         }
                     };
 

@@ -414,7 +414,7 @@ namespace Galsanex.Platform.Application.Views
                         ContainerConfiguration.Horizontal(SizeConfiguration.Anchor100, new List<LayoutFieldConfiguration> { FieldConfiguration.Auto(nameof(SuperTerm.WorkBeginDate), "New Work Begin Date"), FieldConfiguration.Auto(nameof(SuperTerm.WorkEndDate), "New Work End Date") }),
                         FieldConfiguration.TemplateField(@"<div style=""font-size:12pt; height: 30px"">Terms to copy:</div>"),
                         FieldConfiguration.CheckBox(nameof(CopyAssessmentPeriods)),
-                        ((LayoutFieldConfiguration)SubviewConfiguration.Simple("Terms to Copy", typeof(SuperTermView), "DEEPCOPYTERMS").WithPropertyName("Terms")).WithCssClass("tw-hide-page-header")
+                        SubviewConfiguration.Simple("Terms to Copy", typeof(SuperTermView), "DEEPCOPYTERMS").WithPropertyName("Terms").WithCssClass("tw-hide-page-header")
                     }
                 };
             }

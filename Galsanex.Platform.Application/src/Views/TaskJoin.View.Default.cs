@@ -113,7 +113,7 @@ namespace Galsanex.Platform.Application.Views
                 layout.Label.Text = "Add {0} to {1}";
                 // The template goes in at index 0, so it shows above all fields, including the
                 // fieldset below.
-                layout.Items.InsertAt(0, (LayoutFieldConfiguration)FieldConfiguration.TemplateField("NewForTaskTemplate"));
+                layout.Items.InsertAt(0, FieldConfiguration.TemplateField("NewForTaskTemplate"));
                 layout.Items.ReplaceBy(
                     x=> x.PropertyName == PropertyNames.TaskJoinID, 
                     // this is necessary so that an existing TaskJoin can be selected
@@ -441,10 +441,10 @@ namespace Galsanex.Platform.Application.Views
 				// The edit form starts from the new-form fields. Both items go in at index 0, so
 				// the header ends up above the button row.
 				var fields = OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
-				fields.InsertAt(0, (LayoutFieldConfiguration)ContainerConfiguration.Horizontal(
+				fields.InsertAt(0, ContainerConfiguration.Horizontal(
 						SizeConfiguration.Anchor95AndHeight(70), 
-						new List<LayoutFieldConfiguration>() { (LayoutFieldConfiguration)FieldConfiguration.Button("EditForTaskForm").WithSelection(SelectionConfiguration.IsRequiredAndAutoSelectFirst()) }));
-				fields.InsertAt(0, (LayoutFieldConfiguration)FieldConfiguration.TemplateField("HeaderForEdit"));
+						new List<LayoutFieldConfiguration>() { FieldConfiguration.Button("EditForTaskForm").WithSelection(SelectionConfiguration.IsRequiredAndAutoSelectFirst()) }));
+				fields.InsertAt(0, FieldConfiguration.TemplateField("HeaderForEdit"));
 				// The three link fields are removed so that neither end of a link can be changed
 				// while editing. HeaderForEdit shows them read-only instead.
 				fields.RemoveBy("TaskID");

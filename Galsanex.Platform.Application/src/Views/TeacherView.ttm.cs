@@ -291,7 +291,7 @@ namespace Galsanex.Platform.Application.Views
 
 		public virtual StateConfiguration ForApplicationRoleType {
 			get {
-				var action = RunAdjustment(Grid) as StateConfiguration;
+				var action = RunAdjustment(Grid);
 				action.Command = "FORAPPLICATIONROLETYPE";
 				action.LayoutCommand = "FORAPPLICATIONROLETYPEFORM";
 				action.Method = MethodConfiguration.MethodInvoke(typeof(Teacher.App), nameof(Teacher.App.GetByApplicationRoleTypeID));
@@ -301,7 +301,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual LayoutConfiguration ForApplicationRoleTypeForm {
 			get {
-				var layout = RunAdjustment(GridForm) as LayoutConfiguration;
+				var layout = RunAdjustment(GridForm);
 				layout.LayoutCommand = "FORAPPLICATIONROLETYPEFORM";
 				layout.Items.ChangeBy(a => a is GridConfiguration, a => {
 					var grid = a as GridConfiguration;
@@ -335,7 +335,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual StateConfiguration NewForApplicationRoleType {
 			get {
-				var action = RunAdjustment(New) as StateConfiguration;
+				var action = RunAdjustment(New);
 				action.Command = "NEWFORAPPLICATIONROLETYPE";
 				action.LayoutCommand = "NEWFORAPPLICATIONROLETYPEFORM";
 				action.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-addnew");
@@ -344,7 +344,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual LayoutConfiguration NewForApplicationRoleTypeForm {
 			get {
-				LayoutConfiguration layout = RunAdjustment(NewForm) as LayoutConfiguration;
+				LayoutConfiguration layout = RunAdjustment(NewForm);
 				var PropertyGuardMap = new ParameterMap("TeacherTitle", "TeacherTitle");
 				layout.LayoutCommand = "NEWFORAPPLICATIONROLETYPEFORM";
 				layout.Items.RemoveBy("ApplicationRoleTypeID");
@@ -360,7 +360,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual StateConfiguration EditForApplicationRoleType {
 			get {
-				var action = RunAdjustment(Edit) as StateConfiguration;
+				var action = RunAdjustment(Edit);
 				action.Command = "EDITFORAPPLICATIONROLETYPE";
 				action.LayoutCommand = "EDITFORAPPLICATIONROLETYPEFORM";
 				action.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-edit");
@@ -369,7 +369,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual LayoutConfiguration EditForApplicationRoleTypeForm {
 			get {
-				LayoutConfiguration layout = RunAdjustment(EditForm) as LayoutConfiguration;
+				LayoutConfiguration layout = RunAdjustment(EditForm);
 				layout.LayoutCommand = "EDITFORAPPLICATIONROLETYPEFORM";
 				layout.Items.RemoveBy("ApplicationRoleTypeID");
 				MarkFirstFocusField(layout.Items);
@@ -386,7 +386,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual StateConfiguration ForPerson {
 			get {
-				var action = RunAdjustment(Grid) as StateConfiguration;
+				var action = RunAdjustment(Grid);
 				action.Command = "FORPERSON";
 				action.LayoutCommand = "FORPERSONFORM";
 				action.Method = MethodConfiguration.MethodInvoke(typeof(Teacher.App), nameof(Teacher.App.GetByPersonID));
@@ -396,7 +396,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual LayoutConfiguration ForPersonForm {
 			get {
-				var layout = RunAdjustment(GridForm) as LayoutConfiguration;
+				var layout = RunAdjustment(GridForm);
 				layout.LayoutCommand = "FORPERSONFORM";
 				layout.Items.ChangeBy(a => a is GridConfiguration, a => {
 					var grid = a as GridConfiguration;
@@ -430,7 +430,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual StateConfiguration NewForPerson {
 			get {
-				var action = RunAdjustment(New) as StateConfiguration;
+				var action = RunAdjustment(New);
 				action.Command = "NEWFORPERSON";
 				action.LayoutCommand = "NEWFORPERSONFORM";
 				action.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-addnew");
@@ -439,7 +439,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual LayoutConfiguration NewForPersonForm {
 			get {
-				LayoutConfiguration layout = RunAdjustment(NewForm) as LayoutConfiguration;
+				LayoutConfiguration layout = RunAdjustment(NewForm);
 				var PropertyGuardMap = new ParameterMap("TeacherTitle", "TeacherTitle");
 				layout.LayoutCommand = "NEWFORPERSONFORM";
 				layout.Items.RemoveBy("PersonID");
@@ -455,7 +455,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual StateConfiguration EditForPerson {
 			get {
-				var action = RunAdjustment(Edit) as StateConfiguration;
+				var action = RunAdjustment(Edit);
 				action.Command = "EDITFORPERSON";
 				action.LayoutCommand = "EDITFORPERSONFORM";
 				action.Label = LabelConfiguration.TextAndIcon(null, "tw-icon-edit");
@@ -464,7 +464,7 @@ namespace Galsanex.Platform.Application.Views
 		}
 		public virtual LayoutConfiguration EditForPersonForm {
 			get {
-				LayoutConfiguration layout = RunAdjustment(EditForm) as LayoutConfiguration;
+				LayoutConfiguration layout = RunAdjustment(EditForm);
 				layout.LayoutCommand = "EDITFORPERSONFORM";
 				layout.Items.RemoveBy("PersonID");
 				MarkFirstFocusField(layout.Items);
