@@ -896,8 +896,8 @@ namespace Galsanex.Platform.Application
             
                 if (canvas_course != null && canvas_course.EnrollmentTerm != null)
                 {
-                    var startAt = ((EnrollmentTermRequest)canvas_course.EnrollmentTerm).StartAt;
-                    var endAt = ((EnrollmentTermRequest)canvas_course.EnrollmentTerm).EndAt;
+                    var startAt = canvas_course.EnrollmentTerm.StartAt;
+                    var endAt = canvas_course.EnrollmentTerm.EndAt;
 
                     // Enrollment is refused if the course's term has not started yet or has
                     // already ended. For example, a term that ended last month fails here, and no
@@ -906,7 +906,7 @@ namespace Galsanex.Platform.Application
                         (endAt.HasValue && endAt.Value < DateTime.Now))
                     {
                         result.AddResult("", String.Format("The Canvas term ({0}) that the Canvas course is enrolled in does has past or is in the future, please change the term to be able to enroll students",
-                            ((EnrollmentTermRequest)canvas_course.EnrollmentTerm).Name));
+                            canvas_course.EnrollmentTerm.Name));
 
                     }
                 }

@@ -538,7 +538,7 @@ namespace Galsanex.Platform.Application
                                                 narratives += String.Format("<br /><strong>{0}</strong>", studentname);
                                                 no_issues = false;
                                             }
-                                            else vrc += GalsanexCrudApplicationLogic<AssessmentNarrative, tw_AssessmentNarrative, AssessmentNarrative.Full, Guid, AssessmentNarrative.App>.Delete((AssessmentNarrative)ani, true);
+                                            else vrc += GalsanexCrudApplicationLogic<AssessmentNarrative, tw_AssessmentNarrative, AssessmentNarrative.Full, Guid, AssessmentNarrative.App>.Delete(ani, true);
                                         }
                                     }
                                     if (gbjs != null && gbjs.Count > 0) 
@@ -575,7 +575,7 @@ namespace Galsanex.Platform.Application
 
                                                 no_issues = false;                                                
                                             }
-                                            else vrc += GalsanexCrudApplicationLogic<EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod, tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod, EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.Full, Guid, EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.App>.Delete((EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod)emjrjap, true);                                            
+                                            else vrc += GalsanexCrudApplicationLogic<EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod, tw_EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod, EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.Full, Guid, EvaluationMatrixItemJoinRegistrationJoinAssessmentPeriod.App>.Delete(emjrjap, true);                                            
                                         }
                                         em_items += "</ul>";
                                     }
@@ -596,7 +596,7 @@ namespace Galsanex.Platform.Application
                                 // per-student record of this course for the period.
                                 foreach (RegistrationJoinAssessmentPeriod.Full rjap in rjaps)
                                 {
-                                    vrc += GalsanexCrudApplicationLogic<RegistrationJoinAssessmentPeriod, tw_RegistrationJoinAssessmentPeriod, RegistrationJoinAssessmentPeriod.Full, Guid, RegistrationJoinAssessmentPeriod.App>.Delete((RegistrationJoinAssessmentPeriod)rjap, true);
+                                    vrc += GalsanexCrudApplicationLogic<RegistrationJoinAssessmentPeriod, tw_RegistrationJoinAssessmentPeriod, RegistrationJoinAssessmentPeriod.Full, Guid, RegistrationJoinAssessmentPeriod.App>.Delete(rjap, true);
                                 }
                             }
                             else

@@ -151,7 +151,7 @@ namespace Galsanex.Platform.Application
 					{
 						var finder = new Finder();
 						var map = GiftsFieldMap[donationPaymentMap];
-                        var mapEnum = (DonationPaymentMapEnum)donationPaymentMap;
+                        var mapEnum = donationPaymentMap;
 
 						foreach(var key in map.Keys)
 						{

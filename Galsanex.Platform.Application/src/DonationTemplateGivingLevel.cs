@@ -195,7 +195,7 @@ namespace Galsanex.Platform.Application
 
 			public static DonationTemplateGivingLevel NewWithDonationTemplateID(Guid DonationTemplateID)
 			{
-				return (DonationTemplateGivingLevel)GalsanexCrudApplicationLogicBase<DonationTemplateGivingLevel, tw_DonationTemplateGivingLevel, Full, App>.New(new ParameterDictionary().AddTo("DonationTemplateID", DonationTemplateID));
+				return GalsanexCrudApplicationLogicBase<DonationTemplateGivingLevel, tw_DonationTemplateGivingLevel, Full, App>.New(new ParameterDictionary().AddTo("DonationTemplateID", DonationTemplateID));
 			}
 
             /// <summary>

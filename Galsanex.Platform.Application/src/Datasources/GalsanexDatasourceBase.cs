@@ -181,7 +181,7 @@ namespace Galsanex.Platform.Application.Datasources
             if (modifier == null)
             {
                 // check for old style used by jsgrid
-                QueryModifierConfiguration jsGridConfig = (QueryModifierConfiguration)Parameters.GetValueOr("Modifiers",(QueryModifierConfiguration)null);
+                QueryModifierConfiguration jsGridConfig = Parameters.GetValueOr("Modifiers",(QueryModifierConfiguration)null);
                 // The legacy "Modifiers" entry is consulted only when GetQueryModifiers finds
                 // nothing.
                 if (jsGridConfig != null)

@@ -52,9 +52,9 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
 
             // Funds, campaigns and appeals are fetched once and shared by both filter
             // descriptions. PagedData must really be a List, or the cast throws.
-            var Funds = (List<Fund.Full>)Fund.App.Search().PagedData;
-            var Campaigns = (List<DonationCampaign.Full>)DonationCampaign.App.Search().PagedData;
-            var Appeals = (List<DonationAppeal.Full>)DonationAppeal.App.Search().PagedData;
+            var Funds = Fund.App.Search().PagedData;
+            var Campaigns = DonationCampaign.App.Search().PagedData;
+            var Appeals = DonationAppeal.App.Search().PagedData;
             string filter_description = BuildFilterDescription(parameters, Funds, Campaigns, Appeals);
             string filter_opposite_description = BuildFilterDescriptionOpposite(parameters, Funds, Campaigns, Appeals);
             

@@ -140,7 +140,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.DonationRepo
                     // address leaves all address fields null.
                     if (result.Address != null && !string.IsNullOrEmpty(result.Address.AddressLine1))
                     {
-                        var address = result.Address as Basic;
+                        var address = result.Address;
                         dataRow.DonorAddressGreeting = address.Greeting;
                         dataRow.DonorAddressLine1 = address.AddressLine1;
                         dataRow.DonorAddressLine2 = address.AddressLine2;
