@@ -642,7 +642,7 @@ namespace Galsanex.Platform.Application.Views
         // AlumnusID. The casts still dispatch to the overrides in AlumnusView.cs. Because
         // OverrideNewFormItems there is never null, AdjustNewFormItems and NewFormFields are not
         // reached on this path.
-        var result = ( (CrudViewBase<Alumnus,Alumnus.Full,Alumnus.App,Galsanex.Platform.Application.Data.tw_Alumnus>) this).OverrideNewFormItems ?? ( (CrudViewBase<Alumnus,Alumnus.Full,Alumnus.App,Galsanex.Platform.Application.Data.tw_Alumnus>) this).AdjustNewFormItems ( ( (CrudViewBase<Alumnus,Alumnus.Full,Alumnus.App,Galsanex.Platform.Application.Data.tw_Alumnus>) this).NewFormFields );
+        var result = this.OverrideNewFormItems ?? this.AdjustNewFormItems ( this.NewFormFields );
         result.Add( GetModifiableFieldset( nameof(AlumnusID) ) );
         return result;
       }
@@ -657,7 +657,7 @@ namespace Galsanex.Platform.Application.Views
         // CreatedBy, Modified, ModifiedBy, PersonTitle, ApplicationRoleTypeTitle, StudentTitle,
         // ClassOfTitle]. The Contains checks keep a name from appearing twice if the new form
         // already lists it.
-        var result = ( (CrudViewBase<Alumnus,Alumnus.Full,Alumnus.App,Galsanex.Platform.Application.Data.tw_Alumnus>) this ).NewFormAdditionalDataFields ;
+        var result = this.NewFormAdditionalDataFields ;
         var list = result.ToList (); 
         if ( !list.Contains( nameof(Created) ) ) list.Add( nameof(Created) );
         if ( !list.Contains( nameof(CreatedBy) ) ) list.Add( nameof(CreatedBy) );

@@ -384,7 +384,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     // The label comes from the main view's grid form, so both views show the same
                     // label. The cast throws if MainViewObject is not of this generic type.
-                    return ((Common.Admin.Views.CrudViewBase<ContactType, ContactType.Full, ContactType.App, Galsanex.Platform.Application.Data.tw_ContactType>)this.MainViewObject).GridForm.Label;
+                    return this.MainViewObject.GridForm.Label;
                 }
             }
         }

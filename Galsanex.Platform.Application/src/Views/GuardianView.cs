@@ -917,7 +917,7 @@ namespace Galsanex.Platform.Application.Views
             /// Reuses the main view's grid form label so both grids carry the same title. The cast
             /// throws InvalidCastException if the main view object is not of that type.
             /// </summary>
-            public override LabelConfiguration GridLabel => ((CrudViewBase<Guardian, Guardian.Full, Guardian.App, tw_Guardian>)MainViewObject).GridForm.Label;
+            public override LabelConfiguration GridLabel => MainViewObject.GridForm.Label;
         }
     }
 }

@@ -1638,7 +1638,7 @@ namespace Galsanex.Platform.Application.Views {
 			/// The grid label is taken from the main view's grid form, so both views show the same
 			/// heading.
 			/// </summary>
-			public override LabelConfiguration GridLabel => ((CrudViewBase<InquiryJoin, InquiryJoin.Full, InquiryJoin.App, Data.tw_InquiryJoin>)MainViewObject).GridForm.Label;
+			public override LabelConfiguration GridLabel => MainViewObject.GridForm.Label;
 
 		}
 

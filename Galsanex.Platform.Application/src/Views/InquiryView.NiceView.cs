@@ -20,7 +20,7 @@ namespace Galsanex.Platform.Application.Views
                 {
                     // The Dirty setting is taken from the main view's edit form. This compact form
                     // then tracks unsaved changes the same way the full editor does.
-                    var baseEditForm = ((CrudViewBase<Inquiry, Inquiry.Full, Inquiry.App, tw_Inquiry>)MainViewObject).EditForm;
+                    var baseEditForm = MainViewObject.EditForm;
                     // Child views get this record's InquiryID as ParentID and SystemClassID as
                     // ParentSystemClassID. The workflow step grid and the person quick-add both
                     // depend on it, so renaming either source field breaks those links.
@@ -68,7 +68,7 @@ namespace Galsanex.Platform.Application.Views
             /// This builds a new InquiryView on every read and reuses its Save action. Saving from
             /// the compact form goes through the same action as the full view.
             /// </summary>
-            public override ActionConfiguration Save => ((CrudViewBase<Inquiry, Inquiry.Full, Inquiry.App, tw_Inquiry>)new InquiryView()).Save;
+            public override ActionConfiguration Save => new InquiryView().Save;
 
             /// <summary>
             /// This opens in a separate window. It needs a selection and stays enabled when several
@@ -398,7 +398,7 @@ namespace Galsanex.Platform.Application.Views
             /// The grid label is reused from the main view's grid form, so both grids show the same
             /// heading.
             /// </summary>
-            public override LabelConfiguration GridLabel => ((CrudViewBase<Inquiry, Inquiry.Full, Inquiry.App, tw_Inquiry>)MainViewObject).GridForm.Label;
+            public override LabelConfiguration GridLabel => MainViewObject.GridForm.Label;
         }
     }
 }

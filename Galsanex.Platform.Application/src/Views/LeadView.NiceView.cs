@@ -729,7 +729,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 get
                 {
-                    return ((CrudViewBase<Lead, Lead.Full, Lead.App, tw_Lead>)MainViewObject).GridForm.Label;
+                    return MainViewObject.GridForm.Label;
                 }
             }
             #endregion

@@ -79,7 +79,7 @@ namespace Galsanex.Platform.Application.Views
                         // The collection starts as a success. It is used only to report a missing
                         // status. Once the first move runs, it is replaced by that move's own
                         // result.
-                        var validationResults = (ValidationResultCollection)ValidationResultCollection.Success;
+                        var validationResults = ValidationResultCollection.Success;
                         var choiceid = p.GetValueOr<Guid?>("StatusChoiceID", null);
                         // A missing status is a user input problem, so it comes back as a
                         // field-level validation message. Nothing is moved in that case.

@@ -322,7 +322,7 @@ namespace Galsanex.Platform.Application.Views {
 					"ExportPeople",
 					"ExportFormData"
 				}),
-				ToolbarItemConfiguration.LaunchSystemFilter(LabelConfiguration.TextAndIcon("Enrollment Query","tw-icon-query"), SystemFilter.ConstructName(((Type) typeof(Person.SystemFilters)).GetMethod("EnrollmentDeepSearch"))),
+				ToolbarItemConfiguration.LaunchSystemFilter(LabelConfiguration.TextAndIcon("Enrollment Query","tw-icon-query"), SystemFilter.ConstructName(typeof(Person.SystemFilters).GetMethod("EnrollmentDeepSearch"))),
 				ToolbarItemConfiguration.Picklist(typeof(MPFInstanceStatusPickList), "MPFInstanceStatus", PrimitiveType.String, "By Form Status", 100, false, true, true, true),
 				ToolbarItemConfiguration.Picklist(typeof(PersonMultiPartFormsAnyWithRequestPickList), "MultiPartFormID", PrimitiveType.String, "By Form", 100, false, false, true, true),
 				ToolbarItemConfiguration.Picklist(typeof(PersonMPFRequestBatchWithRequestPickList), "MultiPartFormRequestBatchID", PrimitiveType.String, "By Batch", 100, false, false, true, true),

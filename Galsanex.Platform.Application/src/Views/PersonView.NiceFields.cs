@@ -357,7 +357,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 get
                 {
-                    return ((CrudViewBase<Person,Person.Full,Person.App,Tw.tw_Person>)MainViewObject).GridForm.Label;
+                    return MainViewObject.GridForm.Label;
                 }
             }
         }
