@@ -392,7 +392,7 @@ namespace Galsanex.Platform.Application
 								if (percentage != null)
 								{
 									// Normalize it to a percentage.
-									int maxAssessmentValue = (int)PointsToPercentMultiplier;
+									int maxAssessmentValue = PointsToPercentMultiplier;
 
 									percentage = percentage * (decimal)maxAssessmentValue;
 

@@ -56,7 +56,7 @@ namespace Galsanex.Platform.Application
                         }
                         else
                         {
-                            dependancies = (int)inquiryjoins.TotalRecords.GetValueOrDefault();
+                            dependancies = inquiryjoins.TotalRecords.GetValueOrDefault();
 
                             if (dependancies > 0)
                                 DependanciesText += string.Format("<b>{0}</b> Inquiry Joins will also be deleted.<br/>", dependancies);

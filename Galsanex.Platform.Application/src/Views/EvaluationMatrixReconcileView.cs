@@ -69,7 +69,7 @@ namespace Galsanex.Platform.Application.Views
                 sc.Method = MethodConfiguration.LambdaMethod(p =>
                 {
                     Guid? currentTerm = ClientSettings.CurrentTerm.GetValue();
-                    return new { RecordID = (Guid?)currentTerm };
+                    return new { RecordID = currentTerm };
                 });
                 return sc;
             }
@@ -85,7 +85,7 @@ namespace Galsanex.Platform.Application.Views
                 sc.Method = MethodConfiguration.LambdaMethod(p =>
                 {
                     Guid? currentTerm = ClientSettings.CurrentTerm.GetValue();
-                    return new { RecordID = (Guid?)currentTerm };
+                    return new { RecordID = currentTerm };
                 });
                 return sc;
             }
@@ -101,7 +101,7 @@ namespace Galsanex.Platform.Application.Views
                 sc.Method = MethodConfiguration.LambdaMethod(p =>
                 {
                     Guid? currentTerm = ClientSettings.CurrentTerm.GetValue();
-                    return new { RecordID = (Guid?)currentTerm };
+                    return new { RecordID = currentTerm };
                 });
                 return sc;
             }
@@ -119,7 +119,7 @@ namespace Galsanex.Platform.Application.Views
                     Guid? currentTerm = ClientSettings.CurrentTerm.GetValue();
                     // Also seeds the prompt that the import form's template field shows before any
                     // import has run.
-                    return new { RecordID = (Guid?)currentTerm, ResultsMessage = "Select a file and then click Import." };
+                    return new { RecordID = currentTerm, ResultsMessage = "Select a file and then click Import." };
                 });
                 return sc;
             }

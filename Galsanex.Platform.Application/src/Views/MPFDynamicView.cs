@@ -1969,7 +1969,7 @@ namespace Galsanex.Platform.Application.Views
                                 var donationPercentage = ClientSettingBase<decimal, MultiPartFormHelpUsCoverPercentage>.GetValue();
 
                                 var totalAmountMinusFees = fees.TotalAmount - fees.ProcessingFeeAmount;
-                                var amtToDonate = TextHelper.FormatDecimalToTwoPlaces(((totalAmountMinusFees * ((decimal)donationPercentage / new decimal(100)))).RoundForMoney());
+                                var amtToDonate = TextHelper.FormatDecimalToTwoPlaces(((totalAmountMinusFees * (donationPercentage / new decimal(100)))).RoundForMoney());
 
                                 var person = Person.App.GetLoggedInPerson();
                                 if (person != null)
