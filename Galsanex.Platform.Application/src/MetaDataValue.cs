@@ -1972,7 +1972,7 @@ namespace Galsanex.Platform.Application
                         if (metadatas != null && metadatas.Count > 0)
                         {
 
-                            var metadatagroupitems = dict.GetValueOr<List<MetaDataGroupItem>>("MetaDataGroupItems", (List<MetaDataGroupItem>)null);
+                            var metadatagroupitems = dict.GetValueOr<List<MetaDataGroupItem>>("MetaDataGroupItems", null);
 
                             foreach (var md in metadatas)
                             {

@@ -250,7 +250,7 @@ namespace Galsanex.Platform.Application.Reporting
                 }
 
                 QueryModifier modifierApplied_Override = null;
-                QueryModifierConfiguration modifierConfig = ReportParameters.GetValueOr<QueryModifierConfiguration>("Modifiers", (QueryModifierConfiguration)null);
+                QueryModifierConfiguration modifierConfig = ReportParameters.GetValueOr<QueryModifierConfiguration>("Modifiers", null);
 
                 if (modifierConfig != null)
                 {
@@ -259,7 +259,7 @@ namespace Galsanex.Platform.Application.Reporting
                     if (modifierApplied_Override != null)
                     {
                         // - need to make sure the searches of the contextual report will match what comes from the view, since there may have been custom cols and different pascalsplits applied.
-                        String fromViewString = ReportParameters.GetValueOr<String>("FromView", (String)null);
+                        String fromViewString = ReportParameters.GetValueOr<String>("FromView", null);
 
                         if (!String.IsNullOrEmpty(fromViewString))
                         {
@@ -383,7 +383,7 @@ namespace Galsanex.Platform.Application.Reporting
                 }
 
                 QueryModifier modifierApplied_Override = null;
-                QueryModifierConfiguration modifierConfig = ReportParameters.GetValueOr<QueryModifierConfiguration>("Modifiers", (QueryModifierConfiguration)null);
+                QueryModifierConfiguration modifierConfig = ReportParameters.GetValueOr<QueryModifierConfiguration>("Modifiers", null);
 
                 if (modifierConfig != null)
                 {
@@ -392,7 +392,7 @@ namespace Galsanex.Platform.Application.Reporting
                     if (modifierApplied_Override != null)
                     {
                         // - need to make sure the searches of the contextual report will match what comes from the view, since there may have been custom cols and different pascalsplits applied.
-                        String fromViewString = ReportParameters.GetValueOr<String>("FromView", (String)null);
+                        String fromViewString = ReportParameters.GetValueOr<String>("FromView", null);
 
                         if (!String.IsNullOrEmpty(fromViewString))
                         {
@@ -478,7 +478,7 @@ namespace Galsanex.Platform.Application.Reporting
                 }
 
                 QueryModifier modifierApplied_Override = null;
-                QueryModifierConfiguration modifierConfig = ReportParameters.GetValueOr<QueryModifierConfiguration>("Modifiers", (QueryModifierConfiguration)null);
+                QueryModifierConfiguration modifierConfig = ReportParameters.GetValueOr<QueryModifierConfiguration>("Modifiers", null);
 
                 if (modifierConfig != null)
                 {
@@ -487,7 +487,7 @@ namespace Galsanex.Platform.Application.Reporting
                     if (modifierApplied_Override != null)
                     {
                         // - need to make sure the searches of the contextual report will match what comes from the view, since there may have been custom cols and different pascalsplits applied.
-                        String fromViewString = ReportParameters.GetValueOr<String>("FromView", (String)null);
+                        String fromViewString = ReportParameters.GetValueOr<String>("FromView", null);
 
                         if (!String.IsNullOrEmpty(fromViewString))
                         {

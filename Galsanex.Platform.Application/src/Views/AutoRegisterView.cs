@@ -130,7 +130,7 @@ namespace Galsanex.Platform.Application.Views
 					var termID = p.GetValueOr<Guid?>("TermID", null);
 					if (termID == null)
 						throw new Exception("Please select a Term first!");
-					var _programs = (object[])p.GetValueOr<object[]>("IncludePrograms", null);
+					var _programs = p.GetValueOr<object[]>("IncludePrograms", null);
 					var programs = new List<Guid>();
 					if (_programs != null && _programs.Length > 0)
 					{
@@ -177,7 +177,7 @@ namespace Galsanex.Platform.Application.Views
 					var courseID = p.GetValueOr<Guid?>("CourseID", null);
 					if (courseID == null)
 						throw new Exception("A CourseID was not provided!");
-					var _programs = (object[])p.GetValueOr<object[]>("IncludePrograms", null);
+					var _programs = p.GetValueOr<object[]>("IncludePrograms", null);
 					// An empty array may mean the subview posted a single row as a dictionary
 					// rather than a list, so that read is tried and wrapped as a one-element
 					// array. Any failure there is ignored, leaving the empty array, which then

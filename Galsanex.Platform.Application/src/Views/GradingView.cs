@@ -248,7 +248,7 @@ namespace Galsanex.Platform.Application.Views
                         {
                             var parms = new ParameterDictionary(list[0]);
 
-                            List<GradebookCategory.Full> list_categories = parms.GetValueOr<List<GradebookCategory.Full>>("Categories", (List<GradebookCategory.Full>)null);
+                            List<GradebookCategory.Full> list_categories = parms.GetValueOr<List<GradebookCategory.Full>>("Categories", null);
                             var weight = parms.GetValueOr<bool?>("UseGradebookCategoryWeighting");
                             int? total_weight = list_categories?.Sum(x => x.WeightPercentage);
                             foreach (var cat in list_categories ?? new List<GradebookCategory.Full>())

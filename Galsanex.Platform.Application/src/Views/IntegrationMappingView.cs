@@ -335,7 +335,7 @@ namespace Galsanex.Platform.Application.Views {
 					Method = MethodConfiguration.LambdaMethod(p => {										
 						// The class id is accepted under either "SystemClassID" or
 						// "SystemClassId".
-						var SystemClassID = p.GetValueOr<int?>("SystemClassID", p.GetValueOr<int?>("SystemClassId", (int?)null));
+						var SystemClassID = p.GetValueOr<int?>("SystemClassID", p.GetValueOr<int?>("SystemClassId", null));
 						var ParentID = p.GetValueOr<Guid?>("PrimaryKeyID");
 						// If the class id or the parent key is missing, it reports success without
 						// creating a mapping.

@@ -277,7 +277,7 @@ namespace Galsanex.Platform.Application.Views {
                 };
                 d.Method = MethodConfiguration.LambdaMethod(p => {
                     // Each item is a selected row. Only its MultiPartFormInstanceID is used.
-                    ArrayList guidList = p.GetValueOr<ArrayList>("DownloadZippedOfficialCopies", (ArrayList)null);
+                    ArrayList guidList = p.GetValueOr<ArrayList>("DownloadZippedOfficialCopies", null);
                     List<Guid?> mpfIDs = new List<Guid?>();
                     if (guidList == null) mpfIDs.Add(p.GetValueOr<Guid?>("MultiPartFormInstanceID", null));
                     foreach (var itm in guidList ?? new ArrayList()) {

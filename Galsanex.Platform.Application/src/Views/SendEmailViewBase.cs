@@ -827,11 +827,11 @@ namespace Galsanex.Platform.Application.Views {
 			string subject = Parameters.GetValueOr<String>("Subject", "");
 			Guid? fromEmailAccountID = Parameters.GetValueOr<Guid?>("EmailAccountID", null);
 			Guid? templateid = Parameters.GetValueOr<Guid?>("TemplateID", null);
-			string template = Parameters.GetValueOr<String>("EmailBodyTemplate", (string)null);
+			string template = Parameters.GetValueOr<String>("EmailBodyTemplate", null);
 			// for POST, the data gets sent over as blank if not filled out.
-			string html = Parameters.GetValueOr<String>("EmailBodyHtml", (string)null);
-			string plaintext = Parameters.GetValueOr<String>("EmailBodyPlainText", (string)null);
-			string type = Parameters.GetValueOr<String>("EmailType", (string)null);
+			string html = Parameters.GetValueOr<String>("EmailBodyHtml", null);
+			string plaintext = Parameters.GetValueOr<String>("EmailBodyPlainText", null);
+			string type = Parameters.GetValueOr<String>("EmailType", null);
 
 			if (!fromEmailAccountID.HasValue)
 				throw new ValidationException("Please provide an email account.");
