@@ -106,7 +106,7 @@ namespace Galsanex.Platform.Application
 			{
 				var documentJoin = DocumentJoin.App.NewWithDocumentID(DocumentID);
 				documentJoin.ParentID = LeadID.Value;
-				documentJoin.ParentSystemClassID = new DonorProfile().GetSystemClassId();
+				documentJoin.ParentSystemClassID = new Lead().GetSystemClassId();
 				results += DocumentJoin.App.Update(documentJoin);
 			}
 

@@ -156,5 +156,31 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.Contains("Dear Ada " + person.Lastname + ",", merged);
             Assert.Contains("Welcome.", merged);
         }
+
+        [Fact]
+        public void LeadLetterFiledToDocumentsIsTiedToTheLead()
+        {
+            SignedInAsAdministrator();
+            var year = SuperTerm.App.New(); year.Title = Unique("2026-2027"); year.Code = year.Title.Substring(10);
+            year.BeginDate = "08/15/2026"; year.EndDate = "06/15/2027"; year.WorkBeginDate = "08/01/2026"; year.WorkEndDate = "06/30/2027";
+            Saved(SuperTerm.App.Update(year));
+            var grade = Program.App.New(); grade.Title = Unique("Grade 5"); grade.Abbreviation = "G5"; grade.Description = "Fifth grade"; grade.Order = 5; grade.Active = true;
+            Saved(Program.App.Update(grade));
+            var workflow = LeadWorkflowConfiguration.App.New(); workflow.Title = Unique("Admissions");
+            Saved(LeadWorkflowConfiguration.App.Update(workflow));
+            var enrollment = LeadEnrollmentConfiguration.App.New(); enrollment.SuperTermID = year.SuperTermID; enrollment.Title = "Admissions 2026-2027"; enrollment.ClassSizeIdeal = 18; enrollment.ClassSizeMax = 22; enrollment.BeginDate = "09/01/2026"; enrollment.Active = true;
+            Saved(LeadEnrollmentConfiguration.App.Update(enrollment));
+            var offered = LeadEnrollmentConfigurationJoinProgram.App.NewWithLeadEnrollmentConfigurationID(enrollment.LeadEnrollmentConfigurationID); offered.ProgramID = grade.ProgramID; offered.LeadWorkflowConfigurationID = workflow.LeadWorkflowConfigurationID; offered.Active = true;
+            Saved(LeadEnrollmentConfigurationJoinProgram.App.Update(offered));
+            var lead = Lead.App.New(); lead.SuperTermID = year.SuperTermID; lead.ProgramID = grade.ProgramID; lead.DateOfLead = "09/10/2026"; lead.Firstname = "Ada"; lead.Lastname = Unique("Lovelace");
+            Saved(Lead.App.Update(lead));
+            var doc = Document.App.New(); doc.DocumentTypeID = DocumentType.App.GetOrCreateByCode(MailMergeBase.MailMergeDocumentType).DocumentTypeID;
+            doc.Filename = "Letter.pdf"; doc.Extension = ".pdf"; doc.Title = Unique("Letter");
+            Saved(Document.App.Update(doc));
+
+            // What the rtf page's push does for each letter once it is stored: tie it to its record.
+            Saved(new LeadMailMerge().TieParentsToDocument(doc.DocumentID, new ParameterDictionary { { "LeadID", lead.LeadID } }));
+            Assert.Equal(lead.GetSystemClassId(), DocumentJoin.App.Get(doc.DocumentID, lead.LeadID).ParentSystemClassID);
+        }
     }
 }
