@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.Hosting;
+using System.Web.SessionState;
 using System.Web.UI.HtmlControls;
 using System.Xml.Linq;
 using Galsanex.Platform.Web.Api;
@@ -112,6 +113,58 @@ namespace Galsanex.Tests.Web
             Assert.Matches("<title>\\s*Portal - Integrated Student Information System - \\s*</title>", html);
             Assert.Contains("<link rel=\"shortcut icon\"", html);
             Assert.Contains("/dev/css/galsanex-framework-public-modern.localhost.min.css", html); // the framework bundle, local copy for a local request
+        }
+
+        /// <summary>A GET of a page with the Cookie header a browser sends.</summary>
+        private class BrowserRequest : SimpleWorkerRequest
+        {
+            private readonly string cookie;
+            public BrowserRequest(string page, string query, string cookie, TextWriter output) : base(page, query, output) { this.cookie = cookie; }
+            public override string GetKnownRequestHeader(int index) { return index == HeaderCookie ? cookie : base.GetKnownRequestHeader(index); }
+        }
+
+        /// <summary>A visitor's session (web.config: sessionState InProc).</summary>
+        private static HttpSessionStateContainer NewSession()
+        {
+            return new HttpSessionStateContainer(Guid.NewGuid().ToString("N"), new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 60, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+        }
+
+        private static string Run(System.Web.UI.Page page, string path, string query, string cookie, HttpSessionStateContainer session)
+        {
+            var output = new StringWriter();
+            var context = new HttpContext(new BrowserRequest(path, query, cookie, output));
+            SessionStateUtility.AddHttpSessionStateToContext(context, session);
+            HttpContext.Current = context;
+            try { page.ProcessRequest(context); context.Response.Flush(); }
+            finally { HttpContext.Current = null; }
+            return output.ToString();
+        }
+
+        /// <summary>Starts the QuickBooks Online sign-in as qb.aspx's button does: the browser's cookie and the state the address carries.</summary>
+        private static string StartQuickBooksOnlineSignIn(out string state)
+        {
+            var start = new HttpContext(new SimpleWorkerRequest("qb.aspx", "", new StringWriter()));
+            var url = JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.AuthHelper.GetAuthURL(start);
+            state = HttpUtility.ParseQueryString(url.Substring(url.IndexOf('?')))["state"];
+            return "QBO.state=" + start.Response.Cookies["QBO.state"].Value;
+        }
+
+        [Fact]
+        public void QuickBooksOnlineCallbackRefusesAStateThisBrowserWasNotGiven()
+        {
+            string state;
+            var cookie = StartQuickBooksOnlineSignIn(out state);
+            try
+            {
+                var forged = Run(new Galsanex.Platform.Web.auth.QuickBooksOnline(), "auth/QuickBooksOnline.aspx", "code=foreign-code&state=" + Guid.NewGuid().ToString("N") + "&realmId=9130355", cookie, NewSession());
+                Assert.Contains("INVALID! TRY AGAIN", forged);
+                Assert.Null(HttpRuntime.Cache["QBO.code"]);
+
+                var own = Run(new Galsanex.Platform.Web.auth.QuickBooksOnline(), "auth/QuickBooksOnline.aspx", "code=own-code&state=" + state + "&realmId=4620816365", cookie, NewSession());
+                Assert.Contains("window.close();", own);
+                Assert.Equal("own-code", HttpRuntime.Cache["QBO.code"]);
+            }
+            finally { HttpRuntime.Cache.Remove("QBO.code"); HttpRuntime.Cache.Remove("QBO.realmId"); }
         }
     }
 }

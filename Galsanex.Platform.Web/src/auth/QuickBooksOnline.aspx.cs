@@ -16,7 +16,7 @@ namespace Galsanex.Platform.Web.auth
             string state = Request.QueryString["state"];
             string code = Request.QueryString["code"] ?? "";
 
-            if(!string.IsNullOrEmpty(code))
+            if(!string.IsNullOrEmpty(code) && !string.IsNullOrEmpty(state) && state == Request.Cookies["QBO.state"]?.Value)
             {
                 var realmId = Request.QueryString["realmId"] ?? "none";
 

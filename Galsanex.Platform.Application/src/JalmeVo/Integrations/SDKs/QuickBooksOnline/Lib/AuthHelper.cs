@@ -37,15 +37,20 @@ namespace JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib
             return !String.IsNullOrEmpty(domain) && !String.IsNullOrEmpty(clientId) && !String.IsNullOrEmpty(redirectUrl);
         }
 
-        /// <summary>The sign-in address: the configured domain's OAuth2 page, asking for the accounting scope.</summary>
+        /// <summary>
+        /// The sign-in address: the configured domain's OAuth2 page, asking for the accounting scope. Its
+        /// state is also kept in this browser's cookie "QBO.state", which the page it returns to compares.
+        /// </summary>
         public static string GetAuthURL(HttpContext context)
         {
+            string state = Guid.NewGuid().ToString("N");
+            context.Response.Cookies.Add(new HttpCookie("QBO.state", state) { HttpOnly = true });
             return String.Format("{0}/connect/oauth2?client_id={1}&response_type=code&scope={2}&redirect_uri={3}&state={4}",
                 (domain ?? "").TrimEnd('/'),
                 HttpUtility.UrlEncode(clientId ?? ""),
                 HttpUtility.UrlEncode("com.intuit.quickbooks.accounting"),
                 HttpUtility.UrlEncode(redirectUrl ?? ""),
-                Guid.NewGuid().ToString("N"));
+                state);
         }
 
         public static void InitiateAuth(HttpContext context)
