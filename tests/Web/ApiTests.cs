@@ -166,5 +166,15 @@ namespace Galsanex.Tests.Web
             }
             finally { HttpRuntime.Cache.Remove("QBO.code"); HttpRuntime.Cache.Remove("QBO.realmId"); }
         }
+
+        [Fact]
+        public void CanvasCallbackRefusesACodeWithoutTheStateThisBrowserWasGiven()
+        {
+            // A code someone else obtained, sent to an admin's browser: it does not reach the token call
+            // (which here, with no Canvas settings, would throw).
+            var html = Run(new Galsanex.Platform.Web.admin.auth.Canvas(), "admin/auth/Canvas.aspx", "code=foreign-code&state=" + Guid.NewGuid().ToString("N"), "Canvas.state=" + Guid.NewGuid().ToString("N"), NewSession());
+            Assert.Contains("window.close();", html);
+            Assert.Null(HttpRuntime.Cache["Canvas.AccessToken"]);
+        }
     }
 }

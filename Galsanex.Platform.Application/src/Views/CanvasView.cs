@@ -655,7 +655,10 @@ namespace Galsanex.Platform.Application.Views
 						string domain = ConfigurationManager.AppSettings["JalmeVo.Integrations.SDKs.Canvas.Lib.Domain"];
 						string path = ConfigurationManager.AppSettings["JalmeVo.Integrations.SDKs.Canvas.Lib.OauthPath"];
 						string clientId = ConfigurationManager.AppSettings["JalmeVo.Integrations.SDKs.Canvas.Lib.ClientID"];
-						string url = $"https://{domain}{path}?client_id={clientId}&response_type=code&redirect_uri={redirect}";
+						// The state is kept in this browser's cookie; the page Canvas returns to compares the two.
+						string state = Guid.NewGuid().ToString("N");
+						System.Web.HttpContext.Current.Response.Cookies.Add(new System.Web.HttpCookie("Canvas.state", state) { HttpOnly = true });
+						string url = $"https://{domain}{path}?client_id={clientId}&response_type=code&redirect_uri={redirect}&state={state}";
 
 						// The link opens in a new tab, as the authentication text describes, and
 						// hides itself after one click.

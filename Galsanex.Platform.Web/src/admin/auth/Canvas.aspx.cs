@@ -17,9 +17,10 @@ namespace Galsanex.Platform.Web.admin.auth
         protected void Page_Load(object sender, EventArgs e)
         {
             string code = Request.Params["code"];
+            string state = Request.Params["state"];
 
 
-            if (code != null)
+            if (code != null && !string.IsNullOrEmpty(state) && state == Request.Cookies["Canvas.state"]?.Value)
             {
                 string redirectUri = ConfigurationManager.AppSettings["JalmeVo.Integrations.SDKs.Canvas.Lib.RedirectUri"];
                 string clientId = ConfigurationManager.AppSettings["JalmeVo.Integrations.SDKs.Canvas.Lib.ClientID"];
