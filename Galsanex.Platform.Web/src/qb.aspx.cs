@@ -12,8 +12,7 @@ namespace Galsanex.Platform.Web
 	{
 		/// <summary>
 		/// Test page that lists the accounting items once both an authorization code and a realm ID
-		/// are in the application cache. The cache is shared across the whole application, not kept
-		/// per user.
+		/// are in this visitor's session, where the page the sign-in returns to keeps them.
 		/// </summary>
 		protected void Page_Load(object sender, EventArgs e)
 		{
@@ -23,8 +22,8 @@ namespace Galsanex.Platform.Web
             {
                 // The null-conditional leaves code and realmId null when the entries are absent,
                 // so the empty checks below skip the listing.
-                string code = Cache["QBO.code"]?.ToString();
-                string realmId = Cache["QBO.realmId"]?.ToString();
+                string code = Session["QBO.code"]?.ToString();
+                string realmId = Session["QBO.realmId"]?.ToString();
 
                 if (!string.IsNullOrEmpty(code) && !string.IsNullOrEmpty(realmId))
                 {
@@ -100,13 +99,12 @@ namespace Galsanex.Platform.Web
         }
 
         /// <summary>
-        /// Only the two cache entries are removed. Because the cache is application-wide, this
-        /// clears the listing for every visitor and not just this session.
+        /// Only the two session entries are removed, so this clears the listing for this session only.
         /// </summary>
         protected void ClearSession(object sender, EventArgs e)
         {
-            Cache.Remove("QBO.code");
-            Cache.Remove("QBO.realmId");
+            Session.Remove("QBO.code");
+            Session.Remove("QBO.realmId");
             Response.Write("<h5>Session Cleared</h5>");
             btnAuthenticate.Enabled = true;
             btnAuthenticate.Text = "Re-Authenticate with QBO";

@@ -168,6 +168,23 @@ namespace Galsanex.Tests.Web
         }
 
         [Fact]
+        public void QbPageListsOnlyTheAuthorizationThisVisitorGave()
+        {
+            string state;
+            var cookie = StartQuickBooksOnlineSignIn(out state);
+            var signedIn = NewSession();
+            Run(new Galsanex.Platform.Web.auth.QuickBooksOnline(), "auth/QuickBooksOnline.aspx", "code=own-code&state=" + state + "&realmId=4620816365", cookie, signedIn);
+            try
+            {
+                // Another visitor: the Authenticate button only, no listing on the first user's authorization.
+                Assert.DoesNotContain("query_response", Run(new Galsanex.Platform.Web.qb(), "qb.aspx", "", null, NewSession()));
+                // The user who signed in gets the listing (none here: no QuickBooks Online answers).
+                Assert.Contains("query_response was null", Run(new Galsanex.Platform.Web.qb(), "qb.aspx", "", null, signedIn));
+            }
+            finally { HttpRuntime.Cache.Remove("QBO.code"); HttpRuntime.Cache.Remove("QBO.realmId"); }
+        }
+
+        [Fact]
         public void CanvasCallbackRefusesACodeWithoutTheStateThisBrowserWasGiven()
         {
             // A code someone else obtained, sent to an admin's browser: it does not reach the token call

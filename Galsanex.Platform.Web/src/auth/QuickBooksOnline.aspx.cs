@@ -20,6 +20,8 @@ namespace Galsanex.Platform.Web.auth
             {
                 var realmId = Request.QueryString["realmId"] ?? "none";
 
+                Session["QBO.code"] = code;
+                Session["QBO.realmId"] = realmId;
                 AuthHelper.GetAuthTokensAsync(code, realmId);
                 Response.Write("<script type='text/javascript'>\r\n                                window.returnValue = true;\r\n                                window.close();\r\n                                </script>");
             }

@@ -10,7 +10,8 @@ namespace JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib
     /// address its users are sent to. The settings come from appSettings
     /// "JalmeVo.Integrations.SDKs.QuickBooksOnline.Lib.Domain|ClientID|RedirectUri"; the code and
     /// realm that the sign-in page sends back are kept in the application cache ("QBO.code",
-    /// "QBO.realmId"), where the test page qb.aspx looks for them.
+    /// "QBO.realmId"); the test page qb.aspx looks for them in the visitor's session, where the page
+    /// the sign-in returns to also keeps them.
     /// </summary>
     public static class AuthHelper
     {
