@@ -16,10 +16,12 @@ namespace Galsanex.Platform.Web.auth
             string state = Request.QueryString["state"];
             string code = Request.QueryString["code"] ?? "";
 
-            if(!string.IsNullOrEmpty(code))
+            if(!string.IsNullOrEmpty(code) && !string.IsNullOrEmpty(state) && state == Request.Cookies["QBO.state"]?.Value)
             {
                 var realmId = Request.QueryString["realmId"] ?? "none";
 
+                Session["QBO.code"] = code;
+                Session["QBO.realmId"] = realmId;
                 AuthHelper.GetAuthTokensAsync(code, realmId);
                 Response.Write("<script type='text/javascript'>\r\n                                window.returnValue = true;\r\n                                window.close();\r\n                                </script>");
             }
