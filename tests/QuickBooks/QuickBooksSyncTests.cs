@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using Galsanex.Platform.Application;
@@ -96,6 +97,19 @@ namespace Galsanex.Tests.QuickBooks
             Assert.True(bs.BsVerified);
             Assert.Equal(new[] { "http://localhost:8080", "qb", "pw", company }, new[] { qb.QbHost, qb.QbUsername, qb.QbPassword, qb.QbFilePath });
             Assert.True(qb.QbVerified);
+        }
+
+        [Fact]
+        public void SavedPasswordsAreNotPlainInTheSettingsFile()
+        {
+            var authorization = Helper.GetAuthentication("api", "s3cret-pw");
+            new BsSyncSettings { BsHost = "school.test", BsUsername = "api", BsPassword = "s3cret-pw", BsAuthorization = authorization }.Save(true);
+
+            // The user settings file the tool just saved to (under the profile's local application data), as anyone with access to the profile reads it.
+            var file = File.ReadAllText(Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories).OrderBy(File.GetLastWriteTimeUtc).Last());
+            Assert.Contains("school.test", file);
+            Assert.DoesNotContain("s3cret-pw", file);
+            Assert.DoesNotContain(authorization, file);
         }
     }
 }

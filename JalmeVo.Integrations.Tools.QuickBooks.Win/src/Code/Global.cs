@@ -205,8 +205,8 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
             // Load Settings
             BsHost = Settings.Default["BsHost"].ToString();
             BsUsername = Settings.Default["BsUsername"].ToString();
-            BsPassword = Settings.Default["BsPassword"].ToString();
-            BsAuthorization = Settings.Default["BsAuthorization"].ToString();
+            BsPassword = Helper.UnprotectSetting(Settings.Default["BsPassword"].ToString());
+            BsAuthorization = Helper.UnprotectSetting(Settings.Default["BsAuthorization"].ToString());
             // Unlocked is never read from settings, so every Load starts locked.
             Unlocked = false;
 
@@ -260,8 +260,8 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
             {
                 Settings.Default["BsHost"] = BsHost;                
                 Settings.Default["BsUsername"] = BsUsername;
-                Settings.Default["BsPassword"] = BsPassword;
-                Settings.Default["BsAuthorization"] = BsAuthorization;
+                Settings.Default["BsPassword"] = Helper.ProtectSetting(BsPassword);
+                Settings.Default["BsAuthorization"] = Helper.ProtectSetting(BsAuthorization);
                 Settings.Default["BsVerified"] = IsValid;
 
                 Settings.Default.Save();

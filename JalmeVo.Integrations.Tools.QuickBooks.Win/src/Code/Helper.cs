@@ -157,6 +157,27 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
             return authentication;
         }
 
+        public static string ProtectSetting(string Value)
+        {
+            // A secret kept in the user settings file is encrypted for the current user (DPAPI).
+            var protectedBytes = System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(Value), null, System.Security.Cryptography.DataProtectionScope.CurrentUser);
+            return Convert.ToBase64String(protectedBytes);
+        }
+
+        public static string UnprotectSetting(string Value)
+        {
+            try
+            {
+                var plainBytes = System.Security.Cryptography.ProtectedData.Unprotect(Convert.FromBase64String(Value), null, System.Security.Cryptography.DataProtectionScope.CurrentUser);
+                return System.Text.Encoding.UTF8.GetString(plainBytes);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is System.Security.Cryptography.CryptographicException)
+            {
+                // A value saved before settings were protected (or left empty) is plain text.
+                return Value;
+            }
+        }
+
         public static string BuildItemName(Qblists QbList, bool IncludeParent, bool ParentInParens, bool IncludeDetail, string InactiveIdentifyer = "INACTIVE")
         {
             var name = QbList.QBName;
