@@ -104,12 +104,14 @@ namespace Galsanex.Tests.QuickBooks
         {
             var authorization = Helper.GetAuthentication("api", "s3cret-pw");
             new BsSyncSettings { BsHost = "school.test", BsUsername = "api", BsPassword = "s3cret-pw", BsAuthorization = authorization }.Save(true);
+            new QbSyncSettings { QbHost = "http://localhost:8080", QbUsername = "qb", QbPassword = "qb-pass-9", QbFilePath = Path.GetTempFileName() }.Save(true);
 
             // The user settings file the tool just saved to (under the profile's local application data), as anyone with access to the profile reads it.
             var file = File.ReadAllText(Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories).OrderBy(File.GetLastWriteTimeUtc).Last());
             Assert.Contains("school.test", file);
             Assert.DoesNotContain("s3cret-pw", file);
             Assert.DoesNotContain(authorization, file);
+            Assert.DoesNotContain("qb-pass-9", file);
         }
     }
 }

@@ -297,7 +297,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
             // Load Settings
             QbHost = Settings.Default["QbHost"].ToString();
             QbUsername = Settings.Default["QbUsername"].ToString();
-            QbPassword = Settings.Default["QbPassword"].ToString();
+            QbPassword = Helper.UnprotectSetting(Settings.Default["QbPassword"].ToString());
             // A missing QbFilePath setting gives null here rather than an exception.
             String qbPath = Settings.Default["QbFilePath"]?.ToString();
             if(!String.IsNullOrEmpty(qbPath))
@@ -341,7 +341,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Code
             {
                 Settings.Default["QbHost"] = QbHost;
                 Settings.Default["QbUsername"] = QbUsername;
-                Settings.Default["QbPassword"] = QbPassword;
+                Settings.Default["QbPassword"] = Helper.ProtectSetting(QbPassword);
                 Settings.Default["QbFilePath"] = QbFilePath;
                 Settings.Default["QbVerified"] = IsValid;
 
