@@ -363,8 +363,8 @@ namespace Galsanex.Platform.Application {
                                     Guid Saddress = ex.SimilarObject.GetValue<Guid>("AddressID");
                                     address = Address.App.GetFull(Saddress);
                                 }
-                                if (address != null) addressID = address.AddressID;
                             }
+                            if (address != null) addressID = address.AddressID;
                             // if we had a phone number, try a match there now
                             PhoneNumber phone = null;
                             if (PhoneNumberID != null) {
@@ -387,9 +387,8 @@ namespace Galsanex.Platform.Application {
                                     Guid Scell = ex.SimilarObject.GetValue<Guid>("PhoneNumberID");
                                     phone = Galsanex.Platform.Application.PhoneNumber.App.Get(Scell);
                                 }
-
-                                if (phone != null) phoneNumberID = phone.PhoneNumberID;
                             }
+                            if (phone != null) phoneNumberID = phone.PhoneNumberID;
                             if (!person.DefaultAddressID.HasValue && address != null)
                                 person.DefaultAddressID = address.AddressID;
                             if (!person.DefaultPhoneNumberID.HasValue && phone != null)

@@ -147,6 +147,44 @@ namespace Galsanex.Tests.Platform.Forms
             Assert.Equal(program.ProgramID, inquiry.InquiryFor);
         }
 
+        /// <summary>A person on file whose first inquiry stored their address and phone sends them unchanged in a
+        /// second one and gives them to the second person too.</summary>
+        [Fact]
+        public void InquiryGivesTheSecondPersonTheFirstsOnFileAddressAndPhone()
+        {
+            string n = new Random().Next(1000, 9999).ToString();
+            var person = Person.App.New();
+            person.Firstname = "Nora";
+            person.Lastname = "Quill" + n;
+            Saved(() => Person.App.Update(person));
+            var program = Program.App.New();
+            program.Title = "Lower School " + n;
+            program.Abbreviation = "LS";
+            Saved(() => Program.App.Update(program));
+            RelativeType parent = null;
+            Saved(() =>
+            {
+                parent = RelativeType.App.Create("Parent", "Mother", "Father");
+                parent.IsPublic = true;
+                return RelativeType.App.Update(parent);
+            });
+            string form = "{\"InquiryTemplateID\":\"a5b0c1d2-0000-4000-8000-000000000101\",\"InquiryType\":\"Unknown\",\"InquiryID\":\"{0}\",\"InquiryFor\":\"" + program.ProgramID + "\",\"Firstname\":\"Ava\",\"Lastname\":\"Quill" + n +
+                "\",\"RelativeTypeID\":\"" + parent.RelativeTypeID + "\",\"OtherRelativeTypeID\":\"" + parent.RelativeTypeID + "\",\"PersonID\":\"" + person.PersonID + "\",\"PersonFirstname\":\"Nora\",\"PersonLastname\":\"Quill" + n + "\",\"PhoneNumber\":\"555-" + n + "\",\"CountryCode\":\"US\",\"Address1\":\"" + n +
+                " Birch Lane\",\"City\":\"Springfield\",\"Region\":\"IL\",\"PostalCode\":\"62701\"";
+            string first = Post(typeof(InquiryOnlineView), "SUBMIT", form.Replace("{0}", Guid.NewGuid().ToString()) + "}");
+            Assert.True(first.Contains("\"Validations\":{\"ExceptionsWarningsAndFatals\":[],\"WasSuccessful\":true}"), first);
+            var address = AddressJoin.App.GetByParentID(person.PersonID).PagedData.Single().AddressID;
+            var phone = PhoneNumberJoin.App.GetByParentID(person.PersonID).PagedData.Single().PhoneNumberID;
+
+            Guid inquiryID = Guid.NewGuid();
+            string saved = Post(typeof(InquiryOnlineView), "SUBMIT", form.Replace("{0}", inquiryID.ToString()) + ",\"AddressID\":\"" + address + "\",\"PhoneNumberID\":\"" + phone +
+                "\",\"OtherPersonFirstname\":\"Owen\",\"OtherPersonLastname\":\"Quill" + n + "\",\"UseAddressForOther\":true,\"UsePhoneNumberForOther\":true}");
+            Assert.True(saved.Contains("\"Validations\":{\"ExceptionsWarningsAndFatals\":[],\"WasSuccessful\":true}"), saved);
+            var other = InquiryJoin.App.GetByInquiryID(inquiryID).PagedData.Single(x => x.PersonID != person.PersonID).PersonID;
+            Assert.Equal(new[] { address }, AddressJoin.App.GetByParentID(other).PagedData.Select(x => x.AddressID));
+            Assert.Equal(new[] { phone }, PhoneNumberJoin.App.GetByParentID(other).PagedData.Select(x => x.PhoneNumberID));
+        }
+
         [Fact]
         public void LeadInquiryIsStoredAndOneWithoutTheStudentsNameIsRefused()
         {
