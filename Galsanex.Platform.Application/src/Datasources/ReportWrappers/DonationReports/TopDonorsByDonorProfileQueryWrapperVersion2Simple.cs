@@ -69,7 +69,7 @@ namespace Galsanex.Platform.Application.Datasources.ReportWrappers.DonationRepor
 
 		public override Type ViewName()
 		{
-			return typeof(Galsanex.Platform.Application.Views.PersonView);
+			return typeof(Galsanex.Platform.Application.Views.DonorProfileView);
 		}
 
 		public override Guid DatasourceID()
