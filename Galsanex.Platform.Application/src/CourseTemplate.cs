@@ -634,20 +634,20 @@ namespace Galsanex.Platform.Application
 
                         vrc += CourseTemplateJoinTeacher.App.Update(teacher_join_copy);
                     }
-                }
 
-                var curricula_join_course_template = CurriculaJoinCourseTemplate.App.GetByCourseTemplateID(CourseTemplateID, null);
+                    var curricula_join_course_template = CurriculaJoinCourseTemplate.App.GetByCourseTemplateID(CourseTemplateID, null);
 
-                foreach (var curriculum in curricula_join_course_template)
-                {
-                    CurriculaJoinCourseTemplate curricula_join_course_template_copy = CurriculaJoinCourseTemplate.App.New();
+                    foreach (var curriculum in curricula_join_course_template)
+                    {
+                        CurriculaJoinCourseTemplate curricula_join_course_template_copy = CurriculaJoinCourseTemplate.App.New();
 
-                    curricula_join_course_template_copy.CopyProperties(curriculum);
+                        curricula_join_course_template_copy.CopyProperties(curriculum);
 
-                    curricula_join_course_template_copy.CurriculaJoinCourseTemplateID = Guid.NewGuid();
-                    curricula_join_course_template_copy.CourseTemplateID = new_ID;
+                        curricula_join_course_template_copy.CurriculaJoinCourseTemplateID = Guid.NewGuid();
+                        curricula_join_course_template_copy.CourseTemplateID = new_ID;
 
-                    vrc += CurriculaJoinCourseTemplate.App.Update(curricula_join_course_template_copy);
+                        vrc += CurriculaJoinCourseTemplate.App.Update(curricula_join_course_template_copy);
+                    }
                 }
 
                 return vrc;

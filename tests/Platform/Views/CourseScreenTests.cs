@@ -427,6 +427,19 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Contains("Missing a course template or master course id", new JavaScriptSerializer().Serialize(result));
         }
 
+        /// <summary>Course Templates > Copy of a template whose title leaves no room for " (Copy)" fails and adds no curriculum
+        /// link (the links were copied onto the key of the copy that was never saved).</summary>
+        [Fact]
+        public void ACopyThatFailsToSaveAddsNoCurriculumLink()
+        {
+            var template = Add("CourseTemplateView", "CourseTemplateID", new { Title = ("Latin " + DateTime.Now.Ticks).PadRight(100, 'x'), Credits = 1 });
+            var curricula = Guid.NewGuid();
+            Add("CurriculaJoinCourseTemplateView", "CurriculaJoinCourseTemplateID", new { CourseTemplateID = template, CurriculaID = curricula, CreditTypeID = Guid.NewGuid() });
+
+            Assert.False(Saved(Action("CourseTemplateView", "COPY", new { CourseTemplateID = template })));
+            Assert.Single(Galsanex.Platform.Application.CurriculaJoinCourseTemplate.App.GetByCurriculaID(curricula).PagedData);
+        }
+
         /// <summary>Edit Course shows Hide Gradebook as the course was saved (a new course starts with it ticked; the course's search left it out, so it showed unticked).</summary>
         [Fact]
         public void EditCourseShowsHideGradebookAsSaved()
