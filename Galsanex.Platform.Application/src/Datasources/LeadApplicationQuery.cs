@@ -88,6 +88,44 @@ namespace Galsanex.Platform.Application.Datasources
             public DateTime Created { get; set; }
         }
 
+        /// <summary>
+        /// Changes each row in place: the first two of AllRelatives fill the Relative1 and
+        /// Relative2 columns. A row without relatives keeps them empty.
+        /// </summary>
+        public override List<LeadApplicationQuery> PostProcessing(List<LeadApplicationQuery> Datasource)
+        {
+            foreach (var obj in Datasource)
+            {
+                // The rows of the view's grid carry no relatives, so the list may be null.
+                var relatives = obj.AllRelatives ?? new List<RelatedPersonItem>();
+                if (relatives.Count > 0)
+                {
+                    var r = relatives[0];
+                    obj.Relative1Firstname = r.FirstName;
+                    obj.Relative1Lastname = r.LastName;
+                    obj.Relative1Address = AddressHelper.MakeAddressForReportNoCrLf(r.Address1, r.Address2, r.City, r.Region, r.PostalCode, null);
+                    obj.Relative1Email = r.DefaultEmailAddress;
+                    obj.Relative1PhoneNumber = r.DefaultPhoneNumber;
+                    obj.Relative1Relationship = r.Relationship;
+                    obj.Relative1IsGuardian = r.IsLegalGuardian;
+                    obj.Relative1CanReceiveCommunication = r.CanReceiveCommunication;
+                }
+                if (relatives.Count > 1)
+                {
+                    var r = relatives[1];
+                    obj.Relative2Firstname = r.FirstName;
+                    obj.Relative2Lastname = r.LastName;
+                    obj.Relative2Address = AddressHelper.MakeAddressForReportNoCrLf(r.Address1, r.Address2, r.City, r.Region, r.PostalCode, null);
+                    obj.Relative2Email = r.DefaultEmailAddress;
+                    obj.Relative2PhoneNumber = r.DefaultPhoneNumber;
+                    obj.Relative2Relationship = r.Relationship;
+                    obj.Relative2IsGuardian = r.IsLegalGuardian;
+                    obj.Relative2CanReceiveCommunication = r.CanReceiveCommunication;
+                }
+            }
+            return Datasource;
+        }
+
         public override Type ViewName()
         {
             return typeof(LeadApplicationView);

@@ -70,5 +70,27 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.Contains("Springfield", shaped[0].PersonAddress);
             Assert.Null(shaped[1].LeadDefaultAddressLine1);
         }
+
+        [Fact]
+        public void LeadApplicationExportSpreadsTheFirstTwoRelatives()
+        {
+            var rows = new List<LeadApplicationQuery>
+            {
+                new LeadApplicationQuery { AllRelatives = new List<LeadApplicationQuery.RelatedPersonItem>
+                {
+                    new LeadApplicationQuery.RelatedPersonItem { FirstName = "Ann", LastName = "Lee", Relationship = "Mother", Address1 = "1 Elm St", City = "Springfield", DefaultEmailAddress = "ann@example.org", IsLegalGuardian = true, CanReceiveCommunication = true },
+                    new LeadApplicationQuery.RelatedPersonItem { FirstName = "Bob", LastName = "Lee", Relationship = "Uncle", DefaultPhoneNumber = "555-0100" }
+                } },
+                new LeadApplicationQuery()
+            };
+
+            var shaped = new LeadApplicationQuery().PostProcessing(rows);
+
+            Assert.Equal(new[] { "Ann", "Lee", "Mother", "ann@example.org", "1 Elm St, Springfield" }, new[] { shaped[0].Relative1Firstname, shaped[0].Relative1Lastname, shaped[0].Relative1Relationship, shaped[0].Relative1Email, shaped[0].Relative1Address });
+            Assert.True(shaped[0].Relative1IsGuardian && shaped[0].Relative1CanReceiveCommunication);
+            Assert.Equal(new[] { "Bob", "Uncle", "555-0100" }, new[] { shaped[0].Relative2Firstname, shaped[0].Relative2Relationship, shaped[0].Relative2PhoneNumber });
+            Assert.False(shaped[0].Relative2IsGuardian);
+            Assert.Null(shaped[1].Relative1Firstname);
+        }
     }
 }
