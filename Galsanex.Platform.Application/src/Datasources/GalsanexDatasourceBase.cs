@@ -67,7 +67,7 @@ namespace Galsanex.Platform.Application.Datasources
             if (rows == null)
                 return null;
 
-            PropertyInfo key = typeof(Traw).GetProperty(MetaDataParentPropertyName());
+            PropertyInfo key = string.IsNullOrEmpty(MetaDataParentPropertyName()) ? null : typeof(Traw).GetProperty(MetaDataParentPropertyName());
             var list = new List<Traw>();
             foreach (object row in rows)
             {

@@ -152,6 +152,14 @@ namespace Galsanex.Tests.Platform.Reporting
             });
         }
 
+        /// <summary>People > Other > ParentSquare Zip Download gives the zip (its students, parents and sections files,
+        /// which name no parent property, took the key of a null name and threw).</summary>
+        [Fact]
+        public void TheParentSquareZipIsMade()
+        {
+            AsAdministrator(() => Assert.NotEmpty(Student.App.GetParentSquareZipFile()));
+        }
+
         [Fact]
         public void ThePublicCalendarsIncludeANewPublicCalendar()
         {
