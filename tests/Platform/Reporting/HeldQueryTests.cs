@@ -160,6 +160,23 @@ namespace Galsanex.Tests.Platform.Reporting
             AsAdministrator(() => Assert.NotEmpty(Student.App.GetParentSquareZipFile()));
         }
 
+        /// <summary>The ParentSquare students file is made of the students (it was made of the employees).</summary>
+        [Fact]
+        public void TheParentSquareStudentsAreTheStudents()
+        {
+            AsAdministrator(() =>
+            {
+                string lastname = "Held" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var enrollment = Enrollment.App.GetByTerm(EnrollStudent(lastname)).Single();
+                var modifier = new QueryModifier();
+                modifier.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("PersonID", "System.Guid", Person.App.GetForEnrollment(enrollment.EnrollmentID).PersonID.ToString()));
+                var parameters = new ParameterDictionary();
+                parameters.AddQueryModifiers(modifier);
+
+                Assert.Single(new Galsanex.Platform.Application.Datasources.ParentSquare.ParentSquareStudentsDatasource().Run(parameters));
+            });
+        }
+
         [Fact]
         public void ThePublicCalendarsIncludeANewPublicCalendar()
         {

@@ -15,7 +15,7 @@ namespace Galsanex.Platform.Application.Datasources.ParentSquare {
 	public class ParentSquareStudentsDatasource : GalsanexDatasourceBase<Student, ParentSquareStudentsDatasource, ParentSquareStudentsDatasource> {
 
 		public override Type ViewName() {
-			return typeof(EmployeeView);
+			return typeof(StudentView);
 		}
 
 		public override Guid DatasourceID() {
