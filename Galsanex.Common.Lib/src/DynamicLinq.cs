@@ -1534,8 +1534,8 @@ namespace Galsanex.Common.Lib
 
         /// <summary>
         /// Filters ApplyToType rows by the conditions and projects their primary keys. Those keys
-        /// are then narrowed by the data model's explicit filter expression, and the result is
-        /// returned as a predicate on T.
+        /// are then turned by the data model's explicit filter expression into the keys of T they
+        /// relate to, and the result is returned as a predicate on T.
         /// </summary>
         public static Expression<Func<T, bool>> ConstructExplicitFilterAnyExpressionFor<T>(DataContext ctx, Type ApplyToType, List<WhereCondition> conditions, string TargetPropertyName, Expression<Func<Guid, IQueryable<Guid>>> ExplicitFilter) where T : class
         {
@@ -1753,15 +1753,16 @@ namespace Galsanex.Common.Lib
             var joinParm = Expression.Parameter(typeof(T), "p");
             var joinProp = Expression.Property(joinParm, TargetPropertyName);
 
-            // The explicit filter is applied as Where on the projected Guid keys.
-            MethodInfo filterMethod = DynamicLinq.GetGenericMethod(typeof(System.Linq.Queryable), "Where", new Type[] { typeof(Guid) },
-                new Type[] { typeof(IQueryable<Guid>), typeof(Expression<Func<Guid, bool>>) }, BindingFlags.Public) as MethodInfo;
-            var innerFilterExpression = Expression.Call(filterMethod, projection2.Expression, ExplicitFilter);
+            // The explicit filter is applied as SelectMany on the projected Guid keys: each key gives
+            // the keys of T that it relates to.
+            MethodInfo filterMethod = DynamicLinq.GetGenericMethod(typeof(System.Linq.Queryable), "SelectMany", new Type[] { typeof(Guid), typeof(Guid) },
+                new Type[] { typeof(IQueryable<Guid>), typeof(Expression<Func<Guid, IEnumerable<Guid>>>) }, BindingFlags.Public) as MethodInfo;
+            var innerFilterExpression = Expression.Call(filterMethod, projection2.Expression, Expression.Lambda<Func<Guid, IEnumerable<Guid>>>(ExplicitFilter.Body, ExplicitFilter.Parameters));
 
             MethodInfo containsMethod2 = DynamicLinq.GetGenericMethod(typeof(System.Linq.Queryable), "Contains", new Type[] { typeof(Guid) },
                 new Type[] { typeof(IQueryable<Guid>), typeof(Guid) }, BindingFlags.Public) as MethodInfo;
-            var result = Expression.Call(containsMethod2, projection2.Expression, Expression.Convert(joinProp, typeof(Guid)));
-            var lambda = Expression.Lambda(innerFilterExpression, joinParm) as Expression<Func<T, bool>>;
+            var result = Expression.Call(containsMethod2, innerFilterExpression, Expression.Convert(joinProp, typeof(Guid)));
+            var lambda = Expression.Lambda(result, joinParm) as Expression<Func<T, bool>>;
 
             return lambda;
         }

@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Linq.Expressions;
+using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Data;
+using Galsanex.Common.Lib.Linq;
 using Galsanex.Platform.Application.Data;
 using Xunit;
 
@@ -44,6 +48,33 @@ namespace Galsanex.Tests.Platform.Data
                 var admin = ctx.tw_Users.First().PersonID;
                 var found = FindGuid.Find(admin, ctx).Select(f => f.TableName + "." + f.PropertyName).ToList();
                 Assert.Contains("tw_Person.PersonID", found);
+            }
+        }
+
+        /// <summary>
+        /// A condition on a type that a data model relates to through its ExplicitFilters: the keys of the rows the
+        /// condition keeps give, through the filter, the model's rows that match (the filter was passed where a
+        /// Guid-to-bool predicate goes, so building it threw every time).
+        /// </summary>
+        [Fact]
+        public void AnExplicitFilterGivesTheRowsTheFilteredRowsRelateTo()
+        {
+            var person = Guid.NewGuid();
+            var health = Guid.NewGuid();
+            using (var ctx = new PlatformDataContext(ConnectionString))
+            {
+                ctx.tw_Persons.InsertOnSubmit(new tw_Person { PersonID = person, Firstname = "Filter", MiddleName = "", Lastname = "Tester", NamePrefix = "", NameSuffix = "", Title = "", BodyHTML = "", Website = "", Company = "", Active = true, Created = DateTime.Now, Modified = DateTime.Now });
+                ctx.tw_HealthInfos.InsertOnSubmit(new tw_HealthInfo { HealthInfoID = health, PersonID = person, Created = DateTime.Now, Modified = DateTime.Now });
+                ctx.SubmitChanges();
+
+                var conditions = new List<WhereCondition> { new WhereCondition { PropertyName = "HealthInfoID", Conditional = "Equal", Value = health.ToString(), AppliesTo = typeof(tw_HealthInfo) } };
+                Expression<Func<Guid, IQueryable<Guid>>> owner = id => ctx.tw_HealthInfos.Where(h => h.HealthInfoID == id).Select(h => h.PersonID);
+                var filter = DynamicLinq.ConstructExplicitFilterAnyExpressionFor<tw_Person>(ctx, typeof(tw_HealthInfo), conditions, "PersonID", owner);
+                Assert.Equal(new[] { person }, ctx.tw_Persons.Where(filter).Select(p => p.PersonID).ToArray());
+
+                ctx.tw_HealthInfos.DeleteOnSubmit(ctx.tw_HealthInfos.Single(h => h.HealthInfoID == health));
+                ctx.tw_Persons.DeleteOnSubmit(ctx.tw_Persons.Single(p => p.PersonID == person));
+                ctx.SubmitChanges();
             }
         }
 
