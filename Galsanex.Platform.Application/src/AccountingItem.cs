@@ -149,7 +149,7 @@ namespace Galsanex.Platform.Application
         [IsRequired]
         [NiceName("Title Full")]
         [Sortable]
-        [StringLength(50)]
+        [StringLength(500)]
         [NewValue("")]
         [Searchable]
         public System.String TitleFull { get; set; }

@@ -328,9 +328,9 @@ namespace Galsanex.Platform.Application.Data
 		}
 		
 		/// <summary>
-		/// Limited to 50 characters and declared NOT NULL.
+		/// Limited to 500 characters and declared NOT NULL.
 		/// </summary>
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TitleFull", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TitleFull", DbType="NVarChar(500) NOT NULL", CanBeNull=false)]
 		public string TitleFull
 		{
 			get
@@ -773,7 +773,7 @@ namespace Galsanex.Platform.Application.Data
 		}
 		
 		/// <summary>
-		/// Here TitleFull allows 500 characters, against 50 on tw_AccountingItem.
+		/// Here TitleFull allows 500 characters, as on tw_AccountingItem.
 		/// </summary>
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TitleFull", DbType="NVarChar(500) NOT NULL", CanBeNull=false)]
 		public string TitleFull

@@ -378,9 +378,9 @@ namespace Galsanex.Platform.Application.Views
         public virtual System.Guid? ModifiedBy { get; set; }
 
         /// <summary>
-        /// TitleFull, nvarchar(50), not null
+        /// TitleFull, nvarchar(500), not null
         /// </summary>
-        [NewValue(""), IsRequired(), StringLength(50), NiceName("Title Full"), Sortable, DataField(), DoNotEncode(), Searchable()]
+        [NewValue(""), IsRequired(), StringLength(500), NiceName("Title Full"), Sortable, DataField(), DoNotEncode(), Searchable()]
         public virtual System.String TitleFull { get; set; }
 
         /// <summary>

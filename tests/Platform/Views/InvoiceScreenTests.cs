@@ -129,6 +129,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Empty(Rows(Action("InvoiceView", "EDIT", new { InvoiceID = invoice["InvoiceID"] })));
         }
 
+        /// <summary>Accounting Items > New under a parent saves the item with its full title, the parent's and its own, also
+        /// past 50 characters (the full title held 50, so such an item was refused).</summary>
+        [Fact]
+        public void AnAccountingItemUnderAParentIsSavedWithItsLongFullTitle()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var parent = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", Title = "Tuition " + stamp, AccountingTitle = "Tuition" });
+            var item = Add("AccountingItemView", "AccountingItemID", new { InvoiceLineItemType = "tuition.fee", ParentAccountingItemID = parent, Title = "Extended Day Monthly " + stamp, AccountingTitle = "Extended Day" });
+            Assert.Equal("Tuition " + stamp + ":Extended Day Monthly " + stamp, Rows(Action("AccountingItemView", "EDIT", new { AccountingItemID = item })).Single()["TitleFull"]);
+        }
+
         /// <summary>Edit Invoice's record carries PaidInFull, which its Change rule reads (its DataFields left it out, so Change stayed on a paid invoice).</summary>
         [Fact]
         public void EditInvoiceCarriesPaidInFullOnceAPaymentPaysIt()

@@ -59,7 +59,7 @@ CREATE TABLE [dbo].[tw_AccountingItem] (
     [CreatedBy] uniqueidentifier NULL,
     [Modified] datetime NOT NULL,
     [ModifiedBy] uniqueidentifier NULL,
-    [TitleFull] nvarchar(50) NOT NULL,
+    [TitleFull] nvarchar(500) NOT NULL,
     [AccountingTitle] nvarchar(500) NULL,
     CONSTRAINT [PK_tw_AccountingItem] PRIMARY KEY ([AccountingItemID])
 );
