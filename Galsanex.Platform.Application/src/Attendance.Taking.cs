@@ -165,9 +165,8 @@ namespace Galsanex.Platform.Application
                                     // SubmitChanges, so the whole batch succeeds or rolls back
                                     // together.
                                     var row = new tw_Attendance();
-                                    row.CopyProperties(at);
-
                                     at.CreatedBy = PermissionHelper.CurrentUserID;
+                                    row.CopyProperties(at);
 
                                     dc.tw_Attendances.InsertOnSubmit(row);
                                 }

@@ -485,6 +485,31 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(absent, First(Action("AttendanceView", "FORPARENTLIST", taking))["ArrivalStatusID"]);
         }
 
+        /// <summary>The rows a Take Attendance makes name who made them, the signed-in user, as the course he added does
+        /// (the creator was set after each row was copied for saving, so they were saved without one).</summary>
+        [Fact]
+        public void TakeAttendanceSavesItsNewRowsWithTheirCreator()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, _) = Registered(stamp);
+            var rule = First(Action("RecurrenceRuleView", "NEWFORPARENT", new { ParentID = course, ParentSystemClassID = 100 }));
+            rule["BeginDate"] = "2026-12-14"; rule["UntilDateTime"] = "2026-12-15"; rule["ByDay"] = "{\"1\":true}";
+            Assert.True(Saved(Action("RecurrenceRuleView", "SAVENEWANDCLOSE", rule)));
+            var occurrence = First(Action("OccurrenceView", "FORCOURSEOCCURRENCES", new { ParentID = course }))["OccurrenceID"];
+            var year = Galsanex.Platform.Application.Term.App.Get(Galsanex.Platform.Application.Course.App.Get(Guid.Parse(course)).TermID.Value).SuperTermID;
+            var dayType = Add("SchoolDayTypeView", "SchoolDayTypeID", new { Title = "School Day " + stamp, TakeDailyAttendance = true, TakeClassAttendance = true });
+            Add("SchoolDayView", "SchoolDayID", new { ParentID = year, ParentSystemClassID = new Galsanex.Platform.Application.SuperTerm().GetSystemClassId(), Date = "2026-12-14", SchoolDayTypeID = dayType });
+            var arrival = Add("AttendanceStatusGroupView", "AttendanceStatusGroupID", new { Title = "Arrival " + stamp, Default = true, IsArrival = true, Order = -1000 });
+            var present = Add("AttendanceStatusView", "AttendanceStatusID", new { AttendanceStatusGroupID = arrival, Title = "Present", Default = true });
+            var departed = Add("AttendanceStatusView", "AttendanceStatusID", new { AttendanceStatusGroupID = Add("AttendanceStatusGroupView", "AttendanceStatusGroupID", new { Title = "Departure " + stamp, IsArrival = false }), Title = "Departed", Default = true });
+            Add("AttendanceStatusGroupAutoSetView", "AttendanceStatusGroupAutoSetID", new { OnType = "Self", AttendanceStatusID = present, DepartureAttendanceStatusID = departed });
+
+            var ada = First(Action("AttendanceView", "FORPARENTLIST", new { ParentID = occurrence, ParentSystemClassID = 510 }));
+            var saved = Galsanex.Platform.Application.Attendance.App.Get(Guid.Parse((string)ada["AttendanceID"]));
+            Assert.NotNull(saved.CreatedBy);
+            Assert.Equal(Galsanex.Platform.Application.Course.App.Get(Guid.Parse(course)).CreatedBy, saved.CreatedBy);
+        }
+
         /// <summary>The portal's Current Courses (Teachers tab) gives the teacher's course with its program, its meeting today and
         /// Take Attendance (the rows came without them, so the Program column was empty and every course said no attendance today).</summary>
         [Fact]
