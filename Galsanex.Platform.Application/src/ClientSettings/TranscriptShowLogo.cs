@@ -9,8 +9,8 @@ namespace Galsanex.Platform.Application.ClientSettings
     public class TranscriptShowLogo : ClientSettingBase<bool, TranscriptShowLogo>
     {
 
-        public override string Title => "Transcript Show Admission and Enrollment Notes";
-        public override string Key => "transcript.shownotes";
+        public override string Title => "Transcript Show Logo";
+        public override string Key => "transcript.showlogo";
         public override string CategoryTitle => "Transcripts";
     }
 }

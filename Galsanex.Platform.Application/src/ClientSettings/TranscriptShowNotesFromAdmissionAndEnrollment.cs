@@ -5,11 +5,11 @@ namespace Galsanex.Platform.Application.ClientSettings
     public class TranscriptShowNotesFromAdmissionAndEnrollment : ClientSettingBase<bool, TranscriptShowNotesFromAdmissionAndEnrollment>
     {
 
-        public override string Title => "Transcript Show Logo";
+        public override string Title => "Transcript Show Admission and Enrollment Notes";
         /// <summary>
-        /// Renaming this key would leave any value already stored under transcript.showlogo unread.
+        /// Renaming this key would leave any value already stored under transcript.shownotes unread.
         /// </summary>
-        public override string Key => "transcript.showlogo";
+        public override string Key => "transcript.shownotes";
         public override string CategoryTitle => "Transcripts";
     }
 }

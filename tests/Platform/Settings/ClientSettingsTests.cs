@@ -86,6 +86,34 @@ namespace Galsanex.Tests.Platform.Settings
             }
         }
 
+        /// <summary>
+        /// Settings > Transcripts' Show Logo by Default is stored as the setting Transcript Show Logo, and Show Admission
+        /// and Enrollment Notes as the notes setting (each was kept under the other's key and title).
+        /// </summary>
+        [Fact]
+        public void TheTranscriptLogoAndNotesSwitchesAreKeptUnderTheirOwnSettings()
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null))
+                { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            bool logo = TranscriptShowLogo.GetValue(), notes = TranscriptShowNotesFromAdmissionAndEnrollment.GetValue();
+            try
+            {
+                TranscriptShowLogo.SetValue(true);
+                TranscriptShowNotesFromAdmissionAndEnrollment.SetValue(false);
+                using (var ctx = new PlatformDataContext(ConfigurationManager.ConnectionStrings["jalmevo.com"].ConnectionString))
+                {
+                    Assert.Equal("True", ctx.tw_SettingValues.Single(x => x.ParentID == "CLIENT" && x.tw_Setting.Title == "Transcript Show Logo").Value);
+                    Assert.Equal("False", ctx.tw_SettingValues.Single(x => x.ParentID == "CLIENT" && x.tw_Setting.Title == "Transcript Show Admission and Enrollment Notes").Value);
+                }
+            }
+            finally
+            {
+                TranscriptShowLogo.SetValue(logo);
+                TranscriptShowNotesFromAdmissionAndEnrollment.SetValue(notes);
+                HttpContext.Current = null;
+            }
+        }
+
         private static readonly DateTime Utc = new DateTime(2026, 1, 15, 12, 0, 0, DateTimeKind.Utc);
 
         [Fact]
