@@ -117,6 +117,42 @@ namespace Galsanex.Tests.Platform.Reporting
             Assert.Equal(new[] { 2, 0 }, drawn.Data.Single().Data.Select(d => Convert.ToInt32(d.Value)).ToArray());
         }
 
+        /// <summary>A chart's Enrollment Pending column counts the leads whose enrollment is in progress, not the completed
+        /// ones (it counted Enrollment Completed again). The charts' data of a minute ago is let go before and after.</summary>
+        [Fact]
+        public void EnrollmentPendingCountsTheLeadsInEnrollmentInProgress()
+        {
+            SignedInAsAdministrator();
+            var kept = typeof(ChartDataColumnHelper).GetField("_caches_last", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            kept.SetValue(null, null);
+            try
+            {
+                var year = SuperTerm.App.New(); year.Title = Unique("2026-2027"); year.Code = year.Title.Substring(10);
+                year.BeginDate = "08/15/2026"; year.EndDate = "06/15/2027"; year.WorkBeginDate = "08/01/2026"; year.WorkEndDate = "06/30/2027";
+                Saved(SuperTerm.App.Update(year));
+                var grade = Program.App.New(); grade.Title = Unique("Grade 5"); grade.Abbreviation = "G5"; grade.Description = "Fifth grade"; grade.Order = 5; grade.Active = true;
+                Saved(Program.App.Update(grade));
+                var workflow = LeadWorkflowConfiguration.App.New(); workflow.Title = Unique("Admissions");
+                Saved(LeadWorkflowConfiguration.App.Update(workflow));
+                var enrollment = LeadEnrollmentConfiguration.App.New(); enrollment.SuperTermID = year.SuperTermID; enrollment.Title = "Admissions 2026-2027"; enrollment.ClassSizeIdeal = 18; enrollment.ClassSizeMax = 22; enrollment.BeginDate = "09/01/2026"; enrollment.Active = true;
+                Saved(LeadEnrollmentConfiguration.App.Update(enrollment));
+                var offered = LeadEnrollmentConfigurationJoinProgram.App.NewWithLeadEnrollmentConfigurationID(enrollment.LeadEnrollmentConfigurationID); offered.ProgramID = grade.ProgramID; offered.LeadWorkflowConfigurationID = workflow.LeadWorkflowConfigurationID; offered.Active = true;
+                Saved(LeadEnrollmentConfigurationJoinProgram.App.Update(offered));
+                var leads = new List<Guid>();
+                foreach (var status in new LeadStatusBase[] { new EnrollmentInProgressLeadStatus(), new EnrollmentInProgressLeadStatus(), new EnrollmentCompletedLeadStatus() })
+                {
+                    var lead = Lead.App.New(); lead.SuperTermID = year.SuperTermID; lead.ProgramID = grade.ProgramID; lead.DateOfLead = "09/10/2026"; lead.Firstname = "Ada"; lead.Lastname = "Lovelace";
+                    Saved(Lead.App.Update(lead));
+                    Saved(LeadStatus.App.MoveLeadIntoStatus(lead.LeadID, LeadStatus.App.GetByCode(status.UniqueCode).LeadStatusID, new DateTime(2026, 9, 15)));
+                    leads.Add(lead.LeadID);
+                }
+
+                var range = ChartDateRange.App.New(); range.SuperTermID = year.SuperTermID; range.SelectionType = "Overall";
+                Assert.Equal(leads.Take(2).OrderBy(x => x), Galsanex.Platform.Application.Charts.DataColumnGroups.Leads.EnrollmentDataColumnGroup.EnrollmentPendingAll(range).Values.Select(v => v.LeadID).OrderBy(x => x));
+            }
+            finally { kept.SetValue(null, null); }
+        }
+
         [Fact]
         public void YearOverYearDonationChartDrawsForACampaignBeginningOn29February()
         {

@@ -59,7 +59,7 @@ namespace Galsanex.Platform.Application.Charts.DataColumnGroups.Leads
         [ChartDataColumnMethod("15252D16-8FAD-4DF1-9899-22ED410A1058", "Enrollment Pending: All")]
         public static ChartDataColumnValueResult EnrollmentPendingAll(ChartDateRange Range)
         {
-            var unique_code = new EnrollmentCompletedLeadStatus().UniqueCode;
+            var unique_code = new EnrollmentInProgressLeadStatus().UniqueCode;
             var status = LeadStatus.App.GetByCode(unique_code);
 
             return ChartDataColumnHelper.GetSimpleForStatus(status.LeadStatusID, null, Range);
@@ -68,7 +68,7 @@ namespace Galsanex.Platform.Application.Charts.DataColumnGroups.Leads
         [ChartDataColumnMethod("15252D16-8FAD-4DF1-9899-22ED410A1058", "Enrollment Pending: New Enrollment")]
         public static ChartDataColumnValueResult EnrollmentPendingNew(ChartDateRange Range)
         {
-            var unique_code = new EnrollmentCompletedLeadStatus().UniqueCode;
+            var unique_code = new EnrollmentInProgressLeadStatus().UniqueCode;
             var status = LeadStatus.App.GetByCode(unique_code);
 
             return ChartDataColumnHelper.GetSimpleForStatus(status.LeadStatusID, false, Range, x => x.IsSEVIS == false);
@@ -77,7 +77,7 @@ namespace Galsanex.Platform.Application.Charts.DataColumnGroups.Leads
         [ChartDataColumnMethod("737EB72F-3917-467A-AAB5-E5BDEE8FC48F", "Enrollment Pending: Re-Enrollment")]
         public static ChartDataColumnValueResult EnrollmentPendingReEnrollment(ChartDateRange Range)
         {
-            var unique_code = new EnrollmentCompletedLeadStatus().UniqueCode;
+            var unique_code = new EnrollmentInProgressLeadStatus().UniqueCode;
             var status = LeadStatus.App.GetByCode(unique_code);
 
             return ChartDataColumnHelper.GetSimpleForStatus(status.LeadStatusID, true, Range, x => x.IsSEVIS == false);
@@ -86,7 +86,7 @@ namespace Galsanex.Platform.Application.Charts.DataColumnGroups.Leads
         [ChartDataColumnMethod("EB31ABE1-7FC8-4294-A302-957BAF878A1D", "Enrollment Pending: SEVIS")]
         public static ChartDataColumnValueResult EnrollmentPendingSEVIS(ChartDateRange Range)
         {
-            var unique_code = new EnrollmentCompletedLeadStatus().UniqueCode;
+            var unique_code = new EnrollmentInProgressLeadStatus().UniqueCode;
             var status = LeadStatus.App.GetByCode(unique_code);
 
             return ChartDataColumnHelper.GetSimpleForStatus(status.LeadStatusID, null, Range, x => x.IsSEVIS == true);
