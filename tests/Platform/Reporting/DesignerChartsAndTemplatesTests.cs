@@ -153,6 +153,15 @@ namespace Galsanex.Tests.Platform.Reporting
             finally { kept.SetValue(null, null); }
         }
 
+        /// <summary>Each column a chart's Lead Statuses Included in Chart offers is kept by a value of its own, so the one picked is
+        /// the one drawn (Enrollment Pending: New Enrollment had Enrollment Pending: All's, and drew that).</summary>
+        [Fact]
+        public void EveryChartColumnOfferedHasAValueOfItsOwn()
+        {
+            var shared = new ChartDataColumnsPickList().GetItems(null).GroupBy(x => x.Value).Where(g => g.Count() > 1);
+            Assert.Empty(shared.Select(g => string.Join(", ", g.Select(x => x.Text))));
+        }
+
         [Fact]
         public void YearOverYearDonationChartDrawsForACampaignBeginningOn29February()
         {

@@ -65,7 +65,7 @@ namespace Galsanex.Platform.Application.Charts.DataColumnGroups.Leads
             return ChartDataColumnHelper.GetSimpleForStatus(status.LeadStatusID, null, Range);
         }
 
-        [ChartDataColumnMethod("15252D16-8FAD-4DF1-9899-22ED410A1058", "Enrollment Pending: New Enrollment")]
+        [ChartDataColumnMethod("EE1681F0-53CE-47E0-A0A7-C503673CA196", "Enrollment Pending: New Enrollment")]
         public static ChartDataColumnValueResult EnrollmentPendingNew(ChartDateRange Range)
         {
             var unique_code = new EnrollmentInProgressLeadStatus().UniqueCode;
