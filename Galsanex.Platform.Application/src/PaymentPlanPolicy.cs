@@ -257,9 +257,9 @@ namespace Galsanex.Platform.Application
                 }
                 else if (frequency == "Weekly")
                 {
-                    // Produces the collection date for a weekly timeline as a formatted string
-                    // from the UTC date or the override.
-                    return dateToUse.AddDays(((int)dateToUse.DayOfWeek - (int)dateToUse.DayOfWeek + 7) % 7).ToProperString();
+                    // Weekly collection falls on the coming Monday (the date itself when it is a
+                    // Monday), from the UTC date or the override.
+                    return dateToUse.AddDays(((int)DayOfWeek.Monday - (int)dateToUse.DayOfWeek + 7) % 7).ToProperString();
                 }
                 else if (frequency == "Monthly")
                 {

@@ -372,5 +372,16 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("2026-07-01", Next(6));
             Assert.Equal("2027-01-01", Next(12));
         }
+
+        /// <summary>The test bench's weekly timeline collects on the coming Monday: Thursday 2026-01-15 gives 2026-01-19 (it gave the date itself).</summary>
+        [Fact]
+        public void WeeklyTimelineCollectsOnTheComingMonday()
+        {
+            string Next(int day) => (string)((Dictionary<string, object>)((Dictionary<string, object>)Action("PaymentPlanPolicyView", "RunTimelineMath",
+                new { Year = 2026, Month = 1, Day = day, CollectionTimeline = "Weekly" })["Validations"])["Data"])["OutputDate"];
+            Assert.Equal("2026-01-19", Next(15));
+            Assert.Equal("2026-01-19", Next(19));
+            Assert.Equal("2026-01-26", Next(20));
+        }
     }
 }
