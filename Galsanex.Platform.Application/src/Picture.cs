@@ -647,15 +647,15 @@ namespace Galsanex.Platform.Application
                 var files = ZipHelper.Unzip(ZipFile);
                 foreach (ZipArchiveEntry f in files)
                 {
-                    // Every entry is decoded and shrunk before its name is matched to a record.
-                    var bytes = Process(f.Open());
-
-                    // The entry name without folder and extension is the record key:
-                    // "photos/A17.png" gives "A17".
-                    string FileIDString = Path.GetFileNameWithoutExtension(f.FullName);
-
                     try
                     {                        
+                        // Every entry is decoded and shrunk before its name is matched to a record.
+                        var bytes = Process(f.Open());
+
+                        // The entry name without folder and extension is the record key:
+                        // "photos/A17.png" gives "A17".
+                        string FileIDString = Path.GetFileNameWithoutExtension(f.FullName);
+
                         if (string.IsNullOrEmpty(ExternalDBName))
                         {
                             // A name that is not a GUID makes the Guid constructor throw a
@@ -732,8 +732,8 @@ namespace Galsanex.Platform.Application
                     }
                     catch
                     {
-                        // Every exception from the matching or saving of this entry lands here and
-                        // is reported as an invalid ID.
+                        // Every exception from the decoding, matching or saving of this entry lands
+                        // here and is reported as an invalid ID.
                         Errors.Add(string.Format("Invalid ID: {0}", f.FullName));
                     }
                     
