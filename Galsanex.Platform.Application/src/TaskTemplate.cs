@@ -552,6 +552,7 @@ namespace Galsanex.Platform.Application
                                     if (DeepCopy && t.FollowupTaskTemplateID.HasValue)
                                     {
                                         var copy_result = Copy(t.FollowupTaskTemplateID.Value, Find, Replace, true);
+                                        results += copy_result;
                                         if(results.WasSuccessful)
                                         {
                                             new_followup_task_template = copy_result.Data as TaskTemplate;

@@ -364,5 +364,20 @@ namespace Galsanex.Tests.Platform.Views
             Assert.True((bool)Validations(Action("DistributionListJoinUserView", "DELETEFORDISTRIBUTIONLIST", new { DistributionListJoinUserID = removed, Confirmed = true }))["WasSuccessful"]);
             Assert.Equal(kept, Rows(Action("DistributionListJoinUserView", "FORDISTRIBUTIONLIST", new { DistributionListID = list })).Single()["DistributionListJoinUserID"]);
         }
+
+        /// <summary>
+        /// Task Templates' Deep Copy of a template whose follow-up cannot be copied (its title with " - Copy" passes 100
+        /// letters) answers that failure and stores no copy (the failure was passed over).
+        /// </summary>
+        [Fact]
+        public void ADeepCopyWhoseFollowUpFailsAnswersTheFailureAndStoresNoCopy()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var first = Add("TaskTemplateView", "TaskTemplateID", new { Title = "Call " + stamp });
+            var followup = Add("TaskTemplateView", "TaskTemplateID", new { Title = ("Follow up " + stamp).PadRight(95, 'o') });
+            Add("TaskTriggerView", "TaskTriggerID", new { TriggeredTaskTemplateID = first, FollowupTaskTemplateID = followup });
+            Assert.False((bool)Validations(Action("TaskTemplateView", "DODEEPCOPY", new { TaskTemplateID = first, Deep = true, Find = "", Replace = "" }))["WasSuccessful"]);
+            Assert.Equal(2, Rows(Action("TaskTemplateView", "GRID", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "ALL", stamp } } })).Count);
+        }
     }
 }
