@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using Galsanex.Common.Admin.Views;
 using Galsanex.Common.Lib;
 using Galsanex.Common.Lib.Application;
+using Galsanex.Common.Lib.Data;
 using Galsanex.Common.Lib.Linq;
 using Galsanex.Common.Lib.Validation;
 
@@ -254,12 +256,19 @@ namespace Galsanex.Platform.Application.Views
                             var res = ValidationResultCollection.Success;
                             var idToUse = p.GetValueOr<Guid?>("PersonID", null);
 
-                            // A missing PersonID throws before Combine runs, so nothing is merged.
+                            // A missing PersonID throws before anything is merged.
                             if (idToUse == null) throw new Exception("A PersonID was not provided so I cannot continue!");
 
-                            // Both arguments passed to Combine are the same PersonID taken from
-                            // the request.
-                            res += Student.App.Combine(idToUse.Value, idToUse.Value);
+                            // Each other student of the person is merged onto the first one:
+                            // what refers to it is moved to the first student, then the emptied
+                            // duplicate is deleted.
+                            var students = Student.App.GetByPersonID(idToUse.Value, null).PagedData;
+                            using (var ctx = new Student().GetDataContext())
+                                foreach (var duplicate in students.Skip(1))
+                                {
+                                    res += FindGuid.ReplaceGuid(duplicate.StudentID, students.First().StudentID, ctx, new List<String> { "tw_Student" });
+                                    if (res.WasSuccessful) res += Student.App.Delete(duplicate.StudentID, true);
+                                }
 
                             return res;
                         }

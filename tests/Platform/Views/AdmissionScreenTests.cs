@@ -147,6 +147,36 @@ namespace Galsanex.Tests.Platform.Views
         }
 
         [Fact]
+        public void MergeCheckedMergesAPersonsDuplicateStudentsIntoOneKeepingTheirAdmissions()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var program = Add("ProgramView", "ProgramID", new { Title = "Program " + stamp, Abbreviation = "P" });
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var term = Add("TermView", "TermID", new
+            {
+                Title = "Fall " + stamp, Code = "F", SuperTermID = year, BeginDate = "2026-08-15", EndDate = "2026-12-20",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester " + stamp, Abbreviation = "S" }), AssessmentDueDate = "2026-12-20T00:00:00" },
+                Program = new { ProgramID = program }
+            });
+            var person = Add("PersonView", "PersonID", new { Firstname = "Ada", Lastname = "Byron " + stamp });
+            var classOf = Add("ClassOfView", "ClassOfID", new { Title = "Class of " + stamp });
+            // The person made a student twice, each student admitted.
+            var admissions = Enumerable.Range(0, 2).Select(i =>
+            {
+                var admission = First(Action("AdmissionView", "NEW", new { }));
+                admission["StudentID"] = Add("StudentView", "StudentID", new { PersonID = person });
+                admission["AdmittedTermID"] = term; admission["AdmittedProgramID"] = program; admission["ClassOfID"] = classOf; admission["AlsoEnroll"] = false;
+                Assert.True(Saved(Action("AdmissionView", "SAVENEWANDCLOSE", admission)));
+                return new Guid((string)admission["AdmissionID"]);
+            }).ToList();
+
+            // Student and Admission Utilities > Merge Duplicate Students: the person's row, checked, then Merge Checked.
+            Assert.True(Saved(Action("AdmissionAndEnrollmentUtilityView", "DOMERGESTUDENTS", new { PersonID = person, Confirmed = true })));
+            var student = Galsanex.Platform.Application.Student.App.GetByPersonID(new Guid(person)).PagedData.Single();
+            Assert.Equal(admissions.OrderBy(a => a), Galsanex.Platform.Application.Admission.App.GetByStudentID(student.StudentID).PagedData.Select(a => a.AdmissionID).OrderBy(a => a));
+        }
+
+        [Fact]
         public void AttritionDataIsMadeForAClosedAdmissionLogsTermAndYear()
         {
             var stamp = DateTime.Now.Ticks.ToString();
