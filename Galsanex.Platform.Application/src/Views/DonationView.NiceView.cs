@@ -198,7 +198,7 @@ namespace Galsanex.Platform.Application.Views
                                 {
                                     PropertyName = "DonationType",
                                     Value = "Gift",
-                                    Type = DataAwareChangeTypeEnum.Enable
+                                    Type = DataAwareChangeTypeEnum.Disable
                                 }),
                                 SubviewConfiguration.SimpleAsFit("Payments", typeof(MyAccountPaymentAppliedToInvoiceView), "FORINVOICE")
                             })
