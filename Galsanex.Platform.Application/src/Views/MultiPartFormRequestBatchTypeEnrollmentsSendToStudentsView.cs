@@ -59,9 +59,9 @@ namespace Galsanex.Platform.Application.Views
             // and email come from the same row.
             var q = new EnrollmentStudentQuery();
             q.ApplyDictionary(Record);
-            // One space joins Firstname and LastEnrollment, so "A" and "B" give "A B". The same
+            // One space joins Firstname and Lastname, so "A" and "B" give "A B". The same
             // text is used for both Name and OriginalTargetName.
-            string name = string.Format("{0} {1}", q.Firstname, q.LastEnrollment);
+            string name = string.Format("{0} {1}", q.Firstname, q.Lastname);
 
             return new List<Candidate>()
             {

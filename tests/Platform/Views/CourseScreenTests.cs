@@ -289,6 +289,17 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(quiz, ((System.Collections.IEnumerable)header["Entries"]).Cast<Dictionary<string, object>>().Single()["GradebookEntryID"]);
         }
 
+        /// <summary>Enrollments > Request Info (Alert Student) about Enrollment: the students listed are named by first and last name.</summary>
+        [Fact]
+        public void RequestInfoAlertingTheStudentNamesHerByFirstAndLastName()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (_, enrollment, _) = Registered(stamp);
+
+            var summary = (Dictionary<string, object>)Reaction("MultiPartFormRequestBatchTypeEnrollmentsSendToStudentsView", "GENERATEFORM", "Summary", new { Choice = "New", TargetIDs = new[] { enrollment } })["Summary"];
+            Assert.Equal("Ada Byron" + stamp, ((System.Collections.IEnumerable)summary["HasNoEmail"]).Cast<Dictionary<string, object>>().Single()["Name"]);
+        }
+
         /// <summary>Quick Snapshot keeps under each student only her grades: another course's grade is in no entry of the snapshot.</summary>
         [Fact]
         public void QuickSnapshotKeepsOnlyTheStudentsOwnGrades()
