@@ -827,7 +827,7 @@ namespace Galsanex.Platform.Application.Views
                             var includeAssignments = p.GetValueOr<bool>("IncludeAssignments", false);
 
                             var selectedGradebooks = p.GetValueOr<object[]>("Gradebooks", null);
-                            var selectedGradebook = p.GetValueOr<ParameterDictionary>("Gradebooks", null);
+                            var selectedGradebook = selectedGradebooks != null && selectedGradebooks.Length == 0 ? p.GetValueOr<ParameterDictionary>("Gradebooks", null) : null;
                             if (selectedGradebooks != null && selectedGradebooks.Length == 0 && selectedGradebook != null) selectedGradebooks = new object[] { selectedGradebook };
 
                             var selectedGradebookIDs = new List<Guid>();

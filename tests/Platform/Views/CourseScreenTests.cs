@@ -289,6 +289,23 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(quiz, ((System.Collections.IEnumerable)header["Entries"]).Cast<Dictionary<string, object>>().Single()["GradebookEntryID"]);
         }
 
+        /// <summary>Gradebooks > Copy From: the copy from course's gradebook, ticked in its list, is copied.</summary>
+        [Fact]
+        public void CopyFromCopiesATickedGradebook()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (from, _, _) = Registered(stamp);
+            var (to, _, _) = Registered(stamp + "b");
+            var gradebook = Add("GradebookView", "GradebookID", new { CourseID = from, Title = "Gradebook " + stamp, UseGradebookCategories = false, GradebookScaleTemplateID = Add("GradebookScaleTemplateView", "GradebookScaleTemplateID", new { Title = "Scale " + stamp }) });
+            Func<bool, IEnumerable<object>> copied = include =>
+            {
+                Action("GradebookView+NiceView", "DOCOPYFROM", new { FromCourseID = from, CourseID = to, IncludeAssignments = false, Gradebooks = new[] { new { GradebookID = gradebook, Include = include } } });
+                return ((System.Collections.IEnumerable)Action("GradebookView", "FORCOURSE", new { CourseID = to })["List"]).Cast<Dictionary<string, object>>().Select(g => g["Title"]);
+            };
+
+            Assert.Equal(new object[] { "Gradebook " + stamp }, copied(true));
+        }
+
         /// <summary>Enrollments > Request Info (Alert Student) about Enrollment: the students listed are named by first and last name.</summary>
         [Fact]
         public void RequestInfoAlertingTheStudentNamesHerByFirstAndLastName()
