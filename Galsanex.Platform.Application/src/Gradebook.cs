@@ -374,7 +374,7 @@ namespace Galsanex.Platform.Application
                 }
             }
 
-            public static ValidationResultCollection CopyFrom(Guid FromCourseID, Guid CourseID, bool IncludeAssignments)
+            public static ValidationResultCollection CopyFrom(Guid FromCourseID, Guid CourseID, bool IncludeAssignments, List<Guid> GradebookIDs = null)
             {
                 ValidationResultCollection vrc = ValidationResultCollection.Success;
                 
@@ -386,6 +386,7 @@ namespace Galsanex.Platform.Application
 
                     foreach (Gradebook.Full fuGradebook in courseGradebooks)
                     {
+                        if (GradebookIDs != null && !GradebookIDs.Contains(fuGradebook.GradebookID)) continue;
                         // New() assigns a fresh GradebookID. After Update, toUpdate.GradebookID is
                         // the target that the category and assignment copies attach to.
                         Gradebook toUpdate = New();

@@ -845,7 +845,7 @@ namespace Galsanex.Platform.Application.Views
                                 }
                             }
 
-                            return Gradebook.App.CopyFrom(fromCourseID.Value, courseID.Value, includeAssignments);
+                            return Gradebook.App.CopyFrom(fromCourseID.Value, courseID.Value, includeAssignments, selectedGradebookIDs);
                         }),
                         CausesDataChange = true,
                         OperatingOnTypes = new List<Type>() { typeof(Gradebook), typeof(GradebookEntry) },

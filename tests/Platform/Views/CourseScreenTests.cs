@@ -289,9 +289,9 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(quiz, ((System.Collections.IEnumerable)header["Entries"]).Cast<Dictionary<string, object>>().Single()["GradebookEntryID"]);
         }
 
-        /// <summary>Gradebooks > Copy From: the copy from course's gradebook, ticked in its list, is copied.</summary>
+        /// <summary>Gradebooks > Copy From: the copy from course's gradebook is copied only when it is left ticked in its list.</summary>
         [Fact]
-        public void CopyFromCopiesATickedGradebook()
+        public void CopyFromCopiesOnlyATickedGradebook()
         {
             var stamp = DateTime.Now.Ticks.ToString();
             var (from, _, _) = Registered(stamp);
@@ -303,6 +303,7 @@ namespace Galsanex.Tests.Platform.Views
                 return ((System.Collections.IEnumerable)Action("GradebookView", "FORCOURSE", new { CourseID = to })["List"]).Cast<Dictionary<string, object>>().Select(g => g["Title"]);
             };
 
+            Assert.Empty(copied(false));
             Assert.Equal(new object[] { "Gradebook " + stamp }, copied(true));
         }
 
