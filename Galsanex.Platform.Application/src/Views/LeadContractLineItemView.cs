@@ -168,7 +168,7 @@ namespace Galsanex.Platform.Application.Views
                         full.DollarAmountOrPercentageChoice = "Dollar Amount";
 
                         full.LeadEnrollmentConfigurationID = LeadEnrollmentConfigurationID.Value;
-                        var leadenconprolist = LeadEnrollmentConfigurationJoinProgram.App.GetByLeadEnrollmentConfigurationForEnrollmentsOnly(LeadEnrollmentConfigurationID.Value).PagedData;
+                        var leadenconprolist = LeadEnrollmentConfigurationJoinProgram.App.GetByLeadEnrollmentConfigurationForReenrollmentsOnly(LeadEnrollmentConfigurationID.Value).PagedData;
                         if (leadenconprolist != null)
                         {
                             var programs = new List<Program.Full>();

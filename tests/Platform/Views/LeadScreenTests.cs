@@ -318,6 +318,28 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(fee, (string)Rows(Action("LeadContractLineItemTemplateView", "EDIT", new { LeadContractLineItemTemplateID = template })).Single()["AccountingItemID"], StringComparer.OrdinalIgnoreCase);
         }
 
+        /// <summary>Bulk add contract line items on a configuration's reenrollment programs offers those programs (it offered the enrollment ones, whose items were then skipped).</summary>
+        [Fact]
+        public void BulkAddForReenrollmentsOffersTheReenrollmentPrograms()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var year = Add("SuperTermView", "SuperTermID", new { Title = "Year " + stamp, Code = "Y", BeginDate = "2026-08-15", EndDate = "2027-06-15", WorkBeginDate = "2026-08-01", WorkEndDate = "2027-06-30" });
+            var configuration = Add("LeadEnrollmentConfigurationView", "LeadEnrollmentConfigurationID", new
+            {
+                Title = "Admissions " + stamp, SuperTermID = year, BeginDate = "2026-01-01", ApplicationDueDate = "2026-03-01", TuitionInsuranceDueDate = "2026-04-01",
+                EnrollmentContractDueDate = "2026-04-01", ReenrollmentContractDueDate = "2026-04-01", ClassSizeIdeal = 15, ClassSizeMax = 20
+            });
+            foreach (var kind in new[] { "Enrollments", "Reenrollments" })
+                Add("LeadEnrollmentConfigJoinProgramFor" + kind + "View", "LeadEnrollmentConfigurationJoinProgramID", new
+                {
+                    LeadEnrollmentConfigurationID = configuration,
+                    ProgramID = Add("ProgramView", "ProgramID", new { Title = kind + " " + stamp, Abbreviation = "P" }),
+                    LeadWorkflowConfigurationID = Add("LeadWorkflowConfigurationFor" + kind + "View", "LeadWorkflowConfigurationID", new { Title = kind + " " + stamp })
+                });
+            var programs = (System.Collections.IEnumerable)Rows(Action("LeadContractLineItemView", "BULKADDTOCONFIGFORREENROLLMENTS", new { LeadEnrollmentConfigurationID = configuration })).Single()["Programs"];
+            Assert.Equal(new[] { "Reenrollments " + stamp }, programs.Cast<Dictionary<string, object>>().Select(x => (string)x["Title"]).ToArray());
+        }
+
         /// <summary>Create Contract's Save and Continue gives the lead a contract that its Leads row carries, for the K column, released to parents as it was made, and then opens it (LeadContractID and LeadContractReleasedToParents were never selected; the action closed).</summary>
         [Fact]
         public void CreateContractSaveAndContinueGivesTheLeadsRowItsContract()
