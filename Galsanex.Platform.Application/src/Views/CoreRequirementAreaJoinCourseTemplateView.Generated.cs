@@ -317,7 +317,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(CoreRequirementAreaView),
+                    ViewName = typeof(CourseTemplateView),
                     Command = "NEW",
                     Label = LabelConfiguration.TextAndIcon("Create New Course Template", "tw-icon-edit"),
                     Launch = LaunchConfiguration.Window,

@@ -392,7 +392,7 @@ namespace Galsanex.Platform.Application.Views
 
         public virtual ViewLinkConfiguration NewHealthConditionForHealthInfo => new ViewLinkConfiguration()
         {
-            ViewName = typeof(HealthInfoView),
+            ViewName = typeof(HealthConditionView),
             Command = "NEW",
             Label = LabelConfiguration.TextAndIcon("Create New Health Condition", IconSet.Edit),
             Launch = LaunchConfiguration.Window,

@@ -403,7 +403,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(LeadStatusView),
+                    ViewName = typeof(LeadWorkflowConfigurationView),
                     Command = "NEW",
                     Label = LabelConfiguration.TextAndIcon("Create New Lead Workflow Configuration","tw-icon-edit"),
                     Launch = LaunchConfiguration.Window,
