@@ -177,6 +177,21 @@ namespace Galsanex.Tests.Platform.Reporting
             });
         }
 
+        /// <summary>Each row of a lead's checklist names the lead's class as its parent's (it named class 0).</summary>
+        [Fact]
+        public void TheChecklistOfALeadCarriesTheLeadsClass()
+        {
+            AsAdministrator(() =>
+            {
+                int leadClass = new Lead().GetSystemClassId();
+                var step = Workflow.App.New(); step.Title = "Held " + Guid.NewGuid().ToString("N").Substring(0, 8); step.WorkflowType = leadClass.ToString(); step.ParentWorkflowID = Guid.Empty; step.Order = 1; Saved(Workflow.App.Update(step));
+
+                var rows = new Galsanex.Platform.Application.Reporting.ReportDatasources.Leads.ForChecklistQuery().Run(new Galsanex.Platform.Application.Reporting.ReportDatasources.Leads.ForChecklistQuery.Parameters { LeadID = Guid.NewGuid() });
+
+                Assert.Equal(leadClass, rows.Single(r => r.Title == step.Title).ParentSystemClassID);
+            });
+        }
+
         [Fact]
         public void ThePublicCalendarsIncludeANewPublicCalendar()
         {

@@ -44,7 +44,7 @@ namespace Galsanex.Platform.Application.Reporting.ReportDatasources.Leads
                         Title = ChecklistItem.Title,
                         WorkflowID = ChecklistItem.WorkflowID.ToString(),
                         ParentID = LeadID.ToString(),
-                        ParentSystemClassID = ParentSystemClassID,
+                        ParentSystemClassID = new Lead().GetSystemClassId(),
                         TaskTemplates = ChecklistItem.TaskTemplates
                     });
                 }
