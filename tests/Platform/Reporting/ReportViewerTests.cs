@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
@@ -7,6 +8,8 @@ using System.Text;
 using Galsanex.Common.Lib;
 using Galsanex.Platform.Application;
 using Galsanex.Platform.Application.Reporting;
+using Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance;
+using Galsanex.Platform.Application.Reporting.ReportDatasources.Attendance.DailyAndCourseForTerm;
 using Galsanex.Platform.Application.Reporting.ReportNew.Attendance;
 using Galsanex.Platform.Application.Reporting.ReportNew.Employees;
 using Galsanex.Platform.Application.Reporting.ReportNew.Students;
@@ -145,6 +148,37 @@ namespace Galsanex.Tests.Platform.Reporting
                 Assert.Contains("Mathematics " + lastname, text);
                 Assert.Contains(lastname, text.Replace("Mathematics " + lastname, ""));
             });
+        }
+
+        /// <summary>
+        /// The days-present table of the attendance summary per student, on one student's row with
+        /// a course of two present groups: each group's column shows the count the user chose.
+        /// </summary>
+        [Theory]
+        [InlineData("Arrivals", "Algebra\t31\t42")]
+        [InlineData("Departures", "Algebra\t73\t84")]
+        public void DaysPresentShowsTheChosenCountUnderEachPresentGroup(string attendanceTypes, string courseRow)
+        {
+            var report = new DailyAndCourseAttendancePerTermReport { SingleReportOverrideMode = true };
+            Func<string, int, int, AttendanceStatusGroupRow> group = (title, arrival, departure) => new AttendanceStatusGroupRow { Title = title, IsPresent = true, Arrival = arrival, Departure = departure };
+            report.DataSource = new List<DailyAndCourseAttendanceForTermQuery>
+            {
+                new DailyAndCourseAttendanceForTermQuery { StudentName = "Lovelace, Ada", CourseDaysPresentSummary = new List<CourseAttendance>
+                {
+                    new CourseAttendance { Title = "Algebra", Groups = new List<AttendanceStatusGroupRow> { group("On Time", 31, 73), group("Late", 42, 84) } }
+                } }
+            };
+            report.Parameters["DisplayCoursePresentCounts"].Value = true;
+            report.Parameters["AttendanceTypes"].Value = attendanceTypes;
+            string text;
+            using (var ms = new MemoryStream())
+            {
+                report.ExportToPdf(ms);
+                text = Encoding.UTF8.GetString(ms.ToArray());
+            }
+
+            Assert.Contains("Course\tOn Time\tLate", text);
+            Assert.Contains(courseRow, text);
         }
 
         [Fact]

@@ -708,8 +708,8 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
                 studentRow.Cells.Add(titleCell);
 
                 var attendanceTypes = Parameters["AttendanceTypes"].Value as string;
-                // Reset for each course row. Any value other than "Departures", including
-                // "Arrivals" and null, starts the row with the Arrival count.
+                // Any value other than "Departures", including "Arrivals" and null, shows the
+                // Arrival counts.
                 var departure = attendanceTypes == "Departures";
 
                 foreach (var attendance in item.Groups)
@@ -718,10 +718,6 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
                     {
                         var count = new XRTableCell() { Text = !departure ? attendance.Arrival.ToString() : attendance.Departure.ToString(), WidthF = termColumnWidth, TextAlignment = TextAlignment.MiddleCenter, Padding = padding, Font = boldFont, Borders = BorderSide.Left | BorderSide.Top | BorderSide.Right | BorderSide.Bottom }; ;
                         studentRow.Cells.Add(count);
-
-                        // Flips after every present group, so successive present columns in one
-                        // row alternate between the Arrival and Departure counts.
-                        departure = !departure;
                     }
                 }
 
