@@ -512,13 +512,13 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(lead, (string)found.Single()["LeadID"]);
         }
 
-        /// <summary>A request that posts a file (ImportFile) as the client's multipart form does, its action and parameters in the query.</summary>
-        class UploadRequest : System.Web.Hosting.SimpleWorkerRequest
+        /// <summary>A request that posts a file (ImportFile, or the field named) as the client's multipart form does, its action and parameters in the query.</summary>
+        internal class UploadRequest : System.Web.Hosting.SimpleWorkerRequest
         {
             readonly byte[] body;
-            public UploadRequest(string query, TextWriter output, string fileName, byte[] file) : base("GalsanexFramework.ashx", query, output)
+            public UploadRequest(string query, TextWriter output, string fileName, byte[] file, string field = "ImportFile") : base("GalsanexFramework.ashx", query, output)
             {
-                var head = System.Text.Encoding.UTF8.GetBytes("--B\r\nContent-Disposition: form-data; name=\"ImportFile\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                var head = System.Text.Encoding.UTF8.GetBytes("--B\r\nContent-Disposition: form-data; name=\"" + field + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
                 body = head.Concat(file).Concat(System.Text.Encoding.UTF8.GetBytes("\r\n--B--\r\n")).ToArray();
             }
             public override string GetHttpVerbName() { return "POST"; }

@@ -178,21 +178,6 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(new[] { new Guid(ids[2]) }, underB.Select(x => x.OtherID.Value).ToArray());
         }
 
-        /// <summary>A request that posts a file (ZipFile) as the client's multipart form does, its action and parameters in the query.</summary>
-        class UploadRequest : System.Web.Hosting.SimpleWorkerRequest
-        {
-            readonly byte[] body;
-            public UploadRequest(string query, TextWriter output, string fileName, byte[] file) : base("GalsanexFramework.ashx", query, output)
-            {
-                var head = System.Text.Encoding.UTF8.GetBytes("--B\r\nContent-Disposition: form-data; name=\"ZipFile\"; filename=\"" + fileName + "\"\r\nContent-Type: application/zip\r\n\r\n");
-                body = head.Concat(file).Concat(System.Text.Encoding.UTF8.GetBytes("\r\n--B--\r\n")).ToArray();
-            }
-            public override string GetHttpVerbName() { return "POST"; }
-            public override string GetKnownRequestHeader(int index) { return index == HeaderContentType ? "multipart/form-data; boundary=B" : index == HeaderContentLength ? body.Length.ToString() : base.GetKnownRequestHeader(index); }
-            public override byte[] GetPreloadedEntityBody() { return body; }
-            public override bool IsEntireEntityBodyIsPreloaded() { return true; }
-        }
-
         /// <summary>Pictures' Import of an archive holding a person's picture and a file that is no picture saves the one and lists the other (the other stopped the whole import).</summary>
         [Fact]
         public void PictureImportSavesThePictureAndListsTheFileThatIsNone()
@@ -212,8 +197,8 @@ namespace Galsanex.Tests.Platform.Views
 
             var json = new JavaScriptSerializer();
             var output = new StringWriter();
-            var context = new HttpContext(new UploadRequest("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views.PictureView, Galsanex.Platform.Application", Command = "DOUPLOAD" }))
-                + "&parameters={}", output, "pictures.zip", zip.ToArray())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            var context = new HttpContext(new LeadScreenTests.UploadRequest("action=" + HttpUtility.UrlEncode(json.Serialize(new { View = "Galsanex.Platform.Application.Views.PictureView, Galsanex.Platform.Application", Command = "DOUPLOAD" }))
+                + "&parameters={}", output, "pictures.zip", zip.ToArray(), "ZipFile")) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
             HttpContext.Current = context;
             try { SiteHandler("GalsanexFramework.ashx").ProcessRequest(context); context.Response.Flush(); }
             finally { HttpContext.Current = null; }
