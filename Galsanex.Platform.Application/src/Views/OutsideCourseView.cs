@@ -324,9 +324,10 @@ namespace Galsanex.Platform.Application.Views
     {
       get
       {
-        // The edit form starts from the new-form fields, including an override or their
-        // adjustment. It then adds a tab with the assessments subview and the modification tab.
-        var layout = this.OverrideNewFormItems ?? AdjustNewFormItems(NewFormFields);
+        // The edit form starts from the new-form fields (or their override), without the new-form
+        // adjustment, so the term picker stays editable. It then adds a tab with the assessments
+        // subview and the modification tab.
+        var layout = this.OverrideNewFormItems ?? NewFormFields;
         layout.Add(new TabConfiguration
         {
           Size = SizeConfiguration.Anchor95AndHeight(400),

@@ -638,5 +638,15 @@ namespace Galsanex.Tests.Platform.Views
             var form = First(Action("RegistrationView", "REGISTRATIONS", new { StudentID = student, EnrollmentID = Guid.NewGuid() }));
             Assert.Equal(student, form["PersonID"]);
         }
+
+        /// <summary>Edit Outside Course (a core requirement area's transfer course): its Transfer School is a picker, as
+        /// its Edit Relationship asks; the new form's hidden term had taken its place.</summary>
+        [Fact]
+        public void EditOutsideCourseOffersItsTransferSchool()
+        {
+            var field = new Galsanex.Platform.Application.Views.OutsideCourseView().EditForm.Items.Single(x => x.PropertyName == "OutsideSuperTermID");
+            Assert.Equal(Galsanex.Common.Admin.Views.FieldType.Auto, ((Galsanex.Common.Admin.Views.FieldConfiguration)field).FieldType);
+            Assert.Equal("Transfer School", field.Label.Text);
+        }
     }
 }
