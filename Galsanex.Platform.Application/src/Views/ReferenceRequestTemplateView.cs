@@ -222,6 +222,9 @@ namespace Galsanex.Platform.Application.Views
 					}
 				});
 
+				//AdjustNewForm took Save and Continue off the new form: put it back after Save and Close for the change below
+				layout.TopToolbar.InsertAfter(nameof(SaveNewAndClose), ToolbarItemConfiguration.Action(nameof(SaveNewAndContinue)).WithCtrlKey("S"));
+
 				//change the Save and Continue button to Save and New
 				layout.TopToolbar.ChangePropertyName(nameof(SaveNewAndContinue), "SaveNewAndNew");
 				// Enter must name the renamed button, or pressing Enter would target a toolbar

@@ -379,5 +379,14 @@ namespace Galsanex.Tests.Platform.Views
             Assert.False((bool)Validations(Action("TaskTemplateView", "DODEEPCOPY", new { TaskTemplateID = first, Deep = true, Find = "", Replace = "" }))["WasSuccessful"]);
             Assert.Equal(2, Rows(Action("TaskTemplateView", "GRID", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "ALL", stamp } } })).Count);
         }
+
+        /// <summary>A custom form's Reference Request Templates > Add offers Save and Add Another on Enter (the new form's
+        /// adjustment had taken off the Save and Continue that it becomes, so Enter named no button).</summary>
+        [Fact]
+        public void AddingReferenceTemplatesToACustomFormSavesAndAddsAnotherOnEnter()
+        {
+            var bar = new Galsanex.Platform.Application.Views.ReferenceRequestTemplateView().NewForMetaDataGroupForm.TopToolbar;
+            Assert.Contains(bar, x => x.PropertyName == "SaveNewAndNew" && x.ENTER);
+        }
     }
 }
