@@ -257,7 +257,7 @@ namespace Galsanex.Platform.Application.Views
       get
       {
         var vl = new ViewLinkConfiguration();
-        vl.ViewName = typeof(ProgramView);
+        vl.ViewName = typeof(CourseView);
         vl.Command = "NEW";
         vl.Label = LabelConfiguration.TextAndIcon("Create New Course", "tw-icon-edit");
         vl.Launch = LaunchConfiguration.Window;
