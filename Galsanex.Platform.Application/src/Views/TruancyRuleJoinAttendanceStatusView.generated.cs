@@ -276,7 +276,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                return new ViewLinkConfiguration { ViewName = typeof(TruancyRuleView) }._(x =>
+                return new ViewLinkConfiguration { ViewName = typeof(AttendanceStatusView) }._(x =>
                 {
                     x.Command = "NEW";
                     x.Label = LabelConfiguration.TextAndIcon("Create New Attendance Status", "tw-icon-edit");
