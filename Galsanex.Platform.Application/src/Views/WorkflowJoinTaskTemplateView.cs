@@ -353,7 +353,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(WorkflowView),
+                    ViewName = typeof(TaskTemplateView),
                     Command = "NEW",
                     Label = LabelConfiguration.TextAndIcon("Create New Task Template", "tw-icon-edit"),
                     Launch = LaunchConfiguration.Window,
