@@ -487,7 +487,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(CourseTemplateView),
+                    ViewName = typeof(CoreRequirementAreaView),
                     Command = "NEW",
                     Label = LabelConfiguration.TextAndIcon("Create New Core Requirement Area", "tw-icon-edit"),
                     Launch = LaunchConfiguration.Window,
