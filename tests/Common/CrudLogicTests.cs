@@ -17,12 +17,13 @@ namespace Galsanex.Tests.Common
     }
 
     /// <summary>A data object declared as the platform declares its own.</summary>
+    [SimilarTrait]
     public class Widget : GalsanexLinqObject<Widget, tw_Widget>
     {
         [PrimaryKey, NewValue(NewValue.SpecialValue.NewGuid)]
         public Guid WidgetID { get; set; }
 
-        [IsRequired, StringLength(10)]
+        [IsRequired, StringLength(10), SimilarityCheck(SimilarityOption.ToLowerAndTrim)]
         public string Title { get; set; }
 
         [NewValue(NewValue.SpecialValue.Now)]
@@ -86,6 +87,15 @@ namespace Galsanex.Tests.Common
         {
             var posted = new ParameterDictionary { { "Seats", new object[] { 3, 5 } } };
             Assert.Equal(new List<int> { 3, 5 }, posted.GetValueOr<List<int>>("Seats"));
+        }
+
+        [Fact]
+        public void ALowerCaseAndTrimSimilarityCheckFindsTheRecord()
+        {
+            var w = Widget.App.New();
+            w.Title = " Anna ";
+            var rows = new[] { new tw_Widget { Title = "anna" }, new tw_Widget { Title = "bob" } }.AsQueryable();
+            Assert.Single(Galsanex.Common.Lib.TraitAttribute.CreateOn<SimilarTrait, Widget>(w).CheckForSimilar(null, rows).Matches);
         }
 
         [Fact]

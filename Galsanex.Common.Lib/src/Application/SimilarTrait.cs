@@ -58,8 +58,9 @@ namespace Galsanex.Common.Lib.Application
         /// <returns>The matches that were found</returns>
         public SimilarResult CheckForSimilar<Tdata>(DataContext ctx, IQueryable<Tdata> search) where Tdata : class
         {
-            // Builds an exact-match filter from each property marked SimilarityCheck, trimming its
-            // text; a null value is matched as an empty string.
+            // Builds an exact-match filter from each property marked SimilarityCheck: Exact trims its
+            // text, ToLower lower-cases it and ToLowerAndTrim does both (the database's collation
+            // compares text case-insensitively); a null value is matched as an empty string.
             var ret = new SimilarResult();
             var candidates = This.GetType().GetProperties().Where(t => t.HasCustomAttribute(typeof(SimilarityCheck))).Select(t => new { PropertyInfo = t, Attributes = t.GetCustomAttributes(typeof(SimilarityCheck), true) });
 
@@ -87,6 +88,12 @@ namespace Galsanex.Common.Lib.Application
                     {
                         case SimilarityOption.Exact:
                             filter.AddColumnFilter(new ColumnFilter { PropertyName=k.Name, Type=k.PropertyType.Name,Value=val.ToString().Trim() });
+                            break;
+                        case SimilarityOption.ToLower:
+                            filter.AddColumnFilter(new ColumnFilter { PropertyName=k.Name, Type=k.PropertyType.Name,Value=val.ToString().ToLower() });
+                            break;
+                        case SimilarityOption.ToLowerAndTrim:
+                            filter.AddColumnFilter(new ColumnFilter { PropertyName=k.Name, Type=k.PropertyType.Name,Value=val.ToString().ToLower().Trim() });
                             break;
                         // DateOnly adds no filter, so a type with only DateOnly checks never finds
                         // matches.
