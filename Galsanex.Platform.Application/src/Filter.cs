@@ -1003,10 +1003,11 @@ namespace Galsanex.Platform.Application
                     var condition = conditions[index];
                     // Parens become nested groups. The opening condition's count is decremented
                     // before recursing so the subgroup does not reopen the same level. The scan
-                    // then counts conditions carrying any closing paren until that count equals
-                    // the opening count. Example: A(open 1), B, C(close 1), D gives a subgroup of
-                    // A, B, C followed by D at this level; A(open 2), B(close 1), C(close 1) gives
-                    // ((A B) C).
+                    // then adds up the parens that the conditions open and close until the closed
+                    // ones reach the opened ones. Example: A(open 1), B, C(close 1), D gives a
+                    // subgroup of A, B, C followed by D at this level; A(open 2), B(close 1),
+                    // C(close 1) gives ((A B) C), A(open 2), B(close 2) gives ((A B)), and
+                    // A(open 1, close 1), B gives (A) B.
                     if (condition.OpeningParens > 0)
                     {
                         #region collect the conditions inside the parens into a subgroup
@@ -1014,18 +1015,16 @@ namespace Galsanex.Platform.Application
                         // the Any variants are mapped below to their plain counterparts.
                         var group_operator = WhereCondition.GetWhereOperator(condition.Operator);
                         var opening = condition.OpeningParens;
-                        var closed = 0;
+                        var closed = condition.ClosingParens;
                         condition.OpeningParens--;
                         var sub_conditions = new List<FilterCondition.Full>() { condition };
-                        for (var s = index + 1; s < conditions.Count; s++)
+                        for (var s = index + 1; s < conditions.Count && closed < opening; s++)
                         {
                             condition = conditions[s];
                             sub_conditions.Add(condition);
-                            if (condition.ClosingParens > 0)
-                            {
-                                closed++;
-                            }
-                            if (closed == opening)
+                            opening += condition.OpeningParens;
+                            closed += condition.ClosingParens;
+                            if (closed >= opening)
                             {
                                 // index lands on the last condition of the group, and the index++
                                 // below moves past it.

@@ -118,6 +118,18 @@ namespace Galsanex.Tests.Platform.Views
             }
         }
 
+        /// <summary>A filter on people, X or ((A and B)): the doubly wrapped pair is one group, its last condition not read again after it.</summary>
+        [Fact]
+        public void AFilterTakesADoublyWrappedPairAsOneGroup()
+        {
+            var conditions = new List<Galsanex.Platform.Application.FilterCondition.Full> {
+                new Galsanex.Platform.Application.FilterCondition.Full { PropertyName = "Lastname", Conditional = "Equals", Value = "X", Operator = "And" },
+                new Galsanex.Platform.Application.FilterCondition.Full { PropertyName = "Firstname", Conditional = "Equals", Value = "A", Operator = "Or", OpeningParens = 2 },
+                new Galsanex.Platform.Application.FilterCondition.Full { PropertyName = "Nickname", Conditional = "Equals", Value = "B", Operator = "And", ClosingParens = 2 } };
+            var filter = new Galsanex.Platform.Application.Filter { Title = "Wrapped", OperatingOnType = typeof(Galsanex.Platform.Application.Person).AssemblyQualifiedName };
+            Assert.Equal(2, Galsanex.Platform.Application.Filter.App.ToWhereConditionGroup(filter, conditions, null).Count);
+        }
+
         [Fact]
         public void RelatedPeopleShowTheRelativeFromTheStudentsSide()
         {
