@@ -327,23 +327,25 @@ namespace Galsanex.Platform.Application
             }
 
             /// <summary>
-            /// Looks only at triggers that fire on creation (completed false). Success is returned
-            /// on every path, including when the task has no template.
+            /// Looks only at triggers that fire on creation (completed false) and saves their
+            /// follow-up tasks. Success is returned when the task has no template.
             /// </summary>
             public static ValidationResultCollection PerformOnCreatedTaskOperations(Task new_task)
             {
                 ValidateParameter.EnsureObjectIsNotNull<TaskTemplate>(new_task, "new_task", "PerformOnCreatedTaskOperations", throw_error: true);
 
+                var ret = ValidationResultCollection.Success;
                 if (new_task.CreatedFromTaskTemplateID.HasValue)
                 {
                     var tempTemplate = Get(new_task.CreatedFromTaskTemplateID.Value);
                     if (tempTemplate != null)
                     { 
-                        GetTriggerTasks(tempTemplate.TaskTemplateID, false, new_task, null);
+                        foreach (var task in GetTriggerTasks(tempTemplate.TaskTemplateID, false, new_task, null) ?? new List<Task>())
+                            ret = ret + Task.App.Update(task);
                     }
                 }
 
-                return ValidationResultCollection.Success;
+                return ret;
             }
 
             public static List<TaskTrigger.Full> GetTriggers(Guid TaskTemplateID)

@@ -379,5 +379,23 @@ namespace Galsanex.Tests.Platform.Views
             Assert.False((bool)Validations(Action("TaskTemplateView", "DODEEPCOPY", new { TaskTemplateID = first, Deep = true, Find = "", Replace = "" }))["WasSuccessful"]);
             Assert.Equal(2, Rows(Action("TaskTemplateView", "GRID", new { }, new { Start = 0, Limit = 25, Search = new Dictionary<string, object> { { "ALL", stamp } } })).Count);
         }
+
+        /// <summary>
+        /// A task made from a task template whose trigger fires on creation saves the trigger's follow-up task (it was
+        /// built and dropped).
+        /// </summary>
+        [Fact]
+        public void ATaskFromATemplateWithACreationTriggerSavesItsFollowUp()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var first = Add("TaskTemplateView", "TaskTemplateID", new { Title = "Call " + stamp });
+            var followup = Add("TaskTemplateView", "TaskTemplateID", new { Title = "Follow up " + stamp });
+            Add("TaskTriggerView", "TaskTriggerID", new { TriggeredTaskTemplateID = first, FollowupTaskTemplateID = followup, TriggerOnCompletion = false });
+            var parent = Guid.NewGuid();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            try { Assert.True(Galsanex.Platform.Application.TaskTemplate.App.PerformOnCreatedTaskOperations(Galsanex.Platform.Application.Task.App.CreateFromTemplate(Guid.Parse(first), null, null, parent, null)).WasSuccessful); }
+            finally { HttpContext.Current = null; }
+            Assert.Single(Galsanex.Platform.Application.TaskTemplate.App.GetTasksFor(Guid.Parse(followup), parent));
+        }
     }
 }
