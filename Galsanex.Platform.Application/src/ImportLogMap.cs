@@ -189,8 +189,8 @@ namespace Galsanex.Platform.Application
 				tw_ImportLogMap map;
 				using (PlatformDataContext _db = NewDataContext)
 				{
-					// Matches on outside system name and ID only, so an existing link keeps its
-					// OurID and OurTable. Only a new row takes the OurTable and OurID passed in.
+					// Matches on outside system name and ID only, so an existing link is moved to
+					// the OurTable and OurID passed in.
 					map = _db.tw_ImportLogMaps.Where(x => x.OutsideSystemName == OutsideSystemName && x.OutsideSystemID == OutsideSystemID).FirstOrDefault();
 					if (map == null)
 					{
@@ -211,9 +211,10 @@ namespace Galsanex.Platform.Application
 					}
 					else
 					{
-						if (map.OutsideSystemID != OutsideSystemID)
+						if (map.OurID != OurID || map.OurTable != OurTable)
 						{
-							map.OutsideSystemID = OutsideSystemID;
+							map.OurID = OurID;
+							map.OurTable = OurTable;
 							_db.SubmitChanges();
 						}
 					}

@@ -397,5 +397,19 @@ namespace Galsanex.Tests.Platform.Views
             finally { HttpContext.Current = null; }
             Assert.Single(Galsanex.Platform.Application.TaskTemplate.App.GetTasksFor(Guid.Parse(followup), parent));
         }
+
+        /// <summary>
+        /// A forced reconcile of an outside ID that an import linked to one record moves its link to the record given
+        /// (the link stayed and success was answered).
+        /// </summary>
+        [Fact]
+        public void AForcedReconcileOfAnOutsideIdMovesItsLink()
+        {
+            var outside = "Ext" + DateTime.Now.Ticks;
+            var record = Guid.NewGuid();
+            Galsanex.Platform.Application.ImportLogMap.App.Force(outside, "Import", "tw_Person", Guid.NewGuid());
+            Assert.True(Galsanex.Platform.Application.ImportLogMap.App.ForceReconcileForOutsideSystemID(outside, "Import", "tw_Person", record).WasSuccessful);
+            Assert.Equal(record, Galsanex.Platform.Application.ImportLogMap.App.Get(outside, "Import", "tw_Person").OurID);
+        }
     }
 }
