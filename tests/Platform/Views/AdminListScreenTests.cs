@@ -388,5 +388,37 @@ namespace Galsanex.Tests.Platform.Views
             var bar = new Galsanex.Platform.Application.Views.ReferenceRequestTemplateView().NewForMetaDataGroupForm.TopToolbar;
             Assert.Contains(bar, x => x.PropertyName == "SaveNewAndNew" && x.ENTER);
         }
+
+        /// <summary>
+        /// A task made from a task template whose trigger fires on creation saves the trigger's follow-up task (it was
+        /// built and dropped).
+        /// </summary>
+        [Fact]
+        public void ATaskFromATemplateWithACreationTriggerSavesItsFollowUp()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var first = Add("TaskTemplateView", "TaskTemplateID", new { Title = "Call " + stamp });
+            var followup = Add("TaskTemplateView", "TaskTemplateID", new { Title = "Follow up " + stamp });
+            Add("TaskTriggerView", "TaskTriggerID", new { TriggeredTaskTemplateID = first, FollowupTaskTemplateID = followup, TriggerOnCompletion = false });
+            var parent = Guid.NewGuid();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
+            try { Assert.True(Galsanex.Platform.Application.TaskTemplate.App.PerformOnCreatedTaskOperations(Galsanex.Platform.Application.Task.App.CreateFromTemplate(Guid.Parse(first), null, null, parent, null)).WasSuccessful); }
+            finally { HttpContext.Current = null; }
+            Assert.Single(Galsanex.Platform.Application.TaskTemplate.App.GetTasksFor(Guid.Parse(followup), parent));
+        }
+
+        /// <summary>
+        /// A forced reconcile of an outside ID that an import linked to one record moves its link to the record given
+        /// (the link stayed and success was answered).
+        /// </summary>
+        [Fact]
+        public void AForcedReconcileOfAnOutsideIdMovesItsLink()
+        {
+            var outside = "Ext" + DateTime.Now.Ticks;
+            var record = Guid.NewGuid();
+            Galsanex.Platform.Application.ImportLogMap.App.Force(outside, "Import", "tw_Person", Guid.NewGuid());
+            Assert.True(Galsanex.Platform.Application.ImportLogMap.App.ForceReconcileForOutsideSystemID(outside, "Import", "tw_Person", record).WasSuccessful);
+            Assert.Equal(record, Galsanex.Platform.Application.ImportLogMap.App.Get(outside, "Import", "tw_Person").OurID);
+        }
     }
 }
