@@ -650,11 +650,12 @@ namespace Galsanex.Platform.Application
                     // The pledge start date becomes the donation date.
                     donation.DonatedOn = shape.PledgeStartDate;
                     // The amount changes only when one is given and it differs. Otherwise the
-                    // stored amount is kept while the schedule is rebuilt.
+                    // stored amount is kept, and the schedule is rebuilt from it.
                     if ((shape.OneTimeAmount.HasValue && shape.OneTimeAmount != donation.Amount))
                     {
                         donation.Amount = shape.OneTimeAmount.Value;
                     }
+                    shape.OneTimeAmount = donation.Amount;
                     result += Update(donation);
                     if (result.WasSuccessful)
                     {
