@@ -33,9 +33,11 @@ namespace Galsanex.Platform.Application
                     parent.DonatedOn = shape.PledgeStartDate;
 
                     // The amount changes only when a one-time amount is given and differs;
-                    // otherwise the pledge keeps its current total.
+                    // otherwise the pledge keeps its current total, and the schedule is rebuilt
+                    // from it.
                     if (shape.OneTimeAmount != null && shape.OneTimeAmount != parent.Amount)
                         parent.Amount = shape.OneTimeAmount.Value;
+                    shape.OneTimeAmount = parent.Amount;
 
                     result += App.Update(parent);
 
@@ -62,7 +64,8 @@ namespace Galsanex.Platform.Application
 
                     if (result.WasSuccessful)
                     {
-                        // When no one-time amount was given, the new amount is logged as zero.
+                        // When no one-time amount was given, the kept total is logged as the new
+                        // amount.
                         result = result + DonationPledgeLog.App.QuickAdd(
                             parent.DonationID,
                             "Rescheduled the remaining amount for this pledge.",
