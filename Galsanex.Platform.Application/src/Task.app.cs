@@ -670,7 +670,9 @@ namespace Galsanex.Platform.Application
                 try
                 {
                     var f = CreateFromTemplate(TaskTemplateID, TaskID, ProviderUserKey, ParentID, ParentSystemClassID);
-                    return Update(f);
+                    var ret = Update(f);
+                    if (ret.WasSuccessful) ret += TaskTemplate.App.PerformOnCreatedTaskOperations(f);
+                    return ret;
                 }
                 catch (TaskAlreadyExists)
                 {

@@ -402,7 +402,7 @@ namespace Galsanex.Tests.Platform.Views
             Add("TaskTriggerView", "TaskTriggerID", new { TriggeredTaskTemplateID = first, FollowupTaskTemplateID = followup, TriggerOnCompletion = false });
             var parent = Guid.NewGuid();
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
-            try { Assert.True(Galsanex.Platform.Application.TaskTemplate.App.PerformOnCreatedTaskOperations(Galsanex.Platform.Application.Task.App.CreateFromTemplate(Guid.Parse(first), null, null, parent, null)).WasSuccessful); }
+            try { Assert.True(Galsanex.Platform.Application.Task.App.CreateAndSaveFromTemplate(Guid.Parse(first), null, null, parent, null).WasSuccessful); }
             finally { HttpContext.Current = null; }
             Assert.Single(Galsanex.Platform.Application.TaskTemplate.App.GetTasksFor(Guid.Parse(followup), parent));
         }
