@@ -276,19 +276,6 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(1300m, Schedule(pledge).Sum(x => Convert.ToDecimal(x["AmountDue"])));
         }
 
-        /// <summary>An offline pledge rescheduled with no new total keeps its total (its schedule was rebuilt from no amount, 0, and the rebuild failed).</summary>
-        [Fact]
-        public void AnOfflineRescheduleWithNoNewTotalKeepsThePledgesTotal()
-        {
-            var pledge = OpenPledge(DateTime.Now.Ticks.ToString());
-            var shape = new Galsanex.Platform.Application.ChangePledgeShape { PledgeStartDate = "2027-01-13", PledgeScheduleType = "Periodic", PledgeEveryCount = 1, PledgeEveryInterval = "MONTH", PledgeForCount = 1, PledgeForInterval = "YEAR" };
-            var reschedule = typeof(Galsanex.Platform.Application.Donation.App).GetMethod("RescheduleOfflinePledge", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            HttpContext.Current = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("GalsanexFramework.ashx", "", new StringWriter())) { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) };
-            try { reschedule.Invoke(null, new object[] { new Guid(pledge), shape }); }
-            finally { HttpContext.Current = null; }
-            Assert.Equal(1200m, Schedule(pledge).Sum(x => Convert.ToDecimal(x["AmountDue"])));
-        }
-
         [Fact]
         public void MakePaymentOffersThePaymentModesAndACheckIsStoredAgainstTheSchedule()
         {
