@@ -551,7 +551,7 @@ namespace Galsanex.Platform.Application.Views
 
         public virtual ViewLinkConfiguration NewHealthInfoForHealthCondition => new ViewLinkConfiguration()
         {
-            ViewName = typeof(HealthConditionView),
+            ViewName = typeof(HealthInfoView),
             Command = "NEW",
             Label = LabelConfiguration.TextAndIcon("Create New Health Info", IconSet.Edit),
             Launch = LaunchConfiguration.Window,
