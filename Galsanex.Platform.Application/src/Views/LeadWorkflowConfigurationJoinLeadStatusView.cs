@@ -604,7 +604,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(LeadWorkflowConfigurationView),
+                    ViewName = typeof(LeadStatusView),
                     Command = "NEW",
                     Label = LabelConfiguration.TextAndIcon("Create New Lead Status","tw-icon-edit"),
                     Launch = LaunchConfiguration.Window,
