@@ -360,7 +360,7 @@ namespace Galsanex.Platform.Application.Views
       get
       {
         var vl = new ViewLinkConfiguration();
-        vl.ViewName = typeof(CourseView);
+        vl.ViewName = typeof(ProgramView);
         vl.Command = "NEW";
         vl.Label = LabelConfiguration.TextAndIcon("Create New Program", "tw-icon-edit");
         vl.Launch = LaunchConfiguration.Window;
