@@ -441,7 +441,7 @@ namespace Galsanex.Platform.Application.Views
         {
             get
             {
-                return new ViewLinkConfiguration { ViewName = typeof(AttendanceStatusView) }._(x =>
+                return new ViewLinkConfiguration { ViewName = typeof(TruancyRuleView) }._(x =>
                 {
                     x.Command = "NEW";
                     x.Label = LabelConfiguration.TextAndIcon("Create New Truancy Rule", "tw-icon-edit");
