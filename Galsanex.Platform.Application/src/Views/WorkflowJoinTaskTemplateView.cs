@@ -537,7 +537,7 @@ namespace Galsanex.Platform.Application.Views
             {
                 return new ViewLinkConfiguration
                 {
-                    ViewName = typeof(TaskTemplateView),
+                    ViewName = typeof(WorkflowView),
                     Command = "NEW",
                     Label = LabelConfiguration.TextAndIcon("Create New Workflow", "tw-icon-edit"),
                     Launch = LaunchConfiguration.Window,
