@@ -249,7 +249,7 @@ if (!tl.Contains(typeof(Calendar))) tl.Add(typeof(Calendar));
 			{
 				get {
 				ViewLinkConfiguration result = new ViewLinkConfiguration();
-				result.ViewName = typeof(ApplicationRoleTypeView);
+				result.ViewName = typeof(CalendarView);
 				result.Command = "NEW";
 				result.Label = LabelConfiguration.TextAndIcon("Create New Calendar", "tw-icon-edit");
 				result.Launch = LaunchConfiguration.Window;
