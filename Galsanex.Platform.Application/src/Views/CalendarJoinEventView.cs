@@ -408,7 +408,7 @@ namespace Galsanex.Platform.Application.Views
       get
       {
         var link = new ViewLinkConfiguration();
-        link.ViewName = typeof(app.EventView);
+        link.ViewName = typeof(app.CalendarView);
         link.Command = "NEW";
         link.Label = LabelConfiguration.TextAndIcon("Create New Calendar", "tw-icon-edit");
         link.Launch = LaunchConfiguration.Window;
