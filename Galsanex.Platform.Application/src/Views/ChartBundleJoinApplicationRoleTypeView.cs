@@ -283,7 +283,7 @@ namespace Galsanex.Platform.Application.Views
 
                 // With "*" ignored below, the window opens as a fresh NEW without values from the
                 // current row.
-                a.ViewName = typeof(ApplicationRoleTypeView);
+                a.ViewName = typeof(ChartBundleView);
                 a.Command = "NEW";
                 
                 a.Label = LabelConfiguration.TextAndIcon("Create New Chart Bundle", "tw-icon-edit");
