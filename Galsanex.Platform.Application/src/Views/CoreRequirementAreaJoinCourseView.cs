@@ -774,7 +774,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var viewLink = new ViewLinkConfiguration();
-                viewLink.ViewName = typeof(CoreRequirementAreaView);
+                viewLink.ViewName = typeof(CourseView);
                 viewLink.Command = "NEW";
                 viewLink.Label = LabelConfiguration.TextAndIcon("Create New Course", "tw-icon-edit");
                 viewLink.Launch = LaunchConfiguration.Window;
