@@ -318,7 +318,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var result = new ViewLinkConfiguration();
-                result.ViewName = typeof (ExtendedCareSessionGroupView);
+                result.ViewName = typeof (OccurrenceView);
                 result.Command = "NEW";
                 result.Label = LabelConfiguration.TextAndIcon("Create New Occurrence", "tw-icon-edit");
                 result.Launch = LaunchConfiguration.Window;
