@@ -383,7 +383,7 @@ if (!tl.Contains(typeof(Calendar))) tl.Add(typeof(Calendar));
 					{
 						get {
 						ViewLinkConfiguration result = new ViewLinkConfiguration();
-						result.ViewName = typeof(CalendarView);
+						result.ViewName = typeof(ApplicationRoleTypeView);
 						result.Command = "NEW";
 						result.Label = LabelConfiguration.TextAndIcon("Create New Application Role Type", "tw-icon-edit");
 						result.Launch = LaunchConfiguration.Window;
