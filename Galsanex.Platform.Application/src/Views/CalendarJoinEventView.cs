@@ -265,7 +265,7 @@ namespace Galsanex.Platform.Application.Views
       get
       {
         var link = new ViewLinkConfiguration();
-        link.ViewName = typeof(app.CalendarView);
+        link.ViewName = typeof(app.EventView);
         link.Command = "NEW";
         link.Label = LabelConfiguration.TextAndIcon("Create New Event", "tw-icon-edit");
         link.Launch = LaunchConfiguration.Window;
