@@ -471,7 +471,7 @@ namespace Galsanex.Platform.Application.Views
             get {
                 var a = new ViewLinkConfiguration();
 
-                a.ViewName = typeof(ChartBundleView);
+                a.ViewName = typeof(ApplicationRoleTypeView);
                 a.Command = "NEW";
                 
                 a.Label = LabelConfiguration.TextAndIcon("Create New Application Role Type", "tw-icon-edit");
