@@ -810,7 +810,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var viewLink = new ViewLinkConfiguration();
-                viewLink.ViewName = typeof(CourseView);
+                viewLink.ViewName = typeof(CoreRequirementAreaView);
                 viewLink.Command = "NEW";
                 viewLink.Label = LabelConfiguration.TextAndIcon("Create New Core Requirement Area", "tw-icon-edit");
                 viewLink.Launch = LaunchConfiguration.Window;
