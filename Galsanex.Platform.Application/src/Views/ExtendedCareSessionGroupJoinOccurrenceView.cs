@@ -486,7 +486,7 @@ namespace Galsanex.Platform.Application.Views
             get
             {
                 var result = new ViewLinkConfiguration();
-                result.ViewName = typeof (OccurrenceView);
+                result.ViewName = typeof (ExtendedCareSessionGroupView);
                 result.Command = "NEW";
                 result.Label = LabelConfiguration.TextAndIcon("Create New Extended Care Session Group", "tw-icon-edit");
                 result.Launch = LaunchConfiguration.Window;
