@@ -249,7 +249,7 @@ if (!tl.Contains(typeof(Calendar))) tl.Add(typeof(Calendar));
 			{
 				get {
 				ViewLinkConfiguration result = new ViewLinkConfiguration();
-				result.ViewName = typeof(ApplicationRoleTypeView);
+				result.ViewName = typeof(CalendarView);
 				result.Command = "NEW";
 				result.Label = LabelConfiguration.TextAndIcon("Create New Calendar", "tw-icon-edit");
 				result.Launch = LaunchConfiguration.Window;
@@ -383,7 +383,7 @@ if (!tl.Contains(typeof(Calendar))) tl.Add(typeof(Calendar));
 					{
 						get {
 						ViewLinkConfiguration result = new ViewLinkConfiguration();
-						result.ViewName = typeof(CalendarView);
+						result.ViewName = typeof(ApplicationRoleTypeView);
 						result.Command = "NEW";
 						result.Label = LabelConfiguration.TextAndIcon("Create New Application Role Type", "tw-icon-edit");
 						result.Launch = LaunchConfiguration.Window;
