@@ -483,6 +483,7 @@ namespace JalmeVo.Integrations.Tools.QuickBooks.Win.Forms
                                         catch (nsoftware.InQB.InQBInvoiceException ex)
                                         {
                                             MessageBox.Show(ex.Message);
+                                            cval.Add(ex.Message);
                                         }
                                     }
                                     else
