@@ -1722,7 +1722,7 @@ namespace Galsanex.Common.Lib
             var selectExpr2 = Expression.Lambda(childParm, childParm);
             var projection = tValue.Provider.CreateQuery(Expression.Call(selectCallChain, tValue.Expression, selectExpr2));
 
-            if (expr != null || ExplicitFilter != null)
+            if (expr != null)
             {
                 MethodBase m3 = DynamicLinq.GetGenericMethod(typeof(System.Linq.Queryable), "Where", new Type[] { ApplyToType },
                     new Type[] { queryableType, typeof(Expression<>).MakeGenericType(new Type[] { expr.Type }) }, BindingFlags.Public);

@@ -78,6 +78,32 @@ namespace Galsanex.Tests.Platform.Data
             }
         }
 
+        /// <summary>
+        /// The same with the one condition left blank, so that it builds no expression: the explicit filter still
+        /// gives the rows that the related rows relate to (the missing expression's type was read, so it threw).
+        /// </summary>
+        [Fact]
+        public void AnExplicitFilterWithABlankConditionGivesTheRowsTheRelatedRowsRelateTo()
+        {
+            var person = Guid.NewGuid();
+            var health = Guid.NewGuid();
+            using (var ctx = new PlatformDataContext(ConnectionString))
+            {
+                ctx.tw_Persons.InsertOnSubmit(new tw_Person { PersonID = person, Firstname = "Filter", MiddleName = "", Lastname = "Tester", NamePrefix = "", NameSuffix = "", Title = "", BodyHTML = "", Website = "", Company = "", Active = true, Created = DateTime.Now, Modified = DateTime.Now });
+                ctx.tw_HealthInfos.InsertOnSubmit(new tw_HealthInfo { HealthInfoID = health, PersonID = person, Created = DateTime.Now, Modified = DateTime.Now });
+                ctx.SubmitChanges();
+
+                var conditions = new List<WhereCondition> { new WhereCondition { PropertyName = "HealthInfoID", Conditional = "Equal", Value = "", AppliesTo = typeof(tw_HealthInfo) } };
+                Expression<Func<Guid, IQueryable<Guid>>> owner = id => ctx.tw_HealthInfos.Where(h => h.HealthInfoID == id).Select(h => h.PersonID);
+                var filter = DynamicLinq.ConstructExplicitFilterAnyExpressionFor<tw_Person>(ctx, typeof(tw_HealthInfo), conditions, "PersonID", owner);
+                Assert.Contains(person, ctx.tw_Persons.Where(filter).Select(p => p.PersonID).ToArray());
+
+                ctx.tw_HealthInfos.DeleteOnSubmit(ctx.tw_HealthInfos.Single(h => h.HealthInfoID == health));
+                ctx.tw_Persons.DeleteOnSubmit(ctx.tw_Persons.Single(p => p.PersonID == person));
+                ctx.SubmitChanges();
+            }
+        }
+
         [Fact]
         public void BackupEndsInTheServersMessage()
         {
