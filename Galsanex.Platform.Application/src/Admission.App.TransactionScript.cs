@@ -604,16 +604,18 @@ namespace Galsanex.Platform.Application
 							Changes["NewChoice"] = "Admit Now";
 							Changes["AdmittedDate"] = DateTime.Now.Date.ToProperString();
  
-							// If term or program is missing, or Class Of is missing, both term and
-							// program are replaced from the lead. For example, a caller sending
-							// term and program but no Class Of still gets the lead's term and
-							// program.
+							// If term or program is missing, both term and program are replaced
+							// from the lead; a missing Class Of is filled below. A caller sending
+							// term and program but no Class Of keeps its term and program.
 							if ((Changes.ContainsKey("LeadAdmittedTermID") && Changes.ContainsKey("AdmittedProgramID")) == false || Changes.ContainsKey("ClassOfID") == false)
 							{
 								 //both of these were not provided and we can't really trust the lead to have these when the form is
 								 //getting the defaults from somewhere else, so get them from the db
-								 Changes["LeadAdmittedTermID"] = a.TermID ?? ClientSettingBase<Guid?, CurrentTerm>.GetValue(); //the lead doesn't know of its admittedTermID ....then...we assume it is 'next' or current
-								 Changes["AdmittedProgramID"] = a.ProgramID;
+								 if ((Changes.ContainsKey("LeadAdmittedTermID") && Changes.ContainsKey("AdmittedProgramID")) == false)
+								 {
+									  Changes["LeadAdmittedTermID"] = a.TermID ?? ClientSettingBase<Guid?, CurrentTerm>.GetValue(); //the lead doesn't know of its admittedTermID ....then...we assume it is 'next' or current
+									  Changes["AdmittedProgramID"] = a.ProgramID;
+								 }
 
 								 if (Changes.ContainsKey("ClassOfID") == false)
 								 {

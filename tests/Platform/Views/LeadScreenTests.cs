@@ -589,5 +589,31 @@ namespace Galsanex.Tests.Platform.Views
             Assert.NotNull(Galsanex.Platform.Application.Student.App.GetMostRecentForPerson(new Guid(child)));
             Assert.Single(Galsanex.Platform.Application.PersonJoin.App.GetByPersonID(new Guid(mother), null).Where(j => j.OtherPersonID == new Guid(child)));
         }
+
+        /// <summary>
+        /// Admitting only a lead (no enrollment) into a term and program of the caller's choice, with no graduating class
+        /// given, admits it there (the lead's own term and program replaced the chosen ones).
+        /// </summary>
+        [Fact]
+        public void AdmittingOnlyALeadWithNoClassKeepsTheChosenTermAndProgram()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            string program;
+            var lead = AddLead(stamp, out program);
+            var year = Rows(Action("LeadView", "EDIT", new { LeadID = lead })).Single()["SuperTermID"];
+            var chosenProgram = Add("ProgramView", "ProgramID", new { Title = "Program B " + stamp, Abbreviation = "B" });
+            var periodType = Add("AssessmentPeriodTypeView", "AssessmentPeriodTypeID", new { Title = "Semester B " + stamp, Abbreviation = "S" });
+            var chosenTerm = Add("TermView", "TermID", new
+            {
+                Title = "Spring " + stamp, Code = "S", SuperTermID = year, BeginDate = "2027-01-10", EndDate = "2027-06-10",
+                AssessmentPeriod = new { AssessmentPeriodID = Guid.NewGuid(), AssessmentPeriodTypeID = periodType, AssessmentDueDate = "2027-06-10T00:00:00" },
+                Program = new { ProgramID = chosenProgram }
+            });
+
+            Galsanex.Tests.Platform.Reporting.HeldQueryTests.AsAdministrator(() => Assert.True(Galsanex.Platform.Application.Admission.App.AdmitOnlyLeadWithUpdateForUI(
+                new Guid(lead), "Admit Now", "", new Guid(chosenTerm), new Guid(chosenProgram), null).WasSuccessful));
+            var admission = Galsanex.Platform.Application.Admission.App.GetByAdmittedTermID(new Guid(chosenTerm)).PagedData.Single();
+            Assert.Equal(new Guid(chosenProgram), admission.AdmittedProgramID);
+        }
     }
 }
