@@ -256,13 +256,12 @@ namespace Galsanex.Platform.Application
 
             foreach (var f in filters.PagedData)
             {
-                int n = -1;
-                // Only filters whose OperatingOnType parses as an integer class ID can match, and
-                // entries holding a type name are skipped. With null or unknown for_types, the
-                // list is empty.
-                if (int.TryParse(f.OperatingOnType, out n))
+                // OperatingOnType holds the type's name, whose class ID is compared; a name that no
+                // longer resolves is skipped. With null or unknown for_types, the list is empty.
+                var n = Type.GetType(f.OperatingOnType);
+                if (n != null)
                 {
-                    if (type_ids.Contains(n))
+                    if (type_ids.Contains(SystemClass.App.GetClassID(n) ?? -1))
                         ret.Add(new KeyValuePair<Guid, string>(f.FilterID, f.Title));
                 }
             }

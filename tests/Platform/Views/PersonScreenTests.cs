@@ -130,6 +130,20 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal(2, Galsanex.Platform.Application.Filter.App.ToWhereConditionGroup(filter, conditions, null).Count);
         }
 
+        /// <summary>A public filter on people (Filters & Queries, New, its table chosen as the list gives it, a type name) is on the filter provider's list of filters for people (only a number was read there, so the list was always empty).</summary>
+        [Fact]
+        public void APublicFilterOnPeopleIsOnTheFilterListForPeople()
+        {
+            const string FilterView = "Galsanex.Platform.Application.Views.FilterView, Galsanex.Platform.Application";
+            var filter = First(Action("NEW", new { }, view: FilterView));
+            filter["Title"] = "People " + DateTime.Now.Ticks;
+            filter["OperatingOnType"] = "Galsanex.Platform.Application.Person, Galsanex.Platform.Application";
+            filter["IsPublic"] = true;
+            Assert.True(Saved(Action("SAVENEWANDCLOSE", filter, view: FilterView)));
+            var list = Galsanex.Common.Lib.Linq.FilterProviderHelper.Provider.GetFilterList(new[] { typeof(Galsanex.Platform.Application.Person) });
+            Assert.Contains(list, f => f.Key == new Guid((string)filter["FilterID"]));
+        }
+
         [Fact]
         public void RelatedPeopleShowTheRelativeFromTheStudentsSide()
         {
