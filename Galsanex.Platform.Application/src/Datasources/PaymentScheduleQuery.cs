@@ -77,7 +77,9 @@ namespace Galsanex.Platform.Application.Datasources
         }
         public override string MetaDataParentPropertyName()
         {
-            return "PaymentScheduleID";
+            // A row sums a person's instalments, so no one payment schedule is its metadata
+            // parent; the payment plan reminder datasources return null here too.
+            return null;
         }
     }
 }
