@@ -49,7 +49,10 @@ namespace Galsanex.Platform.Application.Datasources
                             PaymentDueDate = group.Max(x => x.PaymentDueDate),
                             ExternalPaymentProfileID = FirstItem.ExternalPaymentProfileID,
                             AmountDue = group.Sum(x => x.AmountDue),
-                            EmailAddress = group.Where(x => !String.IsNullOrEmpty(x.PersonEmailAddress)).Select(x => x.PersonEmailAddress).FirstOrDefault()
+                            EmailAddress = group.Where(x => !String.IsNullOrEmpty(x.PersonEmailAddress)).Select(x => x.PersonEmailAddress).FirstOrDefault(),
+                            FamilyID = FirstItem.FamilyID ?? Guid.Empty,
+                            Firstname = FirstItem.PersonFirstname,
+                            Lastname = FirstItem.PersonLastname
                         };
                     }).ToList();
 

@@ -122,6 +122,25 @@ namespace Galsanex.Tests.Platform.Reporting
             });
         }
 
+        /// <summary>Export People's Payment Schedule Query names the person whose plan's instalment is due, and the plan's family (both were left empty).</summary>
+        [Fact]
+        public void ExportPaymentSchedulesNamesThePerson()
+        {
+            AsAdministrator(() =>
+            {
+                string lastname = "Held" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var person = Person.App.New(); person.Firstname = "Ada"; person.Lastname = lastname; Saved(Person.App.Update(person));
+                var family = Family.App.GetOrCreateFamilyForPersonID(person.PersonID);
+                var plan = PaymentPlan.App.New(); plan.FamilyID = family.FamilyID; plan.Title = "Plan " + lastname; plan.PaymentPlanType = "Tuition"; plan.Active = true; Saved(PaymentPlan.App.Update(plan));
+                var invoice = Invoice.App.New(); invoice.OwnerID = person.PersonID; invoice.OwnerSystemClassID = person.GetSystemClassId(); invoice.SubTotal = invoice.Amount = 100; invoice.PaymentPlanID = plan.PaymentPlanID; Saved(Invoice.App.Update(invoice));
+                var schedule = PaymentSchedule.App.New(); schedule.InvoiceID = invoice.InvoiceID; schedule.PaymentDueDate = "01/15/2027"; schedule.AmountDue = 100; Saved(PaymentSchedule.App.Update(schedule));
+
+                var row = Assert.Single(new PaymentScheduleQuery().Run(new ParameterDictionary(), new List<Guid> { person.PersonID }));
+                Assert.Equal(new[] { "Ada", lastname }, new[] { row.Firstname, row.Lastname });
+                Assert.Equal(family.FamilyID, row.FamilyID);
+            });
+        }
+
         [Fact]
         public void AttendanceByProgramRunsWithoutACourse()
         {
