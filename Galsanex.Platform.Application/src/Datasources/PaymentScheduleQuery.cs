@@ -49,7 +49,10 @@ namespace Galsanex.Platform.Application.Datasources
                             PaymentDueDate = group.Max(x => x.PaymentDueDate),
                             ExternalPaymentProfileID = FirstItem.ExternalPaymentProfileID,
                             AmountDue = group.Sum(x => x.AmountDue),
-                            EmailAddress = group.Where(x => !String.IsNullOrEmpty(x.PersonEmailAddress)).Select(x => x.PersonEmailAddress).FirstOrDefault()
+                            EmailAddress = group.Where(x => !String.IsNullOrEmpty(x.PersonEmailAddress)).Select(x => x.PersonEmailAddress).FirstOrDefault(),
+                            FamilyID = FirstItem.FamilyID ?? Guid.Empty,
+                            Firstname = FirstItem.PersonFirstname,
+                            Lastname = FirstItem.PersonLastname
                         };
                     }).ToList();
 
@@ -77,7 +80,9 @@ namespace Galsanex.Platform.Application.Datasources
         }
         public override string MetaDataParentPropertyName()
         {
-            return "PaymentScheduleID";
+            // A row sums a person's instalments, so no one payment schedule is its metadata
+            // parent; the payment plan reminder datasources return null here too.
+            return null;
         }
     }
 }
