@@ -202,6 +202,12 @@ namespace Galsanex.Platform.Application.Views {
                         // Items carry the user's ExcludeCondition choices from the parameters
                         // form's inline list.
                         var healthCondtions = p.GetValueOr<List<HealthCondition.Full>>("HealthConditions");
+                        // A Severity chosen on the form keeps only the rows of that severity, as
+                        // the results grid's Severity filter does. None chosen keeps them all.
+                        var severity = p.GetValueOr<int?>("Severity");
+                        var modifier = p.GetQueryModifiers() ?? new QueryModifier();
+                        if (severity.HasValue)
+                            modifier.AddColumnFilter(new ColumnFilter("HealthConditionSeverity", typeof(int).ToString(), severity.ToString()));
                         // Passing needs either ID, whichever term choice is selected. A TermID
                         // alone satisfies this even when "By Academic Year" is chosen.
                         if (!termId.HasValue && !superTermId.HasValue) {
@@ -255,7 +261,7 @@ namespace Galsanex.Platform.Application.Views {
                             birthdayBefore,
                             birthdayAfter,
                             healthCondtions,
-                            p.GetQueryModifiers()
+                            modifier
                         );
                     })
                 };

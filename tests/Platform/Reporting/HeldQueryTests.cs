@@ -152,6 +152,32 @@ namespace Galsanex.Tests.Platform.Reporting
             });
         }
 
+        /// <summary>Condition Check's View Records with a Severity chosen on its form lists only the conditions of that severity
+        /// (the choice was never read, and every severity was listed).</summary>
+        [Fact]
+        public void ConditionCheckListsOnlyTheChosenSeverity()
+        {
+            AsAdministrator(() =>
+            {
+                string lastname = "Held" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Guid termID = EnrollStudent(lastname);
+                var enrollment = Enrollment.App.GetByTerm(termID).Single();
+                var info = HealthInfo.App.New(); info.PersonID = Person.App.GetForEnrollment(enrollment.EnrollmentID).PersonID; Saved(HealthInfo.App.Update(info));
+                foreach (var severity in new[] { HealthConditionSeverityPickList.Mild, HealthConditionSeverityPickList.Severe })
+                {
+                    var condition = HealthCondition.App.New(); condition.Title = "Allergy " + severity + " " + lastname; condition.Type = "Allergy"; Saved(HealthCondition.App.Update(condition));
+                    var join = HealthConditionJoinHealthInfo.App.New(); join.HealthConditionID = condition.HealthConditionID; join.HealthInfoID = info.HealthInfoID; join.Severity = severity; join.Active = true; Saved(HealthConditionJoinHealthInfo.App.Update(join));
+                }
+
+                var rows = (IEnumerable<Student.Full>)new Galsanex.Platform.Application.Views.HealthConditionView().StudentConditionStatus.Method.Invoke(
+                    new ParameterDictionary { { "ChooseTermType", "By Term" }, { "TermID", termID }, { "ChooseProgramType", "By Program" }, { "ProgramID", TermJoinProgram.App.Get(enrollment.TermJoinProgramID).ProgramID },
+                        { "Severity", HealthConditionSeverityPickList.Severe.ToString() } });
+
+                var row = Assert.Single(rows.Where(x => x.Lastname == lastname));
+                Assert.Equal("Allergy " + HealthConditionSeverityPickList.Severe + " " + lastname, row.HealthConditionTitle);
+            });
+        }
+
         /// <summary>People > Other > ParentSquare Zip Download gives the zip (its students, parents and sections files,
         /// which name no parent property, took the key of a null name and threw).</summary>
         [Fact]
