@@ -239,9 +239,9 @@ namespace Galsanex.Platform.Application
                 return log;
             }
             /// <summary>
-            /// These columns come through signup, then volunteer, then person, so they are filled
-            /// only when that chain exists. GetForPerson filters on PersonID, which depends on this
-            /// selection.
+            /// The volunteer's columns come through signup, then volunteer, then person, so they are
+            /// filled only when that chain exists. GetForPerson filters on PersonID, which depends
+            /// on this selection, as GetBySupervisorID does on SupervisorPersonID.
             /// </summary>
             public override Dictionary<string, System.Linq.Expressions.Expression<Func<tw_VolunteerWorkLog, object>>> AdditionalSelections(System.Data.Linq.DataContext Context)
             {
@@ -249,6 +249,8 @@ namespace Galsanex.Platform.Application
                 dic.Add("PersonID", x => x.tw_VolunteerSignup.tw_Volunteer.PersonID);
                 // Displayed as "Lastname, Firstname".
                 dic.Add("VolunteerTitle", x=> x.tw_VolunteerSignup.tw_Volunteer.tw_Person.Lastname + ", " + x.tw_VolunteerSignup.tw_Volunteer.tw_Person.Firstname);
+                // The supervisor of the signup's activity.
+                dic.Add("SupervisorPersonID", x => x.tw_VolunteerSignup.tw_ActivityTimeSlot.tw_Activity.SupervisorPersonID);
                 return dic;
             }
 
@@ -331,13 +333,13 @@ namespace Galsanex.Platform.Application
 
             }
             /// <summary>
-            /// The filter is added to the caller's modifier instance, just as in
-            /// GetByVolunteerSignupID.
+            /// The logs of the activities the person supervises. The filter is added to the
+            /// caller's modifier instance, just as in GetByVolunteerSignupID.
             /// </summary>
             public static PagedResult<VolunteerWorkLog.Full> GetBySupervisorID(Guid SupervisorID, QueryModifier modifier = null)
             {
                 modifier = modifier ?? new QueryModifier();
-                modifier.AddColumnFilter(new ColumnFilter("SupervisorID", typeof(Guid).ToString(), SupervisorID.ToString()));
+                modifier.AddColumnFilter(new ColumnFilter("SupervisorPersonID", typeof(Guid).ToString(), SupervisorID.ToString()));
                 return Search(modifier);
             }
             /// <summary>

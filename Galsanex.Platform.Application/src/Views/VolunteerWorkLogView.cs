@@ -220,10 +220,11 @@ namespace Galsanex.Platform.Application.Views
 								if (bit)
 								{
 									// With no current user, supervisorID stays null and the break
-									// still runs, so the grid falls back to an unfiltered search.
+									// still runs, so the grid falls back to an unfiltered search. A
+									// user with no person supervises nothing.
 									var user = PermissionHelper.GetUser();
 									if (user != null)
-										supervisorID = (Guid)user.ProviderUserKey;
+										supervisorID = (Person.App.GetByUserID(user.ProviderUserKey.ToString())?.PersonID).GetValueOrDefault();
 									break;
 								}
 							}

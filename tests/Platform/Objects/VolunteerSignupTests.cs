@@ -96,5 +96,47 @@ namespace Galsanex.Tests.Platform.Objects
             }
             finally { HttpContext.Current = null; }
         }
+
+        /// <summary>Volunteer Work Logs' By Supervisor "Supervised by Me" lists the logs of the activities the signed-in
+        /// person supervises, and not those of others (the supervisor filter named no column, and every log was listed).</summary>
+        [Fact]
+        public void SupervisedByMeListsOnlyTheLogsOfTheActivitiesISupervise()
+        {
+            HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "admin/", "", new StringWriter()));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            try
+            {
+                var stamp = Guid.NewGuid().ToString("N").Substring(0, 8);
+                var type = ActivityType.App.New(); type.Title = "Grounds " + stamp; type.Order = 10;
+                Assert.True(ActivityType.App.Update(type).WasSuccessful);
+                var other = Person.App.New(); other.Firstname = "Alan"; other.Lastname = "Sup" + stamp;
+                Assert.True(Person.App.Update(other).WasSuccessful);
+                var person = Person.App.New(); person.Firstname = "Grace"; person.Lastname = "Vol" + stamp;
+                Assert.True(Person.App.Update(person).WasSuccessful);
+                var volunteer = Volunteer.App.Create(person.PersonID);
+                var logs = new[] { Person.App.GetLoggedInPerson().PersonID, other.PersonID }.Select(supervisor =>
+                {
+                    var activity = Activity.App.New(); activity.Title = "Lawn Care"; activity.ActivityTypeID = type.ActivityTypeID; activity.SupervisorPersonID = supervisor;
+                    Assert.True(Activity.App.Update(activity).WasSuccessful);
+                    var slot = ActivityTimeSlot.App.New(); slot.ActivityID = activity.ActivityID; slot.Title = "Lawn Care";
+                    Assert.True(ActivityTimeSlot.App.Update(slot).WasSuccessful);
+                    var signup = VolunteerSignup.App.New(slot.ActivityTimeSlotID); signup.VolunteerID = volunteer.VolunteerID; signup.NumberOfMinutes = 60;
+                    Assert.True(VolunteerSignup.App.Update(signup).WasSuccessful);
+                    var log = VolunteerWorkLog.App.NewWithVolunteerSignupID(signup.VolunteerSignupID); log.MinutesWorked = 60;
+                    Assert.True(VolunteerWorkLog.App.Update(log).WasSuccessful);
+                    return log.VolunteerWorkLogID;
+                }).ToList();
+
+                var parameters = new Galsanex.Common.Lib.ParameterDictionary();
+                var modifiers = new Galsanex.Common.Lib.QueryModifier();
+                modifiers.AddColumnFilter(new Galsanex.Common.Lib.Linq.ColumnFilter("SupervisorFilter", "System.Boolean", "true"));
+                parameters.AddQueryModifiers(modifiers);
+                var listed = ((System.Collections.Generic.IEnumerable<VolunteerWorkLog.Full>)new Galsanex.Platform.Application.Views.VolunteerWorkLogView().All.Method.Invoke(parameters)).Select(x => x.VolunteerWorkLogID).ToList();
+
+                Assert.Contains(logs[0], listed);
+                Assert.DoesNotContain(logs[1], listed);
+            }
+            finally { HttpContext.Current = null; }
+        }
     }
 }
