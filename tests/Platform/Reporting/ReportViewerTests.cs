@@ -151,6 +151,31 @@ namespace Galsanex.Tests.Platform.Reporting
         }
 
         /// <summary>
+        /// Daily Arrival Monthly By Course prints with the top margin typed in its form, or the designer's when the field is
+        /// cleared (an empty or decimal margin threw, and the report did not print).
+        /// </summary>
+        [Theory]
+        [InlineData("", 11)]
+        [InlineData("30.4", 30)]
+        public void DailyArrivalMonthlyByCoursePrintsWithTheTopMarginTyped(string topMargin, int top)
+        {
+            HeldQueryTests.AsAdministrator(() =>
+            {
+                string lastname = "Monthly" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Guid termID = HeldQueryTests.EnrollStudent(lastname);
+                var course = Course.App.New(); course.Title = "Mathematics " + lastname; course.TermID = termID; Assert.True(Course.App.Update(course).WasSuccessful);
+                Assert.True(Registration.App.RegisterStudentForCourse(Enrollment.App.GetByTerm(termID).Single().EnrollmentID, course.CourseID).WasSuccessful);
+
+                var report = DevExpressReportHelper.SetupAndPrepareReportForRun(typeof(DailyArrivalMonthlyByCourseReport).GetFullName(),
+                    new ParameterDictionary { { "TermID", termID }, { "CourseID", course.CourseID }, { "Month", "9" }, { "TopMargin", topMargin } });
+                using (var ms = new MemoryStream())
+                    report.ExportToPdf(ms);
+
+                Assert.Equal(top, report.Margins.Top);
+            });
+        }
+
+        /// <summary>
         /// The days-present table of the attendance summary per student, on one student's row with
         /// a course of two present groups: each group's column shows the count the user chose.
         /// </summary>

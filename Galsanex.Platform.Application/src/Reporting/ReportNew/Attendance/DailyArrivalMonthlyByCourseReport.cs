@@ -383,10 +383,11 @@ namespace Galsanex.Platform.Application.Reporting.ReportNew.Attendance
 
         void DailyArrivalMonthlyByCourseReport_BeforePrint(object sender, PrintEventArgs e)
         {
-            // TopMargin holds the top margin as text. int.Parse throws if it is not a whole
-            // number. The initial "11" matches the margin set in the designer.
-            var topMargin = int.Parse(Parameters["TopMargin"].Value as string);
-            Margins = new Margins(50, 50, topMargin, 20);
+            // TopMargin holds the top margin as text. A decimal is rounded to a whole number, and
+            // an empty field (or no number) keeps the margin already set. The initial "11"
+            // matches the margin set in the designer.
+            decimal topMargin;
+            Margins = new Margins(50, 50, decimal.TryParse(Parameters["TopMargin"].Value as string, out topMargin) ? Convert.ToInt32(topMargin) : Margins.Top, 20);
 
             var showTeacherNames = Parameters["IncludeTeacherNames"].Value as bool?;
 
