@@ -453,6 +453,17 @@ namespace Galsanex.Platform.Application.Views
                             fr.Inquiry = inquiry;
 
                             vrc = FeedbackReceiver.App.Update(fr);
+
+                            // Each student ticked in Students in Course is asked for feedback on
+                            // the new prompt.
+                            var students = p.GetValueAsListOrNull<PossibleProviderShape>("Students");
+                            if (vrc.WasSuccessful && students != null)
+                                foreach (var student in students.Where(x => x.Include))
+                                {
+                                    FeedbackProvider provider = FeedbackProvider.App.NewWithFeedbackReceiverID(fr.FeedbackReceiverID);
+                                    provider.StudentID = student.StudentID;
+                                    vrc += FeedbackProvider.App.Update(provider);
+                                }
                         }
 
                         return vrc;

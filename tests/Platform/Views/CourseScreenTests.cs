@@ -602,6 +602,25 @@ namespace Galsanex.Tests.Platform.Views
             Assert.Equal("Ada Byron" + stamp, row[5]);
         }
 
+        /// <summary>The teacher portal's Student Reflection: a new prompt's Save and Close asks each student ticked in its Students in
+        /// Course (only the prompt was saved, and no student was asked).</summary>
+        [Fact]
+        public void NewReflectionPromptAsksEachTickedStudent()
+        {
+            var stamp = DateTime.Now.Ticks.ToString();
+            var (course, _, _) = Registered(stamp);
+            var period = Galsanex.Platform.Application.CourseJoinAssessmentPeriod.App.GetFullForCourse(Guid.Parse(course)).Single().AssessmentPeriodID;
+            var students = ((System.Collections.IEnumerable)Action("FeedbackCourseReceiverPortalView", "STUDENTS", new { CourseID = course })["List"]).Cast<Dictionary<string, object>>().ToList();
+            // Her row ticked, as the grid sends its tick (IncludeBulkCheckAsPropertyName).
+            students.ForEach(x => x["Include"] = true);
+
+            Assert.True(Saved(Action("FeedbackCourseReceiverPortalView", "SaveNewAndClose", new { CourseID = course, AssessmentPeriodID = period, Inquiry = "What did you learn?", Students = students })));
+
+            var receiver = Assert.Single(Galsanex.Platform.Application.FeedbackReceiver.App.GetByCourseID(Guid.Parse(course)));
+            var provider = Assert.Single(Galsanex.Platform.Application.FeedbackProvider.App.GetByFeedbackReceiverID(receiver.FeedbackReceiverID));
+            Assert.Equal(students.Single()["StudentID"], provider.StudentID.ToString());
+        }
+
         /// <summary>Import/Export Evaluation Matrices' Export Single Course names the student on her rows (the names were blank).</summary>
         [Fact]
         public void EvaluationMatrixExportNamesEachStudent()
