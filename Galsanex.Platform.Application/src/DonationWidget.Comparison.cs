@@ -288,7 +288,8 @@ namespace Galsanex.Platform.Application
 					}).ToList();
 
 					// Projected totals include every row that is not canceled or expired and is
-					// dated on or before previous_campaign_to_today, whatever its DonationType.
+					// dated on or before previous_campaign_to_today (this year's, below, on or
+					// before today), whatever its DonationType.
 					var results_pledges = ctx.pCampaignDonationPages.Where(x=>string.IsNullOrEmpty(x.CanceledDate) && string.IsNullOrEmpty(x.ExpiredDate) && Convert.ToDateTime(x.DonatedOn) <= previous_campaign_to_today).Select(x => new
 					{
 						x.TotalProjected
@@ -311,7 +312,10 @@ namespace Galsanex.Platform.Application
 
 					var results_amount_this_campaign = results.Where(x => (x.DonationType == "Gift" || x.DonationType == "Recur Gift") && System.DateTime.Parse(x.DonatedOn) >= current_campaign_start_date && System.DateTime.Parse(x.DonatedOn) <= today);
 					var results_pledges_amt_this_campaign = results.Where(x => (x.DonationType == "Open Pledge" || x.DonationType == "Completed Pledge") && System.DateTime.Parse(x.DonatedOn) >= current_campaign_start_date && System.DateTime.Parse(x.DonatedOn) <= today);
-					var results_pledges_bal_this_campaign = results_pledges.Where(x => x.TotalProjected.HasValue);
+					var results_pledges_bal_this_campaign = ctx.pCampaignDonationPages.Where(x=>string.IsNullOrEmpty(x.CanceledDate) && string.IsNullOrEmpty(x.ExpiredDate) && Convert.ToDateTime(x.DonatedOn) <= today).Select(x => new
+					{
+						x.TotalProjected
+					}).ToList().Where(x => x.TotalProjected.HasValue);
 
 					double total_amount_received = (double)results_filtered.Where(x => x.Amount.HasValue).Sum(x => x.Amount);
 					double total_pledges_received = (double)results_pledges_filtered.Where(x => x.PledgePaid.HasValue).Sum(x => x.PledgePaid);
