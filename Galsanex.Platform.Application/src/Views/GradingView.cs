@@ -392,12 +392,12 @@ namespace Galsanex.Platform.Application.Views
 
                             foreach (Registration.Full reg in gradebook.Registrations)
                             {
-                                // The first registration with null Entries ends the loop. Because
+                                // A registration with null Entries is skipped. Because
                                 // Registrations is replaced by newreg afterwards, that
-                                // registration and all later ones drop out of the grid.
+                                // registration drops out of the grid; later ones stay.
                                 if (reg.Entries == null)
                                 {
-                                    break;
+                                    continue;
                                 }
 
                                 // Each student row copies the gradebook's category setting so the
