@@ -704,7 +704,7 @@ namespace Galsanex.Platform.Application.Views
 
                             },
                             IncludeBulkCheckAsPropertyName = "Include",
-                            HideCheckmarks = true
+                            HideCheckmarks = false
                         }
                     }
 
