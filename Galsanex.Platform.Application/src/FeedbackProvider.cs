@@ -244,7 +244,7 @@ namespace Galsanex.Platform.Application
 
 			/// <summary>
 			/// The active course prompts (receivers) of the courses the student is registered in,
-			/// each with the student's answer (provider) when there is one: Done / Not Done.
+			/// each with the student's provider when there is one: Done once it holds an answer, else Not Done.
 			/// </summary>
 			public static List<FeedbackProviderShape> GetProviderShapeForPortalCourse(Guid StudentID, QueryModifier modifier = null)
 			{
@@ -256,19 +256,19 @@ namespace Galsanex.Platform.Application
 								where fr.Active && fr.ParentSystemClassID == courseClassID && courseIDs.Contains(fr.ParentID)
 								join c in ctx.tw_Courses on fr.ParentID equals c.CourseID
 								join ap in ctx.tw_AssessmentPeriods on fr.AssessmentPeriodID equals ap.AssessmentPeriodID
-								let fp = fr.tw_FeedbackProviders.Where(x => x.StudentID == StudentID).Select(x => (Guid?)x.FeedbackProviderID).FirstOrDefault()
+								let fp = fr.tw_FeedbackProviders.Where(x => x.StudentID == StudentID).Select(x => new { x.FeedbackProviderID, x.Feedback }).FirstOrDefault()
 								orderby ap.AssessmentDueDate, c.Title
 								select new { fr, c.CourseID, CourseTitle = c.Title, AssessmentPeriodTitle = ap.PublicMessage, TermTitle = ap.tw_Term.Title, fp };
 					return query.ToList().Select(x => new FeedbackProviderShape
 					{
 						CourseID = x.CourseID,
 						AssessmentPeriodID = x.fr.AssessmentPeriodID,
-						FeedbackProviderID = x.fp,
+						FeedbackProviderID = x.fp == null ? (Guid?)null : x.fp.FeedbackProviderID,
 						FeedbackReceiverID = x.fr.FeedbackReceiverID,
 						CourseTitle = x.CourseTitle,
 						AssessmentPeriodTitle = x.AssessmentPeriodTitle,
-						Status = x.fp.HasValue ? DONE : NOT_DONE,
-						StatusBool = x.fp.HasValue,
+						Status = x.fp != null && !string.IsNullOrEmpty(x.fp.Feedback) ? DONE : NOT_DONE,
+						StatusBool = x.fp != null && !string.IsNullOrEmpty(x.fp.Feedback),
 						Inquiry = x.fr.Inquiry,
 						StudentID = StudentID,
 						TermTitle = x.TermTitle
@@ -312,8 +312,9 @@ namespace Galsanex.Platform.Application
 			}
 
 			/// <summary>
-			/// Every student registered in the course (ParentID), each once, with their answer to
-			/// the prompt when they gave one: Done / Not Done.
+			/// Every student registered in the course (ParentID), each once, with their provider of
+			/// the prompt when there is one (a ticked student's is made with the prompt): Done once
+			/// it holds an answer, else Not Done.
 			/// </summary>
 			public static List<FeedbackProviderShape> GetDoneAndNotDoneProviders(Guid FeedbackReceiverID, Guid ParentID, QueryModifier modifier = null)
 			{
@@ -322,18 +323,18 @@ namespace Galsanex.Platform.Application
 					var receiver = ctx.tw_FeedbackReceivers.Where(fr => fr.FeedbackReceiverID == FeedbackReceiverID).Select(fr => new { fr.Inquiry, fr.AssessmentPeriodID }).FirstOrDefault();
 					var students = ctx.tw_Registrations.Where(r => r.CourseID == ParentID).Select(r => r.tw_Enrollment.tw_Admission.tw_Student).Distinct();
 					var query = from s in students
-								let fp = ctx.tw_FeedbackProviders.Where(x => x.FeedbackReceiverID == FeedbackReceiverID && x.StudentID == s.StudentID).Select(x => (Guid?)x.FeedbackProviderID).FirstOrDefault()
+								let fp = ctx.tw_FeedbackProviders.Where(x => x.FeedbackReceiverID == FeedbackReceiverID && x.StudentID == s.StudentID).Select(x => new { x.FeedbackProviderID, x.Feedback }).FirstOrDefault()
 								orderby s.tw_Person.Lastname, s.tw_Person.Firstname
 								select new { s.StudentID, s.StudentIdentification, s.tw_Person.Firstname, s.tw_Person.MiddleName, s.tw_Person.Lastname, fp };
 					return query.ToList().Select(x => new FeedbackProviderShape
 					{
 						CourseID = ParentID,
 						AssessmentPeriodID = receiver == null ? Guid.Empty : receiver.AssessmentPeriodID,
-						FeedbackProviderID = x.fp,
+						FeedbackProviderID = x.fp == null ? (Guid?)null : x.fp.FeedbackProviderID,
 						FeedbackReceiverID = FeedbackReceiverID,
 						Inquiry = receiver == null ? null : receiver.Inquiry,
-						Status = x.fp.HasValue ? DONE : NOT_DONE,
-						StatusBool = x.fp.HasValue,
+						Status = x.fp != null && !string.IsNullOrEmpty(x.fp.Feedback) ? DONE : NOT_DONE,
+						StatusBool = x.fp != null && !string.IsNullOrEmpty(x.fp.Feedback),
 						FirstName = x.Firstname,
 						MiddleName = x.MiddleName,
 						LastName = x.Lastname,

@@ -619,6 +619,8 @@ namespace Galsanex.Tests.Platform.Views
             var receiver = Assert.Single(Galsanex.Platform.Application.FeedbackReceiver.App.GetByCourseID(Guid.Parse(course)));
             var provider = Assert.Single(Galsanex.Platform.Application.FeedbackProvider.App.GetByFeedbackReceiverID(receiver.FeedbackReceiverID));
             Assert.Equal(students.Single()["StudentID"], provider.StudentID.ToString());
+            // Asked, she is Not Done on the prompt's Students until she answers.
+            Assert.False(Galsanex.Platform.Application.FeedbackProvider.App.GetDoneAndNotDoneProviders(receiver.FeedbackReceiverID, Guid.Parse(course)).Single().StatusBool);
         }
 
         /// <summary>Import/Export Evaluation Matrices' Export Single Course names the student on her rows (the names were blank).</summary>
